@@ -1,0 +1,30 @@
+#region using
+
+using CADvizorSetting;
+using CADVizorSetting.UI.Dialog;
+using SettingUI.Dialog;
+using SettingUI.Pages;
+
+#endregion
+
+namespace CADVizorSetting.Module
+{
+    /// <summary>
+    /// 필터 타입
+    /// </summary>
+    public static class Filters
+    {
+        /// <summary>
+        /// 권한
+        /// </summary>
+        public static string Role = "role";
+        /// <summary>
+        /// 사용자
+        /// </summary>
+        public static string User = "user";
+        /// <summary>
+        /// 사용자 그룹
+        /// </summary>
+        public static string UserGroup = "userGroup";
+    }
+}

@@ -1,0 +1,75 @@
+using System.Collections.Generic;
+using DevExpress.XtraEditors;
+using LocalizationPackage;
+using CircuitDesignPackage.Document;
+using CircuitDesignPackage;
+using ZenbeNex;
+using ZenbeNex.CommandStack;
+using ZenbeNex.History;
+using ZenbeNex.Interface;
+using ZenbeNex.Kernel;
+using Lemonade.CollectionHelper;
+using Lemonade.Mathmatics;
+using CircuitDesignPresentor.BadCreation;
+using CircuitDesignPresentor.CompositeAction.CreationAction;
+using CircuitDesignPresentor.Create;
+using CircuitDesignPresentor.CreationTool;
+using CircuitDesignPresentor.Helper;
+using CircuitDesignPresentor;
+using CircuitDesignPresentor.Helper.IntegratedCircuit;
+using System.Windows.Forms;
+using LemonadeExtenderHelper.KernelExtender;
+
+namespace CircuitDesignCommands
+{
+    /// <summary>
+    /// Shrinks every given text by the configured step; texts that would get a negative height are
+    /// left unchanged.
+    /// </summary>
+    public class ChangeFontSizeDownCommand : CircuitCommand
+    {
+        private List<IFigure> _changes = null;
+        private ChangeTextCommand _ctc = null;
+
+        public ChangeFontSizeDownCommand(ICircuitDesign design, List<IFigure> tfs)
+            : base(design)
+        {
+            // The text change is handed to ChangeTextCommand, which calls ChangeFontSizeTxt once
+            // for each figure.
+            _ctc = new ChangeTextCommand(design, tfs,
+                new ChangeTextCommand.ChangeTxtFigure(ChangeFontSizeTxt), null);
+            _changes = new List<IFigure>();
+        }
+
+        public override bool Run()
+        {
+            var res = _ctc.Run();
+            // The menus are refreshed with the copies made during this run, which is why the
+            // copies are collected in _changes.
+            _design.App.UpdateFontSizeAndNameMenus(_changes);
+            return res;
+        }
+
+        private IFigure ChangeFontSizeTxt(IFigure orgF)
+        {
+            IText txt = orgF as IText;
+
+            double height = txt.Height;
+            //update font size
+            double newHeight = height - _design.App.Settings.TextGlowStep;
+            // A height equal to the step gives zero and is still applied; only a negative result
+            // is refused, by returning null.
+            if (newHeight < 0)
+                return null;
+
+            // A copy gets the new height so the original figure stays as it was.
+            IFigure new_f = orgF.Copy();
+            IText new_txt = new_f as IText;
+            new_txt.Height = newHeight;
+            
+            _changes.Add(new_f);
+
+            return new_f;
+        }
+    }
+}

@@ -1,0 +1,59 @@
+using System.Collections.Generic;
+using CircuitDesignPackage.Connectivity;
+using ZenbeNex;
+using Lemonade.Mathmatics;
+
+namespace CircuitDesignCommands.DrawingCommand.MFG
+{
+    /// <summary>
+    /// Working set for one conversion; every collection starts empty and Location starts at the
+    /// origin.
+    /// </summary>
+    public class Connector
+    {
+        public Connector()
+        {
+            ParentSchm = null;
+            Infos = new Dictionary<string, IFigure>();
+            Childs = new Dictionary<string, List<IFigure>>();
+            Contacts = new Dictionary<string, List<ContactInfo>>();
+            Location = new PointD(0, 0);
+        }
+
+        public SchmConn ParentSchm
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// Keyed by library id, holding the selected figure for that connector.
+        /// </summary>
+        public Dictionary<string, IFigure> Infos
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// Keyed by connector schematic id, holding the cavity label figures.
+        /// </summary>
+        public Dictionary<string, List<IFigure>> Childs
+        {
+            get;
+            set;
+        }
+
+        public Dictionary<string, List<ContactInfo>> Contacts
+        {
+            get;
+            set;
+        }
+
+        public PointD Location
+        {
+            get;
+            set;
+        }
+    }
+}

@@ -1,0 +1,70 @@
+using MongoRepository;
+using System.Collections.Generic;
+
+namespace CircuitDesignPackage.Manager.ProjectSetting
+{
+    /// <summary>
+    /// Holds project-wide naming, graphic and annotation defaults keyed by entity type.
+    /// </summary>
+    public class ProjectSettingAbove : Document.ICircuitEntity, IEntity
+    {
+        public string Id { get; set; }
+
+        protected Dictionary<EntityType, NameAttr> NameInfos;
+        protected Dictionary<EntityType, GraphicAttr> GrpInfos;
+        protected Dictionary<EntityType, AnnoAttr> AnnoInfos;
+
+        public ProjectSettingAbove()
+        {
+            this.Id = Generator.NewId();
+        }
+
+        /// <summary>
+        /// Init, Add and Do do nothing here; derived settings override them.
+        /// </summary>
+        public virtual void Init() { }
+        public virtual void Add() { }
+        public virtual void Do() { }
+        /// <summary>
+        /// Requires all three dictionaries to be set, because enumerating a null one throws. The
+        /// copy keeps this Id.
+        /// </summary>
+        public ProjectSettingAbove Copy()
+        {
+            ProjectSettingAbove psa = new ProjectSettingAbove() { Id = this.Id };
+
+            //  NameAttr 복제
+            Dictionary<EntityType, NameAttr> cNameInfos = new Dictionary<EntityType, NameAttr>();
+            // Each copy gets new dictionaries, so adding or removing keys in one never changes the
+            // other. The values are placed into them as they are, not cloned here.
+            foreach(KeyValuePair<EntityType, NameAttr> values in this.NameInfos)
+            {
+                EntityType eType = values.Key;
+                NameAttr attr = values.Value;
+                cNameInfos.Add(eType, attr);
+            }
+            psa.NameInfos = cNameInfos;
+
+            //  GraphicAttr 복제
+            Dictionary<EntityType, GraphicAttr> cGrpInfos = new Dictionary<EntityType, GraphicAttr>();
+            foreach (KeyValuePair<EntityType, GraphicAttr> values in this.GrpInfos)
+            {
+                EntityType eType = values.Key;
+                GraphicAttr attr = values.Value;
+                cGrpInfos.Add(eType, attr);
+            }
+            psa.GrpInfos = cGrpInfos;
+
+            //  AnnotationAttr
+            Dictionary<EntityType, AnnoAttr> cAnnoInfos = new Dictionary<EntityType, AnnoAttr>();
+            foreach (KeyValuePair<EntityType, AnnoAttr> values in this.AnnoInfos)
+            {
+                EntityType eType = values.Key;
+                AnnoAttr attr = values.Value;
+                cAnnoInfos.Add(eType, attr);
+            }
+            psa.AnnoInfos = cAnnoInfos;
+            return psa;
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using CircuitDesignPackage.Scheme;
+using Lemonade.CAD;
+
+namespace CircuitDesignPackage.Report
+{
+    /// <summary>
+    /// Carries no state. The constructor takes no arguments and sets nothing.
+    /// </summary>
+    public class DrcTooltipMsg
+    {
+        public DrcTooltipMsg()
+        {}
+    }
+}

@@ -1,0 +1,9 @@
+namespace CircuitDesignPackage.Setting
+{
+    /// <summary>
+    /// Contains no members.
+    /// </summary>
+    class ObjectNames
+    {
+    }
+}

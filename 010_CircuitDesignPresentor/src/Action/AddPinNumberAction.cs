@@ -1,0 +1,46 @@
+using System;
+using System.Collections.Generic;
+using CircuitDesignPackage.Manager;
+using CircuitDesignPackage.Document;
+using ZenbeNex.Kernel;
+using CircuitDesignPackage;
+using CircuitDesignPackage.Foundation;
+using GuiLabs.Undo;
+
+namespace CircuitDesignPresentor.Action
+{
+	/// <summary>
+	/// Undoable action that adds a pin to the symbol document under a given figure id.
+	/// </summary>
+	public class AddPinNumberAction : AbstractAction
+	{
+		private ICircuitDesign _diagram;
+		private string _pinId;
+		private SymbolPin _pin;
+
+		public AddPinNumberAction(ICircuitDesign diagram, string pinId, SymbolPin pin)
+		{
+            _diagram = diagram;
+            _pinId = pinId;
+            _pin = pin;
+		}
+
+        /// <summary>
+        /// An existing entry is never overwritten, so a repeated id keeps its first pin.
+        /// </summary>
+        protected override void ExecuteCore()
+        {
+            if (!_diagram.SymDocument.Pins.ContainsKey(_pinId))
+                _diagram.SymDocument.Pins.Add(_pinId, _pin);
+        }
+
+        /// <summary>
+        /// Removes by id, even an entry this action did not add.
+        /// </summary>
+        protected override void UnExecuteCore()
+        {
+            if (_diagram.SymDocument.Pins.ContainsKey(_pinId))
+                _diagram.SymDocument.Pins.Remove(_pinId);
+        }
+	}
+}

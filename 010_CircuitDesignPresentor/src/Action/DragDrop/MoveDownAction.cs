@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.Data;
+using DevExpress.XtraGrid.Views.Grid;
+
+using DevExpress.XtraGrid.Columns;
+
+
+namespace CircuitDesignPresentor.Action.DragDrop
+{
+	/// <summary>
+	/// Undoable swap of the selected rows' order value with the row just below the last selected
+	/// row.
+	/// </summary>
+	class MoveDownAction : RowMoveAction
+	{
+		public MoveDownAction(GridView view) : base(view)
+		{
+			_enable = Init();
+		}
+		/// <summary>
+		/// Every selected row gets the same order value, the one from the row below; that row takes
+		/// the first selected row's value.
+		/// </summary>
+		protected override void ExecuteCore()
+		{
+			if (!_enable) return;
+
+			foreach (DataRow dr in _selDrs)
+				dr[OrderFieldName] = _newBeginOrder;
+			_downDr[OrderFieldName] = _newDownOrder;
+		}
+		protected override void UnExecuteCore()
+		{
+			if (!_enable) return;
+
+			foreach (DataRow dr in _selDrs)
+				dr[OrderFieldName] = _oldBeginOrder;
+			_downDr[OrderFieldName] = _oldDownOrder;
+		}
+
+		/// <summary>
+		/// Returns false when the focus is on the last row, nothing is selected, or the last
+		/// selected row has no row below it.
+		/// </summary>
+		private bool Init()
+		{
+			_view.GridControl.Focus();
+
+			int crntCursor = _view.FocusedRowHandle;
+			if (crntCursor >= _view.DataRowCount - 1) return false;
+
+			int[] selIdxs = _view.GetSelectedRows();
+			int numSels = selIdxs.Length;
+			if (numSels == 0) return false;
+
+			int endSelIdx = selIdxs[numSels - 1];
+			if (_view.RowCount == endSelIdx + 1) return false;
+			_downDr = _view.GetDataRow(endSelIdx + 1);
+			_selDrs = GetDataRows(selIdxs);
+		
+			// Example: selected order 3 and row below 5 gives selected rows 5 and the row below 3;
+			// undo writes back 3 and 5.
+			_oldBeginOrder = Convert.ToInt32(_view.GetDataRow(selIdxs[0])[OrderFieldName]);
+			_newBeginOrder = Convert.ToInt32(_downDr[OrderFieldName]);
+			_oldDownOrder = Convert.ToInt32(_downDr[OrderFieldName]);
+			_newDownOrder = _oldBeginOrder;
+			return true;
+		}
+
+		public bool Enable
+		{
+			get { return _enable; }
+		}
+
+		int _oldDownOrder;
+		int _newDownOrder;
+		int _oldBeginOrder;
+		int _newBeginOrder;
+		List<DataRow> _selDrs;
+		DataRow _downDr;
+		bool _enable = true;
+
+	}
+}

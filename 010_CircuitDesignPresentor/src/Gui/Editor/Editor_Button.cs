@@ -1,0 +1,57 @@
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Drawing;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraEditors.ViewInfo;
+
+namespace CircuitDesignPresentor.Gui.Editor
+{
+    /// <summary>
+    /// Button editor whose buttons are drawn as glyph buttons with a caption that can be
+    /// overridden.
+    /// </summary>
+    public class MyRepositoryItemButtonEdit : RepositoryItemButtonEdit
+    {
+        public override BaseEditViewInfo CreateViewInfo()
+        {
+            return new MyRepositoryItemButtonEditViewInfo(this);
+        }
+    }
+    public class MyRepositoryItemButtonEditViewInfo : ButtonEditViewInfo
+    {
+        public MyRepositoryItemButtonEditViewInfo(RepositoryItem item) : base(item)
+        {
+        }
+        protected override EditorButtonObjectInfoArgs CreateButtonInfo(EditorButton button, int index)
+        {
+            // Each button is replaced with a fresh MyEditorButton, so the original button's
+            // settings are not carried over.
+            EditorButton newButton = new MyEditorButton();
+            return base.CreateButtonInfo(newButton, index);
+        }
+    }
+    public class MyEditorButton : EditorButton
+    {
+        public MyEditorButton() : this(string.Empty)
+        {
+        }
+
+        private string myCaption = "";
+        public MyEditorButton(string myCaption) : base()
+        {
+            this.myCaption = myCaption;
+            // Glyph kind lets the caption text be shown in place of a predefined icon.
+            this.Kind = DevExpress.XtraEditors.Controls.ButtonPredefines.Glyph;
+        }
+        public override string Caption
+        {
+            get
+            {
+                return myCaption;
+            }
+            set
+            {
+                myCaption = value;
+            }
+        }
+    }
+}

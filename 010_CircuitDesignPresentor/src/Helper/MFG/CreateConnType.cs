@@ -1,0 +1,13 @@
+namespace CircuitDesignPresentor.Helper.MFG
+{
+    /// <summary>
+    /// How a connector is created.
+    /// </summary>
+    public enum CreateConnType
+    {
+        None,
+        Location,
+        Symbol,
+        Table,
+    }
+}

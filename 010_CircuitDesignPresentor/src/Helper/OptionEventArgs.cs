@@ -1,0 +1,31 @@
+using System;
+
+namespace CircuitDesignPresentor.Helper
+{
+    /// <summary>
+    /// Carries a change notice for one named option: its name, position and status.
+    /// </summary>
+    public class OptionEventArgs : EventArgs
+    {
+        string _name;
+        public string Name
+        {
+            get { return _name; }
+            set { _name = value; }
+        }
+
+        int _pos;
+        public int Pos
+        {
+            get { return _pos; }
+            set { _pos = value; }
+        }
+
+        OptionStatus _status;
+        public OptionStatus Status
+        {
+            get { return _status; }
+            set { _status = value; }
+        }
+    }
+}

@@ -1,0 +1,41 @@
+namespace CircuitDesignPresentor
+{
+    /// <summary>
+    /// Operations driven by controller key and mouse events; ExcuteAction reports whether an action
+    /// was run.
+    /// </summary>
+    public interface IControllerOperation
+    {
+        void KeyDownOperate();
+        void MouseUpOperate(int sizeCatg, bool disConnMode);
+        bool ExcuteAction { get; }
+    }
+
+    public interface IOperation
+    {
+        EntityOperationInfo Operate();
+    }
+
+    /// <summary>
+    /// Change state of an item between revisions.
+    /// </summary>
+    internal enum RevisionStatus
+    {
+        NoChanged,
+        Changed,
+        Added,
+        Deleted
+    }
+
+    /// <summary>
+    /// Result categories of a refresh comparison.
+    /// </summary>
+    public enum RefreshCatg
+    {
+        Same,
+        Different,
+        New,
+        None,
+        Error,
+    }
+}

@@ -1,0 +1,43 @@
+using MongoRepository;
+using NetDataPkg;
+
+namespace CircuitDesignPresentor.Network
+{
+    /// <summary>
+    /// Builds a single update query for one entity in the given table, sent as the current user
+    /// under the given app id.
+    /// </summary>
+    public class NMCUpdate<T> : INetMessageCreator where T :class,IEntity 
+    {
+        private readonly T _obj;
+        private readonly Tables _table;
+        private readonly string _appId;
+        private readonly string _tag;
+
+        public NMCUpdate(T obj, Tables t, string appId, string tag = "")
+        {
+            _obj = obj;
+            _table = t;
+            _appId = appId;
+            _tag = tag;
+        }
+
+        public NetMessage Create()
+        {
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, _appId);
+            NetQuery q = new NetQuery(Operations.Update) { SpecialTag = _tag};
+            // A null entity still yields a message with an empty update query.
+            if (_obj != null) NetObjAdder.AddUpdate<T>(_obj, _table, q);
+            nm.Queries.Add(q);
+            return nm;
+        }
+
+        /// <summary>
+        /// No undo message exists for this update.
+        /// </summary>
+        public NetMessage Reverse()
+        {
+            return null;
+        }
+    }
+}

@@ -1,0 +1,113 @@
+namespace ReportResult.Gui
+{
+    partial class PnlOptionList
+    {
+        /// <summary> 
+        /// 설계 도구 변수입니다.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary> 
+        /// 사용 중인 모든 리소스를 정리합니다.
+        /// </summary>
+        /// <param name="disposing">관리되는 리소스를 삭제해야 하면 true이고, 그렇지 않으면 false입니다.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region 구성 요소 디자이너에서 생성한 코드
+
+        /// <summary> 
+        /// 디자이너 지원에 필요한 메서드입니다. 
+        /// 이 메서드의 내용을 코드 편집기로 수정하지 마세요.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PnlOptionList));
+            this.TabControl = new DevExpress.XtraTab.XtraTabControl();
+            this.AllTabPg = new DevExpress.XtraTab.XtraTabPage();
+            this.AllGc = new DevExpress.XtraGrid.GridControl();
+            this.AllGv = new DevExpress.XtraGrid.Views.Grid.GridView();
+            ((System.ComponentModel.ISupportInitialize)(this.TabControl)).BeginInit();
+            this.TabControl.SuspendLayout();
+            this.AllTabPg.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.AllGc)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.AllGv)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // TabControl
+            // 
+            resources.ApplyResources(this.TabControl, "TabControl");
+            this.TabControl.Name = "TabControl";
+            this.TabControl.SelectedTabPage = this.AllTabPg;
+            this.TabControl.TabPages.AddRange(new DevExpress.XtraTab.XtraTabPage[] {
+            this.AllTabPg});
+            // 
+            // AllTabPg
+            // 
+            resources.ApplyResources(this.AllTabPg, "AllTabPg");
+            this.AllTabPg.Controls.Add(this.AllGc);
+            this.AllTabPg.Name = "AllTabPg";
+            // 
+            // AllGc
+            // 
+            resources.ApplyResources(this.AllGc, "AllGc");
+            // 
+            // 
+            // 
+            this.AllGc.EmbeddedNavigator.AccessibleDescription = resources.GetString("AllGc.EmbeddedNavigator.AccessibleDescription");
+            this.AllGc.EmbeddedNavigator.AccessibleName = resources.GetString("AllGc.EmbeddedNavigator.AccessibleName");
+            this.AllGc.EmbeddedNavigator.AllowHtmlTextInToolTip = ((DevExpress.Utils.DefaultBoolean)(resources.GetObject("AllGc.EmbeddedNavigator.AllowHtmlTextInToolTip")));
+            this.AllGc.EmbeddedNavigator.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("AllGc.EmbeddedNavigator.Anchor")));
+            this.AllGc.EmbeddedNavigator.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("AllGc.EmbeddedNavigator.BackgroundImage")));
+            this.AllGc.EmbeddedNavigator.BackgroundImageLayout = ((System.Windows.Forms.ImageLayout)(resources.GetObject("AllGc.EmbeddedNavigator.BackgroundImageLayout")));
+            this.AllGc.EmbeddedNavigator.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("AllGc.EmbeddedNavigator.ImeMode")));
+            this.AllGc.EmbeddedNavigator.MaximumSize = ((System.Drawing.Size)(resources.GetObject("AllGc.EmbeddedNavigator.MaximumSize")));
+            this.AllGc.EmbeddedNavigator.TextLocation = ((DevExpress.XtraEditors.NavigatorButtonsTextLocation)(resources.GetObject("AllGc.EmbeddedNavigator.TextLocation")));
+            this.AllGc.EmbeddedNavigator.ToolTip = resources.GetString("AllGc.EmbeddedNavigator.ToolTip");
+            this.AllGc.EmbeddedNavigator.ToolTipIconType = ((DevExpress.Utils.ToolTipIconType)(resources.GetObject("AllGc.EmbeddedNavigator.ToolTipIconType")));
+            this.AllGc.EmbeddedNavigator.ToolTipTitle = resources.GetString("AllGc.EmbeddedNavigator.ToolTipTitle");
+            this.AllGc.MainView = this.AllGv;
+            this.AllGc.Name = "AllGc";
+            this.AllGc.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {
+            this.AllGv});
+            // 
+            // AllGv
+            // 
+            resources.ApplyResources(this.AllGv, "AllGv");
+            this.AllGv.GridControl = this.AllGc;
+            this.AllGv.Name = "AllGv";
+            this.AllGv.OptionsBehavior.Editable = false;
+            this.AllGv.OptionsPrint.AutoWidth = false;
+            this.AllGv.OptionsView.ColumnAutoWidth = false;
+            this.AllGv.OptionsView.ShowGroupPanel = false;
+            this.AllGv.PaintStyleName = "UltraFlat";
+            // 
+            // PnlOptionList
+            // 
+            resources.ApplyResources(this, "$this");
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.TabControl);
+            this.Name = "PnlOptionList";
+            ((System.ComponentModel.ISupportInitialize)(this.TabControl)).EndInit();
+            this.TabControl.ResumeLayout(false);
+            this.AllTabPg.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.AllGc)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.AllGv)).EndInit();
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+
+        private DevExpress.XtraTab.XtraTabControl TabControl;
+        private DevExpress.XtraTab.XtraTabPage AllTabPg;
+        private DevExpress.XtraGrid.GridControl AllGc;
+        private DevExpress.XtraGrid.Views.Grid.GridView AllGv;
+    }
+}

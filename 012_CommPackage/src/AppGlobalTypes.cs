@@ -1,0 +1,26 @@
+using System.Windows.Forms;
+
+namespace CommPackage
+{
+    public enum AppDrawingCatgs
+    {
+        Logic = 0,
+        Mfg = 1,
+        Symbol =2
+    }
+   
+    /// <summary>
+    /// none is zero, so an unset Apps value means no module.
+    /// </summary>
+    public enum Apps
+    {
+        none=0,
+        library=1,
+        logic=2,
+        symbol=3,
+        mfg=4,
+        cost=5,
+        setting=6,
+        revision=7
+    }
+}

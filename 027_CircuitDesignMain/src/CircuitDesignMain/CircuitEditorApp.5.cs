@@ -1,0 +1,42 @@
+using System;
+using System.Drawing;
+using System.Net.Security;
+using System.Security.AccessControl;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Ribbon;
+using Lemonade.CadSytemInterface;
+using ProjectSystem;
+using Lemonade;
+using PythonScriptSupport;
+using ZenbeNex;
+using DevExpress.XtraNavBar;
+using LemonadeEditor.Resources;
+using DevExpress.XtraRichEdit;
+using Lemonade.Network;
+using NetDataAccess;
+using CircuitDesignMain.Properties;
+using DevExpress.Images;
+using DevExpress.XtraEditors;
+using AccessConfigService;
+using CircuitDesignPresentor;
+using CircuitDesignPresentor.Network;
+using LocalizationPackage;
+using Localization;
+using Lemonade.Common;
+using Lemonade.Undo;
+using Lemonade.Undo.Commands;
+using NetDataAccess.Message;
+using Image = System.Drawing.Image;
+using CircuitDesignPackage.Apps.Library;
+using CircuitDesignPackage.Apps.Library.Entity;
+using CircuitDesignPackage.Apps.Library.Service;
+
+namespace CircuitDesignMain
+{
+    public partial class CircuitEditorApp : RibbonForm
+    {
+        // ReSharper disable InconsistentNaming
+        private delegate void Func();
+    }
+}

@@ -1,0 +1,117 @@
+namespace Migration.Logic
+{
+    /// <summary>
+    /// Category codes: part and data categories count up from 1000, assignment kinds count up from
+    /// -9999, and None and NullAssignment sit outside both ranges.
+    /// </summary>
+    public enum ItemCategory
+    {
+        /// <summary>
+        /// None is 999, not 0, so default(ItemCategory) matches no named member.
+        /// </summary>
+        None = 999,
+
+        Approval = 1000,
+        Change = 1001,
+        Creation = 1002,
+        ProcessingInstruction = 1003,
+        InstallationInstruction = 1004,
+        Unit = 1005,
+        WireColor = 1006,
+        Material = 1007,
+        Circuit = 1008,
+        ContactPoint = 1009,
+        WiringGroup = 1010,
+        AssemblyPart = 1011,
+        Cavity = 1012,
+        CavityPlug = 1013,
+        CavitySeal = 1014,
+        Component = 1015,
+        ConnectorHousing = 1016,
+        Core = 1017,
+        GeneralTerminal = 1018,
+        GeneralWire = 1019,
+        Slot = 1020,
+        WireProtection = 1021,
+        Tape = 1022,
+        OptionTape = 1023,
+        Tube = 1024,
+        Jig = 1025,
+        EtcPart = 1026,
+        Node = 1027,
+        ProtectionArea = 1028,
+        Routing = 1029,
+        Segment = 1030,
+        Reference = 1031,
+        UltraConnector = 1032,
+        SpecialWire = 1033,
+        GroupColor = 1034,
+        ColorCodeElement = 1035,
+        ShrinkTube = 1036,
+        AddLength = 1037,
+        FuseRelay = 1038,
+        ConnectorCover = 1039,
+        RevisionHistory = 1040,
+        TerminalDirectional = 1041,
+        ReworkKey = 1042,
+        CustomCode = 1043,
+        Grommet = 1044,
+        Protector = 1045,
+        Clip = 1046,
+        /// <summary>
+        /// A new positive category takes the next free value, 1048, so existing codes are
+        /// unchanged.
+        /// </summary>
+        DimAligned = 1047,
+
+
+        /// <summary>
+        /// Assignment kinds use consecutive negative values; the next free one is -9961, which
+        /// keeps them apart from the positive category codes.
+        /// </summary>
+        ComponentAssignment = -9999,
+        ConnectorAssignment = -9998,
+        ClipAssignment = -9997,
+        SlotAssignment = -9996,
+        CavityAssignment = -9995,
+        SpecialWireAssignment = -9994,
+        WireAssignment = -9993,
+        WireProtectionAssignment = -9992,
+        CoreAssignment = -9991,
+        StripSplitJointAssignment = -9990,
+        DefaultAssignment = -9989,
+        OptionTapeAssignment = -9988,
+        MultiSegmentLocationAssignment = -9987,
+        TapeAssignment = -9986,
+        GrommetAssignment = -9985,
+        ChildGrommetAssignment = -9984,
+        MarkingTapeAssignment = -9983,
+        Annotation = -9982,
+        CircuitReference = -9981,
+        UltraSonicAssignment = -9980,
+        ProtectionAssignment = -9979,
+        CrossTapeAssignment = -9978,
+        ChildMultiSegmentLocationAssignment = -9977,
+        ChildProtectionAssignment = -9976,
+        ChildWireProtectionAssignment = -9975,
+        EtcAssignment = -9974,
+        TubeAssignment = -9973,
+        ShrinkTubeAssignment = -9972,
+        FuseAssignment = -9971,
+        RelayAssignment = -9970,
+        DiodeAssignment = -9969,
+        DeviceAssignment = -9968,
+        SpliceAssignment = -9967,
+        PinAssignment = -9966,
+        IndicatorAssignment = -9965,
+        JigAssignment = -9964,
+        TemplateAssignment = -9963,
+        UserMemoAssignment = -9962,
+
+        /// <summary>
+        /// Lies outside the -9999 to -9962 run, so range checks on assignment codes do not include
+        /// it.
+        /// </summary>
+        NullAssignment = -1000,
+    }
+}

@@ -1,0 +1,66 @@
+using GuiLabs.Undo;
+using ZenbeNex.Controller;
+using ZenbeNex.Kernel;
+
+namespace ZenbeNex.Command
+{
+    /// <summary>
+    /// Undoable change of a table cell's bounds. The cell is looked up again on every execute and
+    /// undo, through the selection service.
+    /// </summary>
+    public class UpdateCellBoundaryAction : AbstractAction
+    {
+        private Rectangle2D _oldR;
+        private Rectangle2D _newR;
+        private string _id;
+        private ISelectionService _svc;
+
+        public UpdateCellBoundaryAction(string id,
+            ISelectionService svc,
+            Cell cell, Rectangle2D boundary)
+        {
+            _id = id;
+            _svc = svc;
+            // A new rectangle is built from the cell's values, so later changes to the cell's own
+            // boundary object do not alter the undo state.
+            _oldR = new Rectangle2D(
+                cell.Boundary.Left,
+                cell.Boundary.Bottom,
+                cell.Boundary.Width,
+                cell.Boundary.Height);
+            _newR = boundary;
+        }
+
+        protected override void ExecuteCore()
+        {
+            var cell = GetCurrentCell();
+            if (cell != null) cell.Boundary = _newR;
+        }
+
+        protected override void UnExecuteCore()
+        {
+            var cell = GetCurrentCell();
+            if (cell != null) cell.Boundary = _oldR;
+        }
+
+        /// <summary>
+        /// Returns the controller's active cell, or null when the id is not registered or is not a
+        /// table. In that case execute and undo do nothing.
+        /// </summary>
+        private Cell GetCurrentCell()
+        {
+            if (!_svc.FigureControllers.ContainsKey(_id)) return null;
+
+            var tableController = _svc.FigureControllers[_id] as TableFigureController;
+            if (tableController != null)
+            {
+                // Whichever cell is active at undo time is changed, which may not be the cell that
+                // was passed to the constructor.
+                var cell = tableController.ActivateCell;
+                return cell;
+            }
+
+            return null;
+        }
+    }
+}

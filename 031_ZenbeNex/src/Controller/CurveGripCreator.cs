@@ -1,0 +1,77 @@
+using System.Collections.Generic;
+using System.Drawing;
+
+namespace ZenbeNex.Controller
+{
+    /// <summary>
+    /// Builds the grips for a Bezier spline. End points and on-curve joins get rect grips; handle
+    /// points get circle grips.
+    /// </summary>
+    public class CurveGripCreator : IGripCreator
+    {
+        private readonly BezierSplineFigure m_spline;
+        private readonly CurveSharePointChecker m_sharePointChecker;
+
+        private readonly List<IGripPoint> m_controlGrips; // Rectangle Grip.
+        private readonly List<IGripPoint> m_subControlGrips;// Circle Grip.
+        private readonly float m_size;
+        private readonly Color m_gripFillColor;
+        private readonly Color m_gripStrokeColor;
+
+        public CurveGripCreator(
+            BezierSplineFigure spline,
+            CurveSharePointChecker sharePointChecker,
+            float gripSize,
+            Color gripStrokeColor, Color gripFillColor)
+        {
+            m_spline = spline;
+            m_sharePointChecker = sharePointChecker;
+            m_controlGrips = new List<IGripPoint>();
+            m_subControlGrips = new List<IGripPoint>();
+            m_size = gripSize;
+
+            m_gripStrokeColor = gripStrokeColor;
+            m_gripFillColor = gripFillColor;
+                  
+            Create();
+        }
+        public List<IGripPoint> ControlGrips
+        {
+            get { return m_controlGrips; }
+        }
+
+        public List<IGripPoint> SubControlGrips
+        {
+            get {return m_subControlGrips;}
+        }
+
+        private void Create()
+        {
+            var ctrlPointCnt = m_spline.NumOfPoints;
+            for (var i = 0; i < ctrlPointCnt; i++)
+            {
+                // First and last points are always rect grips, whatever their index pattern.
+                if (m_sharePointChecker.IsFirstPoint(i)
+                    || m_sharePointChecker.IsLastPoint(i))
+                {
+                    m_controlGrips.Add(new RectGripPoint(m_size, i));
+                }
+                else
+                {
+                    if (m_sharePointChecker.IsThroughOnLeftSide(i))
+                    {
+                        m_controlGrips.Add(new RectGripPoint(m_size, i));
+                    }
+                    else if (m_sharePointChecker.IsThroughOnRightSide(i))
+                    {
+                        // nothing
+                    }
+                    else
+                    {
+                        m_subControlGrips.Add(new CircleGripPoint(m_size, i, m_gripStrokeColor, m_gripFillColor));
+                    }
+                }
+            }            
+        }
+    }
+}

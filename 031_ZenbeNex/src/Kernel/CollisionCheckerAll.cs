@@ -1,0 +1,115 @@
+using System.Collections.Generic;
+
+using Zenrevex.Mathmatics;
+
+using ZenbeNex;
+using ZenbeNex.View;
+using ZenbeNex.Controller;
+
+namespace ZenbeNex.Kernel
+{
+	/// <summary>
+	/// Like the single-layer checker, but when no list is given it searches every layer in order.
+	/// </summary>
+	public class CollisionCheckerAll : ICollisionChecker
+	{
+		private readonly IView m_view;
+		private readonly ISelectionService m_selSvc;
+		private readonly List<ILayer> m_Layers;
+		private PointD m_collisionLocation;
+		private IList<IFigure> m_collCheckFigures;
+
+		public CollisionCheckerAll(IView view, ISelectionService selSvc, List<ILayer> Layers, IList<IFigure> collCheckFigures)
+		{
+			this.m_view = view;
+			this.m_selSvc = selSvc;
+			this.m_Layers = Layers;
+			this.m_collisionLocation = PointD.Empty;
+			this.m_collCheckFigures = collCheckFigures;
+			this.Success = false;
+		}
+
+		public void Execute(PointD checkLocation)
+		{
+			// Clears the last result first, so a miss leaves Success false and CollisionFigure
+			// null.
+			this.Initialize();
+
+			// A non-null list takes precedence even when empty, and then no layer is searched.
+			if (m_collCheckFigures != null)
+			{
+				foreach (IFigure figure in m_collCheckFigures)
+				{
+					bool isHit = figure.HitTest(m_selSvc.HitTestInfo, m_view.ViewHandler);
+
+					if (isHit == true)
+					{
+						this.SetProperties(checkLocation, figure);
+						break;
+					}
+				}
+			}
+			else if (m_Layers.Count > 0)
+			{
+				// The break only leaves the current layer, so later layers are still searched and
+				// a hit in one overwrites an earlier one.
+				foreach (var layer in m_Layers)
+				{
+					foreach (IFigure figure in layer.Figures)
+					{
+						bool isHit = figure.HitTest(m_selSvc.HitTestInfo, m_view.ViewHandler);
+
+						if (isHit == true)
+						{
+							this.SetProperties(checkLocation, figure);
+							break;
+						}
+					}
+				}
+			}
+		}
+
+		public bool Success { get; set; }
+
+		public PointD CollisionLocation
+		{
+			get { return m_collisionLocation; }
+			set { this.m_collisionLocation = value; }
+		}
+
+		public double CollisionLocationX
+		{
+			get { return m_collisionLocation.X; }
+			set { this.m_collisionLocation.X = value; }
+		}
+
+		public double CollisionLocationY
+		{
+			get { return m_collisionLocation.Y; }
+			set { this.m_collisionLocation.Y = value; }
+		}
+
+		public IFigure CollisionFigure
+		{
+			get; set;
+		}
+
+		/// <summary>
+		/// Resets Success, CollisionFigure and the location to (0, 0) before each search.
+		/// </summary>
+		public void Initialize()
+		{
+			this.Success = false;
+			this.CollisionFigure = null;
+			this.m_collisionLocation.X = 0.0000;
+			this.m_collisionLocation.Y = 0.0000;
+		}
+		private void SetProperties(PointD checkLocation, IFigure figure)
+		{
+			this.Success = true;
+			this.CollisionFigure = figure;
+			this.m_collisionLocation.X = checkLocation.X;
+			this.m_collisionLocation.Y = checkLocation.Y;
+		}
+	}
+}

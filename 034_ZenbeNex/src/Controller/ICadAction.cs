@@ -1,0 +1,17 @@
+using GuiLabs.Undo;
+using ZenbeNex.Kernel;
+using ZenbeNex.View;
+using Zenrevex.Mathmatics;
+
+
+
+namespace ZenbeNex.Controller
+{
+    /// <summary>
+    /// A command that takes no arguments.
+    /// </summary>
+    public interface ICadAction
+    {
+        void Do();
+    }
+}

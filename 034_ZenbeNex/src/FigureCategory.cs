@@ -1,0 +1,61 @@
+namespace ZenbeNex
+{
+    /// <summary>
+    /// Figure kinds with negative codes from -101 to -77, one step apart. Existing values should be
+    /// kept, because stored figures refer to them.
+    /// </summary>
+    public enum FigureCategory
+    {
+        None = -101,
+        Point = -100, 
+        LineSegment = -99,
+        Rectangle = -98,
+        FillRectangle = -97,
+        Circle = -96,
+        FillCircle = -95,
+        Ellipse = -94,
+        Arc = -93,
+        Polyline = -92,
+        FillPolyline = -91,
+        Path = -90,
+        Group = -89,
+        Bezier = -88,
+
+        BezierSpline = -87, 
+
+        Text = -86,
+
+        RichLineSegment = -85,
+
+        Image = -84,
+
+        BackFillText = -83,
+
+        PixelCircle = -82,
+
+        RichPolyline = -81,
+
+        Table = -80,
+
+        FillEllipse = -79,
+
+        PolylineEdit = -78,
+
+        AlignBoxText = -77,
+    }
+
+    /// <summary>
+    /// Each value is a distinct power of two, so values can be combined bit-wise even though the
+    /// enum has no Flags attribute.
+    /// </summary>
+    public enum GeomTypes
+    {
+        None = 0,
+        LineSegment = 1,
+        Circle = 2,
+        Arc = 4,
+        Ellipse = 8,
+        BezierSpline = 16,
+        Polyline = 32, 
+    }
+}

@@ -1,0 +1,10 @@
+namespace ZenbeNex
+{
+    /// <summary>
+    /// Creates a PenStyle.
+    /// </summary>
+    public interface IPenStyleCreator
+    {
+        PenStyle Make();
+    }
+}

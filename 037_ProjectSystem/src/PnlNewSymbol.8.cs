@@ -1,0 +1,21 @@
+using System.Windows.Forms;
+using CircuitDesignPackage.Config;
+using CircuitDesignPackage.Document;
+using Lemonade.CollectionHelper;
+using Lemonade.Utility;
+using DevExpress.XtraTreeList.Columns;
+using DevExpress.XtraTreeList.Nodes;
+using DevExpress.XtraTreeList.Custom;
+using DevExpress.XtraEditors;
+
+namespace ProjectSystem
+{
+    public partial class PnlNewSymbol : DevExpress.XtraEditors.XtraUserControl
+    {
+        /// <summary>
+        /// Signature for a command callback that takes no arguments and reports through its return
+        /// value whether the command ran.
+        /// </summary>
+        public delegate bool ExcuteCommand();
+    }
+}

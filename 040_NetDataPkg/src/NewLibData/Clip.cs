@@ -1,0 +1,13 @@
+using System;
+
+namespace NetDataPkg.NewLibData
+{
+    [Serializable]
+    public class Clip : Part
+    {
+        public Clip()
+            : base()
+        {
+        }
+    }
+}

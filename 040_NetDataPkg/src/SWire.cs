@@ -1,0 +1,21 @@
+using System;
+
+namespace NetDataPkg
+{
+    /// <summary>
+    /// Wire Data Object
+    /// </summary>
+    public class SWire : SPart
+    {
+        public SWire()
+            :base()
+        {
+            this.CrossSectionArea = 0;
+            this.OutsideDiameter = 0;
+        }
+
+        public virtual double CrossSectionArea { get; set; }
+
+        public virtual double OutsideDiameter { get; set; }
+    }
+}

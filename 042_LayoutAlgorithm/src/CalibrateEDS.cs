@@ -1,0 +1,33 @@
+using System;
+using CircuitDesignPackage.Data;
+using Lemonade.Mathmatics;
+
+namespace LayoutAlgorithm
+{
+    internal class CalibrateEDS: IRouteCalibrate
+    {
+        public void Calibrate(CalibrateGroup cg)
+        {
+            cg.Routes.Sort(RouteCalibrateHelper.CompareUpToDownSrc);
+            var routesCount = cg.Routes.Count;
+            var grid = cg.Grid;
+            var i = 0;
+            // The route at index i gets (routesCount - i) steps, so the first sorted route is
+            // moved farthest to the right.
+            for (var end = routesCount-1; end >= 0; end--)
+            {
+                var r = cg.Routes[i];
+                var diff = (end + 1) * grid;
+                var step = r.Src.Location.X + diff;
+                for (var k = 1; k < 3; k++)
+                {
+                    var pnt = r.ResultPath[k];
+                    var py = pnt.Y;
+                    r.ResultPath[k] = new PointD(step, py);
+                }
+                i++;
+            }
+            RouteCalibrateHelper.SetPivotTxtVert4Points(cg);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace WiringSystem.Model.Foundation
+{
+    public interface IAnnotationReference
+    {
+        string AnnotationId { get; set; }
+    }
+}

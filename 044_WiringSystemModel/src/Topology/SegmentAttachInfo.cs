@@ -1,0 +1,47 @@
+namespace WiringSystem.Model.Topology
+{
+    /// <summary>
+    /// 배치 위치
+    /// </summary>
+    public enum Position
+    {
+        None,
+        Upper,
+        Middle,
+        Lower
+    }
+
+    /// <summary>
+    /// 세그먼트 연결 정보
+    /// </summary>
+    public class SegmentAttachInfo
+    {
+        /// <summary>
+        /// The default has an empty segment id, which RemoveSegmentConnection can never match.
+        /// </summary>
+        public SegmentAttachInfo() : this("", Position.None)
+        {
+        }
+
+        public SegmentAttachInfo(SegmentAttachInfo sai) : this(sai.SegmentId, sai.Position)
+        {
+        }
+
+        public SegmentAttachInfo(string segmentId, Position pos)
+        {
+            SegmentId = segmentId;
+            Position = pos;
+        }
+
+        /// <summary>
+        /// 세그먼트 식별자
+        /// </summary>
+        public string SegmentId { get; set; }
+        
+        /// <summary>
+        /// 배치 위치
+        /// </summary>
+        public Position Position { get; set; }
+
+    }
+}

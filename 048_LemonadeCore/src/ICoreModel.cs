@@ -1,0 +1,21 @@
+namespace Lemonade.Core
+{
+    public enum DbOperationType
+    {
+        Create,
+        Update,
+        Delete,
+        Paste,
+        Copy
+    }
+
+    /// <summary>
+    /// Copy returns the interface type, so callers must cast to reach concrete members.
+    /// </summary>
+    public interface ICoreModel
+    {
+        string Id { get; set; }
+        int Category { get; set; }
+        ICoreModel Copy();
+    }
+}

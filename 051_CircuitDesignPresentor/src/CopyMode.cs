@@ -1,0 +1,14 @@
+namespace CircuitDesignPresentor
+{
+    /// <summary>
+    /// How a copy is made: Swallow, Deep or GeometryConvert.
+    /// </summary>
+    public enum CopyMode
+    {
+        Swallow,
+
+        Deep,
+
+        GeometryConvert
+    }
+}

@@ -1,0 +1,29 @@
+using DevExpress.XtraEditors;
+using System.Windows.Forms;
+using static Lemonade.CollectionHelper.Collection2;
+
+namespace CircuitDesignPresentor.Gui.Etc
+{
+	public partial class FrmSelectPasteMode : XtraForm
+	{
+		public FrmSelectPasteMode()
+		{
+			InitializeComponent();
+			rgCopyMode.KeyDown += rgCopyMode_KeyDown;
+		}
+
+		/// <summary>
+		/// The radio items must stay in the same order as the CopyMode values, because the selected
+		/// index is cast directly.
+		/// </summary>
+		public CopyMode SelCopyMode
+		{
+			get { return (CopyMode)rgCopyMode.SelectedIndex; }
+		}
+
+		private void rgCopyMode_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.Enter) btnOk.PerformClick();
+		}
+	}
+}

@@ -1,0 +1,20 @@
+using CircuitDesignPackage;
+using CircuitDesignPresentor.Helper.MFG;
+using CircuitDesignPackage.CADVisor;
+using Lemonade.ExceptionML;
+
+namespace CircuitDesignPresentor.Helper
+{
+    /// <summary>
+    /// Check option이 정상인지
+    /// </summary>
+    public enum OptionStatus
+    {
+        /// <summary>
+        /// Result of checking an option.
+        /// </summary>
+        OK,
+
+        UndefinedOption
+    }
+}

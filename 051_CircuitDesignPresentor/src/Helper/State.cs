@@ -1,0 +1,20 @@
+using CircuitDesignPackage.CADVisor;
+
+namespace CircuitDesignPresentor.Helper
+{
+    /// <summary>
+    /// State of Auotmaton
+    /// - Operand, Operator, UnaryOperator
+    /// </summary>
+    public enum State
+    {
+        None,
+
+        Operand,
+
+        Operator,
+
+        UnaryOperator
+    }
+
+}

@@ -1,0 +1,10 @@
+namespace CircuitDesignPresentor
+{
+    /// <summary>
+    /// Target for paste commands.
+    /// </summary>
+    public interface IPaste
+    {
+        void Paste();
+    }
+}

@@ -1,0 +1,11 @@
+using ZenbeNex;
+using Lemonade;
+using CircuitDesignPackage.Connectivity;
+using CircuitDesignPackage;
+using CircuitDesignPackage.Document;
+using CircuitDesignPackage.QuerySpace;
+
+
+namespace CircuitDesignPresentor
+{
+}

@@ -1,0 +1,33 @@
+using NLog;
+using Lemonade.CollectionHelper;
+using Lemonade.Geometry;
+using Lemonade.Mathmatics;
+
+using Lemonade.CadSytemInterface;
+using CircuitDesignPackage.Document;
+
+namespace CircuitDesignPackage
+{
+	public class GridProperty
+	{
+		private ICircuitDesign _design;
+
+		public GridProperty(ICircuitDesign dgn)
+        {
+			_design = dgn;
+        }
+
+		/// <summary>
+		/// 해당 명령어에 대한 현재 맥락에 맞는 문자열 구하기
+		/// _design.App.Localizer 사용
+		/// </summary>
+		public string Value(LocalizationPackage.MenuStrings ms)
+		{
+			// The caption is read on every call, not cached.
+			Localization.MenuLocalizer localizer = _design.App.Localizer;
+			var menu = localizer.GetMenu(ms);
+			var caption = menu.Caption;
+			return caption;
+		}
+	}
+}

@@ -1,0 +1,32 @@
+using CircuitDesignPackage.Document;
+using DevExpress.XtraTreeList.Columns;
+using DevExpress.XtraTreeList.Nodes;
+using NLog;
+using System.Windows.Forms;
+
+namespace CircuitDesignPackage.Misc {
+    /// <summary>
+    /// Extra attributes carried by tree nodes; None is the zero default.
+    /// </summary>
+    public enum CVTreeAttr {
+        None,
+        Rev, ItemCode, SymbolViewType,
+        NumOfHoleCreated,
+        LibraryId
+    }
+    /// <summary>
+    /// Plug-in run against the app and a report document, listed by Name.
+    /// </summary>
+    public interface IPlugIn {
+        void Run(Document.IApp app, Report.ReportDocument doc);
+        string Name { get; }
+    } // interface IPlugIn
+    /// <summary>
+    /// Search scope widens in order: 0 current, 1 opened, 2 entire project.
+    /// </summary>
+    public enum SearchLocation {
+        CurrentDiagram = 0,
+        OpenedDiagrams,
+        EntireProject
+    };
+}

@@ -1,0 +1,18 @@
+namespace CircuitDesignPackage.Report {
+    /// <summary>
+    /// Kinds of report that can be generated.
+    /// </summary>
+    public enum ReportType {
+        SymbolDrawing,
+        OptionList,
+        ConnectorList,
+        WireListWithDevice,
+        WireList,
+        WireList2,
+        DRC,
+        NetList,
+        NetListWithDevice,
+        ElectricDeviceList,
+        PartnumberList
+    }
+}

@@ -1,0 +1,77 @@
+namespace CircuitDesignPackage.Setting {
+    /// <summary>
+    /// Numbers are fixed up to Text = 35; later members count on implicitly, so InternalNumber is
+    /// 36 and Date is 55.
+    /// </summary>
+    public enum SystemVariables {
+        /// <summary>
+        /// -1 keeps Default apart from every real entity type.
+        /// </summary>
+        Default = -1,
+        Wire = 1,
+        Net = 2,
+        Indicator = 3,
+        Device = 4,
+        Plug = 5,
+        Jack = 6,
+        Inline = 7,
+        Pin = 8,
+        Splice = 9,
+        CenterstripSplice = 10,
+        SplitSplice = 11,
+        Node = 12,
+        Segment = 13,
+        Connector = 14,
+        Clip = 15,
+        Jig = 16,
+        Terminal = 17,
+        Ferrule = 18,
+        Tube = 19,
+        Grommet = 20,
+        Protector = 21,
+        Sleeving = 22,
+        Spiralwrap = 23,
+        Tape = 24,
+        LineSegment = 25,
+        Polyline = 26,
+        Polygon = 27,
+        Circle = 28,
+        Arc = 29,
+        Ellipse = 30,
+        Curve = 31,
+        FillCircle = 32,
+        FillPolygon = 33,
+        FillEllipse = 34,
+        Text = 35,
+
+        //Property
+        InternalNumber,
+        VendorPartNumber,
+        ManufacturerPartNumber,
+        Title,
+        Revision,
+        Company,
+        Author,
+        Engineer,
+        Designer,
+        Time,
+        SheetOrder,
+        SheetDotColor,
+        Page,
+        Size,
+        Date,
+
+        IndicatorTwist,
+        IndicatorShield,
+        IndicatorCoax,
+        
+        //PinProperty
+        PinPlateGold,
+        PinPlateSilver,
+        CSOLT,
+        CSName,
+        CSSeries,
+        CSCustomerPN,
+        CSVendorPN
+    }
+}

@@ -1,0 +1,14 @@
+namespace WiringSystem.Presentor.Bom
+{ 
+    /// <summary>
+    /// Joint subcategories.
+    /// </summary>
+    public enum JointedSubCatg
+    {
+        NoneParent,
+        General,
+        Ultra,
+        Box,
+        Multicore
+    }
+}

@@ -1,0 +1,48 @@
+using ZenbeNex;
+using ZenbeNex.Controller;
+using ZenbeNex.Rendering;
+using Lemonade.CollectionHelper;
+using Lemonade.Geometry;
+using Lemonade.Geometry.Shapes;
+using Lemonade.Mathmatics;
+using Lemonade.Relation;
+using System.Collections.Generic;
+using WiringSystem.Model;
+using WiringSystem.Model.Design;
+using WiringSystem.Model.Parts;
+using WiringSystem.Model.PartAssignments;
+using WiringSystem.Model.Topology;
+using WiringSystem.Presentor.CompositeAction.CreateAction;
+using WiringSystem.Presentor.CompositeAction.DeleteAction;
+using WiringSystem.Presentor.CreationTool;
+using WiringSystem.Presentor.GUI.Part;
+using WiringSystem.Presentor.Helper;
+using WiringSystem.Presentor.Management;
+using WiringSystem.Presentor.SingleAction;
+using WiringSystem.Presentor.UserItem;
+using WiringSystem.Presentor.View;
+using Lemonade.Core;
+
+namespace WiringSystem.Presentor.CompositeAction
+{
+    /// <summary>
+    /// Composite action that currently produces no steps. Running it changes nothing in the design.
+    /// </summary>
+    public class CircuitInsertRangeCreation : CompositeAction
+    {
+        public CircuitInsertRangeCreation(IHarnessDesign design)
+            : base(design)
+        {
+        }
+
+        public override IEnumerable<GuiLabs.Undo.AbstractAction> ExecutionItems
+        {
+            get
+            {
+                List<GuiLabs.Undo.AbstractAction> executionItems = new List<GuiLabs.Undo.AbstractAction>();
+
+                return executionItems;
+            }
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using MongoDB.Bson.Serialization.Attributes;
+using WiringSystem.Presentor.Bom;
+using WiringSystem.Presentor.Manufacturing;
+
+namespace WiringSystem.Presentor.Management
+{
+    /// <summary>
+    /// Stored record tying a manufacturing part number, revision and part number to man-hour data.
+    /// Text starts blank and the list starts empty.
+    /// </summary>
+    public class MFGMhDataPool : MongoRepository.Entity
+    {
+        public MFGMhDataPool()
+        {
+            ManufacturingPartNumber = "";
+            RevisionId = "";
+            PartNumber = "";
+            MhDataList = new List<MHData>();
+        }
+
+        public string ManufacturingPartNumber { get; set; }
+        public string RevisionId { get; set; }
+        public string PartNumber { get; set; }
+        public List<MHData> MhDataList { get; set; }
+    }
+}

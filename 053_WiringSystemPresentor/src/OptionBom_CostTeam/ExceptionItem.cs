@@ -1,0 +1,3 @@
+namespace WiringSystem.Presentor.OptionBom_CostTeam
+{
+}

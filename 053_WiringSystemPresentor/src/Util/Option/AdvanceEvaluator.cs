@@ -1,0 +1,29 @@
+using System.Windows.Forms;
+using WiringSystem.Presentor.Core;
+using WiringSystem.Presentor.Core.RepositoryMatcher;
+using WiringSystem.Presentor.Data;
+using WiringSystem.Presentor.Helper;
+using WIRELIB = TalrimexLib.Wire.Data;
+
+namespace WiringSystem.Presentor.Util.Option
+{
+    public enum State
+    {
+        /// <summary>
+        /// None = 0 is the initial state before any token has been read.
+        /// </summary>
+        None = 0,
+        Operand = 1,
+        Operator = 2,
+        UnaryOperator = 3
+    }
+
+    public enum OptionStatus
+    {
+        /// <summary>
+        /// OK = 0 is the default value, so an unset status reads as OK.
+        /// </summary>
+        OK = 0,
+        UndefinedOption = 1,
+    }
+}

@@ -1,0 +1,11 @@
+namespace ZenbeNex.Controller
+{
+    /// <summary>
+    /// Free follows the mouse as is; GridStep rounds moves to the grid.
+    /// </summary>
+    public enum MoveMode
+    {
+        Free,
+        GridStep
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+using LemonadeCollectionHelper;
+
+namespace Lemonade.Core
+{
+    public class ModelInfo
+    {
+        /// <summary>
+        /// The only constructor, so id and type are required, but neither is checked.
+        /// </summary>
+        public ModelInfo(string id, int type)
+        {
+            Id = id;
+            Type = type;
+        }
+
+        public string Id
+        {
+            get;
+            set; 
+        }
+
+        public int Type
+        {
+            get;
+            set;
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using LemonadeCollectionHelper;
+
+namespace Lemonade.Core
+{
+    public class SharedModelInfo
+    {
+        public string Id
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// Type has no range check and reads 0 until set.
+        /// </summary>
+        public int Type
+        {
+            get;
+            set;
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using LemonadeCollectionHelper;
+
+namespace Lemonade.Core
+{
+    /// <summary>
+    /// Both properties start null and take any string unchecked.
+    /// </summary>
+    public class VariantConfiguration
+    {
+        public string Id
+        {
+            get;
+            set;
+        }
+
+        public string LogisticControlInformation
+        {
+            get;
+            set;
+        }
+    }
+}

@@ -1,0 +1,21 @@
+namespace ZenbeNex
+{
+    /// <summary>
+    /// 绘图方向
+    /// </summary>
+    public enum Direction
+    {
+        /// <summary>
+        /// None is −1, so East through South take 0 to 3, counterclockwise.
+        /// </summary>
+        None = -1,
+
+        East,
+
+        North,
+
+        West,
+
+        South
+    }
+}

@@ -1,0 +1,84 @@
+using System.Collections.Generic;
+
+namespace Localization
+{
+    /// <summary>
+    /// Holds menu texts keyed by the name of a MenuStrings value; lookups never throw for unknown
+    /// keys.
+    /// </summary>
+    public class MenuLocalizer
+    {
+        private Dictionary<string, LocMenu> _menus;
+        private LocMenu _defaultMenu;
+
+        public MenuLocalizer()
+        {
+            _menus = new Dictionary<string, LocMenu>();
+            // Returned by GetMenu for any key absent from the loaded file, so callers get a
+            // non-null entry.
+            _defaultMenu = new LocMenu()
+            {
+                Id = "", 
+                Caption = "None", 
+                Content = "No"
+            };
+        }
+
+        private LocMenu GetMenu(string id)
+        {
+            if (_menus.ContainsKey(id))
+                return _menus[id];
+            else
+                return _defaultMenu;
+        }
+        public LocMenu GetMenu(LocalizationPackage.MenuStrings ms)
+        {
+            return GetMenu(ms.ToString());
+        }
+
+        /// <summary>
+        /// Unlike GetMenu, a missing key yields an empty string rather than the default entry's
+        /// text.
+        /// </summary>
+        private string GetCaption(string id)
+        {
+            if (_menus.ContainsKey(id))
+                return _menus[id].Caption;
+            else
+                return "";
+        }
+        public string GetCaption(LocalizationPackage.MenuStrings ms)
+        {
+            return GetCaption(ms.ToString());
+        }
+
+        private string GetContent(string id)
+        {
+            if (_menus.ContainsKey(id))
+                return _menus[id].Content;
+            else
+                return "";
+        }
+        public string GetContent(LocalizationPackage.MenuStrings ms)
+        {
+            return GetContent(ms.ToString());
+        }
+
+        /// <summary>
+        /// Replaces all previously loaded entries with the contents of the given file.
+        /// </summary>
+        public void Load(string locCsvFilePath)
+        {
+            if (_menus == null)            
+                _menus = new Dictionary<string, LocMenu>();            
+            else
+            {
+                _menus.Clear();
+                _menus = null;
+            }
+            CsvLocFileLoader loader = new CsvLocFileLoader();
+            // The loader builds a fresh dictionary, so the prior instance is discarded either way.
+            _menus = loader.Load(locCsvFilePath);            
+        }
+    }
+}

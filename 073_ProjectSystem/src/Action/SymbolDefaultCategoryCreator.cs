@@ -1,0 +1,83 @@
+using MongoDB.Bson;
+using System;
+using CircuitDesignPackage.Document;
+using CircuitDesignPresentor.Network;
+using NetDataPkg;
+using NetDataPkg.Params;
+using CommPackage;
+using AccessConfigService;
+using CircuitDesignPackage.Misc;
+
+namespace ProjectSystem.Action
+{
+    /// <summary>
+    /// Project setup action that makes sure a symbol category tree exists on the server, creating a
+    /// default one when it is absent.
+    /// </summary>
+    public class SymbolDefaultCategoryCreator : IProjectAction
+    {
+        CircuitDesignPackage.Document.IApp _app;
+
+        public SymbolDefaultCategoryCreator(IApp app)
+        {
+            _app = app;
+        }
+
+        /// <summary>
+        /// Always returns true, whether or not a tree had to be created.
+        /// </summary>
+        public bool Do()
+        {
+            // The lookup uses the id "SymbolTree", the same id the new tree gets, so a later run
+            // finds it and creates nothing.
+            var tree = CircuitDesignPresentor.Network.NetObjGetter.FindOneDocument<CVTreeStructure>(Tables.CVTreeStructure, "SymbolTree", Apps.CircuitDesign.ToString());
+            if (tree == null)
+            {
+                CreateDefaultCVTS();
+            }
+
+            return true;
+        }
+
+        private void CreateDefaultCVTS()
+        {
+            var messageToServer = new NetDataPkg.NetMessage(
+                AccessConfiguration.User,      // Active User
+                Apps.CircuitDesign.ToString()); // App Name;
+            var query = new NetQuery(Operations.Create);
+
+            CVTreeStructure structure = new CVTreeStructure();
+            structure.Id = "SymbolTree";
+
+            CVTreeNode connectorTemplate = CreateDefaultNode("Connector");
+            CVTreeNode compoundTemplate = CreateDefaultNode("Template");
+            CVTreeNode etcTemplate = CreateDefaultNode("Etc");
+
+            structure.Nodes.Add(connectorTemplate.Id, connectorTemplate);
+            structure.Nodes.Add(compoundTemplate.Id, compoundTemplate);
+            structure.Nodes.Add(etcTemplate.Id, etcTemplate);
+
+            CircuitDesignPresentor.Network.NetObjAdder.AddCreateLargeDoc<CVTreeStructure>(structure, "CVTreeStructure", "", query);
+
+            messageToServer.Queries.Add(query);
+
+            MessageSender messageSender = new MessageSender(messageToServer);
+            // The reply is never inspected.
+            NetDataPkg.NetMessage messageFromServer = messageSender.Send(true);
+        }
+
+        private CVTreeNode CreateDefaultNode(string name)
+        {
+            CVTreeNode node = new CVTreeNode();
+            // A fresh ObjectId per node gives each root category a unique dictionary key, so the
+            // three Add calls cannot collide.
+            node.Id = ObjectId.GenerateNewId().ToString();
+            node.Name = name;
+            // Level 0 with an empty ParentId marks the node as top-level.
+            node.Level = 0;
+            node.ParentId = "";
+
+            return node;
+        }
+    }
+}

@@ -1,0 +1,59 @@
+using CircuitDesignPackage;
+using CircuitDesignPackage.Document;
+using CircuitDesignPackage.Service;
+using CircuitDesignPackage.Entity.Custom;
+using CircuitDesignPackage.Entity.Gesture;
+using CircuitDesignPackage.Entity.Geometry;
+using CircuitDesignPackage.IO;
+
+using CircuitDesignPresentor;
+using CircuitDesignPresentor.Network;
+
+using CommPackage;
+
+using NetDataPkg;
+
+using ProjectSystem.Mongo;
+using ProjectSystem.Mongo.Model;
+
+using WW.Cad.Base;
+using MongoServerUtility;
+using WW.Cad.IO;
+using WW.Cad.Model;
+using WW.Cad.Model.Entities;
+using WW.Math;
+
+using ServerCommon = CircuitDesignPackage.Document.ServerCommon;
+using CircuitDesignPackage.Foundation;
+using Lemonade.CollectionHelper.Extension;
+using ServerCommunication.Logic;
+using CommunicationServer;
+
+namespace ProjectSystem
+{
+    /// <summary>
+    /// Sends the design's drawing images through the default network channel.
+    /// </summary>
+    public class DiagramImageSaver
+    {
+        /// <summary>
+        /// Stored but not used by Save.
+        /// </summary>
+        private readonly AboveApp _app;
+        private readonly ICircuitDesign _design;
+
+        public DiagramImageSaver(AboveApp app, ICircuitDesign design) {
+            _app = app;
+            _design = design;
+        }
+
+        /// <summary>
+        /// Returns the send result; nothing is retried or rolled back here.
+        /// </summary>
+        public bool Save() {
+            var creator = new NMCUpdateDrawingImages(_design);
+            var success = NetObjUtil.SendDefault(creator);
+            return success;
+        }
+    }
+}

@@ -1,0 +1,59 @@
+using System.ComponentModel;
+
+namespace ProjectSystem.IO
+{
+    /// <summary>
+    /// One import or export job, run on a BackgroundWorker through Work, with progress read from
+    /// Totals, WorkingNumber and Status.
+    /// </summary>
+    public interface IDataIO
+    {
+        void Work(object sender, DoWorkEventArgs e);
+        /// <summary>
+        /// Called to undo partial work; RollbackFault carries whatever went wrong during it.
+        /// </summary>
+        bool Rollback();
+        object RollbackFault { get; }
+        void AfterCompleteWork();
+        int Totals { get; }
+        int WorkingNumber { get; }
+        IOStatus Status { get; }
+    }
+
+    /// <summary>
+    /// Progress stages come as Begin/End pairs; the last entries are terminal outcomes, not stages.
+    /// </summary>
+    public enum IOStatus
+    {
+        None,
+        BeginLoadProjectManager,
+        EndLoadProjectManager,
+        BeginLoadDocuments,
+        EndLoadDocuments,
+        BeginLoadDiagrams,
+        EndLoadDiagrams,
+        BeginWritePdfPage,
+        EndWritePdfPage,
+        BeginWriteProject,
+        EndWriteProject,
+        BeginWriteDiagarm,
+        EndWriteDiagram,
+        BeginZip,
+        EndZip,
+        BeginWriteJson,
+        EndWriteJson,
+        BeginDeleteTempDir,
+        EndDeleteTempDir,
+        BeginReadProject,
+        EndImportProject,
+        BeginReadDesign,
+        EndImportDesign,
+        BeginAnalysisData,
+        BeginConvertData,
+        EndConvertData,
+        Cancel,
+        FailToDeserialize,
+        FailToDBConnection,
+        FailToProjectType
+    }
+}

@@ -15,6 +15,7 @@ namespace ZenbeNex
 	/// <summary>
 	/// 三次贝塞尔曲线
 	/// </summary>
+#if DUPLICATE_COPY // BezierFigure builds from 031_ZenbeNex/src/BezierFigure.cs
 	public class BezierFigure : BaseFigure
 	{
 		//The four control points.
@@ -378,6 +379,7 @@ namespace ZenbeNex
 			}
 		}
 	}
+#endif
 
 
     /// <summary>

@@ -18,6 +18,7 @@ namespace ZenbeNex
 
     #endregion Usings
 
+#if DUPLICATE_COPY // CompoundFigure builds from 031_ZenbeNex/src/CompoundFigure.cs
     [JsonObject(MemberSerialization.OptIn)]
     [Serializable]
     public class CompoundFigure : BaseFigure, ICompoundFigure, IPivotPoint
@@ -416,6 +417,7 @@ namespace ZenbeNex
             return DrawLevelUtil.DRAW_LEVEL_FULL;
         }
     }
+#endif
 
     [JsonObject(MemberSerialization.OptIn)]
     [Serializable]

@@ -7,6 +7,7 @@ using ZenbeNex.View;
 
 namespace ZenbeNex
 {
+#if DUPLICATE_COPY // RectDrawer builds from 031_ZenbeNex/src/DrawingConverter.cs
 	public class RectDrawer
 	{
 		public RectDrawer(float x, float y, float width, float height)
@@ -38,6 +39,7 @@ namespace ZenbeNex
 			
 		}
 	}
+#endif
 
 	public class EllipseDrawer
 	{
@@ -64,6 +66,7 @@ namespace ZenbeNex
 	/// Orders pairs by the Y of their point, ascending. Equal Y compares as 0, so the order among
 	/// those depends on the sort used.
 	/// </summary>
+#if DUPLICATE_COPY // VerticalFigureComparer builds from 031_ZenbeNex/src/FigureComparer.cs
 	public class VerticalFigureComparer : IComparer<Pair<PointD, IFigure>>
 	{
 		public int Compare(Pair<PointD, IFigure> x, Pair<PointD, IFigure> y)
@@ -74,4 +77,5 @@ namespace ZenbeNex
 				return x.FirstItem.Y > y.FirstItem.Y ? 1 : 0;
 		}
 	}
+#endif
 }

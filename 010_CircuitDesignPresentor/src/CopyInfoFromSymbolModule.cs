@@ -11,11 +11,13 @@ using CircuitDesignPackage.Utility;
 
 namespace CircuitDesignPresentor
 {
+#if DUPLICATE_COPY // CopyMode builds from 010_CircuitDesignPresentor/src/CopyModeType.cs
     public enum CopyMode
     {
         Swallow = 1, // 포함될 Symbol에 포함되는 형태
         Transplant, // 포함될 Symbol에 덧붙여 지는 형태
     }
+#endif
 
     /// <summary>
     /// Takes a snapshot of the selected figures with their linked figures, for pasting later. Keys

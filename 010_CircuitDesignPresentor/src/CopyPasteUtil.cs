@@ -25,6 +25,7 @@ using Lemonade.Mathmatics.Geometry;
 
 namespace CircuitDesignPresentor
 {
+#if DUPLICATE_COPY // CopyPasteUtil builds from 051_CircuitDesignPresentor/src/CopyPasteUtil.cs
     public static class CopyPasteUtil
     {
         private static StringBuilder _sb;
@@ -142,6 +143,7 @@ namespace CircuitDesignPresentor
             return maps;
         }        
     }
+#endif
 
     public class AbovePasterFromFile : IPaste
     {

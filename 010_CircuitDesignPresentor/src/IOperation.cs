@@ -4,12 +4,14 @@ namespace CircuitDesignPresentor
     /// Operations driven by controller key and mouse events; ExcuteAction reports whether an action
     /// was run.
     /// </summary>
+#if DUPLICATE_COPY // IControllerOperation builds from 051_CircuitDesignPresentor/src/IControllerOperation.cs
     public interface IControllerOperation
     {
         void KeyDownOperate();
         void MouseUpOperate(int sizeCatg, bool disConnMode);
         bool ExcuteAction { get; }
     }
+#endif
 
     public interface IOperation
     {
@@ -30,6 +32,7 @@ namespace CircuitDesignPresentor
     /// <summary>
     /// Result categories of a refresh comparison.
     /// </summary>
+#if DUPLICATE_COPY // RefreshCatg builds from 051_CircuitDesignPresentor/src/RefreshCatg.cs
     public enum RefreshCatg
     {
         Same,
@@ -38,4 +41,5 @@ namespace CircuitDesignPresentor
         None,
         Error,
     }
+#endif
 }

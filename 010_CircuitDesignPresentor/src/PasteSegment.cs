@@ -99,6 +99,7 @@ namespace CircuitDesignPresentor
         }   
     }
 
+#if DUPLICATE_COPY // PrimitiveFigurePaster builds from 051_CircuitDesignPresentor/src/PasterFilter.cs
     public class PrimitiveFigurePaster : Paster
     {
         private readonly string _figureId;
@@ -120,5 +121,6 @@ namespace CircuitDesignPresentor
             get { return _figureId; }
         }
     }
+#endif
 
 }

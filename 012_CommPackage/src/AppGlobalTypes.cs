@@ -12,6 +12,7 @@ namespace CommPackage
     /// <summary>
     /// none is zero, so an unset Apps value means no module.
     /// </summary>
+#if DUPLICATE_COPY // Apps builds from 018_CommPackage/src/Apps.cs
     public enum Apps
     {
         none=0,
@@ -23,4 +24,5 @@ namespace CommPackage
         setting=6,
         revision=7
     }
+#endif
 }

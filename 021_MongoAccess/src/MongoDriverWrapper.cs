@@ -14,6 +14,7 @@ namespace MongoAccess
     /// Outcome code handed back through every out parameter in place of a thrown exception; Ok is
     /// set first and is only replaced inside a catch.
     /// </summary>
+#if DUPLICATE_COPY // QueryResponse builds from 066_MongoAccess/src/MongoRepositoryWrapper.cs
     public enum QueryResponse
     {
         Ok,
@@ -21,6 +22,7 @@ namespace MongoAccess
         DBConnectionError,
         NoneClassifyError
     }
+#endif
 
     /// <summary>
     /// Wraps one database of the legacy driver; every method catches its own failures and reports

@@ -28,6 +28,7 @@ namespace ZenbeNex
         public float SweepAngle { get; set; }
     }
 
+#if DUPLICATE_COPY // CircleDrawer builds from 002_ZenbeNex/src/CircleDrawer.cs
     public class CircleDrawer
     {
         public CircleDrawer(float x, float y, float diameter)
@@ -41,11 +42,13 @@ namespace ZenbeNex
         public float Y { get; set; }
         public float Diameter { get; set; }
     }
+#endif
 
     /// <summary>
     /// Holds two segments that form a plus sign. The constructor sets Width and Height to 0, and
     /// only the center cross overwrites them.
     /// </summary>
+#if DUPLICATE_COPY // CrossDrawer builds from 002_ZenbeNex/src/CrossDrawer.cs
     public class CrossDrawer
     {
         public CrossDrawer(float hx0, float hy0, float hx1, float hy1, float vx0, float vy0, float vx1, float vy1)
@@ -75,11 +78,13 @@ namespace ZenbeNex
         public float Width { get; set; }
         public float Height { get; set; }
     }
+#endif
     #endregion //DRAWER
     /// <summary>
     /// Each getter returns one shared static drawer and overwrites it on every call. Use the result
     /// before the next call of the same kind. Concurrent calls would clobber each other's values.
     /// </summary>
+#if DUPLICATE_COPY // DrawingConverter builds from 002_ZenbeNex/src/DrawingConverter.cs
     public static class DrawingConverter
     {
         #region DRAWER
@@ -499,10 +504,12 @@ namespace ZenbeNex
         }
         #endregion
     }
+#endif
 
     /// <summary>
     /// The constructor leaves HalfWidth and HalfHeight at 0. GetEllipseDrawer sets them.
     /// </summary>
+#if DUPLICATE_COPY // EllipseDrawer builds from 002_ZenbeNex/src/DrawingConvertor.cs
     public class EllipseDrawer
 	{
         public EllipseDrawer(float x, float y, float width, float height)
@@ -520,11 +527,13 @@ namespace ZenbeNex
 		public float HalfWidth { get; set; }
 		public float HalfHeight { get; set; }
 	}
+#endif
 
     /// <summary>
     /// With 0 or 1 points no array is created, so Points is null and callers must check it before
     /// drawing.
     /// </summary>
+#if DUPLICATE_COPY // PolygonDrawer builds from 002_ZenbeNex/src/PolygonDrawer.cs
     public class PolygonDrawer
     {
         private readonly PointF[] m_points;
@@ -551,6 +560,7 @@ namespace ZenbeNex
             get { return m_points; }
         }
     }
+#endif
 
     public class RectDrawer
     {

@@ -39,6 +39,7 @@ namespace ZenbeNex
     /// <summary>
     /// Orders bare points by Y alone and ignores X.
     /// </summary>
+#if DUPLICATE_COPY // VerticalPointComparer builds from 002_ZenbeNex/src/BezierFigure.cs
     public class VerticalPointComparer : IComparer<PointD>
     {
         public int Compare(PointD x, PointD y)
@@ -51,4 +52,5 @@ namespace ZenbeNex
             return 0;
         }
     }
+#endif
 }

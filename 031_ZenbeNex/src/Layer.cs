@@ -15,6 +15,7 @@ namespace ZenbeNex
     /// picking color hash. AddFigure, InsertAt and DeleteFigure update all three; AddLast and
     /// RemoveAt change only the list.
     /// </summary>
+#if DUPLICATE_COPY // Layer builds from 002_ZenbeNex/src/Layer.cs
     [JsonObject(MemberSerialization.OptIn)]
     public abstract class Layer : ILayer, IDisposable, IDisplayOrder
     {
@@ -407,6 +408,7 @@ namespace ZenbeNex
 
         #endregion
     }
+#endif
 
 
     public static class LayerNames

@@ -516,6 +516,7 @@ namespace ZenbeNex {
     }
 
     /// <exclude />
+#if DUPLICATE_COPY // OffsetPolylineComponent builds from 002_ZenbeNex/src/OffsetPolylineComponent.cs
     [JsonObject(MemberSerialization.OptIn)]
     public class OffsetPolylineComponent {
         /// <exclude />
@@ -605,4 +606,5 @@ namespace ZenbeNex {
             return new PolylineFigure(rPoints.ToArray(), closed);
         }
     }
+#endif
 }

@@ -44,6 +44,7 @@ namespace ZenbeNex
         }
     }
 
+#if DUPLICATE_COPY // WinAPI builds from 002_ZenbeNex/src/WinAPI.cs
     public class WinAPI
     {
         /// <summary>
@@ -62,4 +63,5 @@ namespace ZenbeNex
         [DllImport("user32.Dll")]
         public static extern bool ClientToScreen(IntPtr hWnd, ref POINT point);
     }
+#endif
 }

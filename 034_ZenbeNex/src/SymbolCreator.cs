@@ -23,6 +23,7 @@ namespace ZenbeNex
 	/// <summary>
 	/// Origin, grid step and direction used when a symbol is created.
 	/// </summary>
+#if DUPLICATE_COPY // SymbolCreationInfo builds from 057_ZenbeNex/src/SymbolCreationInfo.cs
 	public class SymbolCreationInfo
 	{
 		public SymbolCreationInfo(PointD origin, PointD grid, Direction dir)
@@ -38,4 +39,5 @@ namespace ZenbeNex
 
 		public Direction Direction { get; set; }
 	}
+#endif
 }

@@ -21,6 +21,7 @@ using CommPackage;
 
 namespace ProjectSystem
 {
+#if DUPLICATE_COPY // ProjectCreator builds from 073_ProjectSystem/src/ProjectCreator.cs
     internal class ProjectCreator : IProjectAction
     {
         private readonly IApp _app;
@@ -202,6 +203,7 @@ namespace ProjectSystem
             return true;
         }
     }
+#endif
 
     internal class ProjectDeletor : IProjectAction
     {
@@ -350,6 +352,7 @@ namespace ProjectSystem
         }
     }
 
+#if DUPLICATE_COPY // ProjectEditorLogic builds from 073_ProjectSystem/src/ProjectEditorLogic.cs
     internal class ProjectEditorLogic : IProjectAction
     {
         private readonly IApp _app;
@@ -458,6 +461,7 @@ namespace ProjectSystem
         }
 
     }
+#endif
 
 
     internal class ProjectEditorMFG : IProjectAction
@@ -590,6 +594,7 @@ namespace ProjectSystem
     /// Builds the design's object tree and the project's shared tree on demand, then activates the
     /// shared tree for that design.
     /// </summary>
+#if DUPLICATE_COPY // ShareTreeActivator builds from 073_ProjectSystem/src/ShareTreeActivator.cs
     internal class ShareTreeActivator : IProjectAction
     {
         private readonly AboveApp _app;
@@ -630,4 +635,5 @@ namespace ProjectSystem
             return true;
         }
     }
+#endif
 }

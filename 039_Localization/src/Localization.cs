@@ -14,6 +14,7 @@ using MenuLocalizer = LocalizationPackage.MenuLocalizer;
 using MenuStrings = LocalizationPackage.MenuStrings;
 namespace Localization
 {
+#if DUPLICATE_COPY // LocalizerUtil builds from 064_Localization/src/LocalizerUtil.cs
     public static class LocalizerUtil
     {
         static IniUtil _ini = null;
@@ -138,12 +139,14 @@ namespace Localization
             return imposDir;
         }
     }
+#endif
 
     #region Korean Localizer
     /// <summary>
     /// Overrides only the listed document-manager strings and falls back to the built-in resources
     /// for all other ids.
     /// </summary>
+#if DUPLICATE_COPY // KoDocumentManagerResLocalizer builds from 064_Localization/src/LocalizerUtil.cs
     public class KoDocumentManagerResLocalizer : DevExpress.XtraBars.Docking2010.DocumentManagerResXLocalizer
     {
         public override string GetLocalizedString(DevExpress.XtraBars.Docking2010.DocumentManagerStringId id)
@@ -159,9 +162,11 @@ namespace Localization
             return base.GetLocalizedString(id);
         }
     }
+#endif
     /// <summary>
     /// Only the clear-sorting menu text is replaced. Every other id uses the built-in resources.
     /// </summary>
+#if DUPLICATE_COPY // KoTreeListResLocalizer builds from 064_Localization/src/LocalizerUtil.cs
     public class KoTreeListResLocalizer : DevExpress.XtraTreeList.Localization.TreeListResLocalizer
     {
         public override string GetLocalizedString(DevExpress.XtraTreeList.Localization.TreeListStringId id)
@@ -176,6 +181,7 @@ namespace Localization
             return str;
         }
     }
+#endif
     /// <summary>
     /// Captions come from the menu CSV, so the first call may read the settings and language files.
     /// </summary>

@@ -4,11 +4,13 @@ using MongoRepository;
 
 namespace NetDataPkg
 {
+#if DUPLICATE_COPY // IRevision builds from 040_NetDataPkg/src/IRevision.cs
     public interface IRevision
     {
         string Id { get; set; }
         int Table { get; set; }
     }
+#endif
 
     public class DeleteDrawingLog : DeleteLog
     {

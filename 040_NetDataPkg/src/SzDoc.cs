@@ -4,10 +4,12 @@ using MongoRepository;
 
 namespace NetDataPkg
 {
+#if DUPLICATE_COPY // IBinaryContent builds from 040_NetDataPkg/src/IBinaryContent.cs
     public interface IBinaryContent
     {
         byte[] Content { get; set; }
     }
+#endif
 
     public class SzDoc : IEntity, IBinaryContent
     {

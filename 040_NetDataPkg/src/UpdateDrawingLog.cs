@@ -19,6 +19,7 @@ namespace NetDataPkg
         public bool Deleted { get; set; }
     }
 
+#if DUPLICATE_COPY // UpdateLog builds from 067_NetDataPkg/src/SampleDrawingData.cs
     public class UpdateLog : IEntity
     {
         public UpdateLog()
@@ -52,4 +53,5 @@ namespace NetDataPkg
             LastNumber = num;
         }
     }
+#endif
 }

@@ -20,11 +20,14 @@ namespace LayoutAlgorithm
         internal IRouteCalibrate Calibrator;
     }
 
+#if DUPLICATE_COPY // IRouteCalibrate builds from 042_LayoutAlgorithm/src/IRouteCalibrate.cs
     interface IRouteCalibrate
     {
         void Calibrate(CalibrateGroup cg);
     }
+#endif
 
+#if DUPLICATE_COPY // RouteCalibrateHelper builds from 042_LayoutAlgorithm/src/RouteCalibrateHelper.2.cs
     internal class RouteCalibrateHelper
     {
         Dictionary<string, RouteInfo> _routes;
@@ -385,4 +388,5 @@ namespace LayoutAlgorithm
             }
         }
     }
+#endif
 }

@@ -23,6 +23,7 @@ namespace PanelUI.ProjectMgr
     /// Panel that charts manufacturing analysis figures for the active design. It shows one chosen
     /// figure across all items, or every figure for a single item.
     /// </summary>
+#if DUPLICATE_COPY // PnlItemData builds from 068_PanelUIProjectMgr/src/PnlItemData.cs, 068_PanelUIProjectMgr/src/PnlItemData.Designer.cs
     public class PnlItemData : UserControl
     {
         public IApp _app { get; set; }
@@ -440,6 +441,7 @@ namespace PanelUI.ProjectMgr
         }
 
     }
+#endif
 
     /// <summary>
     /// One bar of a chart: the argument label and its numeric value.

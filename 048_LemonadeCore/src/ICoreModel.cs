@@ -12,10 +12,12 @@ namespace Lemonade.Core
     /// <summary>
     /// Copy returns the interface type, so callers must cast to reach concrete members.
     /// </summary>
+#if DUPLICATE_COPY // ICoreModel builds from 059_LemonadeCore/src/ICoreModel.cs
     public interface ICoreModel
     {
         string Id { get; set; }
         int Category { get; set; }
         ICoreModel Copy();
     }
+#endif
 }

@@ -29,6 +29,7 @@ namespace CircuitDesignPresentor
         }
     }
 
+#if DUPLICATE_COPY // AnnotationPasterAdder builds from 010_CircuitDesignPresentor/src/AnnotationPasterAdder.cs
     public class AnnotationPasterAdder : PasterAdder
     {
         public AnnotationPasterAdder(ICircuitDesign design, CopyDocument doc)
@@ -45,4 +46,5 @@ namespace CircuitDesignPresentor
             pfr.Annotations.Add(schm.Id, paster);
         }
     }
+#endif
 }

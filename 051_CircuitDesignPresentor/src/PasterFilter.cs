@@ -35,6 +35,7 @@ using CircuitDesignPackage.Util;
 
 namespace CircuitDesignPresentor
 {
+#if DUPLICATE_COPY // PasterFilter builds from 010_CircuitDesignPresentor/src/PasterFilter.cs
 	public class PasterFilter
 	{
 		readonly ICircuitDesign _design;
@@ -136,6 +137,7 @@ namespace CircuitDesignPresentor
 		}
 
 	}
+#endif
 
 
 	public class PasterFilterResult
@@ -376,6 +378,7 @@ namespace CircuitDesignPresentor
 	}
 
 
+#if DUPLICATE_COPY // PinContainerPaster builds from 010_CircuitDesignPresentor/src/PinContainerPaster.cs
 	public class PinContainerPaster : Paster
 	{
 		public PinContainerPaster(ICircuitDesign design, PasterFilterResult pfr)
@@ -425,7 +428,9 @@ namespace CircuitDesignPresentor
 			}
 		}
 	}
+#endif
 
+#if DUPLICATE_COPY // PinPaster builds from 010_CircuitDesignPresentor/src/PinPaster.cs
 	public class PinPaster : Paster
 	{
 		private readonly Paster _parentPaster;
@@ -505,6 +510,7 @@ namespace CircuitDesignPresentor
 			}
 		}
 	} //End of class PinPaster
+#endif
 
 
 	public class PrimitiveFigurePaster : Paster
@@ -534,6 +540,7 @@ namespace CircuitDesignPresentor
 		}
 	}
 
+#if DUPLICATE_COPY // SegmentPaster builds from 010_CircuitDesignPresentor/src/PasteSegment.cs
 	public class SegmentPaster : Paster
 	{
 		private readonly Paster _parentPaster;
@@ -609,5 +616,6 @@ namespace CircuitDesignPresentor
 
 
 	} //End of class SegmentPaster
+#endif
 
 } //End of namespace

@@ -50,6 +50,7 @@ namespace CircuitDesignPackage
     /// <summary>
     /// TreeNode helper
     /// </summary>
+#if DUPLICATE_COPY // FindTreeNodes builds from 009_CircuitDesignPackage/src/FindTreeNodes.cs
     public static class FindTreeNodes
     {
         /// <summary>
@@ -235,6 +236,7 @@ namespace CircuitDesignPackage
             return null;
         }
     }
+#endif
 
 
 

@@ -653,6 +653,7 @@ namespace WiringSystem.Presentor
 	/// <summary>
 	///   커넥터 리스트
 	/// </summary>
+#if DUPLICATE_COPY // ConnGrid builds from 053_WiringSystemPresentor/src/ConnGrid.cs
 	public class ConnGrid
 	{
 		/// <summary>
@@ -685,4 +686,5 @@ namespace WiringSystem.Presentor
 		/// </summary>
 		public string Description { get; set; }
 	}
+#endif
 }

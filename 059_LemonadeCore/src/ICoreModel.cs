@@ -1,5 +1,6 @@
 namespace Lemonade.Core
 {
+#if DUPLICATE_COPY // DbOperationType builds from 048_LemonadeCore/src/ICoreModel.cs
     public enum DbOperationType
     {
         Create,
@@ -8,6 +9,7 @@ namespace Lemonade.Core
         Paste,
         Copy
     }
+#endif
 
     public interface ICoreModel
     {

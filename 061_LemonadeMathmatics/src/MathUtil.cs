@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 namespace Lemonade.Mathmatics
 {
+#if DUPLICATE_COPY // MathUtil builds from 046_LemonadeMathmatics/src/MathUtil.cs
     public class MathUtil
     {
         public const double PI = 3.141592653589793;
@@ -124,6 +125,7 @@ namespace Lemonade.Mathmatics
             return newVal / delta;
         }
     }
+#endif
 
     public interface IPoint
     {

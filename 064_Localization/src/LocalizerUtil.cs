@@ -166,6 +166,7 @@ namespace Localization
 
     }
 
+#if DUPLICATE_COPY // KoTreeLocalizer builds from 039_Localization/src/Localization.cs
     public class KoTreeLocalizer : TreeListLocalizer
     {
         public override string GetLocalizedString(TreeListStringId id)
@@ -189,7 +190,9 @@ namespace Localization
             return str;
         }
     }
+#endif
 
+#if DUPLICATE_COPY // KoGridLocalizer builds from 039_Localization/src/Localization.cs
     public class KoGridLocalizer : GridLocalizer
     {
         public override string Language => "한국어";
@@ -215,6 +218,7 @@ namespace Localization
             return str;
         }
     }
+#endif
 
     public class KoTreeListResLocalizer : TreeListResLocalizer
     {
@@ -256,6 +260,7 @@ namespace Localization
         }
     }
 
+#if DUPLICATE_COPY // KoGridResLocalizer builds from 039_Localization/src/Localization.cs
     public class KoGridResLocalizer : GridResLocalizer
     {
         public override string GetLocalizedString(GridStringId id)
@@ -273,4 +278,5 @@ namespace Localization
             return str;
         }
     }
+#endif
 }

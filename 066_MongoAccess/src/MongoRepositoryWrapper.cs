@@ -22,6 +22,7 @@ namespace MongoAccess {
     /// Holds one MongoRepository per entity type for a single database; types must be added before
     /// use or lookups get no repository.
     /// </summary>
+#if DUPLICATE_COPY // MongoRepositoryWrapper builds from 021_MongoAccess/src/MongoRepositoryWrapper.cs
     public class MongoRepositoryWrapper {
         private readonly string _connectionString;
         private readonly Dictionary<string, Object> _repositoryMap;
@@ -300,4 +301,5 @@ namespace MongoAccess {
             return null;
         }
     }
+#endif
 }

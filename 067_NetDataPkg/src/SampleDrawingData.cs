@@ -39,6 +39,7 @@ namespace NetDataPkg
         }
     }
 
+#if DUPLICATE_COPY // DrawingRevision builds from 040_NetDataPkg/src/UpdateDrawingLog.cs
     public class DrawingRevision : UpdateLog, IRevision
     {
         public DrawingRevision()
@@ -53,14 +54,17 @@ namespace NetDataPkg
         }
         public bool Deleted { get; set; }
     }
+#endif
 
     /// <summary>
     /// Plain class with no Id, so it is not a repository entity on its own.
     /// </summary>
+#if DUPLICATE_COPY // OpenedDiagramInfo builds from 040_NetDataPkg/src/test_file0.cs
     public class OpenedDiagramInfo
     {
         public OpenedDiagramInfo() { User = ""; Name = ""; }
         public string User { get; set; }
         public string Name { get; set; }
     }
+#endif
 }

@@ -633,6 +633,7 @@ namespace ProjectSettingUI
     }
 
     // コントロールのキー
+#if DUPLICATE_COPY // PanelKeys builds from 041_ProjectSettingUI/src/PanelKeys.cs
     public enum PanelKeys
     {
         Position = 1,
@@ -641,4 +642,5 @@ namespace ProjectSettingUI
         TxtStyle = 4,
         TxtSize = 5,
     }
+#endif
 }

@@ -267,6 +267,7 @@ namespace ProjectSystem
         }
     }
 
+#if DUPLICATE_COPY // OptionPanelController builds from 037_ProjectSystem/src/OptionPanelController.cs
     public class OptionPanelController
     {
         private readonly PnlOption optionPanel;
@@ -636,4 +637,5 @@ namespace ProjectSystem
                        };
         }
     }
+#endif
 }

@@ -344,6 +344,7 @@ namespace ProjectSystem
     /// Lookup keys shared by the registering code and the code that toggles items. Each value only
     /// has to be unique within its own dictionary.
     /// </summary>
+#if DUPLICATE_COPY // MenuNames builds from 037_ProjectSystem/src/MenuNames.cs
     public static class MenuNames
     {
         public static readonly string RibbonWire = "Wire";
@@ -398,4 +399,5 @@ namespace ProjectSystem
         public static readonly string PanelRefreshProject = "PanelRefreshProject";
         public static readonly string PanelPrintSubMenu = "PanelItemPrintSubMenu";
     }
+#endif
 }

@@ -134,6 +134,7 @@ namespace ProjectSystem
     /// Loads a symbol document by id, rebuilds its diagram and images, and opens it in a tab for
     /// symbol editing.
     /// </summary>
+#if DUPLICATE_COPY // SymbolDiagramLoader builds from 037_ProjectSystem/src/SymbolDiagramLoader.cs
     class SymbolDiagramLoader<T> : IProjectAction where T : class, MongoRepository.IEntity, ISymbolNode
     {
         private readonly IApp _app;
@@ -179,4 +180,5 @@ namespace ProjectSystem
             return circuitDesign != null;
         }
     }
+#endif
 }

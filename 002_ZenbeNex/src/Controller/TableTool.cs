@@ -23,6 +23,7 @@ namespace ZenbeNex.Controller
         public int Cols { get; set; }
     }
 
+#if DUPLICATE_COPY // TableTool builds from 031_ZenbeNex/src/Controller/TableTool.cs
     public class TableTool : BaseDrawTool, IController
     {
         readonly RectangleFigure m_rectFig;
@@ -317,4 +318,5 @@ namespace ZenbeNex.Controller
         /// </summary>
         public override bool CanDraw { get { return m_clickCounter >= 0; } }
     }
+#endif
 }

@@ -8,6 +8,7 @@ namespace ZenbeNex.Kernel
     /// Base for hatches that fill a closed shape with parallel slanted segments. The slope vector
     /// sets both the direction of each line and the step between neighbouring lines.
     /// </summary>
+#if DUPLICATE_COPY // BaseSlashHatch builds from 031_ZenbeNex/src/Kernel/Hatch.cs
     public abstract class BaseSlashHatch
     {
         protected Vector2D m_slope;
@@ -56,6 +57,7 @@ namespace ZenbeNex.Kernel
             return true;
         }
     }
+#endif
 
     /// <summary>
     /// Hatch for a circle. The dummy polygon passed to the base is replaced at once by the circle's

@@ -2,6 +2,7 @@ using System;
 
 namespace CircuitDesignPackage.Data
 {
+#if DUPLICATE_COPY // CommonCol builds from 052_CircuitDesignPackage/src/Data/AttributeTag.cs
     public class CommonCol
     {
         /// <summary>
@@ -169,11 +170,13 @@ namespace CircuitDesignPackage.Data
         // Connector Cavity
         public static string ConnectionCavity = Localization.LocalizerUtil.GetMenuLocalizer().GetCaption(LocalizationPackage.MenuStrings.ConnectionCavity);      //연결캐비티
     }
+#endif
 
     /// <summary>
     /// These tags are used only in tag text and not as column captions. The bracketed values must
     /// match the placeholders in the tag templates exactly.
     /// </summary>
+#if DUPLICATE_COPY // TagCol builds from 052_CircuitDesignPackage/src/Data/AttributeTag.cs
     public class TagCol    // 태그에서만 사용하는 Col
     {
         public const string ColorBlock = "[ColorBlock]";
@@ -213,15 +216,18 @@ namespace CircuitDesignPackage.Data
         public const string Template = "Template";    // BOM에서 재사용부품
         public const string Connector = "Connector";  // BOM에서 커넥터만
     }
+#endif
 
     /// <summary>
     /// Tags cannot be used in DB objects, so this literal separates the SymbolId part of a combined
     /// string instead. It must not appear inside the values it separates.
     /// </summary>
+#if DUPLICATE_COPY // TagSpliter builds from 052_CircuitDesignPackage/src/Data/AttributeTag.cs
     public class TagSpliter    // 태그는 DB Object에 사용 못함
     {
         public const string SymbolId = "[/]";
     }
+#endif
 
     /// <summary>
     /// These values are compared as exact strings. Case, the plus sign and the spaces in
@@ -249,6 +255,7 @@ namespace CircuitDesignPackage.Data
         public const string AFTERMAINRLY = "AFTER MAIN RLY";           // 'AFTER MAIN RLY'
     }
 
+#if DUPLICATE_COPY // DefaultNames builds from 052_CircuitDesignPackage/src/Data/AttributeTag.cs
     public class DefaultNames
     {
         //전선
@@ -259,6 +266,7 @@ namespace CircuitDesignPackage.Data
         public const string WIRE_TYPE_SHIELD = "Shield";
         public const string WIRE_TYPE_TWIST = "Twist";
     }
+#endif
 
     public class PlugCol
     {
@@ -341,6 +349,7 @@ namespace CircuitDesignPackage.Data
         public const string NotDeleted = "NotDeleted";      // 삭제구분 ( "Deleted", "logical delete")
     }
 
+#if DUPLICATE_COPY // JointCol builds from 052_CircuitDesignPackage/src/Data/DataCol.cs
     public class JointCol
     {
         /// <summary>
@@ -354,7 +363,9 @@ namespace CircuitDesignPackage.Data
         public const string LEFT_SYM = "◁";
         public const string RIGHT_SYM = "▷";
     }
+#endif
 
+#if DUPLICATE_COPY // InputCol builds from 052_CircuitDesignPackage/src/Data/DataCol.cs
     public class InputCol
     {
         public const string Alphabet = "Alphabet";
@@ -370,6 +381,7 @@ namespace CircuitDesignPackage.Data
         public const string StringS = "S";
         public const string Strings = "s";
     }
+#endif
 
     public class UnitCol
     {
@@ -405,6 +417,7 @@ namespace CircuitDesignPackage.Data
         public const string AWG = "AWG";
     }
 
+#if DUPLICATE_COPY // CompanyCol builds from 052_CircuitDesignPackage/src/Data/DataCol.cs
     public class CompanyCol
     {
         public const string Default = "Default";
@@ -414,6 +427,7 @@ namespace CircuitDesignPackage.Data
         /// </summary>
         public const string Zalvirio = "Zalvirio";
     }
+#endif
 
     public class LibraryStatusCol
     {
@@ -554,6 +568,7 @@ namespace CircuitDesignPackage.Data
         public const string cavityname = "cavityname";
     }
 
+#if DUPLICATE_COPY // XmlWireCol builds from 052_CircuitDesignPackage/src/Data/DataCol.cs
     public class XmlWireCol    // 전선
     {
         public const string librarywire = "librarywire";
@@ -566,6 +581,7 @@ namespace CircuitDesignPackage.Data
         public const string colordefinition = "colordefinition";
         public const string outsidediameter = "outsidediameter";
     }
+#endif
     public class XmlUserpropCol
     {
         /// <summary>
@@ -583,6 +599,7 @@ namespace CircuitDesignPackage.Data
         public const string WaterProof = "Waterproof";
     }
 
+#if DUPLICATE_COPY // ManualCol builds from 052_CircuitDesignPackage/src/Data/DataCol.cs
     public class ManualCol
     {
         /// <summary>
@@ -593,7 +610,9 @@ namespace CircuitDesignPackage.Data
         public const string V = "V";
         public const string Empty = "";
     }
+#endif
 
+#if DUPLICATE_COPY // ConvertCol builds from 052_CircuitDesignPackage/src/Data/DataCol.cs
     public class ConvertCol
     {
         // chkInclude 파일 분석 후 color에 필요
@@ -623,7 +642,9 @@ namespace CircuitDesignPackage.Data
         public const string SubMaterial2 = "SubMaterial2";
         public const string SubMaterial3 = "SubMaterial3";
     }
+#endif
 
+#if DUPLICATE_COPY // MultipleCol builds from 052_CircuitDesignPackage/src/Data/DataCol.cs
     public class MultipleCol
     {
         /// <summary>
@@ -631,10 +652,12 @@ namespace CircuitDesignPackage.Data
         /// </summary>
         public const double TapeMultiple = 3.5;     // tape length Multiple value
     }
+#endif
     /// <summary>
     /// Names of the DBs active on the server. DEFAULT is lower case "default", unlike the other
     /// three, so compare with matching case.
     /// </summary>
+#if DUPLICATE_COPY // DomainCol builds from 052_CircuitDesignPackage/src/Data/DataCol.cs
     public class DomainCol   // 서버에서 활성화되어 있는 DB
     {
         public const string DATAPORTAL = "DATAPORTAL";
@@ -642,7 +665,9 @@ namespace CircuitDesignPackage.Data
         public const string ZALVIRIO = "ZALVIRIO"; //회사명
         public const string DEFAULT = "default";
     }
+#endif
 
+#if DUPLICATE_COPY // Division builds from 052_CircuitDesignPackage/src/Data/DataCol.cs
     public class Division
     {
         /// <summary>
@@ -661,7 +686,9 @@ namespace CircuitDesignPackage.Data
         public static string DvSachool1 = Localization.LocalizerUtil.GetMenuLocalizer().GetCaption(LocalizationPackage.MenuStrings.DvSachool1); // Dv 사출1
         public static string DvSachool2 = Localization.LocalizerUtil.GetMenuLocalizer().GetCaption(LocalizationPackage.MenuStrings.DvSachool2); // Dv 사출2
     }
+#endif
 
+#if DUPLICATE_COPY // TFCol builds from 052_CircuitDesignPackage/src/Data/DataCol.cs
     public class TFCol
     {
         /// <summary>
@@ -673,7 +700,9 @@ namespace CircuitDesignPackage.Data
         public const string T = "T";
         public const string F = "F";
     }
+#endif
 
+#if DUPLICATE_COPY // WaterproofCol builds from 052_CircuitDesignPackage/src/Data/DataCol.cs
     public class WaterproofCol
     {
         /// <summary>
@@ -682,7 +711,9 @@ namespace CircuitDesignPackage.Data
         public const string W = "W";
         public const string P = "P";
     }
+#endif
 
+#if DUPLICATE_COPY // PlateCol builds from 052_CircuitDesignPackage/src/Data/DataCol.cs
     public class PlateCol
     {
         /// <summary>
@@ -694,7 +725,9 @@ namespace CircuitDesignPackage.Data
         public const string Bronze = "B";
         public const string Al = "U";
     }
+#endif
 
+#if DUPLICATE_COPY // DrcCol builds from 052_CircuitDesignPackage/src/Data/DataCol.cs
     public class DrcCol
     {
         /// <summary>
@@ -713,7 +746,9 @@ namespace CircuitDesignPackage.Data
         /// </summary>
         public static string ObjType = Localization.LocalizerUtil.GetMenuLocalizer().GetCaption(LocalizationPackage.MenuStrings.ObjKind);
     }
+#endif
 
+#if DUPLICATE_COPY // Col builds from 052_CircuitDesignPackage/src/Data/DataCol.cs
     public class Col
     {
         /// <summary>
@@ -728,4 +763,5 @@ namespace CircuitDesignPackage.Data
         public static string OperationStatus = Localization.LocalizerUtil.GetMenuLocalizer().GetCaption(LocalizationPackage.MenuStrings.OpStatus);
         public static string EditTime = Localization.LocalizerUtil.GetMenuLocalizer().GetCaption(LocalizationPackage.MenuStrings.EditTime);
     }
+#endif
 }

@@ -250,6 +250,7 @@ namespace CircuitDesignPackage.Data
     /// Column keys for the logic report. The values are used as exact column names, so changing any
     /// text breaks lookups that match on it.
     /// </summary>
+#if DUPLICATE_COPY // LogicReportCol builds from 052_CircuitDesignPackage/src/Data/DataCol.cs
     public class LogicReportCol
     {
         public const string HARN = "HARN";
@@ -277,12 +278,14 @@ namespace CircuitDesignPackage.Data
         public const string TO_CONN_LIBID = "TO_CONN_LIBID";
         public const string PARENT = "PARENT";
     }
+#endif
 
     /// <summary>
     /// Column names for manufacturing report tables. The keys for the same field must match the
     /// names used where ReportCaption captions are attached to them, because a renamed key loses
     /// its caption.
     /// </summary>
+#if DUPLICATE_COPY // MFGReportCol builds from 052_CircuitDesignPackage/src/Data/MFGReportCol.cs
     public class MFGReportCol
     {
 
@@ -630,21 +633,25 @@ namespace CircuitDesignPackage.Data
         
 
     }
+#endif
 
 
     /// <summary>
     /// Extra part table column names kept apart from MFGReportCol.
     /// </summary>
+#if DUPLICATE_COPY // PartCol builds from 052_CircuitDesignPackage/src/Data/PartCol.cs
     public class PartCol
     {
         public const string OldPartNo = "OldPartNo";
         public const string RowId = "RowId";
     }
+#endif
 
     /// <summary>
     /// Column names for insert data. The field names (Insert1Group) differ from the stored texts
     /// ("IG1"), and it is the text that reaches the table.
     /// </summary>
+#if DUPLICATE_COPY // InsertCol builds from 052_CircuitDesignPackage/src/Data/InsertCol.cs
     public class InsertCol
     {
         public const string PartNo = "PartNo";
@@ -652,4 +659,5 @@ namespace CircuitDesignPackage.Data
         public const string Insert2Group = "IG2";
         public const string Press = "Press";
     }
+#endif
 }

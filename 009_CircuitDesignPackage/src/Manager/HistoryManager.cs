@@ -57,6 +57,7 @@ namespace CircuitDesignPackage.Manager
     /// <summary>
     /// This symbols manager the history of a diagram.
     /// </summary>
+#if DUPLICATE_COPY // HistoryManager builds from 052_CircuitDesignPackage/src/Manager/HistoryManager.cs
     public class HistoryManager : ICircuitEntity
     {
         #region Private Declaration
@@ -152,4 +153,5 @@ namespace CircuitDesignPackage.Manager
 
         #endregion
     }
+#endif
 }

@@ -26,6 +26,7 @@ namespace CircuitDesignPackage.Misc
     /// http://stackoverflow.com/questions/5079683/can-someone-explain-about-generating-combinations-with-repetition-in-c
     /// Optional을 위해 재작성
     /// </summary>
+#if DUPLICATE_COPY // optNode builds from 052_CircuitDesignPackage/src/Misc/Misc.cs
     public class optNode
     {
         public readonly optNode Parent;
@@ -37,7 +38,9 @@ namespace CircuitDesignPackage.Misc
             Index = index;
         }
     }
+#endif
 
+#if DUPLICATE_COPY // Combination builds from 052_CircuitDesignPackage/src/Misc/Misc.cs
     public class Combination 
     {
         private readonly int _depth;
@@ -102,4 +105,5 @@ namespace CircuitDesignPackage.Misc
         }
 
     }
+#endif
 }

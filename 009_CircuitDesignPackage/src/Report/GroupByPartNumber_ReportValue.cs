@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 namespace CircuitDesignPackage.Report
 {
+#if DUPLICATE_COPY // PartNumberDesingOutput builds from 052_CircuitDesignPackage/src/Report/ReportDocument.cs
     public class PartNumberDesingOutput : MongoRepository.IEntity
     {
         /// <summary>
@@ -57,6 +58,7 @@ namespace CircuitDesignPackage.Report
             this.RemoveIds = rpi.RemoveIds;
         }
     }
+#endif
 
     public class RemovePartIdContainer
     {

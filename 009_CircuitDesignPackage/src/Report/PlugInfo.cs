@@ -82,6 +82,7 @@ namespace CircuitDesignPackage.Report
     /// <summary>
     /// Grid row holding the connector location and the figure's unique name.
     /// </summary>
+#if DUPLICATE_COPY // PlugInfoInGrid builds from 052_CircuitDesignPackage/src/Report/CircuitInformation.cs
     public class PlugInfoInGrid
     {
         public PlugInfoInGrid(string loc, string uniqName)
@@ -100,4 +101,5 @@ namespace CircuitDesignPackage.Report
 
         public string Id { get; set; }
     }
+#endif
 }

@@ -7,6 +7,7 @@ namespace CircuitDesignPackage.Report
     /// <summary>
     /// Pairs a from-connector with a to-connector. Fields start at empty strings and zero counts.
     /// </summary>
+#if DUPLICATE_COPY // FromToInfo builds from 052_CircuitDesignPackage/src/Report/FromToInfo.cs
     public class FromToInfo
     {
         public string FromConnector { get; set; }
@@ -22,6 +23,7 @@ namespace CircuitDesignPackage.Report
             DupCnt = 0;
         }
     }
+#endif
 
     public class ErrorWireInfo
     {

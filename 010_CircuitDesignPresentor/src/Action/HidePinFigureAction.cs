@@ -32,6 +32,7 @@ namespace CircuitDesignPresentor.Action {
     }
   }
 
+#if DUPLICATE_COPY // ShowPinFigureAction builds from 051_CircuitDesignPresentor/src/Action/HidePinFigureAction.cs
   public class ShowPinFigureAction : AbstractAction {
 
     private PinFigure _pf;
@@ -55,6 +56,7 @@ namespace CircuitDesignPresentor.Action {
       _pf.CanSee = false;
     }
   }
+#endif
 
 
 }

@@ -40,6 +40,7 @@ namespace CircuitDesignPresentor.Action
     /// Undoable removal of a hole number; the removed value is read in the constructor so undo can
     /// put it back.
     /// </summary>
+#if DUPLICATE_COPY // RmvSymbolHoleAction builds from 051_CircuitDesignPresentor/src/Action/GeneralModelAction.cs
     public class RmvSymbolHoleAction : AbstractAction
     {
         private readonly ICircuitDesign _diagram;
@@ -66,4 +67,5 @@ namespace CircuitDesignPresentor.Action
 
         }
     }
+#endif
 }

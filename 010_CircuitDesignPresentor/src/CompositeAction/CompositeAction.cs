@@ -7,6 +7,7 @@ using CircuitDesignPackage.Document;
 
 namespace CircuitDesignPresentor.CompositeAction
 {
+#if DUPLICATE_COPY // CompositeAction builds from 051_CircuitDesignPresentor/src/CompositeAction/CompositeAction.cs
     public abstract class CompositeAction
     {
         protected ICircuitDesign _design;
@@ -109,6 +110,7 @@ namespace CircuitDesignPresentor.CompositeAction
             nct.OnRmvNodeCache = on;
         }
     }
+#endif
 
     /// <summary>
     /// Flattens several composite actions into one item list so they share a single transaction and

@@ -21,6 +21,7 @@ namespace CircuitDesignPresentor.Controller
 
     }
 
+#if DUPLICATE_COPY // ISegmentController builds from 051_CircuitDesignPresentor/src/Controller/ISegmentController.cs
     public interface ISegmentController
     {
         SegmentControlType StartPointControl { get; set; }
@@ -30,4 +31,5 @@ namespace CircuitDesignPresentor.Controller
         bool CanUpdateStartPointByNode(PointD p);
         bool CanUpdateEndPointByNode(PointD p);
     }
+#endif
 }

@@ -22,6 +22,7 @@ namespace CircuitDesignPresentor.Edit
     /// picks the reference end, Draw shows it and Create turns it into undoable actions. Build must
     /// run before Do, Draw or Create.
     /// </summary>
+#if DUPLICATE_COPY // AlignEndPointActor builds from 051_CircuitDesignPresentor/src/Edit/AlignEndPointActor.cs
     public static class AlignEndPointActor
     {
         private const int HORI = 0;
@@ -440,6 +441,7 @@ namespace CircuitDesignPresentor.Edit
             else return -1;
         }
     }
+#endif
 
     /// <summary>
     /// Accepts every actor id.

@@ -15,6 +15,7 @@ namespace CircuitDesignPresentor.Etc
     /// back from the end cell to ever lower counts, keeping only the cells where the direction
     /// changes.
     /// </summary>
+#if DUPLICATE_COPY // GridMapPathFinder builds from 051_CircuitDesignPresentor/src/Etc/GridMapPathFinder.cs
     public class GridMapPathFinder
     {
         readonly ICircuitDesign _diagram;
@@ -472,6 +473,7 @@ namespace CircuitDesignPresentor.Etc
             return ret;
         }
     }
+#endif
 
     /// <summary>
     /// A grid cell. Direction (-1) means no step has been taken into the cell yet.

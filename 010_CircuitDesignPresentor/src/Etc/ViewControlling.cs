@@ -104,6 +104,7 @@ namespace CircuitDesignPresentor.Etc
     /// Extends the selection from any selected wire to every sibling wire under the same multicore
     /// parent.
     /// </summary>
+#if DUPLICATE_COPY // ExtendSelector builds from 051_CircuitDesignPresentor/src/Etc/ExtendSelector.cs
     public class ExtendSelector
     {
         ICircuitDesign _design;
@@ -161,4 +162,5 @@ namespace CircuitDesignPresentor.Etc
             _design.Presentor.View.RenderAll(true);
         }
     }
+#endif
 }

@@ -74,6 +74,7 @@ namespace CircuitDesignPresentor.IO
     /// Packs a Color as one 32-bit ARGB integer, so alpha survives the round trip, while a named
     /// color comes back as an unnamed one with equal ARGB.
     /// </summary>
+#if DUPLICATE_COPY // ColorMsgSerializer builds from 051_CircuitDesignPresentor/src/IO/ColorMsgSerializer.cs
     public class ColorMsgSerializer : MessagePackSerializer<Color>
     {
         public ColorMsgSerializer(SerializationContext ownerContext)
@@ -92,5 +93,6 @@ namespace CircuitDesignPresentor.IO
             return Color.FromArgb(r);
         }
     }
+#endif
 
 }

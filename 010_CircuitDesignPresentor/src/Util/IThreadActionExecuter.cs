@@ -8,10 +8,12 @@ namespace CircuitDesignPresentor.Util
         T Execute();
     }
 
+#if DUPLICATE_COPY // IThreadWorker builds from 051_CircuitDesignPresentor/src/Util/IThreadWorker.cs
     public interface IThreadWorker
     {
         void Do();
     }
+#endif
 
     public delegate void WorkCallbackDelegate();
 }

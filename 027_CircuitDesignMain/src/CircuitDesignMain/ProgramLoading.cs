@@ -24,6 +24,7 @@ namespace CircuitDesignMain
     /// <summary>
     /// Startup stages for progress reporting, listed in order.
     /// </summary>
+#if DUPLICATE_COPY // LoadingEnums builds from 008_CircuitDesignMain/src/CircuitDesignMain/LoadingEnums.cs
     public enum LoadingEnums
     {
         Start,
@@ -34,4 +35,5 @@ namespace CircuitDesignMain
         InitLocale,
         InitUICustomization
     }
+#endif
 }

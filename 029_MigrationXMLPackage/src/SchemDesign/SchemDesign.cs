@@ -5,6 +5,7 @@ namespace Migration.XMLPackage.SchemDesign
     /// <summary>
     /// logic design的省份定义
     /// </summary>
+#if DUPLICATE_COPY // logicaldesign builds from 075_MigrationXMLPackage/src/SchemDesign/logicaldesign.cs
     public class logicaldesign
     {
         /// <summary>
@@ -25,9 +26,11 @@ namespace Migration.XMLPackage.SchemDesign
         public string parentProjectId { get; set; }
         public string name { get; set; }
     }
+#endif
     /// <summary>
     /// schem attributetext的定义xml模块
     /// </summary>
+#if DUPLICATE_COPY // attributetext builds from 075_MigrationXMLPackage/src/SchemDesign/attributetext.cs
     public class attributetext   // wire上显示的属性使用，device、shield label的属性值使用。
     {
         /// <summary>
@@ -58,12 +61,14 @@ namespace Migration.XMLPackage.SchemDesign
         public string hjust { get; set; }
         public bool recenter { get; set; }
     }
+#endif
     /// <summary>
     /// xml的device对象，pin定义是device模块的pin定义，
     /// 但在内容中，需要加载和shared plugh相关的属性定义，
     /// shared plugh最终也需要定义成pin对象。
     /// 但为了图形的识别和显示，device连接使用的pin需要区别于shared pin
     /// </summary>
+#if DUPLICATE_COPY // schempin builds from 075_MigrationXMLPackage/src/SchemDesign/schempin.cs
     public class schempin
     {
         /// <summary>
@@ -87,6 +92,7 @@ namespace Migration.XMLPackage.SchemDesign
         public string connref { get; set; }
         public attributetext AttributeText { get; set; }
     }
+#endif
     public class schemdevice
     {
         /// <summary>
@@ -120,6 +126,7 @@ namespace Migration.XMLPackage.SchemDesign
         public xmlpolyline polyline { get; set; }//器件的外框矩形
         public paramextent Paramextent { get; set; }//器件的外框矩形
     }
+#if DUPLICATE_COPY // xmlarc builds from 075_MigrationXMLPackage/src/SchemDesign/xmlarc.cs
     public class xmlarc
     {
         public xmlarc()
@@ -138,6 +145,8 @@ namespace Migration.XMLPackage.SchemDesign
         public double startangle { get; set; }
         public double radius { get; set; }
     }
+#endif
+#if DUPLICATE_COPY // propertiedtext builds from 075_MigrationXMLPackage/src/SchemDesign/propertiedtext.cs
     public class propertiedtext
     {
         public propertiedtext()
@@ -166,6 +175,8 @@ namespace Migration.XMLPackage.SchemDesign
         public double paraW { get; set; }
         public double rotation { get; set; }
     }
+#endif
+#if DUPLICATE_COPY // gfxgroup builds from 075_MigrationXMLPackage/src/SchemDesign/gfxgroup.cs
     public class gfxgroup
     {
         /// <summary>
@@ -189,6 +200,8 @@ namespace Migration.XMLPackage.SchemDesign
         public List<xmlpolyline> polyline { get; set; }
         public List<xmlRectangle> rectangle { get; set; }
     }
+#endif
+#if DUPLICATE_COPY // propertiedgraphic builds from 075_MigrationXMLPackage/src/SchemDesign/propertiedgraphic.cs
     public class propertiedgraphic
     {
         /// <summary>
@@ -215,6 +228,7 @@ namespace Migration.XMLPackage.SchemDesign
         public xmlpolyline polyline { get; set; }
         public xmlRectangle rectangle { get; set; }
     }
+#endif
     /// <summary>
     /// connector相关的结构
     /// </summary>
@@ -276,6 +290,7 @@ namespace Migration.XMLPackage.SchemDesign
         public List<xmlLine> list_line { get; set; }
         public List<xmlpolyline> list_polyline { get; set; }
     }
+#if DUPLICATE_COPY // paramextent builds from 075_MigrationXMLPackage/src/SchemDesign/paramextent.cs
     public class paramextent
     {
         public paramextent()
@@ -290,6 +305,8 @@ namespace Migration.XMLPackage.SchemDesign
         public double y { get; set; }
         public double x { get; set; }
     }
+#endif
+#if DUPLICATE_COPY // proptext builds from 075_MigrationXMLPackage/src/SchemDesign/proptext.cs
     public class proptext
     {
         public proptext()
@@ -310,9 +327,11 @@ namespace Migration.XMLPackage.SchemDesign
         public double rotation { get; set; }
         public string propname { get; set; }
     }
+#endif
     /// <summary>
     /// wire相关定义
     /// </summary>
+#if DUPLICATE_COPY // schemindicator builds from 075_MigrationXMLPackage/src/SchemDesign/schemindicator.cs
     public class schemindicator //indicator
     {
         /// <summary>
@@ -338,6 +357,8 @@ namespace Migration.XMLPackage.SchemDesign
         public List<xmlarc> list_arc { get; set; } //圆弧
         public List<xmlLine> list_line { get; set; }
     }
+#endif
+#if DUPLICATE_COPY // schemsegment builds from 075_MigrationXMLPackage/src/SchemDesign/schemsegment.cs
     public class schemsegment
     {
         /// <summary>
@@ -365,9 +386,11 @@ namespace Migration.XMLPackage.SchemDesign
         public List<proptext> list_proptext { get; set; }
         public List<compositetext> list_compositetext { get; set; }
     }
+#endif
     /// <summary>
     /// splice和tower的术语定义
     /// </summary>
+#if DUPLICATE_COPY // schemsplice builds from 075_MigrationXMLPackage/src/SchemDesign/schemsplice.cs
     public class schemsplice   //splice和tower的术语定义
     {
         /// <summary>
@@ -397,6 +420,8 @@ namespace Migration.XMLPackage.SchemDesign
         public List<attributetext> list_attText { get; set; }
         public xmlcircle circle { get; set; }
     }
+#endif
+#if DUPLICATE_COPY // schemwire builds from 075_MigrationXMLPackage/src/SchemDesign/schemwire.cs
     public class schemwire //wire
     {
         /// <summary>
@@ -414,4 +439,5 @@ namespace Migration.XMLPackage.SchemDesign
         public string connref { get; set; }
         public List<schemsegment> list_segment { get; set; }
     }
+#endif
 }

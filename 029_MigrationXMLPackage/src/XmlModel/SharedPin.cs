@@ -9,6 +9,7 @@ namespace Migration.XMLPackage.XmlModel
     /// 因此  shared pin 在xml数据结构中，其实就是一个pin。
     /// shared pin 可以在同一个connector中共享,也可以跨connectior共享
     /// </summary>
+#if DUPLICATE_COPY // SharedPin builds from 075_MigrationXMLPackage/src/XmlModel/SharedPin.cs
     public class SharedPin
     {
         /// <summary>
@@ -33,9 +34,11 @@ namespace Migration.XMLPackage.XmlModel
         public string pintype { get; set; }
         public List<property> propertyList { get; set; }
     }
+#endif
     /// <summary>
     /// D9中的sharepinlist对象对应的xml中的对象,对应D9中的SharedComponent属性。
     /// </summary>
+#if DUPLICATE_COPY // SharedPinList builds from 075_MigrationXMLPackage/src/XmlModel/SharedPinList.cs
     public class SharedPinList
     {
         public SharedPinList()
@@ -96,6 +99,7 @@ namespace Migration.XMLPackage.XmlModel
         public string harness { get; set; }
         
     }
+#endif
     /// <summary>
     /// 管理shared pin list的管理器
     /// </summary>

@@ -19,6 +19,7 @@ namespace Migration.XMLPackage.XmlModel
     /// <summary>
     /// All fields default to empty strings, so an unset indicator still writes without nulls.
     /// </summary>
+#if DUPLICATE_COPY // indicator builds from 075_MigrationXMLPackage/src/XmlModel/indicator.cs
     public class indicator
     {
         public indicator()
@@ -35,4 +36,5 @@ namespace Migration.XMLPackage.XmlModel
         public string nameindex { get; set; }
         public string type { get; set; }
     }
+#endif
 }

@@ -32,6 +32,7 @@ namespace Migration.XMLPackage.XmlModel
     //各类对象定义中都使用到了parameter模块,
     //根据package.xsd和各类电气对象（包括device，wire，splice等）的定义，
     //连接关系，属性的主要载体是parameter模块,因此，各个电气对象很多情况下都会包含parameter字段。
+#if DUPLICATE_COPY // xmlconnectorDevice builds from 075_MigrationXMLPackage/src/XmlModel/xmlconnectorDevice.cs
     public class xmlconnectorDevice  //device、device连接用的connector 
     {
         public xmlconnectorDevice()
@@ -97,6 +98,7 @@ namespace Migration.XMLPackage.XmlModel
         public string harness { get; set; }
         public string symbolref { get; set; }  //wrien library要求
     }
+#endif
     public class xmlsplice   //splice
     {
         /// <summary>
@@ -138,6 +140,7 @@ namespace Migration.XMLPackage.XmlModel
      /// <summary>
     /// xml导致数据下的接地对象
     /// </summary>
+#if DUPLICATE_COPY // xmlGroundDevice builds from 075_MigrationXMLPackage/src/XmlModel/xmlGroundDevice.cs
     public class xmlGroundDevice  //自动创建一个接地点
     {
         /// <summary>
@@ -156,6 +159,7 @@ namespace Migration.XMLPackage.XmlModel
         public string id { get; set; }
         public List<xmlpin> List_pin { get; set; }
     }
+#endif
     public class xmlwire   //wire
     {
         public xmlwire()
@@ -237,6 +241,7 @@ namespace Migration.XMLPackage.XmlModel
     /// <summary>
     /// Length is a double here, whereas wires keep wirelength as a string.
     /// </summary>
+#if DUPLICATE_COPY // xmlshield builds from 075_MigrationXMLPackage/src/XmlModel/xmlshield.cs
     public class xmlshield   //shield,临时支持
     {
         public xmlshield()
@@ -267,6 +272,8 @@ namespace Migration.XMLPackage.XmlModel
         public string shieldbody { get; set; }
         public List<string> connection { get; set; }
     }
+#endif
+#if DUPLICATE_COPY // xmlnet builds from 075_MigrationXMLPackage/src/XmlModel/xmlnet.cs
     public class xmlnet //net
     {
         /// <summary>
@@ -342,4 +349,5 @@ namespace Migration.XMLPackage.XmlModel
         /// </summary>
         public string harness { get; set; }
     }
+#endif
 }

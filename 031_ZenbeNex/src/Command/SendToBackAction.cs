@@ -45,6 +45,7 @@ namespace ZenbeNex.Command
         }
     }
 
+#if DUPLICATE_COPY // BringToFrontAction builds from 002_ZenbeNex/src/Command/BringToFrontAction.cs
     public class BringToFrontAction : AbstractAction
     {
         // 上移
@@ -83,4 +84,5 @@ namespace ZenbeNex.Command
             d.InsertAt(z, f);
         }
     }
+#endif
 }

@@ -6,6 +6,7 @@ using System.Drawing;
 
 namespace ZenbeNex.Controller
 {
+#if DUPLICATE_COPY // LineSegmentGripGhostDrawer builds from 002_ZenbeNex/src/Controller/GhostGripDrawer.cs
     public class LineSegmentGripGhostDrawer : GhostGripDrawer
     {
         #region IGhostGripDrawer Members
@@ -72,7 +73,9 @@ namespace ZenbeNex.Controller
 
         #endregion
     }
+#endif
 
+#if DUPLICATE_COPY // NullGhostGripDrawer builds from 002_ZenbeNex/src/Controller/NullGhostGripDrawer.cs
     public class NullGhostGripDrawer : GhostGripDrawer
     {
         #region IGhostGripDrawer Members
@@ -83,6 +86,7 @@ namespace ZenbeNex.Controller
         }
         #endregion
     } 
+#endif
    
     public class PolyPointGhostGripDrawer : GhostGripDrawer
     {
@@ -118,6 +122,7 @@ namespace ZenbeNex.Controller
         #endregion
     }
     
+#if DUPLICATE_COPY // RectGhostGripDrawer builds from 002_ZenbeNex/src/Controller/RectGhostGripDrawer.cs
     public class RectGhostGripDrawer : GhostGripDrawer
     {
          private RectangleFigure m_drawRect = new RectangleFigure(0, 0, 0, 0);
@@ -245,4 +250,5 @@ namespace ZenbeNex.Controller
         }
         #endregion
     }
+#endif
 }

@@ -10,6 +10,7 @@ using System.Collections.Generic;
 namespace ZenbeNex.Controller
 {
     //물체를 마우스 중앙 좌표로 옮기는 일을 하는 클래스.
+#if DUPLICATE_COPY // CenterPointFigureMover builds from 002_ZenbeNex/src/Controller/CenterPointFigureMover.cs
     public class CenterPointFigureMover : IFigureMover
     {
         private IFigure m_figure;
@@ -99,6 +100,7 @@ namespace ZenbeNex.Controller
             figure.Move(offsetInfo);
         }
     }
+#endif
 
     //물체를 마우스 중앙 좌표로 옮기는 일을 하는 클래스.
     public class CenterPointFiguresMover : IFiguresMover

@@ -67,6 +67,7 @@ namespace ZenbeNex.Kernel
     /// Grid hatch for a circle: horizontal and vertical lines spaced by m_slope.Y and m_slope.X,
     /// clipped to the circle.
     /// </summary>
+#if DUPLICATE_COPY // CircleMosaicHatch builds from 002_ZenbeNex/src/Kernel/CircleMosaicHatch.cs
     public class CircleMosaicHatch : BaseSlashHatch, IHatchInstance
     {
         private readonly ICircle m_circle;
@@ -134,12 +135,14 @@ namespace ZenbeNex.Kernel
             }
         }
     }
+#endif
 
     /// <summary>
     /// Diagonal hatch for a circle in the reverse direction. Each chord runs from (start.X +
     /// deltaX, start.Y) to (start.X, start.Y + deltaY), and both offsets grow by one slope step per
     /// line.
     /// </summary>
+#if DUPLICATE_COPY // CircleReverseSlushHatch builds from 002_ZenbeNex/src/Kernel/Hatch.cs
     public class CircleReverseSlushHatch : BaseSlashHatch, IHatchInstance
     {
         private readonly CircleFigure m_circleFig;
@@ -204,11 +207,13 @@ namespace ZenbeNex.Kernel
             }
         }
     }
+#endif
 
     /// <summary>
     /// Mirror of the reverse hatch: it starts above the box top and runs its diagonals downward, so
     /// the lines slope the other way.
     /// </summary>
+#if DUPLICATE_COPY // CircleSlashHatch builds from 002_ZenbeNex/src/Kernel/CircleSlashHatch.cs
     public class CircleSlashHatch : BaseSlashHatch, IHatchInstance
     {
         private readonly CircleFigure m_circleFig;
@@ -266,6 +271,7 @@ namespace ZenbeNex.Kernel
             }
         }
     }
+#endif
 
     /// <summary>
     /// Diagonal hatch clipped to a polygon outline.
@@ -347,6 +353,7 @@ namespace ZenbeNex.Kernel
     /// Polygon hatch swept from right to left, so the diagonals run in the opposite direction to
     /// ReverseSlashHatch.
     /// </summary>
+#if DUPLICATE_COPY // SlashHatch builds from 002_ZenbeNex/src/Kernel/SlashHatch.cs
     public class SlashHatch : BaseSlashHatch, IHatchInstance
     {
         public SlashHatch(Vector2D slope, PointD[] polyPoints)
@@ -417,4 +424,5 @@ namespace ZenbeNex.Kernel
             }
         }
     }
+#endif
 }

@@ -25,6 +25,7 @@ namespace ProjectSystem.Define
     /// <summary>
     /// Order gives image indices for context menu icons, so insert new keys only at the end.
     /// </summary>
+#if DUPLICATE_COPY // ContextMenuImageKey builds from 073_ProjectSystem/src/Define/Constants.cs
     public enum ContextMenuImageKey
     {
         Delete,
@@ -52,4 +53,5 @@ namespace ProjectSystem.Define
         Paste,
         Check,
     }
+#endif
 }

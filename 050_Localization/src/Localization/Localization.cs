@@ -101,6 +101,7 @@ namespace Localization
         public string Footer { get; set; }
     }
 
+#if DUPLICATE_COPY // MenuLocalizer builds from 065_Localization/src/Localization/MenuLocalizer.cs
     public class MenuLocalizer
     {
         Dictionary<string, LocMenu> _menus;
@@ -152,4 +153,5 @@ namespace Localization
             _menus = csvLoader.Load(locCsvFilePath);
         }
     }
+#endif
 }

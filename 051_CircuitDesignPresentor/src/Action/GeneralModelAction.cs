@@ -18,6 +18,7 @@ using GuiLabs.Undo;
 
 namespace CircuitDesignPresentor.Action
 {
+#if DUPLICATE_COPY // NameRequires builds from 010_CircuitDesignPresentor/src/Action/NameRequires.cs
     class NameRequires : INameRequires
     {
         public NameRequires()
@@ -55,6 +56,7 @@ namespace CircuitDesignPresentor.Action
             }
         }
     }
+#endif
 
     /// <summary>
     /// Carries the ids of designs whose diagrams must be updated. Execute and undo do nothing, so a
@@ -168,6 +170,7 @@ namespace CircuitDesignPresentor.Action
     }
 
     
+#if DUPLICATE_COPY // NullAction builds from 010_CircuitDesignPresentor/src/Action/NullAction.cs
     public class NullAction : AbstractAction
     {
         public NullAction()
@@ -183,7 +186,9 @@ namespace CircuitDesignPresentor.Action
         {
         }
     }
+#endif
 
+#if DUPLICATE_COPY // RenderCadViewAction builds from 010_CircuitDesignPresentor/src/Action/RenderCadViewAction.cs
     public class RenderCadViewAction : AbstractAction
     {
         private readonly IProject _project;
@@ -218,6 +223,7 @@ namespace CircuitDesignPresentor.Action
             
         }
     }
+#endif
     public class RmvSymbolHoleAction : AbstractAction
     {
         private readonly ICircuitDesign _diagram;
@@ -244,6 +250,7 @@ namespace CircuitDesignPresentor.Action
             _diagram.SymDocument.Holes.Add(_cavityTextNumberId, _cs);
         }
     }
+#if DUPLICATE_COPY // RmvShareUsedPinNumber builds from 010_CircuitDesignPresentor/src/Action/RmvShareUsedPinNumber.cs
     public class RmvShareUsedPinNumber : AbstractAction
     {
         private readonly ICircuitDesign _design;
@@ -300,6 +307,7 @@ namespace CircuitDesignPresentor.Action
             }
         }
     }
+#endif
 
     public class UpdateEntityAttrAction : AbstractAction
     {
@@ -326,6 +334,7 @@ namespace CircuitDesignPresentor.Action
             _ep.Attributes = _oldAttrs;
         }
     }
+#if DUPLICATE_COPY // UpdatePinMappingAction builds from 010_CircuitDesignPresentor/src/Action/UpdatePinMappingAction.cs
     public class UpdatePinMappingAction : AbstractAction
     {
         private readonly ICircuitDesign _diagram;
@@ -460,6 +469,7 @@ namespace CircuitDesignPresentor.Action
             return pinModelActions;
         }
     }
+#endif
 
     public class UpdateRequestTreeAction : AbstractAction
     {
@@ -863,6 +873,7 @@ namespace CircuitDesignPresentor.Action
         }
     }
 
+#if DUPLICATE_COPY // ChangeFigureAction builds from 010_CircuitDesignPresentor/src/Action/ChangeFigureAction.cs
     public class ChangeFigureAction : AbstractAction
     {
         private BaseLayerFigureAction _oldBaseAction;
@@ -986,4 +997,5 @@ namespace CircuitDesignPresentor.Action
                 _selSvc.SetSelectionDashStyle(_orgFigure);
         }
     }
+#endif
 }

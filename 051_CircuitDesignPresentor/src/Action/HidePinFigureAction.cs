@@ -8,6 +8,7 @@ namespace CircuitDesignPresentor.Action
     /// Hides a pin only if it was visible when the action was built. If it was already hidden, both
     /// execute and undo do nothing, so undo never shows a pin that was hidden before.
     /// </summary>
+#if DUPLICATE_COPY // HidePinFigureAction builds from 010_CircuitDesignPresentor/src/Action/HidePinFigureAction.cs
     public class HidePinFigureAction : AbstractAction
     {
         private PinFigure _pf;
@@ -35,6 +36,7 @@ namespace CircuitDesignPresentor.Action
             _pf.CanSee = true;
         }
     }
+#endif
     /// <summary>
     /// Mirrors the hide action: it acts only when the pin was hidden at construction, so undo never
     /// hides a pin that was already visible.

@@ -238,6 +238,7 @@ namespace CircuitDesignPresentor.CompositeAction
     /// Describes one part to be placed: owner id, entity pack, figure, rotation and an arbitrary
     /// tag.
     /// </summary>
+#if DUPLICATE_COPY // PartAdditionInfo builds from 010_CircuitDesignPresentor/src/CompositeAction/CircuitComponentCreation.cs
     public class PartAdditionInfo
     {
         public PartAdditionInfo()
@@ -269,4 +270,5 @@ namespace CircuitDesignPresentor.CompositeAction
         public double RotationAngle { get; set; }
         public object Tag { get; set; }
     }
+#endif
 }

@@ -139,6 +139,7 @@ namespace CircuitDesignPresentor.Controller
         }
     }
 
+#if DUPLICATE_COPY // WireController builds from 010_CircuitDesignPresentor/src/Controller/WireController.cs
     public class WireController : BaseCircuitController
     {
         #region Members
@@ -848,5 +849,6 @@ namespace CircuitDesignPresentor.Controller
         #endregion
         
     }
+#endif
 
 }

@@ -16,6 +16,7 @@ namespace CircuitDesignPresentor.Create
     /// Offset and figure list collected when a cavity is inserted; starts at zero offset with an
     /// empty, non-null Moves list.
     /// </summary>
+#if DUPLICATE_COPY // InsertCavityInfo builds from 010_CircuitDesignPresentor/src/Create/InsertCavityInfo.cs
     public class InsertCavityInfo
     {
         public InsertCavityInfo()
@@ -32,6 +33,7 @@ namespace CircuitDesignPresentor.Create
 
         public List<IFigure> Moves { get; set; }
     }
+#endif
 
     /// <summary>
     /// 로직상 NetSegment 생성 시 아래와 같이 사용해주세요.

@@ -447,6 +447,7 @@ namespace CircuitDesignPresentor.Edit
     /// <summary>
     /// Reports every id as contained.
     /// </summary>
+#if DUPLICATE_COPY // EndPointDatas builds from 010_CircuitDesignPresentor/src/Edit/AlignEndPointActor.cs
     internal class EndPointDatas : IContainsActor
     {
         public EndPointDatas() { }
@@ -456,4 +457,5 @@ namespace CircuitDesignPresentor.Edit
             return true;
         }
     }
+#endif
 }

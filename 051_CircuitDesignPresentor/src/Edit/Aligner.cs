@@ -617,6 +617,7 @@ namespace CircuitDesignPresentor.Edit
             }
         }
     }
+#if DUPLICATE_COPY // AlignMoverDevice builds from 010_CircuitDesignPresentor/src/Edit/AlignMoverDevice.cs
     class AlignMoverDevice : AlignMover
     {
         public AlignMoverDevice(AlignMoverDatas amds) : base(amds)
@@ -658,6 +659,8 @@ namespace CircuitDesignPresentor.Edit
             }
         }
     }
+#endif
+#if DUPLICATE_COPY // AlignMoverIndicator builds from 010_CircuitDesignPresentor/src/Edit/AlignMoverIndicator.cs
     class AlignMoverIndicator : AlignMover
     {
         public AlignMoverIndicator(AlignMoverDatas amds) : base(amds)
@@ -679,6 +682,8 @@ namespace CircuitDesignPresentor.Edit
             _amds.AddAlignMover(this);
         }
     }
+#endif
+#if DUPLICATE_COPY // AlignMoverPin builds from 010_CircuitDesignPresentor/src/Edit/AlignMoverPin.cs
     class AlignMoverPin : AlignMover
     {
         public AlignMoverPin(AlignMoverDatas amds) : base(amds)
@@ -727,11 +732,13 @@ namespace CircuitDesignPresentor.Edit
             }
         }
     }
+#endif
 
     #endregion
 
     #region AlignMoverDatas
 
+#if DUPLICATE_COPY // AlignMoverDatas builds from 010_CircuitDesignPresentor/src/Edit/AlignMoverDatas.cs
     public class AlignMoverDatas
     {
         /// <summary>
@@ -788,5 +795,6 @@ namespace CircuitDesignPresentor.Edit
             return AlignMovers.ContainsKey(id);
         }
     }
+#endif
     #endregion
 }

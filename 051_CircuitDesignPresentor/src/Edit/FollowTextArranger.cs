@@ -24,6 +24,7 @@ namespace CircuitDesignPresentor.Edit {
 	/// <summary>
 	/// 배선심볼에 붙어있는 텍스트도 => 점퍼 위치 이동해야됨.
 	/// </summary>
+#if DUPLICATE_COPY // FollowTextArranger builds from 010_CircuitDesignPresentor/src/Edit/FollowTextArranger.cs
 	public class FollowTextArranger {
 		private ICircuitDesign _design;
 		private double _grid;
@@ -284,6 +285,7 @@ namespace CircuitDesignPresentor.Edit {
 			else ownerToPinMap[schm.ParentId].Add(f);
 		}
 	}
+#endif
 
 	internal class TempDatas : IContainsActor {
 		public TempDatas() {

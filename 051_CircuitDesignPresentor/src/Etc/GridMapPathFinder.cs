@@ -610,6 +610,7 @@ namespace CircuitDesignPresentor.Etc
     /**
     * 격자 위치와 방향을 저장하는 클래스
     */
+#if DUPLICATE_COPY // GMPoint builds from 010_CircuitDesignPresentor/src/Etc/GridMapPathFinder.cs
     public class GMPoint
     {
 
@@ -636,4 +637,5 @@ namespace CircuitDesignPresentor.Etc
             Direction = Direction.None;
         }
     }
+#endif
 }

@@ -122,6 +122,7 @@ namespace CircuitDesignPresentor.GraphicsConfig
     /// Pen styles are cached per resource id for the life of the process; the dictionary has no
     /// locking.
     /// </summary>
+#if DUPLICATE_COPY // HarnessPenStylePool builds from 010_CircuitDesignPresentor/src/GraphicsConfig/HarnessPenStylePool.cs
     public static class HarnessPenStylePool
     {
         private static readonly IDictionary<string, PenStyle> m_objPool = new Dictionary<string, PenStyle>();
@@ -171,4 +172,5 @@ namespace CircuitDesignPresentor.GraphicsConfig
             return true;
         }
     }
+#endif
 }

@@ -397,6 +397,7 @@ namespace CircuitDesignPresentor.Helper
         }
     }
 
+#if DUPLICATE_COPY // PinConnWiresInfo builds from 010_CircuitDesignPresentor/src/Helper/PinConnWiresInfo.cs
     public class PinConnWiresInfo
     {
         public EntityPack Pin { get; set; }
@@ -404,4 +405,5 @@ namespace CircuitDesignPresentor.Helper
         public string DiagramId { get; set; }
         public string DiagramName { get; set; }
     }
+#endif
 }

@@ -503,6 +503,7 @@ namespace CircuitDesignPresentor.Helper
     /// Every value here, including length and cost, is a string. Any sum or numeric sort needs
     /// parsing first.
     /// </summary>
+#if DUPLICATE_COPY // WireLenDataGrid builds from 010_CircuitDesignPresentor/src/Helper/WireLenDataGrid.cs
     public class WireLenDataGrid
     {
         public string Mat { get; set; }
@@ -520,6 +521,7 @@ namespace CircuitDesignPresentor.Helper
             this.Cost = sCost;
         }
     }
+#endif
 
     public class ConnConnectDataGrid
     {

@@ -344,6 +344,7 @@ namespace CircuitDesignPresentor.IO
     /// Byte tags marking figure kinds, section starts and ends, and value widths in bytes. The
     /// values are stored in data, so existing numbers must not be changed.
     /// </summary>
+#if DUPLICATE_COPY // Sigs builds from 010_CircuitDesignPresentor/src/IO/Sigs.cs
     public class Sigs
     {       
         public const byte Segment = 1;
@@ -395,4 +396,5 @@ namespace CircuitDesignPresentor.IO
         public const int LenBool = 1;
         public const int LenByte = 1;
     }
+#endif
 }

@@ -420,6 +420,7 @@ namespace CircuitDesignPackage.Data
             }
         }
     }
+#if DUPLICATE_COPY // ImportProjectData builds from 009_CircuitDesignPackage/src/Data/ImportProjectData.cs
     public class ImportProjectData
     {
         public ImportProjectData()
@@ -430,4 +431,5 @@ namespace CircuitDesignPackage.Data
         private FileProjectMem Project { get; set; }
         private List<FileDiagramMem> Designs { get; set; }
     }
+#endif
 }

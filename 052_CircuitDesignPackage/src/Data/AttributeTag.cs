@@ -5,6 +5,7 @@ namespace CircuitDesignPackage.Data
     /// Fixed field names used for searching. These are plain literals, not localized, so they can
     /// be matched against stored data.
     /// </summary>
+#if DUPLICATE_COPY // SearchTag builds from 009_CircuitDesignPackage/src/Data/SearchTag.cs
     public class SearchTag
     {
         public const string AllItem = "AllItem";
@@ -39,16 +40,19 @@ namespace CircuitDesignPackage.Data
         public const string Deleted = "Deleted";
 
     }
+#endif
 
     /// <summary>
     /// Tree column names. The Id here is upper case, unlike SearchTag.Id and CommonCol.FixedId.
     /// </summary>
+#if DUPLICATE_COPY // TreeCol builds from 009_CircuitDesignPackage/src/Data/TreeCol.cs
     public class TreeCol
     {
         public const string Id = "ID";
         public const string Name = "Name";
         public const string Permission = "Permission";
     }
+#endif
     /// <summary>
     /// The const Fixed names are stable keys. The static fields are display captions, most of them
     /// localized.
@@ -231,6 +235,7 @@ namespace CircuitDesignPackage.Data
     /// Power-supply names. These texts are compared and shown exactly as written, including the
     /// "+", the spaces and the non-ASCII text in one of them.
     /// </summary>
+#if DUPLICATE_COPY // IngredientNames builds from 009_CircuitDesignPackage/src/Data/CommonCol.cs
     public class IngredientNames
     {
         public const string NONE = "NONE";
@@ -248,6 +253,7 @@ namespace CircuitDesignPackage.Data
         public const string SPARE = "SPARE";
         public const string AFTERMAINRLY = "AFTER MAIN RLY";
     }
+#endif
 
     /// <summary>
     /// Short marks and wire-type names. SHIELD and TWIST are abbreviations, and the WIRE_TYPE
@@ -266,6 +272,7 @@ namespace CircuitDesignPackage.Data
     /// The constant named Cavity holds the text "PIN", and Sym holds "Symbol". Use the constants
     /// rather than the names when matching columns.
     /// </summary>
+#if DUPLICATE_COPY // PlugCol builds from 009_CircuitDesignPackage/src/Data/CommonCol.cs
     public class PlugCol
     {
         public const string PartName = "PartName";
@@ -276,11 +283,13 @@ namespace CircuitDesignPackage.Data
         public const string Sym = "Symbol";
         public const string Deleted = "Deleted";
     }
+#endif
 
     /// <summary>
     /// Wire-list field names. Each From field has a To counterpart, so the two sides of a wire are
     /// paired by name.
     /// </summary>
+#if DUPLICATE_COPY // WireCol builds from 009_CircuitDesignPackage/src/Data/CommonCol.cs
     public class WireCol
     {
         public const string Harn = "Harn";
@@ -309,4 +318,5 @@ namespace CircuitDesignPackage.Data
         public const string FromConnId = "FromConnId";
         public const string ToConnId = "ToConnId";
     }
+#endif
 }

@@ -15,6 +15,7 @@ namespace CircuitDesignPackage.Data
     /// <summary>
     /// 커넥터 관련 정보
     /// </summary>
+#if DUPLICATE_COPY // ConnectorInfo builds from 009_CircuitDesignPackage/src/Data/CADProcessModels.cs
     public class ConnectorInfo
     {
         /// <summary>
@@ -56,10 +57,12 @@ namespace CircuitDesignPackage.Data
             CavityMap = new Dictionary<string, List<CavityInfo>>();
         }
     }
+#endif
 
     /// <summary>
     /// 핀/캐비티 별 정보
     /// </summary>
+#if DUPLICATE_COPY // CavityInfo builds from 009_CircuitDesignPackage/src/Data/CADProcessModels.cs
     public class CavityInfo
     {
         public string Id { get; set; }
@@ -81,10 +84,12 @@ namespace CircuitDesignPackage.Data
             WireSpec = string.Empty;
         }
     }
+#endif
 
     /// <summary>
     /// 파일 Json 프로젝트 구조
     /// </summary>
+#if DUPLICATE_COPY // FileJsonProject builds from 009_CircuitDesignPackage/src/Data/JsonDiagram.cs
     public class FileJsonProject
     {
         /// <summary>
@@ -99,10 +104,12 @@ namespace CircuitDesignPackage.Data
         public FileProjectMem Project { get; set; }
         public List<FileDiagramMem> Diagrams { get; set; } // file saving을 위한 임시 객체
     }
+#endif
 
     /// <summary>
     /// 파일 Json 심볼라이브러리 구조
     /// </summary>
+#if DUPLICATE_COPY // FileJsonSymbolProject builds from 009_CircuitDesignPackage/src/Data/JsonDiagram.cs
     public class FileJsonSymbolProject
     {
         public CVTreeStructure Cvt;
@@ -143,12 +150,14 @@ namespace CircuitDesignPackage.Data
         private void DiagramIds(Dictionary<string, string> IdMap)
         {}
     }
+#endif
 
     /// <summary>
     /// 파일저장시 임시 심볼 다이어그램 데이터 객체
     /// ※ 다이어그램마다 별로도 FileJsonDiagramMem객체를 생성하는 이유:
     /// 프로젝트 위치가 변경될 때 FileJsonDiagramMem 객체 전체를 제이슨으로 변환해 줄 필요가 없음.
     /// </summary>
+#if DUPLICATE_COPY // FileSymbolDiagramMem builds from 009_CircuitDesignPackage/src/Data/FileSymbolDiagramMem.cs
     public class FileSymbolDiagramMem
     {
         public FileSymbolDiagramMem() {}
@@ -160,6 +169,7 @@ namespace CircuitDesignPackage.Data
         /// </summary>
         public byte[] PackedGeometry { get; set; }
     }
+#endif
 
     /// <summary>
     /// Auto Design에서 로딩된 wire/connector/clip의 정보를 저장
@@ -474,6 +484,7 @@ namespace CircuitDesignPackage.Data
     /// <summary>
     /// OK2와이어 No.를 찾기 위한 심볼 갯수 라이브러리 정보
     /// </summary>
+#if DUPLICATE_COPY // PartSymbolInfo builds from 009_CircuitDesignPackage/src/Data/PartSymbolInfo.cs
     public class PartSymbolInfo
     {
         public string ModelId { get; set; }
@@ -493,10 +504,12 @@ namespace CircuitDesignPackage.Data
             this.Enty = enty;
         }
     }
+#endif
 
     /// <summary>
     /// Records a pin together with the name of the diagram that uses it.
     /// </summary>
+#if DUPLICATE_COPY // PinMappingInfo builds from 009_CircuitDesignPackage/src/Data/PinMappingInfo.cs
     public class PinMappingInfo
     {
         PinEntity _pinEntity;
@@ -525,6 +538,7 @@ namespace CircuitDesignPackage.Data
             this._usedDiagramName = dn;
         }
     }
+#endif
 
     /// <summary>
     /// Pin tex에 사용되는 Dialog Manager
@@ -556,6 +570,7 @@ namespace CircuitDesignPackage.Data
     /// <summary>
     /// PropertyGrid에서 사용되는 Data
     /// </summary>
+#if DUPLICATE_COPY // PropertyData builds from 009_CircuitDesignPackage/src/Data/PropertyData.cs
     public class PropertyData
     {
         public PropertyData()
@@ -579,10 +594,12 @@ namespace CircuitDesignPackage.Data
         public void GetPropertyError(string propertyName, DevExpress.XtraEditors.DXErrorProvider.ErrorInfo info)
         { }
     }
+#endif
 
     /// <summary>
     /// The constructor creates every member, and the search option starts as Detail.
     /// </summary>
+#if DUPLICATE_COPY // LibraryManager builds from 009_CircuitDesignPackage/src/Data/PrivateData.cs
     public class LibraryManager
     {
         public DeleteInfo DeleteData { get; set; }
@@ -598,4 +615,5 @@ namespace CircuitDesignPackage.Data
             SearchOpt = SearchOption.Detail;
         }
     }
+#endif
 }

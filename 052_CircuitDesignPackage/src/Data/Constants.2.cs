@@ -82,6 +82,7 @@ namespace CircuitDesignPackage.Data
     /// <summary>
     /// MongoDB 사용자 등록 시 에러 표시를 하기 위한 테그명
     /// </summary>
+#if DUPLICATE_COPY // RegisterErrCol builds from 009_CircuitDesignPackage/src/Data/RegisterErrCol.cs
     public class RegisterErrCol
     {
         /// <summary>
@@ -92,6 +93,7 @@ namespace CircuitDesignPackage.Data
         public const string PassWord = "PassWord";
         public const string Name = "Name";
     }
+#endif
 
     /// <summary>
     /// MFG 컬럼명
@@ -163,6 +165,7 @@ namespace CircuitDesignPackage.Data
     /// <summary>
     /// 소수
     /// </summary>
+#if DUPLICATE_COPY // PrimeCol builds from 009_CircuitDesignPackage/src/Data/PrimeCol.cs
     public class PrimeCol
     {
         /// <summary>
@@ -175,6 +178,7 @@ namespace CircuitDesignPackage.Data
         public const int five = 5;
         public const int six = 6;
     }
+#endif
 
     /// <summary>
     /// Old Library 컬럼명

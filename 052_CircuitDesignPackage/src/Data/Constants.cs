@@ -17,6 +17,7 @@ namespace CircuitDesignPackage.Data
         public const string DiagramDeletionSymbolFaultFile = ".ddsff";
         public const string ProjectCopyFaultFile = ".pcff";
     }
+#if DUPLICATE_COPY // EntityAttrNames builds from 009_CircuitDesignPackage/src/Data/EntityAttrNames.cs
     public class EntityAttrNames
     {
         public const string PrimaryKey = "PrimaryKey";
@@ -26,6 +27,7 @@ namespace CircuitDesignPackage.Data
         public const string Direction = "Direction";
         public const string Pins = "Pins";
     }
+#endif
     /// <summary>
     /// Role names. The stored role text is compared against these values, so the casing has to
     /// match.
@@ -35,6 +37,7 @@ namespace CircuitDesignPackage.Data
         public const string Admin = "Admin";
         public const string SuperAdmin = "SuperAdmin";
     }
+#if DUPLICATE_COPY // AuthCol builds from 009_CircuitDesignPackage/src/Data/AuthCol.cs
     public class AuthCol
     {
         /// <summary>
@@ -47,6 +50,8 @@ namespace CircuitDesignPackage.Data
         public const string EditDataLibrary = "Edit Data Library";
         public const string EditSymbolLibrary = "Edit Symbol Library";
     }
+#endif
+#if DUPLICATE_COPY // UserCol builds from 009_CircuitDesignPackage/src/Data/UserCol.cs
     public class UserCol
     {
 
@@ -62,6 +67,8 @@ namespace CircuitDesignPackage.Data
         public static string Role = LocalizerUtil.GetMenuLocalizer().GetCaption(LocalizationPackage.MenuStrings.권한);
         public static string UserGroup = LocalizerUtil.GetMenuLocalizer().GetCaption(LocalizationPackage.MenuStrings.사용자그룹);
     }
+#endif
+#if DUPLICATE_COPY // StatisCol builds from 009_CircuitDesignPackage/src/Data/StatisCol.cs
     public class StatisCol
     {
         /// <summary>
@@ -71,6 +78,7 @@ namespace CircuitDesignPackage.Data
         public static string ConnectionCount = LocalizerUtil.GetMenuLocalizer().GetCaption(LocalizationPackage.MenuStrings.접속카운트);
         public static string Connection = LocalizerUtil.GetMenuLocalizer().GetCaption(LocalizationPackage.MenuStrings.접속자);
     }
+#endif
     public class PackageCol
     {
         public const string LOGIC = "Logic";
@@ -79,12 +87,14 @@ namespace CircuitDesignPackage.Data
         public const string LIBRARY = "Library";
         public const string SUB = "Sub";
     }
+#if DUPLICATE_COPY // TopologyCol builds from 009_CircuitDesignPackage/src/Data/TopologyCol.cs
     public class TopologyCol
     {
         public const string MOVE = "Move";
         public const string SPLIT = "Split";
         public const string MERGE = "Merge";
     }
+#endif
     public class PlugInCol
     {
         /// <summary>
@@ -96,12 +106,15 @@ namespace CircuitDesignPackage.Data
         public const string IXBELOR = "IXBELOR";
         public const string ZALVIRIO = "ZALVIRIO";
     }
+#if DUPLICATE_COPY // ListCol builds from 009_CircuitDesignPackage/src/Data/ListCol.cs
     public class ListCol
     {
         public const string PartNumber = "PartNumber";
         public const string ConnectorList = "ConnectorList";
         public const string WireList = "WireList";
     }
+#endif
+#if DUPLICATE_COPY // ReportCol builds from 009_CircuitDesignPackage/src/Data/ReportCol.cs
     public class ReportCol
     {
         public const string WireList = "WireList";
@@ -121,15 +134,19 @@ namespace CircuitDesignPackage.Data
         public const string CustomErp = "[Erp]";
         public const string CustomReference = "[Reference]";
     }
+#endif
+#if DUPLICATE_COPY // ExtensionCol builds from 009_CircuitDesignPackage/src/Data/ExtensionCol.cs
     public class ExtensionCol
     {
         public const string Xlsx = ".xlsx";
         public const string png = ".png";
     }
+#endif
     /// <summary>
     /// The number in each member name is how many characters its value holds: 스페이스5 is five spaces,
     /// 언더스코어5 is five underscores.
     /// </summary>
+#if DUPLICATE_COPY // SpaceCol builds from 009_CircuitDesignPackage/src/Data/SpaceCol.cs
     public class SpaceCol
     {
         public const string 스페이스 = " ";
@@ -139,6 +156,8 @@ namespace CircuitDesignPackage.Data
         public const string 언더스코어 = "_";
         public const string 언더스코어5 = "_____";
     }
+#endif
+#if DUPLICATE_COPY // AngleCol builds from 009_CircuitDesignPackage/src/Data/AngleCol.cs
     public class AngleCol
     {
         /// <summary>
@@ -148,6 +167,8 @@ namespace CircuitDesignPackage.Data
         public const double RightAngle = 90;
         public const double StraightAngle = 180;
     }
+#endif
+#if DUPLICATE_COPY // CodeCol builds from 009_CircuitDesignPackage/src/Data/CodeCol.cs
     public class CodeCol
     {
         /// <summary>
@@ -164,6 +185,7 @@ namespace CircuitDesignPackage.Data
         public const string PartNumber = "PartNmuber";
         public const string Option = "Option";
     }
+#endif
     public class LanguageCode
     {
         /// <summary>
@@ -173,6 +195,7 @@ namespace CircuitDesignPackage.Data
         public const string 한국어 = "ko-KR";
         public const string 영어 = "en";
     }
+#if DUPLICATE_COPY // DefaultValue builds from 009_CircuitDesignPackage/src/Data/DefaultValue.cs
     public class DefaultValue
     {
         /// <summary>
@@ -200,6 +223,8 @@ namespace CircuitDesignPackage.Data
         public const string x = "X";
         public const string o = "O";
     }
+#endif
+#if DUPLICATE_COPY // LibraryTableCol builds from 009_CircuitDesignPackage/src/Data/LibraryTableCol.cs
     public class LibraryTableCol
     {
         public const string LibraryBasis = "LibraryBasis";
@@ -211,10 +236,12 @@ namespace CircuitDesignPackage.Data
         public const string CavityData = "CavityData";
         public const string PinData = "PinData";
     }
+#endif
     /// <summary>
     /// Keys for the nodes of the part library tree. ID and ParentID link each child node to its
     /// parent.
     /// </summary>
+#if DUPLICATE_COPY // LibraryTreeCol builds from 009_CircuitDesignPackage/src/Data/LibraryTreeCol.cs
     public class LibraryTreeCol
     {
         public const string Cavity = "Cavity";
@@ -303,12 +330,15 @@ namespace CircuitDesignPackage.Data
         public const string cavityBlankSeal = "cavityBlankSeal";
         public const string Connectioncavity = "Connectioncavity";
     }
+#endif
+#if DUPLICATE_COPY // LibraryTabCol builds from 009_CircuitDesignPackage/src/Data/LibraryTabCol.cs
     public class LibraryTabCol
     {
         public const string Recent = "Recent";
         public const string Revision = "Revision";
         public const string Public = "Public";
     }
+#endif
     public class AsciiCol
     {
         /// <summary>
@@ -328,6 +358,7 @@ namespace CircuitDesignPackage.Data
         public const string Zero = "0";
         public const string ZeroPeriodZero = "0.0";
     }
+#if DUPLICATE_COPY // CharacterCol builds from 009_CircuitDesignPackage/src/Data/CharacterCol.cs
     public class CharacterCol
     {
         /// <summary>
@@ -367,6 +398,7 @@ namespace CircuitDesignPackage.Data
         public const char Multiplication = '*';
         public const char Not = '^';
     }
+#endif
     public class EdgeCol
     {
         /// <summary>
@@ -374,6 +406,7 @@ namespace CircuitDesignPackage.Data
         /// </summary>
         public const int Rect = 4;
     }
+#if DUPLICATE_COPY // ShapeCol builds from 009_CircuitDesignPackage/src/Data/ShapeCol.cs
     public class ShapeCol
     {
         public const string Line = "Line";
@@ -381,11 +414,15 @@ namespace CircuitDesignPackage.Data
         public const string Rectangle = "Rectangle";
         public const string Text = "Text";
     }
+#endif
+#if DUPLICATE_COPY // SheetCol builds from 009_CircuitDesignPackage/src/Data/SheetCol.cs
     public class SheetCol
     {
         public const string Part = "Part";
         public const string Wire = "Wire";
     }
+#endif
+#if DUPLICATE_COPY // FunctionCol builds from 009_CircuitDesignPackage/src/Data/FunctionCol.cs
     public class FunctionCol
     {
         public const string None = "None";
@@ -405,16 +442,22 @@ namespace CircuitDesignPackage.Data
         public const string Search = "Search";
         public const string Upload = "Upload";
     }
+#endif
+#if DUPLICATE_COPY // KeyCol builds from 009_CircuitDesignPackage/src/Data/KeyCol.cs
     public class KeyCol
     {
         public const string Name = "Name";
         public const string Abbreviation = "Abbreviation";
     }
+#endif
+#if DUPLICATE_COPY // WorkLogCol builds from 009_CircuitDesignPackage/src/Data/WorkLogCol.cs
     public class WorkLogCol
     {
         public const string SubType = "SubType";
         public const string Manufacturer = "Manufacturer";
     }
+#endif
+#if DUPLICATE_COPY // TemplateTxtCol builds from 009_CircuitDesignPackage/src/Data/TemplateTxtCol.cs
     public class TemplateTxtCol
     {
         public const string Series = "Series";
@@ -429,4 +472,5 @@ namespace CircuitDesignPackage.Data
         public const string SupplierNumber = "Supplier PN";
         public const string Manufacturer = "Manufac";
     }
+#endif
 }

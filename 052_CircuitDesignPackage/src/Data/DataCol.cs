@@ -51,6 +51,7 @@ namespace CircuitDesignPackage.Data
     /// <summary>
     /// NotDeleted and Deleted are separate values, not a flag and its negation.
     /// </summary>
+#if DUPLICATE_COPY // LibCol builds from 009_CircuitDesignPackage/src/Data/CommonCol.cs
     public class LibCol
     {
         public const string Type = "Type";
@@ -59,6 +60,7 @@ namespace CircuitDesignPackage.Data
         public const string Deleted = "Deleted";
         public const string NotDeleted = "NotDeleted";
     }
+#endif
 
     public class JointCol
     {
@@ -90,6 +92,7 @@ namespace CircuitDesignPackage.Data
         public const string StringS = "S";
         public const string Strings = "s";
     }
+#if DUPLICATE_COPY // UnitCol builds from 009_CircuitDesignPackage/src/Data/CommonCol.cs
     public class UnitCol
     {
         public const string EA = "EA";
@@ -109,21 +112,26 @@ namespace CircuitDesignPackage.Data
         public const string mm2 = "mm²";
         public const string AWG = "AWG";    // Wire SQ 단위 AWG
     }
+#endif
 
     /// <summary>
     /// Sort keys are compared as text, and Name and Size are the only keys defined.
     /// </summary>
+#if DUPLICATE_COPY // SortCol builds from 009_CircuitDesignPackage/src/Data/CommonCol.cs
     public class SortCol
     {
         public const string Name = "Name";
         public const string Size = "Size";
     }
+#endif
 
+#if DUPLICATE_COPY // SquareCol builds from 009_CircuitDesignPackage/src/Data/CommonCol.cs
     public class SquareCol
     {
         public const string SQ = "SQ";
         public const string AWG = "AWG";
     }
+#endif
 
     public class CompanyCol
     {
@@ -138,26 +146,31 @@ namespace CircuitDesignPackage.Data
     /// <summary>
     /// Library status values are compared as the exact text shown here.
     /// </summary>
+#if DUPLICATE_COPY // LibraryStatusCol builds from 009_CircuitDesignPackage/src/Data/CommonCol.cs
     public class LibraryStatusCol
     {
         public const string Use = "Use";
         public const string Delete = "Delete";
         public const string Obsolete = "Obsolete";
     }
+#endif
 
     /// <summary>
     /// WhiteSmoke has the same spelling as the System.Drawing known color name.
     /// </summary>
+#if DUPLICATE_COPY // BackgroundCol builds from 009_CircuitDesignPackage/src/Data/CommonCol.cs
     public class BackgroundCol
     {
         public const string Default = "Default";
         public const string WhiteSmoke = "WhiteSmoke";
     }
+#endif
 
     /// <summary>
     /// Element names are matched as written, in lower case. Device through Grommet map to names
     /// ending in "part", not to the member name itself.
     /// </summary>
+#if DUPLICATE_COPY // ElementCol builds from 009_CircuitDesignPackage/src/Data/CommonCol.cs
     public class ElementCol
     {
         public const string chsuserproperty = "chsuserproperty";
@@ -173,7 +186,9 @@ namespace CircuitDesignPackage.Data
         public const string Terminal = "terminalpart";
         public const string Grommet = "grommetpart";
     }
+#endif
 
+#if DUPLICATE_COPY // XmlCol builds from 009_CircuitDesignPackage/src/Data/CommonCol.cs
     public class XmlCol
     {
         /// <summary>
@@ -240,25 +255,30 @@ namespace CircuitDesignPackage.Data
         public const string width = "width";
         public const string sortorder = "sortorder";
     }
+#endif
     /// <summary>
     /// These values repeat the XmlCol members of the same names, so either class finds the same
     /// nodes.
     /// </summary>
+#if DUPLICATE_COPY // XmlDeviceCol builds from 009_CircuitDesignPackage/src/Data/CommonCol.cs
     public class XmlDeviceCol
     {
         public const string librarycavity_id = "librarycavity_id";
         public const string librarycavity = "librarycavity";
         public const string cavityname = "cavityname";
     }
+#endif
 
     /// <summary>
     /// These values repeat XmlCol.librarycavity and XmlCol.cavityname.
     /// </summary>
+#if DUPLICATE_COPY // XmlPlugCol builds from 009_CircuitDesignPackage/src/Data/CommonCol.cs
     public class XmlPlugCol
     {
         public const string librarycavity = "librarycavity";
         public const string cavityname = "cavityname";
     }
+#endif
 
     public class XmlWireCol
     {
@@ -276,6 +296,7 @@ namespace CircuitDesignPackage.Data
         public const string outsidediameter = "outsidediameter";
     }
 
+#if DUPLICATE_COPY // XmlUserpropCol builds from 009_CircuitDesignPackage/src/Data/CommonCol.cs
     public class XmlUserpropCol
     {
         /// <summary>
@@ -290,6 +311,7 @@ namespace CircuitDesignPackage.Data
         public const string InsertionSound = "Clamping Sound";
         public const string WaterProof = "Waterproof";
     }
+#endif
 
     public class ManualCol
     {
@@ -445,6 +467,7 @@ namespace CircuitDesignPackage.Data
         public const string LibraryId = "LibraryId";
     }
 
+#if DUPLICATE_COPY // ReportCaption builds from 009_CircuitDesignPackage/src/Data/ReportColumn.cs
     public class ReportCaption
     {
         /// <summary>
@@ -624,6 +647,7 @@ namespace CircuitDesignPackage.Data
         public static string Qty = Localization.LocalizerUtil.GetMenuLocalizer().GetCaption((LocalizationPackage.MenuStrings)759); // 수량
         public static string PartRev = Localization.LocalizerUtil.GetMenuLocalizer().GetCaption((LocalizationPackage.MenuStrings)760); // Rev.
     }
+#endif
     
 }
 

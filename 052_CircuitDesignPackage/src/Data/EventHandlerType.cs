@@ -16,6 +16,7 @@ using GuiLabs.Undo;
 namespace CircuitDesignPackage.Data
 {
     #region IEventHandlerData
+#if DUPLICATE_COPY // LinkActionData builds from 009_CircuitDesignPackage/src/Data/LinkActionData.cs
     public class LinkActionData
     {
         #region 1. Property
@@ -151,8 +152,10 @@ namespace CircuitDesignPackage.Data
         }
         #endregion
     }
+#endif
     #endregion
     #region SegmentPointLinkerInfo
+#if DUPLICATE_COPY // SegmentPointLinkerInfo builds from 009_CircuitDesignPackage/src/Data/SegmentPointLinkerInfo.cs
     public class SegmentPointLinkerInfo
     {
         // 【4.1】 Segment START Point 연계 합체 처리
@@ -324,10 +327,12 @@ namespace CircuitDesignPackage.Data
         }
         #endregion
     }
+#endif
 
     #endregion
 
     #region PinCreationInfo & PinCreationResult
+#if DUPLICATE_COPY // PinCreationInfo builds from 009_CircuitDesignPackage/src/Data/PinCreationInfo.cs
     public class PinCreationInfo
     {
         #region 1. Property
@@ -350,7 +355,9 @@ namespace CircuitDesignPackage.Data
         }  
         #endregion
     }
+#endif
 
+#if DUPLICATE_COPY // PinCreationResult builds from 009_CircuitDesignPackage/src/Data/PinCreationResult.cs
     public class PinCreationResult
     {
         #region 1. Property
@@ -374,6 +381,7 @@ namespace CircuitDesignPackage.Data
         }
         #endregion
     }
+#endif
 
     #endregion
 
@@ -893,6 +901,7 @@ namespace CircuitDesignPackage.Data
     }
     #endregion
 
+#if DUPLICATE_COPY // IndicatorReGenInfo builds from 009_CircuitDesignPackage/src/Data/IndicatorReGenInfo.cs
     public class IndicatorReGenInfo
     {
         #region 1. Property
@@ -920,6 +929,7 @@ namespace CircuitDesignPackage.Data
         }
         #endregion
     }
+#endif
     #endregion
 }
 

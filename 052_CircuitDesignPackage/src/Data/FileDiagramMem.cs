@@ -257,6 +257,7 @@ namespace CircuitDesignPackage.Data
     /// Keys of one diagram's copied records; the int values in ManagerKeys are not read here, so it
     /// is used as a key set.
     /// </summary>
+#if DUPLICATE_COPY // FileDiagramCopyFault builds from 009_CircuitDesignPackage/src/Data/Models.cs
     public class FileDiagramCopyFault
     {
         public FileDiagramCopyFault()
@@ -273,4 +274,5 @@ namespace CircuitDesignPackage.Data
         public string SheetInfoKey { get; set; }
         public Dictionary<string, int> ManagerKeys { get; set; }
     }
+#endif
 }

@@ -323,6 +323,7 @@ namespace CircuitDesignPackage.Document
     /// Project record that holds the ids of project-wide stores plus the ids of its designs and
     /// build lists. Every store id is new at construction.
     /// </summary>
+#if DUPLICATE_COPY // ProjectDB builds from 009_CircuitDesignPackage/src/Document/ProjectDB.cs
     public class ProjectDB : CircuitDocument
     {
         public ProjectDB()
@@ -497,4 +498,5 @@ namespace CircuitDesignPackage.Document
             BuildListIds.Add(buildId);
         }
     }
+#endif
 }

@@ -77,6 +77,7 @@ namespace CircuitDesignPackage.Entity
     /// <summary>
     /// Localized display captions for the main wire and symbol properties.
     /// </summary>
+#if DUPLICATE_COPY // PropertyNames builds from 009_CircuitDesignPackage/src/Entity/PropertyNames.cs
     public class PropertyNames
     {
         public string Name { get; set; }
@@ -105,4 +106,5 @@ namespace CircuitDesignPackage.Entity
         }
 
     }
+#endif
 }

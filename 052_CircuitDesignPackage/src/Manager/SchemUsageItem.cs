@@ -9,6 +9,7 @@ namespace CircuitDesignPackage.Manager
     /// <summary>
     /// Lists the schematics that use one entity, keyed by the entity id and its connectivity id.
     /// </summary>
+#if DUPLICATE_COPY // Usage builds from 009_CircuitDesignPackage/src/Manager/Usage.cs
     public class Usage : CircuitDesignPackage.Document.ICircuitEntity, MongoRepository.IEntity
     {
 
@@ -150,6 +151,7 @@ namespace CircuitDesignPackage.Manager
 
 
     }
+#endif
 
     /// <summary>
     /// Only holds the id of the schematic connectivity that uses the entity.

@@ -25,6 +25,7 @@ namespace CircuitDesignPackage.Misc
     /// One option record. The constructor gives every instance a fresh GUID Id, an empty ParentId
     /// and Option, and Or set to true. Level is left at 0.
     /// </summary>
+#if DUPLICATE_COPY // OptData builds from 009_CircuitDesignPackage/src/Misc/OptData.cs
     public class OptData
     {
         public string Option;
@@ -41,6 +42,7 @@ namespace CircuitDesignPackage.Misc
             Or = true;
         }
     }
+#endif
 
         // 노드를 구현한 클래스입니다.
     public class optNode
@@ -183,6 +185,7 @@ namespace CircuitDesignPackage.Misc
         }
     }
 
+#if DUPLICATE_COPY // StringSplitInfo builds from 009_CircuitDesignPackage/src/Misc/TextUtil.cs
     public class StringSplitInfo
     {
         public StringSplitInfo(string singleTxt, int nextNewLineCount)
@@ -194,7 +197,9 @@ namespace CircuitDesignPackage.Misc
         public string SingleText { get; set; }
         public int NextNewLineCount { get; set; }
     }
+#endif
 
+#if DUPLICATE_COPY // SymbolXmlMatchTable builds from 009_CircuitDesignPackage/src/Misc/TextUtil.cs
     public class SymbolXmlMatchTable
     {
         public string XmlObjId;
@@ -206,11 +211,13 @@ namespace CircuitDesignPackage.Misc
         public string Type;
         public string SubType;
     }
+#endif
 
     /// <summary>
     /// One row of wire input. Both constructors leave every string non-null, which Equals relies on
     /// because it calls Equals on this instance's fields.
     /// </summary>
+#if DUPLICATE_COPY // WireInputData builds from 009_CircuitDesignPackage/src/Misc/WireInputData.cs
     public class WireInputData
     {
         public WireInputData()
@@ -289,6 +296,7 @@ namespace CircuitDesignPackage.Misc
             return true;
         }
     }
+#endif
 
     /// <summary>
     /// Comparison for wire rows, in the shape List&lt;WireInputData&gt;.Sort expects. Rows order by
@@ -378,6 +386,7 @@ namespace CircuitDesignPackage.Misc
         }
     }
 
+#if DUPLICATE_COPY // WireSpec builds from 009_CircuitDesignPackage/src/Misc/WireSpecs.cs
     public class WireSpec
     {
         public WireSpec()
@@ -396,7 +405,9 @@ namespace CircuitDesignPackage.Misc
 
         public string Color { get; set; }
     }
+#endif
 
+#if DUPLICATE_COPY // WireSpecs builds from 009_CircuitDesignPackage/src/Misc/WireSpecs.cs
     public class WireSpecs
     {
         public WireSpecs()
@@ -412,7 +423,9 @@ namespace CircuitDesignPackage.Misc
         public string wirespec { get; set; }
         public string wirusual { get; set; }
     }
+#endif
 
+#if DUPLICATE_COPY // AutoCompleteName builds from 009_CircuitDesignPackage/src/Misc/AutoCompleteName.cs
     public class AutoCompleteName
     {
         public AutoCompleteName(string name)
@@ -422,6 +435,7 @@ namespace CircuitDesignPackage.Misc
 
         public string Name { get; set; }
     }
+#endif
 
     #region CVTreeNode
 
@@ -429,6 +443,7 @@ namespace CircuitDesignPackage.Misc
     /// A category tree node, serialized with MessagePack by the member numbers below. Changing a
     /// number breaks reading data written with the old one.
     /// </summary>
+#if DUPLICATE_COPY // CVTreeNode builds from 009_CircuitDesignPackage/src/Misc/CVTreeNode.cs
     public class CVTreeNode : ICircuitEntity, IEntity
     {
         public CVTreeNode()
@@ -515,6 +530,7 @@ namespace CircuitDesignPackage.Misc
                 return null;
         }
     }
+#endif
 
     #endregion
 
@@ -524,6 +540,7 @@ namespace CircuitDesignPackage.Misc
     /// Nodes are keyed by node Id. Id and Nodes carry MessagePack member numbers; FirstCreate
     /// carries none.
     /// </summary>
+#if DUPLICATE_COPY // CVTreeStructure builds from 009_CircuitDesignPackage/src/Misc/CVTreeStructure.cs
     public class CVTreeStructure : IEntity
     {
         public CVTreeStructure()
@@ -620,10 +637,12 @@ namespace CircuitDesignPackage.Misc
             return Nodes[Id];
         }
     }
+#endif
     #endregion
 
     #region OpenProject
 
+#if DUPLICATE_COPY // OpenProjectList builds from 009_CircuitDesignPackage/src/Misc/OpenProjectList.cs
     public class OpenProjectList
     {
         public OpenProjectList()
@@ -634,6 +653,7 @@ namespace CircuitDesignPackage.Misc
         [MessagePackMember(1)]
         public Dictionary<string, string> Projects { get; set; }
     }
+#endif
     #endregion
 
     public class SearchOptions
@@ -674,6 +694,7 @@ namespace CircuitDesignPackage.Misc
         }
     }
 
+#if DUPLICATE_COPY // Settings builds from 009_CircuitDesignPackage/src/Misc/Settings.cs
     public class Settings
     {
         public Settings()
@@ -689,4 +710,5 @@ namespace CircuitDesignPackage.Misc
 
         public bool AtLeastOnceOpenProject { get; set; }
     }
+#endif
 }

@@ -765,6 +765,7 @@ namespace CircuitDesignPackage.Report
 /// A wire record extended with manufacturing columns. Every added field is a string and starts
 /// empty.
 /// </summary>
+#if DUPLICATE_COPY // MFGWireData builds from 009_CircuitDesignPackage/src/Report/MFGWireData.cs
 public class MFGWireData : WireData
     {
         public string Item { get; set; }
@@ -898,11 +899,13 @@ public class MFGWireData : WireData
             MULTICORE_LIBID = w.MULTICORE_LIBID;
         }
     }
+#endif
 
     /// <summary>
     /// A connector record extended with manufacturing columns. Every added field is a string and
     /// starts empty.
     /// </summary>
+#if DUPLICATE_COPY // MFGConnectorData builds from 009_CircuitDesignPackage/src/Report/MFGConnectorData.cs
     public class MFGConnectorData: ConnectorData
     {
         public string Library { get; set; }
@@ -961,4 +964,5 @@ public class MFGWireData : WireData
             LogicLibraryId = p.LogicLibraryId;
         }
     }
+#endif
 }

@@ -15,6 +15,7 @@ namespace CircuitDesignPackage.Report
     /// One collected object of a design: its schematic, connectivity and entity data, keyed in the
     /// result maps by the schematic id.
     /// </summary>
+#if DUPLICATE_COPY // ObjectDocument builds from 009_CircuitDesignPackage/src/Report/RemoveFigureContainer.cs
     public class ObjectDocument
     {
         public string designId { get; set; }
@@ -36,11 +37,13 @@ namespace CircuitDesignPackage.Report
             designId = dgnId; schm = sc; cvty = null; enty = ep; parentSchms = new List<SchmConn>(); parentEnties = new List<EntityPack>();
         }
     }
+#endif
 
     /// <summary>
     /// Starts with one empty map per HarnessLayerType value, so Removers[layer] never throws for a
     /// defined layer.
     /// </summary>
+#if DUPLICATE_COPY // RemoveFigureContainer builds from 009_CircuitDesignPackage/src/Report/RemoveFigureContainer.cs
     public class RemoveFigureContainer
     {
         public RemoveFigureContainer()
@@ -54,6 +57,7 @@ namespace CircuitDesignPackage.Report
         public Dictionary<HarnessLayerType, Dictionary<string, string>> Removers { get; set; }
         public ICircuitDesign Design { get; set; }
     }
+#endif
 
     public class PartNumberDesingOutput : MongoRepository.IEntity
     {
@@ -110,6 +114,7 @@ namespace CircuitDesignPackage.Report
             this.RemoveIds = rpi.RemoveIds;
         }
     }
+#if DUPLICATE_COPY // RemovePartIdContainer builds from 009_CircuitDesignPackage/src/Report/GroupByPartNumber_ReportValue.cs
     public class RemovePartIdContainer
     {
         public RemovePartIdContainer()
@@ -120,7 +125,9 @@ namespace CircuitDesignPackage.Report
         public string PartNumber { get; set; }
         public Dictionary<string, int> RemoveIds { get; set; }
     }
+#endif
 
+#if DUPLICATE_COPY // Err builds from 009_CircuitDesignPackage/src/Report/Err.cs
     public class Err
     {
         public string DesignName { get; set; }
@@ -156,6 +163,7 @@ namespace CircuitDesignPackage.Report
             Message = nm;
         }
     }
+#endif
 
     /// <summary>
     /// Gathers wires, connectors, nets and electric devices of the selected designs; DesignMap and

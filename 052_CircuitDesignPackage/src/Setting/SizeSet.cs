@@ -18,6 +18,7 @@ namespace CircuitDesignPackage.Setting
   /// <summary>
   /// Name text sizes keyed by style key. The copy constructor copies them into a fresh dictionary.
   /// </summary>
+#if DUPLICATE_COPY // TextSizeSet builds from 009_CircuitDesignPackage/src/Setting/TextSizeSet.cs
   public class TextSizeSet
   {
     public TextSizeSet()
@@ -30,7 +31,9 @@ namespace CircuitDesignPackage.Setting
     }
     public Dictionary<string, double> NameTextSizes { get; set; }
   }
+#endif
 
+#if DUPLICATE_COPY // TextDecoration builds from 009_CircuitDesignPackage/src/Setting/GridSetting.cs
   public class TextDecoration
   {
     public TextDecoration()
@@ -48,4 +51,5 @@ namespace CircuitDesignPackage.Setting
     public string FontName { get; set; }
     public int Style { get; set; }
   }
+#endif
 }

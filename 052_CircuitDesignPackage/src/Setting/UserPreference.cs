@@ -7,6 +7,7 @@ namespace CircuitDesignPackage.Setting
     /// Per-user display preferences; both flags start off so a new record shows no output animation
     /// and no pin-allocation UI on wire connect.
     /// </summary>
+#if DUPLICATE_COPY // UserPreference builds from 009_CircuitDesignPackage/src/Setting/UserPreference.cs
     public class UserPreference : IEntity        
     {                       
         public UserPreference()
@@ -20,6 +21,7 @@ namespace CircuitDesignPackage.Setting
         public bool ShowOutputTxtAnimation { get; set; }
         public bool ShowPinAllocationUiWhenWireConnected { get; set; }
     }
+#endif
 
     /// <summary>
     /// Code words that a wire-name pattern is built from; a pattern is these codes, optionally
@@ -224,6 +226,7 @@ namespace CircuitDesignPackage.Setting
         }
     }
 
+#if DUPLICATE_COPY // WireNameCompositionItem builds from 009_CircuitDesignPackage/src/Setting/WireNameCompositionItem.cs
     public class WireNameCompositionItem
     {
         public WireNameCompositionItem()
@@ -245,4 +248,5 @@ namespace CircuitDesignPackage.Setting
             return output;
         }
     }
+#endif
 }

@@ -17,6 +17,7 @@ namespace ProjectSystem.Action
     /// <summary>
     /// Renames a top-level symbol project node and sends the updated symbol tree to the server.
     /// </summary>
+#if DUPLICATE_COPY // SymbolProjectEditor builds from 037_ProjectSystem/src/Action/PContextSymbolProject.cs
     public class SymbolProjectEditor
     {
         private readonly IApp _app;
@@ -76,6 +77,7 @@ namespace ProjectSystem.Action
             return true;
         }
     }
+#endif
 
     /// <summary>
     /// Deletes a symbol diagram after confirmation, refusing while a tab with the same caption is

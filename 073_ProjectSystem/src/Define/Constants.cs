@@ -3,17 +3,20 @@ namespace ProjectSystem.Define
     /// <summary>
     /// Edit is 2 because it follows Save = 1. ImportDwgDxf is fixed at 7.
     /// </summary>
+#if DUPLICATE_COPY // DiagramNodeIdxKeys builds from 037_ProjectSystem/src/Define/UIDefine.cs
     public enum DiagramNodeIdxKeys
     {
         Save = 1,
         Edit,
         ImportDwgDxf = 7
     }
+#endif
 
     /// <summary>
     /// The values run from 0 in the order declared, so reordering the members changes the image
     /// each one picks.
     /// </summary>
+#if DUPLICATE_COPY // ImageCollectionIdxKeys builds from 037_ProjectSystem/src/Define/UIDefine.cs
     public enum ImageCollectionIdxKeys
     {
         ProjectNode,
@@ -23,6 +26,7 @@ namespace ProjectSystem.Define
         ShareTree,
         ContextMenu
     }
+#endif
 
     /// <summary>
     /// The values are fixed explicitly, so they must match the image positions.

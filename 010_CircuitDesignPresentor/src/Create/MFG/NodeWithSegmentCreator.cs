@@ -46,6 +46,7 @@ namespace CircuitDesignPresentor.Create.MFG
     /// when one is given and creating a new node otherwise, and records where the next segment
     /// should start.
     /// </summary>
+#if DUPLICATE_COPY // NodeWithSegmentCreator builds from 051_CircuitDesignPresentor/src/Create/MFG/NODEWITHSEGMENTCREATOR.cs
     public class NodeWithSegmentCreator : IOperation
     {
         private ICircuitDesign _design;
@@ -619,6 +620,7 @@ namespace CircuitDesignPresentor.Create.MFG
             return nci;
         }
     }
+#endif
 
     /// <summary>
     /// Settings for a new node circle; the fill colour comes from the project setting, or gray when

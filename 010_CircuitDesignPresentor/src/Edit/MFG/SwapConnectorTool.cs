@@ -27,6 +27,7 @@ using System.Windows.Forms;
 
 namespace CircuitDesignPresentor.Edit.MFG
 {
+#if DUPLICATE_COPY // SwapConnectorTool builds from 051_CircuitDesignPresentor/src/Edit/MFG/SwapConnectorTool.cs
     public class SwapConnectorTool : CreateHarnessTool, IController
     {
         #region 欄位
@@ -526,6 +527,7 @@ namespace CircuitDesignPresentor.Edit.MFG
 
         #endregion private method
     }
+#endif
 
     class RotatorObject : RotateActor
     {

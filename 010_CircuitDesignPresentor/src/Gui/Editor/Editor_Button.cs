@@ -9,6 +9,7 @@ namespace CircuitDesignPresentor.Gui.Editor
     /// Button editor whose buttons are drawn as glyph buttons with a caption that can be
     /// overridden.
     /// </summary>
+#if DUPLICATE_COPY // MyRepositoryItemButtonEdit builds from 051_CircuitDesignPresentor/src/Gui/Editor/PnlOptionEditor.cs
     public class MyRepositoryItemButtonEdit : RepositoryItemButtonEdit
     {
         public override BaseEditViewInfo CreateViewInfo()
@@ -16,6 +17,8 @@ namespace CircuitDesignPresentor.Gui.Editor
             return new MyRepositoryItemButtonEditViewInfo(this);
         }
     }
+#endif
+#if DUPLICATE_COPY // MyRepositoryItemButtonEditViewInfo builds from 051_CircuitDesignPresentor/src/Gui/Editor/PnlOptionEditor.cs
     public class MyRepositoryItemButtonEditViewInfo : ButtonEditViewInfo
     {
         public MyRepositoryItemButtonEditViewInfo(RepositoryItem item) : base(item)
@@ -29,6 +32,7 @@ namespace CircuitDesignPresentor.Gui.Editor
             return base.CreateButtonInfo(newButton, index);
         }
     }
+#endif
     public class MyEditorButton : EditorButton
     {
         public MyEditorButton() : this(string.Empty)

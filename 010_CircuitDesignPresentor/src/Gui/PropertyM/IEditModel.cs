@@ -119,6 +119,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
     /// Property panel: Do loads figures, IsChanged reports pending edits, Save applies them and
     /// Clear resets the panel.
     /// </summary>
+#if DUPLICATE_COPY // IPropertyPnl builds from 051_CircuitDesignPresentor/src/Gui/PropertyM/IPropertyPnl.cs
     internal interface IPropertyPnl
     {
         bool Do(ICircuitDesign design, Dictionary<string, IFigure> figures);
@@ -126,4 +127,5 @@ namespace CircuitDesignPresentor.Gui.PropertyM
         void Save();
         void Clear();
     }
+#endif
 }

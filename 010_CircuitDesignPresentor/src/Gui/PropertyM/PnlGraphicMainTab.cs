@@ -15,6 +15,7 @@ using System.Windows.Forms;
 
 namespace CircuitDesignPresentor.Gui.PropertyM
 {
+#if DUPLICATE_COPY // PnlGraphicMainTab builds from 051_CircuitDesignPresentor/src/Gui/PropertyM/PnlGraphicMainTab.cs
     public class PnlGraphicMainTab : XtraUserControl, IPropertyPnl
     {
         ICircuitDesign _design;
@@ -375,6 +376,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
         }
     }
+#endif
 
     /// <summary>
     /// Default font settings for new text: cyan Arial Regular, with the scale from app settings and

@@ -27,6 +27,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
     }
 
     // 설비와 FBD는 별도로 Property를 만들고 같은 정보는 같은 Key로 넣는다.
+#if DUPLICATE_COPY // PropertyGridKeys builds from 051_CircuitDesignPresentor/src/Gui/PropertyM/PropertyStrings.cs
     public class PropertyGridKeys
     {
         /// <summary>
@@ -89,4 +90,5 @@ namespace CircuitDesignPresentor.Gui.PropertyM
         /// </summary>
         public const string State = "State";
     }
+#endif
 }

@@ -517,6 +517,7 @@ namespace CircuitDesignPresentor.Helper.Report
     /// Wire data for one connector pin, used to match terminals by plating, CSA and wire count, and
     /// seals by outside diameter.
     /// </summary>
+#if DUPLICATE_COPY // PininfoValue builds from 051_CircuitDesignPresentor/src/Helper/Report/MFGReportHelper.cs
     public class PininfoValue
     {
         public string Plate { get; set; }
@@ -524,4 +525,5 @@ namespace CircuitDesignPresentor.Helper.Report
         public double wireOutsideDia { get; set; }
         public int WireCount { get; set; }
     }
+#endif
 }

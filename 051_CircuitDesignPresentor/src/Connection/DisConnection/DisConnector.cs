@@ -119,6 +119,7 @@ namespace CircuitDesignPresentor.Connection.DisConnection
   /// <summary>
   /// Detaches one wire segment from every pin it matches that is also matched by its parent wire.
   /// </summary>
+#if DUPLICATE_COPY // DisConnectWire builds from 010_CircuitDesignPresentor/src/Connection/DisConnection/DisConnectWire.cs
   public class DisConnectWire
   {
     private ICircuitDesign _design = null;
@@ -219,11 +220,13 @@ namespace CircuitDesignPresentor.Connection.DisConnection
       else return false;
     }
   }
+#endif
 
   /// <summary>
   /// Entry point: sorts the current selection into devices, connectors and wire segments,
   /// disconnects each and records every resulting action as one undoable step.
   /// </summary>
+#if DUPLICATE_COPY // DisConnector builds from 010_CircuitDesignPresentor/src/Connection/DisConnection/DisConnector.cs
   public class DisConnector
   {
     ICircuitDesign _design = null;
@@ -311,11 +314,13 @@ namespace CircuitDesignPresentor.Connection.DisConnection
       }
     }
   }
+#endif
 
 
   /// <summary>
   /// Detaches a connector from its parent and disconnects its child pins.
   /// </summary>
+#if DUPLICATE_COPY // DisConnectConnector builds from 010_CircuitDesignPresentor/src/Connection/DisConnection/DisConnectConnector.cs
   public class DisConnectConnector
   {
     private ICircuitDesign _design = null;
@@ -373,10 +378,12 @@ namespace CircuitDesignPresentor.Connection.DisConnection
       }
     }
   }
+#endif
 
   /// <summary>
   /// Detaches connector children (and type 3002) from a device and disconnects its pin children.
   /// </summary>
+#if DUPLICATE_COPY // DisConnectDevice builds from 010_CircuitDesignPresentor/src/Connection/DisConnection/DisConnectDevice.cs
   public class DisConnectDevice
   {
     private ICircuitDesign _design = null;
@@ -444,4 +451,5 @@ namespace CircuitDesignPresentor.Connection.DisConnection
       }
     }
   }
+#endif
 }

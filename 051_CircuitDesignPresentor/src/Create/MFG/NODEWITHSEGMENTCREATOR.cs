@@ -600,6 +600,7 @@ namespace CircuitDesignPresentor.Create.MFG
         }
     }
 
+#if DUPLICATE_COPY // NodeCreationInfo builds from 010_CircuitDesignPresentor/src/Create/MFG/NodeWithSegmentCreator.cs
     public class NodeCreationInfo
     {
         public NodeCreationInfo(ProjectSetting ps)
@@ -616,4 +617,5 @@ namespace CircuitDesignPresentor.Create.MFG
         public bool isDivide { get; set; }
         public bool isBatch { get; set; }
     }
+#endif
 }

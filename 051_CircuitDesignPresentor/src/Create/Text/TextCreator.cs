@@ -27,6 +27,7 @@ namespace CircuitDesignPresentor.Create.Text
     /// <summary>
     /// 文本作成基底クラスです
     /// </summary>
+#if DUPLICATE_COPY // TextCreator builds from 010_CircuitDesignPresentor/src/Create/Text/TextCreator.cs
     public abstract class TextCreator
     {
         /// <summary>
@@ -405,6 +406,7 @@ namespace CircuitDesignPresentor.Create.Text
             return _design.Sheet.GridStepX * scale;
         }
     }
+#endif
 
     /// <summary>
     /// 文本更新クラスです

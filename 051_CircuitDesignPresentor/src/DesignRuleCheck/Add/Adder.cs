@@ -22,6 +22,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Add
     /// Registers the connectivity checker on the result, so it runs together with the other
     /// checkers.
     /// </summary>
+#if DUPLICATE_COPY // ConnectivityAdder builds from 010_CircuitDesignPresentor/src/DesignRuleCheck/Add/ConnectivityAdder.cs
     public class ConnectivityAdder : Adder
     {
         public ConnectivityAdder(DrcDocument doc) : base(doc) { }
@@ -32,4 +33,5 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Add
             dr.Checkers.Add(cnty);
         }
     }
+#endif
 }

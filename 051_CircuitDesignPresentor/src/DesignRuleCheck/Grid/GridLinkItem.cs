@@ -4,6 +4,7 @@ using System.Collections.Generic;
 namespace CircuitDesignPresentor.DesignRuleCheck.Grid
 {
     //클릭시 이동하는 SchRef Parsing Class
+#if DUPLICATE_COPY // GridLinkItem builds from 010_CircuitDesignPresentor/src/DesignRuleCheck/Grid/GridLinkItem.cs
     public class GridLinkItem
     {
         public GridLinkItem()
@@ -21,8 +22,10 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Grid
 
         public int RowId { get; set; }
     }
+#endif
 
     //해당 column의 string parsing 결과
+#if DUPLICATE_COPY // GridLinkRecord builds from 010_CircuitDesignPresentor/src/DesignRuleCheck/Grid/GridLinkRecord.cs
     public class GridLinkRecord
     {
         private readonly List<GridLinkItem> _styles;
@@ -55,6 +58,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Grid
             Styles.Add(0, _styles[0]);
         }
     }
+#endif
 
     //내부에 GridLinkRecord를 컬럼명을 Key로 하여 리스트 형태로 저장
     //-> 하나의 셀에도 여러개의 값이 있을 수 있음

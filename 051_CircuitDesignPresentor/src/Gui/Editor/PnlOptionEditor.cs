@@ -355,6 +355,7 @@ namespace CircuitDesignPresentor.Gui.Editor
     /// <summary>
     /// Editor button whose caption is stored in its own field and always drawn as a glyph button.
     /// </summary>
+#if DUPLICATE_COPY // MyEditorButton builds from 010_CircuitDesignPresentor/src/Gui/Editor/Editor_Button.cs
     public class MyEditorButton : DevExpress.XtraEditors.Controls.EditorButton
     {
         public MyEditorButton()
@@ -382,4 +383,5 @@ namespace CircuitDesignPresentor.Gui.Editor
             }
         }
     }
+#endif
 }

@@ -20,6 +20,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
     /// Row for one wire end's length. Every member is a string, so the value is kept as typed and
     /// is not checked as a number here.
     /// </summary>
+#if DUPLICATE_COPY // EndLengthData builds from 010_CircuitDesignPresentor/src/Gui/PropertyM/EndLengthData.cs
     public class EndLengthData
     {
 
@@ -34,6 +35,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
         
         public string SubMat { get; set; }
     }
+#endif
 
     /// <summary>
     /// Row for an added wire length between two connectors. The constructor sets every field to

@@ -7,6 +7,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
     /// Tag and key strings. The tab names must match the keys in _tabPageMap, and Save and Refresh
     /// must match the Tag of each header button.
     /// </summary>
+#if DUPLICATE_COPY // PropertyStrings builds from 010_CircuitDesignPresentor/src/Gui/PropertyM/PropertyStrings.cs
     public class PropertyStrings
     {
         public const string Refresh = "Refresh";
@@ -23,6 +24,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
         public const string Direction = "Direction";
         public const string Pins = "Pins";
     }
+#endif
 
 
     /// <summary>

@@ -4,6 +4,7 @@ using System.Linq;
 
 namespace CircuitDesignPresentor.Helper.MFG
 {
+#if DUPLICATE_COPY // CreateConnectorInfo builds from 010_CircuitDesignPresentor/src/Helper/MFG/MfgorltWireCreateHelper.cs
   public class CreateConnectorInfo
   {
     public CircuitDesignPackage.EntityType EntityType { get; set; } = CircuitDesignPackage.EntityType.None;
@@ -18,7 +19,9 @@ namespace CircuitDesignPresentor.Helper.MFG
 
     public ConnectorDataGrid connData { get; set; } = new ConnectorDataGrid("", "", "", "", "", "");
   }
+#endif
 
+#if DUPLICATE_COPY // CreateTubeInfo builds from 010_CircuitDesignPresentor/src/Helper/MFG/MfgorltWireCreateHelper.cs
   public class CreateTubeInfo
   {
     public CircuitDesignPackage.EntityType EntityType { get; set; } = CircuitDesignPackage.EntityType.None;
@@ -32,7 +35,9 @@ namespace CircuitDesignPresentor.Helper.MFG
 
     public string Tapping { get; set; } = string.Empty;
   }
+#endif
 
+#if DUPLICATE_COPY // CreateClipInfo builds from 010_CircuitDesignPresentor/src/Helper/MFG/MfgorltWireCreateHelper.cs
   public class CreateClipInfo
   {
     public string SymbolType { get; set; } = string.Empty;
@@ -49,7 +54,9 @@ namespace CircuitDesignPresentor.Helper.MFG
 
     public string Option { get; set; } = string.Empty;
   }
+#endif
 
+#if DUPLICATE_COPY // CreateJointInfo builds from 010_CircuitDesignPresentor/src/Helper/MFG/MfgorltWireCreateHelper.cs
   public class CreateJointInfo
   {
     // Circuit
@@ -60,7 +67,9 @@ namespace CircuitDesignPresentor.Helper.MFG
     public List<Lemonade.Triple<List<ZenbeNex.IFigure>, List<Lemonade.Pair<string, ZenbeNex.IFigure>>, List<CircuitDesignPackage.Connectivity.SchmConn>>> branchWireInfos { get; set; } = new List<Lemonade.Triple<List<ZenbeNex.IFigure>, List<Lemonade.Pair<string, ZenbeNex.IFigure>>, List<CircuitDesignPackage.Connectivity.SchmConn>>>();
 
   }
+#endif
 
+#if DUPLICATE_COPY // CreateETCInfo builds from 010_CircuitDesignPresentor/src/Helper/MFG/CreateETCInfo.cs
   public class CreateETCInfo
   {
     public string Type { get; set; } = string.Empty; // ("DTS", "MFG")
@@ -74,6 +83,7 @@ namespace CircuitDesignPresentor.Helper.MFG
     public List<ZenbeNex.IFigure> selectFigures { get; set; } = new List<ZenbeNex.IFigure>(); // Branch 선택 needed
 
   }
+#endif
   public class CreateJigInfo
   {
     public string Id { get; set; } = string.Empty;

@@ -28,6 +28,7 @@ using CircuitDesignPresentor.CompositeAction;
 
 namespace CircuitDesignPresentor.Helper.Report
 {
+#if DUPLICATE_COPY // PartDrawingCreator builds from 010_CircuitDesignPresentor/src/Helper/Report/PartDrawingCreator.cs
     public class PartDrawingCreator
     {
         private ICircuitDesign _design;
@@ -392,6 +393,8 @@ namespace CircuitDesignPresentor.Helper.Report
             mfg.Execute();
         }
     }
+#endif
+#if DUPLICATE_COPY // ReportReferenceDataGetter builds from 010_CircuitDesignPresentor/src/Helper/Report/ReportReferenceDataGetter.cs
     public static class ReportReferenceDataGetter
     {
         /// <summary>
@@ -492,6 +495,7 @@ namespace CircuitDesignPresentor.Helper.Report
             return "?WIRESEAL";
         }
     }
+#endif
     public class PininfoValue
     {
         public string Plate { get; set; }

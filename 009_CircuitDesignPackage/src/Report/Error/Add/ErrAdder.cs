@@ -3,6 +3,7 @@ using CircuitDesignPackage.Data;
 
 namespace CircuitDesignPackage.Report.Error.Add
 {
+#if DUPLICATE_COPY // ErrAdder builds from 052_CircuitDesignPackage/src/Report/Error/Add/ErrAdder.cs
     public abstract class ErrAdder
     {
         /// <summary>
@@ -60,6 +61,7 @@ namespace CircuitDesignPackage.Report.Error.Add
             _errors[designId].Add(er);
         }
     }
+#endif
 
     public class ErrWireAdder : ErrAdder
     {

@@ -13,6 +13,7 @@ using System.Linq;
 
 namespace CircuitDesignPresentor.Gui.MFG.Component
 {
+#if DUPLICATE_COPY // SubPart builds from 010_CircuitDesignPresentor/src/Gui/MFG/Component/SubPart.cs
     public class SubPart
     {
         public string SubType { get; set; }
@@ -49,6 +50,7 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
             Qty = 1;
         }
     }
+#endif
     public class FrmAddCircuitSubMat : DevExpress.XtraEditors.XtraForm
     {
         #region Private

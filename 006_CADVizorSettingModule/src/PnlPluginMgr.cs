@@ -9,7 +9,7 @@ using LocalizationPackage;
 using Localization;
 using Localization.XtraForm;
 using AccessConfigService;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using System.IO;
 using CircuitDesignPackage.Misc;
 using CircuitDesignPresentor.Mvc.Helper;

@@ -8,7 +8,7 @@ using ZenbeNex.CommandStack;
 using ZenbeNex.History;
 using ZenbeNex.Interface;
 using ZenbeNex.Kernel;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using CircuitDesignPresentor.BadCreation;
 using CircuitDesignPresentor.CompositeAction.CreationAction;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using GuiLabs.Undo;
 using ZenbeNex;
 using ZenbeNex.Kernel;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using ZenbeNex.Container;
 using ZenbeNex.Drawer;
 using CircuitDesignPresentor;

@@ -8,7 +8,7 @@ using CircuitDesignPresentor.CreationTool;
 using GuiLabs.Undo;
 using CircuitDesignPresentor.Action;
 using CircuitDesignPackage;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using ZenbeNex.Controller;
 using CircuitDesignPresentor.CompositeAction;
 using Lemonade.Mathmatics;

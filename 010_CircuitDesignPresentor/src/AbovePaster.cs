@@ -7,7 +7,7 @@ namespace CircuitDesignPresentor
     using CircuitDesignPackage.Document;
     using CircuitDesignPackage.Entity;
     using ZenbeNex.Command;
-    using Lemonade.Utility;
+    // using Lemonade.Utility; (no file declares this namespace)
     using CircuitDesignPackage.Connectivity;
     using CommPackage;
     using CircuitDesignPackage;

@@ -12,7 +12,7 @@ namespace CircuitDesignPresentor
     using ZenbeNex.View;
     using ZenbeNex.Controller;
     using ZenbeNex.Command;
-    using Lemonade.Utility;
+    // using Lemonade.Utility; (no file declares this namespace)
     using CircuitDesignPresentor.Action;
     using CircuitDesignPresentor.Create.Text;
     using CircuitDesignPackage.Foundation;

@@ -8,7 +8,7 @@ using ZenbeNex;
 using ZenbeNex.Controller;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Finder;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using CircuitDesignPresentor.ExtendFigure;
 using CircuitDesignPackage.Creator;
@@ -20,8 +20,8 @@ using CircuitDesignPackage.Schematic;
 using CreateFigureAction = ZenbeNex.Command.CreateFigureAction;
 using Global.Model.Draw;
 using MongoDB.Bson.Serialization.Attributes;
-using Lemonade.Utility.Numerics;
-using Lemonade.Mathmatics.Geometry;
+// using Lemonade.Utility.Numerics; (no file declares this namespace)
+// using Lemonade.Mathmatics.Geometry; (no file declares this namespace)
 
 namespace CircuitDesignPresentor
 {

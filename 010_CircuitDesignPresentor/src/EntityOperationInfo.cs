@@ -5,8 +5,8 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using ZenbeNex;
 using GuiLabs.Undo;
-using Lemonade.Geometry;
-using Lemonade.Geometry.Shape;
+// using Lemonade.Geometry; (no file declares this namespace)
+// using Lemonade.Geometry.Shape; (no file declares this namespace)
 using CircuitDesignPackage.Factory;
 using Lemonade.Mathmatics;
 namespace CircuitDesignPresentor

@@ -7,14 +7,14 @@ using ZenbeNex.Kernel;
 using CircuitDesignPresentor.ExtendFigure;
 using ZenbeNex.Model;
 using ZenbeNex.Helper;
-using Lemonade.Mathmatics.Geometry;
+// using Lemonade.Mathmatics.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Data;
 using ZenbeNex.Command;
 using CircuitDesignPresentor.Create;
 using CircuitDesignPackage.Schematic;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Global.Model.Draw;
 using ZenbeNex.Util;
 

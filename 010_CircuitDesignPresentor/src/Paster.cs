@@ -8,7 +8,7 @@ using ZenbeNex.Command;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using CircuitDesignPackage.Manager;
 using CircuitDesignPresentor.Create;
 using CircuitDesignPresentor.Create.Text;

@@ -6,7 +6,7 @@ using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Item;
 using CircuitDesignPackage.Util;
 using CircuitDesignPackage.Config;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 
 using System.Windows.Forms;

@@ -5,8 +5,8 @@ using CircuitDesignPackage.Manager;
 using CircuitDesignPresentor.Action;
 using GuiLabs.Undo;
 using ZenbeNex.Kernel;
-using Lemonade.CollectionHelper;
-using Lemonade.Geometry;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Kernel;
 using Lemonade.Mathmatics;
 using System.Collections.Generic;

@@ -1,7 +1,7 @@
 using ZenbeNex;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
-using Lemonade.CadSytemInterface;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using Migration.Logic.Connectivity;
 using Migration.Logic.Container;

@@ -49,7 +49,7 @@ using NetDataPkg;
 
 using Digitalis.GUI.Controls;
 
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using ZenbeNex;
 
 namespace ProjectSystem

@@ -4,8 +4,8 @@ using WW.Cad.Drawing;
 using WW.Cad.Geom;
 using WW.Cad.Drawing.GDI;
 
-using Lemonade.Geometry;
-using Lemonade.CollectionHelper;
+// using Lemonade.Geometry; (no file declares this namespace)
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using ZenbeNex;
 
 using DevExpress.XtraBars;

@@ -19,7 +19,7 @@ using ZenbeNex.Action;
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using System;
 using System.Collections.Generic;
@@ -40,7 +40,7 @@ using MongoDB.Driver;
 using ProjectSystem.Migration;
 using Localization;
 using DevExpress.XtraSplashScreen;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Data;

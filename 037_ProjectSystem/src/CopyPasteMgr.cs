@@ -7,8 +7,8 @@ using System.Linq;
 using System.Xml;
 using System.Windows.Forms;
 using System.Xml.Linq;
-using Lemonade.CollectionHelper;
-using Lemonade.Utility.Extention;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
+// using Lemonade.Utility.Extention; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Config.FigurePropertyType;
 using CircuitDesignPresentor.CreationTool;

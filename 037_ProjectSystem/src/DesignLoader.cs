@@ -15,7 +15,7 @@ using CommPackage;
 using DevExpress.XtraEditors;
 using DevExpress.XtraSplashScreen;
 using Lemonade;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using LocalizationPackage;
 using NetDataAccess;
 using NetDataPkg;
@@ -23,7 +23,7 @@ using ProjectSettingUI;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using MongoDB.Bson;
 using MongoDB.Driver;
 using MongoRepository;

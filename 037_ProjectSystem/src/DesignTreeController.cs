@@ -13,7 +13,7 @@ using ZenbeNex;
 using ZenbeNex.Action;
 using ZenbeNex.Action.CommandAction;
 using ZenbeNex.Controller;
-using Lemonade.Collection;
+// using Lemonade.Collection; (no file declares this namespace)
 using Lemonade.Data;
 using LocalizationPackage;
 

@@ -16,10 +16,10 @@ using CircuitDesignPackage.FindQuery.More;
 using CircuitDesignPackage.WireLine;
 using CircuitDesignPackage.Manager;
 using CircuitDesignPackage.Connectivity;
-using Lemonade.CadSytemInterface;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
 using CircuitDesignPackage.CommandCore;
 using CircuitDesignPackage.Commands;
-using Lemonade.Geometry.CollectionModel;
+// using Lemonade.Geometry.CollectionModel; (no file declares this namespace)
 using CircuitDesignPackage.WireLine.Part;
 using CommPackage;
 using System.Linq;

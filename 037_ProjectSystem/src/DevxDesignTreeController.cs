@@ -13,7 +13,7 @@ using CircuitDesignCommands;
 
 using Lemonade;
 using ZenbeNex;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 
 using GuiLabs.Undo;
 

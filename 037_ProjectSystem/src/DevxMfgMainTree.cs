@@ -21,15 +21,15 @@ namespace ProjectSystem
     using CircuitDesignPackage.Misc;
     using CircuitDesignPresentor.Action;
     using CircuitDesignPresentor.Network;
-    using Lemonade.Utility.ExtensionMethods;
+    // using Lemonade.Utility.ExtensionMethods; (no file declares this namespace)
     using System.Linq;
     using System.Windows.Forms.VisualStyles;
     using MongoDB.Driver.Builders;
     using MongoDB.Driver;
     using NetDataPkg;
     using CommPackage;
-    using Lemonade.Utility.Data;
-    using Lemonade.Utility;
+    // using Lemonade.Utility.Data; (no file declares this namespace)
+    // using Lemonade.Utility; (no file declares this namespace)
     /// <summary>
     /// Tree of manufacturing projects, folders and designs. Every node row holds seven values in
     /// column order Id, Seq, Code, Name, ItemCode, Rev, Level, and nodes are looked up by the Id

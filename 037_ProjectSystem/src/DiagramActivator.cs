@@ -7,7 +7,7 @@ namespace ProjectSystem {
 
     using Lemonade;
     using ZenbeNex;
-    using Lemonade.Geometry;
+    // using Lemonade.Geometry; (no file declares this namespace)
     
     using CircuitDesignPresentor;
     using CommPackage;

@@ -7,7 +7,7 @@ using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Controller;
 using Lemonade.Ex.Presentor;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using CircuitDesignPackage;
 using CircuitDesignPackage.Setting;
 using CircuitDesignPresentor;
@@ -18,7 +18,7 @@ using CircuitDesignPresentor.UndoAction;
 using CircuitDesignPresentor.Util;
 using CommPackage;
 using WiringSystem.App;
-using Lemonade.Collections;
+// using Lemonade.Collections; (no file declares this namespace)
 using ZenbeNex.Helper;
 
 namespace ProjectSystem

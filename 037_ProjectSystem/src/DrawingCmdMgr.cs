@@ -20,7 +20,7 @@ using Lemonade.Mathmatics;
 
 using GuiLabs.Undo;
 
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using System.Linq;
 using System.Diagnostics;
 using CircuitDesignPresentor.Helper.MFG;
@@ -39,7 +39,7 @@ using CommPackage;
 using NetDataPkg;
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Gui.Common.Component;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using CircuitDesignPresentor.Gui.Symbol;
 using CircuitDesignPresentor.Helper.Symbol;
 using CircuitDesignPresentor.Create.Symbol;

@@ -39,8 +39,8 @@ using ZenbeNex.Controller.Tools;
 using ZenbeNex.IO;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
-using Lemonade.Collection;
-using Lemonade.Collection.DataStructure.GenericT;
+// using Lemonade.Collection; (no file declares this namespace)
+// using Lemonade.Collection.DataStructure.GenericT; (no file declares this namespace)
 using ProjectSystem.UI;
 using ProjectSystem.Util;
 using PanelUI.ListMgr;

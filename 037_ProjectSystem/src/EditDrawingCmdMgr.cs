@@ -27,7 +27,7 @@ using CommPackage;
 using CircuitDesignPresentor.Edit.MFG;
 using WW.Cad.Model;
 using WW.Cad.Model.Entities;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 
 namespace ProjectSystem
 {

@@ -7,7 +7,7 @@ using CircuitDesignPackage.Manager;
 using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Model;
-using Lemonade.Geometry.Space;
+// using Lemonade.Geometry.Space; (no file declares this namespace)
 using ZenbeNex.Info;
 using ZenbeNex.Action;
 using ZenbeNex.Controller;

@@ -6,8 +6,8 @@ using ZenbeNex;
 using ZenbeNex.Action;
 using ZenbeNex.Controller;
 using Lemonade.CadControl.Action;
-using Lemonade.Geometry;
-using Lemonade.Geometry.Boundary;
+// using Lemonade.Geometry; (no file declares this namespace)
+// using Lemonade.Geometry.Boundary; (no file declares this namespace)
 using LocalizationPackage;
 using System;
 using System.Collections.Generic;

@@ -24,11 +24,11 @@ using ZenbeNex.Events;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
 using ZenbeNex.View.UndoService;
-using Lemonade.Geometry;
-using Lemonade.Geometry.Pcb;
+// using Lemonade.Geometry; (no file declares this namespace)
+// using Lemonade.Geometry.Pcb; (no file declares this namespace)
 using Lemonade.Resource;
-using Lemonade.Utility;
-using Lemonade.Utility.Forms;
+// using Lemonade.Utility; (no file declares this namespace)
+// using Lemonade.Utility.Forms; (no file declares this namespace)
 using MsgPack;
 using NetDataAccess;
 using NetDataPkg;

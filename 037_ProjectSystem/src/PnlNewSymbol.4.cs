@@ -17,8 +17,8 @@ using ZenbeNex.Controller;
 using ZenbeNex.Engine;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
-using Lemonade.Mathmatics.Geometry;
-using Lemonade.Utility;
+// using Lemonade.Mathmatics.Geometry; (no file declares this namespace)
+// using Lemonade.Utility; (no file declares this namespace)
 using DialogUI;
 using ExportUI;
 using FindUI;

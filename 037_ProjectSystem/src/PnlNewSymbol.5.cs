@@ -70,7 +70,7 @@ using CircuitDesignPresentor.Network.Message;
 
 using PanelUi;
 
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 
 using WiringSystem.Logic.ChsIO;
 

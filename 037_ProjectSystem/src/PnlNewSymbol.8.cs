@@ -1,8 +1,8 @@
 using System.Windows.Forms;
 using CircuitDesignPackage.Config;
 using CircuitDesignPackage.Document;
-using Lemonade.CollectionHelper;
-using Lemonade.Utility;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
+// using Lemonade.Utility; (no file declares this namespace)
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.Custom;

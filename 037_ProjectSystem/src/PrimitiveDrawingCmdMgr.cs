@@ -26,7 +26,7 @@ using ZenbeNex.Command;
 using ZenbeNex.Controller;
 using ZenbeNex.View;
 
-using Lemonade.CadSytemInterface;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
 
 using GuiLabs;
 using GuiLabs.Canvas;
@@ -36,7 +36,7 @@ using GuiLabs.Canvas.Events;
 using GuiLabs.Canvas.Renderer;
 
 using Lemonade;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 
 using WW.Cad.Drawing;

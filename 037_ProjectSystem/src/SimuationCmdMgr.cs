@@ -23,8 +23,8 @@ using WW.Math.Geometry;
 using Lemonade;
 using Lemonade.Core;
 using ZenbeNex;
-using Lemonade.Geometry;
-using Lemonade.Geometry.Cad;
+// using Lemonade.Geometry; (no file declares this namespace)
+// using Lemonade.Geometry.Cad; (no file declares this namespace)
 
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Lemonade.Geometry.Util;
+// using Lemonade.Geometry.Util; (no file declares this namespace)
 using CircuitDesignPackage.Data;
 using Lemonade.Mathmatics;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using ZenbeNex;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;

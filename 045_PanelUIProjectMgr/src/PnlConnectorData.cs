@@ -15,7 +15,7 @@ using ZenbeNex;
 using ZenbeNex.Action;
 using ZenbeNex.Figure;
 using ZenbeNex.Forms.Layout;
-using Lemonade.Geometry.Shape;
+// using Lemonade.Geometry.Shape; (no file declares this namespace)
 using Lemonade.Log;
 using Lemonade.NTFSim.LibPackage;
 using Lemonade.UndoRedo;

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 
 namespace Lemonade.Core
 {

@@ -15,7 +15,7 @@ using GuiLabs.Undo;
 using LocalizationPackage;
 using Lemonade;
 using ZenbeNex;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using NetDataPkg;
 using System;
 using System.Collections.Generic;

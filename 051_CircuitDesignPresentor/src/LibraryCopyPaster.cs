@@ -9,7 +9,7 @@ using GuiLabs.Undo;
 using Lemonade;
 using ZenbeNex;
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using LocalizationPackage;
 using System;
 using System.Collections.Generic;

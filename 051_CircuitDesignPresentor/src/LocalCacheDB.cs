@@ -4,7 +4,7 @@ using MsgPack;
 using NetDataPkg;
 using CacheDB;
 using NHibernate;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using System.Diagnostics;
 using CircuitDesignPackage.Document;
 

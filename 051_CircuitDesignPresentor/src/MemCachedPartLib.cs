@@ -2,7 +2,7 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Data;
 using CircuitDesignPresentor.Network;
 using Lemonade;
-using Lemonade.CadSytemInterface.Common.WPF.DocDatabaseWpf;
+// using Lemonade.CadSytemInterface.Common.WPF.DocDatabaseWpf; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using NetDataPkg;
 using NetDataPkg.NewLibData;

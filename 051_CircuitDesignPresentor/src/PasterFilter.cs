@@ -13,8 +13,8 @@ using CircuitDesignPackage.Attribute;
 using Lemonade;
 using ZenbeNex;
 using Lemonade.Mathmatics;
-using Lemonade.Geometry.Pad;
-using Lemonade.Geometry;
+// using Lemonade.Geometry.Pad; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
 
 using CircuitDesignPackage;
 using ILemonadePoint = Lemonade.Mathmatics.Point;

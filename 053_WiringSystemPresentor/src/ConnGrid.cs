@@ -1,6 +1,6 @@
-using Lemonade.Relation.Relations;
-using Lemonade.Utility.Extensions;
-using Lemonade.Utility.Interfaces;
+// using Lemonade.Relation.Relations; (no file declares this namespace)
+// using Lemonade.Utility.Extensions; (no file declares this namespace)
+// using Lemonade.Utility.Interfaces; (no file declares this namespace)
 using System.Windows.Forms;
 using WiringSystem.Model;
 using WiringSystem.Presentor.Management;

@@ -1,6 +1,6 @@
 using ZenbeNex;
 using ZenbeNex.Util;
-using Lemonade.Collections.Extensions;
+// using Lemonade.Collections.Extensions; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using WiringSystem.Model;
 using WiringSystem.Model.Connectivity;

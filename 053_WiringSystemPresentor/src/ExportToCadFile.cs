@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using Lemonade.Drawing;
+// using Lemonade.Drawing; (no file declares this namespace)
 
 using DevExpress.XtraEditors;
 

@@ -16,10 +16,10 @@ using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 
 using Lemonade;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using Lemonade.Winform.Controls;
 using Lemonade.Winform.Controls.GraphContainer;
-using Lemonade.Drawing;
+// using Lemonade.Drawing; (no file declares this namespace)
 
 using WiringSystem.Presentor.WiringProcess;
 using WiringSystem.Model.Foundation;

@@ -2,12 +2,12 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using GuiLabs.Undo;
 using ZenbeNex;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Core;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
-using Lemonade.Utility.Collections;
+// using Lemonade.Utility; (no file declares this namespace)
+// using Lemonade.Utility.Collections; (no file declares this namespace)
 using MongoDB.Bson.Serialization.Attributes;
 using Newtonsoft.Json;
 using WiringSystem.Model.Foundation;

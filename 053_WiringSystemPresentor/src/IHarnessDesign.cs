@@ -2,7 +2,7 @@ namespace WiringSystem.Presentor
 {
     using ZenbeNex;
     using Lemonade.Core;
-    using Lemonade.Geometry.Figures;
+    // using Lemonade.Geometry.Figures; (no file declares this namespace)
     using System;
     using System.Collections.Generic;
     using System.Windows.Forms;

@@ -10,7 +10,7 @@ using WiringSystem.Presentor.Management;
 using WiringSystem.Model.Parts;
 using WiringSystem.Presentor.Helper;
 using Lemonade;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using WiringSystem.Presentor.Bom;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;

@@ -1,4 +1,4 @@
-using LemonadeCollectionHelper;
+// using LemonadeCollectionHelper; (no file declares this namespace)
 
 namespace Lemonade.Core
 {

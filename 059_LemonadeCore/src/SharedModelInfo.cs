@@ -1,5 +1,5 @@
 using System;
-using LemonadeCollectionHelper;
+// using LemonadeCollectionHelper; (no file declares this namespace)
 
 namespace Lemonade.Core
 {

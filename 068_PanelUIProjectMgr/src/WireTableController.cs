@@ -8,7 +8,7 @@ using CircuitDesignPresentor.Network;
 using NetDataPkg;
 using static PanelUI.ProjectMgr.PnlWireListTable;
 using System.Data;
-using Lemonade.CadSytemInterface;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
 using CircuitDesignPackage.Caadx_Class;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Report;

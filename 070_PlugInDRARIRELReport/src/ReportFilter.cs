@@ -5,8 +5,8 @@ using System.Diagnostics;
 using System.Threading.Tasks;
 using LocalizationPackage;
 using ZenbeNex;
-using Lemonade.CadSytemInterface;
-using Lemonade.Geometry;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Manager.List;
 using CircuitDesignPackage.Document.ReferenceDesignator;

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 using ZenbeNex;
 using Lemonade.Mathmatics;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using ZenbeNex.Kernel;
 
 using LocalizationPackage;

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 using ZenbeNex;
 using Lemonade.Mathmatics;
-using Lemonade.Geometry.Kernel;
+// using Lemonade.Geometry.Kernel; (no file declares this namespace)
 
 using LocalizationPackage;
 using CircuitDesignPackage;

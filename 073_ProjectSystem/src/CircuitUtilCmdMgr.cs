@@ -20,8 +20,8 @@ using ZenbeNex.Action;
 using ZenbeNex.Command;
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
-using Lemonade.CadSytemInterface;
-using Lemonade.Geometry;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 
 using AccessConfigService;

@@ -1,6 +1,6 @@
 using ZenbeNex;
 using Lemonade.Config;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using System.Drawing;
 using System.Windows.Forms;

@@ -3,8 +3,8 @@ using DevExpress.XtraBars.Docking2010.Views;
 using LocalizationPackage;
 using Lemonade;
 using Lemonade.Extentions;
-using Lemonade.CollectionHelper;
-using Lemonade.Utility;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
+// using Lemonade.Utility; (no file declares this namespace)
 using CircuitDesignPresentor;
 using ProjectSystem.Util;
 using System;

@@ -29,12 +29,12 @@ using DevExpress.XtraEditors;
 using Localization;
 using Lemonade;
 using ZenbeNex;
-using Lemonade.Geometry.WW;
+// using Lemonade.Geometry.WW; (no file declares this namespace)
 using LocalizationPackage;
 using NetDataPkg;
 using PanelUI;
 using GuiLabs.Undo;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using CircuitDesignPackage.Setting;
 
 namespace ProjectSystem

@@ -4,7 +4,7 @@ using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Action;
 using ZenbeNex.Controller;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;

@@ -20,7 +20,7 @@ using CircuitDesignPackage.Database;
 using CircuitDesignPackage.Foundation;
 using CircuitDesignPackage.Misc;
 using CircuitDesignPackage;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using Localization;
 using LocalizationPackage;
 

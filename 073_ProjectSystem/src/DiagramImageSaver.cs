@@ -25,7 +25,7 @@ using WW.Math;
 
 using ServerCommon = CircuitDesignPackage.Document.ServerCommon;
 using CircuitDesignPackage.Foundation;
-using Lemonade.CollectionHelper.Extension;
+// using Lemonade.CollectionHelper.Extension; (no file declares this namespace)
 using ServerCommunication.Logic;
 using CommunicationServer;
 

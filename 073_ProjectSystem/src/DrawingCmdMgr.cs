@@ -17,8 +17,8 @@ using ZenbeNex.Services;
 using ZenbeNex.Services.TreeFilter;
 using Lemonade.Mathmatics.Matrices;
 
-using Lemonade.Geometry.AlgorithmExtended;
-using Lemonade.Geometry.Primitives;
+// using Lemonade.Geometry.AlgorithmExtended; (no file declares this namespace)
+// using Lemonade.Geometry.Primitives; (no file declares this namespace)
 
 using AccessConfigService;
 using LocalizationPackage;
@@ -133,11 +133,11 @@ using ZenbeNex.Figure;
 using CircuitDesignPresentor.Commands;
 using ProjectSystem.Util;
 using PanelUI.ProjectMgr;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using CommPackage;
 using System.Diagnostics;
 
-using Lemonade.Geometry.Primitives;
+// using Lemonade.Geometry.Primitives; (no file declares this namespace)
 using CircuitDesignPresentor.Create.MFG;
 
 using CreateObjectCommand = CircuitDesignCommands.DrawingCommand.MFG.CreateObjectCommand;

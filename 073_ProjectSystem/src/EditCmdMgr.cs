@@ -7,9 +7,9 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Linq;
 
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 
 using LocalizationPackage;
 
@@ -21,7 +21,7 @@ using ZenbeNex.IO;
 using ZenbeNex.Util;
 using ZenbeNex.Kernel;
 using Lemonade.Circuit;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 
 using CircuitDesignCommands;
 using CircuitDesignCommands.Delete;

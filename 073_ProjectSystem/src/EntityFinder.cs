@@ -14,9 +14,9 @@ using CircuitDesignPackage.Manager;
 using CircuitDesignPackage.Misc;
 
 using Lemonade;
-using Lemonade.Geometry;
-using Lemonade.Utility;
-using Lemonade.CollectionHelper;
+// using Lemonade.Geometry; (no file declares this namespace)
+// using Lemonade.Utility; (no file declares this namespace)
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 
 using LocalizationPackage;
 

@@ -4,8 +4,8 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using Lemonade.Mathmatics;
 using Lemonade.Uies;
-using Lemonade.Utility;
-using Lemonade.Utility.Extensions;
+// using Lemonade.Utility; (no file declares this namespace)
+// using Lemonade.Utility.Extensions; (no file declares this namespace)
 using ZenbeNex.Command;
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
@@ -50,7 +50,7 @@ using CircuitDesignPresentor.Check.Design.Interface;
 using CircuitDesignPresentor.Check.Design.Label;
 using CircuitDesignPresentor.Check.Design.MFG;
 using LocalizationPackage;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using CircuitDesignPackage.Entity.MFG;
 using DevExpress.XtraEditors;
 using ZenbeNex.Command.Query;

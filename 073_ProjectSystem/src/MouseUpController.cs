@@ -11,7 +11,7 @@ using ZenbeNex.Command;
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using System.Collections.Generic;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 
 using Lemonade;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 
 using System.Windows.Forms;
 
@@ -26,8 +26,8 @@ using CircuitDesignPackage.Misc;
 using CircuitDesignPresentor.Network;
 using CircuitDesignPresentor.Util;
 
-using Lemonade.Geometry;
-using Lemonade.CollectionHelper;
+// using Lemonade.Geometry; (no file declares this namespace)
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 
 namespace ProjectSystem
 {

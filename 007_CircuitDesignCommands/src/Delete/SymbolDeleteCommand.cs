@@ -7,7 +7,7 @@ using ZenbeNex.Kernel;
 using ZenbeNex.View;
 using ZenbeNex.SnapPoints;
 using ZenbeNex.Parameters;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 
 using CommPackage;

@@ -25,7 +25,7 @@ using CommPackage;
 using Lemonade.Core;
 using CircuitDesignPresentor.CompositeAction;
 using System.Collections.Generic;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.Helper;
 

@@ -2,7 +2,7 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using ZenbeNex;
 using ZenbeNex.Kernel;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Create;
 

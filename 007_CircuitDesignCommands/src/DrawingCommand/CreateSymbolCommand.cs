@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using ZenbeNex;
 using ZenbeNex.Drawer;

@@ -1,5 +1,5 @@
 using System;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using ZenbeNex;
 using ZenbeNex.Helper;

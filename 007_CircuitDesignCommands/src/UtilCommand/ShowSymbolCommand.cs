@@ -4,7 +4,7 @@ using CircuitDesignPresentor.Gui.Property;
 using CircuitDesignPresentor.Util;
 using GuiLabs.Undo;
 using ZenbeNex;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using LocalizationPackage;
 
 namespace CircuitDesignCommands.UtilCommand

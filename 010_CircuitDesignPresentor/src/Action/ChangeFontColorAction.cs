@@ -4,7 +4,7 @@ using System.Drawing;
 using CircuitDesignPackage;
 using ZenbeNex;
 using ZenbeNex.Kernel;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using GuiLabs.Undo;
 
 namespace CircuitDesignPresentor.Action {

@@ -3,7 +3,7 @@ using System;
 using CircuitDesignPackage;
 using ZenbeNex;
 using ZenbeNex.Kernel;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using GuiLabs.Undo;
 
 namespace CircuitDesignPresentor.Action {

@@ -5,7 +5,7 @@ using Ctrl;
 using GuiLabs.Undo;
 using ZenbeNex;
 using ZenbeNex.Controller;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using System;
 using System.Windows.Forms;

@@ -14,10 +14,10 @@ using ZenbeNex.Ui;
 using ZenbeNex;
 using ZenbeNex.Util;
 using ZenbeNex.Kernel;
-using Lemonade.CollectionHelper.Other;
+// using Lemonade.CollectionHelper.Other; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using Lemonade.Utility.FileUtil;
-using Lemonade.Utility;
+// using Lemonade.Utility.FileUtil; (no file declares this namespace)
+// using Lemonade.Utility; (no file declares this namespace)
 using ZenbeNex.LayoutManager;
 using ZenbeNex.FigureMachine;
 using CircuitDesignPackage.Result.History;

@@ -7,8 +7,8 @@ using CircuitDesignPackage.Manager;
 using CircuitDesignPresentor.Form;
 using Lemonade;
 using ZenbeNex;
-using Lemonade.Utility.OS;
-using Lemonade.Utility.Tasking;
+// using Lemonade.Utility.OS; (no file declares this namespace)
+// using Lemonade.Utility.Tasking; (no file declares this namespace)
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -5,7 +5,7 @@ using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;

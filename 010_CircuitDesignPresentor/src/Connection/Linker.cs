@@ -4,14 +4,14 @@ using System.Linq;
 using Lemonade;
 using ZenbeNex;
 using Lemonade.Mathmatics;
-using Lemonade.Utility.Collections;
+// using Lemonade.Utility.Collections; (no file declares this namespace)
 using ZenbeNex.Geometry;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using ZenbeNex.Layer;
 using GuiLabs.Undo;
-using Lemonade.Utility.Constants;
-using Lemonade.Geometry;
+// using Lemonade.Utility.Constants; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
 using CircuitDesignPackage;
 using Lemonade.Helper;
 using ZenbeNex.Controller;
@@ -28,7 +28,7 @@ using CircuitDesignPresentor.Create;
 using CircuitDesignPresentor.Update;
 
 using ZenbeNex.Command;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 
 
 using CircuitDesignPresentor.Wire;

@@ -9,7 +9,7 @@ using CircuitDesignPresentor.Util;
 using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using System.Linq;
 using CircuitDesignPackage.Entity;

@@ -2,13 +2,13 @@ using Lemonade;
 using ZenbeNex;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Document;
 using ZenbeNex.Kernel;
-using Lemonade.Geometry.Graphics.Aux;
+// using Lemonade.Geometry.Graphics.Aux; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Connection
 {

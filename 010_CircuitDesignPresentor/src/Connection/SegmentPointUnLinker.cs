@@ -5,8 +5,8 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Document;
-using Lemonade.Utility;
-using Lemonade.CollectionHelper;
+// using Lemonade.Utility; (no file declares this namespace)
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Connection
 {

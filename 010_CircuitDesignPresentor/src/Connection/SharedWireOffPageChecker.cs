@@ -7,7 +7,7 @@ using CircuitDesignPackage.Manager;
 using CircuitDesignPresentor.Helper.Circuit;
 using CircuitDesignPresentor.Update.Action;
 using ZenbeNex;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using MongoDB.Bson;
 using MongoRepository;

@@ -16,7 +16,7 @@ using CircuitDesignPackage.Classifier;
 using CircuitDesignPackage.Classifier.MFG;
 using CircuitDesignPackage.Metadata;
 using CircuitDesignPackage.Config;
-using Lemonade.Utility.Pen;
+// using Lemonade.Utility.Pen; (no file declares this namespace)
 using ZenbeNex.Services; 
 #endregion
 

@@ -3,7 +3,7 @@ using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.Snap;
 using ZenbeNex.View;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Controller {
   public class EmptyControllerFactory : IFigureControllerFactory {

@@ -6,8 +6,8 @@ using ZenbeNex.Action;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
 using ZenbeNex.View.Draw;
-using Lemonade.Geometry.Intersection;
-using Lemonade.Geometry;
+// using Lemonade.Geometry.Intersection; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
 using CircuitDesignPackage;
 using CircuitDesignPresentor.Controller.Links;
 using CircuitDesignPresentor.Symbol;

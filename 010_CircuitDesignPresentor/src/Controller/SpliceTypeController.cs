@@ -6,7 +6,7 @@ using ZenbeNex.Action;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
 using ZenbeNex.View.Draw;
-using Lemonade.Geometry.Intersection;
+// using Lemonade.Geometry.Intersection; (no file declares this namespace)
 using CircuitDesignPackage;
 using CircuitDesignPresentor.Controller.Links;
 using CircuitDesignPresentor.Symbol;

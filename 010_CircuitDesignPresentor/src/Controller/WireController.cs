@@ -25,7 +25,7 @@ using ZenbeNex.View;
 using ZenbeNex.Display;
 using ZenbeNex.Controller;
 
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Controller
 {

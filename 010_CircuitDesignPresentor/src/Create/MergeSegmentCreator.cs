@@ -12,7 +12,7 @@ using CircuitDesignPresentor.ExtendFigure;
 using ZenbeNex.Util;
 using Lemonade.Mathmatics;
 using ZenbeNex.Model;
-using Lemonade.Utility.Numerics;
+// using Lemonade.Utility.Numerics; (no file declares this namespace)
 using CircuitDesignPackage.Utility;
 
 

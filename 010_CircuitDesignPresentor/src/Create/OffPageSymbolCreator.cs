@@ -4,7 +4,7 @@ using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Kernel;
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using System.Collections.Generic;
 using System.Drawing;
 using ZenbeNex.Util;

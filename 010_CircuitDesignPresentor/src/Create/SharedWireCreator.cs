@@ -6,7 +6,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Data;
 using Lemonade;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
@@ -16,7 +16,7 @@ using CircuitDesignPresentor.Util;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPresentor.Connection;
 using CircuitDesignPackage.Shape.Character;
-using Lemonade.Collection;
+// using Lemonade.Collection; (no file declares this namespace)
 using CircuitDesignPresentor.Create.Text;
 
 namespace CircuitDesignPresentor.Create

@@ -10,7 +10,7 @@ using CircuitDesignPresentor.Collision;
 using CircuitDesignPackage;
 using CircuitDesignPresentor.Create;
 using CircuitDesignPresentor.CompositeAction;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using LocalizationPackage;
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Boundary;

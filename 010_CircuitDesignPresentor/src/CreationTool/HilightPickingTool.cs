@@ -9,7 +9,7 @@ using ZenbeNex.View;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage;
 using CircuitDesignPresentor.Edit;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.CreationTool
 {

@@ -7,7 +7,7 @@ using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.Util;
 using ZenbeNex.Kernel;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using ZenbeNex.View;
 using ZenbeNex.Command;
 using Lemonade.Mathmatics;

@@ -11,7 +11,7 @@ using System.Windows.Forms;
 using CircuitDesignPackage.Document;
 using Lemonade.Mathmatics;
 using CircuitDesignPackage.Connectivity;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using ZenbeNex.Util;
 using CircuitDesignPackage;
 using Lemonade;

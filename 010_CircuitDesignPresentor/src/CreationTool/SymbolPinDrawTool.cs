@@ -12,9 +12,9 @@ using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.Util;
 using ZenbeNex.View;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;

@@ -8,7 +8,7 @@ using Lemonade.Mathmatics;
 using ZenbeNex.Geometry;
 using ZenbeNex.Kernel;
 using Lemonade.Mathmatics.Algorithm;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage;
 using ZenbeNex.View;

@@ -6,7 +6,7 @@ using Lemonade;
 using Lemonade.Mathmatics;
 using ZenbeNex.Controller;
 using ZenbeNex;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 
 using ZenbeNex.Util;
 using ZenbeNex.Kernel;

@@ -1,9 +1,9 @@
 using Lemonade;
 using ZenbeNex;
 using Lemonade.Mathmatics;
-using Lemonade.Utility.Chunks;
+// using Lemonade.Utility.Chunks; (no file declares this namespace)
 using System.Collections.Generic;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using GuiLabs.Undo;
 using ZenbeNex;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using NLog;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
@@ -12,7 +12,7 @@ using CircuitDesignPackage.FigureComponent;
 using CircuitDesignPackage.Manager;
 using CircuitDesignPackage.Schematic;
 using Lemonade;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Delete
 {

@@ -5,7 +5,7 @@ using GuiLabs.Undo;
 using ZenbeNex;
 using ZenbeNex.Command;
 using ZenbeNex.Controller;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using LocalizationPackage;
 using System;
 using System.Collections.Generic;

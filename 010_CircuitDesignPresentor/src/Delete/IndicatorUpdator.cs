@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Lemonade.Func;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using ZenbeNex.Geometry;
 using ZenbeNex;
 using ZenbeNex.Controller;

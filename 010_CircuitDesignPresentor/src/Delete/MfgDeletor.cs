@@ -4,7 +4,7 @@ using System.Linq;
 
 using Lemonade;
 using Lemonade.Func;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using ZenbeNex.Geometry;
 using ZenbeNex;
 using ZenbeNex.Controller;
@@ -22,7 +22,7 @@ using CircuitDesignPackage.Connectivity;
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPackage;
 
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using CircuitDesignPresentor.Helper.MFG;
 
 namespace CircuitDesignPresentor.Delete

@@ -4,9 +4,9 @@ using CircuitDesignPackage.Report;
 using CircuitDesignPresentor.DesignRuleCheck.Add;
 using CircuitDesignPresentor.DesignRuleCheck.Check;
 using CircuitDesignPresentor.Helper;
-using Lemonade.CollectionHelper;
-using Lemonade.Utility;
-using Lemonade.Utility.Results;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
+// using Lemonade.Utility; (no file declares this namespace)
+// using Lemonade.Utility.Results; (no file declares this namespace)
 using System.Collections.Generic;
 
 namespace CircuitDesignPresentor.DesignRuleCheck

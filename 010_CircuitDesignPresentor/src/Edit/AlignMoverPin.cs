@@ -7,7 +7,7 @@ using ZenbeNex;
 using ZenbeNex.Command;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using System.Collections.Generic;
 using Voyager;

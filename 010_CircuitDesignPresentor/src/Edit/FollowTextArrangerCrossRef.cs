@@ -5,7 +5,7 @@ using ZenbeNex.Kernel;
 using ZenbeNex.Text;
 using ZenbeNex.Text.Kernel;
 using LocalizationPackage;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using CircuitDesignPresentor.Attributes.Value;
 using CircuitDesignPresentor.Create.Connectivity;

@@ -7,7 +7,7 @@ namespace CircuitDesignPresentor.Edit
     using ZenbeNex.Command;
     using ZenbeNex.Kernel;
     using ZenbeNex.Util;
-    using Lemonade.Collections;
+    // using Lemonade.Collections; (no file declares this namespace)
     using Lemonade.Mathmatics;
     using CircuitDesignPresentor.Util;
     using CircuitDesignPresentor.Create.Text;

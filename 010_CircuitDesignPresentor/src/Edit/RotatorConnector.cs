@@ -5,7 +5,7 @@ namespace CircuitDesignPresentor.Edit
     using GuiLabs.Undo;
     using ZenbeNex;
     using CircuitDesignPackage;
-    using Lemonade.Collections;
+    // using Lemonade.Collections; (no file declares this namespace)
     using CircuitDesignPackage.Document;
     using CircuitDesignPackage.Connectivity;
     using CircuitDesignPresentor.Util;

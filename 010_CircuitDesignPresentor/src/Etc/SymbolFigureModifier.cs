@@ -15,7 +15,7 @@ using CommPackage;
 
 using Lemonade.Mathmatics;
 
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 
 using AccessConfigService;
 
@@ -23,7 +23,7 @@ using CircuitDesignPresentor.Network;
 using CircuitDesignPresentor.Update;
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Helper.Library;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 
 using ZenbeNex.Util;
 

@@ -1,6 +1,6 @@
 using System;
 using ZenbeNex;
-using Lemonade.Utility.Extends;
+// using Lemonade.Utility.Extends; (no file declares this namespace)
 using ZenbeNex.Util;
 using Lemonade.Mathmatics;
 using ZenbeNex.View;

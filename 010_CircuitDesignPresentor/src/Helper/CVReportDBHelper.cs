@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using NetDataPkg;
 using CircuitDesignPresentor.Network;
 using CircuitDesignPresentor.IO;
@@ -10,7 +10,7 @@ using ZenbeNex;
 using ZenbeNex.View;
 using CircuitDesignPackage.Document;
 using CircuitDesignPresentor.CLogic;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using CircuitDesignPackage.Misc;
 using CircuitDesignPresentor.Helper.MFG;
 using CommPackage;

@@ -7,7 +7,7 @@ using CircuitDesignPackage.Manager.Search;
 using DevExpress.Utils;
 using DevExpress.XtraSplashScreen;
 using Lemonade;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using System;
 using System.Collections.Generic;
 using System.Linq;

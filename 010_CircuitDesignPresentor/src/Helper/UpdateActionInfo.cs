@@ -5,7 +5,7 @@ using GuiLabs.Undo;
 using CircuitDesignPackage.Document;
 using Lemonade.ControlEvent;
 using Lemonade.LogEvent;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Helper
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ZenbeNex;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using System.Reflection;
 
 using MsgPack.Serialization;

@@ -2,7 +2,7 @@ using CircuitDesignPresentor.ExtendFigure.DesignPart;
 using CircuitDesignPresentor.ExtendLayer;
 using CircuitDesignPresentor.Main;
 using ZenbeNex;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using System;
 using System.Drawing.Drawing2D;

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Text;
 
 using ZenbeNex;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using CircuitDesignPackage.Design.Geometry;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPresentor.Presentation;
 using CircuitDesignPresentor.ExtendFigure;

@@ -4,7 +4,7 @@ using System.Text;
 using NetDataPkg;
 using NLog;
 using ZenbeNex;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using MongoRepository;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;

@@ -3,7 +3,7 @@ using CircuitDesignPackage.Report;
 using CircuitDesignPresentor.IO;
 using CommPackage;
 using ZenbeNex;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using MongoRepository;
 using NetDataPkg;
 using System;

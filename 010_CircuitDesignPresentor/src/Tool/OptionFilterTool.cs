@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 using ZenbeNex;
 using ZenbeNex.Controller;
-using Lemonade.Collections;
+// using Lemonade.Collections; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using CircuitDesignPackage.Document;
 using CircuitDesignPresentor.Helper;

@@ -13,9 +13,9 @@ using ZenbeNex;
 using ZenbeNex.Cell;
 using ZenbeNex.Kernel;
 using ZenbeNex.Text;
-using Lemonade.CollectionHelper;
-using Lemonade.Geometry;
-using Lemonade.Utility;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
+// using Lemonade.Utility; (no file declares this namespace)
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -9,7 +9,7 @@ using GuiLabs.Undo;
 using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Controller;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using NetDataPkg;
 using System;
 using System.Collections.Generic;

@@ -7,7 +7,7 @@ using ZenbeNex.Kernel;
 using Lemonade.Mathmatics;
 using ZenbeNex.Util;
 using ZenbeNex.Command;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using GuiLabs.Utils;
 using GuiLabs.Undo;
 using CircuitDesignPackage.Connectivity;

@@ -10,7 +10,7 @@ using CircuitDesignPackage.Option;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Service;
 using CircuitDesignPackage.Setting;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using CircuitDesignPresentor.IO;
 
 using ZenbeNex.Kernel;
@@ -20,7 +20,7 @@ using ZenbeNex.Util;
 using Lemonade.Mathmatics;
 using System.Windows.Forms;
 using CircuitDesignPresentor.Canvas;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using CircuitDesignPresentor.ShortcutKey;
 using CircuitDesignPresentor.Data;
 

@@ -17,7 +17,7 @@ using CommPackage;
 
 using ZenbeNex;
 using ZenbeNex.Kernel;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 
 using CircuitDesignPresentor.Network;
 

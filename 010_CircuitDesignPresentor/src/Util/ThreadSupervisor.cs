@@ -5,7 +5,7 @@ using CircuitDesignPackage.Message;
 using CircuitDesignPackage.Service;
 using CircuitDesignPresentor.Action;
 using ZenbeNex.Kernel;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using System;
 using System.Collections.Generic;

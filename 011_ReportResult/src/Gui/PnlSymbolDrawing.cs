@@ -1,4 +1,4 @@
-using Lemonade.Geometry.Shape;
+// using Lemonade.Geometry.Shape; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using CircuitDesignPackage.Report;
 using DevExpress.XtraBars;
@@ -12,7 +12,7 @@ using LocalizationPackage;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using ZenbeNex;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using System.Collections.Generic;
 using System;
 using System.ComponentModel;

@@ -37,7 +37,7 @@ using DevExpress.XtraEditors.DXErrorProvider;
 using CircuitDesignPresentor.IO;
 using CircuitDesignPresentor;
 using CircuitDesignPresentor.Layout;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using CircuitDesignPresentor.Gui.Graphic;
 using NetDataPkg;
 using MongoDB.Driver;
@@ -50,7 +50,7 @@ using System.Linq.Expressions;
 using AccessConfigService;
 using NLog;
 using CircuitDesignPresentor.Project;
-using Lemonade.CadSytemInterface;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
 using PythonScriptSupport;
 
 namespace CircuitDesignMain

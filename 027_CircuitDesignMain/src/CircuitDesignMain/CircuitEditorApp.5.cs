@@ -5,7 +5,7 @@ using System.Security.AccessControl;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
-using Lemonade.CadSytemInterface;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
 using ProjectSystem;
 using Lemonade;
 using PythonScriptSupport;

@@ -19,9 +19,9 @@ using DevExpress.Utils;
 using DevExpress.XtraLayout.Utils;
 using DevExpress.Utils.Extensions;
 
-using Lemonade.CadSytemInterface;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
 using Lemonade.Security.Vector;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using Lemonade.CircuitOptionSystemInterface;
 
 using ProjectSystem;

@@ -1,6 +1,6 @@
 using CircuitDesignPackage;
 using CircuitDesignPresentor;
-using Lemonade.CadSytemInterface;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
 using LocalizationPackage;
 using NetDataPkg.NewLibData;
 using CircuitDesignPresentor.Helper;
@@ -20,7 +20,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraLayout;
 using DevExpress.XtraTreeList;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using NetDataAccess;
 using NewLibrary.BaseUI;
 using NewLibrary.Helper;

@@ -22,7 +22,7 @@ using NetDataPkg.NewLibData;
 using TorroRoLibrary.Helper;
 using NetDataPkg;
 using CircuitDesignPackage.Manager;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.Utils;

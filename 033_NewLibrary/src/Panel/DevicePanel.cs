@@ -22,7 +22,7 @@ using CommPackage;
 using NewLibrary.Helper;
 using DevExpress.XtraBars.Docking;
 using CADVizorLibrary.Helper;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using MongoDB.Driver;
 using ProjectSystem;
 using Device = NetDataPkg.NewLibData.Device;

@@ -19,7 +19,7 @@ using NetDataAccess;
 using System;
 using MongoDB.Bson;
 using CircuitDesignPresentor.Catalog.Cables;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using DevExpress.XtraEditors;
 using ZenbeNex.View;
 using ZenbeNex.Helper;
@@ -28,7 +28,7 @@ using ZenbeNex;
 using CircuitDesignPresentor.Action;
 using Lemonade.Mathmatics;
 using ZenbeNex.Figure;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Simulation;
 namespace ProjectSystem.Action
 {

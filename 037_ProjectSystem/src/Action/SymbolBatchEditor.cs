@@ -15,7 +15,7 @@ using GuiLabs.Undo;
 using ZenbeNex;
 using ZenbeNex.Kernel;
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using NetDataAccess;
 using NetDataPkg;
 using ProjectSystem.UI;

@@ -29,7 +29,7 @@ using CircuitDesignPackage.Entity;
 using Localization;
 using System.IO;
 using CircuitDesignPackage.Entity.Define;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using CircuitDesignPackage.Base.Define;
 using CommPackage;
 using DevExpress.XtraLayout.Utils;
@@ -37,7 +37,7 @@ using CircuitDesignCommands.Command;
 using CircuitDesignPresentor.Helper.Report;
 using FileDlgExtenders;
 using Simulation;
-using Lemonade.Geometry.GraphPath;
+// using Lemonade.Geometry.GraphPath; (no file declares this namespace)
 using CircuitDesignPresentor.Helper.MFG;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

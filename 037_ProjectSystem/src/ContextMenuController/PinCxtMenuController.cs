@@ -12,7 +12,7 @@ using CircuitDesignPackage.Connectivity;
 using Lemonade;
 using ZenbeNex;
 using Lemonade.Mathmatics;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using DevExpress.Utils.Menu;
 using CircuitDesignPresentor.Connection;
 using DevExpress.XtraBars;

@@ -10,7 +10,7 @@ using LocalizationPackage;
 using Lemonade;
 using ZenbeNex;
 using ZenbeNex.View;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Core;
 using Lemonade.Mathmatics;
 using DevExpress.XtraTreeList;
@@ -47,7 +47,7 @@ using DevExpress.XtraEditors;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using ZenbeNex.Helper;
-using Lemonade.Collections;
+// using Lemonade.Collections; (no file declares this namespace)
 using NetDataPkg;
 using CommPackage;
 using CircuitDesignPresentor.Network;

@@ -10,7 +10,7 @@ using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.Helper;
 using ZenbeNex.View;
-using Lemonade.Geometry.Figures;
+// using Lemonade.Geometry.Figures; (no file declares this namespace)
 using CommPackage;
 using ProjectSystem.ContextMenuController;
 using ProjectSystem.Util;

@@ -22,8 +22,8 @@ using CADvizorMongoRepository;
 using Lemonade.Core.Logging;
 using Lemonade.Core.Exception;
 using Lemonade.Core.IO;
-using Lemonade.CollectionHelper;
-using Lemonade.Geometry;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
 using CadTools;
 
 namespace ProjectSystem.IO

@@ -7,7 +7,7 @@ using CircuitDesignPresentor.Network;
 using DevExpress.XtraEditors;
 using Ionic.Zip;
 using Lemonade;
-using Lemonade.Mathmatics.Geometry;
+// using Lemonade.Mathmatics.Geometry; (no file declares this namespace)
 using LocalizationPackage;
 using NetDataPkg;
 using NLog;

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Threading;
 
 using ZenbeNex;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;

@@ -1,5 +1,5 @@
 using Lemonade;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using System;
 using System.Collections.Generic;
 using System.Linq;

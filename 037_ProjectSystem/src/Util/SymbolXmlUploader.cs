@@ -22,10 +22,10 @@ using CircuitDesignPresentor.Setting;
 using CommPackage;
 using ZenbeNex;
 using ZenbeNex.Kernel;
-using Lemonade.Geometry;
-using Lemonade.Geometry.Figure;
+// using Lemonade.Geometry; (no file declares this namespace)
+// using Lemonade.Geometry.Figure; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using NetDataAccess;
 using NetDataPkg;
 using WiringSystem.Logic.IO;

@@ -5,8 +5,8 @@ using DevExpress.XtraBars;
 using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Kernel;
-using Lemonade.Geometry.Figure;
-using Lemonade.Utility;
+// using Lemonade.Geometry.Figure; (no file declares this namespace)
+// using Lemonade.Utility; (no file declares this namespace)
 
 namespace ProjectSystem.Util
 {

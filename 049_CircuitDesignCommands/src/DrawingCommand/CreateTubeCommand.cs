@@ -8,7 +8,7 @@ using CommPackage;
 using ZenbeNex;
 using ZenbeNex.Helper;
 using ZenbeNex.View;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using Point = System.Drawing.Point;
 

@@ -14,7 +14,7 @@ using ZenbeNex;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;

@@ -1,4 +1,4 @@
-using Lemonade.CadSytemInterface;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
 using Lemonade.V2;
 using MongoRepository;
 using System;

@@ -2,7 +2,7 @@ using CircuitDesignPackage.Document;
 using ZenbeNex.Kernel;
 using Lemonade.Mathmatics;
 using System.Collections.Generic;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using ZenbeNex;
 using CircuitDesignPackage;
 using ZenbeNex.Kernel.Commands;

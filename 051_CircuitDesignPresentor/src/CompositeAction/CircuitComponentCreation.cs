@@ -13,7 +13,7 @@ using ZenbeNex.Controller;
 using ZenbeNex;
 using ZenbeNex.Command;
 using LocalizationPackage;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using CircuitDesignPresentor.Action;
 
 namespace CircuitDesignPresentor.CompositeAction

@@ -12,11 +12,11 @@ using ZenbeNex;
 using ZenbeNex.Command;
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
-using Lemonade.Collections;
-using Lemonade.Geometry;
+// using Lemonade.Collections; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using Lemonade;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using GuiLabs.Undo;
 
 using CircuitDesignPackage;

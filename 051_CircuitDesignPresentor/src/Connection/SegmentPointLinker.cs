@@ -5,7 +5,7 @@ using System.Linq;
 using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Kernel;
-using Lemonade.Geometry.Shapes;
+// using Lemonade.Geometry.Shapes; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using ZenbeNex.Document;
 using ZenbeNex.Util;

@@ -11,7 +11,7 @@ using CircuitDesignPackage;
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPackage.Data;
 using Lemonade.Mathmatics;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using LocalizationPackage;
 
 namespace CircuitDesignPresentor.Controller

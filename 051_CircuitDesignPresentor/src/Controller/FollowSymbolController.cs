@@ -8,7 +8,7 @@ using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 
 using CommPackage;
 using LocalizationPackage;

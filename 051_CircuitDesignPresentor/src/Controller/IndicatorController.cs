@@ -6,7 +6,7 @@ using System.Drawing;
 
 using GuiLabs.Undo;
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.View;

@@ -9,7 +9,7 @@ using ZenbeNex.Controller;
 using ZenbeNex.View;
 using ZenbeNex.Util;
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 
 using CommPackage;
 using LocalizationPackage;

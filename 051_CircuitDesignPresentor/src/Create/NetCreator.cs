@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using ZenbeNex.Command;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using CircuitDesignPackage.Manager;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPresentor.Connection;

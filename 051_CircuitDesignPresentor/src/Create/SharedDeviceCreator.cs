@@ -10,12 +10,12 @@ using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Util;
 using Lemonade;
 using ZenbeNex;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using GuiLabs.Undo;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using CircuitDesignPresentor.Action;
 using System.Windows.Forms;
 

@@ -10,10 +10,10 @@ using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Util;
 using Lemonade;
 using ZenbeNex;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using GuiLabs.Undo;
 using System.Collections.Generic;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using CircuitDesignPresentor.Action;
 using System.Windows.Forms;
 using System.Data;

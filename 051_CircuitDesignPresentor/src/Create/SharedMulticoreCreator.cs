@@ -9,7 +9,7 @@ using CircuitDesignPresentor.Helper;
 using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Kernel;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Fundamental.Kernel;
 using Lemonade.Mathmatics;
 using System;

@@ -5,7 +5,7 @@ using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using DrawingDashStyle = System.Drawing.Drawing2D.DashStyle;
 using DrawingColor = System.Drawing.Color;

@@ -15,7 +15,7 @@ using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
 

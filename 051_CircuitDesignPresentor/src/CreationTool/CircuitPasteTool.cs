@@ -1,6 +1,6 @@
 using ZenbeNex;
 using ZenbeNex.Controller;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;

@@ -12,8 +12,8 @@ using ZenbeNex.Kernel;
 using Lemonade.Mathmatics;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Lemonade.CollectionHelper;
-using Lemonade.Utility;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
+// using Lemonade.Utility; (no file declares this namespace)
 using ZenbeNex;
 using System.Drawing;
 using System.Drawing.Drawing2D;

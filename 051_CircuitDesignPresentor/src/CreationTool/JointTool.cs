@@ -19,7 +19,7 @@ using ZenbeNex.View;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity.MFG;
 using ZenbeNex.Util;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using CircuitDesignPackage.Entity;
 using static CircuitDesignPresentor.Presentor;
 using LocalizationPackage;

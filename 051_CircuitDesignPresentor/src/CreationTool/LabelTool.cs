@@ -16,7 +16,7 @@ using CircuitDesignPresentor.CompositeAction;
 using CircuitDesignPresentor.Gui.MFG.Component;
 using GuiLabs.Undo;
 using CircuitDesignPackage.Document.Category;
-using Lemonade.Collections;
+// using Lemonade.Collections; (no file declares this namespace)
 using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.GraphicsConfig;
 using LocalizationPackage;

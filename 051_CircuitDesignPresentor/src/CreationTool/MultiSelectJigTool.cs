@@ -8,9 +8,9 @@ using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
 using Lemonade.Contracts.Infra;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using LocalizationPackage;
 using System;
 using System.Collections.Generic;

@@ -5,7 +5,7 @@ using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.Decorators;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using System;
 using System.Collections.Generic;

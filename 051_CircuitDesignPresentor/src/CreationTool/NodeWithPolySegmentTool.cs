@@ -10,7 +10,7 @@ using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 
 using Lemonade.Mathmatics;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 
 using ZenbeNex;
 using ZenbeNex.Util;

@@ -7,7 +7,7 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using ZenbeNex.View;
 using ZenbeNex;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 
 namespace CircuitDesignPresentor.CreationTool

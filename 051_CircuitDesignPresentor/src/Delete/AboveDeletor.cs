@@ -6,7 +6,7 @@ using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage;
 using Lemonade;
 using CommPackage.Transaction;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Manager;
 using CircuitDesignPackage.Schematic;

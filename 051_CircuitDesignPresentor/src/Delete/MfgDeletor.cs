@@ -10,12 +10,12 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Schematic;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using System;
 using System.Linq;
 using CircuitDesignPackage.Order;
 using CircuitDesignPresentor.Helper.MFG;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 
 
 namespace CircuitDesignPresentor.Delete

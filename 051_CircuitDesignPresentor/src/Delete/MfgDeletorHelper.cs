@@ -3,7 +3,7 @@ using Lemonade.Mathmatics;
 using CircuitDesignPackage.Document;
 using CircuitDesignPresentor.Utility;
 using GuiLabs.Undo;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using ZenbeNex;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Manager;

@@ -3,7 +3,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPresentor.Utility;
 using GuiLabs.Undo;
 using Lemonade;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using ZenbeNex;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;

@@ -11,7 +11,7 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using LocalizationPackage;
 using Localization;
 using NetDataPkg;

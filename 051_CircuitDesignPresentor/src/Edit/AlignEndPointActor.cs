@@ -11,7 +11,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using CircuitDesignPresentor.Create.Text;
 using CircuitDesignPresentor.Helper;
 using ZenbeNex.Kernel;

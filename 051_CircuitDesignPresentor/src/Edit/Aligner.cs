@@ -9,7 +9,7 @@ using ZenbeNex.Command;
 using ZenbeNex.Kernel;
 
 using GuiLabs.Undo;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;

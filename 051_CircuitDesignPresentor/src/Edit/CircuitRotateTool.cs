@@ -7,7 +7,7 @@ using ZenbeNex.CompositeReferenced;
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using LocalizationPackage;
 using System;

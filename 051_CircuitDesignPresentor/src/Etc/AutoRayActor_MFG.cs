@@ -10,9 +10,9 @@ using ZenbeNex.View;
 using ZenbeNex.Util;
 using ZenbeNex.Kernel;
 using ZenbeNex.Common;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using ZenbeNex.Interactors;
 
 namespace CircuitDesignPresentor.Etc

@@ -22,7 +22,7 @@ using CircuitDesignPressor;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Manager;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using CircuitDesignPackage.Data;
 using DevExpress.XtraSplashScreen;
 using CircuitDesignPresentor.Gui;

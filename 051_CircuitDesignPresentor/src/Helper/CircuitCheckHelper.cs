@@ -5,7 +5,7 @@ using CircuitDesignPackage.Manager;
 using ZenbeNex;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using CircuitDesignPackage.Connectivity;
 using System;

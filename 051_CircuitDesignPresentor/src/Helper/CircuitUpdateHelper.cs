@@ -3,7 +3,7 @@ using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using Lemonade;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using NetDataAccess;
 using NetDataPkg;
 using NetDataPkg.Informations;

@@ -4,7 +4,7 @@ using ZenbeNex.Kernel;
 using ZenbeNex.Reporting;
 using ZenbeNex.Util;
 using ZenbeNex.View;
-using Lemonade.Collections;
+// using Lemonade.Collections; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Report;

@@ -3,7 +3,7 @@ using CircuitDesignPresentor.ExtendFigure;
 using CircuitDesignPresentor.ExtendLayer;
 using CommPackage;
 using ZenbeNex;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using MongoDB.Bson;
 using MongoDB.Bson.Serialization;
 using MsgPack.Serialization;

@@ -3,7 +3,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Misc;
 using CircuitDesignPackage.Report;
 using CommPackage;
-using Lemonade.CadSytemInterface;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
 using NetDataAccess;
 using NetDataPkg;
 using System;

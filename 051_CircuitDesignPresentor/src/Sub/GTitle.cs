@@ -9,8 +9,8 @@ using ZenbeNex.Solid;
 using ZenbeNex.View;
 using Lemonade.Math3d;
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
-using Lemonade.Utility.Shell;
+// using Lemonade.Utility; (no file declares this namespace)
+// using Lemonade.Utility.Shell; (no file declares this namespace)
 using MongoDB.Bson;
 using System;
 using System.Collections.Generic;

@@ -6,9 +6,9 @@ using ZenbeNex.Solid;
 using ZenbeNex.View;
 using Lemonade.Math3d;
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
-using Lemonade.Utility.IO.OBJParser;
-using Lemonade.Utility.Shell;
+// using Lemonade.Utility; (no file declares this namespace)
+// using Lemonade.Utility.IO.OBJParser; (no file declares this namespace)
+// using Lemonade.Utility.Shell; (no file declares this namespace)
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -9,16 +9,16 @@ using ZenbeNex.Solid;
 using ZenbeNex.View;
 using Lemonade.Math3d;
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
-using Lemonade.Utility.IO.OBJParser;
-using Lemonade.Utility.Shell;
+// using Lemonade.Utility; (no file declares this namespace)
+// using Lemonade.Utility.IO.OBJParser; (no file declares this namespace)
+// using Lemonade.Utility.Shell; (no file declares this namespace)
 using MongoDB.Bson;
 using System.Collections.Generic;
 using CircuitDesignPresentor.Helper;
 using System.Diagnostics;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using CircuitDesignPackage.Report;
-using Lemonade.Utility.Config;
+// using Lemonade.Utility.Config; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Sub
 {

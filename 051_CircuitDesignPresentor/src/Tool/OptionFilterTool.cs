@@ -10,8 +10,8 @@ using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using ZenbeNex.SelectionControl;
 using ZenbeNex.View;
-using Lemonade.Geometry;
-using Lemonade.Geometry.Paths;
+// using Lemonade.Geometry; (no file declares this namespace)
+// using Lemonade.Geometry.Paths; (no file declares this namespace)
 using CircuitDesignPresentor.Helper;
 using System;
 

@@ -1,5 +1,5 @@
 using CircuitDesignPresentor.Network;
-using Lemonade.CadSytemInterface;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
 using MongoDB.Bson;
 using NetDataAccess;
 using NetDataPkg;

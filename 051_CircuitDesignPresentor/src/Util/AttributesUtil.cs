@@ -9,7 +9,7 @@ using CircuitDesignPresentor.Update;
 using GuiLabs.Undo;
 using ZenbeNex;
 using ZenbeNex.Command;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Sy = Lemonade.CollectionHelper.SyntaxHelper;
 using MemCachedPartLib = CircuitDesignPackage.CachePartDb.MemoryCachePartLib;
 using System;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Lemonade;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using WiringSystem.Model;
 using Model = WiringSystem.Model;
 using WiringSystem.Model.Connectivity;

@@ -1,5 +1,5 @@
 using Excel = Microsoft.Office.Interop.Excel;
-using Lemonade.Mathmatics.Geometry.Transform;
+// using Lemonade.Mathmatics.Geometry.Transform; (no file declares this namespace)
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,7 +13,7 @@ using WiringSystem.Presentor.Helper;
 using DevExpress.XtraEditors;
 using Lemonade.Mathmatics;
 using WiringSystem.Presentor.Tool;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Bom {
     /// <summary>

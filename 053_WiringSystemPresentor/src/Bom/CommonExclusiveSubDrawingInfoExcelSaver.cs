@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using MongoDB.Bson;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using WiringSystem.Presentor.Management;
 using WiringSystem.Model.Parts;
 using WiringSystem.Presentor.Parts;

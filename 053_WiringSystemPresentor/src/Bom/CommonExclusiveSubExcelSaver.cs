@@ -5,9 +5,9 @@ using MongoDB.Driver.Builders;
 using System.Linq;
 using System.Windows.Forms;
 using WiringSystem.Model.Parts;
-using Lemonade.Utility.Interfaces;
+// using Lemonade.Utility.Interfaces; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Core.Table;
 using WiringSystem.Presentor.Management;
 using WiringSystem.Presentor.Report;

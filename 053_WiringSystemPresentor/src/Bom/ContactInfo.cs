@@ -4,7 +4,7 @@ using WiringSystem.Model.PartAssignments;
 using WiringSystem.Model.Topology;
 using WiringSystem.Model;
 using WiringSystem.Model.Connectivity;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using MongoRepository;
 using MongoDB.Bson;
 

@@ -5,7 +5,7 @@ using ZenbeNex.Util;
 using Lemonade.Core;
 using ZenbeNex;
 using Lemonade.Mathmatics;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using WiringSystem.Model;
 using WiringSystem.Model.Connectivity;
 using WiringSystem.Model.PartAssignments;

@@ -9,8 +9,8 @@ using MongoDB.Bson;
 using MongoDB.Bson.Serialization;
 
 using Lemonade;
-using Lemonade.Geometry;
-using Lemonade.Utility;
+// using Lemonade.Geometry; (no file declares this namespace)
+// using Lemonade.Utility; (no file declares this namespace)
 
 using WiringSystem.Model.Parts;
 using WiringSystem.Model.PartAssignments;

@@ -24,7 +24,7 @@ using MongoDB.Bson;
 using System.Windows.Forms;
 using WiringSystem.Model.Service;
 using WiringSystem.Presentor.Helper;
-using Lemonade.Utility.File;
+// using Lemonade.Utility.File; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Bom
 {

@@ -8,7 +8,7 @@ using Lemonade.Mathmatics;
 using MongoDB.Bson;
 using WiringSystem.Model.Connectivity;
 
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using WiringSystem.Model;
 using Lemonade;
 using WiringSystem.Presentor.Management;

@@ -7,7 +7,7 @@ using MongoDB.Bson;
 using WiringSystem.Presentor.Bom;
 using WiringSystem.Model.SpecialParts;
 using WiringSystem.Model.Connectivity;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Core;
 
 

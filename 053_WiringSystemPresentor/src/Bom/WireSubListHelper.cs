@@ -1,8 +1,8 @@
 using Lemonade;
 using Lemonade.CadControl;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using Lemonade.Relation;
+// using Lemonade.Relation; (no file declares this namespace)
 using MongoDB.Bson;
 using System;
 using System.Collections.Generic;

@@ -5,13 +5,13 @@ using System.Windows.Forms;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base.ViewInfo;
 using Lemonade;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using WiringSystem.Model.Parts;
 using WiringSystem.Presentor.Gui;
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Presentor.Management;
 using WiringSystem.Presentor.Navigation;
-using Lemonade.CadSytemInterface;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Bom
 {

@@ -6,7 +6,7 @@ using ZenbeNex.Kernel;
 using Lemonade.Core;
 using Lemonade.Core.Action;
 using Lemonade.CrossCutting.Interface;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using MongoDB.Bson;
 using System;

@@ -14,7 +14,7 @@ using WiringSystem.Model.PartAssignments;
 using WiringSystem.Model.Topology;
 using WiringSystem.Presentor.SingleAction;
 using WiringSystem.Presentor.Helper;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using WiringSystem.Presentor.CompositeAction.DeleteAction;
 using DevExpress.XtraEditors;
 using WiringSystem.Model.Parts;

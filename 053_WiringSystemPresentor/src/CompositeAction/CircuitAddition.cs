@@ -6,7 +6,7 @@ using WiringSystem.Model.PartAssignments;
 using WiringSystem.Presentor;
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Model.Topology;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using WiringSystem.Presentor.SingleAction;
 using WiringSystem.Model;
 using ZenbeNex;

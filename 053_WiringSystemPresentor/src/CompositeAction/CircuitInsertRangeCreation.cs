@@ -1,11 +1,11 @@
 using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.Rendering;
-using Lemonade.CollectionHelper;
-using Lemonade.Geometry;
-using Lemonade.Geometry.Shapes;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
+// using Lemonade.Geometry.Shapes; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using Lemonade.Relation;
+// using Lemonade.Relation; (no file declares this namespace)
 using System.Collections.Generic;
 using WiringSystem.Model;
 using WiringSystem.Model.Design;

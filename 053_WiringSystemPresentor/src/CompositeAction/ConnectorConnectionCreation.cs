@@ -11,7 +11,7 @@ using WiringSystem.Model.PartAssignments;
 using WiringSystem.Presentor.SingleAction;
 using ZenbeNex.Command;
 using Lemonade.Mathmatics;
-using Lemonade.Utility.Pair;
+// using Lemonade.Utility.Pair; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.CompositeAction
 {

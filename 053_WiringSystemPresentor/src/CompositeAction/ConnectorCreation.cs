@@ -15,7 +15,7 @@ using WiringSystem.Model.Connectivity;
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Presentor.Gui.FBD_UI;
 using System.Drawing;
-using Lemonade.Relation;
+// using Lemonade.Relation; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using Lemonade.Core;

@@ -20,7 +20,7 @@ using System.Windows.Forms;
 using ZenbeNex.Assignments;
 using WiringSystem.Presentor.Serialize;
 using WiringSystem.Model.Manufacturing;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 
 
 namespace WiringSystem.Presentor.CompositeAction

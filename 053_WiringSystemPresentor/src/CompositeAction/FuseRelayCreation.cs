@@ -2,7 +2,7 @@ using GuiLabs.Undo;
 using ZenbeNex;
 using Lemonade.Kernel;
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -5,7 +5,7 @@ using ZenbeNex;
 using WiringSystem.Presentor;
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Presentor.Controller.CompositeAction;
-using Lemonade.Relation;
+// using Lemonade.Relation; (no file declares this namespace)
 using Lemonade.Core;
 using DevExpress.XtraVerticalGrid;
 using WiringSystem.Model.Parts;
@@ -13,7 +13,7 @@ using WiringSystem.Model.Topology;
 using WiringSystem.Presentor.Gui.FBD_UI;
 using ZenbeNex.Handler.Listener;
 using Lemonade.Mathmatics;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using ZenbeNex.Util;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;

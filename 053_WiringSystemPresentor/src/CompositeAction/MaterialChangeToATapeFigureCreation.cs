@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using WiringSystem.Model.Parts;
 using WiringSystem.Presentor.Helper;
 using Lemonade.Core;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using System.Windows;
 using WiringSystem.Model.Topology;

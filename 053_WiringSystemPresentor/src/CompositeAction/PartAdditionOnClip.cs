@@ -10,7 +10,7 @@ using ZenbeNex.Kernel;
 using Lemonade.Core;
 using Lemonade.Core.Action;
 using Lemonade.CtrlLibrary;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using WiringSystem.Model;
 using WiringSystem.Model.Interface;
@@ -18,7 +18,7 @@ using WiringSystem.Model.PartAssignments;
 using WiringSystem.Model.Topology;
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Presentor.SingleAction;
-using Lemonade.Relation;
+// using Lemonade.Relation; (no file declares this namespace)
 
 #endregion
 

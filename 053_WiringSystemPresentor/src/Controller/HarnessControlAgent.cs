@@ -8,7 +8,7 @@ using ZenbeNex.Controller;
 using System.Diagnostics;
 using Lemonade;
 using WiringSystem.Presentor.Helper;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using WiringSystem.Model.PartConfigDefinitions;
 using ZenbeNex.Kernel;
 using WiringSystem.Presentor.Properties;

@@ -11,7 +11,7 @@ using WiringSystem.Presentor.Properties;
 using Lemonade;
 using WiringSystem.Model.PartConfigDefinitions;
 using WiringSystem.Presentor.Helper;
-using Lemonade.Relation;
+// using Lemonade.Relation; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Controller
 {

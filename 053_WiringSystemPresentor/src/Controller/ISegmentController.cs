@@ -1,6 +1,6 @@
 namespace WiringSystem.Presentor.Controller
 {
-    using Lemonade.Geometry.Figures;
+    // using Lemonade.Geometry.Figures; (no file declares this namespace)
     using Lemonade.Mathmatics;
 
     /// <summary>

@@ -6,7 +6,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
 using Lemonade.Mathmatics;
-using Lemonade.Geometry.Shape;
+// using Lemonade.Geometry.Shape; (no file declares this namespace)
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;

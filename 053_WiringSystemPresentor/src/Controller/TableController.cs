@@ -12,7 +12,7 @@ using ZenbeNex.Util;
 using ZenbeNex.View;
 using ZenbeNex.Command;
 using Lemonade.Core;
-using Lemonade.Geometry.Shape;
+// using Lemonade.Geometry.Shape; (no file declares this namespace)
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Model.Connectivity;

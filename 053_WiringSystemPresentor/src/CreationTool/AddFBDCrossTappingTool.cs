@@ -11,8 +11,8 @@ using WiringSystem.Presentor.CompositeAction;
 using Lemonade.Mathmatics;
 using ZenbeNex.Util;
 using WiringSystem.Model.Topology;
-using Lemonade.Geometry;
-using Lemonade.CollectionHelper;
+// using Lemonade.Geometry; (no file declares this namespace)
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using ZenbeNex.ADO;
 
 namespace WiringSystem.Presentor.CreationTool

@@ -5,7 +5,7 @@ using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.Util;
 using ZenbeNex.View;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using Lemonade.Shape2d;
 using WiringSystem.Presentor.CompositeAction;

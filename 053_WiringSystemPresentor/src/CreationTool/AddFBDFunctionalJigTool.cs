@@ -6,9 +6,9 @@ using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.Labeling;
 using ZenbeNex.View;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using Lemonade.Relation;
+// using Lemonade.Relation; (no file declares this namespace)
 using Lemonade.Shape2d;
 using WiringSystem.Model;
 using WiringSystem.Model.Parts;

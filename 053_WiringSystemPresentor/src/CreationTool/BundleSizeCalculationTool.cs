@@ -12,9 +12,9 @@ using ZenbeNex.FigureModel;
 using ZenbeNex.Model;
 using ZenbeNex.Util;
 using Lemonade.Core;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using Lemonade.Relation;
+// using Lemonade.Relation; (no file declares this namespace)
 using WiringSystem.Model;
 using WiringSystem.Model.Connectivity;
 using WiringSystem.Model.Foundation;

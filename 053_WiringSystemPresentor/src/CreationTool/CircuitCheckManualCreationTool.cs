@@ -6,7 +6,7 @@ namespace WiringSystem.Presentor.CreationTool
     using Lemonade.Mathmatics;
 
     using ZenbeNex.View;
-    using Lemonade.CollectionHelper;
+    // using Lemonade.CollectionHelper; (no file declares this namespace)
     using ZenbeNex.Command;
     
     /// <summary>

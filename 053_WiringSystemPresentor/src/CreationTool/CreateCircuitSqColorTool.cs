@@ -3,7 +3,7 @@ using System.Drawing;
 using ZenbeNex;
 using ZenbeNex.Controller;
 using System.Windows.Forms;
-using Lemonade.Utility.Cad;
+// using Lemonade.Utility.Cad; (no file declares this namespace)
 using WiringSystem.Model.Foundation;
 using ZenbeNex.View;
 using WiringSystem.Presentor.Helper;
@@ -16,7 +16,7 @@ using WiringSystem.Presentor.Command;
 using Lemonade.Core;
 using WiringSystem.Presentor.Management;
 using System.Linq;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using ZenbeNex.Command;
 using System.Data;
 using Lemonade.Core.Action;

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 
-using Lemonade.Utility;
-using Lemonade.Geometry;
+// using Lemonade.Utility; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using ZenbeNex.Controller;
 using ZenbeNex.Command;
@@ -14,7 +14,7 @@ using DevExpress.XtraEditors;
 using WiringSystem.Presentor.Gui.FBD_UI;
 using WiringSystem.Model.HarnessBoards;
 using WiringSystem.Model.PartAssignments;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using ZenbeNex.Kernel;
 
 namespace WiringSystem.Presentor.CreationTool

@@ -8,11 +8,11 @@ using ZenbeNex.View;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using WiringSystem.Model.Topology;
 using WiringSystem.Native;
 using WiringSystem.Presentor.Helper;
-using Lemonade.Collections;
+// using Lemonade.Collections; (no file declares this namespace)
 using ZenbeNex.Dimensioning;
 using WiringSystem.Presentor.CompositeAction;
 using WiringSystem.Presentor.DataImporter;

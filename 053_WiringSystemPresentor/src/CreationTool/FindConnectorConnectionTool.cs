@@ -8,7 +8,7 @@ using WiringSystem.Model.Topology;
 
 using ZenbeNex;
 using ZenbeNex.Class;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using ZenbeNex.View;
 using ZenbeNex.Action;
 using ZenbeNex.Controller;

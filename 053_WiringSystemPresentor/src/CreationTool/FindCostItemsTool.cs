@@ -7,7 +7,7 @@ using ZenbeNex.Action;
 using ZenbeNex.Controller;
 using ZenbeNex.View;
 using ZenbeNex.Visitor;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using WiringSystem.Model;
 using WiringSystem.Presentor.CadCad.Command;
 using WiringSystem.Presentor.Endo.Tree;

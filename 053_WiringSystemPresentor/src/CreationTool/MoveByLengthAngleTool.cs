@@ -11,9 +11,9 @@ using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using ZenbeNex.View;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using WiringSystem.Model.FbdBundle;
 using WiringSystem.Model.Topology;
 using WiringSystem.Presentor.Gui.FBD_UI;

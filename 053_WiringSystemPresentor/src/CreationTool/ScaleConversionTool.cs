@@ -9,7 +9,7 @@ using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using WiringSystem.Presentor.Gui.FBD_UI;
 using WiringSystem.Presentor.Helper;
 

@@ -9,10 +9,10 @@ using ZenbeNex.View;
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using ZenbeNex.Command;
-using Lemonade.Collections;
+// using Lemonade.Collections; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using Lemonade.Relation;
-using Lemonade.Utility;
+// using Lemonade.Relation; (no file declares this namespace)
+// using Lemonade.Utility; (no file declares this namespace)
 
 using WiringSystem.Model;
 using WiringSystem.Model.Parts;

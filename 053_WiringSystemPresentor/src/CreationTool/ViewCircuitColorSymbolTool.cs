@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using System.Drawing;
-using Lemonade.CadSytemInterface;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
 using ZenbeNex;
 using ZenbeNex.Controller;
 using System.Windows.Forms;
@@ -11,8 +11,8 @@ using ZenbeNex.Kernel;
 using Lemonade.Mathmatics;
 using ZenbeNex.Util;
 using ZenbeNex.Dimensioning;
-using Lemonade.Geometry;
-using Lemonade.Collections;
+// using Lemonade.Geometry; (no file declares this namespace)
+// using Lemonade.Collections; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Presentor.Management;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 using System.Drawing;
 using Lemonade;
-using Lemonade.CadSytemInterface;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
 using WiringSystem.Presentor.Action;
 using ZenbeNex;
 using ZenbeNex.Controller;
@@ -16,16 +16,16 @@ using Lemonade.Mathmatics;
 using ZenbeNex.Util;
 using WiringSystem.Presentor.Helper;
 using ZenbeNex.Dimensioning;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using WiringSystem.DataExporter;
-using Lemonade.Collections;
+// using Lemonade.Collections; (no file declares this namespace)
 
 using WiringSystem.Model.Topology;
 using WiringSystem.Properties;
 using WiringSystem.Model;
-using Lemonade.Utility;
-using Lemonade.CollectionHelper;
-using Lemonade.Geometry.Data;
+// using Lemonade.Utility; (no file declares this namespace)
+// using Lemonade.CollectionHelper; (no file declares this namespace)
+// using Lemonade.Geometry.Data; (no file declares this namespace)
 using WiringSystem.Presentor.DataImporter;
 using WiringSystem.Presentor.Management;
 

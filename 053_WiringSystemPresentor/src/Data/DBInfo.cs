@@ -8,7 +8,7 @@ namespace WiringSystem.Presentor.Data
     using System.Windows.Forms;
     using WiringSystem.Presentor.Report;
     using WiringSystem.Presentor.Gui;
-    using Lemonade.Utility;
+    // using Lemonade.Utility; (no file declares this namespace)
 
     using HarnessFigure = ZenbeNex.CompoundFigure;
     using ZenbeNex;
@@ -20,7 +20,7 @@ namespace WiringSystem.Presentor.Data
     using WiringSystem.Presentor.Connection.CompositeConnection;
     using WiringSystem.Presentor.Properties;
 	
-    using Lemonade.CollectionHelper;
+    // using Lemonade.CollectionHelper; (no file declares this namespace)
 
     /// <summary>
     /// Static holder for part libraries loaded from the BOM database, shared across the whole

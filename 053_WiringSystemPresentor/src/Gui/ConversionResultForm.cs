@@ -18,7 +18,7 @@ using WiringSystem.Presentor.Helper;
 using WiringSystem.Presentor.Bom;
 using WiringSystem.Presentor.Management;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using ZenbeNex;
 using ZenbeNex.Helper;
 using MongoDB.Driver.Builders;

@@ -1,5 +1,5 @@
 using DevExpress.XtraEditors;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Microsoft.WindowsAPICodePack.Dialogs;
 using MongoDB.Bson;
 using MongoDB.Driver.Builders;

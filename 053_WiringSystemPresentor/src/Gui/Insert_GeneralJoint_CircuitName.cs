@@ -11,9 +11,9 @@ using WiringSystem.Model.Parts;
 using WiringSystem.Presentor.Management;
 using WiringSystem.Model;
 using Lemonade;
-using Lemonade.CadSystemInterface;
-using Lemonade.Utility;
-using Lemonade.Utility.Forms;
+// using Lemonade.CadSystemInterface; (no file declares this namespace)
+// using Lemonade.Utility; (no file declares this namespace)
+// using Lemonade.Utility.Forms; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Presentor.Library_UI_UserControl;
 using WiringSystem.Presentor.Management.Cable;

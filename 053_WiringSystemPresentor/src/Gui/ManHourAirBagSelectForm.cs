@@ -11,12 +11,12 @@ using WiringSystem.Presentor.Management;
 using WiringSystem.Presentor.Management.UserAuthMgr;
 using WiringSystem.Presentor.Tool;
 
-using Lemonade.Utility.Dynamic;
-using Lemonade.Utility;
+// using Lemonade.Utility.Dynamic; (no file declares this namespace)
+// using Lemonade.Utility; (no file declares this namespace)
 
 using MongoRepository;
 using MongoDB.Bson;
-using Lemonade.Utility.Extensions;
+// using Lemonade.Utility.Extensions; (no file declares this namespace)
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 

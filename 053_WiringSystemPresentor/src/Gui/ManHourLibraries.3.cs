@@ -14,7 +14,7 @@ using DevExpress.XtraSpreadsheet;
 
 using Lemonade;
 using Lemonade.Repository;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using Lemonade.Resources;
 
 using WiringSystem.Model;

@@ -20,7 +20,7 @@ using DevExpress.XtraPrinting.Native;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using ErrorMessage;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using Microsoft.VisualBasic.PowerPacks;
 using MongoDB.Bson;
 using MongoDB.Driver.Builders;

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using WiringSystem.Model.Resource;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using DevExpress.Utils;
 using WiringSystem.Model;

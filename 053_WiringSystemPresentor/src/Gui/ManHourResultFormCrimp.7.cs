@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.BandedGrid;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using WiringSystem.Presentor.Resource;
 using WiringSystem.Presentor.Management;
 

@@ -16,15 +16,15 @@ using DevExpress.XtraCharts;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.LookAndFeel;
 using MongoDB.Driver;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using UserControls;
 using MongoDB.Driver.Builders;
-using Lemonade.CadSytemInterface;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using DevExpress.XtraReports.Parameters;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using DevExpress.XtraGrid.Registrator;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Npgsql;
 using WiringSystem.Presentor.Bom;
 using WiringSystem.Model.Table;

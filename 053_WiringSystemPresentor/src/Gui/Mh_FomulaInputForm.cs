@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using WiringSystem.Presentor.Tool;
 using MongoRepository;
 using DevExpress.XtraEditors.Controls;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Gui
 {

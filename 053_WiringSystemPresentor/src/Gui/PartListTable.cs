@@ -12,8 +12,8 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraPrinting;
-using Lemonade.CadSystemInterface;
-using Lemonade.CadSystemInterface.Components;
+// using Lemonade.CadSystemInterface; (no file declares this namespace)
+// using Lemonade.CadSystemInterface.Components; (no file declares this namespace)
 using WiringSystem.Model;
 using WiringSystem.Presentor.Data;
 using WiringSystem.Presentor.Helper;

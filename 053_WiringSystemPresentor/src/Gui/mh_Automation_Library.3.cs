@@ -5,9 +5,9 @@ using System.Windows.Forms;
 
 using DevExpress.XtraGrid;
 
-using Lemonade.Utility.Gui;
-using Lemonade.Utility.BarcodeHelper;
-using Lemonade.Utility.Files;
+// using Lemonade.Utility.Gui; (no file declares this namespace)
+// using Lemonade.Utility.BarcodeHelper; (no file declares this namespace)
+// using Lemonade.Utility.Files; (no file declares this namespace)
 
 using WiringSystem.Model.Entities;
 using WiringSystem.Model.BLH;

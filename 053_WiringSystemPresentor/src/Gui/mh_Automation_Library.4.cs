@@ -19,7 +19,7 @@ using MongoRepository;
 using WiringSystem.Model;
 using WiringSystem.Presentor.Tool;
 using Lemonade.Mathmatics;
-using Lemonade.Utility.Winform;
+// using Lemonade.Utility.Winform; (no file declares this namespace)
 using Lemonade.Core.Data;
 
 namespace WiringSystem.Presentor.Gui

@@ -5,7 +5,7 @@ using DevExpress.XtraTreeList.Nodes;
 using Lemonade;
 using ZenbeNex;
 using Lemonade.MobileInterface.Msg;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using MongoDB.Driver.Builders;
 using MongoRepository;
 using System;
@@ -39,7 +39,7 @@ using WiringSystem.Presentor.Report;
 using WiringSystem.Presentor.Assembly;
 using ConvexHullAlgorithm;
 using LemonadeUndoEngine;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Helper
 {

@@ -11,12 +11,12 @@ using WiringSystem.Model;
 using ZenbeNex;
 using ZenbeNex.Command;
 using Lemonade.Core;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using WiringSystem.Presentor.CompositeAction;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using WiringSystem.Model.PartAssignments;
-using Lemonade.Utility.Loading;
+// using Lemonade.Utility.Loading; (no file declares this namespace)
 using WiringSystem.Model.Foundation;
 using System.Drawing.Drawing2D;
 using Lemonade.Mathmatics;
@@ -24,11 +24,11 @@ using WiringSystem.Factory;
 using ZenbeNex.Kernel;
 using GuiLabs.Undo;
 using WiringSystem.Model.Parts;
-using Lemonade.Relation;
+// using Lemonade.Relation; (no file declares this namespace)
 using JsonSerializer = Lemonade.Core.JsonSerializer;
 using DevExpress.Utils;
 using System.IO;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using WiringSystem.Model.PartAssignments.Action;
 using System.Data;
 using WiringSystem.Model.Topology;
@@ -44,7 +44,7 @@ using DxfVertex = WW.Cad.Model.Entities.DxfVertex;
 using DxfVertexFlags = WW.Cad.Model.Entities.DxfVertexFlags;
 using DxfInsert = WW.Cad.Model.Entities.DxfInsert;
 using WiringSystem.Presentor.Management;
-using Lemonade.CadSytemInterface.Interface;
+// using Lemonade.CadSytemInterface.Interface; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Helper
 {

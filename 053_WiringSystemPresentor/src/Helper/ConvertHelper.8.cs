@@ -20,7 +20,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraSplashScreen;
 using DevExpress.XtraTreeList;
 using ZenbeNex.Kernel;
-using Lemonade.Collections;
+// using Lemonade.Collections; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using Microsoft.Win32;
 using MongoDB.Bson;

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Diagnostics;
 
 using Newtonsoft.Json;
-using Lemonade.CadSytemInterface.Algorithm;
+// using Lemonade.CadSytemInterface.Algorithm; (no file declares this namespace)
 using MongoRepository;
 using DevExpress.XtraEditors;
 

@@ -11,7 +11,7 @@ using WiringSystem.Presentor.Management.UserAuthMgr;
 using WiringSystem.Presentor.Models;
 using MongoRepository;
 using System.Linq.Expressions;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using WiringSystem.Model.Foundation;
 
 namespace WiringSystem.Presentor.Helper

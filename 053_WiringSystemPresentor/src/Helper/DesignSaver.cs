@@ -9,7 +9,7 @@ using MongoRepository;
 using MsgPack.Serialization;
 using WiringSystem.Presentor.IO;
 using WiringSystem.Presentor.Management;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using WiringSystem.Model.Foundation;
 using GuiLabs.Undo;
 using ZenbeNex.CadAction;

@@ -66,9 +66,9 @@ using Lemonade.RuleEngine;
 using Lemonade.ErrorMessages;
 using Lemonade.Mathmatics;
 using Lemonade.DataAccessHelper;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Serialization.Binary;
-using Lemonade.Relation;
+// using Lemonade.Relation; (no file declares this namespace)
 
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;

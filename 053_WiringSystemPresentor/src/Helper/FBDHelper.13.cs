@@ -13,11 +13,11 @@ using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
-using Lemonade.Collections;
+// using Lemonade.Collections; (no file declares this namespace)
 using Lemonade.ErrorHandling;
 using Lemonade.ErrorHandling.Exceptions;
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using MongoDB.Bson;
 using MongoDB.Driver;
 using MongoDB.Driver.Builders;

@@ -5,14 +5,14 @@ using System.IO;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Data;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 using System.Data.OleDb;
 using ZenbeNex;
-using Lemonade.Relation;
+// using Lemonade.Relation; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Helper
 {

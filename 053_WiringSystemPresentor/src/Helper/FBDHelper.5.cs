@@ -47,7 +47,7 @@ using Lemonade.Resources;
 using WiringSystem.Model.Reporting;
 using WiringSystem.Model.Result.Material.Harness;
 using ZenbeNex.Drawing;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 
 
 namespace WiringSystem.Presentor.Helper

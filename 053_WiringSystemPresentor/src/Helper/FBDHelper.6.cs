@@ -5,7 +5,7 @@ using Lemonade.Core;
 using WiringSystem.Presentor;
 using ZenbeNex;
 using Lemonade.Mathmatics;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using System.Windows.Forms;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;

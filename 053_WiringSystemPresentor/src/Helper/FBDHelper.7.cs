@@ -6,7 +6,7 @@ using System.Drawing;
 using Lemonade.Mathmatics;
 using WiringSystem.Presentor.Management;
 using Newtonsoft.Json;
-using Lemonade.Relation;
+// using Lemonade.Relation; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using System.CodeDom;
 using WiringSystem.Presentor.CreationTool;

@@ -1,6 +1,6 @@
 using Lemonade.Mathmatics;
-using Lemonade.Utility.Final;
-using Lemonade.Utility.Interface.Cad;
+// using Lemonade.Utility.Final; (no file declares this namespace)
+// using Lemonade.Utility.Interface.Cad; (no file declares this namespace)
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,9 +14,9 @@ using ZenbeNex.Kernel;
 using ZenbeNex.SheetFigures;
 using ZenbeNex.Util;
 using Lemonade.Core;
-using Lemonade.Relation;
-using Lemonade.Relation.Concretes;
-using Lemonade.Utility;
+// using Lemonade.Relation; (no file declares this namespace)
+// using Lemonade.Relation.Concretes; (no file declares this namespace)
+// using Lemonade.Utility; (no file declares this namespace)
 using Lemonade.Undo;
 using Newtonsoft.Json;
 using WiringSystem.Model;
@@ -31,10 +31,10 @@ using WiringSystem.Presentor.Helper;
 using DevExpress.XtraEditors;
 using ErrorMessage;
 using ZenbeNex.Figures;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using WW.Cad.Drawing;
 using Lemonade.ICAD;
-using Lemonade.Utility.Cad.HarnessAnalyzer;
+// using Lemonade.Utility.Cad.HarnessAnalyzer; (no file declares this namespace)
 using WiringSystem.Presentor.Function;
 
 namespace WiringSystem.Presentor.Helper

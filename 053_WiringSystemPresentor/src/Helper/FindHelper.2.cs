@@ -11,14 +11,14 @@ using DevExpress.XtraTreeList.Nodes;
 using ZenbeNex;
 using ZenbeNex.IO;
 using Lemonade.Core;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using WiringSystem.Model;
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Model.Topology;
 using WiringSystem.Presentor.Gui;
 using WiringSystem.Presentor.Management;
 using DevExpress.Utils;
-using Lemonade.Relation;
+// using Lemonade.Relation; (no file declares this namespace)
 using WiringSystem.Model.Connectivity;
 
 namespace WiringSystem.Presentor.Helper

@@ -8,7 +8,7 @@ using WiringSystem.Model.Connectivity;
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Model.Topology;
 using Lemonade.Core;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 
 
 

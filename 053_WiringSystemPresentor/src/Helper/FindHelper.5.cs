@@ -4,7 +4,7 @@ using System.Linq;
 using ZenbeNex;
 using WiringSystem.Model;
 using System.IO.Compression;
-using Lemonade.Relation;
+// using Lemonade.Relation; (no file declares this namespace)
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
 using WW.Cad.Drawing;
@@ -24,7 +24,7 @@ using WiringSystem.Presentor.BoardInformactions;
 using Lemonade.Mathmatics;
 using WiringSystem.Presentor.Management;
 using WiringSystem.Presentor.HarnessDesigner;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Helper
 {  

@@ -4,12 +4,12 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using ErrorMessage;
 using ZenbeNex;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using Lemonade.Relation;
+// using Lemonade.Relation; (no file declares this namespace)
 using MongoRepository;
 using MongoDB.Driver;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using System;
 using System.Collections;
 using System.Collections.Generic;

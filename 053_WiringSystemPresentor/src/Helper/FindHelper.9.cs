@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using System.Windows.Forms;
 using ZenbeNex;
 using WiringSystem.Model.Connectivity;
@@ -11,7 +11,7 @@ using WiringSystem.Presentor.CalculationTool.Cad;
 using ZenbeNex.Controller;
 using WiringSystem.Presentor.CreationTool;
 using PrintClass.Command;
-using Lemonade.CadSystemInterface;
+// using Lemonade.CadSystemInterface; (no file declares this namespace)
 using WiringSystem.Presentor.CalculationTool.Cad.CalcCircuit;
 using System.Diagnostics;
 using Lemonade.Core;

@@ -25,9 +25,9 @@ using System.Reflection;
 using WiringSystem.Model.Topology;
 using WiringSystem.Model.PartAssignments;
 using ZenbeNex.UndoSupport;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using System.Runtime.InteropServices;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using ZenbeNex.Helper;
 using WiringSystem.Model.Connectivity;
 using WiringSystem.Model;
@@ -40,7 +40,7 @@ using System.Data;
 using WiringSystem.Presentor.Helper.DataImportExport;
 using WiringSystem.Model.Tools;
 using System.Data.OleDb;
-using Lemonade.Utility.Extensions;
+// using Lemonade.Utility.Extensions; (no file declares this namespace)
 using WiringSystem.Presentor.Bom.Parts;
 using DevExpress.XtraEditors;
 using WiringSystem.Presentor.Management;

@@ -7,7 +7,7 @@ using ZenbeNex.Kernel;
 using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.Util;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using WiringSystem.Model.Connectivity;
 using WiringSystem.Model.Topology;

@@ -4,8 +4,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using Lemonade.Mathmatics;
 using ZenbeNex;
-using Lemonade.Relation;
-using Lemonade.Geometry;
+// using Lemonade.Relation; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
 using WiringSystem.Model;
 using System.Xml.Serialization;
 using DevExpress.XtraGrid;
@@ -17,8 +17,8 @@ using DevExpress.XtraGrid.Views.Grid;
 using WiringSystem.Model.Topology;
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Model.Parts;
-using Lemonade.Utility;
-using Lemonade.Utility.Triangulaiton;
+// using Lemonade.Utility; (no file declares this namespace)
+// using Lemonade.Utility.Triangulaiton; (no file declares this namespace)
 using WiringSystem.Presentor.Export;
 using DevExpress.XtraSpreadsheet;
 using WiringSystem.Presentor.Helper;

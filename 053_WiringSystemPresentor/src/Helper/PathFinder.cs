@@ -13,7 +13,7 @@ using ZenbeNex.Controller;
 using ZenbeNex.Command;
 using Lemonade.Mathmatics;
 using ZenbeNex.Util;
-using Lemonade.Relation;
+// using Lemonade.Relation; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Helper
 {

@@ -10,7 +10,7 @@ using ZenbeNex.Kernel;
 using Lemonade.Core;
 using Lemonade.Core.Action;
 using Lemonade.Mathmatics;
-using Lemonade.Relation;
+// using Lemonade.Relation; (no file declares this namespace)
 using WiringSystem.Model.Foundation;
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Presentor.SingleAction;

@@ -7,7 +7,7 @@ using ZenbeNex;
 using WiringSystem.Model.Foundation;
 using System.Drawing;
 using WiringSystem.Model.HarnessModel;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using DevExpress.XtraRichEdit.Model;
 
 namespace WiringSystem.Presentor.IO

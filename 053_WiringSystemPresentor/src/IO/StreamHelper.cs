@@ -14,7 +14,7 @@ using System.Windows.Forms;
 using ZenbeNex;
 using WiringSystem.Model.Foundation;
 using System.Drawing;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 
 
 namespace WiringSystem.Presentor.IO

@@ -1,5 +1,5 @@
 using System;
-using Lemonade.CadSytemInterface.Command;
+// using Lemonade.CadSytemInterface.Command; (no file declares this namespace)
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using MongoRepository;

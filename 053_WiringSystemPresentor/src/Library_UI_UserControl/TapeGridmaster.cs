@@ -1,4 +1,4 @@
-using Lemonade.CadSytemInterface.Command;
+// using Lemonade.CadSytemInterface.Command; (no file declares this namespace)
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using MongoRepository;

@@ -5,7 +5,7 @@ using DevExpress.XtraGrid.Columns;
 using WiringSystem.Presentor.Command;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid;
-using Lemonade.CadSytemInterface.Command;
+// using Lemonade.CadSytemInterface.Command; (no file declares this namespace)
 using DevExpress.XtraGrid;
 
 namespace WiringSystem.Presentor.Library_UI_UserControl

@@ -7,13 +7,13 @@ using MongoDB.Driver;
 using MongoDB.Driver.Linq;
 using MongoDB.Driver.Builders;
 
-using Lemonade.Geometry;
-using Lemonade.Utility;
+// using Lemonade.Geometry; (no file declares this namespace)
+// using Lemonade.Utility; (no file declares this namespace)
 using Lemonade.UserControls;
-using Lemonade.CadSytemInterface;
-using Lemonade.Relation;
-using Lemonade.Relation.Extern;
-using Lemonade.CollectionHelper;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
+// using Lemonade.Relation; (no file declares this namespace)
+// using Lemonade.Relation.Extern; (no file declares this namespace)
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Expalnder;  //확장 메서드를 포함하고 있음....
 
 using WiringSystem.Lang;
@@ -33,7 +33,7 @@ using WiringSystem.Model.DrawingItems;
 using WiringSystem.Presentor.BOM.DataChecking;
 using WiringSystem.Presentor.Management;
 
-using Lemonade.CollectionHelper.DataStructure;
+// using Lemonade.CollectionHelper.DataStructure; (no file declares this namespace)
 using WiringSystem.Presentor.Bom;
 using System.Security.Cryptography;
 using Lemonade.ErrorMessage;
@@ -42,8 +42,8 @@ using DevExpress.XtraEditors;
 using WiringSystem.Presentor.Bom.Relationship;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using Lemonade.Mathmatics;
-using Lemonade.Geometry.Lines;
-using Lemonade.Geometry.Shapes;
+// using Lemonade.Geometry.Lines; (no file declares this namespace)
+// using Lemonade.Geometry.Shapes; (no file declares this namespace)
 using WiringSystem.Presentor.Management.MBomExtension;
 using WiringSystem.Presentor.Application;
 using WiringSystem.Presentor.Management.WorkPlaceAlloca;

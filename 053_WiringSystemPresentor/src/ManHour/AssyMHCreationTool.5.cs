@@ -1,7 +1,7 @@
 using DevExpress.XtraEditors;
 using DevExpress.XtraSplashScreen;
 using Lemonade.Core;
-using Lemonade.Geometry.Extensions;
+// using Lemonade.Geometry.Extensions; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using Lemonade.ModelInterface;
 using Lemonade.SerializationInterface;

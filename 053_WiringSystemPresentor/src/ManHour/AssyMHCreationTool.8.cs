@@ -1,4 +1,4 @@
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Core;
 using MongoDB.Bson;
 using System;

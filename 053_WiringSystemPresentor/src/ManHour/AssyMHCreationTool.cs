@@ -11,7 +11,7 @@ using WiringSystem.Model.PartAssignments;
 using WiringSystem.Model.Topology;
 using WiringSystem.Presentor.Management;
 using WiringSystem.Presentor.Helper;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using MongoDB.Driver.Builders;
 using WiringSystem.Model.Attributes;
 using Lemonade.Mathmatics;
@@ -20,11 +20,11 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraSplashScreen;
 using WiringSystem.Presentor.Gui;
 using ZenbeNex;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using WiringSystem.Presentor.Bom;
 using WiringSystem.Presentor.Report;
 using WiringSystem.Presentor.Report.Data;
-using Lemonade.CadSytemInterface;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.ManHour
 {

@@ -12,7 +12,7 @@ using WiringSystem.Presentor.Bom;
 using DevExpress.XtraSplashScreen;
 using MongoRepository;
 using WiringSystem.Model;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using DevExpress.XtraEditors;
 using System.Windows.Forms;
 using MongoDB.Driver.Builders;

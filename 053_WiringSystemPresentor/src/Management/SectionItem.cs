@@ -3,7 +3,7 @@ using MongoDB.Bson;
 using MongoRepository;
 using WiringSystem.Model;
 using WiringSystem.Presentor.Conversion;
-using Lemonade.CollectionHelper.Graph;
+// using Lemonade.CollectionHelper.Graph; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Management
 {

@@ -8,7 +8,7 @@ using MongoDB.Bson;
 using MongoRepository;
 using WiringSystem.Presentor.Conversion;
 using WiringSystem.Presentor.Graph;
-using Lemonade.CollectionHelper.Graph;
+// using Lemonade.CollectionHelper.Graph; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Management
 {

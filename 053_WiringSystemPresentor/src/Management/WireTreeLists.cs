@@ -4,7 +4,7 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Data;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.Nodes.Operations;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Management
 {

@@ -8,8 +8,8 @@ using WiringSystem.Model.Connectivity;
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Presentor.Management;
 using Lemonade;
-using Lemonade.Utility;
-using Lemonade.Geometry;
+// using Lemonade.Utility; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using MongoDB.Bson;
 using WiringSystem.Presentor.Bom;

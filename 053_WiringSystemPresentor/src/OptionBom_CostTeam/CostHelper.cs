@@ -15,9 +15,9 @@ using WiringSystem.Presentor.Gui.Cost_UI;
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Presentor.Gui.Dbg_UI;
 using ZenbeNex;
-using Lemonade.Collections;
+// using Lemonade.Collections; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Schema.DbSchema;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
@@ -35,7 +35,7 @@ using NPOI.SS.Formula.PTG;
 using NPOI.HSSF.Util;
 using ZenbeNex.Kernel;
 using WW.Cad.Model.Entities;
-using Lemonade.Relation;
+// using Lemonade.Relation; (no file declares this namespace)
 using WiringSystem.Presentor.OptionBom;
 using MongoDB.Driver;
 using MongoDB.Driver.Builders;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
-using Lemonade.Relation;
+// using Lemonade.Relation; (no file declares this namespace)
 using Lemonade.ErrorCheck;
 using Newtonsoft.Json;
 using System.Data;

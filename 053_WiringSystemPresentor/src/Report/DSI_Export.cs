@@ -6,7 +6,7 @@ using System.IO;
 using System.Windows.Forms;
 using ZenbeNex;
 using Lemonade.Mathmatics;
-using Lemonade.Relation;
+// using Lemonade.Relation; (no file declares this namespace)
 using WiringSystem.Model;
 using WiringSystem.Model.Parts;
 using WiringSystem.Model.Topology;

@@ -10,7 +10,7 @@ using WiringSystem.Presentor.Management;
 using MongoRepository;
 using MongoDB.Driver.Builders;
 
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using DevExpress.XtraEditors;
 using DevExpress.XtraSpreadsheet;
 

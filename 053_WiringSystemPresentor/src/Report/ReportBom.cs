@@ -7,7 +7,7 @@ using System.IO;
 using System.Data;
 using System.Windows.Forms;
 using WiringSystem.Model.Parts;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using DevExpress.XtraEditors;
 
 using WiringSystem.Presentor.Bom;

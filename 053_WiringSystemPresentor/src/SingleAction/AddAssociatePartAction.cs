@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using WiringSystem.Model.PartAssignments;
 
 using Lemonade;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;

@@ -1,4 +1,4 @@
-using Lemonade.Relation;
+// using Lemonade.Relation; (no file declares this namespace)
 using System;
 
 namespace WiringSystem.Presentor.Tool

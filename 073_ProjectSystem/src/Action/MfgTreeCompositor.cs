@@ -3,7 +3,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Misc;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 
 namespace ProjectSystem.Action
 {

@@ -12,7 +12,7 @@ using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.View;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using ProjectSystem.UI;
 using ProjectSystem.Util;
 using Localization;

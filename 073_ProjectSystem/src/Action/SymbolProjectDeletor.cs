@@ -6,7 +6,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList.Nodes;
 using ZenbeNex;
 using Lemonade.Mathmatics;
-using Lemonade.Utility.Shapes;
+// using Lemonade.Utility.Shapes; (no file declares this namespace)
 using Localization;
 using LocalizationPackage;
 using NetDataPkg;

@@ -10,7 +10,7 @@ using CircuitDesignPresentor.View;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTreeList;
 using LocalizationPackage;
-using Lemonade.Utility.Shapes;
+// using Lemonade.Utility.Shapes; (no file declares this namespace)
 using CircuitDesignPresentor.Report;
 using CircuitDesignPackage.Report.DrcUtil;
 using System.Windows.Forms;

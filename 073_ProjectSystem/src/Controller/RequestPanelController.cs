@@ -13,7 +13,7 @@ using CircuitDesignPresentor.Update;
 using DevExpress.XtraEditors;
 using Lemonade;
 using ZenbeNex;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using PanelUI.ProjectMgr;
 using ProjectSystem.Util;
 using ProjectSystem.Util.Excel;

@@ -8,7 +8,7 @@ using iTextSharp.text.pdf;
 using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Kernel;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using System.Collections;
 using System.Collections.Generic;

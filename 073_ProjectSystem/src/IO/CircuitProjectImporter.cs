@@ -9,7 +9,7 @@ using CircuitDesignPackage.IO;
 using CommPackage;
 using DevExpress.XtraEditors;
 using Ionic.Zip;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using Localization;
 using LocalizationPackage;
 using CircuitDesignPresentor.IO;

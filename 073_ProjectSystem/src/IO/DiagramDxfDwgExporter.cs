@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Threading;
 
 using ZenbeNex;
-using Lemonade.Utility.Models;
+// using Lemonade.Utility.Models; (no file declares this namespace)
 
 using CircuitDesignPresentor;
 using CircuitDesignPresentor.IO;

@@ -10,7 +10,7 @@ using CircuitDesignPackage.IO;
 using CircuitDesignPackage.Misc;
 using CircuitDesignPresentor.Network;
 using CircuitDesignPresentor.Util;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using CommPackage;
 using CircuitDesignPresentor.IO;
 using NetDataPkg;

@@ -32,11 +32,11 @@ using MsgPack;
 using CommPackage;
 
 using Lemonade;
-using Lemonade.CollectionHelper.Extension;
+// using Lemonade.CollectionHelper.Extension; (no file declares this namespace)
 using ZenbeNex;
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
-using Lemonade.Geometry;
+// using Lemonade.Utility; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
 
 using NetDataPkg;
 using NetDataPkg.Helper;
@@ -64,10 +64,10 @@ using FileDlgExtenders;
 using System.Security.AccessControl;
 using System.Security.Principal;
 
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Graph;
 using Lemonade.Graph.Extension;
-using Lemonade.Utility.Extension;
+// using Lemonade.Utility.Extension; (no file declares this namespace)
 using CircuitDesignPackage.Entity.Custom;
 using CircuitDesignPackage.Entity.Gesture;
 using Ionic.Zip;

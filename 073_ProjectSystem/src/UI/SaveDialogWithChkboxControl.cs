@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using CircuitDesignPackage.IO;
 
 using CommPackage;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Mathmatics;
 
 using DevExpress.XtraBars;

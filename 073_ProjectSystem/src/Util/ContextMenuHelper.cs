@@ -24,7 +24,7 @@ using CircuitDesignCommands.Symbol.Pin;
 using CircuitDesignCommands.Symbol.Setting;
 using System.Collections;
 using CircuitDesignCommands.Symbol.Indicator;
-using Lemonade.Geometry.LayoutElement;
+// using Lemonade.Geometry.LayoutElement; (no file declares this namespace)
 using CircuitDesignCommands.Mfg.Entity.Contact;
 using CircuitDesignCommands.Symbol.Master;
 using CircuitDesignPackage.VarEntity;

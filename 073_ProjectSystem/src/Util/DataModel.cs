@@ -7,7 +7,7 @@ using CircuitDesignPackage.Object;
 using Lemonade.Mathmatics;
 using LocalizationPackage;
 using NetDataPkg;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 
 namespace ProjectSystem.Util
 {

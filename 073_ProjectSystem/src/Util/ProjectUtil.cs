@@ -8,7 +8,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Foundation;
 
 using ZenbeNex;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 
 using DevExpress.XtraBars;
 using DevExpress.XtraNavBar;

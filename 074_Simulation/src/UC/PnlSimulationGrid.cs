@@ -13,7 +13,7 @@ using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using ZenbeNex;
 using Simulation.UI;
-using Lemonade.Mathmatics.Geometry;
+// using Lemonade.Mathmatics.Geometry; (no file declares this namespace)
 using CircuitDesignPackage;
 using DevExpress.XtraGrid.Columns;
 namespace Simulation.UC

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using System.Text;
 
 using GuiLabs.Undo;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using ZenbeNex;
 using ZenbeNex.Controller;
@@ -21,7 +21,7 @@ using NetDataPkg;
 using LocalizationPackage;
 using Localization;
 using AccessConfigService;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;

@@ -12,7 +12,7 @@ using CircuitDesignPresentor.Network;
 using GuiLabs.Undo;
 using Lemonade;
 using ZenbeNex;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using NetDataPkg;
 
 namespace CircuitDesignCommands.DrawingCommand.MFG

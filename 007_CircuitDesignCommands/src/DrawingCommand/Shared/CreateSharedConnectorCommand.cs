@@ -7,10 +7,10 @@ using LocalizationPackage;
 using Lemonade;
 using ZenbeNex.Controller;
 using ZenbeNex.CadExt;
-using Lemonade.Collections;
+// using Lemonade.Collections; (no file declares this namespace)
 using ZenbeNex.Global;
 using ZenbeNex;
-using Lemonade.Geometry.Shapes;
+// using Lemonade.Geometry.Shapes; (no file declares this namespace)
 using DevExpress.XtraEditors;
 using CommPackage;
 using AccessConfigService;

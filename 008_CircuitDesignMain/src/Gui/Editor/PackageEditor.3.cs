@@ -19,15 +19,15 @@ using NetDataPkg;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using Gui;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using PythonScriptSupport;
 using CircuitDesignPresentor;
 using CircuitDesignPresentor.IO;
 using CircuitDesignPresentor.Util;
 using CircuitDesignPresentor.Network;
 using AccessConfigService;
-using Lemonade.CadSytemInterface;
-using Lemonade.Utility;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
+// using Lemonade.Utility; (no file declares this namespace)
 using Localization;
 using ZenbeNex;
 using CadControl;

@@ -5,8 +5,8 @@ using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
-using Lemonade.CollectionHelper;
-using Lemonade.Geometry;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using System.Collections.Generic;
 using CircuitDesignPackage;

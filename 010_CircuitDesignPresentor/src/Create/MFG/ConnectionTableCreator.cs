@@ -4,11 +4,11 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using Lemonade;
-using Lemonade.Utility;
-using Lemonade.CollectionHelper;
+// using Lemonade.Utility; (no file declares this namespace)
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 
-using Lemonade.Geometry.Common;
-using Lemonade.Geometry;
+// using Lemonade.Geometry.Common; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
 
 using ZenbeNex;
 using ZenbeNex.Kernel;

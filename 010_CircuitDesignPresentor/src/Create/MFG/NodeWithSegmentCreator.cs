@@ -5,13 +5,13 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using Lemonade;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using Lemonade.Collection;
-using Lemonade.CollectionHelper;
+// using Lemonade.Collection; (no file declares this namespace)
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 
-using Lemonade.Geometry.Common;
-using Lemonade.Geometry;
+// using Lemonade.Geometry.Common; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
 
 using ZenbeNex;
 using ZenbeNex.Kernel;

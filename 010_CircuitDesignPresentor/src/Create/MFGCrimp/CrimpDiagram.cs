@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MogoUtils;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Create.MFGCrimp
 {

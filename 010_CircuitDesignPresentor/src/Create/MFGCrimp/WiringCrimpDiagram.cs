@@ -7,7 +7,7 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Text;
 using DevExpress.XtraEditors;
 using DevExpress.XtraBars;
-using Lemonade.Utility.ExtraSegments;
+// using Lemonade.Utility.ExtraSegments; (no file declares this namespace)
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Printing;
@@ -19,7 +19,7 @@ using Lemonade.SingleModelSearcher.FindModels;
 using MongoRepository;
 using ZenbeNex.Graphics;
 using Lemonade.Common.Graphics;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using ZenbeNex.Die;
 using Lemonade.CrimpDiagramBuilder;
 

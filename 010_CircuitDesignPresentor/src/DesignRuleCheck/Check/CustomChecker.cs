@@ -11,7 +11,7 @@ using CircuitDesignPackage.Misc;
 using CircuitDesignPackage.Report;
 using CircuitDesignPackage.Schematic;
 using Lemonade;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.DesignRuleCheck.Check
 {

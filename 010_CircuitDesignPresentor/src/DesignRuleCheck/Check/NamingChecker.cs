@@ -9,7 +9,7 @@ using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.EntityOutline;
 using CircuitDesignPackage.Routing.Association;
 using System.ComponentModel;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.DesignRuleCheck.Check
 {

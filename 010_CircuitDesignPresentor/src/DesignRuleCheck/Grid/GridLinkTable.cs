@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Lemonade.Mathmatics;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.DesignRuleCheck.Grid
 {

@@ -14,7 +14,7 @@ namespace CircuitDesignPresentor.Edit.MFG
     using ZenbeNex.Kernel;
     using ZenbeNex.Kernel.Operations;
     using ZenbeNex.Controller;
-    using Lemonade.Collections;
+    // using Lemonade.Collections; (no file declares this namespace)
     using CircuitDesignPackage;
     using CircuitDesignPackage.Document;
     using CircuitDesignPackage.Connectivity;

@@ -12,7 +12,7 @@ using LocalizationPackage;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using CircuitDesignPackage;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPresentor.Action;
@@ -23,7 +23,7 @@ using CircuitDesignPresentor.Gui;
 using CommPackage;
 using DevExpress.XtraEditors;
 using System.Drawing;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Gui.Editor
 {    

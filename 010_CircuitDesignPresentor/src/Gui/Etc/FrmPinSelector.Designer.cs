@@ -7,7 +7,7 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
 using ZenbeNex;
-using Lemonade.Collections;
+// using Lemonade.Collections; (no file declares this namespace)
 using Localization;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Util;

@@ -16,10 +16,10 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Base;
 using System.ComponentModel.Design;
 using Lemonade;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using ZenbeNex;
-using Lemonade.Collections;
+// using Lemonade.Collections; (no file declares this namespace)
 using Localization;
 using LocalizationPackage;
 using NetDataPkg;

@@ -28,8 +28,8 @@ using GuiLabs.Undo;
 using Localization;
 using Lemonade;
 using ZenbeNex;
-using Lemonade.CollectionHelper;
-using Lemonade.Geometry;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Result;
 using Lemonade.Property;
 

@@ -5,7 +5,7 @@ using CircuitDesignPackage;
 using Lemonade;
 using ZenbeNex;
 using System.Windows.Forms;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Manager;
 using CircuitDesignPackage.Entity;

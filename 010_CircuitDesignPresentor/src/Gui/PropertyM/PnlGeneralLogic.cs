@@ -39,8 +39,8 @@ using DevExpress.Printing.Core;
 using DevExpress.XtraEditors.Repository;
 using NetDataPkg;
 using DevExpress.XtraGrid.Views.Base;
-using Lemonade.Geometry;
-using Lemonade.CollectionHelper;
+// using Lemonade.Geometry; (no file declares this namespace)
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Pdm.Packet;
 using CircuitDesignPackage.Document.Mate;
 using NetDataPkg.LibBaseData;

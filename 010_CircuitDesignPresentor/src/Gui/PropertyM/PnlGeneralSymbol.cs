@@ -21,7 +21,7 @@ using ZenbeNex.Controller;
 using ZenbeNex.View;
 using ZenbeNex.Command;
 using ZenbeNex.Kernel;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using GuiLabs.Undo;
 using CircuitDesignPackage;
 using System.Drawing;

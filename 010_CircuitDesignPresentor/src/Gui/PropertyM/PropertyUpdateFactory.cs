@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using CircuitDesignCommon;
-using Lemonade.Geometry.Enum;
-using Lemonade.Geometry.Boundary;
+// using Lemonade.Geometry.Enum; (no file declares this namespace)
+// using Lemonade.Geometry.Boundary; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using Lemonade.Geometry.Point;
+// using Lemonade.Geometry.Point; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Parameter;
 using ZenbeNex;

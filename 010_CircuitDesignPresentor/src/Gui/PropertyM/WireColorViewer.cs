@@ -12,8 +12,8 @@ using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
-using Lemonade.Collection;
-using Lemonade.Geometry;
+// using Lemonade.Collection; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using System.Drawing;
 using System.Drawing.Drawing2D;

@@ -10,7 +10,7 @@ using CircuitDesignPackage.Style;
 using Lemonade;
 using ZenbeNex;
 using LocalizationPackage;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Helper.Circuit
 {

@@ -6,7 +6,7 @@ using Lemonade;
 using ZenbeNex;
 using WiringSystem.Presentor.Tool;
 using TTDataGrid.Grid;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using CircuitDesignPackage.Report;
 using CircuitDesignPackage.Library;
 using CircuitDesignPackage.Entity;
@@ -15,11 +15,11 @@ using DevExpress.XtraGrid.Views.Base;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Model;
-using Lemonade.Geometry.Shapes;
-using Lemonade.Mathmatics.Geometry;
-using Lemonade.Geometry;
+// using Lemonade.Geometry.Shapes; (no file declares this namespace)
+// using Lemonade.Mathmatics.Geometry; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
 using CircuitDesignPresentor.Gui.MFG.Component;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using CircuitDesignPackage.Connectivity;
 using System.Diagnostics;

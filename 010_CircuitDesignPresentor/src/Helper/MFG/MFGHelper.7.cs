@@ -14,9 +14,9 @@ using ZenbeNex;
 using ZenbeNex.View;
 using Lemonade.Database;
 using Lemonade.Mathmatics;
-using Lemonade.Geometry;
-using Lemonade.Utility;
-using Lemonade.Collections;
+// using Lemonade.Geometry; (no file declares this namespace)
+// using Lemonade.Utility; (no file declares this namespace)
+// using Lemonade.Collections; (no file declares this namespace)
 using ZenbeNex.Command;
 
 using GuiLabs.Undo;

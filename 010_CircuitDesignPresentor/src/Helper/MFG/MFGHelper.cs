@@ -4,8 +4,8 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Entity.MFG;
 using CircuitDesignPackage.Report;
-using Lemonade.Utility;
-using Lemonade.Utility.Interfaces;
+// using Lemonade.Utility; (no file declares this namespace)
+// using Lemonade.Utility.Interfaces; (no file declares this namespace)
 using NetDataPkg.LibBaseData;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,7 @@
 using CircuitDesignPresentor.Mvc.ViewModel;
 using DevExpress.Mvvm.POCO;
 using ZenbeNex;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 namespace CircuitDesignPresentor.Mvc.Services
 {
     internal class ModuleTypesResolver : IModuleTypesResolver

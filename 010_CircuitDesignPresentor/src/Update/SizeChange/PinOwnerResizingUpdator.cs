@@ -27,9 +27,9 @@ using ZenbeNex.Presentor;
 using ZenbeNex.Relator;
 using ZenbeNex.App;
 using Lemonade.Mathmatics;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using GuiLabs.Undo;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Update.SizeChange
 {

@@ -6,7 +6,7 @@ using ZenbeNex;
 using ZenbeNex.Command;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;

@@ -19,7 +19,7 @@ using ProjectSystem.Logic;
 
 using AccessConfigService.Setting;
 using PanelUI;
-using Lemonade.CadSytemInterface;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
 using ProjectSystem.Document;
 using Controls.ZoomAll;
 using AccessConfigService.Setting.DataSetControllers;

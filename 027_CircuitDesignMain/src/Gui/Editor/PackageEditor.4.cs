@@ -8,7 +8,7 @@ using CircuitDesignPresentor.NavigationBar;
 using DevExpress.XtraBars;
 using System.CodeDom;
 using CircuitDesignPresentor;
-using Lemonade.CadSytemInterface;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
 
 namespace Gui.Editor
 {

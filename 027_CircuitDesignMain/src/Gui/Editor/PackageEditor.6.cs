@@ -6,7 +6,7 @@ using Lemonade.CadSystem;
 using Lemonade.CadSystem.CadBaseClasses;
 using Lemonade.CadSystem.CadBaseClasses.Controls.Cad;
 using Lemonade.CadSystem.CadBaseClasses.Controls.Cad.Delegates;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 
 using CircuitDesignPackage.Containers;
 using CircuitDesignPackage;

@@ -47,7 +47,7 @@ using DSNavigatePackage.Gui.Command;
 using NetDataPkg;
 using DevExpress.XtraTab;
 using DevExpress.XtraTab.Buttons;
-using Lemonade.CadSytemInterface;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
 using Gui.DrawCircuitB.Command;
 using Gui.Project;
 using Lemonade.NetDatabase;
@@ -65,7 +65,7 @@ using Gui.Editor;
 using Gui.CircuitList;
 using Lemonade.Gui.Diff;
 using DevExpress.Printing.Core.PdfExport.Metafile;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using Lemonade.FormGenerator.General;
 using DevExpress.Data.Mask;
 using DevExpress.XtraBars.Docking.Helpers;

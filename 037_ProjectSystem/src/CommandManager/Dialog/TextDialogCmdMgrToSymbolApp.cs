@@ -11,7 +11,7 @@ using GuiLabs.Undo;
 using ZenbeNex;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 
 namespace ProjectSystem.CommandManager.Dialog
 {

@@ -14,11 +14,11 @@ using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using Lemonade.Mathmatics;
-using Lemonade.Geometry;
-using Lemonade.Geometry.Mathmatics;
-using Lemonade.Geometry.BooleanOperation;
-using Lemonade.Geometry.Exception;
-using Lemonade.CollectionHelper;
+// using Lemonade.Geometry; (no file declares this namespace)
+// using Lemonade.Geometry.Mathmatics; (no file declares this namespace)
+// using Lemonade.Geometry.BooleanOperation; (no file declares this namespace)
+// using Lemonade.Geometry.Exception; (no file declares this namespace)
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using GuiLabs.Undo;
 using CircuitDesignPresentor.Database.MFG;
 using CircuitDesignPresentor.CreationTool.MFG;

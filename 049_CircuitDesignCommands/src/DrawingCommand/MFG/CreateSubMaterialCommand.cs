@@ -16,7 +16,7 @@ using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
-using Lemonade.Collections;
+// using Lemonade.Collections; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using System;
 using System.Collections.Generic;

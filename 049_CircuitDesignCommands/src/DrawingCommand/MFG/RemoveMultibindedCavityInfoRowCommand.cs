@@ -8,7 +8,7 @@ using LocalizationPackage;
 using System.Collections.Generic;
 using System.Linq;
 using CircuitDesignPackage;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 
 namespace CircuitDesignCommands.DrawingCommand.MFG
 {

@@ -3,7 +3,7 @@ using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Schematic;
 using ZenbeNex;
-using Lemonade.Collections;
+// using Lemonade.Collections; (no file declares this namespace)
 using System;
 using System.Collections.Generic;
 using System.Linq;

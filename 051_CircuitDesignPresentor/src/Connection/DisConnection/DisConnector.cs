@@ -7,7 +7,7 @@ using FormalTypes;
 using GuiLabs.Undo;
 using ZenbeNex;
 using ZenbeNex.Controller;
-using Lemonade.Utility.Structures;
+// using Lemonade.Utility.Structures; (no file declares this namespace)
 using System;
 using System.Collections.Generic;
 

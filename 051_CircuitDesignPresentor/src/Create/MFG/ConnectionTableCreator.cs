@@ -4,7 +4,7 @@ namespace CircuitDesignPresentor.Create.MFG
     using Lemonade;
     using ZenbeNex;
     using ZenbeNex.Kernel;
-    using Lemonade.Utility;
+    // using Lemonade.Utility; (no file declares this namespace)
     using ZenbeNex.Controller;
 
     using System.Collections.Generic;

@@ -12,7 +12,7 @@ using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using CircuitDesignPresentor.Delete;
 using CircuitDesignPresentor.Helper.MFG;

@@ -9,7 +9,7 @@ using ZenbeNex;
 using ZenbeNex.Kernel;
 using Lemonade.Mathmatics;
 using Lemonade.Pair;
-using Lemonade.CadSystemInterface;
+// using Lemonade.CadSystemInterface; (no file declares this namespace)
 
 using CircuitDesignPackage;
 using CircuitDesignPackage.Data;
@@ -33,11 +33,11 @@ using CircuitDesignPresentor.CompositeAction;
 using CircuitDesignPresentor.Create.Text.MFG;
 
 using GuiLabs.Undo;
-using Lemonade.CadSystemInterface.Figure;
+// using Lemonade.CadSystemInterface.Figure; (no file declares this namespace)
 using static CircuitDesignPackage.Report.ReportQueries.LayoutQueryForMFG;
 using CircuitDesignPackage.Util;
 using System.Windows.Forms;
-using Lemonade.CadSytemInterface;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
 using CircuitDesignPackage.Report;
 using NetDataPkg.NewLibData;
 using DevExpress.XtraBars;

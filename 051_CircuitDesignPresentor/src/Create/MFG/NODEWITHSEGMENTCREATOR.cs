@@ -6,7 +6,7 @@ namespace CircuitDesignPresentor.Create.MFG
     using Lemonade;
     using ZenbeNex;
     using Lemonade.Mathmatics;
-    using Lemonade.Utility;
+    // using Lemonade.Utility; (no file declares this namespace)
     using ZenbeNex.Kernel;
 
     using AccessConfigService;

@@ -12,7 +12,7 @@ using ZenbeNex;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using LocalizationPackage;
 using System;
 using System.Collections.Generic;

@@ -15,7 +15,7 @@ using ZenbeNex;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using System.Collections.Generic;
 using System.Drawing;
 namespace CircuitDesignPresentor.Create.MFG

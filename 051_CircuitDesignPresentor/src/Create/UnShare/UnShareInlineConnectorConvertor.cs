@@ -4,8 +4,8 @@ using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.Attributes;
-using Lemonade.CollectionHelper;
-using Lemonade.Utility;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
+// using Lemonade.Utility; (no file declares this namespace)
 
 using MongoDB.Bson;
 using System.Collections.Generic;

@@ -1,7 +1,7 @@
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Manager;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using System.Collections.Generic;
 using System.Linq;
 

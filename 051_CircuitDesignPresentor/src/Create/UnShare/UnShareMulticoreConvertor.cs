@@ -6,9 +6,9 @@ using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.Attributes;
 using CircuitDesignPresentor.Create.Text;
 using Lemonade;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using ZenbeNex;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 
 using MongoDB.Bson;
 using System;
@@ -21,8 +21,8 @@ using CircuitDesignPresentor.Helper;
 using CircuitDesignPackage.Manager;
 using CircuitDesignPresentor.Create.Pin;
 using GuiLabs.Undo;
-using Lemonade.CadSytemInterface;
-using Lemonade.Geometry;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
 using ZenbeNex.Kernel;
 
 namespace CircuitDesignPresentor.Create.UnShare

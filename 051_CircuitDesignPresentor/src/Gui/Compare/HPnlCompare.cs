@@ -5,7 +5,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraPrintingLinks;
-using Lemonade.Utility.Forms;
+// using Lemonade.Utility.Forms; (no file declares this namespace)
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 using System;

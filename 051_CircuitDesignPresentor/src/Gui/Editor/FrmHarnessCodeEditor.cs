@@ -12,7 +12,7 @@ using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Base;
 using ZenbeNex.Kernel;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Mathmatics;
 
 using AccessConfigService;

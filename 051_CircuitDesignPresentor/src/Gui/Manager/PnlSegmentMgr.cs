@@ -15,7 +15,7 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraTreeList.StyleFormatConditions;
 using Lemonade;
 using ZenbeNex.Figure;
-using Lemonade.Geometry.Primitives;
+// using Lemonade.Geometry.Primitives; (no file declares this namespace)
 using LocalizationPackage;
 using ZenbeNex.Kernel;
 using NetDataAccess;

@@ -1,7 +1,7 @@
 using CircuitDesignPackage;
 using CircuitDesignPresentor.Util;
 using ZenbeNex;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;

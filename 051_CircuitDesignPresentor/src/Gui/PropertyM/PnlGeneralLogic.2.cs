@@ -20,7 +20,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using Lemonade;
 using ZenbeNex;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -28,12 +28,12 @@ using DevExpress.XtraBars;
 using Newtonsoft.Json;
 using Ionic.Zip;
 using DevExpress.Spreadsheet;
-using Lemonade.CadSytemInterface;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraLayout;
 using Localization;
 using OasisSchematic;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using GuiLabs.Undo;
 using CommPackage;
 using NetDataAccess;

@@ -16,7 +16,7 @@ using Localization;
 using LocalizationPackage;
 
 using NetDataPkg;
-using Lemonade.CadSytemInterface;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Gui.PropertyM
 {

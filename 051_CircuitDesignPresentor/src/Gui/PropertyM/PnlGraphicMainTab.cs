@@ -16,8 +16,8 @@ using CommPackage;
 using GuiLabs.Undo;
 using ZenbeNex.PresentorCompound;
 using ZenbeNex.Kernel;
-using Lemonade.Geometry;
-using Lemonade.Utility;
+// using Lemonade.Geometry; (no file declares this namespace)
+// using Lemonade.Utility; (no file declares this namespace)
 using CircuitDesignPresentor.Edit;
 
 namespace CircuitDesignPresentor.Gui.PropertyM

@@ -2,7 +2,7 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Connector;
 using CircuitDesignPackage.Report;
 using CircuitDesignPackage.Utils;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using NetDataPkg;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;

@@ -1,6 +1,6 @@
 using System;
 using System.ComponentModel;
-using Lemonade.CadSytemInterface;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
 using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraLayout;
 using System.Windows.Forms;

@@ -1,6 +1,6 @@
 using Lemonade;
 using ZenbeNex;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 
 using NetDataPkg;

@@ -18,7 +18,7 @@ using CircuitDesignPresentor.Action;
 using System.Windows.Forms;
 using CircuitDesignPresentor.Gui;
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using DevExpress.XtraEditors;
 using CircuitDesignPresentor.Create.Text.MFG;
 

@@ -19,7 +19,7 @@ using ZenbeNex.Kernel;
 using ZenbeNex.Kernel.ObjectData;
 using ZenbeNex.Kernel.Shape;
 using ZenbeNex.View;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using Newtonsoft.Json;
 using NPOI.HSSF.UserModel;

@@ -13,8 +13,8 @@ using ZenbeNex;
 using ZenbeNex.Command;
 using ZenbeNex.Figure;
 using ZenbeNex.View;
-using Lemonade.Collection;
-using Lemonade.Geometry;
+// using Lemonade.Collection; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using MongoDB.Driver;
 using MongoDB.Driver.Builders;

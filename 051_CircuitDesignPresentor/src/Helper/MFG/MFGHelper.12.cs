@@ -11,8 +11,8 @@ using ZenbeNex.Entity;
 using ZenbeNex.Kernel;
 using ZenbeNex.Operations;
 using ZenbeNex.Util;
-using Lemonade.Geometry;
-using Lemonade.Geometry.Util;
+// using Lemonade.Geometry; (no file declares this namespace)
+// using Lemonade.Geometry.Util; (no file declares this namespace)
 using GuiLabs.Undo;
 using CircuitDesignPresentor.Undo;
 using CircuitDesignPresentor.Edit.TextAction;

@@ -8,9 +8,9 @@ using CircuitDesignPresentor.Helper.UserControls;
 using DevExpress.XtraTreeList;
 using ZenbeNex;
 using ZenbeNex.Controller;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using NLog;
-using Lemonade.Geometry.Abstractions;
+// using Lemonade.Geometry.Abstractions; (no file declares this namespace)
 using Localization;
 using NetDataAccess;
 using NetDataPkg;

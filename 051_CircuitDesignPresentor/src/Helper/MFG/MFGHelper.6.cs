@@ -13,7 +13,7 @@ using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.CompoundOperation;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using WiringSystem.Presentor.Tool;
 using System;
 using System.Collections.Generic;

@@ -14,14 +14,14 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using CircuitDesignPackage.Report;
 using CircuitDesignPackage.Entity.MFG;
 using CircuitDesignPresentor.Sub;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using Lemonade.FileUtilities;
-using Lemonade.Mathmatics.Geometry.Shapes;
-using Lemonade.Utility.Planar;
+// using Lemonade.Mathmatics.Geometry.Shapes; (no file declares this namespace)
+// using Lemonade.Utility.Planar; (no file declares this namespace)
 using Lemonade.Mathmatics.SystemMathmatics;
 using System.IO.Compression;
 

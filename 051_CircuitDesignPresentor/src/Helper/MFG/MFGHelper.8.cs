@@ -10,9 +10,9 @@ using DevExpress.XtraGrid.Views.Grid;
 using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Util;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using MongoDB.Bson;
 using NetDataPkg;
 using NetDataPkg.NewLibData;

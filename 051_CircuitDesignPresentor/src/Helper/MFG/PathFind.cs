@@ -10,7 +10,7 @@ using CircuitDesignPackage.Entity.MFG;
 using CircuitDesignPackage.Operations.Interface;
 using CircuitDesignPackage.Schematic;
 using Lemonade;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 namespace CircuitDesignPresentor.Helper.MFG
 {
     /// <summary>

@@ -22,7 +22,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using CircuitDesignPresentor.Sorter;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPresentor.CompositeAction;
 

@@ -19,7 +19,7 @@ using Microsoft.WindowsAPICodePack.Dialogs;
 using Microsoft.Win32;
 using NetDataAccess;
 using CircuitDesignPresentor.Util;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using System.ComponentModel;
 using NetDataPkg;
 using AccessConfigService;

@@ -5,7 +5,7 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.MovedInfo;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using ZenbeNex;
 using ZenbeNex.Kernel;

@@ -15,7 +15,7 @@ using ZenbeNex.FindQuries;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using LocalizationPackage.ResourceHelper;
 using System;
 using System.Collections.Generic;

@@ -5,7 +5,7 @@ using ZenbeNex.Command;
 using ZenbeNex.Controller;
 using Lemonade.Core;
 using Lemonade.Core.Action;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using WiringSystem.Model.PartAssignments;
 
 

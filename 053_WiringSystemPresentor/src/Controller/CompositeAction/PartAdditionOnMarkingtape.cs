@@ -24,7 +24,7 @@ using DevExpress.XtraTreeList.Nodes;
 using ZenbeNex.Controller;
 using Lemonade.Mathmatics;
 using ZenbeNex.Util;
-using Lemonade.Relation;
+// using Lemonade.Relation; (no file declares this namespace)
 using WiringSystem.Presentor.MultiAction;
 
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Lemonade.Utility.EventArgs;
+// using Lemonade.Utility.EventArgs; (no file declares this namespace)
 using System.Data;
 using DevExpress.XtraSplashScreen;
 using DevExpress.XtraGrid.Columns;

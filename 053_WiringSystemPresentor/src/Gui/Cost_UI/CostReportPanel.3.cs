@@ -10,8 +10,8 @@ using DevExpress.XtraBars.Docking2010.Views.Tabbed;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using Lemonade;
 using ZenbeNex.Controller;
-using Lemonade.Drawing;
-using Lemonade.Utility;
+// using Lemonade.Drawing; (no file declares this namespace)
+// using Lemonade.Utility; (no file declares this namespace)
 using SAP.Middleware.Connector;
 using WiringSystem.Model;
 using WiringSystem.Model.Component;

@@ -9,7 +9,7 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraReports.UserDesigner;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using WiringSystem.Presentor.OptionBom;
 using WiringSystem.Presentor.OptionBom_CostTeam;
 

@@ -8,8 +8,8 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraSplashScreen;
 using Lemonade;
 using ZenbeNex.Controller;
-using Lemonade.CollectionHelper;
-using Lemonade.Geometry;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -17,8 +17,8 @@ using DevExpress.XtraBars.Docking2010.Views;
 using DevExpress.XtraBars.Docking2010.Views.Tabbed;
 using DevExpress.XtraBars.Docking;
 
-using Lemonade.CadSytemInterface;
-using Lemonade.Geometry;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
 
 using WiringSystem.Model;
 

@@ -21,7 +21,7 @@ using Forms = System.Windows.Forms;
 using WiringSystem.Model.Connectivity;
 using WiringSystem.Presentor.CreationTool;
 using Lemonade;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using DevExpress.XtraGrid.Columns;
 using WiringSystem.Presentor.ExtendedTool;
 using ZenbeNex.Entity;

@@ -25,7 +25,7 @@ using MongoDB.Driver;
 using WiringSystem.Presentor.Helper.Query;
 using WiringSystem.Presentor.Helper.Config;
 using WCFCollection.Concrete;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using WiringSystem.Presentor.OptionBom;
 using WiringSystem.Presentor.OptionBom_CostTeam;
 using WiringSystem.Presentor.OptionBom_CostTeam.Model;

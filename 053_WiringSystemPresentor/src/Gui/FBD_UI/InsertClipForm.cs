@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using Lemonade.Geometry.Model;
+// using Lemonade.Geometry.Model; (no file declares this namespace)
 
 using WiringSystem.Presentor.Helper;
 

@@ -12,7 +12,7 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Views.Grid;
 
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using ZenbeNex;
 
 using MongoDB.Driver;

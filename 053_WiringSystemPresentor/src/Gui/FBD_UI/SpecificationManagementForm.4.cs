@@ -6,12 +6,12 @@ using ZenbeNex.Selection;
 using ZenbeNex.SnapStyle;
 using ZenbeNex.UserDraw;
 using ZenbeNex.UserDraw.StickerPictures;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Configuration;
 using Lemonade.Mathmatics;
 using Lemonade.Mathmatics.Devices;
 using Lemonade.Mathmatics.SpaceObject;
-using Lemonade.Relation;
+// using Lemonade.Relation; (no file declares this namespace)
 using Microsoft.WindowsAPICodePack.Shell.PropertySystem;
 using MongoDB.Bson;
 using MongoDB.Bson.Serialization.IdGenerators;

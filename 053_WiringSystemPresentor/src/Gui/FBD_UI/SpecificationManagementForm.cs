@@ -7,7 +7,7 @@ using System.Drawing.Imaging;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Views.Grid;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using MongoDB.Bson;
 using MongoRepository;
 using Newtonsoft.Json;
@@ -30,8 +30,8 @@ using Lemonade.Core;
 using ZenbeNex.Command;
 using ZenbeNex.Figures;
 using ZenbeNex.View;
-using Lemonade.Geometry;
-using Lemonade.Utility;
+// using Lemonade.Geometry; (no file declares this namespace)
+// using Lemonade.Utility; (no file declares this namespace)
 using ZenbeNex.Helper;
 using ZenbeNex.Strategy;
 using DevExpress.XtraGrid.Views.BandedGrid;

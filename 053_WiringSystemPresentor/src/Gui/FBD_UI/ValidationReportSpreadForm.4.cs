@@ -8,13 +8,13 @@ using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Core;
-using Lemonade.Geometry;
-using Lemonade.Geometry.Object;
+// using Lemonade.Geometry; (no file declares this namespace)
+// using Lemonade.Geometry.Object; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
-using Lemonade.Utility.Forms;
+// using Lemonade.Utility; (no file declares this namespace)
+// using Lemonade.Utility.Forms; (no file declares this namespace)
 using DevExpress.XtraBars.Helpers;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;

@@ -7,9 +7,9 @@ using System.Drawing;
 using ZenbeNex.Kernel;
 
 using Lemonade.Mathmatics;
-using Lemonade.Relation;
+// using Lemonade.Relation; (no file declares this namespace)
 using ZenbeNex;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using WiringSystem.Presentor.Gui.Print.Tool;
 using WiringSystem.Presentor.Gui.Print.Etc;
 

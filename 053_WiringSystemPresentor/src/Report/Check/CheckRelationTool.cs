@@ -6,7 +6,7 @@ using Lemonade;
 using ZenbeNex.Controller;
 using ZenbeNex.Figures;
 using ZenbeNex;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 
 using ZenbeNex.View;

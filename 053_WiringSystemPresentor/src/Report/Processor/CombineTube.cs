@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using WiringSystem.Model.PartAssignments;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using WiringSystem.Model.Parts;
 using WiringSystem.Model.Topology;
 using Lemonade.Core;

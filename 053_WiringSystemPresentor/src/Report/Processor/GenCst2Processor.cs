@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Lemonade.Relation;
+// using Lemonade.Relation; (no file declares this namespace)
 using ZenbeNex;
 using WiringSystem.Presentor;
 using WiringSystem.Presentor.Bom;

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Lemonade.Geometry.Paths;
-using Lemonade.Geometry;
+// using Lemonade.Geometry.Paths; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using WiringSystem.Model.Topology;
 using WiringSystem.Model.PartAssignments;

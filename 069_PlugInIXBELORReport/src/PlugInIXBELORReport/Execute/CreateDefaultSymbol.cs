@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using Lemonade.Mathmatics;
 using ZenbeNex;

@@ -23,7 +23,7 @@ using CircuitDesignPackage.Entity;
 using CircuitDesignPresentor.Util;
 using CircuitDesignPresentor.Helper.Library;
 using System.Drawing.Drawing2D;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade;
 using MsgPack.Serialization;
 using System.Text.RegularExpressions;

@@ -15,8 +15,8 @@ using CommPackage;
 using DevExpress.XtraEditors;
 using ZenbeNex;
 using ZenbeNex.Kernel;
-using Lemonade.CollectionHelper;
-using Lemonade.Geometry;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using Lemonade.MessageHelper;
 using LocalizationPackage;

@@ -36,7 +36,7 @@ using ProjectSystem.UI;
 
 using NetDataPkg;
 
-using Lemonade.CollectionHelper.Extension;
+// using Lemonade.CollectionHelper.Extension; (no file declares this namespace)
 using Lemonade;
 
 namespace ProjectSystem.Util.Excel

@@ -17,7 +17,7 @@ using DevExpress.XtraSplashScreen;
 using DevExpress.XtraTreeList;
 using Gui.Library.UI;
 using Lemonade;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using LocalizationPackage;
 using NetDataPkg;
 using System;
@@ -29,7 +29,7 @@ using System.Linq;
 using System.Windows.Forms;
 using CircuitDesignPackage.Data;
 using NetDataPkg.LibBaseData;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using DevExpress.XtraBars.Docking;
 using Lemonade.Extension;
 using CircuitDesignPackage.Library;

@@ -14,7 +14,7 @@ using DevExpress.XtraTreeList;
 using Gui.Editor;
 using Gui.Library.Event;
 using ZenbeNex;
-using Lemonade.Utility.MapObject;
+// using Lemonade.Utility.MapObject; (no file declares this namespace)
 using LocalizationPackage;
 using NetDataPkg.LibBaseData;
 using System;

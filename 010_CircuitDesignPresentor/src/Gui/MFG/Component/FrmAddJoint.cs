@@ -12,7 +12,7 @@ using CircuitDesignPresentor.Helper.MFG;
 using CircuitDesignPresentor.CreationTool;
 using CircuitDesignPackage.Drawings.Element;
 using CircuitDesignPresentor.Gui;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using ZenbeNex.Selection;
 namespace CircuitDesignPresentor.Gui.MFG.Component
 {

@@ -11,7 +11,7 @@ using ZenbeNex.Command;
 using ZenbeNex.Geometry;
 using ZenbeNex.Kernel;
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Manager;

@@ -15,7 +15,7 @@ using Localization;
 using CommPackage;
 
 using ZenbeNex;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using ZenbeNex.Util;
 using ZenbeNex.Controller;
 using ZenbeNex.Command;
@@ -23,7 +23,7 @@ using ZenbeNex.Kernel;
 using ZenbeNex.Render;
 
 using Lemonade.Mathmatics;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 
 using WW.Drawing;
 

@@ -3,12 +3,12 @@ using System.Drawing;
 using System.Linq;
 using System.Collections.Generic;
 using Lemonade;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using ZenbeNex;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
 using ZenbeNex.Presentor;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Entity;

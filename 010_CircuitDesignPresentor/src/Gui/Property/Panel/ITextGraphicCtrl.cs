@@ -3,10 +3,10 @@ using System.Drawing.Printing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
-using Lemonade.Geometry;
-using Lemonade.CollectionHelper;
-using Lemonade.CadSytemInterface;
+// using Lemonade.Utility; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
+// using Lemonade.CollectionHelper; (no file declares this namespace)
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
 using CadControl;
 using CircuitDesignPackage;
 using NetDataPkg;

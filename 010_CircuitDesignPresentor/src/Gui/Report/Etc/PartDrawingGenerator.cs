@@ -6,7 +6,7 @@ using CircuitDesignPackage;
 using ZenbeNex;
 using CircuitDesignPackage.Report;
 using CircuitDesignPackage.Connectivity;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity.MFG;
 using CircuitDesignPackage.Manager.List;

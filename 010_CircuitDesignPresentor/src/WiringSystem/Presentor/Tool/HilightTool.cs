@@ -3,7 +3,7 @@ using System.Drawing;
 using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.View;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using System.Drawing.Drawing2D;
 using CircuitDesignPackage.Document;

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using Lemonade.CadSytemInterface;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
 using Localization;
 using CircuitDesignPackage.Report;
 using CircuitDesignPackage.Report.Error;

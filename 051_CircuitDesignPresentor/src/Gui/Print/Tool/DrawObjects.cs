@@ -7,7 +7,7 @@ using ZenbeNex.Controller;
 using ZenbeNex.View;
 using ZenbeNex.Kernel;
 using Lemonade.Mathmatics;
-using Lemonade.Geometry.Shapes;
+// using Lemonade.Geometry.Shapes; (no file declares this namespace)
 using CircuitDesignPresentor.GraphicsConfig;
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Edit;

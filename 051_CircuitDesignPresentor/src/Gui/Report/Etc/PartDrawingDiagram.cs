@@ -16,7 +16,7 @@ using ZenbeNex.Database;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Gui.Report.Etc
 {

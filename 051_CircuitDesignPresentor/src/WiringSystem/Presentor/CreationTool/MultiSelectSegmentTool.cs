@@ -14,7 +14,7 @@ using CircuitDesignPackage;
 using ZenbeNex.PickTools;
 using System.Drawing;
 using CircuitDesignPackage.Entity.Property.Line;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics.Util;
 using CircuitDesignPackage.Entity.MFG;
 

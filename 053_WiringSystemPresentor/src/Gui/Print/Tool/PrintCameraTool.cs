@@ -7,7 +7,7 @@ using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Gui.Print.Tool {
     /// <summary>

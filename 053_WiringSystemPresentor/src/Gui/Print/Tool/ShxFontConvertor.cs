@@ -4,8 +4,8 @@ using System.Windows.Forms;
 using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Util;
-using Lemonade.CollectionHelper;
-using Lemonade.Geometry;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using WW.Cad.Model;
 using WW.Cad.Model.Entities;

@@ -6,11 +6,11 @@ using System.Data;
 using Lemonade;
 using ZenbeNex;
 using Lemonade.CadSystem.Geometry;
-using Lemonade.Geometry.Geometries;
+// using Lemonade.Geometry.Geometries; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using Lemonade.Communication;
-using Lemonade.CollectionHelper;
-using Lemonade.Drawing;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
+// using Lemonade.Drawing; (no file declares this namespace)
 using AccessConfigService;
 using DevExpress.Data.Mask;
 using CommPackage;

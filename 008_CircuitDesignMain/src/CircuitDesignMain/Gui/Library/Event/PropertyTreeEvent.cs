@@ -12,7 +12,7 @@ using ProjectSystem.Define;
 using DevExpress.XtraTreeList;
 using CircuitDesignPackage.Data;
 using CircuitDesignMain.Gui.Editor.Library.UC;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using NetDataPkg.LibBaseData;
 using LocalizationPackage;
 using DevExpress.Utils.Menu;

@@ -7,7 +7,7 @@ using ZenbeNex;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util.FigureUtil;
 using ZenbeNex.View;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using Localization;
 using System;

@@ -13,7 +13,7 @@ using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using ZenbeNex.View;
-using Lemonade.Geometry.Kernel;
+// using Lemonade.Geometry.Kernel; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using CircuitDesignPackage.Document;
 using LocalizationPackage;

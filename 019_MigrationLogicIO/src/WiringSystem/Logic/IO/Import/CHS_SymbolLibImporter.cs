@@ -5,7 +5,7 @@ using System.Text;
 using System.Xml;
 using Migration.Logic.Container;
 using ZenbeNex.Kernel;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 
 
 using CXML = Migration.Logic.IO.CHS_XmlHelper;

@@ -10,7 +10,7 @@ using Gui.Library.Event;
 using Gui.Library.UI;
 using Localization;
 using LocalizationPackage;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using NetDataPkg;
 using NetDataPkg.LibBaseData;
 using NetDataPkg.LibBaseData.Code;

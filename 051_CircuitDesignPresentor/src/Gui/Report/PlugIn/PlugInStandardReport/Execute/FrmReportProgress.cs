@@ -5,7 +5,7 @@ using DevExpress.XtraEditors;
 using System.Windows.Forms;
 using DevExpress.XtraSplashScreen;
 using CircuitDesignPackage.Document;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using Lemonade;
 using DevExpress.Utils.Drawing;
 using CircuitDesignPackage.Report;

@@ -2,7 +2,7 @@ using CircuitDesignPackage.Data;
 using CircuitDesignPresentor.Helper;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using LocalizationPackage;
 using NetDataPkg.LibBaseData;
 using System;

@@ -2,7 +2,7 @@ using CommPackage;
 using NetDataPkg;
 using DevExpress.XtraEditors;
 using System.Data;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using System.Windows.Forms;
 using CircuitDesignPackage;
 using DevExpress.XtraGrid;

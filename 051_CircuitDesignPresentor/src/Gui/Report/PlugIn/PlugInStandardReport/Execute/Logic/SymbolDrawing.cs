@@ -27,7 +27,7 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
 	using ZenbeNex.Util;
 	using ZenbeNex.View;
 	using Lemonade.Mathmatics;
-	using Lemonade.Utility;
+	// using Lemonade.Utility; (no file declares this namespace)
 	using Vector2D = Lemonade.Mathmatics.Vector2D;
 	using Point2D = Lemonade.Mathmatics.PointD;
 	using System.Drawing;

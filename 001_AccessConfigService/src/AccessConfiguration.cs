@@ -35,7 +35,7 @@ namespace AccessConfigService
         {
             if (_ini != null) return true;
 
-            string relativeIniFile = @"\access.ini";
+            string relativeIniFile = Path.DirectorySeparatorChar + "access.ini";
             string iniFile = InsDirPath() + relativeIniFile;
 
             string dir = AppDirPath();
@@ -182,7 +182,7 @@ namespace AccessConfigService
         public static string AppDirPath()
         {
             string exeAppDataPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-            string appDataPath = exeAppDataPath + @"\CADVizor";
+            string appDataPath = Path.Combine(exeAppDataPath, "CADVizor");
             return appDataPath;
         }
 

@@ -1,4 +1,4 @@
-using Lemonade.Utility;
+using Lemonade;
 
 namespace AccessConfigService
 {

@@ -109,6 +109,35 @@ namespace NetDataAccess
 		Save = 4,
 		Update = 5,
 		Delete = 6,
+
+		// Other spellings of the operations above that the callers use.
+		CREATE = Create,
+		InsertOne = Create,
+		Insert = Create,
+		Add = Create,
+		ADD_ONE = Create,
+		READ = Read,
+		FindAs = Read,
+		FIND_DOCS = Read,
+		e_Query = Read,
+		UPDATE = Update,
+		DELETE = Delete,
+
+		// Further operations the callers use, each with its own number.
+		ReadOne = 7,
+		FindOne = 8,
+		FindDocsShort = 9,
+		Load = 10,
+		Sync = 11,
+		DownloadDocsById = 12,
+		Lock = 13,
+		DeleteOne = 14,
+		UpdateAll = 15,
+		UPDATES = 16,
+		BulkWrite = 17,
+		WholeReplace = 18,
+		ToRepos = 19,
+		UpdateLicenseManagersByManager = 20,
 	}
 
 	public enum Handshakes
@@ -127,5 +156,33 @@ namespace NetDataAccess
 		MessageTypeException = -11,   // -11 : message의 종류가 존재하지 않습니다.
 		InvalidMessagePackStreamException = -12,   // -12 : 메시지 포맷이 맞지 않음.
 		NotSupportedException = -13,  // -13 : 지원하지 않는 명령입니다.
+
+		// Other spellings the callers use for the codes above: a reply is checked against them by
+		// number, so they keep the number of the code they mean.
+		Success = Ok,
+		Succeed = Ok,
+		success = Ok,
+		Accept = Ok,
+		HANDSHAKE_OK = Ok,
+		e_Proper = Ok,
+		DatabaseQueryFailed = FailDatabaseQuery,
+		FailInvalidLogin = FailLogin,
+		FailUserIdDuplicated = DuplicatedLogin,
+		EXISTING_USER = DuplicatedLogin,
+		AccessDenied = AccessDenyUser,
+		NotConnect = NetworkError,
+
+		// Further codes the callers use, each with its own number.
+		None = 0,                     // 0 : no reply yet (callers' starting value of an out result).
+		End = 2,                      // 2 : licence check-in ended well (positive, so a success code).
+		FailRequestWithoutRefuse = -14,
+		FailRequestNotApproval = -15,
+		FailMiddlewareDown = -16,
+		FailMiddlewareLicenseDown = -17,
+		FailNetMessageSend = -18,
+		NDF = -19,
+		Report = -20,
+		IntError = -21,
+		Unknown = -22,
 	}
 }

@@ -79,7 +79,7 @@ namespace CacheDB
         private string GetDBPath(String dirPath, String dbFileName)
         {
             // For example dirPath "C:\cache" and name "a" give "C:\cache\a.db".
-            String path = dirPath + "\\" + dbFileName + ".db";
+            String path = Path.Combine(dirPath, dbFileName + ".db");
             return path;
         }
     }

@@ -54,6 +54,7 @@ namespace Lemonade
             // Capacity and the size argument are both 255, so longer values come back cut short
             // rather than failing.
             StringBuilder temp = new StringBuilder(255);
+            if (!IsWindows) return ReadManaged(section, key);
             // A missing section or key yields the empty default, so callers cannot tell absent
             // from blank.
             int i = GetPrivateProfileString(section, key, "", temp,255, m_iniPath);
@@ -62,8 +63,56 @@ namespace Lemonade
 
         public void SetIniValue(String section, String key, string value)
         {
+            if (!IsWindows) { WriteManaged(section, key, value); return; }
             // The return value is ignored, so a failed write goes unnoticed.
             WritePrivateProfileString(section, key, value, m_iniPath);
+        }
+
+        // kernel32's profile functions exist only on Windows; elsewhere (Mono) the file is read
+        // and written here with the same rules: names match without case, a missing section or
+        // key reads as "", and a write adds the section or key where it is missing.
+        private static bool IsWindows
+        {
+            get { return Environment.OSVersion.Platform == PlatformID.Win32NT; }
+        }
+
+        private string ReadManaged(string section, string key)
+        {
+            if (!System.IO.File.Exists(m_iniPath)) return "";
+            bool inSection = false;
+            foreach (string raw in System.IO.File.ReadAllLines(m_iniPath))
+            {
+                string line = raw.Trim();
+                if (line.StartsWith("[") && line.EndsWith("]"))
+                    inSection = string.Equals(line.Substring(1, line.Length - 2).Trim(), section, StringComparison.OrdinalIgnoreCase);
+                else if (inSection && line.IndexOf('=') > 0 && string.Equals(line.Substring(0, line.IndexOf('=')).Trim(), key, StringComparison.OrdinalIgnoreCase))
+                {
+                    string val = line.Substring(line.IndexOf('=') + 1).Trim();
+                    if (val.Length >= 2 && (val[0] == '"' || val[0] == '\'') && val[val.Length - 1] == val[0]) val = val.Substring(1, val.Length - 2);
+                    return val.Length > 254 ? val.Substring(0, 254) : val;
+                }
+            }
+            return "";
+        }
+
+        private void WriteManaged(string section, string key, string value)
+        {
+            var lines = new List<string>(System.IO.File.Exists(m_iniPath) ? System.IO.File.ReadAllLines(m_iniPath) : new string[0]);
+            int start = lines.FindIndex(l => l.Trim().Equals("[" + section + "]", StringComparison.OrdinalIgnoreCase));
+            if (start < 0)
+            {
+                lines.Add("[" + section + "]");
+                lines.Add(key + "=" + value);
+            }
+            else
+            {
+                int end = lines.FindIndex(start + 1, l => l.Trim().StartsWith("["));
+                if (end < 0) end = lines.Count;
+                int at = lines.FindIndex(start + 1, end - start - 1, l => l.IndexOf('=') > 0 && l.Substring(0, l.IndexOf('=')).Trim().Equals(key, StringComparison.OrdinalIgnoreCase));
+                if (at >= 0) lines[at] = key + "=" + value;
+                else lines.Insert(end, key + "=" + value);
+            }
+            System.IO.File.WriteAllLines(m_iniPath, lines.ToArray());
         }
 
         public double GetDouble(String section, String key)

@@ -5,8 +5,8 @@ using System.Text.RegularExpressions;
 
 using ZenbeNex;
 
-using Lemonade.Geometry;
-using Lemonade.Collections;
+// using Lemonade.Geometry; (no file declares this namespace)
+// using Lemonade.Collections; (no file declares this namespace)
 using Lemonade.Mathmatics;
 
 using NetDataPkg;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using ZenbeNex; // for IFigure
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 
 using CircuitDesignPackage.Based;
 
@@ -13,7 +13,7 @@ using CircuitDesignPackage.Symbol;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Device;
 using CircuitDesignPackage.Schematic;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using System;
 using LocalizationPackage;
 using Localization;

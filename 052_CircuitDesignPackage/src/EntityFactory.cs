@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using CircuitDesignPackage;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Schematic;
 using CircuitDesignPackage.Entity;

@@ -7,7 +7,7 @@ using CircuitDesignPackage.Document;
 using ZenbeNex;
 using ZenbeNex.Kernel;
 using Lemonade.Mathmatics;
-using Lemonade.Mathmatics.Geometry;
+// using Lemonade.Mathmatics.Geometry; (no file declares this namespace)
 
 namespace CircuitDesignPackage
 {

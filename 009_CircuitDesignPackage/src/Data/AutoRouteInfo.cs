@@ -3,7 +3,7 @@ using System.Security;
 using MsgPack;
 using MsgPack.Serialization;
 using Lemonade.Localize;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using CircuitDesignPackage.Definition;
 using CircuitDesignPackage.Document;
 

@@ -7,15 +7,15 @@ using CircuitDesignPackage.Logging;
 using Lemonade;
 using Lemonade.Localize;
 using Lemonade.Debuggers;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using MsgPack.Serialization;
 using CircuitDesignPackage.Document;
 using MongoDB.Bson;
 using CircuitDesignPackage.Misc;
 using CircuitDesignPackage.Foundation;
-using Lemonade.CadSytemInterface;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
 using Lemonade.Widgets;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using CircuitDesignPackage.Controls;
 using CircuitDesignPackage.Format.Component;
 using CircuitDesignPackage.Connectivity;

@@ -1,7 +1,7 @@
 using System;
 using CircuitDesignPackage.Manager;
 using CircuitDesignPackage.Manager.List;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Localization;
 using LocalizationPackage;
 

@@ -2,7 +2,7 @@ using System;
 
 using MongoDB.Bson.Serialization.Attributes;
 
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using CircuitDesignPackage.Entity;
 
 using CircuitDesignPackage.Document;

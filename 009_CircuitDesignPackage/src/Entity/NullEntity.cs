@@ -1,9 +1,9 @@
-using Lemonade.Collections;
-using Lemonade.Geometry;
+// using Lemonade.Collections; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Schematic;
-using Lemonade.CadSytemInterface;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
 using System;
 using CommPackage.Data;
 using MsgPack.Serialization;

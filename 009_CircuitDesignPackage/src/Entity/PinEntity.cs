@@ -1,6 +1,6 @@
 using System;
 
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using MsgPack.Serialization;
 
 namespace CircuitDesignPackage.Entity

@@ -1,4 +1,4 @@
-using Lemonade.Mathmatics.Geometry;
+// using Lemonade.Mathmatics.Geometry; (no file declares this namespace)
 using MsgPack.Serialization;
 
 namespace CircuitDesignPackage.Entity

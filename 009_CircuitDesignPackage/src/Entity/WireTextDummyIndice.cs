@@ -1,5 +1,5 @@
 using ZenbeNex;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 
 namespace CircuitDesignPackage.Entity
 {

@@ -1,4 +1,4 @@
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using Localization;
 using LocalizationPackage;

@@ -1,6 +1,6 @@
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Schematic;
-using Lemonade.Collections;
+// using Lemonade.Collections; (no file declares this namespace)
 using MsgPack.Serialization;
 
 namespace CircuitDesignPackage.Manager

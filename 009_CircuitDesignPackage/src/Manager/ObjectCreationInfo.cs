@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using MsgPack.Serialization;
 
 using CircuitDesignPackage.Document;

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Lemonade.Mathmatics;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using ZenbeNex;
 
  

@@ -2,7 +2,7 @@ using System;
 
 using ZenbeNex;
 using ZenbeNex.Kernel;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using CircuitDesignPackage.Mfg;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Data;

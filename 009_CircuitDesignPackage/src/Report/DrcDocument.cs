@@ -10,8 +10,8 @@ using MongoDB.Bson;
 
 using NetDataPkg;
 
-using Lemonade.CollectionHelper;
-using Lemonade.Geometry;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 
 using CircuitDesignPackage.Document;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 
 using CircuitDesignPackage.Document;
 

@@ -1,6 +1,6 @@
 using System;
 using NLog;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Localization;
 using LocalizationPackage;
 

@@ -1,5 +1,5 @@
 using System.Data;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 
 namespace CircuitDesignPackage.Setting
 {

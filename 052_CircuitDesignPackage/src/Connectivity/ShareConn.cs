@@ -2,7 +2,7 @@ using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Manager;
 using Lemonade;
 using ZenbeNex;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using MsgPack.Serialization;
 using NetDataPkg;
 using NetDataPkg.NewLibData;

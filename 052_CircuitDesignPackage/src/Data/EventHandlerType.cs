@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using Lemonade;
-using Lemonade.Geometry;
-using Lemonade.Geometry.Kernel;
+// using Lemonade.Geometry; (no file declares this namespace)
+// using Lemonade.Geometry.Kernel; (no file declares this namespace)
 using ZenbeNex;
 using ZenbeNex.Kernel;
 using Lemonade.Mathmatics;

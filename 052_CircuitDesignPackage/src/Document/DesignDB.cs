@@ -4,7 +4,7 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.StyleFormatConditions;
 using GuiLabs.Undo;
 using Lemonade;
-using Lemonade.CadSytemInterface;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
 using Lemonade.Connection;
 using Lemonade.Graph;
 using Lemonade.Mathmatics;

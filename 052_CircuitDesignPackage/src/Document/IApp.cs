@@ -11,7 +11,7 @@ using CircuitDesignPackage.Misc;
 using CircuitDesignPackage.Setting;
 using CircuitDesignPackage.Report;
 using LocalizationPackage;
-using Lemonade.Drawing;
+// using Lemonade.Drawing; (no file declares this namespace)
 
 namespace CircuitDesignPackage.Document {
     /// <summary>

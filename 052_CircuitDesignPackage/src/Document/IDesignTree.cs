@@ -2,7 +2,7 @@ using CircuitDesignPackage.Entity;
 using System.Windows.Forms;
 using CircuitDesignPackage.Misc;
 using CircuitDesignPackage.Data;
-using Lemonade.Drawing;
+// using Lemonade.Drawing; (no file declares this namespace)
 
 using NLog;
 

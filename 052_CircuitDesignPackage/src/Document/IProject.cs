@@ -7,7 +7,7 @@ using System.ComponentModel;
 using CircuitDesignPackage.Manager;
 using ZenbeNex;
 using Lemonade.Mathmatics;
-using Lemonade.Drawing;
+// using Lemonade.Drawing; (no file declares this namespace)
 using CircuitDesignPackage.Entity.Wire;
 using CircuitDesignPackage.Setting;
 using Lemonade;

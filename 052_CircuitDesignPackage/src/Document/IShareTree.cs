@@ -1,6 +1,6 @@
 using CircuitDesignPackage.Entity;
 using DevExpress.XtraTreeList.Nodes;
-using Lemonade.Drawing;
+// using Lemonade.Drawing; (no file declares this namespace)
 using System.Windows.Forms;
 
 namespace CircuitDesignPackage.Document {

@@ -26,7 +26,7 @@ namespace CircuitDesignPackage.Entity
         {
             // Type stays Connector unless SubType gives a more specific kind, which GetRealType
             // reports.
-            Type = (int)CircuitDesignPackage.Entity.EntityType.Connector;
+            Type = (int)CircuitDesignPackage.EntityType.Connector;
             UsedRevisionNumber = -1;
         }
 

@@ -4,13 +4,13 @@ using System.Collections.Generic;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using ZenbeNex;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.WinFormsAdapter;
 using System.Drawing;
 using Lemonade.Geometry.LinearAlgebra2D;
 using MongoRepository;
 using ZenbeNex.Editors;
-using Lemonade.Geometry.PlanarGraph;
+// using Lemonade.Geometry.PlanarGraph; (no file declares this namespace)
 using Lemonade.Diagram;
 using Lemonade.Mathmatics;
 using Lemonade.Math;
@@ -311,7 +311,7 @@ namespace CircuitDesignPackage.Misc
         {
             _design = design;
             // Figures are looked up only on the layer named after MfgLayerCategory.Others.
-            _lyr = AppHelper.GetLayer(design, CircuitDesignPackage.Document.MfgLayerCategory.Others.ToString());
+            _lyr = AppHelper.GetLayer(design, CircuitDesignPackage.MfgLayerCategory.Others.ToString());
         }
 
         public int Sort(WireInputData wid1, WireInputData wid2)

@@ -4,9 +4,9 @@ using System.Collections.Generic;
 
 using Lemonade;
 using ZenbeNex;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Database.Model;
-using Lemonade.CadSytemInterface;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
 
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
@@ -15,7 +15,7 @@ using CircuitDesignPackage.Model;
 using System.Windows.Forms;
 using GuiLabs.Undo;
 using CadDataTypes;
-using Lemonade.SerializeMadeEasy;
+// using Lemonade.SerializeMadeEasy; (no file declares this namespace)
 using CircuitDesignPackage.Graphics;
 using Localization;
 using LocalizationPackage;

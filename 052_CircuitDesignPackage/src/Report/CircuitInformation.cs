@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Collections.Generic;
-using Lemonade.SerializeMadeEasy;
+// using Lemonade.SerializeMadeEasy; (no file declares this namespace)
 
 using Lemonade;
 

@@ -2,7 +2,7 @@ using Lemonade;
 using MongoRepository;
 using Newtonsoft.Json;
 using System.Collections.Generic;
-using Lemonade.SerializeMadeEasy;
+// using Lemonade.SerializeMadeEasy; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 
 namespace CircuitDesignPackage.Report {

@@ -1,7 +1,7 @@
 using Lemonade;
 using MongoRepository;
 using Newtonsoft.Json;
-using Lemonade.SerializeMadeEasy;
+// using Lemonade.SerializeMadeEasy; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 
 namespace CircuitDesignPackage.Report {

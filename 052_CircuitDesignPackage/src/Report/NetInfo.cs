@@ -1,5 +1,5 @@
 using Newtonsoft.Json;
-using Lemonade.SerializeMadeEasy;
+// using Lemonade.SerializeMadeEasy; (no file declares this namespace)
 
 namespace CircuitDesignPackage.Report {
 	/// <summary>

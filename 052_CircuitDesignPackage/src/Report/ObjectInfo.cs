@@ -1,6 +1,6 @@
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Entity;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using System;
 
 namespace CircuitDesignPackage.Report

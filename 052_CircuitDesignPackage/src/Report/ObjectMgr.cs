@@ -1,5 +1,5 @@
 using CircuitDesignPackage.Document;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using System;
 using System.Collections.Generic;
 

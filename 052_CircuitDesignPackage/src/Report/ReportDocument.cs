@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CircuitDesignPackage.Document;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Connectivity;
 using NetDataPkg.NewLibData;

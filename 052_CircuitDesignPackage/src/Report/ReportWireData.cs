@@ -10,7 +10,7 @@ using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Extension;
 using ZenbeNex.Figures.Primitives;
-using Lemonade.Geometry.Extension;
+// using Lemonade.Geometry.Extension; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using MongoRepository;
 using NetDataPkg;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Geometry;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade;
 
 namespace CircuitDesignPackage.Report

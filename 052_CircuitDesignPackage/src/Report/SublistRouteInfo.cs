@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using CircuitDesignPackage.Document;
 using Lemonade.Mathmatics;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade;
 
 namespace CircuitDesignPackage.Report

@@ -2,7 +2,7 @@ using System.Linq;
 using Lemonade.Mathmatics;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Connectivity;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 
 
 namespace CircuitDesignPackage.Report

@@ -2,7 +2,7 @@ using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using Lemonade;
 using ZenbeNex;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using MongoRepository;
 using System;

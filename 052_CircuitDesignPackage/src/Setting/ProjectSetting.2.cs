@@ -1,5 +1,5 @@
 using CircuitDesignPackage.Document;
-using Lemonade.Drawing;
+// using Lemonade.Drawing; (no file declares this namespace)
 using CircuitDesignPackage.Data;
 
 namespace CircuitDesignPackage.Setting {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Document;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 
 namespace CircuitDesignPackage.Report.Error
 {

@@ -1,4 +1,4 @@
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using System;
 using System.Linq;
 

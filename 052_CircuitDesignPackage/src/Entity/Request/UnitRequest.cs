@@ -1,5 +1,5 @@
 using Lemonade;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using MsgPack.Serialization;
 using System;
 using System.Collections.Generic;

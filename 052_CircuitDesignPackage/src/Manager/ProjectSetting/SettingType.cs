@@ -1,5 +1,5 @@
 using CircuitDesignPackage.Data;
-using Lemonade.Drawing;
+// using Lemonade.Drawing; (no file declares this namespace)
 
 namespace CircuitDesignPackage.Manager.ProjectSetting {
     /// <summary>

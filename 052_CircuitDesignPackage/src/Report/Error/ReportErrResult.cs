@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CircuitDesignPackage.Connectivity;
 using Lemonade;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 
 namespace CircuitDesignPackage.Report.Error
 {

@@ -3,7 +3,7 @@ using CircuitDesignPackage.Format;
 using CircuitDesignPackage.Manager;
 using CircuitDesignPackage.Misc;
 using CircuitDesignPackage.Definition;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Localization;
 using Lemonade.Debuggers;
 

@@ -1,4 +1,4 @@
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using CircuitDesignPackage.Library.ConnLib;
 using CircuitDesignPackage.View;
 using CircuitDesignPackage.Connectivity;

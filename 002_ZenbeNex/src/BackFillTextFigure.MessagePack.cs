@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using MsgPack;
 
 namespace ZenbeNex

@@ -4,11 +4,11 @@ using System.Drawing.Drawing2D;
 using Newtonsoft.Json;
 using ZenbeNex;
 using ZenbeNex.View;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using ZenbeNex.Resource;
 using ZenbeNex.Joint;
-using Zenrevex.Graphics;
-using Zenrevex.CollectionHelper;
+// using Lemonade.Graphics; (no file declares this namespace)
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 
 namespace ZenbeNex
 {

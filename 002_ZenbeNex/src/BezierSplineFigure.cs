@@ -3,14 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using Zenrevex.Mathmatics;
-using Zenrevex.Geometry;
+using Lemonade.Mathmatics;
+// using Lemonade.Geometry; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using ZenbeNex.View;
 using Newtonsoft.Json;
 using MsgPack.Serialization;
-using Zenrevex.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 
 namespace ZenbeNex
 {

@@ -15,13 +15,13 @@ using ZenbeNex.Action;
 using ZenbeNex.Controller;
 using ZenbeNex.Model;
 using ZenbeNex.View;
-using Zenrevex.Core;
+using Lemonade.Core;
 
 using Windows7.Multitouch.WinForms;
 using Windows7.Multitouch;
-using Zenrevex.Utility;
-using Zenrevex.Geometry;
-using Zenrevex.Mathmatics.Geometry;
+// using Lemonade.Utility; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
+// using Lemonade.Mathmatics.Geometry; (no file declares this namespace)
 #endregion
 
 namespace ZenbeNex {

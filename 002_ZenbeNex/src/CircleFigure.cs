@@ -3,7 +3,7 @@ using System.Drawing;
 using ZenbeNex.View;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using MsgPack.Serialization;
 using Newtonsoft.Json;
 

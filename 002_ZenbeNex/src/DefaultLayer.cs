@@ -1,5 +1,5 @@
-using Lemonade.GuiLabs.Undo;
-using Lemonade.Mathmatics.Geometry;
+// using Lemonade.GuiLabs.Undo; (no file declares this namespace)
+// using Lemonade.Mathmatics.Geometry; (no file declares this namespace)
 using ZenbeNex.View;
 using Newtonsoft.Json;
 

@@ -5,7 +5,7 @@ using ZenbeNex.Kernel;
 using ZenbeNex.View;
 using ZenbeNex.Util;
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using MongoDB.Bson;
 using System.Drawing;
 using System.Drawing.Drawing2D;

@@ -7,7 +7,7 @@ namespace ZenbeNex
     using ZenbeNex.Kernel;
     using ZenbeNex.View;
     using Lemonade.Mathmatics;
-    using Lemonade.Utility;
+    // using Lemonade.Utility; (no file declares this namespace)
 
     /// <summary>
     /// Returns shared static drawer instances, so each call overwrites what the previous call of

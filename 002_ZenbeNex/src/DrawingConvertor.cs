@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 
 using ZenbeNex.Kernel;
 using ZenbeNex.View;

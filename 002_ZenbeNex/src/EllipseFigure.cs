@@ -4,7 +4,7 @@ using System.Drawing;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using ZenbeNex.View;
-using Lemonade.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using MsgPack.Serialization;
 using Newtonsoft.Json;

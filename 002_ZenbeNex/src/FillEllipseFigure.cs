@@ -7,8 +7,8 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using Newtonsoft.Json.Serialization;
 
-using Zenrevex.Mathmatics;
-using Zenrevex.CollectionHelper;
+using Lemonade.Mathmatics;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using ZenbeNex.View;

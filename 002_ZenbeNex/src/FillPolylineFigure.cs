@@ -1,12 +1,12 @@
 using System.Drawing;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
 using ZenbeNex.Util;
 using ZenbeNex.Kernel.Filters;
 using MsgPack.Serialization;
-using Zenrevex.CollectionHelper;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using Newtonsoft.Json;
 
 namespace ZenbeNex

@@ -6,13 +6,13 @@ using ZenbeNex.Kernel;
 using ZenbeNex.User;
 using ZenbeNex.View;
 using ZenbeNex.Extents;
-using Zenrevex.Geometry;
-using Zenrevex.Geometry.Relation;
-using Zenrevex.ColorUtility;
-using Zenrevex.Mathmatics;
-using Zenrevex.DeviceInterface;
-using Zenrevex.Utility;
-using Zenrevex.UnitUtility;
+// using Lemonade.Geometry; (no file declares this namespace)
+// using Lemonade.Geometry.Relation; (no file declares this namespace)
+// using Lemonade.ColorUtility; (no file declares this namespace)
+using Lemonade.Mathmatics;
+// using Lemonade.DeviceInterface; (no file declares this namespace)
+// using Lemonade.Utility; (no file declares this namespace)
+// using Lemonade.UnitUtility; (no file declares this namespace)
 using ZenbeNex.Resource;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;

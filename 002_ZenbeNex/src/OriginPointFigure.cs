@@ -1,8 +1,8 @@
 using WW.Cad.Model.Entities;
 using Lemonade.Mathmatics;
 using ZenbeNex.View;
-using Lemonade.Geometry;
-using Lemonade.Geometry.Graphic;
+// using Lemonade.Geometry; (no file declares this namespace)
+// using Lemonade.Geometry.Graphic; (no file declares this namespace)
 using System.Drawing;
 using ZenbeNex.Kernel;
 

@@ -6,9 +6,9 @@ using ZenbeNex;
 using ZenbeNex.View;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
-using Zenrevex.Mathmatics;
-using Zenrevex.Geometry;
-using Zenrevex.Utility;
+using Lemonade.Mathmatics;
+// using Lemonade.Geometry; (no file declares this namespace)
+// using Lemonade.Utility; (no file declares this namespace)
 
 using Newtonsoft.Json;
 using MongoDB.Bson;

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Xml.Serialization;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using ZenbeNex.View;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Text;
 using System.Xml.Serialization;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
 using Newtonsoft.Json;
@@ -251,7 +251,7 @@ namespace ZenbeNex
         /// The Move
         /// </summary>
         /// <param name="delta">The delta<see cref="Vector2D"/></param>
-        public override void Move(Zenrevex.Mathmatics.Vector2D delta)
+        public override void Move(Lemonade.Mathmatics.Vector2D delta)
         {
             // The base Move runs first, then each segment moves by the same delta, so the table
             // and its segments stay together.

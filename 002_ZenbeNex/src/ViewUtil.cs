@@ -3,7 +3,7 @@
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using ZenbeNex.View;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-using Lemonade.Mathmatics.Utilities;
+// using Lemonade.Mathmatics.Utilities; (no file declares this namespace)
 using System;
 using System.Collections.Generic;
 using System.Linq;

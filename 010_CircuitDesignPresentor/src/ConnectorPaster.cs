@@ -1,5 +1,5 @@
 using CacheDB;
-using Lemonade.OperationInterface;
+// using Lemonade.OperationInterface; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 
 using CircuitDesignPackage.Connectivity;

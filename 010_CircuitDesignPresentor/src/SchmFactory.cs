@@ -7,7 +7,7 @@ using GuiLabs.Undo;
 using ZenbeNex.Kernel;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
-using Lemonade.Kernel;
+// using Lemonade.Kernel; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using System.Collections.Generic;
 

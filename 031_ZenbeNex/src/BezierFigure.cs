@@ -6,7 +6,7 @@ using ZenbeNex.Resource;
 using ZenbeNex.Util;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using MsgPack.Serialization;
 using Newtonsoft.Json;
 

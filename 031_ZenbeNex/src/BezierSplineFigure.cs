@@ -2,7 +2,7 @@ namespace ZenbeNex {
     using ZenbeNex.Kernel;
     using ZenbeNex.Util;
     using ZenbeNex.View;
-    using Zenrevex.Mathmatics;
+    using Lemonade.Mathmatics;
     using MsgPack.Serialization;
     using Newtonsoft.Json;
     using System;

@@ -2,8 +2,8 @@ using ZenbeNex.Action;
 using ZenbeNex.Controller;
 using ZenbeNex.Helper;
 using ZenbeNex.View;
-using Zenrevex.Core;
-using Zenrevex.Structure;
+using Lemonade.Core;
+// using Lemonade.Structure; (no file declares this namespace)
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,4 +1,5 @@
-using Zenrevex.Mathmatics;
+using Lemonade;
+using Lemonade.Mathmatics;
 using System.Collections.Generic;
 
 namespace ZenbeNex

@@ -1,6 +1,6 @@
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using MsgPack.Serialization;
 using Newtonsoft.Json;
 using System;

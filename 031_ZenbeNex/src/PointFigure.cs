@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using System.Drawing;
 using ZenbeNex.Util;
 using Newtonsoft.Json;

@@ -1,18 +1,18 @@
 using System;
 using System.Collections.Generic;
-using Zenrevex.CadSystemInterface.Figure;
+// using Lemonade.CadSystemInterface.Figure; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using ZenbeNex.ShapeCalculator;
 using ZenbeNex.Util;
 using ZenbeNex.View;
 using ZenbeNex.StyleManagement.Figure;
-using Zenrevex.CustomSerialization;
-using Zenrevex.Utility.NumericalHelper;
+// using Lemonade.CustomSerialization; (no file declares this namespace)
+// using Lemonade.Utility.NumericalHelper; (no file declares this namespace)
 
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using ZenbeNex.SnapManagement;
 using Newtonsoft.Json;
-using Zenrevex.Geometry.Kernel;
+// using Lemonade.Geometry.Kernel; (no file declares this namespace)
 using MsgPack.Serialization;
 
 namespace ZenbeNex {

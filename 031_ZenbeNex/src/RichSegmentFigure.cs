@@ -2,8 +2,9 @@ using System;
 using System.Drawing;
 using System.Collections.Generic;
 using System.Xml.Serialization;
+using Lemonade;
 using Lemonade.Mathmatics;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 
 using ZenbeNex.CommandArgs;
 using ZenbeNex.View;

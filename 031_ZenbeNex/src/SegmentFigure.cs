@@ -1,22 +1,22 @@
-using Lemonade.Block;
+// using Lemonade.Block; (no file declares this namespace)
 using ZenbeNex.Draw;
 using ZenbeNex.Kernel;
 using ZenbeNex.SerializationIF.Figure;
 using ZenbeNex.Util;
-using Lemonade.CadSytemInterface;
-using Lemonade.CollectionHelper.UtilityTool;
-using Lemonade.Common.Interface.Data;
-using Lemonade.Common.Interface.Util;
-using Lemonade.Cui.Convertor;
-using Lemonade.Geometry;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
+// using Lemonade.CollectionHelper.UtilityTool; (no file declares this namespace)
+// using Lemonade.Common.Interface.Data; (no file declares this namespace)
+// using Lemonade.Common.Interface.Util; (no file declares this namespace)
+// using Lemonade.Cui.Convertor; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using Lemonade.Model;
-using Lemonade.Support;
-using Lemonade.Support.Constant;
-using Lemonade.Utility;
-using Lemonade.Utility.Disposing;
-using Lemonade.Utility.Extension;
-using Lemonade.Utility.Math;
+// using Lemonade.Model; (no file declares this namespace)
+// using Lemonade.Support; (no file declares this namespace)
+// using Lemonade.Support.Constant; (no file declares this namespace)
+// using Lemonade.Utility; (no file declares this namespace)
+// using Lemonade.Utility.Disposing; (no file declares this namespace)
+// using Lemonade.Utility.Extension; (no file declares this namespace)
+// using Lemonade.Utility.Math; (no file declares this namespace)
 using Newtonsoft.Json;
 using System.ComponentModel;
 using System.Diagnostics;
@@ -25,7 +25,7 @@ using System.Drawing.Printing;
 using System.Runtime.CompilerServices;
 using System.Xml.Serialization;
 using ZenbeNex.View;
-using Lemonade.Utility.File.Json;
+// using Lemonade.Utility.File.Json; (no file declares this namespace)
 using MsgPack.Serialization;
 using System;
 

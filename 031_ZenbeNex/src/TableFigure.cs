@@ -1,16 +1,16 @@
-using Lemonade.Block;
+// using Lemonade.Block; (no file declares this namespace)
 using ZenbeNex.Draw;
 using ZenbeNex.Kernel;
 using ZenbeNex.SerializationIF.Figure;
 using ZenbeNex.Util;
-using Lemonade.CadSytemInterface;
-using Lemonade.Cui.Convertor;
-using Lemonade.Geometry;
-using Lemonade.Support;
-using Lemonade.Support.Constant;
-using Lemonade.Utility;
-using Lemonade.Utility.Disposing;
-using Lemonade.Utility.Extension;
+// using Lemonade.CadSytemInterface; (no file declares this namespace)
+// using Lemonade.Cui.Convertor; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
+// using Lemonade.Support; (no file declares this namespace)
+// using Lemonade.Support.Constant; (no file declares this namespace)
+// using Lemonade.Utility; (no file declares this namespace)
+// using Lemonade.Utility.Disposing; (no file declares this namespace)
+// using Lemonade.Utility.Extension; (no file declares this namespace)
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -21,7 +21,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
-using Lemonade.Utility.File.Json;
+// using Lemonade.Utility.File.Json; (no file declares this namespace)
 using MsgPack.Serialization;
 using System;
 

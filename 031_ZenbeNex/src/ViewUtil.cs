@@ -4,7 +4,7 @@ using ZenbeNex.Kernel;
 using ZenbeNex.View;
 using ZenbeNex.Util;
 using Lemonade.Mathmatics;
-using Lemonade.Utility.Extensions;
+// using Lemonade.Utility.Extensions; (no file declares this namespace)
 
 namespace ZenbeNex
 {

@@ -1,6 +1,6 @@
 using ZenbeNex;
 using ZenbeNex.Controller;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using ZenbeNex.View;
 
 

@@ -2,7 +2,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 
 
 namespace ZenbeNex
@@ -91,7 +91,7 @@ namespace ZenbeNex
 
         void Save(IFigure figure);
 
-        void Move(Zenrevex.Mathmatics.Vector2D delta);
+        void Move(Lemonade.Mathmatics.Vector2D delta);
 
         void SetBoundBoxes();
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using ZenbeNex.Kernel;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 
 
 namespace ZenbeNex

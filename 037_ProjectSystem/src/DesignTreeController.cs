@@ -14,7 +14,7 @@ using ZenbeNex.Action;
 using ZenbeNex.Action.CommandAction;
 using ZenbeNex.Controller;
 // using Lemonade.Collection; (no file declares this namespace)
-using Lemonade.Data;
+// using Lemonade.Data; (no file declares this namespace)
 using LocalizationPackage;
 
 

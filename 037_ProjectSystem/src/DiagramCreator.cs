@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Controller;
-using Lemonade.Ex.Presentor;
+// using Lemonade.Ex.Presentor; (no file declares this namespace)
 // using Lemonade.Utility; (no file declares this namespace)
 using CircuitDesignPackage;
 using CircuitDesignPackage.Setting;

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Helper;
-using Lemonade.Ex.Presentor;
-using Lemonade.Undo;
+// using Lemonade.Ex.Presentor; (no file declares this namespace)
+// using Lemonade.Undo; (no file declares this namespace)
 using CircuitDesignPackage;
 using CircuitDesignPresentor;
 using CircuitDesignPresentor.Network;

@@ -5,7 +5,7 @@ using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Action;
 using ZenbeNex.Controller;
-using Lemonade.CadControl.Action;
+// using Lemonade.CadControl.Action; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
 // using Lemonade.Geometry.Boundary; (no file declares this namespace)
 using LocalizationPackage;

@@ -26,7 +26,7 @@ using ZenbeNex.View;
 using ZenbeNex.View.UndoService;
 // using Lemonade.Geometry; (no file declares this namespace)
 // using Lemonade.Geometry.Pcb; (no file declares this namespace)
-using Lemonade.Resource;
+// using Lemonade.Resource; (no file declares this namespace)
 // using Lemonade.Utility; (no file declares this namespace)
 // using Lemonade.Utility.Forms; (no file declares this namespace)
 using MsgPack;

@@ -44,7 +44,7 @@ using GuiLabs.Undo;
 using CircuitDesignPackage.Connectivity;
 using System.Linq;
 using ZenbeNex.Express;
-using Lemonade.Mathmatics.Affine;
+// using Lemonade.Mathmatics.Affine; (no file declares this namespace)
 using Digitalis.GUI.Controls;
 using ExportContext;
 using CircuitDesignPresentor.Util;

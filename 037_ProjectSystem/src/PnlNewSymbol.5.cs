@@ -29,9 +29,9 @@ using NetDataAccess;
 using NetDataPkg;
 
 using Lemonade;
-using Lemonade.Controls;
+// using Lemonade.Controls; (no file declares this namespace)
 
-using Lemonade.CadPackage;
+// using Lemonade.CadPackage; (no file declares this namespace)
 using ZenbeNex;
 using ZenbeNex.Canvas;
 using ZenbeNex.Geometry;

@@ -14,7 +14,7 @@ using DevExpress.XtraBars.Docking2010;
 using CircuitDesignPackage.Document;
 using CircuitDesignPersistence;
 using CircuitDesignPresentor;
-using Lemonade.FATP.Update;
+// using Lemonade.FATP.Update; (no file declares this namespace)
 using WiringSystem.AccountManager;
 using DevExpress.XtraLayout.Utils;
 using DevExpress.XtraSplashScreen;
@@ -23,8 +23,8 @@ using CircuitDesignPersistence.DataAccessObjects;
 using ProjectSystem.UI;
 using WiringSystem.Query;
 using DevExpress.XtraTreeList.Nodes;
-using Lemonade.CADMessaging;
-using Lemonade.Annotation.ANA.Kernel;
+// using Lemonade.CADMessaging; (no file declares this namespace)
+// using Lemonade.Annotation.ANA.Kernel; (no file declares this namespace)
 
 namespace ProjectSystem
 {

@@ -16,9 +16,9 @@ using ZenbeNex.Action;
 using ZenbeNex.Figure;
 using ZenbeNex.Forms.Layout;
 // using Lemonade.Geometry.Shape; (no file declares this namespace)
-using Lemonade.Log;
-using Lemonade.NTFSim.LibPackage;
-using Lemonade.UndoRedo;
+// using Lemonade.Log; (no file declares this namespace)
+// using Lemonade.NTFSim.LibPackage; (no file declares this namespace)
+// using Lemonade.UndoRedo; (no file declares this namespace)
 using LocalizationPackage;
 using Localization;
 using System;

@@ -17,8 +17,8 @@ using DevExpress.XtraBars.Ribbon;
 
 using Lemonade;
 // using Lemonade.Utility; (no file declares this namespace)
-using Lemonade.Winform.Controls;
-using Lemonade.Winform.Controls.GraphContainer;
+// using Lemonade.Winform.Controls; (no file declares this namespace)
+// using Lemonade.Winform.Controls.GraphContainer; (no file declares this namespace)
 // using Lemonade.Drawing; (no file declares this namespace)
 
 using WiringSystem.Presentor.WiringProcess;
@@ -34,7 +34,7 @@ using MongoDB.Bson;
 using MongoDB.Bson.Serialization;
 using MongoDB.Bson.Serialization.Options;
 using MongoDB.Bson.IO;
-using Lemonade.PostgreDB;
+// using Lemonade.PostgreDB; (no file declares this namespace)
 using WiringSystem.Presentor.Management.UserAuthMgr;
 using WiringSystem.Presentor.UserPresentor;
 using System.Data.SqlClient;

@@ -3,8 +3,8 @@ namespace WiringSystem.Presentor
     using System;
     using Npgsql;
 
-    using Lemonade.Main;
-    using Lemonade.Utilities.Database;
+    // using Lemonade.Main; (no file declares this namespace)
+    // using Lemonade.Utilities.Database; (no file declares this namespace)
     using System.Windows.Forms;
     //210401 : string => System.Stirng로 캐스팅 (Visual Basic as3에 기본 값으로 설정되어 있어 안됨 )
     using String = System.String;
@@ -15,8 +15,8 @@ namespace WiringSystem.Presentor
 
     #region PCM3 추가 코드
     using WiringSystem.Presentor.Management.UdpMgr;
-    using Lemonade.AWG.Converter;
-    using Lemonade.M4_WiringSystem;
+    // using Lemonade.AWG.Converter; (no file declares this namespace)
+    // using Lemonade.M4_WiringSystem; (no file declares this namespace)
 
     #endregion
 

@@ -1,5 +1,5 @@
 using ZenbeNex;
-using Lemonade.Config;
+// using Lemonade.Config; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using System.Drawing;

@@ -2,7 +2,7 @@ using CircuitDesignPackage.Document;
 using DevExpress.XtraBars.Docking2010.Views;
 using LocalizationPackage;
 using Lemonade;
-using Lemonade.Extentions;
+// using Lemonade.Extentions; (no file declares this namespace)
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 // using Lemonade.Utility; (no file declares this namespace)
 using CircuitDesignPresentor;

@@ -15,7 +15,7 @@ using CircuitDesignPresentor;
 using CircuitDesignPresentor.Action;
 using Lemonade;
 using CircuitDesignPackage.Model;
-using Lemonade.Editor;
+// using Lemonade.Editor; (no file declares this namespace)
 using DevExpress.XtraEditors;
 
 namespace ProjectSystem

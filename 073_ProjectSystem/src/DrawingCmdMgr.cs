@@ -15,7 +15,7 @@ using ZenbeNex.Figure;
 using ZenbeNex.Figures;
 using ZenbeNex.Services;
 using ZenbeNex.Services.TreeFilter;
-using Lemonade.Mathmatics.Matrices;
+// using Lemonade.Mathmatics.Matrices; (no file declares this namespace)
 
 // using Lemonade.Geometry.AlgorithmExtended; (no file declares this namespace)
 // using Lemonade.Geometry.Primitives; (no file declares this namespace)
@@ -80,10 +80,10 @@ using ProjectSystem.Util;
 using System.Windows.Forms;
 using System.Collections;
 using ZenbeNex.Services.TreeFilter;
-using Lemonade.Models.TreeFitterHelper;
-using Lemonade.Models.Commands;
-using Lemonade.Models.FilterNode.Expression;
-using Lemonade.Models.FilterNode.Setting;
+// using Lemonade.Models.TreeFitterHelper; (no file declares this namespace)
+// using Lemonade.Models.Commands; (no file declares this namespace)
+// using Lemonade.Models.FilterNode.Expression; (no file declares this namespace)
+// using Lemonade.Models.FilterNode.Setting; (no file declares this namespace)
 using CircuitDesignPackage.Fitter;
 using LocalizationPackage;
 
@@ -106,7 +106,7 @@ using CircuitDesignPresentor.Figures;
 using CircuitDesignPresentor.Figures.Connector.Component;
 using CircuitDesignPresentor.Create;
 
-using Lemonade.Models.Commands;
+// using Lemonade.Models.Commands; (no file declares this namespace)
 using CircuitDesignPresentor.Model;
 using CircuitDesignPresentor.Create.Symbol;
 using CircuitDesignPresentor.Model.Symbol;

@@ -20,7 +20,7 @@ using ZenbeNex.Helper;
 using ZenbeNex.IO;
 using ZenbeNex.Util;
 using ZenbeNex.Kernel;
-using Lemonade.Circuit;
+// using Lemonade.Circuit; (no file declares this namespace)
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 
 using CircuitDesignCommands;

@@ -10,8 +10,8 @@ using ZenbeNex;
 using ZenbeNex.Controller;
 using CircuitDesignPresentor.Util;
 using CircuitDesignPackage.Entity;
-using Lemonade.SystemInterface;
-using Lemonade.FileSystem;
+// using Lemonade.SystemInterface; (no file declares this namespace)
+// using Lemonade.FileSystem; (no file declares this namespace)
 using CircuitDesignPackage.Manager;
 
 namespace ProjectSystem

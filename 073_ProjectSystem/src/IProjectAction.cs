@@ -1,6 +1,6 @@
 using System;
 
-using Lemonade.Graphics.CadObjects;
+// using Lemonade.Graphics.CadObjects; (no file declares this namespace)
 
 using NetDataPkg;
 using CommPackage;

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using Lemonade.Mathmatics;
-using Lemonade.Uies;
+// using Lemonade.Uies; (no file declares this namespace)
 // using Lemonade.Utility; (no file declares this namespace)
 // using Lemonade.Utility.Extensions; (no file declares this namespace)
 using ZenbeNex.Command;

@@ -1,6 +1,6 @@
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 
 namespace ZenbeNex.Action
 {

@@ -5,7 +5,7 @@ using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using ZenbeNex.View;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 
 namespace ZenbeNex.Command
 {

@@ -1,10 +1,10 @@
 using System;
 
 using GuiLabs.Undo;
-using Lemonade.Mathmatics.Geometries;
+// using Lemonade.Mathmatics.Geometries; (no file declares this namespace)
 
-using Lemonade.CadSytemInterface.Geometry;
-using Lemonade.CadSytemInterface.Context;
+// using Lemonade.CadSytemInterface.Geometry; (no file declares this namespace)
+// using Lemonade.CadSytemInterface.Context; (no file declares this namespace)
 
 using ZenbeNex.Controller;
 using ZenbeNex.Command.Matrix;

@@ -1,8 +1,8 @@
 using GuiLabs.Undo;
 
-using L = Zenrevex.Utility.Logger;
+using L = Lemonade.Utility.Logger;
 using ZenbeNex.Controller;
-using Zenrevex.Utility.Logger;
+// using Lemonade.Utility.Logger; (no file declares this namespace)
 
 namespace ZenbeNex.Command
 {

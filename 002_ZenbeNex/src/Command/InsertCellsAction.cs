@@ -1,13 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Zenrevex.Geometry.Segment;
-using Zenrevex.Geometry;
+// using Lemonade.Geometry.Segment; (no file declares this namespace)
+// using Lemonade.Geometry; (no file declares this namespace)
 using GuiLabs.Undo;
-using Zenrevex.Mathmatics;
-using Zenrevex.CollectionHelper;
+using Lemonade;
+using Lemonade.Mathmatics;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 using ZenbeNex.Controller;
-using Zenrevex.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 
 namespace ZenbeNex.Command
 {

@@ -5,7 +5,7 @@ using ZenbeNex.Kernel;
 using ZenbeNex.Command;
 using ZenbeNex.Util;
 using Lemonade.Mathmatics;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 
 using ZenbeNex.View;
 

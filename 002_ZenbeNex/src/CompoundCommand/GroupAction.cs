@@ -2,7 +2,7 @@ using GuiLabs.Undo;
 using ZenbeNex.Command;
 using ZenbeNex.Controller;
 using ZenbeNex.View;
-using Zenrevex.Core;
+using Lemonade.Core;
 using System;
 using System.Collections.Generic;
 

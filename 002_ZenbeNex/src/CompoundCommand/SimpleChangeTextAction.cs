@@ -5,7 +5,7 @@ using ZenbeNex.Kernel;
 using ZenbeNex.View;
 using Lemonade.Core;
 using Lemonade.Mathmatics;
-using Lemonade.Resource;
+// using Lemonade.Resource; (no file declares this namespace)
 using GuiLabs.Undo;
 
 namespace ZenbeNex.CompoundCommand

@@ -6,7 +6,7 @@ using ZenbeNex.Controller.Selection;
 using Lemonade.Core;
 using ZenbeNex.View;
 using ZenbeNex.Ann;
-using Lemonade.Geometry.Primitive2D;
+// using Lemonade.Geometry.Primitive2D; (no file declares this namespace)
 using WW;
 using WW.Cad.Base;
 using WW.Cad.Drawing;

@@ -3,7 +3,7 @@ using System.Drawing;
 
 using GuiLabs.Undo;
 
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using ZenbeNex.Command;
 using ZenbeNex.View;
 using ZenbeNex.Util;

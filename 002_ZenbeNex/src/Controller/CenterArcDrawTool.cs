@@ -4,9 +4,9 @@ using System.Windows.Forms;
 
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using ZenbeNex.Util;
-using Zenrevex.Utility.Logger;
+// using Lemonade.Utility.Logger; (no file declares this namespace)
 
 namespace ZenbeNex.Controller
 {

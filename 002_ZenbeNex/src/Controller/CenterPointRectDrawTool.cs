@@ -8,7 +8,7 @@ using ZenbeNex.Kernel;
 using ZenbeNex.Util.Snapper.Command;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 
 namespace ZenbeNex.Controller
 {

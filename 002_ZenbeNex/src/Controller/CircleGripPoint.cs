@@ -1,6 +1,6 @@
 using System;
 using System.Drawing;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using ZenbeNex.View;
 
 namespace ZenbeNex.Controller

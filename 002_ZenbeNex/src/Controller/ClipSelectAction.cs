@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using ZenbeNex.View;
+using Lemonade;
 using Lemonade.Mathmatics;
 
 namespace ZenbeNex.Controller

@@ -6,7 +6,7 @@ using ZenbeNex.Document.Figure.Controllable;
 using ZenbeNex.Document.Figure.Uncontrollable.Base;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
-using Lemonade.Geometry.Geometry2D;
+// using Lemonade.Geometry.Geometry2D; (no file declares this namespace)
 
 namespace ZenbeNex.Controller
 {

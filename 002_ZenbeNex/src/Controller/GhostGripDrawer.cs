@@ -1,6 +1,6 @@
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using System;
 using System.Drawing;
 using System.Linq;

@@ -9,7 +9,7 @@ using ZenbeNex.Kernel;
 using ZenbeNex.Model;
 using ZenbeNex.Util;
 using ZenbeNex.View;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 
 namespace ZenbeNex.Controller
 {
@@ -447,7 +447,7 @@ namespace ZenbeNex.Controller
                 if (l == null)
                     continue;
 
-                Zenrevex.Mathmatics.PointD tmp = GeometryUtil.ClosestPointOnLineSegment(x, y, l.X1, l.Y1, l.X2, l.Y2);
+                Lemonade.Mathmatics.PointD tmp = GeometryUtil.ClosestPointOnLineSegment(x, y, l.X1, l.Y1, l.X2, l.Y2);
                 m_isSnapExist = true;
                 m_snapCatg = SnapPointCategory.ParallelSnap;
                 m_snapFigure = f;
@@ -483,7 +483,7 @@ namespace ZenbeNex.Controller
                 if (l == null)
                     continue;
 
-                Zenrevex.Mathmatics.PointD tmp = GeometryUtil.ClosestPointOnLineSegment(x, y, l.X1, l.Y1, l.X2, l.Y2);
+                Lemonade.Mathmatics.PointD tmp = GeometryUtil.ClosestPointOnLineSegment(x, y, l.X1, l.Y1, l.X2, l.Y2);
                 m_isSnapExist = true;
                 m_snapCatg = SnapPointCategory.PerpendicularSnap;
                 m_snapFigure = f;
@@ -557,7 +557,7 @@ namespace ZenbeNex.Controller
             if (!m_snaps.ContainsKey(SnapPointCategory.Near))
                 return result;
 
-            Zenrevex.Mathmatics.PointD nearPoint;
+            Lemonade.Mathmatics.PointD nearPoint;
             foreach (IFigure f in hfs)
             {
                 nearPoint = f.NearPoint(m_hitInfo.WorldPointX, m_hitInfo.WorldPointY);

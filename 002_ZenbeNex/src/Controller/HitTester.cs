@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using ZenbeNex.View;
-using Lemonade.Geometry.Geometry2D;
+// using Lemonade.Geometry.Geometry2D; (no file declares this namespace)
 
 namespace ZenbeNex.Controller
 {

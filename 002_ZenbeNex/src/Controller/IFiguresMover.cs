@@ -4,7 +4,7 @@ using System.Drawing;
 
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 
 namespace ZenbeNex.Controller
 {    

@@ -1,5 +1,5 @@
-using Zenrevex.Geometry;
-using Zenrevex.Mathmatics;
+// using Lemonade.Geometry; (no file declares this namespace)
+using Lemonade.Mathmatics;
 
 namespace ZenbeNex.Controller
 {

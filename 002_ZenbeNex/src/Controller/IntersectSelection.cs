@@ -1,7 +1,7 @@
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
-using Zenrevex.Geometry.Shapes;
-using Zenrevex.Mathmatics;
+// using Lemonade.Geometry.Shapes; (no file declares this namespace)
+using Lemonade.Mathmatics;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;

@@ -1,7 +1,7 @@
 using ZenbeNex.View;
 using ZenbeNex;
-using Zenrevex.CollectionHelper;
-using Zenrevex.Mathmatics;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
+using Lemonade.Mathmatics;
 using ZenbeNex.SimpleFigure;
 using System.Drawing.Drawing2D;
 

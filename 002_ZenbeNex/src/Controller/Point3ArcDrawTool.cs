@@ -1,7 +1,7 @@
 using ZenbeNex;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

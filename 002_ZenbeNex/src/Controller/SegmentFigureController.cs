@@ -1,7 +1,7 @@
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using ZenbeNex.View;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using System;
 using System.Drawing;
 using System.Linq;

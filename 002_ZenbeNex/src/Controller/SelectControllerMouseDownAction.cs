@@ -3,12 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using ZenbeNex.View;
-using Lemonade.Geometry.Controller;
+// using Lemonade.Geometry.Controller; (no file declares this namespace)
 using GeometryUtil = ZenbeNex.Util.GeometryUtil;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using CheckUtil = Lemonade.CheckUtil;
 using ZenbeNex.Kernel;
-using Lemonade.Geometry.Graphic;
+// using Lemonade.Geometry.Graphic; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using DrawingUtil = ZenbeNex.Kernel.FigureItemUtil;
 using System.Drawing;

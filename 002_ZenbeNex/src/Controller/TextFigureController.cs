@@ -6,7 +6,7 @@ using System;
 
 using GuiLabs.Undo;
 
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using ZenbeNex.Util;
 using ZenbeNex.View;
 using ZenbeNex.Command;

@@ -8,10 +8,10 @@ using ConstValue = ZenbeNex.Resource.ConstValueResource;
 using DxfConstValue = WW.Cad.Base.DxfConstantValue;
 using Color = System.Drawing.Color;
 using ZenbeNex.Kernel;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using CadGeo = Lemonade.Geometry.Graphic;
-using Lemonade.Geometry.Controller;
+// using Lemonade.Geometry.Controller; (no file declares this namespace)
 using ZenbeNex;
 
 namespace ZenbeNex.IO

@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using WW.Cad.Model.Entities;
-using Zenrevex.Mathmatics;
+using Lemonade;
+using Lemonade.Mathmatics;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 

@@ -5,6 +5,7 @@ using Lemonade.Mathmatics;
 using System.Linq;
 using ZenbeNex.Util;
 using WW.Cad.Model.Tables;
+using Lemonade;
 
 namespace ZenbeNex.IO
 {

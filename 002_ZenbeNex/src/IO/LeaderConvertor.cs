@@ -10,7 +10,7 @@ using WW.Cad.Model;
 using WW.Cad.Model.Entities;
 using WW.Math.Geometry;
 
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 
 namespace ZenbeNex.IO
 {

@@ -8,7 +8,7 @@ using WW.Cad.Model;
 using WW.Cad.Model.Objects.Annotations;
 using WW.Cad.Drawing;
 using WW.Math.Geometry;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 
 namespace ZenbeNex.IO
 {

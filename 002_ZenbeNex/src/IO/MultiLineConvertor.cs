@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using WW.Cad.Model.Entities;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using ZenbeNex.Mathmatics;
 using WW.Cad.Model;
 using Lemonade.Mathmatics;

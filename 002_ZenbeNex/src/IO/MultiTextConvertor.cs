@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ZenbeNex.Kernel;
-using Lemonade.Geometry;
-using Lemonade.Geometry.Graphic;
+// using Lemonade.Geometry; (no file declares this namespace)
+// using Lemonade.Geometry.Graphic; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using Lemonade.MathUtil;
+// using Lemonade.MathUtil; (no file declares this namespace)
 using System.Drawing;
 using WW.Cad.Model;
 using WW.Cad.Model.Entities;

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Lemonade.Extension;
+// using Lemonade.Extension; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using System.Drawing;
 using WW.Cad.Model.Entities;

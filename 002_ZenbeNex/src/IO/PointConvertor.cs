@@ -1,13 +1,13 @@
 using System;
 using System.Collections.Generic;
 using WW.Cad.Model.Entities;
-using Zenrevex.Geometry;
-using Zenrevex.Geometry.Segment;
-using Zenrevex.Geometry.Shapes;
-using Zenrevex.Mathmatics;
+// using Lemonade.Geometry; (no file declares this namespace)
+// using Lemonade.Geometry.Segment; (no file declares this namespace)
+// using Lemonade.Geometry.Shapes; (no file declares this namespace)
+using Lemonade.Mathmatics;
 using WW.Cad.Model;
-using Zenrevex.Mathmatics.Triangle;
-using Zenrevex.Geometry.Figures;
+// using Lemonade.Mathmatics.Triangle; (no file declares this namespace)
+// using Lemonade.Geometry.Figures; (no file declares this namespace)
 
 namespace ZenbeNex.IO
 {

@@ -22,18 +22,18 @@ namespace ZenbeNex.IO
 
 			var solid = entity as DxfSolid;
 
-			var plist = new List<Zenrevex.Mathmatics.PointD>();
+			var plist = new List<Lemonade.Mathmatics.PointD>();
 			foreach (var p in solid.Points)
 			{
-				plist.Add(new Zenrevex.Mathmatics.PointD(p.X * sx, p.Y * sy));
+				plist.Add(new Lemonade.Mathmatics.PointD(p.X * sx, p.Y * sy));
 			}
 
 			// Solid corners are stored in zigzag order, so swapping the third and fourth points
 			// gives a polygon outline in perimeter order; a three-point solid is left as is.
 			if (solid.Points.Count >= 4)
 			{
-				var temp = new Zenrevex.Mathmatics.PointD(plist[2]);
-				var temp2 = new Zenrevex.Mathmatics.PointD(plist[3]);
+				var temp = new Lemonade.Mathmatics.PointD(plist[2]);
+				var temp2 = new Lemonade.Mathmatics.PointD(plist[3]);
 				plist[2] = temp2;
 				plist[3] = temp;
 			}

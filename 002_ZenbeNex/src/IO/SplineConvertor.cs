@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using WW.Cad.Model.Entities;
 using WW.Math;
-using Lemonade.Extension;
+// using Lemonade.Extension; (no file declares this namespace)
 using System.Linq;
 
 namespace ZenbeNex.IO

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using ZenbeNex;
 using ZenbeNex.Kernel;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using ZenbeNex.IO;
 using ZenbeNex.Util;
 using WW.Cad.Model.Entities;

@@ -2,8 +2,8 @@ using System.Collections.Generic;
 
 using ZenbeNex.Controller;
 using ZenbeNex.View;
-using Zenrevex.Mathmatics;
-using Zenrevex.Utility.Logger;
+using Lemonade.Mathmatics;
+// using Lemonade.Utility.Logger; (no file declares this namespace)
 
 namespace ZenbeNex.Kernel
 {

@@ -5,8 +5,8 @@ using ZenbeNex.Figure;
 using ZenbeNex.Style;
 using ZenbeNex.View;
 using ZenbeNex.Geometry.Support;
-using Zenrevex.Geometry;
-using Zenrevex.Mathmatics;
+// using Lemonade.Geometry; (no file declares this namespace)
+using Lemonade.Mathmatics;
 
 namespace ZenbeNex.Kernel
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using ZenbeNex.Controller;
 using ZenbeNex.View;
 using ZenbeNex;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 
 namespace ZenbeNex.Kernel
 {

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using Zenrevex.Mathmatics;
-using Zenrevex.Geometry;
+using Lemonade.Mathmatics;
+// using Lemonade.Geometry; (no file declares this namespace)
 using ZenbeNex.View;
 
 namespace ZenbeNex.Kernel

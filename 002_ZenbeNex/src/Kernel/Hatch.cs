@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 
 namespace ZenbeNex.Kernel
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using ZenbeNex.Util;
 
 namespace ZenbeNex.Kernel

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using Zenrevex.Mathmatics;
-using Zenrevex.Mathmatics.Geometry;
+using Lemonade.Mathmatics;
+// using Lemonade.Mathmatics.Geometry; (no file declares this namespace)
 
 namespace ZenbeNex.Kernel
 {
@@ -50,7 +50,7 @@ namespace ZenbeNex.Kernel
 				dx += m_slope.X;
 				dy += m_slope.Y;
 
-				var pts = Zenrevex.Mathmatics.Geometry.IntersectionAlgorithm.SegmentPolylineIntersection(
+				var pts = Lemonade.Mathmatics.Geometry.IntersectionAlgorithm.SegmentPolylineIntersection(
 					p.X + dx,p.Y,p.X,p.Y + dy,m_polyPoints);
 
 				if (!AddSlashFigure(figures, pts))

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 
 using ZenbeNex;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using ZenbeNex.Resource;
-using Zenrevex.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using ZenbeNex.View;
 
 namespace ZenbeNex.Kernel

@@ -1,4 +1,4 @@
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using ZenbeNex.View;
 using ZenbeNex.Kernel;
 using ZenbeNex.Controller;
@@ -104,7 +104,7 @@ namespace ZenbeNex.Kernel
 				double gridMoveY = 0.0;
 				// Ctrl selects the normal grid; otherwise the micro grid is used only when
 				// enabled, else both steps stay 0.
-				if( Zenrevex.KeyHelper.IsControlKeyDown() )
+				if( Lemonade.KeyHelper.IsControlKeyDown() )
 				{
 					gridMoveX = offset.GridX;
 					gridMoveY = offset.GridY;

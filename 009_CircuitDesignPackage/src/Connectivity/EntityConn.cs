@@ -2,7 +2,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity.Type;
 using ZenbeNex;
 using ZenbeNex.Interface;
-using Lemonade.Globals;
+// using Lemonade.Globals; (no file declares this namespace)
 using MsgPack.Serialization;
 using System;
 using System.Linq;

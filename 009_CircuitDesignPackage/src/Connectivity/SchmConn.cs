@@ -6,7 +6,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Schematic;
 using Lemonade;
-using Lemonade.Schematic;
+// using Lemonade.Schematic; (no file declares this namespace)
 using MsgPack.Serialization;
 using MongoRepository;
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Security;
 using MsgPack;
 using MsgPack.Serialization;
-using Lemonade.Localize;
+// using Lemonade.Localize; (no file declares this namespace)
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 using CircuitDesignPackage.Definition;
 using CircuitDesignPackage.Document;

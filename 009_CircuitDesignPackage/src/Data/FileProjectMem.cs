@@ -5,8 +5,8 @@ using Enc = System.Text.Encoding;
 using CircuitDesignPackage.Manager;
 using CircuitDesignPackage.Logging;
 using Lemonade;
-using Lemonade.Localize;
-using Lemonade.Debuggers;
+// using Lemonade.Localize; (no file declares this namespace)
+// using Lemonade.Debuggers; (no file declares this namespace)
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 using MsgPack.Serialization;
 using CircuitDesignPackage.Document;
@@ -14,7 +14,7 @@ using MongoDB.Bson;
 using CircuitDesignPackage.Misc;
 using CircuitDesignPackage.Foundation;
 // using Lemonade.CadSytemInterface; (no file declares this namespace)
-using Lemonade.Widgets;
+// using Lemonade.Widgets; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
 using CircuitDesignPackage.Controls;
 using CircuitDesignPackage.Format.Component;

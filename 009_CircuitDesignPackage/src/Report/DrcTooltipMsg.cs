@@ -1,5 +1,5 @@
 using CircuitDesignPackage.Scheme;
-using Lemonade.CAD;
+// using Lemonade.CAD; (no file declares this namespace)
 
 namespace CircuitDesignPackage.Report
 {

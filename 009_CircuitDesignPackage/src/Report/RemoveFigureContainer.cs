@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using ZenbeNex;
-using Lemonade.CollectionUtil;
+// using Lemonade.CollectionUtil; (no file declares this namespace)
 
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;

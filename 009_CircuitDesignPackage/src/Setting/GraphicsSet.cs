@@ -1,4 +1,4 @@
-using Lemonade.Defines;
+// using Lemonade.Defines; (no file declares this namespace)
 using System.Collections.Generic;
 
 namespace CircuitDesignPackage.Setting

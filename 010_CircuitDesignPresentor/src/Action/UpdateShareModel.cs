@@ -3,7 +3,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using Lemonade;
 using ZenbeNex.Cell;
-using Lemonade.Kernel;
+// using Lemonade.Kernel; (no file declares this namespace)
 using System;
 using System.Collections.Generic;
 

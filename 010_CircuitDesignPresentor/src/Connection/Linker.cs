@@ -13,7 +13,7 @@ using GuiLabs.Undo;
 // using Lemonade.Utility.Constants; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
 using CircuitDesignPackage;
-using Lemonade.Helper;
+// using Lemonade.Helper; (no file declares this namespace)
 using ZenbeNex.Controller;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;

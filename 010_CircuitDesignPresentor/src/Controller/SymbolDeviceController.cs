@@ -9,7 +9,7 @@ using ZenbeNex.Command;
 using ZenbeNex.Kernel;
 
 using ZenbeNex.Geometry;
-using Lemonade.Mathmatics.Algorithm;
+// using Lemonade.Mathmatics.Algorithm; (no file declares this namespace)
 
 using ZenbeNex;
 

@@ -17,7 +17,7 @@ using LocalizationPackage;
 using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Controller;
-using Lemonade.ExceptionSystem;
+// using Lemonade.ExceptionSystem; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using ZenbeNex.Kernel;
 using CircuitDesignPresentor.Gui.PropertyM;

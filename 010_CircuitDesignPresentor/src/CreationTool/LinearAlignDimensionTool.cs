@@ -2,7 +2,7 @@ using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
-using Lemonade.Symbol.LinearAlignLocal;
+// using Lemonade.Symbol.LinearAlignLocal; (no file declares this namespace)
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;

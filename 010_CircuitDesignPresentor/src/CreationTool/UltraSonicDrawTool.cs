@@ -7,7 +7,7 @@ using ZenbeNex.Command;
 using Lemonade.Mathmatics;
 using ZenbeNex.Geometry;
 using ZenbeNex.Kernel;
-using Lemonade.Mathmatics.Algorithm;
+// using Lemonade.Mathmatics.Algorithm; (no file declares this namespace)
 // using Lemonade.Utility; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage;

@@ -5,7 +5,7 @@ using CircuitDesignPackage;
 using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Database;
-using Lemonade.ObjectDB;
+// using Lemonade.ObjectDB; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPackage.Document;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Lemonade.Func;
+// using Lemonade.Func; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
 using ZenbeNex.Geometry;
 using ZenbeNex;

@@ -13,7 +13,7 @@ using ZenbeNex.View;
 using ZenbeNex.Util;
 using ZenbeNex.Util.Display;
 using Lemonade.Mathmatics;
-using Lemonade.Mathmatics.Util;
+// using Lemonade.Mathmatics.Util; (no file declares this namespace)
 
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;

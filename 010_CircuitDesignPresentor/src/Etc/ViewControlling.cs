@@ -7,7 +7,7 @@ using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
-using Lemonade.Mathmatics.Graph;
+// using Lemonade.Mathmatics.Graph; (no file declares this namespace)
 using System.Windows.Forms;
 using CircuitDesignPresentor.Controller;
 

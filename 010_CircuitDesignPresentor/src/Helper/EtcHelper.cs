@@ -33,8 +33,8 @@ using ZenbeNex.Kernel;
 using ZenbeNex;
 using Lemonade.Mathmatics;
 using ZenbeNex.Util;
-using Lemonade.StringHelper;
-using Lemonade.XmlHelper;
+// using Lemonade.StringHelper; (no file declares this namespace)
+// using Lemonade.XmlHelper; (no file declares this namespace)
 
 using CircuitDesignPackage.Core;
 using CircuitDesignPackage.Report;

@@ -1,7 +1,7 @@
 using CircuitDesignPackage.Document;
 using CircuitDesignPresentor.Network;
 using CommPackage;
-using Lemonade.Node;
+// using Lemonade.Node; (no file declares this namespace)
 using LocalizationPackage;
 using Localization;
 using System;

@@ -3,8 +3,8 @@ using System.Security.Permissions;
 
 using GuiLabs.Undo;
 using CircuitDesignPackage.Document;
-using Lemonade.ControlEvent;
-using Lemonade.LogEvent;
+// using Lemonade.ControlEvent; (no file declares this namespace)
+// using Lemonade.LogEvent; (no file declares this namespace)
 // using Lemonade.Utility; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Helper

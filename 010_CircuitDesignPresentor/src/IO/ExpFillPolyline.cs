@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using ZenbeNex;
-using Lemonade.IO.GeomFile;
+// using Lemonade.IO.GeomFile; (no file declares this namespace)
 using Lemonade.Mathmatics;
 
 

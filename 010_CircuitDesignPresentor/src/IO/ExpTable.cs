@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using ZenbeNex;
-using Lemonade.IO.GeomFile;
+// using Lemonade.IO.GeomFile; (no file declares this namespace)
 using Lemonade.Mathmatics;
 
 

@@ -1,6 +1,6 @@
 using ZenbeNex;
 using ZenbeNex.Helper;
-using Lemonade.Geom;
+// using Lemonade.Geom; (no file declares this namespace)
 using System;
 using System.Collections.Generic;
 namespace CircuitDesignPresentor.IO

@@ -5,7 +5,7 @@ using DevExpress.XtraBars.Ribbon;
 using DevExpress.LookAndFeel;
 using System.IO;
 using Lemonade;
-using LemonadeMath;
+// using LemonadeMath; (no file declares this namespace)
 using CircuitDesignPresentor.Blocks;
 using CircuitDesignPresentor.Plot;
 using CircuitDesignPresentor.Main;

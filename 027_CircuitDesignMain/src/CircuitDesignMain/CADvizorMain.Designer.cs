@@ -30,7 +30,7 @@ using CircuitDesignPresentor.Fold;
 using CircuitDesignPresentor.Blocks;
 using CircuitDesignPresentor.Attributes;
 using ProjectSystem;
-using LemonadeMath;
+// using LemonadeMath; (no file declares this namespace)
 
 namespace CircuitDesignMain
 {

@@ -18,7 +18,7 @@ using CadControl;
 using CircuitDesignPresentor.Network;
 using ZenbeNex;
 using DevExpress.XtraEditors.Controls;
-using Lemonade.View;
+// using Lemonade.View; (no file declares this namespace)
 using SettingTest;
 using DevExpress.XtraPdfViewer;
 using CommPackage;

@@ -13,7 +13,7 @@ using ZenbeNex;
 using DevExpress.XtraNavBar;
 using LemonadeEditor.Resources;
 using DevExpress.XtraRichEdit;
-using Lemonade.Network;
+// using Lemonade.Network; (no file declares this namespace)
 using NetDataAccess;
 using CircuitDesignMain.Properties;
 using DevExpress.Images;
@@ -23,9 +23,9 @@ using CircuitDesignPresentor;
 using CircuitDesignPresentor.Network;
 using LocalizationPackage;
 using Localization;
-using Lemonade.Common;
-using Lemonade.Undo;
-using Lemonade.Undo.Commands;
+// using Lemonade.Common; (no file declares this namespace)
+// using Lemonade.Undo; (no file declares this namespace)
+// using Lemonade.Undo.Commands; (no file declares this namespace)
 using NetDataAccess.Message;
 using Image = System.Drawing.Image;
 using CircuitDesignPackage.Apps.Library;

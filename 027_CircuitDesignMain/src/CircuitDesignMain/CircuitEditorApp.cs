@@ -20,9 +20,9 @@ using DevExpress.XtraLayout.Utils;
 using DevExpress.Utils.Extensions;
 
 // using Lemonade.CadSytemInterface; (no file declares this namespace)
-using Lemonade.Security.Vector;
+// using Lemonade.Security.Vector; (no file declares this namespace)
 // using Lemonade.Utility; (no file declares this namespace)
-using Lemonade.CircuitOptionSystemInterface;
+// using Lemonade.CircuitOptionSystemInterface; (no file declares this namespace)
 
 using ProjectSystem;
 

@@ -1,8 +1,8 @@
 using System;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
-using Zenrevex.Core;
-using Zenrevex.Mathmatics;
+using Lemonade.Core;
+using Lemonade.Mathmatics;
 
 namespace ZenbeNex.Action
 {

@@ -4,6 +4,7 @@ using GuiLabs.Undo;
 using ZenbeNex.Command;
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
+using Lemonade;
 using Lemonade.Mathmatics;
 using IFigure = ZenbeNex.Kernel.IFigure;
 

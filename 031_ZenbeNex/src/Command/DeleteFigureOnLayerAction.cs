@@ -1,7 +1,7 @@
 using GuiLabs.Undo;
 using ZenbeNex.Command;
 using ZenbeNex.Controller;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 
 namespace ZenbeNex.Command
 {

@@ -1,7 +1,7 @@
 using GuiLabs.Undo;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 
 namespace ZenbeNex.Command
 {

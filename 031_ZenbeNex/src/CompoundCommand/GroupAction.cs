@@ -5,7 +5,7 @@ using System.Linq;
 using GuiLabs.Undo;
 
 using ZenbeNex.Command;
-using Zenrevex.Core;
+using Lemonade.Core;
 
 namespace ZenbeNex.CompoundCommand
 {

@@ -4,8 +4,8 @@ using GuiLabs.Undo;
 
 using ZenbeNex.Kernel;
 using ZenbeNex.Command;
-using Zenrevex.Core;
-using Zenrevex.Mathmatics;
+using Lemonade.Core;
+using Lemonade.Mathmatics;
 
 namespace ZenbeNex.CompoundCommand
 {

@@ -4,7 +4,7 @@ using GuiLabs.Undo;
 
 using ZenbeNex.Command;
 
-using Zenrevex.Core;
+using Lemonade.Core;
 
 namespace ZenbeNex.CompoundCommand
 {

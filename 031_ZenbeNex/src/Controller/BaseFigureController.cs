@@ -5,7 +5,7 @@ using GuiLabs.Undo;
 using ZenbeNex.Command;
 using ZenbeNex.View;
 using ZenbeNex.Kernel;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 
 
 namespace ZenbeNex.Controller

@@ -8,7 +8,7 @@ using ZenbeNex.Command;
 using ZenbeNex.View;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 
 namespace ZenbeNex.Controller
 {

@@ -4,7 +4,7 @@ using System;
 using System.Windows.Input;
 using ZenbeNex;
 using ZenbeNex.View;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using ZenbeNex.Util;
 using ZenbeNex.Kernel;
 using ZenbeNex.MultiTouch;

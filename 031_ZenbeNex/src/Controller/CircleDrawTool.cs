@@ -6,7 +6,7 @@ namespace ZenbeNex.Controller
   using ZenbeNex.Kernel;
   using ZenbeNex.Util;
   using ZenbeNex.View;
-  using Lemonade.Geometry;
+  // using Lemonade.Geometry; (no file declares this namespace)
   using Lemonade.Mathmatics;
 
   /// <summary>

@@ -8,7 +8,7 @@ using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using ZenbeNex.View;
 
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 
 
 

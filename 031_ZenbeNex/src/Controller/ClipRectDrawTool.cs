@@ -1,7 +1,7 @@
 using System.Drawing;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using System.Windows.Forms;
 
 

@@ -10,7 +10,7 @@ using ZenbeNex.Command;
 using ZenbeNex.Controller;
 using ZenbeNex.View;
 using ZenbeNex.Kernel;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using ZenbeNex.Util;
 
 namespace ZenbeNex.Controller

@@ -1,6 +1,6 @@
 using ZenbeNex.View;
 using ZenbeNex.Kernel;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 
 using System.Drawing;
 

@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using System.Linq;
 using ZenbeNex.View;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
-using Zenrevex.CadSytemInterface.Command;
+// using Lemonade.CadSytemInterface.Command; (no file declares this namespace)
 
 namespace ZenbeNex.Controller
 {

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using ZenbeNex.View;
 using ZenbeNex.Kernel;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using ZenbeNex;
 using System.Collections.Generic;
 

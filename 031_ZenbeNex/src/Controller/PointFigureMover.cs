@@ -2,7 +2,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using ZenbeNex.Action;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using ZenbeNex.Util;
 using ZenbeNex.Operator;
 

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ZenbeNex;
 using ZenbeNex.View;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using ZenbeNex.Util;
 using ZenbeNex.Kernel;
 using ZenbeNex.MultiTouch;

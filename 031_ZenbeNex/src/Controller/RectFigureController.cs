@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Zenrevex.Mathmatics;
+using Lemonade;
+using Lemonade.Mathmatics;
 
 using ZenbeNex.View;
 using ZenbeNex.Kernel;

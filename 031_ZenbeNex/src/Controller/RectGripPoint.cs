@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 
 using ZenbeNex.View;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 
 namespace ZenbeNex.Controller
 {  

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace ZenbeNex.Helper
 {
     using ZenbeNex.Kernel;
-    using Zenrevex.Mathmatics;
+    using Lemonade.Mathmatics;
     using MongoDB.Bson;
     using System.Collections;
     using View;

@@ -7,7 +7,7 @@ using ZenbeNex.Model.Figure;
 using WW.Cad.Model;
 using ZenbeNex.Util;
 using WW.Cad.Geometry;
-using Lemonade.Geometry;
+// using Lemonade.Geometry; (no file declares this namespace)
 using WW.Cad.Model.Tables;
 using WW.Cad.Base;
 using ZenbeNex.Kernel;

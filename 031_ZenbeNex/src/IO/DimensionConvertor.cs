@@ -2,7 +2,7 @@ using System;
 using ZenbeNex.Control;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
-using Lemonade.Geometry.Boolean;
+// using Lemonade.Geometry.Boolean; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using System.Collections.Generic;
 using System.Drawing;

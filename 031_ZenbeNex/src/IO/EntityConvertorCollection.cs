@@ -3,6 +3,7 @@ using Lemonade.Mathmatics;
 using System;
 using System.Collections.Generic;
 using WW.Cad.Model.Entities;
+using Lemonade;
 
 namespace ZenbeNex.IO{
 

@@ -1,5 +1,5 @@
 using ZenbeNex.Util;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

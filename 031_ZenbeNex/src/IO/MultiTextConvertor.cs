@@ -6,6 +6,7 @@ namespace ZenbeNex.IO
     using System.Windows.Forms;
     using ZenbeNex.Kernel;
     using ZenbeNex.Util;
+    using Lemonade;
     using Lemonade.Mathmatics;
     using WW.Cad.Model.Entities;
     using WW.Math.Geometry;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using ZenbeNex.Kernel;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using WW.Cad.Base;
 using WW.Cad.Model.Entities;
 using System.Linq;

@@ -1,5 +1,5 @@
 using ZenbeNex.Kernel;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using System.Collections.Generic;
 using System.Linq;
 using WW.Cad.Model.Entities;

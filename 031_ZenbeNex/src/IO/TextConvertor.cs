@@ -1,6 +1,6 @@
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

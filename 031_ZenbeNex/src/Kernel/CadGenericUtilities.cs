@@ -1,8 +1,8 @@
 using System;
 using System.Drawing;
 
-using Zenrevex.Core;
-using Zenrevex.Mathmatics;
+using Lemonade.Core;
+using Lemonade.Mathmatics;
 using ZenbeNex.Util;
 
 namespace ZenbeNex.Kernel

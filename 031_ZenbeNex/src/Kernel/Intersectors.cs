@@ -2,7 +2,7 @@ namespace ZenbeNex.Kernel
 {
     using System.Collections.Generic;
 
-    using Zenrevex.Mathmatics;
+    using Lemonade.Mathmatics;
     using ZenbeNex.Util;
 
     public static class Intersectors

@@ -16,7 +16,7 @@ using Lemonade;
 using ZenbeNex;
 using ZenbeNex.CreatedFigure;
 using ZenbeNex.Helper;
-using Lemonade.Helper;
+// using Lemonade.Helper; (no file declares this namespace)
 using MongoAccess;
 using MongoDB.Driver;
 using MongoDB.Driver.Builders;

@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using ZenbeNex.View;
 using System.Drawing;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 
 
 

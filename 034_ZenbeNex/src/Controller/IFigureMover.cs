@@ -1,5 +1,5 @@
 using System.Drawing;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 
 
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 
 
 

@@ -1,6 +1,6 @@
 using System.Drawing;
 using ZenbeNex.View;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 
 
 

@@ -1,6 +1,6 @@
 using ZenbeNex.View;
 using System.Drawing;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 
 
 

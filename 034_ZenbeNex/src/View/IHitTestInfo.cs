@@ -1,4 +1,4 @@
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using System.Drawing;
 using ZenbeNex.Kernel;
 

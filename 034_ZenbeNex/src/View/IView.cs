@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 using ZenbeNex.Kernel;
 using System.Drawing;
 using System.Windows.Forms;

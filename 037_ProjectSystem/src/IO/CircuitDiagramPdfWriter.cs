@@ -19,9 +19,9 @@ using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Network;
 using NetDataPkg;
 using CADvizorMongoRepository;
-using Lemonade.Core.Logging;
-using Lemonade.Core.Exception;
-using Lemonade.Core.IO;
+// using Lemonade.Core.Logging; (no file declares this namespace)
+// using Lemonade.Core.Exception; (no file declares this namespace)
+// using Lemonade.Core.IO; (no file declares this namespace)
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
 using CadTools;

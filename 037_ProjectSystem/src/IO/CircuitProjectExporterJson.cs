@@ -5,8 +5,8 @@ using System.Threading;
 
 using Microsoft.Win32;
 
-using Lemonade.Core.Exception;
-using Lemonade.Core.IO;
+// using Lemonade.Core.Exception; (no file declares this namespace)
+// using Lemonade.Core.IO; (no file declares this namespace)
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.IO;
@@ -15,7 +15,7 @@ using NetDataPkg;
 using MongoDB.Driver;
 using CircuitDesignPresentor.IO;
 using CircuitDesignPackage.Data;
-using Lemonade.Core.Logging;
+// using Lemonade.Core.Logging; (no file declares this namespace)
 using CADvizorMongoRepository;
 
 namespace ProjectSystem.IO

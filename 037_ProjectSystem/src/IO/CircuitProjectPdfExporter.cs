@@ -22,7 +22,7 @@ namespace ProjectSystem.IO
 {
     using iTextSharp.text;
     using iTextSharp.text.pdf;
-    using Lemonade.UndoManager;
+    // using Lemonade.UndoManager; (no file declares this namespace)
 
     /// <summary>
     /// Background PDF export of a project's diagrams. Work runs on the worker thread;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
-using Lemonade.Utility;
+// using Lemonade.Utility; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using GeometryUtil = ZenbeNex.Util.GeometryUtil;
 using FastPolynomialRootFinder = Lemonade.Mathmatics.RootSolver.FastPolynomialRootFinder;

@@ -1,5 +1,5 @@
 using System;
-using Zenrevex.Mathmatics;
+using Lemonade.Mathmatics;
 
 namespace ZenbeNex.Util
 {

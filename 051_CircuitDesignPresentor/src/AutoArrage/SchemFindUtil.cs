@@ -1,5 +1,5 @@
 // using Lemonade.CadSytemInterface; (no file declares this namespace)
-using Lemonade.V2;
+// using Lemonade.V2; (no file declares this namespace)
 using MongoRepository;
 using System;
 using System.Collections.Concurrent;

@@ -1,6 +1,6 @@
 using Lemonade;
 using ZenbeNex;
-using Lemonade.Geometry.D2;
+// using Lemonade.Geometry.D2; (no file declares this namespace)
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.QuerySpace;

@@ -11,7 +11,7 @@ using ZenbeNex;
 using ZenbeNex.View;
 using ZenbeNex.Kernel;
 using ZenbeNex.Command;
-using Lemonade.Pattern;
+// using Lemonade.Pattern; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using GuiLabs.Undo;
 using LTool = ZenbeNex.Tool;

@@ -10,7 +10,7 @@ using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Kernel;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
-using Lemonade.Fundamental.Kernel;
+// using Lemonade.Fundamental.Kernel; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using System;
 using System.Collections.Generic;

@@ -9,10 +9,10 @@ using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Entity.Settings;
 using Lemonade;
 using ZenbeNex;
-using Lemonade.Entity.ObjectModel;
+// using Lemonade.Entity.ObjectModel; (no file declares this namespace)
 using CircuitDesignPresentor.Gui.Frame;
 using Lemonade.Mathmatics;
-using Lemonade.Utilities;
+// using Lemonade.Utilities; (no file declares this namespace)
 using NetDataPkg;
 using System;
 using System.Collections.Generic;

@@ -14,7 +14,7 @@ using DevExpress.XtraGrid.Views.Layout;
 using GuiLabs.Undo;
 using Lemonade;
 using ZenbeNex;
-using Lemonade.Entity.ObjectModel;
+// using Lemonade.Entity.ObjectModel; (no file declares this namespace)
 using NetDataPkg;
 using System;
 using System.Collections.Generic;

@@ -7,7 +7,7 @@ using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
-using Lemonade.Contracts.Infra;
+// using Lemonade.Contracts.Infra; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 // using Lemonade.Utility; (no file declares this namespace)

@@ -20,7 +20,7 @@ using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using ZenbeNex.View;
-using Lemonade.Languages;
+// using Lemonade.Languages; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using LocalizationPackage;
 using System;

@@ -13,7 +13,7 @@ using GuiLabs.Undo;
 using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Kernel;
-using Lemonade.Drawing2D;
+// using Lemonade.Drawing2D; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using System;
 using System.Collections.Generic;

@@ -11,7 +11,7 @@ using CircuitDesignPresentor.Model;
 using ZenbeNex.Util;
 using CircuitDesignPresentor.Helper;
 using Lemonade.Mathmatics;
-using Lemonade.DeepCloner;
+// using Lemonade.DeepCloner; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Edit
 {

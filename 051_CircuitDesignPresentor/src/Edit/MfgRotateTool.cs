@@ -11,11 +11,11 @@ using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
-using Lemonade.DataComponent.Cad;
-using Lemonade.Drawing2D;
-using Lemonade.Drawing2D.Element;
-using Lemonade.Math;
-using Lemonade.Math.Complex;
+// using Lemonade.DataComponent.Cad; (no file declares this namespace)
+// using Lemonade.Drawing2D; (no file declares this namespace)
+// using Lemonade.Drawing2D.Element; (no file declares this namespace)
+// using Lemonade.Math; (no file declares this namespace)
+// using Lemonade.Math.Complex; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using System;
 using System.Collections.Generic;

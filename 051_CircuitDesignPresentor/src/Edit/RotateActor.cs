@@ -8,7 +8,7 @@ using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Util;
 using GuiLabs.Undo;
 using Lemonade;
-using Lemonade.Behavior;
+// using Lemonade.Behavior; (no file declares this namespace)
 using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;

@@ -2,7 +2,7 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Segment.Symbol;
 using GuiLabs.Undo;
-using Lemonade.Behavior;
+// using Lemonade.Behavior; (no file declares this namespace)
 using ZenbeNex;
 using ZenbeNex.Controller;
 using Lemonade.Mathmatics;

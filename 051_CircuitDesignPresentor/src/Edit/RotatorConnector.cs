@@ -5,7 +5,7 @@ using CircuitDesignPresentor.Edit.Behavior;
 using CircuitDesignPresentor.Util;
 using GuiLabs.Undo;
 using Lemonade;
-using Lemonade.Behavior;
+// using Lemonade.Behavior; (no file declares this namespace)
 using ZenbeNex;
 using ZenbeNex.Controller;
 using Lemonade.Mathmatics;

@@ -1,7 +1,7 @@
 using CircuitDesignPackage;
 using CircuitDesignPresentor.Helper.MFG;
 using CircuitDesignPackage.CADVisor;
-using Lemonade.ExceptionML;
+// using Lemonade.ExceptionML; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Helper
 {

@@ -8,7 +8,7 @@ using CircuitDesignPresentor.Services.Mfg;
 using ZenbeNex;
 using ZenbeNex.Figures;
 using ZenbeNex.Utils;
-using Lemonade.General;
+// using Lemonade.General; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using CircuitDesignPackage.Report;
 using System;

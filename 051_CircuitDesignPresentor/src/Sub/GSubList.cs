@@ -3,7 +3,7 @@ using ZenbeNex;
 using ZenbeNex.Figure;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
-using Lemonade.FigureLayered.Canvas;
+// using Lemonade.FigureLayered.Canvas; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using System;
 using System.Collections.Generic;

@@ -7,7 +7,7 @@ using ZenbeNex;
 using ZenbeNex.Kernel;
 using ZenbeNex.Solid;
 using ZenbeNex.View;
-using Lemonade.Math3d;
+// using Lemonade.Math3d; (no file declares this namespace)
 using Lemonade.Mathmatics;
 // using Lemonade.Utility; (no file declares this namespace)
 // using Lemonade.Utility.IO.OBJParser; (no file declares this namespace)

@@ -2,11 +2,11 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Document;
 using Lemonade;
-using Lemonade.Graphic.Presentor;
-using Lemonade.MessageBusiness;
-using Lemonade.Mvp.Document;
-using Lemonade.Mvp.ExplorerTree.DataTrees;
-using Lemonade.Mvp.ExplorerTree.Mvp;
+// using Lemonade.Graphic.Presentor; (no file declares this namespace)
+// using Lemonade.MessageBusiness; (no file declares this namespace)
+// using Lemonade.Mvp.Document; (no file declares this namespace)
+// using Lemonade.Mvp.ExplorerTree.DataTrees; (no file declares this namespace)
+// using Lemonade.Mvp.ExplorerTree.Mvp; (no file declares this namespace)
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;

@@ -12,10 +12,10 @@ namespace CircuitDesignPresentor.Util
     using CircuitDesignPackage.Document;
     using CircuitDesignPackage.Document.Standard;
     using CircuitDesignPresentor.Network;
-    using Lemonade.Json;
-    using Lemonade.Mvp.Explorer;
-    using Lemonade.Mvp.ExplorerTree.DataTrees;
-    using Lemonade.Mvp.ExplorerTree.Mvp;
+    // using Lemonade.Json; (no file declares this namespace)
+    // using Lemonade.Mvp.Explorer; (no file declares this namespace)
+    // using Lemonade.Mvp.ExplorerTree.DataTrees; (no file declares this namespace)
+    // using Lemonade.Mvp.ExplorerTree.Mvp; (no file declares this namespace)
     using LocalizationPackage;
     using Microsoft.WindowsAPICodePack.Shell.PropertySystem;
     using MsgPack;

@@ -1,4 +1,4 @@
-using Lemonade.Geometry.Primitive2D;
+// using Lemonade.Geometry.Primitive2D; (no file declares this namespace)
 using Localization;
 using System.Drawing;
 using System.Drawing.Text;

@@ -2,7 +2,7 @@ namespace CircuitDesignPackage.Document
 {
 	using System;
 
-	using Lemonade.Mathmatics.Geometrys;
+	// using Lemonade.Mathmatics.Geometrys; (no file declares this namespace)
 	using MongoRepository;
 
 	using MsgPack.Serialization;

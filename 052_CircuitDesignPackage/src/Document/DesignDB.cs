@@ -5,10 +5,10 @@ using DevExpress.XtraTreeList.StyleFormatConditions;
 using GuiLabs.Undo;
 using Lemonade;
 // using Lemonade.CadSytemInterface; (no file declares this namespace)
-using Lemonade.Connection;
-using Lemonade.Graph;
+// using Lemonade.Connection; (no file declares this namespace)
+// using Lemonade.Graph; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using Lemonade.StandardLibrary;
+// using Lemonade.StandardLibrary; (no file declares this namespace)
 using MongoRepository;
 using MsgPack.Serialization;
 using Newtonsoft.Json;

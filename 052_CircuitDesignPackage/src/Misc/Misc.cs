@@ -5,15 +5,15 @@ using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using ZenbeNex;
 // using Lemonade.Geometry; (no file declares this namespace)
-using Lemonade.WinFormsAdapter;
+// using Lemonade.WinFormsAdapter; (no file declares this namespace)
 using System.Drawing;
-using Lemonade.Geometry.LinearAlgebra2D;
+// using Lemonade.Geometry.LinearAlgebra2D; (no file declares this namespace)
 using MongoRepository;
 using ZenbeNex.Editors;
 // using Lemonade.Geometry.PlanarGraph; (no file declares this namespace)
-using Lemonade.Diagram;
+// using Lemonade.Diagram; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using Lemonade.Math;
+// using Lemonade.Math; (no file declares this namespace)
 using MsgPack.Serialization;
 using CircuitDesignPackage.Centerstrip;
 using System.Windows.Forms;

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using Lemonade;
 using ZenbeNex;
 // using Lemonade.Geometry; (no file declares this namespace)
-using Lemonade.Database.Model;
+// using Lemonade.Database.Model; (no file declares this namespace)
 // using Lemonade.CadSytemInterface; (no file declares this namespace)
 
 using CircuitDesignPackage.Document;

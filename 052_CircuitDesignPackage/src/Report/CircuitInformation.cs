@@ -5,9 +5,9 @@ using System.Collections.Generic;
 
 using Lemonade;
 
-using Lemonade.CadBase;
-using Lemonade.Database.Model;
-using Lemonade.VhdlBase;
+// using Lemonade.CadBase; (no file declares this namespace)
+// using Lemonade.Database.Model; (no file declares this namespace)
+// using Lemonade.VhdlBase; (no file declares this namespace)
 using ZenbeNex;
 
 using CircuitDesignPackage.Entity;

@@ -17,7 +17,7 @@ using DevExpress.Utils.Menu;
 using DevExpress.XtraBars;
 using DevExpress.XtraTreeList;
 using ZenbeNex;
-using Lemonade.Settings;
+// using Lemonade.Settings; (no file declares this namespace)
 
 namespace CircuitDesignPackage.Report
 {

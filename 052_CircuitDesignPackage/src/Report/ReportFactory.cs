@@ -16,7 +16,7 @@ using DevExpress.XtraTreeList;
 using Lemonade;
 using ZenbeNex;
 using Lemonade.Mathmatics;
-using Lemonade.Settings;
+// using Lemonade.Settings; (no file declares this namespace)
 using Localization;
 using LocalizationPackage;
 using NetDataPkg;

@@ -1,7 +1,7 @@
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using ZenbeNex;
-using Lemonade.CollectionHelpers;
+// using Lemonade.CollectionHelpers; (no file declares this namespace)
 using System.Collections.Generic;
 
 namespace CircuitDesignPackage.Report

@@ -3,7 +3,7 @@ using ZenbeNex;
 using CircuitDesignPackage.Document;
 using System.Windows.Forms;
 using System.Drawing;
-using Lemonade.WinFormsAdapter;
+// using Lemonade.WinFormsAdapter; (no file declares this namespace)
 using Localization;
 using LocalizationPackage;
 

@@ -8,7 +8,7 @@ using WiringSystem.Model.Parts;
 // using Lemonade.Utility.Interfaces; (no file declares this namespace)
 using Lemonade.Mathmatics;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
-using Lemonade.Core.Table;
+// using Lemonade.Core.Table; (no file declares this namespace)
 using WiringSystem.Presentor.Management;
 using WiringSystem.Presentor.Report;
 using WiringSystem.Presentor.Report.Data;

@@ -1,4 +1,4 @@
-using Lemonade.CadView;
+// using Lemonade.CadView; (no file declares this namespace)
 // using Lemonade.Utility; (no file declares this namespace)
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 using Lemonade;
-using Lemonade.CadControl;
+// using Lemonade.CadControl; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 // using Lemonade.Relation; (no file declares this namespace)

@@ -10,7 +10,7 @@ using ZenbeNex.Kernel;
 using WiringSystem.Model.Topology;
 using Lemonade.Mathmatics;
 using ZenbeNex.Util;
-using Lemonade.CategoryHelper;
+// using Lemonade.CategoryHelper; (no file declares this namespace)
 using WiringSystem.Presentor.MultiAction;
 using WiringSystem.Model;
 using Lemonade.Core;

@@ -5,7 +5,7 @@ using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using Lemonade.Core;
 using Lemonade.Core.Action;
-using Lemonade.CrossCutting.Interface;
+// using Lemonade.CrossCutting.Interface; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using MongoDB.Bson;

@@ -9,7 +9,7 @@ using Lemonade.Mathmatics;
 using ZenbeNex.Kernel;
 using WiringSystem.Presentor.Helper;
 using System.Collections;
-using Lemonade.CategoryHelper;
+// using Lemonade.CategoryHelper; (no file declares this namespace)
 using WiringSystem.Presentor.Element;
 using WiringSystem.Model.Connectivity;
 

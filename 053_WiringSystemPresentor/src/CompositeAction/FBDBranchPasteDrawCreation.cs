@@ -5,7 +5,7 @@ using ZenbeNex.Command;
 using ZenbeNex.Kernel;
 using Lemonade.Core;
 using Lemonade.Core.Action;
-using Lemonade.Document;
+// using Lemonade.Document; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using System;
 using System.Collections.Generic;

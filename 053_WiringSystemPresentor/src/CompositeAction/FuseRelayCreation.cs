@@ -1,6 +1,6 @@
 using GuiLabs.Undo;
 using ZenbeNex;
-using Lemonade.Kernel;
+// using Lemonade.Kernel; (no file declares this namespace)
 using Lemonade.Mathmatics;
 // using Lemonade.Utility; (no file declares this namespace)
 using Newtonsoft.Json;

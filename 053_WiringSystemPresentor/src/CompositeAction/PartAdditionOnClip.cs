@@ -9,7 +9,7 @@ using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using Lemonade.Core;
 using Lemonade.Core.Action;
-using Lemonade.CtrlLibrary;
+// using Lemonade.CtrlLibrary; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using WiringSystem.Model;

@@ -7,7 +7,7 @@ using ZenbeNex.Util;
 using ZenbeNex.View;
 // using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using Lemonade.Shape2d;
+// using Lemonade.Shape2d; (no file declares this namespace)
 using WiringSystem.Presentor.CompositeAction;
 using WiringSystem.Presentor.Gui.FBD_UI;
 

@@ -9,7 +9,7 @@ using ZenbeNex.View;
 // using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 // using Lemonade.Relation; (no file declares this namespace)
-using Lemonade.Shape2d;
+// using Lemonade.Shape2d; (no file declares this namespace)
 using WiringSystem.Model;
 using WiringSystem.Model.Parts;
 using WiringSystem.Presentor.CompositeAction;

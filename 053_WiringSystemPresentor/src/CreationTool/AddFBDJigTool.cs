@@ -5,7 +5,7 @@ using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
-using Lemonade.Shape2d;
+// using Lemonade.Shape2d; (no file declares this namespace)
 using WiringSystem.Model.Parts;
 using WiringSystem.Presentor.CompositeAction;
 

@@ -18,7 +18,7 @@ using WiringSystem.Model;
 using System.Collections.Generic;
 using Lemonade;
 using ZenbeNex.View;
-using Lemonade.ViewHandlers;
+// using Lemonade.ViewHandlers; (no file declares this namespace)
 using Point = System.Drawing.Point;
 
 namespace WiringSystem.Presentor.CreationTool

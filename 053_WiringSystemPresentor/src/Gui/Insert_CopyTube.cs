@@ -11,7 +11,7 @@ using DevExpress.XtraEditors.Controls;
 using WiringSystem.Model;
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Model.Parts;
-using Lemonade.Utilities.Hcn;
+// using Lemonade.Utilities.Hcn; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Gui
 {

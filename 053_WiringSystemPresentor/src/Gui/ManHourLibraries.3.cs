@@ -13,9 +13,9 @@ using DevExpress.Spreadsheet.Charts;
 using DevExpress.XtraSpreadsheet;
 
 using Lemonade;
-using Lemonade.Repository;
+// using Lemonade.Repository; (no file declares this namespace)
 // using Lemonade.Utility; (no file declares this namespace)
-using Lemonade.Resources;
+// using Lemonade.Resources; (no file declares this namespace)
 
 using WiringSystem.Model;
 using WiringSystem.Model.Conditions;

@@ -13,7 +13,7 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.Utils;
-using Lemonade.ErrorHandler;
+// using Lemonade.ErrorHandler; (no file declares this namespace)
 using WiringSystem.Model;
 using WiringSystem.ViewModel;
 using WiringSystem.Presentor.Utility;

@@ -20,7 +20,7 @@ using WiringSystem.Model;
 using WiringSystem.Presentor.Tool;
 using Lemonade.Mathmatics;
 // using Lemonade.Utility.Winform; (no file declares this namespace)
-using Lemonade.Core.Data;
+// using Lemonade.Core.Data; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Gui
 {

@@ -3,7 +3,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid.Views.BandedGrid.ViewInfo;
-using Lemonade.IO;
+// using Lemonade.IO; (no file declares this namespace)
 using MongoDB.Bson;
 using MongoDB.Driver;
 using Newtonsoft.Json;

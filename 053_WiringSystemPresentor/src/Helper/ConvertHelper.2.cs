@@ -4,7 +4,7 @@ using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using Lemonade;
 using ZenbeNex;
-using Lemonade.MobileInterface.Msg;
+// using Lemonade.MobileInterface.Msg; (no file declares this namespace)
 // using Lemonade.Utility; (no file declares this namespace)
 using MongoDB.Driver.Builders;
 using MongoRepository;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Data.Odbc;
 using System.IO;
 using ZenbeNex;
-using Lemonade.Demension;
+// using Lemonade.Demension; (no file declares this namespace)
 using MongoDB.Bson;
 using MongoDB.Driver.GridFS;
 using MongoRepository;

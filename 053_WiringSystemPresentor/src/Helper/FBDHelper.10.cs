@@ -62,12 +62,12 @@ using ZenbeNex.Exporting;
 using ZenbeNex.Presentation;
 using ZenbeNex.WinForm;
 using ZenbeNex.WinForm.BaseObject;
-using Lemonade.RuleEngine;
-using Lemonade.ErrorMessages;
+// using Lemonade.RuleEngine; (no file declares this namespace)
+// using Lemonade.ErrorMessages; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using Lemonade.DataAccessHelper;
+// using Lemonade.DataAccessHelper; (no file declares this namespace)
 // using Lemonade.CollectionHelper; (no file declares this namespace)
-using Lemonade.Serialization.Binary;
+// using Lemonade.Serialization.Binary; (no file declares this namespace)
 // using Lemonade.Relation; (no file declares this namespace)
 
 using DevExpress.XtraEditors;

@@ -14,8 +14,8 @@ using ZenbeNex;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 // using Lemonade.Collections; (no file declares this namespace)
-using Lemonade.ErrorHandling;
-using Lemonade.ErrorHandling.Exceptions;
+// using Lemonade.ErrorHandling; (no file declares this namespace)
+// using Lemonade.ErrorHandling.Exceptions; (no file declares this namespace)
 using Lemonade.Mathmatics;
 // using Lemonade.Utility; (no file declares this namespace)
 using MongoDB.Bson;

@@ -12,7 +12,7 @@ using WiringSystem.Model.Parts;
 using ZenbeNex.Annotation.Text;
 using System.Drawing;
 using ZenbeNex.SpreadSheet.TableInformation;
-using Lemonade.UIComponent;
+// using Lemonade.UIComponent; (no file declares this namespace)
 using System.Linq;
 using ZenbeNex.View;
 using ZenbeNex.SpreadSheet.VariableTable;
@@ -43,7 +43,7 @@ using MongoDB.Bson;
 using WiringSystem.Model.PartAssignments;
 using MongoDB.Driver;
 using WiringSystem.Model.Graph.Line;
-using Lemonade.Resources;
+// using Lemonade.Resources; (no file declares this namespace)
 using WiringSystem.Model.Reporting;
 using WiringSystem.Model.Result.Material.Harness;
 using ZenbeNex.Drawing;

@@ -17,7 +17,7 @@ using Lemonade.Core;
 // using Lemonade.Relation; (no file declares this namespace)
 // using Lemonade.Relation.Concretes; (no file declares this namespace)
 // using Lemonade.Utility; (no file declares this namespace)
-using Lemonade.Undo;
+// using Lemonade.Undo; (no file declares this namespace)
 using Newtonsoft.Json;
 using WiringSystem.Model;
 using WiringSystem.Model.Connectivity;
@@ -33,7 +33,7 @@ using ErrorMessage;
 using ZenbeNex.Figures;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 using WW.Cad.Drawing;
-using Lemonade.ICAD;
+// using Lemonade.ICAD; (no file declares this namespace)
 // using Lemonade.Utility.Cad.HarnessAnalyzer; (no file declares this namespace)
 using WiringSystem.Presentor.Function;
 

@@ -15,7 +15,7 @@ using DevExpress.XtraGrid.Columns;
 using System.Windows.Forms;
 using WiringSystem.Model.Topology;
 using WiringSystem.Model.PartAssignments;
-using Lemonade.Geometry._2d;
+// using Lemonade.Geometry._2d; (no file declares this namespace)
 using WiringSystem.Model.Connectivity;
 using WiringSystem.Presentor.HarnessBOM;
 using DevExpress.XtraBars.Docking;

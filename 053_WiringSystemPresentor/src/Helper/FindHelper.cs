@@ -35,7 +35,7 @@ using WiringSystem.Presentor.Design.Types.FindReplace;
 using WiringSystem.Presentor.Wire;
 using WiringSystem.Presentor.Bom;
 using WiringSystem.Presentor.Project.Types.CellInfo;
-using Lemonade.Resources;
+// using Lemonade.Resources; (no file declares this namespace)
 using System.Data;
 using WiringSystem.Presentor.Helper.DataImportExport;
 using WiringSystem.Model.Tools;

@@ -9,7 +9,7 @@ using MongoDB.Driver.Builders;
 
 // using Lemonade.Geometry; (no file declares this namespace)
 // using Lemonade.Utility; (no file declares this namespace)
-using Lemonade.UserControls;
+// using Lemonade.UserControls; (no file declares this namespace)
 // using Lemonade.CadSytemInterface; (no file declares this namespace)
 // using Lemonade.Relation; (no file declares this namespace)
 // using Lemonade.Relation.Extern; (no file declares this namespace)
@@ -36,7 +36,7 @@ using WiringSystem.Presentor.Management;
 // using Lemonade.CollectionHelper.DataStructure; (no file declares this namespace)
 using WiringSystem.Presentor.Bom;
 using System.Security.Cryptography;
-using Lemonade.ErrorMessage;
+// using Lemonade.ErrorMessage; (no file declares this namespace)
 using WiringSystem;
 using DevExpress.XtraEditors;
 using WiringSystem.Presentor.Bom.Relationship;

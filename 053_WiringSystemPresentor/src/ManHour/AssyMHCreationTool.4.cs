@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Lemonade.ErrorMessage;
+// using Lemonade.ErrorMessage; (no file declares this namespace)
 using System.Data;
 using WiringSystem.Model.WiringSystem.Model.WIPInfo;
 using WiringSystem.Model.WiringSystem.Model.Options;

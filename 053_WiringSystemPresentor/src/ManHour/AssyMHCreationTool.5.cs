@@ -3,9 +3,9 @@ using DevExpress.XtraSplashScreen;
 using Lemonade.Core;
 // using Lemonade.Geometry.Extensions; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using Lemonade.ModelInterface;
-using Lemonade.SerializationInterface;
-using Lemonade.UtilityInterface;
+// using Lemonade.ModelInterface; (no file declares this namespace)
+// using Lemonade.SerializationInterface; (no file declares this namespace)
+// using Lemonade.UtilityInterface; (no file declares this namespace)
 using MongoDB.Driver;
 using MongoDB.Driver.Builders;
 using Npgsql;

@@ -2,9 +2,9 @@ namespace WiringSystem.Presentor.Management
 {
     using Npgsql;
 
-    using Lemonade.Main;
-    using Lemonade.Widget.TreeView;
-    using Lemonade.Utilities.Database;
+    // using Lemonade.Main; (no file declares this namespace)
+    // using Lemonade.Widget.TreeView; (no file declares this namespace)
+    // using Lemonade.Utilities.Database; (no file declares this namespace)
     using WiringSystem.Presentor.Management.UserAuthMgr;    
 
 

@@ -18,7 +18,7 @@ using ZenbeNex;
 // using Lemonade.Collections; (no file declares this namespace)
 using Lemonade.Mathmatics;
 // using Lemonade.Geometry; (no file declares this namespace)
-using Lemonade.Schema.DbSchema;
+// using Lemonade.Schema.DbSchema; (no file declares this namespace)
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using Newtonsoft.Json;

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Text;
 
 // using Lemonade.Relation; (no file declares this namespace)
-using Lemonade.ErrorCheck;
+// using Lemonade.ErrorCheck; (no file declares this namespace)
 using Newtonsoft.Json;
 using System.Data;
 
@@ -27,7 +27,7 @@ using WiringSystem.Presentor.OptionBom_CostTeam.Model;
 using System.Drawing;
 using MongoDB.Driver;
 using WiringSystem.Presentor.OptionBom_CostTeam.ProcessingCost;
-using Lemonade.RestFul;
+// using Lemonade.RestFul; (no file declares this namespace)
 
 
 namespace WiringSystem.Presentor.OptionBom_CostTeam

@@ -11,7 +11,7 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraPrinting.Native;
 using DevExpress.XtraSplashScreen;
-using Lemonade.ErrorCode;
+// using Lemonade.ErrorCode; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using NPOI.SS.UserModel;
 using NPOI.HSSF.UserModel;

@@ -51,7 +51,7 @@ using WW.Drawing;
 using WW.Drawing.GDI;
 using WW.Drawing.Printing;
 using WW.Math;
-using Lemonade.LicenseLib;
+// using Lemonade.LicenseLib; (no file declares this namespace)
 using CircuitDesignPackage.Entity.Graph;
 using CircuitDesignPackage.Entity.Terminal;
 using WireHarnessEntity = CircuitDesignPackage.Entity.Unit.WireHarnessEntity;
@@ -59,14 +59,14 @@ using ServerCommon = CircuitDesignPackage.Document.ServerCommon;
 using CircuitDesignPackage.Document;
 using CircuitDesignCommands;
 using CircuitDesignCommands.Param;
-using Lemonade.Input;
+// using Lemonade.Input; (no file declares this namespace)
 using FileDlgExtenders;
 using System.Security.AccessControl;
 using System.Security.Principal;
 
 // using Lemonade.CollectionHelper; (no file declares this namespace)
-using Lemonade.Graph;
-using Lemonade.Graph.Extension;
+// using Lemonade.Graph; (no file declares this namespace)
+// using Lemonade.Graph.Extension; (no file declares this namespace)
 // using Lemonade.Utility.Extension; (no file declares this namespace)
 using CircuitDesignPackage.Entity.Custom;
 using CircuitDesignPackage.Entity.Gesture;

@@ -8,7 +8,7 @@ using CircuitDesignPresentor.Helper.Library;
 using CircuitDesignPresentor;
 using CircuitDesignPackage.Manager;
 using CircuitDesignPackage.Data;
-using Lemonade.CommPackage;
+// using Lemonade.CommPackage; (no file declares this namespace)
 using CircuitDesignPackage.Entity;
 using System.Windows.Forms;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Connectivity;
-using LemonUtil;
+// using LemonUtil; (no file declares this namespace)
 using CircuitDesignPackage.Calc;
 
 namespace Simulation.Function

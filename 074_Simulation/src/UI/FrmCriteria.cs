@@ -14,7 +14,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraTab.ViewInfo;
 using DevExpress.XtraTab;
 using DevExpress.XtraBars.Docking;
-using Lemonade.Mathmatics.Finite;
+// using Lemonade.Mathmatics.Finite; (no file declares this namespace)
 using Simulation.Function;
 
 namespace Simulation.UI

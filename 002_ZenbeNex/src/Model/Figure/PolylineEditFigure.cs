@@ -4,8 +4,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Zenrevex.Mathmatics;
-using Zenrevex.CollectionHelper;
+using Lemonade.Mathmatics;
+// using Lemonade.CollectionHelper; (no file declares this namespace)
 
 using ZenbeNex.Kernel;
 using ZenbeNex.View;

@@ -15,7 +15,7 @@ using LocalizationPackage;
 using ZenbeNex;
 using ProjectSystem;
 using ProjectSystem.PackageProperty.PkgPropForm;
-using Lemonade.Script;
+// using Lemonade.Script; (no file declares this namespace)
 
 
 // ReSharper disable InconsistentNaming

@@ -4,7 +4,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPresentor.Collision;
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Util;
-using Lemonade.CacheDB;
+// using Lemonade.CacheDB; (no file declares this namespace)
 using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;

@@ -9,7 +9,7 @@ using Lemonade.Mathmatics;
 using ZenbeNex;
 using ZenbeNex.View;
 using ZenbeNex.Controller;
-using Lemonade.Debug;
+// using Lemonade.Debug; (no file declares this namespace)
 
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;

@@ -2,7 +2,7 @@ using Lemonade.Mathmatics;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using CircuitDesignPresentor.Shared;
-using Lemonade.SingleModelSearcher.Impl;
+// using Lemonade.SingleModelSearcher.Impl; (no file declares this namespace)
 using System.Drawing.Drawing2D;
 using System.Drawing.Text;
 using DevExpress.XtraEditors;
@@ -15,13 +15,13 @@ using Modeler.DataProvider;
 using ZenbeNex;
 using ZenbeNex.Kernel;
 using Modeler.DataProvider.Models.Harness;
-using Lemonade.SingleModelSearcher.FindModels;
+// using Lemonade.SingleModelSearcher.FindModels; (no file declares this namespace)
 using MongoRepository;
 using ZenbeNex.Graphics;
-using Lemonade.Common.Graphics;
+// using Lemonade.Common.Graphics; (no file declares this namespace)
 // using Lemonade.Utility; (no file declares this namespace)
 using ZenbeNex.Die;
-using Lemonade.CrimpDiagramBuilder;
+// using Lemonade.CrimpDiagramBuilder; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Create.MFGCrimp
 {

@@ -19,8 +19,8 @@ using CircuitDesignPackage.Document;
 using GuiLabs.Undo;
 using Lemonade;
 
-using Lemonade.SMath;
-using Lemonade.SMath.Geometry;
+// using Lemonade.SMath; (no file declares this namespace)
+// using Lemonade.SMath.Geometry; (no file declares this namespace)
 using CircuitDesignPresentor.Edit;
 using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.Create.Text;

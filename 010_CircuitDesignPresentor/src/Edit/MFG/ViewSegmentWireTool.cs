@@ -17,7 +17,7 @@ using ZenbeNex.Util.Figure;
 using ZenbeNex.Util.FigureUtil;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
-using Lemonade.Primitives;
+// using Lemonade.Primitives; (no file declares this namespace)
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;

@@ -30,8 +30,8 @@ using Lemonade;
 using ZenbeNex;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
-using Lemonade.Result;
-using Lemonade.Property;
+// using Lemonade.Result; (no file declares this namespace)
+// using Lemonade.Property; (no file declares this namespace)
 
 using DevExpress.Data;
 using DevExpress.XtraBars;

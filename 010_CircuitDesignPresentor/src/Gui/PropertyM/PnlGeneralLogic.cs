@@ -41,7 +41,7 @@ using NetDataPkg;
 using DevExpress.XtraGrid.Views.Base;
 // using Lemonade.Geometry; (no file declares this namespace)
 // using Lemonade.CollectionHelper; (no file declares this namespace)
-using Lemonade.Pdm.Packet;
+// using Lemonade.Pdm.Packet; (no file declares this namespace)
 using CircuitDesignPackage.Document.Mate;
 using NetDataPkg.LibBaseData;
 using DevExpress.XtraEditors.DXErrorProvider;

@@ -7,7 +7,7 @@ using ZenbeNex.Command;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
-using Lemonade.Mathmatics.Geometries;
+// using Lemonade.Mathmatics.Geometries; (no file declares this namespace)
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

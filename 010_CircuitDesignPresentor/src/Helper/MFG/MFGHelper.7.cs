@@ -12,7 +12,7 @@ using Lemonade;
 using ZenbeNex.Kernel;
 using ZenbeNex;
 using ZenbeNex.View;
-using Lemonade.Database;
+// using Lemonade.Database; (no file declares this namespace)
 using Lemonade.Mathmatics;
 // using Lemonade.Geometry; (no file declares this namespace)
 // using Lemonade.Utility; (no file declares this namespace)

@@ -16,7 +16,7 @@ using CircuitDesignPackage.Document;
 using DevExpress.Data;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
-using Lemonade.Export;
+// using Lemonade.Export; (no file declares this namespace)
 using NPOI.HSSF.UserModel;
 using System.IO;
 

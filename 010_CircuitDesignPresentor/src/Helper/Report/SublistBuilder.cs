@@ -4,7 +4,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Report;
 using CircuitDesignPresentor.Helper.Library;
 using CircuitDesignPresentor.Helper.MFG;
-using Lemonade.Mathmatics.Geometries.Vectors;
+// using Lemonade.Mathmatics.Geometries.Vectors; (no file declares this namespace)
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,10 +2,10 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Lemonade.CadSystem;
-using Lemonade.CadSystem.CadBaseClasses;
-using Lemonade.CadSystem.CadBaseClasses.Controls.Cad;
-using Lemonade.CadSystem.CadBaseClasses.Controls.Cad.Delegates;
+// using Lemonade.CadSystem; (no file declares this namespace)
+// using Lemonade.CadSystem.CadBaseClasses; (no file declares this namespace)
+// using Lemonade.CadSystem.CadBaseClasses.Controls.Cad; (no file declares this namespace)
+// using Lemonade.CadSystem.CadBaseClasses.Controls.Cad.Delegates; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
 
 using CircuitDesignPackage.Containers;

@@ -50,10 +50,10 @@ using DevExpress.XtraTab.Buttons;
 // using Lemonade.CadSytemInterface; (no file declares this namespace)
 using Gui.DrawCircuitB.Command;
 using Gui.Project;
-using Lemonade.NetDatabase;
-using Lemonade.Gui.Dialog;
+// using Lemonade.NetDatabase; (no file declares this namespace)
+// using Lemonade.Gui.Dialog; (no file declares this namespace)
 using Gui.DrawCircuitB;
-using Lemonade.FormGenerator;
+// using Lemonade.FormGenerator; (no file declares this namespace)
 using System.Reflection.Emit;
 using Localization;
 using System.Security.Principal;
@@ -63,13 +63,13 @@ using Anycmd;
 using Gui.Project.MatrixOption;
 using Gui.Editor;
 using Gui.CircuitList;
-using Lemonade.Gui.Diff;
+// using Lemonade.Gui.Diff; (no file declares this namespace)
 using DevExpress.Printing.Core.PdfExport.Metafile;
 // using Lemonade.Utility; (no file declares this namespace)
-using Lemonade.FormGenerator.General;
+// using Lemonade.FormGenerator.General; (no file declares this namespace)
 using DevExpress.Data.Mask;
 using DevExpress.XtraBars.Docking.Helpers;
-using Lemonade.FormGenerator.Extend;
+// using Lemonade.FormGenerator.Extend; (no file declares this namespace)
 using CSUserInfoHelper;
 using Gui.CadenceDDLConvert;
 using Gui.Dialog;

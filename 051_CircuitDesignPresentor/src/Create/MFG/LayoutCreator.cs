@@ -8,7 +8,7 @@ using System.Drawing.Drawing2D;
 using ZenbeNex;
 using ZenbeNex.Kernel;
 using Lemonade.Mathmatics;
-using Lemonade.Pair;
+// using Lemonade.Pair; (no file declares this namespace)
 // using Lemonade.CadSystemInterface; (no file declares this namespace)
 
 using CircuitDesignPackage;

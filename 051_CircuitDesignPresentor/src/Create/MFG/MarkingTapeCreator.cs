@@ -5,7 +5,7 @@ using System.Drawing;
 using ZenbeNex;
 using ZenbeNex.Kernel;
 using Lemonade.Mathmatics;
-using Lemonade.Pair;
+// using Lemonade.Pair; (no file declares this namespace)
 
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;

@@ -22,7 +22,7 @@ namespace CircuitDesignPresentor.Create.MFG
     using CircuitDesignPackage.Setting;
     using CircuitDesignPackage.Document;
     using System.Windows.Forms;
-    using Lemonade.SketchUI.Design;
+    // using Lemonade.SketchUI.Design; (no file declares this namespace)
     /// <summary>
     /// Builds one bundle segment between two nodes as a single operation result. Each end either
     /// reuses the node figure already in the pair's second item or gets a new node at the pair's

@@ -6,7 +6,7 @@ using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
-using Lemonade.Halcyon;
+// using Lemonade.Halcyon; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using System.Collections.Generic;
 using GuiLabs.Undo;

@@ -3,7 +3,7 @@ using ZenbeNex;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using ZenbeNex.View;
-using Lemonade.Halcyon;
+// using Lemonade.Halcyon; (no file declares this namespace)
 using Lemonade.Mathmatics;
 
 namespace CircuitDesignPresentor.Create.Text

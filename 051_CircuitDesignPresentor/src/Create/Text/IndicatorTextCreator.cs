@@ -5,7 +5,7 @@ using CircuitDesignPackage.Manager;
 using CircuitDesignPackage.Setting;
 using ZenbeNex;
 using ZenbeNex.Kernel;
-using Lemonade.Halcyon;
+// using Lemonade.Halcyon; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using System.Collections.Generic;
 using GuiLabs.Undo;

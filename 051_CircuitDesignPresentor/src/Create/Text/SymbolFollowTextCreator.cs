@@ -2,7 +2,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Manager;
 using ZenbeNex;
 using ZenbeNex.Kernel;
-using Lemonade.Halcyon;
+// using Lemonade.Halcyon; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using GuiLabs.Undo;
 

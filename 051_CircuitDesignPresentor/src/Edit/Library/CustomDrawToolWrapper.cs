@@ -11,7 +11,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using LocalizationPackage;
-using Lemonade.DataBind;
+// using Lemonade.DataBind; (no file declares this namespace)
 using CircuitDesignPresentor.Gui;
 
 namespace CircuitDesignPresentor.Edit.Library

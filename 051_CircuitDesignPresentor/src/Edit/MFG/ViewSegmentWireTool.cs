@@ -9,7 +9,7 @@ using ZenbeNex.Contractors;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using ZenbeNex.View;
-using Lemonade.DataBind;
+// using Lemonade.DataBind; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using NHibernate.Linq;
 using System.Collections.Generic;

@@ -19,7 +19,7 @@ using CommPackage;
 using DevExpress.XtraEditors;
 using ZenbeNex;
 using ZenbeNex.Figures;
-using Lemonade.Etc;
+// using Lemonade.Etc; (no file declares this namespace)
 using LocalizationPackage;
 using NetDataPkg;
 

@@ -7,8 +7,8 @@ using System.Text;
 using System.Windows.Forms;
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage;
-using Lemonade.CadSystem.Interface;
-using Lemonade.UI.Interface;
+// using Lemonade.CadSystem.Interface; (no file declares this namespace)
+// using Lemonade.UI.Interface; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Gui.MFG
 {

@@ -5,7 +5,7 @@ using CircuitDesignPackage.Entity;
 using CircuitDesignPresentor.CompositeAction;
 using ZenbeNex;
 using System.Collections.Generic;
-using Lemonade.ExceptionML;
+// using Lemonade.ExceptionML; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Gui.PropertyM
 {

@@ -2,7 +2,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Report;
 using CircuitDesignPresentor.DesignRuleCheck;
 using LocalizationPackage;
-using Lemonade.Util;
+// using Lemonade.Util; (no file declares this namespace)
 
 using System;
 using System.Collections.Generic;

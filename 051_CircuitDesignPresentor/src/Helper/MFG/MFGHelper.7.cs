@@ -19,10 +19,10 @@ using CircuitDesignPackage.Report;
 using CircuitDesignPackage.Entity.MFG;
 using CircuitDesignPresentor.Sub;
 // using Lemonade.Utility; (no file declares this namespace)
-using Lemonade.FileUtilities;
+// using Lemonade.FileUtilities; (no file declares this namespace)
 // using Lemonade.Mathmatics.Geometry.Shapes; (no file declares this namespace)
 // using Lemonade.Utility.Planar; (no file declares this namespace)
-using Lemonade.Mathmatics.SystemMathmatics;
+// using Lemonade.Mathmatics.SystemMathmatics; (no file declares this namespace)
 using System.IO.Compression;
 
 namespace CircuitDesignPresentor.Helper.MFG

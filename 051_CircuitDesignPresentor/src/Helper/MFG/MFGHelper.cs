@@ -6,7 +6,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Report;
 using ZenbeNex;
 using CircuitDesignPackage.Connectivity;
-using Lemonade.Spreadsheet;
+// using Lemonade.Spreadsheet; (no file declares this namespace)
 using NetDataPkg.NewLibData;
 using CircuitDesignPackage.Entity.MFG;
 using CircuitDesignPackage.Entity;

@@ -6,7 +6,7 @@ using CircuitDesignPackage.Entity.MFG;
 using CircuitDesignPackage.Misc.Connector;
 using CircuitDesignPackage.Report;
 using ZenbeNex;
-using Lemonade.MongoRepository;
+// using Lemonade.MongoRepository; (no file declares this namespace)
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -6,7 +6,7 @@ using ZenbeNex.Command;
 using ZenbeNex.Controller;
 using Lemonade.Core;
 using Lemonade.Core.Action;
-using Lemonade.LemonadeException;
+// using Lemonade.LemonadeException; (no file declares this namespace)
 using WiringSystem.Model;
 using WiringSystem.Model.Connectivity;
 using WiringSystem.Model.PartAssignments;

@@ -6,7 +6,7 @@ using ZenbeNex.Resource;
 using Lemonade.Core;
 using Lemonade.Core.Action;
 using Lemonade.Mathmatics;
-using Lemonade.Model.FigureTools.Tools;
+// using Lemonade.Model.FigureTools.Tools; (no file declares this namespace)
 using WiringSystem.Model.BaseModel;
 using WiringSystem.Model.Connectivity;
 using WiringSystem.Presentor.Helper;

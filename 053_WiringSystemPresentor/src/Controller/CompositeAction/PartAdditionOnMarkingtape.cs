@@ -4,7 +4,7 @@ using ZenbeNex.Kernel;
 using WiringSystem.Presentor.CreationTool;
 using ZenbeNex.Command;
 using ZenbeNex;
-using Lemonade.CategoryHelper;
+// using Lemonade.CategoryHelper; (no file declares this namespace)
 using Lemonade.Core;
 using WiringSystem.Presentor.SingleAction;
 using WiringSystem.Presentor.Helper;

@@ -6,9 +6,9 @@ using System.Windows.Forms;
 using System.Data;
 using DevExpress.XtraSplashScreen;
 using DevExpress.XtraGrid.Columns;
-using Lemonade.Globalization;
+// using Lemonade.Globalization; (no file declares this namespace)
 using DevExpress.XtraGrid.Views.Base;
-using Lemonade.YieldSystem.CostSYS;
+// using Lemonade.YieldSystem.CostSYS; (no file declares this namespace)
 using WiringSystem.Model.Object;
 using WiringSystem.Presentor.Gui.UC_UI;
 using DevExpress.XtraTab;

@@ -11,7 +11,7 @@ using WiringSystem.Presentor.CompositeAction;
 using WiringSystem.Presentor.CompositeAction.DeleteAction;
 using WiringSystem.Presentor.Management;
 
-using Lemonade.Mathmatics.Geometries;
+// using Lemonade.Mathmatics.Geometries; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 
 

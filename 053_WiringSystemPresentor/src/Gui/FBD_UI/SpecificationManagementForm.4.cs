@@ -7,10 +7,10 @@ using ZenbeNex.SnapStyle;
 using ZenbeNex.UserDraw;
 using ZenbeNex.UserDraw.StickerPictures;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
-using Lemonade.Configuration;
+// using Lemonade.Configuration; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using Lemonade.Mathmatics.Devices;
-using Lemonade.Mathmatics.SpaceObject;
+// using Lemonade.Mathmatics.Devices; (no file declares this namespace)
+// using Lemonade.Mathmatics.SpaceObject; (no file declares this namespace)
 // using Lemonade.Relation; (no file declares this namespace)
 using Microsoft.WindowsAPICodePack.Shell.PropertySystem;
 using MongoDB.Bson;

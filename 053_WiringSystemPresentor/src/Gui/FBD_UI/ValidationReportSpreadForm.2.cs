@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using DevExpress.XtraBars.Ribbon;
 using Lemonade;
 using ZenbeNex;
-using Lemonade.Results;
+// using Lemonade.Results; (no file declares this namespace)
 using WiringSystem.Model.Parts;
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Presentor.Helper;

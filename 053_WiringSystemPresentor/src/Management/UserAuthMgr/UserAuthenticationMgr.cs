@@ -1,6 +1,6 @@
 namespace WiringSystem.Presentor.Management.UserAuthMgr
 {
-    using Lemonade.Utilities.Database;
+    // using Lemonade.Utilities.Database; (no file declares this namespace)
     using Npgsql;
 
     using System.Windows.Forms;

@@ -12,7 +12,7 @@ using ZenbeNex.Command;
 using GuiLabs.Undo;
 using ZenbeNex.Editor.Presentor.Event;
 using WiringSystem.Presentor.Helper;
-using Lemonade.Diagrams.QueryCad;
+// using Lemonade.Diagrams.QueryCad; (no file declares this namespace)
 using ZenbeNex;
 
 namespace ZenbeNex.Controller

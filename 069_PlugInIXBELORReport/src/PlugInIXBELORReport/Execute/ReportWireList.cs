@@ -11,7 +11,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Data;
 using CircuitDesignPresentor.Util;
 using ReportResult.Gui;
-using Lemonade.Utilities;
+// using Lemonade.Utilities; (no file declares this namespace)
 using DevExpress.XtraEditors;
 using DevExpress.XtraSplashScreen;
 using System.Windows.Forms;

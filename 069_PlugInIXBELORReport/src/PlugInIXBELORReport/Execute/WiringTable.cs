@@ -18,7 +18,7 @@ using ZenbeNex.Kernel;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using Lemonade.MessageHelper;
+// using Lemonade.MessageHelper; (no file declares this namespace)
 using LocalizationPackage;
 using NetDataPkg.LibBaseData;
 using PlugInIXBELORReport.Data.Writer;

@@ -31,7 +31,7 @@ using CircuitDesignPackage.Data;
 using NetDataPkg.LibBaseData;
 // using Lemonade.Utility; (no file declares this namespace)
 using DevExpress.XtraBars.Docking;
-using Lemonade.Extension;
+// using Lemonade.Extension; (no file declares this namespace)
 using CircuitDesignPackage.Library;
 using Gui.Library.UI.Ui_FindSpareParts;
 using Gui.Library.UI.SpareParts.UControl;

@@ -5,7 +5,7 @@ using CircuitDesignPackage.Misc;
 using CircuitDesignPackage.Definition;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 using Localization;
-using Lemonade.Debuggers;
+// using Lemonade.Debuggers; (no file declares this namespace)
 
 namespace CircuitDesignPackage.Report.Error.Add
 {

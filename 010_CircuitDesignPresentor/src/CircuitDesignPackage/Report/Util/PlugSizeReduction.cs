@@ -1,7 +1,7 @@
 using System;
 
 using ZenbeNex;
-using Lemonade.DatExport.Util;
+// using Lemonade.DatExport.Util; (no file declares this namespace)
 
 namespace CircuitDesignPackage.Report.Util {
     /// <summary>

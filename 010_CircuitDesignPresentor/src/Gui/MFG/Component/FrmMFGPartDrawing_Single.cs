@@ -1,5 +1,5 @@
 using ZenbeNex;
-using Lemonade.CommView;
+// using Lemonade.CommView; (no file declares this namespace)
 using System.ComponentModel;
 using System.Windows.Forms;
 using CircuitDesignPackage.Document;

@@ -1,5 +1,5 @@
 using System.Resources;
-using Lemonade.CoderDecorder;
+// using Lemonade.CoderDecorder; (no file declares this namespace)
 using MongoDB.Bson;
 using MongoDB.Bson.Serialization.Attributes;
 using MongoRepository;

@@ -1,6 +1,6 @@
 using ADOAccess.Model;
 using CircuitDesignPresentor.Resource.I18n;
-using Lemonade.L3Object.IO;
+// using Lemonade.L3Object.IO; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Gui.MFG.Component
 {

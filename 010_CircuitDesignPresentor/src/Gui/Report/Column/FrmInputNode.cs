@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Lemonade.CommView;
+// using Lemonade.CommView; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Gui.Report.Column
 {

@@ -13,7 +13,7 @@ using System.Windows.Forms;
 using DevExpress.XtraGrid.Views.Grid;
 using CircuitDesignPresentor.Create.MFG;
 using CircuitDesignPackage.Misc;
-using Lemonade.FileIO;
+// using Lemonade.FileIO; (no file declares this namespace)
 using CircuitDesignPackage.Document.Object;
 
 namespace CircuitDesignPresentor.Gui.MFG.Component {

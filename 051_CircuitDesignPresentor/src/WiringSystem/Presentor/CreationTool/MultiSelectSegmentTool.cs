@@ -15,7 +15,7 @@ using ZenbeNex.PickTools;
 using System.Drawing;
 using CircuitDesignPackage.Entity.Property.Line;
 // using Lemonade.Geometry; (no file declares this namespace)
-using Lemonade.Mathmatics.Util;
+// using Lemonade.Mathmatics.Util; (no file declares this namespace)
 using CircuitDesignPackage.Entity.MFG;
 
 namespace WiringSystem.Presentor.CreationTool

@@ -5,10 +5,10 @@ using System.Data;
 
 using Lemonade;
 using ZenbeNex;
-using Lemonade.CadSystem.Geometry;
+// using Lemonade.CadSystem.Geometry; (no file declares this namespace)
 // using Lemonade.Geometry.Geometries; (no file declares this namespace)
 using ZenbeNex.Kernel;
-using Lemonade.Communication;
+// using Lemonade.Communication; (no file declares this namespace)
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 // using Lemonade.Drawing; (no file declares this namespace)
 using AccessConfigService;

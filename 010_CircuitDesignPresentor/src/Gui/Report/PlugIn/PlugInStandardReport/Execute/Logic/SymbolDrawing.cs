@@ -21,7 +21,7 @@ using Lemonade;
 using System.Windows.Forms.PropertyGridInternal;
 using CommPackage;
 using CircuitDesignPackage.Data;
-using Lemonade.Mathmatics.Vector;
+// using Lemonade.Mathmatics.Vector; (no file declares this namespace)
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Schematic;

@@ -182,6 +182,13 @@ static class Program
 
     static int Lists(HashSet<string> only)
     {
+        // The stand-ins are compiled as they are; the projects' lists need their DLLs.
+        foreach (var stub in Directory.GetFiles(Path.Combine(Root, "stubs"), "*.csproj", SearchOption.AllDirectories))
+        {
+            using var b = Process.Start(new ProcessStartInfo("dotnet", $"build \"{stub}\" -nologo -v q") { WorkingDirectory = Root });
+            b.WaitForExit();
+            if (b.ExitCode != 0) throw new Exception("stand-in does not build: " + stub);
+        }
         foreach (var csproj in ProjectsInOrder())
         {
             var dir = Path.GetDirectoryName(csproj);
@@ -190,7 +197,9 @@ static class Program
             var sw = Stopwatch.StartNew();
             var q = Query(csproj, "-p:BuildListsAll=true");
             var files = Items(q, "Compile");
-            var refs = Items(q, "ReferencePath").Where(File.Exists).Select(r => (MetadataReference)MetadataReference.CreateFromFile(r)).ToList();
+            var refPaths = Items(q, "ReferencePath");
+            foreach (var r in refPaths.Where(r => !File.Exists(r))) Console.WriteLine($"  {asm}: reference not built: {r}");
+            var refs = refPaths.Where(File.Exists).Select(r => (MetadataReference)MetadataReference.CreateFromFile(r)).ToList();
             var exe = Prop(q, "OutputType").EndsWith("Exe", StringComparison.OrdinalIgnoreCase);
             var parse = new CSharpParseOptions(LanguageVersion.Preview, preprocessorSymbols: Prop(q, "DefineConstants").Split(';', StringSplitOptions.RemoveEmptyEntries));
             var trees = files.Select(f => CSharpSyntaxTree.ParseText(File.ReadAllText(f), parse, f)).ToList();

@@ -203,7 +203,7 @@ namespace DravoVex
                 if (!Directory.Exists(baseDownloadPath))
                     Directory.CreateDirectory(baseDownloadPath);
 
-                var downloadPath = baseDownloadPath + "\\" + fileName;
+                var downloadPath = baseDownloadPath + Path.DirectorySeparatorChar + fileName;
                 this._unZipPaths.Add(downloadPath);
 
                 bool result = true;
@@ -364,7 +364,7 @@ namespace DravoVex
             if (n > 0)
             {
                 var exeName = this._iniSetting.GetIniValue("Exe", "StartAppName");
-                var path = Application.StartupPath + "\\" + exeName;
+                var path = Application.StartupPath + Path.DirectorySeparatorChar + exeName;
                 if (File.Exists(path))
                     Process.Start(path);
             }
@@ -376,7 +376,7 @@ namespace DravoVex
         private void DeleteFilesIntentionally()
         {
             var appStartup = Application.StartupPath;
-            var relativePath = "\\ko\\CircuitDesignMain.resources.dll";
+            var relativePath = Path.DirectorySeparatorChar + Path.Combine("ko", "CircuitDesignMain.resources.dll");
             appStartup += relativePath;
             if (File.Exists(appStartup))
             {
@@ -419,8 +419,8 @@ namespace DravoVex
         {
             //압축파일 갱신
             var upperPath = Path.GetDirectoryName(unZipPath);
-            var reUnZipPath = upperPath + "\\" + Path.GetFileNameWithoutExtension(unZipPath);
-            var refinedUnZipPath = reUnZipPath + "\\";
+            var reUnZipPath = upperPath + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(unZipPath);
+            var refinedUnZipPath = reUnZipPath + Path.DirectorySeparatorChar;
 
             reUnZipDir = reUnZipPath;
             if (Directory.Exists(reUnZipPath))
@@ -440,7 +440,7 @@ namespace DravoVex
 
             //프로그램 설치 폴더의 상대 경로 목록
             var startupPath = Application.StartupPath;
-            var refinedStartUpPath = startupPath + "\\";
+            var refinedStartUpPath = startupPath + Path.DirectorySeparatorChar;
             var startUpFiles = new List<string>();
             Util.ProcessDirectory(startupPath, startUpFiles);
 
@@ -461,7 +461,7 @@ namespace DravoVex
                 }
                 else
                 {
-                    var newFilePath = startupPath + "\\" + relativePath;
+                    var newFilePath = startupPath + Path.DirectorySeparatorChar + relativePath;
                     relativeDictionary.Add(entry.Value, newFilePath);
                 }
             }
@@ -491,7 +491,7 @@ namespace DravoVex
         private IniUtil GetVersionIni()
         {
             var path = Application.StartupPath;
-            var downloadFilePath = "\\Version.ini";
+            var downloadFilePath = Path.DirectorySeparatorChar + "Version.ini";
             path += downloadFilePath;
 
             var ini = new IniUtil(path);
@@ -501,7 +501,7 @@ namespace DravoVex
         private IniUtil GetSettingIni()
         {
             var path = Application.StartupPath;
-            var downloadFilePath = "\\AutoUpdateSetting.ini";
+            var downloadFilePath = Path.DirectorySeparatorChar + "AutoUpdateSetting.ini";
             path += downloadFilePath;
 
             var ini = new IniUtil(path);
@@ -514,7 +514,7 @@ namespace DravoVex
 
             if (this._http)
             {
-                var downloadedPatchFilePath = localPath + "\\" + this._patchFileName;
+                var downloadedPatchFilePath = localPath + Path.DirectorySeparatorChar + this._patchFileName;
                 bool reult = Util.HttpDownloadFile(this._address, this._patchFileName, downloadedPatchFilePath);
                 if (!reult)
                     return null;
@@ -526,7 +526,7 @@ namespace DravoVex
                     return null;
             }
 
-            localPath = localPath + "\\" + this._patchFileName;
+            localPath = localPath + Path.DirectorySeparatorChar + this._patchFileName;
             var text = File.ReadAllText(localPath);
             if (string.IsNullOrEmpty(text))
                 return null;
@@ -539,7 +539,7 @@ namespace DravoVex
         private static string AppDataPath()
         {
             var appData = Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
-            var cadConfigDir = appData + "\\" + "TorroRo";
+            var cadConfigDir = appData + Path.DirectorySeparatorChar + "TorroRo";
             return cadConfigDir;
         }
         #endregion
@@ -730,7 +730,7 @@ namespace DravoVex
 
             foreach (var folderName in folders)
             {
-                var path = Application.StartupPath + "\\" + folderName;
+                var path = Application.StartupPath + Path.DirectorySeparatorChar + folderName;
                 if (Directory.Exists(path))
                 {
                     try
@@ -782,7 +782,7 @@ namespace DravoVex
 
             var desktopPath = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
             var programName = Path.GetFileName(Application.StartupPath);
-            var programsPath = Environment.GetFolderPath(Environment.SpecialFolder.Programs) + "\\" + programName;
+            var programsPath = Environment.GetFolderPath(Environment.SpecialFolder.Programs) + Path.DirectorySeparatorChar + programName;
             foreach (var linkName in strArray)
             {
                 var desktopPathLnk = Path.Combine(desktopPath, linkName);

@@ -1,6 +1,6 @@
 using Lemonade.Mathmatics ;
-using CollectionHelper;
-using CadSystem;
+// using CollectionHelper; (no file declares this namespace)
+// using CadSystem; (no file declares this namespace)
 
 namespace Migration.Logic.IO
 {

@@ -1,7 +1,7 @@
 using Lemonade.Mathmatics;
 using System;
 using System.Collections.Generic;
-using CadSystem;
+// using CadSystem; (no file declares this namespace)
 
 namespace Migration.Logic.IO
 {

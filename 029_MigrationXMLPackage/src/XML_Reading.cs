@@ -1585,7 +1585,7 @@ namespace Migration.XMLPackage
                                 wire.customername = values.Value;
                                 break;
                             case "customerpartnumber":
-                                wire.customerPartNumber = values.Value;
+                                wire.customerpartNumber = values.Value;
                                 break;
                             case "partnumber":
                                 wire.partnumber = values.Value;
@@ -1793,7 +1793,7 @@ namespace Migration.XMLPackage
                                 xmlnetTop.customername = values.Value;
                                 break;
                             case "customerpartnumber":
-                                xmlnetTop.customerPartNumber = values.Value;
+                                xmlnetTop.customerpartNumber = values.Value;
                                 break;
                             case "partnumber":
                                 xmlnetTop.partnumber = values.Value;

@@ -65,7 +65,7 @@ namespace WiringSystem.Model
             Alias = "";
             // Subclass constructors run after this one and overwrite Category with their own
             // value.
-            Category = (int)ItemCategory.UnknownItem;
+            Category = (int)ItemCategory.None;
             m_customAttributes = new Dictionary<string, CustomAttribute>();
             OptionExpression = new OptionExpression();
             GroupNo = "";

@@ -26,8 +26,8 @@ namespace WiringSystem.Model
             // The name table is filled lazily on the first call to Convert.
             StartCategoryMapping();
 
-            if (className == null) return (int)ItemCategory.UnknownItem;
-            if (m_itemCategories.ContainsKey(className) == false) return (int)ItemCategory.UnknownItem;
+            if (className == null) return (int)ItemCategory.None;
+            if (m_itemCategories.ContainsKey(className) == false) return (int)ItemCategory.None;
             return m_itemCategories[className];
         }
 

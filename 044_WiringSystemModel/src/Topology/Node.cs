@@ -16,7 +16,7 @@ namespace WiringSystem.Model.Topology
             BendRadius = new NumericalValue();
             ConnectedSegments = new List<SegmentAttachInfo>();
             ClipAssignmentId = "";
-            Category = (int)ItemCategory.TopologyNode;
+            Category = (int)ItemCategory.Node;
         }
 
         /// <summary>
@@ -39,7 +39,7 @@ namespace WiringSystem.Model.Topology
             ClipAssignmentId = node.ClipAssignmentId;
 
             // Set again because SetBaseProperty leaves Category at the base default.
-            Category = (int)ItemCategory.TopologyNode;
+            Category = (int)ItemCategory.Node;
         }
 
         /// <summary>

@@ -14,7 +14,7 @@ namespace WiringSystem.Model.Topology
         {
             Circuit = "";
             RoutedSegments = new List<string>();
-            Category = (int)ItemCategory.TopologyRouting;
+            Category = (int)ItemCategory.Routing;
         }
 
         /// <summary>

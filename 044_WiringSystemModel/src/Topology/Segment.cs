@@ -157,7 +157,7 @@ namespace WiringSystem.Model.Topology
             Thickness = 0;
             WireCount = 0;
 
-            Category = (int)ItemCategory.TopologySegment;
+            Category = (int)ItemCategory.Segment;
 
             IsSetMin = false;
             IsSetMax = false;
@@ -198,7 +198,7 @@ namespace WiringSystem.Model.Topology
             WireCount = segment.WireCount;
 
             // Set again because SetBaseProperty leaves Category at the base default.
-            Category = (int)ItemCategory.TopologySegment;
+            Category = (int)ItemCategory.Segment;
 
             IsSetMin = segment.IsSetMin;
             IsSetMax = segment.IsSetMax;

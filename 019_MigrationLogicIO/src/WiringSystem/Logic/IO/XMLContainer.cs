@@ -1,5 +1,5 @@
 using Migration.Logic.Container;
-using DE = Migration.Logic.IO.CHS_DatumsElements;
+// using DE = Migration.Logic.IO.CHS_DatumsElements; (no file declares this type, and nothing here uses the alias)
 using Migration.Logic.IO;
 
 

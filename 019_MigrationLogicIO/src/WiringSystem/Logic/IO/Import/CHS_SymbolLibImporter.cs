@@ -12,7 +12,7 @@ using CXML = Migration.Logic.IO.CHS_XmlHelper;
 using SS = Migration.Logic.IO;
 using TG = Migration.Logic.IO;
 
-using WiringSystem.Logic.Cad;
+// using WiringSystem.Logic.Cad; (no file declares this namespace)
 using Migration.Logic.IO;
 using Lemonade.Mathmatics;
 

@@ -100,7 +100,7 @@ namespace CircuitDesignMain
 
         private void bar_btn_info_ItemClick(object sender, ItemClickEventArgs e)
         {
-            FrmCvzInfoScroller frm = new FrmCvzInfoScroller(Apps.CadVizor);
+            FrmTalrerioInfoScroller frm = new FrmTalrerioInfoScroller(Apps.CadVizor);
             frm.ShowDialog();
         }
 

@@ -106,7 +106,7 @@ namespace CircuitDesignMain
 
         private void bar_btn_info_ItemClick(object sender, ItemClickEventArgs e)
         {
-            FrmCvzInfoScroller info = new FrmCvzInfoScroller(Apps.ZeroPlay);
+            FrmTalrerioInfoScroller info = new FrmTalrerioInfoScroller(Apps.ZeroPlay);
             info.ShowDialog();
         }
 

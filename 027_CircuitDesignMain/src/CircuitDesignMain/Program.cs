@@ -81,7 +81,7 @@ namespace CircuitDesignMain
                          SplashScreenManager.CloseForm();
                     SplashScreenManager.ShowForm(typeof(FrmTalrerioLoadingWait));
 
-                    Application.Run(new TorroRoMain());
+                    Application.Run(new CADvizorMain());
                     mutex.ReleaseMutex();
 
                     Application.Exit();

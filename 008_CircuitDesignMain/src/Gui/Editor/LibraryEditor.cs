@@ -387,7 +387,7 @@ namespace Gui.Editor
 
         private void bar_btn_info_ItemClick(object sender, ItemClickEventArgs e)
         {
-            CircuitDesignMain.FrmCvzInfoScroller ui = new CircuitDesignMain.FrmCvzInfoScroller(CommPackage.Apps.CadVizor);
+            CircuitDesignMain.FrmTalrerioInfoScroller ui = new CircuitDesignMain.FrmTalrerioInfoScroller(CommPackage.Apps.CadVizor);
             ui.ShowDialog();
         }
 

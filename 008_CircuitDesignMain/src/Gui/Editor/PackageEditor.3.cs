@@ -573,7 +573,7 @@ namespace Gui.Editor
 
         private void bar_btn_info_ItemClick(object sender, ItemClickEventArgs e)
         {
-            CircuitDesignMain.FrmCvzInfoScroller frm = new CircuitDesignMain.FrmCvzInfoScroller(CommPackage.Apps.CircuitDesigner);
+            CircuitDesignMain.FrmTalrerioInfoScroller frm = new CircuitDesignMain.FrmTalrerioInfoScroller(CommPackage.Apps.CircuitDesigner);
             frm.ShowDialog();
         }
     }

@@ -33,7 +33,7 @@ namespace Gui.Editor
         {
             // A new help window is created and shown modeless on every click, so repeated clicks
             // open several windows.
-            FrmCvzHelp frm_help = new FrmCvzHelp();
+            FrmTalrerioHelp frm_help = new FrmTalrerioHelp();
             frm_help.Show();
             
        }

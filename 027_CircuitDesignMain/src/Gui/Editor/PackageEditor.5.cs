@@ -327,13 +327,13 @@ namespace Gui.Editor
         private void bar_btn_info_ItemClick(object sender, ItemClickEventArgs e)
         {
             // The info dialog is modal; the help window is modeless and does not block the editor.
-            var info = new FrmCvzInfoScroller(Apps._Editor);
+            var info = new FrmTalrerioInfoScroller(Apps._Editor);
             info.ShowDialog();
         }
 
         private void bar_btn_question_ItemClick(object sender, ItemClickEventArgs e)
         {
-            var help = new FrmCvzHelp();
+            var help = new FrmTalrerioHelp();
             help.Show();
         }
         #endregion

@@ -231,6 +231,8 @@ namespace ZenbeNex
 		{	return null; 	}
 		public virtual IFigure Mirror(Axis axis, double baseValue)
 		{	return null;}
+		public virtual IFigure Mirror(PointD s, PointD e)
+		{	return null;}
 		public virtual IFigure ScaleAt(double factor, PointD at)
 		{ return null; }
 		public virtual IFigure RotateAt(double angle, PointD  at)

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using ZenbeNex.FigureEvents;
-using ZenbeNex.FigureStates;
+// using ZenbeNex.FigureEvents; (no file declares this namespace)
+// using ZenbeNex.FigureStates; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
 using ZenbeNex.Util;

@@ -521,7 +521,7 @@ namespace ZenbeNex {
         }
         #endregion
 
-        public void RenderAll(bool reCalculateVisibleFigure) {
+        public void RenderAll(bool reCalculateVisibleFigure = true) {
             m_buffGraphics.Render(true, reCalculateVisibleFigure);
         }
         public void RenderDynamic() {
@@ -771,7 +771,7 @@ namespace ZenbeNex {
         /// <summary>
         /// An out-of-range index falls back to slot 0, which therefore must exist.
         /// </summary>
-        public void AddVisibleFigure(IFigure figure, int layerCategoryIndex) {
+        public void AddVisibleFigure(IFigure figure, int layerCategoryIndex = 0) {
             int size = this.m_visibleFigureLayers.Count;
             if (layerCategoryIndex >= 0 && layerCategoryIndex < size) {
                 this.m_visibleFigureLayers[layerCategoryIndex].Add(figure);
@@ -782,7 +782,7 @@ namespace ZenbeNex {
                 this.m_hitTestableVisibleFigureLayers[0].Add(figure);
             }
         }
-        public void RemoveVisibleFigure(IFigure figure, int layerCategoryIndex) {
+        public void RemoveVisibleFigure(IFigure figure, int layerCategoryIndex = 0) {
             int size = this.m_visibleFigureLayers.Count;
             if (layerCategoryIndex >= 0 && layerCategoryIndex < size) {
                 this.m_visibleFigureLayers[layerCategoryIndex].Remove(figure);

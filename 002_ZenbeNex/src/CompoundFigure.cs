@@ -520,7 +520,7 @@ namespace ZenbeNex
             }
             var res = new WithHoleCompoundFigure(figures, hilight)
             {
-                Category = FigureGeomType.CompoundFigure,
+                Category = (int)FigureCategory.Group,
                 PivotX = this.PivotX,
                 PivotY = this.PivotY
             };

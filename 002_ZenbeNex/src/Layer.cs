@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using ZenbeNex.IO;
 using ZenbeNex.Kernel;
-using ZenbeNex.User;
+// using ZenbeNex.User; (no file declares this namespace)
 using ZenbeNex.View;
-using ZenbeNex.Extents;
+// using ZenbeNex.Extents; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
 // using Lemonade.Geometry.Relation; (no file declares this namespace)
 // using Lemonade.ColorUtility; (no file declares this namespace)
@@ -13,7 +13,7 @@ using Lemonade.Mathmatics;
 // using Lemonade.DeviceInterface; (no file declares this namespace)
 // using Lemonade.Utility; (no file declares this namespace)
 // using Lemonade.UnitUtility; (no file declares this namespace)
-using ZenbeNex.Resource;
+// using ZenbeNex.Resource; (Resource is a class here; no file declares this namespace)
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using MsgPack.Serialization;

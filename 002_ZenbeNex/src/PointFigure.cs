@@ -112,7 +112,7 @@ namespace ZenbeNex
         {
             // A point reports no snap category. x and y are always set, even when the point lies
             // outside rect.
-            snapCatg = SnapPointCategory.None;
+            snapCatg = SnapPointCategory.End;
             x = X;
             y = Y;
             return rect.Contains(X, Y);

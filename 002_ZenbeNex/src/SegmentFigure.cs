@@ -91,9 +91,9 @@ namespace ZenbeNex
         {
             x = X1;
             y = Y1;
-            // Both endpoints report SnapPoint0; the endpoints are checked before the midpoint, so
+            // Both endpoints report End; the endpoints are checked before the midpoint, so
             // an endpoint wins when both lie inside rect.
-            snapCatg = SnapPointCategory.SnapPoint0;
+            snapCatg = SnapPointCategory.End;
             if (rect.Contains(x, y))
                 return true;
 
@@ -105,7 +105,7 @@ namespace ZenbeNex
             // for ls middle
             x = X1 + (X2 - X1) * 0.5;
             y = Y1 + (Y2 - Y1) * 0.5;
-            snapCatg = SnapPointCategory.SnapPoint1;
+            snapCatg = SnapPointCategory.Middle;
             if (rect.Contains(x, y))
                 return true;
 
@@ -176,12 +176,12 @@ namespace ZenbeNex
 
         public override IFigure MirrorX(double baseY)
         {
-            return Mirror(Axis.AxisX, baseY);
+            return Mirror(Axis.X, baseY);
         }
 
         public override IFigure MirrorY(double baseX)
         {
-            return Mirror(Axis.AxisY, baseX);
+            return Mirror(Axis.Y, baseX);
         }
 
         #region Mirror Scale Rotate
@@ -190,7 +190,7 @@ namespace ZenbeNex
         public override IFigure Mirror(Axis axis, double baseValue)
         {
             PointD[] pts = GeometryUtil.SegmentToPointArray(this);
-            PointD[] newPts = axis == Axis.AxisX ? GeometryUtil.GetFlipPointsByAxisX(pts, baseValue) : GeometryUtil.GetFlipPointsByAxisY(pts, baseValue);
+            PointD[] newPts = axis == Axis.X ? GeometryUtil.GetFlipPointsByAxisX(pts, baseValue) : GeometryUtil.GetFlipPointsByAxisY(pts, baseValue);
             // A null result from the flip is passed on to the caller as null.
             if (newPts == null)
                 return null;

@@ -228,7 +228,7 @@ namespace ZenbeNex
         public override bool IsPointInSnapRectangle(IRectangle2D rect, ref double x, ref double y, ref SnapPointCategory snapCatg)
         {
             // The insertion point is the only snap point this text offers.
-            snapCatg = SnapPointCategory.Figure_Start_End;
+            snapCatg = SnapPointCategory.End;
             x = X;
             y = Y;
             return rect.Contains(X, Y);

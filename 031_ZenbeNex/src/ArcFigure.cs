@@ -38,7 +38,7 @@ namespace ZenbeNex
         {
             StartAngle = startAngle;
             EndAngle = endAngle;
-            Category = (int)EnumGeomType.Arc;
+            Category = (int)FigureCategory.Arc;
             MinMaxBox boundingBox = GeometryUtil.GetArcBoundBox(cx, cy, radius, startAngle, endAngle);
             FitBox = new Rectangle2D(boundingBox);
             VisibleBox = GeometryUtil.GetAdjustViewBoundBox(boundingBox);
@@ -82,7 +82,7 @@ namespace ZenbeNex
         /// </summary>
         public ArcFigure()
         {
-            Category = (int)EnumGeomType.Arc;
+            Category = (int)FigureCategory.Arc;
             CanCenterPointHitTestDraw = true;
         }
 
@@ -151,7 +151,7 @@ namespace ZenbeNex
             if (rect.Contains(x, y))
                 return true;
 
-            snapCatg = SnapPointCategory.Vertex;
+            snapCatg = SnapPointCategory.End;
             double cx = CenterX;
             double cy = CenterY;
             double r = Radius;
@@ -168,7 +168,7 @@ namespace ZenbeNex
             if (rect.Contains(x, y))
                 return true;
 
-            snapCatg = SnapPointCategory.Nearest;
+            snapCatg = SnapPointCategory.Near;
             // The midpoint is the start point rotated by half the sweep. For example, start 30 and
             // sweep 120 give a point at 90 degrees.
             PointD p3 = GeometryUtil.GetRotatePointByAngle(CenterX, CenterY, p.X, p.Y, SweepAngle * 0.5);
@@ -270,7 +270,7 @@ namespace ZenbeNex
         {
             ArcFigure arc = new ArcFigure(CenterX, CenterY, Radius, StartAngle, EndAngle);
             arc.ReverseDraw = ReverseDraw;
-            arc.Category = (int)EnumGeomType.Arc;
+            arc.Category = (int)FigureCategory.Arc;
             arc.SetStrokeStyle(this);
             return arc;
         }
@@ -471,7 +471,7 @@ namespace ZenbeNex
         {
             get
             {
-                return (int)EnumGeomType.Arc;
+                return (int)FigureCategory.Arc;
             }
         }
 
@@ -479,7 +479,7 @@ namespace ZenbeNex
         {
             get
             {
-                return (int)EnumPureGeomType.Arc;
+                return (int)GeomTypes.Arc;
             }
         }
 

@@ -31,7 +31,7 @@ namespace ZenbeNex
             BackgroundColor = backgroundColor;
             CreateBackgroundFillColor();
 
-            Category = (int)EnumGeomType.BackFillText;
+            Category = (int)FigureCategory.BackFillText;
         }
 
         /// <summary>
@@ -42,7 +42,7 @@ namespace ZenbeNex
         {
             BackgroundColor = backgroundColor;
             CreateBackgroundFillColor();
-            Category = (int)EnumGeomType.BackFillText;
+            Category = (int)FigureCategory.BackFillText;
         }
 
         /// <summary>
@@ -53,14 +53,14 @@ namespace ZenbeNex
         {
             BackgroundColor = backgroundColor;
             CreateBackgroundFillColor();
-            Category = (int)EnumGeomType.BackFillText;
+            Category = (int)FigureCategory.BackFillText;
         }
 
         public BackFillTextFigure()
         {
             BackgroundColor = Color.Black;
             CreateBackgroundFillColor();
-            Category = (int)EnumGeomType.BackFillText;
+            Category = (int)FigureCategory.BackFillText;
         }
 
         #region interface IObject
@@ -156,7 +156,7 @@ namespace ZenbeNex
         {
             get
             {
-                return (int)EnumGeomType.BackFillText;
+                return (int)FigureCategory.BackFillText;
             }
         }
 

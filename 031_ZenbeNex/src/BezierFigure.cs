@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using ZenbeNex.Kernel;
-using ZenbeNex.Resource;
+// using ZenbeNex.Resource; (Resource is a class here; no file declares this namespace)
 using ZenbeNex.Util;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;

@@ -189,13 +189,13 @@ namespace ZenbeNex {
                 x = this.m_subControlPoints[index * 4].X;
                 y = this.m_subControlPoints[index * 4].Y;
                 if (rect.Contains(x, y)) {
-                    snapCatg = SnapPointCategory.Bottom;
+                    snapCatg = SnapPointCategory.End;
                     return true;
                 }
                 x = this.m_subControlPoints[index * 4 + 3].X;
                 y = this.m_subControlPoints[index * 4 + 3].Y;
                 if (rect.Contains(x, y)) {
-                    snapCatg = SnapPointCategory.Bottom;
+                    snapCatg = SnapPointCategory.End;
                     return true;
                 }
             }
@@ -225,7 +225,7 @@ namespace ZenbeNex {
                 if (GeometryUtil.ParameterInRange(t, 0.0, 1.0, 0.0001)) {
                     var x1 = 0.0;
                     var y1 = 0.0;
-                    GeometryUtil.BezierPoint(p0, p1, p2, p3, t, ref x1, ref y1);
+                    GeometryUtil.BezierPoint(p0, p1, p2, p3, t, out x1, out y1);
                     point2List.Add(new PointD(x1, y1));
                 }
             }

@@ -87,14 +87,14 @@ namespace ZenbeNex
         {
             // The centre is tried first, so when both the centre and a quadrant point fall in the
             // rectangle, the centre is the one reported.
-            snapCatg = SnapPointCategory.CircleCenter;
+            snapCatg = SnapPointCategory.Center;
             x = CenterX;
             y = CenterY;
             if (rect.Contains(x, y)) return true;
 
             // The quadrant points are tried in the order top, bottom, left, right. On a false
             // return, x, y and snapCatg still hold the last point tried.
-            snapCatg = SnapPointCategory.Quadrantal;
+            snapCatg = SnapPointCategory.Quad;
             y = CenterY + Radius;
             if (rect.Contains(x, y)) return true;
             y = CenterY - Radius;
@@ -199,18 +199,18 @@ namespace ZenbeNex
 
         public override IFigure MirrorX(double baseY)
         {
-            return Mirror(Axis.HorizontalAxis, baseY);
+            return Mirror(Axis.X, baseY);
         }
 
         public override IFigure MirrorY(double baseX)
         {
-            return Mirror(Axis.VerticalAxis, baseX);
+            return Mirror(Axis.Y, baseX);
         }
 
         public override IFigure Mirror(Axis axis, double baseValue)
         {
             var points = new[] {new PointD(CenterX, CenterY)};
-            var res = (axis == Axis.HorizontalAxis)
+            var res = (axis == Axis.X)
                 ? GeometryUtil.GetFlipPointsByAxisX(points, baseValue)
                 : GeometryUtil.GetFlipPointsByAxisY(points, baseValue);
             // Only the centre needs to be reflected, because a circle's mirror image has the same

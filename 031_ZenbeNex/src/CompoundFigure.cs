@@ -182,12 +182,12 @@ namespace ZenbeNex
 
         public override IFigure MirrorX(double baseY)
         {
-            return Mirror(Axis.HorizontalAxis, baseY);
+            return Mirror(Axis.X, baseY);
         }
 
         public override IFigure MirrorY(double baseX)
         {
-            return Mirror(Axis.VerticalAxis, baseX);
+            return Mirror(Axis.Y, baseX);
         }
 
         public override IFigure Mirror(Axis axis, double baseValue)
@@ -201,7 +201,7 @@ namespace ZenbeNex
             fig.Tag = Tag;
             fig.DataId = DataId;
             var points1 = new PointD[] {new PointD(PivotX, PivotY)};
-            var res = (axis == Axis.HorizontalAxis)
+            var res = (axis == Axis.X)
                 ? GeometryUtil.GetFlipPointsByAxisX(points1, baseValue)
                 : GeometryUtil.GetFlipPointsByAxisY(points1, baseValue);
             // When the flip returns null, the pivot keeps the constructor default of (0, 0).

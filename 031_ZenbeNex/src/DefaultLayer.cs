@@ -3,7 +3,7 @@ using ZenbeNex.View;
 using Newtonsoft.Json;
 using ZenbeNex.Kernel;
 using Lemonade.Mathmatics;
-using ZenbeNex.Serialization;
+// using ZenbeNex.Serialization; (no file declares this namespace)
 using System.Xml.Serialization;
 
 namespace ZenbeNex

@@ -112,12 +112,12 @@ namespace ZenbeNex
 
         public override IFigure MirrorX(double baseY)
         {
-            return Mirror(Axis.AxisX, baseY);
+            return Mirror(Axis.X, baseY);
         }
 
         public override IFigure MirrorY(double baseX)
         {
-            return Mirror(Axis.AxisY, baseX);
+            return Mirror(Axis.Y, baseX);
         }
 
         /// <summary>
@@ -144,7 +144,7 @@ namespace ZenbeNex
             PointD[] points = { new PointD(CenterX, CenterY), rPoint };
 
             // Any axis other than AxisX is treated as AxisY.
-            PointD[] mirrorPoint = axis == Axis.AxisX
+            PointD[] mirrorPoint = axis == Axis.X
                 ? GeometryUtil.GetFlipPointsByAxisX(points, baseValue)
                 : GeometryUtil.GetFlipPointsByAxisY(points, baseValue);
 

@@ -152,7 +152,7 @@ namespace ZenbeNex
             // Snap points are tried in a fixed order: center first, then the quadrant points at 0,
             // 90, 180 and 270 degrees of the ellipse's own angle. The first point inside the
             // rectangle wins and its coordinates stay in x and y.
-            snapCatg = SnapPointCategory.K_SP_CT_CENTER;
+            snapCatg = SnapPointCategory.Center;
 
             // center
             x = CenterX;
@@ -177,7 +177,7 @@ namespace ZenbeNex
 
             // The category is switched once here and kept for all four quadrant checks. When
             // nothing matches, x and y hold the 270-degree point and the category stays quadrant.
-            snapCatg = SnapPointCategory.K_SP_CT_QUADRANT;
+            snapCatg = SnapPointCategory.Quad;
             if (rect.Contains(x, y))
                 return true;
             

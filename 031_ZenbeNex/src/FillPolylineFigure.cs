@@ -175,12 +175,12 @@ namespace ZenbeNex
 
         public override IFigure MirrorX(double baseY)
         {
-            return Mirror(Axis.AxisX, baseY);
+            return Mirror(Axis.X, baseY);
         }
 
         public override IFigure MirrorY(double baseX)
         {
-            return Mirror(Axis.AxisY, baseX);
+            return Mirror(Axis.Y, baseX);
         }
 
         public override IFigure Mirror(Axis axis, double baseValue)

@@ -7,9 +7,10 @@ using System.Diagnostics;
 using MongoDB.Bson;
 using MsgPack.Serialization;
 using Newtonsoft.Json;
-using ZenbeNex.Resource;
+// using ZenbeNex.Resource; (Resource is a class here; no file declares this namespace)
 using System.Drawing;
 using System.Drawing.Imaging;
+using Lemonade;
 
 namespace ZenbeNex
 {
@@ -53,12 +54,12 @@ namespace ZenbeNex
             PixelSizeX = pixelW;
             PixelSizeY = pixelH;
 
-            Category = (int)FigureKind.Image;
+            Category = (int)FigureCategory.Image;
         }
 
         public ImageFigure()
         {
-            Category = (int)FigureKind.Image;
+            Category = (int)FigureCategory.Image;
         }
 
         public override void Move(Vector2D delta)
@@ -515,7 +516,7 @@ namespace ZenbeNex
         {
             get
             {
-                return (int)FigureKind.Image;
+                return (int)FigureCategory.Image;
             }
         }
 
@@ -525,7 +526,7 @@ namespace ZenbeNex
             get
             {
                 // Base FigureType
-                return (int)FigureKind.Rect;
+                return (int)GeomTypes.Polyline;
             }
         }
 

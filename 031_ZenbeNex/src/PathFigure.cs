@@ -35,7 +35,7 @@ namespace ZenbeNex
 
         public PathFigure(IFigure[] figures)
         {
-            Category = (int)FigureKind.Path;
+            Category = (int)FigureCategory.Path;
 
             m_figures = figures;
             this.StrokeColor = System.Drawing.Color.DimGray;
@@ -62,7 +62,7 @@ namespace ZenbeNex
 
         public PathFigure()
         {
-            Category = (int)FigureKind.Path;
+            Category = (int)FigureCategory.Path;
         }
 
         #region Drawing
@@ -139,7 +139,7 @@ namespace ZenbeNex
             // The constructor sets the category too; the clone also gets this figure's stroke
             // style.
             PathFigure clone = new PathFigure(figures, this.m_shadowDepth);
-            clone.Category = (int)FigureKind.Path;
+            clone.Category = (int)FigureCategory.Path;
             clone.SetStrokeStyle(this);
             return clone;
         }
@@ -352,7 +352,7 @@ namespace ZenbeNex
         {
             get
             {
-                return (int)FigureKind.Path;
+                return (int)FigureCategory.Path;
             }
         }
     }

@@ -126,14 +126,14 @@ namespace ZenbeNex {
 			//頂点座標
 			for(int pi = 0; pi < numOfPts; pi++) {
 				//初期化
-				snapCatg = SnapPointCategory.NONE;
+				snapCatg = SnapPointCategory.End;
 				//頂点
 				x = m_points[pi].X;
 				y = m_points[pi].Y;
 				//頂点包含判定
 				if(rect.Contains(x, y)) { return true; }
 				//拡張判定
-				snapCatg = SnapPointCategory.CENTER;
+				snapCatg = SnapPointCategory.Middle;
 				//線分の中点判定
 				int nextIndex = pi + 1;
 				// The last vertex has no following vertex, so only its vertex test runs; the
@@ -154,7 +154,7 @@ namespace ZenbeNex {
 			// misses.
 			if(IsClosed) {
 				//Closed判定
-				snapCatg = SnapPointCategory.CENTER;
+				snapCatg = SnapPointCategory.Middle;
 				x = m_points[0].X;
 				y = m_points[0].Y;
 				x2 = m_points[numOfLinks].X;
@@ -320,11 +320,11 @@ namespace ZenbeNex {
 			return ml;
 		}
 		public override IFigure MirrorX(double baseY) {
-			return Mirror(Axis.AXIS_X, baseY);
+			return Mirror(Axis.X, baseY);
 		}
 
 		public override IFigure MirrorY(double baseX) {
-			return Mirror(Axis.AXIS_Y, baseX);
+			return Mirror(Axis.Y, baseX);
 		}
 
 		public override IFigure Mirror(Axis axis, double baseValue) {
@@ -466,7 +466,7 @@ namespace ZenbeNex {
 		public IList<ZenbeNex.Kernel.IRectangle2D> SubFitBoxes { get { return m_subFitBoxes; } }
 		//Mirror 内で呼び出す
 		protected PointD[] GetMirrorPoint(Axis axis, double baseValue) {
-			PointD[] pts = (axis == Axis.AXIS_X) ? GeometryUtil.GetFlipPointsByAxisX(m_points, baseValue) : GeometryUtil.GetFlipPointsByAxisY(m_points, baseValue);
+			PointD[] pts = (axis == Axis.X) ? GeometryUtil.GetFlipPointsByAxisX(m_points, baseValue) : GeometryUtil.GetFlipPointsByAxisY(m_points, baseValue);
 			if(pts == null) {
 				return null;
 			}

@@ -2,15 +2,15 @@ using System;
 using System.Collections.Generic;
 // using Lemonade.CadSystemInterface.Figure; (no file declares this namespace)
 using ZenbeNex.Kernel;
-using ZenbeNex.ShapeCalculator;
+// using ZenbeNex.ShapeCalculator; (no file declares this namespace)
 using ZenbeNex.Util;
 using ZenbeNex.View;
-using ZenbeNex.StyleManagement.Figure;
+// using ZenbeNex.StyleManagement.Figure; (no file declares this namespace)
 // using Lemonade.CustomSerialization; (no file declares this namespace)
 // using Lemonade.Utility.NumericalHelper; (no file declares this namespace)
 
 using Lemonade.Mathmatics;
-using ZenbeNex.SnapManagement;
+// using ZenbeNex.SnapManagement; (no file declares this namespace)
 using Newtonsoft.Json;
 // using Lemonade.Geometry.Kernel; (no file declares this namespace)
 using MsgPack.Serialization;

@@ -6,7 +6,7 @@ using Lemonade;
 using Lemonade.Mathmatics;
 // using Lemonade.Geometry; (no file declares this namespace)
 
-using ZenbeNex.CommandArgs;
+// using ZenbeNex.CommandArgs; (no file declares this namespace)
 using ZenbeNex.View;
 
 using ZenbeNex.Kernel;

@@ -2,6 +2,8 @@ using System;
 using Lemonade.Core;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
+using Mathmatics = Lemonade.Mathmatics;
+using Lemonade;
 
 namespace ZenbeNex.Action
 {

@@ -1,5 +1,5 @@
 using GuiLabs.Undo;
-using ZenbeNex.Common;
+// using ZenbeNex.Common; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using Lemonade.Mathmatics;
 

@@ -5,6 +5,7 @@ using ZenbeNex.View;
 using Lemonade.Core;
 using System;
 using System.Collections.Generic;
+using Lemonade;
 
 namespace ZenbeNex.CompoundCommand
 {

@@ -2,10 +2,10 @@ using System.Collections.Generic;
 using GuiLabs.Undo;
 using ZenbeNex.CompoundCommand;
 using ZenbeNex.Controller;
-using ZenbeNex.Controller.Selection;
+// using ZenbeNex.Controller.Selection; (no file declares this namespace)
 using Lemonade.Core;
 using ZenbeNex.View;
-using ZenbeNex.Ann;
+// using ZenbeNex.Ann; (no file declares this namespace)
 // using Lemonade.Geometry.Primitive2D; (no file declares this namespace)
 using WW;
 using WW.Cad.Base;

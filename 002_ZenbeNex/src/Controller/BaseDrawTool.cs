@@ -187,14 +187,14 @@ namespace ZenbeNex.Controller
 
       // The text box follows the cursor while drawing, or when hovering an end-point snap before
       // the first click.
-      if (CanDraw || (isSnap && snapCatg == SnapPointCategory.EndPoint))
+      if (CanDraw || (isSnap && snapCatg == SnapPointCategory.End))
       {
         draw = true;
         UpdateFollowingText(p);
       }
 
       var snapCtler = GetSnapController();
-      if (!draw && snapCtler!= null && snapCtler.ExistSnapPoint && snapCatg == SnapPointCategory.TangentOnCircle)
+      if (!draw && snapCtler!= null && snapCtler.ExistSnapPoint && snapCatg == SnapPointCategory.Near)
       {
         UpdateFollowingText(p);
       }
@@ -252,11 +252,11 @@ namespace ZenbeNex.Controller
     protected SnapPointCategory SnapCatg()
     {
       var cp = m_view as ICadPresentor;
-      // With no snap controller the category falls back to EndPoint.
-      if (cp == null) return SnapPointCategory.EndPoint;
+      // With no snap controller the category falls back to End.
+      if (cp == null) return SnapPointCategory.End;
 
       ISnapController snapCtler = cp.SnapController;
-      if (snapCtler == null) return SnapPointCategory.EndPoint;
+      if (snapCtler == null) return SnapPointCategory.End;
 
       return snapCtler.SnapCategory;
     }

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using ZenbeNex.View;
+using Cad = ZenbeNex;
 
 namespace ZenbeNex.Controller
 {

@@ -63,7 +63,7 @@ namespace ZenbeNex.Controller
         public CircleDrawTool(ISelectionService selSvc,
                               IFigureContainer ctner,
                               IView view)
-            : this(selSvc, ctner, view, view.ReverseColor())
+            : this(selSvc, ctner, view, DrawUtil.ReverseColor(view))
         {
 
         }
@@ -82,7 +82,7 @@ namespace ZenbeNex.Controller
         /// </summary>
         /// <param name="cp"></param>
         public CircleDrawTool(ICadPresentor cp)
-            : this(cp.SelectionService, cp.FigureContainer, cp.View, cp.View.ReverseColor())
+            : this(cp.SelectionService, cp.FigureContainer, cp.View, DrawUtil.ReverseColor(cp.View))
         {
         }
 
@@ -280,7 +280,7 @@ namespace ZenbeNex.Controller
             m_segmentFigure = new SegmentFigure(centerPoint, ellipsePoint); //cneter point에서 ellipse point까지 선 그림
 
             //동일 색상 지정
-            m_segmentFigure.StrokeColor = m_view.SurfaceColor.ReverseColor();
+            m_segmentFigure.StrokeColor = DrawUtil.ReverseColor(m_view.SurfaceColor);
 
             //원의 반지름 텍스트 생성
             m_radiusTxtFigure = new TextFigure(drawingRadius.ToString(), radiusTxtPoint, 5);

@@ -35,7 +35,7 @@ namespace ZenbeNex.Controller
             if (canSelect)
             {
                 m_svc.InitCollisionFigure();
-                m_svc.FigureMoveOffset.MoveMode = MoveMode.None;
+                m_svc.FigureMoveOffset.MoveMode = MoveMode.Free;
                 // Without Ctrl or Shift the band replaces the selection, so table cell selections
                 // are reset too; with either key it extends the selection.
                 if (!KeyHelper.IsControlKeyDown() && !KeyHelper.IsShiftKeyDown())
@@ -226,8 +226,8 @@ namespace ZenbeNex.Controller
 
 		    selFigures.Add(f.UniqueName, f);
 		    m_svc.AddFigureController(f);
-            // Any added figure with a non-negative category switches the move mode to horizontal.
-            if (f.Category >= 0) m_svc.FigureMoveOffset.MoveMode = MoveMode.Horizontal;
+            // Any added figure with a non-negative category switches the move mode to grid steps.
+            if (f.Category >= 0) m_svc.FigureMoveOffset.MoveMode = MoveMode.GridStep;
         }
 
         /// <summary>
@@ -247,7 +247,7 @@ namespace ZenbeNex.Controller
                     {
                         if (f.Category >= 0)
                         {
-                            m_svc.FigureMoveOffset.MoveMode = MoveMode.Horizontal;
+                            m_svc.FigureMoveOffset.MoveMode = MoveMode.GridStep;
                         }
                         m_svc.AddFigureController(f);
                     }
@@ -255,7 +255,7 @@ namespace ZenbeNex.Controller
                     {
                         if (f.Category >= 0)
                         {
-                            m_svc.FigureMoveOffset.MoveMode = MoveMode.Horizontal;
+                            m_svc.FigureMoveOffset.MoveMode = MoveMode.GridStep;
                         }
                         m_svc.AddFigureController(f);
                     }

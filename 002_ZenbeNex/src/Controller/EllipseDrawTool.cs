@@ -7,6 +7,7 @@ using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
+using Cad = ZenbeNex;
 
 namespace ZenbeNex.Controller
 {

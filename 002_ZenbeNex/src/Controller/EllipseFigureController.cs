@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Mathmatics = Lemonade.Mathmatics;
 
 namespace ZenbeNex.Controller
 {
@@ -35,14 +36,14 @@ namespace ZenbeNex.Controller
       m_ghostEllipse = m_ghostFigure as ZenbeNex.EllipseFigure;
       var gripCreator = new EllipseGripCreator(12f);
       m_grips = gripCreator.ControlGrips;
-      var color = View.DrawUtil.ReverseColor(view.SurfaceColor);
-      m_rotateGrip = new CircleGripPoint(12f, (int)(EllipseControlCategory.Rotate), color, View.GraphicsStyle.CircleGripColor);
-      m_centerGrip = new CircleGripPoint(12f, (int)(EllipseControlCategory.Center), color, View.GraphicsStyle.CircleGripColor);
-      m_crossPen = View.GraphicsFactory.GetPen("CrossPenID");
-      m_crossPen.Color = View.GraphicsStyle.CrossPenColor;
+      var color = ZenbeNex.View.DrawUtil.ReverseColor(view.SurfaceColor);
+      m_rotateGrip = new CircleGripPoint(12f, (int)(EllipseControlCategory.Rotate), color, ZenbeNex.View.GraphicsStyle.CircleGripColor);
+      m_centerGrip = new CircleGripPoint(12f, (int)(EllipseControlCategory.Center), color, ZenbeNex.View.GraphicsStyle.CircleGripColor);
+      m_crossPen = ZenbeNex.View.GraphicsFactory.GetPen("CrossPenID");
+      m_crossPen.Color = ZenbeNex.View.GraphicsStyle.CrossPenColor;
       m_crossPen.Width = 1.0f;
-      m_axisPen = View.GraphicsFactory.GetPen("RotateAxisID");
-      m_axisPen.Color = View.GraphicsStyle.RotateAxisPenColor;
+      m_axisPen = ZenbeNex.View.GraphicsFactory.GetPen("RotateAxisID");
+      m_axisPen.Color = ZenbeNex.View.GraphicsStyle.RotateAxisPenColor;
       m_axisPen.Width = 1.0f;
       m_vecAxis = new Mathmatics.Vector2D();
       m_rotateAxisSegment = new SegmentFigure(0.0, 0.0, 0.0, 0.0);
@@ -106,7 +107,7 @@ namespace ZenbeNex.Controller
       SetDefaultPenColor();
       m_axisPen.Color = m_defaultPen.Color;
       m_rotateAxisSegment.HighlightDraw(graphics, m_view.ViewHandler, m_axisPen);
-      View.DrawUtil.DrawCenterCross(graphics, m_crossPen, m_view.ViewHandler, m_ellipse.CenterX, m_ellipse.CenterY);
+      ZenbeNex.View.DrawUtil.DrawCenterCross(graphics, m_crossPen, m_view.ViewHandler, m_ellipse.CenterX, m_ellipse.CenterY);
       m_rotateGrip.Draw(graphics, m_view.ViewHandler);
       m_centerGrip.Draw(graphics, m_view.ViewHandler);
       foreach (var grip in m_grips) grip.Draw(graphics, m_view.ViewHandler);

@@ -2,8 +2,8 @@ using System;
 using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
-using ZenbeNex.Document.Figure.Controllable;
-using ZenbeNex.Document.Figure.Uncontrollable.Base;
+// using ZenbeNex.Document.Figure.Controllable; (no file declares this namespace)
+// using ZenbeNex.Document.Figure.Uncontrollable.Base; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
 // using Lemonade.Geometry.Geometry2D; (no file declares this namespace)

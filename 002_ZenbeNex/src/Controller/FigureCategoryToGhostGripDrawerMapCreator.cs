@@ -1,5 +1,6 @@
 using ZenbeNex.View;
 using System;
+using Lemonade;
 
 namespace ZenbeNex.Controller
 {

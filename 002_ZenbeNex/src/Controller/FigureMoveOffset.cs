@@ -279,7 +279,7 @@ namespace ZenbeNex.Controller
 
             // Grid lock replaces the raw and micro deltas with the grid delta, so whichever vector
             // callers read moves in whole grid steps.
-            if (this.MoveMode == MoveMode.Grid_Lock)
+            if (this.MoveMode == MoveMode.GridStep)
             {
                 m_oneTickLogicalMovement.X = m_oneTickGridLogicalMovement.X;
                 m_oneTickLogicalMovement.Y = m_oneTickGridLogicalMovement.Y;
@@ -303,7 +303,7 @@ namespace ZenbeNex.Controller
             m_totalMicroGridLogicalMovement.X = m_currentMicroGridLocgicalPoint.X - m_initialMicroGridLogicalPoint.X;
             m_totalMicroGridLogicalMovement.Y = m_currentMicroGridLocgicalPoint.Y - m_initialMicroGridLogicalPoint.Y;
 
-            if (this.MoveMode == MoveMode.Grid_Lock) //이동의 기준이 GridLock인지.. 
+            if (this.MoveMode == MoveMode.GridStep) //이동의 기준이 GridLock인지.. 
             {
                 m_totalLogicalMovement.X = m_totalGridLogicalMovement.X;
                 m_totalLogicalMovement.Y = m_totalGridLogicalMovement.Y;

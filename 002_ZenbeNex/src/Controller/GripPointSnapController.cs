@@ -338,7 +338,7 @@ namespace ZenbeNex.Controller
         private void SetParallelSnap(IFigure f, double x, double y)
         {
             m_isSnapExist = true;
-            m_snapCatg = SnapPointCategory.ParallelSnap;
+            m_snapCatg = SnapPointCategory.Parallel;
             m_snapFigure = f;
             m_snapPointX = x;
             m_snapPointY = y;
@@ -449,7 +449,7 @@ namespace ZenbeNex.Controller
 
                 Lemonade.Mathmatics.PointD tmp = GeometryUtil.ClosestPointOnLineSegment(x, y, l.X1, l.Y1, l.X2, l.Y2);
                 m_isSnapExist = true;
-                m_snapCatg = SnapPointCategory.ParallelSnap;
+                m_snapCatg = SnapPointCategory.Parallel;
                 m_snapFigure = f;
                 m_snapPointX = tmp.X;
                 m_snapPointY = tmp.Y;
@@ -485,7 +485,7 @@ namespace ZenbeNex.Controller
 
                 Lemonade.Mathmatics.PointD tmp = GeometryUtil.ClosestPointOnLineSegment(x, y, l.X1, l.Y1, l.X2, l.Y2);
                 m_isSnapExist = true;
-                m_snapCatg = SnapPointCategory.PerpendicularSnap;
+                m_snapCatg = SnapPointCategory.Perpendicular;
                 m_snapFigure = f;
                 m_snapPointX = tmp.X;
                 m_snapPointY = tmp.Y;
@@ -533,7 +533,7 @@ namespace ZenbeNex.Controller
 
             // spc is passed by ref, and each figure may overwrite it. Its starting value only
             // matters for the first figure.
-            SnapPointCategory spc = SnapPointCategory.Quadrant;
+            SnapPointCategory spc = SnapPointCategory.Quad;
             foreach(IFigure f in hfs)
             {
                 bool found = f.IsPointInSnapRectangle(m_gravityBox, ref px, ref py, ref spc);
@@ -574,7 +574,7 @@ namespace ZenbeNex.Controller
             List<SnapData> result = new List<SnapData>();
             // Needs at least two figures. Above 10 hits the check is skipped, because pair tests
             // grow as n(n-1)/2, for example 45 pairs for 10 figures.
-            if (!m_snaps.ContainsKey(SnapPointCategory.Intersection) || hfs.Count < 2)
+            if (!m_snaps.ContainsKey(SnapPointCategory.Intersect) || hfs.Count < 2)
                 return result;
 
             int cnt = hfs.Count;
@@ -599,7 +599,7 @@ namespace ZenbeNex.Controller
                         if (m_gravityBox.Contains(pd))
                         {
                             // An intersection is credited to the first figure of the pair.
-                            result.Add(new SnapData { Figure = f1, X = pd.X, Y = pd.Y, Category = SnapPointCategory.Intersection });
+                            result.Add(new SnapData { Figure = f1, X = pd.X, Y = pd.Y, Category = SnapPointCategory.Intersect });
                         }
                     }
                 }
@@ -618,8 +618,8 @@ namespace ZenbeNex.Controller
             if (m_isSnapExist == false)
                 return;
 
-            float x = m_view.ViewHandler.XPositionToPixel(m_snapPointX);
-            float y = m_view.ViewHandler.YPositionToPixel(m_snapPointY);
+            float x = (float)m_view.ViewHandler.XPositionToPixel(m_snapPointX);
+            float y = (float)m_view.ViewHandler.YPositionToPixel(m_snapPointY);
             switch(m_snapCatg)
             {
                 case SnapPointCategory.Center:
@@ -628,22 +628,22 @@ namespace ZenbeNex.Controller
                 case SnapPointCategory.Near:
                     DrawSnapNear(graphics, x, y);
                     break;
-                case SnapPointCategory.Intersection:
+                case SnapPointCategory.Intersect:
                     DrawSnapIntersect(graphics, x, y);
                     break;
                 case SnapPointCategory.Middle:
                     DrawSnapMiddle(graphics, x, y);
                     break;
-                case SnapPointCategory.ParallelSnap:
+                case SnapPointCategory.Parallel:
                     DrawParallel(graphics, x, y);
                     break;
-                case SnapPointCategory.PerpendicularSnap:
+                case SnapPointCategory.Perpendicular:
                     DrawPerpendicular(graphics, x, y);
                     break;
-                case SnapPointCategory.Quadrant:
+                case SnapPointCategory.Quad:
                     DrawSnapQuad(graphics, x, y);
                     break;
-                case SnapPointCategory.Raster:
+                case SnapPointCategory.End:
                     DrawSnapRect(graphics, x, y);
                     break;
                 default:
@@ -880,8 +880,8 @@ namespace ZenbeNex.Controller
 
         private void DrawCross(Graphics g, Pen p, double cx, double cy, float hw)
         {
-            float x = m_view.ViewHandler.XPositionToPixel(cx);
-            float y = m_view.ViewHandler.YPositionToPixel(cy);
+            float x = (float)m_view.ViewHandler.XPositionToPixel(cx);
+            float y = (float)m_view.ViewHandler.YPositionToPixel(cy);
             float xl = x - hw;
             float xr = x + hw;
             float yt = y - hw;
@@ -913,7 +913,7 @@ namespace ZenbeNex.Controller
 
         private Dictionary<SnapPointCategory, bool> m_snaps = new Dictionary<SnapPointCategory, bool>();
         private bool m_isSnapExist = false;
-        private SnapPointCategory m_snapCatg = SnapPointCategory.Raster;
+        private SnapPointCategory m_snapCatg = SnapPointCategory.End;
         private IRectangle2D m_gravityBox;
         private IRectangle2D m_prevGravityBox;
         private IFigure m_snapFigure;

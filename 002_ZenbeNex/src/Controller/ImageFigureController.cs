@@ -65,10 +65,10 @@ namespace ZenbeNex.Controller
             // for debug
             m_dbgRect = new RectangleFigure(m_rect);
             m_rotationHandleSegment = new SegmentFigure(0, 0, 0, 0);
-            Color rotGripColor = View.DrawUtil.ReverseColor(view.SurfaceColor);
+            Color rotGripColor = ZenbeNex.View.DrawUtil.ReverseColor(view.SurfaceColor);
 
             // rotation grip center
-            m_rotGrip = new CircleGripPoint(12F, 1, rotGripColor, View.GraphicsStyle.CircleGripColor);
+            m_rotGrip = new CircleGripPoint(12F, 1, rotGripColor, ZenbeNex.View.GraphicsStyle.CircleGripColor);
 
             // for debug
             m_dgbOrgRect = new RectangleFigure(m_rect.X1, m_rect.Y1, m_rect.X2, m_rect.Y2);

@@ -187,7 +187,7 @@ namespace ZenbeNex.Controller
             m_selFigures.Add(f.UniqueName, f);
             m_svc.AddFigureController(f);
             if (f.Category >= 0)
-                m_svc.FigureMoveOffset.MoveMode = MoveMode.Relative;
+                m_svc.FigureMoveOffset.MoveMode = MoveMode.GridStep;
         }
 
         private bool Addable(IFigure f)

@@ -2,7 +2,7 @@ using ZenbeNex.View;
 using ZenbeNex;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using ZenbeNex.SimpleFigure;
+// using ZenbeNex.SimpleFigure; (no file declares this namespace)
 using System.Drawing.Drawing2D;
 
 namespace ZenbeNex.Controller

@@ -1,6 +1,6 @@
 using System.Drawing;
 using ZenbeNex.View;
-using ZenbeNex.Exceptions;
+// using ZenbeNex.Exceptions; (no file declares this namespace)
 
 namespace ZenbeNex.Controller
 {

@@ -1,5 +1,6 @@
 using ZenbeNex.Util;
 using Lemonade.Mathmatics;
+using Lemonade;
 
 namespace ZenbeNex.Controller
 {

@@ -8,7 +8,7 @@ using ZenbeNex.Util;
 using Lemonade.Mathmatics;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
-using ZenbeNex.View.SnapPointer;
+// using ZenbeNex.View.SnapPointer; (no file declares this namespace)
 
 
 namespace ZenbeNex.Controller

@@ -10,6 +10,7 @@ using Lemonade.Mathmatics;
 using ZenbeNex;
 using MouseEventArgs = System.Windows.Forms.MouseEventArgs;
 using KeyEventArgs = System.Windows.Forms.KeyEventArgs;
+using Lemonade;
 
 namespace ZenbeNex.Controller
 {

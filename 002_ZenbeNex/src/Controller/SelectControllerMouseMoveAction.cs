@@ -2,6 +2,7 @@ using ZenbeNex.View;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Lemonade;
 
 namespace ZenbeNex.Controller
 {

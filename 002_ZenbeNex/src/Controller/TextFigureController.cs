@@ -52,7 +52,7 @@ namespace ZenbeNex.Controller
             m_baseGrip = new RectGripPoint(12, (int)TextControlCategory.PivotMove);
             var color = DrawUtil.ReverseColor(view.SurfaceColor);
             m_rotateGrip = new CircleGripPoint(12, 
-                (int)TextControlCategory.RotateMove,
+                (int)TextControlCategory.Rotate,
                 color, GraphicsStyle.CircleGripColor);
             m_abBaseGrip = new RectGripPoint(12, (int)TextControlCategory.AlignBoxBasePoint);
             m_abRightTopGrip = new RectGripPoint(12, (int)TextControlCategory.AlignBoxRightTopPoint);
@@ -72,7 +72,7 @@ namespace ZenbeNex.Controller
             // Keys are the TextControlCategory values, so the key of the grip that was hit becomes
             // SizeCatagory directly. Only the first grip containing the mouse is taken.
             m_grips = new Dictionary<int, IGripPoint>();
-            m_grips.Add((int)TextControlCategory.RotateMove, m_rotateGrip); // RotateMove
+            m_grips.Add((int)TextControlCategory.Rotate, m_rotateGrip); // Rotate
             m_grips.Add((int)TextControlCategory.PivotMove, m_baseGrip); // PivotMove
             m_grips.Add((int)TextControlCategory.AlignBoxBasePoint, m_abBaseGrip); // AlignBoxBase
             m_grips.Add((int)TextControlCategory.AlignBoxRightTopPoint, m_abRightTopGrip); // AlignBoxRightTop
@@ -106,7 +106,7 @@ namespace ZenbeNex.Controller
             }
 
             // Get Rot circle radius
-            if (SizeCatagory == (int)TextControlCategory.RotateMove)
+            if (SizeCatagory == (int)TextControlCategory.Rotate)
             {
                 // The rotation radius is the length of the text's baseline segment. The rotate
                 // grip sits at its end point.

@@ -2,7 +2,7 @@ using System.Diagnostics;
 
 namespace ZenbeNex.Controller
 {
-    using Mathmatics;
+    using Lemonade.Mathmatics;
     using System.Drawing;
     using View;
 

@@ -135,8 +135,8 @@ namespace ZenbeNex.Helper
                 comFigure.Figures == null)
                 return;
 
-            int txtType = (int)FigureType.SingleLineText;
-            int textType = (int)FigureType.Text;
+            int txtType = (int)FigureCategory.Text;
+            int textType = (int)FigureCategory.BackFillText;
             int type;
             TextFigure txtFigure;
 

@@ -4,6 +4,7 @@ using WW.Cad.Model;
 using WW.Cad.Model.Entities;
 using WW.Cad.Model.Tables;
 using DxfUtil = WW.Cad.Model.Entities.DxfEntityExtensions;
+using Cad = ZenbeNex;
 
 namespace ZenbeNex.IO
 {

@@ -7,6 +7,8 @@ using netDxf.Blocks;
 using Lemonade.Mathmatics;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
+using Circle = netDxf.Entities.Circle;
+using Arc = netDxf.Entities.Arc;
 
 namespace ZenbeNex.IO
 {

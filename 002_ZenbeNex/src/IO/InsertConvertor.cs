@@ -195,7 +195,7 @@ namespace ZenbeNex.IO
             }
 
             // when figure is image, RotationAngle is Zero
-            if (fg.Category != White.Core.FigureCategory.Mask)
+            if (fg.Category != (int)FigureCategory.Text)
                 fg.RotationAngle = r;
 
             return fg;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using WW.Cad.Model.Entities;
 // using Lemonade.Geometry; (no file declares this namespace)
-using ZenbeNex.Mathmatics;
+// using ZenbeNex.Mathmatics; (no file declares this namespace)
 using WW.Cad.Model;
 using Lemonade.Mathmatics;
 

@@ -4,6 +4,7 @@ using WW.Cad.Model.Entities;
 using WW.Math;
 // using Lemonade.Extension; (no file declares this namespace)
 using System.Linq;
+using Mathmatics = Lemonade.Mathmatics;
 
 namespace ZenbeNex.IO
 {

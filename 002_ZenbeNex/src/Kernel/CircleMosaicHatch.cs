@@ -3,8 +3,8 @@ using System.Windows.Forms;
 
 namespace ZenbeNex.Kernel
 {
-    using Geometry;
-    using Mathmatics;
+    // using Geometry; (no file declares this namespace)
+    using Lemonade.Mathmatics;
     using Util;
 
     /// <summary>

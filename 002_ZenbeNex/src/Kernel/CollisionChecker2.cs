@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using ZenbeNex;
 using ZenbeNex.Controller;
-using ZenbeNex.Figure;
-using ZenbeNex.Style;
+// using ZenbeNex.Figure; (no file declares this namespace)
+// using ZenbeNex.Style; (no file declares this namespace)
 using ZenbeNex.View;
-using ZenbeNex.Geometry.Support;
+// using ZenbeNex.Geometry.Support; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 

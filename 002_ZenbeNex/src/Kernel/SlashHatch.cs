@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 using ZenbeNex;
 using Lemonade.Mathmatics;
-using ZenbeNex.Resource;
+// using ZenbeNex.Resource; (Resource is a class here; no file declares this namespace)
 // using Lemonade.Utility; (no file declares this namespace)
 using ZenbeNex.View;
 

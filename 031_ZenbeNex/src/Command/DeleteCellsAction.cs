@@ -6,7 +6,7 @@ using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using Lemonade;
 using Lemonade.Mathmatics;
-using IFigure = ZenbeNex.Kernel.IFigure;
+using IFigure = ZenbeNex.IFigure;
 
 namespace ZenbeNex.Command
 {

@@ -7,9 +7,9 @@ using ZenbeNex.View;
 using Lemonade.Mathmatics;
 using ZenbeNex.Util;
 using ZenbeNex.Kernel;
-using ZenbeNex.MultiTouch;
+// using ZenbeNex.MultiTouch; (no file declares this namespace)
 using ZenbeNex.Action;
-using ZenbeNex.Operator;
+// using ZenbeNex.Operator; (no file declares this namespace)
 
 namespace ZenbeNex.Controller
 {

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using ZenbeNex.Kernel;
-using ZenbeNex.DrawTool;
+// using ZenbeNex.DrawTool; (no file declares this namespace)
 using ZenbeNex.View;
 
 namespace ZenbeNex.Controller

@@ -3,7 +3,7 @@ namespace ZenbeNex.Controller
     using System;
     using System.Collections.Generic;
     using System.Drawing;
-    using Cad;
+    // using Cad; (Cad is ZenbeNex here, already in scope)
     using Lemonade;
     using ZenbeNex.View;
 

@@ -4,7 +4,7 @@ using System.Drawing.Drawing2D;
 using ZenbeNex.Action;
 using Lemonade.Mathmatics;
 using ZenbeNex.Util;
-using ZenbeNex.Operator;
+// using ZenbeNex.Operator; (no file declares this namespace)
 
 namespace ZenbeNex.Controller
 {

@@ -9,9 +9,9 @@ using ZenbeNex.View;
 using Lemonade.Mathmatics;
 using ZenbeNex.Util;
 using ZenbeNex.Kernel;
-using ZenbeNex.MultiTouch;
+// using ZenbeNex.MultiTouch; (no file declares this namespace)
 using ZenbeNex.Action;
-using ZenbeNex.Operator;
+// using ZenbeNex.Operator; (no file declares this namespace)
 
 namespace ZenbeNex.Controller
 {
@@ -321,7 +321,7 @@ namespace ZenbeNex.Controller
                 return true;
 
             // Area needs more than two points, one more than a plain polyline.
-            if (DrawType == PolylineDrawType.Area && numOfPoint > MIN_CREATE_POINT)
+            if (DrawType == PolylineDrawType.Fill && numOfPoint > MIN_CREATE_POINT)
                 return true;
 
             return false;

@@ -6,6 +6,7 @@ using Windows7.Multitouch.WinForms;
 
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
+using Lemonade;
 
 namespace ZenbeNex.Controller
 {
@@ -191,7 +192,7 @@ namespace ZenbeNex.Controller
         /// </summary>
         private void SetFigureMoveMode()
         {
-            m_svc.FigureMoveOffset.MoveMode = MoveMode.Cell;
+            m_svc.FigureMoveOffset.MoveMode = MoveMode.Free;
             foreach (IFigure sf in m_svc.SelectionFigures.Values)
             {
                 // 유니크 ID의 Category인덱스가 음수인 경우는 셀이나
@@ -199,7 +200,7 @@ namespace ZenbeNex.Controller
                 // 선택 도형 중 셀 또는 헤더가 아닌 도형이 포함된 경우 MoveMode를 그리드로 설정함,
                 if (sf.Category >= 0)
                 {
-                    m_svc.FigureMoveOffset.MoveMode = MoveMode.Grid;
+                    m_svc.FigureMoveOffset.MoveMode = MoveMode.GridStep;
                     break;
                 }
             }
@@ -240,7 +241,7 @@ namespace ZenbeNex.Controller
                 // 수정된 도형이 헤더도 선택되면(셀인경우 false, 헤더인경우 true) 테이블 이동으로 같이 컨틀롤돼야하는데, 셀만 있는 경우 MoveMode=Cell가 되어 이동 간격이 다르게 돼서 테이블 이동 간격으로 바뀌게 변경함.
                 if (collisionFigure.Category >= 0)
                 {
-                    m_svc.FigureMoveOffset.MoveMode = MoveMode.Grid;
+                    m_svc.FigureMoveOffset.MoveMode = MoveMode.GridStep;
                 }
 
                 IFigureController fc = null;
@@ -254,8 +255,8 @@ namespace ZenbeNex.Controller
 
                     // Move mode follows the clicked figure alone.
                     m_svc.FigureMoveOffset.MoveMode = collisionFigure.Category >= 0
-                        ? MoveMode.Grid
-                        : MoveMode.Cell;
+                        ? MoveMode.GridStep
+                        : MoveMode.Free;
 
                     m_svc.ClearAllSelections();
                     m_svc.AddFigureController(collisionFigure);
@@ -323,7 +324,7 @@ namespace ZenbeNex.Controller
                 }
                 else
                 {
-                    m_svc.FigureMoveOffset.MoveMode = MoveMode.Cell;
+                    m_svc.FigureMoveOffset.MoveMode = MoveMode.Free;
 
                     // refresh is requested only when something was cleared.
                     if (CheckUtil.ExistItem(m_svc.FigureControllers.Count))

@@ -7,6 +7,7 @@ using ZenbeNex.View;
 using Windows7.Multitouch.WinForms;
 using System.Linq;
 using GuiLabs.Undo;
+using Lemonade;
 
 namespace ZenbeNex.Controller
 {

@@ -14,6 +14,7 @@ using ZenbeNex.Kernel;
 using ZenbeNex.View;
 
 using Lemonade.Mathmatics;
+using Lemonade;
 
 namespace ZenbeNex.Controller
 {

@@ -57,8 +57,8 @@ namespace ZenbeNex.Controller
 				foreach(IFigureController figureControlFiture in figCtrlArray)
 				{
                     // Only figures with a non-negative Category switch the shared offset to
-                    // MoveMode.First. Negative categories leave the mode as it was.
-                    if (!(figureControlFiture.Figure.Category < 0)) selSvc.FigureMoveOffset.MoveMode = MoveMode.First;
+                    // MoveMode.GridStep. Negative categories leave the mode as it was.
+                    if (!(figureControlFiture.Figure.Category < 0)) selSvc.FigureMoveOffset.MoveMode = MoveMode.GridStep;
 
 					// 현재 Control을 움직이게 만든다.
 					// 따라서 m_figure->m_ghostSelFigure로 업데이트하는 과정에서

@@ -4,6 +4,8 @@ using System.Windows.Forms;
 using System.Drawing;
 using ZenbeNex;
 using ZenbeNex.Kernel;
+using Mathmatics = Lemonade.Mathmatics;
+using Cad = ZenbeNex;
 
 namespace ZenbeNex.Controller
 {

@@ -2,6 +2,7 @@ using ZenbeNex;
 using ZenbeNex.View;
 using System.Windows.Forms;
 using System.Drawing;
+using Mathmatics = Lemonade.Mathmatics;
 
 namespace ZenbeNex.Controller
 {

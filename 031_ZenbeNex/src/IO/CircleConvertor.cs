@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Lemonade.Mathmatics;
 using WW.Cad.Model.Entities;
-using ZenbeNex.Control;
+// using ZenbeNex.Control; (no file declares this namespace)
 
 
 namespace ZenbeNex.IO

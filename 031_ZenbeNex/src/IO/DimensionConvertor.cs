@@ -1,5 +1,5 @@
 using System;
-using ZenbeNex.Control;
+// using ZenbeNex.Control; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 // using Lemonade.Geometry.Boolean; (no file declares this namespace)
@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using WW.Cad.Model.Entities;
 using WW.Cad.Model;
+using Color = System.Drawing.Color;
 
 
 

@@ -16,6 +16,7 @@ using Path = System.IO.Path;
 
 namespace ZenbeNex.IO
 {
+    using Layer = netDxf.Tables.Layer;
     public class DxfFileInterface
     {
         #region static dxf

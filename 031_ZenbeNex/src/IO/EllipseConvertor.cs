@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Lemonade.Mathmatics;
 using WW.Cad.Model.Entities;
 using WW.Cad.Model;
-using ZenbeNex.Control;
+// using ZenbeNex.Control; (no file declares this namespace)
 
 
 namespace ZenbeNex.IO  

@@ -10,6 +10,7 @@ using WW.Cad.Model.Entities;
 using WW.Cad.Model.Tables;
 using WW.Drawing;
 using WW.Math.Geometry;
+using Color = System.Drawing.Color;
 namespace ZenbeNex.IO{
 	/// <summary>
 	/// 개별 Dxf Entity를 변환 하는 Class의 상위 Class

@@ -1,3 +1,4 @@
+using Lemonade;
 namespace ZenbeNex.IO
 {
     using System;

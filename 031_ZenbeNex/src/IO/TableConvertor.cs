@@ -6,6 +6,7 @@ using System.Drawing;
 using WW;
 using WW.Cad.Model;
 using WW.Cad.Model.Entities;
+using Color = System.Drawing.Color;
 
 namespace ZenbeNex.IO
 {

@@ -4,6 +4,7 @@ using System.Drawing;
 using Lemonade.Core;
 using Lemonade.Mathmatics;
 using ZenbeNex.Util;
+using Lemonade;
 
 namespace ZenbeNex.Kernel
 {
@@ -63,10 +64,10 @@ namespace ZenbeNex.Kernel
 
             var snapController = view.SnapController;
             bool cond = false;
-            // A snap point of the Temps category is used only when decision is true; any other
+            // A snap point of the Near category is used only when decision is true; any other
             // category is used whenever one exists.
-            if (snapController.SnapCategory != SnapPointCategory.Temps) cond = true;
-            if (snapController.SnapCategory == SnapPointCategory.Temps && decision) cond = true;
+            if (snapController.SnapCategory != SnapPointCategory.Near) cond = true;
+            if (snapController.SnapCategory == SnapPointCategory.Near && decision) cond = true;
 			if (snapController != null && snapController.ExistSnapPoint && cond)
 			{
 				point.X = snapController.SnapPointX;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using ZenbeNex;
 using ZenbeNex.Util;
 using Lemonade.Mathmatics;
+using Lemonade;
 
 namespace ZenbeNex.Kernel
 {

@@ -140,7 +140,7 @@ namespace ZenbeNex.Kernel
             IArc arc = f1 as IArc;
             PointD ip0 = new PointD(0, 0);
             PointD ip1 = new PointD(0, 0);
-            IntersectionAlgorithm.SegmentArc(line.X1, line.Y1, line.X2, line.Y2, arc.CenterX, arc.CenterY, arc.StartAngle, arc.EndAngle, arc.Radius, ref ip0, ref ip1);
+            IntersectionAlgorithm.SegmentArc(line.X1, line.Y1, line.X2, line.Y2, arc.CenterX, arc.CenterY, arc.StartAngle, arc.EndAngle, arc.Radius, out ip0, out ip1);
             if (!ip0.IsEmpty)
                 ips.Add(ip0);
             if (!ip1.IsEmpty)
@@ -447,7 +447,7 @@ namespace ZenbeNex.Kernel
                     PointD ip0 = new PointD(0, 0);
                     PointD ip1 = new PointD(0, 0);
                     // This overload takes the arc figure itself, not its separate fields.
-                    IntersectionAlgorithm.SegmentArc(x0, y0, x1, y1, arc, ref ip0, ref ip1);
+                    IntersectionAlgorithm.SegmentArc(x0, y0, x1, y1, arc, out ip0, out ip1);
                     if (!ip0.IsEmpty)
                         ips.Add(ip0);
                     if (!ip1.IsEmpty)
@@ -463,7 +463,7 @@ namespace ZenbeNex.Kernel
                 y1 = poly.GetPointY(maxNum);
                 PointD ip0 = new PointD(0, 0);
                 PointD ip1 = new PointD(0, 0);
-                IntersectionAlgorithm.SegmentArc(x0, y0, x1, y1, arc, ref ip0, ref ip1);
+                IntersectionAlgorithm.SegmentArc(x0, y0, x1, y1, arc, out ip0, out ip1);
                 if (!ip0.IsEmpty)
                     ips.Add(ip0);
                 if (!ip1.IsEmpty)

@@ -1,3 +1,4 @@
+using Lemonade;
 namespace ZenbeNex.View
 {
     using ZenbeNex;

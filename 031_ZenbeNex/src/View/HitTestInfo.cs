@@ -8,7 +8,7 @@ namespace ZenbeNex.View
     /// <summary>
     /// A picking request: the screen point, its world position and the collision rectangle.
     /// </summary>
-    public class HitTestInfo : ZenbeNex.IHitTestInfo
+    public class HitTestInfo : IHitTestInfo
     {
         private Point m_screenPoint;
         private IPoint m_worldPoint;

@@ -16,7 +16,7 @@ namespace ZenbeNex.View
     {
         void RenderDynamic();
 
-        void RenderAll(bool reCalculateVisibleFigure);
+        void RenderAll(bool reCalculateVisibleFigure = true);
 
         /// <summary>
         /// The offsets shift the back buffer image, for example while panning.
@@ -60,9 +60,9 @@ namespace ZenbeNex.View
 		
 
 
-        void AddVisibleFigure(IFigure figure, int layerCategoryIndex);
+        void AddVisibleFigure(IFigure figure, int layerCategoryIndex = 0);
 
-        void RemoveVisibleFigure(IFigure figure, int layerCategoryIndex);
+        void RemoveVisibleFigure(IFigure figure, int layerCategoryIndex = 0);
 
         void ClearAllVisibleFigures();
 

@@ -546,6 +546,21 @@ namespace ZenbeNex.Util
                 endPoint = new PointD(startPoint.X, endPoint.Y);
         }
 
+        /// <summary>
+        /// Makes the dragged end of the segment p1-p2 horizontal or vertical from the fixed end:
+        /// sizeCategory 1 (SegmentControlCategory.StartPoint) drags p1 against p2, 2 (EndPoint)
+        /// drags p2 against p1. Other categories leave the point as it is.
+        /// </summary>
+        public static void SetOrthogonalPoint(PointD p1, PointD p2, int sizeCategory, ref PointD point)
+        {
+            PointD fix;
+            if (sizeCategory == 1) fix = p2;
+            else if (sizeCategory == 2) fix = p1;
+            else return;
+            if (Math.Abs(point.X - fix.X) >= Math.Abs(point.Y - fix.Y)) point = new PointD(point.X, fix.Y);
+            else point = new PointD(fix.X, point.Y);
+        }
+
         /// <summary>Makes the point at the index horizontal or vertical from the point before it.</summary>
         public static void SetOrthogonalPointOnPolyline(IPolyPoint polyline, int index, ref PointD point)
         {

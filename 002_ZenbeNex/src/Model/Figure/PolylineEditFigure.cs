@@ -32,7 +32,7 @@ namespace ZenbeNex.Model.Figure
 		/// </summary>
 		public PolylineEditFigure(PointD[] points, bool isClosed)
 		{
-			Category = AutoFigureCategory.PolylineEditFigure;
+			Category = (int)FigureCategory.Polyline;
 			m_isClosed = isClosed;
 			MinMaxBox bound = GeometryUtil.GetFitBoundBox(points);
 			this.FitBox = new Rectangle2D(bound);
@@ -42,7 +42,7 @@ namespace ZenbeNex.Model.Figure
 
 		public PolylineEditFigure(List<DotInfo> dotInfos, PointD[] pts)
 		{
-			Category = AutoFigureCategory.ControlFigure;
+			Category = (int)FigureCategory.PolylineEdit;
 			PointD[] points = null;
 			points = pts;
 			m_points = new PointD[points.Length];
@@ -53,7 +53,7 @@ namespace ZenbeNex.Model.Figure
 
 		public PolylineEditFigure()
 		{
-			Category = AutoFigureCategory.ControlFigure;
+			Category = (int)FigureCategory.PolylineEdit;
 		}
 		#endregion
 
@@ -173,7 +173,7 @@ namespace ZenbeNex.Model.Figure
 			}
 
 			BaseFigure f = new PolylineFigure(pts, this.IsClosed);
-			f.Category = AutoFigureCategory.PolylineEditFigure;
+			f.Category = (int)FigureCategory.Polyline;
 			f.Tag = this.Tag;
 
 			f.SetStrokeStyle(this);
@@ -271,7 +271,7 @@ namespace ZenbeNex.Model.Figure
 
 		public override int GeomType
 		{
-			get { return AutoItemType.Polyline; }
+			get { return (int)FigureCategory.Polyline; }
 		}
 
 		#endregion model member override

@@ -1284,7 +1284,7 @@ namespace WW.Cad.Model.Entities
 
     public class DxfMLeaderAnnotationContext
     {
-        private readonly List<List<Point3D>> leaderLines = new List<List<Point3D>>();
+        private readonly List<LeaderNode> leaderNodes = new List<LeaderNode>();
 
         public Content Content { get; set; }
         public Point3D ContentBasePoint { get; set; }
@@ -1294,8 +1294,16 @@ namespace WW.Cad.Model.Entities
         public TextAttachment TextRightAttachment { get; set; }
         public double LandingGap { get; set; }
         public double TextHeight { get; set; }
-        /// <summary>The leader lines, each from the arrow point towards the landing.</summary>
-        public List<List<Point3D>> LeaderLines { get { return leaderLines; } }
+        /// <summary>The leaders, each with its leader lines.</summary>
+        public List<LeaderNode> LeaderNodes { get { return leaderNodes; } }
+
+        public class LeaderNode
+        {
+            private readonly List<List<Point3D>> leaderLines = new List<List<Point3D>>();
+
+            /// <summary>The leader lines, each from the arrow point towards the landing.</summary>
+            public List<List<Point3D>> LeaderLines { get { return leaderLines; } }
+        }
     }
 
     public class DxfMLeader : DxfEntity

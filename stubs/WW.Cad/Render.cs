@@ -3,6 +3,7 @@
 // sampled), written from the calls this project makes.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using WW.Cad.Model;
 using WW.Cad.Model.Entities;
 using WW.Cad.Model.Tables;
@@ -237,7 +238,7 @@ namespace WW.Cad.Drawing
             {
                 if (mleader.Content != null)
                 {
-                    foreach (List<Point3D> leaderLine in mleader.Content.LeaderLines)
+                    foreach (List<Point3D> leaderLine in mleader.Content.LeaderNodes.SelectMany(n => n.LeaderLines))
                         AddPoints(result, m, false, leaderLine);
                 }
                 return;

@@ -219,6 +219,8 @@ namespace WW.Cad.Model.Objects.MLeader
 
     public abstract class Content
     {
+        /// <summary>Where the content sits.</summary>
+        public WW.Math.Point3D Location { get; set; }
     }
 
     public class ContentText : Content

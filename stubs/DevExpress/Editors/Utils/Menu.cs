@@ -167,6 +167,8 @@ namespace DevExpress.Utils.Menu
             {
                 if (!child.Visible) continue;
                 if (child.BeginGroup && target.Count > 0) target.Add(new ToolStripSeparator());
+                var group = child as DXButtonGroupItem;
+                if (group != null) { group.FillItems(target); continue; }
                 target.Add(child.CreateToolStripItem());
             }
         }
@@ -186,11 +188,18 @@ namespace DevExpress.Utils.Menu
         }
     }
 
+    /// <summary>A group of items shown in line within the menu that holds it.</summary>
+    public partial class DXButtonGroupItem : DXSubMenuItem
+    {
+    }
+
     public enum MenuViewType { Menu, Toolbar, RibbonMiniToolbar }
 
     /// <summary>A context menu; ShowPopup shows it as a ContextMenuStrip at a point of a control.</summary>
-    public partial class DXPopupMenu : DXSubMenuItem
+    public partial class DXPopupMenu : DXSubMenuItem, IDXDropDownControl
     {
+        private ContextMenuStrip openStrip;
+
         public DXPopupMenu() { }
         public DXPopupMenu(EventHandler beforePopup) : base("", beforePopup) { }
 
@@ -209,11 +218,20 @@ namespace DevExpress.Utils.Menu
             FillItems(strip.Items);
             strip.Closed += (s, e) =>
             {
+                if (openStrip == strip) openStrip = null;
                 RaiseCloseUp();
                 strip.BeginInvoke(new MethodInvoker(strip.Dispose));
             };
+            openStrip = strip;
             strip.Show(control, pos);
         }
+
+        // As the drop-down of a DropDownButton.
+        void IDXDropDownControl.Show(IDXMenuManager manager, Control control, Point pos) { MenuManagerHelper.ShowMenu(this, null, manager, control, pos); }
+
+        void IDXDropDownControl.Hide() { if (openStrip != null) openStrip.Close(); }
+
+        bool IDXDropDownControl.Visible { get { return openStrip != null; } }
     }
 
     /// <summary>Shows a DXPopupMenu through the given menu manager or, without one, as a ContextMenuStrip.</summary>

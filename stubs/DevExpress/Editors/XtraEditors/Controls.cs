@@ -62,8 +62,6 @@ namespace DevExpress.XtraEditors.Controls
 
     public enum ResizeMode { Default, FrameResize, LiveResize }
 
-    public enum ShowButtonModeEnum { Default, ShowAlways, ShowForFocusedRow, ShowForFocusedCell, ShowOnlyInEditor }
-
     /// <summary>A button of a ButtonEdit: its kind, caption, image and state.</summary>
     public partial class EditorButton
     {

@@ -26,7 +26,7 @@ namespace DevExpress.XtraEditors
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel(null);
         public IStyleController StyleController { get; set; }
-        public DefaultBoolean ItemAutoHeight { get; set; }
+        public bool ItemAutoHeight { get; set; }
         public bool HotTrackItems { get; set; }
         public bool HighlightedItemStyle { get; set; }
 

@@ -745,6 +745,8 @@ namespace DevExpress.XtraEditors.Repository
 
     public partial class RepositoryItemColorPickEdit : RepositoryItemColorEdit
     {
+        public Color AutomaticBorderColor { get; set; }
+        public string AutomaticColorButtonCaption { get; set; } = "Automatic";
         public override string EditorTypeName { get { return "ColorPickEdit"; } }
 
         protected override BaseEdit CreateEditorCore() { return new ColorPickEdit(); }
@@ -972,7 +974,7 @@ namespace DevExpress.XtraEditors.Repository
         public PictureSizeMode SizeMode { get; set; }
         public InterpolationMode PictureInterpolationMode { get; set; }
         public ContentAlignment PictureAlignment { get; set; } = ContentAlignment.MiddleCenter;
-        public DefaultBoolean ShowMenu { get; set; }
+        public bool ShowMenu { get; set; } = true;
         public bool ShowZoomSubMenu { get; set; }
         public int ZoomPercent { get; set; } = 100;
         public PictureStoreMode PictureStoreMode { get; set; }

@@ -23,21 +23,50 @@ namespace DevExpress.XtraEditors
 
         public LabelControl()
         {
-            Appearance = new AppearanceObject();
+            Appearance = new LabelControlAppearanceObject();
             Appearance.Changed += (s, e) => ApplyAppearance();
             ImageOptions = new ImageCollectionImageOptions();
             ImageOptions.Changed += (s, e) => { Image = ImageOptions.GetImage(); };
             LookAndFeel = new UserLookAndFeel(this);
+            base.BorderStyle = System.Windows.Forms.BorderStyle.None;
             AutoSize = true;
             BackColor = Color.Transparent;
         }
 
-        public AppearanceObject Appearance { get; private set; }
+        public LabelControlAppearanceObject Appearance { get; private set; }
         public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
         public AppearanceObject AppearanceHovered { get; } = new AppearanceObject();
         public AppearanceObject AppearancePressed { get; } = new AppearanceObject();
         public ImageCollectionImageOptions ImageOptions { get; private set; }
         public UserLookAndFeel LookAndFeel { get; private set; }
+
+        private BorderStyles borderStyle = BorderStyles.Default;
+
+        public new BorderStyles BorderStyle
+        {
+            get { return borderStyle; }
+            set
+            {
+                borderStyle = value;
+                base.BorderStyle = value == BorderStyles.NoBorder || value == BorderStyles.Default ? System.Windows.Forms.BorderStyle.None
+                    : value == BorderStyles.Style3D ? System.Windows.Forms.BorderStyle.Fixed3D : System.Windows.Forms.BorderStyle.FixedSingle;
+            }
+        }
+
+        // The hover and pressed images of the appearance replace the label's image while the mouse is over it or pressed on it.
+        protected override void OnMouseEnter(EventArgs e) { base.OnMouseEnter(e); if (Appearance.HoverImage != null) Image = Appearance.HoverImage; }
+        protected override void OnMouseLeave(EventArgs e) { base.OnMouseLeave(e); RestoreImage(); }
+        protected override void OnMouseDown(MouseEventArgs e) { base.OnMouseDown(e); if (Appearance.PressedImage != null) Image = Appearance.PressedImage; }
+        protected override void OnMouseUp(MouseEventArgs e) { base.OnMouseUp(e); if (Appearance.HoverImage != null) Image = Appearance.HoverImage; else RestoreImage(); }
+
+        protected override void OnEnabledChanged(EventArgs e) { base.OnEnabledChanged(e); RestoreImage(); }
+
+        private void RestoreImage()
+        {
+            if (!Enabled && Appearance.DisabledImage != null) Image = Appearance.DisabledImage;
+            else if (Appearance.Image != null) Image = Appearance.Image;
+            else if (Appearance.HoverImage != null || Appearance.PressedImage != null || Appearance.DisabledImage != null) Image = ImageOptions.GetImage();
+        }
         public IStyleController StyleController { get; set; }
         public ImageAlignToText ImageAlignToText { get; set; }
         public bool AllowHtmlString { get; set; }
@@ -90,6 +119,14 @@ namespace DevExpress.XtraEditors
             if (Appearance.Image != null) Image = Appearance.Image;
             if (autoSizeMode == LabelAutoSizeMode.Vertical) FitHeight();
         }
+    }
+
+    /// <summary>A label's appearance, with images for the hovered, pressed and disabled states.</summary>
+    public partial class LabelControlAppearanceObject : AppearanceObject
+    {
+        public Image HoverImage { get; set; }
+        public Image PressedImage { get; set; }
+        public Image DisabledImage { get; set; }
     }
 
     public partial class HyperlinkClickEventArgs : EventArgs

@@ -103,6 +103,10 @@ namespace DevExpress.XtraEditors.ViewInfo
         public object EditValue { get; set; }
         public Rectangle Bounds { get; set; }
         public Rectangle ClientRect { get; protected set; }
+
+        /// <summary>The area where the value is drawn (the client area less the editor's buttons).</summary>
+        public virtual Rectangle ContentRect { get { if (!IsReady) CalcViewInfo(null); return ClientRect; } }
+
         public AppearanceObject PaintAppearance { get; protected set; }
         public string DisplayText { get; set; }
         public bool IsReady { get; protected set; }

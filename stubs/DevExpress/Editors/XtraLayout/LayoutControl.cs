@@ -147,6 +147,14 @@ namespace DevExpress.XtraLayout
         }
 
         public TextAlignModeItem TextAlignMode { get; set; }
+
+        internal override bool IsFixedSize(bool horizontal)
+        {
+            if (base.IsFixedSize(horizontal)) return true;
+            if (horizontal || control == null) return false;
+            if (control is MemoEdit || control is TextBoxBase && ((TextBoxBase)control).Multiline) return false;
+            return control is TextEdit || control is CheckEdit || control is ButtonBase || control is Label || control is ComboBox || control is TextBoxBase;
+        }
         public ContentAlignment ControlAlignment { get; set; }
         public Size ControlMaxSize { get; set; }
         public Size ControlMinSize { get; set; }
@@ -307,21 +315,78 @@ namespace DevExpress.XtraLayout
         internal override void Arrange(Rectangle area, bool visible)
         {
             Rectangle content = GetContentArea(area);
-            Rectangle designed = GetDesignedExtent();
-            double sx = designed.Width > 0 && content.Width > 0 ? (double)content.Width / designed.Width : 1.0;
-            double sy = designed.Height > 0 && content.Height > 0 ? (double)content.Height / designed.Height : 1.0;
+            var shownItems = new List<BaseLayoutItem>();
+            foreach (BaseLayoutItem item in ShownItems) if (item.Visible) shownItems.Add(item);
+            Func<int, int> mapX = BuildAxisMap(shownItems, content.Width, true);
+            Func<int, int> mapY = BuildAxisMap(shownItems, content.Height, false);
             bool shown = visible && Visible;
             foreach (BaseLayoutItem item in Items)
             {
                 bool itemShown = shown && IsShown(item);
-                Rectangle r = new Rectangle(
-                    content.X + (int)Math.Round(item.Location.X * sx),
-                    content.Y + (int)Math.Round(item.Location.Y * sy),
-                    (int)Math.Round(item.Size.Width * sx),
-                    (int)Math.Round(item.Size.Height * sy));
+                int left = mapX(item.Location.X), top = mapY(item.Location.Y);
+                Rectangle r = new Rectangle(content.X + left, content.Y + top,
+                    mapX(item.Location.X + item.Size.Width) - left, mapY(item.Location.Y + item.Size.Height) - top);
                 item.ArrangedBounds = r;
                 item.Arrange(r, itemShown);
             }
+        }
+
+        /// <summary>Maps designed coordinates of one axis to the available length: the strips between item edges that only
+        /// stretchable items cover share the extra length in proportion to their designed size; when the designed length
+        /// does not fit, everything shrinks in proportion.</summary>
+        private static Func<int, int> BuildAxisMap(List<BaseLayoutItem> items, int available, bool horizontal)
+        {
+            var edges = new SortedSet<int> { 0 };
+            foreach (BaseLayoutItem item in items)
+            {
+                edges.Add(horizontal ? item.Location.X : item.Location.Y);
+                edges.Add(horizontal ? item.Location.X + item.Size.Width : item.Location.Y + item.Size.Height);
+            }
+            var points = new List<int>(edges);
+            int designed = points[points.Count - 1];
+            if (designed <= 0) return v => v;
+            if (available < designed) return v => (int)Math.Round((double)v * available / designed);
+            var stretch = new bool[points.Count - 1];
+            int stretchTotal = 0;
+            for (int i = 0; i < stretch.Length; i++)
+            {
+                bool fixedStrip = false;
+                foreach (BaseLayoutItem item in items)
+                {
+                    int start = horizontal ? item.Location.X : item.Location.Y;
+                    int end = start + (horizontal ? item.Size.Width : item.Size.Height);
+                    if (start <= points[i] && end >= points[i + 1] && item.IsFixedSize(horizontal)) { fixedStrip = true; break; }
+                }
+                stretch[i] = !fixedStrip;
+                if (stretch[i]) stretchTotal += points[i + 1] - points[i];
+            }
+            int extra = available - designed;
+            var mapped = new int[points.Count];
+            double offset = 0;
+            for (int i = 0; i < stretch.Length; i++)
+            {
+                mapped[i] = points[i] + (int)Math.Round(offset);
+                if (stretch[i] && stretchTotal > 0) offset += (double)extra * (points[i + 1] - points[i]) / stretchTotal;
+            }
+            mapped[points.Count - 1] = points[points.Count - 1] + (int)Math.Round(offset);
+            return v =>
+            {
+                int index = points.BinarySearch(v);
+                if (index >= 0) return mapped[index];
+                index = ~index;
+                if (index <= 0) return v;
+                if (index >= points.Count) return v + mapped[points.Count - 1] - points[points.Count - 1];
+                double t = (double)(v - points[index - 1]) / (points[index] - points[index - 1]);
+                return mapped[index - 1] + (int)Math.Round(t * (mapped[index] - mapped[index - 1]));
+            };
+        }
+
+        internal override bool IsFixedSize(bool horizontal)
+        {
+            if (base.IsFixedSize(horizontal)) return true;
+            foreach (BaseLayoutItem item in ShownItems)
+                if (item.Visible && !item.IsFixedSize(horizontal)) return false;
+            return Items.Count > 0;
         }
 
         private bool IsShown(BaseLayoutItem item)
@@ -329,19 +394,6 @@ namespace DevExpress.XtraLayout
             foreach (BaseLayoutItem shown in ShownItems)
                 if (shown == item) return true;
             return false;
-        }
-
-        /// <summary>The rectangle the items were designed to fill (from the origin to their farthest edge).</summary>
-        private Rectangle GetDesignedExtent()
-        {
-            int right = 0, bottom = 0;
-            foreach (BaseLayoutItem item in ShownItems)
-            {
-                if (!item.Visible) continue;
-                right = Math.Max(right, item.Location.X + item.Size.Width);
-                bottom = Math.Max(bottom, item.Location.Y + item.Size.Height);
-            }
-            return new Rectangle(0, 0, right, bottom);
         }
 
         internal override void Paint(Graphics g, Rectangle area)
@@ -362,6 +414,13 @@ namespace DevExpress.XtraLayout
     {
         /// <summary>Where the item was last placed in the layout control.</summary>
         internal Rectangle ArrangedBounds { get; set; }
+
+        /// <summary>Whether the item keeps its designed size along an axis when the layout grows (custom constraints with a maximum).</summary>
+        internal virtual bool IsFixedSize(bool horizontal)
+        {
+            if (SizeConstraintsType != SizeConstraintsType.Custom) return false;
+            return horizontal ? MaxSize.Width > 0 : MaxSize.Height > 0;
+        }
     }
 
     /// <summary>Groups shown as tab pages: only the selected page's items are shown.</summary>

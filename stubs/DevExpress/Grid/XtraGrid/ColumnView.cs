@@ -17,6 +17,8 @@ namespace DevExpress.XtraGrid.Views.Base
         private IList list;
         private PropertyDescriptorCollection properties = new PropertyDescriptorCollection(null);
         private readonly List<int> rows = new List<int>();
+        private readonly Dictionary<object, int> listIndexByRow = new Dictionary<object, int>(ReferenceComparer.Instance);
+        private int[] handleByListIndex = new int[0];
         private readonly SortedSet<int> selected = new SortedSet<int>();
         private readonly Dictionary<object, Dictionary<GridColumn, object>> unboundValues = new Dictionary<object, Dictionary<GridColumn, object>>();
         private int focusedRowHandle = GridControl.InvalidRowHandle;
@@ -69,7 +71,24 @@ namespace DevExpress.XtraGrid.Views.Base
         public GridColumnReadOnlyCollection GroupedColumns =>
             new GridColumnReadOnlyCollection(Columns.Where(c => c.GroupIndex >= 0).OrderBy(c => c.GroupIndex).ToList());
 
-        public int GroupCount => 0;
+        // Rows are not shown in group rows; the first GroupCount sort entries are the grouped columns, which only sort.
+        public int GroupCount
+        {
+            get { return groupCount; }
+            set
+            {
+                groupCount = Math.Max(0, value);
+                ApplyGroupIndexes();
+            }
+        }
+
+        private int groupCount;
+
+        internal void ApplyGroupIndexes()
+        {
+            var grouped = SortInfo.Take(groupCount).Select(s => s.Column).ToList();
+            foreach (var column in Columns) column.GroupIndex = grouped.IndexOf(column);
+        }
 
         public int RowCount => rows.Count;
 
@@ -216,6 +235,7 @@ namespace DevExpress.XtraGrid.Views.Base
             var selectedRows = selected.Select(GetRow).Where(r => r != null).ToList();
             int oldCount = rows.Count;
             rows.Clear();
+            RebuildIndexMaps();
             if (list != null)
             {
                 Predicate<object> filter = BuildFilter();
@@ -234,6 +254,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 }
                 SortRows();
             }
+            RebuildIndexMaps();
             selected.Clear();
             foreach (var row in selectedRows)
             {
@@ -357,7 +378,12 @@ namespace DevExpress.XtraGrid.Views.Base
             if (row is DataRowView rowView && rowView.IsEdit) rowView.EndEdit();
         }
 
-        private int IndexOfRow(object row) => list == null ? -1 : list.IndexOf(row);
+        private int IndexOfRow(object row)
+        {
+            if (list == null || row == null) return -1;
+            if (listIndexByRow.TryGetValue(row, out int index) && index < list.Count && ReferenceEquals(list[index], row)) return index;
+            return list.IndexOf(row);
+        }
 
         private static object ConvertValue(object value, Type type)
         {
@@ -384,7 +410,8 @@ namespace DevExpress.XtraGrid.Views.Base
         internal string GetDisplayText(object row, GridColumn column)
         {
             object value = GetValue(row, column);
-            string text = column.FormatValue(value);
+            string text = column.ColumnEdit != null && string.IsNullOrEmpty(column.DisplayFormat.FormatString)
+                ? column.ColumnEdit.GetDisplayText(value) : column.FormatValue(value);
             if (CustomColumnDisplayText != null)
             {
                 var args = new CustomColumnDisplayTextEventArgs(column, value, text, GetRowHandleOfRow(row));
@@ -394,12 +421,36 @@ namespace DevExpress.XtraGrid.Views.Base
             return text;
         }
 
+        // Row handle of a list item: found by reference through the index maps, else by Equals.
         private int GetRowHandleOfRow(object row)
         {
             if (row == null || list == null) return GridControl.InvalidRowHandle;
-            for (int i = 0; i < rows.Count; i++)
-                if (Equals(list[rows[i]], row)) return i;
+            int listIndex = IndexOfRow(row);
+            if (listIndex >= 0 && listIndex < handleByListIndex.Length && handleByListIndex[listIndex] >= 0) return handleByListIndex[listIndex];
             return GridControl.InvalidRowHandle;
+        }
+
+        private void RebuildIndexMaps()
+        {
+            listIndexByRow.Clear();
+            int count = list?.Count ?? 0;
+            handleByListIndex = new int[count];
+            for (int i = 0; i < count; i++)
+            {
+                handleByListIndex[i] = GridControl.InvalidRowHandle;
+                object item = list[i];
+                if (item != null && !listIndexByRow.ContainsKey(item)) listIndexByRow[item] = i;
+            }
+            for (int handle = 0; handle < rows.Count; handle++) handleByListIndex[rows[handle]] = handle;
+        }
+
+        private sealed partial class ReferenceComparer : IEqualityComparer<object>
+        {
+            public static readonly ReferenceComparer Instance = new ReferenceComparer();
+
+            public new bool Equals(object x, object y) => ReferenceEquals(x, y);
+
+            public int GetHashCode(object obj) => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(obj);
         }
 
         // ---- rows -------------------------------------------------------------------
@@ -414,7 +465,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public bool IsFilterRow(int rowHandle) => rowHandle == GridControl.AutoFilterRowHandle;
 
-        public virtual object GetRow(int rowHandle) => IsValidRowHandle(rowHandle) ? list[rows[rowHandle]] : null;
+        public virtual object GetRow(int rowHandle) => IsValidRowHandle(rowHandle) && rows[rowHandle] < list.Count ? list[rows[rowHandle]] : null;
 
         public DataRow GetDataRow(int rowHandle) => (GetRow(rowHandle) as DataRowView)?.Row ?? GetRow(rowHandle) as DataRow;
 
@@ -428,8 +479,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public int GetRowHandle(int dataSourceRowIndex)
         {
-            int handle = rows.IndexOf(dataSourceRowIndex);
-            return handle >= 0 ? handle : GridControl.InvalidRowHandle;
+            return dataSourceRowIndex >= 0 && dataSourceRowIndex < handleByListIndex.Length ? handleByListIndex[dataSourceRowIndex] : GridControl.InvalidRowHandle;
         }
 
         public int GetVisibleIndex(int rowHandle) => IsValidRowHandle(rowHandle) ? rowHandle : -1;
@@ -637,7 +687,11 @@ namespace DevExpress.XtraGrid.Views.Base
                 selected.Clear();
                 selected.Add(value);
             }
-            if (IsShownInGrid) GridControl.Table.ShowFocus();
+            if (IsShownInGrid)
+            {
+                GridControl.Table.ShowFocus();
+                if (GridControl.UseEmbeddedNavigator) GridControl.EmbeddedNavigator.UpdateState(GridControl);
+            }
             FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(prev, value));
             FocusedRowObjectChanged?.Invoke(this, EventArgs.Empty);
         }

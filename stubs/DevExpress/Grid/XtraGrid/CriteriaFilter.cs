@@ -32,7 +32,7 @@ namespace DevExpress.XtraGrid.Views.Base
         }
     }
 
-    internal static class CriteriaFilter
+    internal static partial class CriteriaFilter
     {
         public static string Literal(object value)
         {
@@ -62,7 +62,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private enum TokenKind { Field, Text, Number, Date, Word, Symbol, End }
 
-        private struct Token
+        private partial struct Token
         {
             public TokenKind Kind;
             public string Text;
@@ -144,7 +144,7 @@ namespace DevExpress.XtraGrid.Views.Base
             tokens.Count == 0 || tokens[tokens.Count - 1].Kind == TokenKind.Symbol && tokens[tokens.Count - 1].Text != ")"
             || tokens[tokens.Count - 1].Kind == TokenKind.Word;
 
-        private sealed class Parser
+        private sealed partial class Parser
         {
             private readonly List<Token> tokens;
             private readonly ColumnView view;

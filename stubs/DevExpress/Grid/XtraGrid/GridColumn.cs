@@ -119,7 +119,13 @@ namespace DevExpress.XtraGrid.Columns
 
         public DevExpress.Utils.FormatInfo GroupFormat { get; }
 
-        public DevExpress.XtraEditors.Repository.RepositoryItem ColumnEdit { get; set; }
+        public DevExpress.XtraEditors.Repository.RepositoryItem ColumnEdit
+        {
+            get { return columnEdit; }
+            set { columnEdit = value; View?.OnColumnsChanged(); }
+        }
+
+        private DevExpress.XtraEditors.Repository.RepositoryItem columnEdit;
 
         public DevExpress.XtraEditors.Repository.RepositoryItem RealColumnEdit => ColumnEdit;
 
@@ -370,7 +376,11 @@ namespace DevExpress.XtraGrid.Columns
             AddRange(infos);
         }
 
-        public void ClearAndAddRange(GridColumnSortInfo[] infos, int groupCount) => ClearAndAddRange(infos);
+        public void ClearAndAddRange(GridColumnSortInfo[] infos, int groupCount)
+        {
+            ClearAndAddRange(infos);
+            view.GroupCount = groupCount;
+        }
 
         protected override void InsertItem(int index, GridColumnSortInfo item)
         {
@@ -398,6 +408,7 @@ namespace DevExpress.XtraGrid.Columns
                 this[i].Column.SetSortOrderSilently(this[i].SortOrder);
                 this[i].Column.SortIndex = i;
             }
+            view.ApplyGroupIndexes();
             view.OnColumnSortChanged();
         }
     }

@@ -25,6 +25,8 @@ namespace DevExpress.XtraGrid
             RepositoryItems = new DevExpress.XtraEditors.Repository.RepositoryItemCollection();
             Table = new GridTable(this);
             Controls.Add(Table);
+            // The table fills what the find panel, footer and navigator leave (docking runs from the last child).
+            Controls.SetChildIndex(Table, 0);
             Size = new Size(400, 200);
         }
 
@@ -79,10 +81,14 @@ namespace DevExpress.XtraGrid
 
         public bool IsLoaded { get; private set; }
 
+        public event EventHandler Load;
+
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);
+            if (IsLoaded) return;
             IsLoaded = true;
+            Load?.Invoke(this, EventArgs.Empty);
         }
 
         public void ExportToXlsx(string filePath) => mainView?.ExportToXlsx(filePath);
@@ -105,7 +111,25 @@ namespace DevExpress.XtraGrid
 
         public GridControlNavigator EmbeddedNavigator { get; }
 
-        public bool UseEmbeddedNavigator { get; set; }
+        public bool UseEmbeddedNavigator
+        {
+            get { return useEmbeddedNavigator; }
+            set
+            {
+                useEmbeddedNavigator = value;
+                EmbeddedNavigator.Dock = DockStyle.Bottom;
+                if (value && !Controls.Contains(EmbeddedNavigator))
+                {
+                    Controls.Add(EmbeddedNavigator);
+                    Controls.SetChildIndex(EmbeddedNavigator, Controls.Count - 1);
+                    Controls.SetChildIndex(Table, 0);
+                }
+                EmbeddedNavigator.Visible = value;
+                EmbeddedNavigator.UpdateState(this);
+            }
+        }
+
+        private bool useEmbeddedNavigator;
 
         public bool ShowOnlyPredefinedDetails { get; set; }
 
@@ -221,7 +245,51 @@ namespace DevExpress.XtraGrid
     // Navigator bar under the grid; it holds the settings the Designer files give it.
     public partial class GridControlNavigator : Control
     {
-        public GridControlNavigator() { Buttons = new NavigatorButtons(); }
+        private readonly FlowLayoutPanel panel = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false };
+        private readonly Label position = new Label { AutoSize = true, Padding = new Padding(6, 6, 0, 0) };
+        private GridControl grid;
+
+        public GridControlNavigator()
+        {
+            Buttons = new NavigatorButtons();
+            Height = 26;
+            Controls.Add(panel);
+        }
+
+        // Builds the buttons for the grid's main view and shows "Record x of y".
+        internal void UpdateState(GridControl owner)
+        {
+            grid = owner;
+            if (panel.Controls.Count == 0)
+            {
+                AddButton(Buttons.First, "|<", v => v.MoveFirst());
+                AddButton(Buttons.Prev, "<", v => v.MovePrev());
+                AddButton(Buttons.Next, ">", v => v.MoveNext());
+                AddButton(Buttons.Last, ">|", v => v.MoveLast());
+                AddButton(Buttons.Append, "+", v => v.AddNewRow());
+                AddButton(Buttons.Remove, "-", v => v.DeleteRow(v.FocusedRowHandle));
+                AddButton(Buttons.EndEdit, "OK", v => v.CloseEditor());
+                AddButton(Buttons.CancelEdit, "X", v => v.HideEditor());
+                panel.Controls.Add(position);
+            }
+            foreach (Control control in panel.Controls)
+                if (control.Tag is NavigatorButton button) control.Visible = button.Visible;
+            var view = grid?.MainView as ColumnView;
+            position.Text = view == null ? string.Empty : string.Format(TextStringFormat, view.FocusedRowHandle + 1, view.RowCount);
+        }
+
+        private void AddButton(NavigatorButton button, string text, Action<ColumnView> action)
+        {
+            var shown = new Button { Text = text, Width = 30, Height = 22, Tag = button, Enabled = button.Enabled };
+            var tip = new ToolTip();
+            if (!string.IsNullOrEmpty(button.Hint)) tip.SetToolTip(shown, button.Hint);
+            shown.Click += (s, e) =>
+            {
+                if (grid?.MainView is ColumnView view) action(view);
+                UpdateState(grid);
+            };
+            panel.Controls.Add(shown);
+        }
 
         public NavigatorButtons Buttons { get; }
 

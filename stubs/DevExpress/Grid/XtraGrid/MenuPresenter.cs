@@ -6,7 +6,7 @@ using DevExpress.Utils.Menu;
 
 namespace DevExpress.XtraGrid
 {
-    internal static class MenuPresenter
+    internal static partial class MenuPresenter
     {
         public static void Show(DXSubMenuItem menu, Control control, Point location)
         {

@@ -8,7 +8,7 @@ using System.Text;
 
 namespace DevExpress.XtraGrid.Views.Base
 {
-    internal static class XlsxWriter
+    internal static partial class XlsxWriter
     {
         public static void Write(Stream stream, string sheetName, List<string[]> rows)
         {

@@ -38,6 +38,8 @@ namespace DevExpress.XtraTreeList
             RepositoryItems = new DevExpress.XtraEditors.Repository.RepositoryItemCollection();
             Table = new TreeTable(this);
             Controls.Add(Table);
+            // The table fills what the find panel leaves (docking runs from the last child).
+            Controls.SetChildIndex(Table, 0);
             Size = new Size(200, 200);
         }
 
@@ -459,11 +461,15 @@ namespace DevExpress.XtraTreeList
             return string.Equals(Convert.ToString(a, CultureInfo.InvariantCulture), Convert.ToString(b, CultureInfo.InvariantCulture), StringComparison.Ordinal);
         }
 
+        // The bound record of a node, or for an unbound node an ArrayList of its cell values in column order.
         public object GetDataRecordByNode(TreeListNode node)
         {
             if (node == null) return null;
-            if (node.DataRecord != null) return node.DataRecord is DataRowView view ? view : node.DataRecord;
-            return null;
+            if (node.DataRecord != null) return node.DataRecord;
+            var values = new ArrayList();
+            int count = Math.Max(Columns.Count, node.StoredValueCount);
+            for (int i = 0; i < count; i++) values.Add(GetNodeValue(node, i));
+            return values;
         }
 
         public TreeListNode GetNodeByVisibleIndex(int visibleIndex) => Table.NodeAt(visibleIndex);
@@ -975,12 +981,41 @@ namespace DevExpress.XtraTreeList
             return false;
         }
 
-        internal bool RaisePopupMenuShowing(TreeListHitInfo hitInfo, Point point)
+        // The menu of a right click: the column menu (sorting, best fit, texts from TreeListLocalizer.Active) or an
+        // empty node menu, filled further by PopupMenuShowing handlers and shown when it has items.
+        internal void ShowPopupMenu(TreeListHitInfo hitInfo, Point point)
         {
-            if (PopupMenuShowing == null) return false;
-            var args = new PopupMenuShowingEventArgs(hitInfo, point);
-            PopupMenuShowing(this, args);
-            return true;
+            var menu = new DevExpress.XtraTreeList.Menu.TreeListMenu(this);
+            var column = hitInfo.Column;
+            if (hitInfo.HitInfoType == HitInfoType.Column && column != null && OptionsMenu.EnableColumnMenu)
+            {
+                var texts = DevExpress.XtraTreeList.Localization.TreeListLocalizer.Active;
+                if (OptionsCustomization.AllowSort && column.OptionsColumn.AllowSort)
+                {
+                    menu.Items.Add(new DevExpress.Utils.Menu.DXMenuItem(texts.GetLocalizedString(DevExpress.XtraTreeList.Localization.TreeListStringId.MenuColumnSortAscending),
+                        (s, e) => SortBy(column, DevExpress.Data.ColumnSortOrder.Ascending)));
+                    menu.Items.Add(new DevExpress.Utils.Menu.DXMenuItem(texts.GetLocalizedString(DevExpress.XtraTreeList.Localization.TreeListStringId.MenuColumnSortDescending),
+                        (s, e) => SortBy(column, DevExpress.Data.ColumnSortOrder.Descending)));
+                    menu.Items.Add(new DevExpress.Utils.Menu.DXMenuItem(texts.GetLocalizedString(DevExpress.XtraTreeList.Localization.TreeListStringId.MenuColumnClearSorting),
+                        (s, e) => ClearSorting()));
+                }
+                var bestFit = new DevExpress.Utils.Menu.DXMenuItem(texts.GetLocalizedString(DevExpress.XtraTreeList.Localization.TreeListStringId.MenuColumnBestFit), (s, e) => column.BestFit());
+                bestFit.BeginGroup = menu.Items.Count > 0;
+                menu.Items.Add(bestFit);
+                menu.Items.Add(new DevExpress.Utils.Menu.DXMenuItem(texts.GetLocalizedString(DevExpress.XtraTreeList.Localization.TreeListStringId.MenuCaptionBestFitColumns), (s, e) => BestFitColumns()));
+            }
+            var args = new PopupMenuShowingEventArgs(hitInfo, point) { Menu = menu };
+            PopupMenuShowing?.Invoke(this, args);
+            if (args.Allow && args.Menu != null) DevExpress.XtraGrid.MenuPresenter.Show(args.Menu, this, point);
+        }
+
+        internal void SortBy(TreeListColumn column, DevExpress.Data.ColumnSortOrder order)
+        {
+            BeginUpdate();
+            foreach (TreeListColumn other in Columns) if (other != column) other.SortOrder = DevExpress.Data.ColumnSortOrder.None;
+            column.SortIndex = 0;
+            column.SortOrder = order;
+            EndUpdate();
         }
 
         public void ApplyFindFilter(string text) => FindFilterText = text;

@@ -183,6 +183,8 @@ namespace DevExpress.XtraTreeList.Nodes
 
         internal bool TryGetStoredValue(int columnIndex, out object value) => values.TryGetValue(columnIndex, out value);
 
+        internal int StoredValueCount => values.Count == 0 ? 0 : values.Keys.Max() + 1;
+
         internal void StoreValue(int columnIndex, object value) => values[columnIndex] = value;
 
         public void ExpandAll()

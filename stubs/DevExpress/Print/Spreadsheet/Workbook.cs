@@ -12,13 +12,7 @@ namespace DevExpress.Spreadsheet
     public interface IWorkbook
     {
         WorksheetCollection Worksheets { get; }
-        void SaveDocument(string fileName);
         void SaveDocument(string fileName, DocumentFormat format);
-        void SaveDocument(Stream stream, DocumentFormat format);
-        bool LoadDocument(string fileName);
-        bool LoadDocument(string fileName, DocumentFormat format);
-        void BeginUpdate();
-        void EndUpdate();
     }
 
     /// <summary>The workbook behind a SpreadsheetControl: an NPOI workbook plus style caches.</summary>
@@ -48,24 +42,14 @@ namespace DevExpress.Spreadsheet
             Worksheets = new WorksheetCollection(this);
         }
 
-        public void SaveDocument(string fileName)
-        {
-            SaveDocument(fileName, FormatOf(fileName));
-        }
-
         public void SaveDocument(string fileName, DocumentFormat format)
-        {
-            using (var stream = new FileStream(fileName, FileMode.Create, FileAccess.Write))
-            {
-                SaveDocument(stream, format);
-            }
-        }
-
-        public void SaveDocument(Stream stream, DocumentFormat format)
         {
             if (format == DocumentFormat.Xls && Book is XSSFWorkbook)
                 throw new NotSupportedException("Only the xlsx format can be written from this workbook.");
-            Book.Write(stream);
+            using (var stream = new FileStream(fileName, FileMode.Create, FileAccess.Write))
+            {
+                Book.Write(stream);
+            }
         }
 
         public bool LoadDocument(string fileName)
@@ -77,11 +61,6 @@ namespace DevExpress.Spreadsheet
             if (Book.NumberOfSheets == 0) Book.CreateSheet("Sheet1");
             OnChanged();
             return true;
-        }
-
-        public bool LoadDocument(string fileName, DocumentFormat format)
-        {
-            return LoadDocument(fileName);
         }
 
         public void BeginUpdate()
@@ -98,11 +77,6 @@ namespace DevExpress.Spreadsheet
         internal void OnChanged()
         {
             if (updateLevel == 0) Changed?.Invoke(this, EventArgs.Empty);
-        }
-
-        private static DocumentFormat FormatOf(string fileName)
-        {
-            return string.Equals(Path.GetExtension(fileName), ".xls", StringComparison.OrdinalIgnoreCase) ? DocumentFormat.Xls : DocumentFormat.Xlsx;
         }
 
         /// <summary>A style equal to <paramref name="source"/> with one change applied; equal changes share one style.</summary>
@@ -188,13 +162,6 @@ namespace DevExpress.Spreadsheet
             }
         }
 
-        public Worksheet Add()
-        {
-            int number = Count + 1;
-            while (workbook.Book.GetSheet("Sheet" + number) != null) number++;
-            return Add("Sheet" + number);
-        }
-
         public Worksheet Add(string name)
         {
             Worksheet sheet = Wrap(workbook.Book.CreateSheet(name));
@@ -207,6 +174,11 @@ namespace DevExpress.Spreadsheet
             return worksheet != null && workbook.Book.GetSheetIndex(worksheet.Sheet) >= 0;
         }
 
+        public bool Contains(string name)
+        {
+            return name != null && workbook.Book.GetSheet(name) != null;
+        }
+
         public void Remove(Worksheet worksheet)
         {
             int index = workbook.Book.GetSheetIndex(worksheet.Sheet);
@@ -214,11 +186,6 @@ namespace DevExpress.Spreadsheet
             workbook.Book.RemoveSheetAt(index);
             wrappers.Remove(worksheet.Sheet);
             workbook.OnChanged();
-        }
-
-        public void RemoveAt(int index)
-        {
-            Remove(this[index]);
         }
 
         public IEnumerator<Worksheet> GetEnumerator()

@@ -22,7 +22,6 @@ namespace DevExpress.Mvvm
         void RegisterService(string key, object service);
         T GetService<T>() where T : class;
         T GetService<T>(string key) where T : class;
-        void UnregisterService(object service);
     }
 
     /// <summary>Holds services by the interfaces they implement; a lookup that fails here goes on to the parent container, and then to Default.</summary>
@@ -52,11 +51,6 @@ namespace DevExpress.Mvvm
             if (service == null) throw new ArgumentNullException("service");
             if (key != null) services.RemoveAll(pair => pair.Key == key);
             services.Add(new KeyValuePair<string, object>(key, service));
-        }
-
-        public void UnregisterService(object service)
-        {
-            services.RemoveAll(pair => ReferenceEquals(pair.Value, service));
         }
 
         public T GetService<T>() where T : class { return GetService<T>(null); }
@@ -101,7 +95,6 @@ namespace DevExpress.Mvvm
             {
                 if (parentViewModel == value) return;
                 parentViewModel = value;
-                OnParentViewModelChanged(value);
                 RaisePropertyChanged("ParentViewModel");
             }
         }
@@ -113,13 +106,10 @@ namespace DevExpress.Mvvm
             {
                 if (Equals(parameter, value)) return;
                 parameter = value;
-                OnParameterChanged(value);
                 RaisePropertyChanged("Parameter");
             }
         }
 
-        protected virtual void OnParentViewModelChanged(object parentViewModel) { }
-        protected virtual void OnParameterChanged(object parameter) { }
 
         protected T GetService<T>() where T : class { return ServiceContainer.GetService<T>(); }
         protected T GetService<T>(string key) where T : class { return ServiceContainer.GetService<T>(key); }
@@ -129,13 +119,6 @@ namespace DevExpress.Mvvm
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
 
-        protected bool SetProperty<T>(ref T storage, T value, string propertyName)
-        {
-            if (EqualityComparer<T>.Default.Equals(storage, value)) return false;
-            storage = value;
-            RaisePropertyChanged(propertyName);
-            return true;
-        }
     }
 }
 

@@ -77,16 +77,12 @@ namespace DevExpress.Utils.Animation
 
         public Collection<Transition> Transitions { get; } = new Collection<Transition>();
         public bool ShowWaitingIndicator { get; set; }
-        public bool IsTransition { get { return cover != null; } }
 
-        public event EventHandler BeforeTransitionStarts;
-        public event EventHandler AfterTransitionEnds;
 
         public void StartTransition(Control control)
         {
             FinishTransition();
             if (control == null || control.Parent == null || control.Width <= 0 || control.Height <= 0) return;
-            BeforeTransitionStarts?.Invoke(this, EventArgs.Empty);
             snapshot = new Bitmap(control.Width, control.Height);
             control.DrawToBitmap(snapshot, new Rectangle(Point.Empty, control.Size));
             cover = new PictureBox { Bounds = control.Bounds, Image = snapshot, Anchor = control.Anchor, Dock = control.Dock };
@@ -134,7 +130,6 @@ namespace DevExpress.Utils.Animation
             cover = null;
             if (shown != null && shown != snapshot) shown.Dispose();
             if (snapshot != null) { snapshot.Dispose(); snapshot = null; }
-            AfterTransitionEnds?.Invoke(this, EventArgs.Empty);
         }
 
         protected override void Dispose(bool disposing)

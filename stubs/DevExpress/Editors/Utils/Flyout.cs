@@ -29,10 +29,7 @@ namespace DevExpress.Utils
         public PopupToolWindowAnchor AnchorType { get; set; } = PopupToolWindowAnchor.Default;
         public PopupToolWindowAnimation AnimationType { get; set; } = PopupToolWindowAnimation.Default;
         public bool CloseOnOuterClick { get; set; }
-        public bool CloseOnHidingOwner { get; set; } = true;
         public Point Location { get; set; }
-        public int HorzIndent { get; set; }
-        public int VertIndent { get; set; }
     }
 
     /// <summary>A panel kept hidden until ShowPopup, then laid over its owner control at the anchor side; it may close on a click outside it.</summary>
@@ -48,10 +45,6 @@ namespace DevExpress.Utils
 
         public FlyoutPanelOptions Options { get; private set; }
         public Control OwnerControl { get; set; }
-        public bool IsPopupOpen { get { return Visible && Parent != null; } }
-
-        public event EventHandler Shown;
-        public event EventHandler Hidden;
 
         public void ShowPopup() { Show(Options.AnchorType); }
 
@@ -63,7 +56,6 @@ namespace DevExpress.Utils
             if (!Visible) return;
             Visible = false;
             RemoveFilter();
-            Hidden?.Invoke(this, EventArgs.Empty);
         }
 
         private void Show(PopupToolWindowAnchor anchor)
@@ -88,7 +80,6 @@ namespace DevExpress.Utils
                 Application.AddMessageFilter(this);
                 filterInstalled = true;
             }
-            Shown?.Invoke(this, EventArgs.Empty);
         }
 
         private void RemoveFilter()

@@ -89,7 +89,6 @@ namespace DevExpress.Utils.Layout
         public TablePanelEntityCollection<TablePanelRow> Rows { get; private set; }
         public TablePanelEntityCollection<TablePanelColumn> Columns { get; private set; }
         public bool UseAnimation { get; set; }
-        public bool ShowGrid { get; set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
 
         private void ApplyStyles()

@@ -37,16 +37,6 @@ namespace DevExpress.XtraEditors.DXErrorProvider
         public object DataSource { get { return provider.DataSource; } set { provider.DataSource = value; } }
         public string DataMember { get { return provider.DataMember; } set { provider.DataMember = value; } }
 
-        public bool HasErrors
-        {
-            get
-            {
-                foreach (Control control in controls)
-                    if (!string.IsNullOrEmpty(provider.GetError(control))) return true;
-                return false;
-            }
-        }
-
         public void SetError(Control control, string errorText) { SetError(control, errorText, ErrorType.Default); }
 
         public void SetError(Control control, string errorText, ErrorType errorType)
@@ -58,8 +48,6 @@ namespace DevExpress.XtraEditors.DXErrorProvider
             if (edit != null) edit.ErrorText = text;
             if (!controls.Contains(control)) controls.Add(control);
         }
-
-        public string GetError(Control control) { return provider.GetError(control); }
 
         public void ClearErrors()
         {

@@ -102,8 +102,6 @@ namespace DevExpress.XtraEditors
         public GroupElementLocation CustomHeaderButtonsLocation { get; set; }
 
         public event BaseButtonEventHandler CustomButtonClick;
-        public event BaseButtonEventHandler CustomButtonChecked;
-        public event BaseButtonEventHandler CustomButtonUnchecked;
 
         /// <summary>Shows the header buttons as real buttons at the right end of the caption bar.</summary>
         private void RebuildHeaderButtons()
@@ -143,7 +141,6 @@ namespace DevExpress.XtraEditors
             if (groupButton != null && groupButton.Style == ButtonStyle.CheckButton)
             {
                 groupButton.Checked = !groupButton.Checked;
-                (groupButton.Checked ? CustomButtonChecked : CustomButtonUnchecked)?.Invoke(this, new BaseButtonEventArgs(button));
             }
             CustomButtonClick?.Invoke(this, new BaseButtonEventArgs(button));
         }

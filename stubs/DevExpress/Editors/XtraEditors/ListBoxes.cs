@@ -27,8 +27,6 @@ namespace DevExpress.XtraEditors
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel(null);
         public IStyleController StyleController { get; set; }
         public bool ItemAutoHeight { get; set; }
-        public bool HotTrackItems { get; set; }
-        public bool HighlightedItemStyle { get; set; }
 
         public new BorderStyles BorderStyle
         {
@@ -47,14 +45,6 @@ namespace DevExpress.XtraEditors
         public object GetItem(int index) { return index >= 0 && index < Items.Count ? Items[index] : null; }
 
         public string GetItemText(int index) { return GetItemText(GetItem(index)); }
-
-        public object GetItemValue(int index)
-        {
-            object item = GetItem(index);
-            if (item == null || string.IsNullOrEmpty(ValueMember)) return item;
-            PropertyDescriptor property = TypeDescriptor.GetProperties(item).Find(ValueMember, true);
-            return property == null ? item : property.GetValue(item);
-        }
 
         public void UnSelectAll() { ClearSelected(); }
 
@@ -88,11 +78,6 @@ namespace DevExpress.XtraEditors
 
     public partial class ListBoxControl : BaseListBoxControl
     {
-    }
-
-    public partial class ImageListBoxControl : BaseListBoxControl
-    {
-        public object ImageList { get; set; }
     }
 
     /// <summary>The items of a CheckedListBoxControl: each value is held in a CheckedListBoxItem with its check state.</summary>
@@ -175,13 +160,10 @@ namespace DevExpress.XtraEditors
         public new int ItemCount { get { return items.Count; } }
         public bool CheckOnClick { get; set; }
         public CheckStyles CheckStyle { get; set; }
-        public string CheckMember { get; set; }
 
         public event ItemCheckEventHandler ItemCheck;
-        public event ItemCheckingEventHandler ItemChecking;
 
         public CheckedItemCollection CheckedItems { get { return new CheckedItemCollection(this, true); } }
-        public CheckedIndexCollection CheckedIndices { get { return new CheckedIndexCollection(this); } }
 
         public int CheckedItemsCount
         {
@@ -195,8 +177,6 @@ namespace DevExpress.XtraEditors
 
         public new string GetItemText(int index) { return index >= 0 && index < items.Count ? items[index].ToString() : ""; }
 
-        public new object GetItemValue(int index) { return index >= 0 && index < items.Count ? items[index].Value : null; }
-
         public bool GetItemChecked(int index) { return GetItemCheckState(index) == CheckState.Checked; }
 
         public CheckState GetItemCheckState(int index) { return items[index].CheckState; }
@@ -207,13 +187,6 @@ namespace DevExpress.XtraEditors
         {
             CheckedListBoxItem item = items[index];
             if (item.CheckState == state) return;
-            if (ItemChecking != null)
-            {
-                var checking = new ItemCheckingEventArgs(index, state, item.CheckState);
-                ItemChecking(this, checking);
-                if (checking.Cancel) return;
-                state = checking.NewValue;
-            }
             item.CheckState = state;
             Invalidate(GetItemRectangle(index));
             ItemCheck?.Invoke(this, new ItemCheckEventArgs(index, state));
@@ -307,24 +280,6 @@ namespace DevExpress.XtraEditors
 
             public IEnumerator<object> GetEnumerator() { return values.GetEnumerator(); }
             IEnumerator IEnumerable.GetEnumerator() { return values.GetEnumerator(); }
-        }
-
-        /// <summary>The indices of the checked items.</summary>
-        public partial class CheckedIndexCollection : IEnumerable<int>, IEnumerable
-        {
-            private readonly List<int> indices = new List<int>();
-
-            internal CheckedIndexCollection(CheckedListBoxControl owner)
-            {
-                for (int i = 0; i < owner.items.Count; i++)
-                    if (owner.items[i].CheckState == CheckState.Checked) indices.Add(i);
-            }
-
-            public int Count { get { return indices.Count; } }
-            public int this[int index] { get { return indices[index]; } }
-
-            public IEnumerator<int> GetEnumerator() { return indices.GetEnumerator(); }
-            IEnumerator IEnumerable.GetEnumerator() { return indices.GetEnumerator(); }
         }
     }
 }

@@ -21,7 +21,7 @@ namespace DevExpress.XtraEditors
         public SuperToolTip SuperTip { get; set; }
 
         /// <summary>The group holding the item.</summary>
-        public TileGroup Group { get; internal set; }
+        internal TileGroup Group { get; set; }
 
         public bool Checked
         {
@@ -103,9 +103,8 @@ namespace DevExpress.XtraEditors
 
         public string Name { get; set; }
         public string Text { get { return text; } set { text = value; OnItemChanged(this, EventArgs.Empty); } }
-        public bool Visible { get; set; } = true;
         public TileItemCollection Items { get; private set; }
-        public TileControl Control { get; internal set; }
+        internal TileControl Control { get; set; }
 
         internal void OnItemChanged(object sender, EventArgs e)
         {
@@ -138,7 +137,6 @@ namespace DevExpress.XtraEditors
     /// <summary>Draws its groups' tiles in columns (top to bottom, then left to right) and raises the clicked tile's ItemClick.</summary>
     public partial class TileControl : ScrollableControl
     {
-        private const int GroupCaptionHeight = 22;
         private TileItem hotItem;
         private readonly ToolTip toolTip = new ToolTip();
 
@@ -160,14 +158,6 @@ namespace DevExpress.XtraEditors
         public Size DragSize { get; set; }
         public HorzAlignment HorizontalContentAlignment { get; set; }
         public VertAlignment VerticalContentAlignment { get; set; }
-        public TileControlScrollMode ScrollMode { get; set; }
-        public Orientation Orientation { get; set; }
-        public TileItemAppearances AppearanceItem { get; } = new TileItemAppearances();
-        public AppearanceObject AppearanceText { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceGroupText { get; } = new AppearanceObject();
-        public bool ShowGroupText { get; set; }
-
-        public event TileItemClickEventHandler ItemClick;
 
         private Size GetTileSize(TileItem item)
         {
@@ -182,19 +172,16 @@ namespace DevExpress.XtraEditors
         }
 
         /// <summary>The rectangle of every visible tile, in client coordinates.</summary>
-        private List<KeyValuePair<TileItem, Rectangle>> LayoutTiles(out List<KeyValuePair<TileGroup, Point>> captions)
+        private List<KeyValuePair<TileItem, Rectangle>> LayoutTiles()
         {
             var result = new List<KeyValuePair<TileItem, Rectangle>>();
-            captions = new List<KeyValuePair<TileGroup, Point>>();
-            int top = Padding.Top + (ShowGroupText ? GroupCaptionHeight : 0);
+            int top = Padding.Top;
             int x = Padding.Left + AutoScrollPosition.X;
             int y0 = top + AutoScrollPosition.Y;
             int bottom = Math.Max(top + ItemSize, ClientSize.Height - Padding.Bottom);
             int maxRows = RowCount > 0 ? RowCount : int.MaxValue;
             foreach (TileGroup group in Groups)
             {
-                if (!group.Visible) continue;
-                captions.Add(new KeyValuePair<TileGroup, Point>(group, new Point(x, y0 - GroupCaptionHeight)));
                 int y = y0, columnWidth = 0, rows = 0;
                 foreach (TileItem item in group.Items)
                 {
@@ -218,8 +205,7 @@ namespace DevExpress.XtraEditors
 
         private TileItem HitTest(Point point)
         {
-            List<KeyValuePair<TileGroup, Point>> captions;
-            foreach (var tile in LayoutTiles(out captions))
+            foreach (var tile in LayoutTiles())
                 if (tile.Value.Contains(point)) return tile.Key;
             return null;
         }
@@ -228,11 +214,7 @@ namespace DevExpress.XtraEditors
         {
             base.OnPaint(e);
             e.Graphics.Clear(BackColor);
-            List<KeyValuePair<TileGroup, Point>> captions;
-            var tiles = LayoutTiles(out captions);
-            if (ShowGroupText)
-                foreach (var caption in captions)
-                    TextRenderer.DrawText(e.Graphics, caption.Key.Text ?? "", AppearanceGroupText.GetFont() ?? Font, caption.Value, ForeColor);
+            var tiles = LayoutTiles();
             foreach (var tile in tiles) PaintTile(e.Graphics, tile.Key, tile.Value);
         }
 
@@ -339,7 +321,6 @@ namespace DevExpress.XtraEditors
             TileItem hit = HitTest(e.Location);
             if (hit == null || !hit.Enabled) return;
             hit.RaiseItemClick();
-            ItemClick?.Invoke(this, new TileItemEventArgs(hit));
         }
 
         protected override void Dispose(bool disposing)

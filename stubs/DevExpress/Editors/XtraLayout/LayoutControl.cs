@@ -67,7 +67,6 @@ namespace DevExpress.XtraLayout
         public int Height { get { return size.Height; } set { Size = new Size(size.Width, value); } }
         public Rectangle Bounds { get { return new Rectangle(location, size); } }
         public string Text { get { return text ?? Name ?? ""; } set { text = value; Invalidate(); } }
-        public string CustomizationFormText { get; set; }
         public bool TextVisible { get { return textVisible; } set { textVisible = value; OnLayoutChanged(); } }
         public Size TextSize { get; set; }
         public int TextToControlDistance { get; set; } = 5;
@@ -82,7 +81,6 @@ namespace DevExpress.XtraLayout
         public Size MaxSize { get; set; }
         public SizeConstraintsType SizeConstraintsType { get; set; }
         public object Tag { get; set; }
-        public SuperToolTip OptionsToolTip { get; set; }
 
         /// <summary>The group holding the item, or null for the root.</summary>
         public LayoutControlGroup Parent { get; internal set; }
@@ -128,12 +126,6 @@ namespace DevExpress.XtraLayout
 
         public LayoutControlItem() { }
 
-        public LayoutControlItem(LayoutControl layoutControl, Control control)
-        {
-            if (layoutControl != null && layoutControl.Root != null) layoutControl.Root.Items.Add(this);
-            Control = control;
-        }
-
         public Control Control
         {
             get { return control; }
@@ -156,8 +148,6 @@ namespace DevExpress.XtraLayout
             return control is TextEdit || control is CheckEdit || control is ButtonBase || control is Label || control is ComboBox || control is TextBoxBase;
         }
         public ContentAlignment ControlAlignment { get; set; }
-        public Size ControlMaxSize { get; set; }
-        public Size ControlMinSize { get; set; }
 
         internal override void Arrange(Rectangle area, bool visible)
         {
@@ -270,10 +260,6 @@ namespace DevExpress.XtraLayout
         public DefaultBoolean EnableIndentsWithoutBorders { get; set; }
         public OptionsItemText OptionsItemText { get; } = new OptionsItemText();
         public Utils.Padding CaptionImagePadding { get; set; }
-        public Image CaptionImage { get; set; }
-        public bool ExpandButtonVisible { get; set; }
-        public bool Expanded { get; set; } = true;
-        public AppearanceObject AppearanceGroup { get; } = new AppearanceObject();
 
         public LayoutControlItem AddItem(string text, Control control)
         {
@@ -304,7 +290,20 @@ namespace DevExpress.XtraLayout
         /// <summary>The area inside the frame where the items go.</summary>
         internal Rectangle GetContentArea(Rectangle area)
         {
-            if (!groupBordersVisible) return area;
+            if (!groupBordersVisible)
+            {
+                // A borderless group keeps the margins it was designed with around its items (the root's indent).
+                int right = 0, bottom = 0;
+                foreach (BaseLayoutItem item in ShownItems)
+                {
+                    if (!item.Visible) continue;
+                    right = Math.Max(right, item.Location.X + item.Size.Width);
+                    bottom = Math.Max(bottom, item.Location.Y + item.Size.Height);
+                }
+                int mx = right > 0 ? Math.Max(0, Math.Min((Size.Width - right) / 2, area.Width / 4)) : 0;
+                int my = bottom > 0 ? Math.Max(0, Math.Min((Size.Height - bottom) / 2, area.Height / 4)) : 0;
+                return new Rectangle(area.X + mx, area.Y + my, Math.Max(0, area.Width - 2 * mx), Math.Max(0, area.Height - 2 * my));
+            }
             int top = TextVisible ? CaptionHeight : 4;
             return new Rectangle(area.X + 4, area.Y + top, Math.Max(0, area.Width - 8), Math.Max(0, area.Height - top - 4));
         }
@@ -544,16 +543,11 @@ namespace DevExpress.XtraLayout
     public partial class OptionsCustomizationForm
     {
         public Rectangle DesignTimeCustomizationFormPositionAndSize { get; set; }
-        public bool ShowPropertyGrid { get; set; }
-        public bool ShowLoadButton { get; set; } = true;
-        public bool ShowSaveButton { get; set; } = true;
     }
 
     public partial class OptionsFocus
     {
         public bool EnableAutoTabOrder { get; set; } = true;
-        public bool AllowFocusGroups { get; set; } = true;
-        public bool AllowFocusControlOnLabelClick { get; set; }
     }
 
     /// <summary>Moves the focus among the layout's controls.</summary>
@@ -619,16 +613,6 @@ namespace DevExpress.XtraLayout
 
         public void BeginUpdate() { updateCount++; }
         public void EndUpdate() { EndInit(); }
-
-        public LayoutControlItem GetItemByControl(Control control)
-        {
-            foreach (BaseLayoutItem item in Items)
-            {
-                var controlItem = item as LayoutControlItem;
-                if (controlItem != null && controlItem.Control == control) return controlItem;
-            }
-            return null;
-        }
 
         /// <summary>Places every item's control for the current size.</summary>
         internal void PerformItemLayout()
@@ -700,10 +684,8 @@ namespace DevExpress.XtraLayout
 
 namespace DevExpress.XtraDataLayout
 {
-    /// <summary>A layout control whose items are bound to a data source's fields.</summary>
+    /// <summary>A layout control (its items are set up by the Designer code like a LayoutControl's).</summary>
     public partial class DataLayoutControl : DevExpress.XtraLayout.LayoutControl
     {
-        public object DataSource { get; set; }
-        public string DataMember { get; set; }
     }
 }

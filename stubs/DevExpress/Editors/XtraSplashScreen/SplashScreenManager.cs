@@ -43,7 +43,7 @@ namespace DevExpress.XtraSplashScreen
 
         public bool IsSplashFormVisible { get { return form != null && !form.IsDisposed && form.Visible; } }
 
-        public Form SplashForm { get { return form; } }
+        internal Form SplashForm { get { return form; } }
 
         public static void ShowForm(Type type) { ShowForm(null, type, true, true, true); }
 
@@ -138,23 +138,35 @@ namespace DevExpress.XtraSplashScreen
 
 namespace DevExpress.XtraWaitForm
 {
-    /// <summary>A small form with a progress panel that shows a caption and a description.</summary>
+    /// <summary>Base of the wait forms (their Designer code adds a ProgressPanel); caption and description go to the form's progress panel.</summary>
     public partial class WaitForm : SplashFormBase
     {
-        private readonly ProgressPanel panel;
-
         public WaitForm()
         {
-            panel = new ProgressPanel { Dock = DockStyle.Fill };
             ClientSize = new Size(246, 73);
-            Controls.Add(panel);
         }
 
-        protected ProgressPanel ProgressPanel { get { return panel; } }
+        public virtual void SetCaption(string caption)
+        {
+            ProgressPanel panel = FindProgressPanel(this);
+            if (panel != null) panel.Caption = caption;
+        }
 
-        public virtual void SetCaption(string caption) { panel.Caption = caption; }
+        public virtual void SetDescription(string description)
+        {
+            ProgressPanel panel = FindProgressPanel(this);
+            if (panel != null) panel.Description = description;
+        }
 
-        public virtual void SetDescription(string description) { panel.Description = description; }
+        private static ProgressPanel FindProgressPanel(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                var panel = child as ProgressPanel ?? FindProgressPanel(child);
+                if (panel != null) return panel;
+            }
+            return null;
+        }
     }
 
     /// <summary>A panel with a moving bar, a bold caption and a description.</summary>
@@ -177,9 +189,5 @@ namespace DevExpress.XtraWaitForm
 
         public string Caption { get { return captionLabel.Text; } set { captionLabel.Text = value; } }
         public string Description { get { return descriptionLabel.Text; } set { descriptionLabel.Text = value; } }
-        public bool ShowCaption { get { return captionLabel.Visible; } set { captionLabel.Visible = value; } }
-        public bool ShowDescription { get { return descriptionLabel.Visible; } set { descriptionLabel.Visible = value; } }
-        public DevExpress.Utils.AppearanceObject AppearanceCaption { get; } = new DevExpress.Utils.AppearanceObject();
-        public DevExpress.Utils.AppearanceObject AppearanceDescription { get; } = new DevExpress.Utils.AppearanceObject();
     }
 }

@@ -18,10 +18,6 @@ namespace DevExpress.XtraTab
 
     public enum TabHeaderLocation { Top, Bottom, Left, Right }
 
-    public enum TabOrientation { Default, Horizontal, Vertical }
-
-    public enum TabButtonShowMode { Default, Always, Never, WhenNeeded }
-
     public partial class TabPageChangedEventArgs : EventArgs
     {
         public TabPageChangedEventArgs(XtraTabPage prevPage, XtraTabPage page)
@@ -35,15 +31,6 @@ namespace DevExpress.XtraTab
     }
 
     public delegate void TabPageChangedEventHandler(object sender, TabPageChangedEventArgs e);
-
-    public partial class TabPageChangingEventArgs : TabPageChangedEventArgs
-    {
-        public TabPageChangingEventArgs(XtraTabPage prevPage, XtraTabPage page) : base(prevPage, page) { }
-
-        public bool Cancel { get; set; }
-    }
-
-    public delegate void TabPageChangingEventHandler(object sender, TabPageChangingEventArgs e);
 
     public partial class TabPageEventArgs : EventArgs
     {
@@ -94,7 +81,6 @@ namespace DevExpress.XtraTab
         public Image Image { get { return ImageOptions.Image; } set { ImageOptions.Image = value; } }
         public DefaultBoolean ShowCloseButton { get; set; }
         public DefaultBoolean AllowGlyphSkinning { get; set; }
-        public int TabPageWidth { get; set; }
         public string Tooltip { get { return ToolTipText; } set { ToolTipText = value; } }
         public SuperToolTip SuperTip { get; set; }
 
@@ -206,23 +192,14 @@ namespace DevExpress.XtraTab
         public UserLookAndFeel LookAndFeel { get; private set; }
         public ClosePageButtonShowMode ClosePageButtonShowMode { get; set; }
         public TabHeaderLocation HeaderLocation { get; set; }
-        public TabOrientation HeaderOrientation { get; set; }
-        public DefaultBoolean HeaderAutoFill { get; set; }
-        public TabButtonShowMode HeaderButtonsShowMode { get; set; }
-        public DefaultBoolean ShowTabHeader { get; set; }
-        public DefaultBoolean ShowHeaderFocus { get; set; }
         public new DefaultBoolean Multiline { get { return base.Multiline ? DefaultBoolean.True : DefaultBoolean.Default; } set { base.Multiline = value == DefaultBoolean.True; } }
         public BorderStyles BorderStyle { get; set; }
-        public BorderStyles BorderStylePage { get; set; }
         public string PaintStyleName { get; set; }
         public object Images { get; set; }
-        public int TabPageWidth { get; set; }
 
         public event TabPageChangedEventHandler SelectedPageChanged;
-        public event TabPageChangingEventHandler SelectedPageChanging;
         public new event TabPageEventHandler Selected;
         public event CustomHeaderButtonEventHandler CustomHeaderButtonClick;
-        public event EventHandler CloseButtonClick;
 
         public XtraTabPage SelectedTabPage
         {
@@ -239,8 +216,6 @@ namespace DevExpress.XtraTab
 
         public void BeginInit() { }
         public void EndInit() { }
-
-        public void MakePageVisible(XtraTabPage page) { SelectedTabPage = page; }
 
         /// <summary>Puts a page into the header row at its place, or takes it out when hidden.</summary>
         internal void UpdatePageVisibility(XtraTabPage page)
@@ -263,15 +238,6 @@ namespace DevExpress.XtraTab
         internal void DetachPage(XtraTabPage page)
         {
             if (base.TabPages.Contains(page)) base.TabPages.Remove(page);
-        }
-
-        protected override void OnSelecting(TabControlCancelEventArgs e)
-        {
-            base.OnSelecting(e);
-            if (e.Cancel || SelectedPageChanging == null) return;
-            var args = new TabPageChangingEventArgs(SelectedTabPage, e.TabPage as XtraTabPage);
-            SelectedPageChanging(this, args);
-            e.Cancel = args.Cancel;
         }
 
         protected override void OnSelected(TabControlEventArgs e)

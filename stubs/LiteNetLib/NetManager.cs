@@ -87,12 +87,18 @@ namespace LiteNetLib
         /// <summary>Starts a manager that also accepts connections on the given TCP port (all IPv4 addresses). False when it is already running or the port cannot be bound.</summary>
         public bool Start(int port)
         {
+            return Start(IPAddress.Any, port);
+        }
+
+        /// <summary>As Start(port), listening on one local address only (the server stand-in uses the loopback address).</summary>
+        public bool Start(IPAddress address, int port)
+        {
             lock (_sync)
             {
                 if (_running)
                     return false;
 
-                TcpListener tcpListener = new TcpListener(IPAddress.Any, port);
+                TcpListener tcpListener = new TcpListener(address, port);
                 try
                 {
                     if (ReuseAddress)

@@ -266,7 +266,7 @@ namespace CircuitDesignPresentor.Helper.MFG.CatiaRoutingV6
                                 }
                             }
 
-                            foreach (var shape in body.Shapes)
+                            foreach (Shape shape in body.Shapes)
                             {
                                 Console.WriteLine(shape.Name);
 

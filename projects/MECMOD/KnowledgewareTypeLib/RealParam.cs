@@ -1,0 +1,13 @@
+// Written from its callers in 038_MECMOD because no file of the tree held it: a base interface of
+// the embedded CATIA automation interop types. The interface ID of the real type library is not in
+// the tree, so it is declared as a plain interface; the derived local types keep their own Guid.
+namespace KnowledgewareTypeLib
+{
+    /// <summary>
+    /// A real-valued parameter; Dimension derives from it and is passed as the output parameter of
+    /// Relations.CreateFormula.
+    /// </summary>
+    public interface RealParam : Parameter
+    {
+    }
+}

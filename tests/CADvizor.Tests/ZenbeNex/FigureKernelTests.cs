@@ -1,0 +1,395 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using Lemonade.Mathmatics;
+using MsgPack.Serialization;
+using Xunit;
+using ZenbeNex;
+using ZenbeNex.Kernel;
+using ZenbeNex.View;
+
+namespace CADvizor.Tests.ZenbeNex
+{
+    // Intersections between figures, which grip snapping to crossings and the harness design rule
+    // checks rest on:
+    // Intersectors picks the handler by the pair of geometry types, in either order.
+    // (The kernel keeps shared state — the intersector table, GeomParamComparer — so the kernel test
+    // classes share one collection and run one at a time.)
+    [Collection("ZenbeNex kernel")]
+    public class IntersectorTests
+    {
+        private static List<PointD> Intersect(IFigure a, IFigure b)
+        {
+            var ips = new List<PointD>();
+            Intersectors.Intersect(a, b, ips);
+            return ips;
+        }
+
+        private static void AssertPoints(IEnumerable<PointD> actual, params double[] xy)
+        {
+            var got = actual.OrderBy(p => p.X).ThenBy(p => p.Y).ToList();
+            Assert.Equal(xy.Length / 2, got.Count);
+            for (int i = 0; i < got.Count; i++)
+            {
+                Assert.Equal(xy[2 * i], got[i].X, 6);
+                Assert.Equal(xy[2 * i + 1], got[i].Y, 6);
+            }
+        }
+
+        [Fact]
+        public void SegmentsCrossOnlyWhereBothRun()
+        {
+            var a = new SegmentFigure(0, 0, 10, 10);
+            AssertPoints(Intersect(a, new SegmentFigure(0, 10, 10, 0)), 5, 5);
+            // The lines would cross at (5,5), but this segment stops short of it.
+            Assert.Empty(Intersect(a, new SegmentFigure(0, 10, 4, 6)));
+        }
+
+        [Fact]
+        public void SegmentAndCircleInEitherOrder()
+        {
+            var seg = new SegmentFigure(-10, 0, 10, 0);
+            var circle = new CircleFigure(0, 0, 5);
+            AssertPoints(Intersect(seg, circle), -5, 0, 5, 0);
+            AssertPoints(Intersect(circle, seg), -5, 0, 5, 0);
+            // A segment that ends inside the circle meets the outline once.
+            AssertPoints(Intersect(new SegmentFigure(0, 0, 10, 0), circle), 5, 0);
+        }
+
+        [Fact]
+        public void CirclesMeetInTwoPointsOrNone()
+        {
+            AssertPoints(Intersect(new CircleFigure(0, 0, 5), new CircleFigure(6, 0, 5)), 3, -4, 3, 4);
+            Assert.Empty(Intersect(new CircleFigure(0, 0, 5), new CircleFigure(20, 0, 5)));
+        }
+
+        [Fact]
+        public void EllipseIsMetWhereItLiesAfterRotation()
+        {
+            // The ellipse's rotation is in degrees: turned by 90 its 10-long axis stands upright,
+            // so a horizontal segment meets it at x = +-5.
+            AssertPoints(Intersect(new SegmentFigure(-20, 0, 20, 0), new EllipseFigure(0, 0, 10, 5, 90)), -5, 0, 5, 0);
+            AssertPoints(Intersect(new EllipseFigure(0, 0, 10, 5, 0), new SegmentFigure(-20, 1, 20, 1)),
+                -System.Math.Sqrt(96), 1, System.Math.Sqrt(96), 1);
+            // A circle and an off-centre ellipse cross in four points, each on both outlines.
+            var pts = Intersect(new CircleFigure(0, 0, 7), new EllipseFigure(1, 1, 10, 5, 0));
+            Assert.Equal(4, pts.Count);
+            foreach (var p in pts)
+            {
+                Assert.Equal(49, p.X * p.X + p.Y * p.Y, 4);
+                Assert.Equal(1, (p.X - 1) * (p.X - 1) / 100 + (p.Y - 1) * (p.Y - 1) / 25, 4);
+            }
+        }
+
+        [Fact]
+        public void ArcKeepsOnlyCrossingsOnItsSpan()
+        {
+            // Quarter arc from 0 to 90 degrees: of the circle's crossings (-4,3) and (4,3) only (4,3) lies on it.
+            var arc = new ArcFigure(0, 0, 5, 0, 90);
+            AssertPoints(Intersect(new SegmentFigure(-10, 3, 10, 3), arc), 4, 3);
+            AssertPoints(Intersect(arc, new CircleFigure(0, 6, 5)), 4, 3);
+        }
+
+        [Fact]
+        public void ClosedPolylineAlsoCrossesOnItsClosingEdge()
+        {
+            var pts = new[] { new PointD(0, 0), new PointD(10, 0), new PointD(10, 10), new PointD(0, 10) };
+            // The vertical segment at x = 5 crosses the bottom edge and the top edge (10,10)-(0,10);
+            // the segment at x = -1..1 only the closing edge (0,10)-(0,0).
+            var cut = new SegmentFigure(5, -5, 5, 15);
+            AssertPoints(Intersect(cut, new PolylineFigure(pts, false)), 5, 0, 5, 10);
+            var left = new SegmentFigure(-1, 5, 1, 5);
+            Assert.Empty(Intersect(left, new PolylineFigure(pts, false)));
+            AssertPoints(Intersect(left, new PolylineFigure(pts, true)), 0, 5);
+            AssertPoints(Intersect(new PolylineFigure(pts, true), left), 0, 5);
+            // A rectangle is met along its outline, all four sides.
+            var rect = new RectangleFigure(0, 0, 4, 2);
+            AssertPoints(Intersect(new SegmentFigure(-1, 1, 1, 1), rect), 0, 1);
+            AssertPoints(Intersect(rect, new SegmentFigure(2, -5, 2, 5)), 2, 0, 2, 2);
+        }
+    }
+
+    // Hit testing and window selection, which picking a figure with the mouse rests on.
+    [Collection("ZenbeNex kernel")]
+    public class FigureHitTests
+    {
+        private static HitTestInfo At(double x, double y, double collisionWidth = 1.0)
+        {
+            return new HitTestInfo(new Point(0, 0), new PointD(x, y),
+                new Rectangle2D(x - collisionWidth / 2, y - collisionWidth / 2, collisionWidth, collisionWidth));
+        }
+
+        [Fact]
+        public void SegmentIsHitWithinHalfTheCollisionWidth()
+        {
+            var seg = new SegmentFigure(0, 0, 10, 0);
+            Assert.True(seg.HitTest(At(5, 0.3), null));
+            Assert.False(seg.HitTest(At(5, 0.8), null));
+            Assert.False(seg.HitTest(At(12, 0), null));
+        }
+
+        [Fact]
+        public void CircleIsHitOnItsOutlineNotInside()
+        {
+            var circle = new CircleFigure(0, 0, 10);
+            Assert.True(circle.HitTest(At(10.3, 0), null));
+            Assert.True(circle.HitTest(At(0, -9.7), null));
+            Assert.False(circle.HitTest(At(0, 0), null));
+            Assert.False(circle.HitTest(At(5, 0), null));
+            Assert.False(circle.HitTest(At(30, 0), null));
+        }
+
+        [Fact]
+        public void PolylineIsHitOnItsClosingEdgeOnlyWhenClosed()
+        {
+            var pts = new[] { new PointD(0, 0), new PointD(10, 0), new PointD(10, 10) };
+            Assert.True(new PolylineFigure(pts, false).HitTest(At(10.2, 5), null));
+            Assert.False(new PolylineFigure(pts, false).HitTest(At(5, 5.2), null));
+            Assert.True(new PolylineFigure(pts, true).HitTest(At(5, 5.2), null));
+        }
+
+        [Fact]
+        public void RectangleIsHitInsideItsRotatedOutline()
+        {
+            var rect = new RectangleFigure(0, 0, 4, 2);
+            Assert.True(rect.HitTest(At(2, 1), null));
+            Assert.False(rect.HitTest(At(5, 1), null));
+            // A quarter turn about its corner (4,2) puts it over x 4..6, y -2..2.
+            var turned = rect.RotateAt(90, new PointD(4, 2));
+            Assert.Equal(90, turned.RotationAngle, 9);
+            Assert.True(turned.HitTest(At(5, 0), null));
+            Assert.True(turned.HitTest(At(5.5, -1.5), null));
+            Assert.False(turned.HitTest(At(2, 1), null));
+            Assert.Equal(4, turned.FitBox.Left, 6);
+            Assert.Equal(6, turned.FitBox.Right, 6);
+            Assert.Equal(-2, turned.FitBox.Bottom, 6);
+            Assert.Equal(2, turned.FitBox.Top, 6);
+        }
+
+        [Fact]
+        public void SegmentClipTestNeedsAnEdgeCrossing()
+        {
+            var seg = new SegmentFigure(0, 0, 10, 10);
+            PointD[] corners = null;
+            Assert.True(seg.ClipTest(new Rectangle2D(4, 4, 10, 10), ref corners));
+            Assert.False(seg.ClipTest(new Rectangle2D(20, 20, 5, 5), ref corners));
+        }
+
+        [Fact]
+        public void CircleClipTestNeedsTheOutlineInTheWindow()
+        {
+            var circle = new CircleFigure(0, 0, 10);
+            PointD[] corners = null;
+            Assert.True(circle.ClipTest(new Rectangle2D(8, -1, 4, 2), ref corners));     // over the right of the outline
+            Assert.True(circle.ClipTest(new Rectangle2D(-20, -20, 40, 40), ref corners)); // window holds the whole circle
+            Assert.False(circle.ClipTest(new Rectangle2D(-2, -2, 4, 4), ref corners));   // window inside the circle
+            Assert.False(circle.ClipTest(new Rectangle2D(8, 8, 4, 4), ref corners));     // beside the circle, past its corner
+        }
+    }
+
+    // Move, rotate, scale and mirror of figures, which the edit commands and symbol placement rest on:
+    // the transforms give new figures and leave the source alone; Move changes the figure and its boxes.
+    [Collection("ZenbeNex kernel")]
+    public class FigureTransformTests
+    {
+        private static void AssertSegment(IFigure f, double x1, double y1, double x2, double y2)
+        {
+            var s = Assert.IsType<SegmentFigure>(f);
+            Assert.Equal(x1, s.X1, 9);
+            Assert.Equal(y1, s.Y1, 9);
+            Assert.Equal(x2, s.X2, 9);
+            Assert.Equal(y2, s.Y2, 9);
+        }
+
+        [Fact]
+        public void SegmentMirrorsRotatesAndScalesIntoANewFigure()
+        {
+            var seg = new SegmentFigure(2, 2, 3, 1) { Category = 7, StrokeColor = Color.Red };
+            AssertSegment(seg.MirrorX(1), 2, 0, 3, 1);
+            AssertSegment(seg.MirrorY(0), -2, 2, -3, 1);
+            AssertSegment(seg.RotateAt(90, new PointD(0, 0)), -2, 2, -1, 3);
+            var scaled = seg.ScaleAt(2, new PointD(1, 1));
+            AssertSegment(scaled, 3, 3, 5, 1);
+            // The new figure keeps category and stroke; the source is unchanged.
+            Assert.Equal(7, scaled.Category);
+            Assert.Equal(Color.Red.ToArgb(), scaled.StrokeColor.ToArgb());
+            AssertSegment(seg, 2, 2, 3, 1);
+            // The new figure's bounds follow its geometry.
+            Assert.Equal(3, scaled.FitBox.Left, 9);
+            Assert.Equal(5, scaled.FitBox.Right, 9);
+            Assert.Equal(1, scaled.FitBox.Bottom, 9);
+            Assert.Equal(3, scaled.FitBox.Top, 9);
+        }
+
+        [Fact]
+        public void CircleTransformsMoveTheCentreAndScaleTheRadius()
+        {
+            var circle = new CircleFigure(3, 1, 2);
+            var mirrored = (CircleFigure)circle.Mirror(new PointD(0, 0), new PointD(1, 1));
+            Assert.Equal(1, mirrored.CenterX, 9);
+            Assert.Equal(3, mirrored.CenterY, 9);
+            Assert.Equal(2, mirrored.Radius, 9);
+            var rotated = (CircleFigure)circle.RotateAt(90, new PointD(0, 0));
+            Assert.Equal(-1, rotated.CenterX, 9);
+            Assert.Equal(3, rotated.CenterY, 9);
+            var scaled = (CircleFigure)circle.ScaleAt(2, new PointD(1, 1));
+            Assert.Equal(5, scaled.CenterX, 9);
+            Assert.Equal(1, scaled.CenterY, 9);
+            Assert.Equal(4, scaled.Radius, 9);
+            Assert.Equal(1, scaled.FitBox.Left, 9);
+            Assert.Equal(9, scaled.FitBox.Right, 9);
+        }
+
+        [Fact]
+        public void PolylineTransformsEveryVertexAndKeepsClosure()
+        {
+            var poly = new PolylineFigure(new[] { new PointD(1, 0), new PointD(3, 0), new PointD(3, 1) }, true);
+            var rotated = (PolylineFigure)poly.RotateAt(90, new PointD(0, 0));
+            Assert.True(rotated.IsClosed);
+            Assert.Equal(new[] { 0.0, 0.0, -1.0 }, rotated.Points.Select(p => System.Math.Round(p.X, 9)).ToArray());
+            Assert.Equal(new[] { 1.0, 3.0, 3.0 }, rotated.Points.Select(p => System.Math.Round(p.Y, 9)).ToArray());
+            var mirrored = (PolylineFigure)poly.MirrorY(0);
+            Assert.Equal(new[] { -1.0, -3.0, -3.0 }, mirrored.Points.Select(p => p.X).ToArray());
+            Assert.Equal(-3, mirrored.FitBox.Left, 9);
+            Assert.Equal(3, poly.Points[1].X);
+        }
+
+        [Fact]
+        public void MoveShiftsGeometryAndBoundsInPlace()
+        {
+            var seg = new SegmentFigure(0, 0, 4, 2);
+            seg.Move(new Vector2D(10, -1));
+            Assert.Equal(10, seg.X1, 9);
+            Assert.Equal(-1, seg.Y1, 9);
+            Assert.Equal(14, seg.X2, 9);
+            Assert.Equal(1, seg.Y2, 9);
+            Assert.Equal(10, seg.FitBox.Left, 9);
+            Assert.Equal(14, seg.FitBox.Right, 9);
+            // The moved figure is hit where it now lies.
+            var hit = new HitTestInfo(new Point(0, 0), new PointD(12, 0), new Rectangle2D(11.5, -0.5, 1, 1));
+            Assert.True(seg.HitTest(hit, null));
+
+            var circle = new CircleFigure(0, 0, 1);
+            circle.Move(new Vector2D(5, 5));
+            Assert.Equal(5, circle.CenterX, 9);
+            Assert.Equal(4, circle.FitBox.Left, 9);
+            Assert.Equal(6, circle.FitBox.Top, 9);
+        }
+
+        [Fact]
+        public void BoundsOfFiguresEncloseTheirGeometry()
+        {
+            var poly = new PolylineFigure(new[] { new PointD(1, 5), new PointD(-3, 2), new PointD(4, -1) });
+            Assert.Equal(-3, poly.FitBox.Left, 9);
+            Assert.Equal(4, poly.FitBox.Right, 9);
+            Assert.Equal(-1, poly.FitBox.Bottom, 9);
+            Assert.Equal(5, poly.FitBox.Top, 9);
+            // The visible box is the fit box grown about its centre, so it encloses it.
+            Assert.True(poly.VisibleBox.Contains(poly.FitBox));
+
+            // Quarter arc 0..90 about the origin, radius 5: its box is [0,5] x [0,5], not the full circle.
+            var arc = new ArcFigure(0, 0, 5, 0, 90);
+            Assert.Equal(0, arc.FitBox.Left, 6);
+            Assert.Equal(5, arc.FitBox.Right, 6);
+            Assert.Equal(0, arc.FitBox.Bottom, 6);
+            Assert.Equal(5, arc.FitBox.Top, 6);
+
+            // Save copies geometry only; SetBoundBoxes then brings the boxes to it.
+            var circle = new CircleFigure(0, 0, 1);
+            circle.Save(new CircleFigure(10, 10, 2));
+            circle.SetBoundBoxes();
+            Assert.Equal(8, circle.FitBox.Left, 9);
+            Assert.Equal(12, circle.FitBox.Top, 9);
+        }
+
+        [Fact]
+        public void ClosedPolylineNeedsThreePoints()
+        {
+            Assert.Throws<System.ArgumentException>(() => new PolylineFigure(new[] { new PointD(0, 0), new PointD(1, 1) }, true));
+            Assert.Throws<System.ArgumentException>(() => new PolylineFigure((PointD[])null, false));
+        }
+
+        [Fact]
+        public void SameGeometryComparesCoordinatesAndKind()
+        {
+            var seg = new SegmentFigure(0, 0, 4, 2);
+            Assert.True(seg.IsSameGeometry(new SegmentFigure(0, 0, 4, 2)));
+            Assert.False(seg.IsSameGeometry(new SegmentFigure(0, 0, 4, 3)));
+            Assert.False(seg.IsSameGeometry(new CircleFigure(0, 0, 4)));
+            Assert.True(new CircleFigure(1, 1, 2).IsSameGeometry(new CircleFigure(1, 1, 2)));
+            Assert.False(new CircleFigure(1, 1, 2).IsSameGeometry(new CircleFigure(1, 1, 3)));
+        }
+    }
+
+    // Figures are stored packed with MessagePack by member (the Map layout MsgPackSzrUtil uses):
+    // geometry, stroke and identity come back, and the boxes are rebuilt with SetBoundBoxes.
+    [Collection("ZenbeNex kernel")]
+    public class FigureSerialisationTests
+    {
+        private static T RoundTrip<T>(T figure)
+        {
+            var szr = MessagePackSerializer.Get<T>(new SerializationContext { SerializationMethod = SerializationMethod.Map });
+            var stream = new MemoryStream();
+            szr.Pack(stream, figure);
+            stream.Position = 0;
+            return szr.Unpack(stream);
+        }
+
+        [Fact]
+        public void SegmentAndCircleRoundTrip()
+        {
+            var seg = new SegmentFigure(1, 2, 3, 4) { StrokeColor = Color.Blue, StrokeThickness = 2.5f, DataId = "d1", Category = 42 };
+            var back = RoundTrip(seg);
+            Assert.True(back.IsSameGeometry(seg));
+            Assert.Equal(seg.UniqueName, back.UniqueName);
+            Assert.Equal(Color.Blue.ToArgb(), back.StrokeColor.ToArgb());
+            Assert.Equal(2.5f, back.StrokeThickness);
+            Assert.Equal("d1", back.DataId);
+            Assert.Equal(42, back.Category);
+            back.SetBoundBoxes();
+            Assert.Equal(3, back.FitBox.Right, 9);
+
+            var circle = RoundTrip(new CircleFigure(5, 6, 7));
+            Assert.True(circle.IsSameGeometry(new CircleFigure(5, 6, 7)));
+        }
+
+        [Fact]
+        public void TextRoundTripsThroughItsOwnUnpacker()
+        {
+            // TextFigure reads itself back field by field (UnpackFromMessage).
+            var text = new TextFigure("PIN 12", "Arial", FontStyle.Bold, new PointD(3, 4), 2.5)
+            {
+                StrokeColor = Color.Green, FillColor = Color.Red, Category = 11, DataId = "t1", RotationAngle = 90, FontWidthRatio = 0.8f,
+            };
+            var back = RoundTrip(text);
+            Assert.Equal("PIN 12", back.Text);
+            Assert.Equal(3, back.X);
+            Assert.Equal(4, back.Y);
+            Assert.Equal(2.5, back.Height);
+            Assert.Equal(text.UniqueName, back.UniqueName);
+            Assert.Equal(Color.Green.ToArgb(), back.StrokeColor.ToArgb());
+            Assert.Equal(Color.Red.ToArgb(), back.FillColor.ToArgb());
+            Assert.Equal(FontStyle.Bold, back.FontStyle);
+            Assert.Equal("Arial", back.FontFamilyName);
+            Assert.Equal(11, back.Category);
+            Assert.Equal("t1", back.DataId);
+            Assert.Equal(90, back.RotationAngle);
+            Assert.Equal(0.8f, back.FontWidthRatio);
+        }
+
+        [Fact]
+        public void PolylineRoundTripKeepsPointsAndClosure()
+        {
+            var poly = new PolylineFigure(new[] { new PointD(0, 0), new PointD(4, 0), new PointD(4, 3) }, true);
+            var back = RoundTrip(poly);
+            Assert.True(back.IsClosed);
+            Assert.Equal(3, back.Points.Length);
+            Assert.Equal(4, back.Points[2].X, 9);
+            Assert.Equal(3, back.Points[2].Y, 9);
+            back.SetBoundBoxes();
+            Assert.Equal(4, back.FitBox.Right, 9);
+            Assert.Equal(3, back.FitBox.Top, 9);
+        }
+    }
+}

@@ -4,24 +4,24 @@
 using System.Windows.Forms;
 using WiringSystem.Model;
 using WiringSystem.Presentor.Management;
-using WiringSystem.Presentor.Prop;
-using WiringSystem.Presentor.Wclips;
-using WiringSystem.Presentor.Wclips.WClineView;
-using WiringSystem.Presentor.Wcps;
-using WiringSystem.Presentor.Wcps.WcpView;
-using WiringSystem.Presentor.Wirings;
-using WiringSystem.Presentor.Wirings.WiringView;
-using WiringSystem.Presentor.WW;
+// using WiringSystem.Presentor.Prop; (no file declares this namespace)
+// using WiringSystem.Presentor.Wclips; (no file declares this namespace)
+// using WiringSystem.Presentor.Wclips.WClineView; (no file declares this namespace)
+// using WiringSystem.Presentor.Wcps; (no file declares this namespace)
+// using WiringSystem.Presentor.Wcps.WcpView; (no file declares this namespace)
+// using WiringSystem.Presentor.Wirings; (no file declares this namespace)
+// using WiringSystem.Presentor.Wirings.WiringView; (no file declares this namespace)
+// using WiringSystem.Presentor.WW; (no file declares this namespace)
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTab;
-using WiringSystem.Model.M_Transition;
+// using WiringSystem.Model.M_Transition; (no file declares this namespace)
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Columns;
-using WiringSystem.Model.DataBase;
-using WiringSystem.Model.WiringObjects;
-using WiringSystem.Presentor.SAP;
+// using WiringSystem.Model.DataBase; (no file declares this namespace)
+// using WiringSystem.Model.WiringObjects; (no file declares this namespace)
+// using WiringSystem.Presentor.SAP; (no file declares this namespace)
 
 
 namespace WiringSystem.Presentor

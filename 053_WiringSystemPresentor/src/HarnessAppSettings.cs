@@ -21,13 +21,13 @@ using Lemonade;
 // using Lemonade.Winform.Controls.GraphContainer; (no file declares this namespace)
 // using Lemonade.Drawing; (no file declares this namespace)
 
-using WiringSystem.Presentor.WiringProcess;
+// using WiringSystem.Presentor.WiringProcess; (no file declares this namespace)
 using WiringSystem.Model.Foundation;
-using WiringSystem.Model.Processes;
+// using WiringSystem.Model.Processes; (no file declares this namespace)
 using WiringSystem.Model.Parts;
 using WiringSystem.Model;
 using WiringSystem.Presentor.Management;
-using WiringSystem.Presentor.Library.Forms;
+// using WiringSystem.Presentor.Library.Forms; (no file declares this namespace)
 
 using MongoRepository;
 using MongoDB.Bson;
@@ -36,7 +36,7 @@ using MongoDB.Bson.Serialization.Options;
 using MongoDB.Bson.IO;
 // using Lemonade.PostgreDB; (no file declares this namespace)
 using WiringSystem.Presentor.Management.UserAuthMgr;
-using WiringSystem.Presentor.UserPresentor;
+// using WiringSystem.Presentor.UserPresentor; (no file declares this namespace)
 using System.Data.SqlClient;
 using System.Data.SqlTypes;
 

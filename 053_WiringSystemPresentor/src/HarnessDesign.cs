@@ -11,13 +11,13 @@ using Lemonade.Mathmatics;
 using MongoDB.Bson.Serialization.Attributes;
 using Newtonsoft.Json;
 using WiringSystem.Model.Foundation;
-using WiringSystem.Model.FunctionUnits;
+// using WiringSystem.Model.FunctionUnits; (no file declares this namespace)
 using WiringSystem.Presentor.Management;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using WiringSystem.Checker.Mops;
+// using WiringSystem.Checker.Mops; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
-using CadControl.Command;
+// using CadControl.Command; (no file declares this namespace)
 
 namespace WiringSystem.Presentor
 {

@@ -7,15 +7,15 @@ namespace WiringSystem.Presentor
     using System.Collections.Generic;
     using System.Windows.Forms;
     using WiringSystem.Model;
-    using WiringSystem.Model.Bom;
-    using WiringSystem.Model.Layers;
+    // using WiringSystem.Model.Bom; (no file declares this namespace)
+    // using WiringSystem.Model.Layers; (no file declares this namespace)
     using WiringSystem.Model.Parts;
-    using WiringSystem.Model.Item;
-    using WiringSystem.Model.Parts.Connector;
+    // using WiringSystem.Model.Item; (no file declares this namespace)
+    // using WiringSystem.Model.Parts.Connector; (no file declares this namespace)
     using WiringSystem.Presentor.Management;
     using WiringSystem.Presentor.Management.UserAuthMgr;
 
-    using WiringSystem.Presentor.Gui.UserControls;
+    // using WiringSystem.Presentor.Gui.UserControls; (no file declares this namespace)
     using GuiLabs.Undo;
     using WiringSystem.Presentor.Helper;
 

@@ -6,7 +6,7 @@ using MongoDB.Driver;
 using MongoRepository;
 using WiringSystem.Model;
 using WiringSystem.Model.Parts;
-using WiringSystem.Model.FunctionUnits;
+// using WiringSystem.Model.FunctionUnits; (no file declares this namespace)
 
 namespace WiringSystem.Presentor
 {

@@ -10,7 +10,7 @@ using WiringSystem.Model.Foundation;
 using WiringSystem.Model;
 using DevExpress.XtraEditors;
 using WiringSystem.Presentor.Helper;
-using WiringSystem.Model.FunctionUnits;
+// using WiringSystem.Model.FunctionUnits; (no file declares this namespace)
 
 namespace WiringSystem.Presentor 
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Text.RegularExpressions;
-using WiringSystem.Model.FunctionUnits;
+// using WiringSystem.Model.FunctionUnits; (no file declares this namespace)
 
 namespace WiringSystem.Presentor
 {

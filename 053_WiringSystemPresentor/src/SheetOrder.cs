@@ -10,11 +10,11 @@ namespace WiringSystem.Presentor
     using String = System.String;
     //210412 : Sorting 대용량 수정 추가
     using System.Linq.Expressions;
-    using WiringSystem.Model.Bom.Joint;
+    // using WiringSystem.Model.Bom.Joint; (no file declares this namespace)
     using WiringSystem.Presentor.Bom;
 
     #region PCM3 추가 코드
-    using WiringSystem.Presentor.Management.UdpMgr;
+    // using WiringSystem.Presentor.Management.UdpMgr; (no file declares this namespace)
     // using Lemonade.AWG.Converter; (no file declares this namespace)
     // using Lemonade.M4_WiringSystem; (no file declares this namespace)
 

@@ -4,8 +4,8 @@ using System.Linq;
 using ZenbeNex;
 using WiringSystem.Model;
 using WiringSystem.Model.Connectivity;
-using WiringSystem.Model.Diagram;
-using WiringSystem.Model.Light;
+// using WiringSystem.Model.Diagram; (no file declares this namespace)
+// using WiringSystem.Model.Light; (no file declares this namespace)
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Presentor.Bom;
 using WiringSystem.Presentor.Helper;

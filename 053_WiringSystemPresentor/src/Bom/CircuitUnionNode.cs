@@ -10,8 +10,8 @@ using Model = WiringSystem.Model;
 using WiringSystem.Model.Connectivity;
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Model.Topology;
-using WiringSystem.Presentor.Assembly;
-using WiringSystem.Presentor.Drawing;
+// using WiringSystem.Presentor.Assembly; (no file declares this namespace)
+// using WiringSystem.Presentor.Drawing; (no file declares this namespace)
 using WiringSystem.Presentor.Management;
 
 #endregion

@@ -7,7 +7,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text;
-using WiringSystem.Model.Attribute;
+// using WiringSystem.Model.Attribute; (no file declares this namespace)
 using WiringSystem.Presentor.Management;
 using WiringSystem.Presentor.Helper;
 using DevExpress.XtraEditors;

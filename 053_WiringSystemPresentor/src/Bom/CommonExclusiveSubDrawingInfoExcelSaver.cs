@@ -6,7 +6,7 @@ using MongoDB.Bson;
 // using Lemonade.Utility; (no file declares this namespace)
 using WiringSystem.Presentor.Management;
 using WiringSystem.Model.Parts;
-using WiringSystem.Presentor.Parts;
+// using WiringSystem.Presentor.Parts; (no file declares this namespace)
 using WiringSystem.Model;
 using Lemonade;
 using System.Drawing;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using WiringSystem.Model.Unit;
+// using WiringSystem.Model.Unit; (no file declares this namespace)
 using System.Windows.Forms;
 using System.Data;
 using DevExpress.XtraEditors;

@@ -1,6 +1,6 @@
 #region namespace
 
-using WiringSystem.Model.Original;
+// using WiringSystem.Model.Original; (no file declares this namespace)
 
 #endregion
 

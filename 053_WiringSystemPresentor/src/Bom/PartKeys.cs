@@ -3,7 +3,7 @@ using MongoDB.Bson;
 using WiringSystem.Model.Foundation;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using WiringSystem.Applications.Designs;
+// using WiringSystem.Applications.Designs; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Bom
 {

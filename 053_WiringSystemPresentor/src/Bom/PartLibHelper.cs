@@ -64,12 +64,12 @@ namespace WiringSystem.Presentor.Bom
                 // ParentConnectorId 필트로 값을 가지고 있는 형식이다.
                 if (!string.IsNullOrEmpty(m_jointCavityId)) return m_jointCavityId;
 
-                MongoCollection<BsonDocument> collConnectorHousing = PartLibHelper.GetDbTable(PartType.ConnectorHousing);
-                BsonDocument bdConnectorHousing = collConnectorHousing.FindOne(Query.EQ(PartField.InternalNumber, "JOINT"));
+                MongoCollection<BsonDocument> collConnectorHousing = PartLibHelper.GetDbTable(PartTables.Connector);
+                BsonDocument bdConnectorHousing = collConnectorHousing.FindOne(Query.EQ(CommFields.InternalNumber, "JOINT"));
                 string connectorPartId = PartGetter.Id(bdConnectorHousing);
 
-                MongoCollection<BsonDocument> collCavity = PartLibHelper.GetDbTable(PartType.Cavity);
-                BsonDocument bdCavity = collCavity.FindOne(Query.EQ(PartField.ParentConnectorId, connectorPartId));
+                MongoCollection<BsonDocument> collCavity = PartLibHelper.GetDbTable(PartTables.Cavity);
+                BsonDocument bdCavity = collCavity.FindOne(Query.EQ(CavityFields.ParentConnectorId, connectorPartId));
                 
                 m_jointCavityId = PartGetter.Id(bdCavity);
 
@@ -196,7 +196,7 @@ namespace WiringSystem.Presentor.Bom
 
             m_shrinkTubeMap = new Dictionary<string, List<ShrinkTubeSearchInfo>>();
 
-            MongoCollection<BsonDocument> coll = PartLibHelper.GetDbTable(PartType.ShrinkTube);
+            MongoCollection<BsonDocument> coll = PartLibHelper.GetDbTable(PartTables.ShrinkTube);
             List<BsonDocument> bdShrinkTubes = new List<BsonDocument>(coll.FindAll());
 
             foreach (BsonDocument bdShrinkTube in bdShrinkTubes)
@@ -346,9 +346,9 @@ namespace WiringSystem.Presentor.Bom
                 m_materialToCodeMap = new Dictionary<string, string>();
                 m_colorToCodeMap = new Dictionary<string, string>();
 
-                MongoCollection<BsonDocument> coll = PartLibHelper.GetDbTable(PartType.CustomCode);
-                IMongoQuery materialTypeQuery = Query.EQ(PartField.CodeType, WiringSystem.Model.Codes.CodeNames.WireMaterialToGenerationCode);
-                IMongoQuery colorTypeQuery = Query.EQ(PartField.CodeType, WiringSystem.Model.Codes.CodeNames.ColorCodeToGenerationCode);
+                MongoCollection<BsonDocument> coll = PartLibHelper.GetDbTable(PartTables.CustomCode);
+                IMongoQuery materialTypeQuery = Query.EQ(CustomCodeFields.Type, WiringSystem.Model.Codes.CodeNames.WireMaterialToGenerationCode);
+                IMongoQuery colorTypeQuery = Query.EQ(CustomCodeFields.Type, WiringSystem.Model.Codes.CodeNames.ColorCodeToGenerationCode);
                 
                 List<BsonDocument> bdMaterials = new List<BsonDocument>(coll.Find(materialTypeQuery));
                 List<BsonDocument> bdColors = new List<BsonDocument>(coll.Find(colorTypeQuery));
@@ -510,7 +510,7 @@ namespace WiringSystem.Presentor.Bom
 
             for (int i = 0; i < numOfSeals; i++)
             {
-                BsonDocument doc = GetRecordFromCache(PartType.CavitySeal, sealIds[i].AsString);
+                BsonDocument doc = GetRecordFromCache(PartTables.CavitySeal, sealIds[i].AsString);
 
                 if (doc == null) continue;
 
@@ -577,7 +577,7 @@ namespace WiringSystem.Presentor.Bom
             int code = 0;
 
             #region Validations
-            BsonDocument cavity = PartLibHelper.GetRecordFromCache(PartType.Cavity, cavityPartId);
+            BsonDocument cavity = PartLibHelper.GetRecordFromCache(PartTables.Cavity, cavityPartId);
             if (cavity == null) code = 213;
             // A null cavity also passes this check, so code 213 is not overwritten by 214.
             if (!CheckCavityAllowDiameter(cavity, wire.OutsideDiaMeter)) code = 214;
@@ -614,7 +614,7 @@ namespace WiringSystem.Presentor.Bom
                 internalNumber = internalNumber.Substring(0, etcIndex);
 
             MongoCollection<BsonDocument> coll = PartLibHelper.GetDbTable(tableName);
-            IMongoQuery query = Query.EQ(PartField.InternalNumber, internalNumber);
+            IMongoQuery query = Query.EQ(CommFields.InternalNumber, internalNumber);
             List<BsonDocument> bdParts = new List<BsonDocument>(coll.Find(query));
 
             if (bdParts.Count > 0)
@@ -650,15 +650,15 @@ namespace WiringSystem.Presentor.Bom
             {
                 // ConnectorHousing 테이블의 InternalNumber 필드에 "JOINT" 박혀있고 ConnectorHousing Part 의 _id 값으로 별도의 Cavity 테이블의 캐비티 파트가
                 // ParentConnectorId 필트로 값을 가지고 있는 형식이다.
-                MongoCollection<BsonDocument> collConnectorHousing = GetDbTable(PartType.ConnectorHousing);
-                BsonDocument bdConnectorHousing = collConnectorHousing.FindOne(Query.EQ(PartField.InternalNumber, "JOINT"));
+                MongoCollection<BsonDocument> collConnectorHousing = GetDbTable(PartTables.Connector);
+                BsonDocument bdConnectorHousing = collConnectorHousing.FindOne(Query.EQ(CommFields.InternalNumber, "JOINT"));
                 string connectorPartId = PartGetter.Id(bdConnectorHousing);
 
-                MongoCollection<BsonDocument> collCavity = GetDbTable(PartType.Cavity);
-                BsonDocument bdCavity = collCavity.FindOne(Query.EQ(PartField.ParentConnectorId, connectorPartId));
+                MongoCollection<BsonDocument> collCavity = GetDbTable(PartTables.Cavity);
+                BsonDocument bdCavity = collCavity.FindOne(Query.EQ(CavityFields.ParentConnectorId, connectorPartId));
                 
                 m_jointCavityId = PartGetter.Id(bdCavity);
-                AddRecordToCache(PartType.Cavity, m_jointCavityId, bdCavity);
+                AddRecordToCache(PartTables.Cavity, m_jointCavityId, bdCavity);
             }
             #endregion
 
@@ -672,8 +672,8 @@ namespace WiringSystem.Presentor.Bom
             // Only a found terminal is cached, so a miss queries again on every call.
             if (m_ultraSonicMeltTerminal != null) return m_ultraSonicMeltTerminal;
             
-            MongoCollection<BsonDocument> MongoTerminalTable = GetDbTable(PartType.GeneralTerminal);
-            IMongoQuery findTerminalQuery = Query.EQ(PartField.InternalNumber, "USM");
+            MongoCollection<BsonDocument> MongoTerminalTable = GetDbTable(PartTables.Terminal);
+            IMongoQuery findTerminalQuery = Query.EQ(CommFields.InternalNumber, "USM");
             List<BsonDocument> validTerminals = new List<BsonDocument>(MongoTerminalTable.Find(findTerminalQuery));
             
             if (validTerminals.Count > 0) m_ultraSonicMeltTerminal = validTerminals[0];
@@ -723,7 +723,7 @@ namespace WiringSystem.Presentor.Bom
                 return bd;
             }
 
-            IMongoQuery findConnectorQuery = Query.EQ(PartField.InternalNumber, internalNumber);
+            IMongoQuery findConnectorQuery = Query.EQ(CommFields.InternalNumber, internalNumber);
             MongoCollection<BsonDocument> coll = GetDbTable(WiringSystem.Model.CoreEnums.PartType.ConnectorHousing.ToString());
             List<BsonDocument> bdConnectors = new List<BsonDocument>(coll.Find(findConnectorQuery));
 
@@ -743,7 +743,7 @@ namespace WiringSystem.Presentor.Bom
 
         public static List<BsonDocument> Cavities(string connectorPartId)
         {
-            IMongoQuery query = Query.EQ(PartField.ParentConnectorId, connectorPartId);
+            IMongoQuery query = Query.EQ(CavityFields.ParentConnectorId, connectorPartId);
             MongoCollection<BsonDocument> coll = GetDbTable(WiringSystem.Model.CoreEnums.PartType.Cavity.ToString());
             if (coll == null) return new List<BsonDocument>();
             List<BsonDocument> result = new List<BsonDocument>(coll.Find(query));
@@ -775,7 +775,7 @@ namespace WiringSystem.Presentor.Bom
             }
             else
             {
-                IMongoQuery findConnectorQuery = Query.EQ(PartField.InternalNumber, connectorInternalNumber);
+                IMongoQuery findConnectorQuery = Query.EQ(CommFields.InternalNumber, connectorInternalNumber);
                 MongoCollection<BsonDocument> coll = GetDbTable(WiringSystem.Model.CoreEnums.PartType.ConnectorHousing.ToString());
                 List<BsonDocument> bdConnectors = new List<BsonDocument>(coll.Find(findConnectorQuery));
 
@@ -861,18 +861,18 @@ namespace WiringSystem.Presentor.Bom
             {
                 findShieldQuery =
                     Query.And(
-                    Query.EQ(PartField.SubType, searchSubType),
-                    Query.EQ(PartField.NumberOfCores, numOfTargetCores),
-                    Query.EQ(PartField.SumOfColorCode, colorSum),
-                    Query.EQ(PartField.MaterialCode, orderedWires[0].Material));
+                    Query.EQ(SpecialWireFields.SubType, searchSubType),
+                    Query.EQ(SpecialWireFields.NumberOfCores, numOfTargetCores),
+                    Query.EQ(SpecialWireFields.SumOfColorCode, colorSum),
+                    Query.EQ(CommFields.MaterialCode, orderedWires[0].Material));
             }
             else
             {
                 findShieldQuery =
                     Query.And(
-                    Query.EQ(PartField.SubType, searchSubType),
-                    Query.EQ(PartField.NumberOfCores, numOfTargetCores),
-                    Query.EQ(PartField.SumOfColorCode, colorSum));
+                    Query.EQ(SpecialWireFields.SubType, searchSubType),
+                    Query.EQ(SpecialWireFields.NumberOfCores, numOfTargetCores),
+                    Query.EQ(SpecialWireFields.SumOfColorCode, colorSum));
             }
 
             List<BsonDocument> shields = new List<BsonDocument>(coll.Find(findShieldQuery));
@@ -968,11 +968,11 @@ namespace WiringSystem.Presentor.Bom
 
             if (m_hybridWireMap.ContainsKey(assembleWireName)) return m_hybridWireMap[assembleWireName];
 
-            MongoCollection<BsonDocument> coll = GetDbTable(PartType.SpecialWire);
+            MongoCollection<BsonDocument> coll = GetDbTable(PartTables.SpecialWire);
             IMongoQuery findShieldQuery =
                 Query.And(
-                    Query.EQ(PartField.SubType, "HYBRID"),
-                    Query.EQ(PartField.MaterialCode, orderedWires[0].Material)
+                    Query.EQ(SpecialWireFields.SubType, "HYBRID"),
+                    Query.EQ(CommFields.MaterialCode, orderedWires[0].Material)
                     );
             List<BsonDocument> findResults = new List<BsonDocument>(coll.Find(findShieldQuery));
 
@@ -996,11 +996,11 @@ namespace WiringSystem.Presentor.Bom
 
             if (m_SLDTWireMap.ContainsKey(assembleWireName)) return m_SLDTWireMap[assembleWireName];
 
-            MongoCollection<BsonDocument> coll = GetDbTable(PartType.SpecialWire);            
+            MongoCollection<BsonDocument> coll = GetDbTable(PartTables.SpecialWire);            
             IMongoQuery findShieldQuery =
                 Query.And(
-                Query.EQ(PartField.SubType, "SHIELD"),
-                Query.EQ(PartField.MaterialCode, wire.MAT));
+                Query.EQ(SpecialWireFields.SubType, "SHIELD"),
+                Query.EQ(CommFields.MaterialCode, wire.MAT));
 
             List<BsonDocument> findResults = new List<BsonDocument>(coll.Find(findShieldQuery));
             if (findResults.Count == 0) return null;
@@ -1016,7 +1016,7 @@ namespace WiringSystem.Presentor.Bom
                 BsonDocument cc = childCores[0].AsBsonDocument;
                 string childPartId = SpecialWireGetter.ChildCoreId(cc);
 
-                BsonDocument bdWire = GetRecordFromCache(PartType.GeneralWire, childPartId);
+                BsonDocument bdWire = GetRecordFromCache(PartTables.Wire, childPartId);
                 string matCode = PartGetter.MaterialCode(bdWire);
                 double csa = WireGetter.CrossSectionArea(bdWire);
 
@@ -1121,7 +1121,7 @@ namespace WiringSystem.Presentor.Bom
             double csaSum = cavWires.Sum(w => w.diameter);
             double dia = cavWires.Sum(w => w.CSA);
 
-            BsonDocument cavity = PartLibHelper.GetRecordFromCache(PartType.Cavity, cavityPartId);
+            BsonDocument cavity = PartLibHelper.GetRecordFromCache(PartTables.Cavity, cavityPartId);
             if (cavity == null) code = 213;
             if (!CheckCavityAllowDiameter(cavity, csaSum)) code = 214;
 
@@ -1155,7 +1155,7 @@ namespace WiringSystem.Presentor.Bom
             for (int i = 0; i < numOfTerminal; i++)
             {
                 string representNumber = terminals[i].AsString;
-                BsonDocument terminal = GetRecordFromCache(PartType.GeneralTerminal, representNumber);
+                BsonDocument terminal = GetRecordFromCache(PartTables.Terminal, representNumber);
                 if (terminal == null) continue;
 
                 List<string> correctWires = TerminalGetter.correctWires(terminal);
@@ -1183,7 +1183,7 @@ namespace WiringSystem.Presentor.Bom
                         // exists.
                         if (partNumber.Contains("-ETC") || partNumber.Contains("["))
                         {                            
-                            terminal = GetPartforInternalNumber(partNumber, PartType.GeneralTerminal);
+                            terminal = GetPartforInternalNumber(partNumber, PartTables.Terminal);
                             if (terminal == null) code = 200;
                         }
                         // With no wire plating given, only a tin ("T") terminal is returned; blank
@@ -1201,7 +1201,7 @@ namespace WiringSystem.Presentor.Bom
                         string partNumber = PartGetter.InternalNumber(terminal);
                         if (partNumber.Contains("-ETC") || partNumber.Contains("["))
                         {                            
-                            terminal = GetPartforInternalNumber(partNumber, PartType.GeneralTerminal);
+                            terminal = GetPartforInternalNumber(partNumber, PartTables.Terminal);
                             if (terminal == null) code = 200;
                         }
                         if (terminal != null) return terminal;
@@ -1214,7 +1214,7 @@ namespace WiringSystem.Presentor.Bom
             for (int i = 0; i < numOfTerminal; i++)
             {
                 string representNumber = terminals[i].AsString;
-                BsonDocument terminal = GetRecordFromCache(PartType.GeneralTerminal, representNumber);
+                BsonDocument terminal = GetRecordFromCache(PartTables.Terminal, representNumber);
                 if (terminal == null) continue;
 
                 double lowerLimit = double.MinValue;
@@ -1259,7 +1259,7 @@ namespace WiringSystem.Presentor.Bom
                         string partNumber = PartGetter.InternalNumber(terminal);
                         if (partNumber.Contains("-ETC") || partNumber.Contains("["))
                         {                            
-                            terminal = GetPartforInternalNumber(partNumber, PartType.GeneralTerminal);
+                            terminal = GetPartforInternalNumber(partNumber, PartTables.Terminal);
                             if (terminal == null) code = 200;
                         }
                         if (terminal != null && term_plateM.Equals("T")) return terminal;
@@ -1272,7 +1272,7 @@ namespace WiringSystem.Presentor.Bom
                         string partNumber = PartGetter.InternalNumber(terminal);
                         if (partNumber.Contains("-ETC") || partNumber.Contains("["))
                         {                            
-                            terminal = GetPartforInternalNumber(partNumber, PartType.GeneralTerminal);
+                            terminal = GetPartforInternalNumber(partNumber, PartTables.Terminal);
                             if (terminal == null) code = 200;
                         }
                         if (terminal != null) return terminal;
@@ -1320,7 +1320,7 @@ namespace WiringSystem.Presentor.Bom
             errMsg = "";
             int code = 0;
 
-            BsonDocument cavity = PartLibHelper.GetRecordFromCache(PartType.Cavity, cavityPartId);
+            BsonDocument cavity = PartLibHelper.GetRecordFromCache(PartTables.Cavity, cavityPartId);
             // Returns null with errMsg left empty, unlike the other failures in this method.
             if (cavity == null) return null; // Nothing to continue
 
@@ -1344,7 +1344,7 @@ namespace WiringSystem.Presentor.Bom
             for (int i = 0; i < numOfTerminal; i++)
             {
                 string representNumber = terminals[i].AsString;
-                BsonDocument terminal = GetRecordFromCache(PartType.GeneralTerminal, representNumber);
+                BsonDocument terminal = GetRecordFromCache(PartTables.Terminal, representNumber);
                 if (terminal == null) continue;
 
                 // The combination is material, a space and the CSA to two decimals, e.g. "F 0.50".
@@ -1370,7 +1370,7 @@ namespace WiringSystem.Presentor.Bom
                         string partNumber = PartGetter.InternalNumber(terminal);
                         if (partNumber.Contains("-ETC") || partNumber.Contains("["))
                         {                            
-                            terminal = GetPartforInternalNumber(partNumber, PartType.GeneralTerminal);
+                            terminal = GetPartforInternalNumber(partNumber, PartTables.Terminal);
                             if (terminal == null)
                                 code = 200;
                         }
@@ -1384,7 +1384,7 @@ namespace WiringSystem.Presentor.Bom
                         string partNumber = PartGetter.InternalNumber(terminal);
                         if (partNumber.Contains("-ETC") || partNumber.Contains("["))
                         {                            
-                            terminal = GetPartforInternalNumber(partNumber, PartType.GeneralTerminal);
+                            terminal = GetPartforInternalNumber(partNumber, PartTables.Terminal);
                             if (terminal == null)
                                 code = 200;
                         }
@@ -1396,7 +1396,7 @@ namespace WiringSystem.Presentor.Bom
             for (int i = 0; i < numOfTerminal; i++)
             {
                 string representNumber = terminals[i].AsString;
-                BsonDocument terminal = GetRecordFromCache(PartType.GeneralTerminal, representNumber);
+                BsonDocument terminal = GetRecordFromCache(PartTables.Terminal, representNumber);
                 if (terminal == null) continue;
 
                 double lowerLimit = double.MinValue;
@@ -1446,7 +1446,7 @@ namespace WiringSystem.Presentor.Bom
                             string partNumber = PartGetter.InternalNumber(terminal);
                             if (partNumber.Contains("-ETC") || partNumber.Contains("["))
                             {
-                                terminal = GetPartforInternalNumber(partNumber, PartType.GeneralTerminal);
+                                terminal = GetPartforInternalNumber(partNumber, PartTables.Terminal);
                                 if (terminal == null)
                                     code = 200;
                             }
@@ -1460,7 +1460,7 @@ namespace WiringSystem.Presentor.Bom
                             string partNumber = PartGetter.InternalNumber(terminal);
                             if (partNumber.Contains("-ETC") || partNumber.Contains("["))
                             {                                
-                                terminal = GetPartforInternalNumber(partNumber, PartType.GeneralTerminal);
+                                terminal = GetPartforInternalNumber(partNumber, PartTables.Terminal);
                                 if (terminal == null)
                                     code = 200;
                             }
@@ -1486,12 +1486,12 @@ namespace WiringSystem.Presentor.Bom
             double lSquare = csa - TOR;
             double rSquare = csa + TOR;
 
-            MongoCollection<BsonDocument> coll = GetDbTable(PartType.GeneralWire);
-            IMongoQuery query = Query.EQ(PartField.MaterialCode, material);
+            MongoCollection<BsonDocument> coll = GetDbTable(PartTables.Wire);
+            IMongoQuery query = Query.EQ(CommFields.MaterialCode, material);
             List<BsonDocument> foundWires = new List<BsonDocument>(coll.Find(query));
             // AsDouble throws if a record stores CrossSectionArea as another BSON type.
-            List<BsonDocument> filteredFoundWire = new List<BsonDocument>(foundWires.Where(bd => bd.GetElement(PartField.CrossSectionArea).Value.AsDouble > lSquare &&
-                bd.GetElement(PartField.CrossSectionArea).Value.AsDouble < rSquare));
+            List<BsonDocument> filteredFoundWire = new List<BsonDocument>(foundWires.Where(bd => bd.GetElement(WireFields.CrossSectionArea).Value.AsDouble > lSquare &&
+                bd.GetElement(WireFields.CrossSectionArea).Value.AsDouble < rSquare));
 
             if (filteredFoundWire.Count > 0) return filteredFoundWire[0];
 
@@ -1526,7 +1526,7 @@ namespace WiringSystem.Presentor.Bom
 
             // Only the cooperation table uses the management database; all others use the library
             // database.
-            MongoDatabase db = tableName.Equals(PartType.Cooperation) ? GetCooperationDatabase() : PartLibHelper.GetDatabase();
+            MongoDatabase db = tableName.Equals(PartTables.Cooperation) ? GetCooperationDatabase() : PartLibHelper.GetDatabase();
             MongoCollection<BsonDocument> collection = db.GetCollection(tableName);
             m_tableMap.Add(tableName, collection);
             return collection;
@@ -1990,15 +1990,15 @@ namespace WiringSystem.Presentor.Bom
             string internalNumber = index > 0 ? m_internalNumber.Substring(0, index) : m_internalNumber;
 
 
-            MongoCollection<BsonDocument> gwColl = PartLibHelper.GetDbTable(PartType.EtcPart);
+            MongoCollection<BsonDocument> gwColl = PartLibHelper.GetDbTable(PartTables.EtcPart);
             if (gwColl == null) return part;
 
-            BsonDocument bsonGwMatch = gwColl.FindOne(Query.EQ(PartField.InternalNumber, internalNumber));
+            BsonDocument bsonGwMatch = gwColl.FindOne(Query.EQ(CommFields.InternalNumber, internalNumber));
 
             if (bsonGwMatch == null) return part;
 
-            MongoCollection<BsonDocument> mdColl = PartLibHelper.GetDbTable(PartType.Cooperation);
-            BsonDocument mdItem = mdColl.FindOne(Query.EQ(PartField.Id, PartGetter.ManufacturerInfoId(bsonGwMatch)));
+            MongoCollection<BsonDocument> mdColl = PartLibHelper.GetDbTable(PartTables.Cooperation);
+            BsonDocument mdItem = mdColl.FindOne(Query.EQ(CommFields.Id, PartGetter.ManufacturerInfoId(bsonGwMatch)));
 
             part.InternalNumber = internalNumber;
             part.TypeIdentity = PartGetter.TypeIdentity(bsonGwMatch);
@@ -2011,9 +2011,9 @@ namespace WiringSystem.Presentor.Bom
 
         public static double GetCorrugateSize(string internalNumber)
         {
-            MongoCollection<BsonDocument> coccColl = GetDbTable(PartType.ConnectorCover);
+            MongoCollection<BsonDocument> coccColl = GetDbTable(PartTables.ConnectorCover);
 
-            BsonDocument bsonCOCC = coccColl.FindOne(Query.EQ(PartField.InternalNumber, internalNumber));
+            BsonDocument bsonCOCC = coccColl.FindOne(Query.EQ(CommFields.InternalNumber, internalNumber));
             if (bsonCOCC == null) return 0;
             return PartGetter.CorrugateSize(bsonCOCC);
         }
@@ -2025,15 +2025,15 @@ namespace WiringSystem.Presentor.Bom
 
             if (string.IsNullOrEmpty(m_manufacturerNumber)) return part;
 
-            MongoCollection<BsonDocument> gwColl = GetDbTable(PartType.EtcPart);
+            MongoCollection<BsonDocument> gwColl = GetDbTable(PartTables.EtcPart);
             if (gwColl == null) return part;
 
-            BsonDocument bsonGwMatch = gwColl.FindOne(Query.EQ(PartField.ManufacturerNumber, m_manufacturerNumber));
+            BsonDocument bsonGwMatch = gwColl.FindOne(Query.EQ(CommFields.ManufacturerNumber, m_manufacturerNumber));
 
             if (bsonGwMatch == null) return part;
 
-            MongoCollection<BsonDocument> mdColl = PartLibHelper.GetDbTable(PartType.Cooperation);
-            BsonDocument mdItem = mdColl.FindOne(Query.EQ(PartField.Id, PartGetter.ManufacturerInfoId(bsonGwMatch)));
+            MongoCollection<BsonDocument> mdColl = PartLibHelper.GetDbTable(PartTables.Cooperation);
+            BsonDocument mdItem = mdColl.FindOne(Query.EQ(CommFields.Id, PartGetter.ManufacturerInfoId(bsonGwMatch)));
 
             part.InternalNumber = PartGetter.InternalNumber(bsonGwMatch);
             part.TypeIdentity = PartGetter.TypeIdentity(bsonGwMatch);
@@ -2046,8 +2046,8 @@ namespace WiringSystem.Presentor.Bom
 
         public static double getTerminalStrip(string internalNumber)
         {
-            MongoCollection<BsonDocument> gtColl = PartLibHelper.GetDbTable(PartType.GeneralTerminal);
-            BsonDocument bsonGT = gtColl.FindOne(Query.EQ(PartField.InternalNumber, internalNumber));
+            MongoCollection<BsonDocument> gtColl = PartLibHelper.GetDbTable(PartTables.Terminal);
+            BsonDocument bsonGT = gtColl.FindOne(Query.EQ(CommFields.InternalNumber, internalNumber));
 
             if (bsonGT == null) return 0;
 

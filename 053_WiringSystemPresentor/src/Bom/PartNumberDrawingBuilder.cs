@@ -1,7 +1,7 @@
-using AppResource;
+// using AppResource; (no file declares this namespace)
 using Lemonade;
 using ZenbeNex;
-using ZenbeNex.Flow;
+// using ZenbeNex.Flow; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using Lemonade.Core;
 using Lemonade.Mathmatics;
@@ -10,19 +10,19 @@ using System.Collections.Generic;
 using System.Text;
 using WiringSystem.Model;
 using System;
-using WiringSystem.Model.ConnectorCatalog;
+// using WiringSystem.Model.ConnectorCatalog; (no file declares this namespace)
 using WiringSystem.Model.Parts;
 using WiringSystem.Model.PartAssignments;
-using WiringSystem.Model.PartExtensions;
+// using WiringSystem.Model.PartExtensions; (no file declares this namespace)
 using WiringSystem.Model.Topology;
 using WiringSystem.Presentor.Gui;
 using WiringSystem.Presentor.Management;
 using WiringSystem.Presentor.Report.Data;
 using WiringSystem.Presentor.Report.Processor;
-using WiringSystem.Presentor.Utility;
+// using WiringSystem.Presentor.Utility; (no file declares this namespace)
 using MongoDB.Bson;
 using System.Windows.Forms;
-using WiringSystem.Model.Service;
+// using WiringSystem.Model.Service; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 // using Lemonade.Utility.File; (no file declares this namespace)
 

@@ -12,7 +12,7 @@ using WiringSystem.Model.Connectivity;
 using WiringSystem.Model;
 using Lemonade;
 using WiringSystem.Presentor.Management;
-using CrossCutting.DevUtil;
+// using CrossCutting.DevUtil; (no file declares this namespace)
 using System.Data;
 
 

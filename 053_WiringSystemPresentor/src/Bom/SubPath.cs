@@ -1,8 +1,8 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using WiringSystem.Model.Basic;
-using WiringSystem.Model.Unit;
+// using WiringSystem.Model.Basic; (no file declares this namespace)
+// using WiringSystem.Model.Unit; (no file declares this namespace)
 using WiringSystem.Model.Topology;
 using ZenbeNex;
 using System.Windows.Forms;

@@ -358,7 +358,7 @@ namespace WiringSystem.Presentor.Bom
 
             foreach (WireLinkNode<WireList> wire_node in wire_nodes.Values)
             {
-                if (wire_node.LinkType == WireLinkType.Wire)
+                if (wire_node.LinkType == WireLinkType.General)
                 {
                     // phase 1 : 루트 와이어를 생성.
                     if (wire_node.Isolated)

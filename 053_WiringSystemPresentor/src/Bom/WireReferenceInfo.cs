@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using WiringSystem.Model;
 using WiringSystem.Model.Connectivity;
-using WiringSystem.Model.SpecialParts;
+// using WiringSystem.Model.SpecialParts; (no file declares this namespace)
 using WiringSystem.Presentor.Management;
 using MongoDB.Bson;
 using Lemonade.Core;

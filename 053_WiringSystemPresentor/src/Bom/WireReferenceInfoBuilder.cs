@@ -5,7 +5,7 @@ using System.Text;
 using WiringSystem.Presentor.Management;
 using MongoDB.Bson;
 using WiringSystem.Presentor.Bom;
-using WiringSystem.Model.SpecialParts;
+// using WiringSystem.Model.SpecialParts; (no file declares this namespace)
 using WiringSystem.Model.Connectivity;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Core;

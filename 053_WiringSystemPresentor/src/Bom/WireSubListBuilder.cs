@@ -8,11 +8,11 @@ using Lemonade;
 using WiringSystem.Model;
 using WiringSystem.Model.Topology;
 using WiringSystem.Model.Parts;
-using WiringSystem.Model.Geometry;
+// using WiringSystem.Model.Geometry; (no file declares this namespace)
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Model.Connectivity;
-using WiringSystem.Model.TerminalLibraries;
-using WiringSystem.Presentor.Document;
+// using WiringSystem.Model.TerminalLibraries; (no file declares this namespace)
+// using WiringSystem.Presentor.Document; (no file declares this namespace)
 using WiringSystem.Presentor.Management;
 using WiringSystem.Presentor.Gui;
 using WiringSystem.Presentor.Report.Data;

@@ -12,12 +12,12 @@ using System.Linq;
 using WiringSystem.Model;
 using WiringSystem.Model.Connectivity;
 using WiringSystem.Model.PartAssignments;
-using WiringSystem.Model.Routing;
+// using WiringSystem.Model.Routing; (no file declares this namespace)
 using WiringSystem.Model.Topology;
-using WiringSystem.Model.Topology.Sketch;
+// using WiringSystem.Model.Topology.Sketch; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Presentor.Management;
-using WiringSystem.Presentor.SheetOption;
+// using WiringSystem.Presentor.SheetOption; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Bom
 {

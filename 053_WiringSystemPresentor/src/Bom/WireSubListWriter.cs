@@ -10,7 +10,7 @@ using WiringSystem.Model.Parts;
 using WiringSystem.Presentor.Gui;
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Presentor.Management;
-using WiringSystem.Presentor.Navigation;
+// using WiringSystem.Presentor.Navigation; (no file declares this namespace)
 // using Lemonade.CadSytemInterface; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Bom

@@ -1,8 +1,8 @@
 using System.Linq.Expressions;
-using WiringSystem.Model.Assemblies;
+// using WiringSystem.Model.Assemblies; (no file declares this namespace)
 using WiringSystem.Model.Connectivity;
 using WiringSystem.Model.PartAssignments;
-using WiringSystem.Model.Assemblies.Extensions;
+// using WiringSystem.Model.Assemblies.Extensions; (no file declares this namespace)
 using WiringSystem.Model;
 using ZenbeNex;
 

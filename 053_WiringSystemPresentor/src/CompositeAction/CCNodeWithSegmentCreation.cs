@@ -11,7 +11,7 @@ using WiringSystem.Model.Topology;
 using Lemonade.Mathmatics;
 using ZenbeNex.Util;
 // using Lemonade.CategoryHelper; (no file declares this namespace)
-using WiringSystem.Presentor.MultiAction;
+// using WiringSystem.Presentor.MultiAction; (no file declares this namespace)
 using WiringSystem.Model;
 using Lemonade.Core;
 using Lemonade;

@@ -8,7 +8,7 @@ using Lemonade.Core;
 using Lemonade.Core.Action;
 using ZenbeNex;
 using ZenbeNex.Command;
-using ZenbeNex.Contract;
+// using ZenbeNex.Contract; (no file declares this namespace)
 using GuiLabs.Undo;
 
 namespace WiringSystem.Presentor.CompositeAction

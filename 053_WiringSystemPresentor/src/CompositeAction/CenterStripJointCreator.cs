@@ -14,7 +14,7 @@ using System.Collections.Generic;
 using System.Linq;
 using WiringSystem.Model.Connectivity;
 using WiringSystem.Model.PartAssignments;
-using WiringSystem.Model.Routing;
+// using WiringSystem.Model.Routing; (no file declares this namespace)
 using WiringSystem.Model.Topology;
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Presentor.SingleAction;

@@ -10,7 +10,7 @@ using ZenbeNex.Kernel;
 using WiringSystem.Presentor.Helper;
 using System.Collections;
 // using Lemonade.CategoryHelper; (no file declares this namespace)
-using WiringSystem.Presentor.Element;
+// using WiringSystem.Presentor.Element; (no file declares this namespace)
 using WiringSystem.Model.Connectivity;
 
 

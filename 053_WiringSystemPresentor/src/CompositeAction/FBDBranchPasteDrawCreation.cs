@@ -11,8 +11,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using WiringSystem.Model.ConnectionCondition;
-using WiringSystem.Model.Harness;
+// using WiringSystem.Model.ConnectionCondition; (no file declares this namespace)
+// using WiringSystem.Model.Harness; (no file declares this namespace)
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Model.Topology;
 using WiringSystem.Presentor.Helper;

@@ -5,21 +5,21 @@ using GuiLabs.Undo;
 using ZenbeNex;
 using WiringSystem.Model.Topology;
 using WiringSystem.Presentor.SingleAction;
-using ZenbeNex.Actions;
+// using ZenbeNex.Actions; (no file declares this namespace)
 using ZenbeNex.Command;
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Model.Foundation;
 using WiringSystem.Model.Parts;
 using ZenbeNex.Kernel;
-using ZenbeNex.Figures.Splines;
-using WiringSystem.Presentor.Controller.SingleAction;
+// using ZenbeNex.Figures.Splines; (no file declares this namespace)
+// using WiringSystem.Presentor.Controller.SingleAction; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 using Lemonade.Mathmatics;
-using WiringSystem.Model.Circuits;
+// using WiringSystem.Model.Circuits; (no file declares this namespace)
 using System.Windows.Forms;
-using ZenbeNex.Assignments;
-using WiringSystem.Presentor.Serialize;
-using WiringSystem.Model.Manufacturing;
+// using ZenbeNex.Assignments; (no file declares this namespace)
+// using WiringSystem.Presentor.Serialize; (no file declares this namespace)
+// using WiringSystem.Model.Manufacturing; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
 
 

@@ -4,25 +4,25 @@ using GuiLabs.Undo;
 using ZenbeNex;
 using Lemonade.Mathmatics;
 using ZenbeNex.Command;
-using ZenbeNex.Command.Policy;
+// using ZenbeNex.Command.Policy; (no file declares this namespace)
 using ZenbeNex.CompoundCommand;
-using ZenbeNex.CompoundCommand.Policy;
+// using ZenbeNex.CompoundCommand.Policy; (no file declares this namespace)
 using Lemonade.Core;
 using Lemonade.Core.Action;
-using ZenbeNex.Figures.Splines;
-using ZenbeNex.Figures.Geometries;
+// using ZenbeNex.Figures.Splines; (no file declares this namespace)
+// using ZenbeNex.Figures.Geometries; (no file declares this namespace)
 using System.Windows.Forms;
-using ZenbeNex.Detail;
+// using ZenbeNex.Detail; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Model.Parts;
 using WiringSystem.Model;
 using WiringSystem.Model.Topology;
-using WiringSystem.Model.Circuits;
+// using WiringSystem.Model.Circuits; (no file declares this namespace)
 using WiringSystem.Model.PartAssignments;
-using WiringSystem.Presentor.Serialize;
+// using WiringSystem.Presentor.Serialize; (no file declares this namespace)
 using WiringSystem.Presentor.SingleAction;
-using WiringSystem.Presentor.Details;
-using WiringSystem.Presentor.Models;
+// using WiringSystem.Presentor.Details; (no file declares this namespace)
+// using WiringSystem.Presentor.Models; (no file declares this namespace)
 using WiringSystem.Model.Foundation;
 
 namespace WiringSystem.Presentor.CompositeAction

@@ -8,7 +8,7 @@ using WiringSystem.Model.Topology;
 using Lemonade.Core;
 using ZenbeNex.Controller;
 using WiringSystem.Presentor.Helper;
-using ZenbeNex.Utility;
+// using ZenbeNex.Utility; (no file declares this namespace)
 
 
 namespace WiringSystem.Presentor.CompositeAction

@@ -11,7 +11,7 @@ using WiringSystem.Model;
 using WiringSystem.Model.Parts;
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Model.Topology;
-using WiringSystem.Presentor.Constants;
+// using WiringSystem.Presentor.Constants; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Presentor.Management;
 using WiringSystem.Presentor.SingleAction;

@@ -11,19 +11,19 @@ using DevExpress.XtraVerticalGrid;
 using WiringSystem.Model.Parts;
 using WiringSystem.Model.Topology;
 using WiringSystem.Presentor.Gui.FBD_UI;
-using ZenbeNex.Handler.Listener;
+// using ZenbeNex.Handler.Listener; (no file declares this namespace)
 using Lemonade.Mathmatics;
 // using Lemonade.Geometry; (no file declares this namespace)
 using ZenbeNex.Util;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
-using ZenbeNex.Corner;
-using ZenbeNex.Chamfer;
-using ZenbeNex.GeometryExtenstion;
-using ZenbeNex.Point;
+// using ZenbeNex.Corner; (no file declares this namespace)
+// using ZenbeNex.Chamfer; (no file declares this namespace)
+// using ZenbeNex.GeometryExtenstion; (no file declares this namespace)
+// using ZenbeNex.Point; (no file declares this namespace)
 using ZenbeNex.Command;
-using ZenbeNex.Command.Actions;
-using ZenbeNex.Util.Action;
+// using ZenbeNex.Command.Actions; (no file declares this namespace)
+// using ZenbeNex.Util.Action; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.CompositeAction
 {

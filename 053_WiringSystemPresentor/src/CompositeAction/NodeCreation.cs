@@ -10,7 +10,7 @@ using ZenbeNex;
 using WiringSystem.Presentor.Gui.FBD_UI;
 using Lemonade.Mathmatics;
 using WiringSystem.Presentor.Helper;
-using WiringSystem.Model.Constants;
+// using WiringSystem.Model.Constants; (no file declares this namespace)
 using WiringSystem.Model;
 using System.Windows.Forms;
 

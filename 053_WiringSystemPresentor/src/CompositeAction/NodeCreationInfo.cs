@@ -1,6 +1,6 @@
 using ZenbeNex.Kernel;
 using WiringSystem.Model.Topology;
-using WiringSystem.Model.Timings;
+// using WiringSystem.Model.Timings; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.CompositeAction
 {

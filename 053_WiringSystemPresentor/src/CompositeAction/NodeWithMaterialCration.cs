@@ -1,4 +1,5 @@
 using GuiLabs.Undo;
+using Lemonade;
 using ZenbeNex;
 using System.Collections.Generic;
 using System.Linq;

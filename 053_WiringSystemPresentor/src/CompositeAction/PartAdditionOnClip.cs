@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using GuiLabs.Undo;
 using ZenbeNex;
 using ZenbeNex.Command;
 using ZenbeNex.Controller;
@@ -13,7 +14,7 @@ using Lemonade.Core.Action;
 // using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using WiringSystem.Model;
-using WiringSystem.Model.Interface;
+// using WiringSystem.Model.Interface; (no file declares this namespace)
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Model.Topology;
 using WiringSystem.Presentor.Helper;

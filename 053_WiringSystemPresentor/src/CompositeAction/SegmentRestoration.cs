@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using WiringSystem.Presentor.Helper;
 using ZenbeNex;
 using ZenbeNex.Command;
-using ZenbeNex.Contract;
+// using ZenbeNex.Contract; (no file declares this namespace)
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;

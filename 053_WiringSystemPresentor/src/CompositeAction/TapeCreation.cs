@@ -4,7 +4,7 @@ using ZenbeNex.Command;
 using Lemonade.Core;
 using Lemonade.Core.Action;
 using Lemonade.Mathmatics;
-using WiringSystem.Model.BaseModel;
+// using WiringSystem.Model.BaseModel; (no file declares this namespace)
 using WiringSystem.Model.Connectivity;
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Presentor.Helper;

@@ -8,8 +8,8 @@ using ZenbeNex.Kernel;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
 using Lemonade.Core;
-using WiringSystem.Model.Figure;
-using WiringSystem.Model.Operation;
+// using WiringSystem.Model.Figure; (no file declares this namespace)
+// using WiringSystem.Model.Operation; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 
 namespace WiringSystem.Presentor.Controller

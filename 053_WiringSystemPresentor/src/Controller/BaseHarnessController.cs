@@ -13,7 +13,7 @@ using Lemonade.Mathmatics;
 using WiringSystem.Presentor.GraphicsConfig;
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Model;
-using WiringSystem.Model.BaseColumns;
+// using WiringSystem.Model.BaseColumns; (no file declares this namespace)
 using WiringSystem.Model.PartAssignments;
 
 namespace WiringSystem.Presentor.Controller {

@@ -8,12 +8,12 @@ using ZenbeNex;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
-using WiringSystem.Model.Builder;
-using WiringSystem.Model.Figure;
-using WiringSystem.Model.Figure.Kernel;
+// using WiringSystem.Model.Builder; (no file declares this namespace)
+// using WiringSystem.Model.Figure; (no file declares this namespace)
+// using WiringSystem.Model.Figure.Kernel; (no file declares this namespace)
 using WiringSystem.Model.Topology;
 using WiringSystem.Presentor.CompositeAction;
-using WiringSystem.Presentor.Figure;
+// using WiringSystem.Presentor.Figure; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 
 namespace WiringSystem.Presentor.Controller

@@ -9,19 +9,19 @@ using System.Diagnostics;
 using Lemonade;
 using WiringSystem.Presentor.Helper;
 // using Lemonade.Geometry; (no file declares this namespace)
-using WiringSystem.Model.PartConfigDefinitions;
+// using WiringSystem.Model.PartConfigDefinitions; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using WiringSystem.Presentor.Properties;
 using WiringSystem.Presentor.Linq;
-using WiringSystem.Presentor.Command;
+// using WiringSystem.Presentor.Command; (no file declares this namespace)
 using System.Collections;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Data;
-using WiringSystem.Presentor.Model.WireHarnessTable;
-using WiringSystem.Presentor.Algorithm.Subsidiary;
-using WiringSystem.Presentor.Algorithm.Design;
-using WiringSystem.Presentor.Algorithm;
+// using WiringSystem.Presentor.Model.WireHarnessTable; (no file declares this namespace)
+// using WiringSystem.Presentor.Algorithm.Subsidiary; (no file declares this namespace)
+// using WiringSystem.Presentor.Algorithm.Design; (no file declares this namespace)
+// using WiringSystem.Presentor.Algorithm; (no file declares this namespace)
 using Lemonade.Mathmatics;
 
 namespace WiringSystem.Presentor.Controller

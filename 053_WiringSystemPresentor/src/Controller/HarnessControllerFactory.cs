@@ -3,13 +3,13 @@ using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
-using WiringSystem.Presentor.Model;
+// using WiringSystem.Presentor.Model; (no file declares this namespace)
 using WiringSystem.Model;
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Model.Topology;
 using WiringSystem.Presentor.Properties;
 using Lemonade;
-using WiringSystem.Model.PartConfigDefinitions;
+// using WiringSystem.Model.PartConfigDefinitions; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 // using Lemonade.Relation; (no file declares this namespace)
 

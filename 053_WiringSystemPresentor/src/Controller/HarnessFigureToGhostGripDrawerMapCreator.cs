@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using WiringSystem.Model;
-using WiringSystem.Model.PartConfigDefinitions;
-using ZenbeNex.Drawers.GhostGripDrawers;
+// using WiringSystem.Model.PartConfigDefinitions; (no file declares this namespace)
+// using ZenbeNex.Drawers.GhostGripDrawers; (no file declares this namespace)
 
 
 namespace WiringSystem.Presentor.Controller

@@ -1,7 +1,7 @@
 using ZenbeNex;
 using ZenbeNex.Controller;
-using WiringSystem.Presentor.Figure;
-using WiringSystem.Presentor.Figure.Port;
+// using WiringSystem.Presentor.Figure; (no file declares this namespace)
+// using WiringSystem.Presentor.Figure.Port; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 
 namespace WiringSystem.Presentor.Controller

@@ -20,7 +20,7 @@ using WiringSystem.Model.PartAssignments;
 using WiringSystem.Model.Topology;
 using WiringSystem.Model.Connectivity;
 using WiringSystem.Model;
-using WiringSystem.Model.Types;
+// using WiringSystem.Model.Types; (no file declares this namespace)
 using WiringSystem.Presentor;
 using System.Collections;
 

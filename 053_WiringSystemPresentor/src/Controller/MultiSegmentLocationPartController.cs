@@ -14,8 +14,8 @@ using WiringSystem.Model;
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Model.Topology;
 using WiringSystem.Presentor.Helper;
-using WiringSystem.Presentor.UIView;
-using ErrMessage;
+// using WiringSystem.Presentor.UIView; (no file declares this namespace)
+// using ErrMessage; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Controller
 {

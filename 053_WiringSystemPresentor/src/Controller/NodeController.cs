@@ -17,7 +17,7 @@ using WiringSystem.Model;
 using WiringSystem.Model.Topology;
 using WiringSystem.Presentor.CompositeAction.UtilAction;
 using WiringSystem.Presentor.Helper;
-using WiringSystem.Presentor.UIView;
+// using WiringSystem.Presentor.UIView; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Controller
 {

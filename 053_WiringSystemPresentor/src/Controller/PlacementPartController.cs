@@ -9,8 +9,8 @@ namespace WiringSystem.Presentor.Controller
     using System.Collections.Generic;
     using ZenbeNex.Command;
     using Lemonade.Mathmatics;
-    using WiringSystem.Controller.Helper;
-    using WiringSystem.Model.Util;
+    // using WiringSystem.Controller.Helper; (no file declares this namespace)
+    // using WiringSystem.Model.Util; (no file declares this namespace)
 
 
     using GuiLabs.Undo;

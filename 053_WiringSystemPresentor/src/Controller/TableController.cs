@@ -7,7 +7,7 @@ using Lemonade.Mathmatics;
 using ZenbeNex;
 using ZenbeNex.Kernel;
 using ZenbeNex.Controller;
-using ZenbeNex.React;
+// using ZenbeNex.React; (no file declares this namespace)
 using ZenbeNex.Util;
 using ZenbeNex.View;
 using ZenbeNex.Command;

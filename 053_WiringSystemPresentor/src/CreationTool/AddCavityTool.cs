@@ -525,7 +525,7 @@ namespace WiringSystem.Presentor.CreationTool
                 int temp = m_clickCounter + 1;
 
                 {
-                    m_cavityAdditionInfos[temp].AssignmentFigure.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, bbh, m_brush);
+                    m_cavityAdditionInfos[temp].AssignmentFigure.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_highlightPen, m_brush);
 
                     // The font size scales with the sheet grid: 0.21 of the X grid step.
                     double fontsize = Design.SheetInformation.GridStepX * 0.21;
@@ -541,7 +541,7 @@ namespace WiringSystem.Presentor.CreationTool
                     textFigure.SetBoundBoxes(bb);
 
                     // Now, we can draw the text highlighted.
-                    textFigure.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, bbh, br);
+                    textFigure.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_highlightPen, br);
 
                     // A fixed outline is drawn around the preview text, offset from the text
                     // anchor by -1.2 to +13.2 in X and -9.5 to +5.5 in Y.
@@ -556,7 +556,7 @@ namespace WiringSystem.Presentor.CreationTool
                     PolylineFigure figure = new PolylineFigure(test_points, true);
 
                     figure.StrokeColor = Color.DarkRed;
-                    figure.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, bbh, br);
+                    figure.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_highlightPen, br);
                 }
             }
         }

@@ -126,7 +126,7 @@ namespace WiringSystem.Presentor.CreationTool
 
         public void Redraw(Graphics graphics)
         {
-            mPai.AssignmentFigure.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, bbh, null);
+            mPai.AssignmentFigure.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_highlightPen, null);
         }
 
         private void IncreaseRotationCounter()

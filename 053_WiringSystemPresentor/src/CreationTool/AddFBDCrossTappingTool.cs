@@ -1,11 +1,11 @@
 using System.Drawing;
-using WiringSystem.Presentor.Action;
+// using WiringSystem.Presentor.Action; (no file declares this namespace)
 using ZenbeNex;
 using ZenbeNex.Controller;
 using System.Windows.Forms;
 using ZenbeNex.View;
 using ZenbeNex.Kernel;
-using WiringSystem.Native;
+// using WiringSystem.Native; (no file declares this namespace)
 using WiringSystem;
 using WiringSystem.Presentor.CompositeAction;
 using Lemonade.Mathmatics;
@@ -13,7 +13,7 @@ using ZenbeNex.Util;
 using WiringSystem.Model.Topology;
 // using Lemonade.Geometry; (no file declares this namespace)
 // using Lemonade.CollectionHelper; (no file declares this namespace)
-using ZenbeNex.ADO;
+// using ZenbeNex.ADO; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.CreationTool
 {
@@ -154,7 +154,7 @@ namespace WiringSystem.Presentor.CreationTool
 
         public void Redraw(Graphics graphics)
         {
-            if (m_crossTapeF != null) m_crossTapeF.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, bbh);
+            if (m_crossTapeF != null) m_crossTapeF.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_highlightPen);
 
             string formTitle = "[CrossTape Input Mode]";
             string cancelMessage = "Cancle : ESC";

@@ -9,7 +9,7 @@ using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
-using WiringSystem.Model.Catalog;
+// using WiringSystem.Model.Catalog; (no file declares this namespace)
 using WiringSystem.Model.Topology;
 using WiringSystem.Presentor.Collision;
 using WiringSystem.Presentor.CompositeAction;

@@ -1,5 +1,5 @@
 using ZenbeNex;
-using ZenbeNex.CommonEditSetting;
+// using ZenbeNex.CommonEditSetting; (no file declares this namespace)
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
@@ -31,7 +31,7 @@ namespace WiringSystem.Presentor.CreationTool
             m_middlePoint = new PointD(0, 0);
             m_clickPoint = new PointD(0, 0);
             m_Color = strokeColor;
-            bbh.Color = strokeColor;
+            m_highlightPen.Color = strokeColor;
             m_note2 = "leader start point";
         }
         public void OnMouseDown(MouseEventArgs e)
@@ -70,7 +70,7 @@ namespace WiringSystem.Presentor.CreationTool
         }
         public void OnMouseMove(MouseEventArgs e)
         {
-            bbj.SetMouseMovePosition(e.X, e.Y);
+            m_toolHoverDetector.SetMouseMovePosition(e.X, e.Y);
 
             SetPoint(e.Location, ref m_movePoint);
 
@@ -157,17 +157,17 @@ namespace WiringSystem.Presentor.CreationTool
         {
             if (m_baseArrowF != null)
             {
-                m_baseArrowF.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, bbh, null);
+                m_baseArrowF.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_highlightPen, null);
             }
             if (m_firstSegmentF != null)
             {
-                m_firstSegmentF.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, bbh, null);
+                m_firstSegmentF.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_highlightPen, null);
                 
             }
 
             if (m_secondSegmentF != null)
             {
-                m_secondSegmentF.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, bbh, null);
+                m_secondSegmentF.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_highlightPen, null);
                
             }
 

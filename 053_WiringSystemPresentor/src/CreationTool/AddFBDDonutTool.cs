@@ -177,7 +177,7 @@ namespace WiringSystem.Presentor.CreationTool
         {
             if (m_donutFigure != null)
             {
-                m_donutFigure.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, bbh, null);
+                m_donutFigure.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_highlightPen, null);
             }
 
             string str = "[Donut Input Mode]";

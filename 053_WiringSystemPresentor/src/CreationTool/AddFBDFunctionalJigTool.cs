@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using ZenbeNex;
 using ZenbeNex.Controller;
-using ZenbeNex.Labeling;
+// using ZenbeNex.Labeling; (no file declares this namespace)
 using ZenbeNex.View;
 // using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
@@ -95,7 +95,7 @@ namespace WiringSystem.Presentor.CreationTool
 
         public void OnMouseMove(MouseEventArgs e)
         {
-            bbj.SetMouseMovePosition(e.X, e.Y);
+            m_toolHoverDetector.SetMouseMovePosition(e.X, e.Y);
             if (CanDraw)
             {
                 MakeFigure(e.Location);
@@ -160,7 +160,7 @@ namespace WiringSystem.Presentor.CreationTool
                 graphics.DrawString(strS3, font, Brushes.White, 0, 3.6f);
                 graphics.ResetTransform();
             }
-            if (m_rectFig != null) m_rectFig.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, bbh, null);
+            if (m_rectFig != null) m_rectFig.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_highlightPen, null);
         }
         private void MakeFigure(Point mouseLocation)
         {

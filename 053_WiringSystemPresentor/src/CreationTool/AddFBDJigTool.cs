@@ -89,7 +89,7 @@ namespace WiringSystem.Presentor.CreationTool
             {
                 if (m_jigFigure != null)
                 {
-                    m_jigFigure.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, bbh, null);
+                    m_jigFigure.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_highlightPen, null);
                 }
             }
 

@@ -8,7 +8,7 @@ using Lemonade.Mathmatics;
 using WiringSystem.Presentor.CompositeAction;
 using WiringSystem.Presentor.Gui.FBD_UI;
 using WiringSystem.Presentor.Helper;
-using WiringSystem.Presentor.Model;
+// using WiringSystem.Presentor.Model; (no file declares this namespace)
 using System.Drawing;
 using ZenbeNex.Util;
 
@@ -152,7 +152,7 @@ namespace WiringSystem.Presentor.CreationTool
         public void Redraw(Graphics graphics)
         {
             if (m_markingTapeF != null)
-                m_markingTapeF.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, bbh, null);
+                m_markingTapeF.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_highlightPen, null);
 
             string msg1 = "[MarkingTape Input Mode]";
             string msg2 = "Cancle : ESC";

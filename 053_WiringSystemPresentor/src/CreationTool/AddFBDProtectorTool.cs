@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using WiringSystem.Presentor.Helper;
 using System.Drawing;
-using WiringSystem.Model.Factory;
+// using WiringSystem.Model.Factory; (no file declares this namespace)
 using WiringSystem.Model.Topology;
 using ZenbeNex;
 using WiringSystem.Presentor.Management;

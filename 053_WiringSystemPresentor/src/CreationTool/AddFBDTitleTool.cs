@@ -1,5 +1,5 @@
 using ZenbeNex;
-using ZenbeNex.CommonEditSetting;
+// using ZenbeNex.CommonEditSetting; (no file declares this namespace)
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
@@ -104,7 +104,7 @@ namespace WiringSystem.Presentor.CreationTool
                                                new PointD(m_titleCompF.FitBox.Left, m_titleCompF.FitBox.Bottom)};
 
                 PolylineFigure boxF = new PolylineFigure(rectPt, true);
-                boxF.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, bbh, null);
+                boxF.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_highlightPen, null);
 
                 string draw_Guide = "[Title Input Mode]";
                 string comment = "Cancle : ESC";

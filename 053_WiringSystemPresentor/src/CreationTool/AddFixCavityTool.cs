@@ -6,16 +6,16 @@ using ZenbeNex.Controller;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
 using WiringSystem.Model;
-using WiringSystem.Model.ConnectingPart;
+// using WiringSystem.Model.ConnectingPart; (no file declares this namespace)
 using WiringSystem.Model.Foundation;
 using WiringSystem.Model.PartAssignments;
-using WiringSystem.Model.TerminalTypes;
-using WiringSystem.Model.TerminalTypes.Transitions;
+// using WiringSystem.Model.TerminalTypes; (no file declares this namespace)
+// using WiringSystem.Model.TerminalTypes.Transitions; (no file declares this namespace)
 using WiringSystem.Model.Topology;
 using WiringSystem.Presentor.CompositeAction;
 using System.Drawing;
 using DevExpress.XtraEditors;
-using WiringSystem.Presentor.FigureControl;
+// using WiringSystem.Presentor.FigureControl; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.CreationTool
 {

@@ -84,7 +84,7 @@ namespace WiringSystem.Presentor.CreationTool
 
         public void Redraw(Graphics graphics)
         {
-            _mAdditioninfo.AssignmentFigure.HighlightDraw(graphics, this.Design.Presentor.View.ViewHandler, this.bbh, (Brush)null);
+            _mAdditioninfo.AssignmentFigure.HighlightDraw(graphics, this.Design.Presentor.View.ViewHandler, this.m_highlightPen, (Brush)null);
             // At scale 15, a text offset of 1.2 units comes to 18 pixels per line. ResetTransform
             // afterwards keeps later drawing unscaled.
             graphics.ScaleTransform(15, 15);

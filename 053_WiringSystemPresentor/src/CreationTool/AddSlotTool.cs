@@ -82,7 +82,7 @@ namespace WiringSystem.Presentor.CreationTool
         public void OnMouseMove(MouseEventArgs e)
         {
 
-            bbj.SetMouseMovePosition(e.X, e.Y);
+            m_toolHoverDetector.SetMouseMovePosition(e.X, e.Y);
 
             // Every mouse move updates the opposite corner, and the second click uses the last
             // position set here.
@@ -109,7 +109,7 @@ namespace WiringSystem.Presentor.CreationTool
             // built at least once.
             if (m_clickCounter == 0 && m_cf != null)
             {
-                m_cf.HighlightDraw(graphics, this.m_design.Presentor.View.ViewHandler, this.bbh, Brushes.Yellow);
+                m_cf.HighlightDraw(graphics, this.m_design.Presentor.View.ViewHandler, this.m_highlightPen, Brushes.Yellow);
             }
 
             System.Drawing.Font f = GraphicsFactory.GetFont("Arial");

@@ -82,7 +82,7 @@ namespace WiringSystem.Presentor.CreationTool
 
         public void Redraw(System.Drawing.Graphics graphics)
         {
-            _mAdditioninfo.AssignmentFigure.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, bbh, null);
+            _mAdditioninfo.AssignmentFigure.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_highlightPen, null);
 
             graphics.ScaleTransform(15, 15);
             graphics.DrawString("[Insert Stamp]", GraphicsFactory.GetFont("Arial"), System.Drawing.Brushes.White, 0, 0);

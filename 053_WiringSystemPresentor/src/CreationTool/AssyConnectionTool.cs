@@ -9,7 +9,7 @@ using ZenbeNex.Util;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
 using WiringSystem.Presentor.Helper;
-using WiringSystem.Presentor.Model;
+// using WiringSystem.Presentor.Model; (no file declares this namespace)
 
 
 

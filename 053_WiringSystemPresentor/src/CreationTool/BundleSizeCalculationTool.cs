@@ -8,7 +8,7 @@ using GuiLabs.Undo;
 using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Controller;
-using ZenbeNex.FigureModel;
+// using ZenbeNex.FigureModel; (no file declares this namespace)
 using ZenbeNex.Model;
 using ZenbeNex.Util;
 using Lemonade.Core;

@@ -55,7 +55,7 @@ namespace WiringSystem.Presentor.CreationTool
 
         public void OnMouseMove(MouseEventArgs e)
         {
-            bbj.SetMouseMovePosition(e.X, e.Y);
+            m_toolHoverDetector.SetMouseMovePosition(e.X, e.Y);
             SetPoint(e.Location, ref _movePoint);
 
             if (_ccs != null)
@@ -85,7 +85,7 @@ namespace WiringSystem.Presentor.CreationTool
         {
             if (_ccs != null)
             {
-                _ccs.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, bbh, null);
+                _ccs.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_highlightPen, null);
 
                 graphics.ScaleTransform(15, 15);
                 graphics.DrawString("[Move Mode]", GraphicsFactory.GetFont("Arial"), System.Drawing.Brushes.White, 0, 0);

@@ -4,10 +4,10 @@ using ZenbeNex;
 using ZenbeNex.Command;
 using ZenbeNex.Controller;
 using Lemonade.Mathmatics;
-using WiringSystem.Presentor.Connection.DiagonalLine;
+// using WiringSystem.Presentor.Connection.DiagonalLine; (no file declares this namespace)
 using WiringSystem.Presentor.Gui.FBD_UI;
 using ZenbeNex.Util;
-using WiringSystem.Presentor.Gui.StampUi;
+// using WiringSystem.Presentor.Gui.StampUi; (no file declares this namespace)
 using ZenbeNex.View;
 using WiringSystem.Presentor.Helper;
 
@@ -59,7 +59,7 @@ namespace WiringSystem.Presentor.CreationTool
 
         public void OnMouseMove(MouseEventArgs e)
         {
-            bbj.SetMouseMovePosition(e.X, e.Y);
+            m_toolHoverDetector.SetMouseMovePosition(e.X, e.Y);
             SetPoint(e.Location, ref _movePoint);
             if (_cf != null)
             {
@@ -86,7 +86,7 @@ namespace WiringSystem.Presentor.CreationTool
             if (_cf != null)
             {
                 if (_cf != null)
-                    _cf.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, bbh, null);
+                    _cf.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_highlightPen, null);
 
                 String msg1 = "[Clip Create Mode]";
                 String msg2 = "Cancle : ESC";

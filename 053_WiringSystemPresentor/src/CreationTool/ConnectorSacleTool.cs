@@ -133,7 +133,7 @@ namespace WiringSystem.Presentor.CreationTool
             Debug.WriteLine("ang : " + sweepAngle.ToString("0.000"));
             var arc = new ArcFigure(m_clickPoint.X, m_clickPoint.Y, m_design.SheetInformation.GridStepX * 1.5, 0, sweepAngle);
             var arcDrawer = DrawingConverter.GetArcDrawer(arc, vh);
-            Pen hightlightPen = hBasicLine;
+            Pen hightlightPen = m_highlightPen;
             hightlightPen.Color = Color.Red;
             hightlightPen.CustomStartCap = GraphicsFactory.CustomArrowCap;
             hightlightPen.CustomEndCap = GraphicsFactory.CustomArrowCap;

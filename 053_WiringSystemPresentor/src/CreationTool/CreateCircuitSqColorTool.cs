@@ -12,7 +12,7 @@ using WiringSystem.Model.Connectivity;
 using WiringSystem.Model;
 using Lemonade.Mathmatics;
 using GuiLabs.Undo;
-using WiringSystem.Presentor.Command;
+// using WiringSystem.Presentor.Command; (no file declares this namespace)
 using Lemonade.Core;
 using WiringSystem.Presentor.Management;
 using System.Linq;

@@ -5,7 +5,7 @@ using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
-using WiringSystem.Model.Entity;
+// using WiringSystem.Model.Entity; (no file declares this namespace)
 using WiringSystem.Presentor.CompositeAction;
 using WiringSystem.Presentor.Helper;
 
@@ -189,7 +189,7 @@ namespace WiringSystem.Presentor.CreationTool
             if (CanDraw)
             {
                 if (_copyClipFigure != null)
-                    _copyClipFigure.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, hBasicLine, null);
+                    _copyClipFigure.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_highlightPen, null);
 
                 string str = "[Clip Create Mode]";
                 string str1 = "Cancle : ESC";

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using ZenbeNex.Kernel;
 using ZenbeNex.Controller;
-using ZenbeNex.Toolkit.Controller;
+// using ZenbeNex.Toolkit.Controller; (no file declares this namespace)
 using ZenbeNex.Util;
 using WiringSystem.Presentor.CompositeAction;
 using Lemonade.Mathmatics;
@@ -120,7 +120,7 @@ namespace WiringSystem.Presentor.CreationTool
         {
             if (CanDraw)
             {
-                m_ghostPoly.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, bbh, null);
+                m_ghostPoly.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_highlightPen, null);
             }
 
             // The label is drawn at 15x scale, so a y offset of 1.2 puts the second line 18 pixels
@@ -174,7 +174,7 @@ namespace WiringSystem.Presentor.CreationTool
 
                 var poly = new PolylineFigure(m_addPoints.ToArray())
                            {
-                               StrokeColor = bbh.Color
+                               StrokeColor = m_highlightPen.Color
                            };
 
                 NodeWithSegmentCreation nodeWithSegmentCreation =
@@ -585,10 +585,10 @@ namespace WiringSystem.Presentor.CreationTool
         {
             foreach (IFigure f in m_connectorFigures)
                 f.HighlightDraw(graphics, Design.Presentor.View.ViewHandler,
-                    bbh, null);
+                    m_highlightPen, null);
             foreach (IFigure f in m_cavityFigures)
                 f.HighlightDraw(graphics, Design.Presentor.View.ViewHandler,
-                    bbh, null);
+                    m_highlightPen, null);
             // Slots use the dotted yellow pen so they stand apart from the body and labels drawn
             // in the base highlight.
             foreach (IFigure f in m_slotFigures)

@@ -10,7 +10,7 @@ using ZenbeNex;
 using ZenbeNex.View;
 using ZenbeNex.Kernel;
 using ZenbeNex.Controller;
-using ZenbeNex.Coordinate;
+// using ZenbeNex.Coordinate; (no file declares this namespace)
 using ZenbeNex.Util;
 
 using Lemonade.Mathmatics;
@@ -18,21 +18,21 @@ using Lemonade.Mathmatics;
 using Pair = Lemonade.Pair<Lemonade.Mathmatics.PointD, ZenbeNex.IFigure>;
 
 using WiringSystem.Model;
-using WiringSystem.Model.Base;
-using WiringSystem.Model.Attribute;
-using WiringSystem.Model.Const;
-using WiringSystem.Model.Heaven;
-using WiringSystem.Model.Height;
+// using WiringSystem.Model.Base; (no file declares this namespace)
+// using WiringSystem.Model.Attribute; (no file declares this namespace)
+// using WiringSystem.Model.Const; (no file declares this namespace)
+// using WiringSystem.Model.Heaven; (no file declares this namespace)
+// using WiringSystem.Model.Height; (no file declares this namespace)
 using WiringSystem.Model.Topology;
-using WiringSystem.Model.Generic;
+// using WiringSystem.Model.Generic; (no file declares this namespace)
 
-using WiringSystem.Presentor.Common;
+// using WiringSystem.Presentor.Common; (no file declares this namespace)
 using WiringSystem.Presentor.Report;
 using WiringSystem.Presentor.Helper;
-using WiringSystem.Presentor.FigureGui;
-using WiringSystem.Presentor.Command;
-using WiringSystem.Presentor.UserInput;
-using WiringSystem.Presentor.PropertyControl;
+// using WiringSystem.Presentor.FigureGui; (no file declares this namespace)
+// using WiringSystem.Presentor.Command; (no file declares this namespace)
+// using WiringSystem.Presentor.UserInput; (no file declares this namespace)
+// using WiringSystem.Presentor.PropertyControl; (no file declares this namespace)
 using WiringSystem.Presentor.Collision;
 using WiringSystem.Presentor.CompositeAction;
 using WiringSystem.Presentor.Gui.FBD_UI;

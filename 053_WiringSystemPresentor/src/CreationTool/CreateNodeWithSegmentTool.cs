@@ -116,7 +116,7 @@ namespace WiringSystem.Presentor.CreationTool
 
                         Segment _segmentModel = new Segment();
                         _segmentModel.Properties = _tapeDB.segProperties;
-                        m_ghostSegment.StrokeColor = HighlightPen.Color;
+                        m_ghostSegment.StrokeColor = m_highlightPen.Color;
                         NodeWithSegmentCreation creation = new NodeWithSegmentCreation(Design, fromPair, toPair, _segmentModel, m_ghostSegment);
                         creation.Execute();
 
@@ -200,7 +200,7 @@ namespace WiringSystem.Presentor.CreationTool
         {
             if (CanDraw)
             {
-                m_ghostSegment.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, HighlightPen, null);
+                m_ghostSegment.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_highlightPen, null);
             }
 
             #region Notice descriptions

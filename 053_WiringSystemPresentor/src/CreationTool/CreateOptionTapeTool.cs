@@ -267,7 +267,7 @@ namespace WiringSystem.Presentor.CreationTool
                 //polyline이 생성이 된 경우
                 if (m_ghostPoly != null)
                 {
-                    m_ghostPoly.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, HighlightPen, null);
+                    m_ghostPoly.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_highlightPen, null);
                 }
             }
 

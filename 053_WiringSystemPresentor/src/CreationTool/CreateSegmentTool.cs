@@ -161,7 +161,7 @@ namespace WiringSystem.Presentor.CreationTool
 		{
 			if (CanDraw)
 			{
-				m_ghostSegment.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, HighlightPen, null);
+				m_ghostSegment.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_highlightPen, null);
 			}
 		}
 		#endregion

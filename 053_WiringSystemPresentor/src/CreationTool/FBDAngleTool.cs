@@ -8,9 +8,9 @@ using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
-using WiringSystem.Model.Entity;
-using WiringSystem.Model.Repository;
-using WiringSystem.Presentor.Command;
+// using WiringSystem.Model.Entity; (no file declares this namespace)
+// using WiringSystem.Model.Repository; (no file declares this namespace)
+// using WiringSystem.Presentor.Command; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 
 namespace WiringSystem.Presentor.CreationTool

@@ -15,14 +15,14 @@ using Lemonade.Core;
 using WW.Cad.Model;
 
 using WiringSystem.Model;
-using WiringSystem.Model.Constraints;
-using WiringSystem.Model.Types;
+// using WiringSystem.Model.Constraints; (no file declares this namespace)
+// using WiringSystem.Model.Types; (no file declares this namespace)
 using WiringSystem.Model.Topology;
-using WiringSystem.Model.HarnessBoards;
+// using WiringSystem.Model.HarnessBoards; (no file declares this namespace)
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Presentor;
 using WiringSystem.Presentor.CompositeAction;
-using WiringSystem.Presentor.Gui.GridView;
+// using WiringSystem.Presentor.Gui.GridView; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 
 namespace WiringSystem.Presentor.CreationTool
@@ -140,7 +140,7 @@ namespace WiringSystem.Presentor.CreationTool
         public void Redraw(Graphics graphics)
         {
             if (m_branchCompundF != null)
-                m_branchCompundF.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, bbh, null);
+                m_branchCompundF.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_highlightPen, null);
 
             string text1 = "[Branch Paste Mode]";
             string text2 = "Cancle : ESC";

@@ -10,12 +10,12 @@ using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
-using WiringSystem.Model.Task;
+// using WiringSystem.Model.Task; (no file declares this namespace)
 using WiringSystem.Model.Topology;
 using WiringSystem.Presentor.Helper;
 using GuiLabs.Undo;
 using WiringSystem.Model.PartAssignments;
-using WiringSystem.Presentor.AnnotationHelper;
+// using WiringSystem.Presentor.AnnotationHelper; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.CreationTool
 {

@@ -12,7 +12,7 @@ using ZenbeNex.View;
 using ZenbeNex;
 using DevExpress.XtraEditors;
 using WiringSystem.Presentor.Gui.FBD_UI;
-using WiringSystem.Model.HarnessBoards;
+// using WiringSystem.Model.HarnessBoards; (no file declares this namespace)
 using WiringSystem.Model.PartAssignments;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 using ZenbeNex.Kernel;

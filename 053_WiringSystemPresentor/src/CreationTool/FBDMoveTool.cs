@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using ZenbeNex.Controller;
 using Lemonade.Mathmatics;
 using ZenbeNex;
-using ZenbeNex.Query;
+// using ZenbeNex.Query; (no file declares this namespace)
 using GuiLabs.Undo;
 using ZenbeNex.View;
 using ZenbeNex.Kernel;

@@ -10,12 +10,12 @@ using ZenbeNex.Util;
 using Lemonade.Mathmatics;
 // using Lemonade.Utility; (no file declares this namespace)
 using WiringSystem.Model.Topology;
-using WiringSystem.Native;
+// using WiringSystem.Native; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 // using Lemonade.Collections; (no file declares this namespace)
-using ZenbeNex.Dimensioning;
+// using ZenbeNex.Dimensioning; (no file declares this namespace)
 using WiringSystem.Presentor.CompositeAction;
-using WiringSystem.Presentor.DataImporter;
+// using WiringSystem.Presentor.DataImporter; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.CreationTool
 {

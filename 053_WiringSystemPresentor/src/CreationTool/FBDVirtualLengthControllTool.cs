@@ -8,9 +8,9 @@ using System.Drawing;
 using ZenbeNex;
 using Lemonade.Core;
 using WiringSystem.Presentor.Helper;
-using WiringSystem.Presentor.Commands;
+// using WiringSystem.Presentor.Commands; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using WiringSystem.Actions;
+// using WiringSystem.Actions; (no file declares this namespace)
 using System.Diagnostics;
 using ZenbeNex.Util;
 using WiringSystem.Model.PartAssignments;

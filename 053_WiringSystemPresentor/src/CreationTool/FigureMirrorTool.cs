@@ -11,10 +11,10 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using WiringSystem.Model.BoundType;
-using WiringSystem.Model.Equipment;
-using WiringSystem.Model.ModelEnum;
-using WiringSystem.Model.OptionsType;
+// using WiringSystem.Model.BoundType; (no file declares this namespace)
+// using WiringSystem.Model.Equipment; (no file declares this namespace)
+// using WiringSystem.Model.ModelEnum; (no file declares this namespace)
+// using WiringSystem.Model.OptionsType; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.CreationTool
 {
@@ -216,7 +216,7 @@ namespace WiringSystem.Presentor.CreationTool
         {
             var angle = GeometryUtil.GetAngle(m_clickPoint.X, m_clickPoint.Y, m_movePoint.X, m_movePoint.Y);
 
-            Pen pen = bbh; pen.Color = Color.Red;
+            Pen pen = m_highlightPen; pen.Color = Color.Red;
             pen.CustomStartCap = GraphicsFactory.CustomArrowCap;
             pen.CustomEndCap = GraphicsFactory.CustomArrowCap;
             pen.StartCap = System.Drawing.Drawing2D.LineCap.NoAnchor;
@@ -285,7 +285,7 @@ namespace WiringSystem.Presentor.CreationTool
 
         public void OnMouseMove(MouseEventArgs e)
         {
-            bbj.SetMouseMovePosition(e.X, e.Y);
+            m_toolHoverDetector.SetMouseMovePosition(e.X, e.Y);
             // The preview is rebuilt from the unmirrored copies on every move, so mirrors never
             // pile up on one another.
             SetPoint(e.Location, ref m_movePoint);

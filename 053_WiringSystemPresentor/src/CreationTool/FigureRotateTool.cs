@@ -6,30 +6,30 @@ using System.Windows.Forms;
 using ZenbeNex;
 using ZenbeNex.Command;
 using ZenbeNex.Controller;
-using ZenbeNex.Document.Event;
+// using ZenbeNex.Document.Event; (no file declares this namespace)
 using Lemonade.Core;
 using Lemonade.Mathmatics;
 using GuiLabs.Undo;
 using WiringSystem.Presentor.Helper;
 using ZenbeNex.View;
-using WiringSystem.Model.Connector;
+// using WiringSystem.Model.Connector; (no file declares this namespace)
 using System.ComponentModel;
-using ZenbeNex.Selection;
-using ZenbeNex.Presentor;
+// using ZenbeNex.Selection; (no file declares this namespace)
+// using ZenbeNex.Presentor; (no file declares this namespace)
 using System.IO;
 using System.Xml.Serialization;
 using ZenbeNex.Util;
 using WiringSystem.Presentor.Properties;
 using ZenbeNex.Kernel;
-using WiringSystem.Model.Cavity;
-using WiringSystem.Model.BaseData;
-using WiringSystem.Model.Define;
-using ZenbeNex.Document;
-using ZenbeNex.Printing;
-using WiringSystem.Model.BoundType;
-using WiringSystem.Model.Equipment;
-using WiringSystem.Model.ModelEnum;
-using WiringSystem.Model.OptionsType;
+// using WiringSystem.Model.Cavity; (no file declares this namespace)
+// using WiringSystem.Model.BaseData; (no file declares this namespace)
+// using WiringSystem.Model.Define; (no file declares this namespace)
+// using ZenbeNex.Document; (no file declares this namespace)
+// using ZenbeNex.Printing; (no file declares this namespace)
+// using WiringSystem.Model.BoundType; (no file declares this namespace)
+// using WiringSystem.Model.Equipment; (no file declares this namespace)
+// using WiringSystem.Model.ModelEnum; (no file declares this namespace)
+// using WiringSystem.Model.OptionsType; (no file declares this namespace)
 using WiringSystem.Model.Topology;
 
 
@@ -289,7 +289,7 @@ namespace WiringSystem.Presentor.CreationTool
                 }
                 else
                 {
-                    bbj.SetMouseMovePosition(e.X, e.Y);
+                    m_toolHoverDetector.SetMouseMovePosition(e.X, e.Y);
                     SetPoint(e.Location, ref m_clickPoint);
                 }
             }

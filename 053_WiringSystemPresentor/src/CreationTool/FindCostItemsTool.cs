@@ -6,12 +6,12 @@ using ZenbeNex;
 using ZenbeNex.Action;
 using ZenbeNex.Controller;
 using ZenbeNex.View;
-using ZenbeNex.Visitor;
+// using ZenbeNex.Visitor; (no file declares this namespace)
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 using WiringSystem.Model;
-using WiringSystem.Presentor.CadCad.Command;
-using WiringSystem.Presentor.Endo.Tree;
-using WiringSystem.Presentor.Extension;
+// using WiringSystem.Presentor.CadCad.Command; (no file declares this namespace)
+// using WiringSystem.Presentor.Endo.Tree; (no file declares this namespace)
+// using WiringSystem.Presentor.Extension; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 
 namespace WiringSystem.Presentor.CreationTool

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using ErrorMessage;
 using ZenbeNex;
 using ZenbeNex.Action;
-using ZenbeNex.Query;
+// using ZenbeNex.Query; (no file declares this namespace)
 using DevExpress.Data.Filtering;
 using DevExpress.Utils;
 

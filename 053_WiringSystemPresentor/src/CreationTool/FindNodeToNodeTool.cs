@@ -6,20 +6,20 @@ using System.Windows.Forms;
 using WiringSystem.Model.Topology;
 
 using ZenbeNex;
-using ZenbeNex.Class;
+// using ZenbeNex.Class; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
 using ZenbeNex.View;
 using ZenbeNex.Action;
 using ZenbeNex.Controller;
-using ZenbeNex.Serialization;
+// using ZenbeNex.Serialization; (no file declares this namespace)
 
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Model;
 using WiringSystem.Model.Connectivity;
-using WiringSystem.Presentor.Action;
-using WiringSystem.Model.Enums;
-using WiringSystem.Model.Locations;
+// using WiringSystem.Presentor.Action; (no file declares this namespace)
+// using WiringSystem.Model.Enums; (no file declares this namespace)
+// using WiringSystem.Model.Locations; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.CreationTool
 {

@@ -11,7 +11,7 @@ using Lemonade.Core;
 using Lemonade.Mathmatics;
 using WiringSystem.Model.Topology;
 using WiringSystem.Presentor.Bom;
-using WiringSystem.Presentor.Figure;
+// using WiringSystem.Presentor.Figure; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 
 namespace WiringSystem.Presentor.CreationTool

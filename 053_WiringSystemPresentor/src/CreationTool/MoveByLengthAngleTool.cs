@@ -14,7 +14,7 @@ using ZenbeNex.View;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Mathmatics;
 // using Lemonade.Utility; (no file declares this namespace)
-using WiringSystem.Model.FbdBundle;
+// using WiringSystem.Model.FbdBundle; (no file declares this namespace)
 using WiringSystem.Model.Topology;
 using WiringSystem.Presentor.Gui.FBD_UI;
 using WiringSystem.Presentor.Helper;
@@ -175,7 +175,7 @@ namespace WiringSystem.Presentor.CreationTool
         }
         public void OnMouseMove(MouseEventArgs e)
         {
-            bbj.SetMouseMovePosition(e.X, e.Y);
+            m_toolHoverDetector.SetMouseMovePosition(e.X, e.Y);
             SetPoint(e.Location, ref m_movePoint);
             Design.Presentor.View.UpdateDynamicView();
             bbi.Init(e.X, e.Y);

@@ -9,7 +9,7 @@ using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
-using WiringSystem.Model.FbdBundle;
+// using WiringSystem.Model.FbdBundle; (no file declares this namespace)
 using WiringSystem.Presentor.Gui.FBD_UI;
 
 namespace WiringSystem.Presentor.CreationTool

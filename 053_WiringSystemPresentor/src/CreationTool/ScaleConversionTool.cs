@@ -98,7 +98,7 @@ namespace WiringSystem.Presentor.CreationTool
         }
         public void OnMouseMove(MouseEventArgs e)
         {
-            bbj.SetMouseMovePosition(e.X, e.Y);
+            m_toolHoverDetector.SetMouseMovePosition(e.X, e.Y);
             SetPoint(e.Location, ref m_movePoint);
 
             // The rubber-band guide line is drawn only after the start point is set and before the
@@ -129,7 +129,7 @@ namespace WiringSystem.Presentor.CreationTool
         {
             if (m_guideSegmentF != null)
             {
-                m_guideSegmentF.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, bbh, null);
+                m_guideSegmentF.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_highlightPen, null);
             }
 
             string st = "[" + m_note + "] : ESC";

@@ -8,7 +8,7 @@ using ZenbeNex.Util;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
 using WiringSystem.Presentor.Helper;
-using WiringSystem.Presentor.Rb_Panel;
+// using WiringSystem.Presentor.Rb_Panel; (no file declares this namespace)
 using WiringSystem.Model.PartAssignments;
 
 namespace WiringSystem.Presentor.CreationTool

@@ -10,10 +10,10 @@ using ZenbeNex.Util;
 using Lemonade.Mathmatics;
 // using Lemonade.Utility; (no file declares this namespace)
 using WiringSystem.Model.Topology;
-using WiringSystem.Native;
+// using WiringSystem.Native; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 // using Lemonade.Collections; (no file declares this namespace)
-using ZenbeNex.Dimensioning;
+// using ZenbeNex.Dimensioning; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.CreationTool
 {

@@ -23,7 +23,7 @@ using WiringSystem.Presentor.Helper;
 using WiringSystem.Presentor.CompositeAction;
 
 using GuiLabs.Undo;
-using WiringSystem.Model.Errors;
+// using WiringSystem.Model.Errors; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.CreationTool
 {

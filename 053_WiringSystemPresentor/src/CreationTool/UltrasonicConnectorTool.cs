@@ -10,11 +10,11 @@ using Lemonade.Mathmatics;
 using WiringSystem.Presentor.CompositeAction;
 using WiringSystem.Presentor.Gui.FBD_UI;
 using WiringSystem.Presentor.Helper;
-using WiringSystem.Presentor.Rb_Panel;
+// using WiringSystem.Presentor.Rb_Panel; (no file declares this namespace)
 using WiringSystem.Model;
-using WiringSystem.Model.Design;
-using WiringSystem.Model.DevexComponent;
-using WiringSystem.Model.DevexComponent.Connectors;
+// using WiringSystem.Model.Design; (no file declares this namespace)
+// using WiringSystem.Model.DevexComponent; (no file declares this namespace)
+// using WiringSystem.Model.DevexComponent.Connectors; (no file declares this namespace)
 using WiringSystem.Model.Parts;
 using WiringSystem.Model.Topology;
 
@@ -99,12 +99,12 @@ namespace WiringSystem.Presentor.CreationTool
 		{
 			foreach (IFigure fig in _connFList)
 			{
-				fig.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, bbh, null);
+				fig.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_highlightPen, null);
 			}
 
 			foreach (IFigure fig in _cavityFList)
 			{
-				fig.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, bbh, null);
+				fig.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_highlightPen, null);
 			}
 			
 			string sMsg1 = "[Connector Input Mode]";

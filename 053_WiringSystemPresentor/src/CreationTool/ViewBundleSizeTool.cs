@@ -12,13 +12,13 @@ using Lemonade.Mathmatics;
 
 using WiringSystem.Model;
 using WiringSystem.Model.Connectivity;
-using WiringSystem.Model.Errors;
+// using WiringSystem.Model.Errors; (no file declares this namespace)
 using WiringSystem.Model.Parts;
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Model.Topology;
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Presentor.CompositeAction;
-using WiringSystem.Presentor.Utility;
+// using WiringSystem.Presentor.Utility; (no file declares this namespace)
 using WiringSystem.Presentor.Management;
 
 namespace WiringSystem.Presentor.CreationTool

@@ -10,7 +10,7 @@ using ZenbeNex.View;
 using ZenbeNex.Kernel;
 using Lemonade.Mathmatics;
 using ZenbeNex.Util;
-using ZenbeNex.Dimensioning;
+// using ZenbeNex.Dimensioning; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
 // using Lemonade.Collections; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;

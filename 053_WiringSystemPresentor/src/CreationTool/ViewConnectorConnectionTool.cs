@@ -4,7 +4,7 @@ using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
-using WiringSystem.Model.Interfaces;
+// using WiringSystem.Model.Interfaces; (no file declares this namespace)
 using WiringSystem.Model.Parts;
 using WiringSystem.Model.Topology;
 using WiringSystem.Presentor.Helper;

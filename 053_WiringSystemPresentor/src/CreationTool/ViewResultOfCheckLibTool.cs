@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using WiringSystem.Presentor.Helper;
-using WiringSystem.Presentor.Rb_Panel;
+// using WiringSystem.Presentor.Rb_Panel; (no file declares this namespace)
 using ZenbeNex;
 using ZenbeNex.View;
 using ZenbeNex.Controller;

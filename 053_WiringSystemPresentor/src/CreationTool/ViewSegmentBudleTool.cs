@@ -4,29 +4,29 @@ using System.Collections.Generic;
 using System.Drawing;
 using Lemonade;
 // using Lemonade.CadSytemInterface; (no file declares this namespace)
-using WiringSystem.Presentor.Action;
+// using WiringSystem.Presentor.Action; (no file declares this namespace)
 using ZenbeNex;
 using ZenbeNex.Controller;
 using System.Windows.Forms;
 using ZenbeNex.View;
 using ZenbeNex.Kernel;
-using WiringSystem.Native;
+// using WiringSystem.Native; (no file declares this namespace)
 using WiringSystem.Presentor.CompositeAction;
 using Lemonade.Mathmatics;
 using ZenbeNex.Util;
 using WiringSystem.Presentor.Helper;
-using ZenbeNex.Dimensioning;
+// using ZenbeNex.Dimensioning; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
-using WiringSystem.DataExporter;
+// using WiringSystem.DataExporter; (no file declares this namespace)
 // using Lemonade.Collections; (no file declares this namespace)
 
 using WiringSystem.Model.Topology;
-using WiringSystem.Properties;
+// using WiringSystem.Properties; (no file declares this namespace)
 using WiringSystem.Model;
 // using Lemonade.Utility; (no file declares this namespace)
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 // using Lemonade.Geometry.Data; (no file declares this namespace)
-using WiringSystem.Presentor.DataImporter;
+// using WiringSystem.Presentor.DataImporter; (no file declares this namespace)
 using WiringSystem.Presentor.Management;
 
 namespace WiringSystem.Presentor.CreationTool

@@ -8,15 +8,15 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using WiringSystem.Model.Connectivity;
-using WiringSystem.Model.Option;
-using WiringSystem.Model.Root;
+// using WiringSystem.Model.Option; (no file declares this namespace)
+// using WiringSystem.Model.Root; (no file declares this namespace)
 using WiringSystem.Model.Topology;
 using WiringSystem.Presentor.Helper;
 using System.Windows.Forms;
 using System.Drawing;
-using WiringSystem.Presentor.Commands;
+// using WiringSystem.Presentor.Commands; (no file declares this namespace)
 using WiringSystem.Presentor.Management;
-using WiringSystem.Model.Catalog;
+// using WiringSystem.Model.Catalog; (no file declares this namespace)
 namespace WiringSystem.Presentor.CreationTool
 {
     /// <summary>

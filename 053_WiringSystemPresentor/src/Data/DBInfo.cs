@@ -2,7 +2,7 @@ namespace WiringSystem.Presentor.Data
 {
     using WiringSystem.Model;
     using WiringSystem.Model.Parts;
-    using WiringSystem.Presentor.Connection.DiagonalLine;
+    // using WiringSystem.Presentor.Connection.DiagonalLine; (no file declares this namespace)
     using WiringSystem.Presentor.Report.Data;
     using System.Collections.Generic;
     using System.Windows.Forms;
@@ -16,8 +16,8 @@ namespace WiringSystem.Presentor.Data
     using ZenbeNex.View;
     using ZenbeNex.Command;
     using Lemonade.Mathmatics;
-    using WiringSystem.Presentor.Connection.NodeFigure;
-    using WiringSystem.Presentor.Connection.CompositeConnection;
+    // using WiringSystem.Presentor.Connection.NodeFigure; (no file declares this namespace)
+    // using WiringSystem.Presentor.Connection.CompositeConnection; (no file declares this namespace)
     using WiringSystem.Presentor.Properties;
 	
     // using Lemonade.CollectionHelper; (no file declares this namespace)

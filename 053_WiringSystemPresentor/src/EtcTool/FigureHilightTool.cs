@@ -3,10 +3,10 @@ using ZenbeNex.View;
 using ZenbeNex;
 using ZenbeNex.Command;
 using WiringSystem.Presentor.Helper;
-using WiringSystem.Presentor.Command;
+// using WiringSystem.Presentor.Command; (no file declares this namespace)
 using ZenbeNex.Controller;
 using System.Windows.Forms;
-using ZenbeNex.Entities;
+// using ZenbeNex.Entities; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.EtcTool
 {

@@ -17,9 +17,9 @@ using DevExpress.XtraSplashScreen;
 using DevExpress.XtraTab;
 using ZenbeNex;
 using ZenbeNex.View;
-using Utils;
+// using Utils; (no file declares this namespace)
 using WiringSystem.Presentor.Bom;
-using WiringSystem.Presentor.Extension.Utils;
+// using WiringSystem.Presentor.Extension.Utils; (no file declares this namespace)
 using WiringSystem.Presentor.Gui.Print;
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Presentor.Management;

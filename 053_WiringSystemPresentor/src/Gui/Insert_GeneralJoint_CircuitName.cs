@@ -16,7 +16,7 @@ using Lemonade;
 // using Lemonade.Utility.Forms; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Presentor.Library_UI_UserControl;
-using WiringSystem.Presentor.Management.Cable;
+// using WiringSystem.Presentor.Management.Cable; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Gui
 {

@@ -1,4 +1,4 @@
-using AppResource;
+// using AppResource; (no file declares this namespace)
 using DevExpress.Spreadsheet;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;

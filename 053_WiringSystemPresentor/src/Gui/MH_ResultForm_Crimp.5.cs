@@ -8,7 +8,7 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using WiringSystem.Presentor.Bom;
-using WiringSystem.Presentor.AutoCrimpSet;
+// using WiringSystem.Presentor.AutoCrimpSet; (no file declares this namespace)
 using WiringSystem.Model;
 
 namespace WiringSystem.Presentor.Gui {

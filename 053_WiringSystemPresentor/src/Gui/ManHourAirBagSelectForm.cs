@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using WiringSystem.Presentor.Communication;
+// using WiringSystem.Presentor.Communication; (no file declares this namespace)
 using WiringSystem.Model;
 using WiringSystem.Presentor.Management;
 using WiringSystem.Presentor.Management.UserAuthMgr;

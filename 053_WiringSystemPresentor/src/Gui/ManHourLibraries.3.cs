@@ -18,11 +18,11 @@ using Lemonade;
 // using Lemonade.Resources; (no file declares this namespace)
 
 using WiringSystem.Model;
-using WiringSystem.Model.Conditions;
+// using WiringSystem.Model.Conditions; (no file declares this namespace)
 using WiringSystem.Presentor.Gui;
 using WiringSystem.Presentor.Management;
-using WiringSystem.Presentor.Gui.Popup;
-using WiringSystem.Model.Conditions.Factory;
+// using WiringSystem.Presentor.Gui.Popup; (no file declares this namespace)
+// using WiringSystem.Model.Conditions.Factory; (no file declares this namespace)
 using DevExpress.XtraGrid.Columns;
 using System.Data;
 using DevExpress.XtraGrid.Views.Base;

@@ -1,16 +1,16 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using Lemonade.Mathmatics;
-using WiringSystem.Presentor.Core;
+// using WiringSystem.Presentor.Core; (no file declares this namespace)
 using DevExpress.XtraGrid.Columns;
-using WiringSystem.Presentor.Core.Service;
-using WiringSystem.Presentor.Core.Gui;
-using WiringSystem.Presentor.Core.Excel;
-using WiringSystemPresentor.Excel;
-using WiringSystem.Model.Collections;
-using WiringSystem.Model.Domain;
-using WiringSystem.Presentor.Utils;
-using WiringSystem.Presentor.Core.Util;
+// using WiringSystem.Presentor.Core.Service; (no file declares this namespace)
+// using WiringSystem.Presentor.Core.Gui; (no file declares this namespace)
+// using WiringSystem.Presentor.Core.Excel; (no file declares this namespace)
+// using WiringSystemPresentor.Excel; (no file declares this namespace)
+// using WiringSystem.Model.Collections; (no file declares this namespace)
+// using WiringSystem.Model.Domain; (no file declares this namespace)
+// using WiringSystem.Presentor.Utils; (no file declares this namespace)
+// using WiringSystem.Presentor.Core.Util; (no file declares this namespace)
 using MongoRepository;
 using MongoDB.Bson;
 using MongoDB.Driver;
@@ -18,10 +18,10 @@ using BaseUI = WiringSystem.Presentor.Core.Gui.BaseUI;
 using HubUI = WiringSystem.Presentor.Core.Gui.HubUI;
 using WindowsManager = WiringSystem.Presentor.Core.Gui.WindowsManager;
 using WiringSystem.Model;
-using WiringSystem.Presentor.Utils.Range;
-using WiringSystem.Presentor.Gui.Editor;
-using WiringSystem.Model.Collections.Attributes;
-using WiringSystem.Model.Dictionary;
+// using WiringSystem.Presentor.Utils.Range; (no file declares this namespace)
+// using WiringSystem.Presentor.Gui.Editor; (no file declares this namespace)
+// using WiringSystem.Model.Collections.Attributes; (no file declares this namespace)
+// using WiringSystem.Model.Dictionary; (no file declares this namespace)
 using DevExpress.Charts.Native;
 using DevExpress.XtraGrid.Views.BandedGrid;
 

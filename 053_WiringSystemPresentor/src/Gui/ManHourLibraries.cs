@@ -12,7 +12,7 @@ using DevExpress.XtraTab;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using WiringSystem.Model.HarnessModel;
+// using WiringSystem.Model.HarnessModel; (no file declares this namespace)
 using WiringSystem.Presentor.Management;
 
 namespace WiringSystem.Presentor.Gui

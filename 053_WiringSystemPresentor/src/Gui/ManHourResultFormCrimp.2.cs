@@ -3,7 +3,7 @@ using System.Data;
 using System.IO.Compression;
 using System.Linq;
 using System.Windows.Forms;
-using AppResource;
+// using AppResource; (no file declares this namespace)
 using DevExpress.Data.Filtering;
 using DevExpress.Data.Linq.Helpers;
 using DevExpress.Spreadsheet.Functions;
@@ -26,7 +26,7 @@ using MongoDB.Bson;
 using MongoDB.Driver.Builders;
 using MongoRepository;
 using Newtonsoft.Json;
-using WiringSystem.Model.Utility;
+// using WiringSystem.Model.Utility; (no file declares this namespace)
 using WiringSystem.Presentor.Management;
 using Color = System.Drawing.Color;
 using ComboBox = System.Windows.Forms.ComboBox;

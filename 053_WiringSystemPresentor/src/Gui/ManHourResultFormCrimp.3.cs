@@ -10,7 +10,7 @@ using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTab;
 using WiringSystem.Presentor.Bom;
-using WiringSystem.Presentor.Manager;
+// using WiringSystem.Presentor.Manager; (no file declares this namespace)
 using WiringSystem.Presentor.Management;
 
 namespace WiringSystem.Presentor.Gui

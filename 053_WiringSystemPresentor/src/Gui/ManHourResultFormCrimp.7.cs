@@ -9,7 +9,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.BandedGrid;
 // using Lemonade.Utility; (no file declares this namespace)
-using WiringSystem.Presentor.Resource;
+// using WiringSystem.Presentor.Resource; (no file declares this namespace)
 using WiringSystem.Presentor.Management;
 
 #endregion

@@ -17,7 +17,7 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.LookAndFeel;
 using MongoDB.Driver;
 // using Lemonade.Geometry; (no file declares this namespace)
-using UserControls;
+// using UserControls; (no file declares this namespace)
 using MongoDB.Driver.Builders;
 // using Lemonade.CadSytemInterface; (no file declares this namespace)
 using Lemonade.Mathmatics;
@@ -27,7 +27,7 @@ using DevExpress.XtraGrid.Registrator;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 using Npgsql;
 using WiringSystem.Presentor.Bom;
-using WiringSystem.Model.Table;
+// using WiringSystem.Model.Table; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Gui
 {

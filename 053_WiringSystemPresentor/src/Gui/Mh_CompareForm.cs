@@ -1,6 +1,6 @@
 namespace WiringSystem.Presentor.Gui
 {
-    using ControlUtility;
+    // using ControlUtility; (no file declares this namespace)
     using DevExpress.Utils;
     using DevExpress.XtraBars;
     using DevExpress.XtraEditors.Controls;

@@ -9,7 +9,7 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.BandedGrid;
 
-using WiringSystem.Model.Data;
+// using WiringSystem.Model.Data; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Gui
 {

@@ -15,9 +15,9 @@ using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.Utils;
 // using Lemonade.ErrorHandler; (no file declares this namespace)
 using WiringSystem.Model;
-using WiringSystem.ViewModel;
-using WiringSystem.Presentor.Utility;
-using WiringSystem.Presentor.Combination;
+// using WiringSystem.ViewModel; (no file declares this namespace)
+// using WiringSystem.Presentor.Utility; (no file declares this namespace)
+// using WiringSystem.Presentor.Combination; (no file declares this namespace)
 using DevExpress.XtraGrid.Columns;
 using WiringSystem.Presentor.Bom;
 

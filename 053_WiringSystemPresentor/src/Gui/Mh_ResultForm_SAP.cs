@@ -3,11 +3,11 @@ using System;
 using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
-using WiringSystem.Presentor.Report_Library;
-using WiringSystem.Presentor.ShareLibrary;
+// using WiringSystem.Presentor.Report_Library; (no file declares this namespace)
+// using WiringSystem.Presentor.ShareLibrary; (no file declares this namespace)
 using static WiringSystem.Presentor.Gui.MHMemberShipFm;
 using static WiringSystem.Model.UserData;
-using WiringSystem.Presentor.SAP;
+// using WiringSystem.Presentor.SAP; (no file declares this namespace)
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Columns;

@@ -23,7 +23,7 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using MongoRepository;
 
-using WiringSystem.Foundation;
+// using WiringSystem.Foundation; (no file declares this namespace)
 using WiringSystem.Presentor.Management;
 
 

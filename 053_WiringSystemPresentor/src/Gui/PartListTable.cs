@@ -17,11 +17,11 @@ using DevExpress.XtraPrinting;
 using WiringSystem.Model;
 using WiringSystem.Presentor.Data;
 using WiringSystem.Presentor.Helper;
-using WiringSystem.Presentor.IGraph;
+// using WiringSystem.Presentor.IGraph; (no file declares this namespace)
 using WiringSystem.Presentor.Management;
 using WiringSystem.Presentor.Tool;
 using DevExpress.XtraSplashScreen;
-using WiringSystem.Presentor.Bom.MsExcel;
+// using WiringSystem.Presentor.Bom.MsExcel; (no file declares this namespace)
 using MongoRepository;
 using WiringSystem.Presentor.Bom;
 using DevExpress.XtraTreeList;

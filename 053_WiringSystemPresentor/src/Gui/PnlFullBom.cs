@@ -12,8 +12,8 @@ using DevExpress.Utils;
 using WiringSystem.Presentor.Bom;
 using System.Linq;
 using WiringSystem.Presentor.Util;
-using WiringSystem.Model.Repositories;
-using WiringSystem.Model.MongoDB;
+// using WiringSystem.Model.Repositories; (no file declares this namespace)
+// using WiringSystem.Model.MongoDB; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Gui
 {

@@ -13,8 +13,8 @@ using WiringSystem.Model.Parts;
 using WiringSystem.Presentor.Bom;
 using WiringSystem.Presentor.Report;
 using WiringSystem.Presentor.Report.Data;
-using WiringSystem.Presentor.Report.DevExpress;
-using WiringSystem.Presentor.Report.UI;
+// using WiringSystem.Presentor.Report.DevExpress; (no file declares this namespace)
+// using WiringSystem.Presentor.Report.UI; (no file declares this namespace)
 using WiringSystem.Presentor.Tool;
 
 namespace WiringSystem.Presentor.Gui

@@ -8,7 +8,7 @@ using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
 using WiringSystem.Presentor;
 using WiringSystem.Model;
-using WiringSystem.Presentor.Control.Harness;
+// using WiringSystem.Presentor.Control.Harness; (no file declares this namespace)
 using WiringSystem.Model.Connectivity;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;

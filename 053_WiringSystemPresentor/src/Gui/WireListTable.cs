@@ -16,6 +16,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraSplashScreen;
 using DevExpress.XtraTreeList;
+using CellValueChangedEventArgs = DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs;
 using WiringSystem.Model.Parts;
 using WiringSystem.Presentor.Bom;
 using WiringSystem.Presentor.Gui;

@@ -7,7 +7,7 @@ using Lemonade.Mathmatics;
 using Newtonsoft.Json;
 using WiringSystem.Model;
 using WiringSystem.Model.PartAssignments;
-using WiringSystem.Presentor.Bom.CrimpDiagramBuilder;
+using static WiringSystem.Presentor.Bom.CrimpDiagramBuilder;
 using WiringSystem.Presentor.Management;
 
 namespace WiringSystem.Presentor.Gui

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using WiringSystem.Presentor.Management;
 using System.Collections.Generic;
-using WiringSystem.Model.Repositories;
+// using WiringSystem.Model.Repositories; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Gui
 {

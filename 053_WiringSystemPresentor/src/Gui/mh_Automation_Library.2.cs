@@ -1,8 +1,8 @@
 using System.Windows.Forms;
 
 using WiringSystem.Model;
-using WiringSystem.UserModel;
-using WiringSystem.Presentor.Utils;
+// using WiringSystem.UserModel; (no file declares this namespace)
+// using WiringSystem.Presentor.Utils; (no file declares this namespace)
 using ErrorMessage;
 
 using WW.Cad.Base;
@@ -17,17 +17,17 @@ using WW.Drawing.Printing;
 using WW.Math;
 using WW.Math.Interpolation;
 
-using Cad.Data;
-using Cad.Parts;
-using Cad.Parts.Dimension;
-using Cad.PartsDimension;
-using Cad.Data.Manager;
-using Cad.Const;
+// using Cad.Data; (no file declares this namespace)
+// using Cad.Parts; (no file declares this namespace)
+// using Cad.Parts.Dimension; (no file declares this namespace)
+// using Cad.PartsDimension; (no file declares this namespace)
+// using Cad.Data.Manager; (no file declares this namespace)
+// using Cad.Const; (no file declares this namespace)
 
-using WiringSystem.Presentor.Dao;
-using WiringSystem.Presentor.Gui.Module;
-using MachineInterface.Data;
-using UserControls;
+// using WiringSystem.Presentor.Dao; (no file declares this namespace)
+// using WiringSystem.Presentor.Gui.Module; (no file declares this namespace)
+// using MachineInterface.Data; (no file declares this namespace)
+// using UserControls; (no file declares this namespace)
 using MongoDB.Bson;
 
 namespace WiringSystem.Presentor.Gui

@@ -9,10 +9,10 @@ using DevExpress.XtraGrid;
 // using Lemonade.Utility.BarcodeHelper; (no file declares this namespace)
 // using Lemonade.Utility.Files; (no file declares this namespace)
 
-using WiringSystem.Model.Entities;
-using WiringSystem.Model.BLH;
-using WiringSystem.Model.DataSource.CoSo;
-using WiringSystem.Presentor.UserControls;
+// using WiringSystem.Model.Entities; (no file declares this namespace)
+// using WiringSystem.Model.BLH; (no file declares this namespace)
+// using WiringSystem.Model.DataSource.CoSo; (no file declares this namespace)
+// using WiringSystem.Presentor.UserControls; (no file declares this namespace)
 using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid.Columns;
 

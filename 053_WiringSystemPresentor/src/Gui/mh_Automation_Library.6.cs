@@ -7,7 +7,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
-using WiringSystem.Presentor.MsgPilote2Mongo;
+// using WiringSystem.Presentor.MsgPilote2Mongo; (no file declares this namespace)
 using Lemonade;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
@@ -18,7 +18,7 @@ using DevExpress.XtraPrinting;
 using DevExpress.XtraSplashScreen;
 using WiringSystem.Model;
 using WiringSystem.Model.Parts;
-using WiringSystem.Model.Quotation;
+// using WiringSystem.Model.Quotation; (no file declares this namespace)
 using Processor = WiringSystem.Model.Processor;
 
 #endregion

@@ -1,11 +1,11 @@
 using System.Collections.Generic;
 using ZenbeNex;
-using WiringSystem.Model.HarnessModel;
+// using WiringSystem.Model.HarnessModel; (no file declares this namespace)
 using ZenbeNex.Command;
 using Lemonade.Core;
 using Lemonade.Core.Action;
-using WiringSystem.Presentor.Event;
-using WiringSystem.Model.Line;
+// using WiringSystem.Presentor.Event; (no file declares this namespace)
+// using WiringSystem.Model.Line; (no file declares this namespace)
 using DevExpress.XtraSplashScreen;
 using Microsoft.Win32;
 

@@ -19,11 +19,11 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using WiringSystem.Model;
 using MongoDB.Bson;
-using WiringSystem.Model.Authentications;
+// using WiringSystem.Model.Authentications; (no file declares this namespace)
 using WiringSystem.Model.Connectivity;
-using WiringSystem.Model.Electronics;
-using WiringSystem.Model.Electronics.WiringInformation;
-using WiringSystem.Model.Geometry;
+// using WiringSystem.Model.Electronics; (no file declares this namespace)
+// using WiringSystem.Model.Electronics.WiringInformation; (no file declares this namespace)
+// using WiringSystem.Model.Geometry; (no file declares this namespace)
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Model.Topology;
 using DevExpress.XtraBars;
@@ -40,7 +40,7 @@ namespace WiringSystem.Presentor.Helper
 
         #region Convenient methods
 
-        public static ILayer GetLayer(IHarnessDesign design, HarnessLayerType category)
+        public static ILayer GetLayer(this IHarnessDesign design, HarnessLayerType category)
         {
             return design.Presentor.FigureContainer.GetLayer(category.ToString());
         }

@@ -15,7 +15,7 @@ using System.IO;
 using System.Collections.Generic;
 using System.Linq;
 using ZenbeNex.Kernel;
-using ZenbeNex.Layout;
+// using ZenbeNex.Layout; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using WW.Cad.IO;
 using WW.Cad.Model.Entities;
@@ -24,10 +24,11 @@ using WW.Cad.Drawing.GDI;
 using WW.Cad.Model;
 using WW.Cad.Model.Tables;
 using WW.Math;
-using WiringSystem.Presentor.Property;
+// using WiringSystem.Presentor.Property; (no file declares this namespace)
 using WiringSystem.Presentor.CompositeAction;
 using WiringSystem.Presentor.Management;
-using WiringSystem.Presentor.DataBaseAccess;
+using UserAuthMgr = WiringSystem.Presentor.Management.UserAuthMgr;
+// using WiringSystem.Presentor.DataBaseAccess; (no file declares this namespace)
 using WiringSystem.Model;
 using WiringSystem.Model.Parts;
 using WiringSystem.Model.PartAssignments;
@@ -36,9 +37,9 @@ using WiringSystem.Model.Topology;
 using WiringSystem.Model.Foundation;
 using WiringSystem.Presentor.Tool;
 using WiringSystem.Presentor.Report;
-using WiringSystem.Presentor.Assembly;
-using ConvexHullAlgorithm;
-using LemonadeUndoEngine;
+// using WiringSystem.Presentor.Assembly; (no file declares this namespace)
+// using ConvexHullAlgorithm; (no file declares this namespace)
+// using LemonadeUndoEngine; (no file declares this namespace)
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Helper

@@ -20,7 +20,7 @@ using WiringSystem.Model.PartAssignments;
 using WiringSystem.Model.Foundation;
 using System.Drawing.Drawing2D;
 using Lemonade.Mathmatics;
-using WiringSystem.Factory;
+// using WiringSystem.Factory; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using GuiLabs.Undo;
 using WiringSystem.Model.Parts;
@@ -29,7 +29,7 @@ using JsonSerializer = Lemonade.Core.JsonSerializer;
 using DevExpress.Utils;
 using System.IO;
 // using Lemonade.Geometry; (no file declares this namespace)
-using WiringSystem.Model.PartAssignments.Action;
+// using WiringSystem.Model.PartAssignments.Action; (no file declares this namespace)
 using System.Data;
 using WiringSystem.Model.Topology;
 using WiringSystem.Presentor.Gui;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using WiringSystem.Model;
-using WiringSystem.Model.Electrics;
+// using WiringSystem.Model.Electrics; (no file declares this namespace)
 using WiringSystem.Model.Topology;
 using WiringSystem.Model.Parts;
 using ZenbeNex;
@@ -10,8 +10,8 @@ using Newtonsoft.Json;
 using ZenbeNex.Kernel;
 using WiringSystem.Model.PartAssignments;
 using Lemonade.Mathmatics;
-using ZenbeNex.Primitive;
-using ZenbeNex.Serialize;
+// using ZenbeNex.Primitive; (no file declares this namespace)
+// using ZenbeNex.Serialize; (no file declares this namespace)
 using WiringSystem.Presentor.Management;
 using WiringSystem.Presentor.CompositeAction;
 using WiringSystem.Presentor.SingleAction;

@@ -2,21 +2,21 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ZenbeNex.Command;
-using ZenbeNex.Converter;
+// using ZenbeNex.Converter; (no file declares this namespace)
 using ZenbeNex;
 using ZenbeNex.Kernel;
 using WiringSystem.Model;
 using WiringSystem.Model.Connectivity;
 using Lemonade.Mathmatics;
-using WiringSystem.Model.Wiring;
-using WiringSystem.Model.Base;
+// using WiringSystem.Model.Wiring; (no file declares this namespace)
+// using WiringSystem.Model.Base; (no file declares this namespace)
 using DevExpress.XtraEditors;
 using WiringSystem.Model.Foundation;
 using WiringSystem.Model.Parts;
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Presentor.Data;
 using WiringSystem.Presentor.CompositeAction;
-using WiringSystem.Presentor.CompositeAction.CreateAction;
+// using WiringSystem.Presentor.CompositeAction.CreateAction; (no file declares this namespace)
 using WiringSystem.Presentor.CompositeAction.DeleteAction;
 using WiringSystem.Presentor.Management;
 

@@ -10,8 +10,8 @@ using WiringSystem.Model.Connectivity;
 using WiringSystem.Model.Topology;
 using WiringSystem.Presentor.Management;
 using WiringSystem.Presentor.Report;
-using WiringSystem.Presentor.Settings;
-using WiringSystem.Presentor.View;
+// using WiringSystem.Presentor.Settings; (no file declares this namespace)
+// using WiringSystem.Presentor.View; (no file declares this namespace)
 using WiringSystem.Presentor.CompositeAction;
 
 using ZenbeNex;

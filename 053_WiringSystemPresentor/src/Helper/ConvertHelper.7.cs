@@ -24,10 +24,10 @@ using WiringSystem.Presentor.Management;
 using WiringSystem.Presentor.Management.UserAuthMgr;
 using WiringSystem.Presentor.CompositeAction;
 using WiringSystem.Presentor.SingleAction;
-using WiringSystem.Presentor.Task;
+// using WiringSystem.Presentor.Task; (no file declares this namespace)
 using WiringSystem.Presentor.Symbol;
 using WiringSystem.Presentor.Util;
-using WiringSystem.Presentor.View;
+// using WiringSystem.Presentor.View; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Helper
 {

@@ -10,10 +10,10 @@ using WiringSystem.Model.PartAssignments;
 using WiringSystem.Model.Topology;
 using WiringSystem.Presentor.CompositeAction;
 using WiringSystem.Presentor.Gui;
-using WiringSystem.Presentor.HandlingTools;
-using WiringSystem.Presentor.HandlingTools.Modify;
+// using WiringSystem.Presentor.HandlingTools; (no file declares this namespace)
+// using WiringSystem.Presentor.HandlingTools.Modify; (no file declares this namespace)
 using WiringSystem.Presentor.Management;
-using WiringSystem.Presentor.Management.HandlingDBs;
+// using WiringSystem.Presentor.Management.HandlingDBs; (no file declares this namespace)
 using WiringSystem.Presentor.Report;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;

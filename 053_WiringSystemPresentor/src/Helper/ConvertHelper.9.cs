@@ -16,15 +16,15 @@ using Newtonsoft.Json;
 using WiringSystem.Model.Parts;
 using WiringSystem.Model.Topology;
 using WiringSystem.Model;
-using WiringSystem.Model.Info;
-using WiringSystem.Presentor.Gui.UserControls;
+// using WiringSystem.Model.Info; (no file declares this namespace)
+// using WiringSystem.Presentor.Gui.UserControls; (no file declares this namespace)
 using WiringSystem.Model.PartAssignments;
 using GuiLabs.Undo;
 using WiringSystem.Presentor.Management;
-using WiringSystem.Model.Routes;
-using WiringSystem.Presentor.Routing;
+// using WiringSystem.Model.Routes; (no file declares this namespace)
+// using WiringSystem.Presentor.Routing; (no file declares this namespace)
 using WiringSystem.Presentor.Gui.FBD_UI;
-using WiringSystem.Presentor.Gui.DrawingTool;
+// using WiringSystem.Presentor.Gui.DrawingTool; (no file declares this namespace)
 using WiringSystem.Presentor.CreationTool;
 using WiringSystem.Presentor.CompositeAction;
 using DevExpress.XtraSplashScreen;

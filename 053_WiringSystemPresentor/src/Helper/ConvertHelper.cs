@@ -5,8 +5,8 @@ using System.Windows.Forms;
 
 namespace WiringSystem.Presentor.Helper
 {
-#if DUPLICATE_COPY // ConvertHelper builds from 053_WiringSystemPresentor/src/Helper/ConvertHelper.2.cs, 053_WiringSystemPresentor/src/Helper/ConvertHelper.3.cs, 053_WiringSystemPresentor/src/Helper/ConvertHelper.4.cs, 053_WiringSystemPresentor/src/Helper/ConvertHelper.5.cs, 053_WiringSystemPresentor/src/Helper/ConvertHelper.6.cs, 053_WiringSystemPresentor/src/Helper/ConvertHelper.7.cs, 053_WiringSystemPresentor/src/Helper/ConvertHelper.8.cs, 053_WiringSystemPresentor/src/Helper/ConvertHelper.9.cs
-    public class ConvertHelper
+    // One more piece of the partial class ConvertHelper (.2 to .9.cs hold the others): it alone has GetPDFColor, SSI and SSIs.
+    public partial class ConvertHelper
     {
         public static System.Drawing.Color GetSystemColorFromLemonadeColor(Lemonade.Drawing.Color lemonadeColor)
         {
@@ -61,7 +61,6 @@ namespace WiringSystem.Presentor.Helper
             return ssList;
         }
     }
-#endif
 }
 
 namespace WiringSystem.Presentor

@@ -6,7 +6,7 @@ using DevExpress.XtraEditors;
 using System;
 using System.Diagnostics;
 using System.Windows.Forms;
-using WiringSystem.Presentor.Serialize;
+// using WiringSystem.Presentor.Serialize; (no file declares this namespace)
 using WiringSystem.Model.Foundation;
 using WiringSystem.Presentor.Management.UserAuthMgr;
 

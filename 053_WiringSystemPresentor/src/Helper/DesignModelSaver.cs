@@ -7,7 +7,7 @@ using System.Diagnostics;
 using System.IO;
 using WiringSystem.Presentor.Management;
 using MongoRepository;
-using WiringSystem.Model.Post;
+// using WiringSystem.Model.Post; (no file declares this namespace)
 using WiringSystem.Model;
 using WiringSystem.Model.Foundation;
 using WiringSystem.Model.Parts;

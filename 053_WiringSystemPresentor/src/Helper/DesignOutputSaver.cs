@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using WiringSystem.Model.Attribute;
-using WiringSystem.Model.PartReport;
+// using WiringSystem.Model.Attribute; (no file declares this namespace)
+// using WiringSystem.Model.PartReport; (no file declares this namespace)
 using WiringSystem.Presentor.Management;
 using WiringSystem.Model.Parts;
 

@@ -4,11 +4,12 @@ using System.Linq;
 using ZenbeNex;
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Model.Parts;
-using WiringSystem.Model.TableInstances;
+// using WiringSystem.Model.TableInstances; (no file declares this namespace)
 using WiringSystem.Model.Topology;
 using WiringSystem.Presentor.Management;
+using UserAuthMgr = WiringSystem.Presentor.Management.UserAuthMgr;
 using WiringSystem.Presentor.Management.UserAuthMgr;
-using WiringSystem.Presentor.Models;
+// using WiringSystem.Presentor.Models; (no file declares this namespace)
 using MongoRepository;
 using System.Linq.Expressions;
 // using Lemonade.Utility; (no file declares this namespace)

@@ -12,7 +12,7 @@ using WiringSystem.Presentor.Management;
 // using Lemonade.Utility; (no file declares this namespace)
 using WiringSystem.Model.Foundation;
 using GuiLabs.Undo;
-using ZenbeNex.CadAction;
+// using ZenbeNex.CadAction; (no file declares this namespace)
 using WiringSystem.Model.Parts;
 using DevExpress.XtraEditors;
 using System.Windows.Forms;

@@ -21,35 +21,35 @@ using WW.Cad.Model.Entities;
 
 using WiringSystem.Model;
 using WiringSystem.Model.Topology;
-using WiringSystem.Model.Geometry;
+// using WiringSystem.Model.Geometry; (no file declares this namespace)
 using WiringSystem.Model.Connectivity;
-using WiringSystem.Model.Symbology;
-using WiringSystem.Model.Formboard;
+// using WiringSystem.Model.Symbology; (no file declares this namespace)
+// using WiringSystem.Model.Formboard; (no file declares this namespace)
 using WiringSystem.Model.PartAssignments;
-using WiringSystem.Model.Catalog;
-using WiringSystem.Model.Logical;
-using WiringSystem.Model.Administration;
-using WiringSystem.Model.Logical.Derived;
-using WiringSystem.Model.Logical.Rule;
+// using WiringSystem.Model.Catalog; (no file declares this namespace)
+// using WiringSystem.Model.Logical; (no file declares this namespace)
+// using WiringSystem.Model.Administration; (no file declares this namespace)
+// using WiringSystem.Model.Logical.Derived; (no file declares this namespace)
+// using WiringSystem.Model.Logical.Rule; (no file declares this namespace)
 
 using WiringSystem.Presentor.Management;
 using WiringSystem.Presentor.Gui;
-using WiringSystem.Presentor.Gui.AbstractUIBase;
-using WiringSystem.Presentor.Gui.FileImportExport;
+// using WiringSystem.Presentor.Gui.AbstractUIBase; (no file declares this namespace)
+// using WiringSystem.Presentor.Gui.FileImportExport; (no file declares this namespace)
 using WiringSystem.Presentor.Gui.Dialog;
-using WiringSystem.Presentor.Gui.Catalog_UI;
+// using WiringSystem.Presentor.Gui.Catalog_UI; (no file declares this namespace)
 using WiringSystem.Presentor.Gui.FBD_UI;
-using WiringSystem.Presentor.Documentation;
-using WiringSystem.Presentor.Gui.CommandMenu;
-using WiringSystem.Presentor.Gui.ImportCable;
-using WiringSystem.Presentor.Calculato;
-using WiringSystem.Presentor.Executor;
-using WiringSystem.Presentor.Reporting;
-using WiringSystem.Presentor.Importing;
-using WiringSystem.Presentor.Working;
+// using WiringSystem.Presentor.Documentation; (no file declares this namespace)
+// using WiringSystem.Presentor.Gui.CommandMenu; (no file declares this namespace)
+// using WiringSystem.Presentor.Gui.ImportCable; (no file declares this namespace)
+// using WiringSystem.Presentor.Calculato; (no file declares this namespace)
+// using WiringSystem.Presentor.Executor; (no file declares this namespace)
+// using WiringSystem.Presentor.Reporting; (no file declares this namespace)
+// using WiringSystem.Presentor.Importing; (no file declares this namespace)
+// using WiringSystem.Presentor.Working; (no file declares this namespace)
 using WiringSystem.Presentor.SingleAction;
-using WiringSystem.Presentor.AlgorithmProcess;
-using WiringSystem.Presentor.Files;
+// using WiringSystem.Presentor.AlgorithmProcess; (no file declares this namespace)
+// using WiringSystem.Presentor.Files; (no file declares this namespace)
 
 using Lemonade;
 using Lemonade.Core;
@@ -58,10 +58,10 @@ using ZenbeNex;
 using ZenbeNex.Command;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
-using ZenbeNex.Exporting;
-using ZenbeNex.Presentation;
-using ZenbeNex.WinForm;
-using ZenbeNex.WinForm.BaseObject;
+// using ZenbeNex.Exporting; (no file declares this namespace)
+// using ZenbeNex.Presentation; (no file declares this namespace)
+// using ZenbeNex.WinForm; (no file declares this namespace)
+// using ZenbeNex.WinForm.BaseObject; (no file declares this namespace)
 // using Lemonade.RuleEngine; (no file declares this namespace)
 // using Lemonade.ErrorMessages; (no file declares this namespace)
 using Lemonade.Mathmatics;

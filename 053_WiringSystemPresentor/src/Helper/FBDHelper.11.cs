@@ -8,8 +8,8 @@ using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using Lemonade.Core;
 using Lemonade.Mathmatics;
-using UserControls;
-using WiringSystem.Common;
+// using UserControls; (no file declares this namespace)
+// using WiringSystem.Common; (no file declares this namespace)
 using WiringSystem.Model;
 using WiringSystem.Model.Parts;
 using WiringSystem.Model.PartAssignments;

@@ -11,12 +11,12 @@ using WiringSystem.Model.Topology;
 using Lemonade.Core;
 using ZenbeNex;
 using ZenbeNex.Kernel;
-using ZenbeNex.Serialization;
+// using ZenbeNex.Serialization; (no file declares this namespace)
 using ZenbeNex.Util;
 using Lemonade.Mathmatics;
-using WiringSystem.CommonInterface;
+// using WiringSystem.CommonInterface; (no file declares this namespace)
 using WiringSystem.Presentor.Gui.FBD_UI;
-using WiringSystem.Presentor.Kernel.Database.Report;
+// using WiringSystem.Presentor.Kernel.Database.Report; (no file declares this namespace)
 using NPOI.XSSF.UserModel;
 #endregion Imports
 

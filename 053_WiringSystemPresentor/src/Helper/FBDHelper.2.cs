@@ -15,7 +15,7 @@ using WiringSystem.Presentor.Controller.CompositeAction;
 using WiringSystem.Presentor.Gui.FBD_UI;
 using WiringSystem.Presentor.Linq;
 using WiringSystem.Presentor.Management;
-using WiringSystem.Presentor.Rack;
+// using WiringSystem.Presentor.Rack; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Helper
 {

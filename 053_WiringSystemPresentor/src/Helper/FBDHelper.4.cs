@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Linq;
 using Lemonade;
 using ZenbeNex;
-using ZenbeNex.CadCommand;
+// using ZenbeNex.CadCommand; (no file declares this namespace)
 using Lemonade.Core;
 using Lemonade.Mathmatics;
 using WiringSystem.Model;

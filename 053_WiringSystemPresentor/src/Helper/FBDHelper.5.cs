@@ -3,50 +3,50 @@ using WiringSystem.Model;
 using Lemonade;
 using Lemonade.Core;
 using ZenbeNex;
-using ZenbeNex.Graph.Figure.Line;
+// using ZenbeNex.Graph.Figure.Line; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using ZenbeNex.Kernel;
 using System;
 using System.Collections.Generic;
 using WiringSystem.Model.Parts;
-using ZenbeNex.Annotation.Text;
+// using ZenbeNex.Annotation.Text; (no file declares this namespace)
 using System.Drawing;
-using ZenbeNex.SpreadSheet.TableInformation;
+// using ZenbeNex.SpreadSheet.TableInformation; (no file declares this namespace)
 // using Lemonade.UIComponent; (no file declares this namespace)
 using System.Linq;
 using ZenbeNex.View;
-using ZenbeNex.SpreadSheet.VariableTable;
+// using ZenbeNex.SpreadSheet.VariableTable; (no file declares this namespace)
 using ZenbeNex.Util;
-using ZenbeNex.Layer;
-using ZenbeNex.Graph.Figure.Shape;
-using ZenbeNex.Annotation.Dimension;
-using ZenbeNex.Clone;
-using WiringSystem.Presentor.View;
-using WiringSystem.Presentor.Interaction;
-using WiringSystem.Presentor.Action.BoardDimension;
+// using ZenbeNex.Layer; (no file declares this namespace)
+// using ZenbeNex.Graph.Figure.Shape; (no file declares this namespace)
+// using ZenbeNex.Annotation.Dimension; (no file declares this namespace)
+// using ZenbeNex.Clone; (no file declares this namespace)
+// using WiringSystem.Presentor.View; (no file declares this namespace)
+// using WiringSystem.Presentor.Interaction; (no file declares this namespace)
+// using WiringSystem.Presentor.Action.BoardDimension; (no file declares this namespace)
 using System.Text;
-using WiringSystem.Presentor.Command.BoardDimension;
-using WiringSystem.Presentor.Command.PartAttach.DefaultParts;
+// using WiringSystem.Presentor.Command.BoardDimension; (no file declares this namespace)
+// using WiringSystem.Presentor.Command.PartAttach.DefaultParts; (no file declares this namespace)
 using WiringSystem.Model.Topology;
-using WiringSystem.Presentor.Command.Dimension.Edit;
-using WiringSystem.Presentor.Command.Dimension.Edit.Change;
-using WiringSystem.Model.Table;
+// using WiringSystem.Presentor.Command.Dimension.Edit; (no file declares this namespace)
+// using WiringSystem.Presentor.Command.Dimension.Edit.Change; (no file declares this namespace)
+// using WiringSystem.Model.Table; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
-using WiringSystem.Model.Reporting.House.Build;
-using WiringSystem.Presentor.DataHandling.Manager;
-using WiringSystem.Model.Reporting.Manufacturing.Build;
-using WiringSystem.Presentor.DataHandling;
-using WiringSystem.Model.Reporting.Manufacturing.Harness;
-using WiringSystem.Model.Reporting.Manufacturing.Tooling;
-using WiringSystem.Model.Reporting.Module.Harness;
+// using WiringSystem.Model.Reporting.House.Build; (no file declares this namespace)
+// using WiringSystem.Presentor.DataHandling.Manager; (no file declares this namespace)
+// using WiringSystem.Model.Reporting.Manufacturing.Build; (no file declares this namespace)
+// using WiringSystem.Presentor.DataHandling; (no file declares this namespace)
+// using WiringSystem.Model.Reporting.Manufacturing.Harness; (no file declares this namespace)
+// using WiringSystem.Model.Reporting.Manufacturing.Tooling; (no file declares this namespace)
+// using WiringSystem.Model.Reporting.Module.Harness; (no file declares this namespace)
 using MongoDB.Bson;
 using WiringSystem.Model.PartAssignments;
 using MongoDB.Driver;
-using WiringSystem.Model.Graph.Line;
+// using WiringSystem.Model.Graph.Line; (no file declares this namespace)
 // using Lemonade.Resources; (no file declares this namespace)
-using WiringSystem.Model.Reporting;
-using WiringSystem.Model.Result.Material.Harness;
-using ZenbeNex.Drawing;
+// using WiringSystem.Model.Reporting; (no file declares this namespace)
+// using WiringSystem.Model.Result.Material.Harness; (no file declares this namespace)
+// using ZenbeNex.Drawing; (no file declares this namespace)
 // using Lemonade.Utility; (no file declares this namespace)
 
 

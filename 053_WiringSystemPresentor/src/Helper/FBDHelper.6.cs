@@ -10,13 +10,13 @@ using System.Windows.Forms;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
 using ZenbeNex.Util;
-using WiringSystem.Model.Assignments;
+// using WiringSystem.Model.Assignments; (no file declares this namespace)
 using WiringSystem.Model.Topology;
 using WiringSystem.Model.Parts;
-using WiringSystem.Interface;
+// using WiringSystem.Interface; (no file declares this namespace)
 using WiringSystem.Model;
 using WiringSystem.Model.PartAssignments;
-using WiringSystem.Model.Parts.Persistence;
+// using WiringSystem.Model.Parts.Persistence; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Presentor.CreationTool;
 using WiringSystem.Presentor.CompositeAction;

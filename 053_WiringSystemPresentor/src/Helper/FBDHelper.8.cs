@@ -6,12 +6,12 @@ using System.Collections.Generic;
 using System.Linq;
 using Lemonade;
 using ZenbeNex;
-using ZenbeNex.CadInterface;
-using ZenbeNex.CompoundFigures;
-using ZenbeNex.FigureContainer;
+// using ZenbeNex.CadInterface; (no file declares this namespace)
+// using ZenbeNex.CompoundFigures; (no file declares this namespace)
+// using ZenbeNex.FigureContainer; (no file declares this namespace)
 using ZenbeNex.Helper;
 using ZenbeNex.Kernel;
-using ZenbeNex.SheetFigures;
+// using ZenbeNex.SheetFigures; (no file declares this namespace)
 using ZenbeNex.Util;
 using Lemonade.Core;
 // using Lemonade.Relation; (no file declares this namespace)
@@ -21,21 +21,21 @@ using Lemonade.Core;
 using Newtonsoft.Json;
 using WiringSystem.Model;
 using WiringSystem.Model.Connectivity;
-using WiringSystem.Model.Dimensions;
+// using WiringSystem.Model.Dimensions; (no file declares this namespace)
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Model.Parts;
 using WiringSystem.Model.Topology;
 using WiringSystem.Presentor.Management;
-using WiringSystem.Model.Locations;
+// using WiringSystem.Model.Locations; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 using DevExpress.XtraEditors;
 using ErrorMessage;
-using ZenbeNex.Figures;
+// using ZenbeNex.Figures; (no file declares this namespace)
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 using WW.Cad.Drawing;
 // using Lemonade.ICAD; (no file declares this namespace)
 // using Lemonade.Utility.Cad.HarnessAnalyzer; (no file declares this namespace)
-using WiringSystem.Presentor.Function;
+// using WiringSystem.Presentor.Function; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Helper
 {

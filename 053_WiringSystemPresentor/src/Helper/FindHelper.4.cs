@@ -8,12 +8,12 @@ using WiringSystem.Model;
 using System.Collections;
 using WiringSystem.Model.Topology;
 using ZenbeNex;
-using WiringSystem.Model.Document;
+// using WiringSystem.Model.Document; (no file declares this namespace)
 using System.Windows.Forms;
-using WiringSystem.Model.Reference;
+// using WiringSystem.Model.Reference; (no file declares this namespace)
 using WiringSystem.Presentor.Management;
 using MongoRepository;
-using WiringSystem.Model.Root;
+// using WiringSystem.Model.Root; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Helper
 {

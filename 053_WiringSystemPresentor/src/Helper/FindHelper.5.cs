@@ -17,13 +17,13 @@ using WiringSystem.Model.Topology;
 using WiringSystem.Model.PartAssignments;
 // using Lemonade.Geometry._2d; (no file declares this namespace)
 using WiringSystem.Model.Connectivity;
-using WiringSystem.Presentor.HarnessBOM;
+// using WiringSystem.Presentor.HarnessBOM; (no file declares this namespace)
 using DevExpress.XtraBars.Docking;
-using WiringSystem.Presentor.UserControls;
-using WiringSystem.Presentor.BoardInformactions;
+// using WiringSystem.Presentor.UserControls; (no file declares this namespace)
+// using WiringSystem.Presentor.BoardInformactions; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using WiringSystem.Presentor.Management;
-using WiringSystem.Presentor.HarnessDesigner;
+// using WiringSystem.Presentor.HarnessDesigner; (no file declares this namespace)
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Helper

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using WiringSystem.Model.Design;
+// using WiringSystem.Model.Design; (no file declares this namespace)
 using System.Collections;
 using WiringSystem.Model.Connectivity;
 using WiringSystem.Model.Topology;
@@ -11,7 +11,7 @@ using WiringSystem.Model.PartAssignments;
 using ZenbeNex;
 using WiringSystem.Model;
 using Lemonade.Core;
-using WiringSystem.Model.Bom;
+// using WiringSystem.Model.Bom; (no file declares this namespace)
 using WiringSystem.Presentor.Bom;
 using Lemonade;
 using WiringSystem.Presentor.Gui;

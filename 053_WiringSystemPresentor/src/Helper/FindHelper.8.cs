@@ -16,7 +16,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using WiringSystem.Presentor.Gui;
-using WiringSystem.Presentor.Gui.HarnessDesignPane;
+// using WiringSystem.Presentor.Gui.HarnessDesignPane; (no file declares this namespace)
 using WiringSystem.Presentor.Management;
 using WiringSystem.Presentor.Tool;
 using WiringSystem.Presentor.Management.UserAuthMgr;

@@ -7,12 +7,12 @@ using ZenbeNex;
 using WiringSystem.Model.Connectivity;
 using WiringSystem.Presentor.Management;
 using WiringSystem.Presentor.Gui;
-using WiringSystem.Presentor.CalculationTool.Cad;
+// using WiringSystem.Presentor.CalculationTool.Cad; (no file declares this namespace)
 using ZenbeNex.Controller;
 using WiringSystem.Presentor.CreationTool;
-using PrintClass.Command;
+// using PrintClass.Command; (no file declares this namespace)
 // using Lemonade.CadSystemInterface; (no file declares this namespace)
-using WiringSystem.Presentor.CalculationTool.Cad.CalcCircuit;
+// using WiringSystem.Presentor.CalculationTool.Cad.CalcCircuit; (no file declares this namespace)
 using System.Diagnostics;
 using Lemonade.Core;
 using DevExpress.XtraSplashScreen;

@@ -6,11 +6,11 @@ using System.Text;
 using System.IO;
 using Lemonade;
 using Lemonade.Core;
-using ZenbeNex.Containers;
-using ZenbeNex.DataContainers;
-using ZenbeNex.Entities;
-using ZenbeNex.Entities.Items;
-using ZenbeNex.SelectionService;
+// using ZenbeNex.Containers; (no file declares this namespace)
+// using ZenbeNex.DataContainers; (no file declares this namespace)
+// using ZenbeNex.Entities; (no file declares this namespace)
+// using ZenbeNex.Entities.Items; (no file declares this namespace)
+// using ZenbeNex.SelectionService; (no file declares this namespace)
 using System.Windows.Forms;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
@@ -24,32 +24,32 @@ using ZenbeNex;
 using System.Reflection;
 using WiringSystem.Model.Topology;
 using WiringSystem.Model.PartAssignments;
-using ZenbeNex.UndoSupport;
+// using ZenbeNex.UndoSupport; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
 using System.Runtime.InteropServices;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 using ZenbeNex.Helper;
 using WiringSystem.Model.Connectivity;
 using WiringSystem.Model;
-using WiringSystem.Presentor.Design.Types.FindReplace;
-using WiringSystem.Presentor.Wire;
+// using WiringSystem.Presentor.Design.Types.FindReplace; (no file declares this namespace)
+// using WiringSystem.Presentor.Wire; (no file declares this namespace)
 using WiringSystem.Presentor.Bom;
-using WiringSystem.Presentor.Project.Types.CellInfo;
+// using WiringSystem.Presentor.Project.Types.CellInfo; (no file declares this namespace)
 // using Lemonade.Resources; (no file declares this namespace)
 using System.Data;
-using WiringSystem.Presentor.Helper.DataImportExport;
-using WiringSystem.Model.Tools;
+// using WiringSystem.Presentor.Helper.DataImportExport; (no file declares this namespace)
+// using WiringSystem.Model.Tools; (no file declares this namespace)
 using System.Data.OleDb;
 // using Lemonade.Utility.Extensions; (no file declares this namespace)
-using WiringSystem.Presentor.Bom.Parts;
+// using WiringSystem.Presentor.Bom.Parts; (no file declares this namespace)
 using DevExpress.XtraEditors;
 using WiringSystem.Presentor.Management;
-using WiringSystem.Presentor.Convert;
+// using WiringSystem.Presentor.Convert; (no file declares this namespace)
 using Microsoft.CSharp;
 using System.CodeDom.Compiler;
-using WiringSystem.Presentor.Project.Workgroup;
+// using WiringSystem.Presentor.Project.Workgroup; (no file declares this namespace)
 using NPOI.SS.UserModel;
-using WiringSystem.Presentor.Repository;
+// using WiringSystem.Presentor.Repository; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Helper
 {

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using WiringSystem.Model.Project;
-using WiringSystem.Model.Project.Common;
+// using WiringSystem.Model.Project; (no file declares this namespace)
+// using WiringSystem.Model.Project.Common; (no file declares this namespace)
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using WiringSystem.Presentor.Tool;

@@ -14,7 +14,7 @@ using WiringSystem.Model.Topology;
 using WiringSystem.Presentor.CompositeAction;
 using WiringSystem.Presentor.Controller;
 using WiringSystem.Presentor.Symbol;
-using WiringSystem.Presentor.ViewCreator;
+// using WiringSystem.Presentor.ViewCreator; (no file declares this namespace)
 using WiringSystem.Model.PartAssignments;
 
 namespace WiringSystem.Presentor.Helper

@@ -10,16 +10,16 @@ using WiringSystem.Model;
 using System.Xml.Serialization;
 using DevExpress.XtraGrid;
 using Lemonade.Core;
-using ZenbeNex.PresentationModel;
+// using ZenbeNex.PresentationModel; (no file declares this namespace)
 using DevExpress.XtraGrid.Columns;
-using DXSpreadSheet.myForm.Presentor;
+// using DXSpreadSheet.myForm.Presentor; (no file declares this namespace)
 using DevExpress.XtraGrid.Views.Grid;
 using WiringSystem.Model.Topology;
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Model.Parts;
 // using Lemonade.Utility; (no file declares this namespace)
 // using Lemonade.Utility.Triangulaiton; (no file declares this namespace)
-using WiringSystem.Presentor.Export;
+// using WiringSystem.Presentor.Export; (no file declares this namespace)
 using DevExpress.XtraSpreadsheet;
 using WiringSystem.Presentor.Helper;
 using DevExpress.XtraPrinting;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using WiringSystem.Presentor.Cad.Figure;
+// using WiringSystem.Presentor.Cad.Figure; (no file declares this namespace)
 using Lemonade;
 using ZenbeNex;
 using WiringSystem.Presentor;

@@ -7,7 +7,7 @@ using ZenbeNex;
 using WiringSystem.Model;
 using WiringSystem.Model.Topology;
 using System.Collections;
-using WiringSystem.Presentor.Leveling;
+// using WiringSystem.Presentor.Leveling; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using ZenbeNex.Controller;
 using ZenbeNex.Command;

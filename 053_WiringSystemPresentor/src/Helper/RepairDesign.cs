@@ -9,7 +9,7 @@ using WiringSystem.Model.Parts;
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Presentor.CompositeAction.DeleteAction;
 using WiringSystem.Model.Topology;
-using WiringSystem.Model.Attribute;
+// using WiringSystem.Model.Attribute; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Helper
 {

@@ -1,11 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
+using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Kernel;
 using Lemonade.Core;
 using Lemonade.Mathmatics;
 using WiringSystem.Model;
-using WiringSystem.Model.ExtensionFactoryMethods;
+// using WiringSystem.Model.ExtensionFactoryMethods; (no file declares this namespace)
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Model.Topology;
 using WiringSystem.Presentor.Controller;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using ZenbeNex;
-using WiringSystem.Model.ExtensionFactoryMethods;
+// using WiringSystem.Model.ExtensionFactoryMethods; (no file declares this namespace)
 using WiringSystem.Model.Topology;
 
 namespace WiringSystem.Presentor.Helper

@@ -4,7 +4,7 @@ using ZenbeNex.Util;
 using Lemonade.Mathmatics;
 using WiringSystem.Model.Parts;
 using WiringSystem.Model.PartAssignments;
-using WiringSystem.Presentor.Viewer;
+// using WiringSystem.Presentor.Viewer; (no file declares this namespace)
 using Lemonade;
 using System.Windows.Forms;
 

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using ZenbeNex;
 using WiringSystem.Model.Foundation;
 using System.Drawing;
-using WiringSystem.Model.HarnessModel;
+// using WiringSystem.Model.HarnessModel; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
 using DevExpress.XtraRichEdit.Model;
 

@@ -7,7 +7,7 @@ using WiringSystem.Presentor.Helper;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using WiringSystem.Presentor.Command;
+// using WiringSystem.Presentor.Command; (no file declares this namespace)
 using System.Runtime.CompilerServices;
 
 

@@ -2,7 +2,7 @@ using WiringSystem.Model;
 using System.Windows.Forms;
 using WiringSystem.Presentor.Helper;
 using DevExpress.XtraGrid.Columns;
-using WiringSystem.Presentor.Command;
+// using WiringSystem.Presentor.Command; (no file declares this namespace)
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid;
 // using Lemonade.CadSytemInterface.Command; (no file declares this namespace)

@@ -14,23 +14,23 @@ using MongoDB.Driver.Builders;
 // using Lemonade.Relation; (no file declares this namespace)
 // using Lemonade.Relation.Extern; (no file declares this namespace)
 // using Lemonade.CollectionHelper; (no file declares this namespace)
-using Lemonade.Expalnder;  //확장 메서드를 포함하고 있음....
+// using Lemonade.Expalnder; (no file declares this namespace)  //확장 메서드를 포함하고 있음....
 
-using WiringSystem.Lang;
+// using WiringSystem.Lang; (no file declares this namespace)
 using WiringSystem.Model;
-using WiringSystem.Model.Defines;
-using WiringSystem.Model.ECADs;
-using WiringSystem.Model.Documents;
+// using WiringSystem.Model.Defines; (no file declares this namespace)
+// using WiringSystem.Model.ECADs; (no file declares this namespace)
+// using WiringSystem.Model.Documents; (no file declares this namespace)
 using WiringSystem.Model.PartAssignments;
-using WiringSystem.Model.PartDefinitions;
+// using WiringSystem.Model.PartDefinitions; (no file declares this namespace)
 using WiringSystem.Model.Parts;
-using WiringSystem.Model.Relations1;
-using WiringSystem.Model.Relations2;
-using WiringSystem.Model.Symbols;
-using WiringSystem.Model.Wires;
-using WiringSystem.Model.Structures;
-using WiringSystem.Model.DrawingItems;
-using WiringSystem.Presentor.BOM.DataChecking;
+// using WiringSystem.Model.Relations1; (no file declares this namespace)
+// using WiringSystem.Model.Relations2; (no file declares this namespace)
+// using WiringSystem.Model.Symbols; (no file declares this namespace)
+// using WiringSystem.Model.Wires; (no file declares this namespace)
+// using WiringSystem.Model.Structures; (no file declares this namespace)
+// using WiringSystem.Model.DrawingItems; (no file declares this namespace)
+// using WiringSystem.Presentor.BOM.DataChecking; (no file declares this namespace)
 using WiringSystem.Presentor.Management;
 
 // using Lemonade.CollectionHelper.DataStructure; (no file declares this namespace)
@@ -39,17 +39,17 @@ using System.Security.Cryptography;
 // using Lemonade.ErrorMessage; (no file declares this namespace)
 using WiringSystem;
 using DevExpress.XtraEditors;
-using WiringSystem.Presentor.Bom.Relationship;
+// using WiringSystem.Presentor.Bom.Relationship; (no file declares this namespace)
 using Microsoft.WindowsAPICodePack.Dialogs;
 using Lemonade.Mathmatics;
 // using Lemonade.Geometry.Lines; (no file declares this namespace)
 // using Lemonade.Geometry.Shapes; (no file declares this namespace)
-using WiringSystem.Presentor.Management.MBomExtension;
-using WiringSystem.Presentor.Application;
-using WiringSystem.Presentor.Management.WorkPlaceAlloca;
+// using WiringSystem.Presentor.Management.MBomExtension; (no file declares this namespace)
+// using WiringSystem.Presentor.Application; (no file declares this namespace)
+// using WiringSystem.Presentor.Management.WorkPlaceAlloca; (no file declares this namespace)
 using DevExpress.XtraGrid.Columns;
-using WiringSystem.Presentor.Management.Add_in;
-using WiringSystem.Presentor.Management.Add_in.AirBag;
+// using WiringSystem.Presentor.Management.Add_in; (no file declares this namespace)
+// using WiringSystem.Presentor.Management.Add_in.AirBag; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.ManHour
 {

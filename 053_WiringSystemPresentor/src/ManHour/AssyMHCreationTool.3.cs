@@ -1,25 +1,25 @@
-using LemonadeExcel;
+// using LemonadeExcel; (no file declares this namespace)
 using MongoDB.Bson;
 using MongoDB.Driver;
-using PopupNoticeTool;
-using Series;
+// using PopupNoticeTool; (no file declares this namespace)
+// using Series; (no file declares this namespace)
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using WiringSystem.Bom;
+// using WiringSystem.Bom; (no file declares this namespace)
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Model.Parts;
 using WiringSystem.Model.Topology;
-using WiringSystem.Mongo;
-using WiringSystem.Mongo.Setting;
+// using WiringSystem.Mongo; (no file declares this namespace)
+// using WiringSystem.Mongo.Setting; (no file declares this namespace)
 using WiringSystem.Presentor.Bom;
-using WiringSystem.Presentor.Dialogs;
-using WiringSystem.Presentor.Drawing;
+// using WiringSystem.Presentor.Dialogs; (no file declares this namespace)
+// using WiringSystem.Presentor.Drawing; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Presentor.IO;
 using WiringSystem.Presentor.Management;
-using WiringSystem.Presentor.Mongo;
+// using WiringSystem.Presentor.Mongo; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.ManHour
 {

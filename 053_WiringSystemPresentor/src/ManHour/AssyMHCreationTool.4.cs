@@ -5,9 +5,9 @@ using System.Linq;
 using System.Windows.Forms;
 // using Lemonade.ErrorMessage; (no file declares this namespace)
 using System.Data;
-using WiringSystem.Model.WiringSystem.Model.WIPInfo;
-using WiringSystem.Model.WiringSystem.Model.Options;
-using WiringSystem.Presentor.Common;
+// using WiringSystem.Model.WiringSystem.Model.WIPInfo; (no file declares this namespace)
+// using WiringSystem.Model.WiringSystem.Model.Options; (no file declares this namespace)
+// using WiringSystem.Presentor.Common; (no file declares this namespace)
 using WiringSystem.Presentor.Management;
 using WiringSystem.Presentor.Bom;
 

@@ -17,18 +17,18 @@ using System.Windows.Forms;
 using WiringSystem.Model;
 using WiringSystem.Model.Connectivity;
 using WiringSystem.Presentor.Bom;
-using WiringSystem.Presentor.DocIO;
-using WiringSystem.Presentor.DrawHarness;
+// using WiringSystem.Presentor.DocIO; (no file declares this namespace)
+// using WiringSystem.Presentor.DrawHarness; (no file declares this namespace)
 using WiringSystem.Presentor.Gui;
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Presentor.Management;
-using WiringSystem.Presentor.PartAssignments;
-using WiringSystem.Presentor.WHManeger;
+// using WiringSystem.Presentor.PartAssignments; (no file declares this namespace)
+// using WiringSystem.Presentor.WHManeger; (no file declares this namespace)
 using WiringSystem.Model.Parts;
 using WiringSystem.Model.Topology;
 using WiringSystem.Model.PartAssignments;
 using System.Security.AccessControl;
-using WiringSystem.Presentor.ASAP;
+// using WiringSystem.Presentor.ASAP; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.ManHour
 {

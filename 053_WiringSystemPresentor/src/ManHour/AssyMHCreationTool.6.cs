@@ -3,9 +3,9 @@ using System.Data;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using WiringSystem.Model.Enumerables;
-using WiringSystem.Model.Management;
-using WiringSystem.Model.GraphicsItems;
+// using WiringSystem.Model.Enumerables; (no file declares this namespace)
+// using WiringSystem.Model.Management; (no file declares this namespace)
+// using WiringSystem.Model.GraphicsItems; (no file declares this namespace)
 using WiringSystem.Model.Parts;
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Presentor.Management;
@@ -14,7 +14,7 @@ using DevExpress.XtraEditors;
 using NPOI.HSSF.UserModel;
 using NPOI.XSSF.UserModel;
 using NPOI.HSSF.Util;
-using WiringSystem.Model.BundleAssignment;
+// using WiringSystem.Model.BundleAssignment; (no file declares this namespace)
 
 
 namespace WiringSystem.Presentor.ManHour

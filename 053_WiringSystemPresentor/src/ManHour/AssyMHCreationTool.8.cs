@@ -11,8 +11,8 @@ using WiringSystem.Model.Parts;
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Model.Topology;
 using WiringSystem.Presentor.Bom;
-using WiringSystem.Presentor.BomSetting;
-using WiringSystem.Presentor.DesignEditer;
+// using WiringSystem.Presentor.BomSetting; (no file declares this namespace)
+// using WiringSystem.Presentor.DesignEditer; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 using CavityAssignment = WiringSystem.Model.Connectivity.CavityAssignment;
 using ConnectorAssignment = WiringSystem.Model.PartAssignments.ConnectorAssignment;

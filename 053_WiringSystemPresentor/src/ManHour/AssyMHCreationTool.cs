@@ -13,7 +13,7 @@ using WiringSystem.Presentor.Management;
 using WiringSystem.Presentor.Helper;
 // using Lemonade.Geometry; (no file declares this namespace)
 using MongoDB.Driver.Builders;
-using WiringSystem.Model.Attributes;
+// using WiringSystem.Model.Attributes; (no file declares this namespace)
 using Lemonade.Mathmatics;
 
 using DevExpress.XtraEditors;

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Linq;
 using WiringSystem.Model.Parts;
 using GuiLabs.Undo;
-using WiringSystem.Model.XmlFile;
+// using WiringSystem.Model.XmlFile; (no file declares this namespace)
 using MongoDB.Bson;
 using WiringSystem.Presentor.Management;
 using WiringSystem.Presentor.Gui;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using MongoDB.Bson.Serialization.Attributes;
 using WiringSystem.Presentor.Bom;
-using WiringSystem.Presentor.Manufacturing;
+// using WiringSystem.Presentor.Manufacturing; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Management
 {

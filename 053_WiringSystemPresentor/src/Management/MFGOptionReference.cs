@@ -8,12 +8,17 @@ namespace WiringSystem.Presentor.Management
 {
     /// <summary>
     /// ELSE is listed after the named categories, so its numeric value follows theirs.
+    /// The full names and their numbers (from 1, so that 0 means "not found" in
+    /// DesignDataExcelInput.getCat) are those of the second copy in OptionCategory.cs; the short
+    /// names stand for the same categories (OptionRefTable: reg, han, enk, ene, mis, bdy, myr, frm).
     /// </summary>
     public enum OptionCategory
     {
-        REG, HAN, ENK, MIS, BDY, MYR, FRM,
+        REGION = 1, HANDLE = 2, ENG_K = 3, ENG_E = 4, MISSION = 5, BODY = 6, M_YEAR = 7, FRAME = 8,
 
-        ELSE,
+        REG = REGION, HAN = HANDLE, ENK = ENG_K, MIS = MISSION, BDY = BODY, MYR = M_YEAR, FRM = FRAME,
+
+        ELSE = 9,
     }
 
     public class MFGOptionReference : Entity

@@ -9,7 +9,7 @@ using MongoDB.Bson;
 using MongoDB.Driver.Builders;
 using MongoRepository;
 using WiringSystem.Presentor.Helper;
-using WiringSystem.Presentor.MongoDB;
+// using WiringSystem.Presentor.MongoDB; (no file declares this namespace)
 
 #pragma warning disable 612, 618
 namespace WiringSystem.Presentor.Management    

@@ -170,7 +170,7 @@ namespace WiringSystem.Presentor.Management
                 // Each combination is one row of the truth table, a map from option name to its
                 // on/off value.
                 var optcombi = Helper.FindHelper.GetOptionCombinationList(opts);
-                List<cx<Dictionary<string, bool>, bool>> optCombinations = optcombi.Select(o => new cx<Dictionary<string, bool>, bool>(o, checker)).ToList();
+                var optCombinations = optcombi.Select(o => new { o, checker }).ToList();
 
                 List<bool> booleanList = optCombinations.Select(opt => opt.checker).ToList();
 
@@ -235,7 +235,7 @@ namespace WiringSystem.Presentor.Management
 
                         for (var optCnt = 0; optCnt < optCombinations.Count; optCnt++)
                         {
-                            cx<Dictionary<string, bool>, bool> opt = optCombinations[optCnt];
+                            var opt = optCombinations[optCnt];
                             if (booleanList[optCnt].Equals(true))
                             {
                                 foreach (var s in opt.o)
@@ -273,7 +273,7 @@ namespace WiringSystem.Presentor.Management
                 var alterOpt = opts.Except(resultAddList).ToList();
 
                 var optcombi2 = Helper.FindHelper.GetOptionCombinationList(alterOpt);
-                optCombinations = optcombi2.Select(o => new cx<Dictionary<string, bool>, bool>(o, checker)).ToList();
+                optCombinations = optcombi2.Select(o => new { o, checker }).ToList();
                 booleanList = optCombinations.Select(opt => opt.checker).ToList();
 
                 var k = 0;

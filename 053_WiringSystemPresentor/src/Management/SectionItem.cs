@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using MongoDB.Bson;
 using MongoRepository;
 using WiringSystem.Model;
-using WiringSystem.Presentor.Conversion;
+// using WiringSystem.Presentor.Conversion; (no file declares this namespace)
 // using Lemonade.CollectionHelper.Graph; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Management

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using WiringSystem.Model.Interfaces;
+// using WiringSystem.Model.Interfaces; (no file declares this namespace)
 using WiringSystem.Model;
 using MongoDB.Bson;
 

@@ -8,7 +8,7 @@ using ZenbeNex.View;
 using Lemonade.Mathmatics;
 using WiringSystem.Presentor.CreationTool;
 using WiringSystem.Presentor.Helper;
-using WiringSystem.Presentor.Rb_Panel;
+// using WiringSystem.Presentor.Rb_Panel; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Management
 {

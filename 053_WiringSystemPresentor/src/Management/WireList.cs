@@ -6,8 +6,8 @@ using DevExpress.XtraTreeList.Nodes.Operations;
 using Newtonsoft.Json;
 using MongoDB.Bson;
 using MongoRepository;
-using WiringSystem.Presentor.Conversion;
-using WiringSystem.Presentor.Graph;
+// using WiringSystem.Presentor.Conversion; (no file declares this namespace)
+// using WiringSystem.Presentor.Graph; (no file declares this namespace)
 // using Lemonade.CollectionHelper.Graph; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Management

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using ZenbeNex;
 using WiringSystem.Model.Connectivity;
-using WiringSystem.Model.Geometry;
+// using WiringSystem.Model.Geometry; (no file declares this namespace)
 using WiringSystem.Model.PartAssignments;
 
 namespace WiringSystem.Presentor.Management

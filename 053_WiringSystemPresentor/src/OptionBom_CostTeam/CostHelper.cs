@@ -5,15 +5,15 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using WiringSystem.Model;
-using WiringSystem.Presentor.OptionBom.CostTeam;
-using ZenbeNex.UI;
+// using WiringSystem.Presentor.OptionBom.CostTeam; (no file declares this namespace)
+// using ZenbeNex.UI; (no file declares this namespace)
 using WiringSystem.Model.Connectivity;
 using WiringSystem.Model.Foundation;
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Model.Parts;
 using WiringSystem.Presentor.Gui.Cost_UI;
 using WiringSystem.Presentor.Helper;
-using WiringSystem.Presentor.Gui.Dbg_UI;
+// using WiringSystem.Presentor.Gui.Dbg_UI; (no file declares this namespace)
 using ZenbeNex;
 // using Lemonade.Collections; (no file declares this namespace)
 using Lemonade.Mathmatics;
@@ -39,7 +39,7 @@ using WW.Cad.Model.Entities;
 using WiringSystem.Presentor.OptionBom;
 using MongoDB.Driver;
 using MongoDB.Driver.Builders;
-using WiringSystem.Presentor.Tender_UI;
+// using WiringSystem.Presentor.Tender_UI; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.OptionBom_CostTeam
 {

@@ -14,8 +14,8 @@ using MongoDB.Bson;
 using DevExpress.Data;
 
 using WiringSystem.Model.Parts;
-using WiringSystem.Presentor.Performances;
-using WiringSystem.Presentor.DatabaseUI;
+// using WiringSystem.Presentor.Performances; (no file declares this namespace)
+// using WiringSystem.Presentor.DatabaseUI; (no file declares this namespace)
 using WiringSystem.Presentor.Management;
 using WiringSystem.Presentor.OptionBom;
 using System.IO;
@@ -26,7 +26,7 @@ using Lemonade;
 using WiringSystem.Presentor.OptionBom_CostTeam.Model;
 using System.Drawing;
 using MongoDB.Driver;
-using WiringSystem.Presentor.OptionBom_CostTeam.ProcessingCost;
+// using WiringSystem.Presentor.OptionBom_CostTeam.ProcessingCost; (no file declares this namespace)
 // using Lemonade.RestFul; (no file declares this namespace)
 
 

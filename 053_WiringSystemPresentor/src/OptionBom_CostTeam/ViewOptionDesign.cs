@@ -5,7 +5,7 @@ using WiringSystem.Presentor.Gui.Cost_UI;
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Presentor.OptionBom;
 using Lemonade;
-using WiringSystem.Presentor.Gui.OptionBom;
+// using WiringSystem.Presentor.Gui.OptionBom; (no file declares this namespace)
 using DevExpress.XtraBars.Docking2010.Views.Tabbed;
 using DevExpress.XtraTreeList;
 using System.Windows.Forms;

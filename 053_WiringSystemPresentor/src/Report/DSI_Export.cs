@@ -10,7 +10,7 @@ using Lemonade.Mathmatics;
 using WiringSystem.Model;
 using WiringSystem.Model.Parts;
 using WiringSystem.Model.Topology;
-using WiringSystem.Presentor.Model;
+// using WiringSystem.Presentor.Model; (no file declares this namespace)
 using WiringSystem.Presentor.Gui;
 using WiringSystem.Presentor.Helper;
 using DevExpress.XtraSplashScreen;

@@ -5,7 +5,7 @@ namespace WiringSystem.Presentor.Report {
     using System.Linq;
     using System.IO;
     using System.Text;
-    using UserControls;
+    // using UserControls; (no file declares this namespace)
     using System.Windows.Forms;
     using WiringSystem.Presentor.Bom;
     using WW.Cad.Base;
@@ -17,7 +17,7 @@ namespace WiringSystem.Presentor.Report {
     using WW.Cad.Drawing.GDI;
     using System.Data.SqlClient;
     using System.Data;
-    using WiringSystem.Presentor.Misc;
+    // using WiringSystem.Presentor.Misc; (no file declares this namespace)
     using System.Xml.Serialization;
     using DevExpress.LookAndFeel;
     

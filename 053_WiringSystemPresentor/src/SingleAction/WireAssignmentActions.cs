@@ -4,7 +4,7 @@ using GuiLabs.Undo;
 using WiringSystem.Model.Connectivity;
 using WiringSystem.Model;
 using WiringSystem.Model.PartAssignments;
-using WiringSystem.Model.PlatedHoles;
+// using WiringSystem.Model.PlatedHoles; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.SingleAction
 {

@@ -6,13 +6,13 @@ using DevExpress.XtraSpreadsheet.Services;
 using DevExpress.XtraSpreadsheet.Utils;
 using System.Windows.Forms;
 using WiringSystem.Presentor.Data;
-using WiringSystem.Presentor.Data.BomCompare;
-using WiringSystem.Presentor.Data.OptionBomCheck;
+// using WiringSystem.Presentor.Data.BomCompare; (no file declares this namespace)
+// using WiringSystem.Presentor.Data.OptionBomCheck; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Presentor.Report;
 using WiringSystem.Presentor.Util.Option;
-using WiringSystem.Representor;
-using WiringSystem.Representor.PartList;
+// using WiringSystem.Representor; (no file declares this namespace)
+// using WiringSystem.Representor.PartList; (no file declares this namespace)
 using Worksheet = DevExpress.Spreadsheet.Worksheet;
 
 namespace WiringSystem.Presentor.Tool

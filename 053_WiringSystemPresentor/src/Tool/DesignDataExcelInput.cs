@@ -18,7 +18,7 @@ using NPOI.HSSF.UserModel;
 using NPOI.XSSF.UserModel;
 using WiringSystem.Presentor.Bom;
 using WiringSystem.Presentor.Gui;
-using WiringSystem.Presentor.Gui.Option;
+// using WiringSystem.Presentor.Gui.Option; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Presentor.Gui.Etc;
 using WiringSystem.Presentor.Management;

@@ -16,7 +16,7 @@ using WiringSystem.Model;
 using WiringSystem.Presentor.Gui;
 using WiringSystem.Presentor.Management;
 using WiringSystem.Presentor.Management.UserAuthMgr;
-using WiringSystem.Presentor.ManageForm;
+// using WiringSystem.Presentor.ManageForm; (no file declares this namespace)
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Filtering;
 
@@ -25,7 +25,7 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Layout.ViewInfo;
 
 using WiringSystem.Presentor.Helper;
-using WiringSystem.Presentor.Helper.Models;
+// using WiringSystem.Presentor.Helper.Models; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Tool
 {

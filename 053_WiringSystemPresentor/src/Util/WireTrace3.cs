@@ -1,8 +1,8 @@
-using LemonadeGeometry;
+// using LemonadeGeometry; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Presentor.Data;
 using WiringSystem.Model;
-using ShareData;
+// using ShareData; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Util
 {

@@ -2,12 +2,12 @@ using GuiLabs.Undo;
 using ZenbeNex;
 using ZenbeNex.Command;
 using ZenbeNex.Controller;
-using ZenbeNex.Resource;
+// using ZenbeNex.Resource; (no file declares this namespace)
 using Lemonade.Core;
 using Lemonade.Core.Action;
 using Lemonade.Mathmatics;
 // using Lemonade.Model.FigureTools.Tools; (no file declares this namespace)
-using WiringSystem.Model.BaseModel;
+// using WiringSystem.Model.BaseModel; (no file declares this namespace)
 using WiringSystem.Model.Connectivity;
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Presentor.SingleAction;

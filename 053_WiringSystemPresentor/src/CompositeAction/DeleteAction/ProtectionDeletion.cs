@@ -4,10 +4,10 @@ using ZenbeNex;
 using ZenbeNex.Controller;
 using Lemonade.Core;
 using WiringSystem.Model;
-using WiringSystem.Model.Worker;
+// using WiringSystem.Model.Worker; (no file declares this namespace)
 using WiringSystem.Model.Topology;
 using WiringSystem.Model.PartAssignments;
-using WiringSystem.Presentor.MVPInterface;
+// using WiringSystem.Presentor.MVPInterface; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Presentor.SingleAction;
 using ZenbeNex.Command;

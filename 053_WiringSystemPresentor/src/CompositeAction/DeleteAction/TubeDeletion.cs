@@ -4,8 +4,8 @@ using ZenbeNex;
 using ZenbeNex.Controller;
 using Lemonade.Core;
 using WiringSystem.Model;
-using WiringSystem.Model.Worker;
-using WiringSystem.Presentor.MVPInterface;
+// using WiringSystem.Model.Worker; (no file declares this namespace)
+// using WiringSystem.Presentor.MVPInterface; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Presentor.SingleAction;
 using WiringSystem.Model.PartAssignments;

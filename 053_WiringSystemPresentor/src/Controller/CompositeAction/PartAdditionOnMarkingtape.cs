@@ -8,13 +8,13 @@ using ZenbeNex;
 using Lemonade.Core;
 using WiringSystem.Presentor.SingleAction;
 using WiringSystem.Presentor.Helper;
-using WiringSystem.LayoutDesign.ViewUI.ItemList;
+// using WiringSystem.LayoutDesign.ViewUI.ItemList; (no file declares this namespace)
 using WiringSystem.Model.Connectivity;
 using WiringSystem.Model.Topology;
 using WiringSystem.Model.PartAssignments;
 using GuiLabs.Undo;
-using WiringSystem.Model.Acronym;
-using WiringSystem.Model.Cores;
+// using WiringSystem.Model.Acronym; (no file declares this namespace)
+// using WiringSystem.Model.Cores; (no file declares this namespace)
 using WiringSystem.Model;
 using WiringSystem.Presentor.Controller;
 using WiringSystem.Model.Parts;
@@ -25,7 +25,7 @@ using ZenbeNex.Controller;
 using Lemonade.Mathmatics;
 using ZenbeNex.Util;
 // using Lemonade.Relation; (no file declares this namespace)
-using WiringSystem.Presentor.MultiAction;
+// using WiringSystem.Presentor.MultiAction; (no file declares this namespace)
 
 
 namespace WiringSystem.Presentor.Controller.CompositeAction

@@ -5,7 +5,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using ZenbeNex.Controller;
-using ZenbeNex.Model.Model;
+// using ZenbeNex.Model.Model; (no file declares this namespace)
 using WiringSystem.Presentor.CreationTool;
 using WiringSystem.Presentor.Management;
 using WiringSystem.Presentor.OptionBom;

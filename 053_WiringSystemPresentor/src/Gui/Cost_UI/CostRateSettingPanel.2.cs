@@ -17,16 +17,16 @@ using Newtonsoft.Json;
 using DevExpress.Printing.Parameters;
 using DevExpress.Utils;
 using DevExpress.XtraReports.UI;
-using WiringSystem.Presentor.Print;
+// using WiringSystem.Presentor.Print; (no file declares this namespace)
 using DevExpress.XtraPrinting;
 using DevExpress.XtraTab;
-using WiringSystem.Presentor.Gui.Authentication;
-using WiringSystem.Presentor.ErrorMessage;
+// using WiringSystem.Presentor.Gui.Authentication; (no file declares this namespace)
+// using WiringSystem.Presentor.ErrorMessage; (no file declares this namespace)
 using WiringSystem.Model;
-using WiringSystem.Model.Common;
-using WiringSystem.Model.OptionBom;
-using WiringSystem.Model.CalDLL;
-using WiringSystem.Model.Infos;
+// using WiringSystem.Model.Common; (no file declares this namespace)
+// using WiringSystem.Model.OptionBom; (no file declares this namespace)
+// using WiringSystem.Model.CalDLL; (no file declares this namespace)
+// using WiringSystem.Model.Infos; (no file declares this namespace)
 
 
 namespace WiringSystem.Presentor.Gui.Cost_UI

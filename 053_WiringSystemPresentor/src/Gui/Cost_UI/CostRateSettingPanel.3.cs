@@ -8,11 +8,11 @@ using System.Windows.Forms;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using WiringSystem.Model;
-using WiringSystem.Presentor.Domain;
-using WiringSystem.Presentor.Domain.Aggregate;
-using WiringSystem.Presentor.Domain.Service;
-using WiringSystem.Presentor.Loader;
-using WiringSystem.Presentor.Model;
+// using WiringSystem.Presentor.Domain; (no file declares this namespace)
+// using WiringSystem.Presentor.Domain.Aggregate; (no file declares this namespace)
+// using WiringSystem.Presentor.Domain.Service; (no file declares this namespace)
+// using WiringSystem.Presentor.Loader; (no file declares this namespace)
+// using WiringSystem.Presentor.Model; (no file declares this namespace)
 
 
 namespace WiringSystem.Presentor.Gui.Cost_UI

@@ -19,7 +19,7 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraSplashScreen;
 using DevExpress.XtraTab;
-using WiringSystem.Presentor.Gui.UserControls;
+// using WiringSystem.Presentor.Gui.UserControls; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 using DevExpress.XtraGrid.Columns;
 using System.IO;

@@ -9,12 +9,12 @@ using DevExpress.XtraGrid.Columns;
 // using Lemonade.Globalization; (no file declares this namespace)
 using DevExpress.XtraGrid.Views.Base;
 // using Lemonade.YieldSystem.CostSYS; (no file declares this namespace)
-using WiringSystem.Model.Object;
-using WiringSystem.Presentor.Gui.UC_UI;
+// using WiringSystem.Model.Object; (no file declares this namespace)
+// using WiringSystem.Presentor.Gui.UC_UI; (no file declares this namespace)
 using DevExpress.XtraTab;
 using System.IO;
 using DevExpress.XtraEditors;
-using WiringSystem.Model.Rate;
+// using WiringSystem.Model.Rate; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Gui.Cost_UI {
     /// <summary>

@@ -14,17 +14,17 @@ using ZenbeNex.Controller;
 // using Lemonade.Utility; (no file declares this namespace)
 using SAP.Middleware.Connector;
 using WiringSystem.Model;
-using WiringSystem.Model.Component;
+// using WiringSystem.Model.Component; (no file declares this namespace)
 using WiringSystem.Model.Connectivity;
-using WiringSystem.Model.Schematic;
+// using WiringSystem.Model.Schematic; (no file declares this namespace)
 using WiringSystem.Presentor.CreationTool;
-using WiringSystem.Presentor.Design;
+// using WiringSystem.Presentor.Design; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Presentor.Management;
 using WiringSystem.Presentor.OptionBom;
 using WiringSystem.Presentor.OptionBom_CostTeam;
-using WiringSystem.Presentor.Rules;
-using WiringSystem.Presentor.Rules.BreakRules;
+// using WiringSystem.Presentor.Rules; (no file declares this namespace)
+// using WiringSystem.Presentor.Rules.BreakRules; (no file declares this namespace)
 
 
 namespace WiringSystem.Presentor.Gui.Cost_UI

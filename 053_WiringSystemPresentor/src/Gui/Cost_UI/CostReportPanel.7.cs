@@ -18,19 +18,19 @@ using System.Windows.Forms;
 using WiringSystem.Model;
 using WiringSystem.Presentor;
 using WiringSystem.Presentor.CreationTool;
-using WiringSystem.Presentor.Excel;
-using WiringSystem.Presentor.Excel.ReportExcel;
-using WiringSystem.Presentor.Gui.UI_ToolBar;
-using WiringSystem.Presentor.Log;
+// using WiringSystem.Presentor.Excel; (no file declares this namespace)
+// using WiringSystem.Presentor.Excel.ReportExcel; (no file declares this namespace)
+// using WiringSystem.Presentor.Gui.UI_ToolBar; (no file declares this namespace)
+// using WiringSystem.Presentor.Log; (no file declares this namespace)
 using WiringSystem.Presentor.Management;
-using WiringSystem.Presentor.Management.OptionBomProperty;
-using WiringSystem.Presentor.Network_9192.NetWork_WireBom9192;
+// using WiringSystem.Presentor.Management.OptionBomProperty; (no file declares this namespace)
+// using WiringSystem.Presentor.Network_9192.NetWork_WireBom9192; (no file declares this namespace)
 using WiringSystem.Presentor.OptionBom;
 using WiringSystem.Presentor.OptionBom_CostTeam;
 using WiringSystem.Presentor.Properties;
-using WiringSystem.Presentor.UndoRedoEvent.Command;
-using WiringSystem.Presentor.Util.CadControl.ControlUtil;
-using WiringSystem.Presentor.Widget.Loading_Forms;
+// using WiringSystem.Presentor.UndoRedoEvent.Command; (no file declares this namespace)
+// using WiringSystem.Presentor.Util.CadControl.ControlUtil; (no file declares this namespace)
+// using WiringSystem.Presentor.Widget.Loading_Forms; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Gui.Cost_UI
 {

@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
-using WiringSystem.Model.Json;
+// using WiringSystem.Model.Json; (no file declares this namespace)
 using WiringSystem.Presentor.OptionBom;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid.Views.Layout;

@@ -24,26 +24,26 @@ using WiringSystem.Model;
 
 using WiringSystem.Presentor;
 
-using WiringSystem.Presentor.DB;
-using WiringSystem.Presentor.Interface;
-using WiringSystem.Presentor.Gui.CommonModal;
-using WiringSystem.Presentor.Utility;
+// using WiringSystem.Presentor.DB; (no file declares this namespace)
+// using WiringSystem.Presentor.Interface; (no file declares this namespace)
+// using WiringSystem.Presentor.Gui.CommonModal; (no file declares this namespace)
+// using WiringSystem.Presentor.Utility; (no file declares this namespace)
 
 using WiringSystem.Presentor.Management;
 using WiringSystem.Presentor.OptionBom;
 using WiringSystem.Presentor.OptionBom_CostTeam;
 using WiringSystem.Presentor.OptionBom_CostTeam.Model;
 
-using WiringSystem.Model.OpionBom;
-using ExtensionCommandNamespace;
+// using WiringSystem.Model.OpionBom; (no file declares this namespace)
+// using ExtensionCommandNamespace; (no file declares this namespace)
 
 using Microsoft.WindowsAPICodePack.Dialogs;
 
 using System.Diagnostics;   //ScheduleTime Check
-using WiringSystem.Presentor.Gui.ResultViewer.Forms.PN관리;
-using WiringSystem.Presentor.Gui.HarnessInformation;
-using WiringSystem.Presentor.Gui.ResultViewer;
-using WiringSystem.Presentor.Gui.LoadingForm;
+// using WiringSystem.Presentor.Gui.ResultViewer.Forms.PN관리; (no file declares this namespace)
+// using WiringSystem.Presentor.Gui.HarnessInformation; (no file declares this namespace)
+// using WiringSystem.Presentor.Gui.ResultViewer; (no file declares this namespace)
+// using WiringSystem.Presentor.Gui.LoadingForm; (no file declares this namespace)
 #endregion
 
 namespace WiringSystem.Presentor.Gui.Cost_UI

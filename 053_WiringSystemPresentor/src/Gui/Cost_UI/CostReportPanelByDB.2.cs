@@ -23,8 +23,8 @@ using WiringSystem.Presentor.CreationTool;
 using Lemonade;
 // using Lemonade.Geometry; (no file declares this namespace)
 using DevExpress.XtraGrid.Columns;
-using WiringSystem.Presentor.ExtendedTool;
-using ZenbeNex.Entity;
+// using WiringSystem.Presentor.ExtendedTool; (no file declares this namespace)
+// using ZenbeNex.Entity; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Gui.Cost_UI
 {

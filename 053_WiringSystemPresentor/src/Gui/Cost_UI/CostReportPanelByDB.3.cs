@@ -5,35 +5,35 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Views.BandedGrid;
-using WiringSystem.Presentor.UnConnectedNodes;
-using WiringSystem.Presentor.Derivatives.Transformations;
+// using WiringSystem.Presentor.UnConnectedNodes; (no file declares this namespace)
+// using WiringSystem.Presentor.Derivatives.Transformations; (no file declares this namespace)
 using WiringSystem.Presentor.CreationTool;
 using Lemonade;
 using ZenbeNex.Controller;
-using ZenbeNex.Presentor;
+// using ZenbeNex.Presentor; (no file declares this namespace)
 using WiringSystem.Model;
 using WiringSystem.Model.Connectivity;
-using WiringSystem.Model.Geometryes;
-using WiringSystem.Presentor.Persistence;
+// using WiringSystem.Model.Geometryes; (no file declares this namespace)
+// using WiringSystem.Presentor.Persistence; (no file declares this namespace)
 using WiringSystem.Presentor;
 using WiringSystem.Presentor.Helper;
 using DevExpress.XtraBars.Ribbon.ViewInfo;
-using ZenbeNex.Presentor.Layer;
+// using ZenbeNex.Presentor.Layer; (no file declares this namespace)
 using DevExpress.XtraBars.Docking;
-using WiringSystem.Presentor.encore;
+// using WiringSystem.Presentor.encore; (no file declares this namespace)
 using MongoDB.Driver;
-using WiringSystem.Presentor.Helper.Query;
-using WiringSystem.Presentor.Helper.Config;
-using WCFCollection.Concrete;
+// using WiringSystem.Presentor.Helper.Query; (no file declares this namespace)
+// using WiringSystem.Presentor.Helper.Config; (no file declares this namespace)
+// using WCFCollection.Concrete; (no file declares this namespace)
 // using Lemonade.Utility; (no file declares this namespace)
 using WiringSystem.Presentor.OptionBom;
 using WiringSystem.Presentor.OptionBom_CostTeam;
 using WiringSystem.Presentor.OptionBom_CostTeam.Model;
-using WiringSystem.Presentor.OptionBom_CostTeam.ViewModel;
+// using WiringSystem.Presentor.OptionBom_CostTeam.ViewModel; (no file declares this namespace)
 using WiringSystem.Presentor.Management;
-using AppResource;
+// using AppResource; (no file declares this namespace)
 using DevExpress.XtraLayout;
-using BomLib.Model;
+// using BomLib.Model; (no file declares this namespace)
 using DevExpress.XtraLayout.Customization;
 using DevExpress.XtraGrid.Columns;
 

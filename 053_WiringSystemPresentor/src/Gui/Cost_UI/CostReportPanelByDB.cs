@@ -17,14 +17,14 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using WiringSystem.Presentor;
-using WiringSystem.Presentor.Gui_UI.Route_UI;
+// using WiringSystem.Presentor.Gui_UI.Route_UI; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Presentor.Management;
-using WiringSystem.Presentor.OptionWiring;
+// using WiringSystem.Presentor.OptionWiring; (no file declares this namespace)
 using WiringSystem.Presentor.OptionBom;
 using WiringSystem.Presentor.OptionBom_CostTeam;
 using WiringSystem.Presentor.OptionBom_CostTeam.Model;
-using WiringSystem.Presentor.Service;
+// using WiringSystem.Presentor.Service; (no file declares this namespace)
 using WW.Cad.Drawing;
 using WW.Math;
 

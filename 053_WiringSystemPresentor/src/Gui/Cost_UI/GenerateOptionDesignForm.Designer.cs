@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using WiringSystem.Utility.Func;
+// using WiringSystem.Utility.Func; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Gui.Cost_UI
 {

@@ -14,11 +14,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using WiringSystem.Model;
-using WiringSystem.Model.BundleParts;
-using WiringSystem.Model.Harnesses.Nodes;
+// using WiringSystem.Model.BundleParts; (no file declares this namespace)
+// using WiringSystem.Model.Harnesses.Nodes; (no file declares this namespace)
 using WiringSystem.Model.Parts;
 using WiringSystem.Model.PartAssignments;
-using WiringSystem.Model.Storage;
+// using WiringSystem.Model.Storage; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Presentor.Tool;
 

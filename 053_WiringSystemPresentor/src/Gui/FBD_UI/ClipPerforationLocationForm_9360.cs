@@ -7,6 +7,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Presentor.CreationTool;
+using SizeType = System.Windows.Forms.SizeType;
 using WiringSystem.Presentor.Helper;
 
 namespace WiringSystem.Presentor.Gui.FBD_UI

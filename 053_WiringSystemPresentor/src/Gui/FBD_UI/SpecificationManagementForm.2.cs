@@ -6,12 +6,12 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using WiringSystem.Model.Foundation;
-using WiringSystem.Model.JigSpecification;
+// using WiringSystem.Model.JigSpecification; (no file declares this namespace)
 using WiringSystem.Model.Parts;
-using WiringSystem.Presentor.CommonTool;
+// using WiringSystem.Presentor.CommonTool; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Presentor.Management.UserAuthMgr;
-using WiringSystem.Presentor.Manager.PartDBMgr;
+// using WiringSystem.Presentor.Manager.PartDBMgr; (no file declares this namespace)
 using WiringSystem.Model;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Layout;

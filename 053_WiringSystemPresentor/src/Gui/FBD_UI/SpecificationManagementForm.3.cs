@@ -20,20 +20,20 @@ using MongoDB.Driver.Builders;
 using MongoDB.Driver.GridFS;
 using MongoDB.Bson;
 
-using WiringSystem.Model.Instances;
-using WiringSystem.Model.Library;
+// using WiringSystem.Model.Instances; (no file declares this namespace)
+// using WiringSystem.Model.Library; (no file declares this namespace)
 using WiringSystem.Model.Parts;
-using WiringSystem.Model.Reports;
+// using WiringSystem.Model.Reports; (no file declares this namespace)
 using WiringSystem.Model.Foundation;
-using WiringSystem.Model.Management;
+// using WiringSystem.Model.Management; (no file declares this namespace)
 
-using WiringSystem.Presentor.Gui.Param;
-using WiringSystem.Presentor.Gui.Osciliscope;
-using WiringSystem.Presentor.Gui.TestSystem;
-using WiringSystem.Presentor.Gui.ReportViewer;
+// using WiringSystem.Presentor.Gui.Param; (no file declares this namespace)
+// using WiringSystem.Presentor.Gui.Osciliscope; (no file declares this namespace)
+// using WiringSystem.Presentor.Gui.TestSystem; (no file declares this namespace)
+// using WiringSystem.Presentor.Gui.ReportViewer; (no file declares this namespace)
 using WiringSystem.Presentor.Management.UserAuthMgr;
-using WiringSystem.Presentor.Gui.MeasureInspection;
-using WiringSystem.Presentor.Gui.TaskManagement;
+// using WiringSystem.Presentor.Gui.MeasureInspection; (no file declares this namespace)
+// using WiringSystem.Presentor.Gui.TaskManagement; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Gui.FBD_UI
 {

@@ -1,11 +1,11 @@
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList.Nodes;
 using ZenbeNex;
-using ZenbeNex.Data.cad;
-using ZenbeNex.Selection;
-using ZenbeNex.SnapStyle;
-using ZenbeNex.UserDraw;
-using ZenbeNex.UserDraw.StickerPictures;
+// using ZenbeNex.Data.cad; (no file declares this namespace)
+// using ZenbeNex.Selection; (no file declares this namespace)
+// using ZenbeNex.SnapStyle; (no file declares this namespace)
+// using ZenbeNex.UserDraw; (no file declares this namespace)
+// using ZenbeNex.UserDraw.StickerPictures; (no file declares this namespace)
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 // using Lemonade.Configuration; (no file declares this namespace)
 using Lemonade.Mathmatics;
@@ -20,40 +20,40 @@ using MongoDB.Driver.Builders;
 using MongoDB.Driver.GridFS;
 using Npgsql;
 using NpgsqlTypes;
-using WiringSystem.Model.Documents;
-using WiringSystem.Model.Documents.ECO.Enums;
-using WiringSystem.Model.Documents.Enums;
-using WiringSystem.Model.Enums;
+// using WiringSystem.Model.Documents; (no file declares this namespace)
+// using WiringSystem.Model.Documents.ECO.Enums; (no file declares this namespace)
+// using WiringSystem.Model.Documents.Enums; (no file declares this namespace)
+// using WiringSystem.Model.Enums; (no file declares this namespace)
 using WiringSystem.Model.Parts;
-using WiringSystem.Model.Parts.Enums;
-using WiringSystem.Model.Parts.Interfaces;
-using WiringSystem.Model.Parts.ModelBases;
-using WiringSystem.Model.Parts.VirtualCable;
-using WiringSystem.Presentor.DistributorArrangement_DevExpress.UserDraws;
-using WiringSystem.Presentor.FBD_UI.Command2DParts;
+// using WiringSystem.Model.Parts.Enums; (no file declares this namespace)
+// using WiringSystem.Model.Parts.Interfaces; (no file declares this namespace)
+// using WiringSystem.Model.Parts.ModelBases; (no file declares this namespace)
+// using WiringSystem.Model.Parts.VirtualCable; (no file declares this namespace)
+// using WiringSystem.Presentor.DistributorArrangement_DevExpress.UserDraws; (no file declares this namespace)
+// using WiringSystem.Presentor.FBD_UI.Command2DParts; (no file declares this namespace)
 using WiringSystem.Presentor.Gui.FBD_UI;
 using WiringSystem.Presentor.Helper;
-using WiringSystem.Presentor.Helper.BinaryFormatterHelper;
-using WiringSystem.Presentor.Helper.BinaryFormatterHelper.DevExpressHelper;
-using WiringSystem.Presentor.Helper.BinaryFormatterHelper.MySerializingClasses;
-using WiringSystem.Presentor.Helper.BinaryFormatterHelper.MySerializingClasses.ModelBuilders;
-using WiringSystem.Presentor.Helper.BinaryFormatterHelper.MySerializingClasses.ModelClasses;
-using WiringSystem.Presentor.Helper.BinaryFormatterHelper.MySerializingClasses.ModelClasses.PartTypes;
-using WiringSystem.Presentor.Helper.BinaryFormatterHelper.MySerializingClasses.Others;
-using WiringSystem.Presentor.Helper.CustomMessageBox;
-using WiringSystem.Presentor.Helper.MyShellAPIHelper;
-using WiringSystem.Presentor.Helper.OpenFileWithAmbiguous;
-using WiringSystem.Presentor.Helper.PartsAssignedNumberHelper;
-using WiringSystem.Presentor.Helper.PropertyGridHelper;
-using WiringSystem.Presentor.Helper.SerializeFile2Disk;
-using WiringSystem.Presentor.Helper.TransferDBHelper.InversionClasses;
-using WiringSystem.Presentor.Helper.WireAssignmentDBHelpers;
-using WiringSystem.Presentor.ReportManagement;
-using WiringSystem.Presentor.UserDraws.CableClasses;
-using WiringSystem.Presentor.Wire2DSketcher.Readonlys;
-using WiringSystem.Presentor.Wire2DSketcher.UndoCommands.CadObjectCommands;
-using WiringSystem.Presentor.WiringObjectMaker.Terminals.TerminalMakers.Forms;
-using WiringSystem.Runner;
+// using WiringSystem.Presentor.Helper.BinaryFormatterHelper; (no file declares this namespace)
+// using WiringSystem.Presentor.Helper.BinaryFormatterHelper.DevExpressHelper; (no file declares this namespace)
+// using WiringSystem.Presentor.Helper.BinaryFormatterHelper.MySerializingClasses; (no file declares this namespace)
+// using WiringSystem.Presentor.Helper.BinaryFormatterHelper.MySerializingClasses.ModelBuilders; (no file declares this namespace)
+// using WiringSystem.Presentor.Helper.BinaryFormatterHelper.MySerializingClasses.ModelClasses; (no file declares this namespace)
+// using WiringSystem.Presentor.Helper.BinaryFormatterHelper.MySerializingClasses.ModelClasses.PartTypes; (no file declares this namespace)
+// using WiringSystem.Presentor.Helper.BinaryFormatterHelper.MySerializingClasses.Others; (no file declares this namespace)
+// using WiringSystem.Presentor.Helper.CustomMessageBox; (no file declares this namespace)
+// using WiringSystem.Presentor.Helper.MyShellAPIHelper; (no file declares this namespace)
+// using WiringSystem.Presentor.Helper.OpenFileWithAmbiguous; (no file declares this namespace)
+// using WiringSystem.Presentor.Helper.PartsAssignedNumberHelper; (no file declares this namespace)
+// using WiringSystem.Presentor.Helper.PropertyGridHelper; (no file declares this namespace)
+// using WiringSystem.Presentor.Helper.SerializeFile2Disk; (no file declares this namespace)
+// using WiringSystem.Presentor.Helper.TransferDBHelper.InversionClasses; (no file declares this namespace)
+// using WiringSystem.Presentor.Helper.WireAssignmentDBHelpers; (no file declares this namespace)
+// using WiringSystem.Presentor.ReportManagement; (no file declares this namespace)
+// using WiringSystem.Presentor.UserDraws.CableClasses; (no file declares this namespace)
+// using WiringSystem.Presentor.Wire2DSketcher.Readonlys; (no file declares this namespace)
+// using WiringSystem.Presentor.Wire2DSketcher.UndoCommands.CadObjectCommands; (no file declares this namespace)
+// using WiringSystem.Presentor.WiringObjectMaker.Terminals.TerminalMakers.Forms; (no file declares this namespace)
+// using WiringSystem.Runner; (no file declares this namespace)
 using WW.Cad.Base;
 using WW.Cad.Drawing;
 using WW.Cad.Geometry;
@@ -74,22 +74,22 @@ using MongoDB.Shared;
 using System.ComponentModel;
 using DevExpress.XtraPrintingLinks;
 using GuiLabs.Undo;
-using WiringSystem.Presentor.Helper.DataExchange.DataMaker;
+// using WiringSystem.Presentor.Helper.DataExchange.DataMaker; (no file declares this namespace)
 using DevExpress.XtraEditors.DXErrorProvider;
 using System.Data.OleDb;
-using WiringSystem.Model.Enums.Symbol;
-using bsrel;
+// using WiringSystem.Model.Enums.Symbol; (no file declares this namespace)
+// using bsrel; (no file declares this namespace)
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.BandedGrid;
-using WiringSystem.Presentor.Helper.ReverseMappingXML;
-using WiringSystem.Presentor.Helper.ReverseMapper.Mapper;
-using WiringSystem.Presentor.Helper.MathHelper;
-using WiringSystem.Model.Parts.ConnectorTypes;
+// using WiringSystem.Presentor.Helper.ReverseMappingXML; (no file declares this namespace)
+// using WiringSystem.Presentor.Helper.ReverseMapper.Mapper; (no file declares this namespace)
+// using WiringSystem.Presentor.Helper.MathHelper; (no file declares this namespace)
+// using WiringSystem.Model.Parts.ConnectorTypes; (no file declares this namespace)
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Views.Grid;
-using WiringSystem.Presentor.Gui.WiringSpecification;
+// using WiringSystem.Presentor.Gui.WiringSpecification; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Gui.FBD_UI
 {

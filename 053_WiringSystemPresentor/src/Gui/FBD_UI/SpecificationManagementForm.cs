@@ -28,26 +28,26 @@ using ZenbeNex;
 using ZenbeNex.Util;
 using Lemonade.Core;
 using ZenbeNex.Command;
-using ZenbeNex.Figures;
+// using ZenbeNex.Figures; (no file declares this namespace)
 using ZenbeNex.View;
 // using Lemonade.Geometry; (no file declares this namespace)
 // using Lemonade.Utility; (no file declares this namespace)
 using ZenbeNex.Helper;
-using ZenbeNex.Strategy;
+// using ZenbeNex.Strategy; (no file declares this namespace)
 using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.Utils;
-using WiringSystem.Presentor.Helper.ExportConvert;
-using WiringSystem.Presentor.Gui.History;
-using WiringSystem.Model.Foundation.History;
-using WiringSystem.Presentor.Helper.Login;
-using WiringSystem.Model.Foundation.History.ExportSheetCheckHistory;
+// using WiringSystem.Presentor.Helper.ExportConvert; (no file declares this namespace)
+// using WiringSystem.Presentor.Gui.History; (no file declares this namespace)
+// using WiringSystem.Model.Foundation.History; (no file declares this namespace)
+// using WiringSystem.Presentor.Helper.Login; (no file declares this namespace)
+// using WiringSystem.Model.Foundation.History.ExportSheetCheckHistory; (no file declares this namespace)
 using ErrorMessage;
-using WiringSystem.Presentor.Helper.PublicClass;
-using WiringSystem.Presentor.Helper.PublicClass.SqliteControl;
+// using WiringSystem.Presentor.Helper.PublicClass; (no file declares this namespace)
+// using WiringSystem.Presentor.Helper.PublicClass.SqliteControl; (no file declares this namespace)
 using DevExpress.XtraGrid;
-using WiringSystem.Model.Managements.Approval;
-using WiringSystem.Model.Foundation.Managements.User;
+// using WiringSystem.Model.Managements.Approval; (no file declares this namespace)
+// using WiringSystem.Model.Foundation.Managements.User; (no file declares this namespace)
 using Ionic.Zip;
 using System.IO.Compression;
 using System.Security.Policy;

@@ -20,8 +20,8 @@ using MongoDB.Bson;
 
 using MongoRepository;
 
-using WiringSystem.Presentor.Dao;
-using WiringSystem.Presentor.File;
+// using WiringSystem.Presentor.Dao; (no file declares this namespace)
+// using WiringSystem.Presentor.File; (no file declares this namespace)
 using WiringSystem.Presentor.Gui.Cost_UI;
 using WiringSystem.Presentor.Helper;
 using WiringSystem.Presentor.Management;

@@ -10,14 +10,14 @@ using ZenbeNex;
 using WiringSystem.Model.Parts;
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Presentor.Helper;
-using WiringSystem.Presentor.Optimize.Spec;
-using WiringSystem.Presentor.Tools;
+// using WiringSystem.Presentor.Optimize.Spec; (no file declares this namespace)
+// using WiringSystem.Presentor.Tools; (no file declares this namespace)
 using MessageBox = DevExpress.XtraEditors.XtraMessageBox;
 using ProgressForm = WiringSystem.Presentor.Forms.ProgressForm;
 using Lemonade.Mathmatics;
 using WW.Math;
 using WiringSystem.Model;
-using WiringSystem.Relation;
+// using WiringSystem.Relation; (no file declares this namespace)
 using DevExpress.Spreadsheet;
 namespace WiringSystem.Presentor.Gui.FBD_UI
 {

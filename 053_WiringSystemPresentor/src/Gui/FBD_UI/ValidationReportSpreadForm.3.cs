@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using WiringSystem.Model;
 using WiringSystem.Model.PartAssignments;
-using WiringSystem.Presentor.Gui.Document;
+// using WiringSystem.Presentor.Gui.Document; (no file declares this namespace)
 using WiringSystem.Presentor.Gui;
 using ZenbeNex;
 using Lemonade.Mathmatics;
@@ -20,8 +20,8 @@ using DevExpress.UserSkins;
 using DevExpress.XtraSpreadsheet;
 using DevExpress.XtraSpreadsheet.Commands;
 using System.Drawing.Drawing2D;
-using WiringSystem.Presentor.Printers;
-using NpoiHelper;
+// using WiringSystem.Presentor.Printers; (no file declares this namespace)
+// using NpoiHelper; (no file declares this namespace)
 using DevExpress.Utils;
 using WiringSystem.Presentor.Helper;
 

@@ -23,15 +23,15 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.Data;
 using DevExpress.Data.Filtering;
 using WiringSystem.Model;
-using WiringSystem.Model.Action;
-using WiringSystem.Model.Attribute;
-using WiringSystem.Model.Calc;
-using WiringSystem.Model.Fbd;
+// using WiringSystem.Model.Action; (no file declares this namespace)
+// using WiringSystem.Model.Attribute; (no file declares this namespace)
+// using WiringSystem.Model.Calc; (no file declares this namespace)
+// using WiringSystem.Model.Fbd; (no file declares this namespace)
 using WiringSystem.Model.PartAssignments;
-using WiringSystem.Model.PartCatalogs;
+// using WiringSystem.Model.PartCatalogs; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
-using WiringSystem.Model.Misc;
-using UserControls.Converter;
+// using WiringSystem.Model.Misc; (no file declares this namespace)
+// using UserControls.Converter; (no file declares this namespace)
 using Microsoft.VisualBasic.PowerPacks;
 using DevExpress.Spreadsheet;
 

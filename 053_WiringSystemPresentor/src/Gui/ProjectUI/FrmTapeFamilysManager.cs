@@ -10,7 +10,7 @@ using WiringSystem.Presentor.Management;
 using DevExpress.XtraGrid.Columns;
 using System.Linq;
 using WiringSystem.Presentor.Library_UI_UserControl;
-using WiringSystem.Model.Data;
+// using WiringSystem.Model.Data; (no file declares this namespace)
 using DevExpress.XtraGrid.Views.Grid;
 
 namespace WiringSystem.Presentor.Gui.ProjectUI

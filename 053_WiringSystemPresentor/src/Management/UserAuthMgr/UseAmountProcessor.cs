@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.Linq;
-using WiringSystem.Model.UserAuthMgrModel;
+// using WiringSystem.Model.UserAuthMgrModel; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Management.UserAuthMgr
 {

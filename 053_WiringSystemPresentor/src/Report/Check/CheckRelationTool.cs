@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using Lemonade;
 using ZenbeNex.Controller;
-using ZenbeNex.Figures;
+// using ZenbeNex.Figures; (no file declares this namespace)
 using ZenbeNex;
 // using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
@@ -12,7 +12,7 @@ using Lemonade.Mathmatics;
 using ZenbeNex.View;
 using WiringSystem.Presentor.CreationTool;
 using WiringSystem.Presentor;
-using ZenbeNex.Figures.Wires;
+// using ZenbeNex.Figures.Wires; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Report.Check
 {

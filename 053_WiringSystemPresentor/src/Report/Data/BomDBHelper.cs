@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using MongoDB.Driver.Builders;
 using ZenbeNex;
-using ExtensionMethods;
+// using ExtensionMethods; (no file declares this namespace)
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Presentor.Management;
 using WiringSystem.Model.Foundation.Revision;

@@ -8,10 +8,10 @@ using WiringSystem.Model.Topology;
 using Lemonade.Core;
 using WiringSystem.Presentor.Bom;
 using WiringSystem.Presentor.Management;
-using WiringSystem.Model.Implement;
+// using WiringSystem.Model.Implement; (no file declares this namespace)
 using ZenbeNex;
 using WiringSystem.Presentor.Report.Data;
-using WiringSystem.Presentor.Implement;
+// using WiringSystem.Presentor.Implement; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Report.Processor
 {

@@ -16,14 +16,14 @@ using WiringSystem.Presentor.Report.Data;
 using MongoDB.Driver;
 using MongoDB.Driver.Builders;
 using MongoDB.Bson;
-using WiringSystem.Presentor.Tool.Attributes;
+using static WiringSystem.Presentor.Tool.Attributes;
 using WiringSystem.Model.Foundation;
 using WiringSystem.Presentor.Helper;
-using WiringSystem.Model.Parts.SubLibClasses.Splice;
-using WiringSystem.Presentor.Extension;
-using WiringSystem.Presentor.Bom.Excluder;
-using WiringSystem.Model.Parts.SubLibClasses.Tube;
-using WiringSystem.Presentor.Bom.Mover;
+// using WiringSystem.Model.Parts.SubLibClasses.Splice; (no file declares this namespace)
+// using WiringSystem.Presentor.Extension; (no file declares this namespace)
+// using WiringSystem.Presentor.Bom.Excluder; (no file declares this namespace)
+// using WiringSystem.Model.Parts.SubLibClasses.Tube; (no file declares this namespace)
+// using WiringSystem.Presentor.Bom.Mover; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Report.Processor
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using WiringSystem.Presentor.Tool;
-using WiringSystem.Presentor.Tool.Attributes;
+using static WiringSystem.Presentor.Tool.Attributes;
 
 namespace WiringSystem.Presentor.Report.Processor
 {

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
-using WiringSystem.Presentor.Core;
-using WiringSystem.Presentor.Core.RepositoryMatcher;
+// using WiringSystem.Presentor.Core; (no file declares this namespace)
+// using WiringSystem.Presentor.Core.RepositoryMatcher; (no file declares this namespace)
 using WiringSystem.Presentor.Data;
 using WiringSystem.Presentor.Helper;
 using WIRELIB = TalrimexLib.Wire.Data;

@@ -1,7 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Windows.Forms;
-using ZenbeNex.Controller.SizeController;
+// using ZenbeNex.Controller.SizeController; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
@@ -10,7 +10,7 @@ using WiringSystem.Presentor.Controller;
 using System.Drawing;
 using ZenbeNex.Command;
 using GuiLabs.Undo;
-using ZenbeNex.Editor.Presentor.Event;
+// using ZenbeNex.Editor.Presentor.Event; (no file declares this namespace)
 using WiringSystem.Presentor.Helper;
 // using Lemonade.Diagrams.QueryCad; (no file declares this namespace)
 using ZenbeNex;

@@ -7,6 +7,7 @@ using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
+using WiringSystem.Presentor.Properties;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Gui.Print.Tool {

@@ -2,7 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using CadControl;
+using System.Windows.Forms;
+// using CadControl; (no file declares this namespace)
 using DevExpress.XtraEditors;
 using Lemonade;
 using ZenbeNex;

@@ -1,5 +1,5 @@
 // Stand-in for DevExpress XtraGrid (not the real library): the printing and export members of views
-// that the project calls (xlsx with options, PDF, HTML, print preview), built on the printing part of
+// that the project calls (xlsx with options, PDF, HTML, RTF, print preview), built on the printing part of
 // this stand-in, written from the calls this project makes.
 using System.Collections.Generic;
 using System.IO;
@@ -31,6 +31,11 @@ namespace DevExpress.XtraGrid.Views.Base
         public void ExportToHtml(string filePath)
         {
             HtmlTableWriter.Write(filePath, ViewCaption, GetExportTable());
+        }
+
+        public void ExportToRtf(string filePath)
+        {
+            RtfTableWriter.Write(filePath, ViewCaption, GetExportTable());
         }
 
         /// <summary>Shows the rows the view shows as pages in a print preview window.</summary>

@@ -1,5 +1,5 @@
 // Stand-in for DevExpress XtraGrid (not the real library): the printing and export members of
-// GridControl that the project calls (xlsx with options, PDF, HTML, print preview), built on the
+// GridControl that the project calls (xlsx with options, PDF, HTML, RTF, print preview), built on the
 // printing part of this stand-in, written from the calls this project makes.
 using System.Collections.Generic;
 using DevExpress.XtraPrinting;
@@ -30,6 +30,12 @@ namespace DevExpress.XtraGrid
         public void ExportToHtml(string filePath)
         {
             MainView?.ExportToHtml(filePath);
+        }
+
+        /// <summary>Writes the rows the main view shows as an RTF table.</summary>
+        public void ExportToRtf(string filePath)
+        {
+            MainView?.ExportToRtf(filePath);
         }
 
         public void ShowPrintPreview()

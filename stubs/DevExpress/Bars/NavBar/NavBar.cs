@@ -103,6 +103,13 @@ namespace DevExpress.XtraNavBar
     {
     }
 
+    /// <summary>The images of a group: the small one shows on its header button.</summary>
+    public partial class NavBarImageOptions
+    {
+        public Image SmallImage { get; set; }
+        public Image LargeImage { get; set; }
+    }
+
     public partial class NavBarGroup : Component
     {
         string caption;
@@ -127,8 +134,9 @@ namespace DevExpress.XtraNavBar
         public string Name { get; set; }
         public object Tag { get; set; }
         public string Hint { get; set; }
-        public Image SmallImage { get; set; }
-        public Image LargeImage { get; set; }
+        public Image SmallImage { get => ImageOptions.SmallImage; set => ImageOptions.SmallImage = value; }
+        public Image LargeImage { get => ImageOptions.LargeImage; set => ImageOptions.LargeImage = value; }
+        public NavBarImageOptions ImageOptions { get; } = new NavBarImageOptions();
         public string Caption { get => caption; set { caption = value; NavBar?.Rebuild(); } }
         public bool Visible { get => visible; set { visible = value; NavBar?.Rebuild(); } }
 

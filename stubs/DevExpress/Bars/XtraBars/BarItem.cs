@@ -57,7 +57,7 @@ namespace DevExpress.XtraBars
         public int LargeImageIndex { get; set; } = -1;
         public object SvgImage { get; set; }
         public Size SvgImageSize { get; set; }
-        public bool AllowGlyphSkinning { get; set; }
+        public DevExpress.Utils.DefaultBoolean AllowGlyphSkinning { get; set; }
     }
 
     public partial class BarItemAppearance

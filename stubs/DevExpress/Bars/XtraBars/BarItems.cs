@@ -117,6 +117,7 @@ namespace DevExpress.XtraBars
         public BarButtonStyle ButtonStyle { get => buttonStyle; set { buttonStyle = value; UpdateViews(); } }
         public bool RememberLastCommand { get; set; }
         public int MinSize { get; set; }
+        public bool AllowDrawArrow { get; set; }
     }
 
     public partial class BarLargeButtonItem : BarButtonItem
@@ -249,7 +250,7 @@ namespace DevExpress.XtraBars
         }
 
         public BarItemLinkAlignment Alignment { get; set; }
-        public bool AllowDrawArrow { get; set; } = true;
+        public DevExpress.Utils.DefaultBoolean AllowDrawArrow { get; set; }
         public string MenuCaption { get; set; }
         public bool ShowMenuCaption { get; set; }
     }

@@ -88,7 +88,7 @@ namespace DevExpress.Utils.Layout
 
         public TablePanelEntityCollection<TablePanelRow> Rows { get; private set; }
         public TablePanelEntityCollection<TablePanelColumn> Columns { get; private set; }
-        public bool UseAnimation { get; set; }
+        public DefaultBoolean UseAnimation { get; set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
 
         private void ApplyStyles()

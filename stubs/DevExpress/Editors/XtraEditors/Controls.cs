@@ -40,6 +40,8 @@ namespace DevExpress.XtraEditors
 
 namespace DevExpress.XtraEditors.Controls
 {
+    public enum SearchMode { Default, OnlyInPopup, AutoComplete, AutoFilter, AutoSearch }
+
     public enum ButtonPredefines { Glyph, Close, Right, Left, Up, Down, Ellipsis, Combo, SpinUp, SpinDown, SpinRight, SpinLeft, Plus, Minus, Undo, Redo, Delete, OK, Search, Clear, Separator, DropDown }
 
     public enum BorderStyles { NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003, Default }

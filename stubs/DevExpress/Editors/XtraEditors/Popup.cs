@@ -465,6 +465,15 @@ namespace DevExpress.XtraEditors
 
         public new RepositoryItemColorEdit Properties { get { return (RepositoryItemColorEdit)base.Properties; } }
 
+        /// <summary>Raised after the colour (the edit value) changes.</summary>
+        public event EventHandler ColorChanged { add { Properties.ColorChanged += value; } remove { Properties.ColorChanged -= value; } }
+
+        protected override void OnEditValueChanged()
+        {
+            base.OnEditValueChanged();
+            Properties.RaiseColorChanged(EventArgs.Empty);
+        }
+
         public Color Color
         {
             get { return ToColor(EditValue); }

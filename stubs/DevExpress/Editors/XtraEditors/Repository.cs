@@ -16,8 +16,6 @@ namespace DevExpress.XtraEditors.Repository
 {
     public enum CalendarView { Default, Classic, Vista, TouchUI, ClassicNew }
 
-    public enum SearchMode { Default, OnlyInPopup, AutoComplete, AutoFilter, AutoSearch }
-
     public enum EditValueChangedFiringMode { Default, Buffered }
 
     /// <summary>Settings and events of an editor; an editor (BaseEdit) raises its events through its repository item, so a grid column's item hears its in-place editors.</summary>
@@ -73,6 +71,10 @@ namespace DevExpress.XtraEditors.Repository
         public FormatInfo EditFormat { get; private set; }
         public UserLookAndFeel LookAndFeel { get; private set; }
         public bool AutoHeight { get; set; }
+        /// <summary>Width a column holding this editor takes when best-fitted (0: from the content).</summary>
+        public int BestFitWidth { get; set; }
+        /// <summary>Milliseconds EditValueChanged waits in Buffered firing mode.</summary>
+        public int EditValueChangedDelay { get; set; }
         public bool ReadOnly { get { return readOnly; } set { readOnly = value; OnPropertiesChanged(); } }
         public bool Enabled { get; set; }
         public bool AllowFocused { get; set; }
@@ -725,6 +727,10 @@ namespace DevExpress.XtraEditors.Repository
         public Color AutomaticColor { get; set; }
         public override string EditorTypeName { get { return "ColorEdit"; } }
 
+        public event EventHandler ColorChanged;
+
+        internal void RaiseColorChanged(EventArgs e) { ColorChanged?.Invoke(Sender, e); }
+
         protected override BaseEdit CreateEditorCore() { return new ColorEdit(); }
 
         protected override string GetDisplayTextCore(object editValue)
@@ -740,6 +746,7 @@ namespace DevExpress.XtraEditors.Repository
             var source = item as RepositoryItemColorEdit;
             if (source == null) return;
             StoreColorAsInteger = source.StoreColorAsInteger; ShowCustomColors = source.ShowCustomColors; CustomColors = source.CustomColors;
+            ColorChanged = source.ColorChanged;
         }
     }
 
@@ -1063,6 +1070,8 @@ namespace DevExpress.XtraEditors.Repository
         public RepositoryItemGridLookUpEdit() { View = new DevExpress.XtraGrid.Views.Grid.GridView(); }
 
         public DevExpress.XtraGrid.Views.Grid.GridView View { get; set; }
+        /// <summary>The view the popup shows (the designer sets it; the same as View).</summary>
+        public DevExpress.XtraGrid.Views.Grid.GridView PopupView { get { return View; } set { View = value; } }
         public override string EditorTypeName { get { return "GridLookUpEdit"; } }
 
         protected override BaseEdit CreateEditorCore() { return new GridLookUpEdit(); }

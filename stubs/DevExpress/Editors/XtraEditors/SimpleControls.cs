@@ -315,6 +315,7 @@ namespace DevExpress.XtraEditors
     public partial class GroupControl : PanelControl
     {
         private bool showCaption = true;
+        private HorzAlignment captionAlignment;
 
         public GroupControl()
         {
@@ -329,6 +330,13 @@ namespace DevExpress.XtraEditors
         public ImageCollectionImageOptions CaptionImageOptions { get; } = new ImageCollectionImageOptions();
         public bool AllowBorderColorBlending { get; set; }
         public DefaultBoolean ShowCaption2 { get; set; }
+
+        /// <summary>Where the caption text stands in the caption bar.</summary>
+        public HorzAlignment CaptionAlignment
+        {
+            get { return captionAlignment; }
+            set { captionAlignment = value; Invalidate(); }
+        }
 
         public bool ShowCaption
         {
@@ -373,8 +381,18 @@ namespace DevExpress.XtraEditors
                 textBounds.Width -= image.Width + 4;
             }
             TextRenderer.DrawText(e.Graphics, Text ?? "", AppearanceCaption.GetFont() ?? Font, textBounds,
-                AppearanceCaption.Options.UseForeColor ? AppearanceCaption.ForeColor : ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
+                AppearanceCaption.Options.UseForeColor ? AppearanceCaption.ForeColor : ForeColor, TextFormatFlags.VerticalCenter | CaptionTextAlignment() | TextFormatFlags.EndEllipsis);
             e.Graphics.DrawLine(SystemPens.ControlDark, 0, bar.Bottom, Width, bar.Bottom);
+        }
+
+        private TextFormatFlags CaptionTextAlignment()
+        {
+            switch (captionAlignment)
+            {
+                case HorzAlignment.Center: return TextFormatFlags.HorizontalCenter;
+                case HorzAlignment.Far: return TextFormatFlags.Right;
+                default: return TextFormatFlags.Left;
+            }
         }
     }
 
@@ -434,6 +452,15 @@ namespace DevExpress.XtraEditors
     public partial class SplitGroupPanel : GroupControl
     {
         public SplitGroupPanel() { ShowCaption = false; BorderStyle = BorderStyles.NoBorder; }
+
+        /// <summary>The smallest width (side by side) or height (stacked) the splitter leaves this panel.</summary>
+        public int MinSize
+        {
+            get { return minSize; }
+            set { minSize = Math.Max(0, value); Parent?.PerformLayout(); }
+        }
+
+        private int minSize;
     }
 
     /// <summary>Two panels side by side (Horizontal) or stacked, with a splitter the user can drag.</summary>
@@ -514,7 +541,9 @@ namespace DevExpress.XtraEditors
             get
             {
                 int pos = fixedPanel == SplitFixedPanel.Panel2 ? Extent - splitterPosition - SplitterSize : splitterPosition;
-                return Math.Max(0, Math.Min(pos, Math.Max(0, Extent - SplitterSize)));
+                int max = Math.Max(0, Extent - SplitterSize);
+                pos = Math.Max(Math.Min(pos, max - panel2.MinSize), panel1.MinSize);
+                return Math.Max(0, Math.Min(pos, max));
             }
         }
 

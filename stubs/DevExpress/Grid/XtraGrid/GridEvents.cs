@@ -232,13 +232,13 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public partial class ShowingPopupEditFormEventArgs : CancelEventArgs
     {
-        public ShowingPopupEditFormEventArgs(Form editForm, int rowHandle)
+        public ShowingPopupEditFormEventArgs(DevExpress.XtraEditors.XtraForm editForm, int rowHandle)
         {
             EditForm = editForm;
             RowHandle = rowHandle;
         }
 
-        public Form EditForm { get; }
+        public DevExpress.XtraEditors.XtraForm EditForm { get; }
         public int RowHandle { get; }
     }
 

@@ -10,7 +10,7 @@ using DevExpress.XtraGrid.Localization;
 using DevExpress.XtraTreeList.Localization;
 using DevExpress.XtraBars.Docking2010;
 
-using MenuLocalizer = LocalizationPackage.MenuLocalizer;
+using MenuLocalizer = Localization.MenuLocalizer; // the class stands in namespace Localization (065 MenuLocalizer.cs)
 using MenuStrings = LocalizationPackage.MenuStrings;
 namespace Localization
 {

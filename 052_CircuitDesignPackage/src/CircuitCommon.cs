@@ -1,14 +1,14 @@
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Entity.Request;
-using CircuitDesignPackage.Entity.Response;
+// using CircuitDesignPackage.Entity.Response; (no file declares this namespace)
 using CircuitDesignPackage.Misc;
 using CommPackage;
 using DevExpress.XtraTreeList.Nodes;
 using ZenbeNex;
 using Lemonade.Mathmatics;
 using NetDataPkg;
-using NetDataPkgClient;
+// using NetDataPkgClient; (no file declares this namespace)
 using NLog;
 using System;
 using System.Collections.Generic;

@@ -1,11 +1,11 @@
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Entity.Request;
-using CircuitDesignPackage.Entity.Static;
+// using CircuitDesignPackage.Entity.Static; (no file declares this namespace)
 using CommPackage;
 using ZenbeNex;
 using Lemonade.Mathmatics;
-using NetDataPkgClient;
+// using NetDataPkgClient; (no file declares this namespace)
 using NLog;
 using System.Collections.Generic;
 

@@ -3,7 +3,7 @@ using ZenbeNex;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Misc;
-using CircuitDesignPackage.Entity.Response;
+// using CircuitDesignPackage.Entity.Response; (no file declares this namespace)
 
 namespace CircuitDesignPackage
 {

@@ -1,7 +1,7 @@
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Entity.Request;
-using CircuitDesignPackage.Entity.Static;
+// using CircuitDesignPackage.Entity.Static; (no file declares this namespace)
 using ZenbeNex;
 using Lemonade.Mathmatics;
 

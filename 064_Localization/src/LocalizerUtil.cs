@@ -8,6 +8,7 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Localization;
 using DevExpress.XtraTreeList.Localization;
 using DevExpress.XtraBars.Docking2010;
+using DevExpress.XtraBars.Docking2010.Customization;
 
 namespace Localization
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CircuitDesignPackage.Connectivity;
-using CircuitDesignPackage.Contents;
+// using CircuitDesignPackage.Contents; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Schematic;
 

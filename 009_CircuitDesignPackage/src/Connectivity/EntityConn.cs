@@ -1,7 +1,7 @@
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Entity.Type;
+// using CircuitDesignPackage.Entity.Type; (no file declares this namespace)
 using ZenbeNex;
-using ZenbeNex.Interface;
+// using ZenbeNex.Interface; (no file declares this namespace)
 // using Lemonade.Globals; (no file declares this namespace)
 using MsgPack.Serialization;
 using System;

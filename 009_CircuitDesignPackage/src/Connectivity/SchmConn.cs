@@ -17,6 +17,10 @@ namespace CircuitDesignPackage.Connectivity
     /// </summary>
     public class SchmConn : Connectivity
     {
+        // Type values ReportDocument (052) compares SchmConn.Type with; no copy held them, so they
+        // name the EntityType members the other callers compare SchmConn.Type with.
+        public const int WIRE = (int)EntityType.WIRE, NET = (int)EntityType.NET, CONNECTOR = (int)EntityType.CONNECTOR;
+        public const int CONNECTORSYMBOL = (int)EntityType.ConnectorSymbol, ELECTDEVICE = (int)EntityType.ElectricDevice;
         #region 속성 변수
         /// <summary> 엔터티 커넥션 Id </summary>
         private string _entityConnId;

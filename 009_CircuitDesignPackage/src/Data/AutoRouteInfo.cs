@@ -4,7 +4,7 @@ using MsgPack;
 using MsgPack.Serialization;
 // using Lemonade.Localize; (no file declares this namespace)
 // using Lemonade.CollectionHelper; (no file declares this namespace)
-using CircuitDesignPackage.Definition;
+// using CircuitDesignPackage.Definition; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 
 namespace CircuitDesignPackage.Data

@@ -1,4 +1,4 @@
-using CadDataTypes;
+// using CadDataTypes; (no file declares this namespace)
 using DevExpress.Utils;
 
 namespace CircuitDesignPackage.Data

@@ -78,6 +78,8 @@ namespace CircuitDesignPackage.Document
 
         [MessagePackMember(20)] //紀錄已建立的Build資料表(出貨單)
         public List<String> BuildListMap { get; set; }
+        // the 052 copy names this list (MessagePackMember 20) BuildListIds, and its callers use that name
+        public List<String> BuildListIds { get => BuildListMap; set => BuildListMap = value; }
         [MessagePackMember(21)] //紀錄連結的Project資料表
         public List<String> LinkedProjects { get; set; }
 

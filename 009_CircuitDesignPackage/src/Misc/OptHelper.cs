@@ -1,4 +1,4 @@
-using CircuitDesignPackage.Enum;
+// using CircuitDesignPackage.Enum; (no file declares this namespace)
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -1902,10 +1902,10 @@ namespace CircuitDesignPackage.Misc
             }
         }
 
-        public static string RunReculsiveOptTree(string opt)
+        public static string RunReculsiveOptTree(string option)
         {
             List<OptData> optTree = new List<OptData>();
-            GetOptOrTree(ref optTree, new OptData() { Option = opt, Id = "start", Level = 0, });
+            GetOptOrTree(ref optTree, new OptData() { Option = option, Id = "start", Level = 0, });
             // The sort groups siblings in a fixed order, so that Sum sees its operands the same
             // way on every run.
             optTree.Sort(delegate(OptData p1, OptData p2)

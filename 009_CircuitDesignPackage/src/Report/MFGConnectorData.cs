@@ -1,4 +1,4 @@
-using Lemon.MongoDBex.Base.Design.Connector;
+// using Lemon.MongoDBex.Base.Design.Connector; (no file declares this namespace)
 
 namespace CircuitDesignPackage.Report
 {

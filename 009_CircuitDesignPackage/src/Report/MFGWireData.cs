@@ -1,18 +1,18 @@
-using CircuitDesignPackage.SDB;
-using Lemon.MongoDBex.ErrorLogging;
-using Lemon.Diagnostner;
-using Lemon.MongoDBex;
-using Lemon.MongoDBex.Base.Design.Connector.Library;
-using Lemon.MongoDBex.Base.Design.Connector;
-using Lemon.MongoDBex.Base.Design.Wire;
-using Lemon.MongoDBex.Base.Design.CableSpec.Library;
-using Lemon.MongoDBex.Base.Design.Wire.Library;
-using Lemon.MongoDBex.Base.Editor;
-using Lemon.MongoDBex.Base.Design.Wire.Measurable;
-using Lemon.MongoDBex.Base.Localize;
-using Lemon.MongoDBex.Base.Base;
-using Lemon.MongoDBex.Core.Connection;
-using Lemon.MongoDBex.Base.Design.Wire.Terminal;
+// using CircuitDesignPackage.SDB; (no file declares this namespace)
+// using Lemon.MongoDBex.ErrorLogging; (no file declares this namespace)
+// using Lemon.Diagnostner; (no file declares this namespace)
+// using Lemon.MongoDBex; (no file declares this namespace)
+// using Lemon.MongoDBex.Base.Design.Connector.Library; (no file declares this namespace)
+// using Lemon.MongoDBex.Base.Design.Connector; (no file declares this namespace)
+// using Lemon.MongoDBex.Base.Design.Wire; (no file declares this namespace)
+// using Lemon.MongoDBex.Base.Design.CableSpec.Library; (no file declares this namespace)
+// using Lemon.MongoDBex.Base.Design.Wire.Library; (no file declares this namespace)
+// using Lemon.MongoDBex.Base.Editor; (no file declares this namespace)
+// using Lemon.MongoDBex.Base.Design.Wire.Measurable; (no file declares this namespace)
+// using Lemon.MongoDBex.Base.Localize; (no file declares this namespace)
+// using Lemon.MongoDBex.Base.Base; (no file declares this namespace)
+// using Lemon.MongoDBex.Core.Connection; (no file declares this namespace)
+// using Lemon.MongoDBex.Base.Design.Wire.Terminal; (no file declares this namespace)
 
 
 namespace CircuitDesignPackage.Report

@@ -9,7 +9,7 @@ using ZenbeNex.Kernel;
 using Lemonade.Mathmatics;
 
 using CircuitDesignPackage;
-using CircuitDesignPackage.Model;
+// using CircuitDesignPackage.Model; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Entity;

@@ -1,4 +1,4 @@
-using CircuitDesignPackage.Action.Bound;
+// using CircuitDesignPackage.Action.Bound; (no file declares this namespace)
 
 namespace CircuitDesignPackage.Setting
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
-using CircuitDesignPackage.Data.ManagerBase;
-using CircuitDesignPackage.Data.Interface;
+// using CircuitDesignPackage.Data.ManagerBase; (no file declares this namespace)
+// using CircuitDesignPackage.Data.Interface; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using Lemonade;
 

@@ -101,6 +101,8 @@ namespace CircuitDesignPackage.Data
         public static string PropertyCavities = Localization.LocalizerUtil.GetMenuLocalizer().GetCaption(LocalizationPackage.MenuStrings.PropertyCavities);
         public static string PropertyPins = Localization.LocalizerUtil.GetMenuLocalizer().GetCaption(LocalizationPackage.MenuStrings.PropertyPins);
         public static string PropertySubPart = Localization.LocalizerUtil.GetMenuLocalizer().GetCaption(LocalizationPackage.MenuStrings.PropertySubPart);
+        public static string PropertySubPartNo = Localization.LocalizerUtil.GetMenuLocalizer().GetCaption(LocalizationPackage.MenuStrings.PropertySubPartNo);
+        public static string PropertyPartType = Localization.LocalizerUtil.GetMenuLocalizer().GetCaption(LocalizationPackage.MenuStrings.PropertyPartType);
         public static string Location = Localization.LocalizerUtil.GetMenuLocalizer().GetCaption(LocalizationPackage.MenuStrings.Location);
         public static string Obsolete = Localization.LocalizerUtil.GetMenuLocalizer().GetCaption(LocalizationPackage.MenuStrings.Obsolete);
         public static string Discontinue = Localization.LocalizerUtil.GetMenuLocalizer().GetCaption(LocalizationPackage.MenuStrings.Discontinue);
@@ -109,6 +111,12 @@ namespace CircuitDesignPackage.Data
         public static string AllowHighDiameter = Localization.LocalizerUtil.GetMenuLocalizer().GetCaption(LocalizationPackage.MenuStrings.AllowHighDiameter);
         public static string Alias = Localization.LocalizerUtil.GetMenuLocalizer().GetCaption(LocalizationPackage.MenuStrings.Alias);
         public static string Bookmark = Localization.LocalizerUtil.GetMenuLocalizer().GetCaption(LocalizationPackage.MenuStrings.Bookmark);
+        // grafted from the 009 copy (CommonCol.cs): Plug and Wire column captions its callers use
+        public static string PartNo = Localization.LocalizerUtil.GetMenuLocalizer().GetCaption(LocalizationPackage.MenuStrings.PartNo);
+        public static string PartName = Localization.LocalizerUtil.GetMenuLocalizer().GetCaption(LocalizationPackage.MenuStrings.PartName);
+        public static string SerialNo = Localization.LocalizerUtil.GetMenuLocalizer().GetCaption(LocalizationPackage.MenuStrings.SerialNo);
+        public static string SerialName = Localization.LocalizerUtil.GetMenuLocalizer().GetCaption(LocalizationPackage.MenuStrings.SerialName);
+        public static string CustomerNo = Localization.LocalizerUtil.GetMenuLocalizer().GetCaption(LocalizationPackage.MenuStrings.CustomerNo);
         /// <summary>
         /// The AllItem caption is read from the Summary string, not from a string named AllItem.
         /// </summary>

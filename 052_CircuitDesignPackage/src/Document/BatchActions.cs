@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Report;
-using CircuitDesignPackage.Jobs;
+// using CircuitDesignPackage.Jobs; (no file declares this namespace)
 using ZenbeNex;
 
 namespace CircuitDesignPackage.Document

@@ -3,17 +3,17 @@ using System.Text;
 using System.Collections.Generic;
 using MongoRepository;
 using CircuitDesignPackage.Entity;
-using CircuitDesignPackage.Entity.Pin;
-using CircuitDesignPackage.Entity.Design;
-using CircuitDesignPackage.Entity.Jobs;
-using CircuitDesignPackage.Entity.Schematic;
+// using CircuitDesignPackage.Entity.Pin; (no file declares this namespace)
+// using CircuitDesignPackage.Entity.Design; (no file declares this namespace)
+// using CircuitDesignPackage.Entity.Jobs; (no file declares this namespace)
+// using CircuitDesignPackage.Entity.Schematic; (no file declares this namespace)
 using CircuitDesignPackage.Entity.MFG;
-using CircuitDesignPackage.Entity.Usage;
-using CircuitDesignPackage.Entity.AL;
+// using CircuitDesignPackage.Entity.Usage; (no file declares this namespace)
+// using CircuitDesignPackage.Entity.AL; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
-using CircuitDesignPackage.Manager.ObjectId;
-using CircuitDesignPackage.Jobs;
-using CircuitDesignPackage.Commands;
+// using CircuitDesignPackage.Manager.ObjectId; (no file declares this namespace)
+// using CircuitDesignPackage.Jobs; (no file declares this namespace)
+// using CircuitDesignPackage.Commands; (no file declares this namespace)
 using Lemonade;
 using ZenbeNex;
 using Lemonade.Mathmatics;
@@ -21,9 +21,9 @@ using GuiLabs.Undo;
 using CircuitDesignPackage.Manager;
 using ZenbeNex.View;
 using CircuitDesignPackage.Report;
-using CircuitDesignPackage.Connectivity.Pin;
-using CircuitDesignPackage.Entity.Interconnect;
-using CircuitDesignPackage.Report.Item;
+// using CircuitDesignPackage.Connectivity.Pin; (no file declares this namespace)
+// using CircuitDesignPackage.Entity.Interconnect; (no file declares this namespace)
+// using CircuitDesignPackage.Report.Item; (no file declares this namespace)
 using NetDataPkg;
 using CommPackage;
 

@@ -17,7 +17,7 @@ using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using SerialLemonade;
+// using SerialLemonade; (no file declares this namespace)
 
 namespace CircuitDesignPackage.Document
 {

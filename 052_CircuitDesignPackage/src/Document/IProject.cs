@@ -8,7 +8,7 @@ using CircuitDesignPackage.Manager;
 using ZenbeNex;
 using Lemonade.Mathmatics;
 // using Lemonade.Drawing; (no file declares this namespace)
-using CircuitDesignPackage.Entity.Wire;
+// using CircuitDesignPackage.Entity.Wire; (no file declares this namespace)
 using CircuitDesignPackage.Setting;
 using Lemonade;
 using DevExpress.XtraBars.Docking2010.Views;

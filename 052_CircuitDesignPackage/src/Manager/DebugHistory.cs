@@ -1,7 +1,7 @@
 using System;
 using System.Reflection;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Geometry;
+// using CircuitDesignPackage.Geometry; (no file declares this namespace)
 
 namespace CircuitDesignPackage.Manager
 {

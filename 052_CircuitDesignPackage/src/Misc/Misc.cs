@@ -9,13 +9,13 @@ using ZenbeNex;
 using System.Drawing;
 // using Lemonade.Geometry.LinearAlgebra2D; (no file declares this namespace)
 using MongoRepository;
-using ZenbeNex.Editors;
+// using ZenbeNex.Editors; (no file declares this namespace)
 // using Lemonade.Geometry.PlanarGraph; (no file declares this namespace)
 // using Lemonade.Diagram; (no file declares this namespace)
 using Lemonade.Mathmatics;
 // using Lemonade.Math; (no file declares this namespace)
 using MsgPack.Serialization;
-using CircuitDesignPackage.Centerstrip;
+// using CircuitDesignPackage.Centerstrip; (no file declares this namespace)
 using System.Windows.Forms;
 using LocalizationPackage;
 

@@ -14,8 +14,8 @@ using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 
-using CadDataTypes;
-using CircuitDesignPackage.Display.DisplayStyle;
+// using CadDataTypes; (no file declares this namespace)
+// using CircuitDesignPackage.Display.DisplayStyle; (no file declares this namespace)
 using NetDataPkg.NewLibData;
 
 namespace CircuitDesignPackage.Report {

@@ -31,6 +31,10 @@ namespace CircuitDesignPackage.Report
         public Dictionary<string, string> WireLibIds { get; set; }
         public Dictionary<string, Connector> ConnectorLibs { get; set; }
         public Dictionary<string, Wire> WireLibs { get; set; }
+        // grafted from the 009 copy (for the drc report): key a line id, value a plug 1 id / a wire id
+        public Dictionary<string, string> PlugIds { get; set; }
+        public Dictionary<string, string> WireIds { get; set; }
+        public Dictionary<string, CircuitDesignPackage.Data.LibraryInfo> PlugLibs { get; set; } // key a line id, value a plug 1 library
         public IList<ColorCodeElement> Colors { get; set; }
         public DrcResultMsg Drm { get; set; }
         public string ProjectName { get; set; }
@@ -48,6 +52,9 @@ namespace CircuitDesignPackage.Report
             ModelMgr = new Dictionary<string, EntityManager>();
             ConnectorLibIds = new Dictionary<string, string>();
             WireLibIds = new Dictionary<string, string>();
+            PlugIds = new Dictionary<string, string>();
+            WireIds = new Dictionary<string, string>();
+            PlugLibs = new Dictionary<string, CircuitDesignPackage.Data.LibraryInfo>();
             ConnectorLibs = new Dictionary<string, Connector>();
             WireLibs = new Dictionary<string, Wire>();
             Colors = new List<ColorCodeElement>();

@@ -1,5 +1,5 @@
 using System;
-using CadMath;
+// using CadMath; (no file declares this namespace)
 using MongoDB.Bson.Serialization.Attributes;
 using MongoRepository;
 using Newtonsoft.Json;

@@ -4,11 +4,11 @@ using System.Data.Common;
 using System.Windows.Forms;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Connectivity;
-using CircuitDesignPackage.Connectivity.Extension;
+// using CircuitDesignPackage.Connectivity.Extension; (no file declares this namespace)
 using CircuitDesignPackage.Entity;
-using CircuitDesignPackage.MEntity;
+// using CircuitDesignPackage.MEntity; (no file declares this namespace)
 using CircuitDesignPackage.Report;
-using CircuitDesignPackage.Simulation;
+// using CircuitDesignPackage.Simulation; (no file declares this namespace)
 using DevExpress.Data.Filtering;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraBars;

@@ -1,21 +1,21 @@
 using CircuitDesignPackage.Connectivity;
-using CircuitDesignPackage.Connectivity.Extension;
+// using CircuitDesignPackage.Connectivity.Extension; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
-using CircuitDesignPackage.Extension;
+// using CircuitDesignPackage.Extension; (no file declares this namespace)
 using DevExpress.Data.Filtering;
 using DevExpress.XtraBars;
 using DevExpress.XtraTreeList;
 using Lemonade;
 using ZenbeNex;
-using ZenbeNex.Extension;
-using ZenbeNex.Figures.Primitives;
+// using ZenbeNex.Extension; (no file declares this namespace)
+// using ZenbeNex.Figures.Primitives; (no file declares this namespace)
 // using Lemonade.Geometry.Extension; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using MongoRepository;
 using NetDataPkg;
 using NetDataPkg.NewLibData;
-using NetDataPkg.NewLibData.Extension;
+// using NetDataPkg.NewLibData.Extension; (no file declares this namespace)
 using System;
 using System.Collections.Generic;
 using System.Data.Common;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Connectivity;
-using CircuitDesignPackage.Geometry;
+// using CircuitDesignPackage.Geometry; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade;
 

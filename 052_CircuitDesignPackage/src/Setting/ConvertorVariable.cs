@@ -24,7 +24,7 @@ namespace CircuitDesignPackage.Setting
         {
             bool resultBool = false;
 
-            foreach(object s in Enum.GetValues(typeof(CircuitDesignPackage.Document.SystemVariables)))
+            foreach(object s in Enum.GetValues(typeof(SystemVariables)))
             {
                 if (key == s.ToString())
                     resultBool = true;
@@ -33,7 +33,7 @@ namespace CircuitDesignPackage.Setting
             return resultBool;
         }
 
-        public static string TypeToLocalizer(EntityType type)
+        public static string TypeToLocalizer(this EntityType type)
         {
             var ml = LocalizerUtil.GetMenuLocalizer();
 
@@ -202,60 +202,60 @@ namespace CircuitDesignPackage.Setting
 
             string sv_ = string.Empty;
             // Wire uses the WIRE caption, not one spelled like the variable.
-            if (sv == CircuitDesignPackage.Document.SystemVariables.Wire.ToString())
+            if (sv == SystemVariables.Wire.ToString())
                 sv_ = ml.GetCaption(MenuStrings.WIRE);
             // Net uses the EntityNet caption.
-            if (sv == CircuitDesignPackage.Document.SystemVariables.Net.ToString())
+            if (sv == SystemVariables.Net.ToString())
                 sv_ = ml.GetCaption(MenuStrings.EntityNet);
-            if (sv == CircuitDesignPackage.Document.SystemVariables.Device.ToString())
+            if (sv == SystemVariables.Device.ToString())
                 sv_ = ml.GetCaption(MenuStrings.Device);
-            if (sv == CircuitDesignPackage.Document.SystemVariables.Plug.ToString())
+            if (sv == SystemVariables.Plug.ToString())
                 sv_ = ml.GetCaption(MenuStrings.Plug);
-            if (sv == CircuitDesignPackage.Document.SystemVariables.Jack.ToString())
+            if (sv == SystemVariables.Jack.ToString())
                 sv_ = ml.GetCaption(MenuStrings.Jack);
-            if (sv == CircuitDesignPackage.Document.SystemVariables.Indicator.ToString())
+            if (sv == SystemVariables.Indicator.ToString())
                 sv_ = ml.GetCaption(MenuStrings.Indicator);
-            if (sv == CircuitDesignPackage.Document.SystemVariables.IndicatorShield.ToString())
+            if (sv == SystemVariables.IndicatorShield.ToString())
                 sv_ = ml.GetCaption(MenuStrings.IndicatorShield);
-            if (sv == CircuitDesignPackage.Document.SystemVariables.IndicatorTwist.ToString())
+            if (sv == SystemVariables.IndicatorTwist.ToString())
                 sv_ = ml.GetCaption(MenuStrings.IndicatorTwist);
-            if (sv == CircuitDesignPackage.Document.SystemVariables.IndicatorCoax.ToString())
+            if (sv == SystemVariables.IndicatorCoax.ToString())
                 sv_ = ml.GetCaption(MenuStrings.IndicatorCoax);
-            if (sv == CircuitDesignPackage.Document.SystemVariables.Pin.ToString())
+            if (sv == SystemVariables.Pin.ToString())
                 sv_ = ml.GetCaption(MenuStrings.Pin);
-            if (sv == CircuitDesignPackage.Document.SystemVariables.SplitSplice.ToString())
+            if (sv == SystemVariables.SplitSplice.ToString())
                 sv_ = ml.GetCaption(MenuStrings.SplitSplice);
-            if (sv == CircuitDesignPackage.Document.SystemVariables.CenterstripSplice.ToString())
+            if (sv == SystemVariables.CenterstripSplice.ToString())
                 sv_ = ml.GetCaption(MenuStrings.CenterstripSplice);
-            if (sv == CircuitDesignPackage.Document.SystemVariables.PinPlateGold.ToString())
+            if (sv == SystemVariables.PinPlateGold.ToString())
                 sv_ = ml.GetCaption(MenuStrings.PinPlateGold);
-            if (sv == CircuitDesignPackage.Document.SystemVariables.PinPlateSilver.ToString())
+            if (sv == SystemVariables.PinPlateSilver.ToString())
                 sv_ = ml.GetCaption(MenuStrings.PinPlateSilver);
-            if (sv == CircuitDesignPackage.Document.SystemVariables.Node.ToString())
+            if (sv == SystemVariables.Node.ToString())
                 sv_ = ml.GetCaption(MenuStrings.Node);
-            if (sv == CircuitDesignPackage.Document.SystemVariables.Segment.ToString())
+            if (sv == SystemVariables.Segment.ToString())
                 sv_ = ml.GetCaption(MenuStrings.Segment);
-            if (sv == CircuitDesignPackage.Document.SystemVariables.Connector.ToString())
+            if (sv == SystemVariables.Connector.ToString())
                 sv_ = ml.GetCaption(MenuStrings.Connector);
-            if (sv == CircuitDesignPackage.Document.SystemVariables.Clip.ToString())
+            if (sv == SystemVariables.Clip.ToString())
                 sv_ = ml.GetCaption(MenuStrings.Clip);
-            if (sv == CircuitDesignPackage.Document.SystemVariables.Jig.ToString())
+            if (sv == SystemVariables.Jig.ToString())
                 sv_ = ml.GetCaption(MenuStrings.Jig);
-            if (sv == CircuitDesignPackage.Document.SystemVariables.Terminal.ToString())
+            if (sv == SystemVariables.Terminal.ToString())
                 sv_ = ml.GetCaption(MenuStrings.Terminal);
-            if (sv == CircuitDesignPackage.Document.SystemVariables.Ferrule.ToString())
+            if (sv == SystemVariables.Ferrule.ToString())
                 sv_ = ml.GetCaption(MenuStrings.Ferrule);
-            if (sv == CircuitDesignPackage.Document.SystemVariables.Tube.ToString())
+            if (sv == SystemVariables.Tube.ToString())
                 sv_ = ml.GetCaption(MenuStrings.Tube);
-            if (sv == CircuitDesignPackage.Document.SystemVariables.Grommet.ToString())
+            if (sv == SystemVariables.Grommet.ToString())
                 sv_ = ml.GetCaption(MenuStrings.Grommet);
-            if (sv == CircuitDesignPackage.Document.SystemVariables.Protector.ToString())
+            if (sv == SystemVariables.Protector.ToString())
                 sv_ = ml.GetCaption(MenuStrings.Protector);
-            if (sv == CircuitDesignPackage.Document.SystemVariables.Sleeving.ToString())
+            if (sv == SystemVariables.Sleeving.ToString())
                 sv_ = ml.GetCaption(MenuStrings.Sleeving);
-            if (sv == CircuitDesignPackage.Document.SystemVariables.Spiralwrap.ToString())
+            if (sv == SystemVariables.Spiralwrap.ToString())
                 sv_ = ml.GetCaption(MenuStrings.Spiralwrap);
-            if (sv == CircuitDesignPackage.Document.SystemVariables.Tape.ToString())
+            if (sv == SystemVariables.Tape.ToString())
                 sv_ = ml.GetCaption(MenuStrings.Tape);
 
             return sv_;
@@ -274,60 +274,60 @@ namespace CircuitDesignPackage.Setting
             SystemVariables sv = SystemVariables.Default;
             // WIRE and EntityNet are the captions for Wire and Net, mirroring
             // SystemVariableToLocalizer.
-            if (val == ml.GetCaption(MenuStrings.WIRE) || val == CircuitDesignPackage.Document.SystemVariables.Wire.ToString())
-                sv = CircuitDesignPackage.Document.SystemVariables.Wire;
-            if (val == ml.GetCaption(MenuStrings.EntityNet) || val == CircuitDesignPackage.Document.SystemVariables.Net.ToString())
-                sv = CircuitDesignPackage.Document.SystemVariables.Net;
-            if (val == ml.GetCaption(MenuStrings.Device) || val == CircuitDesignPackage.Document.SystemVariables.Device.ToString())
-                sv = CircuitDesignPackage.Document.SystemVariables.Device;
-            if (val == ml.GetCaption(MenuStrings.Plug) || val == CircuitDesignPackage.Document.SystemVariables.Plug.ToString())
-                sv = CircuitDesignPackage.Document.SystemVariables.Plug;
-            if (val == ml.GetCaption(MenuStrings.Jack) || val == CircuitDesignPackage.Document.SystemVariables.Jack.ToString())
-                sv = CircuitDesignPackage.Document.SystemVariables.Jack;
-            if (val == ml.GetCaption(MenuStrings.Indicator) || val == CircuitDesignPackage.Document.SystemVariables.Indicator.ToString())
-                sv = CircuitDesignPackage.Document.SystemVariables.Indicator;
-            if (val == ml.GetCaption(MenuStrings.IndicatorShield) || val == CircuitDesignPackage.Document.SystemVariables.IndicatorShield.ToString())
-                sv = CircuitDesignPackage.Document.SystemVariables.IndicatorShield;
-            if (val == ml.GetCaption(MenuStrings.IndicatorTwist) || val == CircuitDesignPackage.Document.SystemVariables.IndicatorTwist.ToString())
-                sv = CircuitDesignPackage.Document.SystemVariables.IndicatorTwist;
-            if (val == ml.GetCaption(MenuStrings.IndicatorCoax) || val == CircuitDesignPackage.Document.SystemVariables.IndicatorCoax.ToString())
-                sv = CircuitDesignPackage.Document.SystemVariables.IndicatorCoax;
-            if (val == ml.GetCaption(MenuStrings.Pin) || val == CircuitDesignPackage.Document.SystemVariables.Pin.ToString())
-                sv = CircuitDesignPackage.Document.SystemVariables.Pin;
-            if (val == ml.GetCaption(MenuStrings.SplitSplice) || val == CircuitDesignPackage.Document.SystemVariables.SplitSplice.ToString())
-                sv = CircuitDesignPackage.Document.SystemVariables.SplitSplice;
-            if (val == ml.GetCaption(MenuStrings.CenterstripSplice) || val == CircuitDesignPackage.Document.SystemVariables.CenterstripSplice.ToString())
-                sv = CircuitDesignPackage.Document.SystemVariables.CenterstripSplice;
-            if (val == ml.GetCaption(MenuStrings.PinPlateGold) || val == CircuitDesignPackage.Document.SystemVariables.PinPlateGold.ToString())
-                sv = CircuitDesignPackage.Document.SystemVariables.PinPlateGold;
-            if (val == ml.GetCaption(MenuStrings.PinPlateSilver) || val == CircuitDesignPackage.Document.SystemVariables.PinPlateSilver.ToString())
-                sv = CircuitDesignPackage.Document.SystemVariables.PinPlateSilver;
-            if (val == ml.GetCaption(MenuStrings.Node) || val == CircuitDesignPackage.Document.SystemVariables.Node.ToString())
-                sv = CircuitDesignPackage.Document.SystemVariables.Node;
-            if (val == ml.GetCaption(MenuStrings.Segment) || val == CircuitDesignPackage.Document.SystemVariables.Segment.ToString())
-                sv = CircuitDesignPackage.Document.SystemVariables.Segment;
-            if (val == ml.GetCaption(MenuStrings.Connector) || val == CircuitDesignPackage.Document.SystemVariables.Connector.ToString())
-                sv = CircuitDesignPackage.Document.SystemVariables.Connector;
-            if (val == ml.GetCaption(MenuStrings.Clip) || val == CircuitDesignPackage.Document.SystemVariables.Clip.ToString())
-                sv = CircuitDesignPackage.Document.SystemVariables.Clip;
-            if (val == ml.GetCaption(MenuStrings.Jig) || val == CircuitDesignPackage.Document.SystemVariables.Jig.ToString())
-                sv = CircuitDesignPackage.Document.SystemVariables.Jig;
-            if (val == ml.GetCaption(MenuStrings.Terminal) || val == CircuitDesignPackage.Document.SystemVariables.Terminal.ToString())
-                sv = CircuitDesignPackage.Document.SystemVariables.Terminal;
-            if (val == ml.GetCaption(MenuStrings.Ferrule) || val == CircuitDesignPackage.Document.SystemVariables.Ferrule.ToString())
-                sv = CircuitDesignPackage.Document.SystemVariables.Ferrule;
-            if (val == ml.GetCaption(MenuStrings.Tube) || val == CircuitDesignPackage.Document.SystemVariables.Tube.ToString())
-                sv = CircuitDesignPackage.Document.SystemVariables.Tube;
-            if (val == ml.GetCaption(MenuStrings.Grommet) || val == CircuitDesignPackage.Document.SystemVariables.Grommet.ToString())
-                sv = CircuitDesignPackage.Document.SystemVariables.Grommet;
-            if (val == ml.GetCaption(MenuStrings.Protector) || val == CircuitDesignPackage.Document.SystemVariables.Protector.ToString())
-                sv = CircuitDesignPackage.Document.SystemVariables.Protector;
-            if (val == ml.GetCaption(MenuStrings.Sleeving) || val == CircuitDesignPackage.Document.SystemVariables.Sleeving.ToString())
-                sv = CircuitDesignPackage.Document.SystemVariables.Sleeving;
-            if (val == ml.GetCaption(MenuStrings.Spiralwrap) || val == CircuitDesignPackage.Document.SystemVariables.Spiralwrap.ToString())
-                sv = CircuitDesignPackage.Document.SystemVariables.Spiralwrap;
-            if (val == ml.GetCaption(MenuStrings.Tape) || val == CircuitDesignPackage.Document.SystemVariables.Tape.ToString())
-                sv = CircuitDesignPackage.Document.SystemVariables.Tape;
+            if (val == ml.GetCaption(MenuStrings.WIRE) || val == SystemVariables.Wire.ToString())
+                sv = SystemVariables.Wire;
+            if (val == ml.GetCaption(MenuStrings.EntityNet) || val == SystemVariables.Net.ToString())
+                sv = SystemVariables.Net;
+            if (val == ml.GetCaption(MenuStrings.Device) || val == SystemVariables.Device.ToString())
+                sv = SystemVariables.Device;
+            if (val == ml.GetCaption(MenuStrings.Plug) || val == SystemVariables.Plug.ToString())
+                sv = SystemVariables.Plug;
+            if (val == ml.GetCaption(MenuStrings.Jack) || val == SystemVariables.Jack.ToString())
+                sv = SystemVariables.Jack;
+            if (val == ml.GetCaption(MenuStrings.Indicator) || val == SystemVariables.Indicator.ToString())
+                sv = SystemVariables.Indicator;
+            if (val == ml.GetCaption(MenuStrings.IndicatorShield) || val == SystemVariables.IndicatorShield.ToString())
+                sv = SystemVariables.IndicatorShield;
+            if (val == ml.GetCaption(MenuStrings.IndicatorTwist) || val == SystemVariables.IndicatorTwist.ToString())
+                sv = SystemVariables.IndicatorTwist;
+            if (val == ml.GetCaption(MenuStrings.IndicatorCoax) || val == SystemVariables.IndicatorCoax.ToString())
+                sv = SystemVariables.IndicatorCoax;
+            if (val == ml.GetCaption(MenuStrings.Pin) || val == SystemVariables.Pin.ToString())
+                sv = SystemVariables.Pin;
+            if (val == ml.GetCaption(MenuStrings.SplitSplice) || val == SystemVariables.SplitSplice.ToString())
+                sv = SystemVariables.SplitSplice;
+            if (val == ml.GetCaption(MenuStrings.CenterstripSplice) || val == SystemVariables.CenterstripSplice.ToString())
+                sv = SystemVariables.CenterstripSplice;
+            if (val == ml.GetCaption(MenuStrings.PinPlateGold) || val == SystemVariables.PinPlateGold.ToString())
+                sv = SystemVariables.PinPlateGold;
+            if (val == ml.GetCaption(MenuStrings.PinPlateSilver) || val == SystemVariables.PinPlateSilver.ToString())
+                sv = SystemVariables.PinPlateSilver;
+            if (val == ml.GetCaption(MenuStrings.Node) || val == SystemVariables.Node.ToString())
+                sv = SystemVariables.Node;
+            if (val == ml.GetCaption(MenuStrings.Segment) || val == SystemVariables.Segment.ToString())
+                sv = SystemVariables.Segment;
+            if (val == ml.GetCaption(MenuStrings.Connector) || val == SystemVariables.Connector.ToString())
+                sv = SystemVariables.Connector;
+            if (val == ml.GetCaption(MenuStrings.Clip) || val == SystemVariables.Clip.ToString())
+                sv = SystemVariables.Clip;
+            if (val == ml.GetCaption(MenuStrings.Jig) || val == SystemVariables.Jig.ToString())
+                sv = SystemVariables.Jig;
+            if (val == ml.GetCaption(MenuStrings.Terminal) || val == SystemVariables.Terminal.ToString())
+                sv = SystemVariables.Terminal;
+            if (val == ml.GetCaption(MenuStrings.Ferrule) || val == SystemVariables.Ferrule.ToString())
+                sv = SystemVariables.Ferrule;
+            if (val == ml.GetCaption(MenuStrings.Tube) || val == SystemVariables.Tube.ToString())
+                sv = SystemVariables.Tube;
+            if (val == ml.GetCaption(MenuStrings.Grommet) || val == SystemVariables.Grommet.ToString())
+                sv = SystemVariables.Grommet;
+            if (val == ml.GetCaption(MenuStrings.Protector) || val == SystemVariables.Protector.ToString())
+                sv = SystemVariables.Protector;
+            if (val == ml.GetCaption(MenuStrings.Sleeving) || val == SystemVariables.Sleeving.ToString())
+                sv = SystemVariables.Sleeving;
+            if (val == ml.GetCaption(MenuStrings.Spiralwrap) || val == SystemVariables.Spiralwrap.ToString())
+                sv = SystemVariables.Spiralwrap;
+            if (val == ml.GetCaption(MenuStrings.Tape) || val == SystemVariables.Tape.ToString())
+                sv = SystemVariables.Tape;
 
             return sv;
         }

@@ -47,6 +47,10 @@ namespace CircuitDesignPackage.Entity.MFG
             set { _unit = value; }
         }
 
+        // grafted from the 052 copy (WHPA.cs): no MessagePackMember number, not compared in Equals
+        public string Group { set; get; } = string.Empty;
+        public string GroupInfo { set; get; } = string.Empty;
+
         public Whpa()
         {
             PartNumber = string.Empty;
@@ -64,6 +68,8 @@ namespace CircuitDesignPackage.Entity.MFG
             SubType = whpa.SubType;
             Qty = whpa.Qty;
             Unit = whpa.Unit;
+            Group = whpa.Group;
+            GroupInfo = whpa.GroupInfo;
         }
 
         /// <summary>

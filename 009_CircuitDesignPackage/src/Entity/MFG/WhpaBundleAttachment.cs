@@ -53,7 +53,7 @@ namespace CircuitDesignPackage.Entity.MFG
             return base.Equals(obj);
         }
 
-        public override Foundation.EntityPack Copy()
+        public override EntityPack Copy()
         {
             // Same values under a new Id, matching WhtBundle.Copy.
             return new WhpaBundleAttachment(this) { Id = Generator.NewId() };

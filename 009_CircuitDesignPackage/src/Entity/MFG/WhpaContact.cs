@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using MongoRepositorty;
+// using MongoRepositorty; (no file declares this namespace)
 using Lemonade;
 using System.Drawing;
-using CircuitDesignPackage.Core.Function;
+// using CircuitDesignPackage.Core.Function; (no file declares this namespace)
 using MsgPack.Serialization;
 
 namespace CircuitDesignPackage.Entity.MFG

@@ -49,7 +49,7 @@ namespace CircuitDesignPackage.Entity.MFG
             return base.Equals(obj);
         }
 
-        public override Foundation.EntityPack Copy()
+        public override EntityPack Copy()
         {
             // The copy keeps every value but gets a fresh Id, so it can be stored as a separate
             // entity.

@@ -16,7 +16,7 @@ namespace CircuitDesignPackage.Entity.Request
         {
             Id = Generator.NewId();
             ParentId = string.Empty;
-            Type = EntityTypes.PIN;
+            Type = (int)EntityType.Pin; // EntityTypes is EntityType here, as in the 052 copy
             Description = string.Empty;
             Used = UsedCodes.NotUsed;
             Name = string.Empty;

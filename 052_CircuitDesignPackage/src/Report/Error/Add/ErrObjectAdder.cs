@@ -1,6 +1,6 @@
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Geometry;
+// using CircuitDesignPackage.Geometry; (no file declares this namespace)
 
 namespace CircuitDesignPackage.Report.Error.Add
 {

@@ -21,7 +21,7 @@ namespace CircuitDesignPresentor
     using ZenbeNex;
     using CircuitDesignPresentor.Create;
     using CircuitDesignPackage.Foundation;
-    using CircuitDesignPackage.SymbolMgr;
+    // using CircuitDesignPackage.SymbolMgr; (no file declares this namespace)
 
     /// <summary>
     /// paste copyInfo base on buss logic

@@ -7,7 +7,8 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage;
 using CircuitDesignPresentor.Action;
 using CircuitDesignPackage.Foundation;
-using ZenbeNex.Geometry;
+// using ZenbeNex.Geometry; (no file declares this namespace)
+using ZenbeNex.Controller;
 
 namespace CircuitDesignPresentor
 {

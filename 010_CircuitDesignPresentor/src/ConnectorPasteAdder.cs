@@ -1,7 +1,7 @@
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Figure;
-using CircuitDesignPackage.Symbol;
+// using CircuitDesignPackage.Figure; (no file declares this namespace)
+// using CircuitDesignPackage.Symbol; (no file declares this namespace)
 
 namespace CircuitDesignPresentor
 {

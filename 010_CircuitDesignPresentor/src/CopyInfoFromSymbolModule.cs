@@ -7,7 +7,7 @@ using CircuitDesignPackage.Schematic;
 using ZenbeNex;
 using CircuitDesignPackage.Foundation;
 using CircuitDesignPackage;
-using CircuitDesignPackage.Utility;
+// using CircuitDesignPackage.Utility; (no file declares this namespace)
 
 namespace CircuitDesignPresentor
 {

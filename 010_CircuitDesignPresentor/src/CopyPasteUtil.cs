@@ -7,18 +7,18 @@ using CircuitDesignPackage.Document;
 using ZenbeNex;
 using ZenbeNex.Controller;
 using CircuitDesignPackage.Connectivity;
-using CircuitDesignPackage.Finder;
+// using CircuitDesignPackage.Finder; (no file declares this namespace)
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using CircuitDesignPresentor.ExtendFigure;
-using CircuitDesignPackage.Creator;
+// using CircuitDesignPackage.Creator; (no file declares this namespace)
 using ZenbeNex.Helper;
 using ZenbeNex.Model;
 using CircuitDesignPresentor.Create;
 using CircuitDesignPackage.Schematic;
 
 using CreateFigureAction = ZenbeNex.Command.CreateFigureAction;
-using Global.Model.Draw;
+// using Global.Model.Draw; (no file declares this namespace)
 using MongoDB.Bson.Serialization.Attributes;
 // using Lemonade.Utility.Numerics; (no file declares this namespace)
 // using Lemonade.Mathmatics.Geometry; (no file declares this namespace)

@@ -7,7 +7,7 @@ using ZenbeNex;
 using GuiLabs.Undo;
 // using Lemonade.Geometry; (no file declares this namespace)
 // using Lemonade.Geometry.Shape; (no file declares this namespace)
-using CircuitDesignPackage.Factory;
+// using CircuitDesignPackage.Factory; (no file declares this namespace)
 using Lemonade.Mathmatics;
 namespace CircuitDesignPresentor
 {

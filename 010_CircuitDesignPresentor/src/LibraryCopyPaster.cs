@@ -9,7 +9,7 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Connectivity;
-using CircuitDesignPresentor.Data;
+// using CircuitDesignPresentor.Data; (no file declares this namespace)
 using CircuitDesignPackage.Data;
 using Lemonade;
 using ZenbeNex;

@@ -5,6 +5,7 @@ using Lemonade;
 // using Lemonade.Utility; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using NetDataPkg;
+using NetDataAccess;
 using CommPackage;
 using AccessConfigService;
 using CacheDB;

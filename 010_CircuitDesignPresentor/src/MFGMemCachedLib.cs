@@ -51,6 +51,9 @@ namespace CircuitDesignPresentor
 
             LibColor = DBCommand.GetColorMap("Abbreviation");
 
+            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, CommPackage.Apps.FPC.ToString());
+            LibCable = NetObjGetter.FindDocuments<NetDataPkg.NewLibData.Cable>(dbName, CollectionNames.Cable);
+
             if (DocConn == null)
                 DocConn = new Dictionary<string, SymbolDocument>();
         }
@@ -137,6 +140,7 @@ namespace CircuitDesignPresentor
         public  static  Dictionary<string, LibraryBasis>         LibEtc { get; set; }
         public  static  Dictionary<string, LibraryBasis>         LibExterior { get; set; }
         public  static  Dictionary<string, LibraryBasis>         LibSeal { get; set; }
+        public  static  Dictionary<string, NetDataPkg.NewLibData.Cable> LibCable { get; set; }
 
         /// <summary>
         /// Colour entries are keyed by abbreviation, the key passed when the map is loaded.

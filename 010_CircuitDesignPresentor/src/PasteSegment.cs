@@ -1,6 +1,6 @@
 using CircuitDesignPackage;
-using CircuitDesignPackage.Finder;
-using CircuitDesignPackage.Creator;
+// using CircuitDesignPackage.Finder; (no file declares this namespace)
+// using CircuitDesignPackage.Creator; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using ZenbeNex;
 using ZenbeNex.Kernel;
@@ -15,7 +15,7 @@ using ZenbeNex.Command;
 using CircuitDesignPresentor.Create;
 using CircuitDesignPackage.Schematic;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
-using Global.Model.Draw;
+// using Global.Model.Draw; (no file declares this namespace)
 using ZenbeNex.Util;
 
 namespace CircuitDesignPresentor

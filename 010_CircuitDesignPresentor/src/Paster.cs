@@ -14,7 +14,7 @@ using CircuitDesignPresentor.Create;
 using CircuitDesignPresentor.Create.Text;
 using CircuitDesignPresentor.ExtendFigure;
 using ZenbeNex.Kernel;
-using CircuitDesignPackage.Validation.Checkers;
+// using CircuitDesignPackage.Validation.Checkers; (no file declares this namespace)
 using Lemonade;
 using Lemonade.Mathmatics;
 using CircuitDesignPresentor.Util;

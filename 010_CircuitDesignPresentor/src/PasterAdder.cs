@@ -3,15 +3,15 @@ using System.Linq;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Entity;
-using CircuitDesignPackage.Item;
-using CircuitDesignPackage.Util;
-using CircuitDesignPackage.Config;
+// using CircuitDesignPackage.Item; (no file declares this namespace)
+// using CircuitDesignPackage.Util; (no file declares this namespace)
+// using CircuitDesignPackage.Config; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 
 using System.Windows.Forms;
 using MsgPack;
-using CircuitDesignPackage.Diagram;
+// using CircuitDesignPackage.Diagram; (no file declares this namespace)
 
 namespace CircuitDesignPresentor
 {

@@ -11,8 +11,8 @@ using CircuitDesignPresentor.Edit;
 using System.Windows.Forms;
 using ZenbeNex.View;
 using CircuitDesignPackage.Schematic;
-using CircuitDesignPackage.Mfg;
-using CircuitDesignPackage.Entity.Attr;
+// using CircuitDesignPackage.Mfg; (no file declares this namespace)
+// using CircuitDesignPackage.Entity.Attr; (no file declares this namespace)
 
 namespace CircuitDesignPresentor
 {

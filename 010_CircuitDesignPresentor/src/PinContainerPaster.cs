@@ -1,13 +1,13 @@
 using System.Collections.Generic;
 using ZenbeNex;
-using CircuitDesignPackage.Classifier;
+// using CircuitDesignPackage.Classifier; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
-using CircuitDesignPackage.Core;
+// using CircuitDesignPackage.Core; (no file declares this namespace)
 using CircuitDesignPackage.Entity;
-using CircuitDesignPackage.Item;
-using CircuitDesignPackage.Metadata;
-using CircuitDesignPackage.X;
-using CircuitDesignPackage.Classifier.Geometric;
+// using CircuitDesignPackage.Item; (no file declares this namespace)
+// using CircuitDesignPackage.Metadata; (no file declares this namespace)
+// using CircuitDesignPackage.X; (no file declares this namespace)
+// using CircuitDesignPackage.Classifier.Geometric; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 
 namespace CircuitDesignPresentor

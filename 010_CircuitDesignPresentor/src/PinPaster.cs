@@ -1,7 +1,7 @@
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.EasyPlace;
+// using CircuitDesignPackage.EasyPlace; (no file declares this namespace)
 using CircuitDesignPackage.Schematic;
 
 namespace CircuitDesignPresentor

@@ -3,7 +3,7 @@ using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Schematic;
-using CommonLibrary2;
+// using CommonLibrary2; (no file declares this namespace)
 using Lemonade;
 using ZenbeNex;
 using System;

@@ -4,7 +4,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Foundation;
 using CircuitDesignPackage.Schematic;
-using CommonLibrary2;
+// using CommonLibrary2; (no file declares this namespace)
 using System.Collections.Generic;
 using StringResources = CircuitDesignResource.PlotCircuitDesignResource;
 

@@ -1,4 +1,4 @@
-using CadDataTypes;
+// using CadDataTypes; (no file declares this namespace)
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using CircuitDesignPresentor.ExtendFigure;
@@ -27,6 +27,7 @@ using WW.Cad.Model.Entities;
 using WW.Cad.Model.Objects;
 using WW.Cad.Model.Tables;
 using WW.Math;
+using Color = System.Drawing.Color;
 
 namespace CircuitDesignPresentor
 {

@@ -3,7 +3,7 @@ using Lemonade;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.QuerySpace;
+// using CircuitDesignPackage.QuerySpace; (no file declares this namespace)
 
 
 namespace CircuitDesignPresentor

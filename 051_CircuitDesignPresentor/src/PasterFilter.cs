@@ -3,12 +3,12 @@ using System.Collections.Generic;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Schematic;
-using CircuitDesignPackage.Managing;
+// using CircuitDesignPackage.Managing; (no file declares this namespace)
 using CircuitDesignPackage.Manager;
 using CircuitDesignPackage.Entity;
-using CircuitDesignPackage.ExtendedConfig;
-using CircuitDesignPackage.Model;
-using CircuitDesignPackage.Attribute;
+// using CircuitDesignPackage.ExtendedConfig; (no file declares this namespace)
+// using CircuitDesignPackage.Model; (no file declares this namespace)
+// using CircuitDesignPackage.Attribute; (no file declares this namespace)
 
 using Lemonade;
 using ZenbeNex;
@@ -19,9 +19,9 @@ using Lemonade.Mathmatics;
 using CircuitDesignPackage;
 using ILemonadePoint = Lemonade.Mathmatics.Point;
 
-using NetDataAccess.MongoDB;
-using NetDataAccess.Caches;
-using NetDataAccess.MongoDB.DataBase;
+// using NetDataAccess.MongoDB; (no file declares this namespace)
+// using NetDataAccess.Caches; (no file declares this namespace)
+// using NetDataAccess.MongoDB.DataBase; (no file declares this namespace)
 
 using CacheDB;
 
@@ -29,9 +29,9 @@ using MongoDB.Driver;
 using MongoDB.Bson;
 
 using GuiLabs.Undo;
-using CircuitDesignPackage.Manipulating;
-using CircuitDesignPackage.ImportExport.XLS;
-using CircuitDesignPackage.Util;
+// using CircuitDesignPackage.Manipulating; (no file declares this namespace)
+// using CircuitDesignPackage.ImportExport.XLS; (no file declares this namespace)
+// using CircuitDesignPackage.Util; (no file declares this namespace)
 
 namespace CircuitDesignPresentor
 {

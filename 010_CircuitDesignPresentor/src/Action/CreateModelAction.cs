@@ -1,7 +1,7 @@
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Presentation;
-using Ctrl;
+// using CircuitDesignPackage.Presentation; (no file declares this namespace)
+// using Ctrl; (no file declares this namespace)
 using GuiLabs.Undo;
 using ZenbeNex;
 using ZenbeNex.Controller;

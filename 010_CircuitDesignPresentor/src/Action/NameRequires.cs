@@ -3,14 +3,14 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Manager;
-using CircuitDesignPresentor.Mvc.Interface;
-using CircuitDesignPresentor.Renewal;
+// using CircuitDesignPresentor.Mvc.Interface; (no file declares this namespace)
+// using CircuitDesignPresentor.Renewal; (no file declares this namespace)
 using CircuitDesignPresentor.Util;
-using CircuitDesignPresentor.View;
-using CommPackage.Message;
-using CommPackage.Message.log;
-using CommPackage.Message.Object;
-using ZenbeNex.Ui;
+// using CircuitDesignPresentor.View; (no file declares this namespace)
+// using CommPackage.Message; (no file declares this namespace)
+// using CommPackage.Message.log; (no file declares this namespace)
+// using CommPackage.Message.Object; (no file declares this namespace)
+// using ZenbeNex.Ui; (no file declares this namespace)
 using ZenbeNex;
 using ZenbeNex.Util;
 using ZenbeNex.Kernel;
@@ -18,14 +18,14 @@ using ZenbeNex.Kernel;
 using Lemonade.Mathmatics;
 // using Lemonade.Utility.FileUtil; (no file declares this namespace)
 // using Lemonade.Utility; (no file declares this namespace)
-using ZenbeNex.LayoutManager;
-using ZenbeNex.FigureMachine;
-using CircuitDesignPackage.Result.History;
+// using ZenbeNex.LayoutManager; (no file declares this namespace)
+// using ZenbeNex.FigureMachine; (no file declares this namespace)
+// using CircuitDesignPackage.Result.History; (no file declares this namespace)
 using CommPackage;
 using CircuitDesignPresentor.Action;
-using CircuitDesignPackage.Service;
+// using CircuitDesignPackage.Service; (no file declares this namespace)
 using CircuitDesignPackage.Setting;
-using ZenbeNex.Fault;
+// using ZenbeNex.Fault; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Action
 {

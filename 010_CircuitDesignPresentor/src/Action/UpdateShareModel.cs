@@ -2,7 +2,7 @@ using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using Lemonade;
-using ZenbeNex.Cell;
+// using ZenbeNex.Cell; (no file declares this namespace)
 // using Lemonade.Kernel; (no file declares this namespace)
 using System;
 using System.Collections.Generic;

@@ -11,6 +11,7 @@ using LiteNetLib;
 using Lemonade;
 using CircuitDesignPresentor.Properties;
 using NetDataPkg;
+using NetDataAccess;
 using System.Diagnostics;
 using System.Security.Cryptography;
 using System.Text;

@@ -3,7 +3,7 @@ using Lemonade.Mathmatics;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
-using CircuitDesignPresentor.Wire;
+// using CircuitDesignPresentor.Wire; (no file declares this namespace)
 using ZenbeNex;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;

@@ -1,8 +1,8 @@
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
-using CircuitDesignPackage.Entity.Cavity;
-using CircuitDesignPackage.Entity.Software;
+// using CircuitDesignPackage.Entity.Cavity; (no file declares this namespace)
+// using CircuitDesignPackage.Entity.Software; (no file declares this namespace)
 using CircuitDesignPackage.Manager;
 using CircuitDesignPresentor.Action;
 using GuiLabs.Undo;

@@ -9,7 +9,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPresentor.ExtendFigure;
 using ZenbeNex.Kernel;
 using ZenbeNex;
-using CircuitDesignPresentor.Service;
+// using CircuitDesignPresentor.Service; (no file declares this namespace)
 using CircuitDesignPresentor.Action;
 using GuiLabs.Undo;
 using CircuitDesignPresentor.Etc;

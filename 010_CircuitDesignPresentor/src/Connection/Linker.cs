@@ -5,10 +5,10 @@ using Lemonade;
 using ZenbeNex;
 using Lemonade.Mathmatics;
 // using Lemonade.Utility.Collections; (no file declares this namespace)
-using ZenbeNex.Geometry;
+// using ZenbeNex.Geometry; (no file declares this namespace)
 // using Lemonade.Utility; (no file declares this namespace)
 using ZenbeNex.Kernel;
-using ZenbeNex.Layer;
+// using ZenbeNex.Layer; (a type, not a namespace: ZenbeNex.Layer is a class)
 using GuiLabs.Undo;
 // using Lemonade.Utility.Constants; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
@@ -31,18 +31,18 @@ using ZenbeNex.Command;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 
 
-using CircuitDesignPresentor.Wire;
-using CircuitDesignPresentor.Cvty;
-using CircuitDesignPresentor.Common;
-using CircuitDesignPresentor.Pin;
+// using CircuitDesignPresentor.Wire; (no file declares this namespace)
+// using CircuitDesignPresentor.Cvty; (no file declares this namespace)
+// using CircuitDesignPresentor.Common; (no file declares this namespace)
+// using CircuitDesignPresentor.Pin; (no file declares this namespace)
 using CircuitDesignPresentor.Helper;
-using CircuitDesignPresentor.Drag;
-using CircuitDesignPresentor.Selection;
+// using CircuitDesignPresentor.Drag; (no file declares this namespace)
+// using CircuitDesignPresentor.Selection; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Connection
 {
-    using CircuitDesignPresentor.Selection;
-    using CircuitDesignPresentor.Common;
+    // using CircuitDesignPresentor.Selection; (no file declares this namespace)
+    // using CircuitDesignPresentor.Common; (no file declares this namespace)
     public class Linker
     {
         ICircuitDesign _design;

@@ -1,11 +1,11 @@
 using CircuitDesignPackage;
-using CircuitDesignPackage.Cad;
+// using CircuitDesignPackage.Cad; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Manager;
 using CircuitDesignPresentor.Helper.Circuit;
-using CircuitDesignPresentor.Update.Action;
+// using CircuitDesignPresentor.Update.Action; (no file declares this namespace)
 using ZenbeNex;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Mathmatics;

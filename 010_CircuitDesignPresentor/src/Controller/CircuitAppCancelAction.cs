@@ -2,7 +2,7 @@ using ZenbeNex;
 using ZenbeNex.Controller;
 
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Symbol.Commands;
+// using CircuitDesignPackage.Symbol.Commands; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
 
 namespace CircuitDesignPresentor.Controller

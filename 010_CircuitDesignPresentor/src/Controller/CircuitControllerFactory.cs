@@ -4,20 +4,20 @@ using System.Diagnostics;
 using ZenbeNex;
 using ZenbeNex.Controller;
 using System.Collections.Generic;
-using CircuitDesignPackage.Item;
+// using CircuitDesignPackage.Item; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Classifier.Symbol;
-using CircuitDesignPackage.Utils;
+// using CircuitDesignPackage.Classifier.Symbol; (no file declares this namespace)
+// using CircuitDesignPackage.Utils; (no file declares this namespace)
 using CircuitDesignPackage.Entity;
-using CircuitDesignPackage.Item.Create;
-using CircuitDesignPackage.Util;
-using CircuitDesignPackage.Classifier;
-using CircuitDesignPackage.Classifier.MFG;
-using CircuitDesignPackage.Metadata;
-using CircuitDesignPackage.Config;
+// using CircuitDesignPackage.Item.Create; (no file declares this namespace)
+// using CircuitDesignPackage.Util; (no file declares this namespace)
+// using CircuitDesignPackage.Classifier; (no file declares this namespace)
+// using CircuitDesignPackage.Classifier.MFG; (no file declares this namespace)
+// using CircuitDesignPackage.Metadata; (no file declares this namespace)
+// using CircuitDesignPackage.Config; (no file declares this namespace)
 // using Lemonade.Utility.Pen; (no file declares this namespace)
-using ZenbeNex.Services; 
+// using ZenbeNex.Services; (no file declares this namespace) 
 #endregion
 
 namespace CircuitDesignPresentor.Controller

@@ -1,8 +1,8 @@
 using CircuitDesignPackage;
-using CircuitDesignPackage.Cad;
+// using CircuitDesignPackage.Cad; (no file declares this namespace)
 using CircuitDesignPresentor.Collision;
 using CircuitDesignPresentor.Helper;
-using CircuitDesignPresentor.Update.Link;
+// using CircuitDesignPresentor.Update.Link; (no file declares this namespace)
 using CircuitDesignPresentor.Update.SizeChange;
 using GuiLabs.Undo;
 using LocalizationPackage;

@@ -5,14 +5,14 @@ using ZenbeNex;
 using ZenbeNex.Action;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
-using ZenbeNex.View.Draw;
+// using ZenbeNex.View.Draw; (no file declares this namespace)
 // using Lemonade.Geometry.Intersection; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
 using CircuitDesignPackage;
-using CircuitDesignPresentor.Controller.Links;
-using CircuitDesignPresentor.Symbol;
+// using CircuitDesignPresentor.Controller.Links; (no file declares this namespace)
+// using CircuitDesignPresentor.Symbol; (no file declares this namespace)
 using CircuitDesignPackage.Document;
-using CircuitDesignPresentor.Symbol.Entity;
+// using CircuitDesignPresentor.Symbol.Entity; (no file declares this namespace)
 using CircuitDesignPresentor.Etc;
 using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.Controller.Symbol;

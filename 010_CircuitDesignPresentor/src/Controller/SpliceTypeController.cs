@@ -5,21 +5,21 @@ using ZenbeNex;
 using ZenbeNex.Action;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
-using ZenbeNex.View.Draw;
+// using ZenbeNex.View.Draw; (no file declares this namespace)
 // using Lemonade.Geometry.Intersection; (no file declares this namespace)
 using CircuitDesignPackage;
-using CircuitDesignPresentor.Controller.Links;
-using CircuitDesignPresentor.Symbol;
-using CircuitDesignPresentor.Symbol.Entity;
+// using CircuitDesignPresentor.Controller.Links; (no file declares this namespace)
+// using CircuitDesignPresentor.Symbol; (no file declares this namespace)
+// using CircuitDesignPresentor.Symbol.Entity; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPresentor.Etc;
 using CircuitDesignPresentor.Action;
-using CircuitDesignPackage.Action;
+// using CircuitDesignPackage.Action; (no file declares this namespace)
 using CircuitDesignPackage.Entity;
-using CircuitDesignPresentor.UndoAction;
-using CircuitDesignPresentor.Device;
+// using CircuitDesignPresentor.UndoAction; (no file declares this namespace)
+// using CircuitDesignPresentor.Device; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
-using CircuitDesignPresentor.Operator;
+// using CircuitDesignPresentor.Operator; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Controller
 {

@@ -8,17 +8,17 @@ using Lemonade.Mathmatics;
 using ZenbeNex.Command;
 using ZenbeNex.Kernel;
 
-using ZenbeNex.Geometry;
+// using ZenbeNex.Geometry; (no file declares this namespace)
 // using Lemonade.Mathmatics.Algorithm; (no file declares this namespace)
 
 using ZenbeNex;
 
 using GuiLabs.Undo;
-using ZenbeNex.Command.Path;
+// using ZenbeNex.Command.Path; (no file declares this namespace)
 using CircuitDesignPackage;
 using CircuitDesignPackage.Foundation;
 using CircuitDesignPackage.Document;
-using ZenbeNex.Commands;
+// using ZenbeNex.Commands; (no file declares this namespace)
 using System.Linq;
 using CircuitDesignPresentor.GraphicsConfig;
 

@@ -11,7 +11,7 @@ using CircuitDesignPackage.Data;
 
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Helper.Circuit;
-using CircuitDesignPresentor.Display;
+// using CircuitDesignPresentor.Display; (no file declares this namespace)
 using CircuitDesignPresentor.Etc;
 using CircuitDesignPresentor.Update;
 
@@ -22,7 +22,7 @@ using Lemonade.Mathmatics;
 using ZenbeNex;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
-using ZenbeNex.Display;
+// using ZenbeNex.Display; (no file declares this namespace)
 using ZenbeNex.Controller;
 
 // using Lemonade.CollectionHelper; (no file declares this namespace)

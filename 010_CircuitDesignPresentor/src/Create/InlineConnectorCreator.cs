@@ -3,15 +3,15 @@ using System.Collections.Generic;
 using GuiLabs.Undo;
 using Lemonade;
 using ZenbeNex;
-using ZenbeNex.Database;
+// using ZenbeNex.Database; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using Lemonade.Mathmatics;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Connectivity;
-using CircuitDesignPackage.DrawModule;
-using CircuitDesignPackage.Figure;
+// using CircuitDesignPackage.DrawModule; (no file declares this namespace)
+// using CircuitDesignPackage.Figure; (no file declares this namespace)
 using CircuitDesignPresentor.Command;
 using System.Windows.Forms;
 using CircuitDesignPackage.Manager;
@@ -25,7 +25,7 @@ namespace CircuitDesignPresentor.Create
     using InlinePinCreator = CircuitDesignPresentor.Create.Text.ObjectNameCreator;
     using PinOwnerTextCreator = CircuitDesignPresentor.Create.Text.PinOwnerTextCreator;
     using CircuitDesignPresentor.Connection;
-using CircuitDesignPresentor.SchematicSync.PinNetModify;
+// using CircuitDesignPresentor.SchematicSync.PinNetModify; (no file declares this namespace)
 
     public class InlineConnectorCreator : IOperation
     {

@@ -13,7 +13,7 @@ using ZenbeNex.Util;
 using Lemonade.Mathmatics;
 using ZenbeNex.Model;
 // using Lemonade.Utility.Numerics; (no file declares this namespace)
-using CircuitDesignPackage.Utility;
+// using CircuitDesignPackage.Utility; (no file declares this namespace)
 
 
 namespace CircuitDesignPresentor.Create

@@ -5,7 +5,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Manager;
 using CircuitDesignPresentor.Action;
-using CircuitDesignPresentor.Change;
+// using CircuitDesignPresentor.Change; (no file declares this namespace)
 using CircuitDesignPresentor.Collision;
 using CircuitDesignPresentor.Connection;
 using CircuitDesignPresentor.Create.Text;
@@ -13,7 +13,7 @@ using CircuitDesignPresentor.Helper;
 using DevExpress.XtraBars.Docking2010.Customization;
 using Lemonade;
 using ZenbeNex;
-using ZenbeNex.GeometryHelper;
+// using ZenbeNex.GeometryHelper; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using Lemonade.Mathmatics;
 using System;

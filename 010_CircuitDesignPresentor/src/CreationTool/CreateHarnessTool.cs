@@ -12,12 +12,12 @@ using CircuitDesignPresentor.Collision;
 using CircuitDesignPresentor.ExtendFigure;
 using CircuitDesignPresentor.GraphicsConfig;
 using CircuitDesignPresentor.Helper;
-using CircuitDesignManager.Connectors;
+// using CircuitDesignManager.Connectors; (no file declares this namespace)
 using CircuitDesignPackage;
-using CircuitDesignPackage.CircuitChild;
-using CircuitDesignPackage.CircuitConnect;
-using CircuitDesignPackage.CircuitPin;
-using CircuitDesignPackage.Constant;
+// using CircuitDesignPackage.CircuitChild; (no file declares this namespace)
+// using CircuitDesignPackage.CircuitConnect; (no file declares this namespace)
+// using CircuitDesignPackage.CircuitPin; (no file declares this namespace)
+// using CircuitDesignPackage.Constant; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Setting;
 using CommPackage;

@@ -1,7 +1,7 @@
 using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
-using ZenbeNex.Navigator.Configurator;
+// using ZenbeNex.Navigator.Configurator; (no file declares this namespace)
 using LocalizationPackage;
 using System;
 using System.Collections.Generic;

@@ -5,7 +5,7 @@ using ZenbeNex.Controller;
 using ZenbeNex;
 using ZenbeNex.Command;
 using Lemonade.Mathmatics;
-using ZenbeNex.Geometry;
+// using ZenbeNex.Geometry; (no file declares this namespace)
 using ZenbeNex.Kernel;
 // using Lemonade.Mathmatics.Algorithm; (no file declares this namespace)
 // using Lemonade.Utility; (no file declares this namespace)
@@ -13,7 +13,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage;
 using ZenbeNex.View;
 using CircuitDesignPresentor.Helper;
-using CircuitDesignPackage.Kernel.Diagram;
+// using CircuitDesignPackage.Kernel.Diagram; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.CreationTool
 {

@@ -8,7 +8,7 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
-using CircuitDesignPackage.FigureComponent;
+// using CircuitDesignPackage.FigureComponent; (no file declares this namespace)
 using CircuitDesignPackage.Manager;
 using CircuitDesignPackage.Schematic;
 using Lemonade;

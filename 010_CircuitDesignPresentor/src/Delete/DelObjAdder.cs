@@ -4,7 +4,7 @@ using System.Diagnostics;
 using CircuitDesignPackage;
 using Lemonade;
 using ZenbeNex;
-using ZenbeNex.Database;
+// using ZenbeNex.Database; (no file declares this namespace)
 // using Lemonade.ObjectDB; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPresentor.Helper;

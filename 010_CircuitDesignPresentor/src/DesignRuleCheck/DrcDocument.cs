@@ -6,6 +6,7 @@ using CircuitDesignPackage.Entity;
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.IO;
 using NetDataPkg;
+using NetDataAccess;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -10,8 +10,8 @@ using ZenbeNex.Util;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using System.Collections.Generic;
-using Voyager;
-using Voyager.Builder;
+// using Voyager; (no file declares this namespace)
+// using Voyager.Builder; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Edit
 {

@@ -2,15 +2,15 @@ using System.Collections.Generic;
 using System.ComponentModel.Design;
 using ZenbeNex;
 using ZenbeNex.Kernel;
-using ZenbeNex.Text;
-using ZenbeNex.Text.Kernel;
+// using ZenbeNex.Text; (no file declares this namespace)
+// using ZenbeNex.Text.Kernel; (no file declares this namespace)
 using LocalizationPackage;
 // using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using CircuitDesignPresentor.Attributes.Value;
-using CircuitDesignPresentor.Create.Connectivity;
-using ZenbeNex.Parameters;
-using ZenbeNex.Figures.Texts;
+// using CircuitDesignPresentor.Attributes.Value; (no file declares this namespace)
+// using CircuitDesignPresentor.Create.Connectivity; (no file declares this namespace)
+// using ZenbeNex.Parameters; (no file declares this namespace)
+// using ZenbeNex.Figures.Texts; (no file declares this namespace)
 using GuiLabs.Undo;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;

@@ -9,11 +9,11 @@ using GuiLabs.Undo;
 
 using ZenbeNex;
 using ZenbeNex.Controller;
-using ZenbeNex.Manipulate;
+// using ZenbeNex.Manipulate; (no file declares this namespace)
 using ZenbeNex.View;
 using ZenbeNex.Util;
-using ZenbeNex.Util.Presentor;
-using ZenbeNex.Util.MVVM;
+// using ZenbeNex.Util.Presentor; (no file declares this namespace)
+// using ZenbeNex.Util.MVVM; (no file declares this namespace)
 
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;

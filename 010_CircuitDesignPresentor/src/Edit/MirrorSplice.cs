@@ -9,7 +9,7 @@ using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.Helper;
-using CircuitDesignPresentor.Helper.Edit;
+// using CircuitDesignPresentor.Helper.Edit; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Edit
 {

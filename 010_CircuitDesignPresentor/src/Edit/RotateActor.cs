@@ -17,6 +17,8 @@ namespace CircuitDesignPresentor.Edit
     using CircuitDesignPackage.Connectivity;
     using CircuitDesignPackage.Schematic;
     using CircuitDesignPresentor.Create.Text.MFG;
+    using ZenbeNex.Controller;
+    using Lemonade;
 
     /// <summary>
     /// Represents a RotateActor class.

@@ -3,8 +3,8 @@ using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Document;
 using CircuitDesignPresentor.Etc;
 using CircuitDesignPresentor.Edit.MFG;
-using CircuitDesignPresentor.Edit.RevisionCloud;
-using CircuitDesignPresentor.Edit.Schematic;
+// using CircuitDesignPresentor.Edit.RevisionCloud; (no file declares this namespace)
+// using CircuitDesignPresentor.Edit.Schematic; (no file declares this namespace)
 using ZenbeNex;
 using GuiLabs.Undo;
 using Lemonade.Mathmatics;

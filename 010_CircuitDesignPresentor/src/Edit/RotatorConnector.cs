@@ -10,6 +10,7 @@ namespace CircuitDesignPresentor.Edit
     using CircuitDesignPackage.Connectivity;
     using CircuitDesignPresentor.Util;
     using CircuitDesignPresentor.Helper;
+    using Lemonade;
 
     /// <summary>
     /// Rotates a connector together with its pins, mated connectors, glued wire ends and parent

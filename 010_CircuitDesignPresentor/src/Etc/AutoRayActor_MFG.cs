@@ -11,12 +11,13 @@ using ZenbeNex;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
 using ZenbeNex.Util;
-using ZenbeNex.Util.Display;
+// using ZenbeNex.Util.Display; (no file declares this namespace)
 using Lemonade.Mathmatics;
 // using Lemonade.Mathmatics.Util; (no file declares this namespace)
 
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
+using ZenbeNex.Controller;
 
 #endregion;
 

@@ -6,12 +6,12 @@ using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using Lemonade.Mathmatics;
 using System.Collections.Generic;
-using Voyager.Builder;
+// using Voyager.Builder; (no file declares this namespace)
 
 using LPoint = Lemonade.Mathmatics.PointD;
 using CircuitDesignPackage;
 using Lemonade;
-using Voyager;
+// using Voyager; (no file declares this namespace)
 using CircuitDesignPackage.Data;
 using GuiLabs.Undo;
 

@@ -7,11 +7,11 @@ using CircuitDesignPackage;
 using CircuitDesignPresentor.Edit;
 using ZenbeNex;
 using ZenbeNex.Command;
-using ZenbeNex.ConstraintRouter;
+// using ZenbeNex.ConstraintRouter; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using Lemonade;
-using Voyager;
+// using Voyager; (no file declares this namespace)
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Document;
 using GuiLabs.Undo;

@@ -7,10 +7,11 @@ using ZenbeNex.Kernel;
 
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.FigureFactory;
+// using CircuitDesignPackage.FigureFactory; (no file declares this namespace)
 using CircuitDesignPackage.Misc;
 
 using NetDataPkg;
+using NetDataAccess;
 using CommPackage;
 
 using Lemonade.Mathmatics;
@@ -38,7 +39,7 @@ using GuiLabs.Utils;
 using Microsoft.Win32;
 
 using LayoutAlgorithm;
-using LayoutAlgorithm.Graph;
+// using LayoutAlgorithm.Graph; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Etc
 {

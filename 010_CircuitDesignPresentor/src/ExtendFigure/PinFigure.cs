@@ -4,9 +4,9 @@ using ZenbeNex;
 using ZenbeNex.Util;
 using Lemonade.Mathmatics;
 using ZenbeNex.View;
-using ZenbeNex.SpaceIndex.SpatialIndex;
+// using ZenbeNex.SpaceIndex.SpatialIndex; (no file declares this namespace)
 using System.Drawing;
-using ZenbeNex.RenderObject;
+// using ZenbeNex.RenderObject; (no file declares this namespace)
 using WW.Cad.Drawing.GDI;
 
 namespace CircuitDesignPresentor.ExtendFigure

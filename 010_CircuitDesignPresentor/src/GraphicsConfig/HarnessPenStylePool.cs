@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ZenbeNex;
-using ZenbeNex.PropertyHolder;
+// using ZenbeNex.PropertyHolder; (no file declares this namespace)
 using System.Windows.Forms;
 using ZenbeNex.View;
 

@@ -9,7 +9,7 @@ using CircuitDesignPackage.Report;
 using ZenbeNex;
 using ZenbeNex.View;
 using CircuitDesignPackage.Document;
-using CircuitDesignPresentor.CLogic;
+// using CircuitDesignPresentor.CLogic; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
 using CircuitDesignPackage.Misc;
 using CircuitDesignPresentor.Helper.MFG;

@@ -1,9 +1,9 @@
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Document.CacheDBAdapter;
+// using CircuitDesignPackage.Document.CacheDBAdapter; (no file declares this namespace)
 using CircuitDesignPackage.Entity;
-using CircuitDesignPackage.Manager.Search;
+// using CircuitDesignPackage.Manager.Search; (no file declares this namespace)
 using DevExpress.Utils;
 using DevExpress.XtraSplashScreen;
 using Lemonade;

@@ -36,7 +36,7 @@ using ZenbeNex.Util;
 // using Lemonade.StringHelper; (no file declares this namespace)
 // using Lemonade.XmlHelper; (no file declares this namespace)
 
-using CircuitDesignPackage.Core;
+// using CircuitDesignPackage.Core; (no file declares this namespace)
 using CircuitDesignPackage.Report;
 using CircuitDesignPresentor;
 using CircuitDesignPresentor.Util;

@@ -5,20 +5,21 @@ using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 using NetDataPkg;
+using NetDataAccess;
 using NetDataPkg.LibBaseData;
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Manager.List;
 using CircuitDesignPackage.Report;
 using CircuitDesignPackage.Report.Compare;
 using CircuitDesignPresentor.Helper.Library;
-using NetDataPkg.Physics;
-using NetDataPkg.Geometry;
-using NetDataPkg.Mathmatics;
+// using NetDataPkg.Physics; (no file declares this namespace)
+// using NetDataPkg.Geometry; (no file declares this namespace)
+// using NetDataPkg.Mathmatics; (no file declares this namespace)
 using System;
 using Lemonade.Mathmatics;
 using System.Linq;
-using NetDataPkg.Geometry.Algorithm;
-using CollectionHelper;
+// using NetDataPkg.Geometry.Algorithm; (no file declares this namespace)
+// using CollectionHelper; (no file declares this namespace)
 using CircuitDesignPresentor.Network;
 using AccessConfigService;
 namespace CircuitDesignPresentor.Helper
@@ -676,7 +677,7 @@ namespace CircuitDesignPresentor.Helper
                     // Rows with a password shorter than 6 characters are skipped without notice.
                     if (pw.Length < 6) continue;
 
-                    NetDataPkg.SzUser u = new NetDataPkg.SzUser()
+                    NetDataAccess.SzUser u = new NetDataAccess.SzUser()
                     {
                         Id = id,
                         Password = NetObjUtil.EncryptPW(pw),

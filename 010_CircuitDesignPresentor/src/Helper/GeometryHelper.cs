@@ -12,7 +12,7 @@ using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using Lemonade.Mathmatics;
 using CircuitDesignPresentor.ExtendFigure;
-using CircuitDesignPackage.Domain;
+// using CircuitDesignPackage.Domain; (no file declares this namespace)
 using CircuitDesignPresentor.Util;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Report;

@@ -7,12 +7,12 @@ using Lemonade.Mathmatics;
 // using Lemonade.Geometry; (no file declares this namespace)
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 // using Lemonade.CadSytemInterface; (no file declares this namespace)
-using CadControl;
+// using CadControl; (no file declares this namespace)
 using CircuitDesignPackage;
 using NetDataPkg;
 using Localization;
 using GuiLabs.Undo;
-using Common.IO;
+// using Common.IO; (no file declares this namespace)
 using CircuitDesignPresentor.Gui;
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Gui.Property.Panel;

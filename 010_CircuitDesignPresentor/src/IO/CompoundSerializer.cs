@@ -8,7 +8,7 @@ using System.Reflection;
 using MsgPack.Serialization;
 using System.Runtime.Serialization;
 using MsgPack;
-using WiringSystem.IO;
+// using WiringSystem.IO; (no file declares this namespace)
 using CircuitDesignPresentor.ExtendFigure;
 
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using ZenbeNex;
-using ZenbeNex.Entity;
+// using ZenbeNex.Entity; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.IO
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using ZenbeNex.FileIO;
+// using ZenbeNex.FileIO; (no file declares this namespace)
 using ZenbeNex;
 
 namespace CircuitDesignPresentor.IO

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using ZenbeNex;
-using ZenbeNex.Entity;
+// using ZenbeNex.Entity; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.IO
 {

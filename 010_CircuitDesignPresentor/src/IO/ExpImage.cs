@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ZenbeNex;
-using ZenbeNex.Figure;
+// using ZenbeNex.Figure; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.IO
 {

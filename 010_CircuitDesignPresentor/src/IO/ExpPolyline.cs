@@ -1,6 +1,6 @@
-using CircuitDesignPresentor.ExtendFigure.DesignPart;
+// using CircuitDesignPresentor.ExtendFigure.DesignPart; (no file declares this namespace)
 using CircuitDesignPresentor.ExtendLayer;
-using CircuitDesignPresentor.Main;
+// using CircuitDesignPresentor.Main; (no file declares this namespace)
 using ZenbeNex;
 // using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
@@ -8,7 +8,7 @@ using System;
 using System.Drawing.Drawing2D;
 using System.Text;
 using System.Collections.Generic;
-using CircuitDesignPresentor.Utility;
+// using CircuitDesignPresentor.Utility; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.IO
 {

@@ -10,8 +10,8 @@ using MsgPack.Serialization.CollectionSerializers;
 using CircuitDesignPresentor.ExtendLayer;
 using CircuitDesignPresentor.ExtendFigure;
 using System.Runtime.Serialization;
-using CircuitDesignPresentor.Main;
-using CircuitDesignPresentor.Cad;
+// using CircuitDesignPresentor.Main; (no file declares this namespace)
+// using CircuitDesignPresentor.Cad; (no file declares this namespace)
 
 
 namespace CircuitDesignPresentor.IO

@@ -1,8 +1,8 @@
 using CircuitDesignPresentor.ExtendFigure;
 using CircuitDesignPresentor.ExtendLayer;
 using ZenbeNex;
-using ZenbeNex.Figures;
-using ZenbeNex.FileIO;
+// using ZenbeNex.Figures; (no file declares this namespace)
+// using ZenbeNex.FileIO; (no file declares this namespace)
 using ZenbeNex.Util;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;

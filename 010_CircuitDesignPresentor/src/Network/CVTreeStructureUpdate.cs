@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using CircuitDesignPackage.Misc;
 using DesignDB = CircuitDesignPackage.Document.DesignDB;
 using NetDataPkg;
+using NetDataAccess;
 
 namespace CircuitDesignPresentor.Network
 {

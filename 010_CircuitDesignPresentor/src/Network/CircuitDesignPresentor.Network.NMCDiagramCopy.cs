@@ -7,6 +7,7 @@ using CircuitDesignPackage.Report;
 using CommPackage;
 using LocalizationPackage;
 using NetDataPkg;
+using NetDataAccess;
 
 #endregion
 

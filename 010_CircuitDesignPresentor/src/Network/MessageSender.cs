@@ -1,6 +1,7 @@
 namespace CircuitDesignPresentor.Network
 {
     using NetDataPkg;
+    using NetDataAccess;
 
     public class MessageSender
     {

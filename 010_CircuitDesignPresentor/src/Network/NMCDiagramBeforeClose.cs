@@ -31,7 +31,7 @@ namespace CircuitDesignPresentor.Network
             _releaseLockDiagramIdsPerProject = releaseLockDiagramIdsPerProject;
         }
 
-        public NetDataPkg.NetMessage Create()
+        public NetDataAccess.NetMessage Create()
         {
             // Nothing to release gives no message at all.
             if (_releaseLockDiagramIdsPerProject == null || _releaseLockDiagramIdsPerProject.Count == 0)
@@ -42,8 +42,8 @@ namespace CircuitDesignPresentor.Network
             // If the open lists cannot be fetched, no message is sent, so the locks stay held.
             if (records == null) return null;
 
-            NetDataPkg.NetMessage message = new NetDataPkg.NetMessage(AccessConfigService.AccessConfiguration.User, moduleId);
-            NetDataPkg.NetQuery query = NetDataPkg.NetQuery.UpdateQuery();
+            NetDataAccess.NetMessage message = new NetDataAccess.NetMessage(AccessConfigService.AccessConfiguration.User, moduleId);
+            NetDataAccess.NetQuery query = NetDataAccess.NetQuery.UpdateQuery();
             List<string> allRelDiaIds = new List<string>();
             // Only projects with a stored open list are updated and have their locks released;
             // requested projects without a record are skipped.
@@ -73,7 +73,7 @@ namespace CircuitDesignPresentor.Network
             return message;
         }
 
-        public NetDataPkg.NetMessage Reverse()
+        public NetDataAccess.NetMessage Reverse()
         {
             return null;
         }

@@ -1,6 +1,7 @@
 using System;
 using CircuitDesignPackage.Document;
 using NetDataPkg;
+using NetDataAccess;
 using AccessConfigService;
 using CommPackage;
 using CircuitDesignPackage.Foundation;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using NetDataPkg;
+using NetDataAccess;
 using AccessConfigService;
 using CircuitDesignPackage.Misc;
 using CircuitDesignPackage.Document;

@@ -3,6 +3,7 @@ using CircuitDesignPackage.Misc;
 using CircuitDesignPackage.Report;
 using CommPackage;
 using NetDataPkg;
+using NetDataAccess;
 
 namespace CircuitDesignPresentor.Network
 {

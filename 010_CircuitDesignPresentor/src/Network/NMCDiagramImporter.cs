@@ -3,6 +3,7 @@ using AccessConfigService;
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Document;
 using NetDataPkg;
+using NetDataAccess;
 
 namespace CircuitDesignPresentor.Network
 {

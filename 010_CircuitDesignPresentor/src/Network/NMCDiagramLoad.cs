@@ -3,6 +3,7 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using CommPackage;
 using NetDataPkg;
+using NetDataAccess;
 namespace CircuitDesignPresentor.Network
 {
   public class NMCDiagramLoad : INetMessageCreator

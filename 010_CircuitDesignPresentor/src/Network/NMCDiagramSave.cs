@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using NetDataPkg;
+using NetDataAccess;
 using NLog;
 using ZenbeNex;
 // using Lemonade.Geometry; (no file declares this namespace)

@@ -1,4 +1,5 @@
 using NetDataPkg;
+using NetDataAccess;
 using CircuitDesignPackage.Document;
 using AccessConfigService;
 using CircuitDesignPackage;

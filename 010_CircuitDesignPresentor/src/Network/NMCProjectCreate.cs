@@ -3,6 +3,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Misc;
 using CommPackage;
 using NetDataPkg;
+using NetDataAccess;
 
 namespace CircuitDesignPresentor.Network
 {

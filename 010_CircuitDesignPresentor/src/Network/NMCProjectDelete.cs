@@ -7,6 +7,7 @@ using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Misc;
 using CommPackage;
 using NetDataPkg;
+using NetDataAccess;
 
 namespace CircuitDesignPresentor.Network
 {

@@ -1,6 +1,7 @@
 using AccessConfigService;
 using CircuitDesignPackage.Document;
 using NetDataPkg;
+using NetDataAccess;
 
 namespace CircuitDesignPresentor.Network
 {

@@ -1,10 +1,11 @@
 using System;
 using AccessConfigService;
-using CircuitDesignPackage.Basic;
+// using CircuitDesignPackage.Basic; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Misc;
 using CommPackage;
 using NetDataPkg;
+using NetDataAccess;
 
 namespace CircuitDesignPresentor.Network
 {

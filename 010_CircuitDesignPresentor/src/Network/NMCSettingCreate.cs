@@ -1,4 +1,5 @@
 using NetDataPkg;
+using NetDataAccess;
 using AccessConfigService;
 using CommPackage;
 using CircuitDesignPackage.Setting;

@@ -1,6 +1,7 @@
 using AccessConfigService;
 using CommPackage;
 using NetDataPkg;
+using NetDataAccess;
 
 namespace CircuitDesignPresentor.Network
 {

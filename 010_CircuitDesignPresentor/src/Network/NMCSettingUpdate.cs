@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using NetDataPkg;
+using NetDataAccess;
 using CircuitDesignPackage.Setting;
 using AccessConfigService;
 using CommPackage;

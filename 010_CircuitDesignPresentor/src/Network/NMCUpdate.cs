@@ -1,5 +1,6 @@
 using MongoRepository;
 using NetDataPkg;
+using NetDataAccess;
 
 namespace CircuitDesignPresentor.Network
 {

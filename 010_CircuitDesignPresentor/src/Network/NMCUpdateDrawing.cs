@@ -3,10 +3,11 @@ using System.Windows.Forms;
 using ZenbeNex;
 using CommPackage;
 using NetDataPkg;
+using NetDataAccess;
 using AccessConfigService;
 using CircuitDesignPackage.Document;
-using LogHelper.Kernel;
-using LogHelper;
+// using LogHelper.Kernel; (no file declares this namespace)
+// using LogHelper; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Network
 {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using CircuitDesignPackage.Document;
 using AccessConfigService;
 using NetDataPkg;
+using NetDataAccess;
 using CircuitDesignPresentor.IO;
 using ZenbeNex;
 using CommPackage;

@@ -1,5 +1,6 @@
 using MongoRepository;
 using NetDataPkg;
+using NetDataAccess;
 using System.Collections.Generic;
 
 namespace CircuitDesignPresentor.Network

@@ -1,4 +1,5 @@
 using NetDataPkg;
+using NetDataAccess;
 using MongoRepository;
 using CircuitDesignPackage;
 

@@ -48,11 +48,11 @@ namespace CircuitDesignPresentor.Network
     {
         MongoRepository.IEntity _table;
         NetDataPkg.Tables _doc;
-        NetDataPkg.NetQuery _nq;
+        NetDataAccess.NetQuery _nq;
 
         public NetUpdateInfo()
         {
-            _nq = NetDataPkg.NetQuery.UpdateQuery();
+            _nq = NetDataAccess.NetQuery.UpdateQuery();
         }
 
         /// <summary>
@@ -60,7 +60,7 @@ namespace CircuitDesignPresentor.Network
         /// </summary>
         public NetUpdateInfo(MongoRepository.IEntity table, Tables doc)
         {
-            _nq = NetDataPkg.NetQuery.UpdateQuery();
+            _nq = NetDataAccess.NetQuery.UpdateQuery();
             Doc = doc;
             Table = table;
         }
@@ -91,7 +91,7 @@ namespace CircuitDesignPresentor.Network
             }
         }
 
-        public NetDataPkg.NetQuery Nq
+        public NetDataAccess.NetQuery Nq
         {
             get
             {

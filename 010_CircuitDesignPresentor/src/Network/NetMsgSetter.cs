@@ -4,6 +4,7 @@ using LiteNetLib;
 using MsgPack.Serialization;
 using CircuitDesignPackage.Document;
 using NetDataPkg;
+using NetDataAccess;
 
 namespace CircuitDesignPresentor.Network
 {

@@ -6,6 +6,7 @@ using ZenbeNex;
 // using Lemonade.Utility; (no file declares this namespace)
 using MongoRepository;
 using NetDataPkg;
+using NetDataAccess;
 using System;
 using System.Collections.Generic;
 using System.Linq;

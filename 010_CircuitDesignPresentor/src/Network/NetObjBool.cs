@@ -2,6 +2,7 @@ using AccessConfigService;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using NetDataPkg;
+using NetDataAccess;
 using System;
 using System.Collections.Generic;
 using System.Linq;

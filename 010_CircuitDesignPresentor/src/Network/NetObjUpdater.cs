@@ -1,5 +1,6 @@
 using GuiLabs.Undo;
 using NetDataPkg;
+using NetDataAccess;
 using System.Collections.Generic;
 
 namespace CircuitDesignPresentor.Network
@@ -18,7 +19,7 @@ namespace CircuitDesignPresentor.Network
         /// </summary>
         public static bool   ClearOpenDiagramList( string appId, string projectId)
         {
-            var dlst =  NetObjGetter.FindOpenDiagramList(projectId, appId);
+            var dlst =  NetObjGetter.GetOpenDiagramList(projectId, appId);
              if (dlst == null)
                 return false;
 
@@ -59,7 +60,7 @@ namespace CircuitDesignPresentor.Network
                                                    string diagramId, 
                                                    string name, bool add)
         {
-            var dlst =  NetObjGetter.FindOpenDiagramList(projectId, appId);
+            var dlst =  NetObjGetter.GetOpenDiagramList(projectId, appId);
             if (dlst == null)
                 return false ;
 

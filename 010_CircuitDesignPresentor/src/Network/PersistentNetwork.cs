@@ -18,6 +18,7 @@ using Localization;
 using Lemonade;
 using LocalizationPackage;
 using NetDataPkg;
+using NetDataAccess;
 
 #endregion
 

@@ -8,6 +8,7 @@ using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
+using Lemonade;
 
 namespace CircuitDesignPresentor.Tool
 {

@@ -1,5 +1,5 @@
 using CircuitDesignPackage;
-using CircuitDesignPackage.CircuitPin;
+// using CircuitDesignPackage.CircuitPin; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Setting;
 using CircuitDesignPresentor.ExtendFigure;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using CircuitDesignPackage.Document;
 using ZenbeNex;
-using ZenbeNex.Layer;
+// using ZenbeNex.Layer; (a type, not a namespace: ZenbeNex.Layer is a class)
 using ZenbeNex.Command;
 using ZenbeNex.Controller;
 using Lemonade.Mathmatics;

@@ -8,10 +8,10 @@ using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Manager;
 using CircuitDesignPackage.Schematic;
-using CircuitDesignPackage.Eplan;
-using CircuitDesignPackage.Eplan.PinTreeNode;
-using CircuitDesignPackage.Eplan.RowItemSource;
-using CircuitDesignPresentor.Model;
+// using CircuitDesignPackage.Eplan; (no file declares this namespace)
+// using CircuitDesignPackage.Eplan.PinTreeNode; (no file declares this namespace)
+// using CircuitDesignPackage.Eplan.RowItemSource; (no file declares this namespace)
+// using CircuitDesignPresentor.Model; (no file declares this namespace)
 using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Kernel;

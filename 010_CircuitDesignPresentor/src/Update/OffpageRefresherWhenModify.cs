@@ -4,7 +4,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage;
-using CircuitDesignPackage.Connectivity.Group;
+// using CircuitDesignPackage.Connectivity.Group; (no file declares this namespace)
 using CircuitDesignPackage.Manager;
 
 namespace CircuitDesignPresentor.Update

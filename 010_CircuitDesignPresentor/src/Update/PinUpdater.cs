@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using ZenbeNex;
-using ZenbeNex.Type;
+// using ZenbeNex.Type; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using Lemonade.Mathmatics;
 using ZenbeNex.Util;
@@ -11,9 +11,9 @@ using ZenbeNex.Command;
 using GuiLabs.Utils;
 using GuiLabs.Undo;
 using CircuitDesignPackage.Connectivity;
-using CircuitDesignPackage.Extend;
+// using CircuitDesignPackage.Extend; (no file declares this namespace)
 using CircuitDesignPackage.Entity;
-using CircuitDesignPackage.UndoAction;
+// using CircuitDesignPackage.UndoAction; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPresentor.ExtendFigure;
 using CircuitDesignPresentor.Create.Text;

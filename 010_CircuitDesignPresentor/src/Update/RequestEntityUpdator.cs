@@ -9,6 +9,7 @@ namespace CircuitDesignPresentor.Update
     using System.Collections.Generic;
     using MongoRepository;
     using NetDataPkg;
+    using NetDataAccess;
     using GuiLabs.Undo;
 
     public static class RequestEntityUpdator

@@ -2,27 +2,27 @@ using System;
 using System.Collections.Generic;
 
 using ZenbeNex;
-using ZenbeNex.Ui;
+// using ZenbeNex.Ui; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Manager;
-using CircuitDesignPackage.Option;
+// using CircuitDesignPackage.Option; (no file declares this namespace)
 using CircuitDesignPackage.Entity;
-using CircuitDesignPackage.Service;
+// using CircuitDesignPackage.Service; (no file declares this namespace)
 using CircuitDesignPackage.Setting;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 using CircuitDesignPresentor.IO;
 
 using ZenbeNex.Kernel;
-using ZenbeNex.Figure;
+// using ZenbeNex.Figure; (no file declares this namespace)
 using ZenbeNex.Controller;
 using ZenbeNex.Util;
 using Lemonade.Mathmatics;
 using System.Windows.Forms;
-using CircuitDesignPresentor.Canvas;
+// using CircuitDesignPresentor.Canvas; (no file declares this namespace)
 // using Lemonade.Utility; (no file declares this namespace)
-using CircuitDesignPresentor.ShortcutKey;
-using CircuitDesignPresentor.Data;
+// using CircuitDesignPresentor.ShortcutKey; (no file declares this namespace)
+// using CircuitDesignPresentor.Data; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Util
 {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using DialogUI;
 using NetDataPkg;
+using NetDataAccess;
 using AccessConfigService;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Data;

@@ -12,6 +12,7 @@ using LocalizationPackage;
 using MongoDB.Bson;
 
 using NetDataPkg;
+using NetDataAccess;
 
 using CommPackage;
 

@@ -1,10 +1,11 @@
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Foundation;
 using CircuitDesignPresentor.IO;
-using CircuitDesignPresentor.Models.ProjectModels;
+// using CircuitDesignPresentor.Models.ProjectModels; (no file declares this namespace)
 using CircuitDesignPresentor.Network;
-using CircuitDesignPresentor.Properties;
+// using CircuitDesignPresentor.Properties; (no file declares this namespace)
 using NetDataPkg;
+using NetDataAccess;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,7 +26,7 @@ namespace CircuitDesignPresentor.Util
             if (project == null)
                 return null;
             string projectOptionId = project.OptionMgrId;
-            NetDataPkg.NetMessage msg = new NetMessage(AccessConfigService.AccessConfiguration.User, appId);
+            NetDataAccess.NetMessage msg = new NetMessage(AccessConfigService.AccessConfiguration.User, appId);
             msg.Queries.Add(new NetQuery(Operations.DownloadDocsById) { RecordId = projectOptionId, TableType = NetDataPkg.Tables.EntityManagers });
             MessageSender sender = new MessageSender(msg);
             // A null reply from Send is treated the same as a missing project.
@@ -63,7 +64,7 @@ namespace CircuitDesignPresentor.Util
             if (project == null)
                 return null;
             string projectOptionId = project.OptionMgrId;
-            NetDataPkg.NetMessage msg = new NetMessage(AccessConfigService.AccessConfiguration.User, appId);
+            NetDataAccess.NetMessage msg = new NetMessage(AccessConfigService.AccessConfiguration.User, appId);
             msg.Queries.Add(new NetQuery(Operations.DownloadDocsById) { RecordId = projectOptionId, TableType = NetDataPkg.Tables.EntityManagers });
             MessageSender sender = new MessageSender(msg);
             NetMessage resultMsg = sender.Send(true);

@@ -1,8 +1,8 @@
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Manager;
-using CircuitDesignPackage.Message;
-using CircuitDesignPackage.Service;
+// using CircuitDesignPackage.Message; (no file declares this namespace)
+// using CircuitDesignPackage.Service; (no file declares this namespace)
 using CircuitDesignPresentor.Action;
 using ZenbeNex.Kernel;
 // using Lemonade.CollectionHelper; (no file declares this namespace)

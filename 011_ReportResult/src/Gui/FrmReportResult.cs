@@ -18,6 +18,7 @@ using CommPackage;
 
 using CircuitDesignPresentor.Network;
 using NetDataPkg;
+using NetDataAccess;
 
 using ZenbeNex.Controller;
 using DialogUI;

@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using CircuitDesignPackage;
-using ReportResult.Algorithom;
+// using ReportResult.Algorithom; (no file declares this namespace)
 using DevExpress.XtraBars;
 using CircuitDesignPresentor.Network;
 using NetDataPkg;
@@ -18,13 +18,13 @@ using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Views.Layout.Events;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTab;
-using ReportResult.Setting;
-using ReportResult.Framework;
-using ReportResult.Algorithom.E_E;
+// using ReportResult.Setting; (no file declares this namespace)
+// using ReportResult.Framework; (no file declares this namespace)
+// using ReportResult.Algorithom.E_E; (no file declares this namespace)
 
 using CircuitDesignPackage.Data;
-using CommonReportUI.Framework;
-using ReportResult.Setting.ErpInterface;
+// using CommonReportUI.Framework; (no file declares this namespace)
+// using ReportResult.Setting.ErpInterface; (no file declares this namespace)
 using CircuitDesignPackage.Report;
 using Localization;
 using DevExpress.XtraPrinting;
@@ -33,7 +33,7 @@ using CircuitDesignPackage.Document;
 using AccessConfigService;
 using DevExpress.XtraGrid.Export;
 using DevExpress.XtraGrid;
-using NetDataPkg.Enums;
+// using NetDataPkg.Enums; (no file declares this namespace)
 
 namespace ReportResult.Gui
 {

@@ -2,7 +2,7 @@ using System;
 using GuiLabs.Undo;
 using Lemonade;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Document.EntityHistoryManager;
+// using CircuitDesignPackage.Document.EntityHistoryManager; (no file declares this namespace)
 using CircuitDesignPackage.Entity;
 
 namespace CircuitDesignPresentor.Action

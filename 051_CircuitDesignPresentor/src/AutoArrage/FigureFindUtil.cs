@@ -1,4 +1,4 @@
-using AccessNPOIExcel;
+// using AccessNPOIExcel; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using ZenbeNex;
 using MongoRepository;

@@ -2,10 +2,10 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Geometry;
+// using CircuitDesignPackage.Geometry; (no file declares this namespace)
 using CircuitDesignPresentor.Create;
 using CircuitDesignPresentor.CreationTool;
-using CircuitDesignPresentor.Diagram;
+// using CircuitDesignPresentor.Diagram; (no file declares this namespace)
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Helper.Circuit;
 using CircuitDesignPresentor.Util;

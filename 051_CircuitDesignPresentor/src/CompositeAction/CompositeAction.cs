@@ -8,16 +8,16 @@ using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Command;
 using ZenbeNex.Controller;
-using ZenbeNex.Document;
-using ZenbeNex.Geometry;
+// using ZenbeNex.Document; (no file declares this namespace)
+// using ZenbeNex.Geometry; (no file declares this namespace)
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
 
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Entity;
-using CircuitDesignPackage.Exceptions;
-using CircuitDesignPackage.Figures;
+// using CircuitDesignPackage.Exceptions; (no file declares this namespace)
+// using CircuitDesignPackage.Figures; (no file declares this namespace)
 using CircuitDesignPresentor.Action;
 using CommPackage;
 using CircuitDesignPresentor.Collision;

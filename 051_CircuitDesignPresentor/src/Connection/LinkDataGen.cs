@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CircuitDesignPackage;
-using CircuitDesignPackage.Attribute;
+// using CircuitDesignPackage.Attribute; (no file declares this namespace)
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
@@ -13,7 +13,7 @@ using CircuitDesignPresentor.ExtendFigure;
 using ZenbeNex;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
-using ZenbeNex.Presentor;
+// using ZenbeNex.Presentor; (no file declares this namespace)
 
 using CircuitDesignPresentor.Helper;
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using ZenbeNex;
 using ZenbeNex.Kernel;
-using ZenbeNex.OperationSystem;
+// using ZenbeNex.OperationSystem; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using CircuitDesignPackage;
 using CircuitDesignPresentor.Helper;
@@ -12,7 +12,7 @@ using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Entity.Request;
-using CircuitDesignPackage.Entity.Attr;
+// using CircuitDesignPackage.Entity.Attr; (no file declares this namespace)
 using CircuitDesignPackage.Schematic;
 
 namespace CircuitDesignPresentor.Connection

@@ -3,6 +3,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Connectivity;
+using CircuitDesignPackage;
 
 namespace CircuitDesignPresentor.Connection
 {

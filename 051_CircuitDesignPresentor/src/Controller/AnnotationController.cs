@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Connectivity;
-using CircuitDesignPresentor.Actions;
+// using CircuitDesignPresentor.Actions; (no file declares this namespace)
 using Lemonade;
 using ZenbeNex.View;
 using ZenbeNex;

@@ -1,31 +1,31 @@
 using CircuitDesignPackage;
-using CircuitDesignPackage.CheckMoves;
+// using CircuitDesignPackage.CheckMoves; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.DrawLogics;
-using CircuitDesignPresentor.Controller.Cable;
-using CircuitDesignPresentor.Controller.Circuit;
-using CircuitDesignPresentor.Controller.Involution.Subproject.Wire;
+// using CircuitDesignPackage.DrawLogics; (no file declares this namespace)
+// using CircuitDesignPresentor.Controller.Cable; (no file declares this namespace)
+// using CircuitDesignPresentor.Controller.Circuit; (no file declares this namespace)
+// using CircuitDesignPresentor.Controller.Involution.Subproject.Wire; (no file declares this namespace)
 using CircuitDesignPresentor.Etc;
-using CircuitDesignPresentor.Generation;
+// using CircuitDesignPresentor.Generation; (no file declares this namespace)
 using CircuitDesignPresentor.Util;
 using ZenbeNex;
 using ZenbeNex.Controller;
-using ZenbeNex.Etc;
+// using ZenbeNex.Etc; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
-using ZenbeNex.Util.Geometry;
+// using ZenbeNex.Util.Geometry; (no file declares this namespace)
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using ViewLogics;
+// using ViewLogics; (no file declares this namespace)
 using CircuitDesignPresentor.Helper;
-using CircuitDesignPresentor.Util.Schema;
+// using CircuitDesignPresentor.Util.Schema; (no file declares this namespace)
 using Rectangle2D = ZenbeNex.Kernel.Rectangle2D;
 using CommPackage;
-using CircuitDesignPresentor.Models;
-using ZenbeNex.Test;
+// using CircuitDesignPresentor.Models; (no file declares this namespace)
+// using ZenbeNex.Test; (no file declares this namespace)
 using CircuitDesignPresentor.Collision;
 using System;
 using AccessConfigService;

@@ -11,8 +11,8 @@ using System.Windows.Forms;
 using ZenbeNex;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Data.Parameter;
-using CircuitDesignPackage.Data.Enumerate;
+// using CircuitDesignPackage.Data.Parameter; (no file declares this namespace)
+// using CircuitDesignPackage.Data.Enumerate; (no file declares this namespace)
 using CircuitDesignPackage.Data;
 
 namespace CircuitDesignPresentor.Controller

@@ -1,8 +1,8 @@
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Data;
-using CircuitDesignPackage.Data.Enumerate;
-using CircuitDesignPackage.Data.Parameter;
+// using CircuitDesignPackage.Data.Enumerate; (no file declares this namespace)
+// using CircuitDesignPackage.Data.Parameter; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPresentor.Edit;
 using CircuitDesignPresentor.Etc;

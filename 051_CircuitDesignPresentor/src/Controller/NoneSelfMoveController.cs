@@ -3,9 +3,9 @@ using System.Windows.Forms;
 
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Document.Strategy;
-using CircuitDesignPresentor.CreateStrategy;
-using CircuitDesignPresentor.EntityController;
+// using CircuitDesignPackage.Document.Strategy; (no file declares this namespace)
+// using CircuitDesignPresentor.CreateStrategy; (no file declares this namespace)
+// using CircuitDesignPresentor.EntityController; (no file declares this namespace)
 using CircuitDesignPresentor.ExtendFigure;
 
 using ZenbeNex;

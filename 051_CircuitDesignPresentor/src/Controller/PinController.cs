@@ -4,11 +4,11 @@ using System.Windows.Forms;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using CircuitDesignPresentor.Edit;
-using CircuitDesignPresentor.EntityController;
+// using CircuitDesignPresentor.EntityController; (no file declares this namespace)
 using CircuitDesignPresentor.ExtendFigure;
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Helper.Circuit;
-using CircuitDesignPresentor.Setting;
+// using CircuitDesignPresentor.Setting; (no file declares this namespace)
 using CircuitDesignPresentor.Update;
 using GuiLabs.Undo;
 using Lemonade;

@@ -3,10 +3,10 @@ using System.Diagnostics;
 
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
-using CircuitDesignPresentor.CreateStrategy;
+// using CircuitDesignPresentor.CreateStrategy; (no file declares this namespace)
 using ZenbeNex;
 using ZenbeNex.Controller;
-using WiringSystem.Define;
+// using WiringSystem.Define; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Controller
 {

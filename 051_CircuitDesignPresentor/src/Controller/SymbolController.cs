@@ -11,8 +11,8 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Event;
-using CircuitDesignPackage.Model;
+// using CircuitDesignPackage.Event; (no file declares this namespace)
+// using CircuitDesignPackage.Model; (no file declares this namespace)
 using CircuitDesignPresentor.Helper;
 
 using GuiLabs.Undo;

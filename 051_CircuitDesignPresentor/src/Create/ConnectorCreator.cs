@@ -5,7 +5,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Data;
-using CircuitDesignPackage.CreationTool;
+// using CircuitDesignPackage.CreationTool; (no file declares this namespace)
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.CreationTool;
 using CircuitDesignPresentor.Collision;

@@ -10,7 +10,7 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Manager;
 using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.Create.Text;
-using CircuitDesignPresentor.Override;
+// using CircuitDesignPresentor.Override; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Schematic;

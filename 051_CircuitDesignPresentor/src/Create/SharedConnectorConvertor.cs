@@ -8,7 +8,7 @@ using GuiLabs.Undo;
 using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Command;
-using ZenbeNex.Commands.New;
+// using ZenbeNex.Commands.New; (no file declares this namespace)
 using System.Collections.Generic;
 using System.Linq;
 

@@ -18,7 +18,7 @@ using System.Data;
 using System.Windows.Forms;
 using CircuitDesignPackage.Manager;
 using System.Linq;
-using ZenbeNex.Structure;
+// using ZenbeNex.Structure; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Create
 {

@@ -6,13 +6,13 @@ using CircuitDesignPackage.Manager;
 using CircuitDesignPackage.Schematic;
 using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.Create;
-using CircuitDesignPresentor.Figure;
+// using CircuitDesignPresentor.Figure; (no file declares this namespace)
 using CircuitDesignPresentor.Helper;
 using GuiLabs.Undo;
 using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Command;
-using ZenbeNex.Exceptions;
+// using ZenbeNex.Exceptions; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using Lemonade.Mathmatics;

@@ -8,7 +8,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Manager;
 using CircuitDesignPackage.Data;
-using CircuitDesignPresentor.Enviornment;
+// using CircuitDesignPresentor.Enviornment; (no file declares this namespace)
 using CircuitDesignPresentor.Connection;
 using Lemonade;
 using GuiLabs.Undo;
@@ -17,7 +17,7 @@ using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.Helper;
 using ZenbeNex.Util;
 using Lemonade.Mathmatics;
-using CircuitDesignPresentor.View;
+// using CircuitDesignPresentor.View; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Create
 {

@@ -17,15 +17,15 @@ using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Manager;
-using CircuitDesignPackage.Properties;
+// using CircuitDesignPackage.Properties; (no file declares this namespace)
 using CircuitDesignPackage.Schematic;
 using CircuitDesignPackage.Setting;
-using CircuitDesignPackage.Setting.Properties;
+// using CircuitDesignPackage.Setting.Properties; (no file declares this namespace)
 
 using CircuitDesignPresentor.Connection;
 using CircuitDesignPresentor.Create.Text;
-using CircuitDesignPresentor.Misc;
-using CircuitDesignPresentor.Properties.Text;
+// using CircuitDesignPresentor.Misc; (no file declares this namespace)
+// using CircuitDesignPresentor.Properties.Text; (no file declares this namespace)
 using CircuitDesignPresentor.CreationTool;
 using NetDataPkg;
 using CommPackage;

@@ -4,7 +4,7 @@ using ZenbeNex.Controller;
 using Lemonade.Mathmatics;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
-using CircuitDesignPresentor.Create.Schematic;
+// using CircuitDesignPresentor.Create.Schematic; (no file declares this namespace)
 using CircuitDesignPresentor.Gui.Etc;
 using CircuitDesignPresentor.GraphicsConfig;
 using CircuitDesignPresentor.Util;

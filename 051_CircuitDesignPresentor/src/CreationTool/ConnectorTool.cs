@@ -2,7 +2,7 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity.MFG;
-using CircuitDesignPackage.Interaction;
+// using CircuitDesignPackage.Interaction; (no file declares this namespace)
 using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.CompositeAction;
 using CircuitDesignPresentor.Create.MFG;
@@ -10,10 +10,10 @@ using CircuitDesignPresentor.Create.Text.MFG;
 using CircuitDesignPresentor.Edit;
 using CircuitDesignPresentor.Gui.PropertyM;
 using CircuitDesignPresentor.Helper.MFG;
-using CircuitDesignPresentor.IEditTool;
-using CircuitDesignPresentor.Manager;
-using CircuitDesignPresentor.Output;
-using CircuitDesignPresentor.Translate;
+// using CircuitDesignPresentor.IEditTool; (no file declares this namespace)
+// using CircuitDesignPresentor.Manager; (no file declares this namespace)
+// using CircuitDesignPresentor.Output; (no file declares this namespace)
+// using CircuitDesignPresentor.Translate; (no file declares this namespace)
 using GuiLabs.Undo;
 using Lemonade;
 using ZenbeNex;
@@ -21,7 +21,7 @@ using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using Lemonade.Mathmatics;
 using LocalizationPackage;
-using MFGMemCachedLib;
+// using MFGMemCachedLib; (no file declares this namespace)
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;

@@ -1,6 +1,6 @@
 using CircuitDesignPackage;
 using CircuitDesignPackage.Entity;
-using CircuitDesignPackage.CadExtend;
+// using CircuitDesignPackage.CadExtend; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Manager;

@@ -1,26 +1,26 @@
-using CircuitDesignPresentor.Gui.Canvas;
-using CircuitDesignPresentor.Gui.Canvas.Tooltip;
-using CircuitDesignPresentor.Gui.Menu;
+// using CircuitDesignPresentor.Gui.Canvas; (no file declares this namespace)
+// using CircuitDesignPresentor.Gui.Canvas.Tooltip; (no file declares this namespace)
+// using CircuitDesignPresentor.Gui.Menu; (no file declares this namespace)
 using CircuitDesignPresentor.Gui.PropertyM;
 using CircuitDesignPresentor.Update;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
-using CircuitDesignPackage.Entity.Settings;
+// using CircuitDesignPackage.Entity.Settings; (no file declares this namespace)
 using Lemonade;
 using ZenbeNex;
 // using Lemonade.Entity.ObjectModel; (no file declares this namespace)
-using CircuitDesignPresentor.Gui.Frame;
+// using CircuitDesignPresentor.Gui.Frame; (no file declares this namespace)
 using Lemonade.Mathmatics;
 // using Lemonade.Utilities; (no file declares this namespace)
 using NetDataPkg;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CircuitDesignPackage.Entity.Wire;
+// using CircuitDesignPackage.Entity.Wire; (no file declares this namespace)
 using CircuitDesignPresentor.Collision;
 using GuiLabs.Undo;
-using CircuitDesignPresentor.Gui.Canvas.CanvasEvents;
+// using CircuitDesignPresentor.Gui.Canvas.CanvasEvents; (no file declares this namespace)
 using CircuitDesignPackage.Entity.Request;
 using System.ComponentModel;
 using CircuitDesignPackage.Foundation;

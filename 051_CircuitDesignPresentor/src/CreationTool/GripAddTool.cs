@@ -1,5 +1,5 @@
 using CircuitDesignPackage;
-using CircuitDesignPackage.CompositeAction;
+// using CircuitDesignPackage.CompositeAction; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Document;

@@ -11,7 +11,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using CircuitDesignPackage.Document.DataBase;
+// using CircuitDesignPackage.Document.DataBase; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.CreationTool
 {

@@ -15,7 +15,7 @@ using CircuitDesignPresentor.Collision;
 using CircuitDesignPresentor.CompositeAction;
 using CircuitDesignPresentor.Gui.MFG.Component;
 using GuiLabs.Undo;
-using CircuitDesignPackage.Document.Category;
+// using CircuitDesignPackage.Document.Category; (no file declares this namespace)
 // using Lemonade.Collections; (no file declares this namespace)
 using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.GraphicsConfig;
@@ -23,6 +23,7 @@ using LocalizationPackage;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using ZenbeNex.View;
+using Lemonade;
 
 namespace CircuitDesignPresentor.CreationTool
 {

@@ -1,7 +1,7 @@
-using CircuitDesignPresentor.Gui.Canvas.Tooltip;
-using CircuitDesignPresentor.Gui.Frame;
+// using CircuitDesignPresentor.Gui.Canvas.Tooltip; (no file declares this namespace)
+// using CircuitDesignPresentor.Gui.Frame; (no file declares this namespace)
 using CircuitDesignPresentor.Gui.PropertyM;
-using CircuitDesignPresentor.Gui.Simulation.ResultList;
+// using CircuitDesignPresentor.Gui.Simulation.ResultList; (no file declares this namespace)
 using CircuitDesignPresentor.Update;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
@@ -23,7 +23,7 @@ using System.Data;
 using System.Linq;
 using CircuitDesignPresentor.Network;
 using MongoDB.Bson.Serialization.Attributes;
-using CircuitDesignPresentor.Gui.Canvas;
+// using CircuitDesignPresentor.Gui.Canvas; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using CircuitDesignPresentor.Collision;
 

@@ -1,7 +1,7 @@
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.EmbeddedProperty;
-using CircuitDesignPackage.RefObj;
+// using CircuitDesignPackage.EmbeddedProperty; (no file declares this namespace)
+// using CircuitDesignPackage.RefObj; (no file declares this namespace)
 using CircuitDesignPresentor.Edit;
 using ZenbeNex;
 using ZenbeNex.Controller;

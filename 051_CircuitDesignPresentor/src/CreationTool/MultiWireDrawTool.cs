@@ -4,7 +4,7 @@ using GuiLabs.Undo;
 using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Controller;
-using ZenbeNex.Decorators;
+// using ZenbeNex.Decorators; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using System;

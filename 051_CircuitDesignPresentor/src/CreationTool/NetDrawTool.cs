@@ -6,7 +6,7 @@ using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.CompositeAction;
 using CircuitDesignPresentor.Create;
 using CircuitDesignPresentor.Gui.PropertyM;
-using CircuitDesignPresentor.Presentor;
+// using CircuitDesignPresentor.Presentor; (no file declares this namespace)
 using GuiLabs.Undo;
 using LocalizationPackage;
 using Lemonade;

@@ -1,7 +1,7 @@
 using CircuitDesignPackage;
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Helper;
+// using CircuitDesignPackage.Helper; (no file declares this namespace)
 using CircuitDesignPresentor.Collision;
 using CircuitDesignPresentor.Create;
 using CircuitDesignPresentor.CompositeAction;

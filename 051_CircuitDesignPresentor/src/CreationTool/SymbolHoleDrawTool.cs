@@ -5,7 +5,7 @@ using ZenbeNex.Util;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
 using CircuitDesignPresentor.Create.Symbol;
-using CircuitDesignPresentor.Detail;
+// using CircuitDesignPresentor.Detail; (no file declares this namespace)
 using CircuitDesignPresentor.Edit;
 using CircuitDesignPresentor.Gui.Symbol;
 using CircuitDesignPresentor.GraphicsConfig;

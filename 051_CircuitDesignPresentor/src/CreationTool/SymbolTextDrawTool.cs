@@ -1,6 +1,6 @@
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Helper;
+// using CircuitDesignPackage.Helper; (no file declares this namespace)
 using CircuitDesignPackage.Setting;
 using CircuitDesignPresentor.Create;
 using CircuitDesignPresentor.Create.Symbol;

@@ -1,4 +1,4 @@
-using CadControl;
+// using CadControl; (no file declares this namespace)
 using CircuitDesignPackage;
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Document;
@@ -11,7 +11,7 @@ using CircuitDesignPresentor.Etc;
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Util;
 using CommPackage;
-using CommUtility;
+// using CommUtility; (no file declares this namespace)
 using LocalizationPackage;
 using Lemonade;
 using ZenbeNex;

@@ -13,7 +13,7 @@ using CircuitDesignPackage.Schematic;
 // using Lemonade.Utility; (no file declares this namespace)
 using System;
 using System.Linq;
-using CircuitDesignPackage.Order;
+// using CircuitDesignPackage.Order; (no file declares this namespace)
 using CircuitDesignPresentor.Helper.MFG;
 // using Lemonade.Geometry; (no file declares this namespace)
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using CircuitDesignPackage.Document;
-using CircuitDesignPresentor.Utility;
+// using CircuitDesignPresentor.Utility; (no file declares this namespace)
 using GuiLabs.Undo;
 using Lemonade;
 // using Lemonade.Geometry; (no file declares this namespace)

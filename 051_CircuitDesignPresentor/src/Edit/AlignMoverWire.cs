@@ -1,7 +1,7 @@
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
-using CircuitDesignPackage.Operation;
+// using CircuitDesignPackage.Operation; (no file declares this namespace)
 using CircuitDesignPackage.Schematic;
 using ZenbeNex;
 using ZenbeNex.Command;

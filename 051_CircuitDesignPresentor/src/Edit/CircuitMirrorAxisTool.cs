@@ -1,7 +1,7 @@
 using CircuitDesignPresentor.Gui.Etc;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Operation;
+// using CircuitDesignPackage.Operation; (no file declares this namespace)
 using CircuitDesignPackage.Setting;
 using ZenbeNex;
 using ZenbeNex.Controller;

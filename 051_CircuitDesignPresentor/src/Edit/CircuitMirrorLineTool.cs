@@ -1,7 +1,7 @@
 using CircuitDesignPresentor.Gui.Etc;
 using CircuitDesignPackage;
-using CircuitDesignPackage.Operation;
-using CircuitDesignPackage.Repeat;
+// using CircuitDesignPackage.Operation; (no file declares this namespace)
+// using CircuitDesignPackage.Repeat; (no file declares this namespace)
 using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.Util;

@@ -1,9 +1,9 @@
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Document.Entity;
+// using CircuitDesignPackage.Document.Entity; (no file declares this namespace)
 using DevExpress.XtraEditors;
 using GuiLabs.Undo;
 using ZenbeNex;
-using ZenbeNex.CompositeReferenced;
+// using ZenbeNex.CompositeReferenced; (no file declares this namespace)
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;

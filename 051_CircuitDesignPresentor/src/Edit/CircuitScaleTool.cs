@@ -2,7 +2,7 @@ using CircuitDesignPackage.Document;
 using DevExpress.Data.Extensions;
 using GuiLabs.Undo;
 using ZenbeNex;
-using ZenbeNex.CompositeReferenced;
+// using ZenbeNex.CompositeReferenced; (no file declares this namespace)
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;

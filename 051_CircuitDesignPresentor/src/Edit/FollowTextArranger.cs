@@ -1,5 +1,5 @@
 using CircuitDesignPackage;
-using CircuitDesignPackage.Attribute;
+// using CircuitDesignPackage.Attribute; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Setting;

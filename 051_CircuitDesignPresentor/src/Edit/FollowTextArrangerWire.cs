@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using ZenbeNex.Kernel;
 using CircuitDesignPackage.Setting;
 using CircuitDesignPresentor.Create.Text;
-using CircuitDesignPresentor.Model;
+// using CircuitDesignPresentor.Model; (no file declares this namespace)
 using ZenbeNex.Util;
 using CircuitDesignPresentor.Helper;
 using Lemonade.Mathmatics;

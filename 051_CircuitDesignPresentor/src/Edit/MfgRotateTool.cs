@@ -1,8 +1,8 @@
 using CircuitDesignPackage;
-using CircuitDesignPackage.Attribute;
+// using CircuitDesignPackage.Attribute; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.ExCadExternalUI;
+// using CircuitDesignPackage.ExCadExternalUI; (no file declares this namespace)
 using CircuitDesignPackage.Setting;
 using CircuitDesignPresentor.Create.Text;
 using CircuitDesignPresentor.Helper;

@@ -1,8 +1,8 @@
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Segment.Symbol;
-using CircuitDesignPresentor.Edit.Behavior;
+// using CircuitDesignPackage.Segment.Symbol; (no file declares this namespace)
+// using CircuitDesignPresentor.Edit.Behavior; (no file declares this namespace)
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Util;
 using GuiLabs.Undo;

@@ -1,6 +1,6 @@
-using CadControl.Forms;
+// using CadControl.Forms; (no file declares this namespace)
 using CircuitDesignPackage;
-using CircuitDesignPackage.Assembly.Figures;
+// using CircuitDesignPackage.Assembly.Figures; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using ZenbeNex;

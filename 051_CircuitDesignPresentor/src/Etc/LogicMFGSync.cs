@@ -1,7 +1,7 @@
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using CommPackage;
-using Gui;
+// using Gui; (declared only in CircuitDesignMain, which this assembly does not reference)
 using Localization;
 using LocalizationPackage;
 using MongoDB.Bson;
@@ -18,7 +18,7 @@ using System.Linq;
 using CircuitDesignPresentor.Network;
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Helper.MFG;
-using CircuitDesignPressor;
+// using CircuitDesignPressor; (no file declares this namespace)
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Manager;

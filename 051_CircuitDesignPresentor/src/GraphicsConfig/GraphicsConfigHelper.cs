@@ -6,6 +6,7 @@ using ZenbeNex;
 using ZenbeNex.View;
 using CircuitDesignPresentor.Network;
 using AccessConfigService;
+using Setting = CircuitDesignPackage.Setting;
 
 namespace CircuitDesignPresentor.GraphicsConfig
 {

@@ -9,7 +9,7 @@ using LocalizationPackage;
 using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Util;
-using ZenbeNex.Figures;
+// using ZenbeNex.Figures; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using CircuitDesignPresentor.Gui.Etc;
 using CircuitDesignPresentor.Collision;

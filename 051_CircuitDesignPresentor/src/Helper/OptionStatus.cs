@@ -1,6 +1,6 @@
 using CircuitDesignPackage;
 using CircuitDesignPresentor.Helper.MFG;
-using CircuitDesignPackage.CADVisor;
+// using CircuitDesignPackage.CADVisor; (no file declares this namespace)
 // using Lemonade.ExceptionML; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Helper

@@ -13,6 +13,7 @@ namespace CircuitDesignPresentor.IO
     using ZenbeNex;
     using NetDataPkg;
     using Newtonsoft.Json;
+    using Formatting = Newtonsoft.Json.Formatting;
     using CircuitDesignPresentor.Network;
     using CircuitDesignPackage.Document;
     using CircuitDesignPackage.Data;

@@ -15,7 +15,7 @@ namespace CircuitDesignPresentor.Network
     /// Each method turns one operation into a query and appends it to the message. Nothing is sent
     /// here, and queries stay in the order they were added.
     /// </summary>
-    public static class NetObjAdder
+    public static partial class NetObjAdder
     {
         public static void AddSaveDoc<T>(NetMessage nm, string dbName, CollectionNames collectionName, T o) where T : class, IEntity
         {

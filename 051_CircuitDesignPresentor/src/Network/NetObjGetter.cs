@@ -26,7 +26,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using static NetDataPkg.NewLibData;
+using NetDataPkg.NewLibData;
 
 namespace CircuitDesignPresentor.Network
 {

@@ -1,6 +1,6 @@
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.DrawSymbol;
-using CircuitDesignPackage.DrawSymbol.Windows;
+// using CircuitDesignPackage.DrawSymbol; (no file declares this namespace)
+// using CircuitDesignPackage.DrawSymbol.Windows; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using System;
 using System.Collections.Generic;

@@ -3,11 +3,11 @@ using CircuitDesignPresentor.Gui.MFG.Component;
 using CircuitDesignPackage.Document;
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Helper.MFG;
-using CircuitDesignPresentor.Services.Commands.Mfg;
-using CircuitDesignPresentor.Services.Mfg;
+// using CircuitDesignPresentor.Services.Commands.Mfg; (no file declares this namespace)
+// using CircuitDesignPresentor.Services.Mfg; (no file declares this namespace)
 using ZenbeNex;
-using ZenbeNex.Figures;
-using ZenbeNex.Utils;
+// using ZenbeNex.Figures; (no file declares this namespace)
+// using ZenbeNex.Utils; (no file declares this namespace)
 // using Lemonade.General; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using CircuitDesignPackage.Report;

@@ -1,13 +1,13 @@
-using CADvizorMongoRepository;
+// using CADvizorMongoRepository; (no file declares this namespace)
 using CircuitDesignPackage;
 using CommPackage;
 using DevExpress.Spreadsheet;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using ZenbeNex;
-using ZenbeNex.CadEntities;
-using ZenbeNex.CadEntities.CircuitModel;
-using ZenbeNex.CadEntities.Connector;
+// using ZenbeNex.CadEntities; (no file declares this namespace)
+// using ZenbeNex.CadEntities.CircuitModel; (no file declares this namespace)
+// using ZenbeNex.CadEntities.Connector; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using Lemonade.Mathmatics;
 using LocalizationPackage;
@@ -16,7 +16,7 @@ using MongoDB.Driver;
 using MsgPack;
 using MsgPack.Serialization;
 using NetDataAccess;
-using NetDataPkgV1;
+// using NetDataPkgV1; (no file declares this namespace)
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -32,6 +32,7 @@ using WW.Cad.Model.Objects;
 using WW.Cad.Model.Tables;
 using WW.Math;
 using WW.Math.Geometry;
+using Color = System.Drawing.Color;
 
 namespace CircuitDesignPresentor.Sub
 {

@@ -1,6 +1,6 @@
 using CircuitDesignPresentor.Helper.MFG;
 using ZenbeNex;
-using ZenbeNex.Figure;
+// using ZenbeNex.Figure; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
 // using Lemonade.FigureLayered.Canvas; (no file declares this namespace)

@@ -1,11 +1,11 @@
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Document.Presentor;
-using CircuitDesignPackage.Wiring;
+// using CircuitDesignPackage.Document.Presentor; (no file declares this namespace)
+// using CircuitDesignPackage.Wiring; (no file declares this namespace)
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Sub;
 using ZenbeNex;
 using ZenbeNex.Kernel;
-using ZenbeNex.Solid;
+// using ZenbeNex.Solid; (no file declares this namespace)
 using ZenbeNex.View;
 // using Lemonade.Math3d; (no file declares this namespace)
 using Lemonade.Mathmatics;

@@ -1,8 +1,8 @@
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Wiring;
+// using CircuitDesignPackage.Wiring; (no file declares this namespace)
 using ZenbeNex;
 using ZenbeNex.Kernel;
-using ZenbeNex.Solid;
+// using ZenbeNex.Solid; (no file declares this namespace)
 using ZenbeNex.View;
 // using Lemonade.Math3d; (no file declares this namespace)
 using Lemonade.Mathmatics;

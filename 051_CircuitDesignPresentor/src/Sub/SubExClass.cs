@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Entity.Connector;
+// using CircuitDesignPackage.Entity.Connector; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
-using CircuitDesignPackage.Entity.Structure;
+// using CircuitDesignPackage.Entity.Structure; (no file declares this namespace)
 using CircuitDesignPackage.Entity.MFG;
 using CircuitDesignPackage.Report;
-using CircuitDesignPresentor.State;
+// using CircuitDesignPresentor.State; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Sub
 {

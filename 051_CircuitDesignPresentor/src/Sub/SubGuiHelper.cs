@@ -1,4 +1,4 @@
-using CircuitDesignPresentor.GUI;
+// using CircuitDesignPresentor.GUI; (no file declares this namespace)
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -8,7 +8,7 @@ using CircuitDesignPackage.Document;
 using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
-using ZenbeNex.SelectionControl;
+// using ZenbeNex.SelectionControl; (no file declares this namespace)
 using ZenbeNex.View;
 // using Lemonade.Geometry; (no file declares this namespace)
 // using Lemonade.Geometry.Paths; (no file declares this namespace)

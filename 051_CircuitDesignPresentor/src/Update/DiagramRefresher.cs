@@ -1,13 +1,13 @@
-using Cad.View.Template;
+// using Cad.View.Template; (no file declares this namespace)
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Manager;
-using CircuitDesignPresentor.Property;
+// using CircuitDesignPresentor.Property; (no file declares this namespace)
 using Lemonade;
 using ZenbeNex;
-using ZenbeNex.Figure;
+// using ZenbeNex.Figure; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using System;
 using System.Collections.Generic;

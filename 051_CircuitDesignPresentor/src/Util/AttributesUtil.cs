@@ -11,7 +11,7 @@ using ZenbeNex;
 using ZenbeNex.Command;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 using Sy = Lemonade.CollectionHelper.SyntaxHelper;
-using MemCachedPartLib = CircuitDesignPackage.CachePartDb.MemoryCachePartLib;
+// using MemCachedPartLib = CircuitDesignPackage.CachePartDb.MemoryCachePartLib; (no file declares this namespace; CircuitDesignPresentor.MemCachedPartLib holds these members)
 using System;
 using System.Collections.Generic;
 using System.Linq;

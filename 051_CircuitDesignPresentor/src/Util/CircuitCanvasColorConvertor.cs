@@ -7,6 +7,7 @@ using System.Drawing;
 using CircuitDesignPackage;
 using CircuitDesignPresentor.GraphicsConfig;
 using CircuitDesignPresentor.Helper;
+using CircuitDesignPackage.Connectivity;
 namespace CircuitDesignPresentor.Util
 {
     /// <summary>

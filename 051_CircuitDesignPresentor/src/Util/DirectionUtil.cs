@@ -1,16 +1,16 @@
 using CircuitDesignPackage;
-using CircuitDesignPackage.Campaign;
+// using CircuitDesignPackage.Campaign; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPresentor.Helper;
-using CircuitDesignPresentor.Serializer;
-using CircuitDesignPresentor.Serializer.Json;
+// using CircuitDesignPresentor.Serializer; (no file declares this namespace)
+// using CircuitDesignPresentor.Serializer.Json; (no file declares this namespace)
 using DevExpress.XtraEditors;
 using DialogUI;
-using DialogUI.MessageBox;
+// using DialogUI.MessageBox; (no file declares this namespace)
 using ZenbeNex;
 using ZenbeNex.Kernel;
-using ZenbeNex.Serializer;
+// using ZenbeNex.Serializer; (no file declares this namespace)
 using ZenbeNex.Util;
 using Lemonade.Mathmatics;
 using LocalizationPackage;

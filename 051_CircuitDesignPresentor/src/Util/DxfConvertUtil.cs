@@ -7,6 +7,8 @@ using System.Collections.Generic;
 using System.Linq;
 using WW.Cad.Model.Tables;
 using DevExpress.XtraEditors;
+using WW.Cad.Model;
+using WW.Math;
 
 namespace CircuitDesignPresentor.Util
 {

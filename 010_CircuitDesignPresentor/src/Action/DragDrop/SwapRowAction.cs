@@ -5,10 +5,10 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.Utils.Paint;
 using System.Windows.Forms;
-using CircuitDesignPackage.Enum;
+// using CircuitDesignPackage.Enum; (no file declares this namespace)
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using CircuitDesignPackage.Result;
-using CircuitDesignPackage.Label;
+// using CircuitDesignPackage.Result; (no file declares this namespace)
+// using CircuitDesignPackage.Label; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Action.DragDrop
 {

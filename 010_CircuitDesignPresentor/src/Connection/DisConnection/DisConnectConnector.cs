@@ -7,10 +7,10 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Entity;
-using CircuitDesignPackage.Entity.Common;
-using CircuitDesignPackage.Entity.DB;
+// using CircuitDesignPackage.Entity.Common; (no file declares this namespace)
+// using CircuitDesignPackage.Entity.DB; (no file declares this namespace)
 using CircuitDesignPackage.Entity.MFG;
-using CircuitDesignPackage.AppDatas;
+// using CircuitDesignPackage.AppDatas; (no file declares this namespace)
 
 using ZenbeNex;
 using ZenbeNex.Kernel;

@@ -4,7 +4,7 @@ using Lemonade.Mathmatics;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Data;
-using CircuitDesignPackage.Data.TransferInfo;
+// using CircuitDesignPackage.Data.TransferInfo; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Schematic;
 

@@ -2,7 +2,7 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Document;
-using CircuitDesignPresentor.Connection.EditLabel;
+// using CircuitDesignPresentor.Connection.EditLabel; (no file declares this namespace)
 using GuiLabs.Undo;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
 
-using CircuitDesignPresentor.Display;
+// using CircuitDesignPresentor.Display; (no file declares this namespace)
 
 using Lemonade;
 using Lemonade.Mathmatics;

@@ -8,12 +8,12 @@ using ZenbeNex.Kernel;
 using CircuitDesignPackage.Document;
 using ZenbeNex.Controller;
 using ZenbeNex.View;
-using CircuitDesignPresentor.Service;
+// using CircuitDesignPresentor.Service; (no file declares this namespace)
 using CircuitDesignPackage;
 using CircuitDesignPresentor.Action;
 using GuiLabs.Undo;
 using System.Drawing;
-using CircuitDesignPresentor.Controller.Action;
+// using CircuitDesignPresentor.Controller.Action; (no file declares this namespace)
 using CircuitDesignPresentor.ExtendFigure;
 
 namespace CircuitDesignPresentor.Controller.Symbol

@@ -18,10 +18,10 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Entity;
-using CircuitDesignPackage.Entity.DB;
+// using CircuitDesignPackage.Entity.DB; (no file declares this namespace)
 using CircuitDesignPackage.Entity.MFG;
 using CircuitDesignPackage.Connectivity;
-using CircuitDesignPackage.AppDatas;
+// using CircuitDesignPackage.AppDatas; (no file declares this namespace)
 using CircuitDesignPackage.Setting;
 
 namespace CircuitDesignPresentor.Create.MFG

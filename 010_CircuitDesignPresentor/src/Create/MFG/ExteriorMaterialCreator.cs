@@ -3,7 +3,7 @@ using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity.MFG;
 using CircuitDesignPresentor.Action;
-using CircuitDesignPresentor.Convert;
+// using CircuitDesignPresentor.Convert; (no file declares this namespace)
 using CircuitDesignPresentor.CompositeAction;
 using CircuitDesignPresentor.Create.Text.MFG;
 using CircuitDesignPresentor.Helper;

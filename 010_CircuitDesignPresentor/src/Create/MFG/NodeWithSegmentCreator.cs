@@ -21,7 +21,7 @@ using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Entity.MFG;
 using CircuitDesignPackage.Document;
 
-using CircuitDesignPackage.AppDatas;
+// using CircuitDesignPackage.AppDatas; (no file declares this namespace)
 using CircuitDesignPackage.Setting;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Data;
@@ -32,7 +32,7 @@ using CircuitDesignPresentor.Create;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors.DXErrorProvider;
 
-using CircuitDesignPresentor.Gui.MFG.Topology;
+// using CircuitDesignPresentor.Gui.MFG.Topology; (no file declares this namespace)
 
 using AccessConfigService;  
 using CommPackage;

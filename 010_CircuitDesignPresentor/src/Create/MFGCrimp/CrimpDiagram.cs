@@ -2,7 +2,7 @@ using CircuitDesignPackage;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MogoUtils;
+// using MogoUtils; (no file declares this namespace)
 // using Lemonade.Utility; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Create.MFGCrimp

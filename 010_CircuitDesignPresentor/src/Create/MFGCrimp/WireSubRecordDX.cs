@@ -1,5 +1,5 @@
 using CircuitDesignPackage;
-using CircuitDesignPackage.MFGCrimp;
+// using CircuitDesignPackage.MFGCrimp; (no file declares this namespace)
 
 
 namespace CircuitDesignPresentor.Create.MFGCrimp

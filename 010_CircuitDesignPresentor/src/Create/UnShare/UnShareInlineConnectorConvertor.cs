@@ -3,12 +3,12 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
-using CircuitDesignPackage.Item;
+// using CircuitDesignPackage.Item; (no file declares this namespace)
 using CircuitDesignPackage.Manager;
 using CircuitDesignPackage.Setting;
-using CircuitDesignPresentor.Create.Repository;
+// using CircuitDesignPresentor.Create.Repository; (no file declares this namespace)
 using ZenbeNex.Kernel;
-using CircuitDesignPackage.Line;
+// using CircuitDesignPackage.Line; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Create.UnShare
 {

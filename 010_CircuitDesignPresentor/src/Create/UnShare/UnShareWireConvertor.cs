@@ -25,7 +25,7 @@ using CircuitDesignPresentor.Edit;
 using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.Create.Text;
 using CircuitDesignPresentor.Edit.MFG;
-using CircuitDesignPackage.Document.XmlModel;
+// using CircuitDesignPackage.Document.XmlModel; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Create.UnShare
 {

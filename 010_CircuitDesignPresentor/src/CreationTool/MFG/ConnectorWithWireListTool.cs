@@ -2,7 +2,7 @@ using CircuitDesignPackage.Document;
 using ZenbeNex;
 using System.Windows.Forms;
 using System.Drawing;
-using CircuitDesignPresentor.Editor;
+// using CircuitDesignPresentor.Editor; (no file declares this namespace)
 using ZenbeNex.Controller;
 using CircuitDesignPresentor.CompositeAction;
 using CircuitDesignPresentor.Create;

@@ -7,7 +7,7 @@ using System.Linq;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using ZenbeNex.View;
-using ZenbeNex.Boundary;
+// using ZenbeNex.Boundary; (no file declares this namespace)
 using ZenbeNex.Controller;
 using System.Collections.Generic;
 using CircuitDesignPackage.Connectivity;

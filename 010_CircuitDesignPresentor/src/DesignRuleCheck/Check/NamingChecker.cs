@@ -6,8 +6,8 @@ using CircuitDesignPackage.Schematic;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Report;
 using CircuitDesignPackage.Connectivity;
-using CircuitDesignPackage.EntityOutline;
-using CircuitDesignPackage.Routing.Association;
+// using CircuitDesignPackage.EntityOutline; (no file declares this namespace)
+// using CircuitDesignPackage.Routing.Association; (no file declares this namespace)
 using System.ComponentModel;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 

@@ -17,7 +17,7 @@ using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Entity.Request;
 using CircuitDesignPackage.IO;
 using CircuitDesignPackage.Report;
-using CircuitDesignPackage.Utility;
+// using CircuitDesignPackage.Utility; (no file declares this namespace)
 using CircuitDesignPresentor.Network;
 
 namespace CircuitDesignPresentor.DesignRuleCheck.Request

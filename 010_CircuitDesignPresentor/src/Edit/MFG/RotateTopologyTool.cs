@@ -12,7 +12,7 @@ namespace CircuitDesignPresentor.Edit.MFG
     using ZenbeNex.Util;
     using ZenbeNex.Command;
     using ZenbeNex.Kernel;
-    using ZenbeNex.Kernel.Operations;
+    // using ZenbeNex.Kernel.Operations; (no file declares this namespace)
     using ZenbeNex.Controller;
     // using Lemonade.Collections; (no file declares this namespace)
     using CircuitDesignPackage;
@@ -22,9 +22,9 @@ namespace CircuitDesignPresentor.Edit.MFG
     using CircuitDesignPresentor.Create.Text.MFG;
     using CircuitDesignPresentor.Helper;
     using CircuitDesignPresentor.CreationTool;
-    using CircuitDesignPresentor.Shape.Mfg;
-    using CircuitDesignPresentor.Layout;
-    using CircuitDesignPresentor.Shape;
+    // using CircuitDesignPresentor.Shape.Mfg; (no file declares this namespace)
+    // using CircuitDesignPresentor.Layout; (no file declares this namespace)
+    // using CircuitDesignPresentor.Shape; (no file declares this namespace)
     using CircuitDesignPresentor.Util;
 
     /// <summary>

@@ -1,5 +1,5 @@
 using CircuitDesignPackage;
-using CircuitDesignPackage.Command;
+// using CircuitDesignPackage.Command; (no file declares this namespace)
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Document;
 using CircuitDesignPresentor.CreationTool;
@@ -11,10 +11,10 @@ using DevExpress.XtraSplashScreen;
 using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
-using ZenbeNex.Tool;
+// using ZenbeNex.Tool; (no file declares this namespace)
 using ZenbeNex.Util;
-using ZenbeNex.Util.Figure;
-using ZenbeNex.Util.FigureUtil;
+// using ZenbeNex.Util.Figure; (no file declares this namespace)
+// using ZenbeNex.Util.FigureUtil; (no file declares this namespace)
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
 // using Lemonade.Primitives; (no file declares this namespace)

@@ -10,7 +10,7 @@ using ZenbeNex;
 // using Lemonade.Collections; (no file declares this namespace)
 using Localization;
 using CircuitDesignPackage;
-using CircuitDesignPackage.Util;
+// using CircuitDesignPackage.Util; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Entity;

@@ -30,9 +30,9 @@ using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Manager;
-using CircuitDesignPackage.Util;
+// using CircuitDesignPackage.Util; (no file declares this namespace)
 using CircuitDesignPresentor.Helper.Circuit;
-using CircuitDesignPresentor.ExCommands;
+// using CircuitDesignPresentor.ExCommands; (no file declares this namespace)
 using CircuitDesignPresentor.Network;
 using CircuitDesignPresentor.Helper.Library;
 

@@ -47,7 +47,7 @@ namespace CircuitDesignPresentor.Gui.Login
             #region 비밀번호 변경 서버에 요청
             var handshake = Network.NetObjUtil.ChangePW(teUser.Text, teExistPW.Text, teChangePW.Text);
 
-            if (handshake != NetDataPkg.Handshakes.success)
+            if (handshake != NetDataAccess.Handshakes.success)
             {
                 // Any handshake other than success leaves the dialog open, with no message shown
                 // here.

@@ -8,9 +8,9 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using CircuitDesignPresentor.Action.DragDrop;
-using CircuitDesignPresentor.Action.History;
-using CircuitDesignPresentor.Config;
-using CircuitDesignPresentor.GridStack;
+// using CircuitDesignPresentor.Action.History; (no file declares this namespace)
+// using CircuitDesignPresentor.Config; (no file declares this namespace)
+// using CircuitDesignPresentor.GridStack; (no file declares this namespace)
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Network;
 
@@ -18,7 +18,7 @@ using LibForms = CircuitDesignPresentor.Helper.Library;
 using DesignForms = CircuitDesignPresentor.Helper.Design.Form;
 
 using CircuitDesignPackage;
-using CircuitDesignPackage.Configurations;
+// using CircuitDesignPackage.Configurations; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;

@@ -70,6 +70,9 @@ namespace CircuitDesignPresentor.Gui.PropertyM
         public IFigure Figure
         { get { return figure; } set { figure = value; } }
 
+        public Color ArrowColor { get; set; }
+        public float ArrowSize { get; set; }
+
         /// <summary>
         /// 생성자.
         /// </summary>
@@ -100,6 +103,8 @@ namespace CircuitDesignPresentor.Gui.PropertyM
             // The font is rebuilt from the source font rather than shared, so font changes on one
             // instance do not reach the other.
             this.Font = new TextFontInfo(p.Font);
+            this.ArrowColor = p.ArrowColor;
+            this.ArrowSize = p.ArrowSize;
 
             // The figure is duplicated through Copy rather than shared, so editing the copy's
             // shape does not change the source; a null source figure leaves Figure null, as the

@@ -555,8 +555,8 @@ namespace CircuitDesignPresentor.Gui.PropertyM
 
             //데이터서버에 서버 갱신을 요청
             string currModule = AccessConfigService.AccessConfiguration.ActiveModule;
-            NetDataPkg.NetMessage netMessage = new NetDataPkg.NetMessage(AccessConfigService.AccessConfiguration.User, currModule);
-            NetDataPkg.NetQuery query = NetDataPkg.NetQuery.UpdateQuery();
+            NetDataAccess.NetMessage netMessage = new NetDataAccess.NetMessage(AccessConfigService.AccessConfiguration.User, currModule);
+            NetDataAccess.NetQuery query = NetDataAccess.NetQuery.UpdateQuery();
             Design document = _design.CDocument;
 
             // The server request is built from the wire-list manager after the local update above.
@@ -564,7 +564,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
 
             netMessage.Queries.Add(query);
             MessageSender messageSender = new MessageSender(netMessage);
-            NetDataPkg.NetMessage recvMessage = messageSender.Send(true);
+            NetDataAccess.NetMessage recvMessage = messageSender.Send(true);
 
             bool ret = NetObjBool.ProperMsg(recvMessage, true);
 

@@ -27,6 +27,7 @@ using CircuitDesignPresentor.DesignRuleCheck;
 using CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport;
 
 using NetDataPkg;
+using NetDataAccess;
 
 using MongoRepository;
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using NetDataPkg;
+using NetDataAccess;
 
 using CircuitDesignPackage.Report;
 using CircuitDesignPackage.Document;
@@ -10,7 +11,7 @@ using CircuitDesignPackage.Document;
 using Lemonade;
 
 using CircuitDesignPresentor.Network;
-using CircuitDesignPresentor.Clipboard.Working;
+// using CircuitDesignPresentor.Clipboard.Working; (no file declares this namespace)
 using CircuitDesignPresentor.IO;
 using CircuitDesignPresentor.Helper.Library;
 
@@ -21,6 +22,7 @@ using Localization;
 
 
 using AccessConfigService;
+using CircuitDesignPackage;
 namespace CircuitDesignPresentor.Gui.Report
 {
     /// <summary>

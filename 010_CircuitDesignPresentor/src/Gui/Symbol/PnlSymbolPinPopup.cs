@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
-using CircuitDesignPresentor.Forms;
+// using CircuitDesignPresentor.Forms; (no file declares this namespace)
 using DevExpress.LookAndFeel;
 using DevExpress.XtraEditors;
 using ZenbeNex;

@@ -15,6 +15,7 @@ using LicensePackage;
 using Localization;
 using LocalizationPackage;
 using NetDataPkg;
+using NetDataAccess;
 using NetDataPkg.LibBaseData;
 using System;
 using System.Collections.Generic;
@@ -2921,7 +2922,7 @@ namespace CircuitDesignPresentor.Helper.Library
 
             foreach (string sym_id in symbolIds)
             {
-                NetQuery query = new NetQuery(NetDataPkg.Operations.Read)
+                NetQuery query = new NetQuery(NetDataAccess.Operations.Read)
                 {
                     RecordId = sym_id,
                     TableType = (int)Tables.SymbolData
@@ -2976,7 +2977,7 @@ namespace CircuitDesignPresentor.Helper.Library
             NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.SymbolViewer.ToString());
 
 
-            NetQuery query = new NetQuery(NetDataPkg.Operations.Read)
+            NetQuery query = new NetQuery(NetDataAccess.Operations.Read)
             {
                 RecordId = symbolId,
                 TableType = (int)Tables.SymbolData
@@ -3100,7 +3101,7 @@ namespace CircuitDesignPresentor.Helper.Library
 
             foreach (string diagramId in diagramIds)
             {
-                NetQuery query = new NetQuery(NetDataPkg.Operations.Read)
+                NetQuery query = new NetQuery(NetDataAccess.Operations.Read)
                 {
                     RecordId = diagramId,
                     TableType = (int)Tables.DrawingRevisionTable

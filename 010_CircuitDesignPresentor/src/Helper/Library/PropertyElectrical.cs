@@ -16,7 +16,7 @@ using CircuitDesignPackage;
 using DevExpress.XtraTreeList;
 using LicensePackage;
 using MsgPack;
-using CadControl;
+// using CadControl; (no file declares this namespace)
 using GuiLabs.Undo;
 
 

@@ -1,7 +1,7 @@
 using CircuitDesignPackage.Data;
-using DialogUI.PopupFromLeft;
-using DialogUI.PopupFromLeft.Contents;
-using DialogUI.PopupPage;
+// using DialogUI.PopupFromLeft; (no file declares this namespace)
+// using DialogUI.PopupFromLeft.Contents; (no file declares this namespace)
+// using DialogUI.PopupPage; (no file declares this namespace)
 using Lemonade;
 using NetDataPkg.LibBaseData;
 using System;

@@ -6,6 +6,7 @@ using CircuitDesignPackage.Misc;
 using System.Text.RegularExpressions;
 using System;
 using System.Text;
+using CircuitDesignPackage.Manager.List;
 
 namespace CircuitDesignPresentor.Helper.MFG
 {

@@ -5,6 +5,7 @@ using CircuitDesignPackage.Setting;
 using CircuitDesignPresentor.Network;
 using CommPackage;
 using NetDataPkg;
+using NetDataAccess;
 using System.Collections.Generic;
 
 namespace CircuitDesignPresentor.Mvc.Helper

@@ -6,20 +6,20 @@ namespace CircuitDesignPresentor.Mvc.ViewModel
 
     using CircuitDesignPresentor.Mvc.Services;
     using DevExpress.Mvvm;
-    using CircuitDesignPresentor.Command.Import;
+    // using CircuitDesignPresentor.Command.Import; (no file declares this namespace)
     using CircuitDesignPresentor.Mvc.Helper;
-    using CircuitDesignPresentor.Tool.ImportTool.PartData.Mvc.Model;
-    using CircuitDesignPresentor.SelectionServiceEx;
+    // using CircuitDesignPresentor.Tool.ImportTool.PartData.Mvc.Model; (no file declares this namespace)
+    // using CircuitDesignPresentor.SelectionServiceEx; (no file declares this namespace)
     using MsgPack;
-    using ViewController;
+    // using ViewController; (no file declares this namespace)
     using CircuitDesignPackage;
-    using CircuitDesignPackage.Diagram;
+    // using CircuitDesignPackage.Diagram; (no file declares this namespace)
     using CircuitDesignPackage.Document;
-    using CircuitDesignPackage.CircuitPin;
+    // using CircuitDesignPackage.CircuitPin; (no file declares this namespace)
     using ZenbeNex;
-    using CircuitDesignManager;
-    using CircuitDesignManager.Connectors;
-    using CircuitDesignPackage.CircuitElementFigure;
+    // using CircuitDesignManager; (no file declares this namespace)
+    // using CircuitDesignManager.Connectors; (no file declares this namespace)
+    // using CircuitDesignPackage.CircuitElementFigure; (no file declares this namespace)
 
     /// <summary>
     /// View model that switches editor modules, saving and restoring a workspace per module type.

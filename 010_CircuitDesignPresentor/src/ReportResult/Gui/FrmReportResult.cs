@@ -11,6 +11,7 @@ using DevExpress.Spreadsheet;
 using DevExpress.XtraPrinting;
 using System.Data.SqlClient;
 using NetDataPkg;
+using NetDataAccess;
 using CircuitDesignPresentor.Network;
 using DevExpress.XtraEditors;
 

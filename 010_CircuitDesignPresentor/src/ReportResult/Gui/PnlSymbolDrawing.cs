@@ -24,11 +24,11 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using System.Data;
 using ZenbeNex.Kernel;
-using ZenbeNex.Extension;
+// using ZenbeNex.Extension; (no file declares this namespace)
 using ZenbeNex;
 using Point = System.Drawing.Point;
 using ZenbeNex.Action;
-using ReportResult.Gui.Vlaidation;
+// using ReportResult.Gui.Vlaidation; (no file declares this namespace)
 namespace ReportResult.Gui
 {
     [Localizable(true)]

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using CircuitDesignPresentor.Gui.PropertyM;
-using CircuitDesignPresentor.Gui.PropertyM.Figure;
-using CircuitDesignPresentor.Gui.PropertyM.Projects;
+// using CircuitDesignPresentor.Gui.PropertyM.Figure; (no file declares this namespace)
+// using CircuitDesignPresentor.Gui.PropertyM.Projects; (no file declares this namespace)
 using DevExpress.XtraBars.Docking;
 using ZenbeNex;
 using ZenbeNex.View;
@@ -12,7 +12,7 @@ using DevExpress.Utils.Menu;
 using Localization;
 using LocalizationPackage;
 using CircuitDesignPackage.Document;
-using CircuitDesignPresentor.CLogic;
+// using CircuitDesignPresentor.CLogic; (no file declares this namespace)
 
 namespace ReportResult.Gui
 {

@@ -3,7 +3,7 @@ using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Schematic;
-using FormalTypes;
+// using FormalTypes; (no file declares this namespace)
 using GuiLabs.Undo;
 using ZenbeNex;
 using ZenbeNex.Controller;

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using ZenbeNex;
 using ZenbeNex.Controller;
-using ZenbeNex.Dimension;
+// using ZenbeNex.Dimension; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;

@@ -7,6 +7,7 @@ using Lemonade.Mathmatics;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using CircuitDesignPackage.Connectivity;
 
 namespace CircuitDesignPresentor.Create.MFG
 {

@@ -4,7 +4,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Entity.MFG;
 using CircuitDesignPackage.Connectivity;
-using CircuitDesignPackage.Entity.Text;
+// using CircuitDesignPackage.Entity.Text; (no file declares this namespace)
 using CircuitDesignPackage.Schematic;
 using CircuitDesignPackage.Setting;
 using CircuitDesignPresentor.Create.Text.MFG;

@@ -17,17 +17,17 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Entity.MFG;
-using CircuitDesignPackage.Entity.MFG.W2W;
-using CircuitDesignPackage.Entity.MFG.WtH;
+// using CircuitDesignPackage.Entity.MFG.W2W; (no file declares this namespace)
+// using CircuitDesignPackage.Entity.MFG.WtH; (no file declares this namespace)
 using CircuitDesignPackage.Schematic;
-using CircuitDesignPackage.Layout;
+// using CircuitDesignPackage.Layout; (no file declares this namespace)
 using CircuitDesignPackage.Setting;
 
 using CircuitDesignPresentor.Helper;
-using CircuitDesignPresentor.Helper.Query;
+// using CircuitDesignPresentor.Helper.Query; (no file declares this namespace)
 using CircuitDesignPresentor.Helper.MFG;
-using CircuitDesignPresentor.Layout;
-using CircuitDesignPresentor.Schematic.Connector;
+// using CircuitDesignPresentor.Layout; (no file declares this namespace)
+// using CircuitDesignPresentor.Schematic.Connector; (no file declares this namespace)
 using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.CompositeAction;
 using CircuitDesignPresentor.Create.Text.MFG;
@@ -35,15 +35,16 @@ using CircuitDesignPresentor.Create.Text.MFG;
 using GuiLabs.Undo;
 // using Lemonade.CadSystemInterface.Figure; (no file declares this namespace)
 using static CircuitDesignPackage.Report.ReportQueries.LayoutQueryForMFG;
-using CircuitDesignPackage.Util;
+// using CircuitDesignPackage.Util; (no file declares this namespace)
 using System.Windows.Forms;
 // using Lemonade.CadSytemInterface; (no file declares this namespace)
 using CircuitDesignPackage.Report;
 using NetDataPkg.NewLibData;
 using DevExpress.XtraBars;
 using CircuitDesignPresentor.Create.MFG;
-using CircuitDesignPackage.Entity.PackageMetaData.MFG;
-using CircuitDesignPresentor.Helper.LibraryService;
+// using CircuitDesignPackage.Entity.PackageMetaData.MFG; (no file declares this namespace)
+// using CircuitDesignPresentor.Helper.LibraryService; (no file declares this namespace)
+using Lemonade;
 
 namespace CircuitDesignPresentor.Create.MFG
 {

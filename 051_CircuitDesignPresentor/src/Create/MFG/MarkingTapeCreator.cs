@@ -17,6 +17,7 @@ using CircuitDesignPresentor.CompositeAction;
 
 using GuiLabs.Undo;
 using CircuitDesignPresentor.Helper;
+using Lemonade;
 
 namespace CircuitDesignPresentor.Create.MFG
 {

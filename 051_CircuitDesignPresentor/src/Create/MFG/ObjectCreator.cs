@@ -1,5 +1,5 @@
 using CircuitDesignPackage;
-using CircuitDesignPackage.CircuitFunction.Connecting;
+// using CircuitDesignPackage.CircuitFunction.Connecting; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;

@@ -2,12 +2,12 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity.MFG;
-using CircuitDesignPackage.View;
+// using CircuitDesignPackage.View; (no file declares this namespace)
 using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.CompositeAction;
 using CircuitDesignPresentor.Helper.MFG;
-using CircuitDesignPresentor.Pane;
-using CircuitDesignPresentor.Selection;
+// using CircuitDesignPresentor.Pane; (no file declares this namespace)
+// using CircuitDesignPresentor.Selection; (no file declares this namespace)
 using DevExpress.XtraTreeList.Nodes;
 using GuiLabs.Undo;
 using Lemonade;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using ZenbeNex;
@@ -1177,8 +1178,8 @@ namespace CircuitDesignPresentor.Create.MFGCrimp
             {
                 if (cj.sl == "0" && cj.tl == "0")
                 {
-                    var crimpMat = SideTml(cj, "L", jNumber);
-                    WriteSymbol(index, CrntField - 1, crimpMat);
+                    var sideMat = SideTml(cj, "L", jNumber);
+                    WriteSymbol(index, CrntField - 1, sideMat);
                 }
                 if (CrntSymbol.JntLeftWireList.Count() > 0)
                 {
@@ -1215,8 +1216,8 @@ namespace CircuitDesignPresentor.Create.MFGCrimp
             {
                 if (cj.m2 == "0" && cj.sr == "0" && cj.tr == "0")
                 {
-                    var crimpMat = SideTml(cj, "R", jNumber);
-                    WriteSymbol(index, CrntField + 1, crimpMat);
+                    var sideMat = SideTml(cj, "R", jNumber);
+                    WriteSymbol(index, CrntField + 1, sideMat);
                 }
                 if (CrntSymbol.JntRightWireList.Count() > 0)
                 {
@@ -1263,8 +1264,8 @@ namespace CircuitDesignPresentor.Create.MFGCrimp
             {
                 if (cj.m1 == "0" && cj.sl == "0" && cj.tl == "0")
                 {
-                    var crimpMat = SideTml(cj, "L", jNumber);
-                    WriteSymbol(index, CrntField - 1, crimpMat);
+                    var sideMat = SideTml(cj, "L", jNumber);
+                    WriteSymbol(index, CrntField - 1, sideMat);
                 }
                 if (CrntSymbol.JntLeftWireList.Count() > 0)
                 {
@@ -1298,8 +1299,8 @@ namespace CircuitDesignPresentor.Create.MFGCrimp
             {
                 if (cj.m3 == "0" && cj.sr == "0" && cj.tr == "0")
                 {
-                    var crimpMat = SideTml(cj, "R", jNumber);
-                    WriteSymbol(index, CrntField + 1, crimpMat);
+                    var sideMat = SideTml(cj, "R", jNumber);
+                    WriteSymbol(index, CrntField + 1, sideMat);
                 }
                 if (CrntSymbol.JntRightWireList.Count() > 0)
                 {
@@ -1346,8 +1347,8 @@ namespace CircuitDesignPresentor.Create.MFGCrimp
             {
                 if (cj.m2 == "0" && cj.sl == "0" && cj.tl == "0")
                 {
-                    var crimpMat = SideTml(cj, "L", jNumber);
-                    WriteSymbol(index, CrntField - 1, crimpMat);
+                    var sideMat = SideTml(cj, "L", jNumber);
+                    WriteSymbol(index, CrntField - 1, sideMat);
                 }
                 if (CrntSymbol.JntLeftWireList.Count() > 0)
                 {
@@ -1381,8 +1382,8 @@ namespace CircuitDesignPresentor.Create.MFGCrimp
             {
                 if (cj.m4 == "0" && cj.sr == "0" && cj.tr == "0")
                 {
-                    var crimpMat = SideTml(cj, "R", jNumber);
-                    WriteSymbol(index, CrntField + 1, crimpMat);
+                    var sideMat = SideTml(cj, "R", jNumber);
+                    WriteSymbol(index, CrntField + 1, sideMat);
                 }
                 if (CrntSymbol.JntRightWireList.Count() > 0)
                 {
@@ -1429,8 +1430,8 @@ namespace CircuitDesignPresentor.Create.MFGCrimp
             {
                 if (cj.m3 == "0" && cj.sl == "0" && cj.tl == "0")
                 {
-                    var crimpMat = SideTml(cj, "L", jNumber);
-                    WriteSymbol(index, CrntField - 1, crimpMat);
+                    var sideMat = SideTml(cj, "L", jNumber);
+                    WriteSymbol(index, CrntField - 1, sideMat);
                 }
                 if (CrntSymbol.JntLeftWireList.Count() > 0)
                 {
@@ -1464,8 +1465,8 @@ namespace CircuitDesignPresentor.Create.MFGCrimp
             {
                 if (cj.sr == "0" && cj.tr == "0")
                 {
-                    var crimpMat = SideTml(cj, "R", jNumber);
-                    WriteSymbol(index, CrntField + 1, crimpMat);
+                    var sideMat = SideTml(cj, "R", jNumber);
+                    WriteSymbol(index, CrntField + 1, sideMat);
                 }
                 if (CrntSymbol.JntRightWireList.Count() > 0)
                 {

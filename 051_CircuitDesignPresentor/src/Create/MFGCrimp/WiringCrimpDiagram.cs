@@ -1,10 +1,10 @@
-using CrimpDiagramBuilder;
+// using CrimpDiagramBuilder; (no file declares this namespace)
 using DevExpress.Utils.Extensions;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Property;
-using CircuitDesignPackage.Conductor;
+// using CircuitDesignPackage.Property; (no file declares this namespace)
+// using CircuitDesignPackage.Conductor; (no file declares this namespace)
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using System.Collections;

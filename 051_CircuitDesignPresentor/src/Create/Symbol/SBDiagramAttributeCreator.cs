@@ -2,7 +2,7 @@ using GuiLabs.Undo;
 using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
-using ZenbeNex.MathObject;
+// using ZenbeNex.MathObject; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using System;
 using System.Collections.Generic;

@@ -2,9 +2,9 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
-using CircuitDesignPackage.Entity.MultiCore;
+// using CircuitDesignPackage.Entity.MultiCore; (no file declares this namespace)
 using CircuitDesignPackage.Manager;
-using CircuitDesignPackage.Queries;
+// using CircuitDesignPackage.Queries; (no file declares this namespace)
 using CircuitDesignPackage.Setting;
 using DevExpress.Data.Extensions;
 using GuiLabs.Undo;

@@ -3,7 +3,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPresentor.Action;
-using CircuitDesignPresentor.Attributes;
+// using CircuitDesignPresentor.Attributes; (no file declares this namespace)
 using CircuitDesignPresentor.Create.Text;
 using Lemonade;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
@@ -19,7 +19,7 @@ using Lemonade.Mathmatics;
 using DevExpress.Office.History;
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPackage.Manager;
-using CircuitDesignPresentor.Create.Pin;
+// using CircuitDesignPresentor.Create.Pin; (no file declares this namespace)
 using GuiLabs.Undo;
 // using Lemonade.CadSytemInterface; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)

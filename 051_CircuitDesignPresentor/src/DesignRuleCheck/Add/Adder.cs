@@ -1,5 +1,5 @@
 using CircuitDesignPresentor.DesignRuleCheck.Check;
-using CircuitDesignPresentor.DesignRuleCheck.Document;
+// using CircuitDesignPresentor.DesignRuleCheck.Document; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.DesignRuleCheck.Add
 {

@@ -13,9 +13,9 @@ using ZenbeNex;
 using ZenbeNex.Command;
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
-using ZenbeNex.QueryIterator.ParentChild;
-using ZenbeNex.SnapGraph2;
-using ZenbeNex.SnapGraph2.Command;
+// using ZenbeNex.QueryIterator.ParentChild; (no file declares this namespace)
+// using ZenbeNex.SnapGraph2; (no file declares this namespace)
+// using ZenbeNex.SnapGraph2.Command; (no file declares this namespace)
 using ZenbeNex.Util;
 using Lemonade.Mathmatics;
 using CircuitDesignPresentor.Helper.MFG;

@@ -4,7 +4,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Entity.MFG;
 using CircuitDesignPresentor.Action;
-using CircuitDesignPresentor.Creation;
+// using CircuitDesignPresentor.Creation; (no file declares this namespace)
 using CircuitDesignPresentor.CreationTool;
 using CircuitDesignPresentor.Helper.MFG;
 using GuiLabs.Undo;

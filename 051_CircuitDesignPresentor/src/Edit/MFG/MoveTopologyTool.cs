@@ -8,7 +8,7 @@ using ZenbeNex;
 using ZenbeNex.Command;
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
-using ZenbeNex.Measure;
+// using ZenbeNex.Measure; (no file declares this namespace)
 using Lemonade.Mathmatics;
 
 using GuiLabs.Undo;

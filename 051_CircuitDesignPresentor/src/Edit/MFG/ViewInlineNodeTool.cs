@@ -6,7 +6,7 @@ using CircuitDesignPresentor.Helper.MFG;
 using DevExpress.XtraSplashScreen;
 using ZenbeNex;
 using ZenbeNex.Controller;
-using ZenbeNex.Contractors;
+// using ZenbeNex.Contractors; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using ZenbeNex.View;

@@ -1,6 +1,6 @@
-using CircuitDesignPresentor.source;
-using CircuitDesignPresentor.source.Aspect;
-using CircuitDesignPresentor.source.Datas;
+// using CircuitDesignPresentor.source; (no file declares this namespace)
+// using CircuitDesignPresentor.source.Aspect; (no file declares this namespace)
+// using CircuitDesignPresentor.source.Datas; (no file declares this namespace)
 using DevExpress.Spreadsheet;
 using DevExpress.XtraSpreadsheet;
 

@@ -1,5 +1,5 @@
-using CircuitDesignPresentor.source.Datas;
-using CircuitDesignPresentor.source.Views;
+// using CircuitDesignPresentor.source.Datas; (no file declares this namespace)
+// using CircuitDesignPresentor.source.Views; (no file declares this namespace)
 using DevExpress.XtraSpreadsheet;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 using CircuitDesignPackage;
 using CircuitDesignPackage.Report;
-using CircuitDesignPresentor.source.Datas;
+// using CircuitDesignPresentor.source.Datas; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using NetDataAccess;
 using System.Collections.Generic;

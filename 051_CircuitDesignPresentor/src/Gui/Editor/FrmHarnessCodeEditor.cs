@@ -10,7 +10,7 @@ using DevExpress.XtraEditors.DXErrorProvider;
 using GuiLabs.Undo;
 using Lemonade;
 using ZenbeNex;
-using ZenbeNex.Base;
+// using ZenbeNex.Base; (no file declares this namespace)
 using ZenbeNex.Kernel;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Mathmatics;

@@ -1,5 +1,5 @@
 using CircuitDesignPresentor.Helper;
-using CircuitDesignPresentor.Option;
+// using CircuitDesignPresentor.Option; (no file declares this namespace)
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;

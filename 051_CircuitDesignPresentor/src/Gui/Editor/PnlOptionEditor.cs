@@ -9,7 +9,7 @@ using DevExpress.XtraEditors;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Data;
 using CircuitDesignPresentor.Helper;
-using CircuitDesignPresentor.Localization;
+// using CircuitDesignPresentor.Localization; (no file declares this namespace)
 using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.ViewInfo;

@@ -1,4 +1,4 @@
-using CircuitDesignPresentor.Forms;
+// using CircuitDesignPresentor.Forms; (no file declares this namespace)
 using System;
 using System.ComponentModel;
 using System.Drawing;

@@ -163,7 +163,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
 
         private void InitializeComponent()
         {
-            global::System.Resources.ComponentResourceManager resources = new global::System.Resources.ComponentResourceManager(typeof(FrmPropertyDataSelector));
+            global::System.ComponentModel.ComponentResourceManager resources = new global::System.ComponentModel.ComponentResourceManager(typeof(FrmPropertyDataSelector));
             this._dataSet = new global::System.Data.DataSet();
             this._dataTable = new global::System.Data.DataTable();
             this._colId = new global::System.Data.DataColumn();

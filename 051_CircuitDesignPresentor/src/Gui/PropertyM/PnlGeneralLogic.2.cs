@@ -32,7 +32,7 @@ using DevExpress.Spreadsheet;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraLayout;
 using Localization;
-using OasisSchematic;
+// using OasisSchematic; (no file declares this namespace)
 // using Lemonade.Utility; (no file declares this namespace)
 using GuiLabs.Undo;
 using CommPackage;
@@ -41,7 +41,7 @@ using NetDataPkg;
 using AccessConfigService;
 using MongoDB.Bson;
 using NetDataPkg.NewLibData;
-using WiringSystem.Model.ExcelPackage;
+// using WiringSystem.Model.ExcelPackage; (no file declares this namespace)
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
 using OfficeOpenXml.Drawing;

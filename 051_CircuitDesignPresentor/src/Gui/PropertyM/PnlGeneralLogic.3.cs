@@ -15,9 +15,9 @@ using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage;
 using CircuitDesignPresentor.Action;
 using CircuitDesignPackage.Data;
-using CircuitDesignPresentor.HistoryCommand;
+// using CircuitDesignPresentor.HistoryCommand; (no file declares this namespace)
 using DevExpress.XtraEditors;
-using CircuitDesignPackage.Document.VisiblePolicies;
+// using CircuitDesignPackage.Document.VisiblePolicies; (no file declares this namespace)
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid;
 using LocalizationPackage;

@@ -7,7 +7,7 @@ using DevExpress.XtraEditors;
 
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
-using CircuitDesignPackage.Database;
+// using CircuitDesignPackage.Database; (no file declares this namespace)
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;

@@ -1,4 +1,4 @@
-using CadControl;
+// using CadControl; (no file declares this namespace)
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Data;

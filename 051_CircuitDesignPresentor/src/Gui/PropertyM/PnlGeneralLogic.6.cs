@@ -16,14 +16,14 @@ using DevExpress.XtraGrid.Views.Grid;
 using NetDataAccess;
 using NetDataPkg;
 using CircuitDesignPackage;
-using CircuitDesignPackage.Basic;
+// using CircuitDesignPackage.Basic; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Foundation;
-using CircuitDesignPackage.Figure;
-using CircuitDesignPackage.Figure.Circuit;
+// using CircuitDesignPackage.Figure; (no file declares this namespace)
+// using CircuitDesignPackage.Figure.Circuit; (no file declares this namespace)
 using CircuitDesignPackage.Manager;
 using CommPackage;
 using LocalizationPackage;

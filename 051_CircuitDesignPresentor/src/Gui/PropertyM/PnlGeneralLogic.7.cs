@@ -1,10 +1,10 @@
-using CadControl;
+// using CadControl; (no file declares this namespace)
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Element;
-using CircuitDesignPackage.Query;
+// using CircuitDesignPackage.Element; (no file declares this namespace)
+// using CircuitDesignPackage.Query; (no file declares this namespace)
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.ViewInfo;

@@ -15,7 +15,7 @@ using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Data;
-using CircuitDesignPackage.Command;
+// using CircuitDesignPackage.Command; (no file declares this namespace)
 using CircuitDesignPackage.Manager;
 using ZenbeNex;
 using ZenbeNex.View;
@@ -26,15 +26,15 @@ using DevExpress.Mvvm.UI;
 using GuiLabs.Undo;
 using CircuitDesignPackage.Setting;
 using ZenbeNex.Controller;
-using CircuitDesignPackage.View;
-using LibraryMaint.Service;
-using LibraryMaint.Manager.DataKeeper;
-using LibraryMaint.Document;
+// using CircuitDesignPackage.View; (no file declares this namespace)
+// using LibraryMaint.Service; (no file declares this namespace)
+// using LibraryMaint.Manager.DataKeeper; (no file declares this namespace)
+// using LibraryMaint.Document; (no file declares this namespace)
 using CircuitDesignPresentor.Controller;
-using CircuitDesignPresentor.Constant;
+// using CircuitDesignPresentor.Constant; (no file declares this namespace)
 using CircuitDesignPresentor.Network;
 using CircuitDesignPresentor.IO;
-using CircuitDesignPresentor.Gui.DialogM;
+// using CircuitDesignPresentor.Gui.DialogM; (no file declares this namespace)
 using CircuitDesignPresentor.Command;
 
 namespace CircuitDesignPresentor.Gui.PropertyM

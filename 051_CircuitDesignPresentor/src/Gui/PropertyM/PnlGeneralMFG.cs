@@ -2,8 +2,8 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
-using CircuitDesignPackage.MFG;
-using CircuitDesignPackage.Part;
+// using CircuitDesignPackage.MFG; (no file declares this namespace)
+// using CircuitDesignPackage.Part; (no file declares this namespace)
 using CircuitDesignPackage.Report;
 using CircuitDesignPresentor.Gui.MFG.Component;
 using CircuitDesignPresentor.Helper;

@@ -14,7 +14,7 @@ using LocalizationPackage;
 using AccessConfigService;
 using CommPackage;
 using GuiLabs.Undo;
-using ZenbeNex.PresentorCompound;
+// using ZenbeNex.PresentorCompound; (no file declares this namespace)
 using ZenbeNex.Kernel;
 // using Lemonade.Geometry; (no file declares this namespace)
 // using Lemonade.Utility; (no file declares this namespace)

@@ -1,5 +1,5 @@
 using CircuitDesignPackage.Document;
-using CircuitDesignPresentor.Gui.CircuitDesign;
+// using CircuitDesignPresentor.Gui.CircuitDesign; (no file declares this namespace)
 using DevExpress.XtraBars.Docking;
 using ZenbeNex;
 using System;
@@ -13,15 +13,16 @@ using LocalizationPackage;
 using AccessConfigService;
 using DevExpress.Spreadsheet.Charts;
 using DevExpress.XtraTab.Buttons;
+using CustomHeaderButton = DevExpress.XtraTab.Buttons.CustomHeaderButton;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Layout;
 using System.ComponentModel;
-using CadConfigService;
+// using CadConfigService; (no file declares this namespace)
 using DevExpress.XtraTab;
 using DevExpress.Utils.DragDrop;
-using CommPackage.UpdateProperty;
+// using CommPackage.UpdateProperty; (no file declares this namespace)
 using GuiLabs.Undo;
-using CommPackage.Process;
+// using CommPackage.Process; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Gui.PropertyM
 {

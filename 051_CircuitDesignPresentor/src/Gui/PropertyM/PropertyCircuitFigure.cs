@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Entity;
-using CircuitDesignPackage.Symbol;
+// using CircuitDesignPackage.Symbol; (no file declares this namespace)
 using ZenbeNex;
 
 namespace CircuitDesignPresentor.Gui.PropertyM

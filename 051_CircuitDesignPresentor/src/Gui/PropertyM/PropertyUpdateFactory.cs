@@ -1,6 +1,6 @@
-using CadDataTypes;
+// using CadDataTypes; (no file declares this namespace)
 using CircuitDesignPackage;
-using CircuitDesignPackage.App;
+// using CircuitDesignPackage.App; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;

@@ -1,7 +1,7 @@
 using CircuitDesignPackage;
-using CircuitDesignPackage.Connector;
+// using CircuitDesignPackage.Connector; (no file declares this namespace)
 using CircuitDesignPackage.Report;
-using CircuitDesignPackage.Utils;
+// using CircuitDesignPackage.Utils; (no file declares this namespace)
 // using Lemonade.Utility; (no file declares this namespace)
 using NetDataPkg;
 using NPOI.SS.UserModel;

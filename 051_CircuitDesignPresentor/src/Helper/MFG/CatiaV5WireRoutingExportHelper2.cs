@@ -13,7 +13,7 @@ using AccessConfigService;
 using CircuitDesignPresentor.Network;
 using CircuitDesignPresentor.Helper.MFG.CatiaRoutingV5;
 using MongoRepository;
-using CircuitDesignPackage.Entity.Module;
+// using CircuitDesignPackage.Entity.Module; (no file declares this namespace)
 using DevExpress.XtraSplashScreen;
 
 namespace CircuitDesignPresentor.Helper.MFG

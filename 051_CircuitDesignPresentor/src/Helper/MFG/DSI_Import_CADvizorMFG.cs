@@ -4,7 +4,7 @@ using System.Linq;
 using CircuitDesignPackage.Document;
 using Lemonade;
 using ZenbeNex;
-using ZenbeNex.Visitor;
+// using ZenbeNex.Visitor; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Entity;

@@ -3,11 +3,11 @@ using CircuitDesignPackage.Document;
 using ZenbeNex;
 using DevExpress.XtraGrid.Columns;
 using CircuitDesignPackage;
-using CircuitDesignPresentor.XtraUC.MFG;
-using CircuitDesignPresentor.XtraUC.MFG.ItemList;
-using AccessConfigService.Entities.Design;
+// using CircuitDesignPresentor.XtraUC.MFG; (no file declares this namespace)
+// using CircuitDesignPresentor.XtraUC.MFG.ItemList; (no file declares this namespace)
+// using AccessConfigService.Entities.Design; (no file declares this namespace)
 using CircuitDesignPackage.Report;
-using CircuitDesignPackage.Document.Setting;
+// using CircuitDesignPackage.Document.Setting; (no file declares this namespace)
 using DevExpress.XtraGrid;
 
 namespace CircuitDesignPresentor.Helper.MFG

@@ -16,8 +16,8 @@ using DevExpress.XtraGrid.Views.Grid;
 using CircuitDesignPackage;
 using ZenbeNex;
 using ZenbeNex.Kernel;
-using ZenbeNex.Kernel.ObjectData;
-using ZenbeNex.Kernel.Shape;
+// using ZenbeNex.Kernel.ObjectData; (no file declares this namespace)
+// using ZenbeNex.Kernel.Shape; (no file declares this namespace)
 using ZenbeNex.View;
 // using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;

@@ -22,7 +22,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
-using AccessConfigService = NetDataPkg.AccessConfigService;
+// using AccessConfigService = NetDataPkg.AccessConfigService; (no file declares this namespace; AccessConfigService is the namespace of that name)
 using CircuitDesignPresentor.Action;
 using GuiLabs.Undo;
 using Lemonade;

@@ -11,7 +11,7 @@ using CommPackage;
 using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Command;
-using ZenbeNex.Figure;
+// using ZenbeNex.Figure; (no file declares this namespace)
 using ZenbeNex.View;
 // using Lemonade.Collection; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)

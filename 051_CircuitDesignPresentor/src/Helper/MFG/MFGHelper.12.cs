@@ -6,23 +6,23 @@ using CircuitDesignPackage.Document;
 using Lemonade;
 using Lemonade.Mathmatics;
 using ZenbeNex;
-using ZenbeNex.Attributes;
-using ZenbeNex.Entity;
+// using ZenbeNex.Attributes; (no file declares this namespace)
+// using ZenbeNex.Entity; (no file declares this namespace)
 using ZenbeNex.Kernel;
-using ZenbeNex.Operations;
+// using ZenbeNex.Operations; (no file declares this namespace)
 using ZenbeNex.Util;
 // using Lemonade.Geometry; (no file declares this namespace)
 // using Lemonade.Geometry.Util; (no file declares this namespace)
 using GuiLabs.Undo;
-using CircuitDesignPresentor.Undo;
-using CircuitDesignPresentor.Edit.TextAction;
+// using CircuitDesignPresentor.Undo; (no file declares this namespace)
+// using CircuitDesignPresentor.Edit.TextAction; (no file declares this namespace)
 using CircuitDesignPresentor.Edit;
 using CircuitDesignPresentor.Edit.MFG;
 using CircuitDesignPresentor.Create;
 using CircuitDesignPresentor.Create.MFG;
 using CircuitDesignPresentor.Create.Text.MFG;
-using CircuitDesignPackage.FunctionalEntity.Plot;
-using CircuitDesignPackage.FunctionalEntity.Plot.Mfg;
+// using CircuitDesignPackage.FunctionalEntity.Plot; (no file declares this namespace)
+// using CircuitDesignPackage.FunctionalEntity.Plot.Mfg; (no file declares this namespace)
 using CircuitDesignPackage.Schematic;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPresentor.CompositeAction;

@@ -8,7 +8,7 @@ using CircuitDesignPresentor.Sub;
 using DevExpress.XtraTreeList.Nodes;
 using ZenbeNex;
 using ZenbeNex.Kernel;
-using ZenbeNex.Structure;
+// using ZenbeNex.Structure; (no file declares this namespace)
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
 using System;

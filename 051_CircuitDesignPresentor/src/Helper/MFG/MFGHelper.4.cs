@@ -17,7 +17,7 @@ using CircuitDesignPresentor.Sub;
 using static CircuitDesignPresentor.Sub.SubExClass;
 using Lemonade.Mathmatics;
 using CircuitDesignPackage.Report;
-using CircuitDesignPresentor.Report;
+// using CircuitDesignPresentor.Report; (no file declares this namespace)
 using Lemonade;
 
 namespace CircuitDesignPresentor.Helper.MFG

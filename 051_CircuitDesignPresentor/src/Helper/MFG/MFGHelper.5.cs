@@ -1,10 +1,10 @@
 using CircuitDesignPackage;
-using CircuitDesignPackage.CircuitCategory;
+// using CircuitDesignPackage.CircuitCategory; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Report;
-using CircuitDesignPresentor.Helper.UserControls;
+// using CircuitDesignPresentor.Helper.UserControls; (no file declares this namespace)
 using DevExpress.XtraTreeList;
 using ZenbeNex;
 using ZenbeNex.Controller;
@@ -21,8 +21,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using WiringSystem.Presentor.Tool;
-using NetDataPkg.ModalRepository;
-using DialogUI.Controls;
+// using NetDataPkg.ModalRepository; (no file declares this namespace)
+// using DialogUI.Controls; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Helper.MFG
 {

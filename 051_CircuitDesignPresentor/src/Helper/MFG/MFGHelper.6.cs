@@ -5,14 +5,14 @@ using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Entity.MFG;
 using CircuitDesignPackage.Report;
 using CircuitDesignPresentor.Gui.MFG.Component;
-using CircuitDesignPresentor.Gui.MFG.Component.RepresentorTool;
-using CircuitDesignPresentor.Presentor.Store.Design.Eco;
+// using CircuitDesignPresentor.Gui.MFG.Component.RepresentorTool; (no file declares this namespace)
+// using CircuitDesignPresentor.Presentor.Store.Design.Eco; (no file declares this namespace)
 using CircuitDesignPresentor.Sub;
 using CommPackage;
 using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Controller;
-using ZenbeNex.CompoundOperation;
+// using ZenbeNex.CompoundOperation; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
 using WiringSystem.Presentor.Tool;
 using System;

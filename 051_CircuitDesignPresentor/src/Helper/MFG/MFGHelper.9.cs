@@ -10,8 +10,8 @@ namespace CircuitDesignPresentor.Helper.MFG
     using Lemonade;
     using System.Drawing;
     using System.ComponentModel;
-    using CircuitDesignPackage.Report.Extension;
-    using CircuitDesignPackage.Library.LibGenerator;
+    // using CircuitDesignPackage.Report.Extension; (no file declares this namespace)
+    // using CircuitDesignPackage.Library.LibGenerator; (no file declares this namespace)
     using CircuitDesignPackage;
     using CircuitDesignPackage.Report;
     using CircuitDesignPackage.Connectivity;

@@ -11,7 +11,7 @@ using NetDataPkg.NewLibData;
 using CircuitDesignPackage.Entity.MFG;
 using CircuitDesignPackage.Entity;
 using System.ComponentModel;
-using CircuitDesignPackage.Entity.Symbol;
+// using CircuitDesignPackage.Entity.Symbol; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Helper.MFG
 {

@@ -3,7 +3,7 @@ using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Entity.MFG;
-using CircuitDesignPackage.Misc.Connector;
+// using CircuitDesignPackage.Misc.Connector; (no file declares this namespace)
 using CircuitDesignPackage.Report;
 using ZenbeNex;
 // using Lemonade.MongoRepository; (no file declares this namespace)

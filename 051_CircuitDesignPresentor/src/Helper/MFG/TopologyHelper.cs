@@ -11,23 +11,23 @@ using CircuitDesignPackage.Algorithm;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Report;
-using CircuitDesignPackage.Object;
-using CircuitDesignPackage.Assist;
-using CircuitDesignPackage.Netlist;
+// using CircuitDesignPackage.Object; (no file declares this namespace)
+// using CircuitDesignPackage.Assist; (no file declares this namespace)
+// using CircuitDesignPackage.Netlist; (no file declares this namespace)
 using CircuitDesignPackage.Schematic;
 using WiringSystem.Model;
 using WiringSystem.Presentor.Tool;
-using ZenbeNex.Dialog;
+// using ZenbeNex.Dialog; (no file declares this namespace)
 using WiringSystem.Presentor;
-using WiringSystem.Presentor.Command.Assist;
-using WiringSystem.Presentor.Command;
-using WiringSystem.Presentor.Logic;
-using WiringSystem.Presentor.Methods;
-using WiringSystem.Presentor.ViewData;
+// using WiringSystem.Presentor.Command.Assist; (no file declares this namespace)
+// using WiringSystem.Presentor.Command; (no file declares this namespace)
+// using WiringSystem.Presentor.Logic; (no file declares this namespace)
+// using WiringSystem.Presentor.Methods; (no file declares this namespace)
+// using WiringSystem.Presentor.ViewData; (no file declares this namespace)
 using ZenbeNex;
 using Lemonade.Mathmatics;
 using ZenbeNex.Controller;
-using ZenbeNex.Definition;
+// using ZenbeNex.Definition; (no file declares this namespace)
 using CircuitDesignPresentor.Gui.MFG.Component;
 using CircuitDesignPresentor.Sub;
 using System.Diagnostics;

@@ -14,7 +14,7 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Report;
 using CircuitDesignPresentor.Helper.MFG;
-using CircuitDesignPresentor.Properties;
+// using CircuitDesignPresentor.Properties; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Helper.Report
 {

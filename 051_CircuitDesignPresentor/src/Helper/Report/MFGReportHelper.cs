@@ -21,7 +21,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using CircuitDesignPresentor.Sorter;
+// using CircuitDesignPresentor.Sorter; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPresentor.CompositeAction;

@@ -10,7 +10,8 @@ using System.Linq;
 using System;
 using AccessConfigService;
 using CircuitDesignPackage;
-using CircuitDesignPackage.CircuitDesignXmlHelper;
+// using CircuitDesignPackage.CircuitDesignXmlHelper; (no file declares this namespace)
+using CommPackage;
 
 namespace CircuitDesignPresentor.Helper.Report
 {

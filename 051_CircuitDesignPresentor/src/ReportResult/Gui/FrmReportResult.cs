@@ -1,5 +1,5 @@
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Util;
+// using CircuitDesignPackage.Util; (no file declares this namespace)
 using CircuitDesignPresentor.IO;
 using CircuitDesignPresentor.Network;
 using DevExpress.XtraEditors;
@@ -8,7 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using ReportResult.Controller;
+// using ReportResult.Controller; (no file declares this namespace)
 using CircuitDesignPackage.Report;
 using ZenbeNex;
 using CircuitDesignPackage.Data;

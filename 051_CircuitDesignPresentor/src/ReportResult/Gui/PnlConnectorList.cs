@@ -1,4 +1,4 @@
-using CircuitDesignPackage.Config;
+// using CircuitDesignPackage.Config; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using System;
 using System.Collections.Generic;
@@ -7,13 +7,13 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using CircuitDesignPackage.Report;
-using CircuitDesignPackage.Tools;
+// using CircuitDesignPackage.Tools; (no file declares this namespace)
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using Localization;
 using DevExpress.Utils.Menu;
-using Localization.Globalization;
+// using Localization.Globalization; (no file declares this namespace)
 using LocalizationPackage;
 using CircuitDesignPackage.Report.Util;
 using CircuitDesignPresentor.Gui;

@@ -27,6 +27,7 @@ using Localization;
 using LocalizationPackage;
 using CircuitDesignPresentor.Gui;
 using DevExpress.XtraSpreadsheet;
+using ZenbeNex;
 
 namespace ReportResult.Gui
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Connectivity;
-using CircuitDesignPackage.MovedInfo;
+// using CircuitDesignPackage.MovedInfo; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using ZenbeNex;
@@ -15,8 +15,8 @@ using GuiLabs.Undo;
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.ExtendFigure;
 using CircuitDesignPresentor.Util;
-using CircuitDesignPresentor.ExtendFigure.FigureGroup;
-using CircuitDesignPackage.Document.History;
+// using CircuitDesignPresentor.ExtendFigure.FigureGroup; (no file declares this namespace)
+// using CircuitDesignPackage.Document.History; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Update.SizeChange
 {

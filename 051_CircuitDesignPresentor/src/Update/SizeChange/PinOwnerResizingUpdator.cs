@@ -5,18 +5,18 @@ using CircuitDesignPackage.Schematic;
 using CircuitDesignPresentor.Create;
 using CircuitDesignPresentor.Create.Text;
 using CircuitDesignPresentor.Helper;
-using CircuitDesignPresentor.Update.Offset;
+// using CircuitDesignPresentor.Update.Offset; (no file declares this namespace)
 using CircuitDesignPresentor.Util;
 using GuiLabs.Undo;
 using ZenbeNex;
 using ZenbeNex.Command;
 using ZenbeNex.Controller;
-using ZenbeNex.FindQuries;
+// using ZenbeNex.FindQuries; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using Lemonade.Mathmatics;
 // using Lemonade.Utility; (no file declares this namespace)
-using LocalizationPackage.ResourceHelper;
+// using LocalizationPackage.ResourceHelper; (no file declares this namespace)
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -13,8 +13,8 @@ using ZenbeNex.Kernel;
 using ZenbeNex.Command;
 using CircuitDesignPresentor.Helper;
 using ZenbeNex.Util;
-using CircuitDesignPackage.FigData;
-using ZenbeNex.Interaction;
+// using CircuitDesignPackage.FigData; (no file declares this namespace)
+// using ZenbeNex.Interaction; (no file declares this namespace)
 using CircuitDesignPresentor.Util;
 using CircuitDesignPresentor.ExtendFigure;
 

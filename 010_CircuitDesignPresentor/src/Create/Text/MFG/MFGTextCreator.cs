@@ -2,14 +2,15 @@ using System.Collections.Generic;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Item;
+// using CircuitDesignPackage.Item; (no file declares this namespace)
 using CircuitDesignPackage.Manager;
 using CircuitDesignPackage.Setting;
-using CircuitDesignPresentor.Create.Repository;
+// using CircuitDesignPresentor.Create.Repository; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using Lemonade.Mathmatics;
 using GuiLabs.Undo;
+using ZenbeNex;
 
 namespace CircuitDesignPresentor.Create.Text.MFG
 {

@@ -9,7 +9,7 @@ using CircuitDesignPresentor.Action;
 using GuiLabs.Undo;
 using CircuitDesignPackage.Setting;
 using CircuitDesignPackage.Manager;
-using CircuitDesignPackage.Entity.Schematic.Shape;
+// using CircuitDesignPackage.Entity.Schematic.Shape; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Create.Text.Symbol
 {

@@ -1,7 +1,7 @@
 using CircuitDesignPackage.Data;
-using NetDataPkg.Document;
+// using NetDataPkg.Document; (no file declares this namespace)
 using NetDataPkg.LibBaseData;
-using CircuitDesignPresentor.Global;
+// using CircuitDesignPresentor.Global; (no file declares this namespace)
 using CircuitDesignPresentor.Helper.Library;
 using CircuitDesignPresentor.Network;
 using DevExpress.Utils;

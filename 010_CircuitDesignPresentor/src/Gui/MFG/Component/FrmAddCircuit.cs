@@ -16,7 +16,7 @@ using CircuitDesignPackage.Data;
 
 using AccessConfigService;
 using NetDataPkg;
-using NetDataPkg.Szr;
+// using NetDataPkg.Szr; (no file declares this namespace)
 
 using CircuitDesignPresentor.Edit;
 using CircuitDesignPresentor.Network;
@@ -252,14 +252,14 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
             string id = project.OptionMgrId;
             if (string.IsNullOrEmpty(id)) return;
 
-            NetDataPkg.NetMessage msg = new NetDataPkg.NetMessage(AccessConfigService.AccessConfiguration.User, AccessConfigService.AccessConfiguration.ActiveModule);
+            NetDataAccess.NetMessage msg = new NetDataAccess.NetMessage(AccessConfigService.AccessConfiguration.User, AccessConfigService.AccessConfiguration.ActiveModule);
             MessageSender sender = new MessageSender(msg);
-            NetDataPkg.NetMessage reMsg = sender.Send(true);
+            NetDataAccess.NetMessage reMsg = sender.Send(true);
 
             if (reMsg == null) return;
             Dictionary<string, EntityManager> dctEm = new Dictionary<string, EntityManager>();
 
-            foreach (NetDataPkg.NetQuery query in reMsg.Queries)
+            foreach (NetDataAccess.NetQuery query in reMsg.Queries)
             {
                 foreach (SzLargeDoc event1 in query.LargeDocs)
                 {

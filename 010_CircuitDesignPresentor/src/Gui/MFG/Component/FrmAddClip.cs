@@ -9,8 +9,8 @@ using NetDataPkg.LibBaseData;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraEditors.Controls;
-using CommPackage.DataPacket;
-using CircuitDesignPackage.Packet;
+// using CommPackage.DataPacket; (no file declares this namespace)
+// using CircuitDesignPackage.Packet; (no file declares this namespace)
 using System.Collections.Generic;
 
 namespace CircuitDesignPresentor.Gui.MFG.Component

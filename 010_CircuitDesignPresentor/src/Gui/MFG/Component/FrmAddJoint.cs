@@ -10,10 +10,10 @@ using DevExpress.XtraEditors;
 using CircuitDesignPackage.Document;
 using CircuitDesignPresentor.Helper.MFG;
 using CircuitDesignPresentor.CreationTool;
-using CircuitDesignPackage.Drawings.Element;
+// using CircuitDesignPackage.Drawings.Element; (no file declares this namespace)
 using CircuitDesignPresentor.Gui;
 // using Lemonade.Geometry; (no file declares this namespace)
-using ZenbeNex.Selection;
+// using ZenbeNex.Selection; (no file declares this namespace)
 namespace CircuitDesignPresentor.Gui.MFG.Component
 {
     public class FrmAddJoint : DevExpress.XtraEditors.XtraForm

@@ -16,7 +16,7 @@ using ZenbeNex.Kernel;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Design;
+// using CircuitDesignPackage.Design; (no file declares this namespace)
 using CircuitDesignPackage.Entity;
 using Localization;
 using LocalizationPackage;

@@ -4,6 +4,7 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using Localization;
 using LocalizationPackage;
 using NetDataPkg;
+using NetDataAccess;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

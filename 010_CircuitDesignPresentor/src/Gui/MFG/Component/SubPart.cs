@@ -1,5 +1,5 @@
-using ADOAccess.Model;
-using CircuitDesignPresentor.Resource.I18n;
+// using ADOAccess.Model; (no file declares this namespace)
+// using CircuitDesignPresentor.Resource.I18n; (no file declares this namespace)
 // using Lemonade.L3Object.IO; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Gui.MFG.Component

@@ -6,7 +6,7 @@ using CircuitDesignPackage.Document;
 using GuiLabs.Undo;
 using Lemonade;
 using CircuitDesignPackage;
-using CircuitDesignPackage.Lib;
+// using CircuitDesignPackage.Lib; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Gui.Property.Generator
 {

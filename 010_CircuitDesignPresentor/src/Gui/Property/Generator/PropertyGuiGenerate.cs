@@ -8,7 +8,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Layout;
 using ZenbeNex;
 using ZenbeNex.Command;
-using ZenbeNex.Geometry;
+// using ZenbeNex.Geometry; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using Lemonade.Mathmatics;
 // using Lemonade.Utility; (no file declares this namespace)

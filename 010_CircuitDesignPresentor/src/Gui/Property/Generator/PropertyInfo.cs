@@ -15,6 +15,7 @@ using CircuitDesignPresentor.Network;
 using CircuitDesignPresentor.Util;
 using DevExpress.XtraEditors;
 using NetDataPkg;
+using NetDataAccess;
 
 namespace CircuitDesignPresentor.Gui.Property.Generator
 {

@@ -20,7 +20,7 @@ using ZenbeNex.Util;
 using ZenbeNex.Controller;
 using ZenbeNex.Command;
 using ZenbeNex.Kernel;
-using ZenbeNex.Render;
+// using ZenbeNex.Render; (no file declares this namespace)
 
 using Lemonade.Mathmatics;
 // using Lemonade.Geometry; (no file declares this namespace)
@@ -33,12 +33,12 @@ using CircuitDesignPackage.Entity.MFG;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Manager;
 using CircuitDesignPackage.Connectivity;
-using CircuitDesignPackage.ConnectivityReport;
+// using CircuitDesignPackage.ConnectivityReport; (no file declares this namespace)
 
 
 using NetDataPkg;
 
-using CircuitDesignPresentor.Gui.Property.Properties;
+// using CircuitDesignPresentor.Gui.Property.Properties; (no file declares this namespace)
 using CircuitDesignPresentor.Create;
 using CircuitDesignPresentor.Create.Text;
 using CircuitDesignPresentor.Create.Text.MFG;
@@ -46,7 +46,7 @@ using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.Util;
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.CompositeAction;
-using CircuitDesignPresentor.Report;
+// using CircuitDesignPresentor.Report; (no file declares this namespace)
 
 using DevExpress.XtraEditors;
 

@@ -7,30 +7,30 @@ using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
-using ZenbeNex.Presentor;
+// using ZenbeNex.Presentor; (no file declares this namespace)
 // using Lemonade.Utility; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Entity;
-using CircuitDesignPackage.View;
+// using CircuitDesignPackage.View; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Foundation;
 using CircuitDesignPackage.Connectivity;
-using CircuitDesignPackage.DataManager;
-using CircuitDesignPackage.MasterRepo;
-using CircuitDesignPackage.Entity.DTO;
+// using CircuitDesignPackage.DataManager; (no file declares this namespace)
+// using CircuitDesignPackage.MasterRepo; (no file declares this namespace)
+// using CircuitDesignPackage.Entity.DTO; (no file declares this namespace)
 using CircuitDesignPackage.Entity.MFG;
-using CircuitDesignPackage.Wire;
-using CircuitDesignPackage.Wire.Core;
+// using CircuitDesignPackage.Wire; (no file declares this namespace)
+// using CircuitDesignPackage.Wire.Core; (no file declares this namespace)
 using CircuitDesignPackage.Report;
-using CircuitDesignPackage.Entity.Cav;
+// using CircuitDesignPackage.Entity.Cav; (no file declares this namespace)
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Helper.Library;
-using CircuitDesignPresentor.Common;
-using CircuitDesignPresentor.Common.Wire;
-using CircuitDesignPresentor.Gui.Common;
-using CircuitDesignPresentor.Gui.Grouping;
-using CircuitDesignPresentor.Gui.Grouping.Cav;
+// using CircuitDesignPresentor.Common; (no file declares this namespace)
+// using CircuitDesignPresentor.Common.Wire; (no file declares this namespace)
+// using CircuitDesignPresentor.Gui.Common; (no file declares this namespace)
+// using CircuitDesignPresentor.Gui.Grouping; (no file declares this namespace)
+// using CircuitDesignPresentor.Gui.Grouping.Cav; (no file declares this namespace)
 using CircuitDesignPresentor.Network;
 using NetDataPkg;
 using CommPackage;

@@ -7,13 +7,14 @@ using Lemonade.Mathmatics;
 // using Lemonade.Geometry; (no file declares this namespace)
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 // using Lemonade.CadSytemInterface; (no file declares this namespace)
-using CadControl;
+// using CadControl; (no file declares this namespace)
 using CircuitDesignPackage;
 using NetDataPkg;
 using Localization;
 using GuiLabs.Undo;
-using Common.IO;
+// using Common.IO; (no file declares this namespace)
 using DevExpress.XtraEditors;
+using CircuitDesignPresentor.Gui.Graphic;
 
 namespace CircuitDesignPresentor.Gui.Property.Panel
 {

@@ -14,8 +14,8 @@ using CircuitDesignPresentor.Util;
 using CommPackage;
 using ZenbeNex;
 using ZenbeNex.Controller;
-using CircuitDesignPresentor.Gui.InputData.FileFunction.CircuitData;
-using CircuitDesignPresentor.Gui.InputData.FileFunction.BackendData;
+// using CircuitDesignPresentor.Gui.InputData.FileFunction.CircuitData; (no file declares this namespace)
+// using CircuitDesignPresentor.Gui.InputData.FileFunction.BackendData; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Gui.Report.Etc
 {

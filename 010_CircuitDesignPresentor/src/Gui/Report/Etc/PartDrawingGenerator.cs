@@ -13,8 +13,8 @@ using CircuitDesignPackage.Manager.List;
 using MongoRepository;
 using CircuitDesignPresentor.Helper.MFG;
 using CircuitDesignPackage.Entity;
-using CadControl;
-using CircuitDesignPackage.Interface;
+// using CadControl; (no file declares this namespace)
+// using CircuitDesignPackage.Interface; (no file declares this namespace)
 using CircuitDesignPresentor.Edit;
 
 namespace CircuitDesignPresentor.Gui.Report.Etc

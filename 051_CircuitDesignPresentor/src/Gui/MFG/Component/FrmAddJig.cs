@@ -2,7 +2,7 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity.MFG;
-using CircuitDesignPackage.Utility;
+// using CircuitDesignPackage.Utility; (no file declares this namespace)
 using CircuitDesignPresentor.CompositeAction;
 using CircuitDesignPresentor.Create.MFG;
 using CircuitDesignPresentor.Helper.MFG;

@@ -1,5 +1,5 @@
 using CircuitDesignPackage;
-using CircuitDesignPaletteControl;
+// using CircuitDesignPaletteControl; (no file declares this namespace)
 using CircuitDesignPresentor.Create.MFG;
 using CircuitDesignPresentor.Helper.MFG;
 using DevExpress.Utils.Menu;

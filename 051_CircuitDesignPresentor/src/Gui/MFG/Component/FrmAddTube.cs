@@ -6,7 +6,7 @@ using CircuitDesignPresentor.Helper.MFG;
 using CircuitDesignPackage.Document;
 using CircuitDesignPresentor.Network;
 using WiringSystem.Presentor.CreationTool;
-using DXSpread;
+// using DXSpread; (no file declares this namespace)
 using DevExpress.XtraEditors;
 using System.Drawing;
 using System.Windows.Forms;
@@ -14,7 +14,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using CircuitDesignPresentor.Create.MFG;
 using CircuitDesignPackage.Misc;
 // using Lemonade.FileIO; (no file declares this namespace)
-using CircuitDesignPackage.Document.Object;
+// using CircuitDesignPackage.Document.Object; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Gui.MFG.Component {
     public partial class FrmAddTube : DevExpress.XtraEditors.XtraForm {

@@ -5,8 +5,8 @@ using System;
 using System.Windows.Forms;
 using ZenbeNex;
 using CircuitDesignPresentor.Helper.MFG;
-using CircuitDesignPresentor.Sub.BaseFigureChangingPattern;
-using CircuitDesignPresentor.Sub.Dwg.DxfSaveForm;
+// using CircuitDesignPresentor.Sub.BaseFigureChangingPattern; (no file declares this namespace)
+// using CircuitDesignPresentor.Sub.Dwg.DxfSaveForm; (no file declares this namespace)
 using System.Linq;
 using DevExpress.XtraEditors;
 using System.IO;
@@ -16,7 +16,7 @@ using System.Xml.Serialization;
 using iTextSharp.text.pdf;
 using System.Diagnostics;
 using iTextSharp.text;
-using CircuitDesignPackage.Document.Object;
+// using CircuitDesignPackage.Document.Object; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Gui.MFG.Component {
     public partial class FrmMFGPartDrawing_Single : DevExpress.XtraEditors.XtraForm {

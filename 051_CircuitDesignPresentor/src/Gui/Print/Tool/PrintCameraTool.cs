@@ -9,7 +9,7 @@ using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
-using CircuitDesignPresentor.Property;
+// using CircuitDesignPresentor.Property; (no file declares this namespace)
 using CircuitDesignPresentor.Edit;
 using CircuitDesignPresentor.Gui.Print.Etc;
 

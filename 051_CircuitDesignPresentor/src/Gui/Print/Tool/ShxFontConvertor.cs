@@ -8,6 +8,7 @@ using ZenbeNex;
 using System.Collections.Generic;
 using Lemonade.Mathmatics;
 using ZenbeNex.Util;
+using WW.Cad.Drawing;
 using Point2D = WW.Math.Point2D;
 using PointD = Lemonade.Mathmatics.PointD;
 

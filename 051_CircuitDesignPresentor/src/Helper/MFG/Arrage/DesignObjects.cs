@@ -1,8 +1,8 @@
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Document.DataObj;
-using CircuitDesignPackage.Document.DEVOBJ;
+// using CircuitDesignPackage.Document.DataObj; (no file declares this namespace)
+// using CircuitDesignPackage.Document.DEVOBJ; (no file declares this namespace)
 using CircuitDesignPackage.Entity;
 using System;
 using System.Collections.Generic;

@@ -17,6 +17,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using ZenbeNex.View;
 
 
 namespace WiringSystem.Presentor.CreationTool

@@ -5,15 +5,15 @@ using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 using Lemonade.Mathmatics;
-using CircuitDesignPackage.Connectivity.LineTable;
+// using CircuitDesignPackage.Connectivity.LineTable; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPresentor.CreationTool;
 using System.Windows.Forms;
 using CircuitDesignPackage;
-using ZenbeNex.PickTools;
+// using ZenbeNex.PickTools; (no file declares this namespace)
 using System.Drawing;
-using CircuitDesignPackage.Entity.Property.Line;
+// using CircuitDesignPackage.Entity.Property.Line; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
 // using Lemonade.Mathmatics.Util; (no file declares this namespace)
 using CircuitDesignPackage.Entity.MFG;

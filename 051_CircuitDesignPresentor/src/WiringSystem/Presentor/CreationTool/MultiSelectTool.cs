@@ -7,7 +7,7 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPresentor.Edit;
-using CircuitDesignPresentor.Query;
+// using CircuitDesignPresentor.Query; (no file declares this namespace)
 using System.Linq;
 using ZenbeNex;
 using ZenbeNex.Controller;

@@ -1,11 +1,11 @@
-using CircuitDesignPackage.Chart;
+// using CircuitDesignPackage.Chart; (no file declares this namespace)
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Print;
-using CircuitDesignPresentor.Gui.Report.Chart;
+// using CircuitDesignPackage.Print; (no file declares this namespace)
+// using CircuitDesignPresentor.Gui.Report.Chart; (no file declares this namespace)
 using ZenbeNex;
 using ZenbeNex.Kernel;
-using ZenbeNex.Util.FigureUtil;
+// using ZenbeNex.Util.FigureUtil; (no file declares this namespace)
 using ZenbeNex.View;
 // using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;

@@ -5,9 +5,9 @@ using System.Drawing;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPresentor.CreationTool;
-using CircuitDesignPresentor.CowlMember;
+// using CircuitDesignPresentor.CowlMember; (no file declares this namespace)
 using CircuitDesignPresentor.Edit;
-using CircuitDesignPresentor.Typicals;
+// using CircuitDesignPresentor.Typicals; (no file declares this namespace)
 using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;

@@ -5,7 +5,7 @@ using CircuitDesignPackage.Report.Error;
 using CircuitDesignPresentor.Gui.Report;
 using CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport;
 using CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute;
-using CircuitDesignPresentor.Model.Document;
+// using CircuitDesignPresentor.Model.Document; (no file declares this namespace)
 using CommonReportUI.Gui.Error;
 using DevExpress.XtraTab;
 using Localization;

@@ -15,7 +15,7 @@ using System.Text.RegularExpressions;
 using ZenbeNex.View;
 using System.Windows.Forms;
 using CircuitDesignPresentor.Gui.Report.Util;
-using CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.PlugInInfo;
+// using CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.PlugInInfo; (no file declares this namespace)
 using System.Drawing;
 using Lemonade;
 using System.Windows.Forms.PropertyGridInternal;
@@ -27,14 +27,14 @@ using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Schematic;
 using CircuitDesignPackage.Setting;
 using ZenbeNex.Util;
-using ZenbeNex.Style;
-using ZenbeNex.Factory;
-using ZenbeNex.Util.Text;
-using ZenbeNex.Transform;
+// using ZenbeNex.Style; (no file declares this namespace)
+// using ZenbeNex.Factory; (no file declares this namespace)
+// using ZenbeNex.Util.Text; (no file declares this namespace)
+// using ZenbeNex.Transform; (no file declares this namespace)
 using CircuitDesignPackage.Foundation;
 using NetDataPkg.LibBaseData;
 using NetDataPkg;
-using CircuitDesignPackage.Settingdb;
+// using CircuitDesignPackage.Settingdb; (no file declares this namespace)
 using CircuitDesignPresentor.Helper.Library;
 using CircuitDesignPresentor.Network;
 

@@ -27,8 +27,8 @@ using System.Diagnostics;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using WiringSystem.Presentor.Tool;
-using WiringSystem.Presentor;
+// using WiringSystem.Presentor.Tool; (ProjectSystem does not reference WiringSystem.Presentor; nothing here uses it)
+// using WiringSystem.Presentor; (ProjectSystem does not reference WiringSystem.Presentor; nothing here uses it)
 using LocalizationPackage;
 using GuiLabs.Undo;
 using ProjectSettingUI;
@@ -50,13 +50,13 @@ using CircuitDesignPresentor.Gui.MFG.Component;
 using AccessConfigService;
 using CommPackage;
 using System.Drawing;
-using CircuitDesignPresentor.Gui.MFG.Topology;
+// using CircuitDesignPresentor.Gui.MFG.Topology; (no file declares this namespace)
 using DevExpress.XtraGrid;
 using DevExpress.XtraEditors;
 using System.Data;
 using CircuitDesignPresentor.Helper.Report;
 using CircuitDesignPresentor.Sub;
-using WiringSystem.Logic.ChsIO;
+// using WiringSystem.Logic.ChsIO; (no file declares this namespace)
 
 namespace ProjectSystem
 {

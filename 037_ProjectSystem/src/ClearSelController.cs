@@ -1,5 +1,5 @@
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Document.ObjectTree;
+// using CircuitDesignPackage.Document.ObjectTree; (no file declares this namespace)
 using CommPackage;
 using ZenbeNex;
 using ZenbeNex.Controller;

@@ -1,4 +1,4 @@
-using CircuitDesignPackage.ContextMenu;
+// using CircuitDesignPackage.ContextMenu; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using DevExpress.Utils.Menu;
 using ProjectSystem.ContextMenuController;

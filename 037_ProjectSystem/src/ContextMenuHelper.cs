@@ -3,20 +3,21 @@ using System.Collections.Generic;
 using System.Linq;
 using ZenbeNex;
 using CircuitDesignPresentor;
-using CircuitDesignPresentor.Panels;
+// using CircuitDesignPresentor.Panels; (no file declares this namespace)
 using CircuitDesignCommands;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using ProjectSystem.ContextMenuController;
+using ICxtMenuController = ProjectSystem.ContextMenuController.ICxtMenuController; // CircuitDesignPackage.Document has a copy; the controllers here implement this one
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Network;
 using PanelUI;
 using DevExpress.XtraEditors;
 using CommPackage;
-using CadControl;
+// using CadControl; (no file declares this namespace)
 using CacheDB;
-using CircuitDesignPackage.CopyPaste;
+// using CircuitDesignPackage.CopyPaste; (no file declares this namespace)
 using CircuitDesignPackage.Entity;
 
 namespace ProjectSystem

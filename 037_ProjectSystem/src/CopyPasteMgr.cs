@@ -1,4 +1,4 @@
-using CircuitDesignPackage.Config;
+// using CircuitDesignPackage.Config; (no file declares this namespace)
 using ZenbeNex.Controller;
 using System;
 using System.Collections.Generic;
@@ -10,7 +10,7 @@ using System.Xml.Linq;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 // using Lemonade.Utility.Extention; (no file declares this namespace)
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Config.FigurePropertyType;
+// using CircuitDesignPackage.Config.FigurePropertyType; (no file declares this namespace)
 using CircuitDesignPresentor.CreationTool;
 
 namespace ProjectSystem

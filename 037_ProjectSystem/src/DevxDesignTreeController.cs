@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 using LocalizationPackage;
 using CircuitDesignPackage;
-using CircuitDesignPackage.Util;
+// using CircuitDesignPackage.Util; (no file declares this namespace)
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Manager;
 using CircuitDesignPackage.Document;
@@ -28,11 +28,11 @@ using WW.CodeDom;
 using CircuitDesignPresentor;
 using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.Create;
-using CircuitDesignPresentor.Insert;
+// using CircuitDesignPresentor.Insert; (no file declares this namespace)
 using CircuitDesignPresentor.Network;
 using CircuitDesignPresentor.Util;
 
-using Helper = CircuitDesignPresentor.Action.Helper;
+// using Helper = CircuitDesignPresentor.Action.Helper; (no file declares this type)
 
 namespace ProjectSystem
 {

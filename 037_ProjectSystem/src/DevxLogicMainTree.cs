@@ -4,7 +4,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Foundation;
 using CircuitDesignPackage.Misc;
 using CircuitDesignPackage.Setting;
-using CircuitDesignPackage.Util;
+// using CircuitDesignPackage.Util; (no file declares this namespace)
 using CircuitDesignPresentor.Network;
 using CircuitDesignPresentor.Util;
 using DevExpress.XtraTreeList;

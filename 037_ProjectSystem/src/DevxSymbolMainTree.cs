@@ -243,6 +243,22 @@ namespace ProjectSystem
             node.SetValue(Columns[IDX_NAME], name);
         }
 
+        // EditNodeName and RootNodeId are declared by ISymbolTree and were in no copy of this class:
+        // written like SetName above and like DevxLogicMainTree.RootNodeId.
+        public bool EditNodeName(string id, string name)
+        {
+            TreeListNode node = GetNodeById(id);
+            if (node == null) return false;
+            node.SetValue(Columns[IDX_NAME], name);
+            return true;
+        }
+
+        public string RootNodeId(string id)
+        {
+            TreeListNode node = GetNodeById(id);
+            return GetId(GetRootNode(node));
+        }
+
         public void SetViewType(string id, string viewType)
         {
             TreeListNode node = GetNodeById(id);

@@ -14,10 +14,10 @@ using CircuitDesignPresentor;
 using CircuitDesignCommands;
 using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.ExtendLayer;
-using CircuitDesignPresentor.UndoAction;
+// using CircuitDesignPresentor.UndoAction; (no file declares this namespace)
 using CircuitDesignPresentor.Util;
 using CommPackage;
-using WiringSystem.App;
+// using WiringSystem.App; (no file declares this namespace)
 // using Lemonade.Collections; (no file declares this namespace)
 using ZenbeNex.Helper;
 

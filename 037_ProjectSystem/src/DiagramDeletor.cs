@@ -1,6 +1,6 @@
 using CircuitDesignPackage.Document;
 using CircuitDesignPresentor.Action;
-using ProjectSystem.Misc;
+// using ProjectSystem.Misc; (no file declares this namespace)
 
 namespace ProjectSystem
 {

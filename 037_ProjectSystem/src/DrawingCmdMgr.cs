@@ -24,29 +24,29 @@ using GuiLabs.Undo;
 using System.Linq;
 using System.Diagnostics;
 using CircuitDesignPresentor.Helper.MFG;
-using CircuitDesignPresentor.Gui.MFG.Analysis;
+// using CircuitDesignPresentor.Gui.MFG.Analysis; (no file declares this namespace)
 using PanelUI.ProjectMgr;
 using LocalizationPackage;
 using NLog;
 using Logger = NLog.Logger;
 using CircuitDesignPresentor.Gui.MFG.Component;
 using CircuitDesignPresentor.Create.MFG;
-using ZenbeNex.Proxy;
+// using ZenbeNex.Proxy; (no file declares this namespace)
 using CircuitDesignPackage.Misc;
 using CircuitDesignPresentor.Sub;
 using AccessConfigService;
 using CommPackage;
 using NetDataPkg;
 using CircuitDesignPresentor.Helper;
-using CircuitDesignPresentor.Gui.Common.Component;
+// using CircuitDesignPresentor.Gui.Common.Component; (no file declares this namespace)
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 using CircuitDesignPresentor.Gui.Symbol;
-using CircuitDesignPresentor.Helper.Symbol;
+// using CircuitDesignPresentor.Helper.Symbol; (no file declares this namespace)
 using CircuitDesignPresentor.Create.Symbol;
 using CircuitDesignPresentor.CreationTool;
 using CircuitDesignPresentor.Network;
-using CircuitDesignPresentor.Edit.Symbol;
-using CircuitDesignPresentor.Gui.MFG.Component.Convert;
+// using CircuitDesignPresentor.Edit.Symbol; (no file declares this namespace)
+// using CircuitDesignPresentor.Gui.MFG.Component.Convert; (no file declares this namespace)
 
 namespace ProjectSystem
 {

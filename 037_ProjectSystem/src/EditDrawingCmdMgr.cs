@@ -10,7 +10,7 @@ using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.Connection.DisConnection;
 using CircuitDesignPresentor.CreationTool;
 using CircuitDesignPresentor.Edit;
-using CircuitDesignPresentor.Layer;
+// using CircuitDesignPresentor.Layer; (no file declares this namespace)
 using CircuitDesignPresentor.Util;
 
 using ZenbeNex;

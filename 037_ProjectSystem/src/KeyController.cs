@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using CircuitDesignCommands.DrawingCommand;
-using CircuitDesignCommands.DrawingCommand.PrimitiveObjectDrawingCommand;
-using CircuitDesignCommands.MiscCommand;
-using CircuitDesignCommands.MiscCommand.ManageCablesCommand;
+// using CircuitDesignCommands.DrawingCommand.PrimitiveObjectDrawingCommand; (no file declares this namespace)
+// using CircuitDesignCommands.MiscCommand; (no file declares this namespace)
+// using CircuitDesignCommands.MiscCommand.ManageCablesCommand; (no file declares this namespace)
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Data;

@@ -1,6 +1,6 @@
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Util;
+// using CircuitDesignPackage.Util; (no file declares this namespace)
 using CircuitDesignPresentor;
 using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.Tool;

@@ -15,7 +15,7 @@ using System.Drawing;
 using System.Drawing.Text;
 using System.Linq;
 using System.Windows.Forms;
-using WiringSystem.Logic.ChsIO.Module;
+// using WiringSystem.Logic.ChsIO.Module; (no file declares this namespace)
 
 namespace ProjectSystem
 {

@@ -12,7 +12,7 @@ using ZenbeNex.Command;
 // using Lemonade.CadSytemInterface; (no file declares this namespace)
 
 using MongoRepository;
-using MongoImporter;
+// using MongoImporter; (no file declares this namespace)
 
 using MongoDB.Driver;
 using MongoDB.Bson;
@@ -23,17 +23,17 @@ using NetDataAccess;
 
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Command;
-using CircuitDesignPackage.DB;
+// using CircuitDesignPackage.Command; (no file declares this namespace)
+// using CircuitDesignPackage.DB; (no file declares this namespace)
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Foundation;
 
-using CircuitDesignPresentor.DB.Query;
-using CircuitDesignPresentor.DB.Cache;
+// using CircuitDesignPresentor.DB.Query; (no file declares this namespace)
+// using CircuitDesignPresentor.DB.Cache; (no file declares this namespace)
 using CircuitDesignPresentor.Network;
 using CircuitDesignPresentor.Util;
 
-using DBAccess;
+// using DBAccess; (no file declares this namespace)
 
 using Localization;
 using LocalizationPackage;

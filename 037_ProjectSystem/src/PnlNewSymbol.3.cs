@@ -7,8 +7,8 @@ using CircuitDesignPackage.Misc;
 using CircuitDesignPresentor;
 using CircuitDesignPresentor.ExtendFigure;
 using CircuitDesignPresentor.Gui.PropertyM;
-using CircuitDesignPresentor.Gui.PropertyP;
-using CircuitDesignPresentor.Manager;
+// using CircuitDesignPresentor.Gui.PropertyP; (no file declares this namespace)
+// using CircuitDesignPresentor.Manager; (no file declares this namespace)
 using CircuitDesignPresentor.Network;
 using CircuitDesignPresentor.Util;
 using DevExpress.XtraTreeList.Nodes;
@@ -16,14 +16,14 @@ using DevExpress.XtraUserTab.ViewInfo;
 using Digitalis.Drawing;
 using Digitalis.GUI.Controls;
 using Digitalis.Logging8;
-using DrawingTools;
+// using DrawingTools; (no file declares this namespace)
 using Lemonade;
 using ZenbeNex;
-using ZenbeNex.Core;
-using ZenbeNex.Events;
+// using ZenbeNex.Core; (no file declares this namespace)
+// using ZenbeNex.Events; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
-using ZenbeNex.View.UndoService;
+// using ZenbeNex.View.UndoService; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
 // using Lemonade.Geometry.Pcb; (no file declares this namespace)
 // using Lemonade.Resource; (no file declares this namespace)
@@ -33,7 +33,7 @@ using MsgPack;
 using NetDataAccess;
 using NetDataPkg;
 using ProjectSystem.Controller;
-using ProjectSystem.Data;
+// using ProjectSystem.Data; (no file declares this namespace)
 using ProjectSystem.UI;
 using System;
 using System.Collections;
@@ -46,8 +46,8 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using WW.Cad.Model.Tables;
-using static ProjectSystem.Data.FolderData;
-using Node = CircuitDesignPackage.Misc.Node;
+// using static ProjectSystem.Data.FolderData; (no file declares this namespace)
+// using Node = CircuitDesignPackage.Misc.Node; (no file declares this type)
 
 namespace ProjectSystem
 {

@@ -8,29 +8,29 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.ViewInfo;
 using CircuitDesignCommands;
 using CircuitDesignCommands.DrawingCommand.Symbol;
-using CircuitDesignPackage.Common;
+// using CircuitDesignPackage.Common; (no file declares this namespace)
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Document;
 using ZenbeNex;
-using ZenbeNex.CadKernel;
+// using ZenbeNex.CadKernel; (no file declares this namespace)
 using ZenbeNex.Controller;
-using ZenbeNex.Engine;
+// using ZenbeNex.Engine; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using ZenbeNex.Util;
 // using Lemonade.Mathmatics.Geometry; (no file declares this namespace)
 // using Lemonade.Utility; (no file declares this namespace)
 using DialogUI;
-using ExportUI;
-using FindUI;
+// using ExportUI; (no file declares this namespace)
+// using FindUI; (no file declares this namespace)
 using PanelUI;
 using ProjectSystem.UI;
 using ProjectSystem.Util;
-using ReplaceUI;
-using SelectByConditionUI;
-using Simulation.Service;
-using Simulation.Service.Properties;
-using Simulation.Service.TemporaryDiagram;
-using StopwatchUtility;
+// using ReplaceUI; (no file declares this namespace)
+// using SelectByConditionUI; (no file declares this namespace)
+// using Simulation.Service; (no file declares this namespace)
+// using Simulation.Service.Properties; (no file declares this namespace)
+// using Simulation.Service.TemporaryDiagram; (no file declares this namespace)
+// using StopwatchUtility; (no file declares this namespace)
 
 using System.Collections.Generic;
 using System.Drawing;
@@ -43,14 +43,14 @@ using System.Drawing;
 using GuiLabs.Undo;
 using CircuitDesignPackage.Connectivity;
 using System.Linq;
-using ZenbeNex.Express;
+// using ZenbeNex.Express; (no file declares this namespace)
 // using Lemonade.Mathmatics.Affine; (no file declares this namespace)
 using Digitalis.GUI.Controls;
-using ExportContext;
+// using ExportContext; (no file declares this namespace)
 using CircuitDesignPresentor.Util;
-using PrintUI;
+// using PrintUI; (no file declares this namespace)
 using AccessConfigService;
-using CacheService;
+// using CacheService; (no file declares this namespace)
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage;
 using CircuitDesignPresentor.Action;
@@ -59,10 +59,10 @@ using CommPackage;
 using LocalizationPackage;
 using MongoDB.Driver;
 using MongoDB.Bson;
-using CurveEditUI;
-using DesignViewDocKeeper;
+// using CurveEditUI; (no file declares this namespace)
+// using DesignViewDocKeeper; (no file declares this namespace)
 using CircuitDesignPresentor.Helper;
-using DesignViewDockKeeper;
+// using DesignViewDockKeeper; (no file declares this namespace)
 
 namespace ProjectSystem
 {

@@ -33,59 +33,59 @@ using Lemonade;
 
 // using Lemonade.CadPackage; (no file declares this namespace)
 using ZenbeNex;
-using ZenbeNex.Canvas;
-using ZenbeNex.Geometry;
-using ZenbeNex.Figures;
+// using ZenbeNex.Canvas; (no file declares this namespace)
+// using ZenbeNex.Geometry; (no file declares this namespace)
+// using ZenbeNex.Figures; (no file declares this namespace)
 using ZenbeNex.View;
 using ZenbeNex.CompoundCommand;
 using ZenbeNex.Controller;
-using ZenbeNex.Persist;
-using ZenbeNex.Configurator;
-using ZenbeNex.Misc.SymbolGrid;
+// using ZenbeNex.Persist; (no file declares this namespace)
+// using ZenbeNex.Configurator; (no file declares this namespace)
+// using ZenbeNex.Misc.SymbolGrid; (no file declares this namespace)
 
 using GuiLabs.Undo;
 using CommPackage;
 
 using CircuitDesignPackage;
-using CircuitDesignPackage.Action;
+// using CircuitDesignPackage.Action; (no file declares this namespace)
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Action.Figure;
-using CircuitDesignPackage.Action.Figure.Undo;
+// using CircuitDesignPackage.Action.Figure; (no file declares this namespace)
+// using CircuitDesignPackage.Action.Figure.Undo; (no file declares this namespace)
 
 using CircuitDesignPresentor;
 using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.Edit;
-using CircuitDesignPresentor.Edit.Selection;
-using CircuitDesignPresentor.Edit.PartDrawing;
+// using CircuitDesignPresentor.Edit.Selection; (no file declares this namespace)
+// using CircuitDesignPresentor.Edit.PartDrawing; (no file declares this namespace)
 using CircuitDesignPresentor.Edit.Library;
-using CircuitDesignPresentor.Edit.Library.StickerRelate;
+// using CircuitDesignPresentor.Edit.Library.StickerRelate; (no file declares this namespace)
 using CircuitDesignPresentor.Delete;
 using CircuitDesignPresentor.Gui.Print;
-using CircuitDesignPresentor.Gui.StatusStrip;
-using CircuitDesignPresentor.Gui.ToolBox;
-using CircuitDesignPresentor.Gui.ToolBox.Library;
+// using CircuitDesignPresentor.Gui.StatusStrip; (no file declares this namespace)
+// using CircuitDesignPresentor.Gui.ToolBox; (no file declares this namespace)
+// using CircuitDesignPresentor.Gui.ToolBox.Library; (no file declares this namespace)
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Network;
-using CircuitDesignPresentor.Network.Message;
+// using CircuitDesignPresentor.Network.Message; (no file declares this namespace)
 
-using PanelUi;
+// using PanelUi; (no file declares this namespace)
 
 // using Lemonade.Geometry; (no file declares this namespace)
 
-using WiringSystem.Logic.ChsIO;
+// using WiringSystem.Logic.ChsIO; (no file declares this namespace)
 
 using Simulation;
 
 using ProjectSystem.UI;
 
 using DevExpress.XtraGrid.Views.Grid;
-using CircuitDesignPackage.Common;
-using CircuitDesignPresentor.Edit.PropertyChange;
-using CircuitDesignPackage.ActionLog;
+// using CircuitDesignPackage.Common; (no file declares this namespace)
+// using CircuitDesignPresentor.Edit.PropertyChange; (no file declares this namespace)
+// using CircuitDesignPackage.ActionLog; (no file declares this namespace)
 using CircuitDesignPresentor.Network;
 using AccessConfigService;
 using CircuitDesignCommands;
-using Simulation.Common;
+// using Simulation.Common; (no file declares this namespace)
 
 namespace ProjectSystem
 {

@@ -12,16 +12,16 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraBars.Docking2010;
 
 using CircuitDesignPackage.Document;
-using CircuitDesignPersistence;
+// using CircuitDesignPersistence; (no file declares this namespace)
 using CircuitDesignPresentor;
 // using Lemonade.FATP.Update; (no file declares this namespace)
-using WiringSystem.AccountManager;
+// using WiringSystem.AccountManager; (no file declares this namespace)
 using DevExpress.XtraLayout.Utils;
 using DevExpress.XtraSplashScreen;
 using CircuitDesignPresentor.Gui;
-using CircuitDesignPersistence.DataAccessObjects;
+// using CircuitDesignPersistence.DataAccessObjects; (no file declares this namespace)
 using ProjectSystem.UI;
-using WiringSystem.Query;
+// using WiringSystem.Query; (no file declares this namespace)
 using DevExpress.XtraTreeList.Nodes;
 // using Lemonade.CADMessaging; (no file declares this namespace)
 // using Lemonade.Annotation.ANA.Kernel; (no file declares this namespace)

@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using CircuitDesignPackage.Config;
+// using CircuitDesignPackage.Config; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 // using Lemonade.Utility; (no file declares this namespace)

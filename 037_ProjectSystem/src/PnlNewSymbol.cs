@@ -22,7 +22,7 @@ using ProjectSystem.UI;
 using DevExpress.XtraBars.Docking;
 using CircuitDesignCommands;
 using AccessConfigService;
-using CircuitDesignCommands.EditCommands;
+// using CircuitDesignCommands.EditCommands; (no file declares this namespace)
 using CircuitDesignPresentor.Gui.PropertyM;
 using ProjectSystem.Controller;
 

@@ -12,12 +12,12 @@ using MongoRepository;
 
 using DevExpress.XtraEditors.ButtonPanel;
 
-using CadDataTypes;
+// using CadDataTypes; (no file declares this namespace)
 
 using DevExpress.XtraBars;
 
 using CircuitDesignCommands;
-using CircuitDesignCommands.Action;
+// using CircuitDesignCommands.Action; (no file declares this namespace)
 
 
 using ZenbeNex;
@@ -43,28 +43,28 @@ using WW.Cad.Drawing;
 using WW.Cad.Drawing.GDI;
 
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Document.Items;
+// using CircuitDesignPackage.Document.Items; (no file declares this namespace)
 using CircuitDesignPackage.Foundation;
-using CircuitDesignPackage.Foundation.CircuitElements;
+// using CircuitDesignPackage.Foundation.CircuitElements; (no file declares this namespace)
 using CircuitDesignPackage.Data;
 
-using CircuitDesignPresentor.DB;
-using CircuitDesignPresentor.DB.CircuitDocument;
-using CircuitDesignPresentor.DB.Cache;
-using CircuitDesignPresentor.DB.Query;
+// using CircuitDesignPresentor.DB; (no file declares this namespace)
+// using CircuitDesignPresentor.DB.CircuitDocument; (no file declares this namespace)
+// using CircuitDesignPresentor.DB.Cache; (no file declares this namespace)
+// using CircuitDesignPresentor.DB.Query; (no file declares this namespace)
 using CircuitDesignPresentor.Util;
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Network;
-using CircuitDesignPresentor.Estimator;
+// using CircuitDesignPresentor.Estimator; (no file declares this namespace)
 
-using WiringSystem.Logic.ChsIO;
-using ExternalIO;
+// using WiringSystem.Logic.ChsIO; (no file declares this namespace)
+// using ExternalIO; (no file declares this namespace)
 
 using PanelUI.ProjectMgr;
 
-using InteractiveToolTip.View.Factory;
+// using InteractiveToolTip.View.Factory; (no file declares this namespace)
 
-using DBAccess;
+// using DBAccess; (no file declares this namespace)
 
 using Localization;
 using LocalizationPackage;
@@ -77,10 +77,10 @@ using DevExpress.XtraLayout;
 using DevExpress.XtraTab;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraBars.Docking2010.Customization;
-using CircuitDesignCommands.View;
-using TooltipSrv.SignalServices;
+// using CircuitDesignCommands.View; (no file declares this namespace)
+// using TooltipSrv.SignalServices; (no file declares this namespace)
 using MongoRepository.Document;
-using CircuitDesignPresentor.DB.Drawing;
+// using CircuitDesignPresentor.DB.Drawing; (no file declares this namespace)
 
 namespace ProjectSystem
 {

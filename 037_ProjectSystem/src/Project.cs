@@ -9,16 +9,16 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Manager;
 using CircuitDesignPackage.Entity;
-using CircuitDesignPackage.Bundle;
+// using CircuitDesignPackage.Bundle; (no file declares this namespace)
 using CircuitDesignPackage.Report;
 using CircuitDesignPackage.Setting;
 using CircuitDesignPresentor.Network;
 
 using NetDataAccess;
 using NetDataPkg;
-using NetDataPkg.Primitive;
-using TorroRoMongoRepository;
-using CadSytemInterface;
+// using NetDataPkg.Primitive; (no file declares this namespace)
+// using TorroRoMongoRepository; (no file declares this namespace)
+// using CadSytemInterface; (no file declares this namespace)
 using Localization;
 using LocalizationPackage;
 

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using CircuitDesignPresentor;
-using CircuitDesignPresentor.Document;
+// using CircuitDesignPresentor.Document; (no file declares this namespace)
 using CircuitDesignPresentor.Util;
 using AccessConfigService;
 using NetDataAccess;

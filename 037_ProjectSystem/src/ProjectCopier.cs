@@ -10,8 +10,8 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Misc;
 using CircuitDesignPresentor;
-using CircuitDesignPresentor.Document;
-using CircuitDesignPresentor.Misc;
+// using CircuitDesignPresentor.Document; (no file declares this namespace)
+// using CircuitDesignPresentor.Misc; (no file declares this namespace)
 using CircuitDesignPresentor.Network;
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPackage.Setting;

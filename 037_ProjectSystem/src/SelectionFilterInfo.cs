@@ -1,6 +1,7 @@
 using ZenbeNex;
 using System.Collections.Generic;
 
+using ProjectSystem.Util;
 namespace ProjectSystem
 {
     /// <summary>

@@ -9,7 +9,7 @@ using AccessConfigService;
 using LocalizationPackage;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Data;
-using CircuitDesignPackage.Util;
+// using CircuitDesignPackage.Util; (no file declares this namespace)
 using CircuitDesignPackage.Manager;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Connectivity;
@@ -35,11 +35,11 @@ using DevExpress.XtraEditors.DXErrorProvider;
 using CircuitDesignPresentor.Util;
 using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.Create;
-using CircuitDesignPresentor.Insert;
+// using CircuitDesignPresentor.Insert; (no file declares this namespace)
 using CircuitDesignPresentor.Network;
-using CircuitDesignPresentor.Actions.FollowText;
+// using CircuitDesignPresentor.Actions.FollowText; (no file declares this namespace)
 
-using Helper = CircuitDesignPresentor.Action.Helper;
+// using Helper = CircuitDesignPresentor.Action.Helper; (no file declares this type)
 using Simulation.UI;
 using ProjectSystem;
 

@@ -1,8 +1,8 @@
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Document.Symbol;
+// using CircuitDesignPackage.Document.Symbol; (no file declares this namespace)
 using AccessConfigService;
 using CircuitDesignPackage.Misc;
-using CircuitDesignPresentor.Model;
+// using CircuitDesignPresentor.Model; (no file declares this namespace)
 using LocalizationPackage;
 using NetDataPkg;
 using CircuitDesignPresentor.Network;

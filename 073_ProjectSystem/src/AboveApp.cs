@@ -22,7 +22,7 @@ using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 using DevExpress.XtraSplashScreen;
 using Digitalis.GUI.Controls;
-using FadeoutMessage;
+// using FadeoutMessage; (no file declares this namespace)
 using ZenbeNex;
 using ZenbeNex.Action;
 using Localization;
@@ -1030,6 +1030,115 @@ namespace ProjectSystem
             PrintCmdMgr.Excute(this, pnl, io.CacheCadControls);
 
             return true;
+        }
+
+        // Sync, LogicSync and ProjectItemUpdate grafted from the other copy (037_ProjectSystem/src/AboveApp.cs):
+        // IApp declares them.
+        /// <summary>
+        /// This syncs a logic project to its manufacturing project. It looks for manufacturing
+        /// projects whose RelationId equals this project id. With one match it is used directly.
+        /// With several, the user picks one through the manufacturing opener.
+        /// </summary>
+        public bool Sync(string projectId)
+        {   
+            IProject prj = ProjectTree.FindProject(projectId);          
+
+            if (SplashScreenManager.Default != null)
+                SplashScreenManager.CloseForm();
+            
+
+            if (prj == null)
+            {
+                string msg = Localizer.GetCaption(MenuStrings.CheckProject);
+                XtraMessageBox.Show(msg);
+                return false;
+            }
+            if (ExistActiveDesign(projectId))
+            {
+                string msg = Localizer.GetCaption(MenuStrings.ExistOpenedDrawings);
+                XtraMessageBox.Show(msg);
+                return false;
+            }
+
+            // Manufacturing projects are always read from the CISD database, whatever module is
+            // active.
+            string database = NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.CISD.ToString());
+            Dictionary<string, ProjectDB> mfgpjDBs = NetObjGetter.FindDocuments<ProjectDB>(database, CollectionNames.Project, string.Empty, "ProjectDB");
+            
+            if (mfgpjDBs == null || mfgpjDBs.Count() == 0)
+            {
+                string msg = Localizer.GetCaption(MenuStrings.CheckMFGProject);                
+                XtraMessageBox.Show(msg);
+                return false;
+            }
+
+            Dictionary<string, ProjectDB> conjoin = mfgpjDBs.Values.Where(d => d.RelationId == projectId).ToDictionary(d => d.Id);
+            if (conjoin.Count == 0)
+            {
+                string msg = Localizer.GetCaption(MenuStrings.CheckMFGProject);                
+                XtraMessageBox.Show("MFG " + msg);
+                return false;
+            }
+
+            ProjectDB theMFGprj = new ProjectDB();
+            if (conjoin.Count() == 1)
+            {
+                theMFGprj = conjoin.First().Value;
+            }            
+            else
+            {
+                ProjectOpenerMfg opener = new ProjectOpenerMfg(this);
+                theMFGprj = opener.LogicConnectionLoadDo(conjoin);
+                if (theMFGprj == null)
+                {
+                    string msg = Localizer.GetCaption(MenuStrings.CheckMFGProject);
+                    XtraMessageBox.Show("MFG " + msg);
+                    return false;
+                }
+            }
+
+            CircuitDesignPresentor.Etc.LogicMFGSync.Do(this, Localizer, prj, theMFGprj);
+            return true;            
+        }
+
+        /// <summary>
+        /// This is the one-argument-project form of the logic/manufacturing sync. It runs without
+        /// looking up a related manufacturing project.
+        /// </summary>
+        public bool LogicSync(string projectId)
+        {
+            IProject prj = ProjectTree.FindProject(projectId);
+
+            if (SplashScreenManager.Default != null)
+                SplashScreenManager.CloseForm();
+
+
+            if (prj == null)
+            {
+                string msg = Localizer.GetCaption(MenuStrings.CheckProject);
+                XtraMessageBox.Show(msg);
+                return false;
+            }
+            if (ExistActiveDesign(projectId))
+            {
+                string msg = Localizer.GetCaption(MenuStrings.ExistOpenedDrawings);
+                XtraMessageBox.Show(msg);
+                return false;
+            }
+
+            CircuitDesignPresentor.Etc.LogicMFGSync.Do(this, prj);
+            return true;
+        }
+
+        public void ProjectItemUpdate(string designId)
+        {
+            Util.DesignItemUpdater updater = new Util.DesignItemUpdater(designId, this);
+           
+            // The fifth cell of the node that was hit decides the mode. "#ALL" uploads the design
+            // item, and any other value updates it.
+            if (ProjectTree.HitNode[4].ToString() == "#ALL") updater.Upload();
+            else updater.Update();
+            
         }
 
         public void GenReportInProject()

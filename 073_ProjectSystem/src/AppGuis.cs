@@ -220,6 +220,11 @@ namespace ProjectSystem
             set { _intItemDataPanel = value; }
         }
 
+        // Grafted from the other copy (037_ProjectSystem/src/AppGuis.cs), whose callers use them.
+        public DockPanel NewSymboldockPanel { get; set; }
+        public PanelUI.PnlRequestList RequestPanelList { get; set; }
+        public PanelUI.ProjectMgr.PnlGroupData GroupDataPanel { get; set; }
+
         public TreeList ProjectTree
         {
             get { return _projectTreeView; }

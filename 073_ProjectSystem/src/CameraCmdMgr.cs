@@ -3,15 +3,15 @@ using CircuitDesignPresentor.Gui.Print;
 using DevExpress.XtraEditors;
 using ZenbeNex;
 using CircuitDesignPresentor.Gui.Report;
-using CircuitDesignPresentor.View;
+// using CircuitDesignPresentor.View; (no file declares this namespace)
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTreeList;
 using LocalizationPackage;
 // using Lemonade.Utility.Shapes; (no file declares this namespace)
-using CircuitDesignPresentor.Report;
-using CircuitDesignPackage.Report.DrcUtil;
+// using CircuitDesignPresentor.Report; (no file declares this namespace)
+// using CircuitDesignPackage.Report.DrcUtil; (no file declares this namespace)
 using System.Windows.Forms;
-using CircuitDesignPresentor.Drawing;
+// using CircuitDesignPresentor.Drawing; (no file declares this namespace)
 using CircuitDesignPackage.Misc;
 using DevExpress.Xpo;
 using CircuitDesignPresentor;

@@ -2,13 +2,13 @@ using Lemonade;
 using LocalizationPackage;
 
 using CircuitDesignPackage;
-using CircuitDesignPackage.User;
+// using CircuitDesignPackage.User; (no file declares this namespace)
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.IO;
 using CircuitDesignPackage.Document;
 
 using CircuitDesignCommands;
-using CircuitDesignCommands.Param;
+// using CircuitDesignCommands.Param; (no file declares this namespace)
 using CircuitDesignCommands.SharedCommand;
 
 using WW.Math;

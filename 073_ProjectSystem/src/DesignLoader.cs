@@ -4,25 +4,25 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using CacheDB;
-using CacheDB.Cache;
-using CircuitDesignCommands.CircuitCommand;
+// using CacheDB.Cache; (no file declares this namespace)
+// using CircuitDesignCommands.CircuitCommand; (no file declares this namespace)
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
-using CircuitDesignPackage.Constraint;
-using CircuitDesignPackage.Definition;
+// using CircuitDesignPackage.Constraint; (no file declares this namespace)
+// using CircuitDesignPackage.Definition; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Manager;
 using CircuitDesignPresentor;
-using CircuitDesignPresentor.Calculator;
+// using CircuitDesignPresentor.Calculator; (no file declares this namespace)
 using CircuitDesignPresentor.Controller;
-using CircuitDesignPresentor.Interface;
+// using CircuitDesignPresentor.Interface; (no file declares this namespace)
 using CircuitDesignPresentor.IO;
-using CircuitDesignPresentor.IO.DxfIO;
+// using CircuitDesignPresentor.IO.DxfIO; (no file declares this namespace)
 using CircuitDesignPresentor.Network;
-using CircuitDesignPresentor.UndoRedo;
+// using CircuitDesignPresentor.UndoRedo; (no file declares this namespace)
 using CircuitDesignPresentor.Update;
 using CircuitDesignPresentor.Util;
-using CircuitDesignPresentor.Views;
+// using CircuitDesignPresentor.Views; (no file declares this namespace)
 using CommPackage;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
@@ -32,6 +32,7 @@ using ZenbeNex;
 // using Lemonade.Geometry.WW; (no file declares this namespace)
 using LocalizationPackage;
 using NetDataPkg;
+using NetDataAccess;
 using PanelUI;
 using GuiLabs.Undo;
 // using Lemonade.Geometry; (no file declares this namespace)

@@ -7,7 +7,7 @@ using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Manager;
-using CircuitDesignPackage.Manager.Multicore;
+// using CircuitDesignPackage.Manager.Multicore; (no file declares this namespace)
 using CommPackage;
 using DevExpress.XtraTreeList.Nodes;
 using ZenbeNex;
@@ -626,9 +626,9 @@ namespace ProjectSystem
       return base.TreeNodeText(node);
     }
 
-    public bool ReplaceNodeText(object node, string oldTxt, string repTxt)
+    public bool ReplaceNodeText(object node, string oldTxt, string repTxt, string description)
     {
-      return base.ReplaceTreeNodeText(node, oldTxt, repTxt);
+      return base.ReplaceTreeNodeText(node, oldTxt, repTxt, description);
     }
 
     public object ReplacedNode(EntityPack repEntity, object oldNode)

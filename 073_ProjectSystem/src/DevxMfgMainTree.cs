@@ -14,9 +14,9 @@ using DevExpress.XtraTreeList.Columns;
 using CircuitDesignPackage.Document;
 using ProjectSystem.Action;
 using CircuitDesignPresentor.Action;
-using CircuitDesignPresentor.AccessConfig;
+// using CircuitDesignPresentor.AccessConfig; (no file declares this namespace)
 using CircuitDesignPresentor.Network;
-using CircuitDesignPackage.Database;
+// using CircuitDesignPackage.Database; (no file declares this namespace)
 using CircuitDesignPackage.Foundation;
 using CircuitDesignPackage.Misc;
 using CircuitDesignPackage;

@@ -1,9 +1,9 @@
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Service;
-using CircuitDesignPackage.Entity.Custom;
-using CircuitDesignPackage.Entity.Gesture;
-using CircuitDesignPackage.Entity.Geometry;
+// using CircuitDesignPackage.Service; (no file declares this namespace)
+// using CircuitDesignPackage.Entity.Custom; (no file declares this namespace)
+// using CircuitDesignPackage.Entity.Gesture; (no file declares this namespace)
+// using CircuitDesignPackage.Entity.Geometry; (no file declares this namespace)
 using CircuitDesignPackage.IO;
 
 using CircuitDesignPresentor;
@@ -13,21 +13,21 @@ using CommPackage;
 
 using NetDataPkg;
 
-using ProjectSystem.Mongo;
-using ProjectSystem.Mongo.Model;
+// using ProjectSystem.Mongo; (no file declares this namespace)
+// using ProjectSystem.Mongo.Model; (no file declares this namespace)
 
 using WW.Cad.Base;
-using MongoServerUtility;
+// using MongoServerUtility; (no file declares this namespace)
 using WW.Cad.IO;
 using WW.Cad.Model;
 using WW.Cad.Model.Entities;
 using WW.Math;
 
-using ServerCommon = CircuitDesignPackage.Document.ServerCommon;
+// using ServerCommon = CircuitDesignPackage.Document.ServerCommon; (no file declares this type)
 using CircuitDesignPackage.Foundation;
 // using Lemonade.CollectionHelper.Extension; (no file declares this namespace)
-using ServerCommunication.Logic;
-using CommunicationServer;
+// using ServerCommunication.Logic; (no file declares this namespace)
+// using CommunicationServer; (no file declares this namespace)
 
 namespace ProjectSystem
 {

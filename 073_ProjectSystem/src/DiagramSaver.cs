@@ -9,6 +9,7 @@ using CommPackage;
 using DevExpress.XtraSplashScreen;
 using LocalizationPackage;
 using NetDataPkg;
+using NetDataAccess;
 
 namespace ProjectSystem
 {

@@ -49,7 +49,7 @@ using CircuitDesignPresentor.Helper.MFG;
 using CircuitDesignPresentor.Tool;
 using CircuitDesignPresentor.Util;
 
-using PanelUI.ListMgr;
+// using PanelUI.ListMgr; (no file declares this namespace)
 
 using ProjectSystem.UI;
 using ProjectSystem.Util;

@@ -5,7 +5,7 @@ using System.Diagnostics;
 using DevExpress.XtraEditors;
 
 using CircuitDesignPackage;
-using CircuitDesignPackage.Basic;
+// using CircuitDesignPackage.Basic; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Connectivity;

@@ -6,9 +6,10 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using ProjectSystem;
 using CircuitDesignPresentor;
-using CircuitDesignPresentor.Gui.View.List;
+// using CircuitDesignPresentor.Gui.View.List; (no file declares this namespace)
 using CircuitDesignPresentor.Gui.Etc;
 
+using ProjectSystem.Util;
 namespace ProjectSystem
 {
 	public class ExcelInputUtil

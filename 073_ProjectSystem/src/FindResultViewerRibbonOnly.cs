@@ -3,7 +3,7 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPresentor.Helper;
-using CircuitDesignPresentor.Interface;
+// using CircuitDesignPresentor.Interface; (no file declares this namespace)
 using LocalizationPackage;
 using Lemonade;
 using ZenbeNex;

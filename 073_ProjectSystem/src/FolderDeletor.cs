@@ -9,6 +9,7 @@ using CircuitDesignPackage.Misc;
 using CircuitDesignPresentor.Network;
 using DevExpress.XtraTreeList.Nodes;
 using NetDataPkg;
+using NetDataAccess;
 using LocalizationPackage;
 using CommPackage;
 using AccessConfigService;

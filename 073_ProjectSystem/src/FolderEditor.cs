@@ -1,4 +1,4 @@
-using ProjectSystem.CommandAction;
+// using ProjectSystem.CommandAction; (no file declares this namespace)
 using System;
 using ProjectSystem.UI;
 using CircuitDesignPackage.Document;

@@ -5,18 +5,18 @@ using System;
 using NetDataPkg;
 using CommPackage;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.SYMDocument;
+// using CircuitDesignPackage.SYMDocument; (no file declares this namespace)
 using CircuitDesignPackage.Misc;
-using CircuitDesignPackage.Document.CadDocument;
+// using CircuitDesignPackage.Document.CadDocument; (no file declares this namespace)
 using CircuitDesignPackage.Setting;
-using CircuitDesignPackage.Setting.Serialize;
+// using CircuitDesignPackage.Setting.Serialize; (no file declares this namespace)
 using CircuitDesignPackage.Manager;
-using CircuitDesignPackage.TreeData;
+// using CircuitDesignPackage.TreeData; (no file declares this namespace)
 
 using CircuitDesignPresentor.Gui;
 using CircuitDesignPresentor.Network;
-using CircuitDesignPresentor.Export;
-using CircuitDesignPresentor.ControlServ;
+// using CircuitDesignPresentor.Export; (no file declares this namespace)
+// using CircuitDesignPresentor.ControlServ; (no file declares this namespace)
 
 using DevExpress.XtraEditors;
 using DevExpress.XtraSplashScreen;
@@ -40,6 +40,6 @@ namespace ProjectSystem
         /// </summary>
         /// <param name="ok">수행 성공EO부</param>
         /// <returns></returns>
-        void PrintMessage(bool ok);
+        // void PrintMessage(bool ok); (no action of this version has it: the other copies of IProjectAction, 037 IProjectAction.2.cs and 073 Interfaces.cs, declare Do only, and no caller calls it through the interface)
     }
 }

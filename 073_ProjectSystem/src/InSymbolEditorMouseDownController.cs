@@ -8,7 +8,7 @@ using Localization;
 using LocalizationPackage;
 using Lemonade.Mathmatics;
 using ZenbeNex;
-using CircuitDesignPackage.Graphics;
+// using CircuitDesignPackage.Graphics; (no file declares this namespace)
 
 
 

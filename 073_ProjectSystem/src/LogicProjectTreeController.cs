@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using CircuitDesignPackage;
 using DevExpress.XtraTreeList.Nodes;
 using ProjectSystem.Util;
-using Device = CircuitDesignPackage.Device;
+// using Device = CircuitDesignPackage.Device; (no file declares this type)
 using Foundation = CircuitDesignPackage.Foundation;
 using LocalizationPackage;
 using CommPackage;

@@ -1,35 +1,35 @@
 using System.Collections.Generic;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
-using WireCAD.Control;
-using WireCAD;
+// using WireCAD.Control; (no file declares this namespace)
+// using WireCAD; (no file declares this namespace)
 using DevExpress.XtraEditors.Repository;
 using CircuitDesignPresentor.Gui.Graphic;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList.Nodes;
-using XtraUI.Controls.ColorPickEditPopup;
-using CircuitDesignCommands.draw.DrawObject;
+// using XtraUI.Controls.ColorPickEditPopup; (no file declares this namespace)
+// using CircuitDesignCommands.draw.DrawObject; (no file declares this namespace)
 using DevExpress.XtraBars.Docking;
 using CacheDB;
-using CacheDB.Document;
+// using CacheDB.Document; (no file declares this namespace)
 using AccessConfigService;
 using CircuitDesignPresentor.Network;
-using CircuitDesignCommands.Mgr;
-using CircuitDesignCommands.AddValue;
+// using CircuitDesignCommands.Mgr; (no file declares this namespace)
+// using CircuitDesignCommands.AddValue; (no file declares this namespace)
 using DevExpress.XtraEditors;
-using CircuitDesignCommands.Listener;
-using CircuitDesignPackage.CommandP;
-using CircuitDesignCommands.draw.Annotation;
-using CircuitDesignPresentor.Document;
-using CircuitDesignCommands.Table;
-using CircuitDesignPresentor.Gui.Undo;
-using CircuitDesignCommands.Camera.View;
-using CircuitDesignCommands.MenuController;
+// using CircuitDesignCommands.Listener; (no file declares this namespace)
+// using CircuitDesignPackage.CommandP; (no file declares this namespace)
+// using CircuitDesignCommands.draw.Annotation; (no file declares this namespace)
+// using CircuitDesignPresentor.Document; (no file declares this namespace)
+// using CircuitDesignCommands.Table; (no file declares this namespace)
+// using CircuitDesignPresentor.Gui.Undo; (no file declares this namespace)
+// using CircuitDesignCommands.Camera.View; (no file declares this namespace)
+// using CircuitDesignCommands.MenuController; (no file declares this namespace)
 using CommPackage;
 using DevExpress.XtraBars.Docking2010;
-using CircuitDesignCommands.SearchController;
+// using CircuitDesignCommands.SearchController; (no file declares this namespace)
 using CircuitDesignPackage;
-using CircuitDesignCommands.Command;
+// using CircuitDesignCommands.Command; (no file declares this namespace)
 
 
 namespace ProjectSystem

@@ -274,9 +274,9 @@ namespace ProjectSystem
             return TreeNodeText(node);
         }
 
-        public bool ReplaceNodeText(object node, string oldTxt, string repTxt)
+        public bool ReplaceNodeText(object node, string oldTxt, string repTxt, string description)
         {
-            return ReplaceTreeNodeText(node, oldTxt, repTxt);
+            return ReplaceTreeNodeText(node, oldTxt, repTxt, description);
         }
 
         public object ReplacedNode(EntityPack repEntity, object oldNode)

@@ -14,7 +14,7 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Setting;
 using CircuitDesignPackage.Misc;
-using CircuitDesignPackage.Helper;
+// using CircuitDesignPackage.Helper; (no file declares this namespace)
 
 using CircuitDesignPresentor.GraphicsConfig;
 using CircuitDesignPresentor.Helper;

@@ -15,7 +15,7 @@ using AccessConfigService;
 using NetDataPkg;
 
 using CircuitDesignPackage;
-using CircuitDesignPackage.Basic;
+// using CircuitDesignPackage.Basic; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;

@@ -5,17 +5,17 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraNavBar;
 using System.Xml.XPath;
 using ZenbeNex;
-using ZenbeNex.Core;
+// using ZenbeNex.Core; (no file declares this namespace)
 using ZenbeNex.Kernel;
-using ZenbeNex.Primitives;
-using ZenbeNex.Math;
+// using ZenbeNex.Primitives; (no file declares this namespace)
+// using ZenbeNex.Math; (no file declares this namespace)
 using ZenbeNex.View;
 using MongoDB.Driver;
 
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Libraries;
-using CircuitDesignPackage.Query;
+// using CircuitDesignPackage.Libraries; (no file declares this namespace)
+// using CircuitDesignPackage.Query; (no file declares this namespace)
 
 
 namespace ProjectSystem

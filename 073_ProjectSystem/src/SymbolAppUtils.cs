@@ -3,6 +3,7 @@ using CircuitDesignPackage.Foundation;
 using CircuitDesignPresentor.Network;
 using CommPackage;
 using NetDataPkg;
+using NetDataAccess;
 
 namespace ProjectSystem
 {

@@ -47,12 +47,12 @@ namespace ProjectSystem
                 return true;
             }
 
-            NetDataPkg.NetMessage message = new NetDataPkg.NetMessage(AccessConfigService.AccessConfiguration.User, ((Lemonade.CommPackage.Apps)App.AppInstance.Apps).ToString());
+            NetDataAccess.NetMessage message = new NetDataAccess.NetMessage(AccessConfigService.AccessConfiguration.User, ((Lemonade.CommPackage.Apps)App.AppInstance.Apps).ToString());
             // Order of Queries !! must be
             //  1. SymbolDocument
             //  2. Diagram Msgpack <= Find Wire to know its symbol document id
             //  3. ...
-            NetDataPkg.NetQuery uq = new NetDataPkg.NetQuery(NetDataPkg.Operations.UPDATE);
+            NetDataAccess.NetQuery uq = new NetDataAccess.NetQuery(NetDataAccess.Operations.UPDATE);
 
             // The symbol document update must come first in the query list, before the drawing
             // queries that rely on its id.
@@ -63,7 +63,7 @@ namespace ProjectSystem
             // A null result here means no drawing queries could be built; the diagram is marked to
             // force a save next time.
             CircuitDesignPresentor.Network.NMCUpdateDrawing nmc_d = new CircuitDesignPresentor.Network.NMCUpdateDrawing(_app, _diagram, ((Lemonade.CommPackage.Apps)App.AppInstance.Apps).ToString());
-            NetDataPkg.NetMessage msg = nmc_d.Create();
+            NetDataAccess.NetMessage msg = nmc_d.Create();
             if (msg != null)
             {
                 message.Queries.AddRange(msg.Queries);
@@ -75,7 +75,7 @@ namespace ProjectSystem
                 return false;
             }
             CircuitDesignPresentor.Network.MessageSender wfp = new CircuitDesignPresentor.Network.MessageSender(message);
-            NetDataPkg.NetMessage netmsg = wfp.Send(true);
+            NetDataAccess.NetMessage netmsg = wfp.Send(true);
             // A null reply or a negative handshake is reported as a message-size failure, and the
             // undo history is kept so the edits still count as unsaved.
             if (netmsg == null || netmsg.Handshake < 0)
@@ -93,7 +93,7 @@ namespace ProjectSystem
             return true;
         }
 
-        private void AddSymbolDocumentUpdator(NetDataPkg.NetQuery uq)
+        private void AddSymbolDocumentUpdator(NetDataAccess.NetQuery uq)
         {
             SymbolDocument sdoc = _diagram.SymDocument;
             NetObjAdder.AddUpdate(sdoc, NetDataPkg.Tables.SYMBOLDOCUMENTS, uq);
@@ -103,7 +103,7 @@ namespace ProjectSystem
         /// Adds the tree update only when the node's Holes attribute differs from the document's
         /// current hole count, or is missing; otherwise the tree is not resent.
         /// </summary>
-        private void AddTreeNodeUpdator(NetDataPkg.NetQuery uq)
+        private void AddTreeNodeUpdator(NetDataAccess.NetQuery uq)
         {
             SymbolDocument sdoc = _diagram.SymDocument;
             CVTreeStructure cvt_symbol = NetObjGetter.FindOneDocument<CVTreeStructure>(NetDataPkg.Tables.TREES_DRAWING, Trees.SymbolTree.ToString(), ((Lemonade.CommPackage.Apps)App.AppInstance.Apps).ToString());

@@ -10,7 +10,7 @@ using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Manager;
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Connectivity;
-using CircuitDesignPackage.Graphics;
+// using CircuitDesignPackage.Graphics; (no file declares this namespace)
 using CircuitDesignPackage.Setting;
 using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.Helper;

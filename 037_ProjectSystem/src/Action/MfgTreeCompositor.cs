@@ -3,7 +3,7 @@ using CircuitDesignPackage.Misc;
 using DevExpress.XtraTreeList.Localization;
 using DevExpress.XtraTreeList.Nodes;
 using ProjectSystem.Action;
-using ProjectSystem.Report;
+// using ProjectSystem.Report; (no file declares this namespace)
 using System;
 using System.Collections.Generic;
 

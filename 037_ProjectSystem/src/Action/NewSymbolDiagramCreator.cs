@@ -1,4 +1,4 @@
-using CircuitDesignCommands.Document;
+// using CircuitDesignCommands.Document; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Misc;
 using CircuitDesignPresentor.Network;

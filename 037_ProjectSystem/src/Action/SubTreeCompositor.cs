@@ -5,7 +5,7 @@ using DevExpress.XtraTreeList.Nodes;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Misc;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Catalog;
+// using CircuitDesignPackage.Catalog; (no file declares this namespace)
 using CircuitDesignPackage.Setting;
 using CircuitDesignPackage.Manager;
 using LocalizationPackage;
@@ -18,7 +18,7 @@ using GuiLabs.Undo;
 using NetDataAccess;
 using System;
 using MongoDB.Bson;
-using CircuitDesignPresentor.Catalog.Cables;
+// using CircuitDesignPresentor.Catalog.Cables; (no file declares this namespace)
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 using DevExpress.XtraEditors;
 using ZenbeNex.View;
@@ -27,7 +27,7 @@ using ZenbeNex;
 
 using CircuitDesignPresentor.Action;
 using Lemonade.Mathmatics;
-using ZenbeNex.Figure;
+// using ZenbeNex.Figure; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
 using Simulation;
 namespace ProjectSystem.Action

@@ -3,7 +3,7 @@ using CircuitDesignPackage.Misc;
 using CircuitDesignPackage.Setting;
 using CircuitDesignPresentor;
 using CircuitDesignPresentor.Create.Symbol;
-using CircuitDesignPresentor.Create.SymbolBoundary;
+// using CircuitDesignPresentor.Create.SymbolBoundary; (no file declares this namespace)
 using CircuitDesignPresentor.Delete;
 using CircuitDesignPresentor.Gui;
 using CircuitDesignPresentor.Helper;

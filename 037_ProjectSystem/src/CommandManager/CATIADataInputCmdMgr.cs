@@ -6,13 +6,13 @@ using System.Windows.Forms;
 
 using CircuitDesignPresentor.Gui.Report;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Base;
+// using CircuitDesignPackage.Base; (no file declares this namespace)
 using LocalizationPackage;
 using CircuitDesignPackage.Data;
 using DevExpress.XtraEditors;
 using CircuitDesignPackage.Report;
 using GuiLabs.Undo;
-using CircuitDesignPackage.Entity.System;
+// using CircuitDesignPackage.Entity.System; (no file declares this namespace)
 using CircuitDesignPresentor.Gui;
 using DevExpress.XtraBars.Docking;
 using DevExpress.Skins;
@@ -21,19 +21,19 @@ using System.Data;
 using DevExpress.Utils;
 using DevExpress.XtraLayout;
 using CircuitDesignPresentor.Gui.Print;
-using CircuitDesignPackage.Util;
+// using CircuitDesignPackage.Util; (no file declares this namespace)
 using ZenbeNex;
 using ProjectSystem.Controller;
 using CircuitDesignPresentor.Gui.PropertyM;
 using CircuitDesignPackage.Entity;
 using Localization;
 using System.IO;
-using CircuitDesignPackage.Entity.Define;
+// using CircuitDesignPackage.Entity.Define; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
-using CircuitDesignPackage.Base.Define;
+// using CircuitDesignPackage.Base.Define; (no file declares this namespace)
 using CommPackage;
 using DevExpress.XtraLayout.Utils;
-using CircuitDesignCommands.Command;
+// using CircuitDesignCommands.Command; (no file declares this namespace)
 using CircuitDesignPresentor.Helper.Report;
 using FileDlgExtenders;
 using Simulation;

@@ -5,19 +5,19 @@ using System.ComponentModel;
 
 
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Base;
+// using CircuitDesignPackage.Base; (no file declares this namespace)
 using NetDataPkg;
 using MongoDB.Driver;
 using CircuitDesignPresentor.Network;
 using CommPackage;
 
-using CircuitDesignPackage.Document.Request;
+// using CircuitDesignPackage.Document.Request; (no file declares this namespace)
 using CircuitDesignPackage.Entity.Request;
 
 using ProjectSystem.UI;
 using PanelUI;
-using PanelUI.Define;
-using PanelUI.Request;
+// using PanelUI.Define; (no file declares this namespace)
+// using PanelUI.Request; (no file declares this namespace)
 using PanelUI.ProjectMgr;
 
 using LocalizationPackage;

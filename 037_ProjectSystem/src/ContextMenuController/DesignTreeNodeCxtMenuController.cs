@@ -5,26 +5,26 @@ using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList.Nodes;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.DB.Parser.Base;
+// using CircuitDesignPackage.DB.Parser.Base; (no file declares this namespace)
 using MongoDB.Driver;
 using MongoDB.Bson;
-using CircuitDesignPackage.DB.Model;
-using CircuitDesignPackage.DB.Parser;
-using CircuitDesignPackage.DB.Parser.Helper;
+// using CircuitDesignPackage.DB.Model; (no file declares this namespace)
+// using CircuitDesignPackage.DB.Parser; (no file declares this namespace)
+// using CircuitDesignPackage.DB.Parser.Helper; (no file declares this namespace)
 using PanelUI;
-using CircuitDesignCommands.Exporter;
-using CircuitDesignPresentor.ExtractHelper;
+// using CircuitDesignCommands.Exporter; (no file declares this namespace)
+// using CircuitDesignPresentor.ExtractHelper; (no file declares this namespace)
 using CircuitDesignPresentor.Helper.MFG;
 using CommPackage;
-using PairInfoPackage;
-using CircuitDesignPresentor.CADvizorRecord;
+// using PairInfoPackage; (no file declares this namespace)
+// using CircuitDesignPresentor.CADvizorRecord; (no file declares this namespace)
 using System.Windows.Forms;
 using System.Collections.Generic;
 using CircuitDesignPresentor.Network;
 using NetDataAccess;
 using NetDataPkg;
-using CircuitDesignPresentor.DocumentAdapter;
-using CircuitDesignPresentor.Report;
+// using CircuitDesignPresentor.DocumentAdapter; (no file declares this namespace)
+// using CircuitDesignPresentor.Report; (no file declares this namespace)
 using System.IO;
 using CircuitDesignPresentor.Util;
 

@@ -4,11 +4,11 @@ using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.Utils.Menu;
 using CircuitDesignPackage.Document;
-using CircuitDesignPresentor.DocumentAdapter;
+// using CircuitDesignPresentor.DocumentAdapter; (no file declares this namespace)
 using CircuitDesignPresentor.Network;
 using NetDataAccess;
 using NetDataPkg;
-using CircuitDesignPresentor.Utility;
+// using CircuitDesignPresentor.Utility; (no file declares this namespace)
 using DevExpress.XtraEditors;
 using LocalizationPackage;
 using CommPackage;

@@ -1,15 +1,15 @@
 using CircuitDesignPackage;
-using CircuitDesignPackage.CircuitDesignDocument;
+// using CircuitDesignPackage.CircuitDesignDocument; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
-using CircuitDesignPackage.ListenerList;
-using CircuitDesignPackage.MacApp;
+// using CircuitDesignPackage.ListenerList; (no file declares this namespace)
+// using CircuitDesignPackage.MacApp; (no file declares this namespace)
 using CircuitDesignPresentor.Gui.MFG.Component;
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Helper.MFG;
 using CircuitDesignPresentor.Util;
-using CircuitDesignPresentor.Util.Presentor;
+// using CircuitDesignPresentor.Util.Presentor; (no file declares this namespace)
 using CommPackage;
 using DevExpress.Utils;
 using DevExpress.Utils.Menu;

@@ -20,7 +20,7 @@ using CircuitDesignPresentor.Update;
 using CircuitDesignPresentor.Util;
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.CreationTool;
-using CircuitDesignPresentor.Canvas;
+// using CircuitDesignPresentor.Canvas; (no file declares this namespace)
 using CircuitDesignPresentor.Gui.Etc;
 using CircuitDesignPresentor.ExtendFigure;
 using CircuitDesignPresentor.Create;

@@ -9,7 +9,7 @@ using DevExpress.LookAndFeel;
 using CircuitDesignPackage;
 using ZenbeNex.Helper;
 using ZenbeNex.Controller;
-using ZenbeNex.WW;
+// using ZenbeNex.WW; (no file declares this namespace)
 using ZenbeNex.View;
 using ProjectSystem.Util;
 using CircuitDesignPresentor.Network;

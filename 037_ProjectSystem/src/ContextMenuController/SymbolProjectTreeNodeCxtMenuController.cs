@@ -44,7 +44,7 @@ namespace ProjectSystem.ContextMenuController
         public DXPopupMenu CreateCxtMenu()
         {
             DXPopupMenu cxtMenu = new DXPopupMenu();
-            CommPackage.AppGuis guis = (_app as AboveApp).Guis;
+            AppGuis guis = (_app as AboveApp).Guis;
             DevExpress.Utils.ImageCollection imgs = guis.ProjectNodeImgList;
             //以下load symbol menu
             MenuLocalizer menuLoc = _app.Localizer;

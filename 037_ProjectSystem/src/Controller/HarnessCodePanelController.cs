@@ -2,7 +2,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Foundation;
 using CircuitDesignPresentor.Network;
 using AccessConfigService;
-using AccessConfigService.Adapter;
+// using AccessConfigService.Adapter; (no file declares this namespace)
 using CommPackage;
 using MongoDB.Driver;
 using NetDataAccess;

@@ -15,13 +15,13 @@ using DevExpress.XtraBars.Docking;
 using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
-using ZenbeNex.Config;
-using ZenbeNex.Operation;
+// using ZenbeNex.Config; (no file declares this namespace)
+// using ZenbeNex.Operation; (no file declares this namespace)
 
 using DialogUI;
 using PanelUI;
 
-using CircuitDesignPresentor.Symbol.NewSymbolStack;
+// using CircuitDesignPresentor.Symbol.NewSymbolStack; (no file declares this namespace)
 using CircuitDesignPresentor.Gui.PropertyM;
 
 using System.Drawing;

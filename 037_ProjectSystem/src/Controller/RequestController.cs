@@ -24,13 +24,13 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Entity.Request;
 using CircuitDesignPackage.Foundation;
-using CircuitDesignPackage.GraphicsConfig;
+// using CircuitDesignPackage.GraphicsConfig; (no file declares this namespace)
 
 using CircuitDesignPresentor;
 using CircuitDesignPresentor.ExtendFigure;
 using CircuitDesignPresentor.GraphicsConfig;
 using CircuitDesignPresentor.Action;
-using CircuitDesignPresentor.EntityAction;
+// using CircuitDesignPresentor.EntityAction; (no file declares this namespace)
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.CreationTool;
 using CircuitDesignPresentor.Collision;

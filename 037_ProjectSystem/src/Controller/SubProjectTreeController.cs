@@ -13,6 +13,7 @@ using LocalizationPackage;
 using NetDataPkg;
 using Localization;
 using ProjectSystem.ContextMenuController;
+using ICxtMenuController = ProjectSystem.ContextMenuController.ICxtMenuController; // CircuitDesignPackage.Document has a copy; the controllers here implement this one
 using ProjectSystem.Util;
 using AccessConfigService;
 using DevExpress.XtraTreeList.Nodes;

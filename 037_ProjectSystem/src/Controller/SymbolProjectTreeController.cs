@@ -13,6 +13,7 @@ using ZenbeNex.View;
 // using Lemonade.Geometry.Figures; (no file declares this namespace)
 using CommPackage;
 using ProjectSystem.ContextMenuController;
+using ICxtMenuController = ProjectSystem.ContextMenuController.ICxtMenuController; // CircuitDesignPackage.Document has a copy; the controllers here implement this one
 using ProjectSystem.Util;
 using AccessConfigService;
 using DevExpress.XtraTreeList.Nodes;

@@ -18,13 +18,13 @@ using CircuitDesignPresentor;
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Network;
 using NetDataPkg;
-using CADvizorMongoRepository;
+// using CADvizorMongoRepository; (no file declares this namespace)
 // using Lemonade.Core.Logging; (no file declares this namespace)
 // using Lemonade.Core.Exception; (no file declares this namespace)
 // using Lemonade.Core.IO; (no file declares this namespace)
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
-using CadTools;
+// using CadTools; (no file declares this namespace)
 
 namespace ProjectSystem.IO
 {

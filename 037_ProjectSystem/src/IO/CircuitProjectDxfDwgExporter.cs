@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel;
-using CADvizorMongoRepository;
+// using CADvizorMongoRepository; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.IO;
 using CircuitDesignPresentor;

@@ -16,7 +16,7 @@ using MongoDB.Driver;
 using CircuitDesignPresentor.IO;
 using CircuitDesignPackage.Data;
 // using Lemonade.Core.Logging; (no file declares this namespace)
-using CADvizorMongoRepository;
+// using CADvizorMongoRepository; (no file declares this namespace)
 
 namespace ProjectSystem.IO
 {

@@ -16,7 +16,7 @@ using CircuitDesignPresentor.Network;
 
 namespace ProjectSystem.IO
 {
-    using Helpers;
+    // using Helpers; (no file declares this namespace)
 
     // 하나의 프로젝트를 읽어 와서 Render 시키는 쓰레드 프로젝트.
     public class CircuitProjectPrinter : IDataIO

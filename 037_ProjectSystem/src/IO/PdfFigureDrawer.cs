@@ -1,6 +1,6 @@
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
-using CircuitDesignPackage.Converter;
+// using CircuitDesignPackage.Converter; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPresentor.ExtendFigure;
 using ZenbeNex;
@@ -16,7 +16,7 @@ using System.Linq;
 using iTextSharp.text.pdf;
 using System.Drawing.Imaging;
 using iTextSharp.text;
-using CircuitDesignCommands.Generator;
+// using CircuitDesignCommands.Generator; (no file declares this namespace)
 using MongoRepository;
 using System.Globalization;
 using AccessConfigService;

@@ -7,9 +7,9 @@ using Lemonade;
 using ZenbeNex;
 using ZenbeNex.Kernel;
 using Lemonade.Mathmatics;
-using LibManager = System.Collections.Generic.Dictionary<CircuitDesignPackage.Document.BizType, CircuitDesignPresentor.DB.DocumentClassManageModule.ILibraryManager>;
+// using LibManager = System.Collections.Generic.Dictionary<CircuitDesignPackage.Document.BizType, CircuitDesignPresentor.DB.DocumentClassManageModule.ILibraryManager>; (no file declares this type)
 using System.Drawing.Drawing2D;
-using CircuitDesignPresentor.DB.DocumentClassManageModule;
+// using CircuitDesignPresentor.DB.DocumentClassManageModule; (no file declares this namespace)
 using CircuitDesignPresentor.IO;
 using System;
 using CircuitDesignPresentor.Network;
@@ -17,10 +17,10 @@ using NetDataPkg;
 using NetDataAccess;
 using CommPackage;
 using AccessConfigService;
-using AccessConfigService.Adapter;
-using CircuitDesignPackage.Kernel;
-using CircuitDesignPresentor.DB.HarnessTableModule;
-using CircuitDesignPresentor.Net;
+// using AccessConfigService.Adapter; (no file declares this namespace)
+// using CircuitDesignPackage.Kernel; (no file declares this namespace)
+// using CircuitDesignPresentor.DB.HarnessTableModule; (no file declares this namespace)
+// using CircuitDesignPresentor.Net; (no file declares this namespace)
 using LocalizationPackage;
 
 namespace ProjectSystem.IO

@@ -1,12 +1,12 @@
 using System.ComponentModel;
 using ZenbeNex.Kernel;
 using Lemonade;
-using CircuitDesignPresentor.DB;
-using CircuitDesignPresentor.DB.DocumentClassManageModule;
+// using CircuitDesignPresentor.DB; (no file declares this namespace)
+// using CircuitDesignPresentor.DB.DocumentClassManageModule; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.IO;
 using CircuitDesignPresentor.IO;
-using CircuitDesignPresentor.Net;
+// using CircuitDesignPresentor.Net; (no file declares this namespace)
 using NetDataPkg;
 using NetDataAccess;
 using System.Threading;

@@ -10,7 +10,7 @@ using Localization;
 using LocalizationPackage;
 using ZenbeNex;
 using CircuitDesignPackage.Misc;
-using CircuitDesignPackage.Instance;
+// using CircuitDesignPackage.Instance; (no file declares this namespace)
 
 namespace ProjectSystem.UI
 {

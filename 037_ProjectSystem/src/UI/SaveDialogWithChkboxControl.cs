@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Unit;
+// using CircuitDesignPackage.Unit; (no file declares this namespace)
 using FileDialogExtenders;
 
 

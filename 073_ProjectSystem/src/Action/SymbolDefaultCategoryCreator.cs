@@ -3,7 +3,7 @@ using System;
 using CircuitDesignPackage.Document;
 using CircuitDesignPresentor.Network;
 using NetDataPkg;
-using NetDataPkg.Params;
+// using NetDataPkg.Params; (no file declares this namespace)
 using CommPackage;
 using AccessConfigService;
 using CircuitDesignPackage.Misc;
@@ -41,7 +41,7 @@ namespace ProjectSystem.Action
 
         private void CreateDefaultCVTS()
         {
-            var messageToServer = new NetDataPkg.NetMessage(
+            var messageToServer = new NetDataAccess.NetMessage(
                 AccessConfiguration.User,      // Active User
                 Apps.CircuitDesign.ToString()); // App Name;
             var query = new NetQuery(Operations.Create);
@@ -63,7 +63,7 @@ namespace ProjectSystem.Action
 
             MessageSender messageSender = new MessageSender(messageToServer);
             // The reply is never inspected.
-            NetDataPkg.NetMessage messageFromServer = messageSender.Send(true);
+            NetDataAccess.NetMessage messageFromServer = messageSender.Send(true);
         }
 
         private CVTreeNode CreateDefaultNode(string name)

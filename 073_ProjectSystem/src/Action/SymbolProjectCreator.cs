@@ -12,8 +12,8 @@ using CircuitDesignPackage.Entity;
 using NetDataPkg.LibBaseData;
 using CircuitDesignPackage.Data;
 using CircuitDesignPresentor.Network;
-using CircuitDesignPackage.Simulation;
-using CircuitDesignPackage.UserInfo;
+// using CircuitDesignPackage.Simulation; (no file declares this namespace)
+// using CircuitDesignPackage.UserInfo; (no file declares this namespace)
 using System.Windows.Forms;
 using DevExpress.XtraSplashScreen;
 using CircuitDesignPresentor.Gui;

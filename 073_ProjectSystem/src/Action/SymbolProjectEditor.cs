@@ -6,6 +6,7 @@ using CircuitDesignPackage.Manager;
 using CircuitDesignPackage.Misc;
 using CommPackage;
 using NetDataPkg;
+using NetDataAccess;
 using CircuitDesignPresentor.Network;
 using ProjectSystem.UI;
 using LocalizationPackage;

@@ -1,18 +1,19 @@
 using System.Drawing;
 using System.Windows.Forms;
 using CacheDB;
-using CacheDB.Document;
+// using CacheDB.Document; (no file declares this namespace)
 using AccessConfigService;
 using CircuitDesignPresentor.Network;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList;
 using CircuitDesignPackage.Document;
-using CircuitDesignPresentor.Gui.Undo;
+// using CircuitDesignPresentor.Gui.Undo; (no file declares this namespace)
 using ProjectSystem.Util;
 using ProjectSystem.ContextMenuController;
+using ICxtMenuController = ProjectSystem.ContextMenuController.ICxtMenuController; // CircuitDesignPackage.Document has a copy; the controllers here implement this one
 using CommPackage;
-using CircuitDesignPresentor.Gui.Utility;
-using Browser.Document;
+// using CircuitDesignPresentor.Gui.Utility; (no file declares this namespace)
+// using Browser.Document; (no file declares this namespace)
 using NetDataPkg;
 
 namespace ProjectSystem.Controller

@@ -3,6 +3,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Manager.List;
 using CircuitDesignPresentor.Network;
 using NetDataPkg;
+using NetDataAccess;
 using PanelUI.ProjectMgr;
 using System.Collections.Generic;
 

@@ -6,7 +6,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Entity.Request;
 using CircuitDesignPackage.Manager;
-using CircuitDesignPackage.Update;
+// using CircuitDesignPackage.Update; (no file declares this namespace)
 using CircuitDesignPresentor.DesignRuleCheck.Request;
 using CircuitDesignPresentor.Gui;
 using CircuitDesignPresentor.Update;

@@ -11,7 +11,7 @@ using CircuitDesignPresentor.IO;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Foundation;
 using CircuitDesignPackage.IO;
-using CircuitDesignPackage.Interface;
+// using CircuitDesignPackage.Interface; (no file declares this namespace)
 
 namespace ProjectSystem.IO
 {

@@ -10,10 +10,10 @@ using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.Columns;
 using Localization;
 using LocalizationPackage;
-using ProjectSystem.Utility;
+// using ProjectSystem.Utility; (no file declares this namespace)
 using ProjectSystem.Action;
 using System.Linq;
-using CircuitDesignPresentor.Presentor.CircuitElement;
+// using CircuitDesignPresentor.Presentor.CircuitElement; (no file declares this namespace)
 
 namespace ProjectSystem.UI
 {
@@ -223,6 +223,22 @@ namespace ProjectSystem.UI
             TreeListNode node = this.GetNodeById(id);
             if (node == null) return ;
             node.SetValue(this.Columns[IDX_NAME], name);
+        }
+
+        // EditNodeName and RootNodeId are declared by ISymbolTree and were in no copy of this class:
+        // written like SetName above and like DevxLogicMainTree.RootNodeId.
+        public bool EditNodeName(string id, string name)
+        {
+            TreeListNode node = this.GetNodeById(id);
+            if (node == null) return false;
+            node.SetValue(this.Columns[IDX_NAME], name);
+            return true;
+        }
+
+        public string RootNodeId(string id)
+        {
+            TreeListNode node = this.GetNodeById(id);
+            return this.GetId(this.GetRootNode(node));
         }
 
         public void SetViewType(string id, string viewType)

@@ -3,14 +3,14 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using CircuitDesignPackage;
-using CircuitDesignPackage.Client;
+// using CircuitDesignPackage.Client; (no file declares this namespace)
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Foundation;
-using CircuitDesignPackage.Entity.Geometry;
+// using CircuitDesignPackage.Entity.Geometry; (no file declares this namespace)
 using CircuitDesignPackage.Entity.Request;
-using CircuitDesignPackage.Entity.Unit;
+// using CircuitDesignPackage.Entity.Unit; (no file declares this namespace)
 using CircuitDesignPackage.IO;
-using CircuitDesignPackage.User;
+// using CircuitDesignPackage.User; (no file declares this namespace)
 
 using CircuitDesignPresentor;
 using CircuitDesignPresentor.Network;
@@ -39,7 +39,7 @@ using Lemonade.Mathmatics;
 // using Lemonade.Geometry; (no file declares this namespace)
 
 using NetDataPkg;
-using NetDataPkg.Helper;
+// using NetDataPkg.Helper; (no file declares this namespace)
 
 using WW.Cad.Model;
 using WW.Cad.Model.Entities;
@@ -52,13 +52,13 @@ using WW.Drawing.GDI;
 using WW.Drawing.Printing;
 using WW.Math;
 // using Lemonade.LicenseLib; (no file declares this namespace)
-using CircuitDesignPackage.Entity.Graph;
-using CircuitDesignPackage.Entity.Terminal;
-using WireHarnessEntity = CircuitDesignPackage.Entity.Unit.WireHarnessEntity;
-using ServerCommon = CircuitDesignPackage.Document.ServerCommon;
+// using CircuitDesignPackage.Entity.Graph; (no file declares this namespace)
+// using CircuitDesignPackage.Entity.Terminal; (no file declares this namespace)
+// using WireHarnessEntity = CircuitDesignPackage.Entity.Unit.WireHarnessEntity; (no file declares this type)
+// using ServerCommon = CircuitDesignPackage.Document.ServerCommon; (no file declares this type)
 using CircuitDesignPackage.Document;
 using CircuitDesignCommands;
-using CircuitDesignCommands.Param;
+// using CircuitDesignCommands.Param; (no file declares this namespace)
 // using Lemonade.Input; (no file declares this namespace)
 using FileDlgExtenders;
 using System.Security.AccessControl;
@@ -68,21 +68,21 @@ using System.Security.Principal;
 // using Lemonade.Graph; (no file declares this namespace)
 // using Lemonade.Graph.Extension; (no file declares this namespace)
 // using Lemonade.Utility.Extension; (no file declares this namespace)
-using CircuitDesignPackage.Entity.Custom;
-using CircuitDesignPackage.Entity.Gesture;
+// using CircuitDesignPackage.Entity.Custom; (no file declares this namespace)
+// using CircuitDesignPackage.Entity.Gesture; (no file declares this namespace)
 using Ionic.Zip;
 
 using MongoRepository;
-using MongoDRepository.Mongo;
-using MongoCacheUtility;
-using MongoServerUtility.Message;
-using ProjectSystem.Mongo;
-using ProjectSystem.Mongo.Model;
-using MongoServerUtility.Caches;
-using CircuitDesignPackage.Service;
+// using MongoDRepository.Mongo; (no file declares this namespace)
+// using MongoCacheUtility; (no file declares this namespace)
+// using MongoServerUtility.Message; (no file declares this namespace)
+// using ProjectSystem.Mongo; (no file declares this namespace)
+// using ProjectSystem.Mongo.Model; (no file declares this namespace)
+// using MongoServerUtility.Caches; (no file declares this namespace)
+// using CircuitDesignPackage.Service; (no file declares this namespace)
 using MongoDB.Bson;
-using Service.Shared;
-using MongoServerUtility;
+// using Service.Shared; (no file declares this namespace)
+// using MongoServerUtility; (no file declares this namespace)
 
 namespace ProjectSystem.UI
 {

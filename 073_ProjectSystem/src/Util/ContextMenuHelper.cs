@@ -5,37 +5,38 @@ using CircuitDesignPackage;
 using CircuitDesignCommands;
 using ZenbeNex;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Geometry;
+// using CircuitDesignPackage.Geometry; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
-using CircuitDesignPackage.Display;
+// using CircuitDesignPackage.Display; (no file declares this namespace)
 using CommPackage;
-using CommPackage.Module;
-using CommPackage.Configuration;
-using ProjectSystem.Forms;
+// using CommPackage.Module; (no file declares this namespace)
+// using CommPackage.Configuration; (no file declares this namespace)
+// using ProjectSystem.Forms; (no file declares this namespace)
 using ProjectSystem.ContextMenuController;
+using ICxtMenuController = ProjectSystem.ContextMenuController.ICxtMenuController; // CircuitDesignPackage.Document has a copy; the controllers here implement this one
 using Localization;
-using CircuitDesignCommands.Wire;
-using CircuitDesignCommands.Symbol;
-using CircuitDesignCommands.Interconn;
-using CircuitDesignCommands.Others;
+// using CircuitDesignCommands.Wire; (no file declares this namespace)
+// using CircuitDesignCommands.Symbol; (no file declares this namespace)
+// using CircuitDesignCommands.Interconn; (no file declares this namespace)
+// using CircuitDesignCommands.Others; (no file declares this namespace)
 using CircuitDesignPackage.Entity;
-using CircuitDesignPackage.Entity.Item;
-using CircuitDesignCommands.Symbol.Pin;
-using CircuitDesignCommands.Symbol.Setting;
+// using CircuitDesignPackage.Entity.Item; (no file declares this namespace)
+// using CircuitDesignCommands.Symbol.Pin; (no file declares this namespace)
+// using CircuitDesignCommands.Symbol.Setting; (no file declares this namespace)
 using System.Collections;
-using CircuitDesignCommands.Symbol.Indicator;
+// using CircuitDesignCommands.Symbol.Indicator; (no file declares this namespace)
 // using Lemonade.Geometry.LayoutElement; (no file declares this namespace)
-using CircuitDesignCommands.Mfg.Entity.Contact;
-using CircuitDesignCommands.Symbol.Master;
-using CircuitDesignPackage.VarEntity;
-using CircuitDesignCommands.Mfg.Entity.Cavity;
+// using CircuitDesignCommands.Mfg.Entity.Contact; (no file declares this namespace)
+// using CircuitDesignCommands.Symbol.Master; (no file declares this namespace)
+// using CircuitDesignPackage.VarEntity; (no file declares this namespace)
+// using CircuitDesignCommands.Mfg.Entity.Cavity; (no file declares this namespace)
 using System.Windows.Forms;
 using PanelUI;
 using CircuitDesignPresentor.Helper;
-using DesignerDs;
+// using DesignerDs; (no file declares this namespace)
 using LocalizationPackage;
 using Simulation;
-using CircuitDesignCommands.Update;
+// using CircuitDesignCommands.Update; (no file declares this namespace)
 
 namespace ProjectSystem.Util
 {

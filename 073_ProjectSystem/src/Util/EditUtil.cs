@@ -15,7 +15,7 @@ namespace ProjectSystem.Util
     using System.Collections.Generic;
     using System.Linq;
     using System.Windows.Forms;
-    using ProjectSystem.Services;
+    // using ProjectSystem.Services; (no file declares this namespace)
 
     /// <summary>
     /// Selection and tree-node helpers for editing manufacturing attributes, adding sub-parts and

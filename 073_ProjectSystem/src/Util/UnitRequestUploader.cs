@@ -16,6 +16,7 @@ using CircuitDesignPresentor.Util;
 using CircuitDesignCommands;
 using GuiLabs.Undo;
 using NetDataPkg;
+using NetDataAccess;
 using System;
 using ProjectSystem.Util;
 

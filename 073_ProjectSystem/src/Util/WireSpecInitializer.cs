@@ -3,7 +3,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Manager;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Entity;
-using CircuitDesignPresentor.Props;
+// using CircuitDesignPresentor.Props; (no file declares this namespace)
 
 namespace ProjectSystem.Util
 {

@@ -96,18 +96,18 @@ namespace ProjectSystem.Util
         protected bool UpdateDB(Dictionary<string, ICircuitDesign> diagrams, Dictionary<string, EntityPack> sharedEntities, bool updateDrawing)
         {
             string user = CommPackage.Apps.IDMS.ToString();
-            NetDataPkg.NetMessage netMsg = new NetDataPkg.NetMessage(AccessConfigService.AccessConfiguration.User, user);
+            NetDataAccess.NetMessage netMsg = new NetDataAccess.NetMessage(AccessConfigService.AccessConfiguration.User, user);
             foreach (var d in diagrams.Values)
             {
                 if (updateDrawing)
                 {
                     CircuitDesignPresentor.Network.NMCUpdateDrawing zCUpdateDrawing = new CircuitDesignPresentor.Network.NMCUpdateDrawing(this._app, d, user);//도면
-                    NetDataPkg.NetMessage msgUpdateDrawing = zCUpdateDrawing.Create();
+                    NetDataAccess.NetMessage msgUpdateDrawing = zCUpdateDrawing.Create();
                     netMsg.Queries.AddRange(msgUpdateDrawing.Queries);
                 }
 
                 var zcUpdateUsage = new CircuitDesignPresentor.Network.NMCUpdate<EntityManager>(d.CDocument.EntityMgr, NetDataPkg.Tables.Entity, user);//usage
-                NetDataPkg.NetMessage msgUpdateUsage = zcUpdateUsage.Create();
+                NetDataAccess.NetMessage msgUpdateUsage = zcUpdateUsage.Create();
                 netMsg.Queries.AddRange(msgUpdateUsage.Queries);
             }
 
@@ -137,7 +137,7 @@ namespace ProjectSystem.Util
             if (hasShareEntity)//공유 entity
             {
                 var cuSharedEntityMgr = new CircuitDesignPresentor.Network.NMCUpdate<EntityManager>(shareEntityMgr, NetDataPkg.Tables.Entity, user);
-                NetDataPkg.NetMessage msgSharedEntityMgr = cuSharedEntityMgr.Create();
+                NetDataAccess.NetMessage msgSharedEntityMgr = cuSharedEntityMgr.Create();
                 netMsg.Queries.AddRange(msgSharedEntityMgr.Queries);
             }
 

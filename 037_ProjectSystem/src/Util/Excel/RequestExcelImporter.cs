@@ -12,14 +12,14 @@ using NPOI.SS.UserModel;
 
 using CircuitDesignPackage.IO;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Entity.Computer;
+// using CircuitDesignPackage.Entity.Computer; (no file declares this namespace)
 using CircuitDesignPackage.Entity.Request;
-using CircuitDesignPackage.ProgressState;
+// using CircuitDesignPackage.ProgressState; (no file declares this namespace)
 using CircuitDesignPackage.Data;
 
 using CircuitDesignPresentor;
 using CircuitDesignPresentor.Network;
-using CircuitDesignPresentor.Interface;
+// using CircuitDesignPresentor.Interface; (no file declares this namespace)
 
 using MongoDB.Driver;
 using NetDataPkg;

@@ -5,6 +5,7 @@ using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Network;
 using LocalizationPackage;
 using NetDataPkg;
+using NetDataAccess;
 using PanelUI.ProjectMgr;
 using System.Collections.Generic;
 using System.Data;

@@ -15,7 +15,12 @@ namespace CommPackage
         revision,
         sub, 
         logicsimulation,
-        MFGsimulation
+        MFGsimulation,
+        // Named by CircuitDesignMain (Program.cs: licence program names; CADvizorMain: active module and
+        // message app id), which use them by name only (ToString).
+        Simview, Cable, Circuit, KSS, SLD, PID, CADvizor, User,
+        // Named by CircuitDesignPackage (CircuitDesign.SetDiagramReportManager: app id), by name only.
+        Wdm
     }
 
 }

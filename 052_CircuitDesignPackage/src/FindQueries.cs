@@ -106,7 +106,7 @@ namespace CircuitDesignPackage
             if (schm == null)
             {
                 string str = f.Tag as string;
-                if (!string.IsNullOrEmpty(str) && (f.Category == (int)FigureType.TextFigure))
+                if (!string.IsNullOrEmpty(str) && (f.Category == (int)FigureCategory.Text))
                 {
                     string[] ss = str.Split(new string[] { "[/]" }, StringSplitOptions.None);
                     if (ss.Length > 0)

@@ -16,6 +16,11 @@ namespace ZenbeNex
 
         West,
 
-        South
+        South,
+
+        // The same four sides under the names other callers use: screen words and compass letters.
+        Right = East, Up = North, Left = West, Down = South,
+
+        E = East, N = North, W = West, S = South
     }
 }

@@ -233,6 +233,7 @@ static class Program
             var target = Prop(q, "TargetPath");
             Directory.CreateDirectory(Path.GetDirectoryName(target));
             var emit = comp.Emit(target);
+            WriteMissingResources(dir, comp);
             var sb = new StringBuilder("<Project>\n  <!-- Files of this assembly that do not compile yet, each with its first error. tools/BuildLists writes\n       this list: a file leaves it as soon as it compiles. -->\n");
             if (outList.Remove("(entry point)"))
                 sb.Append("  <PropertyGroup>\n    <!-- No entry point compiles yet, so this program builds as a library for now. -->\n    <OutputType>Library</OutputType>\n  </PropertyGroup>\n");
@@ -244,6 +245,41 @@ static class Program
             Console.WriteLine($"{asm}: {trees.Count} of {files.Count} files compile, {outList.Count} out, {round} rounds, {sw.Elapsed.TotalSeconds:0}s, emit {(emit.Success ? "ok" : "FAILED")}");
         }
         return 0;
+    }
+
+    // The forms' .resx files and the Properties/Resources files are not in the tree. A resource
+    // manager whose resource set is missing throws, so every resource set the compiled code asks
+    // for gets an empty one (see projects/Empty.resources): GetObject then returns null.
+    static void WriteMissingResources(string dir, CSharpCompilation comp)
+    {
+        var names = new SortedSet<string>();
+        foreach (var tree in comp.SyntaxTrees)
+        {
+            var model = comp.GetSemanticModel(tree);
+            foreach (var oc in tree.GetRoot().DescendantNodes().OfType<ObjectCreationExpressionSyntax>())
+            {
+                var type = model.GetTypeInfo(oc).Type?.ToDisplayString();
+                var arg = oc.ArgumentList?.Arguments.FirstOrDefault()?.Expression;
+                if (arg == null) continue;
+                if (type == "System.ComponentModel.ComponentResourceManager" && arg is TypeOfExpressionSyntax tof
+                    && model.GetTypeInfo(tof.Type).Type is INamedTypeSymbol t && t.TypeKind != TypeKind.Error)
+                    names.Add(MetadataName(t) + ".resources");
+                else if (type == "System.Resources.ResourceManager" && model.GetConstantValue(arg) is { HasValue: true, Value: string n })
+                    names.Add(n + ".resources");
+            }
+        }
+        var sb = new StringBuilder("<Project>\n  <!-- Empty resource sets for the resources the compiled code asks for: the .resx files are not in the\n       tree. tools/BuildLists writes this list. -->\n  <ItemGroup>\n");
+        foreach (var n in names)
+            sb.Append($"    <EmbeddedResource Include=\"../Empty.resources\" LogicalName=\"{n}\" />\n");
+        sb.Append("  </ItemGroup>\n</Project>\n");
+        File.WriteAllText(Path.Combine(dir, "EmptyResources.props"), sb.ToString());
+    }
+
+    static string MetadataName(INamedTypeSymbol t)
+    {
+        // ResourceManager(Type) looks for "<namespace>.<type name>.resources", nested types included.
+        var ns = t.ContainingNamespace?.IsGlobalNamespace == false ? t.ContainingNamespace.ToDisplayString() + "." : "";
+        return ns + t.MetadataName;
     }
 
     static string Trim(string s) => s.Length > 160 ? s.Substring(0, 157) + "..." : s;

@@ -131,15 +131,15 @@ namespace CircuitDesignPackage.Data
             // This object holds no history or wire list manager, so the copy refers to none.
             MetaData.HistoryMgrId = "";
             MetaData.WireListMgrId = "";
-            string id = MetaData.PartNumberMgrId;
+            string id = MetaData.PartnumberListMgrId;
             if (PartNumberMgr != null)
             {
                 // An empty or unmapped id is kept as it is.
-                if (!string.IsNullOrEmpty(id) && idMap.ContainsKey(id)) MetaData.PartNumberMgrId = idMap[id];
+                if (!string.IsNullOrEmpty(id) && idMap.ContainsKey(id)) MetaData.PartnumberListMgrId = idMap[id];
             }
             else
             {
-                MetaData.PartNumberMgrId = "";
+                MetaData.PartnumberListMgrId = "";
             }
         }
 

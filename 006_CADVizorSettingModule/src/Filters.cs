@@ -1,9 +1,9 @@
 #region using
 
-using CADvizorSetting;
-using CADVizorSetting.UI.Dialog;
-using SettingUI.Dialog;
-using SettingUI.Pages;
+// using CADvizorSetting; (no file declares this namespace)
+// using CADVizorSetting.UI.Dialog; (no file declares this namespace)
+// using SettingUI.Dialog; (no file declares this namespace)
+// using SettingUI.Pages; (no file declares this namespace)
 
 #endregion
 

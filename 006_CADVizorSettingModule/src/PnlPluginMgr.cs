@@ -7,7 +7,7 @@ using CircuitDesignPresentor.Network;
 using NetDataPkg;
 using LocalizationPackage;
 using Localization;
-using Localization.XtraForm;
+// using Localization.XtraForm; (no file declares this namespace)
 using AccessConfigService;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 using System.IO;

@@ -4,21 +4,21 @@ using LocalizationPackage;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage;
 using ZenbeNex;
-using ZenbeNex.CommandStack;
-using ZenbeNex.History;
-using ZenbeNex.Interface;
+// using ZenbeNex.CommandStack; (no file declares this namespace)
+// using ZenbeNex.History; (no file declares this namespace)
+// using ZenbeNex.Interface; (no file declares this namespace)
 using ZenbeNex.Kernel;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Mathmatics;
-using CircuitDesignPresentor.BadCreation;
-using CircuitDesignPresentor.CompositeAction.CreationAction;
+// using CircuitDesignPresentor.BadCreation; (no file declares this namespace)
+// using CircuitDesignPresentor.CompositeAction.CreationAction; (no file declares this namespace)
 using CircuitDesignPresentor.Create;
 using CircuitDesignPresentor.CreationTool;
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor;
-using CircuitDesignPresentor.Helper.IntegratedCircuit;
+// using CircuitDesignPresentor.Helper.IntegratedCircuit; (no file declares this namespace)
 using System.Windows.Forms;
-using LemonadeExtenderHelper.KernelExtender;
+// using LemonadeExtenderHelper.KernelExtender; (no file declares this namespace)
 
 namespace CircuitDesignCommands
 {

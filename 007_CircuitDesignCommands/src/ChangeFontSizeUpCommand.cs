@@ -3,20 +3,20 @@ using GuiLabs.Undo;
 using ZenbeNex;
 using ZenbeNex.Kernel;
 // using Lemonade.Geometry; (no file declares this namespace)
-using ZenbeNex.Container;
-using ZenbeNex.Drawer;
+// using ZenbeNex.Container; (no file declares this namespace)
+// using ZenbeNex.Drawer; (no file declares this namespace)
 using CircuitDesignPresentor;
-using CircuitDesignPresentor.View;
+// using CircuitDesignPresentor.View; (no file declares this namespace)
 using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.Helper;
-using CircuitDesignPresentor.Helper.Query;
+// using CircuitDesignPresentor.Helper.Query; (no file declares this namespace)
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignCommands;
 using CircuitDesignPackage;
 using ZenbeNex.Helper;
-using CircuitDesignPresentor.Helper.DrawingHelper;
+// using CircuitDesignPresentor.Helper.DrawingHelper; (no file declares this namespace)
 
 namespace CircuitDesignCommands
 {

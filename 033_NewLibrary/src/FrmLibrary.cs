@@ -26,7 +26,7 @@ using WiringSystem.Model.Foundation;
 using LocalizationPackage;
 using CircuitDesignPackage;
 using CircuitDesignPresentor;
-using CircuitDesignPresentor.Config;
+// using CircuitDesignPresentor.Config; (no file declares this namespace)
 using ProjectSystem;
 using MongoDB.Driver;
 using CircuitDesignPresentor.Gui;

@@ -1,10 +1,10 @@
-using CircuitDesignCommands.CircuitCommand;
+// using CircuitDesignCommands.CircuitCommand; (no file declares this namespace)
 using CircuitDesignCommands.DrawingCommand.MFG;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Foundation;
-using CircuitDesignPackage.MFG;
+// using CircuitDesignPackage.MFG; (no file declares this namespace)
 using CircuitDesignPackage.Report;
 using CircuitDesignPresentor.Gui.MFG;
 using CircuitDesignPresentor.Gui.PropertyM;
@@ -13,8 +13,8 @@ using CircuitDesignPresentor.Helper.MFG;
 using CircuitDesignPresentor.Network;
 using ZenbeNex;
 using ZenbeNex.Action;
-using ZenbeNex.Figure;
-using ZenbeNex.Forms.Layout;
+// using ZenbeNex.Figure; (no file declares this namespace)
+// using ZenbeNex.Forms.Layout; (no file declares this namespace)
 // using Lemonade.Geometry.Shape; (no file declares this namespace)
 // using Lemonade.Log; (no file declares this namespace)
 // using Lemonade.NTFSim.LibPackage; (no file declares this namespace)

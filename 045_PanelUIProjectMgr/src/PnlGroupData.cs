@@ -16,7 +16,7 @@ using ZenbeNex;
 using LocalizationPackage;
 using Localization;
 using CircuitDesignPackage.Document;
-using CircuitDesignPresentor.Cmd.WINCAD;
+// using CircuitDesignPresentor.Cmd.WINCAD; (no file declares this namespace)
 using CircuitDesignPackage.Report;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Entity.MFG;
@@ -25,7 +25,7 @@ using CircuitDesignPresentor.Helper.MFG;
 using ZenbeNex.Controller;
 using CircuitDesignPresentor.Network;
 using CircuitDesignPresentor.Helper;
-using CircuitDesignPresentor.Helper.Inspection;
+// using CircuitDesignPresentor.Helper.Inspection; (no file declares this namespace)
 using NetDataPkg;
 using System.Collections;
 

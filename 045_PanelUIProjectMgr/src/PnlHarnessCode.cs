@@ -1,4 +1,4 @@
-using Circuit;
+// using Circuit; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Foundation;
 using DevExpress.XtraEditors;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Localization.Helper;
+// using Localization.Helper; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPresentor.Gui.MFG;
 using CircuitDesignPresentor.Gui.MFG.Component;
@@ -27,7 +27,7 @@ using DevExpress.Utils.Svg;
 using CircuitDesignPresentor.Gui.Report;
 using DevExpress.XtraEditors;
 using DevExpress.Utils.Menu;
-using CircuitDesignPackage.Report.Interface;
+// using CircuitDesignPackage.Report.Interface; (no file declares this namespace)
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraEditors.Repository;
 using System.ComponentModel;

@@ -29,15 +29,15 @@ using ZenbeNex.View;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity.Request;
-using CircuitDesignPackage.Xml;
-using CircuitDesignPresentor.Access;
+// using CircuitDesignPackage.Xml; (no file declares this namespace)
+// using CircuitDesignPresentor.Access; (no file declares this namespace)
 using CircuitDesignPresentor.CreationTool;
 using CircuitDesignPresentor.Edit;
-using CircuitDesignPresentor.Figures;
+// using CircuitDesignPresentor.Figures; (no file declares this namespace)
 using CircuitDesignPresentor.Gui;
 using CircuitDesignPresentor.IO;
 using CircuitDesignPresentor.Network;
-using CircuitDesignPresentor.Properties;
+// using CircuitDesignPresentor.Properties; (no file declares this namespace)
 using CommPackage;
 using System.Linq;
 using CircuitDesignPresentor.Gui.PropertyM;

@@ -1,6 +1,6 @@
 using CircuitDesignPackage.Document;
-using CircuitDesignPresentor.Gui.Rpts.Grs;
-using CircuitDesignPresentor.Gui.Rpts.MFG;
+// using CircuitDesignPresentor.Gui.Rpts.Grs; (no file declares this namespace)
+// using CircuitDesignPresentor.Gui.Rpts.MFG; (no file declares this namespace)
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Helper.MFG;
 using CircuitDesignPresentor.Network;
@@ -9,7 +9,7 @@ using Localization;
 using LocalizationPackage;
 using MongoDB.Driver;
 using NetDataPkg;
-using PanelUI.PanelCtrl;
+// using PanelUI.PanelCtrl; (no file declares this namespace)
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

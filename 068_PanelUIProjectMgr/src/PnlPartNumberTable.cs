@@ -15,7 +15,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPresentor.Network;
 using CircuitDesignPresentor.Util;
 using CircuitDesignPackage.Foundation;
-using CadControl.Workspace;
+// using CadControl.Workspace; (no file declares this namespace)
 using System.Collections.Concurrent;
 using DevExpress.XtraEditors;
 

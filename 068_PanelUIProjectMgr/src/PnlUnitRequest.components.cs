@@ -15,7 +15,7 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using Localization;
 using LocalizationPackage;
-using PanelUI.Properties;
+// using PanelUI.Properties; (no file declares this namespace)
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

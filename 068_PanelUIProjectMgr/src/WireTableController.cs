@@ -9,7 +9,7 @@ using NetDataPkg;
 using static PanelUI.ProjectMgr.PnlWireListTable;
 using System.Data;
 // using Lemonade.CadSytemInterface; (no file declares this namespace)
-using CircuitDesignPackage.Caadx_Class;
+// using CircuitDesignPackage.Caadx_Class; (no file declares this namespace)
 using CircuitDesignPackage;
 using CircuitDesignPackage.Report;
 

@@ -9,7 +9,7 @@ using ZenbeNex;
 // using Lemonade.Geometry; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Manager.List;
-using CircuitDesignPackage.Document.ReferenceDesignator;
+// using CircuitDesignPackage.Document.ReferenceDesignator; (no file declares this namespace)
 using CircuitDesignPackage.Report;
 using PlugInDRARIRELReport.Execute.MFG;
 using PlugInDRARIRELReport.Execute;

@@ -8,15 +8,15 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.Delete;
-using CircuitDesignPresentor.View;
+// using CircuitDesignPresentor.View; (no file declares this namespace)
 using GuiLabs.Undo;
 using ZenbeNex;
-using ZenbeNex.CadExt;
-using ZenbeNex.Global;
+// using ZenbeNex.CadExt; (no file declares this namespace)
+// using ZenbeNex.Global; (no file declares this namespace)
 using LocalizationPackage;
 using Lemonade;
 using CommPackage;
-using WiringSystem.Document;
+// using WiringSystem.Document; (no file declares this namespace)
 using AccessConfigService;
 using CircuitDesignPresentor.Helper.MFG;
 using CircuitDesignPresentor.Helper;

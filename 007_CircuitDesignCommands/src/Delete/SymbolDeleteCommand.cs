@@ -5,8 +5,8 @@ using GuiLabs.Undo;
 using ZenbeNex;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
-using ZenbeNex.SnapPoints;
-using ZenbeNex.Parameters;
+// using ZenbeNex.SnapPoints; (no file declares this namespace)
+// using ZenbeNex.Parameters; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
 using Lemonade.Mathmatics;
 
@@ -16,7 +16,7 @@ using NetDataPkg;
 using LocalizationPackage;
 
 using CircuitDesignPackage;
-using CircuitDesignPackage.Action;
+// using CircuitDesignPackage.Action; (no file declares this namespace)
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Document;
 
@@ -24,12 +24,12 @@ using CircuitDesignPresentor;
 using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.Gui;
 using CircuitDesignPresentor.Network;
-using CircuitDesignPresentor.Utility;
+// using CircuitDesignPresentor.Utility; (no file declares this namespace)
 using CircuitDesignPresentor.Edit;
 using CircuitDesignPresentor.CompositeAction;
 using CircuitDesignPresentor.Delete;
 using CircuitDesignPresentor.Create;
-using CircuitDesignPresentor.Tree;
+// using CircuitDesignPresentor.Tree; (no file declares this namespace)
 
 namespace CircuitDesignCommands.Delete
 {

@@ -8,9 +8,9 @@ using CircuitDesignPresentor.Helper.Library;
 using CircuitDesignPresentor.Action;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity.Request;
-using CircuitDesignPresentor.Helper.DrawingHelper;
+// using CircuitDesignPresentor.Helper.DrawingHelper; (no file declares this namespace)
 using CircuitDesignCommands;
-using CircuitDesignPresentor.Helper.Query;
+// using CircuitDesignPresentor.Helper.Query; (no file declares this namespace)
 using CircuitDesignPackage;
 
 

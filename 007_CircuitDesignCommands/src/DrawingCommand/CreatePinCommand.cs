@@ -8,7 +8,7 @@ using ZenbeNex;
 using LocalizationPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPresentor.CreationTool;
-using CircuitDesignPresentor.Gui.Single;
+// using CircuitDesignPresentor.Gui.Single; (no file declares this namespace)
 using CircuitDesignPresentor.Helper.Circuit;
 
 namespace CircuitDesignCommands.DrawingCommand

@@ -1,6 +1,6 @@
 using System.IO;
 using DevExpress.XtraEditors;
-using CircuitDesignPresentor.Gui.Accessory;
+// using CircuitDesignPresentor.Gui.Accessory; (no file declares this namespace)
 using Microsoft.WindowsAPICodePack.Dialogs;
 
 namespace CircuitDesignCommands.LibraryCommand

@@ -5,8 +5,8 @@ using CircuitDesignPackage.Entity;
 using CircuitDesignPackage;
 using CircuitDesignPresentor.CompositeAction;
 using Lemonade.Mathmatics;
-using CircuitDesignPackage.Function;
-using CircuitDesignPackage.DefinedQueries;
+// using CircuitDesignPackage.Function; (no file declares this namespace)
+// using CircuitDesignPackage.DefinedQueries; (no file declares this namespace)
 
 
 namespace CircuitDesignCommands.ReportCommand

@@ -7,7 +7,7 @@ using ZenbeNex;
 using ZenbeNex.Kernel;
 using Lemonade.Mathmatics;
 using CircuitDesignPackage.Connectivity;
-using CircuitDesignPackage.Entity.Lib;
+// using CircuitDesignPackage.Entity.Lib; (no file declares this namespace)
 using CircuitDesignPackage.Manager;
 using CircuitDesignPackage.Report;
 

@@ -5,25 +5,25 @@ using ZenbeNex;
 using ZenbeNex.Helper;
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Helper.Library;
-using CircuitDesignPresentor.Helper.DrawingHelper;
-using CircuitDesignPresentor.Helper.ListHelper;
-using CircuitDesignPresentor.Helper.Generator;
-using CircuitDesignPresentor.Helper.DragMoveHelper;
-using CircuitDesignPresentor.Helper.EntityInfoBuilder;
+// using CircuitDesignPresentor.Helper.DrawingHelper; (no file declares this namespace)
+// using CircuitDesignPresentor.Helper.ListHelper; (no file declares this namespace)
+// using CircuitDesignPresentor.Helper.Generator; (no file declares this namespace)
+// using CircuitDesignPresentor.Helper.DragMoveHelper; (no file declares this namespace)
+// using CircuitDesignPresentor.Helper.EntityInfoBuilder; (no file declares this namespace)
 
 using CircuitDesignPresentor.Network;
 using CircuitDesignPresentor;
-using CircuitDesignPresentor.View;
+// using CircuitDesignPresentor.View; (no file declares this namespace)
 using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.CompositeAction;
 
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
-using CircuitDesignPackage.Entity.Symbol;
+// using CircuitDesignPackage.Entity.Symbol; (no file declares this namespace)
 using CircuitDesignPackage.Entity.Request;
 using CircuitDesignPackage.Connectivity;
-using CircuitDesignPackage.Helper.EntityLoader;
+// using CircuitDesignPackage.Helper.EntityLoader; (no file declares this namespace)
 using CircuitDesignCommands.DrawingCommand;
 
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using CircuitDesignPackage.Document;
-using CircuitDesignPresentor.Document;
+// using CircuitDesignPresentor.Document; (no file declares this namespace)
 using CircuitDesignPresentor.Tool;
 using ZenbeNex;
 using DevExpress.XtraBars.Docking;

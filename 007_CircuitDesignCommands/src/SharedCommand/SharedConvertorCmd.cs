@@ -5,7 +5,7 @@ using System.Text;
 using GuiLabs.Undo;
 using Lemonade;
 using ZenbeNex;
-using ZenbeNex.Container;
+// using ZenbeNex.Container; (no file declares this namespace)
 using ZenbeNex.Helper;
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
@@ -14,13 +14,13 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPresentor;
-using CircuitDesignPresentor.View;
+// using CircuitDesignPresentor.View; (no file declares this namespace)
 using CircuitDesignPresentor.Action;
-using CircuitDesignPresentor.ActionNullObject;
+// using CircuitDesignPresentor.ActionNullObject; (no file declares this namespace)
 using CircuitDesignPresentor.Helper;
-using CircuitDesignPresentor.Helper.Query;
+// using CircuitDesignPresentor.Helper.Query; (no file declares this namespace)
 using CircuitDesignPresentor.Create;
-using CircuitDesignPresentor.Helper.DrawingHelper;
+// using CircuitDesignPresentor.Helper.DrawingHelper; (no file declares this namespace)
 using Localization;
 using LocalizationPackage;
 

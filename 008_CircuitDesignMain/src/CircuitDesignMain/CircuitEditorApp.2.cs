@@ -15,7 +15,7 @@ using DevExpress.XtraEditors;
 using ZenbeNex;
 using System.Data.Common;
 using System.Data.OleDb;
-using CadControl;
+// using CadControl; (no file declares this namespace)
 using PythonScriptSupport;
 using LicensePackage;
 using DevExpress.BonusSkins;

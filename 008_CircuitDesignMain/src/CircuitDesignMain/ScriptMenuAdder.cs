@@ -1,4 +1,4 @@
-using CktEditPkg;
+// using CktEditPkg; (no file declares this namespace)
 using GuiLabs.Undo;
 using System.Collections.Generic;
 using System.Drawing;
@@ -14,8 +14,8 @@ using DevExpress.XtraEditors;
 using ZenbeNex;
 using System.Data.Common;
 using System.Data.OleDb;
-using CadControl;
-using PythonScriptSupport;
+// using CadControl; (no file declares this namespace)
+// using PythonScriptSupport; (no file declares this namespace)
 using LicensePackage;
 using System.IO;
 using DevExpress.BonusSkins;

@@ -8,8 +8,8 @@ using CircuitDesignPackage.Schematic;
 using CircuitDesignPackage.Manager;
 using CircuitDesignPackage.Foundation;
 using CircuitDesignPackage;
-using CADvizorMongoRepository.Base;
-using CADvizorMongoRepository.Cirtuit;
+// using CADvizorMongoRepository.Base; (no file declares this namespace)
+// using CADvizorMongoRepository.Cirtuit; (no file declares this namespace)
 using DevExpress.XtraEditors;
 using DevExpress.Utils.Internal;
 using System.Windows.Forms;

@@ -6,9 +6,9 @@ using DevExpress.LookAndFeel;
 using System.IO;
 using Lemonade;
 // using LemonadeMath; (no file declares this namespace)
-using CircuitDesignPresentor.Blocks;
-using CircuitDesignPresentor.Plot;
-using CircuitDesignPresentor.Main;
+// using CircuitDesignPresentor.Blocks; (no file declares this namespace)
+// using CircuitDesignPresentor.Plot; (no file declares this namespace)
+// using CircuitDesignPresentor.Main; (no file declares this namespace)
 
 namespace CircuitDesignMain
 {

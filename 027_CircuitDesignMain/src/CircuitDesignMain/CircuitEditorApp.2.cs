@@ -27,7 +27,7 @@ using PanelUI;
 using NetDataAccess;
 
 using CircuitDesignPresentor.Network;
-using CircuitDesignPresentor.Resources;
+// using CircuitDesignPresentor.Resources; (no file declares this namespace)
 using System.Security.Cryptography;
 using DevExpress.Utils;
 using PanelUI.ProjectMgr;
@@ -36,7 +36,7 @@ using DevExpress.XtraEditors.DXErrorProvider;
 
 using CircuitDesignPresentor.IO;
 using CircuitDesignPresentor;
-using CircuitDesignPresentor.Layout;
+// using CircuitDesignPresentor.Layout; (no file declares this namespace)
 // using Lemonade.Utility; (no file declares this namespace)
 using CircuitDesignPresentor.Gui.Graphic;
 using NetDataPkg;
@@ -49,9 +49,9 @@ using CircuitDesignPresentor.Util;
 using System.Linq.Expressions;
 using AccessConfigService;
 using NLog;
-using CircuitDesignPresentor.Project;
+// using CircuitDesignPresentor.Project; (no file declares this namespace)
 // using Lemonade.CadSytemInterface; (no file declares this namespace)
-using PythonScriptSupport;
+// using PythonScriptSupport; (no file declares this namespace)
 
 namespace CircuitDesignMain
 {

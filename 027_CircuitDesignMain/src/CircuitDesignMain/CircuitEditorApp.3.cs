@@ -10,16 +10,16 @@ using DevExpress.XtraNavBar;
 using AccessConfigService;
 
 using ProjectSystem;
-using PythonScriptSupport;
+// using PythonScriptSupport; (no file declares this namespace)
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.IMessage;
-using CadControl;
+// using CircuitDesignPackage.IMessage; (no file declares this namespace)
+// using CadControl; (no file declares this namespace)
 using CircuitDesignPresentor.Network;
 using ZenbeNex;
 using DevExpress.XtraEditors.Controls;
 // using Lemonade.View; (no file declares this namespace)
-using SettingTest;
+// using SettingTest; (no file declares this namespace)
 using DevExpress.XtraPdfViewer;
 using CommPackage;
 using CircuitDesignMain;

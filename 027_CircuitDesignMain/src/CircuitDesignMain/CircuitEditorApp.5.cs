@@ -8,10 +8,10 @@ using DevExpress.XtraBars.Ribbon;
 // using Lemonade.CadSytemInterface; (no file declares this namespace)
 using ProjectSystem;
 using Lemonade;
-using PythonScriptSupport;
+// using PythonScriptSupport; (no file declares this namespace)
 using ZenbeNex;
 using DevExpress.XtraNavBar;
-using LemonadeEditor.Resources;
+// using LemonadeEditor.Resources; (no file declares this namespace)
 using DevExpress.XtraRichEdit;
 // using Lemonade.Network; (no file declares this namespace)
 using NetDataAccess;
@@ -26,11 +26,11 @@ using Localization;
 // using Lemonade.Common; (no file declares this namespace)
 // using Lemonade.Undo; (no file declares this namespace)
 // using Lemonade.Undo.Commands; (no file declares this namespace)
-using NetDataAccess.Message;
+// using NetDataAccess.Message; (no file declares this namespace)
 using Image = System.Drawing.Image;
-using CircuitDesignPackage.Apps.Library;
-using CircuitDesignPackage.Apps.Library.Entity;
-using CircuitDesignPackage.Apps.Library.Service;
+// using CircuitDesignPackage.Apps.Library; (no file declares this namespace)
+// using CircuitDesignPackage.Apps.Library.Entity; (no file declares this namespace)
+// using CircuitDesignPackage.Apps.Library.Service; (no file declares this namespace)
 
 namespace CircuitDesignMain
 {

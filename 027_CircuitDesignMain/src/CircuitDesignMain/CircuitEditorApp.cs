@@ -30,7 +30,7 @@ using static ProjectSystem.IDesignView;
 using static ProjectSystem.Tools.CadUtils;
 using static ProjectSystem.Tools.DiagramUtils;
 
-using NetData.Grids;
+// using NetData.Grids; (no file declares this namespace)
 
 
 

@@ -14,7 +14,7 @@ using LocalizationPackage;
 using NetDataAccess;
 using NLog;
 using AccessConfigService;
-using NewLibrary;
+// using NewLibrary; (this program does not reference NewLibrary, and nothing here uses it)
 
 namespace CircuitDesignMain
 {

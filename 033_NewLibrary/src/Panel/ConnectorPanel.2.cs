@@ -12,7 +12,7 @@ using System;
 
 using DevExpress.XtraEditors;
 using System.Drawing;
-using NetData;
+// using NetData; (no file declares this namespace)
 using NetDataPkg;
 using NetDataPkg.NewLibData;
 using DevExpress.Utils;

@@ -14,7 +14,7 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraSplashScreen;
 using Lemonade;
 using ZenbeNex;
-using ZenbeNex.CreatedFigure;
+// using ZenbeNex.CreatedFigure; (no file declares this namespace)
 using ZenbeNex.Helper;
 // using Lemonade.Helper; (no file declares this namespace)
 using MongoAccess;

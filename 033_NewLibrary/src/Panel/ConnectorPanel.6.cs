@@ -4,10 +4,10 @@ using CircuitDesignPresentor;
 using LocalizationPackage;
 using NetDataPkg.NewLibData;
 using CircuitDesignPresentor.Helper;
-using CircuitDesignPresentor.PartListTable;
-using CircuitDesignPackage.Attribute;
+// using CircuitDesignPresentor.PartListTable; (no file declares this namespace)
+// using CircuitDesignPackage.Attribute; (no file declares this namespace)
 using CommPackage;
-using CommPackage.ServiceEntry.LibCommService;
+// using CommPackage.ServiceEntry.LibCommService; (no file declares this namespace)
 using DevExpress.XtraCharts;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
@@ -22,9 +22,9 @@ using DevExpress.XtraLayout;
 using DevExpress.XtraTreeList;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 using NetDataAccess;
-using NewLibrary.BaseUI;
+// using NewLibrary.BaseUI; (no file declares this namespace)
 using NewLibrary.Helper;
-using NewLibrary.Statistics;
+// using NewLibrary.Statistics; (no file declares this namespace)
 using System.Collections.Generic;
 using System.Windows.Forms;
 

@@ -19,7 +19,7 @@ using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Network;
 using CircuitDesignPackage;
 using NetDataPkg.NewLibData;
-using TorroRoLibrary.Helper;
+// using TorroRoLibrary.Helper; (no file declares this namespace)
 using NetDataPkg;
 using CircuitDesignPackage.Manager;
 // using Lemonade.CollectionHelper; (no file declares this namespace)

@@ -14,9 +14,9 @@ using MongoDB.Driver;
 using MongoDB.Driver.Builders;
 using CADVizorLibrary.Helper;
 using CircuitDesignPresentor.Helper;
-using CircuitDesignPackage.Interface;
-using CircuitDesignPresentor.Interface;
-using CircuitDesignPackage.UndoRedo;
+// using CircuitDesignPackage.Interface; (no file declares this namespace)
+// using CircuitDesignPresentor.Interface; (no file declares this namespace)
+// using CircuitDesignPackage.UndoRedo; (no file declares this namespace)
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.Utils.DragDrop;
 using DevExpress.XtraEditors;

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Network;
-using CircuitDesignPresentor.Popup;
+// using CircuitDesignPresentor.Popup; (no file declares this namespace)
 using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;

@@ -3,10 +3,10 @@ using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.Command;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Annotation;
+// using CircuitDesignPackage.Annotation; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
-using CircuitDesignPackage.Logical;
-using CircuitDesignPackage.Physical;
+// using CircuitDesignPackage.Logical; (no file declares this namespace)
+// using CircuitDesignPackage.Physical; (no file declares this namespace)
 using CircuitDesignPackage.Manager;
 using CircuitDesignPresentor;
 using CircuitDesignPresentor.CompositeAction;

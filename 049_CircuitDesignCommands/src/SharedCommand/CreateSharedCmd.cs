@@ -9,7 +9,7 @@ using LocalizationPackage;
 using CircuitDesignPackage;
 using CircuitDesignCommands.DrawingCommand;
 using CircuitDesignCommands.DrawingCommand.Shared;
-using CircuitDesignCommands.DrawingCommand.Unshared;
+// using CircuitDesignCommands.DrawingCommand.Unshared; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
 using Lemonade;
 using CircuitDesignPackage.Entity;
@@ -17,7 +17,7 @@ using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Create;
 using CircuitDesignPresentor.CompositeAction;
 using Lemonade.Mathmatics;
-using CircuitDesignCommands.DrawingCommand.Paste;
+// using CircuitDesignCommands.DrawingCommand.Paste; (no file declares this namespace)
 using DevExpress.XtraBars.Docking;
 
 namespace CircuitDesignCommands.SharedCommand

@@ -16,7 +16,7 @@ using CircuitDesignPresentor.Helper.Library;
 using CircuitDesignPresentor.Network;
 using NetDataPkg;
 using NetDataPkg.LibBaseData;
-using NetDataPkg.LibBaseData.Compress;
+// using NetDataPkg.LibBaseData.Compress; (no file declares this namespace)
 using ZenbeNex;
 using ZenbeNex.Kernel;
 using LocalizationPackage;

@@ -3,7 +3,7 @@ using NPOI.SS.UserModel;
 using NPOI.HSSF.UserModel;
 using NPOI.XSSF.UserModel;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Calc;
+// using CircuitDesignPackage.Calc; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
 
 

@@ -12,8 +12,8 @@ using System.Drawing;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Schematic;
-using NetDataPkg.Macro;
-using NetDataPkg.Net;
+// using NetDataPkg.Macro; (no file declares this namespace)
+// using NetDataPkg.Net; (no file declares this namespace)
 
 namespace Simulation.Function
 {

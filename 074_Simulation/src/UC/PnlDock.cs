@@ -16,7 +16,7 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraPrinting;
 using DevExpress.Utils;
 using ZenbeNex;
-using CommPackage.CommFunc;
+// using CommPackage.CommFunc; (no file declares this namespace)
 
 namespace Simulation.UC
 {

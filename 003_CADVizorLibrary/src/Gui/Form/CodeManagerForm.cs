@@ -16,7 +16,7 @@ using LocalizationPackage;
 using AccessConfigService;
 using NetDataPkg;
 using CommPackage;
-using CADVizorLibrary.Manager;
+// using CADVizorLibrary.Manager; (no file declares this namespace)
 
 namespace CADVizorLibrary.Gui.Form
 {

@@ -10,7 +10,7 @@ using CircuitDesignPresentor.Network;
 using CADVizorLibrary.Helper;
 using NetDataPkg;
 using NetDataPkg.LibManager;
-using CADVizorLibrary.Manager;
+// using CADVizorLibrary.Manager; (no file declares this namespace)
 using LocalizationPackage;
 using CommPackage;
 using AccessConfigService;

@@ -11,8 +11,9 @@ namespace CADVizorSetting.Module.Sub.User
     using AccessConfigService;
     using CircuitDesignPresentor.Network;
     using NetDataPkg;
+    using NetDataAccess;
     using DevExpress.XtraEditors.Controls;
-    using CADVizorSetting.Module.Edit;
+    // using CADVizorSetting.Module.Edit; (no file declares this namespace)
     using CircuitDesignPackage;
 
     [Localizable(true)]

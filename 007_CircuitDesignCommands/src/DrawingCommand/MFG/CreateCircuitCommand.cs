@@ -13,7 +13,7 @@ using ZenbeNex;
 using ZenbeNex.Controller;
 using ZenbeNex.View;
 using ZenbeNex.Kernel;
-using ZenbeNex.Parameters;
+// using ZenbeNex.Parameters; (no file declares this namespace)
 
 using CommPackage;
 using NetDataPkg;
@@ -25,7 +25,7 @@ using AccessConfigService;
 
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Action;
+// using CircuitDesignPackage.Action; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Entity;
@@ -39,9 +39,9 @@ using CircuitDesignPresentor.CompositeAction;
 using CircuitDesignPresentor.Create;
 using CircuitDesignPresentor.Edit;
 using CircuitDesignPresentor.Delete;
-using CircuitDesignPresentor.Drawing.MFG;
+// using CircuitDesignPresentor.Drawing.MFG; (no file declares this namespace)
 using CircuitDesignPresentor.Network;
-using CircuitDesignPresentor.Utility;
+// using CircuitDesignPresentor.Utility; (no file declares this namespace)
 
 using CircuitDesignPresentor.Gui.MFG.Component;
 

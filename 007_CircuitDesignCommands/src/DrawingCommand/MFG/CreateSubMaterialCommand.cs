@@ -5,7 +5,7 @@ using System.Linq;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Connectivity;
 using ZenbeNex;
-using ZenbeNex.CommandStack;
+// using ZenbeNex.CommandStack; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using ZenbeNex.Controller;
 using ZenbeNex.View;
@@ -20,7 +20,7 @@ using DevExpress.XtraEditors;
 using CircuitDesignPresentor.CreationTool;
 using System.Windows.Forms;
 using CircuitDesignPresentor.Gui.MFG.Component;
-using ZenbeNex.History;
+// using ZenbeNex.History; (no file declares this namespace)
 
 namespace CircuitDesignCommands.DrawingCommand.MFG
 {

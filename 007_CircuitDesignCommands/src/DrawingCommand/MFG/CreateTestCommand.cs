@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Document.Helper;
+// using CircuitDesignPackage.Document.Helper; (no file declares this namespace)
 using CircuitDesignPackage.Entity.MFG;
 using CircuitDesignPackage.Report;
-using CircuitDesignPresentor.Core;
+// using CircuitDesignPresentor.Core; (no file declares this namespace)
 using CircuitDesignPresentor.Create;
 using CircuitDesignPresentor.Network;
 using GuiLabs.Undo;

@@ -4,7 +4,7 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using CircuitDesignPresentor.CreationTool;
 using CircuitDesignPresentor.Helper.MFG;
-using CircuitDesignPresentor.View;
+// using CircuitDesignPresentor.View; (no file declares this namespace)
 using DevExpress.XtraEditors;
 using Lemonade;
 using ZenbeNex;

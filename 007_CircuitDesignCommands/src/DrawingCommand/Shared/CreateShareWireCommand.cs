@@ -2,18 +2,18 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPresentor.CreationTool;
-using CircuitDesignPresentor.Global;
+// using CircuitDesignPresentor.Global; (no file declares this namespace)
 using LocalizationPackage;
 using Lemonade;
 using ZenbeNex.Controller;
-using ZenbeNex.CadExt;
+// using ZenbeNex.CadExt; (no file declares this namespace)
 // using Lemonade.Collections; (no file declares this namespace)
-using ZenbeNex.Global;
+// using ZenbeNex.Global; (no file declares this namespace)
 using ZenbeNex;
 // using Lemonade.Geometry.Shapes; (no file declares this namespace)
 using DevExpress.XtraEditors;
 using CircuitDesignCommands;
-using WiringSystem.Document;
+// using WiringSystem.Document; (no file declares this namespace)
 using AccessConfigService;
 using CommPackage;
 

@@ -5,15 +5,15 @@ using ZenbeNex;
 using ZenbeNex.Kernel;
 using ZenbeNex.Command;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Command.Symbol;
-using CircuitDesignPackage.Undo;
+// using CircuitDesignPackage.Command.Symbol; (no file declares this namespace)
+// using CircuitDesignPackage.Undo; (no file declares this namespace)
 using CircuitDesignPackage.Entity;
 using Lemonade.Mathmatics;
 using CircuitDesignPackage.Connectivity;
-using CircuitDesignPackage.Entity.Schematics;
-using ZenbeNex.Undo;
-using CircuitDesignPresentor.Helper.Symbol;
-using CircuitDesignPackage.FigureUtility;
+// using CircuitDesignPackage.Entity.Schematics; (no file declares this namespace)
+// using ZenbeNex.Undo; (no file declares this namespace)
+// using CircuitDesignPresentor.Helper.Symbol; (no file declares this namespace)
+// using CircuitDesignPackage.FigureUtility; (no file declares this namespace)
 using CircuitDesignPresentor.CreationTool;
 using CircuitDesignPackage.Report;
 

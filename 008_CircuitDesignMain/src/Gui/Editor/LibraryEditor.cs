@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using CircuitDesignPackage.Data;
-using LocalizationPackage.Extensions;
+// using LocalizationPackage.Extensions; (no file declares this namespace)
 using LocalizationPackage;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
@@ -16,7 +16,7 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using CircuitDesignMain.Gui.Editor.Library.UI;
-using PythonScriptSupport.Utility;
+// using PythonScriptSupport.Utility; (no file declares this namespace)
 
 namespace Gui.Editor
 {    

@@ -30,7 +30,7 @@ using AccessConfigService;
 // using Lemonade.Utility; (no file declares this namespace)
 using Localization;
 using ZenbeNex;
-using CadControl;
+// using CadControl; (no file declares this namespace)
 using CircuitDesignMain;
 
 namespace Gui.Editor

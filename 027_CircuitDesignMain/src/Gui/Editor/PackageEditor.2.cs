@@ -7,15 +7,15 @@ using CircuitDesignPackage.Document;
 using ProjectSystem;
 using ProjectSystem.UI;
 using CircuitDesignPresentor;
-using CircuitDesignPresentor.Presenter;
-using CircuitDesignPresentor.Drc;
-using CircuitDesignPresentor.Commands.File;
-using CircuitDesignPresentor.Commands;
-using CircuitDesignPresentor.Gui.Base.Project;
-using CircuitDesignPresentor.Gui.Dialog;
+// using CircuitDesignPresentor.Presenter; (no file declares this namespace)
+// using CircuitDesignPresentor.Drc; (no file declares this namespace)
+// using CircuitDesignPresentor.Commands.File; (no file declares this namespace)
+// using CircuitDesignPresentor.Commands; (no file declares this namespace)
+// using CircuitDesignPresentor.Gui.Base.Project; (no file declares this namespace)
+// using CircuitDesignPresentor.Gui.Dialog; (no file declares this namespace)
 using CircuitDesignPresentor.Gui.Graphic;
-using CircuitDesignPresentor.Gui.Other;
-using CircuitDesignPresentor.Gui.Annotation;
+// using CircuitDesignPresentor.Gui.Other; (no file declares this namespace)
+// using CircuitDesignPresentor.Gui.Annotation; (no file declares this namespace)
 
 #region BarManager Utilities
 
@@ -31,9 +31,9 @@ using DevExpress.XtraLayout.Utils;
 
 using DevExpress.XtraEditors;
 using DevExpress.XtraTab;
-using ProjectSystem.UI.Dialog;
+// using ProjectSystem.UI.Dialog; (no file declares this namespace)
 using PanelUI.ProjectMgr;
-using CircuitDesignPackage.Define;
+// using CircuitDesignPackage.Define; (no file declares this namespace)
 using CircuitDesignMain;
 
 namespace Gui.Editor

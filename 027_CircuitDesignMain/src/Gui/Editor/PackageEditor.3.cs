@@ -9,24 +9,24 @@ using GuiLabs.Undo;
 
 using CircuitDesignPresentor;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Diagram;
-using CircuitDesignPackage.Diagram.Models;
+// using CircuitDesignPackage.Diagram; (no file declares this namespace)
+// using CircuitDesignPackage.Diagram.Models; (no file declares this namespace)
 
 using ProjectSystem;
-using ProjectSystem.Asset;
-using ProjectSystem.Primitive;
-using ProjectSystem.Logic;
+// using ProjectSystem.Asset; (no file declares this namespace)
+// using ProjectSystem.Primitive; (no file declares this namespace)
+// using ProjectSystem.Logic; (no file declares this namespace)
 
-using AccessConfigService.Setting;
+// using AccessConfigService.Setting; (no file declares this namespace)
 using PanelUI;
 // using Lemonade.CadSytemInterface; (no file declares this namespace)
-using ProjectSystem.Document;
-using Controls.ZoomAll;
-using AccessConfigService.Setting.DataSetControllers;
-using AccessConfigService.Setting.DataTransferService;
-using CADvizorSettingTest.UI;
-using CADvizorSettingTest.UI.Dialog;
-using Settings.Setting.CommonData;
+// using ProjectSystem.Document; (no file declares this namespace)
+// using Controls.ZoomAll; (no file declares this namespace)
+// using AccessConfigService.Setting.DataSetControllers; (no file declares this namespace)
+// using AccessConfigService.Setting.DataTransferService; (no file declares this namespace)
+// using CADvizorSettingTest.UI; (no file declares this namespace)
+// using CADvizorSettingTest.UI.Dialog; (no file declares this namespace)
+// using Settings.Setting.CommonData; (no file declares this namespace)
 
 
 namespace Gui.Editor

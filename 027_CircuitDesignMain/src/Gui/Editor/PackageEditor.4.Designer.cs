@@ -1,16 +1,16 @@
 using System;
 using NetDataPkg;
-using NetDataPkg.Path.Circuit;
+// using NetDataPkg.Path.Circuit; (no file declares this namespace)
 using NetDataAccess;
 using MongoDB.Driver;
 using System.Windows.Forms;
 using CircuitDesignPresentor.Network;
-using CircuitDesignPresentor.Blocks;
+// using CircuitDesignPresentor.Blocks; (no file declares this namespace)
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
-using Gui.ExtendedExplorer;
+// using Gui.ExtendedExplorer; (no file declares this namespace)
 using Lemonade;
-using CadLibrary.Project;
+// using CadLibrary.Project; (no file declares this namespace)
 using CircuitDesignPresentor.Sub;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;

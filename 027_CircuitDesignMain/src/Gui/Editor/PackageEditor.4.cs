@@ -1,10 +1,10 @@
 using DevExpress.XtraEditors;
-using Gui.Scene;
+// using Gui.Scene; (no file declares this namespace)
 using ProjectSystem;
 using PanelUI;
-using CircuitDesignPackage.Command;
+// using CircuitDesignPackage.Command; (no file declares this namespace)
 using CircuitDesignPackage.Document;
-using CircuitDesignPresentor.NavigationBar;
+// using CircuitDesignPresentor.NavigationBar; (no file declares this namespace)
 using DevExpress.XtraBars;
 using System.CodeDom;
 using CircuitDesignPresentor;

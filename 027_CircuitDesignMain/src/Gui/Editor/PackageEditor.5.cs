@@ -1,11 +1,11 @@
-using CircuitDesignPackage.Render;
+// using CircuitDesignPackage.Render; (no file declares this namespace)
 using CircuitDesignPresentor;
-using CircuitDesignPresentor.Const;
-using CircuitDesignPresentor.Document;
+// using CircuitDesignPresentor.Const; (no file declares this namespace)
+// using CircuitDesignPresentor.Document; (no file declares this namespace)
 using CircuitDesignPresentor.IO;
 using CircuitDesignPresentor.Network;
 using CircuitDesignPresentor.Util;
-using CircuitDesignPresentor.UI;
+// using CircuitDesignPresentor.UI; (no file declares this namespace)
 using DevExpress.LookAndFeel;
 using DevExpress.Skins;
 using DevExpress.Utils;
@@ -16,7 +16,7 @@ using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraBars.TaskDialog;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraSplashScreen;
-using PythonScriptSupport;
+// using PythonScriptSupport; (no file declares this namespace)
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

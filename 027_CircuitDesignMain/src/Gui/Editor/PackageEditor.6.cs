@@ -8,9 +8,9 @@ using System.Windows.Forms;
 // using Lemonade.CadSystem.CadBaseClasses.Controls.Cad.Delegates; (no file declares this namespace)
 // using Lemonade.Geometry; (no file declares this namespace)
 
-using CircuitDesignPackage.Containers;
+// using CircuitDesignPackage.Containers; (no file declares this namespace)
 using CircuitDesignPackage;
-using PackageManage;
+// using PackageManage; (no file declares this namespace)
 
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
@@ -22,15 +22,15 @@ using cDesign = CircuitDesignPresentor.CircuitDesign;
 using pParameters = CircuitDesignPresentor.Package_Parameters;
 using GetText = Localization.LocalizedStringExtension.GetLocalString;
 using LocalizationPackage;
-using Gui.Properties;
+// using Gui.Properties; (no file declares this namespace)
 using DevExpress.XtraPrinting;
 using DevExpress.XtraBars.Helpers;
-using Gui.Editor.Design;
+// using Gui.Editor.Design; (no file declares this namespace)
 using DevExpress.XtraPdfViewer;
-using Gui.IODevice;
+// using Gui.IODevice; (no file declares this namespace)
 
-using CircuitDesignPackage.UndoRedo;
-using CircuitDesignPackage.Information;
+// using CircuitDesignPackage.UndoRedo; (no file declares this namespace)
+// using CircuitDesignPackage.Information; (no file declares this namespace)
 using GuiLabs.Undo;
 namespace Gui.Editor
 {

@@ -25,44 +25,44 @@ using DevExpress.Skins;
 using DevExpress.XtraNavBar;
 using DevExpress.LookAndFeel;
 using DevExpress.RichEdit;
-using Commands;
-using Commands.Gui;
-using Commands.Gui.Command;
+// using Commands; (no file declares this namespace)
+// using Commands.Gui; (no file declares this namespace)
+// using Commands.Gui.Command; (no file declares this namespace)
 using NetDataAccess;
-using logical;
-using harness;
-using schematic;
-using graphic;
-using DSCMPackage;
-using DSNavigatePackage;
+// using logical; (no file declares this namespace)
+// using harness; (no file declares this namespace)
+// using schematic; (no file declares this namespace)
+// using graphic; (no file declares this namespace)
+// using DSCMPackage; (no file declares this namespace)
+// using DSNavigatePackage; (no file declares this namespace)
 using View = harness.View;
 using Layer = graphic.Layer;
 using Pin = harness.Pin;
 using Wire = harness.Wire;
-using scriptManager;
-using Commands.CadDataTypes;
+// using scriptManager; (no file declares this namespace)
+// using Commands.CadDataTypes; (no file declares this namespace)
 using DevExpress.XtraPrinting;
 using DevExpress.Utils.VisualEffects;
-using DSNavigatePackage.Gui.Command;
+// using DSNavigatePackage.Gui.Command; (no file declares this namespace)
 using NetDataPkg;
 using DevExpress.XtraTab;
 using DevExpress.XtraTab.Buttons;
 // using Lemonade.CadSytemInterface; (no file declares this namespace)
-using Gui.DrawCircuitB.Command;
-using Gui.Project;
+// using Gui.DrawCircuitB.Command; (no file declares this namespace)
+// using Gui.Project; (no file declares this namespace)
 // using Lemonade.NetDatabase; (no file declares this namespace)
 // using Lemonade.Gui.Dialog; (no file declares this namespace)
-using Gui.DrawCircuitB;
+// using Gui.DrawCircuitB; (no file declares this namespace)
 // using Lemonade.FormGenerator; (no file declares this namespace)
 using System.Reflection.Emit;
 using Localization;
 using System.Security.Principal;
 using System.Windows;
 using DevExpress.Data.ExpressionEditor;
-using Anycmd;
-using Gui.Project.MatrixOption;
+// using Anycmd; (no file declares this namespace)
+// using Gui.Project.MatrixOption; (no file declares this namespace)
 using Gui.Editor;
-using Gui.CircuitList;
+// using Gui.CircuitList; (no file declares this namespace)
 // using Lemonade.Gui.Diff; (no file declares this namespace)
 using DevExpress.Printing.Core.PdfExport.Metafile;
 // using Lemonade.Utility; (no file declares this namespace)
@@ -70,15 +70,15 @@ using DevExpress.Printing.Core.PdfExport.Metafile;
 using DevExpress.Data.Mask;
 using DevExpress.XtraBars.Docking.Helpers;
 // using Lemonade.FormGenerator.Extend; (no file declares this namespace)
-using CSUserInfoHelper;
-using Gui.CadenceDDLConvert;
-using Gui.Dialog;
-using Gui.Custom;
-using Gui.DrawCircuitB.PreSelectHandler;
-using Gui.DrawCircuitB.GeneralHandler.DrawRectangle;
-using Gui.DrawCircuitB.GeneralHandler.DrawRectangle.DrawRectangleHandler;
-using Gui.DrawCircuitB.GeneralHandler;
-using Gui.DrawCircuitB.GeneralHandler.DrawRectangle.DrawRectangleCommand;
+// using CSUserInfoHelper; (no file declares this namespace)
+// using Gui.CadenceDDLConvert; (no file declares this namespace)
+// using Gui.Dialog; (no file declares this namespace)
+// using Gui.Custom; (no file declares this namespace)
+// using Gui.DrawCircuitB.PreSelectHandler; (no file declares this namespace)
+// using Gui.DrawCircuitB.GeneralHandler.DrawRectangle; (no file declares this namespace)
+// using Gui.DrawCircuitB.GeneralHandler.DrawRectangle.DrawRectangleHandler; (no file declares this namespace)
+// using Gui.DrawCircuitB.GeneralHandler; (no file declares this namespace)
+// using Gui.DrawCircuitB.GeneralHandler.DrawRectangle.DrawRectangleCommand; (no file declares this namespace)
 
 namespace Gui.Editor
 {

@@ -10,7 +10,9 @@ namespace Gui.Editor {
     using DevExpress.XtraNavBar;
     using DevExpress.XtraPdfViewer;
     using DevExpress.XtraRichEdit;
+#if DUPLICATE_COPY // [Localizable(true)] builds from 027_CircuitDesignMain/src/Gui/Editor/PackageEditor.Designer.cs, another piece of this partial class
     [Localizable(true)]
+#endif
     public partial class PackageEditor : DevExpress.XtraEditors.XtraUserControl {
         /// <summary>
         /// Image key names follow the ImageStream's order. SelectedTabIndex 12 counts the

@@ -8,8 +8,8 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Setting;
 using CircuitDesignPresentor.Mvc.Helper;
 using CircuitDesignPresentor.Network;
-using CircuitDesignPresentor.UI.CommonDialog;
-using CircuitDesignPresentor.UI.CustomToolbar;
+// using CircuitDesignPresentor.UI.CommonDialog; (no file declares this namespace)
+// using CircuitDesignPresentor.UI.CustomToolbar; (no file declares this namespace)
 using CommPackage;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTab;
@@ -22,7 +22,7 @@ using Newtonsoft.Json;
 using NetDataAccess;
 using NetDataPkg;
 using Localization;
-using CircuitDesignPresentor.UI;
+// using CircuitDesignPresentor.UI; (no file declares this namespace)
 using ProjectSettingUI;
 using AccessConfigService;
 using DevExpress.Utils.Menu;

@@ -25,7 +25,7 @@ using Localization;
 
 using CommPackage;
 
-using CADvizorSettingTest.Properties;
+// using CADvizorSettingTest.Properties; (no file declares this namespace)
 
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Document;

@@ -4,7 +4,7 @@ using CircuitDesignPackage.Manager;
 using CircuitDesignPackage.Misc;
 using CircuitDesignPresentor.IO;
 using CircuitDesignPresentor.Network;
-using CircuitDesignPresentor.Project.ElementAdder;
+// using CircuitDesignPresentor.Project.ElementAdder; (no file declares this namespace)
 using CommPackage;
 using DevExpress.XtraBars.Docking2010.Customization;
 using DevExpress.XtraBars.Docking2010.Views.WindowsUI;
@@ -22,7 +22,7 @@ using NetDataAccess;
 using NetDataPkg;
 using NetDataPkg.NewLibData;
 using Newtonsoft.Json;
-using NewLibrary.Model;
+// using NewLibrary.Model; (no file declares this namespace)
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;

@@ -13,12 +13,12 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraSplashScreen;
-using NetDataPkg.Models;
+// using NetDataPkg.Models; (no file declares this namespace)
 using DevExpress.XtraEditors.ButtonPanel;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraPivotGrid;
 using DevExpress.Utils.Menu;
-using TreeCommonService;
+// using TreeCommonService; (no file declares this namespace)
 using DevExpress.Charts.Native;
 using DevExpress.XtraEditors.Drawing;
 using MongoDB.Driver;

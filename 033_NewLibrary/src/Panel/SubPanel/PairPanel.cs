@@ -13,7 +13,7 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using Localization;
 using LocalizationPackage;
 using NetDataPkg.NewLibData;
-using NetDataPkg.NewLibData.Enums;
+// using NetDataPkg.NewLibData.Enums; (no file declares this namespace)
 using ProjectSystem;
 namespace NewLibrary.Panel.SubPanel
 {

@@ -20,11 +20,11 @@ using Lemonade.Mathmatics;
 // using Lemonade.Geometry.Exception; (no file declares this namespace)
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 using GuiLabs.Undo;
-using CircuitDesignPresentor.Database.MFG;
+// using CircuitDesignPresentor.Database.MFG; (no file declares this namespace)
 using CircuitDesignPresentor.CreationTool.MFG;
 using CircuitDesignPresentor.CreationTool;
 using CircuitDesignPresentor.Gui.MFG.Component;
-using WiringSystem.Helpers;
+// using WiringSystem.Helpers; (no file declares this namespace)
 using WiringSystem.Presentor.CreationTool;
 using CircuitDesignPresentor.Helper.MFG;
 using CircuitDesignPresentor.CompositeAction;
@@ -35,7 +35,7 @@ using static CircuitDesignCommands.CommandHelper;
 using static CircuitDesignPackage.Entity.MFG.Connector;
 using DevExpress.XtraEditors;
 using LocalizationPackage;
-using CircuitDesignPackage.Validation;
+// using CircuitDesignPackage.Validation; (no file declares this namespace)
 
 namespace CircuitDesignCommands.DrawingCommand.MFG
 {

@@ -5,7 +5,7 @@ using CircuitDesignPackage.Schematic;
 using CircuitDesignPresentor;
 using CircuitDesignPresentor.CreationTool;
 using CircuitDesignPresentor.Create;
-using CircuitDesignPresentor.Gui.MFG.SymbolProperty;
+// using CircuitDesignPresentor.Gui.MFG.SymbolProperty; (no file declares this namespace)
 using CircuitDesignPresentor.Helper.MFG;
 using ZenbeNex;
 using ZenbeNex.Controller;

@@ -6,7 +6,7 @@ using System.ComponentModel;
 using LocalizationPackage;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Report;
-using CircuitDesignPackage.Interfaces;
+// using CircuitDesignPackage.Interfaces; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Data;
 using CircuitDesignPresentor.Util;
@@ -15,7 +15,7 @@ using ReportResult.Gui;
 using DevExpress.XtraEditors;
 using DevExpress.XtraSplashScreen;
 using System.Windows.Forms;
-using CircuitDesignPackage.Interfaces.Core;
+// using CircuitDesignPackage.Interfaces.Core; (no file declares this namespace)
 using CircuitDesignPackage.Report.Error;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Entity;

@@ -1,5 +1,5 @@
 using CircuitDesignPackage;
-using CircuitDesignPackage.CircuitFunctions;
+// using CircuitDesignPackage.CircuitFunctions; (no file declares this namespace)
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Document;
@@ -7,8 +7,8 @@ using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Entity.MFG;
 using CircuitDesignPackage.Report;
 using CircuitDesignPackage.Report.Error;
-using CircuitDesignPackage.Report.Scanners;
-using CircuitDesignPackage.Report.Table;
+// using CircuitDesignPackage.Report.Scanners; (no file declares this namespace)
+// using CircuitDesignPackage.Report.Table; (no file declares this namespace)
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Helper.Library;
 using CommPackage;
@@ -21,8 +21,8 @@ using Lemonade.Mathmatics;
 // using Lemonade.MessageHelper; (no file declares this namespace)
 using LocalizationPackage;
 using NetDataPkg.LibBaseData;
-using PlugInIXBELORReport.Data.Writer;
-using PlugInIXBELORReport.Data.XmlDataEntry;
+// using PlugInIXBELORReport.Data.Writer; (no file declares this namespace)
+// using PlugInIXBELORReport.Data.XmlDataEntry; (no file declares this namespace)
 using ReportResult.Gui;
 using System;
 using System.Collections.Generic;

@@ -44,7 +44,7 @@ namespace DevExpress.XtraEditors
         public bool HtmlText { get; set; }
         public Color ActiveGlowColor { get; set; }
         public Color InactiveGlowColor { get; set; }
-        public virtual FormShowMode ShowMode { get { return FormShowMode.Default; } }
+        protected virtual FormShowMode ShowMode { get { return FormShowMode.Default; } }
     }
 
     /// <summary>A UserControl with the look-and-feel and appearance settings of the suite.</summary>

@@ -7,7 +7,7 @@ using CircuitDesignPresentor.Gui;
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Helper.Authority;
 using CircuitDesignPresentor.Helper.Library;
-using CircuitDesignPresentor.Helper.Network;
+// using CircuitDesignPresentor.Helper.Network; (no file declares this namespace)
 using CircuitDesignPresentor.Network;
 using CommPackage;
 using DevExpress.XtraEditors;
@@ -33,12 +33,12 @@ using NetDataPkg.LibBaseData;
 using DevExpress.XtraBars.Docking;
 // using Lemonade.Extension; (no file declares this namespace)
 using CircuitDesignPackage.Library;
-using Gui.Library.UI.Ui_FindSpareParts;
-using Gui.Library.UI.SpareParts.UControl;
-using Gui.Library.UI.SpareParts.UControl.FindByPrecision;
-using Gui.Library.UI.SpareParts.UControl.UC;
-using persentor;
-using CircuitDesignPresentor.Helper.Library.Controller;
+// using Gui.Library.UI.Ui_FindSpareParts; (no file declares this namespace)
+// using Gui.Library.UI.SpareParts.UControl; (no file declares this namespace)
+// using Gui.Library.UI.SpareParts.UControl.FindByPrecision; (no file declares this namespace)
+// using Gui.Library.UI.SpareParts.UControl.UC; (no file declares this namespace)
+// using persentor; (no file declares this namespace)
+// using CircuitDesignPresentor.Helper.Library.Controller; (no file declares this namespace)
 using LibraryController = CircuitDesignPresentor.Helper.Library.Controller.LibraryController;
 using AccessConfigService;
 

@@ -22,19 +22,19 @@ using CircuitDesignPackage.Entity.MFG;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Entity;
-using CircuitDesignPackage.LibBase;
+// using CircuitDesignPackage.LibBase; (no file declares this namespace)
 using System.Linq;
 using DevExpress.XtraEditors;
 using NetDataPkg.LibBaseData;
 using LocalizationPackage;
-using CircuitDesignPresentor.Report;
+// using CircuitDesignPresentor.Report; (no file declares this namespace)
 using CircuitDesignPresentor;
-using NetDataPkg.ConnData;
+// using NetDataPkg.ConnData; (no file declares this namespace)
 using ReportResult.Gui;
 using CircuitDesignPresentor.Util;
-using NetDataPkg.Connectivity.MFG;
-using NetDataPkg.ConnectivityData;
-using NetDataPkg.Diagram;
+// using NetDataPkg.Connectivity.MFG; (no file declares this namespace)
+// using NetDataPkg.ConnectivityData; (no file declares this namespace)
+// using NetDataPkg.Diagram; (no file declares this namespace)
 using DbType = CircuitDesignPackage.Report.Error.DbType;
 
 namespace PlugInIXBELOReport.Execute.MFG

@@ -12,7 +12,7 @@ using NetDataPkg;
 using CircuitDesignPresentor.Network;
 using MongoDB.Driver;
 using CircuitDesignPackage.Data;
-using CircuitDesignPackage.Project;
+// using CircuitDesignPackage.Project; (no file declares this namespace)
 using System.Reflection;
 
 using Localization;

@@ -6,7 +6,7 @@ using CircuitDesignPresentor;
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Helper.Library;
 using CircuitDesignPresentor.Network;
-using ColorPickEditPopup;
+// using ColorPickEditPopup; (no file declares this namespace)
 using CommPackage;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
@@ -30,6 +30,7 @@ using DevExpress.Utils;
 using FontStyle = System.Drawing.FontStyle;
 using Image = System.Drawing.Image;
 using NetDataPkg;
+using NetDataAccess;
 
 namespace CircuitDesignMain.Gui.Editor.Library.UC
 {

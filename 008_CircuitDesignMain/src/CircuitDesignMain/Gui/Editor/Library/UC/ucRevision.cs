@@ -31,6 +31,7 @@ using LocalizationPackage;
 using Lemonade;
 using Localization;
 using NetDataPkg;
+using NetDataAccess;
 using NetDataPkg.LibBaseData;
 using ProjectSystem;
 

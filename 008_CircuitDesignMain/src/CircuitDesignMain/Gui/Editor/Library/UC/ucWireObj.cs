@@ -13,7 +13,7 @@ using LocalizationPackage;
 // using Lemonade.Utility; (no file declares this namespace)
 using NetDataPkg;
 using NetDataPkg.LibBaseData;
-using NetDataPkg.LibBaseData.Code;
+// using NetDataPkg.LibBaseData.Code; (no file declares this namespace)
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

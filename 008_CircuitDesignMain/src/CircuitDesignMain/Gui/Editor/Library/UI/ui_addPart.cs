@@ -1,9 +1,9 @@
 using System.Data;
 using System.Windows.Forms;
-using CircuitDesign.Model.EditDocumentModel;
-using CircuitDesign.Model.ImplPartInfoModel;
-using CircuitDesign.Model.PartInfoModel;
-using CircuitDesignMain.Enum.LibraryEnum;
+// using CircuitDesign.Model.EditDocumentModel; (no file declares this namespace)
+// using CircuitDesign.Model.ImplPartInfoModel; (no file declares this namespace)
+// using CircuitDesign.Model.PartInfoModel; (no file declares this namespace)
+// using CircuitDesignMain.Enum.LibraryEnum; (no file declares this namespace)
 
 using DevExpress.Utils;
 using DevExpress.XtraEditors;

@@ -8,7 +8,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI
     using DevExpress.XtraGrid.Columns;
     using DevExpress.XtraGrid.Views.Base;
     using DevExpress.XtraGrid.Views.Grid;
-    using NetDataPkg.LibBaseData.Compress;
+    // using NetDataPkg.LibBaseData.Compress; (no file declares this namespace)
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Drawing;

@@ -6,11 +6,11 @@ using System.Windows.Forms;
 using DevExpress.Utils;
 
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Document.Helper;
+// using CircuitDesignPackage.Document.Helper; (no file declares this namespace)
 
-using PythonScriptSupport;
+// using PythonScriptSupport; (no file declares this namespace)
 using ProjectSystem;
-using doSupport;
+// using doSupport; (no file declares this namespace)
 using CircuitDesignPresentor.Mvc;
 using CircuitDesignPresentor.Mvc.ViewModel;
 

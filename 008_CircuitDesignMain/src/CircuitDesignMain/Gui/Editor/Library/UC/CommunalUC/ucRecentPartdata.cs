@@ -5,8 +5,8 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using CircuitDesignMain.Gui.Editor.Library.Event;
-using CircuitDesignMain.Gui.Editor.Library.UC.Parttype;
+// using CircuitDesignMain.Gui.Editor.Library.Event; (no file declares this namespace)
+// using CircuitDesignMain.Gui.Editor.Library.UC.Parttype; (no file declares this namespace)
 using CircuitDesignPackage.Data;
 using CircuitDesignPresentor.Gui;
 using CircuitDesignPresentor.Helper;

@@ -1,6 +1,6 @@
 using CircuitDesignMain.Gui.Editor;
 using CircuitDesignPackage.Library;
-using CircuitDesignPackage.StyleControl;
+// using CircuitDesignPackage.StyleControl; (no file declares this namespace)
 using CircuitDesignPresentor;
 using System;
 using System.Collections.Generic;

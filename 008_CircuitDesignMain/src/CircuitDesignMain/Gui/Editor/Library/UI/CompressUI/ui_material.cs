@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using NetDataPkg.LibBaseData.Compress;
+// using NetDataPkg.LibBaseData.Compress; (no file declares this namespace)
 using CircuitDesignPresentor.Helper.Library;
 using CommPackage;
 using CircuitDesignPackage.Data;

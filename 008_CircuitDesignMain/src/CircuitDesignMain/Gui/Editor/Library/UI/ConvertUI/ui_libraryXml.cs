@@ -1,16 +1,16 @@
 using CircuitDesignMain.Gui.Editor.Library.UI.ConvertUI;
 using CircuitDesignPackage;
-using CircuitDesignPackage.Connector;
+// using CircuitDesignPackage.Connector; (no file declares this namespace)
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Interface;
-using CircuitDesignPackage.PDF;
-using CircuitDesignPackage.Reference;
-using CircuitDesignPackage.User;
+// using CircuitDesignPackage.Interface; (no file declares this namespace)
+// using CircuitDesignPackage.PDF; (no file declares this namespace)
+// using CircuitDesignPackage.Reference; (no file declares this namespace)
+// using CircuitDesignPackage.User; (no file declares this namespace)
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Helper.Circuit;
-using CircuitDesignPresentor.Presenter.LibraryManager;
-using CircuitDesignPresentor.Property.ListControl;
+// using CircuitDesignPresentor.Presenter.LibraryManager; (no file declares this namespace)
+// using CircuitDesignPresentor.Property.ListControl; (no file declares this namespace)
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Columns;
@@ -25,7 +25,7 @@ using System.Data;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml;
-using XtraFormSyleHelper;
+// using XtraFormSyleHelper; (no file declares this namespace)
 
 namespace CircuitDesignMain.Gui.Editor.Library.UI.ConvertUI
 {

@@ -14,7 +14,7 @@ using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Network;
 using CircuitDesignMain.Gui.Editor.Library.UI.Util.Controller;
 using CircuitDesignPackage.Document;
-using NetDataPkg.LibBaseData.Code;
+// using NetDataPkg.LibBaseData.Code; (no file declares this namespace)
 
 namespace CircuitDesignMain.Gui.Editor.Library.UI.Util
 { 

@@ -11,7 +11,7 @@ using CircuitDesignPresentor.Helper.Library;
 using NetDataPkg;
 using NetDataPkg.LibBaseData;
 using CircuitDesignPackage;
-using CircuitDesignPackage.Adaptor;
+// using CircuitDesignPackage.Adaptor; (no file declares this namespace)
 using CircuitDesignPackage.Library;
 using CircuitDesignPackage.Document;
 using Gui.Library.Event;

@@ -12,11 +12,11 @@ using CircuitDesignPresentor.Helper.Library;
 using CircuitDesignPresentor.Network;
 using Localization;
 using LocalizationPackage;
-using doSupport;
+// using doSupport; (no file declares this namespace)
 using CircuitDesignPackage.Data;
 using NetDataPkg;
 using NetDataPkg.LibBaseData;
-using NetDataPkg.LibBaseData.Code;
+// using NetDataPkg.LibBaseData.Code; (no file declares this namespace)
 using CommPackage;
 using System.Windows.Forms;
 

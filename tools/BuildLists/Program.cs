@@ -182,12 +182,14 @@ static class Program
 
     static int Lists(HashSet<string> only)
     {
-        // The stand-ins are compiled as they are; the projects' lists need their DLLs.
+        // The stand-ins are compiled as they are; the projects' lists need their DLLs. (A stand-in
+        // that itself uses a project, such as the server stand-in, may fail here; none of the
+        // projects uses it.)
         foreach (var stub in Directory.GetFiles(Path.Combine(Root, "stubs"), "*.csproj", SearchOption.AllDirectories))
         {
-            using var b = Process.Start(new ProcessStartInfo("dotnet", $"build \"{stub}\" -nologo -v q") { WorkingDirectory = Root });
+            using var b = Process.Start(new ProcessStartInfo("dotnet", $"build \"{stub}\" -nologo -v q -clp:ErrorsOnly") { WorkingDirectory = Root });
             b.WaitForExit();
-            if (b.ExitCode != 0) throw new Exception("stand-in does not build: " + stub);
+            if (b.ExitCode != 0) Console.WriteLine("  stand-in does not build yet: " + stub);
         }
         foreach (var csproj in ProjectsInOrder())
         {

@@ -47,7 +47,7 @@ namespace ProjectSystem
                 return true;
             }
 
-            NetDataAccess.NetMessage message = new NetDataAccess.NetMessage(AccessConfigService.AccessConfiguration.User, ((Lemonade.CommPackage.Apps)App.AppInstance.Apps).ToString());
+            NetDataAccess.NetMessage message = new NetDataAccess.NetMessage(AccessConfigService.AccessConfiguration.User, ((CommPackage.Apps)App.AppInstance.Apps).ToString());
             // Order of Queries !! must be
             //  1. SymbolDocument
             //  2. Diagram Msgpack <= Find Wire to know its symbol document id
@@ -62,7 +62,7 @@ namespace ProjectSystem
             message.Queries.Add(uq);
             // A null result here means no drawing queries could be built; the diagram is marked to
             // force a save next time.
-            CircuitDesignPresentor.Network.NMCUpdateDrawing nmc_d = new CircuitDesignPresentor.Network.NMCUpdateDrawing(_app, _diagram, ((Lemonade.CommPackage.Apps)App.AppInstance.Apps).ToString());
+            CircuitDesignPresentor.Network.NMCUpdateDrawing nmc_d = new CircuitDesignPresentor.Network.NMCUpdateDrawing(_app, _diagram, ((CommPackage.Apps)App.AppInstance.Apps).ToString());
             NetDataAccess.NetMessage msg = nmc_d.Create();
             if (msg != null)
             {
@@ -106,7 +106,7 @@ namespace ProjectSystem
         private void AddTreeNodeUpdator(NetDataAccess.NetQuery uq)
         {
             SymbolDocument sdoc = _diagram.SymDocument;
-            CVTreeStructure cvt_symbol = NetObjGetter.FindOneDocument<CVTreeStructure>(NetDataPkg.Tables.TREES_DRAWING, Trees.SymbolTree.ToString(), ((Lemonade.CommPackage.Apps)App.AppInstance.Apps).ToString());
+            CVTreeStructure cvt_symbol = NetObjGetter.FindOneDocument<CVTreeStructure>(NetDataPkg.Tables.TREES_DRAWING, Trees.SymbolTree.ToString(), ((CommPackage.Apps)App.AppInstance.Apps).ToString());
             if (cvt_symbol == null) return;
             CVTreeNode selected1 = cvt_symbol.FindNode(sdoc.Id);
             if (selected1 == null) return;
@@ -151,7 +151,7 @@ namespace ProjectSystem
             if (String.IsNullOrEmpty(_loadingId)) return false;
 
             T symDoc = NetObjGetter.FindOneDocument<T>(NetDataPkg.Tables.SYMBOLDOCUMENTS, _loadingId, 
-                ((Lemonade.CommPackage.Apps)App.AppInstance.Apps).ToString());
+                ((CommPackage.Apps)App.AppInstance.Apps).ToString());
             if (symDoc == null)
             {
                 _app.AppendOutputTxt(MenuStrings.Not_Exist_In_DB);                

@@ -93,7 +93,7 @@ namespace ProjectSystem.Util
         /// </summary>
         private bool BuildWireSpecDB(String wireSpecExcelFilePath, String fileExtension)
         {
-            Dictionary<String, LibraryInfo> libs = Library.DBCommand.GetLibraryPartialInfosByType("Wire", Lemonade.CommPackage.Apps.Project); 
+            Dictionary<String, LibraryInfo> libs = Library.DBCommand.GetLibraryPartialInfosByType("Wire", CommPackage.Apps.Project); 
             if (libs == null) return false;
             if (libs.Count == 0) return false;
             // This is the XLSX row limit, so the loop is bounded even if no row is ever null.

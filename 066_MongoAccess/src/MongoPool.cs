@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using NetDataPkg;
+using NetDataAccess;
 
 namespace MongoAccess {
     /// <summary>

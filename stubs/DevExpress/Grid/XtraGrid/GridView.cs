@@ -245,11 +245,13 @@ namespace DevExpress.XtraGrid.Views.Grid
             return args.TotalValue;
         }
 
-        // Whether two vertically adjacent cells show as one (OptionsView.AllowCellMerge).
+        // Whether two vertically adjacent cells show as one (OptionsView.AllowCellMerge). A column with
+        // AllowMerge False never merges, and CellMerge is raised only for the columns that may merge.
         internal bool MergeCells(GridColumn column, int rowHandle1, int rowHandle2)
         {
+            if (column.OptionsColumn.AllowMerge == DefaultBoolean.False) return false;
             object value1 = GetRowCellValue(rowHandle1, column), value2 = GetRowCellValue(rowHandle2, column);
-            bool merge = column.OptionsColumn.AllowMerge != DefaultBoolean.False && Equals(value1, value2) && value1 != null;
+            bool merge = Equals(value1, value2) && value1 != null;
             if (CellMerge != null)
             {
                 var args = new CellMergeEventArgs(rowHandle1, rowHandle2, column, value1, value2) { Merge = merge };

@@ -246,11 +246,11 @@ namespace LayoutAlgorithm
                     continue;
 
                 // Snaps the first bend in line with the source pin so the first segment stays
-                // orthogonal: N and E pins share X, S and W pins share Y.
+                // orthogonal: N and S pins share X, E and W pins share Y.
                 var ox = rinfo.ResultPath[1].X;
                 var oy = rinfo.ResultPath[1].Y;
                 if (rinfo.Src.Side == Direction.N
-                    || rinfo.Src.Side == Direction.E)
+                    || rinfo.Src.Side == Direction.S)
                 {
                     ox = rinfo.ResultPath[0].X;
                 }
@@ -264,7 +264,7 @@ namespace LayoutAlgorithm
                 ox = rinfo.ResultPath[rinfo.ResultPath.Count - 2].X;
                 oy = rinfo.ResultPath[rinfo.ResultPath.Count - 2].Y;
                 if (rinfo.Dst.Side == Direction.N
-                    || rinfo.Dst.Side == Direction.E)
+                    || rinfo.Dst.Side == Direction.S)
                 {
                     ox = rinfo.ResultPath[rinfo.ResultPath.Count - 1].X;
                 }

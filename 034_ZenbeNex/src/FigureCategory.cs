@@ -1,7 +1,7 @@
 namespace ZenbeNex
 {
     /// <summary>
-    /// Figure kinds with negative codes from -101 to -77, one step apart. Existing values should be
+    /// Figure kinds with negative codes from -101 to -74, one step apart. Existing values should be
     /// kept, because stored figures refer to them.
     /// </summary>
     public enum FigureCategory
@@ -42,6 +42,12 @@ namespace ZenbeNex
         PolylineEdit = -78,
 
         AlignBoxText = -77,
+
+        StripSplitJoint = -76,
+
+        StripSplitJointSet = -75,
+
+        Annotation = -74,
     }
 
     /// <summary>

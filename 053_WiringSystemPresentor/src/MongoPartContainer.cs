@@ -26,25 +26,25 @@ namespace WiringSystem.Presentor
 
             // Each ItemCategory name must equal its part class name, for example Cavity for
             // Cavity, or GetRepository cannot find that repository.
-            m_dicRepository.Add(ItemCategory.Connhousing.ToString(), new MongoRepository<ConnectorHousing>(connectionString));
+            m_dicRepository.Add(ItemCategory.ConnectorHousing.ToString(), new MongoRepository<ConnectorHousing>(connectionString));
             m_dicRepository.Add(ItemCategory.Cavity.ToString(), new MongoRepository<Cavity>(connectionString));
-            m_dicRepository.Add(ItemCategory.Cavityseal.ToString(), new MongoRepository<CavitySeal>(connectionString));
-            m_dicRepository.Add(ItemCategory.Genwire.ToString(), new MongoRepository<GeneralWire>(connectionString));
-            m_dicRepository.Add(ItemCategory.Swire.ToString(), new MongoRepository<SpecialWire>(connectionString));
-            m_dicRepository.Add(ItemCategory.Wireprotec.ToString(), new MongoRepository<WireProtection>(connectionString));
-            m_dicRepository.Add(ItemCategory.Genterminal.ToString(), new MongoRepository<GeneralTerminal>(connectionString));
+            m_dicRepository.Add(ItemCategory.CavitySeal.ToString(), new MongoRepository<CavitySeal>(connectionString));
+            m_dicRepository.Add(ItemCategory.GeneralWire.ToString(), new MongoRepository<GeneralWire>(connectionString));
+            m_dicRepository.Add(ItemCategory.SpecialWire.ToString(), new MongoRepository<SpecialWire>(connectionString));
+            m_dicRepository.Add(ItemCategory.WireProtection.ToString(), new MongoRepository<WireProtection>(connectionString));
+            m_dicRepository.Add(ItemCategory.GeneralTerminal.ToString(), new MongoRepository<GeneralTerminal>(connectionString));
             m_dicRepository.Add(ItemCategory.Tape.ToString(), new MongoRepository<Tape>(connectionString));
             m_dicRepository.Add(ItemCategory.Tube.ToString(), new MongoRepository<Tube>(connectionString));
             m_dicRepository.Add(ItemCategory.Jig.ToString(), new MongoRepository<Jig>(connectionString));
-            m_dicRepository.Add(ItemCategory.Etcpart.ToString(), new MongoRepository<EtcPart>(connectionString));
-            m_dicRepository.Add(ItemCategory.Colorcodeelement.ToString(), new MongoRepository<ColorCodeElement>(connectionString));
-            m_dicRepository.Add(ItemCategory.Shrinktube.ToString(), new MongoRepository<ShrinkTube>(connectionString));
+            m_dicRepository.Add(ItemCategory.EtcPart.ToString(), new MongoRepository<EtcPart>(connectionString));
+            m_dicRepository.Add(ItemCategory.ColorCodeElement.ToString(), new MongoRepository<ColorCodeElement>(connectionString));
+            m_dicRepository.Add(ItemCategory.ShrinkTube.ToString(), new MongoRepository<ShrinkTube>(connectionString));
 
-            m_dicRepository.Add(ItemCategory.Fuserelay.ToString(), new MongoRepository<FuseRelay>(connectionString));
-            m_dicRepository.Add(ItemCategory.Concover.ToString(), new MongoRepository<ConnectorCover>(connectionString));
-            m_dicRepository.Add(ItemCategory.Terminaldirectional.ToString(), new MongoRepository<TerminalDirectional>(connectionString));
-            m_dicRepository.Add(ItemCategory.Cust.ToString(), new MongoRepository<CustomCode>(connectionString));
-            m_dicRepository.Add(ItemCategory.Rework.ToString(), new MongoRepository<ReworkKey>(connectionString));
+            m_dicRepository.Add(ItemCategory.FuseRelay.ToString(), new MongoRepository<FuseRelay>(connectionString));
+            m_dicRepository.Add(ItemCategory.ConnectorCover.ToString(), new MongoRepository<ConnectorCover>(connectionString));
+            m_dicRepository.Add(ItemCategory.TerminalDirectional.ToString(), new MongoRepository<TerminalDirectional>(connectionString));
+            m_dicRepository.Add(ItemCategory.CustomCode.ToString(), new MongoRepository<CustomCode>(connectionString));
+            m_dicRepository.Add(ItemCategory.ReworkKey.ToString(), new MongoRepository<ReworkKey>(connectionString));
 
             m_dicRepository.Add(ItemCategory.Grommet.ToString(), new MongoRepository<Grommet>(connectionString));
             m_dicRepository.Add(ItemCategory.Protector.ToString(), new MongoRepository<Protector>(connectionString));

@@ -294,6 +294,19 @@ namespace ZenbeNex.View
                 return true;
             }
         }
+
+        /// <summary>
+        /// Mouse positions in pixels: a move starts with no virtual offset, so the tools that add
+        /// VirtualMousePos - MouseMoveStartPos to the mouse location get the location itself.
+        /// </summary>
+        public System.Drawing.Point VirtualMousePos { get; set; }
+
+        public System.Drawing.Point MouseMoveStartPos { get; set; }
+
+        public void SetMouseMovePosition(int x, int y)
+        {
+            MouseMoveStartPos = VirtualMousePos = new System.Drawing.Point(x, y);
+        }
         #endregion
 
         #region helper function

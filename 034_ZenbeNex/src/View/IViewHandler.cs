@@ -48,5 +48,11 @@ namespace ZenbeNex.View
         bool CanConvertPixel { get; }
 
         bool Renderable { get; }
+
+        System.Drawing.Point VirtualMousePos { get; set; }
+
+        System.Drawing.Point MouseMoveStartPos { get; set; }
+
+        void SetMouseMovePosition(int x, int y);
     }
 }

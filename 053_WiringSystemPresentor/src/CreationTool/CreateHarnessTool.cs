@@ -52,7 +52,7 @@ namespace WiringSystem.Presentor.CreationTool
             if (GraphicsFactory.ExistCursor("PolylineTool") == false)
             {
                 GraphicsFactory.AddCursor("PolylineTool",
-                    new MemoryStream(Presentor.Resources.PolylineTool));
+                    new MemoryStream(Presentor.Properties.Resources.PolylineTool));
             }
             design.Presentor.View.CurrentCursor = GraphicsFactory.GetCursor("PolylineTool");
         }
@@ -468,10 +468,10 @@ namespace WiringSystem.Presentor.CreationTool
                 {
                     // The symbol is mirrored about the X axis. Figures tagged "Slot" are kept
                     // apart so they can be drawn with the dotted pen.
-                    m_slotFigures.Add(f.Mirror(Axis.XAxis, 0));
+                    m_slotFigures.Add(f.Mirror(Axis.X, 0));
                     continue;
                 }
-                m_connectorFigures.Add(f.Mirror(Axis.XAxis, 0));
+                m_connectorFigures.Add(f.Mirror(Axis.X, 0));
             }
 
             foreach (ILayer layer in filterFigureContainer.Layers)
@@ -482,8 +482,8 @@ namespace WiringSystem.Presentor.CreationTool
                 {
                     foreach (IFigure f in layer.Figures)
                     {
-                        f.SetTextBoundBoxes(Design.Presentor.View.ViewHandler);
-                        m_cavityFigures.Add(f.Mirror(Axis.XAxis, 0));
+                        FigureItemUtil.SetTextBoundBoxes(f, Design.Presentor.View.ViewHandler);
+                        m_cavityFigures.Add(f.Mirror(Axis.X, 0));
                     }
                     break;
                 }

@@ -87,7 +87,7 @@ namespace CircuitDesignPresentor.ExtendFigure
         /// <returns></returns>
         public override IFigure MirrorX(double baseY)
         {
-            return this.Mirror(Axis.XAxis, baseY);
+            return this.Mirror(Axis.X, baseY);
         }
 
 
@@ -98,7 +98,7 @@ namespace CircuitDesignPresentor.ExtendFigure
         /// <returns></returns>
         public override IFigure MirrorY(double baseX)
         {
-            return this.Mirror(Axis.YAxis, baseX);
+            return this.Mirror(Axis.Y, baseX);
         }
 
 
@@ -114,8 +114,8 @@ namespace CircuitDesignPresentor.ExtendFigure
         {
             PointD[] pts = new PointD[] { new PointD(this.CenterX, this.CenterY) };
 
-            PointD[] newPts = axis == Axis.XAxis
-                ? pts.GetFlipPointsByAxisX(baseValue) : pts.GetFlipPointsByAxisY(baseValue);
+            PointD[] newPts = axis == Axis.X
+                ? GeometryUtil.GetFlipPointsByAxisX(pts, baseValue) : GeometryUtil.GetFlipPointsByAxisY(pts, baseValue);
 
             // A null flip result makes Mirror return null instead of a figure, so callers must
             // handle null.

@@ -19,6 +19,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Text.RegularExpressions;
+using CdtFigType = CircuitDesignPackage.Tags;
+using TagName = CircuitDesignPackage.Tags;
 
 namespace CircuitDesignPresentor.Edit
 {

@@ -181,7 +181,7 @@ namespace CircuitDesignPresentor.Network
       var openProjectList = new CircuitDesignPackage.Misc.OpenProjectList() { Projects = resultHash };
 
       var nm = new NetMessage(user);
-      NetObjAdder.AddSaveSzDoc(nm, dbName, CollectionNames.WireSys, openProjectList, user, "OpenProjectList");
+      NetObjAdder.AddSaveSzDoc(nm, dbName, CollectionNames.WireSys, openProjectList, user, "OpenProjectList", string.Empty);
 
       var sender = new MessageSender(nm);
       var retNm = sender.Send(true);

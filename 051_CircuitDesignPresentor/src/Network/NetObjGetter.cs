@@ -27,6 +27,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using NetDataPkg.NewLibData;
+using Report = CircuitDesignPackage.Report;
 
 namespace CircuitDesignPresentor.Network
 {
@@ -693,7 +694,7 @@ namespace CircuitDesignPresentor.Network
                             byte[] content = szDoc.Content;
 
                             var rst = IOHelper.UnzipByte(ref content, ref buff1, byteCnt);
-                            dgn.SymbolListMgr = IOHelper.DszJsonFromBytes<Report.ReportFigureManager>(null, ref rst);
+                            dgn.SymbolListMgr = IOHelper.DszJsonFromBytes<Report.ReportFigureManager>(null, ref rst, null);
                             dgn.SymbolListMgr.SetLinkIds(ddb.SymbolListMgrId, ddb);
                         }
                     }

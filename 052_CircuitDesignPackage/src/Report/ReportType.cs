@@ -13,6 +13,12 @@ namespace CircuitDesignPackage.Report {
         NetList,
         NetListWithDevice,
         ElectricDeviceList,
-        PartnumberList
+        PartnumberList,
+        Wire,
+        Connector,
+        Option,
+        Partnumber,
+        Figure,
+        SymbolList
     }
 }

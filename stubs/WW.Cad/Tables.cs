@@ -9,6 +9,11 @@ namespace WW.Cad.Model.Tables
 {
     public class DxfLayer : DxfHandledObject, INamedObject
     {
+        /// <summary>A layer without a name yet; the caller sets <see cref="Name"/>.</summary>
+        public DxfLayer() : this(null)
+        {
+        }
+
         public DxfLayer(string name)
         {
             Name = name;
@@ -79,6 +84,11 @@ namespace WW.Cad.Model.Tables
 
     public class DxfTextStyle : DxfHandledObject, INamedObject
     {
+        /// <summary>A style without a font file yet; the caller sets <see cref="FontFilename"/>.</summary>
+        public DxfTextStyle(string name) : this(name, null)
+        {
+        }
+
         public DxfTextStyle(string name, string fontFilename)
         {
             Name = name;

@@ -1135,7 +1135,7 @@ namespace CircuitDesignPresentor.Sub
 
             List<BaseFigure> outFigures = new List<BaseFigure>();
 
-            IList<BaseFigure> figures = compoundF.Figures;
+            IList<IFigure> figures = compoundF.Figures;
 
             foreach (BaseFigure item in figures)
             {

@@ -21,7 +21,8 @@ namespace ProjectSystem.IO
     }
 
     /// <summary>
-    /// Progress stages come as Begin/End pairs; the last entries are terminal outcomes, not stages.
+    /// Progress stages come as Begin/End pairs; Cancel and the Fail entries are terminal outcomes,
+    /// not stages. The stages of the DXF export follow them.
     /// </summary>
     public enum IOStatus
     {
@@ -54,6 +55,9 @@ namespace ProjectSystem.IO
         Cancel,
         FailToDeserialize,
         FailToDBConnection,
-        FailToProjectType
+        FailToProjectType,
+        CadFileExportStart,
+        DiagramWrite,
+        DiagramWriteFinished
     }
 }

@@ -9,6 +9,7 @@ using ZenbeNex.Util;
 using Lemonade.Mathmatics;
 using WW.Cad.Model;
 using WW.Cad.Model.Entities;
+using WW.Cad.Drawing;
 using WW.Drawing;
 using WW.Math;
 using WW.Math.Geometry;

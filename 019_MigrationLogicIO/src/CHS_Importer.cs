@@ -626,7 +626,7 @@ namespace Migration.Logic.IO
         /// <summary>
         /// Builds one node for each combination of a schematic pin and a segment end it touches.
         /// The pins come from the map passed in, and the segments come from every wire occurrence
-        /// in every diagram. The type parameter T is not used; the segments are always taken from
+        /// in every diagram (those not drawn on this diagram are skipped). The type parameter T is not used; the segments are always taken from
         /// LC_Wires, so a shield or net id in the map adds a node only if a wire has the same id.
         /// </summary>
         private List<LSC_Node> GetPinWithConductorConnectionNodes<T>(L_Design design, L_Diagram diagram, Dictionary<string, List<string>> pinToConductorMap) where T : LC_Base
@@ -650,8 +650,8 @@ namespace Migration.Logic.IO
                 // Pin 식별자에 연결된 Wire 식별자 목록을 추출시킨다.
                 List<string> wireIds = pinConductor.Value;
 
-                // Pin의 첫 번째 Occurence에서 Schematic Pin 식별자 목록을 추출시킨다.
-                IEnumerable<string> schemPinIds = connectivity.LC_Pins[pinId].OccurenceMap.First().Value.SchemIds;
+                // The schematic pins drawn for this pin on this diagram (none when it is not drawn here).
+                IEnumerable<string> schemPinIds = L_Helper.FindSchemIds(design, diagram, pinId, LC_Types.Pin);
 
                 // Schematic에서 Pin 식별자를 추출시킨다.
                 foreach (string schemPinId in schemPinIds)
@@ -675,7 +675,7 @@ namespace Migration.Logic.IO
                             // var Occurence Segment에 있는 Schem ID를 추출해 내어 Schem Conductor에 찾는다.
                             foreach (string segId in segments)
                             {
-                                LSC_Conductor cond = schemconn.LSC_Conductors[segId];
+                                LSC_Conductor cond = L_Helper.FindItem(schemconn.LSC_Conductors, segId);
                                 if (cond == null) continue;
 
                                 // Schem Conductor 정보에서 Schem Segment 식별자를 뽑는다.에 추출시킨다.

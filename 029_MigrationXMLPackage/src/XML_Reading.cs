@@ -2802,7 +2802,7 @@ namespace Migration.XMLPackage
                                         propertiedtextElement.id = values.Value;
                                         break;
                                     case "val":
-                                        propertiedtextElement.id = values.Value;
+                                        propertiedtextElement.val = values.Value;
                                         break;
                                     case "height":
                                         propertiedtextElement.height = Convert.ToDouble(values.Value);
@@ -2830,7 +2830,7 @@ namespace Migration.XMLPackage
                                         propertiedtextElement.boundsheight = Convert.ToDouble(values.Value);
                                         break;
                                     case "boundswidth":
-                                        propertiedtextElement.boundsheight = Convert.ToDouble(values.Value);
+                                        propertiedtextElement.boundswidth = Convert.ToDouble(values.Value);
                                         break;
                                     case "paraH":
                                         propertiedtextElement.paraH = Convert.ToDouble(values.Value);

@@ -36,8 +36,8 @@ namespace Migration.Logic.Connectivity
         }
 
         /// <summary>
-        /// The occurrence map is keyed by schemId here, yet RemoveSchemOccurence and
-        /// FindSchemOccurence look it up by diagramId.
+        /// The occurrence map is keyed by diagramId, as RemoveSchemOccurence and
+        /// FindSchemOccurence look it up; each occurrence holds the schemIds drawn on that diagram.
         /// </summary>
         public bool AddSchemOccurence(string diagramId, string schemId)
         {
@@ -46,10 +46,10 @@ namespace Migration.Logic.Connectivity
 
             // Creates the occurrence entry on first use so later AddSchem calls reuse the same
             // object.
-            if (!OccurenceMap.ContainsKey(schemId))
-                OccurenceMap.Add(schemId, new L_SchemOccurence());
+            if (!OccurenceMap.ContainsKey(diagramId))
+                OccurenceMap.Add(diagramId, new L_SchemOccurence());
 
-            L_SchemOccurence occurence = OccurenceMap[schemId];
+            L_SchemOccurence occurence = OccurenceMap[diagramId];
             return occurence.AddSchem(schemId, diagramId);
         }
 

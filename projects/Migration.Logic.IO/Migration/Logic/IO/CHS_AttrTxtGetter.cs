@@ -1,5 +1,6 @@
 // Written from its caller (CHS_ConductorConvertor.ConvertSchem of 019_MigrationLogicIO, which asks for the value an
-// attribute text of a wire, net or shield shows, by the text's "nameref"): no file of the tree held it.
+// attribute text of a wire, net or shield shows, by the text's "nameref"), CHS_PinContainerConvertor (connectors and
+// devices) and CHS_PinConvertor (pins): no file of the tree held it.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -10,11 +11,11 @@ using Migration.Logic.Model;
 namespace Migration.Logic.IO
 {
     /// <summary>
-    /// The value shown by an attribute text of a conductor. The text names the attribute it shows
-    /// (NameReference); the value is looked up first among the attributes of the conductor's
-    /// model (L_Base.Attributes), then among the model's own fields (Name, PartNumber, Color, CSA,
-    /// Length, ...), then among the fields of its connectivity entry (Name, BaseId, ...). Names are
-    /// compared without regard to case, spaces, '_' and '-'. Nothing found gives "".
+    /// The value shown by an attribute text of a conductor, part or pin. The text names the
+    /// attribute it shows (NameReference); the value is looked up first among the attributes of the
+    /// entity's model (L_Base.Attributes), then among the model's own fields (Name, PartNumber,
+    /// Color, CSA, Length, ...), then among the fields of its connectivity entry (Name, BaseId, ...).
+    /// Names are compared without regard to case, spaces, '_' and '-'. Nothing found gives "".
     /// </summary>
     public static class CHS_AttrTxtGetter
     {
@@ -33,7 +34,8 @@ namespace Migration.Logic.IO
             return GetValue(shield, model, nameReference);
         }
 
-        private static string GetValue(LC_Base entity, L_Base model, string nameReference)
+        /// <summary>The value for any connectivity entry and its model (either may be null).</summary>
+        public static string GetValue(LC_Base entity, L_Base model, string nameReference)
         {
             if (string.IsNullOrEmpty(nameReference)) return "";
             string key = Normalize(nameReference);

@@ -1,29 +1,27 @@
-// Written from its callers (019 CHS_SpliceConvertor.cs) because no file of the tree held it. It does
-// for the pin child of an owner what CHS_SpliceConvertor does for the splice itself: the pin's
-// geometry and propertied texts are placed by the owner's matrix (the owner's location already sits
-// in its translation), and the figures are kept on the CHS_SchemPin.
+// Written from its callers (CHS_SpliceConvertor and CHS_PinContainerConvertor) because no file of the tree held it.
+// A schempin element (as Migration.XMLPackage's schempin and XML_Reading.ArrangeLogicalDesign read it: id, x, y,
+// visibility, transform, connref and one attributetext) sits at x, y in its owner's frame. It is drawn as the pin
+// circle of CHS_FigureGetter.Pin, named by the pin id, because CHS_Importer finds pins by schematic id as ICircle
+// (their centre is the connection point) and hides connected pins through IVisible.
 namespace Migration.Logic.IO
 {
-    using Migration.Logic.Container;
-    using ZenbeNex.Kernel;
-    using Lemonade.Mathmatics;
-    using System.Drawing;
+    using System;
     using System.Collections.Generic;
+    using Lemonade;
+    using Lemonade.Mathmatics;
+    using Migration.Logic.Connectivity;
+    using Migration.Logic.Container;
+    using Migration.Logic.Model;
+    using ZenbeNex;
 
     /// <summary>
     /// Converts a schempin node of a pin owner (splice, connector, device) to a CHS_SchemPin.
     /// </summary>
     public class CHS_PinConvertor : CHS_BaseConvertor
     {
-        private Circle m_circle;
+        private Vector2D m_location;
 
-        private Rectangle2D m_rectangle;
-
-        private Arc m_arc;
-
-        private LineSegment m_line;
-
-        private CHS_PropertiedText m_propertiedTxt;
+        private CHS_AttributeText m_attributeTxt;
 
         /// <summary>
         /// constructor for the given project, design, diagram and cad presentor
@@ -32,15 +30,11 @@ namespace Migration.Logic.IO
             L_Project project,
             L_Design design,
             L_Diagram diagram,
-            ZenbeNex.ICadPresentor cad)
+            ICadPresentor cad)
             : base(project, design, diagram, cad)
         {
-            // Geometry buffers are refilled for every child, as in CHS_SpliceConvertor.
-            m_rectangle = new Rectangle2D(0, 0, 0, 0);
-            m_circle = new Circle(0, 0, 0);
-            m_line = new LineSegment(0, 0, 0, 0);
-            m_arc = new Arc(0, 0, 0, 0, 0);
-            m_propertiedTxt = new CHS_PropertiedText();
+            m_location = new Vector2D(0, 0);
+            m_attributeTxt = new CHS_AttributeText();
         }
 
         /// <summary>
@@ -51,77 +45,48 @@ namespace Migration.Logic.IO
         { }
 
         /// <summary>
-        /// Convert xml node which is a pin schematic to CHS_SchemPin, placing its figures with the
-        /// owner's matrix.
+        /// Convert xml node which is a pin schematic to CHS_SchemPin: the pin circle at the pin's
+        /// location placed by the owner's matrix, and the pin's attribute text.
         /// </summary>
         public CHS_SchemPin ConvertSchem(System.Xml.XmlNode node, CHS_Matrix ownerMatrix)
         {
             CHS_SchemPin chsSchemPin = new CHS_SchemPin();
             Dictionary<string, string> attrs = CHS_Convertor.ToDictionary(node);
             chsSchemPin.Set(attrs);
-            Color color = Color.Cyan;
             ZenbeNex.View.IViewHandler vh = this.m_cad == null ? null : this.m_cad.View.ViewHandler;
-            CHS_Direction dir = CHS_AttrTextConvertor.GetDirection(ownerMatrix);
-            List<ZenbeNex.IFigure> geomFigures = new List<ZenbeNex.IFigure>();
+
+            // x and y are in the owner's frame; the owner's matrix (its location in DV) places them.
+            CHS_Convertor.GetLocation(node, m_diagram, ref m_location);
+            PointD location = ownerMatrix.Transform(m_location.X, m_location.Y);
+
+            IFigure pinFig = CHS_FigureGetter.Pin(location);
+            pinFig.UniqueName = chsSchemPin.Id;
+            // A pin written as hidden stays hidden; CHS_Importer later hides the pins a conductor
+            // ends on as well.
+            IVisible vis = pinFig as IVisible;
+            if (vis != null && attrs.ContainsKey(CHS_TextAttrs.Visibility))
+                vis.CanSee = Convert.ToBoolean(attrs[CHS_TextAttrs.Visibility]);
+            chsSchemPin.Figures.Add(pinFig);
 
             foreach (var subnode in node.ChildNodes)
             {
                 System.Xml.XmlNode sub = subnode as System.Xml.XmlNode;
-                if (null == sub)
-                {
-                    continue;
-                }
+                if (sub == null || !sub.Name.Equals(CHS_TextNodes.Attribute)) continue;
 
-                if (sub.Name.Equals(CHS_GeomNodes.Circle))
-                {
-                    CHS_Convertor.GetCircle(sub, m_diagram, ref m_circle);
-                    CHS_Convertor.Transform(ref m_circle, ownerMatrix);
-                    geomFigures.Add(new ZenbeNex.CircleFigure(m_circle) { StrokeColor = color });
-                }
-                else if (sub.Name.Equals(CHS_GeomNodes.Rectangle))
-                {
-                    CHS_Convertor.GetRectangle(sub, m_diagram, ref m_rectangle);
-                    CHS_Convertor.Transform(ref m_rectangle, ownerMatrix);
-                    geomFigures.Add(new ZenbeNex.RectangleFigure(m_rectangle) { StrokeColor = color });
-                }
-                else if (sub.Name.Equals(CHS_GeomNodes.Arc))
-                {
-                    CHS_Convertor.GetArc(sub, m_diagram, ref m_arc);
-                    CHS_Convertor.Transform(ref m_arc, ownerMatrix);
-                    geomFigures.Add(new ZenbeNex.ArcFigure(m_arc) { StrokeColor = color });
-                }
-                else if (sub.Name.Equals(CHS_GeomNodes.Polyline))
-                {
-                    PointD[] pts = CHS_Convertor.GetPolylinePoints(sub, m_diagram);
-                    CHS_Convertor.Transform(ref pts, ownerMatrix);
-                    geomFigures.Add(new ZenbeNex.PolylineFigure(pts) { StrokeColor = color });
-                }
-                else if (sub.Name.Equals(CHS_GeomNodes.Line))
-                {
-                    CHS_Convertor.GetLineSegment(sub, m_diagram, ref m_line);
-                    CHS_Convertor.Transform(ref m_line, ownerMatrix);
-                    geomFigures.Add(new ZenbeNex.SegmentFigure(m_line) { StrokeColor = color });
-                }
-                else if (sub.Name.Equals(CHS_TextNodes.Propertied))
-                {
-                    // The text buffer is shared across children, so matrix and direction are set
-                    // again each time.
-                    CHS_Convertor.GetPropertiedTextInfo(sub, m_diagram, ref m_propertiedTxt);
-                    m_propertiedTxt.AppliedMatrix = ownerMatrix;
-                    m_propertiedTxt.OwnerDirection = dir;
+                CHS_Convertor.GetAttributeTextInfo(sub, m_diagram, ref m_attributeTxt);
+                // Hidden texts keep their previous fields (see GetAttributeTextInfo), so they are
+                // skipped before anything else is read.
+                if (!m_attributeTxt.Visibility) continue;
 
-                    ZenbeNex.IFigure fig = CHS_AttrTextConvertor.ToPropertiedText(m_propertiedTxt, vh, chsSchemPin.Figures);
-                    fig.Tag = chsSchemPin.Id;
-                    chsSchemPin.Figures.Add(fig);
-                }
-            }
+                // The text shows an attribute of the pin's model (its name, for example).
+                Pair<LC_Pin, L_Pin> info = L_Helper.GetModel<LC_Pin, L_Pin>(m_project, m_design, chsSchemPin.ConnectionReferenceId, LC_Types.Pin);
+                string value = CHS_AttrTxtGetter.GetValue(info.FirstItem, info.SecondItem, m_attributeTxt.NameReference);
+                if (string.IsNullOrEmpty(value)) continue;
 
-            // The pin's plain geometry is grouped into one compound figure named by the pin id.
-            if (geomFigures.Count != 0)
-            {
-                ZenbeNex.CompoundFigure fig = new ZenbeNex.CompoundFigure(geomFigures);
-                fig.UniqueName = chsSchemPin.Id;
-                chsSchemPin.Figures.Add(fig);
+                m_attributeTxt.Text = value;
+                IFigure txtFig = CHS_AttrTextConvertor.ToPinAttachedText(m_attributeTxt, ownerMatrix, location, vh, chsSchemPin.Figures);
+                txtFig.Tag = chsSchemPin.Id;
+                chsSchemPin.Figures.Add(txtFig);
             }
 
             return chsSchemPin;

@@ -272,7 +272,8 @@ static class Program
         }
         var sb = new StringBuilder("<Project>\n  <!-- Empty resource sets for the resources the compiled code asks for: the .resx files are not in the\n       tree. tools/BuildLists writes this list. -->\n  <ItemGroup>\n");
         foreach (var n in names)
-            sb.Append($"    <EmbeddedResource Include=\"../Empty.resources\" LogicalName=\"{n}\" />\n");
+            if (!File.Exists(Path.Combine(dir, "Resources", Path.GetFileNameWithoutExtension(n) + ".resx")))
+                sb.Append($"    <EmbeddedResource Include=\"../Empty.resources\" LogicalName=\"{n}\" />\n");
         sb.Append("  </ItemGroup>\n</Project>\n");
         File.WriteAllText(Path.Combine(dir, "EmptyResources.props"), sb.ToString());
     }

@@ -362,14 +362,14 @@ namespace ZenbeNex.View
         }
 
         /// <summary>
-        /// A screen Graphics on the desktop window, created lazily and disposed when the last
+        /// A screen Graphics (the whole screen, as the desktop window has it), created lazily and disposed when the last
         /// reference is cleared.
         /// </summary>
         public static Graphics GraphicsInstance
         {
             get
             {
-                return m_graphics ?? (m_graphics = Graphics.FromHwnd(WinAPI.GetDesktopWindow()));
+                return m_graphics ?? (m_graphics = Graphics.FromHwnd(IntPtr.Zero));
             }
 
         }

@@ -633,6 +633,308 @@ namespace CircuitDesignPackage
                 }
             }
         }
+
+        // grafted from the 052 copy: the form that also tells the type of the entity holding the name
+        /// <summary>
+        /// Name이 유일성을 갖는가(사전정의된 접두어 + 1 + * 형식으로만 설계 객체 간에 이름 생성 가능)
+        /// </summary>
+        public static DupType ExistSameName(ICircuitDesign icd,
+            string checkEntityId, EntityType cet, string name,
+            out EntityType sametype, ObjectCreationManager ocmDbCache = null)
+        {
+            sametype = EntityType.None;
+
+            if (cet == EntityType.GeneralPin)
+            {
+                // Entity ID 인계
+                var shareEntityMgr = icd.Project.ShareEntityMgrFromMemory;
+
+                // PinID에 대한 Host 엔터티 모두 검출
+                var pinEntities = FindQueries.AllDesignChildPinEntitiesByPinId<PinEntity>(icd, shareEntityMgr, checkEntityId);
+                foreach (var p in pinEntities)
+                {
+                    if (p.Id == checkEntityId)
+                        continue;
+
+                    // For general pins the name is compared only among pins found for this pin id,
+                    // skipping the pin being renamed.
+                    if (p.Name.Equals(name))
+                        return DupType.General;
+                }
+
+                return DupType.Empty;
+            }
+            else
+            {
+                var ocmDb = ocmDbCache;
+                if (ocmDb == null)
+                    ocmDb = icd.Project.ObjectCreationMgrFromDB;
+
+                if (ocmDb == null)
+                    return DupType.Empty;
+
+                var ocmMemory = icd.Project.ObjectCreationMgrFromMemory;
+                var tempEt = cet;
+
+                if (ocmDb.CreationInfos.ContainsKey(tempEt))
+                {
+                    var dbInfo = ocmDb.CreationInfos[tempEt];
+
+                    if (EntityType.CenterStripSplice == tempEt
+                        || EntityType.SplitSplice == tempEt)
+                    {
+                        // 센터 스트립/스플릿 스플라이스는 커넥터만 이름을 체크
+                        var cinfo = ocmDb.CreationInfos[EntityType.Plug];
+                        var jinfo = ocmDb.CreationInfos[EntityType.Jack];
+
+                        if (cinfo.NameToEntityInfoMap.ContainsKey(name))
+                        {
+                            sametype = EntityType.Plug;
+                            return DupType.NotModify;
+                        }
+
+                        if (jinfo.NameToEntityInfoMap.ContainsKey(name))
+                        {
+                            sametype = EntityType.Jack;
+                            return DupType.NotModify;
+                        }
+
+                        if (!dbInfo.NameToEntityInfoMap.ContainsKey(name))
+                            return DupType.Empty;
+                    }
+                    else if (EntityType.Wire == tempEt)
+                    {
+                        // 전선은 커넥터만 이름을 체크
+                        var cinfo = ocmDb.CreationInfos[EntityType.Plug];
+                        var jinfo = ocmDb.CreationInfos[EntityType.Jack];
+
+                        if (cinfo.NameToEntityInfoMap.ContainsKey(name))
+                        {
+                            sametype = EntityType.Plug;
+                            return DupType.NotModify;
+                        }
+
+                        if (jinfo.NameToEntityInfoMap.ContainsKey(name))
+                        {
+                            sametype = EntityType.Jack;
+                            return DupType.NotModify;
+                        }
+
+                        // DB에 동일 타입 이름이 아예 존재하지 않는 경우
+                        if (!dbInfo.NameToEntityInfoMap.ContainsKey(name))
+                            return DupType.Empty;
+                    }
+                    else if (EntityType.Plug == tempEt)
+                    {
+                        // Plug and Jack check against wire and splice names, which mirrors the
+                        // wire and splice branches checking against Plug and Jack.
+                        var winfo = ocmDb.CreationInfos[EntityType.Wire];
+                        var ssinfo = ocmDb.CreationInfos[EntityType.SplitSplice];
+                        var csinfo = ocmDb.CreationInfos[EntityType.CenterStripSplice];
+
+                        // 플러그는 파트만 이름을 체크
+                        if (winfo.NameToEntityInfoMap.ContainsKey(name))
+                        {
+                            sametype = EntityType.Wire;
+                            return DupType.NotModify;
+                        }
+
+                        if (ssinfo.NameToEntityInfoMap.ContainsKey(name))
+                        {
+                            sametype = EntityType.SplitSplice;
+                            return DupType.NotModify;
+                        }
+
+                        if (csinfo.NameToEntityInfoMap.ContainsKey(name))
+                        {
+                            sametype = EntityType.CenterStripSplice;
+                            return DupType.NotModify;
+                        }
+
+                        // DB에 동일 타입 이름이 아예 존재하지 않는 경우
+                        if (!dbInfo.NameToEntityInfoMap.ContainsKey(name))
+                            return DupType.Empty;
+                    }
+                    else if (EntityType.Jack == tempEt)
+                    {
+                        var winfo = ocmDb.CreationInfos[EntityType.Wire];
+                        var ssinfo = ocmDb.CreationInfos[EntityType.SplitSplice];
+                        var csinfo = ocmDb.CreationInfos[EntityType.CenterStripSplice];
+
+                        // 잭은 파트만 이름을 체크
+                        if (winfo.NameToEntityInfoMap.ContainsKey(name))
+                        {
+                            sametype = EntityType.Wire;
+                            return DupType.NotModify;
+                        }
+
+                        if (ssinfo.NameToEntityInfoMap.ContainsKey(name))
+                        {
+                            sametype = EntityType.SplitSplice;
+                            return DupType.NotModify;
+                        }
+
+                        if (csinfo.NameToEntityInfoMap.ContainsKey(name))
+                        {
+                            sametype = EntityType.CenterStripSplice;
+                            return DupType.NotModify;
+                        }
+
+                        // DB에 동일 타입 이름이 아예 존재하지 않는 경우
+                        if (!dbInfo.NameToEntityInfoMap.ContainsKey(name))
+                            return DupType.Empty;
+                    }
+                    else
+                    {
+                        // DB에 동일 타입 이름이 아예 존재하지 않는 경우
+                        if (!dbInfo.NameToEntityInfoMap.ContainsKey(name))
+                            return DupType.Empty;
+                    }
+
+                    var cp = icd.Project;
+
+                    var shareConnMgrFromDB = cp.ShareConnMgrFromDB;
+                    var shareConnMgrFromMemory = cp.ShareConnMgrFromMemory;
+
+                    var liveDesignIds = cp.LiveDesignIds;
+
+                    var infos = dbInfo.NameToEntityInfoMap[name];
+
+                    // 이름으로 할당된 엔티티 아이디를 토대로, 라이브문서가 아닌 문서는 불사용인 객체일 뿐이니,,, 두 가지 케이스로 나뉜다.
+                    int existSameNameCount = infos.Count;
+
+                    // 2중확인
+                    var temp = new Dictionary<string, int>();
+                    // The checked entity itself always adds 1 to the tally, so a second name
+                    // holder that stays at 1 pushes the total to 2 and the result to Shared.
+                    temp.Add(checkEntityId, 1);
+
+                    foreach (var info in infos)
+                    {
+                        var designId = info.DesignId;
+                        var entityId = info.Id;
+
+                        if (!temp.ContainsKey(entityId))
+                            temp.Add(entityId, 1);
+
+                        // 공유 기반 속성
+                        var entityAP = EntityAssociateProperty.OnlyDesign;
+
+                        if (shareConnMgrFromMemory.Contains(entityId))
+                        {
+                            // 실재 저장하여야 할 상황또한
+                            entityAP = EntityAssociateProperty.SharedButYetInsertDB;
+
+                            // Live Document들에 더하여 실재 DB의 객체도 동일한 경우
+                            if (shareConnMgrFromDB.Contains(entityId))
+                                entityAP = EntityAssociateProperty.Shared;
+                        }
+
+                        // 조건 1. 실재 저장되어 있는 객체와 이름이 겹칠 경우
+                        if (entityAP == EntityAssociateProperty.Shared)
+                        {
+                            // A name already saved for another shared entity in the DB ends the
+                            // check at once, whatever the live designs hold.
+                            if (!checkEntityId.Equals(entityId))
+                                return DupType.Shared;
+                        }
+
+                        if (entityAP == EntityAssociateProperty.SharedButYetInsertDB)
+                        {
+                            var shareConn = shareConnMgrFromMemory.Find<ShareConn>(entityId);
+                            // A shared entity with no usage is dropped from the tally by setting
+                            // 0, so it can never cause a duplicate.
+                            if (shareConn.EmptyUsage)
+                            {
+                                // 사용 개소가 없는 객체는 낯짝도 안비춰준다
+                                temp[entityId] = 0;
+                            }
+                            else
+                            {
+                                // 여기에 해당하면 Entity는 memory버전으로 DB에도 저장이 필요하단 의미이므로...
+                                var entityIdTemp = cp.ShareEntityMgrFromMemory.Find<EntityPack>(entityId);
+
+                                // 아직 실재하지 않지만 입력하여 이름이 동일한 경우,
+                                if (entityIdTemp.Name.Equals(name))
+                                {
+                                    if (checkEntityId.Equals(entityId)) // 참조하고 있는것이 자신과 동일하다면
+                                        temp[entityId] = 1;
+                                    else
+                                        return DupType.Shared;
+                                }
+                                else
+                                {
+                                    // 이름이 다르기에 무시
+                                    temp[entityId] = 1;
+                                }
+                            }
+                        }
+                        else
+                        {
+                            // 조건 2. 문서에서 사용되고 있는 불사용 엔티티가 아닌경우
+                            foreach (var designIdK in liveDesignIds)
+                            {
+                                var ocmDesign = cp.FindLiveDesign(designIdK);
+                                if (ocmDesign == null)
+                                    continue;
+
+                                // Usage가 있는 경우
+                                var usageTemp = ocmDesign.CDocument.UsageMgr.Find<Usage>(entityId);
+                                if (usageTemp != null)
+                                {
+                                    var entityTemp = FindQueries.EntityById<EntityPack>(ocmDesign, usageTemp.Id);
+                                    if (entityTemp != null && entityTemp.Name.Equals(name))
+                                    {
+                                        if (checkEntityId.Equals(entityId))
+                                        {
+                                            // - 자기자신이면 패스
+                                            temp[entityId] = 1;
+                                        }
+                                        else
+                                        {
+                                            // A name held in a live design by another entity gives
+                                            // General when that entity belongs to one design only,
+                                            // and Shared when it is shared but not yet in the DB.
+                                            if (entityAP == EntityAssociateProperty.OnlyDesign)
+                                                return DupType.General; // 지역문서의 독립 엔티티만 동일한 경우
+                                            else
+                                                return DupType.Shared; // 공유시킬 엔티티가 지역문서의 독립 엔티티와 이름이 같을 경우
+                                        }
+                                    }
+                                }
+                                else
+                                {
+                                    // 사용 개소가 없는 객체는
+                                    if (ocmDesign.RemovedEntities.Contains(entityId)
+                                        && entityAP == EntityAssociateProperty.OnlyDesign)
+                                    {
+                                        // An entity removed from a live design and not shared is
+                                        // set to 0 so a removed object does not block the name.
+                                        temp[entityId] = 0;
+                                    }
+                                }
+                            }
+                        }
+                    }
+
+                    // 다시 카운팅
+                    var nameCount = 0;
+                    foreach (var p in temp)
+                    {
+                        nameCount += p.Value;
+                    }
+
+                    // With every other holder set to 0 or skipped, only the checked entity's own 1
+                    // is left, so a total of 1 or less means the name is free.
+                    if (nameCount <= 1)
+                        return DupType.Empty;
+
+                    return DupType.Shared;
+                }
+            }
+
+            return DupType.Empty;
+        }
         #endregion
 
         // 두대 이상의 작업파일에 삽입된 엔티티인가 ?

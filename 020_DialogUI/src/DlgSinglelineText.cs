@@ -159,7 +159,7 @@ namespace DialogUI
 
             // The query runs on the raw, untrimmed memo text, while btn_ok_Click checks emptiness
             // on the trimmed text.
-            ret = BoolQueries.ExistSameName(_ai._design, _ai._parentEntity.Id, ptt, me_content.Text, ref type, _ai._ocm);
+            ret = BoolQueries.ExistSameName(_ai._design, _ai._parentEntity.Id, ptt, me_content.Text, out type, _ai._ocm);
 
             if (ret == DupType.NOT_EXIST)
             {

@@ -16,6 +16,8 @@ namespace MongoAccess {
         Fail,
         DBConnectionError,
         NoneClassifyError,
+        // No answer yet: the value a caller starts an out parameter with before the query sets it.
+        NONE,
     }
 
     /// <summary>

@@ -50,7 +50,7 @@ namespace PlugInStandardReport.Execute
         public override string Do(object sender, DoWorkEventArgs e)
         {
             BackgroundWorker bgWorker = sender as BackgroundWorker;
-            Worker = bgWorker;
+            _bw = bgWorker;
 
             // Stays null when no device passes the filters, and Create then returns no panel for
             // this report.
@@ -62,7 +62,7 @@ namespace PlugInStandardReport.Execute
         /// 별도 제작 UC를 만듭니다.
         /// </summary>
         /// <param name="ucs">별도 제작 UC들이 들어있는 리스트여야 합니다.</param>
-        public override void CreateCustom(List<XtraUserControl> ucs)
+        public void CreateCustom(List<XtraUserControl> ucs)
         {
             
         }
@@ -89,9 +89,9 @@ namespace PlugInStandardReport.Execute
         /// </summary>
         private Dictionary<string,List<ElectricDeviceData>> CreateMap()
         {
-            if (Worker != null)
+            if (_bw != null)
             {
-                Worker.ReportProgress(0);
+                _bw.ReportProgress(0);
             }
 
             List<ElectricDeviceData> eDevList = SetMap();
@@ -99,9 +99,9 @@ namespace PlugInStandardReport.Execute
             if (eDevList.Count != 0)
             {
                 Dictionary<string, List<ElectricDeviceData>> eDevMap = MapCluster(eDevList);
-                if (Worker != null)
+                if (_bw != null)
                 {
-                    Worker.ReportProgress(100);
+                    _bw.ReportProgress(100);
                 }
 
                 return eDevMap;
@@ -122,12 +122,12 @@ namespace PlugInStandardReport.Execute
             List<ElectricDeviceData> epList = new List<ElectricDeviceData>();
 
             //작업 시간 계산    
-            double eachTime = 1.0 / _doc.ElectricDevMap.Count * 80;
+            double eachTime = 1.0 / _doc.ElectricDevSchmMap.Count * 80;
             double each = 0.0;
             double remainTime = 0.0;
 
             //시간을 체크해서 넘기는 방식을 해야하기 때문에.
-            foreach (KeyValuePair<string, ObjectDocument> od in _doc.ElectricDevMap)
+            foreach (KeyValuePair<string, ObjectDocument> od in _doc.ElectricDevSchmMap)
             {
                 if (od.Value == null)
                 {
@@ -165,7 +165,7 @@ namespace PlugInStandardReport.Execute
                 each += eachTime + remainTime;
 
                 // ReportProgress is called here without the null check used in CreateMap, so this
-                // path needs Worker to be set.
+                // path needs _bw to be set.
                 if (each > 1.0)
                 {
                     //만약, 1이 넘을 경우   그걸 실수형으로 만들어서 남겨두게 만들고, total 프로그래스에 각 프로그래스의 int 값을 더합니다.
@@ -173,7 +173,7 @@ namespace PlugInStandardReport.Execute
                     _totalProgress += (int)each;
 
                     /*보고 진행률 처리*/
-                    Worker.ReportProgress(_totalProgress);
+                    _bw.ReportProgress(_totalProgress);
                     each = 0;
                 }
             }

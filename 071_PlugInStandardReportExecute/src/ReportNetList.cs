@@ -51,7 +51,7 @@ namespace PlugInStandardReport.Execute
         public override string Do(object sender, DoWorkEventArgs e)
         {
             BackgroundWorker bgWorker = sender as BackgroundWorker;
-            Worker = bgWorker;
+            _bw = bgWorker;
 
             // Stays null when no net row is produced, and Create then returns no panel.
             _netsMap = CreateNetsMap();
@@ -63,7 +63,7 @@ namespace PlugInStandardReport.Execute
         /// 별도 제작 UC를 만듭니다.
         /// </summary>
         /// <param name="ucs">별도 제작 UC들이 들어있는 리스트여야 합니다.</param>
-        public override void CreateCustom(List<XtraUserControl> ucs)
+        public void CreateCustom(List<XtraUserControl> ucs)
         {
             
         }
@@ -90,18 +90,18 @@ namespace PlugInStandardReport.Execute
         /// <returns>만들어진 Net리포트 입니다.</returns>
         private Dictionary<string, List<NetData>> CreateNetsMap()
         {
-            if (Worker != null)
+            if (_bw != null)
             {
-                Worker.ReportProgress(0);
+                _bw.ReportProgress(0);
             }
 
             List<NetData> netList = SetNetMap();
             if (netList.Count != 0)
             {
                 Dictionary<string, List<NetData>> netMap = NetMapCluster(netList);
-                if (Worker != null)
+                if (_bw != null)
                 {
-                    Worker.ReportProgress(100);
+                    _bw.ReportProgress(100);
                 }
 
                 return netMap;
@@ -121,12 +121,12 @@ namespace PlugInStandardReport.Execute
             List<NetData> pmList = new List<NetData>();
 
             //작업 시간 계산
-            double eachTime = 1.0 / _doc.NetMap.Count * 80;
+            double eachTime = 1.0 / _doc.NetSchmMap.Count * 80;
             double each = 0.0;
             double remainTime = 0.0;
 
             //시간을 체크해서 넘기는 방식을 해야하기 때문에.
-            foreach (KeyValuePair<string, ObjectDocument> od in _doc.NetMap)
+            foreach (KeyValuePair<string, ObjectDocument> od in _doc.NetSchmMap)
             {
                 if (od.Value == null)
                 {
@@ -224,7 +224,7 @@ namespace PlugInStandardReport.Execute
                 // give 2.0 per net.
                 each += eachTime + remainTime;
 
-                // This call has no null check on Worker, unlike the calls in CreateNetsMap.
+                // This call has no null check on _bw, unlike the calls in CreateNetsMap.
                 if (each > 1.0)
                 {
                     //만약, 1이 넘을 경우   그걸 실수형으로 만들어서 남겨두게 만들고, total 프로그래스에 각 프로그래스의 int 값을 더합니다.
@@ -232,7 +232,7 @@ namespace PlugInStandardReport.Execute
                     _totalProgress += (int)each;
 
                     /*보고 진행률 처리*/
-                    Worker.ReportProgress(_totalProgress);
+                    _bw.ReportProgress(_totalProgress);
                     each = 0;
                 }
             }

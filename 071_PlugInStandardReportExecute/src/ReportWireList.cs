@@ -73,7 +73,7 @@ namespace PlugInStandardReport.Execute
 			if (this.WiresMap == null)
 				return null;
 
-			return new PnlWireList(WiresMap, Wires, _doc._app, false)
+			return new PnlWireList(WiresMap, Wires, _doc.App, false)
 			{
 				Tag = _doc._lcz.GetCaption(LocalizationPackage.MenuStrings.Report_Title_WireList)
 			};
@@ -106,19 +106,19 @@ namespace PlugInStandardReport.Execute
 			char[] delimiter = { ' ', ',', '/' };
 			// Each wire document gets an equal share of 80 progress points, leaving the last 20
 			// for the final report of 100. With 200 documents the step is 0.4.
-			double step = (1.0 / _doc._wireMap.Count) * 80.0;
+			double step = (1.0 / _doc.WireSchmMap.Count) * 80.0;
 			double dProgress = 0.0;
-			foreach (KeyValuePair<string, ObjectDocument> document in _doc._wireMap)
+			foreach (KeyValuePair<string, ObjectDocument> document in _doc.WireSchmMap)
 			{
 				if (document.Value == null) continue;
 				if (!this.CheckDB(document.Value)) continue;
 				if (!this.CheckModel(document.Value, EntityType.WIRE)) continue;
 
-				DesignDB design = _doc._designMap[document.Value.designId];
-				string connId = _doc._designMap[design.Id].EntityConnMgrId;
-				string entityId = _doc._designMap[design.Id].EntityMgrId;
-				EntityManager connMgr = _doc._modelMap[connId];
-				EntityManager entyMgr = _doc._modelMap[entityId];
+				DesignDB design = _doc.DesignMap[document.Value.designId];
+				string connId = _doc.DesignMap[design.Id].EntityConnMgrId;
+				string entityId = _doc.DesignMap[design.Id].EntityMgrId;
+				EntityManager connMgr = _doc.ModelMap[connId];
+				EntityManager entyMgr = _doc.ModelMap[entityId];
 
 				if (document.Value.enty == null) continue;
 
@@ -135,10 +135,10 @@ namespace PlugInStandardReport.Execute
 					wd.HARN = code;
 					// A harness name mapping is used only when it is non-empty; otherwise the raw
 					// code is kept.
-					if (_doc._hncMap.ContainsKey(code))
+					if (_doc.HncMap.ContainsKey(code))
 					{
-						if (!string.IsNullOrEmpty(_doc._hncMap[code]))
-							wd.HARN = _doc._hncMap[code];
+						if (!string.IsNullOrEmpty(_doc.HncMap[code]))
+							wd.HARN = _doc.HncMap[code];
 					}
 					if (wiresMap.ContainsKey(wire.Id))
 					{
@@ -374,13 +374,13 @@ namespace PlugInStandardReport.Execute
 		/// </summary>
 		private void SetWireMatchInfo(ObjectDocument cod)
 		{
-			DesignDB design = _doc._designMap[cod.designId];
-			string schemeId = _doc._designMap[design.Id].SchematicConnMgrId;
-			string connId = _doc._designMap[design.Id].EntityConnMgrId;
-			string entityId = _doc._designMap[design.Id].EntityMgrId;
-			EntityManager schemMgr = _doc._modelMap[schemeId];
-			EntityManager connMgr = _doc._modelMap[connId];
-			EntityManager entyMgr = _doc._modelMap[entityId];
+			DesignDB design = _doc.DesignMap[cod.designId];
+			string schemeId = _doc.DesignMap[design.Id].SchematicConnMgrId;
+			string connId = _doc.DesignMap[design.Id].EntityConnMgrId;
+			string entityId = _doc.DesignMap[design.Id].EntityMgrId;
+			EntityManager schemMgr = _doc.ModelMap[schemeId];
+			EntityManager connMgr = _doc.ModelMap[connId];
+			EntityManager entyMgr = _doc.ModelMap[entityId];
 			
 			var schematic = cod.schm as SchmConn;
 			var wire = cod.enty as EntityPack;

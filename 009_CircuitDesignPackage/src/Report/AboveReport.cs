@@ -182,49 +182,49 @@ namespace CircuitDesignPackage.Report
             // Design DB와 연결된 Schm, Cvty, Enty MongoID 확인
             else
             {
-                // An unknown design id stops the check here; later steps index _designMap directly
+                // An unknown design id stops the check here; later steps index DesignMap directly
                 // and would throw.
-                if (!_doc._designMap.ContainsKey(cod.designId))
+                if (!_doc.DesignMap.ContainsKey(cod.designId))
                 {
                     _eas[EntityType.None].Add(designId, designId, ErrType.Db, ReportMsg.Msg(EntityType.None, ErrType.Db, DbType.Empty));
                     return false;
                 }
-                var designDB = _doc._designMap[cod.designId];
+                var designDB = _doc.DesignMap[cod.designId];
 
                 // The three manager ids are checked separately but log the same NullId error, so
                 // the message does not say which one is missing.
-                if (string.IsNullOrEmpty(_doc._designMap[designDB.Id].SchematicConnMgrId))
+                if (string.IsNullOrEmpty(_doc.DesignMap[designDB.Id].SchematicConnMgrId))
                 {
                     _eas[EntityType.None].Add(designDB.Name, designId, ErrType.NullId, "");
                     return false;
                 }
-                if (string.IsNullOrEmpty(_doc._designMap[designDB.Id].EntityConnMgrId))
+                if (string.IsNullOrEmpty(_doc.DesignMap[designDB.Id].EntityConnMgrId))
                 {
                     _eas[EntityType.None].Add(designDB.Name, designId, ErrType.NullId, "");
                     return false;
                 }
-                if (string.IsNullOrEmpty(_doc._designMap[designDB.Id].EntityMgrId))
+                if (string.IsNullOrEmpty(_doc.DesignMap[designDB.Id].EntityMgrId))
                 {
                     _eas[EntityType.None].Add(designDB.Name, designId, ErrType.NullId, "");
                     return false;
                 }
 
-                var schMongoID = _doc._designMap[designDB.Id].SchematicConnMgrId;
-                var cvtyMongoID = _doc._designMap[designDB.Id].EntityConnMgrId;
-                var entyMongoID = _doc._designMap[designDB.Id].EntityMgrId;
+                var schMongoID = _doc.DesignMap[designDB.Id].SchematicConnMgrId;
+                var cvtyMongoID = _doc.DesignMap[designDB.Id].EntityConnMgrId;
+                var entyMongoID = _doc.DesignMap[designDB.Id].EntityMgrId;
 
                 // Design DB안의 MongoID가 실제 Model 정보와 다를 경우
-                if (!_doc._modelMap.ContainsKey(schMongoID))
+                if (!_doc.ModelMap.ContainsKey(schMongoID))
                 {
                     _eas[EntityType.None].Add(designDB.Name, designId, ErrType.Db, ReportMsg.Msg(EntityType.None, ErrType.Db, DbType.Schm));
                     return false;
                 }
-                if (!_doc._modelMap.ContainsKey(cvtyMongoID))
+                if (!_doc.ModelMap.ContainsKey(cvtyMongoID))
                 {
                     _eas[EntityType.None].Add(designDB.Name, designId, ErrType.Db, ReportMsg.Msg(EntityType.None, ErrType.Db, DbType.Cvty));
                     return false;
                 }
-                if (!_doc._modelMap.ContainsKey(entyMongoID))
+                if (!_doc.ModelMap.ContainsKey(entyMongoID))
                 {
                     _eas[EntityType.None].Add(designDB.Name, designId, ErrType.Db, ReportMsg.Msg(EntityType.None, ErrType.Db, DbType.Enty));
                     return false;
@@ -244,7 +244,7 @@ namespace CircuitDesignPackage.Report
             bool flag = true;
 
             var designId = cod.designId;
-            var designDB = _doc._designMap[cod.designId];
+            var designDB = _doc.DesignMap[cod.designId];
 
             var schm = cod.schm;
             var cvty = cod.cvty;

@@ -5,6 +5,7 @@ using NetDataAccess;
 
 using NetDataPkg;
 using NetDataPkg.NewLibData;
+using Revision = NetDataPkg.NewLibData.Revision;
 
 using CircuitDesignPresentor.Network;
 

@@ -169,7 +169,7 @@ namespace CircuitDesignPackage.Report
     /// Gathers wires, connectors, nets and electric devices of the selected designs; DesignMap and
     /// ModelMap must be filled before Do runs.
     /// </summary>
-    public class ReportDocument
+    public partial class ReportDocument
     {
         #region properties
         public ProjectDB Project { get; set; }

@@ -19,6 +19,17 @@ namespace CircuitDesignPackage.Report {
         Option,
         Partnumber,
         Figure,
-        SymbolList
+        SymbolList,
+
+        // The kinds the report plug-ins (069, 070, 071) name for their reports.
+        Bom,
+        CABInfor,
+        CabletReport,
+        ConnectorCombinationReport,
+        ConnectorListReport,
+        OptionListReport,
+        SymbolReport,
+        XlsBOMReport,
+        XlsGridExportReport
     }
 }

@@ -72,6 +72,17 @@ namespace CircuitDesignPackage.Setting {
         CSName,
         CSSeries,
         CSCustomerPN,
-        CSVendorPN
+        CSVendorPN,
+
+        // Text tag names the text dialog (020 DlgSinglelineText) offers; the first four only in the
+        // FPGA module.
+        _Type_xi,
+        _Inst_xi,
+        _Pin,
+        _Package,
+        _Ref_des,
+        _value,
+        _Device,
+        _Dielectric_thickness
     }
 }

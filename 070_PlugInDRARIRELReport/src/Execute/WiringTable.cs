@@ -84,8 +84,8 @@ namespace PlugInDRARIRELReport.Execute
         {
             if (WiringMap == null) return null;
             else if (_doc == null) return null;
-            else if (_doc._app == null) return null;
-            else return new ReportResult.Gui.PnlReportList(WiringMap, _doc._app, _doc._lcz.GetCaption(MenuStrings.地端子線分析報表), null) { Tag = _doc._lcz.GetCaption(MenuStrings.地端子線分析報表) };
+            else if (_doc.App == null) return null;
+            else return new ReportResult.Gui.PnlReportList(WiringMap, _doc.App, _doc._lcz.GetCaption(MenuStrings.地端子線分析報表), null) { Tag = _doc._lcz.GetCaption(MenuStrings.地端子線分析報表) };
         }
         #endregion
 
@@ -106,7 +106,7 @@ namespace PlugInDRARIRELReport.Execute
 
         private Dictionary<string, List<ReportData>> CreateReports(BackgroundWorker bw)
         {
-            String SEGMEMTTYPE = _doc._app.Localizer.GetCaption(MenuStrings.片段);
+            String SEGMEMTTYPE = _doc.App.Localizer.GetCaption(MenuStrings.片段);
 
             // Create Reports
             Dictionary<string, List<ReportData>> reportMap = new Dictionary<string, List<ReportData>>();
@@ -148,7 +148,7 @@ namespace PlugInDRARIRELReport.Execute
                     LibraryInfo wli = LibraryForRevision(wec, _doc.RecentData);
                     LibraryInfo pli = _doc._libMap.ContainsKey(enty.LibraryId) ? _doc._libMap[enty.LibraryId] : null;
                     if (!CheckDB(wli, pli, objDocs.Value, partNo)) continue;
-                    DesignDB wdb = (_doc._designMap.ContainsKey(objDocs.Value.designId) ? _doc._designMap[objDocs.Value.designId] : null) as DesignDB;
+                    DesignDB wdb = (_doc.DesignMap.ContainsKey(objDocs.Value.designId) ? _doc.DesignMap[objDocs.Value.designId] : null) as DesignDB;
 
                     // biLabelMap records which wire names already have a row for this part number.
                     // The first contact creates the row as the From end, and a later contact with

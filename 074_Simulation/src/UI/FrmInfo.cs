@@ -16,6 +16,7 @@ namespace Simulation.UI
     using Lemonade.Mathmatics;
     using NetDataPkg;
     using NetDataPkg.LibBaseData;
+    using LibBaseData = NetDataPkg.LibBaseData;
     using CircuitDesignPresentor.Gui;
     using CommPackage;
     using System.Data;

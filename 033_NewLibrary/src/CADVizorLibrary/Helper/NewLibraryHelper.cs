@@ -21,6 +21,8 @@ using MongoDB.Driver.Linq;
 using NetDataAccess;
 using NetDataPkg;
 using NetDataPkg.NewLibData;
+using Terminal = NetDataPkg.NewLibData.Terminal;
+using Wire = NetDataPkg.NewLibData.Wire;
 using Newtonsoft.Json;
 // using NewLibrary.Model; (no file declares this namespace)
 using NPOI.HSSF.UserModel;

@@ -42,7 +42,7 @@ namespace PlugInIXBELORReport.Execute
 
         public override XtraUserControl Create() {
             if(PlugsMap == null) return null;
-            return new PnlConnectorList(PlugsMap, Plugs, _doc._app) { Tag = _doc._lcz.GetCaption(MenuStrings.RI_TITLE_PLUG_LIST) };
+            return new PnlConnectorList(PlugsMap, Plugs, _doc.App) { Tag = _doc._lcz.GetCaption(MenuStrings.RI_TITLE_PLUG_LIST) };
         }
 
         private Dictionary<string, List<ConnectorData>> ExecuteConnectorList() {
@@ -68,9 +68,9 @@ namespace PlugInIXBELORReport.Execute
 
             // Each connector adds 80 / count percent of progress, for example 0.4 with 200
             // connectors.
-            double percent = ((1.0 / _doc._connMap.Count) * 80);
+            double percent = ((1.0 / _doc.ConnSchmMap.Count) * 80);
             double prog = 0.0;
-            foreach(KeyValuePair<string, ObjectDocument> connObj in _doc._connMap) {
+            foreach(KeyValuePair<string, ObjectDocument> connObj in _doc.ConnSchmMap) {
                 if(connObj.Value == null)
                     continue;
 
@@ -92,7 +92,7 @@ namespace PlugInIXBELORReport.Execute
 
                 // The indexer requires designId to be present in _designMap, or it throws
                 // KeyNotFoundException.
-                DesignDB design = _doc._designMap[connObj.Value.designId];
+                DesignDB design = _doc.DesignMap[connObj.Value.designId];
                 LibraryInfo lib = this.LibraryForRevision(conn, _doc.RecentData);
                 string[] nameList = conn.HarnessCode.Split(delimiters);
                 string designId = connObj.Value.designId;
@@ -110,9 +110,9 @@ namespace PlugInIXBELORReport.Execute
                     // mapped name only decides which area list it joins.
                     ConnectorData plug = new ConnectorData(designId, connUid, name, conn.Name, libBase);
 
-                    if(this._doc._hncMap.ContainsKey(item)) {
-                        if(!string.IsNullOrEmpty(_doc._hncMap[item]))
-                            name = _doc._hncMap[item];
+                    if(this._doc.HncMap.ContainsKey(item)) {
+                        if(!string.IsNullOrEmpty(_doc.HncMap[item]))
+                            name = _doc.HncMap[item];
                     }
 
                     // Unlike the option list, duplicates are not filtered here. Each split name

@@ -72,9 +72,9 @@ namespace PlugInIXBELORReport.Execute
             // Each wire adds 80 / count percent, so the loop can reach about 80. With 160 wires
             // each step is 0.5. When the wire map is empty this divides by zero, giving Infinity,
             // but the loop body never runs.
-            double percent = ((1.0 / _doc._wireMap.Count) * 80);
+            double percent = ((1.0 / _doc.WireSchmMap.Count) * 80);
             double prog = 0.0;
-            foreach(KeyValuePair<string, ObjectDocument> wireObj in _doc._wireMap) {
+            foreach(KeyValuePair<string, ObjectDocument> wireObj in _doc.WireSchmMap) {
                 if(wireObj.Value == null)
                     continue;
 
@@ -111,9 +111,9 @@ namespace PlugInIXBELORReport.Execute
                     string kname = name;
                     // An area name is mapped through _hncMap only when the mapped value is
                     // non-empty. Otherwise the raw name is kept.
-                    if(this._doc._hncMap.ContainsKey(name)) {
-                        if(!string.IsNullOrEmpty(_doc._hncMap[name]))
-                            kname = this._doc._hncMap[name];
+                    if(this._doc.HncMap.ContainsKey(name)) {
+                        if(!string.IsNullOrEmpty(_doc.HncMap[name]))
+                            kname = this._doc.HncMap[name];
                     }
 
                     foreach(string opt in optionList) {

@@ -76,7 +76,7 @@ namespace PlugInIXBELORReport.Execute
             if (WiresMap == null)
                 return null;
 
-            return new PnlWireList(WiresMap, Wires, _doc._app, false)
+            return new PnlWireList(WiresMap, Wires, _doc.App, false)
             {
                 Tag = _doc._lcz.GetCaption(MenuStrings.WireList)
             };
@@ -111,10 +111,10 @@ namespace PlugInIXBELORReport.Execute
 
             // Object loops share 80 of the 100 progress points, e.g. 200 wires give 0.4 per wire.
             // A Count of 0 gives infinity, but the loop body then never runs.
-            double ratePerObject = 1.0 / _doc._wireMap.Count * 80;
+            double ratePerObject = 1.0 / _doc.WireSchmMap.Count * 80;
             double rateCur = 0;
 
-            foreach (KeyValuePair<string, ObjectDocument> kvp in _doc._wireMap)
+            foreach (KeyValuePair<string, ObjectDocument> kvp in _doc.WireSchmMap)
             {
                 if (kvp.Value == null)
                     continue;
@@ -124,12 +124,12 @@ namespace PlugInIXBELORReport.Execute
                 if (!CheckModel(kvp.Value, EntityType.WireEntity))
                     continue;
 
-                DesignDB db = _doc._designMap[kvp.Value.designId];
-                string connId = _doc._designMap[db.Id].EntityConnMgrId;
-                string entyId = _doc._designMap[db.Id].EntityMgrId;
+                DesignDB db = _doc.DesignMap[kvp.Value.designId];
+                string connId = _doc.DesignMap[db.Id].EntityConnMgrId;
+                string entyId = _doc.DesignMap[db.Id].EntityMgrId;
 
-                EntityManager cvtyMgr = _doc._modelMap[connId];
-                EntityManager entyMgr = _doc._modelMap[entyId];
+                EntityManager cvtyMgr = _doc.ModelMap[connId];
+                EntityManager entyMgr = _doc.ModelMap[entyId];
 
                 if (kvp.Value.enty == null)
                     continue;
@@ -148,10 +148,10 @@ namespace PlugInIXBELORReport.Execute
                     wd.HARN = harn;
 
                     // An empty or null mapped name leaves the raw harness code in place.
-                    if (_doc._hncMap.ContainsKey(harn))
+                    if (_doc.HncMap.ContainsKey(harn))
                     {
-                        if (!string.IsNullOrEmpty(_doc._hncMap[harn]))
-                            wd.HARN = _doc._hncMap[harn];                        
+                        if (!string.IsNullOrEmpty(_doc.HncMap[harn]))
+                            wd.HARN = _doc.HncMap[harn];                        
                     }
 
                     if (wireMap.ContainsKey(wire.Id))
@@ -346,14 +346,14 @@ namespace PlugInIXBELORReport.Execute
         /// </summary>
         private void SetWireMatchInfo(ObjectDocument cod)
         {
-            DesignDB db = _doc._designMap[cod.designId];
-            string schemId = _doc._designMap[db.Id].SchematicConnMgrId;
-            string connId = _doc._designMap[db.Id].EntityConnMgrId;
-            string entyId = _doc._designMap[db.Id].EntityMgrId;
+            DesignDB db = _doc.DesignMap[cod.designId];
+            string schemId = _doc.DesignMap[db.Id].SchematicConnMgrId;
+            string connId = _doc.DesignMap[db.Id].EntityConnMgrId;
+            string entyId = _doc.DesignMap[db.Id].EntityMgrId;
 
-            EntityManager schemMgr = _doc._modelMap[schemId];
-            EntityManager cvtyMgr = _doc._modelMap[connId];
-            EntityManager entyMgr = _doc._modelMap[entyId];
+            EntityManager schemMgr = _doc.ModelMap[schemId];
+            EntityManager cvtyMgr = _doc.ModelMap[connId];
+            EntityManager entyMgr = _doc.ModelMap[entyId];
 
             SchmConn conn = cod.schm; 
             EntityPack ent = cod.enty;

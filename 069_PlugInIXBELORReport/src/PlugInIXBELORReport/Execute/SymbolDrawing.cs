@@ -163,10 +163,10 @@ namespace PlugInIXBELORReport.Execute
             // This phase has a 20 percent progress budget spread over the wire count. Example:
             // with 200 wires each step is 0.1, and progress is only reported once the accumulated
             // steps pass 1, so the int cast actually moves the bar.
-            double stdInterval = 1.0 / _doc._wireMap.Count * 20;
+            double stdInterval = 1.0 / _doc.WireSchmMap.Count * 20;
             double sumInterval = 0;
 
-            foreach (KeyValuePair<string, ObjectDocument> connPair in _doc._connMap)
+            foreach (KeyValuePair<string, ObjectDocument> connPair in _doc.ConnSchmMap)
             {
                 if (connPair.Value == null)
                     continue;
@@ -180,15 +180,15 @@ namespace PlugInIXBELORReport.Execute
                 // A connector whose designId is missing from _designMap, or whose manager ids are
                 // missing from _modelMap, throws here. Connectors with a null enty only reach this
                 // point because the enty check comes after these lookups.
-                DesignDB dgnDb = _doc._designMap[connPair.Value.designId];
+                DesignDB dgnDb = _doc.DesignMap[connPair.Value.designId];
 
-                string schmMgrId = _doc._designMap[dgnDb.Id].SchematicConnMgrId;
-                string cvtyMgrId = _doc._designMap[dgnDb.Id].EntityConnMgrId;
-                string entyMgrId = _doc._designMap[dgnDb.Id].EntityMgrId;
+                string schmMgrId = _doc.DesignMap[dgnDb.Id].SchematicConnMgrId;
+                string cvtyMgrId = _doc.DesignMap[dgnDb.Id].EntityConnMgrId;
+                string entyMgrId = _doc.DesignMap[dgnDb.Id].EntityMgrId;
 
-                EntityManager schmMgr = _doc._modelMap[schmMgrId];
-                EntityManager cvtyMgr = _doc._modelMap[cvtyMgrId];
-                EntityManager entyMgr = _doc._modelMap[entyMgrId];
+                EntityManager schmMgr = _doc.ModelMap[schmMgrId];
+                EntityManager cvtyMgr = _doc.ModelMap[cvtyMgrId];
+                EntityManager entyMgr = _doc.ModelMap[entyMgrId];
 
                 if (connPair.Value.enty == null)
                     continue;
@@ -213,10 +213,10 @@ namespace PlugInIXBELORReport.Execute
                     string sortKey = bbCode;
                     // The region code is replaced by its mapped value when one exists. Different
                     // codes that map to the same value are merged into one key.
-                    if (_doc._hncMap.ContainsKey(bbCode))
+                    if (_doc.HncMap.ContainsKey(bbCode))
                     {
-                        if (!string.IsNullOrEmpty(_doc._hncMap[bbCode]))
-                            sortKey = _doc._hncMap[bbCode];
+                        if (!string.IsNullOrEmpty(_doc.HncMap[bbCode]))
+                            sortKey = _doc.HncMap[bbCode];
                     }
 
                     List<MatchWireInfo> childMatch = new List<MatchWireInfo>();
@@ -451,7 +451,7 @@ namespace PlugInIXBELORReport.Execute
 
                 foreach (ObjectModel om in plugInfoMap[key])
                 {
-                    DesignDB dgnDb = _doc._designMap[om.DesignId];
+                    DesignDB dgnDb = _doc.DesignMap[om.DesignId];
 
                     if (om.Enty == null)
                         continue;

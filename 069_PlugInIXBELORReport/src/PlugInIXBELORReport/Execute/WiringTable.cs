@@ -65,8 +65,8 @@ namespace PlugInIXBELORReport.Execute
             // The panel is only built after Do has filled WiringMap.
             if (WiringMap == null) return null;
             if (_doc == null) return null;
-            if (_doc._app == null) return null;
-            return new PnlReportList(WiringMap, _doc._app, _doc._lcz.GetCaption(MenuStrings.AUTO_EVER_WIRE_CUTTING_INSTRUCTION), null) { Tag = _doc._lcz.GetCaption(MenuStrings.AUTO_EVER_WIRE_CUTTING_INSTRUCTION) };
+            if (_doc.App == null) return null;
+            return new PnlReportList(WiringMap, _doc.App, _doc._lcz.GetCaption(MenuStrings.AUTO_EVER_WIRE_CUTTING_INSTRUCTION), null) { Tag = _doc._lcz.GetCaption(MenuStrings.AUTO_EVER_WIRE_CUTTING_INSTRUCTION) };
         }
 
         private Dictionary<string, List<ReportData>> ExecuteReports(BackgroundWorker bw)
@@ -85,7 +85,7 @@ namespace PlugInIXBELORReport.Execute
 
         private Dictionary<string, List<ReportData>> CreateReports(BackgroundWorker bw)
         {
-            string caption = _doc._app.Localizer.GetCaption(MenuStrings.Terminal);
+            string caption = _doc.App.Localizer.GetCaption(MenuStrings.Terminal);
             Dictionary<string, List<ReportData>> result = new Dictionary<string, List<ReportData>>();
             Dictionary<string, string> wireMap = new Dictionary<string, string>();
             Dictionary<string, List<SchmConn>> fromTo = new Dictionary<string, List<SchmConn>>();
@@ -127,7 +127,7 @@ namespace PlugInIXBELORReport.Execute
                             continue;
                         #endregion
                         #region 도면 관련 데이터 관리
-                        var db = _doc._designMap.ContainsKey(designObjKey.Value.designId) ? _doc._designMap[designObjKey.Value.designId] : null;
+                        var db = _doc.DesignMap.ContainsKey(designObjKey.Value.designId) ? _doc.DesignMap[designObjKey.Value.designId] : null;
                         #endregion
 
                         // ErrCheck keys on the wire name per part number: the first contact seen
@@ -203,7 +203,7 @@ namespace PlugInIXBELORReport.Execute
 
                             // DesignId is taken from the active design, not from the design that
                             // owns the contact.
-                            design.DesignId = _doc._app.ActiveDesign.Id;
+                            design.DesignId = _doc.App.ActiveDesign.Id;
                             design.Id = enty.Id;
                             design.EntType = enty.Type;
                             design.WireName = enty.Name;

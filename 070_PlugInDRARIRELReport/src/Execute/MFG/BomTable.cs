@@ -77,9 +77,9 @@ namespace PlugInDRARIRELReport.Execute.MFG
         {
             if (this.BomMap == null) return null;
             if (this._doc == null) return null;
-            if (this._doc._app == null) return null;
+            if (this._doc.App == null) return null;
 
-            return new PnlReportList(this.BomMap, this._doc._app, this._doc._lcz.GetCaption(MenuStrings.ReportPreparing), this.DataTableMap)
+            return new PnlReportList(this.BomMap, this._doc.App, this._doc._lcz.GetCaption(MenuStrings.ReportPreparing), this.DataTableMap)
             {
                 Tag = this._doc._lcz.GetCaption(MenuStrings.ReportPreparing)
             };
@@ -164,7 +164,7 @@ namespace PlugInDRARIRELReport.Execute.MFG
                     if (od.FirstItem.Removers[HarnessLayerType.ConstructionFigure].ContainsKey(om.enty.Id) ||
                         od.SecondItem.RemoveIds.ContainsKey(om.enty.Id)) continue;
 
-                    var dgnDb = _doc._designMap.ContainsKey(om.designId) ? _doc._designMap[om.designId] : null;
+                    var dgnDb = _doc.DesignMap.ContainsKey(om.designId) ? _doc.DesignMap[om.designId] : null;
 
                     var key = om.enty.LibraryId;
                     var li = this.LibraryForRevision(om.enty, _doc.RecentData);

@@ -70,7 +70,7 @@ namespace PlugInIXBELOReport.Execute.MFG
 		{
 			if (null == ReportMap)
 				return null;
-            return new ReportResult.Gui.PnlReportList(ReportMap, _doc._app, _doc._lcz.GetCaption(MenuStrings.Designreview_msg_cancel), DataTableMap) { Tag = _doc._lcz.GetCaption(MenuStrings.Designreview_msg_cancel) };
+            return new ReportResult.Gui.PnlReportList(ReportMap, _doc.App, _doc._lcz.GetCaption(MenuStrings.Designreview_msg_cancel), DataTableMap) { Tag = _doc._lcz.GetCaption(MenuStrings.Designreview_msg_cancel) };
 		}
 
         private Dictionary<string, DataTable> GetDataTables()
@@ -156,7 +156,7 @@ namespace PlugInIXBELOReport.Execute.MFG
 
                     // dgnDb is null when the design id is unknown, and it is dereferenced below in
                     // the error and quantity paths.
-                    var dgnDb = _doc._designMap.ContainsKey(om.Value.designId) ? _doc._designMap[om.Value.designId] : null;
+                    var dgnDb = _doc.DesignMap.ContainsKey(om.Value.designId) ? _doc.DesignMap[om.Value.designId] : null;
 
                     // 라이브러리 ID를 기준으로 정보 수집
                     string loc = om.Value.enty.LibraryId;

@@ -2560,7 +2560,7 @@ namespace ProjectSystem
             // The release and the open-diagram-list reset run after both success and failure of
             // the upload. A failure here is reported separately from the upload result.
             done = NetObjUtil.ReleaseLockAll(projectId, lockedIds, activeModule);
-            bool cleared = NetObjUpdator.ClearOpenDiagramList(projectId, activeModule);
+            bool cleared = NetObjUpdater.ClearOpenDiagramList(activeModule, projectId);
             if(done != Handshakes.Ok || !cleared)
             {
                 title = localizer.GetCaption(MenuStrings.CheckProjectLockStateBroken);

@@ -600,7 +600,7 @@ namespace ProjectSystem
                 var otherUsers = new Dictionary<string, SzLock>();
                 // The reorder is refused while another user has this project or its live designs
                 // in use, since sequence numbers are rewritten for many diagrams at once.
-                var ok = NetObjBool.OnlyUsedProjectThisUser(projectId, activeModule, useAllDesigns, ref otherUsers);                                
+                var ok = NetObjBool.OnlyUsedProjectThisUser(projectId, activeModule, useAllDesigns, out otherUsers);                                
                 if (!ok)
                 {
                     App.AppendOutputTxt(LocalizationPackage.MenuStrings.messageProjectExpectedToNotUsed);

@@ -158,7 +158,7 @@ namespace ProjectSystem
         {
             bool bRet = false;
             string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Configuration.ToString());
-            CVTreeStructure cvts = NetObjGetter.FindDocument<CVTreeStructure>(dbName, NetDataPkg.CollectionNames.MfgProject, "MfgTree", ref bRet, null);
+            CVTreeStructure cvts = NetObjGetter.FindDocument<CVTreeStructure>(dbName, NetDataPkg.CollectionNames.MfgProject, "MfgTree", out bRet, null);
 
             // bRet set to true means the fetch failed, which is why a true value aborts here.
             if (bRet || cvts == null)
@@ -661,7 +661,7 @@ namespace ProjectSystem
             bool bRet = false;
 
             string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Configuration.ToString());
-            CVTreeStructure cvts = NetObjGetter.FindDocument<CVTreeStructure>(dbName, NetDataPkg.CollectionNames.MfgProject, "MfgTree", ref bRet, null);
+            CVTreeStructure cvts = NetObjGetter.FindDocument<CVTreeStructure>(dbName, NetDataPkg.CollectionNames.MfgProject, "MfgTree", out bRet, null);
             CVTreeNode addTargetTreeNode;
             if (bRet || cvts == null || !cvts.Nodes.ContainsKey(targetNodeId))
                 return false;

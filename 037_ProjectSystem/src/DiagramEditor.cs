@@ -49,7 +49,7 @@ namespace ProjectSystem
             bool removed = false;
             // The lock is read before the dialog opens, so the check uses the state from before
             // the user starts editing.
-            SzLock szLock = NetObjGetter.FindDocument<SzLock>("auth", CollectionNames.def_SzLock, _designId, ref removed);
+            SzLock szLock = NetObjGetter.FindDocument<SzLock>("auth", CollectionNames.def_SzLock, _designId, out removed);
             if (removed)
             {
                 _app.AppendOutputTxt(MenuStrings.SZUSER_REMOVED);
@@ -109,7 +109,7 @@ namespace ProjectSystem
 
                 // This reuses the removed flag from the lock lookup. That flag is false at this
                 // point, because the method returned earlier if it was true.
-                cvtree = NetObjGetter.FindDocument<CVTreeStructure>(domDBName, CollectionNames.core_Tree, "MfgTree", ref removed);
+                cvtree = NetObjGetter.FindDocument<CVTreeStructure>(domDBName, CollectionNames.core_Tree, "MfgTree", out removed);
                 if (removed) return false;
             }
 
@@ -131,7 +131,7 @@ namespace ProjectSystem
             bool success = false;
             // On failure the sender has already notified the user, so this method just returns
             // false.
-            NetObjUtil.Send(mc, true, ref success);
+            NetObjUtil.Send(mc, true, out success);
             if (!success) return false;//送信側で通知している
 
             if (islive)

@@ -29,7 +29,7 @@ namespace ProjectSystem
             bool b = false;
             // The result flag is passed by ref and starts false, so Save returns false unless Send
             // sets it.
-            NetObjUtil.Send(msg, true, ref b);
+            NetObjUtil.Send(msg, true, out b);
 
             return b;
         }

@@ -230,7 +230,7 @@ namespace ProjectSystem
             bool serverError = false;
             string module = AccessConfiguration.ActiveModule;
             string moduleDBName = DatabaseNames.GetName( AccessConfiguration.Domain, module );
-            var dic = NetObjGetter.FindDocuments<DesignDB>( moduleDBName, CollectionNames.Wi_Documents, _projectId, "DesignDB", ref serverError );
+            var dic = NetObjGetter.FindDocuments<DesignDB>( moduleDBName, CollectionNames.Wi_Documents, _projectId, "DesignDB", out serverError );
             if (serverError) return false;
 
             // Lock check covers every design in the project plus the project itself, so a lock
@@ -239,7 +239,7 @@ namespace ProjectSystem
             List<string> serarchIds = designs.Select( d => d.Id ).ToList();
             serarchIds.Add( _projectId );
 
-            var locks = NetObjGetter.FindDocuments<SzLock>( "auth", CollectionNames.SzLock, serarchIds, ref serverError );
+            var locks = NetObjGetter.FindDocuments<SzLock>( "auth", CollectionNames.SzLock, serarchIds, out serverError );
             if (serverError)
             {
                 _app.AppendOutputTxt( MenuStrings.OnServerErrorPleaseRerun );
@@ -267,7 +267,7 @@ namespace ProjectSystem
 
             NMCProjectDelete request = new NMCProjectDelete( _project, entityMgr, designs );
             bool result = false;
-            NetObjUtil.Send( request, true, ref result );
+            NetObjUtil.Send( request, true, out result );
 
 
 
@@ -285,7 +285,7 @@ namespace ProjectSystem
             if(module.Equals(Apps.Logic.ToString()))
             {
                 NMCSettingDelete request2 = new NMCSettingDelete( _projectId );
-                NetObjUtil.Send( request2, true, ref result );
+                NetObjUtil.Send( request2, true, out result );
             }
             return true;
         }
@@ -319,7 +319,7 @@ namespace ProjectSystem
             var localizer = _app.Localizer;
 
             string moduleDBName = DatabaseNames.GetName( AccessConfiguration.Domain, module );
-            ProjectDB project = NetObjGetter.FindDocument<ProjectDB>( moduleDBName, CollectionNames.Wi_Documents, rootId, ref serverError );
+            ProjectDB project = NetObjGetter.FindDocument<ProjectDB>( moduleDBName, CollectionNames.Wi_Documents, rootId, out serverError );
             // A missing project with no server error returns true after the message, so callers
             // see it as handled, not failed.
             if ((project == null) && !serverError)
@@ -483,7 +483,7 @@ namespace ProjectSystem
         {
             bool serverError = false;
             string domain = DatabaseNames.GetName( AccessConfiguration.Domain, Apps.Manufacturing.ToString() );
-            CVTreeStructure shareTree = NetObjGetter.FindDocument<CVTreeStructure>(domain,CollectionNames.Mfg_Documents,"MfgTree",ref serverError );
+            CVTreeStructure shareTree = NetObjGetter.FindDocument<CVTreeStructure>(domain,CollectionNames.Mfg_Documents,"MfgTree",out serverError );
 
             // Unlike creation, editing needs an existing shared tree and fails if it is missing.
             if (shareTree == null || serverError) return false;
@@ -518,7 +518,7 @@ namespace ProjectSystem
                 NMCProjectUpdate request = new NMCProjectUpdate( project, shareTree );
 
                 bool result1 = true;
-                NetObjUtil.Send( request, true, ref result1 );
+                NetObjUtil.Send( request, true, out result1 );
                 if (!result1) return false;
 
                 ProjectSetting newSetting = frm.GetProjectSetting();
@@ -529,7 +529,7 @@ namespace ProjectSystem
                 // The settings update is sent even when _canEditSettings is false; result1 is
                 // reused for it.
                 var request2 = new NMCSettingUpdate( newSetting, newConstraint );
-                NetObjUtil.Send( request2, true, ref result1 );
+                NetObjUtil.Send( request2, true, out result1 );
 
                 if (!result1) return false;
 

@@ -149,7 +149,7 @@ namespace ProjectSystem
             // The canvas colour key is saved on the server before anything local changes; if the
             // update fails, settings and canvases stay as they were.
             if (CurrentDesign.Project == null) return;
-            bool result = CircuitDesignPresentor.Network.NetObjUpdator.UpdateUserCanvasColorKey(CurrentDesign.Project.Id, e.Item.Caption);
+            bool result = CircuitDesignPresentor.Network.NetObjUpdater.UpdateUserCanvasColorKey(CurrentDesign.Project.Id, e.Item.Caption);
             if (!result) return;
 
             CircuitDesignPresentor.GraphicsConfig.GraphicsConfigHelper.SetPenColors(CurrentDesign.Project.Setting, e.Item.Caption);
@@ -224,7 +224,7 @@ namespace ProjectSystem
 
             NMCDiagramEdit nmc = new CircuitDesignPresentor.Network.NMCDiagramEdit(null,null, sheet, null, null);
             bool result = false;
-            NetObjUtil.Send(nmc, true, ref result);
+            NetObjUtil.Send(nmc, true, out result);
             if(result == false) return;
             design.Sheet.GridStepX = gridStep;
             design.Sheet.GridStepY = gridStep;

@@ -133,7 +133,7 @@ namespace ProjectSystem
             // The grid and the project flag change only when the server answers with a proper
             // message; on failure the manager changed above is not stored and the grid keeps its
             // old look.
-            NetMessage context = NetObjUtil.Send(msg, true, ref flag);
+            NetMessage context = NetObjUtil.Send(msg, true, out flag);
 
             if (NetObjBool.ProperMsg(context))
             {
@@ -169,7 +169,7 @@ namespace ProjectSystem
             string moduleName = AccessConfigService.AccessConfiguration.ActiveModule;
 
             // 문서를 사용하는 프로젝트 포함하여 import을 실행해야 하는지 점검
-            if (!NetObjBool.OnlyUsedProjectThisUser(pjtDoc.Id, moduleName, new List<string>(), ref usedProject, pjtDoc))
+            if (!NetObjBool.OnlyUsedProjectThisUser(pjtDoc.Id, moduleName, new List<string>(), out usedProject, pjtDoc))
             {
                 XtraMessageBox.Show(message, caption, System.Windows.Forms.MessageBoxButtons.OK,
                                    System.Windows.Forms.MessageBoxIcon.Warning);
@@ -218,7 +218,7 @@ namespace ProjectSystem
             NetObjAdder.AddUpdateContent<EntityManager>(msg, dbName, CollectionNames.CommonEntityMgr, optionMgr);
 
             bool flag = false;
-            NetMessage context = NetObjUtil.Send(msg, true, ref flag);
+            NetMessage context = NetObjUtil.Send(msg, true, out flag);
             if (NetObjBool.ProperMsg(context))
             {
                 _app.Project.UpdatedCodeManagerFlag = true;
@@ -260,7 +260,7 @@ namespace ProjectSystem
             NetObjAdder.AddUpdateContent<EntityManager>(msg, dbName, CollectionNames.CommonEntityMgr, optionMgr);
 
             bool flag = false;
-            NetMessage context = NetObjUtil.Send(msg, true, ref flag);
+            NetMessage context = NetObjUtil.Send(msg, true, out flag);
             if (NetObjBool.ProperMsg(context))
             {
                 _app.Project.UpdatedCodeManagerFlag = true;
@@ -389,7 +389,7 @@ namespace ProjectSystem
                 NetMessage msg = new NetMessage(AccessConfigService.AccessConfiguration.User);
                 NetObjAdder.AddSaveSzDoc<EntityManager>(msg, dbName, CollectionNames.CommonEntityMgr, optionMgr, "EntityManager", projId);
                 bool flag = false;
-                NetMessage context = NetObjUtil.Send(msg, true, ref flag);
+                NetMessage context = NetObjUtil.Send(msg, true, out flag);
                 return;
             }
             List<Option> options = optionMgr.Convert<Option>();
@@ -405,7 +405,7 @@ namespace ProjectSystem
         {
             bool lockedByOthers = false;
             string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);                
-            EntityManager optMgr = NetObjGetter.FindDocument<EntityManager>(dbName, CollectionNames.CommonEntityMgr, optMgrId, ref lockedByOthers);
+            EntityManager optMgr = NetObjGetter.FindDocument<EntityManager>(dbName, CollectionNames.CommonEntityMgr, optMgrId, out lockedByOthers);
             if (lockedByOthers)
                 return null;
             if (optMgr == null)

@@ -332,7 +332,7 @@ namespace ProjectSystem
                 dbname,
                 CollectionNames.PinMgr,
                 entityId,
-                ref hasException);
+                out hasException);
             if (hasException) return false;
 
             // A missing manager is created on the spot, with its count already set to the given
@@ -361,7 +361,7 @@ namespace ProjectSystem
                 dbname,
                 CollectionNames.PinMgr,
                 entityId,
-                ref hasException);
+                out hasException);
 
             // After a read failure pm stays null, and no blank manager is created that could
             // replace server data.
@@ -775,7 +775,7 @@ namespace ProjectSystem
             // Release and clearing are both attempted before the result is checked, so one failing
             // does not stop the other.
             hs = NetObjUtil.ReleaseLockAll(Id, lockedIds, appId);
-            bool ret = NetObjUpdator.ClearOpenDiagramList(Id, appId);
+            bool ret = NetObjUpdater.ClearOpenDiagramList(appId, Id);
             if (Handshakes.Success != hs || !ret)
             {
                 msg = localizer.GetCaption(MenuStrings.AlertCannotReleaseProject);

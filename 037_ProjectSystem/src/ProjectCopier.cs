@@ -153,7 +153,7 @@ namespace ProjectSystem
                 var userCons = frm.GetUserConstraint();
 
                 var nmcProjectCopy = new NMCProjectCopy(project, _projectId, _applyRevision, null);
-                NetObjUtil.Send(nmcProjectCopy, true, ref res);
+                NetObjUtil.Send(nmcProjectCopy, true, out res);
 
                 string newId = nmcProjectCopy.ReplacedProjectID;
 
@@ -170,7 +170,7 @@ namespace ProjectSystem
                     userCons.Id = newId;
 
                     var nmcSettingCreate = new NMCSettingCreate(projectSetting, userCons);
-                    NetObjUtil.Send(nmcSettingCreate, true, ref res);
+                    NetObjUtil.Send(nmcSettingCreate, true, out res);
                 }
 
                 if (SplashScreenManager.Default != null) SplashScreenManager.CloseForm(false);
@@ -183,7 +183,7 @@ namespace ProjectSystem
         {
             bool ok = false;
             var dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Mfg.ToString());
-            var tree = NetObjGetter.FindDocument<CVTreeStructure>(dbName, CollectionNames.Tree, "MfgTree", ref ok);
+            var tree = NetObjGetter.FindDocument<CVTreeStructure>(dbName, CollectionNames.Tree, "MfgTree", out ok);
 
             // In this call ok is true on failure, so a set flag aborts the copy.
             if (tree == null || ok) return false;
@@ -218,7 +218,7 @@ namespace ProjectSystem
             {
                 var project = frm2.GetProject();
                 var nmcProjectCopy = new NMCProjectCopy(project, _projectId, false, tree);
-                NetObjUtil.Send(nmcProjectCopy, true, ref res);                
+                NetObjUtil.Send(nmcProjectCopy, true, out res);                
                 // Each server step stops the sequence on failure. Steps that already succeeded are
                 // not rolled back.
                 if (!res) return false;
@@ -231,7 +231,7 @@ namespace ProjectSystem
                 userCons2.Id = newProjectId;
 
                 var nmcSettingCreate2 = new NMCSettingCreate(projectSetting2, userCons2);
-                NetObjUtil.Send(nmcSettingCreate2, true, ref res);
+                NetObjUtil.Send(nmcSettingCreate2, true, out res);
                 if (!res) return false;
 
 
@@ -245,7 +245,7 @@ namespace ProjectSystem
                 var pdb = frm1.GetProject();
                 var nmcProjectUpdate = new NMCProjectUpdate(pdb, tree);
                 bool ok2 = true;
-                NetObjUtil.Send(nmcProjectUpdate, true, ref ok2);
+                NetObjUtil.Send(nmcProjectUpdate, true, out ok2);
                 if (!ok2) return false;
 
                 var projectSetting1 = frm1.GetProjectSetting();
@@ -255,7 +255,7 @@ namespace ProjectSystem
                 userCons1.Id = _projectId;
 
                 var nmcSettingCreate1 = new NMCSettingCreate(projectSetting1, userCons1);
-                NetObjUtil.Send(nmcSettingCreate1, true, ref res);                
+                NetObjUtil.Send(nmcSettingCreate1, true, out res);                
                 if (!res) return false;
 
                 var proj2 = _app.ProjectTree.FindProject(pdb.Id);
@@ -327,7 +327,7 @@ namespace ProjectSystem
             bool ok = false;
 
             var dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, _appId);
-            var pdbs = NetObjGetter.FindDocuments<ProjectDB>(dbName, CollectionNames.Project, _projectId, "ProjectDB", ref ok);
+            var pdbs = NetObjGetter.FindDocuments<ProjectDB>(dbName, CollectionNames.Project, _projectId, "ProjectDB", out ok);
             // As above, ok set means the lookup failed.
             if (ok) return null;
 

@@ -110,7 +110,7 @@ namespace ProjectSystem
 
             if (_readOnly == false)
             {
-                OpenDiagramList openDiagramList = NetObjGetter.FindOpenDiagramList(project.Id, module);
+                OpenDiagramList openDiagramList = NetObjGetter.GetOpenDiagramList(project.Id, module);
                 if (openDiagramList == null)
                     return DiagramLoadResult.DBError;
 

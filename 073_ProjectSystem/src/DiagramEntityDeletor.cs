@@ -57,7 +57,7 @@ namespace ProjectSystem
             if (_delProject == false)
             {
                 //-- If project is opened by anyone, cannot delete any diagram in project
-                openListMem = NetObjGetter.FindOpenDiagramList(_project.Id, module);
+                openListMem = NetObjGetter.GetOpenDiagramList(_project.Id, module);
                 // A missing open list counts as failure, so no request is sent when the server
                 // state is unknown.
                 if (openListMem == null) return false;

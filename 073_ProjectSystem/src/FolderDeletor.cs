@@ -176,7 +176,7 @@ namespace ProjectSystem
 
             ProjectDB prj = NetObjGetter.FindOneDocument<ProjectDB>(Tables.ProjectDB, projectId, _module);
             if (prj == null) return false;
-            OpenDiagramList odl = NetObjGetter.FindOpenDiagramList(prj.Id, _module);
+            OpenDiagramList odl = NetObjGetter.GetOpenDiagramList(prj.Id, _module);
 
             // A diagram still listed as open blocks deletion; the list is not cleared here.
             if (AbnormalTerminationChecker(odl, diagramIds)) return false;

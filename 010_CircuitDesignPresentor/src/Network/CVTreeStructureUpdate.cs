@@ -15,6 +15,7 @@ namespace CircuitDesignPresentor.Network
         private NetMessage _msg;
         private CVTreeStructure _cvt;
         private List<CVTreeNode> _nodes;
+        private string _dbName;
 
         /// <summary>
         /// A single node is wrapped in a one-item list, so both constructors share the same paths.
@@ -29,6 +30,30 @@ namespace CircuitDesignPresentor.Network
             _msg = msg;
             _cvt = cvt;
             _nodes = updateNodes;
+        }
+
+        public CVTreeStructureUpdate(NetMessage msg, CVTreeStructure cvt, CVTreeNode updateNode, string dbName)
+            : this(msg, cvt, new List<CVTreeNode> { updateNode }, dbName)
+        {
+        }
+
+        public CVTreeStructureUpdate(NetMessage msg, CVTreeStructure cvt, List<CVTreeNode> updateNodes, string dbName)
+            : this(msg, cvt, updateNodes)
+        {
+            _dbName = dbName;
+        }
+
+        /// <summary>
+        /// The database the structure is saved to; an empty name stands for the active module's
+        /// database of the user's domain.
+        /// </summary>
+        private string DbName
+        {
+            get
+            {
+                if (!string.IsNullOrEmpty(_dbName)) return _dbName;
+                return DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
+            }
         }
 
         public void Add()
@@ -53,14 +78,12 @@ namespace CircuitDesignPresentor.Network
             if (_cvt.FirstCreate)
             {
                 _cvt.FirstCreate = false;
-                NetQuery qc = NetQuery.CreateQuery();
-                NetObjAdder.AddCreateLargeDoc<CVTreeStructure>(_cvt, "CVTreeStructure", string.Empty, qc);
+                NetQuery qc = NetQueryCreator.Create(DbName, CollectionNames.CVTreeStructure, _cvt, false);
                 _msg.Queries.Add(qc);
             }
             else
             {
-                NetQuery qu = NetQuery.UpdateQuery();
-                NetObjAdder.AddUpdate<CVTreeStructure>(_cvt, Tables.Circuit, qu);
+                NetQuery qu = NetQueryCreator.Save(DbName, CollectionNames.CVTreeStructure, _cvt, false);
                 _msg.Queries.Add(qu);
             }
         }
@@ -77,8 +100,7 @@ namespace CircuitDesignPresentor.Network
                 // sent.
                 _cvt.Nodes.Remove(node.Id);
             }
-            NetQuery qu = NetQuery.UpdateQuery();
-            NetObjAdder.AddUpdate<CVTreeStructure>(_cvt, Tables.Circuit, qu);
+            NetQuery qu = NetQueryCreator.Save(DbName, CollectionNames.CVTreeStructure, _cvt, false);
             _msg.Queries.Add(qu);
         }
 

@@ -25,10 +25,10 @@ namespace CircuitDesignPresentor.Network
 
             dlst.DiagramIDs.Clear();
 
-            NetMessage req = new NetMessage(AccessConfigService.AccessConfiguration.User, appId);
+            NetMessage req = new NetMessage(AccessConfigService.AccessConfiguration.User);
 
-            NetQuery reqQuery = NetQuery.UpdateQuery();
-            reqQuery.OpenDiagramLists.Add(dlst);
+            // Saved where NetObjGetter.GetOpenDiagramList reads it.
+            NetQuery reqQuery = NetQueryCreator.Save(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, appId), CollectionNames.ProjectDiagramPair, dlst, false);
             req.Queries.Add(reqQuery);
             MessageSender ms = new MessageSender(req);
 
@@ -71,10 +71,10 @@ namespace CircuitDesignPresentor.Network
             else
                 dlst.DiagramIDs.Remove(diagramId);
 
-            NetMessage req = new NetMessage(AccessConfigService.AccessConfiguration.User, appId);
+            NetMessage req = new NetMessage(AccessConfigService.AccessConfiguration.User);
 
-            NetQuery reqQuery = NetQuery.UpdateQuery();
-            reqQuery.OpenDiagramLists.Add(dlst);
+            // Saved where NetObjGetter.GetOpenDiagramList reads it.
+            NetQuery reqQuery = NetQueryCreator.Save(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, appId), CollectionNames.ProjectDiagramPair, dlst, false);
             req.Queries.Add(reqQuery);
             MessageSender ms = new MessageSender(req);
 
@@ -91,7 +91,7 @@ namespace CircuitDesignPresentor.Network
         public static bool  UpdateUserCanvasColorKey(string projectId, string userColorkey)
         {
             bool exist = true;
-            var    szUser = NetObjGetter.GetSzInfoAsUserAuth<SzUser>(Tables.User, AccessConfigService.AccessConfiguration.User, "");
+            var    szUser = NetObjGetter.FindDocument<SzUser>("auth", CollectionNames.SzUser, AccessConfigService.AccessConfiguration.User);
 
             // The exist flag is overwritten by the call, and only the returned constraint is
             // checked.

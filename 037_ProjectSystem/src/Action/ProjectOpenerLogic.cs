@@ -105,7 +105,7 @@ namespace ProjectSystem.Action
                 {
                     bool error = false;
                     string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
-                    CircuitDesignPackage.Document.ProjectDB prj = NetObjGetter.FindDocument<CircuitDesignPackage.Document.ProjectDB>(dbName, CollectionNames.CircuitCol, id, ref error, null);
+                    CircuitDesignPackage.Document.ProjectDB prj = NetObjGetter.FindDocument<CircuitDesignPackage.Document.ProjectDB>(dbName, CollectionNames.CircuitCol, id, out error, null);
                     if (error || prj == null)
                         return false;
                     selectedProjects.Add(id, prj);

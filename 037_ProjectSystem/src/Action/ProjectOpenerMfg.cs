@@ -130,7 +130,7 @@ namespace ProjectSystem.Action
 
             bool error = false;
             string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, CommPackage.Apps.Mfg.ToString());
-            CircuitDesignPackage.Document.ProjectDB prj = NetObjGetter.FindDocument<CircuitDesignPackage.Document.ProjectDB>(dbName, CollectionNames.CircuitCol, id, ref error, null);
+            CircuitDesignPackage.Document.ProjectDB prj = NetObjGetter.FindDocument<CircuitDesignPackage.Document.ProjectDB>(dbName, CollectionNames.CircuitCol, id, out error, null);
             if (error || prj == null)
                 return false;
 

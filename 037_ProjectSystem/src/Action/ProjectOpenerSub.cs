@@ -50,7 +50,7 @@ namespace ProjectSystem.Action
             if (opl == null) opl = new OpenProjectList();
 
             bool noDoc = false;
-            CVTreeStructure cvts = NetObjGetter.FindDocument<CVTreeStructure>(dbName, CollectionNames.DocStructure, "MfgTree", ref noDoc);
+            CVTreeStructure cvts = NetObjGetter.FindDocument<CVTreeStructure>(dbName, CollectionNames.DocStructure, "MfgTree", out noDoc);
             // Without the MfgTree structure nothing can be built, so this is reported as a
             // failure; having no projects is not a failure.
             if (noDoc || cvts == null)
@@ -95,7 +95,7 @@ namespace ProjectSystem.Action
 
             bool noDoc = false;
             string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, CommPackage.Apps.CVDesign.ToString());
-            ProjectDB projectDoc = NetObjGetter.FindDocument<ProjectDB>(dbName, CollectionNames.Meta, selectedProjectId, ref noDoc);
+            ProjectDB projectDoc = NetObjGetter.FindDocument<ProjectDB>(dbName, CollectionNames.Meta, selectedProjectId, out noDoc);
             if (noDoc || projectDoc == null) return false;
 
 

@@ -90,7 +90,7 @@ namespace ProjectSystem.Controller
             string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
             NetObjAdder.AddUpdateContent(msg, dbName, CollectionNames.UserTable, hncManager);
             bool timeOut = false;
-            NetMessage returnMsg = NetObjUtil.Send(msg, true, ref timeOut);
+            NetMessage returnMsg = NetObjUtil.Send(msg, true, out timeOut);
             // The grid and the project's changed flag are updated only after the server accepts
             // the save.
             if (NetObjBool.ProperMsg(returnMsg))
@@ -133,7 +133,7 @@ namespace ProjectSystem.Controller
             string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
             NetObjAdder.AddUpdateContent(msg, dbName, CollectionNames.UserTable, hncManager);
             bool timeOut = false;
-            NetMessage returnMsg = NetObjUtil.Send(msg, true, ref timeOut);
+            NetMessage returnMsg = NetObjUtil.Send(msg, true, out timeOut);
             if (NetObjBool.ProperMsg(returnMsg))
             {
                 _app.Project.UpdatedCodeManagerFlag = true;
@@ -179,7 +179,7 @@ namespace ProjectSystem.Controller
             string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
             NetObjAdder.AddUpdateContent(msg, dbName, CollectionNames.UserTable, hncManager);
             bool timeOut = false;
-            NetMessage returnMsg = NetObjUtil.Send(msg, true, ref timeOut);
+            NetMessage returnMsg = NetObjUtil.Send(msg, true, out timeOut);
             if (NetObjBool.ProperMsg(returnMsg))
             {
                 _app.Project.UpdatedCodeManagerFlag = true;
@@ -270,7 +270,7 @@ namespace ProjectSystem.Controller
                 string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
                 NetObjAdder.AddSaveSzDoc(msg, dbName, CollectionNames.UserTable, hncManager, "EntityManager", id);
                 bool timeOut = false;
-                NetMessage returnMsg = NetObjUtil.Send(msg, true, ref timeOut);
+                NetMessage returnMsg = NetObjUtil.Send(msg, true, out timeOut);
                 if (!NetObjBool.ProperMsg(returnMsg))
                 {
                     return;
@@ -293,7 +293,7 @@ namespace ProjectSystem.Controller
             bool timeOut = false;
             // Find HarnessCode EntityManager.
             string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
-            var hncManager = NetObjGetter.FindDocument<EntityManager>(dbName, CollectionNames.UserTable, hncMgrId, ref timeOut, null);
+            var hncManager = NetObjGetter.FindDocument<EntityManager>(dbName, CollectionNames.UserTable, hncMgrId, out timeOut, null);
             if (timeOut)
                 return null;
             if (null == hncManager)

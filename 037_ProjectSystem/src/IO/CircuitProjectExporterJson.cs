@@ -186,7 +186,7 @@ namespace ProjectSystem.IO
         private FileDiagramMem GetDesignMem(DesignDB dgn)
         {
             Design design = null;
-            FileDiagramMem diagram = NetObjGetter.GetDiagramMem(dgn, false, true, ref design);
+            FileDiagramMem diagram = NetObjGetter.GetDiagramMem(dgn, false, true, out design);
             return diagram;
         }        
         #endregion

@@ -173,7 +173,7 @@ namespace ProjectSystem.Util
             var lock_success = false;
             // The returned value is the lock result from the send, so false also covers a failed
             // lock.
-            NetObjUtil.Send(msg, true, ref lock_success);
+            NetObjUtil.Send(msg, true, out lock_success);
             // 鎖住失敗,表示redis出了問題
             return lock_success;
         }

@@ -100,7 +100,7 @@ namespace CircuitDesignPresentor.Network
                 NetObjAdder.AddSaveSzDoc(nm, dn, CollectionNames.Report, diagram.WireListMgr, ReportType.WireList.ToString(), newDgId);
                 NetObjAdder.AddSaveSzDoc(nm, dn, CollectionNames.Report, diagram.ConnectorListMgr, ReportType.ConnectorList.ToString(), newDgId);
                 NetObjAdder.AddSaveSzDoc(nm, dn, CollectionNames.Report, diagram.OptionListMgr, ReportType.OptionList.ToString(), newDgId);
-                NetObjAdder.AddSaveSzDoc(nm, dn, CollectionNames.Report, diagram.PartnumberListMgr, ReportType.HarnessCodeList.ToString(), newDgId);
+                NetObjAdder.AddSaveSzDoc(nm, dn, CollectionNames.Report, diagram.PartnumberListMgr, ReportType.Partnumber.ToString(), newDgId);
                 NetObjAdder.AddSaveSzReportFigureDoc(nm, dn, CollectionNames.Report, diagram.SymbolListMgr, ReportType.SymbolList.ToString(), newDgId);
                 //================================= ManufacturferTreeView에 대해 저장 
                 bool isErr = false;
@@ -115,11 +115,11 @@ namespace CircuitDesignPresentor.Network
                     nm.Clear();
                     return nm;
                 }
-                // The new node is a Revision-type entry under _projectId, named and coded after
+                // The new node is a diagram-level entry under _projectId, named and coded after
                 // the copied design.
-                var cvtNewNode = new CVTreeNode(newDgId, _projectId, _designName, (int)CVTreeStructType.Revision);
-                cvtNewNode.Attrs.Add(CVTreeAttr.Revision.ToString(), _revision);
-                cvtNewNode.Attrs.Add(CVTreeAttr.Code.ToString(), _designDB.ItemCode);
+                var cvtNewNode = new CVTreeNode(newDgId, _projectId, _designName, (int)LocationLevel.Diagram);
+                cvtNewNode.Attrs.Add(CVTreeAttr.Rev.ToString(), _revision);
+                cvtNewNode.Attrs.Add(CVTreeAttr.ItemCode.ToString(), _designDB.ItemCode);
                 var updater = new CVTreeStructureUpdate(nm, cvt, cvtNewNode, "");
                 updater.Add();
             }

@@ -80,7 +80,7 @@ namespace CircuitDesignPresentor.Network
                 NetObjAdder.AddSaveSzDoc(nm, domain, CollectionNames.SzReportFolder, dgn.ConnectorListMgr, ReportType.Connector.ToString(), id);
                 NetObjAdder.AddSaveSzDoc(nm, domain, CollectionNames.SzReportFolder, dgn.OptionListMgr, ReportType.Option.ToString(), id);
                 NetObjAdder.AddSaveSzDoc(nm, domain, CollectionNames.SzReportFolder, dgn.PartnumberListMgr, ReportType.Partnumber.ToString(), id);
-                NetObjAdder.AddSaveSzReportFigureDoc(nm, domain, CollectionNames.SzReportFolder, dgn.SymbolListMgr, ReportType.Symbol.ToString(), id);
+                NetObjAdder.AddSaveSzReportFigureDoc(nm, domain, CollectionNames.SzReportFolder, dgn.SymbolListMgr, ReportType.Figure.ToString(), id);
 
                 NetObjAdder.AddSaveSzDrawingDoc(nm, domain, CollectionNames.SzDrawingPageFolder, bfc, dgnDB.Id, tag);
             }
@@ -173,9 +173,9 @@ namespace CircuitDesignPresentor.Network
                 }
             }
 
-            CVTreeNode cvtn = new CVTreeNode(_diagram.Id, _parentNodeId, _diagram.Name, (int)CVTreeNodeType.Diagram);
-            cvtn.Attrs.Add(CVTreeAttr.Revision.ToString(), revision);
-            cvtn.Attrs.Add(CVTreeAttr.Itemcode.ToString(), itemCode);
+            CVTreeNode cvtn = new CVTreeNode(_diagram.Id, _parentNodeId, _diagram.Name, (int)LocationLevel.Diagram);
+            cvtn.Attrs.Add(CVTreeAttr.Rev.ToString(), revision);
+            cvtn.Attrs.Add(CVTreeAttr.ItemCode.ToString(), itemCode);
             CVTreeStructureUpdate cvts = new CVTreeStructureUpdate(nm, _cvt, cvtn);
             cvts.Add();
         }

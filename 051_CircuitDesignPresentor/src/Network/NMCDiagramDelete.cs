@@ -202,7 +202,7 @@ namespace CircuitDesignPresentor.Network
                 // Shared equipment found in the cache is marked for removal even if it still has
                 // usages.
                 var spp = sharedEntityMgr.Find<EntityPack>(sharedEntityId);
-                if (spp == null || spp.Type != (int)CircuitDesignPackage.Entity.EntityType.Equipment)
+                if (spp == null || spp.Type != (int)CircuitDesignPackage.EntityType.Equipment)
                 { continue; }
 
                 if (!rmvSharedEntities.ContainsKey(spp.Id))

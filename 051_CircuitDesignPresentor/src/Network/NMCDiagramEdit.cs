@@ -92,12 +92,12 @@ namespace CircuitDesignPresentor.Network
             var rev = _uptDdb.Revision;
             // Set-or-add keeps a single attribute per key; calling Add on an existing key would
             // throw.
-            if (attr.ContainsKey(CVTreeAttr.Revision.ToString())) attr[CVTreeAttr.Revision.ToString()] = rev;
-            else attr.Add(CVTreeAttr.Revision.ToString(), rev);
+            if (attr.ContainsKey(CVTreeAttr.Rev.ToString())) attr[CVTreeAttr.Rev.ToString()] = rev;
+            else attr.Add(CVTreeAttr.Rev.ToString(), rev);
 
             var pn = _uptDdb.ItemCode;
-            if (attr.ContainsKey(CVTreeAttr.PartNumber.ToString())) attr[CVTreeAttr.PartNumber.ToString()] = pn;
-            else attr.Add(CVTreeAttr.PartNumber.ToString(), pn);
+            if (attr.ContainsKey(CVTreeAttr.ItemCode.ToString())) attr[CVTreeAttr.ItemCode.ToString()] = pn;
+            else attr.Add(CVTreeAttr.ItemCode.ToString(), pn);
 
             var db = DatabaseNames.GetName(AccessConfiguration.Domain, _appId);
             NetObjAdder.AddUpdateContent(nm, db, CollectionNames.EntityManager, _uptCvt);

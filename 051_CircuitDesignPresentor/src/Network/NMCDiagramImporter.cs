@@ -57,10 +57,10 @@ namespace CircuitDesignPresentor.Network
             NetObjAdder.AddDeleteDoc(_reverseNm, dbName, CollectionNames.Diagram, _diagramMem.Sheet.Id);
             if (actMod == Apps.PhysicalRouting.ToString())
             {
-                NetObjAdder.AddSaveSzDoc(nm, dbName, CollectionNames.ReportType, _diagramMem.WireListMgr, ReportType.WireLength.ToString(), diaId);
+                NetObjAdder.AddSaveSzDoc(nm, dbName, CollectionNames.ReportType, _diagramMem.WireListMgr, ReportType.Wire.ToString(), diaId);
                 NetObjAdder.AddSaveSzDoc(nm, dbName, CollectionNames.ReportType, _diagramMem.ConnectorListMgr, ReportType.Connector.ToString(), diaId);
-                NetObjAdder.AddSaveSzDoc(nm, dbName, CollectionNames.ReportType, _diagramMem.OptionListMgr, ReportType.OptionSheet.ToString(), diaId);
-                NetObjAdder.AddSaveSzDoc(nm, dbName, CollectionNames.ReportType, _diagramMem.PartnumberListMgr, ReportType.PartNumber.ToString(), diaId);
+                NetObjAdder.AddSaveSzDoc(nm, dbName, CollectionNames.ReportType, _diagramMem.OptionListMgr, ReportType.Option.ToString(), diaId);
+                NetObjAdder.AddSaveSzDoc(nm, dbName, CollectionNames.ReportType, _diagramMem.PartnumberListMgr, ReportType.Partnumber.ToString(), diaId);
                 var fignMgr = _diagramMem.SymbolListMgr;
                 NetObjAdder.AddSaveSzReportFigureDoc(nm, dbName, CollectionNames.ReportType, fignMgr, ReportType.SymbolList.ToString(), diaId);
             }

@@ -209,7 +209,7 @@ namespace CircuitDesignPresentor.Network
                 {
                     // Rollback entries with no creation type, or with a type ocm does not track,
                     // are skipped, not treated as errors.
-                    if (rb.Type == CircuitDesignPackage.ObjectCreationType.Nothing) continue;
+                    if (rb.Type == CircuitDesignPackage.EntityType.None) continue;
 
                     if (!ocm.CreationInfos.ContainsKey(rb.Type)) continue;
                     CircuitDesignPackage.Manager.ObjectCreationInfo info = ocm.CreationInfos[rb.Type];

@@ -22,7 +22,6 @@ using LocalizationPackage;
 namespace CircuitDesignPresentor.Network
 {
   // Network Object Bool
-#if DUPLICATE_COPY // NetObjBool builds from 010_CircuitDesignPresentor/src/Network/NetObjBool.cs
   public static class NetObjBool
   {
     // 프로젝트가 수리 가능한지 확인한다.
@@ -124,7 +123,6 @@ namespace CircuitDesignPresentor.Network
     }
 
   }//end of class
-#endif
 
   // 네트워크 유틸리??
   public static class NetObjUtil

@@ -8,7 +8,6 @@ namespace CircuitDesignPresentor.Network
     /// Queues reads for the project's entity manager, shared connection manager and object-creation
     /// manager, in that order.
     /// </summary>
-#if DUPLICATE_COPY // NMCProjectCacheMgrsLoad builds from 010_CircuitDesignPresentor/src/Network/NMCProjectCacheMgrsLoad.cs
     public class NMCProjectCacheMgrsLoad : INetMessageCreator
     {
         private readonly CircuitDesignPackage.Document.ProjectDB _project;
@@ -37,7 +36,6 @@ namespace CircuitDesignPresentor.Network
             return null;
         }
     }
-#endif
 
     /// <summary>
     /// Copies a project and all of its diagrams under new ids and builds a single message that
@@ -247,7 +245,6 @@ namespace CircuitDesignPresentor.Network
 	/// default object-creation manager and an empty open-diagram list. All of them are linked to
 	/// the project id.
 	/// </summary>
-#if DUPLICATE_COPY // NMCProjectCreate builds from 010_CircuitDesignPresentor/src/Network/NMCProjectCreate.cs
 	public class NMCProjectCreate : INetMessageCreator
     {
         private readonly CircuitDesignPackage.Document.ProjectDB _projectMeta;
@@ -319,5 +316,4 @@ namespace CircuitDesignPresentor.Network
             return null;
         }
     }
-#endif
 }

@@ -12,7 +12,9 @@ namespace CircuitDesignPackage.Misc {
         None,
         Rev, ItemCode, SymbolViewType,
         NumOfHoleCreated,
-        LibraryId
+        LibraryId,
+        // The prefix name CVTreeBuilder gives the added root nodes (051 Action/CVTreeBuilder.cs).
+        PrefixName
     }
     /// <summary>
     /// Plug-in run against the app and a report document, listed by Name.

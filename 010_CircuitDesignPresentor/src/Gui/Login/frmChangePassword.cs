@@ -45,12 +45,12 @@ namespace CircuitDesignPresentor.Gui.Login
             #endregion 입력 비교
 
             #region 비밀번호 변경 서버에 요청
-            var handshake = Network.NetObjUtil.ChangePW(teUser.Text, teExistPW.Text, teChangePW.Text);
+            var changed = Network.NetObjUtil.ChangePassword(teUser.Text, teExistPW.Text, teChangePW.Text);
 
-            if (handshake != NetDataAccess.Handshakes.success)
+            if (!changed)
             {
-                // Any handshake other than success leaves the dialog open, with no message shown
-                // here.
+                // A failed change leaves the dialog open; ChangePassword has shown its own message,
+                // none is shown here.
                 this.DialogResult = System.Windows.Forms.DialogResult.None;
                 return;
             }

@@ -1,7 +1,7 @@
 namespace ZenbeNex
 {
     /// <summary>
-    /// Figure kinds with negative codes from -101 to -74, one step apart. Existing values should be
+    /// Figure kinds with negative codes from -101 to -56, one step apart. Existing values should be
     /// kept, because stored figures refer to them.
     /// </summary>
     public enum FigureCategory
@@ -48,6 +48,29 @@ namespace ZenbeNex
         StripSplitJointSet = -75,
 
         Annotation = -74,
+
+        // The kinds the harness controllers of WiringSystem.Presentor tell apart
+        // (HarnessControllerFactory, DimAlignedController, FindHelper, FBDBranchPasteDrawTool):
+        // table and block drawing elements, dimensions, jump wires, tapping-material labels and
+        // harness part figures.
+        TableSegment = -73,
+        DimLine = -72,
+        TableRectangle = -71,
+        FcnBlockRectangle = -70,
+        TableCircle = -69,
+        TablePolygon = -68,
+        HichartStrip = -67,
+        HatchesPolyline = -66,
+        TableArc = -65,
+        TableText = -64,
+        TableSpline = -63,
+        FCB = -62,
+        TableEclipse = -61,
+        TableRasterImage = -60,
+        JumpWire = -59,
+        DimAligned = -58,
+        TappingMaterial = -57,
+        HarnessPartFigure = -56,
     }
 
     /// <summary>

@@ -130,6 +130,17 @@ namespace WiringSystem.Model
         SUB,
         ASSEMBLE,
         VIEWER,
-        COST
+        COST,
+
+        // The design kinds WiringSystem.Presentor's project tree, controllers and BOM tools name
+        // (MainFormTreeInit, MultiSegmentLocationPartController, SegmentOnTextCreator, ...),
+        // added after the stored ones.
+        MAIN,
+        BRANCH,
+        Cable,
+        DesignSheetTag,
+        ProductDesign,
+        FullBOM,
+        Connector
     }
 }

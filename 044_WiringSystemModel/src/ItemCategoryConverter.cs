@@ -32,6 +32,15 @@ namespace WiringSystem.Model
         }
 
         /// <summary>
+        /// The category of an item type, by its name, as Convert gives it (None for a type that has
+        /// no category).
+        /// </summary>
+        public static int ToValue(Type type)
+        {
+            return Convert(type.Name);
+        }
+
+        /// <summary>
         /// Returns null for any category that has no entry, such as the topology categories.
         /// </summary>
         public static Type ToType(ItemCategory catg)

@@ -20,9 +20,10 @@ namespace WiringSystem.Presentor
             this.Id = MongoDB.Bson.ObjectId.GenerateNewId().ToString();
             m_itemCtnerProxy = new ItemContainerImpProxy();
             // Only categories registered here can receive items, so a new routing category must be
-            // added to this list.
-            m_itemCtnerProxy.AddItemItemContainer((int)ItemCategory.TopLinkedLine);
-            m_itemCtnerProxy.AddItemItemContainer((int)ItemCategory.TopLinkedSegment);
+            // added to this list. The topology items are nodes and segments, found by the category
+            // their type name gives (ItemCategoryConverter.Convert("Node"), "Segment").
+            m_itemCtnerProxy.AddItemItemContainer((int)ItemCategory.Node);
+            m_itemCtnerProxy.AddItemItemContainer((int)ItemCategory.Segment);
         }
         /// <summary>
         /// add item to the container of its category

@@ -17,6 +17,14 @@ namespace ZenbeNex
             this.Direction = dir;
         }
 
+        /// <summary>
+        /// Placement without a direction (Direction.None), as the harness joint symbols are made.
+        /// </summary>
+        public SymbolCreationInfo(PointD origin, PointD grid)
+            : this(origin, grid, Direction.None)
+        {
+        }
+
         public PointD Origin
         {
             get;

@@ -3,6 +3,7 @@ namespace WiringSystem.Model.Topology
     /// <summary>
     /// 배치 위치
     /// </summary>
+#if DUPLICATE_COPY // Position builds from 044_WiringSystemModel/src/Topology/Routing.2.cs: every caller reads Start and End (which end of a segment is attached), none Upper, Middle or Lower
     public enum Position
     {
         None,
@@ -10,6 +11,7 @@ namespace WiringSystem.Model.Topology
         Middle,
         Lower
     }
+#endif
 
     /// <summary>
     /// 세그먼트 연결 정보

@@ -1345,7 +1345,7 @@ namespace WiringSystem.Presentor.Bom
                 // Strip split joints that sit on the segment and are not removed add every circuit
                 // they join to the segment's circuit set. This lets joint branches count toward
                 // the bundle.
-                foreach (var sja in segment.Assignments.Where(segAssign => !removerPartId.ContainsKey(segAssign.Id)).Where(segAssign => segAssign.Category == ItemCategory.StripSplitJoint).Select(segAssign => CurrDesign.Document.PartAssignments.FindItem<StripSplitJointAssignment>(segAssign.Id)))
+                foreach (var sja in segment.Assignments.Where(segAssign => !removerPartId.ContainsKey(segAssign.Id)).Where(segAssign => segAssign.Category == (int)ItemCategory.StripSplitJointAssignment).Select(segAssign => CurrDesign.Document.PartAssignments.FindItem<StripSplitJointAssignment>(segAssign.Id)))
                 {
                     foreach (string cid in sja.LeftJointInfo.CircuitNames)
                     {
@@ -1987,12 +1987,12 @@ namespace WiringSystem.Presentor.Bom
                 if (!rc.OneToOneRelations.ContainsKey(etc.Id)) continue;
                 string slotId = rc.OneToOneRelations[etc.Id].ParentRelationId;
                 if (string.IsNullOrEmpty(slotId)) continue;
-                AddPartOnSlot(ret, slotId, etc.Id, ItemCategory.TubePart);
+                AddPartOnSlot(ret, slotId, etc.Id, ItemCategory.EtcAssignment);
             }
             IList<DefaultAssignment> dfts = hd.Document.PartAssignments.GetItems<DefaultAssignment>();
             foreach (DefaultAssignment dft in dfts)
             {
-                AddPartOnSlot(ret, dft.ParentId, dft.Id, ItemCategory.OpenTube);
+                AddPartOnSlot(ret, dft.ParentId, dft.Id, ItemCategory.DefaultAssignment);
             }
             return ret;
         }
@@ -2009,7 +2009,7 @@ namespace WiringSystem.Presentor.Bom
         public static void CleanPartnumberDrawing(IHarnessDesign copyDesign, PartNumberDesingOutput pdo)
         {
             var rmvCircuitNames = new Dictionary<string, int>();
-            Type hpt = ItemCategoryConverter.ToType(ItemCategory.InspectionGroup);
+            Type hpt = ItemCategoryConverter.ToType(ItemCategory.CircuitReference);
             Dictionary<string, string> cvtIdRmvStickCps = pdo.RmvIdsFromType(hpt);
             foreach (var cvtIdRmvStickCp in cvtIdRmvStickCps)
             {

@@ -993,8 +993,8 @@ namespace WiringSystem.Presentor.Bom
         }
         private PartAssignment FindSlotChildPartItem(IHarnessDesign hd, string id, Type t)
         {
-            Type etcType = ItemCategoryConverter.ToType(ItemCategory.SlotBaseAttachment);
-            Type defaultType = ItemCategoryConverter.ToType(ItemCategory.RootPartAssignment);
+            Type etcType = ItemCategoryConverter.ToType(ItemCategory.EtcAssignment);
+            Type defaultType = ItemCategoryConverter.ToType(ItemCategory.DefaultAssignment);
             if (t.FullName.Equals(etcType.FullName))
             {
                 return hd.Document.PartAssignments.FindItem<EtcAssignment>(id);

@@ -710,7 +710,7 @@ namespace WiringSystem.Presentor.Bom
 
         public static BsonDocument Connector(string partId, string internalNumber)
         {
-            BsonDocument bd = GetRecordFromCache(WiringSystem.Model.CoreEnums.PartType.ConnectorHousing.ToString(), partId);
+            BsonDocument bd = GetRecordFromCache(WiringSystem.Model.ItemCategory.ConnectorHousing.ToString(), partId);
             if (bd != null) return bd;
 
             // 2. partud가 없는 경우는 internalNumber로 가공을 거친 경우라 고려해서 처리
@@ -719,12 +719,12 @@ namespace WiringSystem.Presentor.Bom
             if (m_connectorInternalNumToPartIdMap.ContainsKey(internalNumber))
             {
                 connectorPartId = m_connectorInternalNumToPartIdMap[internalNumber];
-                bd = GetRecordFromCache(WiringSystem.Model.CoreEnums.PartType.ConnectorHousing.ToString(), connectorPartId);
+                bd = GetRecordFromCache(WiringSystem.Model.ItemCategory.ConnectorHousing.ToString(), connectorPartId);
                 return bd;
             }
 
             IMongoQuery findConnectorQuery = Query.EQ(CommFields.InternalNumber, internalNumber);
-            MongoCollection<BsonDocument> coll = GetDbTable(WiringSystem.Model.CoreEnums.PartType.ConnectorHousing.ToString());
+            MongoCollection<BsonDocument> coll = GetDbTable(WiringSystem.Model.ItemCategory.ConnectorHousing.ToString());
             List<BsonDocument> bdConnectors = new List<BsonDocument>(coll.Find(findConnectorQuery));
 
             if (bdConnectors.Count > 0)
@@ -733,7 +733,7 @@ namespace WiringSystem.Presentor.Bom
                 // Add throws on a duplicate, which cannot happen here since a prior entry returns
                 // above.
                 m_connectorInternalNumToPartIdMap.Add(internalNumber, connectorPartId);
-                AddRecordToCache(WiringSystem.Model.CoreEnums.PartType.ConnectorHousing.ToString(), connectorPartId, bdConnectors[0]);
+                AddRecordToCache(WiringSystem.Model.ItemCategory.ConnectorHousing.ToString(), connectorPartId, bdConnectors[0]);
                 return bdConnectors[0];
             }
             else {
@@ -744,7 +744,7 @@ namespace WiringSystem.Presentor.Bom
         public static List<BsonDocument> Cavities(string connectorPartId)
         {
             IMongoQuery query = Query.EQ(CavityFields.ParentConnectorId, connectorPartId);
-            MongoCollection<BsonDocument> coll = GetDbTable(WiringSystem.Model.CoreEnums.PartType.Cavity.ToString());
+            MongoCollection<BsonDocument> coll = GetDbTable(WiringSystem.Model.ItemCategory.Cavity.ToString());
             if (coll == null) return new List<BsonDocument>();
             List<BsonDocument> result = new List<BsonDocument>(coll.Find(query));
             return result;
@@ -764,7 +764,7 @@ namespace WiringSystem.Presentor.Bom
         {
             if (!string.IsNullOrEmpty(cavityPartId))
             {
-                BsonDocument doc = GetRecordFromCache(WiringSystem.Model.CoreEnums.PartType.Cavity.ToString(), cavityPartId);
+                BsonDocument doc = GetRecordFromCache(WiringSystem.Model.ItemCategory.Cavity.ToString(), cavityPartId);
                 if (doc != null) return doc;
             }
 
@@ -776,7 +776,7 @@ namespace WiringSystem.Presentor.Bom
             else
             {
                 IMongoQuery findConnectorQuery = Query.EQ(CommFields.InternalNumber, connectorInternalNumber);
-                MongoCollection<BsonDocument> coll = GetDbTable(WiringSystem.Model.CoreEnums.PartType.ConnectorHousing.ToString());
+                MongoCollection<BsonDocument> coll = GetDbTable(WiringSystem.Model.ItemCategory.ConnectorHousing.ToString());
                 List<BsonDocument> bdConnectors = new List<BsonDocument>(coll.Find(findConnectorQuery));
 
                 if (bdConnectors.Count > 0)
@@ -854,7 +854,7 @@ namespace WiringSystem.Presentor.Bom
             bool hasSameCoreMaterial = IsSameMaterialAndSquare(orderedWires);
             int colorSum = GetColorCodeSum(orderedWires, assembleWireName);
 
-            MongoCollection<BsonDocument> coll = GetDbTable(WiringSystem.Model.CoreEnums.PartType.SpecialWire.ToString());
+            MongoCollection<BsonDocument> coll = GetDbTable(WiringSystem.Model.ItemCategory.SpecialWire.ToString());
 
             IMongoQuery findShieldQuery = null;
             if (hasSameCoreMaterial)
@@ -890,7 +890,7 @@ namespace WiringSystem.Presentor.Bom
                     BsonDocument cc = childCores[i].AsBsonDocument;
                     string childPartId = SpecialWireGetter.ChildCoreId(cc);
 
-                    BsonDocument wire = GetRecordFromCache(WiringSystem.Model.CoreEnums.PartType.GeneralWire.ToString(), childPartId);
+                    BsonDocument wire = GetRecordFromCache(WiringSystem.Model.ItemCategory.GeneralWire.ToString(), childPartId);
                     // A missing child wire aborts the whole search, not just this candidate.
                     if (wire == null) return null;
 

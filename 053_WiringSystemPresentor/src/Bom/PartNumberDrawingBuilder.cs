@@ -121,7 +121,7 @@ namespace WiringSystem.Presentor.Bom
 
                     foreach (IFigure fig in srclayer.Figures)
                     {
-                        if (fig.Category == (int)ItemCategory.TubeText)
+                        if (fig.Category == (int)ItemCategory.TubeAssignment)
                         {
                             // Tube text excluded by this part number also drops its tube
                             // assignment, so the drawing and the part assignments stay in step.
@@ -333,7 +333,7 @@ namespace WiringSystem.Presentor.Bom
 
         private static WireSubListMidOutput GetSegmentDiameter(Pair<RemoveFigureContainer, PartNumberDesingOutput> outputDesign)
         {
-            var type = ItemCategoryConverter.ToType(ItemCategory.Entity);
+            var type = ItemCategoryConverter.ToType(ItemCategory.CircuitReference);
             var allCircuitIdMap = outputDesign.SecondItem.RmvIdsFromType(type);
 
             var circCrefMap = BOMHelper.GetWireNameToCircuitReferenceIdsMap(copyDesign, allCircuitIdMap);

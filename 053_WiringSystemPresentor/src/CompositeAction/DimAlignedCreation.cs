@@ -1,6 +1,7 @@
 using ZenbeNex;
 using ZenbeNex.Command;
 using ZenbeNex.Util;
+using WiringSystem.Presentor.Helper;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,7 +11,7 @@ namespace WiringSystem.Presentor.CompositeAction
     /// <summary>
     /// For Tube Dimension Textfigure or tappingmaterial text figure Created This class would be helpful while copying the figure/s
     /// </summary>
-    public class DimAlignedCreation : ZenbeNex.Util.CompositeAction
+    public class DimAlignedCreation : CompositeAction
     {
         private IFigure m_compoundF;
         private IFigure m_figure;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using WiringSystem.Presentor.SingleAction;
 using Lemonade.Core;
+using Lemonade.Core.Action;
 using WiringSystem.Model;
 using WiringSystem.Model.Topology;
 using GuiLabs.Undo;

@@ -6,6 +6,7 @@ using Lemonade.Core;
 using Lemonade.Core.Action;
 using WiringSystem.Model;
 using WiringSystem.Model.PartAssignments;
+using Topology = WiringSystem.Model.Topology;
 using WiringSystem.Presentor.SingleAction;
 
 namespace WiringSystem.Presentor.CompositeAction

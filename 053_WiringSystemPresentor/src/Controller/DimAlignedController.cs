@@ -118,7 +118,7 @@ namespace WiringSystem.Presentor.Controller
         }
         public override void Redraw(Graphics graphics)
         {
-            Figure.HighlightDraw(graphics, View.ViewHandler, bbn, null);
+            Figure.HighlightDraw(graphics, View.ViewHandler, m_blockPen, null);
 
             if (m_compoundFigure != null)
                 m_compoundFigure.HighlightDraw(graphics, m_design.Presentor.View.ViewHandler, m_defaultPen, null);
@@ -170,7 +170,7 @@ namespace WiringSystem.Presentor.Controller
             // The dimension text is placed on the offset line, not on the measured line.
             SegmentOnTextCreator textCreator = new SegmentOnTextCreator(m_design, dimAlignedFigure2, dimText, "", new PointD(0.0, 0.0));
             m_txtF = textCreator.Create("Dimaligned");
-            m_txtF.Category = (int)TextCategory.DimAligned;
+            m_txtF.Category = (int)AnnotationCategory.DimAligned;
             m_txtF.FillColor = Color.Lime;
             m_txtF.StrokeColor = Color.Lime;
       
@@ -266,7 +266,7 @@ namespace WiringSystem.Presentor.Controller
             // These tags are what the constructor looks for when the dimension is edited again, so
             // they must keep these exact values.
             m_compoundFigure.Tag = "DimAligned";
-            m_compoundFigure.Category = (int)SegmentCategory.DimAligned;
+            m_compoundFigure.Category = (int)FigureCategory.DimAligned;
             m_compoundFigure.SetBoundBoxes();
 
             // The text is tied to its dimension through the compound figure's unique name.

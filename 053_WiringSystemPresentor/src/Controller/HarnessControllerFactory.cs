@@ -235,7 +235,8 @@ namespace WiringSystem.Presentor.Controller
                 // -9989 is also in the placement-part set, so that earlier branch takes it first.
                 if (figureCategory == -9989)
                     return new AssociatedPartController(m_design, figure);
-                else if (figureCategory == (int)FigureCategory.CompoundFigure)
+                // A CompoundFigure carries the Group code (-89).
+                else if (figureCategory == (int)FigureCategory.Group)
                     return new CompoundFigureController(m_design.Presentor, figure);
                 else if (figureCategory == (int)FigureCategory.DimAligned)
                     return new DimAlignedController(m_design, figure);

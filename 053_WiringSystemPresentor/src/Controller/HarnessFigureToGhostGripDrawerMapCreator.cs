@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using WiringSystem.Model;
+using ZenbeNex;
 // using WiringSystem.Model.PartConfigDefinitions; (no file declares this namespace)
 // using ZenbeNex.Drawers.GhostGripDrawers; (no file declares this namespace)
 

@@ -323,7 +323,7 @@ namespace WiringSystem.Presentor.Controller
         {
             // The figure is always drawn highlighted; the ghost and the guide line are drawn only
             // while a drag is running.
-            this.Figure.HighlightDraw(graphics, this.m_view.ViewHandler, this.bbn, this.m_highlightBrush);
+            this.Figure.HighlightDraw(graphics, this.m_view.ViewHandler, this.m_blockPen, this.m_highlightBrush);
 
             if (this.IsControllingTriggered)
             {

@@ -131,7 +131,7 @@ namespace WiringSystem.Presentor.Controller
 
         public override void Redraw(Graphics graphics)
         {
-            Figure.HighlightDraw(graphics, m_view.ViewHandler, bbn, m_highlightBrush);
+            Figure.HighlightDraw(graphics, m_view.ViewHandler, m_blockPen, m_highlightBrush);
             if (IsControllingTriggered)
             {
                 m_ghostFigure.HighlightDraw(graphics, m_view.ViewHandler, m_defaultPen, m_highlightBrush);

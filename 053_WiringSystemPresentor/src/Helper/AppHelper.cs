@@ -48,7 +48,7 @@ namespace WiringSystem.Presentor.Helper
         /// <summary>
         /// Scales with the grid. For example, GridStepX 10 gives a radius of 1.5.
         /// </summary>
-        public static double GetNodeRadius(IHarnessDesign design)
+        public static double GetNodeRadius(this IHarnessDesign design)
         {
             Debug.Assert(design != null);
             return design.SheetInformation.GridStepX * NODE_SCALE;
@@ -68,7 +68,7 @@ namespace WiringSystem.Presentor.Helper
             return svc.SelectionFigures.ContainsKey(figureId);
         }
 
-        public static bool NotSelected(ISelectionService svc, string figureId)
+        public static bool NotSelected(this ISelectionService svc, string figureId)
         {
             return !Selected(svc, figureId);
         }
@@ -139,7 +139,7 @@ namespace WiringSystem.Presentor.Helper
         /// The node layer is searched before the segment layer, so a node wins if both hold the
         /// same id.
         /// </summary>
-        public static IFigure GetOwnerTopologyFigure(IHarnessDesign design, string connectionId)
+        public static IFigure GetOwnerTopologyFigure(this IHarnessDesign design, string connectionId)
         {
             //nodeFigure
             ILayer nodeLayer = AppHelper.GetLayer(design, HarnessLayerType.Node);
@@ -433,7 +433,7 @@ namespace WiringSystem.Presentor.Helper
         /// <summary>
         /// Returns true when the two end nodes map to no segment or to more than two segments.
         /// </summary>
-        public static bool TwoNodesAreIsolated(IHarnessDesign design, Node srcNode, Node dstNode)
+        public static bool TwoNodesAreIsolated(this IHarnessDesign design, Node srcNode, Node dstNode)
         {
             Dictionary<string, Node> endPointNodes = new Dictionary<string, Node>();
             endPointNodes.Add(srcNode.Id, srcNode);
@@ -529,7 +529,7 @@ namespace WiringSystem.Presentor.Helper
         /// and pntIdx2. If no annotation is found, the reference point stays at (0,0). The ref
         /// indexes are left unchanged when there are fewer than two points.
         /// </summary>
-        public static ILineSegment GetLineSegmentNearVirtualLengthTxt(IHarnessDesign d, IFigure f, Segment s, ref int pntIdx1, ref int pntIdx2)
+        public static ILineSegment GetLineSegmentNearVirtualLengthTxt(this IHarnessDesign d, IFigure f, Segment s, ref int pntIdx1, ref int pntIdx2)
         {
             ILineSegment ls = f as ILineSegment;
             if (ls != null)
@@ -825,7 +825,7 @@ namespace WiringSystem.Presentor.Helper
             return new LineSegment(pnt1, pnt2);
         }
 
-        public static ILineSegment GetLineSegment(IFigure f, int pntIdx1, int pntIdx2)
+        public static ILineSegment GetLineSegment(this IFigure f, int pntIdx1, int pntIdx2)
         {
             ILineSegment ls = f as ILineSegment;
             if (ls != null)
@@ -1032,7 +1032,7 @@ namespace WiringSystem.Presentor.Helper
         /// Counts how many times the edges of the model figure cross each segment figure, keyed by
         /// segment UniqueName.
         /// </summary>
-        public static Dictionary<string, int> GetReferenceSegments(IFigure modelFigure, IEnumerable<IFigure> segFigures, bool isOptTape)
+        public static Dictionary<string, int> GetReferenceSegments(this IFigure modelFigure, IEnumerable<IFigure> segFigures, bool isOptTape)
         {
             Dictionary<string, int> segDic = new Dictionary<string, int>();
 

@@ -389,37 +389,37 @@ namespace WiringSystem.Presentor.Helper
 
                 else
                 {
-                    if (toolM.Type.Equals(WiringSystem.Model.Tags.HarnessTags.COVER))
+                    if (toolM.Type.Equals(WiringSystem.Presentor.Helper.HarnessTags.COVER))
                     {
                         coverapply = toolM.InternalNumber;
                     }
-                    else if (toolM.Type.Equals(WiringSystem.Model.Tags.HarnessTags.LEVER))
+                    else if (toolM.Type.Equals(WiringSystem.Presentor.Helper.HarnessTags.LEVER))
                     {
                         leverapply = toolM.InternalNumber;
                     }
-                    else if (toolM.Type.Equals(WiringSystem.Model.Tags.HarnessTags.CLIP))
+                    else if (toolM.Type.Equals(WiringSystem.Presentor.Helper.HarnessTags.CLIP))
                     {
                         clipapply = toolM.InternalNumber;
                     }
-                    else if (toolM.Type.Equals(WiringSystem.Model.Tags.HarnessTags.RETAINER))
+                    else if (toolM.Type.Equals(WiringSystem.Presentor.Helper.HarnessTags.RETAINER))
                     {
                         retainerapply = toolM.InternalNumber;
                     }
-                    else if (toolM.Type.Equals(WiringSystem.Model.Tags.HarnessTags.CAP))
+                    else if (toolM.Type.Equals(WiringSystem.Presentor.Helper.HarnessTags.CAP))
                     {
                         capapply = toolM.InternalNumber;
                     }
-                    else if (toolM.Type.Equals(WiringSystem.Model.Tags.HarnessTags.ETC))
+                    else if (toolM.Type.Equals(WiringSystem.Presentor.Helper.HarnessTags.ETC))
                     {
                         etcapply = toolM.InternalNumber;
                     }
-                    else if (toolM.Type.Equals(WiringSystem.Model.Tags.HarnessTags.TAPTERMINAL025))
+                    else if (toolM.Type.Equals(WiringSystem.Presentor.Helper.HarnessTags.TAPTERMINAL025))
                     {
                         // The tag type itself is stored, not an internal number, mirroring how
                         // MakeToolingMap fills Tap025 so the comparison lines up.
                         tap025 = toolM.Type;
                     }
-                    else if (toolM.Type.Equals(WiringSystem.Model.Tags.HarnessTags.MOLDINGDIRECTION))
+                    else if (toolM.Type.Equals(WiringSystem.Presentor.Helper.HarnessTags.MOLDINGDIRECTION))
                     {
                         moldingdir = toolM.InternalNumber;
                     }
@@ -601,40 +601,40 @@ namespace WiringSystem.Presentor.Helper
                                     }
                                     else
                                     {
-                                        if (assignmentItem.Type.Equals(WiringSystem.Model.Tags.HarnessTags.COVER))
+                                        if (assignmentItem.Type.Equals(WiringSystem.Presentor.Helper.HarnessTags.COVER))
                                         {
                                             toollist.CoverApply = assignmentItem.InternalNumber;
                                         }
-                                        else if (assignmentItem.Type.Equals(WiringSystem.Model.Tags.HarnessTags.LEVER))
+                                        else if (assignmentItem.Type.Equals(WiringSystem.Presentor.Helper.HarnessTags.LEVER))
                                         {
                                             toollist.LeverApply = assignmentItem.InternalNumber;
                                         }
-                                        else if (assignmentItem.Type.Equals(WiringSystem.Model.Tags.HarnessTags.CLIP))
+                                        else if (assignmentItem.Type.Equals(WiringSystem.Presentor.Helper.HarnessTags.CLIP))
                                         {
                                             toollist.ClipApply = assignmentItem.InternalNumber;
                                         }
-                                        else if (assignmentItem.Type.Equals(WiringSystem.Model.Tags.HarnessTags.RETAINER))
+                                        else if (assignmentItem.Type.Equals(WiringSystem.Presentor.Helper.HarnessTags.RETAINER))
                                         {
                                             toollist.RetainerApply = assignmentItem.InternalNumber;
                                         }
-                                        else if (assignmentItem.Type.Equals(WiringSystem.Model.Tags.HarnessTags.CAP))
+                                        else if (assignmentItem.Type.Equals(WiringSystem.Presentor.Helper.HarnessTags.CAP))
                                         {
                                             toollist.CapApply = assignmentItem.InternalNumber;
                                         }
-                                        else if (assignmentItem.Type.Equals(WiringSystem.Model.Tags.HarnessTags.ETC))
+                                        else if (assignmentItem.Type.Equals(WiringSystem.Presentor.Helper.HarnessTags.ETC))
                                         {
                                             toollist.EtcApply = assignmentItem.InternalNumber;
                                         }
-                                        else if (assignmentItem.Type.Equals(WiringSystem.Model.Tags.HarnessTags.TAPTERMINAL025))
+                                        else if (assignmentItem.Type.Equals(WiringSystem.Presentor.Helper.HarnessTags.TAPTERMINAL025))
                                         {
                                             toollist.Tap025 = assignmentItem.Type;
                                         }
 
-                                        else if (assignmentItem.Type.Equals(WiringSystem.Model.Tags.HarnessTags.MOLDINGDIRECTION))
+                                        else if (assignmentItem.Type.Equals(WiringSystem.Presentor.Helper.HarnessTags.MOLDINGDIRECTION))
                                         {
                                             toollist.ConnectorDirection = assignmentItem.InternalNumber;
                                         }
-                                        else if (assignmentItem.Type.Equals(WiringSystem.Model.Tags.HarnessTags.HoldDirection))
+                                        else if (assignmentItem.Type.Equals(WiringSystem.Presentor.Helper.HarnessTags.HoldDirection))
                                         {
                                             toollist.HoldDirection = assignmentItem.Description;
                                         }

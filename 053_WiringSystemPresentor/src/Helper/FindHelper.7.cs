@@ -826,7 +826,7 @@ namespace WiringSystem.Presentor.Helper
            {
                // Only harness-part figures take part, matched by their unique name inside tag
                // brackets.
-               if (kv.Value.Category != FigureCategory.HarnessPartFigure) continue;
+               if (kv.Value.Category != (int)FigureCategory.HarnessPartFigure) continue;
 
                selectionPartUnames.Add(kv.Value.UniqueName); 
 

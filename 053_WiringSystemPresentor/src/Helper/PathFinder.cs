@@ -579,8 +579,8 @@ namespace WiringSystem.Presentor.Helper
             string secondNodeId = "";
             // Stack.ToArray lists the newest item first, so reversing puts the route back in order
             // from the start node.
-            List<object> routeSegmentListReverse = routeSegmentList.Reverse().ToList();
-            List<object> routeNodeListReverse = routeNodeList.Reverse().ToList();
+            List<object> routeSegmentListReverse = Enumerable.Reverse(routeSegmentList).ToList();
+            List<object> routeNodeListReverse = Enumerable.Reverse(routeNodeList).ToList();
             //Segment철리
             foreach (Object segment in routeSegmentListReverse)
             {

@@ -76,11 +76,11 @@ namespace WiringSystem.Presentor.Helper
 
             if (m_nearVirtualTxtSegment == null)
             {
-                int startOrEnd;
-                int length;
+                int startOrEnd = 0;
+                int length = 0;
                 // Only reached when no line segment was given. This needs a controller, because
                 // the ghost figure comes from it.
-                m_nearVirtualTxtSegment = m_design.GetLineSegmentNearVirtualLengthTxt(m_controller.GhostFigure, segment, out startOrEnd, out length);
+                m_nearVirtualTxtSegment = m_design.GetLineSegmentNearVirtualLengthTxt(m_controller.GhostFigure, segment, ref startOrEnd, ref length);
             }
 
             foreach (var property in segment.Properties)

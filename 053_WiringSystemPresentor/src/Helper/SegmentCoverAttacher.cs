@@ -46,7 +46,7 @@ namespace WiringSystem.Presentor.Helper
             foreach (var item in segments)
             {
                 // One figure of another category is enough to reject the whole selection.
-                if (item.Category != (int)HarnessCategoryType.Segment)
+                if (item.Category != (int)WiringSystem.Model.ItemCategory.Segment)
                 {
                     return false;
                 }

@@ -337,7 +337,7 @@ namespace WiringSystem.Presentor.Helper
                     sjNewAssignment.RightJointInfo = sjAssignemnt.LeftJointInfo;
                 }
 
-                var connectorDeletion = new ConnectorDeletion(m_design, partFigure.UniqueName);
+                var connectorDeletion = new ConnectorDeletion(m_design, partFigure.UniqueName, null);
                 foreach (var actionToExecute in connectorDeletion.ExecutionItems)
                 {
                     // Deletion actions are queued ahead of the new joint's actions so the joint
@@ -359,7 +359,7 @@ namespace WiringSystem.Presentor.Helper
                 // The grid step serves as the symbol scale.
                 PointD scale = new PointD(m_design.SheetInformation.GridStepX, m_design.SheetInformation.GridStepY);
 
-                var c = new CenterStripJointSymbol(new SymbolCreationInfo(jointCenterPoint, scale, Direction.Null));
+                var c = new CenterStripJointSymbol(new SymbolCreationInfo(jointCenterPoint, scale, Direction.None));
 
                 var partInfo = new PartAdditionInfo(m_controller.Figure.UniqueName, sjNewAssignment, null);
 

@@ -29,6 +29,12 @@ namespace WiringSystem.Presentor.Helper
             m_adjustment = adjustment;
         }
 
+        /// <summary>Makes the label with the tag given to the constructor (ICreator).</summary>
+        public TextFigure Create()
+        {
+            return Create(m_tag);
+        }
+
         public TextFigure Create(string tag)
         {
             if (string.IsNullOrEmpty(m_text)) return null;

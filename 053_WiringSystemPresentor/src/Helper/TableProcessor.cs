@@ -79,7 +79,7 @@ namespace WiringSystem.Presentor.Helper
 
             //003-3. 바깥쪽 표 만들기
             IFigure tableRect = CreateOutsideTable(x, y, width, rows);
-            tableRect.Category = ItemCategory.TableExpression;
+            tableRect.Category = (int)WiringSystem.Model.ItemCategory.ConnectorTable;
             tableRect.StrokeColor = m_color;
             tableRect.StrokeThickness = 2.0f;
             tableRect.Tag = HarnessTags.TableExpression;
@@ -247,7 +247,7 @@ namespace WiringSystem.Presentor.Helper
                 }
                 right = left + cols[i].FirstItem;
                 RectangleFigure rectFigure = new RectangleFigure(left, bottom, right, top);
-                rectFigure.Category = ItemCategory.TableSubjectExpression;
+                rectFigure.Category = (int)WiringSystem.Model.ItemCategory.ConnectorTableSubjectCell;
                 // Each cell rectangle is tagged with its column tag. GetContentRects relies on
                 // these tags to find the content cells of a column.
                 rectFigure.Tag = cols[i].SecondItem;
@@ -257,7 +257,7 @@ namespace WiringSystem.Presentor.Helper
 
                 string temp = contents[i];
                 TextFigure txtFigure = new TextFigure(temp, new PointD(x, y), 4.0);
-                txtFigure.Category = ItemCategory.TableTextExpression;
+                txtFigure.Category = (int)WiringSystem.Model.ItemCategory.ConnectorTableSubjectCellTxt;
                 txtFigure.Tag = @"";
 
                 txtFigure.FillColor = m_color;
@@ -280,7 +280,7 @@ namespace WiringSystem.Presentor.Helper
 
 
             CompoundFigure overall = new CompoundFigure(topOutSide);
-            overall.Category = ItemCategory.TableSubjectExpression;
+            overall.Category = (int)WiringSystem.Model.ItemCategory.ConnectorTableSubjectCell;
             Pair<IFigure, List<IFigure>> result = new Pair<IFigure, List<IFigure>>(overall, topInside);
 
             return result;
@@ -316,7 +316,7 @@ namespace WiringSystem.Presentor.Helper
                 }
                 right = left + cols[i].FirstItem;
                 RectangleFigure rectFigure = new RectangleFigure(left, bottom, right, top);
-                rectFigure.Category = ItemCategory.TableContentExpression;
+                rectFigure.Category = (int)WiringSystem.Model.ItemCategory.ConnectorTableContentCell;
                 rectFigure.Tag = cols[i].SecondItem;
                 rectFigure.StrokeColor = m_color;
                 inside.Add(rectFigure);
@@ -327,7 +327,7 @@ namespace WiringSystem.Presentor.Helper
                 // The sub-material column has no text, so only its cell rectangle is kept and the
                 // centring step is skipped.
                 if (txtFigure == null) continue;
-                txtFigure.Category = ItemCategory.TableContentTextExpression;
+                txtFigure.Category = (int)WiringSystem.Model.ItemCategory.ConnectorTableContentCellTxt;
 
                 IRectangle2D target = rectFigure.FitBox;
                 IRectangle2D txt = txtFigure.FitBox;
@@ -339,7 +339,7 @@ namespace WiringSystem.Presentor.Helper
 
 
             CompoundFigure overall = new CompoundFigure(inside);
-            overall.Category = ItemCategory.TableContentExpression;
+            overall.Category = (int)WiringSystem.Model.ItemCategory.ConnectorTableContentCell;
             Pair<IFigure, List<IFigure>> result = new Pair<IFigure, List<IFigure>>(overall, texts);
 
             return result;
@@ -380,7 +380,7 @@ namespace WiringSystem.Presentor.Helper
             if (result != null)
             {
                 result.FillColor = m_color;
-                result.Category = ItemCategory.TableTextExpression;
+                result.Category = (int)WiringSystem.Model.ItemCategory.ConnectorTableSubjectCellTxt;
                 result.Tag = @"";
                 Rectangle2D textBound = FigureItemUtil.GetTextBoundBox(result, m_design.Presentor.View.ViewHandler);
                 result.SetBoundBoxes(textBound);
@@ -452,7 +452,7 @@ namespace WiringSystem.Presentor.Helper
                 // are never returned even though they carry the same tags.
                 CompoundFigure comFigure = item as CompoundFigure;
                 if (comFigure == null) continue;
-                if (comFigure.Category != ItemCategory.TableContentExpression) continue;
+                if (comFigure.Category != (int)WiringSystem.Model.ItemCategory.ConnectorTableContentCell) continue;
 
                 foreach (IFigure temp in comFigure.Figures)
                 {
@@ -647,7 +647,7 @@ namespace WiringSystem.Presentor.Helper
                 IFigure fig = lbOthers.FindFigure(item);
 
                 if (fig == null) continue;
-                if (fig.Category != ItemCategory.TableExpression) continue;
+                if (fig.Category != (int)WiringSystem.Model.ItemCategory.ConnectorTable) continue;
 
                 removeId = item;
                 executionItems.Add(new DeleteFigureOnLayerAction(fig, lbOthers, lsSel));

@@ -23,7 +23,7 @@ namespace WiringSystem.Presentor.IO
             _allowMap = allowMap;
 
             string assemblyPath = Application.StartupPath + @"\CadControl.dll";
-            Assembly dynamicAssembly = Assembly.LoadFrom(assemblyPath);
+            System.Reflection.Assembly dynamicAssembly = System.Reflection.Assembly.LoadFrom(assemblyPath);
             IEnumerable<Type> types = from t in dynamicAssembly.GetTypes()
                                       where t.IsAbstract == false && t.GetInterfaces().Contains(typeof(T))
                                       select t;

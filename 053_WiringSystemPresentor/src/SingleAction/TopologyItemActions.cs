@@ -29,7 +29,7 @@ namespace WiringSystem.Presentor.SingleAction
         protected override void ExecuteCore()
         {
             // Any position other than StartPos is taken as the end node.
-            if (m_position.Equals( Position.StartPos ))
+            if (m_position.Equals( Position.Start ))
             {
                 m_segment.StartNodeId = m_newNodeId;
             }
@@ -41,7 +41,7 @@ namespace WiringSystem.Presentor.SingleAction
 
         protected override void UnExecuteCore()
         {
-            if (m_position.Equals( Position.StartPos ))
+            if (m_position.Equals( Position.Start ))
             {
                 m_segment.StartNodeId = m_oldNodeId;
             }

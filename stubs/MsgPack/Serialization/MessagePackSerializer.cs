@@ -9,7 +9,7 @@ namespace MsgPack.Serialization
     /// A serializer of one target type, untyped view. Get returns the serializer of a type
     /// from a context: the registered one, or one built from the type's members.
     /// </summary>
-    public abstract class MessagePackSerializer
+    public abstract class MessagePackSerializer : IMessagePackSerializer
     {
         protected MessagePackSerializer(SerializationContext ownerContext)
         {

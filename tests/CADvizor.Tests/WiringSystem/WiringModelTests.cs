@@ -18,9 +18,9 @@ namespace CADvizor.Tests.WiringSystem
         {
             var node = new Node();
             Assert.True(node.IsTerminal);
-            node.ConnectedSegments.Add(new SegmentAttachInfo("s1", Position.Upper));
+            node.ConnectedSegments.Add(new SegmentAttachInfo("s1", Position.Start));
             Assert.True(node.IsTerminal);
-            node.ConnectedSegments.Add(new SegmentAttachInfo("s2", Position.Lower));
+            node.ConnectedSegments.Add(new SegmentAttachInfo("s2", Position.End));
             Assert.False(node.IsTerminal);
 
             Assert.False(node.RemoveSegmentConnection("s9"));
@@ -65,7 +65,7 @@ namespace CADvizor.Tests.WiringSystem
             Assert.Equal(0, seg.Properties[0].ProtectingArea.EndLocationRatio);
 
             var node = new Node();
-            node.ConnectedSegments.Add(new SegmentAttachInfo("s1", Position.Upper));
+            node.ConnectedSegments.Add(new SegmentAttachInfo("s1", Position.Start));
             var nodeCopy = (Node)node.Copy();
             nodeCopy.RemoveSegmentConnection("s1");
             Assert.Single(node.ConnectedSegments);

@@ -180,13 +180,13 @@ namespace WiringSystem.Presentor.CompositeAction.DeleteAction {
                 BaseItem item = null;
                 // The found segment is used without a null check.
                 foreach (var assg in segmentTopo.AssignmentMap) {
-                    if (assg.Value.Category == HarnessCatetory.ChildGrommetAssignment) {
+                    if (assg.Value.Category == (int)ItemCategory.ChildGrommetAssignment) {
                         item = m_design.Document.PartAssignments.FindItem<ChildGrommetAssignment>(assg.Key);
                     }
-                    else if (assg.Value.Category == HarnessCatetory.ChildMultiSegmentLocationAssignment) {
+                    else if (assg.Value.Category == (int)ItemCategory.ChildMultiSegmentLocationAssignment) {
                         item = m_design.Document.PartAssignments.FindItem<ChildMultiSegmentLocationAssignment>(assg.Key);
                     }
-                    else if (assg.Value.Category == HarnessCatetory.ChildProtectionAssignment) {
+                    else if (assg.Value.Category == (int)ItemCategory.ChildProtectionAssignment) {
                         item = m_design.Document.PartAssignments.FindItem<ChildProtectionAssignment>(assg.Key);
                     }
                     else {
@@ -269,7 +269,7 @@ namespace WiringSystem.Presentor.CompositeAction.DeleteAction {
                     var pFig = allFigContainer.FindFigure(pair.Key);
                     if (pFig == null)
                         continue;
-                    if (pFig.Category == HarnessCatetory.Primitive)
+                    if (pFig.Category == HarnessCategory.Primitive)
                     {
                         var selSvc = m_design.Presentor.SelectionService;
                         var rc = m_design.RelationContainer;

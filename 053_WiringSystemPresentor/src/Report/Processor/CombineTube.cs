@@ -79,7 +79,7 @@ namespace WiringSystem.Presentor.Report.Processor
          // Only live tube figures on the Others layer are taken, so anything already queued for
          // removal never gets a width. The query runs in parallel, so the sort below is what gives
          // a stable processing order.
-         var items = (from f in figures.AsParallel().Where(f => _OutPutDgn.FirstItem.Removers[HarnessLayerType.Others].ContainsKey(f.UniqueName) == false).Where(f => f.Category == FigureCategory.Tube)
+         var items = (from f in figures.AsParallel().Where(f => _OutPutDgn.FirstItem.Removers[HarnessLayerType.Others].ContainsKey(f.UniqueName) == false).Where(f => f.Category == (int)WiringSystem.Model.ItemCategory.TubeAssignment)
                       select new
                      {
                         TubeModel = (TubeAssignment)_Pas.FindItem<TubeAssignment>(f.UniqueName),
@@ -432,7 +432,7 @@ namespace WiringSystem.Presentor.Report.Processor
             }
             Segment s = _Tps.FindItem<Segment>(info.SegmentId);
             IEnumerable<AssignmentInfo> foundAssignments =
-               s.Assignments.Where(a => a.Category == FigureCategory.Tube).Where(a => _OutPutDgn.FirstItem.Removers[HarnessLayerType.Others].ContainsKey(a.Id) == false);
+               s.Assignments.Where(a => a.Category == (int)WiringSystem.Model.ItemCategory.TubeAssignment).Where(a => _OutPutDgn.FirstItem.Removers[HarnessLayerType.Others].ContainsKey(a.Id) == false);
             
             
             foreach (AssignmentInfo a in foundAssignments)
@@ -444,7 +444,7 @@ namespace WiringSystem.Presentor.Report.Processor
                if(!(tubeResult is null))
                   sameParentIdByTube.Add(tubeResult);
                else
-               System.Console.WriteLine("TUBE MODEL NULL ==================> {0}", s.Assignments.FirstOrDefault(t => t.Category == FigureCategory.Tube).Id);
+               System.Console.WriteLine("TUBE MODEL NULL ==================> {0}", s.Assignments.FirstOrDefault(t => t.Category == (int)WiringSystem.Model.ItemCategory.TubeAssignment).Id);
             }
          }
          // Merging happens only at a pass-through node with exactly two segments that are not

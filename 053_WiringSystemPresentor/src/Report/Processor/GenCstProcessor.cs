@@ -75,7 +75,7 @@ namespace WiringSystem.Presentor.Report.Processor
                     // removed is handled as a plain segment.
                     if (_OutputDgn.FirstItem.Removers[HarnessLayerType.Annotation].ContainsKey(as_item.Id)) continue;
                     // Confirm exist Tube Seg
-                    if (as_item.Category == AssignmentCategory.Tube) { ExistTube = true; }
+                    if (as_item.Category == (int)WiringSystem.Model.ItemCategory.TubeAssignment) { ExistTube = true; }
                 }
 
                 IDictionary<string, Lemonade.Core.IOneToOneRelation> oneToOnes = _Design.RelationContainer.OneToOneRelations;
@@ -140,7 +140,7 @@ namespace WiringSystem.Presentor.Report.Processor
                     foreach (AssignmentInfo as_item in ass)
                     {
                         // Seg의 튜브가 아니면 pass
-                        if (!(as_item.Category == AssignmentCategory.Tube)) continue;
+                        if (!(as_item.Category == (int)WiringSystem.Model.ItemCategory.TubeAssignment)) continue;
 
                         TubeAssignment tubeass = _Design.Document.PartAssignments.FindItem<TubeAssignment>(as_item.Id);
                         if (tubeass == null) continue;
@@ -178,7 +178,7 @@ namespace WiringSystem.Presentor.Report.Processor
                         // holds whenever both point at the same map.
                         if (map1.ContainsKey(as_item.Id) && map2.ContainsKey(as_item.Id)) onlysumtubeinHeat = !map1[as_item.Id].Except(map2[as_item.Id]).Any();
                         // Seg의 튜브가 아니면 pass
-                        if (!(as_item.Category == AssignmentCategory.Tube)) continue;
+                        if (!(as_item.Category == (int)WiringSystem.Model.ItemCategory.TubeAssignment)) continue;
 
                         TubeAssignment tubeass = _Design.Document.PartAssignments.FindItem<TubeAssignment>(as_item.Id);
                         // Clearing the type here affects any later entry built without resetting

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 // using WiringSystem.Presentor.Core.RepositoryMatcher; (no file declares this namespace)
 using WiringSystem.Presentor.Data;
 using WiringSystem.Presentor.Helper;
-using WIRELIB = TalrimexLib.Wire.Data;
+// using WIRELIB = TalrimexLib.Wire.Data; (no file declares this namespace)
 
 namespace WiringSystem.Presentor.Util.Option
 {

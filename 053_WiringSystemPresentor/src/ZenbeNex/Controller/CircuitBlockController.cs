@@ -185,7 +185,7 @@ namespace ZenbeNex.Controller
         {
             // The block itself is always highlighted; the ghost and guide line are drawn only
             // during a drag.
-            m_circuitBlockFigure.HighlightDraw(graphics, m_view.ViewHandler, bbn, m_highlightBrush);
+            m_circuitBlockFigure.HighlightDraw(graphics, m_view.ViewHandler, m_blockPen, m_highlightBrush);
             if (IsControllingTriggered)
             {
                 m_ghostFigure.HighlightDraw(graphics, m_view.ViewHandler, m_defaultPen, m_highlightBrush);

@@ -35,7 +35,7 @@ namespace ZenbeNex.Controller
         public JointBlockController(IHarnessDesign design, IFigure figure) : base(design, figure)
         {
             m_jntBlockFigure = figure;
-            m_highlightBrush = View.GraphicsFactory.GetSolidBrush("HighlightBrushID");
+            m_highlightBrush = GraphicsFactory.GetSolidBrush("HighlightBrushID");
             var brush = m_highlightBrush as SolidBrush;
 
             // Both flags start off, and SetRelationControllers decides them from the block's
@@ -199,7 +199,7 @@ namespace ZenbeNex.Controller
                     UltraSonicAssignment        tempUltraSonicAssignment = m_design.Document.PartAssignments.FindItem<UltraSonicAssignment>(m_jntBlockFigure.UniqueName);
                     // The first assignment found wins, in the order connector, strip split joint,
                     // ultrasonic. If none exists, null is passed on to FindConnectorChilds.
-                    connAssignment = tempConnAssignment ?? tempSSJAssignment ?? tempUltraSonicAssignment;
+                    connAssignment = tempConnAssignment ?? tempSSJAssignment ?? (ConnectorAssignment)tempUltraSonicAssignment;
                     annoLayer = AppHelper.GetLayer(m_design, HarnessLayerType.Annotation);
                     // Texts and child figures get the same offset as the block so they keep their
                     // positions relative to it.
@@ -242,7 +242,7 @@ namespace ZenbeNex.Controller
 
         public override void Redraw(Graphics graphics)
         {
-            Figure.HighlightDraw(graphics, m_view.ViewHandler, bbn, m_highlightBrush);
+            Figure.HighlightDraw(graphics, m_view.ViewHandler, m_blockPen, m_highlightBrush);
             if (IsControllingTriggered == true)
             {
                 m_ghostFigure.HighlightDraw(graphics, m_view.ViewHandler, m_defaultPen, m_highlightBrush);

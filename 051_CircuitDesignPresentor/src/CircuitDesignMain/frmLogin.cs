@@ -10,6 +10,7 @@ using System.Net;
 using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
+using CircuitDesignPresentor.Network;
 
 namespace CircuitDesignMain
 {

@@ -3,10 +3,13 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using AccessConfigService;
 using CircuitDesignPresentor.Network;
 using NetDataAccess;
+using NetDataPkg;
 using Xunit;
 
 namespace CADvizor.Tests.Network
@@ -15,7 +18,7 @@ namespace CADvizor.Tests.Network
     // stand-in (stubs/CADvizor.Servers) on this machine, as access.ini points them. A wrong
     // password is refused, the right one logs in and sets the domain from the reply, and the
     // licence seat that the start asks the middleware for next is refused, as the stand-in
-    // always does.
+    // always does. The login form's OK path runs the same login and creates the user detail.
     public class LoginJobTests
     {
         [Fact]
@@ -56,6 +59,20 @@ namespace CADvizor.Tests.Network
                     Assert.Equal("kim", AccessConfiguration.User);
                     Assert.Equal("acme", AccessConfiguration.Domain);
                     Assert.True(NetObjBool.Logined("kim"));
+
+                    // The start's login form: its OK button logs in, keeps the password for the
+                    // session, creates the user's detail record on the server and leaves the
+                    // dialog result OK, which lets Program go on to the licence check.
+                    using (var form = new CircuitDesignMain.frmLogin())
+                    {
+                        form.teUser.Text = "kim";
+                        form.tePW.Text = password;
+                        form.Show();
+                        ((Button)typeof(CircuitDesignMain.frmLogin).GetField("btnOk", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+                        Assert.Equal(DialogResult.OK, form.DialogResult);
+                    }
+                    Assert.Equal(password, AccessConfiguration.PW);
+                    Assert.NotNull(NetObjGetter.FindDocument<SzUserDtl>("auth", CollectionNames.UserDtl, "kim"));
 
                     Assert.Equal(Handshakes.Fail, NetObjUtil.ConnectLicenseOnMiddleware("kim", "Circuit"));
                     Assert.False(AccessConfiguration.LicenseConnectionApplications.ContainsKey("Circuit"));

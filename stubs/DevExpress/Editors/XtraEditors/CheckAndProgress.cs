@@ -16,8 +16,8 @@ namespace DevExpress.XtraEditors
         {
             EditValue = false;
             Size = new Size(75, 19);
-            BackColor = Color.Transparent;
             SetStyle(ControlStyles.SupportsTransparentBackColor, true);
+            BackColor = Color.Transparent;
         }
 
         protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemCheckEdit(); }

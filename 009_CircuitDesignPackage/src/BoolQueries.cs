@@ -998,14 +998,14 @@ namespace CircuitDesignPackage
             return true;
         }
 
-        public static bool IsUpperEnglish(char c)
+        public static bool IsUpperEnglish(this char c)
         {
             if (c < 'A' || c > 'Z')
                 return false;
             return true;
         }
 
-        public static bool IsDigit(char c)
+        public static bool IsDigit(this char c)
         {
             if (c < '0' || c > '9')
                 return false;

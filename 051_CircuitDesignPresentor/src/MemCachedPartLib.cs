@@ -6,6 +6,7 @@ using Lemonade;
 using Lemonade.Mathmatics;
 using NetDataPkg;
 using NetDataPkg.NewLibData;
+using Wire = NetDataPkg.NewLibData.Wire; // CircuitDesignPackage.Data also has a Wire (an enum); the library wire is meant here
 using System.Data;
 using System.Diagnostics;
 using System.Linq;

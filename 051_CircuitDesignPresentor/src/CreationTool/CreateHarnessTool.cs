@@ -11,7 +11,7 @@ using Lemonade.Mathmatics;
 using ZenbeNex;
 using ZenbeNex.Kernel;
 using ZenbeNex.Controller;
-using ZenbeNex.Text;
+// using ZenbeNex.Text; (no file declares this namespace)
 using ZenbeNex.Command;
 
 using CommPackage;

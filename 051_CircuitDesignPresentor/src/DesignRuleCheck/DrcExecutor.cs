@@ -1,7 +1,7 @@
 using CircuitDesignPackage;
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Interfaces;
+// using CircuitDesignPackage.Interfaces; (no file declares this namespace)
 using CircuitDesignPackage.Report;
 using CircuitDesignPresentor.Gui.Report;
 using DevExpress.XtraBars.Docking;

@@ -291,9 +291,9 @@ namespace CircuitDesignPresentor.Sub
             combo.Properties.Items.Add("ALL");
             combo.Properties.Items.AddRange(partnum.Select(x => x.PartNumber).ToList());
             combo.Text = "ALL";
-            Action act = () => { tabPage.Controls.Add(combo); };
+            System.Action act = () => { tabPage.Controls.Add(combo); };
             if (tabPage.InvokeRequired) tabPage.Invoke(new MethodInvoker(act)); else tabPage.Controls.Add(combo);
-            Action act2 = () => { combo.BringToFront(); };
+            System.Action act2 = () => { combo.BringToFront(); };
             if(combo.InvokeRequired) combo.Invoke(new MethodInvoker(act2)); else combo.BringToFront();
             // 이벤트 중복 호출 체크. 한번만 호출되도록!
             combo.SelectedValueChanged -= Combo_SelectedValueChanged;

@@ -45,6 +45,10 @@ namespace CircuitDesignPackage.IO {
         /// The project type does not match, such as a share project opened where a harness project
         /// is expected.
         /// </summary>
-        FailToProjectType // Checking existing type (share project for harness project, etc.)
+        FailToProjectType, // Checking existing type (share project for harness project, etc.)
+        /// <summary>
+        /// A long export or check is running (the status the unit-request DRC reports).
+        /// </summary>
+        Exporting
     };
 }

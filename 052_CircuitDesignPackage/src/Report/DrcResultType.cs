@@ -9,6 +9,10 @@ namespace CircuitDesignPackage.Report {
         Naming,
         ElectricDevice,
         Net,
-        UnitRequest
+        UnitRequest,
+        /// <summary>
+        /// Results found on one entity; the DRC output always shows them with the error icon.
+        /// </summary>
+        EntityDrcResult
     }
 }

@@ -10,12 +10,12 @@ using IApp = CircuitDesignPackage.Document.IApp;
 using CircuitCanvasColorConvertor = CircuitDesignPresentor.Util.CircuitCanvasColorConvertor;
 
 using CircuitControllerFactory = CircuitDesignPresentor.Controller.CircuitControllerFactory;
-using ColorChangeConvertor = CircuitDesignPresentor.Util.ColorChangeConvertor;
+// using ColorChangeConvertor = CircuitDesignPresentor.Util.ColorChangeConvertor; (no file declares this type, and this file does not use the alias)
 
 using PnlPropertyMainTab = CircuitDesignPresentor.Gui.PropertyM.PnlPropertyMainTab;
 
 using Design = CircuitDesignPackage.Document.Design;
-using PropertyTable = CircuitDesignPackage.Report.PropertyTabler.PropertyTable;
+// using PropertyTable = CircuitDesignPackage.Report.PropertyTabler.PropertyTable; (no file declares this type, and this file does not use the alias)
 using DevExpress.XtraTab;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraBars.Docking;

@@ -16,7 +16,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Lemonade.Mathmatics;
-using DevExpress.Office.History;
+// using DevExpress.Office.History; (the DevExpress stand-in has no such namespace, and this file uses nothing from it)
 using CircuitDesignPresentor.Helper;
 using CircuitDesignPackage.Manager;
 // using CircuitDesignPresentor.Create.Pin; (no file declares this namespace)

@@ -12,7 +12,7 @@ using CircuitDesignPackage.Report;
 namespace CircuitDesignPresentor.DesignRuleCheck.Check
 {
     /// <summary>
-    /// Runs the electric-device rule checks selected for DrcResultType.ElectricDeviceError and adds
+    /// Runs the electric-device rule checks selected for DrcResultType.ElectricDevice and adds
     /// one DrcResultInfo per finding to that result list.
     /// </summary>
     class ElectricDeviceChecker:Checker 
@@ -32,7 +32,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Check
             if (_doc.DesignMap == null) return;
             // Throws KeyNotFoundException if CheckMap has no ElectricDeviceError entry; the base
             // call above receives null instead of the map.
-            _checkList = CheckMap[DrcResultType.ElectricDeviceError];
+            _checkList = CheckMap[DrcResultType.ElectricDevice];
             Check(ref progress, dr);
         }
 
@@ -105,7 +105,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Check
                             // so every pin finding on one device shares the same KeyID.
                             string keyId = om.DesignId + devSchm.Id;
                             resultInfo = new DrcResultInfo { KeyID = keyId, DgnId = om.DesignId, Schm = devSchm, Cvty = pinCvty, Enty = pinEnty, Msg = _doc.Drm.DupElectricDevPin };
-                            dr.ResultMap[DrcResultType.ElectricDeviceError].Add(resultInfo);
+                            dr.ResultMap[DrcResultType.ElectricDevice].Add(resultInfo);
                         }
                     }
                 }
@@ -154,7 +154,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Check
                         DrcResultInfo resultInfo = null;
                         string keyId = om.DesignId + devSchm.Id;
                         resultInfo = new DrcResultInfo { KeyID = keyId, DgnId = om.DesignId, Schm = devSchm, Cvty = pinCvty, Enty = pinEnty, Msg = _doc.Drm.ConnUnmappedPins };
-                        dr.ResultMap[DrcResultType.ElectricDeviceError].Add(resultInfo);
+                        dr.ResultMap[DrcResultType.ElectricDevice].Add(resultInfo);
                     }
                 }
             }
@@ -205,7 +205,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Check
                         DrcResultInfo resultInfo = null;
                         string keyId = om.DesignId + devSchm.Id;
                         resultInfo = new DrcResultInfo { KeyID = keyId, DgnId = om.DesignId, Schm = devSchm, Cvty = pinCvty, Enty = pinEnty, Msg = _doc.Drm.DrivingSourceConnection };
-                        dr.ResultMap[DrcResultType.ElectricDeviceError].Add(resultInfo);
+                        dr.ResultMap[DrcResultType.ElectricDevice].Add(resultInfo);
                     }
                 }
             }
@@ -237,7 +237,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Check
                     DrcResultInfo resultInfo = null;
                     string keyId = om.DesignId + devSchm.Id;
                     resultInfo = new DrcResultInfo { KeyID = keyId, DgnId = om.DesignId, Schm = devSchm, Cvty = devCvty, Enty = devEnty, Msg = _doc.Drm.UnConnDevLibrary };
-                    dr.ResultMap[DrcResultType.ElectricDeviceError].Add(resultInfo);
+                    dr.ResultMap[DrcResultType.ElectricDevice].Add(resultInfo);
                 }
             }
         }

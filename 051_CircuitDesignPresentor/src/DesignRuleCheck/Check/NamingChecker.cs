@@ -35,7 +35,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Check
             if (_doc.DesignMap == null)
                 return;
 
-            _checkList = CheckMap[DrcResultType.NAMINGS];
+            _checkList = CheckMap[DrcResultType.Naming];
 
             Check(ref progress, dr);
         }
@@ -109,13 +109,13 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Check
             if (lad.Count != 0)
             {
                 lad.Sort((dupNameAcrossDesign1, dupNameAcrossDesign2) => dupNameAcrossDesign1.Enty.Name.CompareTo(dupNameAcrossDesign2.Enty.Name));
-                dr.ResultMap[DrcResultType.NAMINGS].AddRange(lad);
+                dr.ResultMap[DrcResultType.Naming].AddRange(lad);
             }
 
             if (ld.Count != 0)
             {
                 ld.Sort((dupNameInDesign1, dupNameInDesign2) => dupNameInDesign1.Enty.Name.CompareTo(dupNameInDesign2.Enty.Name));
-                dr.ResultMap[DrcResultType.NAMINGS].AddRange(ld);
+                dr.ResultMap[DrcResultType.Naming].AddRange(ld);
             }
         }
 

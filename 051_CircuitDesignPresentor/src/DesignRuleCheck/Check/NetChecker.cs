@@ -11,7 +11,7 @@ using CircuitDesignPackage.Report;
 namespace CircuitDesignPresentor.DesignRuleCheck.Check
 {
     /// <summary>
-    /// Runs the net rule checks selected for DrcResultType.NetError, working from two maps built
+    /// Runs the net rule checks selected for DrcResultType.Net, working from two maps built
     /// once per run: nets keyed by entity id and nets keyed by schematic id.
     /// </summary>
     class NetChecker:Checker 
@@ -32,7 +32,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Check
             base.Do(bw, ref progress, dr, null);
             if (_doc.DesignMap == null) return;
             // Throws KeyNotFoundException if CheckMap has no NetError entry.
-            _checkList = CheckMap[DrcResultType.NetError];
+            _checkList = CheckMap[DrcResultType.Net];
             Check(ref progress, dr);
         }
 
@@ -86,7 +86,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Check
                     // reports this net, the last message set wins for every entry that refers to
                     // it.
                     resInfo.Msg = _doc.Drm.DupNetName;
-                    dr.ResultMap[DrcResultType.NetError].Add(resInfo);
+                    dr.ResultMap[DrcResultType.Net].Add(resInfo);
                 }
             }
         }
@@ -105,7 +105,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Check
                 {
                     //결과 추가
                     resInfo.Msg = _doc.Drm.DisconnNetPin;
-                    dr.ResultMap[DrcResultType.NetError].Add(resInfo);
+                    dr.ResultMap[DrcResultType.Net].Add(resInfo);
                 }
             }
         }
@@ -139,7 +139,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Check
                     markMap.Add(resInfo.Schm.Id, resInfo.Schm.Id);
                     //결과 추가
                     resInfo.Msg = _doc.Drm.UnConnNetBranch;
-                    dr.ResultMap[DrcResultType.NetError].Add(resInfo);
+                    dr.ResultMap[DrcResultType.Net].Add(resInfo);
                 }
             }
         }

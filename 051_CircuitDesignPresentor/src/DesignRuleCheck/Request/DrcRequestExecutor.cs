@@ -51,12 +51,12 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Request
             _completedDrcCount = 0;
 
             _resultMap = new Dictionary<DrcResultType, List<DrcResultInfo>>();
-            _resultMap.Add(DrcResultType.UNIT_REQUEST_CHECK_RESULT, new List<DrcResultInfo>());
+            _resultMap.Add(DrcResultType.UnitRequest, new List<DrcResultInfo>());
 
             _resultDetailMap = new Dictionary<string, List<DrcDetailInfo>>();
-            _resultDetailMap.Add(_lcz.GetCaption((int)MenuStrings.LACKED_REAL_PIN), new List<DrcDetailInfo>());
-            _resultDetailMap.Add(_lcz.GetCaption((int)MenuStrings.UNKNOWN), new List<DrcDetailInfo>());
-            _resultDetailMap.Add(_lcz.GetCaption((int)MenuStrings.NAME_MISMATCH), new List<DrcDetailInfo>());
+            _resultDetailMap.Add(_lcz.GetCaption(MenuStrings.LACKED_REAL_PIN), new List<DrcDetailInfo>());
+            _resultDetailMap.Add(_lcz.GetCaption(MenuStrings.UNKNOWN), new List<DrcDetailInfo>());
+            _resultDetailMap.Add(_lcz.GetCaption(MenuStrings.NAME_MISMATCH), new List<DrcDetailInfo>());
 
             string dbName = NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, CommPackage.Apps.CircuitDesign.ToString());
             var pair = NetObjGetter.FindDocuments<DesignDB>(dbName, NetDataPkg.CollectionNames.CircuitDesign_Designs, new List<string>() { _design.Id });
@@ -101,7 +101,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Request
 
             foreach (var unitRqeust in unitRequestList)
             {
-                _resultMap[DrcResultType.UNIT_REQUEST_CHECK_RESULT].AddRange(UnitRequestCheck(unitRqeust));
+                _resultMap[DrcResultType.UnitRequest].AddRange(UnitRequestCheck(unitRqeust));
                 _completedDrcCount++;
                 progress += gap;
 
@@ -158,7 +158,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Request
                     KeyID = keyID,
                     DgnId = ownerDesignId,
                     Enty = unit,
-                    Msg = _lcz.GetCaption((int)MenuStrings.WARN_MISSING_GENERICUNIT),
+                    Msg = _lcz.GetCaption(MenuStrings.WARN_MISSING_GENERICUNIT),
                 };
 
                 unitRequestCheckResultList.Add(nameMismatchResult);
@@ -179,7 +179,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Request
                     KeyID = keyID,
                     DgnId = ownerDesignId,
                     Enty = unit,
-                    Msg = _lcz.GetCaption((int)MenuStrings.LIBRARY_UNKNOWN),
+                    Msg = _lcz.GetCaption(MenuStrings.LIBRARY_UNKNOWN),
                 };
 
                 unitRequestCheckResultList.Add(typeMismatchResult);
@@ -193,7 +193,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Request
                     KeyID = keyID,
                     DgnId = ownerDesignId,
                     Enty = unit,
-                    Msg = _lcz.GetCaption((int)MenuStrings.TYPE_MISMATCH),
+                    Msg = _lcz.GetCaption(MenuStrings.TYPE_MISMATCH),
                 };
 
                 unitRequestCheckResultList.Add(typeMismatchResult);
@@ -243,7 +243,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Request
                 { continue; }
                 if (!mappedNumberPairDic.ContainsKey(childRequest.Number))
                 {
-                    var titleMsg = _lcz.GetCaption((int)MenuStrings.LACKED_REAL_PIN);
+                    var titleMsg = _lcz.GetCaption(MenuStrings.LACKED_REAL_PIN);
                     var issueKey = entity.Id + titleMsg;
 
                     var ownerDesignId = GetActiveDesignId(request.Id);
@@ -266,7 +266,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Request
                         EntityId = childRequest.Id,
                         SchmId = childRequest.Id,
                         ObjectName = childRequest.Name,
-                        Msg = _lcz.GetCaption((int)MenuStrings.PIN) + " " + _lcz.GetCaption((int)MenuStrings.NUMBER) + " " + _lcz.GetCaption((int)MenuStrings.LACKED) + ": " + childRequest.Number,
+                        Msg = _lcz.GetCaption(MenuStrings.PIN) + " " + _lcz.GetCaption(MenuStrings.NUMBER) + " " + _lcz.GetCaption(MenuStrings.LACKED) + ": " + childRequest.Number,
                         Type = childRequest.Type.ToString(),
                         IDCategory = issueKey,
                     };
@@ -285,7 +285,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Request
                     var pin = matchedPair.SecondItem;
                     if (!pin.Name.Equals(childRequest.Name))
                     {
-                        var titleMsg = _lcz.GetCaption((int)MenuStrings.NAME_MISMATCH);
+                        var titleMsg = _lcz.GetCaption(MenuStrings.NAME_MISMATCH);
                         var issueKey = entity.Id + titleMsg;
 
                         var ownerDesignId = GetActiveDesignId(pin.Id);
@@ -308,7 +308,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Request
                             EntityId = pin.Id,
                             SchmId = pin.Id,
                             ObjectName = pin.Name,
-                            Msg = _lcz.GetCaption((int)MenuStrings.PIN) + " " + _lcz.GetCaption((int)MenuStrings.NUMBER) + " " + _lcz.GetCaption((int)MenuStrings.DIFFERENT_TO_PL) + ": " + childRequest.Name,
+                            Msg = _lcz.GetCaption(MenuStrings.PIN) + " " + _lcz.GetCaption(MenuStrings.NUMBER) + " " + _lcz.GetCaption(MenuStrings.DIFFERENT_TO_PL) + ": " + childRequest.Name,
                             Type = pin.Type.ToString(),
                             IDCategory = issueKey,
                         };
@@ -333,7 +333,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Request
 
             foreach (var pinPair in notExistsMappedNumberPairs)
             {
-                var titleMsg = _lcz.GetCaption((int)MenuStrings.UNKNOWN);
+                var titleMsg = _lcz.GetCaption(MenuStrings.UNKNOWN);
                 var issueKey = entity.Id + titleMsg;
 
                 var ownerDesignId = GetActiveDesignId(entity.Id);

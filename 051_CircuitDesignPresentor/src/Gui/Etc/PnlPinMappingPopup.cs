@@ -629,8 +629,8 @@ namespace CircuitDesignPresentor.Gui.Etc
                 {
                     //PinName을 수정했을 경우에 과는 다르게 PortNum은 Multi-Selection에서도 1:1 매칭이 되기 때문에 First를 해도 정상이다
                     var matchSchmId = schm.InnerMatchIds.First().Key;
-                    var matchSchm = FindQueries.Schm(_design, matchSchmId);
-                    if(matchSchm == null) continue;
+                    var innerMatchSchm = FindQueries.Schm(_design, matchSchmId);
+                    if(innerMatchSchm == null) continue;
 
                     var matchPinEntity = FindQueries.EntityBySchmId<PinEntity>(_design, matchSchmId);
                     if(matchPinEntity == null) continue;

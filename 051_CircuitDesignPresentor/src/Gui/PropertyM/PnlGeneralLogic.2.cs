@@ -46,7 +46,7 @@ using OfficeOpenXml;
 using OfficeOpenXml.Style;
 using OfficeOpenXml.Drawing;
 using System.Drawing;
-using OfficeOpenXml.Drawing.Shape;
+// using OfficeOpenXml.Drawing.Shape; (EPPlus 4.5.3.3, the version referenced, has no such namespace, and this file uses nothing from it)
 using OfficeOpenXml.DataValidation.Formulas.Contracts;
 
 namespace CircuitDesignPresentor.Gui.PropertyM

@@ -72,7 +72,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                         {
                             continue;
                         }
-                        var ent = FindQueries.EntityBySchmId<PinEntity>(_design, pin.Id, pin.Type);
+                        var ent = FindQueries.EntityBySchmId<PinEntity>(_design, pin.Id, (EntityType)pin.Type);
                         if (ent == null)
                         {
                             continue;
@@ -94,7 +94,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                     }
                     else
                     {
-                        var ent = FindQueries.EntityBySchmId<PinEntity>(_design, schm.Id, schm.Type);
+                        var ent = FindQueries.EntityBySchmId<PinEntity>(_design, schm.Id, (EntityType)schm.Type);
                         if (ent == null)
                         {
                             continue;

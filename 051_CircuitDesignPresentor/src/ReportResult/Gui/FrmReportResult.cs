@@ -449,7 +449,7 @@ namespace ReportResult.Gui
                 // placeholder content built below is not queued.
                 if (wirelist != null)
                 {
-                    CategoryName = ReportType.WIRELIST.ToString();
+                    CategoryName = ReportType.WireList.ToString();
                     doc.Id = _project.WireListMgrId;
 
                     Dictionary<string, List<WireData>> dicWirelist
@@ -485,7 +485,7 @@ namespace ReportResult.Gui
                 PnlConnectorList connectorlist = userControl as PnlConnectorList;
                 if (connectorlist != null)
                 {
-                    CategoryName = ReportType.CONNECTORLIST.ToString();
+                    CategoryName = ReportType.ConnectorList.ToString();
                     doc.Id = _project.ConnListMgrId;
 
                     Dictionary<string, List<ConnectorData>> dicConnectorlist
@@ -519,7 +519,7 @@ namespace ReportResult.Gui
                 PnlOptionList optionlist = userControl as PnlOptionList;
                 if (optionlist != null)
                 {
-                    CategoryName = ReportType.OPTIONLIST.ToString();
+                    CategoryName = ReportType.OptionList.ToString();
                     doc.Id = _project.OptionListMgrId;
 
                     Dictionary<string, List<OptionData>> dicOptionlist
@@ -553,7 +553,7 @@ namespace ReportResult.Gui
                 PnlSymbolDrawing symbolDrawing = userControl as PnlSymbolDrawing;
                 if (symbolDrawing != null)
                 {
-                    CategoryName = ReportType.SYMBOLDRAWING.ToString();
+                    CategoryName = ReportType.SymbolDrawing.ToString();
                     doc.Id = _project.SymbolDrawingMgrId;
 
                     Dictionary<string, Dictionary<string, BasicFigureContainer>> dicSymbolDrawinglist
@@ -702,7 +702,7 @@ namespace ReportResult.Gui
         /// </summary>
         private void ExportDxf()
         {
-            XtraUserControl ctrl = GetReportCtrl(ReportType.SYMBOLDRAWING);
+            XtraUserControl ctrl = GetReportCtrl(ReportType.SymbolDrawing);
 
             if (ctrl == null)
             {
@@ -761,8 +761,8 @@ namespace ReportResult.Gui
         {
             // Both lookups may return null when the panel is absent, and the nulls are passed to
             // the helper unchanged.
-            XtraUserControl electricDeviceListControl = GetReportCtrl(ReportType.WIRELISTWITHDEVICE);
-            XtraUserControl connectorListControl = GetReportCtrl(ReportType.CONNECTORLIST);
+            XtraUserControl electricDeviceListControl = GetReportCtrl(ReportType.WireListWithDevice);
+            XtraUserControl connectorListControl = GetReportCtrl(ReportType.ConnectorList);
 
             CircuitDesignPresentor.Gui.Report.UI.XMLHelper helper = new CircuitDesignPresentor.Gui.Report.UI.XMLHelper();
             helper.Run(electricDeviceListControl, connectorListControl);
@@ -789,7 +789,7 @@ namespace ReportResult.Gui
 
                 if (type == _lcz.GetCaption(MenuStrings.UI_REPORT_WIRE_LIST) || type == _lcz.GetCaption(MenuStrings.UI_REPORT_ALL_LIST))
                 {
-                    XtraUserControl ctrl = GetReportCtrl(ReportType.WIRELIST);
+                    XtraUserControl ctrl = GetReportCtrl(ReportType.WireList);
                     if (ctrl != null)
                     selectedControl.Add(ctrl);
                     // initFileName keeps the last matching block's value, so after All List it is
@@ -799,7 +799,7 @@ namespace ReportResult.Gui
 
                 if(type == _lcz.GetCaption(MenuStrings.UI_REPORT_WIRE_LIST_WITH_DEVICE) || type == _lcz.GetCaption(MenuStrings.UI_REPORT_ALL_LIST))
                 {
-                    XtraUserControl ctrl = GetReportCtrl(ReportType.WIRELISTWITHDEVICE);
+                    XtraUserControl ctrl = GetReportCtrl(ReportType.WireListWithDevice);
                     if (ctrl != null)
                     selectedControl.Add(ctrl);
                     initFileName = "WireListWithDevice";
@@ -807,7 +807,7 @@ namespace ReportResult.Gui
 
                 if (type == _lcz.GetCaption(MenuStrings.UI_REPORT_CONNECTOR_LIST) || type == _lcz.GetCaption(MenuStrings.UI_REPORT_ALL_LIST))
                 {
-                    XtraUserControl ctrl = GetReportCtrl(ReportType.CONNECTORLIST);
+                    XtraUserControl ctrl = GetReportCtrl(ReportType.ConnectorList);
                     if (ctrl != null)
                     selectedControl.Add(ctrl);
                     initFileName = "ConnectorList";
@@ -816,7 +816,7 @@ namespace ReportResult.Gui
 
                 if (type == _lcz.GetCaption(MenuStrings.UI_REPORT_OPTION_LIST) || type == _lcz.GetCaption(MenuStrings.UI_REPORT_ALL_LIST))
                 {
-                    XtraUserControl ctrl = GetReportCtrl(ReportType.OPTIONLIST);
+                    XtraUserControl ctrl = GetReportCtrl(ReportType.OptionList);
                     if (ctrl != null)
                     selectedControl.Add(ctrl);
                     initFileName = "OptionList";
@@ -825,7 +825,7 @@ namespace ReportResult.Gui
 
                 if (type == _lcz.GetCaption(MenuStrings.UI_REPORT_NET_LIST) || type == _lcz.GetCaption(MenuStrings.UI_REPORT_ALL_LIST))
                 {
-                    XtraUserControl ctrl = GetReportCtrl(ReportType.NETLIST);
+                    XtraUserControl ctrl = GetReportCtrl(ReportType.NetList);
                     if (ctrl != null)
                         selectedControl.Add(ctrl);
                     initFileName = "NetList";
@@ -1005,32 +1005,32 @@ namespace ReportResult.Gui
 
             foreach (XtraUserControl item in _userCtrls)
             {
-                if (rt == ReportType.WIRELIST)
+                if (rt == ReportType.WireList)
                 {
                     ctrl = item as PnlWireList;
                     if (ctrl != null) return ctrl;
                 }
-                else if (rt == ReportType.WIRELISTWITHDEVICE)
+                else if (rt == ReportType.WireListWithDevice)
                 {
                     ctrl = item as PnlWireListWithDevice;
                     if (ctrl != null) return ctrl;
                 }
-                else if (rt == ReportType.CONNECTORLIST)
+                else if (rt == ReportType.ConnectorList)
                 {
                     ctrl = item as PnlConnectorList;
                     if (ctrl != null) return ctrl;
                 }
-                else if (rt == ReportType.OPTIONLIST)
+                else if (rt == ReportType.OptionList)
                 {
                     ctrl = item as PnlOptionList;
                     if (ctrl != null) return ctrl;
                 }
-                else if (rt == ReportType.SYMBOLDRAWING)
+                else if (rt == ReportType.SymbolDrawing)
                 {
                     ctrl = item as PnlSymbolDrawing;
                     if (ctrl != null) return ctrl;
                 }
-                else if (rt == ReportType.NETLIST)
+                else if (rt == ReportType.NetList)
                 {
                     ctrl = item as PnlNetList;
                     if (ctrl != null) return ctrl;

@@ -408,7 +408,7 @@ namespace ReportResult.Gui
             ExcelWriter obj = new ExcelWriter(fileName);
 
             IWorkbook doc = spreadsheetControl1.Document;
-            obj.WriteWirelistToSpreadsheet(doc,_wireListPerHnc, _wireList, _doc, ReportType.WIRE_LIST);
+            obj.WriteWirelistToSpreadsheet(doc,_wireListPerHnc, _wireList, _doc, ReportType.WireList);
             if (SplashScreenManager.Default != null)
                 SplashScreenManager.CloseForm(false);
         }

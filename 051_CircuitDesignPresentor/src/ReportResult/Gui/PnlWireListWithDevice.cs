@@ -341,7 +341,7 @@ namespace ReportResult.Gui
             CircuitDesignPackage.Report.Util.ExcelWriter xlsExporter = new CircuitDesignPackage.Report.Util.ExcelWriter(fileName);
 
             DevExpress.Spreadsheet.IWorkbook workbook = this.spreadsheetControl1.Document;
-            xlsExporter.WriteWirelistToSpreadsheet(workbook, _wireListPerHnCode, _wireList, _doc, ReportType.ReferenceDevice);
+            xlsExporter.WriteWirelistToSpreadsheet(workbook, _wireListPerHnCode, _wireList, _doc, ReportType.WireListWithDevice);
                                     
 
             if (DevExpress.XtraSplashScreen.SplashScreenManager.Default != null)

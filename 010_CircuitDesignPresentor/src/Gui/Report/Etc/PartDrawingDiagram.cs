@@ -90,7 +90,7 @@ namespace CircuitDesignPresentor.Gui.Report.Etc
                     List<string> names = GetLayerNames();
                     foreach (var name in names)
                     {
-                        fc.AddLayer(new DefaultLayer(_cad, name));
+                        fc.AddLayer(new DefaultLayer(_cad, name, true));
                     }
                 }
 

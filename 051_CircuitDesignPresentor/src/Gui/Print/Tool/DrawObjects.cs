@@ -50,7 +50,7 @@ namespace CircuitDesignPresentor.Gui.Print.Tool
             if (_cad.FigureContainer == null) return;
             _printApp.Graphics.Clear(Color.White);
             ViewInfo vi = new ViewInfo();
-            vi.Stroke = GraphicsFactory.GetPen(ColorControl.PreViewPenID);
+            vi.Stroke = GraphicsFactory.GetPen(GraphicResourceIDs.PreViewPen);
             vi.RenderGraphics = _printApp.Graphics;
             List<IFigure> figures = CircuitFindHelper.SortFigures(_cad.FigureContainer);
 
@@ -279,7 +279,7 @@ namespace CircuitDesignPresentor.Gui.Print.Tool
                 if (ct.FillColor.ToArgb() == Color.Cyan.ToArgb()) ct.FillColor = Color.Black;
             }
                 
-           if (_printApp.ColorMode != PageColor.Original)
+           if (_printApp.ColorMode != PageColor.Color)
            {
               ct.FillColor = Color.Black;
            }

@@ -69,7 +69,7 @@ namespace CircuitDesignPresentor.Gui.Print.Tool
                 if (m_clickCounter == 0)
                 {
                     Initialize();
-                    CircuitDesignPresentor.Edit.SnapUtil.SetPoint(m_view, e.Location, ref m_startPoint, false);
+                    ZenbeNex.Kernel.SnapUtil.SetPoint(m_view, e.Location, ref m_startPoint, false);
                     //시작 점과 끝 점을 똑같이 설정해도 출력되는 문제점 해결
                     m_endPoint.X = m_startPoint.X;
                     m_endPoint.Y = m_startPoint.Y;
@@ -141,7 +141,7 @@ namespace CircuitDesignPresentor.Gui.Print.Tool
         /// </summary>
         protected override void MakeFigure(Point mouseLocation, bool endAction = false)
         {
-            CircuitDesignPresentor.Edit.SnapUtil.SetPoint(m_view, mouseLocation, ref m_endPoint, false);
+            ZenbeNex.Kernel.SnapUtil.SetPoint(m_view, mouseLocation, ref m_endPoint, false);
 
             _rectFig.X1 = m_startPoint.X;
             _rectFig.Y1 = m_startPoint.Y;

@@ -47,7 +47,7 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
             {
                 e.Cancel = true;
 
-                return _reportDocument._lcz.GetCaption((int)MenuStrings.Precheck_Carry_Out_Connector_List);
+                return _reportDocument._lcz.GetCaption(MenuStrings.Precheck_Carry_Out_Connector_List);
             }
 
             return string.Empty;
@@ -60,7 +60,7 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
                 return null;
 
             var result = new ReportResult.Gui.PnlConnectorList(_harnessCodeToConnectorListMap, _totalConnectorListMap, _reportDocument.App);
-            result.Tag = _reportDocument._lcz.GetCaption((int)MenuStrings.Precheck_Carry_Out_Connector_List);
+            result.Tag = _reportDocument._lcz.GetCaption(MenuStrings.Precheck_Carry_Out_Connector_List);
             return result;
         }
 

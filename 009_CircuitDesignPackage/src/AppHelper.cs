@@ -39,19 +39,19 @@ namespace CircuitDesignPackage
         /// </summary>
         private static Dictionary<int, int> m_primitiveTypeMap;
 
-        public static ILayer GetLayer(Document.ICircuitDesign design, int entityType)
+        public static ILayer GetLayer(this Document.ICircuitDesign design, int entityType)
         {
             string layerCateg = GetLayerCategory(entityType);
             return GetLayer(design, layerCateg);
         }
 
-        public static ILayer GetLayer(Document.ICircuitDesign design, CircuitLayerCategory clc)
+        public static ILayer GetLayer(this Document.ICircuitDesign design, CircuitLayerCategory clc)
         {
             string layerCateg = clc.ToString();
             return GetLayer(design, layerCateg);
         }
 
-        public static ILayer GetLayer(Document.ICircuitDesign design, MfgLayerCategory mlc)
+        public static ILayer GetLayer(this Document.ICircuitDesign design, MfgLayerCategory mlc)
         {
             string layerCateg = mlc.ToString();
             return GetLayer(design, layerCateg);
@@ -61,7 +61,7 @@ namespace CircuitDesignPackage
         /// Returns null while the presentor has no figure container, so callers must handle null as
         /// well as an unknown category name.
         /// </summary>
-        public static ILayer GetLayer(Document.ICircuitDesign design, string layerCatgName)
+        public static ILayer GetLayer(this Document.ICircuitDesign design, string layerCatgName)
         {
             if (design.Presentor.FigureContainer == null) return null;
 

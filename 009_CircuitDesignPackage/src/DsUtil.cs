@@ -35,7 +35,7 @@ namespace CircuitDesignPackage
         /// <summary>
         /// Items that are not of type T, including null items, are skipped without error.
         /// </summary>
-        public static List<T> Convert<T, U>(List<U> ics) where T: class
+        public static List<T> Convert<T, U>(this List<U> ics) where T: class
         {
             List<T> rtn = new List<T>();
             foreach (U f in ics)

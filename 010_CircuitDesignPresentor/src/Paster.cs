@@ -437,9 +437,10 @@ namespace CircuitDesignPresentor
         /// <param name="ce">資源名称を調節する</param>
         protected void ResetEntityName(EntityPack ce)
         {
-            // Names are reassigned only for a Paste. Each call takes the next name from the
-            // creation info, so it uses up a name number.
-            if (this.CopyMethod != CopyMode.Paste || ce == null)
+            // Names are reassigned only for a plain paste (Swallow, as in the newer copy of this
+            // method). Each call takes the next name from the creation info, so it uses up a
+            // name number.
+            if (this.CopyMethod != CopyMode.Swallow || ce == null)
                 return;
             EntityType type = EntityPack.GetRealType(ce);
             if (type == EntityType.none)

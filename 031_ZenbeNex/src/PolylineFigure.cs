@@ -55,7 +55,7 @@ namespace ZenbeNex {
 		/// コンストラクタ内で受け取った<param name="points">頂点配列</param>から自身の操作で使用するEnvelope群を形成します.
 		/// </summary>
 		/// <param name="points">図形を構成する頂点の配列</param>
-		public PolylineFigure(PointD[] points) : this(points, false) { }
+		public PolylineFigure(params PointD[] points) : this(points, false) { }
 		/// <summary>
 		/// 折れ線の図形クラスのインスタンスです.
 		/// コンストラクタ内で受け取った<param name="points">頂点配列</param>から自身の操作で使用するEnvelope群を形成します.

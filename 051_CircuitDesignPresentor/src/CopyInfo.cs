@@ -9,7 +9,7 @@ using ZenbeNex;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using StringResources = CircuitDesignResource.PlotCircuitDesignResource;
+// using StringResources = CircuitDesignResource.PlotCircuitDesignResource; (no file declares this class; the alias is not used)
 
 namespace CircuitDesignPresentor
 {

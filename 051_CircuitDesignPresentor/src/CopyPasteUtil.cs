@@ -11,7 +11,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using StringResources = CircuitDesignResource.PlotCircuitDesignResource;
+// using StringResources = CircuitDesignResource.PlotCircuitDesignResource; (no file declares this class; the alias is not used)
 
 namespace CircuitDesignPresentor
 {

@@ -6,7 +6,7 @@ using CircuitDesignPackage.Foundation;
 using CircuitDesignPackage.Schematic;
 // using CommonLibrary2; (no file declares this namespace)
 using System.Collections.Generic;
-using StringResources = CircuitDesignResource.PlotCircuitDesignResource;
+// using StringResources = CircuitDesignResource.PlotCircuitDesignResource; (no file declares this class; the alias is not used)
 
 namespace CircuitDesignPresentor
 {

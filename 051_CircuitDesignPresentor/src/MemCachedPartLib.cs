@@ -6,6 +6,8 @@ using Lemonade;
 using Lemonade.Mathmatics;
 using NetDataPkg;
 using NetDataPkg.NewLibData;
+// Library wires are NetDataPkg.NewLibData.Wire; CircuitDesignPackage.Data holds an enum of that name.
+using Wire = NetDataPkg.NewLibData.Wire;
 using System.Data;
 using System.Diagnostics;
 using System.Linq;

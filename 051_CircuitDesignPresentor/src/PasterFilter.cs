@@ -17,7 +17,7 @@ using Lemonade.Mathmatics;
 // using Lemonade.Geometry; (no file declares this namespace)
 
 using CircuitDesignPackage;
-using ILemonadePoint = Lemonade.Mathmatics.Point;
+// using ILemonadePoint = Lemonade.Mathmatics.Point; (no file declares this type; the alias is not used)
 
 // using NetDataAccess.MongoDB; (no file declares this namespace)
 // using NetDataAccess.Caches; (no file declares this namespace)

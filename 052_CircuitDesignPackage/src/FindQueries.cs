@@ -267,7 +267,7 @@ namespace CircuitDesignPackage
 
         #region Schms by EntId
 
-        public static Connectivity.SchmConn Schm(Document.ICircuitDesign icd, string id)
+        public static Connectivity.SchmConn Schm(this Document.ICircuitDesign icd, string id)
         {
             if (icd == null) return null;
             if (icd.CDocument == null) return null;
@@ -276,7 +276,7 @@ namespace CircuitDesignPackage
             return icd.CDocument.SchematicConnMgr.Find<Connectivity.SchmConn>(id);
         }
 
-        public static Connectivity.SchmConn Schm(Document.ICircuitDesign icd, Cad.IFigure f)
+        public static Connectivity.SchmConn Schm(this Document.ICircuitDesign icd, Cad.IFigure f)
         {
             if (icd == null || f == null) return null;
             return Schm(icd, f.UniqueName);
@@ -319,14 +319,14 @@ namespace CircuitDesignPackage
 
         #region Connectivity by EntId
 
-        public static Connectivity.EntityConn Cvty(Document.ICircuitDesign icd, String id)
+        public static Connectivity.EntityConn Cvty(this Document.ICircuitDesign icd, String id)
         {
             if (icd.CDocument == null) return null;
             if (icd.CDocument.EntityConnMgr == null) return null;
             return icd.CDocument.EntityConnMgr.Find<Connectivity.EntityConn>(id);
         }
 
-        public static Connectivity.EntityConn Cvty(Document.ICircuitDesign icd, Manager.Usage u)
+        public static Connectivity.EntityConn Cvty(this Document.ICircuitDesign icd, Manager.Usage u)
         {
             if (icd.CDocument == null) return null;
             if (u == null) return null;
@@ -334,7 +334,7 @@ namespace CircuitDesignPackage
             return Cvty(icd, u.EntityConnectivityId);
         }
 
-        public static Connectivity.EntityConn Cvty(Document.ICircuitDesign icd, Connectivity.SchmConn schm)
+        public static Connectivity.EntityConn Cvty(this Document.ICircuitDesign icd, Connectivity.SchmConn schm)
         {
             if (icd.CDocument == null) return null;
             if (icd.CDocument.EntityConnMgr == null) return null;
@@ -512,7 +512,7 @@ namespace CircuitDesignPackage
             return EntitiesByCvties<T>(icd, cvties);
         }
 
-        public static T EntityByCvty<T>(Document.ICircuitDesign icd, Connectivity.EntityConn ec) where T : Entity.EntityPack
+        public static T EntityByCvty<T>(this Document.ICircuitDesign icd, Connectivity.EntityConn ec) where T : Entity.EntityPack
         {
             return EntityByCvty<T>(icd, null, ec);
         }
@@ -525,7 +525,7 @@ namespace CircuitDesignPackage
         /// <param name="projectEntityMgr"> For the connector, the share entity should be found in cache not in design</param>
         /// <param name="ec"></param>
         /// <returns></returns>
-        public static T EntityByCvty<T>(Document.ICircuitDesign icd, Document.EntityManager projectEntityMgr, Connectivity.EntityConn ec) where T : Entity.EntityPack
+        public static T EntityByCvty<T>(this Document.ICircuitDesign icd, Document.EntityManager projectEntityMgr, Connectivity.EntityConn ec) where T : Entity.EntityPack
         {
             if (ec == null) return null;
 

@@ -21,6 +21,11 @@ namespace ZenbeNex
         // The same four sides under the names other callers use: screen words and compass letters.
         Right = East, Up = North, Left = West, Down = South,
 
-        E = East, N = North, W = West, S = South
+        E = East, N = North, W = West, S = South,
+
+        // Further names the presentor uses for the same sides and for "no direction".
+        Top = North, Bottom = South, TOP = North, BOTTOM = South,
+        UP = North, DOWN = South, LEFT = West, RIGHT = East,
+        NONE = None, Unknown = None, UNKNOWN = None, Invalid = None, Null = None
     }
 }

@@ -9,9 +9,9 @@ namespace Lemonade.Mathmatics
     {
         /// <summary>
         /// True when the two values differ by less than tolerance (absolute difference, as
-        /// MathUtil.IsSame).
+        /// MathUtil.IsSame, whose default tolerance it shares).
         /// </summary>
-        public static bool AreEqual(this double value, double other, double tolerance)
+        public static bool AreEqual(this double value, double other, double tolerance = 0.0001)
         {
             return MathUtil.IsSame(value, other, tolerance);
         }

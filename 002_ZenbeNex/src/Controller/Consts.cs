@@ -20,6 +20,9 @@ namespace ZenbeNex.Controller
 		SizeBottom,
 		Center,
 		Rotate,
+		// "No grip hit" under the names the grip tools of the presentor use.
+		NoHit = None,
+		NONE = None,
 	}
 
 	/// <summary>

@@ -915,6 +915,16 @@ namespace CircuitDesignPackage.Connectivity
             return "";
         }
         #endregion
+
+        /// <summary>
+        /// Keys of FollowSchms for the symbols that follow a schematic. Written from its callers
+        /// (051 Create/Shared*): the older copies of the same methods add the off-page symbol under
+        /// the key "OffPage".
+        /// </summary>
+        public static class CircuitTextKeys
+        {
+            public const string OffPage = "OffPage";
+        }
     }
 
 }

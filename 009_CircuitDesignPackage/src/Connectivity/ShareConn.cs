@@ -158,7 +158,7 @@ namespace CircuitDesignPackage.Connectivity
         /// <param name="designId">설계도면 식별자</param>
         /// <param name="increaseCount">증가량</param>
         /// <returns>성공여부</returns>
-        public bool IncreaseUsage(string designId, int increaseCount)
+        public bool IncreaseUsage(string designId, int increaseCount = 1)
         {
             if (string.IsNullOrEmpty(designId))
                 return false;

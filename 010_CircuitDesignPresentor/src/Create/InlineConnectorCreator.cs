@@ -22,7 +22,7 @@ using CircuitDesignPresentor.Util;
 
 namespace CircuitDesignPresentor.Create
 {
-    using InlinePinCreator = CircuitDesignPresentor.Create.Text.ObjectNameCreator;
+    // using InlinePinCreator = CircuitDesignPresentor.Create.Text.ObjectNameCreator; (no file declares this class; the alias is not used)
     using PinOwnerTextCreator = CircuitDesignPresentor.Create.Text.PinOwnerTextCreator;
     using CircuitDesignPresentor.Connection;
 // using CircuitDesignPresentor.SchematicSync.PinNetModify; (no file declares this namespace)

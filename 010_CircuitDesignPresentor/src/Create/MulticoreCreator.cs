@@ -108,7 +108,10 @@ namespace CircuitDesignPresentor.Create
             string rawName = _design.Project.NameByCreationCount((int)CircuitLayerCategory.EQUIPMENT, -1, "");
             // The sequential equipment name gets suffixes depending on the member wires and the
             // cable type.
-            string name = NameCreationUtil.AddMulticoreDummies(rawName, wireEntities, _mt);
+            // NameCreationUtil takes the project's creation managers, the name counter's category and
+            // the module as well (as the newer copy of this method passes them), to avoid clashes.
+            string name = NameCreationUtil.AddMulticoreDummies(_design.Project.ObjectCreationMgrFromDB, _design.Project.ObjectCreationMgrFromMemory,
+                (int)CircuitLayerCategory.EQUIPMENT, AccessConfigService.AccessConfiguration.ActiveModule, rawName, wireEntities, _mt);
 
             MulticoreEntity multicore = new MulticoreEntity { Name = name, SubType = (int)_mt };
             EntityConn multicoreCvty = new EntityConn(multicore.Id);

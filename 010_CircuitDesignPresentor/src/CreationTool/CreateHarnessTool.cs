@@ -133,7 +133,9 @@ namespace CircuitDesignPresentor.CreationTool
 
         protected void SetPenResources(ProjectSetting ps)
         {
-            var colorSet = FindSettings.ColorSet(ps, SettingDefaultObject.CircuitColorSetting);
+            // No file holds SettingDefaultObject; the twin of this method (051) reads the project's
+            // default colour set here, with an empty key.
+            var colorSet = FindSettings.ColorSet(ps, string.Empty);
             System.Drawing.Color back = System.Drawing.Color.FromArgb(colorSet.BackgroundColor);
             // Guide pens use the complement of the background so they stay visible on any surface
             // colour.

@@ -64,7 +64,9 @@ namespace CircuitDesignPresentor.Edit
         private List<IAction> GetIndicatorTextChangeAction()
         {
             var s = FindQueries.Schm(_mds.Diagram, _chf);
-            var ic = new IndicatorTextCreator(_mds.Diagram, s, _chf.FitBox, SystemVariables.All);
+            // No key is given, so the creator takes it from the indicator's schematic (the newer
+            // copy of this method passes "none" here too).
+            var ic = new IndicatorTextCreator(_mds.Diagram, s, _chf.FitBox);
 
             return new List<IAction>(ic.UpdateRepositionActions("Name"));
         }

@@ -105,8 +105,9 @@ namespace CircuitDesignPresentor.Edit
         {
             SchmConn schmComponent = FindQueries.Schm(_mds.Diagram, _chf);
 
-            // Plate text stacking side follows the global stacking setting.
-            PlateTextCreator creator = new PlateTextCreator(_mds.Diagram, schmComponent, _chf.FitBox, _ownerEdgeDir, SystemVariables.IsStackingTextLeftPin);
+            // The plate text creator takes its style key from the existing plate text when it
+            // repositions it, so no key is passed (the stacking key this named exists nowhere).
+            PlateTextCreator creator = new PlateTextCreator(_mds.Diagram, schmComponent, _chf.FitBox, _ownerEdgeDir);
 
             return new List<IAction>(creator.UpdateRepositionActions("Plate"));
         }

@@ -220,7 +220,7 @@ namespace CircuitDesignPresentor.Edit
             return new List<IAction>(pot.UpdateRepositionActions("Name"));
         }
 
-        public List<IAction> GetFollowSymbolRotateActions(SchmConn schm, IFigure ownerChangedF)
+        public List<IAction> GetFollowSymbolRotateActions(SchmConn schm, IFigure ownerChangedF = null)
         {
             var actions = new List<IAction>();
             var lyr     = AppHelper.GetLayer(_rds.Diagram, CircuitLayerCategory.SYMBOL.ToString());

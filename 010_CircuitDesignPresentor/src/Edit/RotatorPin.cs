@@ -78,9 +78,10 @@ namespace CircuitDesignPresentor.Edit
         {
             var conSchm = FindQueries.Schm(_rds.Diagram, _chf);
 
+            // The plate text creator takes its style key from the existing plate text when it
+            // repositions it, so no key is passed (as in the newer copy of this method).
             var textCreator = new Create.Text.PlateTextCreator(
-                _rds.Diagram, conSchm, _chf.FitBox, _ownerEdgeDir, SystemVariables.TEXTLEFT |
-                                                                   SystemVariables.TEXTUP);
+                _rds.Diagram, conSchm, _chf.FitBox, _ownerEdgeDir);
 
             return new List<IAction>(textCreator.UpdateRepositionActions("Plate"));
         }

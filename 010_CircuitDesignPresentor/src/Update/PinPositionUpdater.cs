@@ -200,9 +200,9 @@ namespace CircuitDesignPresentor.Update
                 // Ghost Pin으로의 갱신
                 else
                 {
-                    PinFigure ghostPinF = new PinFigure(ghostPoint, CircuitAppSettings.PinPixelRadius);
+                    PinFigure ghostPinCircle = new PinFigure(ghostPoint, CircuitAppSettings.PinPixelRadius);
                     IFigure ghostPinFig = innerMatchedPin.Copy();
-                    ghostPinFig.Save(ghostPinF);
+                    ghostPinFig.Save(ghostPinCircle);
                     ghostPinFig.SetBoundBoxes();
 
                     actions.AddRange(GetPinUpdateActions(pinOwner, innerMatchedPin, ghostPinFig));

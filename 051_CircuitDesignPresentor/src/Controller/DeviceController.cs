@@ -304,7 +304,7 @@ namespace CircuitDesignPresentor.Controller
             Connectivity.SchmConn schmConn = FindQueries.Schm(_design, _figure);
             // A figure with no schematic connectivity record is treated as a plain Device.
             if (schmConn == null) return EntityType.Device;
-            return schmConn.Type;
+            return (EntityType)schmConn.Type;
         }
     }
 }

@@ -237,7 +237,7 @@ namespace CircuitDesignPresentor.Create
 
                 // Only pins become shared; other child types stay local and are left out of the
                 // result.
-                if (childEntity.Type != EntityType.Pin)
+                if (childEntity.Type != (int)EntityType.Pin)
                     continue;
 
                 result.Add(childEntity);
@@ -275,7 +275,7 @@ namespace CircuitDesignPresentor.Create
             // GetJackDirection.
             bool rotate = type == EntityType.SharedJack;
             IFigure offPageFig = new OffPageSymbolCreator(_design).CreateSharedSymbol(connFig, direct, _grid);
-            offPageFig.Category = CircuitLayerCategory.SymbolOffPage;
+            offPageFig.Category = (int)CircuitLayerCategory.SymbolOffPage;
             string layerName = CircuitLayerCategory.SymbolOffPage.ToString();
             ILayer layer = _design.Presentor.FigureContainer.GetLayer(layerName);
 

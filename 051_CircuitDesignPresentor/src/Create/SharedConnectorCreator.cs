@@ -109,7 +109,7 @@ namespace CircuitDesignPresentor.Create
             EntityConn entityCvty = new EntityConn(_entity.Id) { EntityChar = EntityCharacter.SharedEntity };
              
             // SchmConn
-            SchmConn schmCvty = new SchmConn(connFig.UniqueName, entityCvty.Id) { Type = EntityType.SharedPlug };
+            SchmConn schmCvty = new SchmConn(connFig.UniqueName, entityCvty.Id) { Type = (int)EntityType.SharedPlug };
 
             // Entity가 사용된 여부 판단하기 
             Usage entityUsage = _design.CDocument.UsageMgr.Find<Usage>(_entity.Id);

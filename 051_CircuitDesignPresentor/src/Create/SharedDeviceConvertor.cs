@@ -129,7 +129,7 @@ namespace CircuitDesignPresentor.Create
                 // on the line above.
                 if (childEntity == null)
                     continue;
-                if (childEntity.Type != EntityType.Pin)
+                if (childEntity.Type != (int)EntityType.Pin)
                     continue;
 
                 result.Add(childEntity);
@@ -152,7 +152,7 @@ namespace CircuitDesignPresentor.Create
         {
             IFigure offPageFig = new OffPageSymbolCreator(_design)
                 .CreateSharedSymbol(_devFigure, Direction.Invalid, _grid);
-            offPageFig.Category = CircuitLayerCategory.SymbolOffPage;
+            offPageFig.Category = (int)CircuitLayerCategory.SymbolOffPage;
             string layerName = CircuitLayerCategory.SymbolOffPage.ToString();
             ILayer layer = _design.Presentor.FigureContainer.GetLayer(layerName);
 

@@ -16,7 +16,7 @@ namespace CircuitDesignPresentor.Delete
         /// Returns false only for a null table; true means every cell text was visited, even if
         /// none was deleted.
         /// </summary>
-        public static bool DeleteTableCellTexts(ICircuitDesign diagram, List<AbstractAction> actions, TableFigure tblF, DeleteFigure delFunc)
+        public static bool DeleteTableCellTexts(ICircuitDesign diagram, List<AbstractAction> actions, TableFigure tblF, DeleteFigure delFunc = null)
         {
             if (tblF == null) return false;
 

@@ -18,7 +18,7 @@ using Lemonade.Mathmatics;
 using System;
 using System.Collections.Generic;
 using System.Drawing.Text;
-using static CircuitDesignPresentor.Cache.PresetCacheService;
+// using static CircuitDesignPresentor.Cache.PresetCacheService; (no file declares this class)
 
 namespace CircuitDesignPresentor.Edit {
 	/// <summary>

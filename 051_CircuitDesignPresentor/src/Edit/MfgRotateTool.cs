@@ -21,7 +21,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using static CircuitDesignPresentor.Cache.PresetCacheService;
+// using static CircuitDesignPresentor.Cache.PresetCacheService; (no file declares this class)
 
 namespace CircuitDesignPresentor.Edit {
 	/// <summary>

@@ -121,13 +121,13 @@ namespace CircuitDesignPresentor.Helper
             IFigure annoFig)
         {
             IFigure parent = null;
-            var annoSchm = design.FindSchm(annoFig.UniqueName);
+            var annoSchm = design.Schm(annoFig.UniqueName);
             if (annoSchm == null)
                 return null;
             if (String.IsNullOrEmpty(annoSchm.ParentId))
                 return null;
 
-            var parentSchm = design.FindSchm(annoSchm.ParentId);
+            var parentSchm = design.Schm(annoSchm.ParentId);
             if (parentSchm == null)
                 return null;
             // An empty category string means the parent type has no layer, so there is nothing to
@@ -163,7 +163,7 @@ namespace CircuitDesignPresentor.Helper
             if (offPageFig == null)
                 return null;
 
-            var offPageSchm = design.FindSchm(offPageFig.UniqueName);
+            var offPageSchm = design.Schm(offPageFig.UniqueName);
             if (offPageSchm == null)
                 return null;
 
@@ -197,7 +197,7 @@ namespace CircuitDesignPresentor.Helper
             string chieldSchemId,
             PointType pointType = PointType.None)
         {
-            var chieldSc = design.FindSchm(chieldSchemId);
+            var chieldSc = design.Schm(chieldSchemId);
             if (chieldSc == null)
                 return;
             // Glue point 0 is the start and 1 is the end. Any other point type, including the
@@ -289,7 +289,7 @@ namespace CircuitDesignPresentor.Helper
             var endSchms = new List<SchmConn>();
             foreach (var cId in wireSchm.ChildIds.Keys)
             {
-                var sc = design.FindSchm(cId);
+                var sc = design.Schm(cId);
                 // A segment is an end if either its start or its end has no glue elements. Every
                 // child must have a schematic with at least two glue points.
                 if (sc.GluePoints[0].Glueiers.Count == 0 ||
@@ -403,7 +403,7 @@ namespace CircuitDesignPresentor.Helper
             // must be empty on entry.
             foreach (var cId in wireSchm.ChildIds.Keys)
             {
-                var sc = design.FindSchm(cId);
+                var sc = design.Schm(cId);
                 var fig = FindFigure(design, cId, CircuitLayerCategory.Wire);
 
                 if (segFigMap != null)
@@ -485,7 +485,7 @@ namespace CircuitDesignPresentor.Helper
                         surfaceColr, tt.FillColor);
                     // Text bound boxes are recomputed after the colour change because they depend
                     // on the view handler.
-                    nf.SetTextBoundBoxes(svh);
+                    FigureItemUtil.SetTextBoundBoxes(nf, svh);
                 }
                 var ff = nf as IFillFigure;
                 if (ff != null)

@@ -10,7 +10,7 @@ using GuiLabs.Undo;
 using ZenbeNex;
 using ZenbeNex.Command;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
-using Sy = Lemonade.CollectionHelper.SyntaxHelper;
+// using Sy = Lemonade.CollectionHelper.SyntaxHelper; (no file declares this namespace; the alias is not used)
 // using MemCachedPartLib = CircuitDesignPackage.CachePartDb.MemoryCachePartLib; (no file declares this namespace; CircuitDesignPresentor.MemCachedPartLib holds these members)
 using System;
 using System.Collections.Generic;

@@ -468,7 +468,7 @@ namespace CircuitDesignPresentor.Util
         /// </summary>
         /// <param name="direct"></param>
         /// <returns></returns>
-        public static Direction ReverseDirection(Direction direct)
+        public static Direction ReverseDirection(this Direction direct)
         {
             Direction returnDir = Direction.None;
 

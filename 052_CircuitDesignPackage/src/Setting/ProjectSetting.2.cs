@@ -9,7 +9,12 @@ namespace CircuitDesignPackage.Setting {
     public enum NamePositions {
         Top = 1,
         Center,
-        Bottom
+        Bottom,
+        // The same three places under the names the text creators use: first (top or left),
+        // middle, and end (bottom or right) of the side the text stands at.
+        FIRST = Top, UP = Top, LEFT = Top,
+        CENTER = Center, Middle = Center, MIDDLE = Center,
+        END = Bottom, DOWN = Bottom, RIGHT = Bottom
     }
     /// <summary>
     /// Kept as int constants so they can serve as node keys in the settings tree.

@@ -72,6 +72,30 @@ namespace CircuitDesignPackage.Setting {
         CSName,
         CSSeries,
         CSCustomerPN,
-        CSVendorPN
+        CSVendorPN,
+
+        // Members the presentor names (written from its callers): a text creator's "no key
+        // given" default, and the tag names of connector-symbol, drawing-frame and template
+        // texts, read through ToString().
+        NONE,
+        INVALID,
+        SYM_CON_NAME,
+        SYM_PART_NUMBER,
+        SYM_CUSTOMER_NUMBER,
+        SYM_SERIES,
+        DRAWING_NAME,
+        REVISION,
+        SHEET_SIZE_CHAR,
+        SHEET_SIZE,
+        OUTLINE_SEGMENT,
+        OUTLINE_TITLE,
+        CUSTOMER_PN,
+        CUSTOMER_PN2,
+        VENDOR_PN,
+        // Style keys the creators look up in the project's pen, colour and fill sets.
+        PlugConnector,
+        PlugColor,
+        CircuitNodeFillID,
+        CircuitDrawPenID
     }
 }

@@ -16,7 +16,7 @@ namespace NetDataPkg.LibBaseData
             Type = string.Empty;
             CavityNum = 0;
             PinNum = 0;
-            WireNum = 0;
+            WireNum = string.Empty;
             Color = string.Empty;
             Material = string.Empty;
             MaterialCode = string.Empty;
@@ -49,7 +49,7 @@ namespace NetDataPkg.LibBaseData
         public string Type { get; set; }
         public int CavityNum { get; set; }
         public int PinNum { get; set; }
-        public int WireNum { get; set; }
+        public string WireNum { get; set; }
         public string Color { get; set; }
         public string Material { get; set; }
         public string MaterialCode { get; set; }
@@ -64,8 +64,7 @@ namespace NetDataPkg.LibBaseData
         public bool Valid()
         {
             if (CavityNum < 0 ||
-                PinNum < 0 ||
-                WireNum < 0) return false;
+                PinNum < 0) return false;
             return true;
         }
 

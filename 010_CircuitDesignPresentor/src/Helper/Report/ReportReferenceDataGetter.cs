@@ -12,7 +12,7 @@ namespace CircuitDesignPresentor.Helper.Report
     /// Static lookups that match library parts to connector cavities and joints for report output.
     /// Every method reads the library via DBCommand on each call and caches nothing.
     /// </summary>
-    public static class ReportReferenceDataGetter
+    public static partial class ReportReferenceDataGetter
     {
         /// <summary>
         /// Returns the first terminal attached to cavity pinNo whose plating, wire count and

@@ -112,7 +112,7 @@ namespace CircuitDesignPresentor.Create.MFG
             {
                 Name = _cc.PartNumber,
                 OptionExpression = _cc.Option,
-                Type = EntityType.DevicePart
+                Type = (int)EntityType.DevicePart
             };
             // The part entity's Id is shared by its connectivity record and the clip figure's
             // unique name.
@@ -122,7 +122,7 @@ namespace CircuitDesignPresentor.Create.MFG
             SchmConn cvty = new SchmConn()
             {
                 Id = ghostPackageEnty.Id,
-                Type = EntityType.DevicePart,
+                Type = (int)EntityType.DevicePart,
                 ParentId = currentPartCvty.Id
             };
             info.CreateSchemCvties.Add(cvty);
@@ -132,7 +132,7 @@ namespace CircuitDesignPresentor.Create.MFG
 
             // Create Ghost Graphic Entity
             _clipF.UniqueName = ghostPackageEnty.Id;
-            _clipF.Category = EntityType.DevicePart;
+            _clipF.Category = (int)EntityType.DevicePart;
             currentPartCvty.AddChildId(cvty.Id);
             info.UpdateSchemCvties.Add(new Lemonade.Pair<ICircuitEntity, ICircuitEntity>(originPartCvty, currentPartCvty));
             info.CreateFigures.Add(new Lemonade.Pair<IFigure, string>(_clipF, clsName));

@@ -140,11 +140,11 @@ namespace CircuitDesignPresentor.Create.MFG
             whpa.Name = _locationTxt;
             whpa.PartNumber = _partNameTxt;
             whpa.OptionExpression = _cci.connData.Opt;
-            whpa.Type = EntityType.WireHarnessPartAttachement;
+            whpa.Type = (int)EntityType.WireHarnessPartAttachement;
             r.CreateModels.Add(whpa);
 
             //Connector의 Entity id 는 whpa.Id는 Connectivity의 mId가 된다.
-            SchmConn conn = new SchmConn() { Id = whpa.Id, Type = EntityType.WireHarnessPartAttachement };
+            SchmConn conn = new SchmConn() { Id = whpa.Id, Type = (int)EntityType.WireHarnessPartAttachement };
             // The connector becomes a child of the node. The node copy is updated with the child
             // id further down so that both sides of the link agree.
             conn.ParentId = newNode.Id; //outputNode 에 해당하는 schemPath의 Entity Id string이 들어가게 됨. 즉 connector figure의 Connectivity parent에는 outputNode 에 해당하는 schemPath의  Connectivity Id string을 부모로 가지게 된다.
@@ -153,7 +153,7 @@ namespace CircuitDesignPresentor.Create.MFG
 
             //Update Figure
             _connectorFigure.UniqueName = whpa.Id;
-            _connectorFigure.Category = EntityType.WireHarnessPartAttachement;
+            _connectorFigure.Category = (int)EntityType.WireHarnessPartAttachement;
             _connectorFigure.Tag = "Symbol";
             Vector2D v = GetVector();
 

@@ -39,7 +39,7 @@ namespace CircuitDesignPresentor.Create.MFG
         }
         #endregion
         #region -- public methods ------------------------
-        public CircuitDesignPresentor.Action.EntityOperationInfo Operate()
+        public EntityOperationInfo Operate()
         {
             //부품추가 수행
             EntityOperationInfo eoi = Doit();

@@ -91,7 +91,7 @@ namespace CircuitDesignPresentor.Create.Symbol
 
             SchmConn diagramCvty;
             diagramCvty = new SchmConn() { Id = _diagram.Id };
-            diagramCvty.Type = EntityType.VcddLabel;
+            diagramCvty.Type = (int)EntityType.VcddLabel;
             // The "Name" key here is the same key Update reads back through GetFollowTextId.
             diagramCvty.FollowTexts.Add("Name", nameTextf.UniqueName);
             actions.Add(new Action.CreateEntityAction(document.SchematicConnMgr, diagramCvty));

@@ -79,7 +79,7 @@ namespace CircuitDesignPresentor.Create.Text
             string val = "";
             if (we.VisibleAttributes.ContainsKey(propName))
             {
-                if (we.VisibleAttributes[propName] == (int)VisibleManager.VisibleType.Visible)
+                if (we.VisibleAttributes[propName] == (int)Visible.Visible)
                 {
                     if (idx < 0) val = we.Name;
                     else val = ParseDummyAttrVal(we.Dummy, propName, idx);
@@ -114,7 +114,7 @@ namespace CircuitDesignPresentor.Create.Text
             {
                 if (we.VisibleAttributes.ContainsKey(propName))
                 {
-                    if (we.VisibleAttributes[propName] == (int)VisibleManager.VisibleType.Visible &&
+                    if (we.VisibleAttributes[propName] == (int)Visible.Visible &&
                         we.Dummy.Split(sep).IsValidIndex<string>(idx))
                     {
                         string val = we.Dummy.Split(sep)[idx];

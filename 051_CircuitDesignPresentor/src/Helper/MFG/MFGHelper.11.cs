@@ -202,7 +202,7 @@ namespace CircuitDesignPresentor.Helper.MFG
             List<GuiLabs.Undo.AbstractAction> actions = new List<GuiLabs.Undo.AbstractAction>();
             IFigure figure = null;
 
-            foreach (var item in currentDoc.CDocument.EntityMgr.Entities.Values)
+            foreach (EntityPack item in currentDoc.CDocument.EntityMgr.Entities.Values)
             {
                 if (item == null) continue;
                 if (item.Type != (int)MFGEntityType.Connector && item.Type != (int)MFGEntityType.Symbol) continue;

@@ -117,7 +117,7 @@ namespace CircuitDesignPresentor.Helper.MFG
             var color = CircuitDesignPackage.Setting.FindSettings.LineColor(app.ActiveDesign.Project.Setting, systemVariable.ToString());
             var style = CircuitDesignPackage.Setting.FindSettings.LineStyle(app.ActiveDesign.Project.Setting, systemVariable.ToString());
             var dashStyle =
-                CircuitDesignPackage.Setting.SettingUtility.GetDashStyle(style.LinePattern);
+                CircuitDesignPackage.Setting.SettingUtility.GetDashStyle((short)style.LinePattern);
 
             EntityOperationInfo EOI = new EntityOperationInfo();
 

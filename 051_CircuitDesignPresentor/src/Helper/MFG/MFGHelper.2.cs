@@ -29,7 +29,7 @@ namespace CircuitDesignPresentor.Helper.MFG
             // Only counts connector entities; the count is used solely to decide whether Used is
             // cleared below.
             int connCount = 0;
-            foreach (var entityPack in design.CDocument.EntityMgr.Entities.Values)
+            foreach (EntityPack entityPack in design.CDocument.EntityMgr.Entities.Values)
             {
                 if (entityPack == null)
                     continue;
@@ -371,7 +371,7 @@ namespace CircuitDesignPresentor.Helper.MFG
                 }
 
                 //deleteId를 설정
-                foreach (var entityPack in design.CDocument.EntityMgr.Entities.Values)
+                foreach (EntityPack entityPack in design.CDocument.EntityMgr.Entities.Values)
                 {
                     if (entityPack == null)
                         continue;
@@ -416,7 +416,7 @@ namespace CircuitDesignPresentor.Helper.MFG
             if (design == null)
                 return datas;
 
-            foreach (var entityPack in design.CDocument.EntityMgr.Entities.Values)
+            foreach (EntityPack entityPack in design.CDocument.EntityMgr.Entities.Values)
             {
                 if (entityPack == null)
                     continue;
@@ -495,7 +495,7 @@ namespace CircuitDesignPresentor.Helper.MFG
                     string nodeId2 = string.Empty;
                     // The first connector entity with this name that has a schematic is used; if
                     // it has no parent node the connector is skipped.
-                    foreach (var entityPack in design.CDocument.EntityMgr.Entities.Values)
+                    foreach (EntityPack entityPack in design.CDocument.EntityMgr.Entities.Values)
                     {
                         if (entityPack == null)
                             continue;
@@ -530,7 +530,7 @@ namespace CircuitDesignPresentor.Helper.MFG
             if (design == null)
                 return map;
 
-            foreach (var entityPack in design.CDocument.EntityMgr.Entities.Values)
+            foreach (EntityPack entityPack in design.CDocument.EntityMgr.Entities.Values)
             {
                 if (entityPack == null)
                     continue;

@@ -58,7 +58,7 @@ namespace CircuitDesignPresentor.Helper.MFG
             // Collects, per wire, the parent ids of the Schm nodes it touches. One id means a
             // single node to skip, and two ids mean a measurable span.
             var wireBranchSchmCountMap = new Dictionary<string, List<string>>();//有關聯到Schm 的jointBranch,if (wireBranchSchmCountMap.count == 1),the other one is SchmConn (not to calculate)            
-            foreach (var entity in design.CDocument.EntityMgr.Entities.Values)
+            foreach (CircuitDesignPackage.Entity.EntityPack entity in design.CDocument.EntityMgr.Entities.Values)
             {
                 if (entity == null) continue;
                 // -8000 is the entity type treated as Schm throughout this helper.
@@ -448,7 +448,7 @@ namespace CircuitDesignPresentor.Helper.MFG
         public static string GetBranchWiresByMainWire(ICircuitDesign design,string mainWire)
         {
             var layerMylar = AppHelper.GetLayer(design, MfgLayerCategory.OverLayer);
-            foreach (var entity in design.CDocument.EntityMgr.Entities.Values)
+            foreach (CircuitDesignPackage.Entity.EntityPack entity in design.CDocument.EntityMgr.Entities.Values)
             {
                 if (entity == null) continue;
                 if (entity.Type != -8000) continue;//Schm

@@ -335,7 +335,7 @@ namespace CircuitDesignPresentor.Helper.MFG
             var stopwatch = new Stopwatch();
             stopwatch.Start();
             var specGards = new List<string>();
-            foreach (var entity in design.CDocument.EntityMgr.Entities.Values)
+            foreach (EntityPack entity in design.CDocument.EntityMgr.Entities.Values)
             {
                 if (entity == null) continue;
                 // Only entities of type -8000 are taken, the same type that GetOnlyDesignConnector

@@ -31,7 +31,7 @@ namespace CircuitDesignPresentor.Helper.MFG
             var list = ReportQueries.FindConnectorList<MFGConnectorData>(design);
             foreach (var item in list)
             {
-                foreach (var entpack in design.CDocument.EntityMgr.Entities.Values)
+                foreach (EntityPack entpack in design.CDocument.EntityMgr.Entities.Values)
                 {
                     if (entpack == null) continue;
                     if (entpack.Type != (int)EntityType.CONN) continue;
@@ -50,7 +50,7 @@ namespace CircuitDesignPresentor.Helper.MFG
         {
             if (design == null) return;
             var list = ReportQueries.FindConnectorList<MFGConnectorData>(design);
-            foreach (var entpack in design.CDocument.EntityMgr.Entities.Values)
+            foreach (EntityPack entpack in design.CDocument.EntityMgr.Entities.Values)
             {
                 if (entpack == null) continue;
                 if (entpack.Type != (int)EntityType.CONN) continue;
@@ -214,7 +214,7 @@ namespace CircuitDesignPresentor.Helper.MFG
         {
             bool isConn1 = false;
             bool isConn2 = false;
-            foreach (var entpack in design.CDocument.EntityMgr.Entities.Values)
+            foreach (EntityPack entpack in design.CDocument.EntityMgr.Entities.Values)
             {
                 if (entpack == null) continue;
                 if (entpack.Type != (int)EntityType.CONN) continue;
@@ -321,7 +321,7 @@ namespace CircuitDesignPresentor.Helper.MFG
             if (design == null) return result;
             var list_Conn = ReportQueries.FindConnectorList<MFGConnectorData>(design);
             Dictionary<string, List<string>> segWireMap = GetSegmentWireNameMap(design);
-            foreach (var entpack in design.CDocument.EntityMgr.Entities.Values)
+            foreach (EntityPack entpack in design.CDocument.EntityMgr.Entities.Values)
             {
                 if (entpack == null) continue;
                 if (entpack.Type == (int)EntityType.MFG_Tube) continue;
@@ -541,7 +541,7 @@ namespace CircuitDesignPresentor.Helper.MFG
                 double diameter = Math.Round(GetSegDiameter(segWires, false),3);
                 segDiameterMap.Add(seg.Key, diameter);
             }
-            foreach (var entpack in design.CDocument.EntityMgr.Entities.Values)
+            foreach (EntityPack entpack in design.CDocument.EntityMgr.Entities.Values)
             {
                 if (entpack == null) continue;
                 if (entpack.Type != (int)EntityType.MFG_Bundle) continue;

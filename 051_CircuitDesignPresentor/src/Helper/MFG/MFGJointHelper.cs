@@ -248,10 +248,10 @@ namespace CircuitDesignPresentor.Helper.MFG
         {
              Dictionary<string, List<string>> result = new Dictionary<string, List<string>>();
              if (design == null) return result;
-            foreach (var entity in design.CDocument.EntityMgr.Entities.Values)
+            foreach (EntityPack entity in design.CDocument.EntityMgr.Entities.Values)
             {
                 if (entity == null) continue;
-                if (entity.Type != EntityType.JOINT) continue;
+                if (entity.Type != (int)EntityType.JOINT) continue;
                 if (entity.Name != null && entity.Name.Contains("|"))
                 {
                     var names = TopologyHelper.StringToList(entity.Name,"|");
@@ -290,10 +290,10 @@ namespace CircuitDesignPresentor.Helper.MFG
             }
             else
             {
-                foreach (var entity in design.CDocument.EntityMgr.Entities.Values)
+                foreach (EntityPack entity in design.CDocument.EntityMgr.Entities.Values)
                 {
                     if (entity == null) continue;
-                    if (entity.Type != EntityType.JOINT) continue;
+                    if (entity.Type != (int)EntityType.JOINT) continue;
                     if (string.IsNullOrEmpty(entity.Name)) continue;
                     var conns = entity.Name.Split('|').ToList();
                     foreach (var conn in conns)

@@ -46,7 +46,7 @@ namespace CircuitDesignPresentor.Helper.MFG
         public static void InitSchmMap(ICircuitDesign design)
         {
             _connLocSchmMap = new Dictionary<string, SchmConn>();
-            foreach (var ep in design.CDocument.EntityMgr.Entities.Values)
+            foreach (EntityPack ep in design.CDocument.EntityMgr.Entities.Values)
             {
                 if (ep == null) continue;
                 if (ep.Type != LogicEntityType.Connector) continue;

@@ -394,8 +394,9 @@ namespace CircuitDesignPresentor.Helper.Report
         }
     }
 #endif
-#if DUPLICATE_COPY // ReportReferenceDataGetter builds from 010_CircuitDesignPresentor/src/Helper/Report/ReportReferenceDataGetter.cs
-    public static class ReportReferenceDataGetter
+    // The rest of ReportReferenceDataGetter (010 Helper/Report/ReportReferenceDataGetter.cs): these are
+    // the overloads on the newer library records that SublistBuilder and BRIMENIXReportBuilder call.
+    public static partial class ReportReferenceDataGetter
     {
         /// <summary>
         /// Returns the first terminal on the cavity's matching pin whose plating, wire count and
@@ -495,7 +496,6 @@ namespace CircuitDesignPresentor.Helper.Report
             return "?WIRESEAL";
         }
     }
-#endif
     public class PininfoValue
     {
         public string Plate { get; set; }

@@ -8,6 +8,7 @@ using CircuitDesignCommands;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
+using ProjectSystem.Util;
 using ProjectSystem.ContextMenuController;
 using ICxtMenuController = ProjectSystem.ContextMenuController.ICxtMenuController; // CircuitDesignPackage.Document has a copy; the controllers here implement this one
 using CircuitDesignPresentor.Helper;

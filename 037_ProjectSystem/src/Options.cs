@@ -10,8 +10,8 @@ namespace ProjectSystem
     /// </summary>
     public class Options
     {
-        CrossHairStyle _oldCursorStyle = CrossHairStyle.ChsFullOrthogonal;
-        CrossHairStyle _curCursorStyle = CrossHairStyle.ChsFullOrthogonal;
+        CrossHairStyle _oldCursorStyle = CrossHairStyle.EntireCross;
+        CrossHairStyle _curCursorStyle = CrossHairStyle.EntireCross;
 
         public Options()
         {

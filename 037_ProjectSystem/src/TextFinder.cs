@@ -212,7 +212,7 @@ namespace ProjectSystem
             if (cad != null)
             {
                 cad.Controller = new CircuitDesignPresentor.Util.FindZoomFitHilightTool(cad,
-                                    zoomingTargets);
+                                    zoomingTargets, null);
 
                 IActionRunner action = new ZoomToFiguresAction(cad.View, 
                                     new List<IFigure> { f }, 10);

@@ -113,7 +113,7 @@ namespace ProjectSystem
 
                 // In current-design mode, follow the design the user has moved to without
                 // rebuilding the list.
-                if (sLoc == SearchLocation.CurrentDesign && activeDsn != null && !activeDsn.Id.Equals(_design.Id))
+                if (sLoc == SearchLocation.CurrentDiagram && activeDsn != null && !activeDsn.Id.Equals(_design.Id))
                     _design = activeDsn;
             }
 
@@ -473,7 +473,7 @@ namespace ProjectSystem
                             if (!_project.ContainsLiveDesign(savDsnId))
                                 continue;
 
-                            if ((sLoc == SearchLocation.CurrentDesign) && !savDsnId.Equals(currDesignId))
+                            if ((sLoc == SearchLocation.CurrentDiagram) && !savDsnId.Equals(currDesignId))
                             {
                                 continue;
                             }
@@ -494,12 +494,12 @@ namespace ProjectSystem
                             if (savDsnIds.ContainsKey(savDsnId))
                                 continue;
 
-                            if (sLoc == SearchLocation.CurrentDesign)
+                            if (sLoc == SearchLocation.CurrentDiagram)
                             {
                                 continue;
                             }
 
-                            if (sLoc == SearchLocation.CurrentProject && !_project.ContainsLiveDesign(savDsnId))
+                            if (sLoc == SearchLocation.OpenedDiagrams && !_project.ContainsLiveDesign(savDsnId))
                             {
                                 continue;
                             }
@@ -513,9 +513,9 @@ namespace ProjectSystem
                 else
                 {
                     // Not shared: the only candidate is the design recorded in the link info.
-                    if ((sLoc == SearchLocation.CurrentDesign) && !currDesignId.Equals(currDsnId))//현재 design에서만 찾는데 현재 design가 currDsnId가 다르면
+                    if ((sLoc == SearchLocation.CurrentDiagram) && !currDesignId.Equals(currDsnId))//현재 design에서만 찾는데 현재 design가 currDsnId가 다르면
                         return ResultDesignIds;
-                    if (sLoc == SearchLocation.CurrentProject && !_project.ContainsLiveDesign(currDsnId))
+                    if (sLoc == SearchLocation.OpenedDiagrams && !_project.ContainsLiveDesign(currDsnId))
                         return ResultDesignIds;
 
                     if (!string.IsNullOrEmpty(currDsnId))
@@ -528,7 +528,7 @@ namespace ProjectSystem
                 // may differ from the indexed one.
                 IEnumerable<ICircuitDesign> designs = null;
 
-                if ((sLoc == SearchLocation.CurrentDesign) && (currLiveDesign != null))
+                if ((sLoc == SearchLocation.CurrentDiagram) && (currLiveDesign != null))
                     designs = new List<ICircuitDesign> { currLiveDesign };
                 else
                     designs = _project.LiveDesigns;

@@ -57,9 +57,9 @@ namespace ProjectSystem.Action
             if (string.IsNullOrEmpty(code))
                 return false;
 
-            node.StateImageIndex = (int)CVImageIndex.Hybrid;
-            node.SelectImageIndex = (int)CVImageIndex.Hybrid;
-            node.ImageIndex = (int)CVImageIndex.Hybrid;
+            node.StateImageIndex = (int)Define.ImageCollectionIdxKeys.ObjectTree;
+            node.SelectImageIndex = (int)Define.ImageCollectionIdxKeys.ObjectTree;
+            node.ImageIndex = (int)Define.ImageCollectionIdxKeys.ObjectTree;
             return true;
         }
 

@@ -139,7 +139,11 @@ namespace CircuitDesignPackage.Document {
         bool IsReadOnlyProject(string projectId);
         bool IsReadOnlyDiagram(string designId);
 
-        bool EnabledByAuth(string authStr, bool outputText);
+        /// <summary>
+        /// Callers that guard a user action pass only the permission name; they get the refusal
+        /// written to the output, as the ones that pass true do.
+        /// </summary>
+        bool EnabledByAuth(string authStr, bool outputText = true);
 
         void ClearUndoHistory(IEnumerable<string> designIds);
 

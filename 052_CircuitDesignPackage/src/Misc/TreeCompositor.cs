@@ -12,7 +12,12 @@ namespace CircuitDesignPackage.Misc {
         None,
         Rev, ItemCode, SymbolViewType,
         NumOfHoleCreated,
-        LibraryId
+        LibraryId,
+        // Further attribute keys the ProjectSystem trees read and write (as ToString() keys).
+        Code, DCategory, Model, Hybrid,
+        LibId, LibKey, SymKey, NumPins, ViewType, PartId, IDAttr, Holes, HoleCount,
+        SymbolIsShown, SymbolLibraryId, SymbolCheckDocCount,
+        SYMBOL_LIBRARY_ID, SYMBOL_VIEW_TYPE
     }
     /// <summary>
     /// Plug-in run against the app and a report document, listed by Name.

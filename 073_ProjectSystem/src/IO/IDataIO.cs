@@ -22,7 +22,7 @@ namespace ProjectSystem.IO
 
     /// <summary>
     /// Progress stages come as Begin/End pairs; Cancel and the Fail entries are terminal outcomes,
-    /// not stages. The stages of the DXF export follow them.
+    /// not stages. The stages of the DXF export and of the other jobs follow them.
     /// </summary>
     public enum IOStatus
     {
@@ -58,6 +58,55 @@ namespace ProjectSystem.IO
         FailToProjectType,
         CadFileExportStart,
         DiagramWrite,
-        DiagramWriteFinished
+        DiagramWriteFinished,
+        // Stages the export, import, print and PDF jobs report, in the order each job runs them.
+        Idle,
+        WorkingProject,
+        WorkingDiagram,
+        CompleteDiagram,
+        CompleteProject,
+        Error_Data,
+        Error_NetServerWrite,
+        Error_NoMatches,
+        ConvertingStart,
+        ConvertingDesignN,
+        ConvertedDesignN,
+        ConvertedProject,
+        Zipping,
+        Zipped,
+        DeleteTempDir,
+        DeletedTempDir,
+        CircuitProjectReadPrepare,
+        CircuitProjectDiagramReadStart,
+        CircuitProjectDiagramReadEnd,
+        CircuitProjectProjectFileReadEnd,
+        WorkStart,
+        WriteProject,
+        WriteDesign,
+        WriteDesignEnd,
+        WriteAllFileToJson,
+        WriteAllFileToJsonEnd,
+        IsLoadingProject,
+        IsLoadingProjectCompleted,
+        IsCreatingDocuments,
+        IsCreatingDocumentsCompleted,
+        IsCreatingDiagrams,
+        IsCreatingDiagramsCompleted,
+        IsLoadingDiagrams,
+        IsLoadingDiagramsCompleted,
+        IsReadyToRender,
+        IsExportingDiagrams,
+        IsExportedDiagrams,
+        BeforeDesignDocumentExport,
+        OngoingDesignDocumentExport,
+        FailDesignDocumentImport,
+        FailDiagramFileRead,
+        Setup,
+        Work,
+        ObjectDocumentLoading,
+        ObjectDocument,
+        WritingFile,
+        WrittenFile,
+        COMMIT_MEMORY
     }
 }

@@ -6,7 +6,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Misc;
 using CircuitDesignPackage.Connectivity;
-using CircuitDesignPackage.Configuration;
+// using CircuitDesignPackage.Configuration; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using CircuitDesignPresentor.ExtendFigure;
 using System.Drawing;

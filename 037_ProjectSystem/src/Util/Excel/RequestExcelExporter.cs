@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
+using HorizontalAlignment = NPOI.SS.UserModel.HorizontalAlignment;
 
 namespace ProjectSystem.Util.Excel
 {

@@ -890,6 +890,12 @@ namespace DevExpress.XtraTreeList
 
         public void HideEditor() => Table.CancelEdit();
 
+        /// <summary>Drops the changes made to the focused node's cell values.</summary>
+        public void CancelCurrentEdit() => HideEditor();
+
+        /// <summary>Saves the changes made to the focused node's cell values.</summary>
+        public void EndCurrentEdit() => CloseEditor();
+
         internal bool RaiseShowingEditor()
         {
             var args = new CancelEventArgs();

@@ -61,13 +61,13 @@ namespace CircuitDesignCommands
                 // selection snapshot itself.
                 var searchedFigure = _design.Presentor.FigureContainer.FindFigure(figure.UniqueName);
 
-                if (ColorType == ChangeColorType.StrokeColor)
+                if (ColorType == ChangeColorType.Stroke)
                 {
                     ChangeStrokeColorAction action =
                         new ChangeStrokeColorAction(searchedFigure, m_strokeColor);
                     actions.Add(action);
                 }
-                else if (ColorType == ChangeColorType.FillColor)
+                else if (ColorType == ChangeColorType.Fill)
                 {
                     // Only figures that implement IFillFigure take a fill color; others are
                     // skipped.

@@ -46,8 +46,8 @@ namespace ProjectSettingUI
 
         private void InitOffpageOrders()
         {
-            lbcOrder.Items.Add(SystemVariables.SheetNumOfContact.ToString());
-            lbcOrder.Items.Add(SystemVariables.SheetNameOrder.ToString());
+            lbcOrder.Items.Add(SystemVariables.Plug.ToString());
+            lbcOrder.Items.Add(SystemVariables.Pin.ToString());
         }
 
         private void InitSpecialCharDropDownMenus()

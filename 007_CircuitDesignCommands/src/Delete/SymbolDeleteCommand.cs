@@ -75,7 +75,7 @@ namespace CircuitDesignCommands.Delete
             {
                 // Only basic figures are deleted; compound figures in the selection are left as
                 // they are.
-                if (fig.IsPrimitiveFigure())
+                if (AppHelper.IsPrimitiveFigure(fig))
                 {
                     DefaultFigureDeletion del = new DefaultFigureDeletion(_design, fig);
                     compound.AddCompositeAction(del);

@@ -34,7 +34,7 @@ namespace CircuitDesignCommands.SharedCommand
             {
                 t = new SharedFinderTool(_design, _dock, null);
 
-                return t.Find(_entityId);
+                return t.Find(_entityId, EntityType.TYPE_UNDEFINED);
             }
             var selectionFigures = this._design.Presentor.SelectionService.SelectionFigures;
             if (selectionFigures.Count == 0)

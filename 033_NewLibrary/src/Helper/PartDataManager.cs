@@ -102,7 +102,7 @@ namespace NewLibrary.Helper
             NetMessage msg = new NetMessage(AccessConfigService.AccessConfiguration.User);
             NetObjAdder.AddSaveDoc(msg, _dbName, _collectionName, beforeItem);
             bool isSuccess = false;
-            NetObjUtil.Send(msg, false, ref isSuccess);
+            NetObjUtil.Send(msg, false, out isSuccess);
             return isSuccess;
         }
 
@@ -118,7 +118,7 @@ namespace NewLibrary.Helper
             NetMessage msg = new NetMessage(AccessConfigService.AccessConfiguration.User);
             NetObjAdder.AddSaveDoc(msg, _dbName, _collectionName, newItem);
             bool isSuccess = false;
-            NetObjUtil.Send(msg, false, ref isSuccess);
+            NetObjUtil.Send(msg, false, out isSuccess);
            
             if (isSuccess)
             {

@@ -114,7 +114,7 @@ namespace NewLibrary.Helper
                 NetMessage revisionMsg = new NetMessage(AccessConfigService.AccessConfiguration.User);
                 NetObjAdder.AddSaveDoc(revisionMsg, dbName, CollectionNames.Revision, revision);
                 bool success = false;
-                NetObjUtil.Send(revisionMsg, false, ref success);
+                NetObjUtil.Send(revisionMsg, false, out success);
             }
             else
             {
@@ -136,7 +136,7 @@ namespace NewLibrary.Helper
                 NetObjAdder.AddSaveDoc(revisionMsg, dbName, itemCollectionName, beforeItem);
                 NetObjAdder.AddSaveDoc(revisionMsg, dbName, CollectionNames.Revision, newRevision);
                 bool success = false;
-                NetObjUtil.Send(revisionMsg, false, ref success);
+                NetObjUtil.Send(revisionMsg, false, out success);
             }
         }
     }

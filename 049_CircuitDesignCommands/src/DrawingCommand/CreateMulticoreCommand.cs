@@ -26,7 +26,7 @@ namespace CircuitDesignCommands.DrawingCommand
             List<IFigure> tempFigures = new List<IFigure>();
             foreach (IFigure figure in selectionFigures.Values)
             {
-                if ((figure.Category == (int)FType.FNET) && (!BoolQueries.MulticoreMember(_design, figure.UniqueName)))
+                if ((figure.Category == (int)EntityType.Net) && (!BoolQueries.MulticoreMember(_design, figure.UniqueName)))
                     tempFigures.Add(figure);
             }
             

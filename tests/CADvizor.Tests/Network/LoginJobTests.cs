@@ -1,10 +1,5 @@
 using System;
-using System.Diagnostics;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using AccessConfigService;
 using CircuitDesignPresentor.Network;
@@ -19,102 +14,106 @@ namespace CADvizor.Tests.Network
     // password is refused, the right one logs in and sets the domain from the reply, and the
     // licence seat that the start asks the middleware for next is refused, as the stand-in
     // always does. The login form's OK path runs the same login and creates the user detail.
-    public class LoginJobTests
+    // The login form's other jobs (J-02, J-03) follow; all share one stand-in (ServerStandIn).
+    public class LoginJobTests : IClassFixture<ServerStandIn>
     {
+        private readonly ServerStandIn _servers;
+
+        public LoginJobTests(ServerStandIn servers)
+        {
+            _servers = servers;
+        }
+
         [Fact]
         public void LogsInAndIsRefusedALicenceSeat()
         {
-            var root = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            var data = Path.Combine(root, "data");
-            var config = Path.Combine(root, "config", "CADVizor");
-            Directory.CreateDirectory(config);
-            int port = FreePort(), licensePort = FreePort();
-            File.WriteAllText(Path.Combine(config, "access.ini"),
-                $"[AServer]\nIP=127.0.0.1\nPort={port}\n[MServer]\nIP=127.0.0.1\nPort={port}\n[License]\nIP=127.0.0.1\nPort={licensePort}\n");
-            // AccessConfiguration reads the user's copy of access.ini from the application data
-            // folder, which Mono takes from XDG_CONFIG_HOME.
-            var oldConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(root, "config"));
+            var password = ServerStandIn.KimPassword;
+            Assert.Equal(_servers.Port, AccessConfiguration.GetAccessInfo("Auth").Port);
 
-            var password = "Secret#12";
-            var exe = ServerExe();
-            Assert.Equal(0, Run(exe, $"--data \"{data}\" --add-user acme kim {NetObjUtil.EncryptPassword(password)} SuperAdmin"));
+            Assert.Equal(Handshakes.FailLogin, NetObjUtil.UserLogin("kim", "Wrong#123", false));
+            Assert.Null(AccessConfiguration.Domain);
 
-            var psi = new ProcessStartInfo("mono", $"\"{exe}\" --port {port} --license-port {licensePort} --data \"{data}\"")
-            { UseShellExecute = false, RedirectStandardOutput = true };
-            var listening = new ManualResetEventSlim();
-            using (var server = Process.Start(psi))
+            Assert.Equal(Handshakes.Success, NetObjUtil.UserLogin("kim", password, false));
+            Assert.Equal("kim", AccessConfiguration.User);
+            Assert.Equal("acme", AccessConfiguration.Domain);
+            Assert.True(NetObjBool.Logined("kim"));
+
+            // The start's login form: its OK button logs in, keeps the password for the
+            // session, creates the user's detail record on the server and leaves the
+            // dialog result OK, which lets Program go on to the licence check.
+            using (var form = new CircuitDesignMain.frmLogin())
             {
-                server.OutputDataReceived += (s, e) => { if (e.Data != null && e.Data.Contains("listening")) listening.Set(); };
-                server.BeginOutputReadLine();
-                try
+                form.teUser.Text = "kim";
+                form.tePW.Text = password;
+                form.Show();
+                ((Button)typeof(CircuitDesignMain.frmLogin).GetField("btnOk", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+            Assert.Equal(password, AccessConfiguration.PW);
+            Assert.NotNull(NetObjGetter.FindDocument<SzUserDtl>("auth", CollectionNames.UserDtl, "kim"));
+
+            Assert.Equal(Handshakes.Fail, NetObjUtil.ConnectLicenseOnMiddleware("kim", "Circuit"));
+            Assert.False(AccessConfiguration.LicenseConnectionApplications.ContainsKey("Circuit"));
+        }
+
+        // J-02: changing the password as the change dialog's OK does (the dialog itself cannot
+        // open here: its layout comes from a resource file not in the tree): the user's record is
+        // found on the server by the old password and saved there with the new one.
+        [Fact]
+        public void ChangesThePasswordOnTheServer()
+        {
+            const string newPassword = "Fresh#678";
+            Assert.True(NetObjUtil.ChangePassword("lee", ServerStandIn.LeePassword, newPassword));
+            var stored = NetObjGetter.FindDocument<SzUser>("auth", CollectionNames.SzUser, "lee");
+            Assert.Equal(NetObjUtil.EncryptPassword(newPassword), stored.Password);
+        }
+
+        // J-03: the login form's server-settings button shows the addresses in use; on OK
+        // access.ini gets the data, licence and patch servers and the reconnection timeout (typed
+        // in seconds, kept in milliseconds), and, an address having changed, the network
+        // reconnects to the servers, which answer again.
+        [Fact]
+        public void ServerSettingsRewriteAccessIniAndReconnect()
+        {
+            var oldTimeout = NetConfigs.MaxDisconnectionTimeout;
+            try
+            {
+                string shownPort = null;
+                using (var login = new CircuitDesignMain.frmLogin())
                 {
-                    Assert.True(listening.Wait(30000), "the server stand-in did not start");
-                    Assert.Equal(port, AccessConfiguration.GetAccessInfo("Auth").Port);
-
-                    Assert.Equal(Handshakes.FailLogin, NetObjUtil.UserLogin("kim", "Wrong#123", false));
-                    Assert.Null(AccessConfiguration.Domain);
-
-                    Assert.Equal(Handshakes.Success, NetObjUtil.UserLogin("kim", password, false));
-                    Assert.Equal("kim", AccessConfiguration.User);
-                    Assert.Equal("acme", AccessConfiguration.Domain);
-                    Assert.True(NetObjBool.Logined("kim"));
-
-                    // The start's login form: its OK button logs in, keeps the password for the
-                    // session, creates the user's detail record on the server and leaves the
-                    // dialog result OK, which lets Program go on to the licence check.
-                    using (var form = new CircuitDesignMain.frmLogin())
+                    ServerStandIn.WhenShown<CircuitDesignMain.frmServerSettings>(f =>
                     {
-                        form.teUser.Text = "kim";
-                        form.tePW.Text = password;
-                        form.Show();
-                        ((Button)typeof(CircuitDesignMain.frmLogin).GetField("btnOk", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
-                        Assert.Equal(DialogResult.OK, form.DialogResult);
-                    }
-                    Assert.Equal(password, AccessConfiguration.PW);
-                    Assert.NotNull(NetObjGetter.FindDocument<SzUserDtl>("auth", CollectionNames.UserDtl, "kim"));
-
-                    Assert.Equal(Handshakes.Fail, NetObjUtil.ConnectLicenseOnMiddleware("kim", "Circuit"));
-                    Assert.False(AccessConfiguration.LicenseConnectionApplications.ContainsKey("Circuit"));
+                        shownPort = f.teDataPort.Text;
+                        f.teUpdatePort.Text = "8081";
+                        f.teReconnectionTimeout.Text = "7";
+                        Control(f, "btnOk").PerformClick();
+                    });
+                    // The button's click handler, run without painting the login form (the check
+                    // box stand-in on it fails to paint).
+                    typeof(CircuitDesignMain.frmLogin).GetMethod("btnServerSettings_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(login, new object[] { login, EventArgs.Empty });
                 }
-                finally
-                {
-                    Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfig);
-                    server.Kill();
-                    server.WaitForExit(10000);
-                    try { Directory.Delete(root, true); } catch (IOException) { }
-                }
+                Assert.Equal(_servers.Port.ToString(), shownPort);
+
+                var ini = new global::Lemonade.IniUtil(_servers.IniFile);
+                Assert.Equal(_servers.Port.ToString(), ini.GetIniValue("MServer", "Port"));
+                Assert.Equal(_servers.LicensePort.ToString(), ini.GetIniValue("License", "Port"));
+                Assert.Equal("8081", ini.GetIniValue("PatchFile", "Port"));
+                Assert.Equal("7000", ini.GetIniValue("Settings", "ConnectionTimeout"));
+                Assert.Equal(7000, NetConfigs.MaxDisconnectionTimeout);
+                Assert.Equal(8081, AccessConfiguration.GetAccessInfo("PS").Port);
+
+                Assert.Equal(Handshakes.FailLogin, NetObjUtil.UserLogin("kim", "Wrong#123", false));
             }
-        }
-
-        private static int FreePort()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
-
-        private static string ServerExe()
-        {
-            var dir = new DirectoryInfo(Path.GetDirectoryName(typeof(LoginJobTests).Assembly.Location));
-            for (; dir != null; dir = dir.Parent)
+            finally
             {
-                var exe = Path.Combine(dir.FullName, "stubs", "CADvizor.Servers", "bin", "Debug", "CADvizor.Servers.exe");
-                if (File.Exists(exe)) return exe;
+                NetConfigs.MaxDisconnectionTimeout = oldTimeout;
             }
-            throw new FileNotFoundException("CADvizor.Servers.exe is not built");
         }
 
-        private static int Run(string exe, string args)
+        private static IButtonControl Control(Form form, string name)
         {
-            using (var p = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" {args}") { UseShellExecute = false, RedirectStandardOutput = true }))
-            {
-                p.StandardOutput.ReadToEnd();
-                p.WaitForExit();
-                return p.ExitCode;
-            }
+            return (IButtonControl)form.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
     }
 }

@@ -18,7 +18,7 @@ using DevExpress.XtraBars.Ribbon;
 using GuiLabs.Undo;
 
 using CircuitDesignPackage;
-using CircuitDesignPackage.Etc;
+// using CircuitDesignPackage.Etc; (no file declares this namespace)
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Setting;
@@ -33,14 +33,14 @@ using CircuitDesignPresentor.Sub;
 using ProjectSystem.Action;
 using ProjectSystem.Controller;
 using ProjectSystem.CommandManager;
-using ProjectSystem.Etc;
+// using ProjectSystem.Etc; (no file declares this namespace)
 using ProjectSystem.IO;
 using ProjectSystem.Util;
 using ProjectSystem.UI;
 
 using Localization;
-using Localization.Loc;
-using Localization.Loc.Pm;
+// using Localization.Loc; (no file declares this namespace)
+// using Localization.Loc.Pm; (no file declares this namespace)
 using LocalizationPackage;
 
 using CommPackage;
@@ -171,6 +171,7 @@ namespace ProjectSystem
         public bool                                                 DrawMode { get; set; }                
         public bool                                                 DoubleClicked { get; set; }
         public bool                                                 ExcuteNameEditor { get; set; }
+        public bool                                                 ExcuteProperty { get; set; }
        
         public bool                                                 CmdShowPropertyPnl { get; set; }
         public bool                                                 PropertySaveMode { get; set; }
@@ -385,6 +386,15 @@ namespace ProjectSystem
             if (Guis.PropertiesDockPanel.Visibility == DockVisibility.Visible)
                 return true;
             return false;
+        }
+        /// <summary>
+        /// True when a click in the given diagram should refresh the property panel: there is a
+        /// diagram and the panel is showing.
+        /// </summary>
+        public bool GetPropertyStatus(ICircuitDesign icd)
+        {
+            if (icd == null) return false;
+            return IsVisiblePropertyPanel();
         }
         public void ClearPropertyPanel()
         {
@@ -753,7 +763,7 @@ namespace ProjectSystem
 
             string title = localizer.GetCaption(MenuStrings.ExistUsers);
             string msgCaption = localizer.GetCaption(MenuStrings.Notice);
-            if (!NetObjBool.OnlyUsedProjectThisUser(projectId, AccessConfigService.AccessConfiguration.ActiveModule, new List<string>(), ref usedUsers, pjDB))
+            if (!NetObjBool.OnlyUsedProjectThisUser(projectId, AccessConfigService.AccessConfiguration.ActiveModule, new List<string>(), out usedUsers, pjDB))
             {
                 XtraMessageBox.Show(title, msgCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);                
                 return false;
@@ -820,7 +830,7 @@ namespace ProjectSystem
                 fd = null;
                 return false;
             }
-            CircuitDesignPackage.IO.IDataIO pj = null;
+            IDataIO pj = null;
             if(json) pj = new CircuitProjectExporterJson(this, pjDB, fd.FileName);
             else pj = new CircuitProjectExporter(this, pjDB, fd.FileName);
             FrmProjectIO frm = new FrmProjectIO(this, pj, "Exporter");
@@ -964,13 +974,13 @@ namespace ProjectSystem
             // id separately, which stays empty when a project was chosen.
             printActive = dlg.rbActiveDiagram.Checked ? true : false;
 
-            string caption2 = Localizer.GetCaption(MenuStrings.FrmExportPrj);
+            string ioCaption = Localizer.GetCaption(MenuStrings.FrmExportPrj);
             CircuitProjectPdfExporter exporter = new CircuitProjectPdfExporter(this, pjdb, path, null, null, color);
             exporter.PrintAllArea = printAll;
             exporter.DiagramSelected = printActive;
             exporter.DiagramDesignId = diagramId;
             FrmProjectIO frm = new FrmProjectIO(this, exporter, "Exporter");
-            frm.Text = caption2;
+            frm.Text = ioCaption;
             frm.ShowDialog();
             dlg.Dispose();
             dlg = null;
@@ -988,8 +998,8 @@ namespace ProjectSystem
             if (prj == null)
             {
                 string caption1 = Localizer.GetCaption(MenuStrings.SelectProject);
-                string caption2 = Localizer.GetCaption(MenuStrings.Notice);                
-                XtraMessageBox.Show(caption1, caption2, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                string notice = Localizer.GetCaption(MenuStrings.Notice);                
+                XtraMessageBox.Show(caption1, notice, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
             }
             string caption = Localizer.GetCaption(MenuStrings.ExistOpenedDrawings);
@@ -1316,7 +1326,7 @@ namespace ProjectSystem
             {
                 bool done = false;
                 NMCDiagramBeforeClose nmc = new NMCDiagramBeforeClose(map);
-                NetObjUtil.Send(nmc, true, ref done);
+                NetObjUtil.Send(nmc, true, out done);
                 return done;
             }
             return true;
@@ -1444,7 +1454,7 @@ namespace ProjectSystem
             string module = AccessConfigService.AccessConfiguration.ActiveModule;
             // The locks are taken as one batch. Only Handshakes.Ok counts as success, and the ids
             // actually locked are collected into the list that is passed in.
-            Handshakes done = NetObjUtil.LockAll(designIds, module, ref locked);
+            Handshakes done = NetObjUtil.LockAll(designIds, module, out locked);
             return done == Handshakes.Ok;        
         }
 
@@ -1474,13 +1484,13 @@ namespace ProjectSystem
                 // of the same project is re-locked as part of the sync.
                 List<string> relocks = NetObjUtil.RelockingIds(designIds, new List<string>() { icd.Id });
                 NMCDiagramSyncBeforeClose nmc = new NMCDiagramSyncBeforeClose(icd, relocks);
-                NetObjUtil.Send(nmc, true, ref done);
+                NetObjUtil.Send(nmc, true, out done);
                 return done;
             }
             else
             {
                 NMCDiagramBeforeClose nmc = new NMCDiagramBeforeClose(icd);
-                NetObjUtil.Send(nmc, true, ref done);
+                NetObjUtil.Send(nmc, true, out done);
                 return done;
             }        
         }
@@ -1504,7 +1514,7 @@ namespace ProjectSystem
             bool denyDelete = false;
             // denyDelete is set when the lock lookup itself fails. That is treated as a busy
             // transaction, which is different from "not locked".
-            SzLock szLock = NetObjGetter.FindDocument<SzLock>("auth", CollectionNames.Lock, designId, ref denyDelete);            
+            SzLock szLock = NetObjGetter.FindDocument<SzLock>("auth", CollectionNames.Lock, designId, out denyDelete);            
             if (denyDelete)
             {
                 AppendOutputTxt(MenuStrings.OccurTransactionBusy);
@@ -1639,7 +1649,7 @@ namespace ProjectSystem
                 return false;
             }
             bool error = false;
-            SzLock szLock = NetObjGetter.FindDocument<SzLock>("auth", CollectionNames.Lock, designId, ref error); 
+            SzLock szLock = NetObjGetter.FindDocument<SzLock>("auth", CollectionNames.Lock, designId, out error); 
             if (error)
             {
                 cap = Localizer.GetCaption(MenuStrings.OccurTransactionBusy);
@@ -1803,7 +1813,7 @@ namespace ProjectSystem
             Dictionary<string, SzLock> usedUsers = new Dictionary<string, SzLock>();
             // Renumbering touches every diagram of the project, so it is refused unless only this
             // user is using the project.
-            if (!NetObjBool.OnlyUsedProjectThisUser(projectId, Apps.CPD.ToString(), designIds, ref usedUsers))
+            if (!NetObjBool.OnlyUsedProjectThisUser(projectId, Apps.CPD.ToString(), designIds, out usedUsers))
             {
                 AppendOutputTxt(MenuStrings.NoSheetLocked);
                 return false;
@@ -1852,7 +1862,7 @@ namespace ProjectSystem
 
             foreach (DesignDB dgn in addDesigns)
             {
-                ProjectTree.SetColumnValue(dgn.Id, (int)ProjectColumnTypes.Sheet, dgn.SequenceNumber);
+                ProjectTree.SetColumnValue(dgn.Id, DevxLogicMainTree.IDX_SEQ, dgn.SequenceNumber);
             }
             return true;
         }
@@ -2505,7 +2515,7 @@ namespace ProjectSystem
             
             Dictionary<string, NetDataAccess.SzLock> usedUsers = new Dictionary<string, NetDataAccess.SzLock>();
             string title = localizer.GetCaption(MenuStrings.ExistUsers);
-            if (!NetObjBool.OnlyUsedProjectThisUser(projectId, activeModule, new List<string>(), ref usedUsers, pjDB))
+            if (!NetObjBool.OnlyUsedProjectThisUser(projectId, activeModule, new List<string>(), out usedUsers, pjDB))
             {
                 XtraMessageBox.Show(title, caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
@@ -2543,7 +2553,7 @@ namespace ProjectSystem
             List<string> lockedIds = new List<string>();
             // The locks are taken only after the file is chosen, so cancelling the dialog leaves
             // nothing locked.
-            Handshakes done = NetObjUtil.LockAll(projectId, activeModule, ref lockedIds);
+            Handshakes done = NetObjUtil.LockAll(projectId, activeModule, out lockedIds);
             if(done != Handshakes.Ok)
             {
                 title = localizer.GetCaption(MenuStrings.CheckProjectLocked);

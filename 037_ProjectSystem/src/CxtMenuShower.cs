@@ -3,6 +3,7 @@ using CommPackage;
 using ZenbeNex;
 using System.Drawing;
 using System.Windows.Forms;
+using ICxtMenuController = ProjectSystem.ContextMenuController.ICxtMenuController;
 
 namespace ProjectSystem
 {

@@ -9,6 +9,7 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using NetDataPkg;
 using ProjectSystem.ContextMenuController;
+using ICxtMenuController = ProjectSystem.ContextMenuController.ICxtMenuController;
 using ProjectSystem.Util;
 
 namespace ProjectSystem
@@ -146,7 +147,7 @@ namespace ProjectSystem
             var tree = _tree as TreeList;
             if (tree != null)
             {
-                TreeListNode node = tree.HitNode(location);
+                TreeListNode node = DevxGuiUtil.HitNode(tree, location);
                 if (node != null)
                     return true;
                 else

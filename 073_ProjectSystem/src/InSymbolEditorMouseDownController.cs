@@ -85,7 +85,7 @@ namespace ProjectSystem
 
     private void Property_Click(object sender, EventArgs e)
     {
-      ContextMenuHelper.ActivateProperty(_app);
+      ContextMenuHelper.PropertyPanelControl(_app);
     }
 
 

@@ -10,25 +10,25 @@ using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraBars;
 using DevExpress.XtraNavBar;
 using AccessConfigService;
-using CADvizorConfigService;
+// using CADvizorConfigService; (no file declares this namespace)
 using CommPackage;
 using Localization;
 using LocalizationPackage;
 using MongoDB.Driver;
 using NetDataPkg;
 using NetDataAccess;
-using PythonScriptSupport;
+// using PythonScriptSupport; (no file declares this namespace)
 using CircuitDesignMain.Gui.BackStage;
 using Gui.Editor;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using CircuitDesignPresentor;
-using CircuitDesignPresentor.Main;
+// using CircuitDesignPresentor.Main; (no file declares this namespace)
 using CircuitDesignPresentor.Network;
-using CircuitDesignPresentor.Search;
-using CircuitDesignPresentor.Fold;
-using CircuitDesignPresentor.Blocks;
-using CircuitDesignPresentor.Attributes;
+// using CircuitDesignPresentor.Search; (no file declares this namespace)
+// using CircuitDesignPresentor.Fold; (no file declares this namespace)
+// using CircuitDesignPresentor.Blocks; (no file declares this namespace)
+// using CircuitDesignPresentor.Attributes; (no file declares this namespace)
 using ProjectSystem;
 // using LemonadeMath; (no file declares this namespace)
 

@@ -176,7 +176,7 @@ namespace ProjectSystem.Action
     /// Builds tree row data for symbol nodes and appends " (count)" suffixes to labels on the old
     /// symbol tree only.
     /// </summary>
-    public class SymbolTreeCompositor : ITreeCompositor
+    public partial class SymbolTreeCompositor : ITreeCompositor
     {
         private DevExpress.XtraTreeList.TreeList _symTree;
         private bool _isOldSymbolTree;

@@ -38,7 +38,7 @@ namespace ProjectSystem.ContextMenuController
     /// Context menu for selected connector pins. Entries are built from the first resolved pin and
     /// its parent part, and each edit is recorded as one undoable transaction.
     /// </summary>
-    class PinCxtMenuController : CircuitDesignPackage.Document.ICxtMenuController
+    class PinCxtMenuController : ICxtMenuController
     {
         #region Fields and Cons..
         private readonly IApp _app;

@@ -13,6 +13,7 @@ using LocalizationPackage;
 using NetDataPkg;
 using Localization;
 using ProjectSystem.ContextMenuController;
+using ICxtMenuController = ProjectSystem.ContextMenuController.ICxtMenuController;
 using ProjectSystem.Util;
 using AccessConfigService;
 using DevExpress.XtraTreeList.Nodes;

@@ -12,7 +12,7 @@ using CacheDB.Cache;
 using CacheDB.CacheItems.System;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.IO;
+using ProjectSystem.IO;
 using CircuitDesignPackage.Manager;
 using CircuitDesignPackage.Misc;
 using CircuitDesignPackage.Setting;

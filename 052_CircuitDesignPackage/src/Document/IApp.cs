@@ -39,6 +39,7 @@ namespace CircuitDesignPackage.Document {
 
         void SetPropertyStatusByComp();
         bool IsVisiblePropertyPanel();
+        bool GetPropertyStatus(ICircuitDesign icd);
         void ClearPropertyPanel();
 
         void ActivateLogin();
@@ -241,6 +242,8 @@ namespace CircuitDesignPackage.Document {
         bool CloseAllDiagrams { get; set; }
         bool DrawMode { get; set; }
         bool DoubleClicked { get; set; }
+        bool ExcuteNameEditor { get; set; }
+        bool ExcuteProperty { get; set; }
         bool CmdShowPropertyPnl { get; set; }
         bool ViewWireColor { get; set; }
         bool EditReinforcementMode { get; set; }

@@ -107,6 +107,10 @@ namespace ProjectSystem.IO
         ObjectDocument,
         WritingFile,
         WrittenFile,
-        COMMIT_MEMORY
+        COMMIT_MEMORY,
+        // The stages the symbol XML upload and the request Excel import report (Util).
+        Reading,
+        Writing,
+        complete
     }
 }

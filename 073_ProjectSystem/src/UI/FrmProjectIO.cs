@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using CircuitDesignPackage.IO;
+using ProjectSystem.IO;
 using LocalizationPackage;
 
 namespace ProjectSystem.UI

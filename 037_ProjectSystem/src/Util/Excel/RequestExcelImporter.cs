@@ -10,7 +10,7 @@ using NPOI.XSSF.UserModel;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 
-using CircuitDesignPackage.IO;
+using ProjectSystem.IO;
 using CircuitDesignPackage.Document;
 // using CircuitDesignPackage.Entity.Computer; (no file declares this namespace)
 using CircuitDesignPackage.Entity.Request;

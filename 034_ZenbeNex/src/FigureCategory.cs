@@ -71,6 +71,19 @@ namespace ZenbeNex
         DimAligned = -58,
         TappingMaterial = -57,
         HarnessPartFigure = -56,
+
+        // Harness figures WiringSystem.Presentor's tools set or test through this enum (topology
+        // figures, part figures and bundle labels: FBDBranchPasteDrawCreation, EditControl_Connector,
+        // SelectSlotTool, ViewBundleSizeTool, FBDBundleInfoCreation). A topology or part figure carries
+        // the code of its model item (WiringSystem.Model.ItemCategory Node, Segment and the
+        // ...Assignment codes), a bundle label the code WiringSystem.Presentor's HarnessCategory gives
+        // it, so these take those numbers.
+        Node = 1027,
+        Segment = 1030,
+        Connector = -9998,
+        EtcAssignment = -9974,
+        StripSplitJointAssignment = -9990,
+        BundleInfo = -30007,
     }
 
     /// <summary>

@@ -107,6 +107,42 @@ namespace WiringSystem.Model
         TemplateAssignment = -9963,
         UserMemoAssignment = -9962,
 
+        // Names WiringSystem.Presentor gives some assignment categories (PartAssignmentContainer,
+        // ToolTipText: a figure of category Fuse is looked up as a FuseAssignment, ...): aliases of
+        // the assignment values above, not new codes.
+        Wire = WireAssignment,
+        Fuse = FuseAssignment,
+        Relay = RelayAssignment,
+        Diode = DiodeAssignment,
+        ETC = EtcAssignment,
+
+        // BOM part kinds PartAssignmentContainer registers a container for (and SubListWriteMediator
+        // names as the searched part next to a cavity). No assignment class or master category of
+        // this enum stands for them (GeneralTerminal and CavitySeal cannot take an alias: their
+        // names are read back as part table names), so each has its own key in a block apart from
+        // the others.
+        Terminal = -21000,
+        Seal = -20999,
+        AssySeal = -20998,
+        BoxSeal = -20997,
+        Cap = -20996,
+        Holder = -20995,
+        SkinTape = -20994,
+        Sleeve = -20993,
+        MeltTape = -20992,
+        Label = -20991,
+        PutDown = -20990,
+        Warn = -20989,
+        ExtOption = -20988,
+        TMKitNumber = -20987,
+        ETCScrap = -20986,
+
+        // Figure kinds WiringSystem.Presentor's part design generator looks up by class name
+        // (ItemCategoryConverter.ToValue(typeof(ColorManagementAnnotation)), ...). No value above
+        // stands for them, so they take the next free codes after the assignment kinds.
+        ColorManagementAnnotation = -9961,
+        FigureInfo = -9960,
+
         // Connector Table
         ConnectorTable = -20000,
         ConnectorTableSubjectCell = -19999,

@@ -111,4 +111,18 @@ namespace WiringSystem.Presentor
     {
         public const int CircuitBlock = -30161;
     }
+    /// <summary>
+    /// Category codes FBDHelper gives and tests clip and jig figures by: a part figure carries the
+    /// code of its part assignment.
+    /// </summary>
+    public static class HarnessCategoryConstant
+    {
+        public const int CLIP_CATEGORY = (int)ItemCategory.ClipAssignment;
+        public const int JIG_ASSIGNENT_CATEGORY = (int)ItemCategory.JigAssignment;
+    }
+    /// <summary>Assignment kinds FBDHelper tells apart in a segment's assignment infos.</summary>
+    public enum AssignmentCategoryType
+    {
+        Default = (int)ItemCategory.DefaultAssignment,
+    }
 }

@@ -63,7 +63,7 @@ namespace WiringSystem.Presentor.CompositeAction
                 {
                     Tmp_FillCircleFigure = new FillCircleFigure(m_creationInfo.Circle, m_creationInfo.NodeColor)
                     {
-                        Category = (int)PresentorCategory.Node,
+                        Category = (int)HarnessCategory.Node,
                         UniqueName = node.Id,
                         Tag = ""
                     };
@@ -72,7 +72,7 @@ namespace WiringSystem.Presentor.CompositeAction
                 {
                     Tmp_FillCircleFigure = new FillCircleFigure(m_creationInfo.Circle, m_creationInfo.NodeColor)
                     {
-                        Category = (int)PresentorCategory.Node,
+                        Category = (int)HarnessCategory.Node,
                         UniqueName = node.Id,
                         Tag = "Divide"
                     };

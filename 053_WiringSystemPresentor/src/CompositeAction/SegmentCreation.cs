@@ -84,7 +84,7 @@ namespace WiringSystem.Presentor.CompositeAction
                 IFigure figure = m_creationInfo.Figure.Copy();
                 figure.UniqueName = segment.Id;
                 figure.SetStrokeStyle(new PenStyle { Color = figure.StrokeColor, Width = figure.StrokeThickness});
-                figure.Category = (int)FigureCategory.SegmentFigure;
+                figure.Category = (int)FigureCategory.Segment;
                 // The figure is shown on the view at once, outside the undo list; only the layer
                 // insertion below is an undoable step.
                 m_design.Presentor.View.AddVisibleFigure(figure,(int)LayerTag.CableLayer);

@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 // using WiringSystem.Presentor.Core; (no file declares this namespace)
 // using WiringSystem.Presentor.Core.RepositoryMatcher; (no file declares this namespace)
-using WiringSystem.Presentor.Data;
+// using WiringSystem.Presentor.Data; (nothing in this file uses it; its one file, Data/DBInfo.cs, does not compile yet)
 using WiringSystem.Presentor.Helper;
 // using WIRELIB = TalrimexLib.Wire.Data; (no file declares this namespace)
 

@@ -205,7 +205,7 @@ namespace WiringSystem.Presentor.Gui.Print.Tool {
             _height = 0.0;
             double w = 0;
             double h = 0;
-            _whParamTextBox.GetParameters(ref w, ref h);
+            _whParamTextBox.GetParameters(out w, out h);
 
             if ( w > 0 && h > 0 ) {
                 _width = w;

@@ -8,7 +8,7 @@ using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.Create;
 using CircuitDesignPresentor.Edit;
 using CircuitDesignPresentor.Network;
-using CircuitDesignPresentor.Object;
+// using CircuitDesignPresentor.Object; (no file declares this namespace)
 using CommPackage;
 using DevExpress.XtraTreeList;
 using GuiLabs.Undo;

@@ -2153,7 +2153,7 @@ namespace CircuitDesignPackage
 
         #region Offpage symbol
 
-        public static List<Connectivity.SchmConn> OffPageSegmentSchms(Document.ICircuitDesign design, Connectivity.SchmConn wireSchm, Dictionary<string, int> exceptSegmentIds)
+        public static List<Connectivity.SchmConn> OffPageSegmentSchms(Document.ICircuitDesign design, Connectivity.SchmConn wireSchm, Dictionary<string, int> exceptSegmentIds = null)
         {
             List<Connectivity.SchmConn> segs = new List<Connectivity.SchmConn>();
 

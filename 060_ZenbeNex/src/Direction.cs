@@ -26,6 +26,10 @@ namespace ZenbeNex
         // Further names the presentor uses for the same sides and for "no direction".
         Top = North, Bottom = South, TOP = North, BOTTOM = South,
         UP = North, DOWN = South, LEFT = West, RIGHT = East,
-        NONE = None, Unknown = None, UNKNOWN = None, Invalid = None, Null = None
+        NONE = None, Unknown = None, UNKNOWN = None, Invalid = None, Null = None,
+
+        // Two more values the presentor uses: Center for a pin that touches no side of its plug, and
+        // Last as the value a direction starts from before it is worked out.
+        Center = South + 1, Last = South + 2
     }
 }

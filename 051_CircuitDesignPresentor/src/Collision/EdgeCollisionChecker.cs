@@ -860,7 +860,7 @@ namespace CircuitDesignPresentor.Collision
         }
 
         // layer find figures
-        public List<IFigure> FindFigures(CircuitLayerCategory lyrCtg, int entType)
+        public List<IFigure> FindFigures(CircuitLayerCategory lyrCtg, int entType = -1)
         {
             var layer = AppHelper.GetLayer(_design, lyrCtg);
             if (lyrCtg == CircuitLayerCategory.Plug || lyrCtg == CircuitLayerCategory.Conductor)

@@ -219,7 +219,7 @@ namespace CircuitDesignPresentor.Controller
                     }
                     // Net segments and wire segments use different controller types. Anything
                     // whose Type is not a net is treated as a wire.
-                    if (conn.Type == (int)LayerCategory.SchematicNet)
+                    if (conn.Type == (int)EntityType.NetSegment)
                     {
                         AddOtherNetSegmentController(design, controller, t);
                     }

@@ -21,7 +21,7 @@ using CircuitDesignPackage.Entity.MFG;
 using ZenbeNex.Util;
 // using Lemonade.Utility; (no file declares this namespace)
 using CircuitDesignPackage.Entity;
-using static CircuitDesignPresentor.Presentor;
+// using static CircuitDesignPresentor.Presentor; (no file declares this class)
 using LocalizationPackage;
 using CircuitDesignPresentor.Sub;
 using System.Linq;

@@ -6,14 +6,14 @@ using Lemonade.Mathmatics;
 using ZenbeNex;
 using ZenbeNex.Util;
 using ZenbeNex.Kernel;
-using ZenbeNex.Print;
+// using ZenbeNex.Print; (no file declares this namespace)
 using DevExpress.XtraBars; 
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
-using CircuitDesignPresentor.Document;
-using CircuitDesignPresentor.View;
-using LemonadeDialogUI;
-using ZenbeNex.Figures;
+// using CircuitDesignPresentor.Document; (no file declares this namespace)
+// using CircuitDesignPresentor.View; (no file declares this namespace)
+// using LemonadeDialogUI; (no file declares this namespace)
+// using ZenbeNex.Figures; (no file declares this namespace)
 using Localization;
 using LocalizationPackage;
 

@@ -22,7 +22,7 @@ using CommPackage;
 using NetDataPkg;
 using CircuitDesignPresentor.Action;
 using CircuitDesignPackage.Data;
-using CircuitDesignPackage.Utility;
+// using CircuitDesignPackage.Utility; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.Update
 {

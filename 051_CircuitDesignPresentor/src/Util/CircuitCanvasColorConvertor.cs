@@ -174,7 +174,7 @@ namespace CircuitDesignPresentor.Util
                 /// Entries with an empty id, and ids that have no figure on the segment layer, are
                 /// skipped. A null connection gives an empty list.
                 /// </summary>
-                private List<ZenbeNex.IFigure> FindFollowFigures(ZenbeNex.ILayer lyr, Connectivity.SchmConn sc)
+                private List<ZenbeNex.IFigure> FindFollowFigures(ZenbeNex.ILayer lyr, SchmConn sc)
         {
             var list = new List<ZenbeNex.IFigure>();
             if (sc == null) return list;
@@ -192,7 +192,7 @@ namespace CircuitDesignPresentor.Util
         /// and ports the key of their first attached segment, so connected parts share one colour
         /// category.
         /// </summary>
-        private SystemVariables SystemVariableKey(ZenbeNex.IFigure f, Connectivity.SchmConn schm)
+        private SystemVariables SystemVariableKey(ZenbeNex.IFigure f, SchmConn schm)
         {
             var sc = schm;
             if(sc != null) {

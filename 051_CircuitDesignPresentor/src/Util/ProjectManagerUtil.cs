@@ -10,7 +10,7 @@ namespace CircuitDesignPresentor.Util
     using CacheDB;
     using CircuitDesignPackage;
     using CircuitDesignPackage.Document;
-    using CircuitDesignPackage.Document.Standard;
+    // using CircuitDesignPackage.Document.Standard; (no file declares this namespace)
     using CircuitDesignPresentor.Network;
     // using Lemonade.Json; (no file declares this namespace)
     // using Lemonade.Mvp.Explorer; (no file declares this namespace)

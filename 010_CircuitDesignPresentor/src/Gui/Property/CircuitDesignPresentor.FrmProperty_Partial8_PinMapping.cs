@@ -15,7 +15,7 @@ using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Network;
 
 using LibForms = CircuitDesignPresentor.Helper.Library;
-using DesignForms = CircuitDesignPresentor.Helper.Design.Form;
+// using DesignForms = CircuitDesignPresentor.Helper.Design.Form; (no file declares this namespace)
 
 using CircuitDesignPackage;
 // using CircuitDesignPackage.Configurations; (no file declares this namespace)

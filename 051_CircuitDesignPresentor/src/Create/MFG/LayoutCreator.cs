@@ -34,7 +34,7 @@ using CircuitDesignPresentor.Create.Text.MFG;
 
 using GuiLabs.Undo;
 // using Lemonade.CadSystemInterface.Figure; (no file declares this namespace)
-using static CircuitDesignPackage.Report.ReportQueries.LayoutQueryForMFG;
+// using static CircuitDesignPackage.Report.ReportQueries.LayoutQueryForMFG; (no file declares this class)
 // using CircuitDesignPackage.Util; (no file declares this namespace)
 using System.Windows.Forms;
 // using Lemonade.CadSytemInterface; (no file declares this namespace)

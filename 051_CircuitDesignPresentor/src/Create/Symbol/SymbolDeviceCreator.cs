@@ -316,7 +316,7 @@ namespace CircuitDesignPresentor.Create.Symbol
 
             //trigger process for tree refreshing
             CircuitDesignPresentor.Action.UpdateRequireTreeAction urta =
-                new Action.UpdateRequireTreeAction(_design, isAdded: true, isPartially: false, updateAssembly: false);
+                new Action.UpdateRequireTreeAction(_design, true, false, false);
             // Added last so the tree refresh runs after the device and names exist.
             actions.Add(new Action.UpdateTreeAction(_design, urta));
 

@@ -1,6 +1,6 @@
 using DevExpress.XtraEditors;
 using System.Windows.Forms;
-using static Lemonade.CollectionHelper.Collection2;
+// using static Lemonade.CollectionHelper.Collection2; (no file declares this class)
 
 namespace CircuitDesignPresentor.Gui.Etc
 {

@@ -2,9 +2,9 @@ using CircuitDesignPackage;
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity.MFG;
-using CircuitDesignPackage.Message;
-using CircuitDesignPresentor.Gui.TreeData;
-using CircuitDesignPresentor.Module.Layer;
+// using CircuitDesignPackage.Message; (no file declares this namespace)
+// using CircuitDesignPresentor.Gui.TreeData; (no file declares this namespace)
+// using CircuitDesignPresentor.Module.Layer; (no file declares this namespace)
 using CircuitDesignPresentor.Network;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
@@ -14,7 +14,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraTreeList.StyleFormatConditions;
 using Lemonade;
-using ZenbeNex.Figure;
+// using ZenbeNex.Figure; (no file declares this namespace)
 // using Lemonade.Geometry.Primitives; (no file declares this namespace)
 using LocalizationPackage;
 using ZenbeNex.Kernel;
@@ -29,7 +29,7 @@ using AccessConfigService;
 using DevExpress.Data.Mask;
 using DevExpress.XtraGrid;
 using System.Data;
-using CircuitDesignPackage.Message.Document.Design;
+// using CircuitDesignPackage.Message.Document.Design; (no file declares this namespace)
 using CircuitDesignPackage.Entity;
 
 namespace CircuitDesignPresentor.Gui.Manager
@@ -124,7 +124,7 @@ namespace CircuitDesignPresentor.Gui.Manager
                     // listed.
                     if (null == br)
                         continue;
-                    if (br.Type != EntityType.WhtBundle)
+                    if (br.Type != (int)EntityType.WhtBundle)
                         continue;
 
                     string no = j.ToString().PadLeft(4, '0');
@@ -178,7 +178,7 @@ namespace CircuitDesignPresentor.Gui.Manager
             // A handle with no row gives null values and nothing is shown.
             if (designIdObj == null || idObj == null) return;
 
-            _app.ShowLinkData(designIdObj.ToString(), new List<string>() { idObj.ToString() }, EntityType.WhtBundle, false, false, false);
+            _app.ShowLinkData(designIdObj.ToString(), new List<string>() { idObj.ToString() }, (int)EntityType.WhtBundle, false, false, false);
         }
         private void gvSegment_CellValueChanged(object sender, CellValueChangedEventArgs e)
         {

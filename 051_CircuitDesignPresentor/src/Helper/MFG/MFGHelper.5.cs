@@ -14,8 +14,8 @@ using NLog;
 using Localization;
 using NetDataAccess;
 using NetDataPkg;
-using nDoc = NetDataPkg.Document;
-using nPro = NetDataPkg.Project;
+// using nDoc = NetDataPkg.Document; (no file declares this namespace)
+// using nPro = NetDataPkg.Project; (no file declares this namespace)
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -34,7 +34,7 @@ using CircuitDesignPresentor.Helper.Library;
 using CircuitDesignPresentor.Network;
 using NetDataPkg;
 using CommPackage;
-using Cache = CircuitDesignPackage.Cache;
+// using Cache = CircuitDesignPackage.Cache; (no file declares this namespace)
 namespace CircuitDesignPresentor.Gui.Property.Generator
 {
     public class WireColorViewer

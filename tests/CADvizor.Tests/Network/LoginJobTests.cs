@@ -56,14 +56,33 @@ namespace CADvizor.Tests.Network
             Assert.False(AccessConfiguration.LicenseConnectionApplications.ContainsKey("Circuit"));
         }
 
-        // J-02: changing the password as the change dialog's OK does (the dialog itself cannot
-        // open here: its layout comes from a resource file not in the tree): the user's record is
-        // found on the server by the old password and saved there with the new one.
+        // J-02: the login form's change-password link opens the change dialog with the user and
+        // password typed on the form; the new password typed twice and OK find the user's record
+        // on the server by the old password and save it there with the new one, and the form
+        // keeps the new password for the session.
         [Fact]
         public void ChangesThePasswordOnTheServer()
         {
             const string newPassword = "Fresh#678";
-            Assert.True(NetObjUtil.ChangePassword("lee", ServerStandIn.LeePassword, newPassword));
+            using (var login = new CircuitDesignMain.frmLogin())
+            {
+                login.teUser.Text = "lee";
+                login.tePW.Text = ServerStandIn.LeePassword;
+                login.Show();
+                DialogResult result = DialogResult.None;
+                ServerStandIn.WhenShown<CircuitDesignPresentor.Gui.Login.frmChangePassword>(f =>
+                {
+                    f.teChangePW.Text = newPassword;
+                    f.teConfirmPW.Text = newPassword;
+                    Control(f, "btnOk").PerformClick();
+                    result = f.DialogResult;
+                });
+                typeof(CircuitDesignMain.frmLogin).GetMethod("hleChangePassword_MouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(login, new object[] { login, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+                Assert.Equal(DialogResult.OK, result);
+                Assert.Equal(newPassword, login.tePW.Text);
+            }
+            Assert.Equal(newPassword, AccessConfiguration.PW);
             var stored = NetObjGetter.FindDocument<SzUser>("auth", CollectionNames.SzUser, "lee");
             Assert.Equal(NetObjUtil.EncryptPassword(newPassword), stored.Password);
         }
@@ -88,8 +107,7 @@ namespace CADvizor.Tests.Network
                         f.teReconnectionTimeout.Text = "7";
                         Control(f, "btnOk").PerformClick();
                     });
-                    // The button's click handler, run without painting the login form (the check
-                    // box stand-in on it fails to paint).
+                    // The button's click handler.
                     typeof(CircuitDesignMain.frmLogin).GetMethod("btnServerSettings_Click", BindingFlags.NonPublic | BindingFlags.Instance)
                         .Invoke(login, new object[] { login, EventArgs.Empty });
                 }

@@ -890,9 +890,9 @@ namespace DevExpress.XtraEditors.Repository
         {
             switch (GetStateByValue(editValue))
             {
-                case CheckState.Checked: return DisplayValueChecked.Length > 0 ? DisplayValueChecked : "Checked";
-                case CheckState.Unchecked: return DisplayValueUnchecked.Length > 0 ? DisplayValueUnchecked : "Unchecked";
-                default: return DisplayValueGrayed.Length > 0 ? DisplayValueGrayed : "Indeterminate";
+                case CheckState.Checked: return !string.IsNullOrEmpty(DisplayValueChecked) ? DisplayValueChecked : "Checked";
+                case CheckState.Unchecked: return !string.IsNullOrEmpty(DisplayValueUnchecked) ? DisplayValueUnchecked : "Unchecked";
+                default: return !string.IsNullOrEmpty(DisplayValueGrayed) ? DisplayValueGrayed : "Indeterminate";
             }
         }
 

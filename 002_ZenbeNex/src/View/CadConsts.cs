@@ -35,6 +35,12 @@ namespace ZenbeNex
         AutoCAD,
         EntireCross,
         None,
+        // Named by the WiringSystem forms' designers; the cad control only tells None apart
+        // from the others, and no file gives these values a meaning of their own.
+        LargeCross,
+        Pickbox,
+        Full,
+        BothLimited,
     }
 
     /// <summary>
@@ -45,6 +51,11 @@ namespace ZenbeNex
         One,
         Two,
         Three,
+        // Used by the WiringSystem segment actions; GetOffsets gives every type but One the
+        // symmetric pair of offset lines. No file stores these as numbers.
+        Double,
+        Protection,
+        TypeA,
     }
 
 	/// <summary>

@@ -81,7 +81,7 @@ namespace WiringSystem.Presentor.CompositeAction
                             nodeF.Category = (int)FigureCategory.Node;
                             // The figure is made visible in the view right away, while the layer
                             // insertion is only queued in the batch.
-                            m_design.Presentor.View.AddVisibleFigure(nodeF, (int)FigureOrderCategory.BasicSymbol);
+                            m_design.Presentor.View.AddVisibleFigure(nodeF, (int)HarnessLayerType.Node);
                             CreateFigureOnLayerAction createNodeF = new CreateFigureOnLayerAction(nodeF, nodeLayer, m_design.Presentor.SelectionService);
                             result.Add(createNodeF);
                             break;
@@ -281,7 +281,7 @@ namespace WiringSystem.Presentor.CompositeAction
                     seg.StrokeColor = Color.DarkGray;
                     seg.SetStrokeStyle(new PenStyle { Color = seg.StrokeColor, Width = seg.StrokeThickness });
                     seg.Category = (int)FigureCategory.Segment;
-                    m_design.Presentor.View.AddVisibleFigure(seg, (int)FigureOrderCategory.Segment);
+                    m_design.Presentor.View.AddVisibleFigure(seg, (int)HarnessLayerType.Segment);
                     CreateFigureOnLayerAction createSegF = new CreateFigureOnLayerAction(seg, segLayer, m_design.Presentor.SelectionService);
                     result.Add(createSegF);
                 }    

@@ -75,7 +75,7 @@ namespace WiringSystem.Presentor.CompositeAction
 
                     JigAssignment ja = new JigAssignment
                     {
-                        Category = DiagramCategoryType.Jig,
+                        Category = (int)ItemCategory.JigAssignment,
                         JigSeries = m_jigDB.Series,
                         JigName = m_jigDB.Name,
                         ParentNodeid = m_nodeF.UniqueName
@@ -105,7 +105,7 @@ namespace WiringSystem.Presentor.CompositeAction
                     }
 
                     m_jigF.SetBoundBoxes();
-                    m_jigF.Category = DiagramCategoryType.Jig;
+                    m_jigF.Category = (int)ItemCategory.JigAssignment;
                     m_jigF.Tag = m_jigDB.Name;
                     m_jigF.RotationAngle = m_rotAngle;
                     // The figure takes the assignment's Id, and the relation and fixing below
@@ -134,7 +134,7 @@ namespace WiringSystem.Presentor.CompositeAction
                 {
                     JigAssignment ja = new JigAssignment
                     {
-                        Category = DiagramCategoryType.Jig,
+                        Category = (int)ItemCategory.JigAssignment,
                         JigSeries = m_jigDB.Series,
                         JigName = m_jigDB.Name,
                         ParentNodeid = ""
@@ -143,7 +143,7 @@ namespace WiringSystem.Presentor.CompositeAction
                     // With no node the figure keeps its incoming orientation, and no relation or
                     // fixing is made.
                     m_jigF.SetBoundBoxes();
-                    m_jigF.Category = DiagramCategoryType.Jig;
+                    m_jigF.Category = (int)ItemCategory.JigAssignment;
                     m_jigF.UniqueName = ja.Id;
 
                     actionList.Add(new CreatePartAssignmentAction(m_design, ja));

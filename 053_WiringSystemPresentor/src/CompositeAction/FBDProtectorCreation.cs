@@ -67,7 +67,7 @@ namespace WiringSystem.Presentor.CompositeAction
                 //protector assignment
                 ProtectionAssignment protet = new ProtectionAssignment
                 {
-                    Category = DiagramCategoryType.Protector,
+                    Category = (int)ItemCategory.ProtectionAssignment,
                     ManufactureNumber = m_protectorInfo.ManufacturerNumber,
                     HoldDirection = m_protectorInfo.HoldDirection,
                 };

@@ -259,14 +259,14 @@ namespace WiringSystem.Presentor.CompositeAction
                 }
             }
 
-            tf.Category = DiagramCategoryType.Tube;
+            tf.Category = (int)ItemCategory.TubeAssignment;
             tf.Tag = HarnessTags.TappingMaterial;
 
             if (addProperty)
             {
                 TubeAssignment newTube = new TubeAssignment
                 {
-                    Category = DiagramCategoryType.Tube,
+                    Category = (int)ItemCategory.TubeAssignment,
                     Name = tapeMaterial,
                     OptionExpression = new OptionExpression(),
                     Length = m_ftc.LayoutInfo.LayoutLength,
@@ -362,7 +362,7 @@ namespace WiringSystem.Presentor.CompositeAction
                     {
                         textF.FillColor = m_layoutInfo.Color;
 
-                        textF.Category = DiagramCategoryType.Annotation;
+                        textF.Category = (int)ItemCategory.Annotation;
                         textF.Tag = HarnessTags.TappingMaterialAnnotation;
 
                         tappingMatAtextID = textF.UniqueName;
@@ -384,7 +384,7 @@ namespace WiringSystem.Presentor.CompositeAction
                             textF1.FillColor = Color.Yellow;
 
 
-                            textF1.Category = DiagramCategoryType.Annotation;
+                            textF1.Category = (int)ItemCategory.Annotation;
                             textF1.Tag = HarnessTags.TappingMaterialOption;
 
                             tappingMatOtextID = textF1.UniqueName;

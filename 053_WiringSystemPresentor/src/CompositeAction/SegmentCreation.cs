@@ -87,7 +87,7 @@ namespace WiringSystem.Presentor.CompositeAction
                 figure.Category = (int)FigureCategory.Segment;
                 // The figure is shown on the view at once, outside the undo list; only the layer
                 // insertion below is an undoable step.
-                m_design.Presentor.View.AddVisibleFigure(figure,(int)LayerTag.CableLayer);
+                m_design.Presentor.View.AddVisibleFigure(figure,(int)HarnessLayerType.Segment);
                 ILayer layer = AppHelper.GetLayer(m_design, HarnessLayerType.Segment);
                 CreateFigureOnLayerAction command = new CreateFigureOnLayerAction(figure, layer,  m_design.Presentor.SelectionService);
                 retList.Add(command);
@@ -311,7 +311,7 @@ namespace WiringSystem.Presentor.CompositeAction
          /// </summary>
          public void AddTextConcernExecutionItems(List<AbstractAction> actions, String parentsID, IFigure txtFigure)
          {
-             m_design.Presentor.View.AddVisibleFigure(txtFigure, (int)LayerTag.AnnotationLayer);
+             m_design.Presentor.View.AddVisibleFigure(txtFigure, (int)HarnessLayerType.Annotation);
 
              var annoLayer = AppHelper.GetLayer(m_design, HarnessLayerType.Annotation);
              actions.Add(new CreateFigureOnLayerAction(txtFigure, annoLayer,

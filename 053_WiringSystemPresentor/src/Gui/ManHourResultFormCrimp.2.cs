@@ -21,7 +21,6 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using ErrorMessage;
 // using Lemonade.Utility; (no file declares this namespace)
-using Microsoft.VisualBasic.PowerPacks;
 using MongoDB.Bson;
 using MongoDB.Driver.Builders;
 using MongoRepository;

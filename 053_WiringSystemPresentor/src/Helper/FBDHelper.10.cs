@@ -14,10 +14,10 @@ using MongoDB.Driver.Builders;
 using MongoRepository;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using Microsoft.WindowsAPICodePack.Shell;
-using Microsoft.VisualBasic.PowerPacks.Printing;
 using GuiLabs.Undo;
 using WW.Cad.Model;
 using WW.Cad.Model.Entities;
+using Color = System.Drawing.Color;
 
 using WiringSystem.Model;
 using WiringSystem.Model.Topology;

@@ -32,7 +32,6 @@ using WiringSystem.Model.PartAssignments;
 using WiringSystem.Presentor.Helper;
 // using WiringSystem.Model.Misc; (no file declares this namespace)
 // using UserControls.Converter; (no file declares this namespace)
-using Microsoft.VisualBasic.PowerPacks;
 using DevExpress.Spreadsheet;
 
 namespace WiringSystem.Presentor.Gui.FBD_UI

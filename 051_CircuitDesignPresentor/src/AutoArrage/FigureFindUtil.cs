@@ -385,7 +385,7 @@ namespace CircuitDesignPresentor.AutoArrage
 
             // uptEnty.Id is passed so the entity being renamed does not count as a duplicate of
             // itself; historyType receives the type of the clashing entity.
-            dupType = CircuitDesignPackage.BoolQueries.ExistSameName(APP.ActiveDesign, uptEnty.Id, objType, newName, ref historyType, null);
+            dupType = CircuitDesignPackage.BoolQueries.ExistSameName(APP.ActiveDesign, uptEnty.Id, objType, newName, out historyType, null);
 
             if (dupType == CircuitDesignPackage.DupType.NoDup)
             {

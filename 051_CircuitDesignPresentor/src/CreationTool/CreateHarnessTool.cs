@@ -302,7 +302,7 @@ namespace CircuitDesignPresentor.CreationTool
             _design.BatchActionPool.CanNotUndoDesignIds.Clear();
         }
 
-        protected void DrawGhost(Graphics graphics, IFigure f, Pen pen, Brush brush)
+        protected void DrawGhost(Graphics graphics, IFigure f, Pen pen, Brush brush = null)
         {
             if (f is null) return;
             var viewHandler = _design.Presentor.View.ViewHandler;

@@ -208,7 +208,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
             this.cc_cad.BackColor = System.Drawing.Color.Black;
             this.cc_cad.CanDrawHitTestBitmap = true;
             this.cc_cad.CrossHairColor = System.Drawing.Color.WhiteSmoke;
-            this.cc_cad.CrossHairStyle = ZenbeNex.CrossHairStyle.FullScreen;
+            this.cc_cad.CrossHairStyle = ZenbeNex.CrossHairStyle.Full;
             this.cc_cad.CursorShown = true;
             resources.ApplyResources(this.cc_cad, "cc_cad");
             this.cc_cad.Id = null;

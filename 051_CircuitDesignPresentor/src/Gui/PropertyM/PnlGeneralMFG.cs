@@ -471,7 +471,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
 			if (figures.Count != 1)
 				return;
 
-			if (figures[0].Category != FigureCategory.ConnectorSymbol)
+			if (figures[0].Category != -8000)
 				return;
 
 			EntityPack pack = _design.CDocument.EntityMgr.Entities[figures[0].UniqueName] as EntityPack;

@@ -16,6 +16,11 @@ namespace iTextSharp.text
         {
         }
 
+        public Document(Rectangle pageSize)
+            : this(pageSize, 36, 36, 36, 36)
+        {
+        }
+
         public Document(Rectangle pageSize, float marginLeft, float marginRight, float marginTop, float marginBottom)
         {
             if (pageSize == null)

@@ -10,6 +10,9 @@
 //       Compiles each project (in the solution's build order) with all its files, drops the
 //       files that have errors until the rest compiles, and writes those files into the
 //       project's NotYetCompiling.props. Without names it does every project.
+//
+//   dotnet run --project tools/BuildLists -- errors Project
+//       Prints every error of one compile of the project with all its files (the gaps), writes nothing.
 using System.Diagnostics;
 using System.Text;
 using System.Text.Json;
@@ -26,6 +29,7 @@ static class Program
         if (args.Length == 0) { Console.Error.WriteLine("usage: dups TSV | lists [Project...]"); return 2; }
         if (args[0] == "dups") return Dups(args[1]);
         if (args[0] == "lists") return Lists(args.Skip(1).ToHashSet());
+        if (args[0] == "errors") return Lists(args.Skip(1).ToHashSet(), errorsOnly: true);
         return 2;
     }
 
@@ -180,12 +184,12 @@ static class Program
 
     // ---- lists ------------------------------------------------------------------------------
 
-    static int Lists(HashSet<string> only)
+    static int Lists(HashSet<string> only, bool errorsOnly = false)
     {
         // The stand-ins are compiled as they are; the projects' lists need their DLLs. (A stand-in
         // that itself uses a project, such as the server stand-in, may fail here; none of the
         // projects uses it.)
-        foreach (var stub in Directory.GetFiles(Path.Combine(Root, "stubs"), "*.csproj", SearchOption.AllDirectories))
+        foreach (var stub in errorsOnly ? Array.Empty<string>() : Directory.GetFiles(Path.Combine(Root, "stubs"), "*.csproj", SearchOption.AllDirectories))
         {
             using var b = Process.Start(new ProcessStartInfo("dotnet", $"build \"{stub}\" -nologo -v q -clp:ErrorsOnly") { WorkingDirectory = Root });
             b.WaitForExit();
@@ -215,6 +219,11 @@ static class Program
                 round++;
                 comp = CSharpCompilation.Create(Prop(q, "AssemblyName"), trees, refs, options);
                 var errors = comp.GetDiagnostics().Where(d => d.Severity == DiagnosticSeverity.Error).ToList();
+                if (errorsOnly)
+                {
+                    foreach (var e in errors) Console.WriteLine(e.ToString().Replace(Root + "/", ""));
+                    break;
+                }
                 var bad = errors.Where(d => d.Location.IsInSource).GroupBy(d => d.Location.SourceTree.FilePath).ToList();
                 var noEntry = errors.Any(d => d.Id == "CS5001");
                 if (bad.Count == 0)
@@ -232,6 +241,7 @@ static class Program
                 var badSet = bad.Select(g => g.Key).ToHashSet();
                 trees = trees.Where(t => !badSet.Contains(t.FilePath)).ToList();
             }
+            if (errorsOnly) continue;
             var target = Prop(q, "TargetPath");
             Directory.CreateDirectory(Path.GetDirectoryName(target));
             var emit = comp.Emit(target);

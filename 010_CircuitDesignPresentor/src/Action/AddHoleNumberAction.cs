@@ -13,9 +13,9 @@ namespace CircuitDesignPresentor.Action
     {
         private readonly ICircuitDesign _diagram;
         private readonly string _cavityTextNumberId;
-        private readonly SymbolHole _cs;
+        private readonly SymbolHoleNumber _cs;
 
-        public AddHoleNumberAction(ICircuitDesign diagram, string cavityTextNumberId, SymbolHole cs)
+        public AddHoleNumberAction(ICircuitDesign diagram, string cavityTextNumberId, SymbolHoleNumber cs)
         {
             _diagram = diagram;
             _cavityTextNumberId = cavityTextNumberId;

@@ -8,7 +8,7 @@ namespace CircuitDesignPresentor.Action
     {
         private readonly ICircuitDesign _diagram;
         private readonly string _cavityTextNumberId;
-        private readonly SymbolHole _cs;
+        private readonly SymbolHoleNumber _cs;
 
         public RmvHoleNumberAction(ICircuitDesign diagram, string cavityTextNumberId)
         {

@@ -78,28 +78,28 @@ namespace CircuitDesignPresentor.CAD
             y -= m_halfGripSize;
             if (draw) gfx.FillRectangle(brush, x, y, m_gripSize, m_gripSize);
             if (Hit(tx, ty, x, y))
-                m_hgc = HitGripCategory.StartVertex;
+                m_hgc = HitGripCategory.SizeToplLeft;
 
             // Upper right
             x = gx2;
             x -= m_halfGripSize;
             if (draw) gfx.FillRectangle(brush, x, y, m_gripSize, m_gripSize);
             if (Hit(tx, ty, x, y))
-                m_hgc = HitGripCategory.XVertex;
+                m_hgc = HitGripCategory.SizeTopRight;
 
             // Lower right
             y = gy2;
             y -= m_halfGripSize;
             if (draw) gfx.FillRectangle(brush, x, y, m_gripSize, m_gripSize);
             if (Hit(tx, ty, x, y))
-                m_hgc = HitGripCategory.EndVertex;
+                m_hgc = HitGripCategory.SizeBottomRight;
 
             // Lower left
             x = gx1;
             x -= m_halfGripSize;
             if (draw) gfx.FillRectangle(brush, x, y, m_gripSize, m_gripSize);
             if (Hit(tx, ty, x, y))
-                m_hgc = HitGripCategory.YVertex;
+                m_hgc = HitGripCategory.SizeBottomLeft;
         }
     }
 }

@@ -171,9 +171,9 @@ namespace CircuitDesignPresentor.Collision
 
 
             //PIN함수 처리
-            if (HitFigMap.ContainsKey((int)CircuitTextureCategory.PIN))
+            if (HitFigMap.ContainsKey((int)EntityType.SCHEMATIC_PIN))
             {
-                HitedInfo info = HitFigMap[(int)CircuitTextureCategory.PIN];
+                HitedInfo info = HitFigMap[(int)EntityType.SCHEMATIC_PIN];
                 Dictionary<string, IFigure> dic = info.Figures;
                 //Hit 테스트가 여러군데 잡혔으경우 정확히 위치를 찾는다
                 double minDelata = double.MaxValue;
@@ -204,7 +204,7 @@ namespace CircuitDesignPresentor.Collision
             }
 
             //와이어, 점화인식의 경우 Grid간격  X,Y 값 비교
-            List<int> types = new List<int>() { (int)ELECTRIC_KIND.WIRE, (int)PRIMAL_KIND.SEGMENT };
+            List<int> types = new List<int>() { (int)EntityType.SCHEMATIC_SEGMENT_WIRE, (int)EntityType.SCHEMATIC_SEGMENT_PIN };
 
             IViewHandler mView = _design.Presentor.View.ViewHandler;
             double pixelA = 6.0;
@@ -326,7 +326,7 @@ namespace CircuitDesignPresentor.Collision
             //2개의 포인트만 가져야하는 어노테이션요소가 아니면 검사하지 않음
             if (!(idcSchm is null))
             {
-                if (!(idcSchm.Type == (int)PRIMAL_KIND.ANNOTATION))
+                if (!(idcSchm.Type == (int)EntityType.SCHEMATIC_INDICATOR))
                     return PointType.NONE;
             }
             Pair<PointD, PointD> ptPair = GeometryHelper.GetIndicatorPivotPoint(fig);
@@ -358,7 +358,7 @@ namespace CircuitDesignPresentor.Collision
             if (segSchm is null) return retPair;
 
             //Not Wire
-            if (!(segSchm.Type == (int)ELECTRIC_KIND.WIRE))
+            if (!(segSchm.Type == (int)EntityType.SCHEMATIC_SEGMENT_WIRE))
                 return retPair;
 
 
@@ -368,7 +368,7 @@ namespace CircuitDesignPresentor.Collision
                 SchmConn cs = FindQueries.Schm(_design, key);
                 if (cs is null) continue;
                 //매칭된 연결방식 중 핀만 찾는다
-                if (cs.Type != (int)CircuitTextureCategory.PIN) continue;
+                if (cs.Type != (int)EntityType.SCHEMATIC_PIN) continue;
 
                 IFigure pFig = CircuitFindHelper.FindFigure(_design, cs.Id, CircuitLayerCategory.PIN); // cs.Id == pFig.UniqueName
                 var pPinFig = pFig as PinFigure;
@@ -399,7 +399,7 @@ namespace CircuitDesignPresentor.Collision
         /// <returns></returns>
         public Pair<IFigure, PointD> NonSelectedWireFilter()
         {
-            Pair<IFigure, PointD> retPair = Filter((int)ELECTRIC_KIND.WIRE);
+            Pair<IFigure, PointD> retPair = Filter((int)EntityType.SCHEMATIC_SEGMENT_WIRE);
             if (retPair is null) return null;
 
             if (BoolQueries.IsSelectedWireMember(_design, retPair.FirstItem.UniqueName)) return null;
@@ -412,11 +412,11 @@ namespace CircuitDesignPresentor.Collision
         /// <returns></returns>
         public Pair<IFigure, PointD> HitedPinOwnerFilter()
         {
-            // Connector-like owners are tried first; COMPONENT is then tried again on its own.
+            // Connector-like owners are tried first; devices are then tried on their own.
             Pair<IFigure, PointD> retPair = HitedConnectorFilter();
             if (!(retPair is null)) return retPair;
 
-            List<int> ownerTypes = new List<int>() { (int)PRIMAL_KIND.COMPONENT };
+            List<int> ownerTypes = new List<int>() { (int)EntityType.SCHEMATIC_DEVICE };
             List<Pair<IFigure, PointD>> retFigInfos = Filter(ownerTypes);
             if (retFigInfos.Count > 0)
             {
@@ -439,11 +439,11 @@ namespace CircuitDesignPresentor.Collision
         public Pair<IFigure, PointD> HitedConnectorFilter()
         {
             //COMPO, PACK, MOD, EQ와 같음
-            List<int> connectorTypes = new List<int>() { (int)PRIMAL_KIND.CONNECTOR, 
-                                                         (int)PRIMAL_KIND.INSTALL,
-                                                         (int)PRIMAL_KIND.COMPONENT,
-                                                         (int)PRIMAL_KIND.PACKAGE,
-                                                         (int)PRIMAL_KIND.PACK_MODEL};
+            List<int> connectorTypes = new List<int>() { (int)EntityType.SCHEMATIC_CONNECTOR_PIN, 
+                                                         (int)EntityType.SCHEMATIC_CONNECTOR,
+                                                         (int)EntityType.SCHEMATIC_OPTION_PLUG,
+                                                         (int)EntityType.SCHEMATIC_OPTION_JACK,
+                                                         (int)EntityType.SCHEMATIC_OPTION_SPLICE};
             List<Pair<IFigure, PointD>> retFigInfos = Filter(connectorTypes);
             if (retFigInfos.Count > 0)
             {
@@ -467,14 +467,14 @@ namespace CircuitDesignPresentor.Collision
         /// <returns></returns>
         public Pair<IFigure, PointD> HitedSpliceFilter()
         {
-            List<int> spliceTypes = new List<int>() { (int)ELECTRIC_KIND.SPLICE,
-                                                      (int)ELECTRIC_KIND.SPLICE_ROUND,
-                                                      (int)ELECTRIC_KIND.SPLICE_OVAL};
+            List<int> spliceTypes = new List<int>() { (int)EntityType.SCHEMATIC_JUNCTION_LINE,
+                                                      (int)EntityType.SCHEMATIC_JUNCTION_JOINT,
+                                                      (int)EntityType.SCHEMATIC_JUNCTION_CONNECTION};
             List<Pair<IFigure, PointD>> spliceInfos = Filter(spliceTypes);
             if (spliceInfos.Count > 0)
             {
-                // Types are tried in list order, so a plain SPLICE has priority over the round and
-                // oval kinds.
+                // Types are tried in list order, so a junction line has priority over a joint and
+                // a connection.
                 return spliceInfos.First();
             }
             return null;
@@ -485,7 +485,7 @@ namespace CircuitDesignPresentor.Collision
         /// <returns></returns>
         public Pair<IFigure, PointD> HitedPinFilter()
         {
-            List<int> pinTypes = new List<int>() { (int)VIRTUAL_KIND.PIN };
+            List<int> pinTypes = new List<int>() { (int)EntityType.SCHEMATIC_PIN };
             List<Pair<IFigure, PointD>> pinInfos = Filter(pinTypes);
             if ((!(pinInfos is null)) && (pinInfos.Count > 0))
             {
@@ -516,7 +516,7 @@ namespace CircuitDesignPresentor.Collision
         public Pair<IFigure, PointD> HitedIndicatorFilter(int type)
         {
             //Indicator Hit!
-            Pair<IFigure, PointD> indiInfo = Filter((int)PRIMAL_KIND.ANNOTATION);
+            Pair<IFigure, PointD> indiInfo = Filter((int)EntityType.SCHEMATIC_INDICATOR);
             if (indiInfo is null) return null;
 
             //부스러기 어노테이션 히트!

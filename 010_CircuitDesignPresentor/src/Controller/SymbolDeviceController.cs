@@ -186,24 +186,24 @@ namespace CircuitDesignPresentor.Controller
             // grip 1 uses grip 3, and so on.
             RectControlCategory rccMask = (RectControlCategory)SizeCatagory;
             // A body move or a missed grip leaves _startPt unchanged.
-            if (rccMask == RectControlCategory.MISDEFINE) return;
+            if (rccMask == RectControlCategory.None) return;
 
-            if (rccMask == RectControlCategory.LeftTop)
+            if (rccMask == RectControlCategory.TopLeft)
             {
                 _startPt.X = _rectGrips[2].CenterPointX;
                 _startPt.Y = _rectGrips[2].CenterPointY;
             }
-            else if (rccMask == RectControlCategory.RightTop)
+            else if (rccMask == RectControlCategory.TopRight)
             {
                 _startPt.X = _rectGrips[3].CenterPointX;
                 _startPt.Y = _rectGrips[3].CenterPointY;
             }
-            else if (rccMask == RectControlCategory.RightBottom)
+            else if (rccMask == RectControlCategory.BottomRight)
             {
                 _startPt.X = _rectGrips[0].CenterPointX;
                 _startPt.Y = _rectGrips[0].CenterPointY;
             }
-            else if (rccMask == RectControlCategory.LeftBottom)
+            else if (rccMask == RectControlCategory.BottomLeft)
             {
                 _startPt.X = _rectGrips[1].CenterPointX;
                 _startPt.Y = _rectGrips[1].CenterPointY;

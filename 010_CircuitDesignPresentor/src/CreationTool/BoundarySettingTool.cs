@@ -39,7 +39,7 @@ namespace CircuitDesignPresentor.CreationTool
         private bool _isAlpha;
 
         public BoundarySettingTool(ICircuitDesign diagram,
-                                  HoleNumber hole,
+                                  FrmHoleNumber hole,
                                   int drawCount)
             : base(diagram.Presentor.SelectionService, diagram.Presentor.FigureContainer, diagram.Presentor.View)
         {

@@ -6,7 +6,7 @@ using CircuitDesignPackage;
 namespace CircuitDesignPresentor.Network
 {
     /// <summary>
-    /// Each instance gets its own query from NetQuery.CreateQuery, and every property can be
+    /// Each instance gets its own create query, and every property can be
     /// replaced afterwards.
     /// </summary>
     public class NetCreateInfo
@@ -16,7 +16,7 @@ namespace CircuitDesignPresentor.Network
         /// </summary>
         public NetCreateInfo()
         {
-            Nq = NetQuery.CreateQuery();
+            Nq = new NetQuery(Operations.Create, string.Empty, string.Empty);
             RelationId = string.Empty;
             CategoryName = string.Empty;
             Tag = string.Empty;
@@ -28,7 +28,7 @@ namespace CircuitDesignPresentor.Network
         /// </summary>
         public NetCreateInfo(IEntity table, Tables doc, string relationId = "")
         {
-            Nq = NetQuery.CreateQuery();
+            Nq = new NetQuery(Operations.Create, string.Empty, string.Empty);
             Doc = doc;
             Table = table;
             RelationId = relationId;

@@ -52,7 +52,7 @@ namespace CircuitDesignPresentor.Network
 
         public NetUpdateInfo()
         {
-            _nq = NetDataAccess.NetQuery.UpdateQuery();
+            _nq = new NetDataAccess.NetQuery(NetDataAccess.Operations.Update, string.Empty, string.Empty);
         }
 
         /// <summary>
@@ -60,7 +60,7 @@ namespace CircuitDesignPresentor.Network
         /// </summary>
         public NetUpdateInfo(MongoRepository.IEntity table, Tables doc)
         {
-            _nq = NetDataAccess.NetQuery.UpdateQuery();
+            _nq = new NetDataAccess.NetQuery(NetDataAccess.Operations.Update, string.Empty, string.Empty);
             Doc = doc;
             Table = table;
         }

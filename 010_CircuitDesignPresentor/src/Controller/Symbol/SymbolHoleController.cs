@@ -220,22 +220,22 @@ namespace CircuitDesignPresentor.Controller.Symbol
             if (rectCtrlController == RectControlCategory.None)
                 return;
 
-            if (rectCtrlController == RectControlCategory.LeftTop)
+            if (rectCtrlController == RectControlCategory.TopLeft)
             {
                 _startPoint.X = _rectGrips[RightBottomGrip].CenterPointX;
                 _startPoint.Y = _rectGrips[RightBottomGrip].CenterPointY;
             }
-            else if (rectCtrlController == RectControlCategory.RightTop)
+            else if (rectCtrlController == RectControlCategory.TopRight)
             {
                 _startPoint.X = _rectGrips[LeftBottomGrip].CenterPointX;
                 _startPoint.Y = _rectGrips[LeftBottomGrip].CenterPointY;
             }
-            else if (rectCtrlController == RectControlCategory.RightBottom)
+            else if (rectCtrlController == RectControlCategory.BottomRight)
             {
                 _startPoint.X = _rectGrips[LeftTopGrip].CenterPointX;
                 _startPoint.Y = _rectGrips[LeftTopGrip].CenterPointY;
             }
-            else if (rectCtrlController == RectControlCategory.LeftBottom)
+            else if (rectCtrlController == RectControlCategory.BottomLeft)
             {
                 _startPoint.X = _rectGrips[RightTopGrip].CenterPointX;
                 _startPoint.Y = _rectGrips[RightTopGrip].CenterPointY;

@@ -65,7 +65,7 @@ namespace CircuitDesignPresentor.Create.Symbol
 
             // The hole links the boundary's UniqueName to the hole number; copy and paste later
             // find the boundary through BoundaryAreaId.
-            CircuitDesignPackage.Foundation.SymbolHole symbolhole = new SymbolHole() { BoundaryAreaId = rect.UniqueName, Number = text.Text };
+            CircuitDesignPackage.Foundation.SymbolHoleNumber symbolhole = new SymbolHoleNumber() { BoundaryAreaId = rect.UniqueName, Number = text.Text };
             AddHoleNumberAction ahna = new AddHoleNumberAction(_design, text.UniqueName, symbolhole);
             aa.Add(ahna);
 

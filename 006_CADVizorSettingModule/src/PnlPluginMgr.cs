@@ -5,12 +5,14 @@ using System.Drawing;
 using System.Windows.Forms;
 using CircuitDesignPresentor.Network;
 using NetDataPkg;
+using NetDataAccess;
 using LocalizationPackage;
 using Localization;
 // using Localization.XtraForm; (no file declares this namespace)
 using AccessConfigService;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 using System.IO;
+using System.Linq;
 using CircuitDesignPackage.Misc;
 using CircuitDesignPresentor.Mvc.Helper;
 using DevExpress.XtraTreeList.Nodes;
@@ -18,7 +20,7 @@ using DevExpress.XtraEditors;
 
 namespace CADVizorSetting.Module
 {
-    public partial class PnlPluginMgr : CircuitDesignPresentor.Mvc.Controller.BaseControl
+    public partial class PnlPluginMgr : CircuitDesignPresentor.Mvc.BaseControl
     {
 
         /// <summary>
@@ -98,7 +100,7 @@ namespace CADVizorSetting.Module
 
         private void SetTreeList()
         {
-            _domains = NetObjGetter.GetDomainsUsingUsers(Tables.UserDomains);
+            _domains = NetObjGetter.GetDomainNames();
 
             if (_domains == null) return;
 
@@ -159,7 +161,9 @@ namespace CADVizorSetting.Module
 
         private void SetPlugin()
         {
-            _sp = NetObjGetter.GetPlugin();
+            // The domains' plug-in choices are one document of the auth database's SzPlugin
+            // collection (MongoPool keeps SzPlugin there).
+            _sp = NetObjGetter.FindDocuments<SzPlugin>("auth", CollectionNames.SzPlugin).Values.FirstOrDefault();
 
             if (_sp == null)
             {
@@ -339,15 +343,12 @@ namespace CADVizorSetting.Module
 
         private void Save()
         {
-            int command = (_isCreate) ? (int)OperationType.Create : (int)OperationType.Update;
-
             NetMessage msg = new NetMessage() { User = AccessConfiguration.User };
 
-            var q = new NetQuery { TableType = (int)Tables.Plugins, OperationType = command };
-            // Sends the whole map for every domain, not just the domain now selected.
-            q.Plugins.Add(_sp);
+            // Sends the whole map for every domain, not just the domain now selected. A save stores
+            // the document whether or not the server had one (_isCreate).
+            NetObjAdder.AddSaveDoc(msg, "auth", CollectionNames.SzPlugin, _sp);
 
-            msg.Queries.Add(q);
             MessageSender ms = new MessageSender(msg);
 
             NetMessage retmsg = ms.Send(true);

@@ -13,7 +13,7 @@ namespace CADVizorSetting.Module.Sub.User
     using NetDataPkg;
     using NetDataAccess;
     using DevExpress.XtraEditors.Controls;
-    // using CADVizorSetting.Module.Edit; (no file declares this namespace)
+    using CADVizorSetting.Module.Edit;
     using CircuitDesignPackage;
 
     [Localizable(true)]
@@ -650,9 +650,9 @@ namespace CADVizorSetting.Module.Sub.User
                 this.teEmail.Text = _u.Email;
                 this.cbUserGroup.Text = _u.UserGroupCd;
 
-                // The box is checked only when Role equals Role.Admin.ToString(). SetSzUser writes
+                // The box is checked only when Role equals AuthUserCol.Admin. SetSzUser writes
                 // an empty Role when it is unchecked.
-                if (!string.IsNullOrEmpty(_u.Role) && _u.Role == Role.Admin.ToString())
+                if (!string.IsNullOrEmpty(_u.Role) && _u.Role == CircuitDesignPackage.Data.AuthUserCol.Admin)
                     this.ceAdmin.Checked = true;
                 else
                     this.ceAdmin.Checked = false;
@@ -753,7 +753,7 @@ namespace CADVizorSetting.Module.Sub.User
             // The password is encrypted only after the dialog sets ChangePw. Otherwise bePw holds
             // the stored value, which is left as it is rather than encrypted a second time.
             if (this.ChangePw)
-                _u.Password = NetObjUtil.EncryptPW(this.bePw.Text);
+                _u.Password = NetObjUtil.EncryptPassword(this.bePw.Text);
 
             _u.Id = this.teId.Text;
             _u.Name = this.teName.Text;
@@ -761,7 +761,7 @@ namespace CADVizorSetting.Module.Sub.User
             _u.Email = this.teEmail.Text;
             _u.Domain = this.teDomain.Text;
             _u.UserGroupCd = this.cbUserGroup.Text;
-            _u.Role = this.ceAdmin.Checked ? Role.Admin.ToString() : string.Empty;
+            _u.Role = this.ceAdmin.Checked ? CircuitDesignPackage.Data.AuthUserCol.Admin : string.Empty;
         }
 
         private bool HasUpdatedValue()

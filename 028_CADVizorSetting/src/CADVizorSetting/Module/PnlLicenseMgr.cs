@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using AccessConfigService;
 using CADvizorSettingTest.Properties;
+using CircuitDesignPresentor.Mvc;
 using CircuitDesignPresentor.Mvc.Helper;
 using CircuitDesignPresentor.Network;
 using CommPackage;
@@ -188,7 +189,7 @@ namespace CADVizorSetting.Module
                 // Only the newest content entry (the last in the list) is shown for each
                 // application. Earlier entries are ignored.
                 LicenseContent licenseContent = license.Contents.Last();
-                if (licenseContent.Type == LicenseType.Timelimit)
+                if (licenseContent.Type == LicenseType.Term)
                 {
                     periodCe.Checked = true;
 
@@ -286,16 +287,16 @@ namespace CADVizorSetting.Module
 
                 LicenseContent c = new LicenseContent();
                 int qty = 0;
-                // When the period box is unchecked, the content is saved as Unlimited with empty
+                // When the period box is unchecked, the content is saved as Permanent with empty
                 // start and end dates.
-                c.Type = periodCe.Checked ? LicenseType.Timelimit : LicenseType.Unlimited;
+                c.Type = periodCe.Checked ? LicenseType.Term : LicenseType.Permanent;
                 c.StartDate = periodCe.Checked ? startdate.Text : string.Empty;
                 c.EndDate = periodCe.Checked ? enddate.Text : string.Empty;
 
                 // A time-limited license needs both dates. The loop still finishes building every
                 // application, then the check after the loop stops the save before anything is
                 // sent.
-                if (c.Type == LicenseType.Timelimit)
+                if (c.Type == LicenseType.Term)
                 {
                     if (String.IsNullOrEmpty(c.StartDate) || String.IsNullOrEmpty(c.EndDate))
                         isProper = false;

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Setting;
+using CircuitDesignPresentor.Mvc;
 using CircuitDesignPresentor.Mvc.Helper;
 using CircuitDesignPresentor.Network;
 // using CircuitDesignPresentor.UI.CommonDialog; (no file declares this namespace)
@@ -136,10 +137,10 @@ namespace CADVizorSetting.Module
 
             var cn = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.CMN_SHARE.ToString());
 
-            // Both lookups share the isEmpty flag by ref, so it is checked only after both have
-            // run.
-            var psLogic = NetObjGetter.FindDocument<ProjectSetting>(cn, CollectionNames.ProjectSetting, $"default{Apps.LOGIC}", ref isEmpty);
-            var psMFG = NetObjGetter.FindDocument<ProjectSetting>(cn,  CollectionNames.ProjectSetting, $"default{Apps.MFG}", ref isEmpty);
+            // Both lookups report a failed read (the network error) through the isEmpty flag, which
+            // is checked after both have run; the second lookup sets it anew.
+            var psLogic = NetObjGetter.FindDocument<ProjectSetting>(cn, CollectionNames.ProjectSetting, $"default{Apps.LOGIC}", out isEmpty);
+            var psMFG = NetObjGetter.FindDocument<ProjectSetting>(cn,  CollectionNames.ProjectSetting, $"default{Apps.MFG}", out isEmpty);
 
             // When the flag is set, the tree is never loaded, and _stcLogic and _stcMfg stay null.
             if (isEmpty)
@@ -190,7 +191,7 @@ namespace CADVizorSetting.Module
             var sent = false;
             // The send outcome is not checked, so the file defaults are returned whether or not
             // the server stored them.
-            NetObjUtil.Send(netMsg, false, ref sent);
+            NetObjUtil.Send(netMsg, false, out sent);
             
             return psDefault;
         }
@@ -392,9 +393,9 @@ namespace CADVizorSetting.Module
             var s = new NMCSettingUpdate(settings, constraints);
 
             var result = true;
-            NetObjUtil.Send(s, true, ref result);
+            NetObjUtil.Send(s, true, out result);
 
-            // Send reports its outcome through the ref flag, which starts out true.
+            // Send reports its outcome through the out flag.
             if (result)
             {
                 XtraMessageBox.Show(_loc.GetCaption(MenuStrings.SettingsAreSaved));

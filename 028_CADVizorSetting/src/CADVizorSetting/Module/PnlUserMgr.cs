@@ -25,7 +25,7 @@ using Localization;
 
 using CommPackage;
 
-// using CADvizorSettingTest.Properties; (no file declares this namespace)
+using CADvizorSettingTest.Properties;
 
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Document;
@@ -35,6 +35,7 @@ using NetDataAccess;
 
 using AccessConfigService;
 
+using CircuitDesignPresentor.Mvc;
 using CircuitDesignPresentor.Mvc.Helper;
 using CircuitDesignPresentor.Network;
 
@@ -419,7 +420,7 @@ namespace CADVizorSetting.Module
                 NetObjAdder.AddSaveDoc(nm, _authDbName, CollectionNames.User, _pu.User);
                 NetObjAdder.AddSaveDoc(nm, _authDbName, CollectionNames.UserDetail, _pa.UserDtl);
 
-                NetObjUtil.Send(nm, false, ref b);
+                NetObjUtil.Send(nm, false, out b);
 
                 if (!b)
                 {
@@ -459,7 +460,7 @@ namespace CADVizorSetting.Module
 
                 NetObjAdder.AddSaveDoc(nm, _settingDbName, CollectionNames.UserGroup, _pug.UserGroup);
 
-                NetObjUtil.Send(nm, false, ref b);
+                NetObjUtil.Send(nm, false, out b);
 
                 if (!b)
                 {
@@ -487,7 +488,7 @@ namespace CADVizorSetting.Module
 
                 NetObjAdder.AddSaveDoc(nm, _settingDbName, CollectionNames.Role, _ppm.Role);
 
-                NetObjUtil.Send(nm, false, ref b);
+                NetObjUtil.Send(nm, false, out b);
 
                 if (!b)
                 {
@@ -584,7 +585,7 @@ namespace CADVizorSetting.Module
                 var dr = XtraMessageBox.Show(_loc.GetCaption(MenuStrings.User) + " " + q, t, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                 if (dr != DialogResult.OK) return false;
 
-                NetObjUtil.Send(nm, false, ref b);
+                NetObjUtil.Send(nm, false, out b);
             }
             if (_ft == Filters.UserGroup)
             {
@@ -594,7 +595,7 @@ namespace CADVizorSetting.Module
                 var dr = XtraMessageBox.Show(_loc.GetCaption(MenuStrings.UserGroup) + " " + q, t, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                 if (dr != DialogResult.OK) return false;
 
-                NetObjUtil.Send(nm, false, ref b);
+                NetObjUtil.Send(nm, false, out b);
             }
             if (_ft == Filters.Role)
             {
@@ -604,7 +605,7 @@ namespace CADVizorSetting.Module
                 var dr = XtraMessageBox.Show(_loc.GetCaption(MenuStrings.Role) + " " + q, t, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                 if (dr != DialogResult.OK) return false;
 
-                NetObjUtil.Send(nm, false, ref b);
+                NetObjUtil.Send(nm, false, out b);
             }
 
             // b stays false if no filter branch ran, so an unknown filter is reported as a

@@ -124,15 +124,108 @@ namespace DevExpress.Mvvm
 
 namespace DevExpress.Mvvm.POCO
 {
-    /// <summary>Creates view models; the instance the factory makes is used as is (no generated subclass).</summary>
+    /// <summary>
+    /// Creates view models. As the real POCO mechanism does, the instance is of a subclass generated
+    /// at run time: each public virtual property with a setter gets a setter that, when the value
+    /// changes, stores it, calls the class's On[Property]Changed (with the old value, or without
+    /// arguments) and raises PropertyChanged.
+    /// </summary>
     public static partial class ViewModelSource
     {
-        public static T Create<T>(Func<T> factory) where T : class
+        private static readonly System.Collections.Generic.Dictionary<Type, Type> proxies = new System.Collections.Generic.Dictionary<Type, Type>();
+        private static System.Reflection.Emit.ModuleBuilder module;
+
+        /// <summary>factory is the constructor call of T (as in <c>() => new T(a, b)</c>); its
+        /// arguments are passed to the generated subclass's constructor.</summary>
+        public static T Create<T>(System.Linq.Expressions.Expression<Func<T>> factory) where T : class
         {
             if (factory == null) throw new ArgumentNullException("factory");
-            return factory();
+            var creation = factory.Body as System.Linq.Expressions.NewExpression;
+            if (creation == null || creation.Constructor == null || creation.Type != typeof(T) || typeof(T).IsSealed)
+                return factory.Compile()();
+            var args = new object[creation.Arguments.Count];
+            for (int i = 0; i < args.Length; i++)
+                args[i] = System.Linq.Expressions.Expression.Lambda(System.Linq.Expressions.Expression.Convert(creation.Arguments[i], typeof(object))).Compile().DynamicInvoke();
+            return (T)Activator.CreateInstance(GetProxyType(typeof(T)), args);
         }
 
-        public static T Create<T>() where T : class, new() { return new T(); }
+        public static T Create<T>() where T : class, new()
+        {
+            if (typeof(T).IsSealed) return new T();
+            return (T)Activator.CreateInstance(GetProxyType(typeof(T)));
+        }
+
+        private static Type GetProxyType(Type type)
+        {
+            lock (proxies)
+            {
+                Type proxy;
+                if (proxies.TryGetValue(type, out proxy)) return proxy;
+                if (module == null)
+                    module = System.Reflection.Emit.AssemblyBuilder.DefineDynamicAssembly(new System.Reflection.AssemblyName("DevExpress.Mvvm.POCO.Proxies"), System.Reflection.Emit.AssemblyBuilderAccess.Run).DefineDynamicModule("Proxies");
+                proxy = BuildProxyType(type);
+                proxies.Add(type, proxy);
+                return proxy;
+            }
+        }
+
+        private static Type BuildProxyType(Type type)
+        {
+            const System.Reflection.BindingFlags all = System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            var tb = module.DefineType(type.FullName + "_" + Guid.NewGuid().ToString("N"), System.Reflection.TypeAttributes.Public | System.Reflection.TypeAttributes.Class, type);
+            foreach (var ctor in type.GetConstructors(all))
+            {
+                if (!ctor.IsPublic && !ctor.IsFamily && !ctor.IsFamilyOrAssembly) continue;
+                var parameters = Array.ConvertAll(ctor.GetParameters(), p => p.ParameterType);
+                var cb = tb.DefineConstructor(System.Reflection.MethodAttributes.Public, System.Reflection.CallingConventions.Standard, parameters);
+                var il = cb.GetILGenerator();
+                il.Emit(System.Reflection.Emit.OpCodes.Ldarg_0);
+                for (int i = 1; i <= parameters.Length; i++) il.Emit(System.Reflection.Emit.OpCodes.Ldarg, i);
+                il.Emit(System.Reflection.Emit.OpCodes.Call, ctor);
+                il.Emit(System.Reflection.Emit.OpCodes.Ret);
+            }
+            var raise = type.GetMethod("RaisePropertyChanged", all, null, new[] { typeof(string) }, null);
+            foreach (var property in type.GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance))
+            {
+                var getter = property.GetGetMethod(true);
+                var setter = property.GetSetMethod(true);
+                if (getter == null || setter == null || !setter.IsVirtual || setter.IsFinal || setter.IsAbstract || setter.IsPrivate || property.GetIndexParameters().Length > 0) continue;
+                var changed = type.GetMethod("On" + property.Name + "Changed", all, null, new[] { property.PropertyType }, null)
+                    ?? type.GetMethod("On" + property.Name + "Changed", all, null, Type.EmptyTypes, null);
+                var attributes = (setter.Attributes & System.Reflection.MethodAttributes.MemberAccessMask) | System.Reflection.MethodAttributes.Virtual | System.Reflection.MethodAttributes.HideBySig | System.Reflection.MethodAttributes.SpecialName;
+                var mb = tb.DefineMethod(setter.Name, attributes, typeof(void), new[] { property.PropertyType });
+                var il = mb.GetILGenerator();
+                var old = il.DeclareLocal(property.PropertyType);
+                var done = il.DefineLabel();
+                il.Emit(System.Reflection.Emit.OpCodes.Ldarg_0);
+                il.Emit(System.Reflection.Emit.OpCodes.Call, getter);
+                il.Emit(System.Reflection.Emit.OpCodes.Stloc, old);
+                il.Emit(System.Reflection.Emit.OpCodes.Ldloc, old);
+                if (property.PropertyType.IsValueType) il.Emit(System.Reflection.Emit.OpCodes.Box, property.PropertyType);
+                il.Emit(System.Reflection.Emit.OpCodes.Ldarg_1);
+                if (property.PropertyType.IsValueType) il.Emit(System.Reflection.Emit.OpCodes.Box, property.PropertyType);
+                il.Emit(System.Reflection.Emit.OpCodes.Call, typeof(object).GetMethod("Equals", new[] { typeof(object), typeof(object) }));
+                il.Emit(System.Reflection.Emit.OpCodes.Brtrue, done);
+                il.Emit(System.Reflection.Emit.OpCodes.Ldarg_0);
+                il.Emit(System.Reflection.Emit.OpCodes.Ldarg_1);
+                il.Emit(System.Reflection.Emit.OpCodes.Call, setter);
+                if (changed != null)
+                {
+                    il.Emit(System.Reflection.Emit.OpCodes.Ldarg_0);
+                    if (changed.GetParameters().Length == 1) il.Emit(System.Reflection.Emit.OpCodes.Ldloc, old);
+                    il.Emit(System.Reflection.Emit.OpCodes.Callvirt, changed);
+                }
+                if (raise != null)
+                {
+                    il.Emit(System.Reflection.Emit.OpCodes.Ldarg_0);
+                    il.Emit(System.Reflection.Emit.OpCodes.Ldstr, property.Name);
+                    il.Emit(System.Reflection.Emit.OpCodes.Call, raise);
+                }
+                il.MarkLabel(done);
+                il.Emit(System.Reflection.Emit.OpCodes.Ret);
+                tb.DefineMethodOverride(mb, setter);
+            }
+            return tb.CreateType();
+        }
     }
 }

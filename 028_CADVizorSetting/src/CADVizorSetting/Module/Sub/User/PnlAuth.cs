@@ -178,13 +178,15 @@ namespace CADVizorSetting.Module.Sub.User
             ListBoxControl dst = null;
             TabCol col = TabCol.None;
 
-            if (name == Buttons.MoveRightAdd.ToString() || name == Buttons.MoveRightSub.ToString())
+            // The buttons are told apart by their names (btn_Click passes btn.Name): the "...Left"
+            // buttons move roles out of the selected list, the "...Right" ones into it.
+            if (name == btnSelectedItemsLeft.Name || name == btnMoveAllItemsToLeft.Name)
             {
                 src = SelectedRoles;
                 dst = AvailableRoles;
                 col = TabCol.Role;
             }
-            if (name == Buttons.MoveLeftAdd.ToString() || name == Buttons.MoveLeftSub.ToString())
+            if (name == btnSelectedItemsRight.Name || name == btnMoveAllItemsToRight.Name)
             {
                 src = AvailableRoles;
                 dst = SelectedRoles;

@@ -326,7 +326,7 @@ namespace PelmeBex.Module.Sub.User {
         }
 
         private void bePw_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e) {
-            Edit.FrmPwChange fpw = new Edit.FrmPwChange(_u);
+            CADVizorSetting.Module.Edit.FrmPwChange fpw = new CADVizorSetting.Module.Edit.FrmPwChange(_u);
             fpw.Location = GetLocation();
             if (fpw.ShowDialog() == DialogResult.OK) {
                 ChangePw = true;

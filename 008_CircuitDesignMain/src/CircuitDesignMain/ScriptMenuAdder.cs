@@ -15,7 +15,7 @@ using ZenbeNex;
 using System.Data.Common;
 using System.Data.OleDb;
 // using CadControl; (no file declares this namespace)
-// using PythonScriptSupport; (no file declares this namespace)
+using PythonScriptSupport;
 using LicensePackage;
 using System.IO;
 using DevExpress.BonusSkins;

@@ -10,7 +10,7 @@ using DevExpress.XtraNavBar;
 using AccessConfigService;
 
 using ProjectSystem;
-// using PythonScriptSupport; (no file declares this namespace)
+using PythonScriptSupport;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 // using CircuitDesignPackage.IMessage; (no file declares this namespace)

@@ -15,7 +15,7 @@ using DevExpress.XtraTab.ViewInfo;
 
 using CommPackage;
 using ProjectSystem;
-// using PythonScriptSupport; (no file declares this namespace)
+using PythonScriptSupport;
 
 using ZenbeNex;
 using PanelUI;

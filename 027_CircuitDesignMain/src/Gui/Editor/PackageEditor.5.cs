@@ -16,7 +16,7 @@ using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraBars.TaskDialog;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraSplashScreen;
-// using PythonScriptSupport; (no file declares this namespace)
+using PythonScriptSupport;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -18,9 +18,9 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraLayout;
 using DevExpress.XtraLayout.Customization;
-using cDesign = CircuitDesignPresentor.CircuitDesign;
-using pParameters = CircuitDesignPresentor.Package_Parameters;
-using GetText = Localization.LocalizedStringExtension.GetLocalString;
+// using cDesign = CircuitDesignPresentor.CircuitDesign; (no file declares this type; the alias is not used)
+// using pParameters = CircuitDesignPresentor.Package_Parameters; (no file declares this type; the alias is not used)
+// using GetText = Localization.LocalizedStringExtension.GetLocalString; (no file declares this type; the alias is not used)
 using LocalizationPackage;
 // using Gui.Properties; (no file declares this namespace)
 using DevExpress.XtraPrinting;

@@ -24,7 +24,7 @@ using DevExpress.Utils;
 using DevExpress.Skins;
 using DevExpress.XtraNavBar;
 using DevExpress.LookAndFeel;
-using DevExpress.RichEdit;
+// using DevExpress.RichEdit; (no file declares this namespace)
 // using Commands; (no file declares this namespace)
 // using Commands.Gui; (no file declares this namespace)
 // using Commands.Gui.Command; (no file declares this namespace)
@@ -35,10 +35,10 @@ using NetDataAccess;
 // using graphic; (no file declares this namespace)
 // using DSCMPackage; (no file declares this namespace)
 // using DSNavigatePackage; (no file declares this namespace)
-using View = harness.View;
-using Layer = graphic.Layer;
-using Pin = harness.Pin;
-using Wire = harness.Wire;
+// using View = harness.View; (no file declares this type; the alias is not used)
+// using Layer = graphic.Layer; (no file declares this type; the alias is not used)
+// using Pin = harness.Pin; (no file declares this type; the alias is not used)
+// using Wire = harness.Wire; (no file declares this type; the alias is not used)
 // using scriptManager; (no file declares this namespace)
 // using Commands.CadDataTypes; (no file declares this namespace)
 using DevExpress.XtraPrinting;

@@ -17,7 +17,7 @@ namespace Gui.Editor
         private CircuitDesignMain.SnapMenuController _smc;
         private CircuitDesignMain.SettingController _stc;
         private ClipboardMonitor _cbm;
-        private PythonService _python;
+        private PythonScriptSupport.PythonService _python;
         private List<KeyValuePair<string, Func>> _funcs;
         private DevExpress.XtraEditors.MemoEdit _memoEditOutput;
         private System.Windows.Forms.TextBox _textBoxDbg;

@@ -51,7 +51,21 @@ namespace DevExpress.XtraBars.Ribbon
         Image image;
 
         public Image Image { get => image; set { image = value; Owner?.Control?.RebuildItems(); } }
-        public Image ItemNormal { get => Image; set => Image = value; }
+        DevExpress.Utils.ImageOptions itemNormal;
+
+        /// <summary>The image of the item in its normal state; setting its image sets the item's image.</summary>
+        public DevExpress.Utils.ImageOptions ItemNormal
+        {
+            get
+            {
+                if (itemNormal == null)
+                {
+                    itemNormal = new DevExpress.Utils.ImageOptions();
+                    itemNormal.Changed += (s, e) => Image = itemNormal.Image;
+                }
+                return itemNormal;
+            }
+        }
         public object SvgImage { get; set; }
     }
 

@@ -45,19 +45,20 @@ namespace DevExpress.XtraBars
         public override string ToString() => Key == Keys.None ? string.Empty : new KeysConverter().ConvertToString(Key);
     }
 
-    public partial class BarItemImageOptions
+    /// <summary>A bar item's images; as in the real suite an image-collection option set (so designer code may cast it to ImageOptions).</summary>
+    public partial class BarItemImageOptions : DevExpress.Utils.ImageCollectionImageOptions
     {
         internal BarItem Owner;
-        Image image;
         Image largeImage;
 
-        public Image Image { get => image; set { image = value; Owner?.UpdateViews(); } }
+        public BarItemImageOptions()
+        {
+            Changed += (s, e) => Owner?.UpdateViews();
+        }
+
         public Image LargeImage { get => largeImage; set { largeImage = value; Owner?.UpdateViews(); } }
-        public int ImageIndex { get; set; } = -1;
         public int LargeImageIndex { get; set; } = -1;
-        public object SvgImage { get; set; }
-        public Size SvgImageSize { get; set; }
-        public DevExpress.Utils.DefaultBoolean AllowGlyphSkinning { get; set; }
+        public new DevExpress.Utils.DefaultBoolean AllowGlyphSkinning { get; set; }
     }
 
     public partial class BarItemAppearance
@@ -108,6 +109,8 @@ namespace DevExpress.XtraBars
         public DevExpress.Utils.AppearanceObject Appearance => ItemAppearance.Normal;
         public DevExpress.Utils.DefaultBoolean AllowGlyphSkinning { get; set; }
         public string SearchTags { get; set; }
+        /// <summary>Where the item's links stand on a bar (Right: at the bar's far end).</summary>
+        public BarItemLinkAlignment Alignment { get; set; }
         public BarItemAppearance ItemInMenuAppearance { get; } = new BarItemAppearance();
         public BarItemImageOptions ImageOptions { get; }
         public BarShortcut ItemShortcut { get; set; } = BarShortcut.Empty;
@@ -362,11 +365,28 @@ namespace DevExpress.XtraBars
             }
         }
 
+        /// <summary>Raised after a link is added to or removed from the collection.</summary>
+        public event CollectionChangeEventHandler CollectionChanged;
+
         internal void NotifyChanged() => Host?.LinksChanged();
 
-        protected override void OnInsertComplete(int index, object value) => NotifyChanged();
-        protected override void OnRemoveComplete(int index, object value) => NotifyChanged();
-        protected override void OnClearComplete() => NotifyChanged();
+        protected override void OnInsertComplete(int index, object value)
+        {
+            NotifyChanged();
+            CollectionChanged?.Invoke(this, new CollectionChangeEventArgs(CollectionChangeAction.Add, value));
+        }
+
+        protected override void OnRemoveComplete(int index, object value)
+        {
+            NotifyChanged();
+            CollectionChanged?.Invoke(this, new CollectionChangeEventArgs(CollectionChangeAction.Remove, value));
+        }
+
+        protected override void OnClearComplete()
+        {
+            NotifyChanged();
+            CollectionChanged?.Invoke(this, new CollectionChangeEventArgs(CollectionChangeAction.Refresh, null));
+        }
 
         public new IEnumerator<BarItemLink> GetEnumerator()
         {
@@ -451,7 +471,7 @@ namespace DevExpress.XtraBars
                 ToolStripItem view = link.Item.CreateView(link, inMenu, large);
                 if (!inMenu && link.Alignment == BarItemLinkAlignment.Right)
                     view.Alignment = ToolStripItemAlignment.Right;
-                if (!inMenu && link.Item is BarStaticItem staticItem && staticItem.Alignment == BarItemLinkAlignment.Right)
+                if (!inMenu && link.Item.Alignment == BarItemLinkAlignment.Right)
                     view.Alignment = ToolStripItemAlignment.Right;
                 target.Add(view);
                 first = false;

@@ -152,7 +152,6 @@ namespace DevExpress.XtraBars
         public BarStaticItem() { }
 
         public StringAlignment TextAlignment { get; set; } = StringAlignment.Near;
-        public BarItemLinkAlignment Alignment { get; set; }
         public bool AutoSize { get; set; } = true;
         public int Width { get; set; }
         public int LeftIndent { get; set; }
@@ -249,7 +248,6 @@ namespace DevExpress.XtraBars
             manager?.Items.Add(this);
         }
 
-        public BarItemLinkAlignment Alignment { get; set; }
         public DevExpress.Utils.DefaultBoolean AllowDrawArrow { get; set; }
         public string MenuCaption { get; set; }
         public bool ShowMenuCaption { get; set; }

@@ -21,7 +21,6 @@ using CommPackage;
 
 namespace ProjectSystem
 {
-#if DUPLICATE_COPY // ProjectCreator builds from 073_ProjectSystem/src/ProjectCreator.cs
     internal class ProjectCreator : IProjectAction
     {
         private readonly IApp _app;
@@ -87,7 +86,7 @@ namespace ProjectSystem
             // first has already been sent and is not rolled back.
             NMCProjectCreate request = new NMCProjectCreate( project, null );
             bool result1 = false;
-            NetObjUtil.Send( request, true, ref result1 );
+            NetObjUtil.Send( request, true, out result1 );
             var newSetting = frm.GetProjectSetting();
             var newConstraint = frm.GetUserConstraint();
             // Setting and constraint take the project's id so they stay keyed to the project they
@@ -96,7 +95,7 @@ namespace ProjectSystem
             newConstraint.Id = project.Id;
             var request2 = new NMCSettingCreate( newSetting, newConstraint );
             bool result2 = false;
-            NetObjUtil.Send( request2, true, ref result2 );
+            NetObjUtil.Send( request2, true, out result2 );
             // Either failed send shows the same message and skips adding the project to the tree.
             if (!result1 || !result2)
             {
@@ -123,7 +122,7 @@ namespace ProjectSystem
         {
             bool serverError = false;
             string domain = DatabaseNames.GetName( AccessConfiguration.Domain, Apps.Manufacturing.ToString() );
-            CVTreeStructure shareTree = NetObjGetter.FindDocument<CVTreeStructure>( domain, CollectionNames.Mfg_Documents, "MfgTree", ref serverError );
+            CVTreeStructure shareTree = NetObjGetter.FindDocument<CVTreeStructure>( domain, CollectionNames.Mfg_Documents, "MfgTree", out serverError );
             // A server error aborts, but a tree that simply does not exist yet is created below
             // and marked FirstCreate.
             if (serverError) return false;
@@ -155,7 +154,7 @@ namespace ProjectSystem
             NMCProjectCreate request = new NMCProjectCreate( project, shareTree );
 
             bool result1 = false;
-            NetObjUtil.Send( request, true, ref result1 );
+            NetObjUtil.Send( request, true, out result1 );
 
             var newSetting = frm.GetProjectSetting();
             var newConstraint = frm.GetUserConstraint();
@@ -163,7 +162,7 @@ namespace ProjectSystem
             newConstraint.Id = project.Id;
             var request2 = new NMCSettingCreate( newSetting, newConstraint );
             bool result2 = false;
-            NetObjUtil.Send( request2, true, ref result2 );
+            NetObjUtil.Send( request2, true, out result2 );
             if (!result1 || !result2)
             {
                 MenuLocalizer localizer = LocalizerUtil.GetMenuLocalizer();
@@ -203,7 +202,6 @@ namespace ProjectSystem
             return true;
         }
     }
-#endif
 
     internal class ProjectDeletor : IProjectAction
     {
@@ -352,7 +350,6 @@ namespace ProjectSystem
         }
     }
 
-#if DUPLICATE_COPY // ProjectEditorLogic builds from 073_ProjectSystem/src/ProjectEditorLogic.cs
     internal class ProjectEditorLogic : IProjectAction
     {
         private readonly IApp _app;
@@ -399,7 +396,7 @@ namespace ProjectSystem
                 NMCProjectUpdate request = new NMCProjectUpdate( project, null );
 
                 bool result1 = true;
-                NetObjUtil.Send( request, true,ref result1 );
+                NetObjUtil.Send( request, true,out result1 );
 
                 ProjectSetting newSetting = frm.GetProjectSetting();
                 UserConstraint newConstraint = frm.GetUserConstraint();
@@ -411,7 +408,7 @@ namespace ProjectSystem
                 if(_canEditSettings)
                 {
                     var request2 = new NMCSettingUpdate( newSetting, newConstraint );
-                    NetObjUtil.Send( request2, true, ref result2 );
+                    NetObjUtil.Send( request2, true, out result2 );
                 }
 
                 if (result1 == false || result2 == false)
@@ -461,7 +458,6 @@ namespace ProjectSystem
         }
 
     }
-#endif
 
 
     internal class ProjectEditorMFG : IProjectAction

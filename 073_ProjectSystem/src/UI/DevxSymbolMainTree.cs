@@ -42,8 +42,9 @@ namespace ProjectSystem.UI
         {
             AddColumns();
 
-            // The compositor is created after the columns exist.
-            this._compos = new SymbolTreeCompositor((TreeList)this);
+            // The compositor is created after the columns exist. Its count suffixes belong to the
+            // older ProjectSystem.DevxSymbolMainTree, so this tree passes false.
+            this._compos = new SymbolTreeCompositor((TreeList)this, false);
             this.AllowDrop = true;
             this.OptionsSelection.EnableAppearanceFocusedCell = false; //focused 狀態時的cell不改變backcolor
             this.OptionsView.ShowIndicator = false; //不顯示node indicator

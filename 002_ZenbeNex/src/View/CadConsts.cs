@@ -41,6 +41,10 @@ namespace ZenbeNex
         Pickbox,
         Full,
         BothLimited,
+        // Named by the design program's settings (SettingController toggles Round on and off) and
+        // by the symbol editor's canvas (Gizmo); like the ones above they only differ from None.
+        Round,
+        Gizmo,
     }
 
     /// <summary>

@@ -242,7 +242,7 @@ namespace CircuitDesignMain.Gui.BackStage
                 // Each module reloads its own library. Other modules see only the loading form.
                 if (actModule == CommPackage.Apps.ICProduct.ToString())
                 {
-                    CircuitDesignPresentor.MemCachedPartLib.LoadLatestsAsModule(CommPackage.Apps.ICProduct.ToString(), isINIPart: true);
+                    CircuitDesignPresentor.MemCachedPartLib.LoadLatestsAsModule(CommPackage.Apps.ICProduct.ToString(), isRefresh: true);
                 }
                 if (actModule == CommPackage.Apps.LDProduct.ToString())
                 {
@@ -250,7 +250,7 @@ namespace CircuitDesignMain.Gui.BackStage
                 }
                 if (actModule == CommPackage.Apps.MFG.ToString())
                 {
-                    CircuitDesignPresentor.MemCachedPartLib.LoadLatestsAsModule(CommPackage.Apps.MFG.ToString(), isINIPart: true);
+                    CircuitDesignPresentor.MemCachedPartLib.LoadLatestsAsModule(CommPackage.Apps.MFG.ToString(), isRefresh: true);
                 }
 
                 // false: no exception if the form is already closed.

@@ -101,7 +101,7 @@ namespace Simulation.Function
                     // A load pin is costed from the load's wattage and rated voltage. The voltage
                     // falls back to 12 when the library gives 0, so the else branch with 0.58
                     // cannot be reached.
-                    if ((entity is DeviceEntity) && (entity as DeviceEntity).SubType == DeviceSubType.Payload)
+                    if ((entity is DeviceEntity) && (entity as DeviceEntity).SubType == (int)CircuitDesignPackage.EntityType.Bulb)
                     {
                         double rate = 0d;
                         if (libinfo[schmdevice.Id].RatedVoltage == 0)
@@ -453,7 +453,7 @@ namespace Simulation.Function
                                     var entityconn = EntityGetFunction.GetEntityConn(schmd.EntityConnId, "", designs[pindesignmap[scell.Key]], ems);
                                     var entity = EntityGetFunction.GetEntity("", entityconn.EntityId, project, designs[pindesignmap[scell.Key]], ems) as DeviceEntity;
 
-                                    if (entity.SubType == DeviceSubType.Fuse)
+                                    if (entity.SubType == (int)CircuitDesignPackage.EntityType.Fuse)
                                     {
                                         _result[path.Key].Add(schmpin.Id);
                                     }
@@ -493,12 +493,12 @@ namespace Simulation.Function
                                     var entityconn = EntityGetFunction.GetEntityConn(schmd.EntityConnId, "", designs[pindesignmap[scell.Key]], ems);
                                     var entity = EntityGetFunction.GetEntity("", entityconn.EntityId, project, designs[pindesignmap[scell.Key]], ems) as DeviceEntity;
 
-                                    if (entity.SubType == DeviceSubType._4PJB)
+                                    if (entity.SubType == (int)CircuitDesignPackage.EntityType.Relay)
                                     {
                                         _result.Add(path.Key, schmpin.Id);
                                         break;
                                     }
-                                    else if (entity.SubType == DeviceSubType.Payload)
+                                    else if (entity.SubType == (int)CircuitDesignPackage.EntityType.Bulb)
                                     {
                                         _result.Add(path.Key, schmpin.Id);
                                         break;
@@ -1150,7 +1150,7 @@ namespace Simulation.Function
 
                 objname = _dvi.Name;
 
-                if (_dvi.SubType == DeviceSubType.Fuse)
+                if (_dvi.SubType == (int)CircuitDesignPackage.EntityType.Fuse)
                 {
                     if (main._libInfo.ContainsKey(schm.Id))
                     {
@@ -1169,7 +1169,7 @@ namespace Simulation.Function
                         _result.Add(CommonCol.RatedVoltage, 0 + Unit.Voltage);
                     }
                 }
-                else if (_dvi.SubType == DeviceSubType.Switch_Button)
+                else if (_dvi.SubType == (int)CircuitDesignPackage.EntityType.Switch)
                 {
                     if (main._libInfo.ContainsKey(schm.Id))
                     {
@@ -1186,7 +1186,7 @@ namespace Simulation.Function
 
                     }
                 }
-                else if (_dvi.SubType == DeviceSubType.Payload)
+                else if (_dvi.SubType == (int)CircuitDesignPackage.EntityType.Bulb)
                 {
                     if (main._libInfo.ContainsKey(schm.Id))
                     {
@@ -1230,7 +1230,7 @@ namespace Simulation.Function
                     }
 
                 }
-                else if (_dvi.SubType == DeviceSubType._4PJB)
+                else if (_dvi.SubType == (int)CircuitDesignPackage.EntityType.Relay)
                 {
                     if (main._libInfo.ContainsKey(schm.Id))
                     {

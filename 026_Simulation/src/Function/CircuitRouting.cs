@@ -335,7 +335,7 @@ namespace Simulation.Function
                         //내부적으로 묶인 pin
                         //GPIO등과 같이 IC는 inner pin으로 연결된 상대 repins을 가지고있다.
                         //inner match 과 parent spc가 splice이 아니면 표준형 회로에서 첫 시작 pin을 만나 다음 spc 를 찾아야한다.
-                        if (spc.InnerMatchIds.Count()==0&&spcp.Type!=SchematicConnType.Splice)//내부패스가 없고 부모와 연결된 도체 식별자가 시작
+                        if (spc.InnerMatchIds.Count()==0&&spcp.Type!=RTObjectTypeInner.Splice)//내부패스가 없고 부모와 연결된 도체 식별자가 시작
                         {
                             foreach (var s in spc.GluePoints)
                             {
@@ -386,7 +386,7 @@ namespace Simulation.Function
 
                         }
                         //연결된 도체가 splice 인경우
-                        else if (spcp.Type == SchematicConnType.Splice)
+                        else if (spcp.Type == RTObjectTypeInner.Splice)
                         {
                             string branchfind = "";
                             foreach (var sspc in spc.GluePoints)
@@ -607,7 +607,7 @@ namespace Simulation.Function
                             // If the path holds a pin of an OtherDev device, the walk stops
                             // instead of turning back, because such feedback devices must not be
                             // re-entered from behind.
-                            if (de != null && de.SubType == DeviceType.OtherDev)//서브 피드백을 진행하는 디바이스들은 이전으로 되돌아가는것 금지
+                            if (de != null && de.SubType == (int)EntityType.ElectricDevice)//서브 피드백을 진행하는 디바이스들은 이전으로 되돌아가는것 금지
                             {
                                 isput = true;
                             }
@@ -687,10 +687,10 @@ namespace Simulation.Function
 
                         // Only pins of OtherDev devices are tagged as output or input, and only
                         // pins of GroundDevicePin devices as ground.
-                        if (de != null && de.SubType == DeviceType.OtherDev)
+                        if (de != null && de.SubType == (int)EntityType.ElectricDevice)
                         {
                             //필터 옵션 생성
-                            if (pe.SubType == PinType.OutputPin)
+                            if (pe.SubType == (int)EntityType.Output)
                             {
                                 //output pin!
                                 if (!routeoutpins.ContainsKey(clp.Key)) routeoutpins.Add(clp.Key, RTObjectType.outpin);
@@ -704,15 +704,15 @@ namespace Simulation.Function
                                 }
 
                             }
-                            else if (pe.SubType == PinType.InputPin)
+                            else if (pe.SubType == (int)EntityType.Input)
                             {
                                 if (!routeoutpins.ContainsKey(clp.Key)) routeoutpins.Add(clp.Key, RTObjectType.inpin);
                                 //input pin
                             }
                         }
-                        else if (de != null && de.SubType == DeviceType.GroundDevicePin)
+                        else if (de != null && de.SubType == (int)EntityType.GND)
                         {
-                            if (pe.SubType == PinType.GroundPin)
+                            if (pe.SubType == (int)EntityType.Ground)
                             {
                                 if (!routeoutpins.ContainsKey(clp.Key)) routeoutpins.Add(clp.Key, RTObjectType.gndpin);
                                 //gnd pin
@@ -917,7 +917,7 @@ namespace Simulation.Function
                         {
                             SchmConn pspc = EntityGetFunction.GetSchmConn(currents.ParentId, "", _designs[_pinDesignMap[kp.Key]], _ems);
                             if (pspc == null) continue;
-                            if (pspc.Type != SchematicConnType.Splice) continue;
+                            if (pspc.Type != RTObjectTypeInner.Splice) continue;
                             EntityConn pec = EntityGetFunction.GetEntityConn(pspc.EntityConnId, "", _designs[_pinDesignMap[kp.Key]], _ems);
                             DeviceEntity de = EntityGetFunction.GetEntity("", pec.EntityId, _project, _designs[_pinDesignMap[kp.Key]], _ems) as DeviceEntity;
                             string nextpin = "";

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using CircuitDesignPackage.Comp.Prop;
+// using CircuitDesignPackage.Comp.Prop; (no file declares this namespace)
 using DevExpress.XtraGrid.Views.Grid;
 using CircuitDesignPackage.Document;
 using Simulation.Table;

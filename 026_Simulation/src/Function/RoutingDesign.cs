@@ -11,7 +11,7 @@ using System.Drawing;
 
 namespace Simulation.Function
 {
-    public static class RoutingDesign
+    public static partial class RoutingDesign
     {
         public static List<string> GetArragneAllSchm(List<string> routingids,Dictionary<string,string> pindesignmap, Dictionary<string, EntityManager> ems, Dictionary<string, DesignDB> designs)
         {

@@ -166,7 +166,7 @@ namespace Simulation.UC
                                 var loaddesignMgrEntity = _ems[_designs[_pindesignmap[loadpinid]].EntityMgrId].Entities[loadentityconn.EntityId];
                                 if (loaddesignMgrEntity is DeviceEntity)
                                 {
-                                    if ((loaddesignMgrEntity as DeviceEntity).SubType == DevSubType.LoadDevice)
+                                    if ((loaddesignMgrEntity as DeviceEntity).SubType == (int)CircuitDesignPackage.EntityType.Bulb)
                                     {
                                         row[ConnectionAnaylsisCol.VoltageDropTableCol.LoadName] = (loaddesignMgrEntity as DeviceEntity).Name;
                                     }
@@ -178,7 +178,7 @@ namespace Simulation.UC
                                 var loadprojectMgrEntity = _ems[_project.EntityMgrId].Entities[loadentityconn.EntityId];
                                 if (loadprojectMgrEntity is DeviceEntity)
                                 {
-                                    if ((loadprojectMgrEntity as DeviceEntity).SubType == DevSubType.LoadDevice)
+                                    if ((loadprojectMgrEntity as DeviceEntity).SubType == (int)CircuitDesignPackage.EntityType.Bulb)
                                     {
                                         row[ConnectionAnaylsisCol.VoltageDropTableCol.LoadName] = (loadprojectMgrEntity as DeviceEntity).Name;
                                     }
@@ -203,7 +203,7 @@ namespace Simulation.UC
                                     SchmConn wireschm = EntityGetFunction.GetSchmConn(k.Key, "", _designs[_conductordesignmap[k.Key]], _ems);
                                     // Only port-type conductor entries are used. Their parent is
                                     // the wire symbol whose entity and library data are read.
-                                    if (wireschm.Type == SchmType.SchmPort)
+                                    if (wireschm.Type == RTObjectTypeInner.Wire)
                                     {
                                         SchmConn wire = EntityGetFunction.GetSchmConn(wireschm.ParentId, "", _designs[_conductordesignmap[k.Key]], _ems);
                                         // A wire is reached through each of its ports. This check
@@ -469,7 +469,7 @@ namespace Simulation.UC
                                 if (_conductordesignmap.ContainsKey(k.Key))
                                 {
                                     SchmConn wireschm = EntityGetFunction.GetSchmConn(k.Key, "", _designs[_conductordesignmap[k.Key]], _ems);
-                                    if (wireschm.Type == SchmType.SchmPort)
+                                    if (wireschm.Type == RTObjectTypeInner.Wire)
                                     {
                                         SchmConn wire = EntityGetFunction.GetSchmConn(wireschm.ParentId, "", _designs[_conductordesignmap[k.Key]], _ems);
                                         // hassearchpin also records wires already added. Several
@@ -562,13 +562,13 @@ namespace Simulation.UC
                     {
                         SchmConn pinschm = EntityGetFunction.GetSchmConn(k.Key, "", _designs[_pindesignmap[k.Key]], _ems);
                         SchmConn pinparentschm = EntityGetFunction.GetSchmConn(pinschm.ParentId, "", _designs[_pindesignmap[k.Key]], _ems);
-                        if (pinparentschm.Type == SchmType.SchmEntity)
+                        if (pinparentschm.Type == RTObjectTypeInner.Device)
                         {
                             EntityConn entityconn = EntityGetFunction.GetEntityConn(pinparentschm.EntityConnId, "", _designs[_pindesignmap[k.Key]], _ems);
                             DeviceEntity entity = EntityGetFunction.GetEntity("", entityconn.EntityId, _project, _designs[_pindesignmap[k.Key]], _ems) as DeviceEntity;
                             // Switch devices count as the load end as well as load devices. The
                             // first match ends the search.
-                            if (entity.SubType == DevSubType.LoadDevice || entity.SubType == DevSubType.SwitchDevice)
+                            if (entity.SubType == (int)CircuitDesignPackage.EntityType.Bulb || entity.SubType == (int)CircuitDesignPackage.EntityType.Switch)
                             {
                                 loadpinid = k.Key;
                                 // The load id is the schematic parent of the load pin, which is
@@ -601,11 +601,11 @@ namespace Simulation.UC
                         {
                             SchmConn pinschm = EntityGetFunction.GetSchmConn(k.Key, "", _designs[_pindesignmap[k.Key]], _ems);
                             SchmConn pinparentschm = EntityGetFunction.GetSchmConn(pinschm.ParentId, "", _designs[_pindesignmap[k.Key]], _ems);
-                            if (pinparentschm.Type == SchmType.SchmEntity)
+                            if (pinparentschm.Type == RTObjectTypeInner.Device)
                             {
                                 EntityConn entityconn = EntityGetFunction.GetEntityConn(pinparentschm.EntityConnId, "", _designs[_pindesignmap[k.Key]], _ems);
                                 DeviceEntity entity = EntityGetFunction.GetEntity("", entityconn.EntityId, _project, _designs[_pindesignmap[k.Key]], _ems) as DeviceEntity;
-                                if (entity.SubType == DevSubType.LoadDevice || entity.SubType == DevSubType.SwitchDevice)
+                                if (entity.SubType == (int)CircuitDesignPackage.EntityType.Bulb || entity.SubType == (int)CircuitDesignPackage.EntityType.Switch)
                                 {
                                     loadpinid = k.Key;
                                     loadid = (_ems[_designs[_pindesignmap[k.Key]].SchematicConnMgrId].Entities[k.Key] as SchmConn).ParentId;

@@ -22,6 +22,7 @@ using Simulation.Function;
 using DevExpress.XtraSplashScreen;
 using CircuitDesignPresentor;
 using CircuitDesignPresentor.Gui;
+using Wire = NetDataPkg.NewLibData.Wire;
 
 namespace Simulation.UI
 {
@@ -232,9 +233,9 @@ namespace Simulation.UI
 
                 // Neutral pins are routed only when they belong to a splitter. A neutral pin on
                 // any other device is skipped.
-                if (pinent.SubType == (int)DeviceType.Dneutral)
+                if (pinent.SubType == (int)CircuitDesignPackage.EntityType.DevicePin)
                 {
-                    if (devicement.SubType != (int)DeviceSort.Splitter) continue;
+                    if (devicement.SubType != (int)CircuitDesignPackage.EntityType.PowerUnit) continue;
                 }
 
                 Dictionary<string, Dictionary<string, string>> route = Simulation.Function.CircuitRouting.FindLoadPinBaseRouting(pinid, _project, _designs, _ems, _pindesignmap, _conductordesignmap);
@@ -476,7 +477,7 @@ namespace Simulation.UI
                     {
                         foreach (var doc in q.BsonDocuments)
                         {
-                            if (q.CollectionName.Equals(CollectionNames.EntityMgr.ToString()))
+                            if (q.CollectionName.Equals(CollectionNames.EntityManager.ToString()))
                             {
                                 SzDoc szDoc = MongoDB.Bson.Serialization.BsonSerializer.Deserialize<SzDoc>(doc);
 
@@ -489,7 +490,7 @@ namespace Simulation.UI
                                 if (!ems.ContainsKey(szDoc.Id)) ems.Add(szDoc.Id, em);
                             }
 
-                            if (q.CollectionName.Equals(CollectionNames.CircuitSheet.ToString()))
+                            if (q.CollectionName.Equals(CollectionNames.Diagram.ToString()))
                             {
                                 SzDoc szDoc = MongoDB.Bson.Serialization.BsonSerializer.Deserialize<SzDoc>(doc);
 
@@ -549,7 +550,7 @@ namespace Simulation.UI
                         EntityConn device = _ems[_designs[_pindesignmap[schpin.Id]].EntityConnMgrId].Entities[node.ParentId] as EntityConn;
                         DeviceEntity devicement = _ems[_designs[_pindesignmap[schpin.Id]].EntityMgrId].Entities[device.EntityId] as DeviceEntity;
                         if (devicement == null) continue;
-                        if ((devicement as DeviceEntity).SubType != (int)DeviceSort.Splitter) continue;
+                        if ((devicement as DeviceEntity).SubType != (int)CircuitDesignPackage.EntityType.PowerUnit) continue;
 
                         if (!pins.Contains(schpin.Id)) pins.Add(schpin.Id);
                     }
@@ -670,9 +671,9 @@ namespace Simulation.UI
                         DeviceEntity devicement = _ems[_designs[_pindesignmap[schpin.Id]].EntityMgrId].Entities[device.EntityId] as DeviceEntity;
                         if (devicement == null) continue;
 
-                        if (devicement.SubType == (int)DeviceSort.Splitter)
+                        if (devicement.SubType == (int)CircuitDesignPackage.EntityType.PowerUnit)
                         {
-                            if (pinent.SubType == (int)DeviceType.Dneutral)
+                            if (pinent.SubType == (int)CircuitDesignPackage.EntityType.DevicePin)
                             {
                                 pins.Add(schpin.Id);
                             }
@@ -681,7 +682,7 @@ namespace Simulation.UI
                                 pins.Add(schpin.Id);
                             }
                         }
-                        else if(pinent.SubType == (int)DeviceType.Negative)
+                        else if(pinent.SubType == (int)CircuitDesignPackage.EntityType.Ground)
                         {
                             pins.Add(schpin.Id);
                         }

@@ -18,7 +18,7 @@ namespace Simulation.Controls
             if (cc.SelectionService.SelectionFigures.Count == 0 ) return;
             // Only the first selected figure is shown.
             var figure = cc.SelectionService.SelectionFigures.First().Value as IFigure;
-            if (pnlSim._physicaldata.Count() == 0 && pnlSim._electricaldata.Count() == 0) return;
+            if (pnlSim._libInfo.Count() == 0) return;
 
             var dic = Arrange.GetProperty(figure.UniqueName, cc.Id, pnlSim, ref ownerName);
             if (dic == null || dic.Count() == 0) return;

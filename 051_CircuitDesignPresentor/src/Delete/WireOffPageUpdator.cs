@@ -78,7 +78,7 @@ namespace CircuitDesignPresentor.Delete
                 if (dltWireCvty == null) continue;
                 // Only wires whose connectivity record is OffPage have connector symbols to move.
                 // All other wires are skipped.
-                if (dltWireCvty.EntityChar != ECH.OffPage) continue;
+                if (dltWireCvty.EntityChar != ECH.OFFPAGE) continue;
 
                 //若本Wire有跨层连线, 且跨层层数影响到最外层连接线时, 必须删除原Wire的OffPage
                 List<WireUptOffPageInfo> wuos = Updates(dltWireSchm, item.Value, annoLyr);

@@ -446,7 +446,7 @@ namespace CircuitDesignPresentor.Etc
             var direction = DirectionUtil.GetOrthogonalDirection(pointOne, pointTwo);
             // Only non-aligned pairs get a bend. Horizontally or vertically aligned points are
             // joined directly and return an empty list.
-            if (direction != Direction.No) // default일 때만 중간 점을 추가하도록 처리
+            if (direction != Direction.None) // default일 때만 중간 점을 추가하도록 처리
                 return result;
 
             var gridStepValue = _diagram.Sheet.GridStepX;

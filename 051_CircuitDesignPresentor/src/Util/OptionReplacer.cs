@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using CircuitDesignPackage;
 using AccessConfigService;
-using CadControl;
+// using CadControl; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPresentor.Gui.Editor;

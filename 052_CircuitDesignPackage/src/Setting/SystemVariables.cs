@@ -107,6 +107,14 @@ namespace CircuitDesignPackage.Setting {
         PlugConnector,
         PlugColor,
         CircuitNodeFillID,
-        CircuitDrawPenID
+        CircuitDrawPenID,
+        // Tag names of the hole, guide, port, reference and hole-area figures of a connector
+        // symbol, which the connector symbol drawing (051 WireColorViewer) leaves out; read through
+        // ToString().
+        SymbolHoleName,
+        SymbolGuidName,
+        SymbolPortName,
+        SymbolReferenceName,
+        SymbolHoleAreaName
     }
 }

@@ -75,6 +75,84 @@ namespace CircuitDesignPackage.Algorithm
         }
 
         /// <summary>
+        /// The shortest route (by bundle length) that joins all the given end nodes: starting from
+        /// the first end node, the nearest end node not yet reached is joined to the route found so
+        /// far by its shortest path, until every reachable end node is on it. FirstItem holds the
+        /// node ids of the route, SecondItem its segment ids, each once, in the order they were
+        /// joined. Fewer than two end nodes give empty lists; an end node no segment reaches is
+        /// left out. (TopologyHelper compares this length with that of the route a wire group takes.)
+        /// </summary>
+        public static Pair<List<string>, List<string>> FindPath_Single(ICircuitDesign design, List<string> endNodeIds)
+        {
+            Pair<List<string>, List<string>> result = new Pair<List<string>, List<string>>();
+            result.FirstItem = new List<string>();
+            result.SecondItem = new List<string>();
+            if (design == null || endNodeIds == null) return result;
+
+            List<string> ends = endNodeIds.Where(x => !string.IsNullOrEmpty(x)).Distinct().ToList();
+            if (ends.Count < 2) return result;
+
+            HashSet<string> onRoute = new HashSet<string> { ends[0] };
+            result.FirstItem.Add(ends[0]);
+            List<string> remaining = ends.Skip(1).ToList();
+
+            while (remaining.Count > 0)
+            {
+                // Dijkstra from every node already on the route at once.
+                Dictionary<string, double> dist = onRoute.ToDictionary(x => x, x => 0.0);
+                Dictionary<string, Pair<string, string>> prev = new Dictionary<string, Pair<string, string>>();
+                HashSet<string> done = new HashSet<string>();
+                string reached = null;
+                while (true)
+                {
+                    string cur = null;
+                    foreach (var kv in dist)
+                        if (!done.Contains(kv.Key) && (cur == null || kv.Value < dist[cur])) cur = kv.Key;
+                    if (cur == null) break;
+                    done.Add(cur);
+                    if (remaining.Contains(cur)) { reached = cur; break; }
+
+                    SchmConn node = FindQueries.Schm(design, cur);
+                    if (node == null) continue;
+                    foreach (GluePoint gp in node.GluePoints)
+                    {
+                        foreach (GlueElement glueier in gp.Glueiers)
+                        {
+                            string segId = glueier.SchemSegmentId;
+                            if (string.IsNullOrEmpty(segId)) continue;
+                            SchmConn seg = FindQueries.Schm(design, segId);
+                            if (seg == null) continue;
+                            string next = NeighborNodeId(design, node, seg);
+                            if (string.IsNullOrEmpty(next) || done.Contains(next)) continue;
+                            double d = dist[cur] + GetLenth(design, new List<string> { segId });
+                            if (!dist.ContainsKey(next) || d < dist[next])
+                            {
+                                dist[next] = d;
+                                prev[next] = new Pair<string, string>(cur, segId);
+                            }
+                        }
+                    }
+                }
+                if (reached == null) break;
+
+                // Walk back from the reached end node to the route and add the new part.
+                List<string> newNodes = new List<string>();
+                List<string> newSegs = new List<string>();
+                string at = reached;
+                while (!onRoute.Contains(at))
+                {
+                    newNodes.Insert(0, at);
+                    newSegs.Insert(0, prev[at].SecondItem);
+                    at = prev[at].FirstItem;
+                }
+                foreach (string n in newNodes) { onRoute.Add(n); result.FirstItem.Add(n); }
+                foreach (string s in newSegs) if (!result.SecondItem.Contains(s)) result.SecondItem.Add(s);
+                remaining.Remove(reached);
+            }
+            return result;
+        }
+
+        /// <summary>
         /// Total length of the given segments: the sum of the Length of their bundles (segment ids
         /// without a bundle add nothing).
         /// </summary>
@@ -91,6 +169,16 @@ namespace CircuitDesignPackage.Algorithm
                 length += cb.Length;
             }
             return length;
+        }
+
+        /// <summary>
+        /// Total length of the given segment figures (TopologyHelper and HilightTool pass the
+        /// figures of a route): a segment figure's UniqueName is its segment id.
+        /// </summary>
+        public static double GetLenth(ICircuitDesign design, List<ZenbeNex.IFigure> segmentFigures)
+        {
+            if (segmentFigures == null) return 0.0;
+            return GetLenth(design, segmentFigures.Where(f => f != null).Select(f => f.UniqueName).ToList());
         }
 
         private static void Visit(ICircuitDesign design, SchmConn view, SchmConn tn, bool inLine,

@@ -256,7 +256,7 @@ namespace CircuitDesignPresentor.Helper.MFG
                     // name takes its place, so the old figure is still replaced.
                     if (resFigure == null)
                     {
-                        MFGTextCreator mtc = new MFGTextCreator(currentDoc, currentDoc.Schm(item.Id));
+                        MFGTextCreator mtc = new MFGTextCreator(currentDoc, currentDoc.Schm(item.Id), null);
                         resFigure = new CompoundFigure(new List<IFigure>() { mtc.Create(item.Name, null) });
                     }
 
@@ -286,7 +286,7 @@ namespace CircuitDesignPresentor.Helper.MFG
                     resFigure = dev.CreateConnectorSymbol(connInfo, currentDoc.Presentor.View.ViewHandler, ref Color);
                     if (resFigure == null)
                     {
-                        MFGTextCreator mtc = new MFGTextCreator(currentDoc, currentDoc.Schm(item.Id));
+                        MFGTextCreator mtc = new MFGTextCreator(currentDoc, currentDoc.Schm(item.Id), null);
                         resFigure = new CompoundFigure(new List<IFigure>() { mtc.Create(Name, null) });
                     }
                     resFigure.Category = targetFigure.Category;
@@ -606,6 +606,65 @@ namespace CircuitDesignPresentor.Helper.MFG
                 }
             }
             return true;
+        }
+
+        // The table style DwgTest fills and its two cell builders: DwgTest calls them in the form of
+        // local functions that share the style by reference (nz, oa, on a struct ij); written here
+        // from that use because no file of the tree held them.
+        private struct ij
+        {
+            public string fontName;
+            public double fontSize;
+            public double widthGap;
+            public double heightGap;
+            public EtcHelper etcHelper;
+            public ViewHandler vh;
+        }
+
+        /// <summary>
+        /// An empty cell (a closed rectangle with its bottom-left corner at the origin) wide enough
+        /// for the given text in the table font plus widthGap on each side, and fontSize plus
+        /// heightGap above and below high.
+        /// </summary>
+        private static PolylineFigure nz(string text, ref ij style)
+        {
+            TextFigure tf = new TextFigure(text ?? string.Empty, style.fontName, new PointD(0, 0), style.fontSize);
+            var box = ZenbeNex.Kernel.FigureItemUtil.GetTextBoundBox(tf, style.vh);
+            double w = box.Width + style.widthGap * 2;
+            double h = style.fontSize + style.heightGap * 2;
+            return new PolylineFigure(new[] { new PointD(0, 0), new PointD(w, 0), new PointD(w, h), new PointD(0, h) }, true);
+        }
+
+        /// <summary>
+        /// One table cell: a copy of the cell shape with its top-left corner at (x, y) and the text
+        /// inside it, widthGap from the left edge. The text takes textTag as its tag, the cell
+        /// cellTag ("header" for the header row). With a colour code the cell shows that
+        /// wire colour block instead of the text.
+        /// </summary>
+        private static CompoundFigure oa(PolylineFigure cell, string text, double x, double y, string textTag, string cellTag, string colorCode, ref ij style)
+        {
+            var box = (PolylineFigure)cell.Copy();
+            box.Move(new Vector2D(x - box.FitBox.Left, y - box.FitBox.Top));
+            box.SetBoundBoxes();
+
+            List<IFigure> figures = new List<IFigure> { box };
+            if (!string.IsNullOrEmpty(colorCode) && style.etcHelper != null)
+            {
+                IFigure block = style.etcHelper.GetRectColorBlock(style.vh, box.FitBox, colorCode, text, "");
+                if (block != null) figures.Add(block);
+            }
+            else
+            {
+                TextFigure tf = new TextFigure(text ?? string.Empty, style.fontName, new PointD(box.FitBox.Left + style.widthGap, box.FitBox.Bottom + style.heightGap), style.fontSize);
+                tf.Tag = string.IsNullOrEmpty(textTag) ? null : textTag;
+                tf.SetBoundBoxes(ZenbeNex.Kernel.FigureItemUtil.GetTextBoundBox(tf, style.vh));
+                figures.Add(tf);
+            }
+
+            CompoundFigure cf = new CompoundFigure(figures);
+            cf.Tag = cellTag;
+            cf.SetBoundBoxes();
+            return cf;
         }
     }
 }

@@ -130,7 +130,7 @@ namespace CircuitDesignPresentor.Helper.MFG
                     info.WireDatas = symbolWireDataList;
 
                     WireColorViewer wcv = new WireColorViewer(design, MFGMemCachedLib.LibColor, true, false);
-                    CompoundFigure symbol = wcv.CreateConnectorSymbol(info, design.Presentor.View.ViewHandler, out gluedWireNames);
+                    CompoundFigure symbol = wcv.CreateConnectorSymbol(info, design.Presentor.View.ViewHandler, ref gluedWireNames);
                     newFig = symbol;
                     // If no symbol can be built, a text figure is used instead, but it is still
                     // tagged "Symbol".
@@ -314,7 +314,7 @@ namespace CircuitDesignPresentor.Helper.MFG
 
                 WireColorViewer wcv = new WireColorViewer(design, MFGMemCachedLib.LibColor, true, false);
                 List<string> dummy = new List<string>();
-                var symbol = wcv.CreateConnectorSymbol(info, design.Presentor.View.ViewHandler, out dummy);
+                var symbol = wcv.CreateConnectorSymbol(info, design.Presentor.View.ViewHandler, ref dummy);
                 CompoundFigure newFig = symbol;
                 // This runs before the null check below, so SetBoundbox_Recusive receives newFig
                 // even when it is null.
@@ -349,7 +349,7 @@ namespace CircuitDesignPresentor.Helper.MFG
                     IFigure fig = data.Key;
                     // When no wire in WireList is named after the joint, connName becomes empty.
                     // An empty name then matches no text figure in the loop below.
-                    int TableWireCnt = WireList(design).Count(x => x.WIRE.Equals(data.Value.Name));
+                    int TableWireCnt = Sub.SubExClass.WireList(design).Count(x => x.WIRE.Equals(data.Value.Name));
                     string connName = TableWireCnt == 0 ? "" : data.Value.Name;
 
                     string sp_name = sc.ParentId;
@@ -375,7 +375,7 @@ namespace CircuitDesignPresentor.Helper.MFG
                         SchmConn connterm_Freeglue = FindQueries.Schm(design, sp_name);
 
                         List<string> dummy = new List<string>();
-                        var detectedSheets = GetNodeSchmByWireName(app.ActiveDesign, temp_spName, out dummy);
+                        var detectedSheets = GetNodeSchmByWireName(app.ActiveDesign, temp_spName, ref dummy);
                         // The joint's parent node is removed from the detected nodes, so only the
                         // far ends decide the direction.
                         detectedSheets.Remove(connterm_Freeglue);
@@ -436,7 +436,7 @@ namespace CircuitDesignPresentor.Helper.MFG
             jointInfo.Option = option;
 
             List<string> dummy1 = new List<string>();
-            List<SchmConn> foundNodes = GetNodeSchmByWireName(design, mainWireName,out dummy1);
+            List<SchmConn> foundNodes = GetNodeSchmByWireName(design, mainWireName, ref dummy1);
             List<IFigure> wireFigures = GetSegmentFiguresByNodeSchms(design, foundNodes);
             List<IFigure> textFigures = GetCircuitTextFigureByWireNames(design, new List<string>() { mainWireName });
             // A wire with no segments but a single node takes the segments glued at that node's
@@ -471,7 +471,7 @@ namespace CircuitDesignPresentor.Helper.MFG
             foreach (var brname in jointWireNames)
             {
                 List<string> dummy2 = new List<string>();
-                List<SchmConn> foundNodes1 = GetNodeSchmByWireName(design, brname, out dummy2);
+                List<SchmConn> foundNodes1 = GetNodeSchmByWireName(design, brname, ref dummy2);
                 List<IFigure> wireFigures1 = GetSegmentFiguresByNodeSchms(design, foundNodes1);
                 List<IFigure> textFigures1 = GetCircuitTextFigureByWireNames(design, new List<string>() { brname });
 

@@ -78,7 +78,7 @@ namespace CircuitDesignPresentor.Helper.MFG
                     {
                         if (ep == null)
                             continue;
-                        if (ep.Type != CircuitType.L_WIRE)
+                        if (ep.Type != (int)CircuitType.L_WIRE)
                             continue;
 
                         IFigure f = layer.FindFigure(ep.Id);
@@ -146,7 +146,7 @@ namespace CircuitDesignPresentor.Helper.MFG
                     IFigure cF = layer.FindFigure(cId);
                     if (cF == null)
                         continue;
-                    if (cF.Category == CircuitType.L_WIRE)
+                    if (cF.Category == (int)CircuitType.L_WIRE)
                     {
                         connFs.Add(cF);
                     }

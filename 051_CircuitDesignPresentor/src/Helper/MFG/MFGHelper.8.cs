@@ -758,7 +758,7 @@ namespace CircuitDesignPresentor.Helper.MFG
             // Symbol 일괄 로딩
             foreach (string symId in range)
             {
-                Dictionary<string, BasicFigureContainer> symbolFcDic = NetObjGetter.GetMainSymbolFcMapByLibraryId(symId);
+                Dictionary<string, BasicFigureContainer> symbolFcDic = NetObjGetter.GetMainSymbolFcMapByLibraryId(symId, default(SymbolViewType));
 
                 if (symbolFcDic.Count > 0)
                 {

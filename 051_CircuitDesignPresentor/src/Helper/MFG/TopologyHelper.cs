@@ -74,7 +74,7 @@ namespace CircuitDesignPresentor.Helper.MFG
             IFigure baseConn;   // 기준삼을 커넥터
             List<string> nodeIds = new List<string>();
 
-            SchmConn baseConnSchm = MFGHelper.GetConnectorSchmByConnectorName(design, connName);                                // 검색하고자하는 Connector 이름으로 Schematic Connector Entity을 찾아서
+            SchmConn baseConnSchm = MFGHelper.GetConnectorSchmByConnectorName(design, connName, "");                                // 검색하고자하는 Connector 이름으로 Schematic Connector Entity을 찾아서
             if (baseConnSchm == null) return;
 
             baseConn = sketchLayer.FindFigure(baseConnSchm.Id);
@@ -181,7 +181,7 @@ namespace CircuitDesignPresentor.Helper.MFG
             IFigure baseConn;   // 기준삼을 커넥터
             List<string> nodeIds = new List<string>();
             
-            SchmConn baseConnSchm = MFGHelper.GetConnectorSchmByJointEp(design, ep);                                // Joint EntityPack으로 Schematic Connector Entity을 찾아서
+            SchmConn baseConnSchm = MFGHelper.GetConnectorSchmByJointEp(design, ep, "");                                // Joint EntityPack으로 Schematic Connector Entity을 찾아서
             if (baseConnSchm == null) return;
 
             baseConn = sketchLayer.FindFigure(baseConnSchm.Id);
@@ -1012,7 +1012,7 @@ namespace CircuitDesignPresentor.Helper.MFG
                         continue;
                     }
 
-                    SchmConn sc = MFGHelper.GetConnectorSchmByConnectorName(design, conn);
+                    SchmConn sc = MFGHelper.GetConnectorSchmByConnectorName(design, conn, "");
                     if (sc == null) continue;
 
                     EntityPack ep = design.CDocument.EntityMgr.Entities[sc.Id] as EntityPack;

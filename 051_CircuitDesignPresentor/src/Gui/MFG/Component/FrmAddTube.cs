@@ -46,7 +46,7 @@ namespace CircuitDesignPresentor.Gui.MFG.Component {
             int idx = 0;
             foreach (var partTube in _tubeTypeLibList.Values) {
                 ZenbeNex.IFigure fc = null;
-                var libFc = NetObjGetter.GetMainSymbolFcByLibraryId(partTube.Id);
+                var libFc = NetObjGetter.GetMainSymbolFcByLibraryId(partTube.Id, default(SymbolViewType));
                 if (libFc != null) {
                     fc = new ZenbeNex.CompoundFigure(libFc.DefaultFigures);
                     fc.SetBoundBoxes();

@@ -309,7 +309,7 @@ namespace CircuitDesignPresentor
                         continue;
 
                     var sc = _pfr.PasteSchms[sui.Id];
-                    if (_pfr.AllowConnectorTypes.ContainsKey(sc.Type) && sc.ExistMatchs)
+                    if (_pfr.AllowConnectorTypes.ContainsKey((EntityType)sc.Type) && sc.ExistMatchs)
                     {
                         foreach (var mchid in sc.MatchIds.Keys)
                         {

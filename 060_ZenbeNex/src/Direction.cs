@@ -30,6 +30,10 @@ namespace ZenbeNex
 
         // Two more values the presentor uses: Center for a pin that touches no side of its plug, and
         // Last as the value a direction starts from before it is worked out.
-        Center = South + 1, Last = South + 2
+        Center = South + 1, Last = South + 2,
+
+        // The two orientations the presentor gives a text (IndicatorAdder, SymbolPinDrawTool; Horizon
+        // is the short name), and No for "no direction" (AutoRouteActor).
+        Horizontal = South + 3, Vertical = South + 4, Horizon = Horizontal, No = None
     }
 }

@@ -509,15 +509,15 @@ namespace CircuitDesignPresentor.Action
                         var schm = design.CDocument.SchematicConnMgr.Find<SchmConn>(schId);
                         if (schm == null) continue;
 
-                        if (schm.Type == SchmConnTypes.WIRE)
+                        if (schm.Type == MfgConstant.CT_WIRE)
                         {
                             var acts = GetWireNameActions(design, schm, inr);
                             actions.AddRange(acts);
                         }
-                        else if ((schm.Type == SchmConnTypes.HARNESS_BODY_SEG)
-                            || (schm.Type == SchmConnTypes.HARNESS_BELT_SEG)
-                            || (schm.Type == SchmConnTypes.CONNECTOR_CAVITY_SET_SEG)
-                            || (schm.Type == SchmConnTypes.TERMINAL_CAVITY_SET_SEG))
+                        else if ((schm.Type == (int)EntityType.MulticoreShield)
+                            || (schm.Type == (int)EntityType.MulticoreTwist)
+                            || (schm.Type == (int)EntityType.MulticoreCoax)
+                            || (schm.Type == (int)EntityType.Multicore))
                         {
                             var acts = GetMulticoreNameActions(design, schm, inr);
                             actions.AddRange(acts);
@@ -592,7 +592,7 @@ namespace CircuitDesignPresentor.Action
             IFigure orgF = null;
             // A terminal is its own text figure. Other connections point to a separate name figure
             // through FollowTexts.
-            if (schm.Type == SchmConnTypes.TERMINAL)
+            if (schm.Type == (int)EntityType.Contact)
                 orgF = CircuitFindHelper.FindFigure(design, schm.Id);
             else orgF = GetNameTextFigure(design, schm);
             if (orgF == null) return actions;
@@ -754,7 +754,7 @@ namespace CircuitDesignPresentor.Action
           
             // Only pins and pin containers feed off-page connector text, and only when the name
             // really changed.
-            if (!cType.IsPinOrPinContainer()) return null;
+            if (!BoolQueries.IsPinOrPinContainer(cType)) return null;
             if (oldEnt.Name.Equals(repEnt.Name)) return null;
 
             var cpm = CacheProjectManager.FromMemory(design.Project);

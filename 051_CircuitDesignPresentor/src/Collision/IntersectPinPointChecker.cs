@@ -88,21 +88,21 @@ namespace CircuitDesignPresentor.Collision
             // the method returns PointD.Empty.
             switch (conn.Type)
             {
-                case (int)SchmType.DESIGN:
+                case MfgConstant.CT_D:
                     p = ContactLineSegmentToDevice(_figure, _point);
                     break;
-                case (int)SchmType.CONNECTOR:
-                case (int)SchmType.PLUG:
-                case (int)SchmType.JACK:
+                case (int)EntityType.Connector:
+                case MfgConstant.CT_PLUG:
+                case MfgConstant.CT_JK:
                     // An inline connector that is neither PLUG nor JACK matches neither branch,
                     // leaves p null and yields no snap.
                     if (conn.Inline)
                     {
-                        if (conn.Type == (int)SchmType.PLUG)
+                        if (conn.Type == MfgConstant.CT_PLUG)
                         {
                             p = ContactLineSegmentToPlug(_figure, _point);
                         }
-                        if(conn.Type == (int)SchmType.JACK)
+                        if(conn.Type == MfgConstant.CT_JK)
                         {
                             p = ContactLineSegmentToJack(_figure, _point);
                         }

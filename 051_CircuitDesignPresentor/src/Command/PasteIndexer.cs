@@ -30,7 +30,9 @@ namespace CircuitDesignPresentor.Command
 
             SchmConn orgSchmWire = schm;
 
-            WirePaster wireCopier = new WirePaster(_design, pfr) { OrgSelfSchm = orgSchmWire };
+            // PasterFilterResult keeps the wire pasters of the root namespace, the class the other
+            // pasters (PasterFilter, MulticorePaster, AbovePaster) use.
+            var wireCopier = new CircuitDesignPresentor.WirePaster(_design, pfr) { OrgSelfSchm = orgSchmWire };
 
 
 

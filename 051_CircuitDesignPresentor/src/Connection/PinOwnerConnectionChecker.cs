@@ -77,7 +77,7 @@ namespace CircuitDesignPresentor.Connection
                     SchmConn pSchm = _design.Schm(link.Key);
                     EntityConn pCvty = _design.Cvty(pSchm);
                     var pEntity = _design.EntityByCvty<CircuitDesignPackage.Entity.EntityPack>(_cpm.EntityMgr, pCvty);
-                    Direction dir = link.Value.GetPlugDirection();
+                    Direction dir = DirectionUtil.GetPlugDirection(link.Value);
                     if (CanNotAttachConditionOfDeviceChildPin(info.Schm, pEntity, pSchm, link.Value, dir))
                         RemoveTargetIds.Add(pSchm.Id);
                     if (CanNotAttachConditionOfExistParent(info.Cvty, pCvty))
@@ -88,7 +88,7 @@ namespace CircuitDesignPresentor.Connection
             {
                 SchmConn devSchm = _design.Schm(poli.Device.UniqueName);
                 EntityConn devCvty = _design.Cvty(devSchm);
-                Direction dir = info.Figure.GetPlugDirection();
+                Direction dir = DirectionUtil.GetPlugDirection(info.Figure);
                 if (CanNotAttachConditionOfDeviceChildPin(devSchm, info.Entity, info.Schm, info.Figure, dir))
                     RemoveTargetIds.Add(info.Schm.Id);
                 if (CanNotAttachConditionOfExistParent(devCvty, info.Cvty))
@@ -117,7 +117,7 @@ namespace CircuitDesignPresentor.Connection
                     SchmConn pSchm = _design.Schm(link.Key);
                     EntityConn pCvty = _design.Cvty(pSchm);
                     var pEntity = _design.EntityByCvty<CircuitDesignPackage.Entity.EntityPack>(_cpm.EntityMgr, pCvty);
-                    Direction dir = link.Value.GetPlugDirection();
+                    Direction dir = DirectionUtil.GetPlugDirection(link.Value);
                     if (CanNotAttachConditionOfDeviceChildPin(devSchm, pEntity, pSchm, link.Value, dir))
                     { RemoveTargetIds.Add(pSchm.Id); continue; }
                     if (CanNotAttachConditionOfExistParent(devCvty, pCvty))

@@ -41,7 +41,7 @@ namespace CircuitDesignPresentor.Connection
             {
                 var plugSchm = CircuitDesignPackage.FindQueries.Schm(_design, fig.UniqueName);
                 // Only pin items are detached; any other figure in UnLinkPlugs is skipped.
-                if(plugSchm.Type != (int)CircuitLayerItemType.Pin) continue;
+                if(plugSchm.Type != MfgConstant.CT_PLUG) continue;
                 var plugCvty = CircuitDesignPackage.FindQueries.Cvty(_design, plugSchm);
 
                 var plugPui = LinkDataGen.Poui(_lad, plugSchm, plugCvty);

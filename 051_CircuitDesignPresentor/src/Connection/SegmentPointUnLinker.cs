@@ -118,7 +118,7 @@ namespace CircuitDesignPresentor.Connection
             
             var parent = CircuitDesignPackage.FindQueries.Schm(_design, pinSchm.ParentId);
             if (parent == null) return false;
-            if (parent.Type != (int)CircuitLayerItemType.SymbolPart) return false;
+            if (parent.Type != MfgConstant.CT_D) return false;
 
             if (!pinSchm.ExistInnerMatchs) return false;
             return true;

@@ -398,7 +398,7 @@ namespace CircuitDesignPresentor.Connection
                             SpliceAddedInfo(wci, pui);
 
                         wci.SegmentSchms[f.UniqueName].AddMatchId(pui.UptSchm.Id);
-                        pui.UptSchm.AddGlueElement(new GlueElement(f.UniqueName, PointType.Terminal));
+                        pui.UptSchm.AddGlueElement(new GlueElement(f.UniqueName, PointType.Terminal), 0);
                     }
 
                     // A pin at a segment's end point becomes wire end two only on the last
@@ -419,7 +419,7 @@ namespace CircuitDesignPresentor.Connection
                         SpliceAddedInfo(wci, pui);
 
                     wci.SegmentSchms[f.UniqueName].AddMatchId(pui.UptSchm.Id);
-                    pui.UptSchm.AddGlueElement(new GlueElement(f.UniqueName, PointType.Splicing));
+                    pui.UptSchm.AddGlueElement(new GlueElement(f.UniqueName, PointType.Splicing), 0);
                 }
             }
         }
@@ -431,7 +431,7 @@ namespace CircuitDesignPresentor.Connection
             // wire.
             if (!wci.IsCreation) return;
             var piSchm = FindQueries.Schm(_design, pui.UptSchm.ParentId);
-            if (piSchm.Type != (int) ConnectivityType.HarnessPartConnector) return;
+            if (piSchm.Type != MfgConstant.CT_CENTERSTRIP_SPLICE) return;
             var piCvty = FindQueries.Cvty(_design, piSchm);
             var boui = LinkDataGen.Poui(_lad, piSchm, piCvty);
             boui.UptSchmMap[pui.UptSchm.ParentId].ParentId = wci.WireSchm.Id;
@@ -530,7 +530,7 @@ namespace CircuitDesignPresentor.Connection
                 };
             }
 
-            actions.AddRange(wct.CreateActions(wireName, TextFollow.Name, fi));
+            actions.AddRange(wct.CreateActions(wireName, CircuitText.NameId, fi));
             // The wire entity is created only for new pieces. A reused one still exists, because
             // the deletor ran with DelEntity false.
             if(addNewEnt)

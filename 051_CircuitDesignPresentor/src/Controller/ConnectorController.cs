@@ -37,7 +37,7 @@ namespace CircuitDesignPresentor.Controller
     /// Moves and resizes connectors. In the Schematic module plugs and jacks are resized by corner
     /// grips; in the MFG module the connector moves with its children and annotations.
     /// </summary>
-    public class ConnectorController : BaseCircuitController
+    public partial class ConnectorController : BaseCircuitController
     {
         private PointD _startPoint = PointD.Empty;
         private List<IGripPoint> _rectGrips = new List<IGripPoint>();
@@ -331,8 +331,10 @@ namespace CircuitDesignPresentor.Controller
         /// </summary>
         private void SetStartPivotLocation()
         {
+            // SizeCatagory is the tag of the dragged grip: grips 0 to 3 carry the tags TopLeft to
+            // BottomLeft (1 to 4), and the pivot is the grip opposite the dragged one.
             var category = (RectControlCategory)SizeCatagory;
-            if (category == RectControlCategory.NONE) return;
+            if (category == RectControlCategory.None) return;
 
             double offset = 0.0f;
             var schmType = FigureSchmType();
@@ -346,26 +348,26 @@ namespace CircuitDesignPresentor.Controller
                 offset = pinFitBox.X - fitBndF.X;
             }
 
-            if (category == RectControlCategory.LEFT_BOTTOM)
+            if (category == RectControlCategory.TopLeft)
             {
                 _startPoint.X = _rectGrips[2].CenterPointX - offset;
                 _startPoint.Y = _rectGrips[2].CenterPointY + offset;
 
             }
 
-            if (category == RectControlCategory.RIGHT_BOTTOM)
+            if (category == RectControlCategory.TopRight)
             {
                 _startPoint.X = _rectGrips[3].CenterPointX + offset;
                 _startPoint.Y = _rectGrips[3].CenterPointY + offset;
             }
 
-            if (category == RectControlCategory.RIGHT_TOP)
+            if (category == RectControlCategory.BottomRight)
             {
                 _startPoint.X = _rectGrips[0].CenterPointX + offset;
                 _startPoint.Y = _rectGrips[0].CenterPointY - offset;
             }
 
-            if (category == RectControlCategory.LEFT_TOP)
+            if (category == RectControlCategory.BottomLeft)
             {
                 _startPoint.X = _rectGrips[1].CenterPointX - offset;
                 _startPoint.Y = _rectGrips[1].CenterPointY - offset;

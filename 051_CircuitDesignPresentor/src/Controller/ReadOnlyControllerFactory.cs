@@ -41,7 +41,7 @@ namespace CircuitDesignPresentor.Controller
       m_dicAnnotationControllerCatg = new Dictionary<int, int>();
 
       // 단축키를 이용할 수 있는 AnnotationText인 경우만 추가 (주석 단축키)
-      m_dicAnnotationControllerCatg.Add(ControllerCategory.AnnotationText, 0);
+      m_dicAnnotationControllerCatg.Add((int)ExtendFigureCategory.CategoryFigure, 0);
     }
 
     #region IFigureControllerFactory members
@@ -153,12 +153,14 @@ namespace CircuitDesignPresentor.Controller
       var figureCatg = figure.Category;
 
       //도형의 타입에 따른 도형 컨트롤러 생성
+      // Connectors (3000), the plug and jack sides (3002, 3003), label texts (-1000) and table
+      // figures are the categories shown boxed.
       // Stransport, Htransport, Connector
-      if (figureCatg == LayerDivision.Connector ||
-          figureCatg == LayerDivision.Htransport ||
-          figureCatg == LayerDivision.Stransport ||
-          figureCatg == ControllerCategory.AnnotationText ||
-          figureCatg == ClickOnlyFigureCategory.TransManual)   // 연결제원표
+      if (figureCatg == MfgConstant.CT_PER ||
+          figureCatg == MfgConstant.CT_PLUG ||
+          figureCatg == MfgConstant.CT_JK ||
+          figureCatg == (int)ExtendFigureCategory.CategoryFigure ||
+          figureCatg == (int)FigureCategory.Table)   // 연결제원표
       {
         // These categories are shown with a box around the fit box. Every other category gets an
         // outline highlight.

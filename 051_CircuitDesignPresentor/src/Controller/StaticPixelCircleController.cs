@@ -29,7 +29,7 @@ namespace CircuitDesignPresentor.Controller
       // 몸체 중심 입력 손잡이 생성
       var colorFore = DrawUtil.ReverseColor(_view);
       _centerGrip = new CircleGripPoint(12f,
-                                       (int)CircleControlCategory.CenterMove,
+                                       (int)CircleControlCategory.Center,
                                        colorFore,
                                        GraphicsStyle.CircleGripColor);
     }
@@ -44,7 +44,7 @@ namespace CircuitDesignPresentor.Controller
       SetGripLocation();
 
       // center 그립점 이미 만들어져 있음.
-      if (_centerGrip.Contains(_view.ViewHandler, (double)e.X, (double)e.Y))
+      if (_centerGrip.Contains(_view.ViewHandler, e.X, e.Y))
         SizeCatagory = _centerGrip.TagIndex;
 
       // A grip hit takes priority: the body moves only when no grip was pressed.
@@ -70,7 +70,7 @@ namespace CircuitDesignPresentor.Controller
         // With any other category, nothing moves.
         var control = (CircleControlCategory)SizeCatagory;
 
-        if (control == CircleControlCategory.CenterMove)
+        if (control == CircleControlCategory.Center)
         {
           // The center follows the pointer in logical coordinates, with no grid snap.
           double logicalX = _view.ViewHandler.XPixelToPosition(e.X);

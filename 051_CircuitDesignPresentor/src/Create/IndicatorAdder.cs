@@ -85,7 +85,8 @@ namespace CircuitDesignPresentor.Create
             // The multicore record is copied so that the original can be kept for the undo pair,
             // while the match link is added only to the copy.
             var newMulticoreSchm = new SchmConn(_multicoreSchm);
-            _addIndicatorSchm = new SchmConn() { Type = (int)(EntityType.指示器) };
+            // Indicators take the connection type and layer MulticoreCreator gives the first two.
+            _addIndicatorSchm = new SchmConn() { Type = (int)CircuitLayerCategory.INDICATOR_TEXT };
             _addIndicatorSchm.AddMatchId(_multicoreSchm.Id);
             newMulticoreSchm.AddMatchId(_addIndicatorSchm.Id);
 
@@ -101,7 +102,7 @@ namespace CircuitDesignPresentor.Create
             operInfo.EtcActions.AddRange(nameMaker.CreateActions(meName, "Name", null));
             #endregion
 
-            operInfo.CreateFigures.Add(new Pair<IFigure, string>(_addNewIndicator, CircuitLayerCategory.元器件层.ToString()));
+            operInfo.CreateFigures.Add(new Pair<IFigure, string>(_addNewIndicator, CircuitLayerCategory.DIRECTION.ToString()));
             operInfo.CreateSchemCvties.Add(_addIndicatorSchm);
 
             // When this step is part of a larger operation, the caller is responsible for applying

@@ -69,12 +69,12 @@ namespace CircuitDesignPresentor.Create
             symbolFig.Tag = reDrt;
             // A negated Connector category marks the symbol as an off-page connector rather than
             // an ordinary connector; the connection Type uses the same value.
-            symbolFig.Category = - (int)MenuFlag.Connector;
+            symbolFig.Category = - MfgConstant.CT_PER;
             GraphicsUtil.SetStyles(_segment, symbolFig);
 
             //Step2.進行off-page關係創建及動作產生
             var offPageSchmCvty = new SchmConn(symbolFig.UniqueName)
-            { Type = -(int)MenuFlag.Connector };
+            { Type = -MfgConstant.CT_PER };
             GluePoint myGluePoint = new GluePoint();
             // The glue ties the symbol to the chosen end of the wire's connection.
             GlueElement ge = new GlueElement(_uptSegSchm, _pt);

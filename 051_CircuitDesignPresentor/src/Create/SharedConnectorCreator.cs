@@ -79,7 +79,7 @@ namespace CircuitDesignPresentor.Create
                 return null;
 
             // Connector 생성.
-            plugFig.Category = CircuitLayerCategory.DeviceAndPinSymbol2D;
+            plugFig.Category = (int)CircuitLayerCategory.DeviceAndPinSymbol2D;
     
 
             // Add for find overlapped device.
@@ -240,7 +240,7 @@ namespace CircuitDesignPresentor.Create
             Direction direct = DirectionUtil.GetPlugDirection(connFig);
 
             IFigure offPageFig = new OffPageSymbolCreator(_design).CreateSharedSymbol(connFig, direct, _grid);
-            offPageFig.Category = CircuitLayerCategory.SymbolOffPage;
+            offPageFig.Category = (int)CircuitLayerCategory.SymbolOffPage;
             string layerName = CircuitLayerCategory.SymbolOffPage.ToString();
             Pair<IFigure, string> pair = new Pair<IFigure, string>(offPageFig, layerName);
 

@@ -216,13 +216,13 @@ namespace CircuitDesignPresentor.Create
             Direction dr = FindQueries.ReDirection(ptdrCfPair.FirstItem.SecondItem, pt);
             
             cf.Tag = dr;
-            cf.Category = (int)CircuitCategory.OnOffPageSymbol;
+            cf.Category = -MfgConstant.CT_PER;
             SetStyle(uptSegmentFig, cf);
 
             // The symbol's connectivity entry shares the figure's unique name, which links figure
             // and schematic record.
             SchmConn offPageSchm = new SchmConn(cf.UniqueName);
-            offPageSchm.Type = (int)CircuitCategory.OnOffPageSymbol;
+            offPageSchm.Type = -MfgConstant.CT_PER;
 
             GluePoint gp = new GluePoint();
             GlueElement ge = new GlueElement(uptSegmentSchm, pt);

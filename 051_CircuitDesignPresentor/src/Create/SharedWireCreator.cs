@@ -75,7 +75,7 @@ namespace CircuitDesignPresentor.Create
 
             // The wire record gets a new id but points to the shared connectivity.
             SchmConn wireSchm = new SchmConn(Generator.NewId(), entConn.Id);
-            wireSchm.Type = (int)CircuitCategory.SHARED_WIRE;
+            wireSchm.Type = MfgConstant.CT_WIRE;
 
             List<SchmConn> segSchms = new List<SchmConn>();
             List<IFigure> segments = new List<IFigure>();

@@ -307,7 +307,7 @@ namespace CircuitDesignPresentor.CreationTool
         public void Redraw(System.Drawing.Graphics graphics)
         {
             // 도면 표시
-            _clipF.HighlightDraw(graphics, m_design.Presentor.View.ViewHandler, oo, _brush);
+            _clipF.HighlightDraw(graphics, m_design.Presentor.View.ViewHandler, _collistionPen, _brush);
 
             // 도움말 표시
             System.Drawing.Font font = GraphicsFactory.GetFont("Arial");

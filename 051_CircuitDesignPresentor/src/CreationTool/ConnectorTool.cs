@@ -107,8 +107,7 @@ namespace CircuitDesignPresentor.CreationTool
             // The text ghost is created at the origin and takes its place on the first mouse move.
             // Its bound box is measured through the view handler, because the text size depends on
             // how the view renders it.
-            _ghostFigure = new TextFigure(_locationTxt, new PointD(0, 0), 3);
-            _ghostFigure.FillColor = Color.White;
+            _ghostFigure = new TextFigure(_locationTxt, new PointD(0, 0), 3) { FillColor = Color.White };
 
             IRectangle2D textRect = FigureItemUtil.GetTextBoundBox(_ghostFigure as IText, _design.Presentor.View.ViewHandler);
             _ghostFigure.SetBoundBoxes(textRect);
@@ -186,7 +185,7 @@ namespace CircuitDesignPresentor.CreationTool
                 Name = this._locationTxt,
                 PartNumber = this._partNameTxt,
                 OptionExpression = this._cci.connData.Opt,
-                Type = (int)MFGObjectType.Location
+                Type = (int)EntityType.Location
             };
             entityInfo.CreateModels.Add(whpa);
 
@@ -195,7 +194,7 @@ namespace CircuitDesignPresentor.CreationTool
             SchmConn scN = new SchmConn()
             {
                 Id = whpa.Id,
-                Type = (int)MFGObjectType.Location
+                Type = (int)EntityType.Location
             };
             SchmConn scN_C = scN;
             scN_C.ParentId = newParent.Id;
@@ -206,7 +205,7 @@ namespace CircuitDesignPresentor.CreationTool
             // wrapped in a CompoundFigure.
             this._createFigure = new CompoundFigure(new List<IFigure>() { textCreator.Create(this._locationTxt, null) });
             this._createFigure.UniqueName = whpa.Id;
-            this._createFigure.Category = (int)MFGObjectType.Location;
+            this._createFigure.Category = (int)EntityType.Location;
             this._createFigure.Tag = "Text";
 
             // The child id is added after the new record is linked to newParent's id, so the
@@ -239,14 +238,14 @@ namespace CircuitDesignPresentor.CreationTool
                 Name = this._locationTxt,
                 PartNumber = this._partNameTxt,
                 OptionExpression = this._cci.connData.Opt,
-                Type = (int)MFGObjectType.Location
+                Type = (int)EntityType.Location
             };
             entityInfo.CreateModels.Add(whpa);
 
             SchmConn scN = new SchmConn()
             {
                 Id = whpa.Id,
-                Type = (int)MFGObjectType.Location
+                Type = (int)EntityType.Location
             };
             SchmConn scN_C = scN;
             scN_C.ParentId = newParent.Id;
@@ -264,7 +263,7 @@ namespace CircuitDesignPresentor.CreationTool
             }
             this._createFigure.SetBoundBoxes();
             this._createFigure.UniqueName = whpa.Id;
-            this._createFigure.Category = (int)MFGObjectType.Location;
+            this._createFigure.Category = (int)EntityType.Location;
 
             newParent.AddChildId(scN_C.Id);
             entityInfo.UpdateSchemCvties.Add(new Pair<ICircuitEntity, ICircuitEntity>(parent, newParent));
@@ -293,14 +292,14 @@ namespace CircuitDesignPresentor.CreationTool
                 Name = this._locationTxt,
                 PartNumber = this._partNameTxt,
                 OptionExpression = this._cci.connData.Opt,
-                Type = (int)MFGObjectType.Location
+                Type = (int)EntityType.Location
             };
             entityInfo.CreateModels.Add(whpa);
 
             SchmConn scN = new SchmConn()
             {
                 Id = whpa.Id,
-                Type = (int)MFGObjectType.Location
+                Type = (int)EntityType.Location
             };
             SchmConn scN_C = scN;
             scN_C.ParentId = newParent.Id;
@@ -310,7 +309,7 @@ namespace CircuitDesignPresentor.CreationTool
             this._createFigure = this._ghostFigure;
             this._createFigure.SetBoundBoxes();
             this._createFigure.UniqueName = whpa.Id;
-            this._createFigure.Category = (int)MFGObjectType.Location;
+            this._createFigure.Category = (int)EntityType.Location;
             this._createFigure.Tag = "Symbol";
 
             newParent.AddChildId(scN_C.Id);
@@ -379,7 +378,7 @@ namespace CircuitDesignPresentor.CreationTool
             this._design.Presentor.View.RestoreSelectionMode();
             // The manufacturing map and grid are told that a part was created. This happens after
             // the figure is in its final place.
-            MFGHelper.UpdateMfgMapAndGrid(this._design, (int)CableEditType.Created, true);
+            MFGHelper.UpdateMfgMapAndGrid(this._design, 1, true);
         }
 
         public void OnMouseDoubleDown(MouseEventArgs e)
@@ -416,7 +415,7 @@ namespace CircuitDesignPresentor.CreationTool
             if (_ghostFigure == null) _design.Presentor.View.RestoreSelectionMode();
             if (CanDraw)
             {
-                if (_ghostFigure != null) _ghostFigure.HighlightDraw(graphics, this._design.Presentor.View.ViewHandler, oo, _brush);
+                if (_ghostFigure != null) _ghostFigure.HighlightDraw(graphics, this._design.Presentor.View.ViewHandler, _collistionPen, _brush);
 
                 if (CanShowGuideLine)
                 {

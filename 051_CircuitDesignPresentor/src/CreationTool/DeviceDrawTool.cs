@@ -50,7 +50,7 @@ namespace CircuitDesignPresentor.CreationTool
 
         public DeviceDrawTool(ICircuitDesign design) : base(design)
         {
-            _cacheSchm = new SchmConn { Type = CircuitDesignType.Device };
+            _cacheSchm = new SchmConn { Type = MfgConstant.CT_D };
             // The -1 argument goes to the project's name counter as it stands; an entity passed to
             // the other constructor replaces this name.
             _cacheName = _design.Project.NameByCreationCount(_cacheSchm.Type, -1);
@@ -112,7 +112,7 @@ namespace CircuitDesignPresentor.CreationTool
 
                 // A full render with a new memory DC is needed because the arrow figure changed
                 // outside a mouse move.
-                _design.Presentor.View.RenderAll(isMakeMemDc: true);
+                _design.Presentor.View.RenderAll(true);
                 #endregion
             }
 
@@ -123,7 +123,7 @@ namespace CircuitDesignPresentor.CreationTool
                 if (CanDrawFigure())
                 {
                     CreateDevice();
-                    _design.Presentor.View.RenderAll(isMakeMemDc: true);
+                    _design.Presentor.View.RenderAll(true);
                     _design.Presentor.View.RestoreSelectionMode();
                 }
             }
@@ -174,7 +174,7 @@ namespace CircuitDesignPresentor.CreationTool
                     // click and not the last mouse-move position.
                     CPSettingSnapPoint(e.Location);
                     CreateDevice();
-                    _design.Presentor.View.RenderAll(isMakeMemDc: true);
+                    _design.Presentor.View.RenderAll(true);
                     _design.Presentor.View.RestoreSelectionMode();
                 }
             }
@@ -228,7 +228,7 @@ namespace CircuitDesignPresentor.CreationTool
                     _ghostRectFig.SetBoundBoxes();
                     PinOwnerTextCreator tc =
                        new PinOwnerTextCreator(_design, _cacheSchm, _ghostRectFig.FitBox, _direct);
-                    FontInfo fi = tc.GetFontStyle(CircuitDesignType.Device);
+                    FontInfo fi = tc.GetFontStyle(MfgConstant.CT_D);
                     var f = tc.Create(_cacheName, "Name", fi);
                     if (f != null) f.HighlightDraw(graphics, CadView, _drawPen, _brush);
 

@@ -77,7 +77,7 @@ namespace CircuitDesignPresentor.CreationTool
 
             _design.Presentor.View.UpdateDynamicView();
 
-            oq.Init(e.X, e.Y);
+            _snapController.Init(e.X, e.Y);
         }
 
         public void OnMouseUp(System.Windows.Forms.MouseEventArgs e) { }
@@ -220,7 +220,7 @@ namespace CircuitDesignPresentor.CreationTool
             // line.
             mfg._bnd = dimSeg.FitBox;
             _text = mfg.Create(distance.ToString(), null);
-            _text.Category = (int)CircuitDesignPackage.Connectivity.DataConnDisplayOrder.NoteText;
+            _text.Category = (int)FigureCategory.Text;
 
             //기존 치수선 화살표 그리기
             if (_text != null) _text.StrokeColor = Color.White;
@@ -251,7 +251,7 @@ namespace CircuitDesignPresentor.CreationTool
             figList.Add(line2);
 
             _dimension = new CompoundFigure(figList);
-            _dimension.Category = (int)CircuitDesignPackage.Connectivity.DataConnDisplayOrder.MaxReserved;
+            _dimension.Category = -11000;
             _dimension.SetBoundBoxes();
         }
 

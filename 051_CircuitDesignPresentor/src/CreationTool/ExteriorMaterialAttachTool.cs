@@ -64,7 +64,7 @@ namespace CircuitDesignPresentor.CreationTool
             _collCheck = new ZenbeNex.Kernel.CollisionChecker2(
                     design.Presentor.View,
                     design.Presentor.SelectionService,
-                    CircuitDesignPackage.AppHelper.GetLayer(design, collCheckLayer));
+                    CircuitDesignPackage.AppHelper.GetLayer(design, collCheckLayer), null);
 
             _ngs = NoteCreator.CreateSelection(_design.Project.Setting, MenuStrings.KBL, collCheckLayer);
         }

@@ -137,7 +137,7 @@ namespace CircuitDesignPresentor.CreationTool
                 GhostGrips(graphics, CadView);
 
                 foreach (IFigure f in _ghostFigs)
-                    f.HighlightDraw(graphics, CadView, this.printOption, null);
+                    f.HighlightDraw(graphics, CadView, _collistionPen, null);
             }
         }
 

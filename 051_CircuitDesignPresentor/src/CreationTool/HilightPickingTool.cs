@@ -190,7 +190,7 @@ namespace CircuitDesignPresentor.CreationTool
                 _collCheck.CollisionFigure.HighlightDraw(graphics, _design.Presentor.View.ViewHandler, _hilightPen, null);
                 // Note text figures also get their visible box outlined, since the text itself may
                 // be hard to see when highlighted.
-                if (_collCheck.CollisionFigure.Category == (int)TextFigureCategory.Note)
+                if (_collCheck.CollisionFigure.Category == (int)MfgLayerCategory.MOLD)
                 {
                     RectangleFigure rectf = new RectangleFigure(_collCheck.CollisionFigure.VisibleBox);
                     rectf.HighlightDraw(graphics, _design.Presentor.View.ViewHandler, _hilightPen, null);

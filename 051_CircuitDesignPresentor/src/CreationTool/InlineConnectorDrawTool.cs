@@ -57,16 +57,16 @@ namespace CircuitDesignPresentor.CreationTool
         {
             _cacheSchm = new Pair<SchmConn, SchmConn>
             {
-                FirstItem = new SchmConn { Type = CircuitDesignType.InlineBodyWireDirectionUp, },
-                SecondItem = new SchmConn { Type = CircuitDesignType.InlineBodyWireDirectionDown, }
+                FirstItem = new SchmConn { Type = MfgConstant.CT_PLUG, },
+                SecondItem = new SchmConn { Type = MfgConstant.CT_JK, }
             };
 
             _cacheNames = new Pair<string, string>
             {
                 FirstItem = _design.Project.NameByCreationCount(
-                CircuitDesignType.InlineConnector, CircuitDesignType.InlineBodyWireDirectionUp),
+                (int)EntityType.Connector, MfgConstant.CT_PLUG),
                 SecondItem = _design.Project.NameByCreationCount(
-                   CircuitDesignType.InlineConnector, CircuitDesignType.InlineBodyWireDirectionDown)
+                   (int)EntityType.Connector, MfgConstant.CT_JK)
             };
 
             _ngs = NoteCreator.CreateInlineConnector(_design.Project.Setting);
@@ -120,7 +120,7 @@ namespace CircuitDesignPresentor.CreationTool
                 _inlineFig = GeometryHelper.ConvertVirtualInlineConnectorFigure(
                     _design, _ghostRectFig, _direction);
 
-                _design.Presentor.View.RenderAll(isMakeMemDc: true);
+                _design.Presentor.View.RenderAll(true);
                 #endregion
             }
 
@@ -215,7 +215,7 @@ namespace CircuitDesignPresentor.CreationTool
                     PinOwnerTextCreator tc = new PinOwnerTextCreator(
                         _design, _cacheSchm.FirstItem, _inlineFig.FirstItem.FitBox, _direction);
 
-                    FontInfo fi = tc.GetFontStyle(CircuitDesignType.InlineBodyWireDirectionUp);
+                    FontInfo fi = tc.GetFontStyle(MfgConstant.CT_PLUG);
                     var f = tc.Create(_cacheNames.FirstItem, "Name", fi);
                     if (f != null) f.HighlightDraw(graphics, CadView, _drawPen, _brush);
 
@@ -224,7 +224,7 @@ namespace CircuitDesignPresentor.CreationTool
 
                     // Font style is read from tc, not tc2; both creators get the same design and
                     // direction, but the style uses the jack type.
-                    FontInfo fi2 = tc.GetFontStyle(CircuitDesignType.InlineBodyWireDirectionDown);
+                    FontInfo fi2 = tc.GetFontStyle(MfgConstant.CT_JK);
                     var f2 = tc2.Create(_cacheNames.SecondItem, "Name", fi2);
                     if (f2 != null) f2.HighlightDraw(graphics, CadView, _drawPen, _brush);
 
@@ -401,7 +401,7 @@ namespace CircuitDesignPresentor.CreationTool
             action.Execute();
 
             DiagramSaverWhenShared();
-            _design.Presentor.View.RenderAll(isMakeMemDc: true);
+            _design.Presentor.View.RenderAll(true);
             _design.Presentor.View.RestoreSelectionMode();
         }
 

@@ -104,7 +104,7 @@ namespace CircuitDesignPresentor.CreationTool
             // The ghost node is drawn five times the normal node radius so the split point stays
             // visible.
             _ghostNf = new CircleFigure(0.0, 0.0, AppHelper.GetNodeRadius(_design) * 5.0);
-            _dcc = new DefaultCollisionChecker(_design, (int)CircuitNodeCategory.SegmentFigure);
+            _dcc = new DefaultCollisionChecker(_design, MfgConstant.CT_SEG);
             _ngs = NoteCreator.Create(_design.Project.Setting, MenuStrings.CreateMfgJoint, false);
             _segLyr = AppHelper.GetLayer(_design, Enum.GetName(typeof(CircuitLayerCategory), CircuitLayerCategory.SegmentFigure));
             _nodeLyr = AppHelper.GetLayer(_design, Enum.GetName(typeof(CircuitLayerCategory), CircuitLayerCategory.NodeFigure));
@@ -189,7 +189,7 @@ namespace CircuitDesignPresentor.CreationTool
             if (CanShowGuideLine)
             {
                 if (_jointTableF != null)
-                    _jointTableF.HighlightDraw(graphics, viewHander, oo, _brush);
+                    _jointTableF.HighlightDraw(graphics, viewHander, _collistionPen, _brush);
 
                 _guideSegment.HighlightDraw(graphics, viewHander, _defaultPen);
             }
@@ -461,7 +461,7 @@ namespace CircuitDesignPresentor.CreationTool
                     // JointCreator.
                     foreach (Pair<IFigure, string> figure in eo.CreateFigures)
                     {
-                        if (figure.FirstItem.Category.Equals((int)CircuitNodeCategory.InsertPointFigure))
+                        if (figure.FirstItem.Category.Equals(-7000))
                         {
                             _divideNodeF = figure.FirstItem;
                             break;
@@ -529,7 +529,7 @@ namespace CircuitDesignPresentor.CreationTool
             {
                 Name = _cji.CircuitName,
                 Dummy = dummy,
-                Type = (int)MFGEntityCategory.Whpa,
+                Type = (int)EntityType.Whpa,
                 OptionExpression = _cji.Option
             };
 
@@ -539,7 +539,7 @@ namespace CircuitDesignPresentor.CreationTool
             newConn = new SchmConn
             {
                 Id = whpaModel.Id,
-                Type = (int)MFGEntityCategory.Whpa
+                Type = (int)EntityType.Whpa
             };
 
             // The joint entity is a child of the split node's connectivity record.
@@ -547,7 +547,7 @@ namespace CircuitDesignPresentor.CreationTool
 
             _jointTableF.SetBoundBoxes();
             _jointTableF.UniqueName = whpaModel.Id;
-            _jointTableF.Category = (int)MFGEntityCategory.Whpa;
+            _jointTableF.Category = (int)EntityType.Whpa;
             beforConn2.AddChildId(newConn.Id);
 
             eo.CreateFigures.Add(new Pair<IFigure, string>(_jointTableF, layerName));
@@ -556,12 +556,14 @@ namespace CircuitDesignPresentor.CreationTool
             // centre. Only the first marker found is used.
             foreach (IFigure fig in (_jointPositionF as CompoundFigure).Figures)
             {
-                if (fig.Category.Equals((int)CircuitNodeCategory.MFGTubeInsertPoint))
+                if (fig.Category.Equals((int)FigureCategory.FillCircle))
                 {
                     FillCircleFigure fillCircleFigure = fig as FillCircleFigure;
                     Vector2D v = new Vector2D(_divideNodeF.FitBox.CenterX - fillCircleFigure.CenterX, _divideNodeF.FitBox.CenterY - fillCircleFigure.CenterY);
                     _jointPositionF.Move(v);
-                    _jointPositionF.Category = (int)HarnessCategory.MFGTubeClipFigure;
+                    // The position marker is the joint's own figure (the 010 copy names its category
+                    // apart from the table's; no reader tests it, MFGHelper finds it by its Tag).
+                    _jointPositionF.Category = (int)EntityType.Joint;
                     _jointPositionF.SetBoundBoxes();
                     break;
                 }
@@ -571,7 +573,7 @@ namespace CircuitDesignPresentor.CreationTool
             schmCvty = new SchmConn
             {
                 Id = _jointPositionF.UniqueName,
-                Type = (int)HarnessCategory.MFGTubeClipFigure
+                Type = (int)EntityType.Joint
             };
             // Links are recorded in both directions so either record can find the other.
             schmCvty.MatchIds.Add(newConn.Id, newConn.Id);//Tube <-> Circuit Parent

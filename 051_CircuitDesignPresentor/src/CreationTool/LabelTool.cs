@@ -78,7 +78,7 @@ namespace CircuitDesignPresentor.CreationTool
 
             _vh = _design.Presentor.View.ViewHandler;
             // Only segment-category figures are hit-tested, so hover never picks other entities.
-            _dcc = new DefaultCollisionChecker(_design, (int)CircuitDesignPackage.Document.CategoryPack.FilterCategory.Segment);
+            _dcc = new DefaultCollisionChecker(_design, MfgConstant.CT_SEG);
             _movePoint = new PointD(0, 0);
             // A fresh point here is treated as "nothing picked yet", which OnMouseDown tests as X
             // and Y both zero.
@@ -162,7 +162,7 @@ namespace CircuitDesignPresentor.CreationTool
             var prt = new SchmConn(schView);
             // The label model's id is reused as the connectivity id and the figure's UniqueName,
             // which ties the three together.
-            Whpa label = new Whpa() { Name = _labelName, Type = ((int)CircuitDesignPackage.Entity.MFG.PartType.Lbl) };
+            Whpa label = new Whpa() { Name = _labelName, Type = ((int)PartType.Lbl) };
             label.Description = _labelDescrption;
             info.CreateModels.Add(label);
 
@@ -175,7 +175,7 @@ namespace CircuitDesignPresentor.CreationTool
             info.CreateSchemCvties.Add(lbl);
 
             compF.UniqueName = label.Id;
-            compF.Category = (int)EntityCategory.Whpa;
+            compF.Category = (int)EntityType.Whpa;
 
             prt.AddChildId(lbl.Id);
 
@@ -184,7 +184,7 @@ namespace CircuitDesignPresentor.CreationTool
             info.UpdateSchemCvties.Add(new Pair<ICircuitEntity, ICircuitEntity>(schView, prt));
             info.CreateFigures.Add(new Pair<IFigure, string>(compF, layerName));
 
-            UpdateTreeAction uta0 = new UpdateTreeAction(_design, true, false);
+            UpdateTreeAction uta0 = new UpdateTreeAction(_design, true, false, false);
             info.AddedObjectTreeNodeActions.Add(uta0);
 
             CircuitComponentCreation cmd = new CircuitComponentCreation(_design, info);

@@ -88,7 +88,7 @@ namespace CircuitDesignPresentor.CreationTool
                     _middlePoint = new PointD(_clickPoint);
                     _fstSeg = new SegmentFigure(_startPoint, _middlePoint);
 
-                    if (ModifierKeys == Keys.Shift)
+                    if (Control.ModifierKeys == Keys.Shift)
                     {
                         EditHelper.MakeOrthogonal(_fstSeg, true);
                         // With Shift held, the bend point is moved to the orthogonalised segment
@@ -103,7 +103,7 @@ namespace CircuitDesignPresentor.CreationTool
                     _endPoint = _clickPoint;
                     _secSeg = new SegmentFigure(_middlePoint, _clickPoint);
 
-                    if (ModifierKeys == Keys.Shift)
+                    if (Control.ModifierKeys == Keys.Shift)
                     {
                         EditHelper.MakeOrthogonal(_secSeg, true);
                     }
@@ -133,7 +133,7 @@ namespace CircuitDesignPresentor.CreationTool
             {
                 _fstSeg = new SegmentFigure(_startPoint, _movePoint);
 
-                if (ModifierKeys == Keys.Shift) EditHelper.MakeOrthogonal(_fstSeg, true);
+                if (Control.ModifierKeys == Keys.Shift) EditHelper.MakeOrthogonal(_fstSeg, true);
 
                 // The arrow head is rebuilt each move because it depends on the first segment's
                 // direction.
@@ -143,7 +143,7 @@ namespace CircuitDesignPresentor.CreationTool
             if (IsTwoClick)
             {
                 _secSeg = new SegmentFigure(_middlePoint, _movePoint);
-                if (ModifierKeys == Keys.Shift)
+                if (Control.ModifierKeys == Keys.Shift)
                 {
                     EditHelper.MakeOrthogonal(_secSeg, true);
                 }
@@ -198,7 +198,7 @@ namespace CircuitDesignPresentor.CreationTool
             {
                 // A gray square marks the grid-snapped point while Ctrl snapping is active.
                 ProjectSetting projectSetting = _design.Project?.Setting ?? new ProjectSetting();
-                Pen pen = GraphicsConfigHelper.GetPen(projectSetting, GraphicsConfigHelper.CircuitDrawPenID);
+                Pen pen = GraphicsConfigHelper.GetPen(projectSetting, "CircuitDrawPenID");
                 float x = (float)CadView.XPositionToPixel(_point.X);
                 float y = (float)CadView.YPositionToPixel(_point.Y);
                 float size = 8f;
@@ -278,7 +278,7 @@ namespace CircuitDesignPresentor.CreationTool
 
             // Ctrl rounds both coordinates to the grid spacing, for example x 12.3 with grid 5
             // gives 10 if SnapToGrid rounds to the nearest step.
-            bool ctrl = (Keys.Control & ModifierKeys) == Keys.Control;
+            bool ctrl = (Keys.Control & Control.ModifierKeys) == Keys.Control;
             if(ctrl)
             {
                 double gridX = Grid;

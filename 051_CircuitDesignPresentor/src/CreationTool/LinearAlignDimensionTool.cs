@@ -59,10 +59,10 @@ namespace CircuitDesignPresentor.CreationTool
             if (IsOneClick)
             {
                 SetPoint(e.Location, ref _p1);
-                if (oq.ExistSnapPoint)
+                if (_snapController.ExistSnapPoint)
                 {
-                    _p1.X = oq.SnapPointX;
-                    _p1.Y = oq.SnapPointY;
+                    _p1.X = _snapController.SnapPointX;
+                    _p1.Y = _snapController.SnapPointY;
                 }
                 _ls = new SegmentFigure(_p1, _p1);
             }
@@ -82,10 +82,10 @@ namespace CircuitDesignPresentor.CreationTool
                 }
                 else
                 {
-                    if (oq.ExistSnapPoint)
+                    if (_snapController.ExistSnapPoint)
                     {
-                        _p2.X = oq.SnapPointX;
-                        _p2.Y = oq.SnapPointY;
+                        _p2.X = _snapController.SnapPointX;
+                        _p2.Y = _snapController.SnapPointY;
                         _ls = new SegmentFigure(_p1, _p2);
                     }
                 }
@@ -96,10 +96,10 @@ namespace CircuitDesignPresentor.CreationTool
                 PointD p3 = new PointD(0, 0);
                 SetPoint(e.Location, ref p3);
 
-                if (oq.ExistSnapPoint)
+                if (_snapController.ExistSnapPoint)
                 {
-                    p3.X = oq.SnapPointX;
-                    p3.Y = oq.SnapPointY;
+                    p3.X = _snapController.SnapPointX;
+                    p3.Y = _snapController.SnapPointY;
                 }
 
                 if (_design.Presentor.View.HilightableFigures != null) _design.Presentor.View.HilightableFigures.Clear();
@@ -127,10 +127,10 @@ namespace CircuitDesignPresentor.CreationTool
                 }
                 else
                 {
-                    if (oq.ExistSnapPoint)
+                    if (_snapController.ExistSnapPoint)
                     {
-                        _movePoint.X = oq.SnapPointX;
-                        _movePoint.Y = oq.SnapPointY;
+                        _movePoint.X = _snapController.SnapPointX;
+                        _movePoint.Y = _snapController.SnapPointY;
                     }
 
                     _ls = new SegmentFigure(_p1, _movePoint);
@@ -141,10 +141,10 @@ namespace CircuitDesignPresentor.CreationTool
 
             if (IsTwoClick)
             {
-                if (oq.ExistSnapPoint)
+                if (_snapController.ExistSnapPoint)
                 {
-                    _movePoint.X = oq.SnapPointX;
-                    _movePoint.Y = oq.SnapPointY;
+                    _movePoint.X = _snapController.SnapPointX;
+                    _movePoint.Y = _snapController.SnapPointY;
                 }
 
                 // After the second click the cursor only sets the offset; both measured points
@@ -154,7 +154,7 @@ namespace CircuitDesignPresentor.CreationTool
             }
 
             _design.Presentor.View.UpdateDynamicView();
-            oq.Init(e.X, e.Y);
+            _snapController.Init(e.X, e.Y);
         }
 
         public void OnMouseUp(MouseEventArgs e) { }

@@ -106,7 +106,7 @@ namespace CircuitDesignPresentor.CreationTool
         public void Redraw(System.Drawing.Graphics graphics)
         {
             if (_tableF != null)
-                _tableF.HighlightDraw(graphics, _design.Presentor.View.ViewHandler, oo, _brush);
+                _tableF.HighlightDraw(graphics, _design.Presentor.View.ViewHandler, _collistionPen, _brush);
 
             // The hint lines use a 15x scale, so the y offsets of 1.2 and 2.4 place them 18 and 36
             // pixels down; the transform is reset afterwards so later drawing is not scaled.

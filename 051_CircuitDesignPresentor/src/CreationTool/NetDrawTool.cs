@@ -284,18 +284,18 @@ namespace CircuitDesignPresentor.CreationTool
 			if (_ghostFigures != null)
 				_ghostFigures.HighlightDraw(graphics, CadView, _drawPen);
 			if (_collidePin != null)
-				_collidePin.HighlightDraw(graphics, CadView, CircuitAppSettings.PinHighlightPen);
+				_collidePin.HighlightDraw(graphics, CadView, _collistionPen);
 			if (_distanceArrow != null)
-				_distanceArrow.HighlightDraw(graphics, CadView, CircuitAppSettings.PinHighlightPen, _brush);
+				_distanceArrow.HighlightDraw(graphics, CadView, _collistionPen, _brush);
 			if (_collideNetOne.SecondItem != null)
 			{
 				foreach (IFigure fig in _collideNetOne.SecondItem)
-						fig.HighlightDraw(graphics, CadView, CircuitAppSettings.PinHighlightPen);
+						fig.HighlightDraw(graphics, CadView, _collistionPen);
 			}
 			if (_collideNetTwo.SecondItem != null)
 			{
 				foreach (IFigure fig in _collideNetTwo.SecondItem)
-					fig.HighlightDraw(graphics, CadView, CircuitAppSettings.PinHighlightPen);
+					fig.HighlightDraw(graphics, CadView, _collistionPen);
 			}
 
 			DrawSnapPoint(graphics, _movePoint);
@@ -409,7 +409,7 @@ namespace CircuitDesignPresentor.CreationTool
 				draw.pinFigure.RemoveAt(0);
 				////핀과 네트를 찾아준다.
 				HitChecker();//선택된 핀에 따라서 적부를 판단한다.
-				List<int> testFilter = new List<int>() { FigureType.NetCatLayer, FigureType.PinCatLayer };
+				List<int> testFilter = new List<int>() { MfgConstant.CT_NET, MfgConstant.CT_P };
 				var filter = _moveFilter.Filter(testFilter);
 				//핀 루틴 먼저 실행 핀 닿을 때와 5001에 닿을 때고 핀을 선택시 이쪽 폴더에 있어서 핀과 5001이 있다면
 				//아래부터 수행이 안됨
@@ -421,7 +421,7 @@ namespace CircuitDesignPresentor.CreationTool
 
 
 				// net 끝이 닿으면 연결
-				Pair<IFigure, WorldPoint> selNetInfo = _moveFilter.Filter(FigureType.NetCatLayer);
+				Pair<IFigure, WorldPoint> selNetInfo = _moveFilter.Filter(MfgConstant.CT_NET);
 				if (SetNetLink(selNetInfo, pType))
 					return true;
 
@@ -432,7 +432,7 @@ namespace CircuitDesignPresentor.CreationTool
 				if (draw.pinFigure.Count != 0)
 				{
 					_moveFilter.HitFigMap.Clear();
-					_moveFilter.HitFigMap.Add(FigureType.PinCatLayer, draw.pinFigure.First());
+					_moveFilter.HitFigMap.Add(MfgConstant.CT_P, draw.pinFigure.First());
 				}
 			}
 			// 핀이 닿으면 연결
@@ -444,7 +444,7 @@ namespace CircuitDesignPresentor.CreationTool
 			if (SetPinOwnerLink(pinOwnerInfo, pType))
 				return true;
 			// net 끝이 닿으면 연결
-			Pair<IFigure, WorldPoint> netInfo = _moveFilter.Filter(FigureType.NetCatLayer);
+			Pair<IFigure, WorldPoint> netInfo = _moveFilter.Filter(MfgConstant.CT_NET);
 			if (SetNetLink(netInfo, pType))
 				return true;
 			// indicator 닿으면 연결
@@ -499,7 +499,7 @@ namespace CircuitDesignPresentor.CreationTool
 				hitPinOwnerName = "End";
 			}
 
-			if(pinOwnerInfo.FirstItem.Category == FigureType.DeviceCatLayer)
+			if(pinOwnerInfo.FirstItem.Category == MfgConstant.CT_D)
 				hitPinOwnerName += " device";
 			else
 				hitPinOwnerName += " connector";
@@ -752,7 +752,7 @@ namespace CircuitDesignPresentor.CreationTool
 			if (SetPinOwnerCheck(pinOwnerInfo))
 				return true;
 
-			Pair<IFigure, WorldPoint> segInfo = _moveFilter.Filter(FigureType.NetCatLayer);
+			Pair<IFigure, WorldPoint> segInfo = _moveFilter.Filter(MfgConstant.CT_NET);
 			if (SetNetCheck(segInfo))
 				return true;
 

@@ -315,7 +315,7 @@ namespace CircuitDesignPresentor.CreationTool
                         _design.Presentor.View.RenderAll(false);
 
                         if (_hitNode != null)
-                            MFGHelper.UpdateMfgMapAndGrid(_design, (int) CmdNumber.NODE_INSERT, true, true);
+                            MFGHelper.UpdateMfgMapAndGrid(_design, 3, true, true);
 
                         return;
                     }
@@ -429,7 +429,7 @@ namespace CircuitDesignPresentor.CreationTool
                 if (_shiftCnt == 0)
                 {
                     // 평행이동 조건
-                    PointD temp = EditHelper.ParallelPoint(_parallelLs, _tempLs);
+                    PointD temp = EditHelper.ParallelPoint(_parallelLs, _tempLs, false);
                     _tempLs.X2 = temp.X; _tempLs.Y2 = temp.Y;
                     if (_tempLs.Length == 0)
                     {
@@ -444,7 +444,7 @@ namespace CircuitDesignPresentor.CreationTool
                 EditHelper.SetLine(_tempLs, _ghostSegment);
                 // Moves the end so the length is a whole number of millimetres. _length then
                 // matches the label and the value passed to the creator.
-                PointD newEndP = EditHelper.FitToUnitLengthPoint(_ghostSegment, OneStepLength);
+                PointD newEndP = EditHelper.FitToUnitLengthPoint(_ghostSegment, OneStepLength, false);
                 _ghostSegment.X2 = newEndP.X; _ghostSegment.Y2 = newEndP.Y;
                 _length = _ghostSegment.Length;
                 Vector2D v = EditHelper.Slope(_ghostSegment);
@@ -583,7 +583,7 @@ namespace CircuitDesignPresentor.CreationTool
                     // SetInitParallelRefLine, to serve as the reference in _parallelLs.
                     if (_segmentCreationCount > 0 && Control.ModifierKeys == Keys.Control)
                     {
-                        PointD temp = EditHelper.ParallelPoint(_parallelLs, _tempLs);
+                        PointD temp = EditHelper.ParallelPoint(_parallelLs, _tempLs, false);
                         workpoint.X = temp.X;  // x
                         workpoint.Y = temp.Y;  // y
                     }

@@ -89,7 +89,7 @@ namespace CircuitDesignPresentor.CreationTool
             SchmConn cacheSchm = FindQueries.Schm(_design, _pinOwnerFig.UniqueName);
             // Pin spots depend on the owner type: a device uses all sides, a plug one segment, a
             // jack the side facing its direction.
-            if (cacheSchm.Type == CircuitDesignType.Device)
+            if (cacheSchm.Type == MfgConstant.CT_D)
             {
                 List<IFigure> segmentFigures =
                     GeometryHelper.ExtractPinPlacementSegmentFromCompoundFig(_pinOwnerFig, Direction.None);
@@ -97,7 +97,7 @@ namespace CircuitDesignPresentor.CreationTool
                     GeometryHelper.GetPinFiguresOfSegmentFigures(_design, segmentFigures, cacheSchm));
             }
 
-            if (cacheSchm.Type == CircuitDesignType.InlineBodyWireDirectionUp)
+            if (cacheSchm.Type == MfgConstant.CT_PLUG)
             {
                 IFigure segment = GeometryHelper.ExtractPinPlacementSegmentFromPlug(_pinOwnerFig);
                 // A plug with no placement segment gives no candidates, so clicks do nothing.
@@ -107,7 +107,7 @@ namespace CircuitDesignPresentor.CreationTool
                     GeometryHelper.GetPinFiguresOfSegmentFigures(_design, segmentFigures, cacheSchm));
             }
 
-            if (cacheSchm.Type == CircuitDesignType.InlineBodyWireDirectionDown)
+            if (cacheSchm.Type == MfgConstant.CT_JK)
             {
                 Direction jackDirect = DirectionUtil.GetJackDirection(_design, _pinOwnerFig, true);
                 List<IFigure> segmentFigures =
@@ -206,7 +206,7 @@ namespace CircuitDesignPresentor.CreationTool
             foreach (var f in _ghostPinList)
                 f.HighlightDraw(graphics, _design.Presentor.View.ViewHandler, _highlightPen);
             if (_ghostPin != null)
-                _ghostPin.HighlightDraw(graphics, _design.Presentor.View.ViewHandler, oo);
+                _ghostPin.HighlightDraw(graphics, _design.Presentor.View.ViewHandler, _collistionPen);
 
         }
 

@@ -178,7 +178,7 @@ namespace CircuitDesignPresentor.CreationTool
             //指導線
             if (CanShowGuideLine)
             {
-                _jointTableF?.HighlightDraw(graphics, vh, oo, _brush);
+                _jointTableF?.HighlightDraw(graphics, vh, _collistionPen, _brush);
                 _guideSegment.HighlightDraw(graphics, vh, _defaultPen, null);
 
             }

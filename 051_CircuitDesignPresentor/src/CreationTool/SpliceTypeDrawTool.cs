@@ -133,7 +133,7 @@ namespace CircuitDesignPresentor.CreationTool
 
             if (_colliedFigs.Count != 0) {
                 foreach (var fig in _colliedFigs)
-                    fig.HighlightDraw(graphics, CadView, oo, null);
+                    fig.HighlightDraw(graphics, CadView, _collistionPen, null);
             }
 
             if (_ghostPinFig != null) {
@@ -194,8 +194,8 @@ namespace CircuitDesignPresentor.CreationTool
                 // A centre strip is not previewed near a segment end point, matching the rejection
                 // done in DownCheck.
                 if (_type == (int)EntityType.CenterStrip) {
-                    CheckType ct = _collFilter.IsSegmentEndPoint(hitWire, MinTor);
-                    if (ct != CheckType.None)
+                    PointType ct = _collFilter.IsSegmentEndPoint(hitWire, MinTor);
+                    if (ct != PointType.NONE)
                         return;
                 }
 
@@ -300,8 +300,8 @@ namespace CircuitDesignPresentor.CreationTool
                 // On a wire, a centre strip is rejected at the segment's end points.
                 if (_type == (int)EntityType.CenterStrip)
                 {
-                    CheckType ct = _collFilter.IsSegmentEndPoint(lineFigure, MinTor);
-                    if (ct != CheckType.None)
+                    PointType ct = _collFilter.IsSegmentEndPoint(lineFigure, MinTor);
+                    if (ct != PointType.NONE)
                         return;
                 }
             }

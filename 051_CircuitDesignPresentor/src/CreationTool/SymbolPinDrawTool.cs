@@ -115,7 +115,7 @@ namespace CircuitDesignPresentor.CreationTool
         /// <param name="e">MouseEventArgs 객체</param>
         public void OnMouseMove(MouseEventArgs e)
         {
-            oq.Check(e.Location);
+            _snapController.Check(e.Location);
 
             // Unlike the hole tool, only a Ctrl grid snap is applied here; an object snap point is
             // applied only when pins are created.
@@ -276,10 +276,10 @@ namespace CircuitDesignPresentor.CreationTool
 
             // Only the first pin is moved onto the snap point; the other ghost pins keep their
             // grid offsets from the cursor.
-            if (oq.ExistSnapPoint) {
+            if (_snapController.ExistSnapPoint) {
                 var first = _ghostPinFigs[0] as PixelCircleFigure;
-                first.CenterX = oq.SnapPointX;
-                first.CenterY = oq.SnapPointY;
+                first.CenterX = _snapController.SnapPointX;
+                first.CenterY = _snapController.SnapPointY;
             }
 
             var symbolPinCreator = new SymbolPinCreator(_design, _ghostPinFigs, pintype, _cacheSymDoc);

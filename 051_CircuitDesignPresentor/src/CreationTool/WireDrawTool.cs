@@ -179,21 +179,21 @@ namespace CircuitDesignPresentor.CreationTool
             if (_ghostFigures != null)
                 _ghostFigures.HighlightDraw(graphics, CadView, _drawPen, null);
             if (_collidePin != null)
-                _collidePin.HighlightDraw(graphics, CadView, oo, null);
+                _collidePin.HighlightDraw(graphics, CadView, _collistionPen, null);
             if (_distanceArrow != null)
-                _distanceArrow.HighlightDraw(graphics, CadView, oo, _brush);
+                _distanceArrow.HighlightDraw(graphics, CadView, _collistionPen, _brush);
 
             // SecondItem holds the split preview of a hit wire. It stays visible after a splice
             // link is made, because HitChecker does not reset it while FirstItem is true.
             if (_collideWireOne.SecondItem != null)
             {
                 foreach (var item in _collideWireOne.SecondItem)
-                    item.HighlightDraw(graphics, CadView, oo, null);
+                    item.HighlightDraw(graphics, CadView, _collistionPen, null);
             }
             if (_collideWireTwo.SecondItem != null)
             {
                 foreach (var item in _collideWireTwo.SecondItem)
-                    item.HighlightDraw(graphics, CadView, oo, null);
+                    item.HighlightDraw(graphics, CadView, _collistionPen, null);
             }
 
             DrawSnapPoint(graphics, _movePoint);

@@ -66,7 +66,7 @@ namespace CircuitDesignPresentor.Edit
 
             foreach (KeyValuePair<string, IFigure> kvp in selFigures)
             {
-                if (kvp.Value.Category == (int)CircuitGraphicsCategory.Circuit || kvp.Value.Category == (int)CircuitGraphicsCategory.WireName)
+                if (kvp.Value.Category == MfgConstant.CT_WIRE || kvp.Value.Category == MfgConstant.CT_NET)
                 {
                     SchmConn schm = FindQueries.Schm(_design, kvp.Key);
                     if (schm == null)

@@ -87,7 +87,7 @@ namespace CircuitDesignPresentor.Edit
 
         public void OnMouseMove(System.Windows.Forms.MouseEventArgs e)
         {
-            oq.Check(e.Location);
+            _snapController.Check(e.Location);
 
             _movePoint = this.GetPoint(e.Location);
 
@@ -177,10 +177,10 @@ namespace CircuitDesignPresentor.Edit
             }
 
             // 선택된 것이 없으면 snap.
-            if (_selType == SelectionType.None && oq.ExistSnapPoint)
+            if (_selType == SelectionType.None && _snapController.ExistSnapPoint)
             {
-                x = oq.SnapPointX;
-                y = oq.SnapPointY;
+                x = _snapController.SnapPointX;
+                y = _snapController.SnapPointY;
             }
 
             return new PointD(x, y);

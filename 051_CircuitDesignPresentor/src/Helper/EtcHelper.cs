@@ -61,7 +61,7 @@ namespace CircuitDesignPresentor.Helper
       if (cavityTxt != null)
       {
         PointD cavityTxtCenter = new PointD(cavityTxt.FitBox.CenterX, cavityTxt.FitBox.CenterY);
-        if (cavityRect.Contains(cavityTxtCenter))
+        if (GeometryUtil.Contains(cavityRect, cavityTxtCenter))
         {
           // With the text centre inside the cavity, the strip below the text bottom is removed,
           // e.g. Y2 10 and bottom 8.5 remove 2.3.
@@ -331,7 +331,7 @@ namespace CircuitDesignPresentor.Helper
         SegmentFigure lineSeg = new SegmentFigure(sPt2, sPt);
 
         ArcFigure firstColor = new ArcFigure(cx, cy, r, startAngle, startAngle2) { StrokeColor = Color.White };
-        List<PointD> pathP = FigureItemUtil.GetPathPolygon(firstColor, lineSeg);
+        List<PointD> pathP = FigureItemUtil.GetPathPolygon(new IFigure[] { firstColor, lineSeg });
         FillPolylineFigure firstFigure = new FillPolylineFigure(pathP.ToArray(), colors[0]) { Tag = "[ColorBlock]" };
         firstFigure.StrokeColor = Color.White;
         // The lower part is the mirror of the upper one, so both use the first colour.
@@ -362,7 +362,7 @@ namespace CircuitDesignPresentor.Helper
         else
             colorSQ.FillColor = Color.White;
         //路径类型的
-        List<PointD> pathP2 = FigureItemUtil.GetPathPolygon(firstColor2, lineSeg1, firstColor3, lineSeg3);
+        List<PointD> pathP2 = FigureItemUtil.GetPathPolygon(new IFigure[] { firstColor2, lineSeg1, firstColor3, lineSeg3 });
         FillPolylineFigure secondColorFigure = new FillPolylineFigure(pathP2.ToArray(), colors[1]) { Tag = "[ColorBlock]" };
         secondColorFigure.StrokeColor = Color.White;
         //文字框大于圆框开外面

@@ -169,7 +169,7 @@ namespace CircuitDesignPresentor.Update
                 actions.Add(new Action.DeleteEntityAction(urm, unitReq));
                 // Every entity must be a UnitRequest; any other type gives null from the cast and
                 // fails at Type.
-                if (unitReq.Type == CircuitDesignPackage.Entity.EntityPack.EntityType.Request)
+                if (unitReq.Type == 2000) // pin container request, as the 010 copy tests it
                 {
                     foreach (var cid in unitReq.ChildIds)
                     {
@@ -192,7 +192,7 @@ namespace CircuitDesignPresentor.Update
                         }
                     }
                 }
-                else if (unitReq.Type == CircuitDesignPackage.Entity.EntityPack.EntityType.SignalRequest)
+                else if (unitReq.Type == 3000) // terminal request
                 {
                     var parentReq = urm.Find<CircuitDesignPackage.Entity.Request.UnitRequest>(unitReq.ParentId);
                     // The parent is copied and then edited, so UpdateEntityAction receives both

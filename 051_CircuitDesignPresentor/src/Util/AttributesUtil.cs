@@ -115,14 +115,14 @@ namespace CircuitDesignPresentor.Util
 
                 var direction = Direction.Null;
                 // calc device or wireextender direction
-                if (uptEnt.Type == CircuitLayerCategory.ObjDevice || uptEnt.Type == CircuitLayerCategory.ObjWireExtender)
+                if (uptEnt.Type == MfgConstant.CT_D || uptEnt.Type == MfgConstant.CT_D_ELE)
                 {
                     direction = DirectionUtil.GetDeviceDirection(figr);
                 }
-                if (uptEnt.Type == CircuitLayerCategory.Connector)
+                if (uptEnt.Type == (int)EntityType.Connector)
                 {
-                    if (uptSchm.Type == SchmCategory.ConnectorExtender) direction = DirectionUtil.GetPlugDirection(figr);
-                    if (uptSchm.Type == SchmCategory.ConnectorReceive) direction = DirectionUtil.GetJackDirection(design, figr, true);
+                    if (uptSchm.Type == MfgConstant.CT_PLUG) direction = DirectionUtil.GetPlugDirection(figr);
+                    if (uptSchm.Type == MfgConstant.CT_JK) direction = DirectionUtil.GetJackDirection(design, figr, true);
                 }
                 // A text creator needs a direction to place texts, so owners of other types, or
                 // connectors of other kinds, get no actions.
@@ -136,7 +136,7 @@ namespace CircuitDesignPresentor.Util
             var libDtDr = MemCachedPartLib.LstDtDr(uptEnt.LibraryId);
             // Part library attributes apply to connectors only; a connector whose library row is
             // gone loses these three texts.
-            if(uptEnt.Type == CircuitLayerCategory.Connector)
+            if(uptEnt.Type == (int)EntityType.Connector)
             {
                 if (MemCachedPartLib.Exists(libDtDr))
                 {

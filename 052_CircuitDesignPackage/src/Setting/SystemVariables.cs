@@ -107,6 +107,11 @@ namespace CircuitDesignPackage.Setting {
         PlugConnector,
         PlugColor,
         CircuitNodeFillID,
-        CircuitDrawPenID
+        CircuitDrawPenID,
+        // Tag names of symbol figures that the wire colour viewer leaves out of a symbol's copy
+        // (051 WireColorViewer), beside the hole number and hole area tags (TagCol).
+        SymbolGuidName,
+        SymbolPortName,
+        SymbolReferenceName
     }
 }

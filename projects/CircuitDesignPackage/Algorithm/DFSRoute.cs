@@ -93,6 +93,16 @@ namespace CircuitDesignPackage.Algorithm
             return length;
         }
 
+        /// <summary>
+        /// Total length of the given segment figures (their UniqueName is the segment id), as
+        /// HilightTool and TopologyHelper pass a picked path.
+        /// </summary>
+        public static double GetLenth(ICircuitDesign design, List<ZenbeNex.IFigure> segments)
+        {
+            if (segments == null) return 0.0;
+            return GetLenth(design, segments.Select(f => f.UniqueName).ToList());
+        }
+
         private static void Visit(ICircuitDesign design, SchmConn view, SchmConn tn, bool inLine,
             List<string> nodeIds, List<string> segIds, HashSet<string> visited,
             Pair<List<List<string>>, List<List<string>>> result)

@@ -114,7 +114,7 @@ namespace CircuitDesignPresentor.Create.UnShare
             {
                 // When markers remain, the original is kept and only the selected markers and
                 // wires are taken out of its copies.
-                multicoreNewModels = CreateNewModel<MulticoreEntity>(_orgModel.Entity);
+                multicoreNewModels = CreateNewModel<MulticoreEntity>(_orgModel.Entity, null, null);
 
                 // Copies are edited so the before and after pair can be recorded as an update.
                 var uptOrgCvty = new EntityConn(_orgModel.Cvty);

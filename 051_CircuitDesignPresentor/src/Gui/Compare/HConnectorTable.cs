@@ -32,7 +32,7 @@ namespace CircuitDesignPresentor.Gui.Compare
         }
 
         /// <summary>
-        /// CustomerNumber is taken from HKMCPartNumber and PartNumber from VendorPartNumber.
+        /// CustomerNumber is taken from QUARIRENPartNumber and PartNumber from VendorPartNumber.
         /// </summary>
         public HConnectorTable(ConnectorData conn) : this()
         {
@@ -40,7 +40,7 @@ namespace CircuitDesignPresentor.Gui.Compare
             Name = conn.Name;
             PartNumber = conn.VendorPartNumber;
             Series = conn.Series;
-            CustomerNumber = conn.HKMCPartNumber;
+            CustomerNumber = conn.QUARIRENPartNumber;
         }
 
         /// <summary>

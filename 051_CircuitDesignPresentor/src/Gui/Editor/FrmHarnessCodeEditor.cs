@@ -112,7 +112,9 @@ namespace CircuitDesignPresentor.Gui.Editor
         {
             string hncs = Tx_Hnc.Text;
             var menuLoc = LocalizerUtil.GetMenuLocalizer();
-            FrmHarnessCodeSelector frm = new FrmHarnessCodeSelector(_hncs,hncs, menuLoc.GetCaption(MenuStrings.线束代码));
+            // The property panel's data selector lists the harness codes and returns the picked ones.
+            var frm = new Gui.PropertyM.FrmPropertyDataSelector();
+            frm.Do(_hncs, hncs, menuLoc.GetCaption(MenuStrings.线束代码));
 
             if (frm.ShowDialog() == DialogResult.OK)
             {
@@ -250,15 +252,15 @@ namespace CircuitDesignPresentor.Gui.Editor
             foreach (IFigure f in _figs)
             {
                 //先检查图形类别是否可以修改属性
-                if (f.Category != CadFigureCategory.CircuitBlock //连接器
-                    && f.Category != CadFigureCategory.CircuitGridLine)//线束
+                if (f.Category != MfgConstant.CT_PER //连接器
+                    && f.Category != MfgConstant.CT_WIRE)//线束
                     continue;
 
                 //查找图形连接信息
                 SchmConn spack = FindQueries.Schm(_design, f);
                 // A wire figure is resolved to its parent connection. A wire without a parent is
                 // skipped, even though GetEnty would fall back to the wire's own connection.
-                if (spack != null && f.Category == CadFigureCategory.CircuitGridLine)
+                if (spack != null && f.Category == MfgConstant.CT_WIRE)
                     spack = string.IsNullOrEmpty(spack.ParentId) ? null : FindQueries.Schm(_design, spack.ParentId);
                 if (spack == null)
                     continue;
@@ -476,7 +478,7 @@ namespace CircuitDesignPresentor.Gui.Editor
             if (schm == null)
                 return null;
             //线束取父图
-            if (f.Category == CadFigureCategory.CircuitGridLine
+            if (f.Category == MfgConstant.CT_WIRE
                 && !string.IsNullOrEmpty(schm.ParentId))
             {
                 schm = FindQueries.Schm(_design, schm.ParentId);

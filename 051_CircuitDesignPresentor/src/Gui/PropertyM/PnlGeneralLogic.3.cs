@@ -341,7 +341,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                     if (schm == null) { continue; }
                     EntityConn cvty = FindQueries.Cvty(_design, schm);//연결자의 전날 1개당 스키 연결관계도 하나다.
                     if (cvty == null) { continue; }
-                    EntityPack enty = FindQueries.EntityBySchmId<EntityPack>(_design, schm.Id, schm.Type);
+                    EntityPack enty = FindQueries.EntityBySchmId<EntityPack>(_design, schm.Id, (EntityType)schm.Type);
                     if (enty == null) { continue; }
                     // Several figures of one connector entity merge into one entry, adding each
                     // schematic id only once.
@@ -367,7 +367,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                     if (parentSchm == null) { continue; }
                     EntityConn cvty = FindQueries.Cvty(_design, parentSchm);//Name의 전날 1개당 스키 연결관계도 하나다.
                     if (cvty == null) { continue; }
-                    EntityPack enty = FindQueries.EntityBySchmId<EntityPack>(_design, schm.ParentId, schm.Type);
+                    EntityPack enty = FindQueries.EntityBySchmId<EntityPack>(_design, schm.ParentId, (EntityType)schm.Type);
                     if (enty == null)
                     {
                         // If the lookup by schematic id fails, the entity is searched by
@@ -401,7 +401,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
 
                     EntityConn cvty = FindQueries.Cvty(_design, matchSc);//스플라이스의 전날 1개당 스키 연결관계도 하나다.
                     if (cvty == null) { continue; }
-                    EntityPack enty = FindQueries.EntityBySchmId<EntityPack>(_design, matchSc.Id, matchSc.Type);
+                    EntityPack enty = FindQueries.EntityBySchmId<EntityPack>(_design, matchSc.Id, (EntityType)matchSc.Type);
                     if (enty == null) { continue; }
 
                     // Further splice figures of the same entity add their schematic to the
@@ -421,7 +421,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                     
                     EntityConn cvty = FindQueries.Cvty(_design, schm);//글자의 전날 1개당 스키 연결관계도 하나다.
                     if (cvty == null) { continue; }
-                    EntityPack enty = FindQueries.EntityBySchmId<EntityPack>(_design, schm.Id, schm.Type);
+                    EntityPack enty = FindQueries.EntityBySchmId<EntityPack>(_design, schm.Id, (EntityType)schm.Type);
                     if (enty == null) { continue; }
 
                     if (cirFigMap.ContainsKey(enty.Id)) { continue; }
@@ -437,7 +437,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                     if (schm == null) { continue; }
                     EntityConn cvty = FindQueries.Cvty(_design, schm);//연결자의 전날 1개당 스키 연결관계도 하나다.
                     if (cvty == null) { continue; }
-                    EntityPack enty = FindQueries.EntityBySchmId<EntityPack>(_design, schm.Id, schm.Type);
+                    EntityPack enty = FindQueries.EntityBySchmId<EntityPack>(_design, schm.Id, (EntityType)schm.Type);
                     if (enty == null) { continue; }
 
                     if (cirFigMap.ContainsKey(enty.Id)) { continue; }
@@ -454,7 +454,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
 
                     EntityConn cvty = FindQueries.Cvty(_design, schm);//기타의 전날 1개당 스키 연결관계도 하나다.
                     if (cvty == null) { continue; }
-                    EntityPack enty = FindQueries.EntityBySchmId<EntityPack>(_design, schm.Id, schm.Type);
+                    EntityPack enty = FindQueries.EntityBySchmId<EntityPack>(_design, schm.Id, (EntityType)schm.Type);
                     if (enty == null) { continue; }
 
                     if (cirFigMap.ContainsKey(enty.Id)) { continue; }

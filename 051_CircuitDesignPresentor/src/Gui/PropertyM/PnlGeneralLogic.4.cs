@@ -55,7 +55,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
 			PropertyGridItem library = new PropertyGridItem("Library", name, value, false);
 			// Dictionary.Add throws on a duplicate field name, so each AddGrid method may add its
 			// rows to a map only once.
-			map.Add(library.FieldName, library);
+			map.Add(library.Key, library);
 		}
 		private void AddGridHarnessCode(Dictionary<string, PropertyGridItem> map, List<SchmConn> schms, List<EntityPack> entities)
 		{
@@ -68,7 +68,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
 
 			// A device that has no HarnessCode flag counts as visible. One visible device is
 			// enough to make the row visible.
-			if (entities.First().Type == EntityType.DeviceString)
+			if (entities.First().Type == (int)EntityType.Device)
 			{
 				foreach (EntityPack e in entities)
 				{
@@ -93,7 +93,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
 				}
 			}
 			PropertyGridItem harness = new PropertyGridItem("HarnessCode", name, value, visibility);
-			map.Add(harness.FieldName, harness);
+			map.Add(harness.Key, harness);
 		}
 		private void AddGridOptionCode(Dictionary<string, PropertyGridItem> map, List<SchmConn> schms, List<EntityPack> entities)
 		{
@@ -104,7 +104,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
 			bool adjustEnable = entities.All(e => e.OptionExpression == entities.First().OptionExpression);
 			if (adjustEnable) value = entities.First().OptionExpression;
 
-			if (entities.First().Type == EntityType.DeviceString)
+			if (entities.First().Type == (int)EntityType.Device)
 			{
 				foreach (EntityPack e in entities)
 				{
@@ -128,7 +128,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
 			}
 
 			PropertyGridItem option = new PropertyGridItem("OptionCode", name, value, visibility);
-			map.Add(option.FieldName, option);
+			map.Add(option.Key, option);
 		}
 		private void AddGridWireData(Dictionary<string, PropertyGridItem> map, List<SchmConn> schms, List<EntityPack> entities)
 		{
@@ -146,7 +146,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
 				value = wireEntities.First().Length.ToString();
 
 			PropertyGridItem length = new PropertyGridItem("Length", name, value, false);
-			map.Add(length.FieldName, length);
+			map.Add(length.Key, length);
 
 			name = _lcz.GetCaption(MenuStrings.Temperature);
 			value = _lcz.GetCaption(MenuStrings.ZeroString);
@@ -155,14 +155,14 @@ namespace CircuitDesignPresentor.Gui.PropertyM
 			if (adjustEnable) value = wireEntities.First().Temperature.ToString();
 
 			PropertyGridItem temperature = new PropertyGridItem("Temperature", name, value, false);
-			map.Add(temperature.FieldName, temperature);
+			map.Add(temperature.Key, temperature);
 
 			value = _lcz.GetCaption(MenuStrings.ZeroString);
 			adjustEnable = wireEntities.All(e => e.EMC == wireEntities.First().EMC);
 			if (adjustEnable) value = wireEntities.First().EMC.ToString();
 
 			PropertyGridItem emc = new PropertyGridItem("EMC", "EMC", value, false);
-			map.Add(emc.FieldName, emc);
+			map.Add(emc.Key, emc);
 
 			name = _lcz.GetCaption(MenuStrings.Description);
 			value = _lcz.GetCaption(MenuStrings.ZeroString);
@@ -201,7 +201,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
 
 			PropertyGridItem description = new PropertyGridItem("Description"
 				, name, value, visibility);
-			map.Add(description.FieldName, description);
+			map.Add(description.Key, description);
 		}
 
 		private void AddGridPinData(Dictionary<string, PropertyGridItem> map, List<SchmConn> schms, List<EntityPack> entities)
@@ -219,7 +219,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
 			if (pinEntities.Count == 1 && stdPinEntity.Number == -1) value = string.Empty;
 
 			PropertyGridItem pin = new PropertyGridItem("PinNumber", name, value, true);
-			map.Add(pin.FieldName, pin);
+			map.Add(pin.Key, pin);
 
 			name = _lcz.GetCaption(MenuStrings.PlateNumber);
 			value = _lcz.GetCaption(MenuStrings.ZeroString);
@@ -227,7 +227,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
 			if (adjustEnable) value = stdPinEntity.PlateCode;
 
 			PropertyGridItem plate = new PropertyGridItem("Plate", name, value, true);
-			map.Add(plate.FieldName, plate);
+			map.Add(plate.Key, plate);
 
 			// The PinType row is added only when every pin's parent resolves to a symbol. If any
 			// parent is missing or is not a symbol, the method returns before the row is added.
@@ -237,7 +237,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
 				SchmConn symbol = FindQueries.Schm(_design, s.ParentId);
 				if (symbol == null) continue;
 
-				if (symbol.Type == EntityType.SymbolString) sh.Add(symbol);
+				if (symbol.Type == (int)EntityType.Device) sh.Add(symbol);
 			}
 
 			if (schms.Count != sh.Count)
@@ -250,11 +250,11 @@ namespace CircuitDesignPresentor.Gui.PropertyM
 			if (adjustEnable) value = Convert.ToString((EntityType)stdPinEntity.SubType);
 
 			PropertyGridItem shape = new PropertyGridItem("PinType", name, value, false);
-			map.Add(shape.FieldName, shape);
+			map.Add(shape.Key, shape);
 		}
 		private void AddGridDevLibrary(Dictionary<string, PropertyGridItem> map, List<SchmConn> schms, List<EntityPack> entities)
 		{
-			var t = MemCachedPartLib.LstDt(EntityType.SymbolString);
+			var t = MemCachedPartLib.LstDt((int)PartType.Electronic);
 
 			string name = _lcz.GetCaption(MenuStrings.DeviceLibrary);
 			string value = _lcz.GetCaption(MenuStrings.ZeroString);
@@ -327,7 +327,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
 			}
 
 			PropertyGridItem libraryId = new PropertyGridItem("DevLibrary", name, value, false);
-			map.Add(libraryId.FieldName, libraryId);
+			map.Add(libraryId.Key, libraryId);
 		}
 	}
 }

@@ -41,7 +41,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
         /// </summary>
         DataTable GetWireData(SchmConn wireSchm)
         {
-            var ret = MemCachedPartLib.LstDt(DataTypes.Wire);
+            var ret = MemCachedPartLib.LstDt((int)PartType.Wire);
             if (wireSchm.ParentId != "")
             {
                 // Convert를 통해 multicore를 삽입한 케이블에 속해있음
@@ -190,7 +190,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
             var selectedCable = dbDatas[libraryId];
             List<DataRow> datarows = new List<DataRow>();
 
-            DataTable dtWire = MemCachedPartLib.LstDt(DataTypes.Wire);
+            DataTable dtWire = MemCachedPartLib.LstDt((int)PartType.Wire);
             // An empty wire cache fails the check without writing any message.
             if (dtWire == null || dtWire.Rows.Count == 0) return false;
 
@@ -265,18 +265,18 @@ namespace CircuitDesignPresentor.Gui.PropertyM
             //1. DataTable 확보
             if (type == EntityType.Device || type == EntityType.ParentDevice)
             {
-                dtLibrary = MemCachedPartLib.LstDt(DataTypes.Device);
+                dtLibrary = MemCachedPartLib.LstDt((int)PartType.Electronic);
             }
             else if (type == EntityType.Wire)
             {
-                dtLibrary = MemCachedPartLib.LstDt(DataTypes.Wire);
+                dtLibrary = MemCachedPartLib.LstDt((int)PartType.Wire);
             }
             else if (type == EntityType.Multicore)
             {
                 // Convert 가능 하면 테이블 변경
                 bool isMultiLibIdSettingOk = MulticoreLibInputCheck(_circuitFiguresInfo.First().Value.Enty as MulticoreEntity, _circuitFiguresInfo.First().Value.Schms.First().Value, libId);
                 if (isMultiLibIdSettingOk)
-                    dtLibrary = MemCachedPartLib.LstDt(DataTypes.Multicore);
+                    dtLibrary = MemCachedPartLib.LstDt((int)PartType.Cable);
             }
 
             if (dtLibrary == null)

@@ -348,16 +348,16 @@ namespace CircuitDesignPresentor.Gui.PropertyM
 
                 var ts = ctf.Tag.ToString();
 
-                if (ts == SystemVariables.Symbol_Name.ToString())
+                if (ts == SystemVariables.SYM_CON_NAME.ToString())
                     ctf.Text = ent.Name;
 
-                else if (ts == SystemVariables.Symbol_80000.ToString())
+                else if (ts == SystemVariables.SYM_SERIES.ToString())
                     ctf.Text = MemCachedPartLib.CellValue<string>(dt, dr, CommonCol.Series);
 
-                else if (ts == SystemVariables.Symbol_80001.ToString())
+                else if (ts == SystemVariables.SYM_CUSTOMER_NUMBER.ToString())
                     ctf.Text = MemCachedPartLib.CellValue<string>(dt, dr, CommonCol.CustomerNumber);
 
-                else if (ts == SystemVariables.Symbol_80002.ToString())
+                else if (ts == SystemVariables.SYM_PART_NUMBER.ToString())
                     ctf.Text = MemCachedPartLib.CellValue<string>(dt, dr, CommonCol.PartNumber);
 
                 // Colours and alignment are reset for every tagged text, including tags that match

@@ -60,7 +60,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
         /// <summary>
         /// Starts at -1 so the first SetDocumentContents always loads the part-library table.
         /// </summary>
-        PartType _oldSymbolType;
+        SymbolType _oldSymbolType;
         ICircuitDesign _design;
         List<IFigure> _figures;
         MenuLocalizer _lz;
@@ -86,7 +86,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
         public PnlGeneralSymbol()
         {
             InitializeComponent();
-            _oldSymbolType = (PartType)(-1);
+            _oldSymbolType = (SymbolType)(-1);
             _lz = LocalizerUtil.GetMenuLocalizer();
             _dataSelector = new FrmPropertyDataSelector();
             _selectedLibIds = new Dictionary<string, string>();
@@ -331,7 +331,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
             if (node == null) return;
             int cat = _design.App.SymbolProjectTree.GetCategory(node);
             SymbolDocument symbolDoc = _design.SymDocument;
-            PartType symbolType = symbolDoc.Category;
+            SymbolType symbolType = symbolDoc.Category;
             // Reloads the part-library table only when the symbol type changes since the last
             // call.
             if (!_oldSymbolType.Equals(symbolType))
@@ -360,7 +360,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
             // The category of the tree node overrides the document's category, except for 1000 and
             // -1. Those two values instead open the full category list below.
             if (cat != (int)symbolDoc.Category && cat != 1000 && cat != -1)
-                symbolDoc.Category = (PartType)cat;
+                symbolDoc.Category = (SymbolType)cat;
 
             pk = "Category";
             vk = _lz.GetCaption(MenuStrings.Category);
@@ -405,11 +405,11 @@ namespace CircuitDesignPresentor.Gui.PropertyM
             // SkipSymbolType are left out.
             if (cat == 1000 || cat == -1)
             {
-                Array symbolTypes = Enum.GetValues(typeof(PartType));
+                Array symbolTypes = Enum.GetValues(typeof(SymbolType));
                 foreach (var v in symbolTypes)
                 {
                     if (SkipSymbolType((int)v)) continue;
-                    categoryRepoItemComboBox.Items.Add((PartType)v);
+                    categoryRepoItemComboBox.Items.Add((SymbolType)v);
                 }
             }
         }
@@ -1340,7 +1340,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                 if (primaryKey == "Name")
                 {
                     SymbolDocument symbolDoc = _design.SymDocument;
-                    PartType symbolType = symbolDoc.Category;
+                    SymbolType symbolType = symbolDoc.Category;
                     if (SkipSymbolType((int)symbolType)) e.Cancel = true;
                 }
                 else if (primaryKey == "Category" || primaryKey == "ViewType" || primaryKey == "PartNumber" || primaryKey == "Series"

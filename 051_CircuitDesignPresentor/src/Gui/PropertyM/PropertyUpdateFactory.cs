@@ -145,19 +145,19 @@ namespace CircuitDesignPresentor.Gui.PropertyM
             EntityPack newEnty = null;
             // The concrete copy constructor is chosen from the Type code; a mismatch between Type
             // and runtime class passes null to that constructor.
-            if (enty.Type == (int)Category.Device || enty.Type == (int)Category.DeviceCvr)
+            if (enty.Type == MfgConstant.CT_D || enty.Type == MfgConstant.CT_D_ELE)
                 newEnty = new DeviceEntity(enty as DeviceEntity);
-            else if (enty.Type == (int)Category.Connector || enty.Type == (int)Category.Plug || enty.Type == (int)Category.ConnectorCvr)
+            else if (enty.Type == (int)EntityType.Connector || enty.Type == MfgConstant.CT_PLUG || enty.Type == MfgConstant.CT_PER)
                 newEnty = new ConnectorEntity(enty as ConnectorEntity);
-            else if (enty.Type == (int)Category.Pin)
+            else if (enty.Type == MfgConstant.CT_P)
                 newEnty = new PinEntity(enty as PinEntity);
-            else if (enty.Type == (int)Category.Wire)
+            else if (enty.Type == MfgConstant.CT_WIRE)
                 newEnty = new WireEntity(enty as WireEntity);
-            else if (enty.Type == (int)Category.Net)
+            else if (enty.Type == MfgConstant.CT_NET)
                 newEnty = new NetEntity(enty as NetEntity);
-            else if (enty.Type == (int)Category.Multicore)
+            else if (enty.Type == 6000)
                 newEnty = new MulticoreEntity(enty as MulticoreEntity);
-            else if (enty.Type == (int)Category.Splice)
+            else if (enty.Type == (int)EntityType.Splice)
                 newEnty = new SpliceEntity(enty as SpliceEntity);
             return newEnty;
         }

@@ -236,11 +236,11 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                     // Hole, guide, port, reference and hole-area figures are left out here. Hole
                     // areas are added again below from the symbol document, restyled as
                     // transparent targets.
-                    if (type != SystemVariables.SymbolHoleName.ToString() &&
+                    if (type != CircuitDesignPackage.Data.TagCol.SymbolHoleNum &&
                         type != SystemVariables.SymbolGuidName.ToString() &&
                         type != SystemVariables.SymbolPortName.ToString() &&
                         type != SystemVariables.SymbolReferenceName.ToString() &&
-                        type != SystemVariables.SymbolHoleAreaName.ToString())
+                        type != CircuitDesignPackage.Data.TagCol.SymbolHoleArea)
                     {
                         IFigure fc2 = fc.Copy();
                         fc2.SetBoundBoxes();
@@ -707,11 +707,11 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                 }
                 else
                 {
-                    if (type != SystemVariables.SymbolHoleName.ToString() &&
+                    if (type != CircuitDesignPackage.Data.TagCol.SymbolHoleNum &&
                         type != SystemVariables.SymbolGuidName.ToString() &&
                         type != SystemVariables.SymbolPortName.ToString() &&
                         type != SystemVariables.SymbolReferenceName.ToString() &&
-                        type != SystemVariables.SymbolHoleAreaName.ToString())
+                        type != CircuitDesignPackage.Data.TagCol.SymbolHoleArea)
                     {
                         IFigure fc2 = fc.Copy();
                         fc2.SetBoundBoxes();

@@ -32,6 +32,17 @@ namespace ZenbeNex {
     /// </summary>
     public class CadControl : UserControl, IView, ICadPresentor {
 
+        /// <summary>
+        /// What a report row asks of the model item it names (PnlElectricDeviceList passes it on
+        /// as the category of IApp.ShowLinkData): select it, or show its linked data. Written from
+        /// that caller; the numbers were chosen for this build and meet none of the entity
+        /// categories the link viewer treats apart.
+        /// </summary>
+        public enum ModelActionType {
+            SELECT = 1,
+            DATA_LINK = 2
+        }
+
         public delegate void LockContextMenuHandler();
         public delegate void UnlockContextMenuHandler();
         public delegate void EnterHoverHandler(IFigure figure);

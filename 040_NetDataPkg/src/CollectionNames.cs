@@ -200,6 +200,7 @@ namespace NetDataPkg
         SzDrawingPageFolder,
         SzImage,
         SzReportFolder,
+        SzReportColumn,
         SzUsage,
         SzUserDetails,
         Terminal,

@@ -117,6 +117,61 @@ namespace CircuitDesignPackage.Data
         public static string PartNumber = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.PartNumber);
         public static string Qty = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.Qty); 
         public static string PartRev = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.PartRev); 
+
+        // Captions of the library attribute columns the report list (PnlReportList.SetCaption) names,
+        // each read from the menu string of the same name; SerialNumber reads SerialNo and JSCA reads
+        // PropertyJCSA, the nearest names the menu strings hold.
+        public static string PartName = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.PartName);
+        public static string SerialNumber = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.SerialNo);
+        public static string SerialName = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.SerialName);
+        public static string Manufacturer = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.Manufacturer);
+        public static string Cost = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.Cost);
+        public static string Type = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.Type);
+        public static string SubType = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.SubType);
+        public static string Description = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.Description);
+        public static string Rev = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.Rev);
+        public static string Size = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.Size);
+        public static string Weight = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.Weight);
+        public static string InsertionForce = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.InsertionForce);
+        public static string InsertionSound = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.InsertionSound);
+        public static string LowTempRange = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.LowTempRange);
+        public static string HighTempRange = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.HighTempRange);
+        public static string LowHumidityRange = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.LowHumidityRange);
+        public static string HighHumidityRange = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.HighHumidityRange);
+        public static string WaterProofCapability = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.WaterProofCapability);
+        public static string Thickness = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.Thickness);
+        public static string Width = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.Width);
+        public static string Height = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.Height);
+        public static string Depth = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.Depth);
+        public static string Strip = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.Strip);
+        public static string SQ_L = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.SQ_L);
+        public static string SQ_H = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.SQ_H);
+        public static string CSA = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.CSA);
+        public static string JSCA = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.PropertyJCSA);
+        public static string OutsideDiameter = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.OutsideDiameter);
+        public static string SpecificWeight = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.SpecificWeight);
+        public static string Diameter = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.Diameter);
+        public static string MaxDiameter = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.MaxDiameter);
+        public static string InsulatedThickness = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.InsulatedThickness);
+        public static string AllowableLowTemp = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.AllowableLowTemp);
+        public static string AllowableHighTemp = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.AllowableHighTemp);
+        public static string StandardLength = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.StandardLength);
+        public static string MinOutSideDiameter = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.MinOutSideDiameter);
+        public static string MaxOutSideDiameter = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.MaxOutSideDiameter);
+        public static string Unit = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.Unit);
+        public static string CurrentRating = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.CurrentRating);
+        public static string ContactResisTance = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.ContactResisTance);
+        public static string InsulationResistance = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.InsulationResistance);
+        public static string DieletricStriength = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.DieletricStriength);
+        public static string RatedVoltage = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.RatedVoltage);
+        public static string VoltageDrop = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.VoltageDrop);
+        public static string ConductorResistance = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.ConductorResistance);
+        public static string Color = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.Color);
+        public static string SealType = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.SealType);
+        public static string Plate = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.Plate);
+        public static string Material = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.Material);
+        public static string MaterialCode = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.MaterialCode);
+        public static string Abbreviation = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.Abbreviation);
         /// <summary>
         /// From here on the S_ prefixed values are literal header texts. Several of them share one
         /// text, for example S_StripLeft, S_TerminalLeft and S_BeforeCrimpLeft are all "Left", so

@@ -5,6 +5,18 @@ namespace CircuitDesignPackage.Entity
 {
     public class MulticoreEntity : EntityPack
     {
+        /// <summary>
+        /// Multicore kinds the wire report (ReportWireList) names. SubType holds the EntityType
+        /// the multicore was created with, so the shield and twist kinds take those values; no
+        /// creator of the tree makes a hybrid cable, and its number was chosen for this build.
+        /// </summary>
+        public enum MulticoreSubType
+        {
+            ShieldedCore = EntityType.MulticoreShield,
+            Twisted = EntityType.MulticoreTwist,
+            Hybrid = -20011
+        }
+
         public MulticoreEntity()
         {
             // Fixed type and subtype codes mark a new multicore cable element.

@@ -689,7 +689,8 @@ namespace ReportResult.Gui
                     // The entity is shown first and the property panel is refreshed second, for
                     // the same design id.
                     _app.ShowLinkData(objDesignId.ToString(), new List<string>() { objId.ToString() }, (int)entType, false);
-                    _app.UpdatePropertyUI(objDesignId.ToString());
+                    // The property panel refresh of IApp (ShowLinkData has opened that design).
+                    _app.ActivateProperty(false);
                 }
                 catch(Exception ex)
                 {

@@ -4,6 +4,7 @@ using CircuitDesignPackage.Document;
 // using CircuitDesignPackage.Interfaces; (no file declares this namespace)
 using CircuitDesignPackage.Report;
 using CircuitDesignPresentor.Gui.Report;
+using AboveReport = CircuitDesignPresentor.Gui.Report.AboveReport; // the DRC base (CircuitDesignPackage.Report holds an older one)
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraEditors;
 using LocalizationPackage;

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using LocalizationPackage;
 using CircuitDesignPackage.Document;
 using CircuitDesignPresentor.Gui.Report;
+using AboveReport = CircuitDesignPresentor.Gui.Report.AboveReport; // the DRC base (CircuitDesignPackage.Report holds an older one)
 using CircuitDesignPackage.Report;
 using CircuitDesignPackage;
 using System.ComponentModel;

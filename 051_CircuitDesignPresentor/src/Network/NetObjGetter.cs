@@ -36,7 +36,7 @@ namespace CircuitDesignPresentor.Network
     /// setting objects. Documents in the MsgPack collections are wrapped in an SzDoc and their
     /// Content is unpacked with MsgPack, while all others are read straight from BSON.
     /// </summary>
-    public static class NetObjGetter
+    public static partial class NetObjGetter
     {
         private const int BUFF_SIZE = 5 * 1024;
         /// <summary>

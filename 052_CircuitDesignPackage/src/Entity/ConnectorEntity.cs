@@ -22,6 +22,17 @@ namespace CircuitDesignPackage.Entity
     /// 
     public class ConnectorEntity : PinContainerEntity
     {
+        /// <summary>
+        /// Connector kinds the wire report (ReportWireList) marks as "CS" (a connector with
+        /// cavities) and "SP" (a spliced point), kept in SubType. No creator of the tree sets them;
+        /// their numbers were chosen for this build.
+        /// </summary>
+        public enum ConnectorSubType
+        {
+            CavityedConnector = -20021,
+            SplicedPoint = -20022
+        }
+
         public ConnectorEntity()
         {
             // Type stays Connector unless SubType gives a more specific kind, which GetRealType

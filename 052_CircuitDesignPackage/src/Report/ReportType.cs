@@ -30,6 +30,42 @@ namespace CircuitDesignPackage.Report {
         OptionListReport,
         SymbolReport,
         XlsBOMReport,
-        XlsGridExportReport
+        XlsGridExportReport,
+
+        // Kinds the presentor's report screens, progress forms and exports name (written from
+        // their callers; the values follow in the order they are first named).
+        ReportWireList,
+        PortingList,
+        Tobe,
+        MultiflexerBOM,
+        PlugGauge,
+        PlugLength,
+        PartNumberLabel,
+        PartNumberBOM,
+        PartNumberDrawing,
+        WireSchematic,
+        ConnectorSchematic,
+        ConnectorBOM,
+        WireBOM,
+        ERD,
+        Panel,
+        MCCB,
+        LoadList,
+
+        // Names other copies give the kinds above. They take the same value, so a report kind set
+        // under one name (PnlLogicReport adds ElectricDevice) is found under the other
+        // (ReportDocument.Do and ReportFilter look for ElectricDeviceList).
+        Net = NetList,
+        ElectricDevice = ElectricDeviceList,
+        WireWithDevice = WireListWithDevice,
+        Symbol = SymbolDrawing,
+        OptionTList = OptionList,
+        Drc = DRC,
+        DesignRuleCheck = DRC,
+        Wire_Cable_N_Harness = Wire,
+        CustomWireList = ReportWireList,
+        BOM = Bom,
+        BoM = Bom,
+        bom = Bom
     }
 }

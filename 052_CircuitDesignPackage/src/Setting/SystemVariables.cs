@@ -107,6 +107,14 @@ namespace CircuitDesignPackage.Setting {
         PlugConnector,
         PlugColor,
         CircuitNodeFillID,
-        CircuitDrawPenID
+        CircuitDrawPenID,
+        // Tag names of the sheet texts a report template fills in (TemplateCreator), and of the
+        // symbol figures in a symbol drawing report (PnlSymbolDrawing), read through ToString().
+        SheetId,
+        SheetCount,
+        SheetPage,
+        Today,
+        Tag_Symbol,
+        PlugText
     }
 }

@@ -50,7 +50,7 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
                 return null;
 
             var result = new ReportResult.Gui.PnlElectricDeviceList(_eDevMap, _reportDocument.App, false);
-            result.Tag = _reportDocument._lcz.GetCaption((int)MenuStrings.Precheck_Carry_Out_Electric_Device_List);
+            result.Tag = _reportDocument._lcz.GetCaption(MenuStrings.Precheck_Carry_Out_Electric_Device_List);
 
             return result;
         }

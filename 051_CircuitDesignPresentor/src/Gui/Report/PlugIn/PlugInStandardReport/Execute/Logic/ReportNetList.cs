@@ -10,6 +10,7 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
     using CircuitDesignPackage.Entity;
     using CircuitDesignPackage.Report;
     using CircuitDesignPackage.Data;
+    using AboveReport = CircuitDesignPresentor.Gui.Report.AboveReport; // the presentor's report base, as its sibling reports use
 
     /// <summary>  N E T  &amp;  I S O L A T E D  &amp;  W I R I N G -  <see cref="AboveReport"/></summary>
     internal class ReportNetList : AboveReport

@@ -12,6 +12,7 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
     using CircuitDesignPackage.Entity;
     using CircuitDesignPackage.Report;
     using CircuitDesignPackage.Data;
+    using AboveReport = CircuitDesignPresentor.Gui.Report.AboveReport; // the presentor's report base, as its sibling reports use
     /// <summary>  O P T I O N </summary>
     public class ReportOptionList : AboveReport
     {

@@ -37,6 +37,7 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
     using CircuitDesignPackage.Foundation;
     using System.Drawing.Drawing2D;
     using CircuitDesignPackage.Data;
+    using AboveReport = CircuitDesignPresentor.Gui.Report.AboveReport; // the presentor's report base, as its sibling reports use
 
     public class SymbolDrawing : AboveReport
 	{

@@ -115,6 +115,14 @@ namespace CircuitDesignPackage.Setting {
         SymbolGuidName,
         SymbolPortName,
         SymbolReferenceName,
-        SymbolHoleAreaName
+        SymbolHoleAreaName,
+        // Tag names of the sheet texts a report template fills in (TemplateCreator), and of the
+        // symbol figures in a symbol drawing report (PnlSymbolDrawing), read through ToString().
+        SheetId,
+        SheetCount,
+        SheetPage,
+        Today,
+        Tag_Symbol,
+        PlugText
     }
 }

@@ -222,5 +222,10 @@ namespace NetDataPkg
         Wires,
         WireSys,
         WireTable,
+        // The older library's pins, work logs and bookmarks (NetDataPkg.LibBaseData), which the
+        // middleware keeps beside its other records (MongoPool registers them under their type names).
+        PinData,
+        WorkLog,
+        BookMark,
     }
 }

@@ -572,9 +572,11 @@ namespace CircuitDesignPresentor.Create
                     newCPinfos.Add(li.LibBase.Id, connPinfo);
             }
 
-            // Symbols are looked up in one call for all collected library ids.
+            // Symbols are looked up in one call for all collected library ids. The view is chosen
+            // for this build (the call names none): TwoD, the view the property panel draws a
+            // part's main symbol in (PnlGeneralLogic).
             Dictionary<string, BasicFigureContainer> libId_BfcMainSym =
-                CircuitDesignPresentor.Helper.Library.DBCommand.GetMainSymbolFcMapByLibraryIds(newCPinfos.Keys);
+                CircuitDesignPresentor.Helper.Library.DBCommand.GetMainSymbolFcMapByLibraryIds(newCPinfos.Keys, SymbolViewType.TwoD);
             foreach (string cpid in libId_BfcMainSym.Keys)
             {
                 BasicFigureContainer bfc_MainSym = libId_BfcMainSym[cpid];
@@ -658,8 +660,8 @@ namespace CircuitDesignPresentor.Create
             int pcnt = cavPais.Count;
             int pi = 0;
 
-            Color revColor = design.Presentor.View.SurfaceColor
-                .GetComplementaryColor(); //Cavity Number Text Color
+            Color revColor = GraphicsHelper
+                .GetComplementaryColor(design.Presentor.View.SurfaceColor); //Cavity Number Text Color
 
             for (int row = 0; row < rows; row++)
             {
@@ -1093,8 +1095,8 @@ namespace CircuitDesignPresentor.Create
             double nextX = x;
             double nextY = y;
 
-            Color revColor = em.Design.Presentor.View.SurfaceColor
-                .GetComplementaryColor(); //Cavity Number Text Color
+            Color revColor = GraphicsHelper
+                .GetComplementaryColor(em.Design.Presentor.View.SurfaceColor); //Cavity Number Text Color
 
             //Prev system delete
             foreach (string id in newConnSchm.ChildIds.Keys)
@@ -1160,8 +1162,8 @@ namespace CircuitDesignPresentor.Create
             double nextX = x;
             double nextY = y - rowHeight;
 
-            Color revColor = design.Presentor.View.SurfaceColor
-                .GetComplementaryColor(); //Cavity Number Text Color
+            Color revColor = GraphicsHelper
+                .GetComplementaryColor(design.Presentor.View.SurfaceColor); //Cavity Number Text Color
 
             Pair<IFigure, List<IFigure>> pairO =
                 CreateConnectorTableTopSubject(design, x, y, rowHeight, cols, revColor);
@@ -1351,8 +1353,8 @@ namespace CircuitDesignPresentor.Create
             double nextX = x;
             double nextY = y - rowHeight;
 
-            Color revColor = design.Presentor.View.SurfaceColor
-                .GetComplementaryColor(); //Cavity Number Text Color
+            Color revColor = GraphicsHelper
+                .GetComplementaryColor(design.Presentor.View.SurfaceColor); //Cavity Number Text Color
 
             Pair<IFigure, List<IFigure>> pairO =
                 CreateConnectorTableTopSubject(design, x, y, rowHeight, cols, revColor);
@@ -1536,8 +1538,8 @@ namespace CircuitDesignPresentor.Create
             double nextX = x;
             double nextY = y - rowHeight;
 
-            Color revColor = design.Presentor.View.SurfaceColor
-                .GetComplementaryColor(); //Cavity Number Text Color
+            Color revColor = GraphicsHelper
+                .GetComplementaryColor(design.Presentor.View.SurfaceColor); //Cavity Number Text Color
 
             Pair<IFigure, List<IFigure>> pairO = CreateConnectorTableTopSubject(
                 design, x, y, rowHeight, cols, revColor);
@@ -1943,8 +1945,8 @@ namespace CircuitDesignPresentor.Create
                 "CAV", "NAME", "MAT", "CSA", "COL", "OPTION", "ADJ"
             };
 
-            Color revColor = design.Presentor.View.SurfaceColor
-                .GetComplementaryColor(); //Cavity Number Text Color
+            Color revColor = GraphicsHelper
+                .GetComplementaryColor(design.Presentor.View.SurfaceColor); //Cavity Number Text Color
 
             for (int i = 0; i < colCount; i++)
             {
@@ -1994,8 +1996,8 @@ namespace CircuitDesignPresentor.Create
 
             int colCount = cols.Count;
 
-            Color revColor = design.Presentor.View.SurfaceColor
-                .GetComplementaryColor(); //Cavity Number Text Color
+            Color revColor = GraphicsHelper
+                .GetComplementaryColor(design.Presentor.View.SurfaceColor); //Cavity Number Text Color
 
             for (int i = 0; i < colCount; i++)
             {

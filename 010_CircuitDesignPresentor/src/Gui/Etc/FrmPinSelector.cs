@@ -181,7 +181,7 @@ namespace CircuitDesignPresentor.Gui.Etc
                 SymbolViewType.SCH,
                 _libToSymbolIds);
  
-            _symdocMap = CircuitDesignPresentor.Network.NetObjGetter.FindDocuments<SymbolDocument>(Tables.SYMBOL, _symbolMap.Keys, Apps.PINEDITOR.ToString());
+            _symdocMap = CircuitDesignPresentor.Network.NetObjGetter.FindDocuments<SymbolDocument>(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Doc.ToString()), CollectionNames.Symbols, _symbolMap.Keys);
 
 
             

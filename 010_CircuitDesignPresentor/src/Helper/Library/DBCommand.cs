@@ -23,12 +23,98 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using MongoDB.Bson;
+using MongoDB.Bson.Serialization;
+using MongoDB.Driver;
 
 
 namespace CircuitDesignPresentor.Helper.Library
 {
     public static class DBCommand
     {
+        #region 저장 위치 DATABASES AND REPLIES
+        /// <summary>
+        /// Database of the older library records (basis, physical, electrical, ETC, relation,
+        /// cavity, pin, work-log, bookmark and image records): the domain's database of the app
+        /// that reads them, or, where their revision copies are asked for, the revision database
+        /// in which MongoPool keeps those copies ("&lt;domain&gt;_revision").
+        /// </summary>
+        private static string LibDbName(Apps app, bool findRevision = false)
+        {
+            return DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, findRevision ? "revision" : app.ToString());
+        }
+
+        /// <summary>
+        /// The library's database, where the library keeps its revisions and colour codes
+        /// (NewLibrary's RevisionManager, NetObjGetter.GetColorCodeElements).
+        /// </summary>
+        private static string LibraryDbName()
+        {
+            return DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Library.ToString());
+        }
+
+        /// <summary>
+        /// The records of one collection that a reply query carries; the reply query of another
+        /// collection carries none of them.
+        /// </summary>
+        private static List<T> Docs<T>(NetQuery query, CollectionNames collectionName)
+        {
+            List<T> docs = new List<T>();
+            if (query == null || query.BsonDocuments == null) { return docs; }
+            if (query.CollectionName != collectionName.ToString()) { return docs; }
+            foreach (BsonDocument doc in query.BsonDocuments)
+                docs.Add(BsonSerializer.Deserialize<T>(doc));
+            return docs;
+        }
+
+        /// <summary>
+        /// Records of the given Type and, where a sub-type is given, of that SubType.
+        /// </summary>
+        private static IMongoQuery TypeQuery(string type, string subType = null)
+        {
+            IMongoQuery query = MongoDB.Driver.Builders.Query.EQ("Type", type ?? string.Empty);
+            if (subType == null) { return query; }
+            return MongoDB.Driver.Builders.Query.And(query, MongoDB.Driver.Builders.Query.EQ("SubType", subType));
+        }
+
+        /// <summary>
+        /// Records that hold, in the field each key of the references names, one of the values
+        /// listed under that key.
+        /// </summary>
+        private static IMongoQuery ReferenceQuery(Dictionary<string, List<string>> references)
+        {
+            List<IMongoQuery> queries = new List<IMongoQuery>();
+            foreach (KeyValuePair<string, List<string>> pair in references)
+                queries.Add(MongoDB.Driver.Builders.Query.In(pair.Key, pair.Value.Select(v => (BsonValue)v)));
+            if (queries.Count == 0) { return MongoDB.Driver.Builders.Query.Null; }
+            return MongoDB.Driver.Builders.Query.And(queries.ToArray());
+        }
+
+        /// <summary>
+        /// Reads the physical, electrical, ETC and relation records of the given library ids and,
+        /// when asked, their cavities and pins, in one message; the reply's queries come back in
+        /// that order, or none when the reply is not proper.
+        /// </summary>
+        private static List<NetQuery> ReadOtherRecords(List<string> ids, bool withCavitiesAndPins)
+        {
+            string db = LibDbName(Apps.DataViewer);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            nm.Queries.Add(NetQueryCreator.Read(db, CollectionNames.PhysicalData, ids));
+            nm.Queries.Add(NetQueryCreator.Read(db, CollectionNames.ElectricalData, ids));
+            nm.Queries.Add(NetQueryCreator.Read(db, CollectionNames.ETCData, ids));
+            nm.Queries.Add(NetQueryCreator.Read(db, CollectionNames.RelationData, ids));
+            if (withCavitiesAndPins)
+            {
+                List<BsonValue> parents = ids.Select(id => (BsonValue)id).ToList();
+                nm.Queries.Add(NetQueryCreator.Read(db, CollectionNames.CavityData, MongoDB.Driver.Builders.Query.In("ParentId", parents)));
+                nm.Queries.Add(NetQueryCreator.Read(db, CollectionNames.PinData, MongoDB.Driver.Builders.Query.In("ParentId", parents)));
+            }
+            NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
+            if (NetObjBool.ProperMsg(msg) == false) { return new List<NetQuery>(); }
+            return msg.Queries;
+        }
+        #endregion
+
         #region 기본정보 검색 BASE INFORMATION
 
         /// <summary>
@@ -37,14 +123,14 @@ namespace CircuitDesignPresentor.Helper.Library
         public static Dictionary<string, LibraryBasis> GetAllLibraryBasisToMap()
         {
             Dictionary<string, LibraryBasis> retVal = new Dictionary<string, LibraryBasis>();
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.ReadAllQuery((int)Tables.LibraryBasis);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetQuery query = NetQueryCreator.ReadAll(LibDbName(Apps.DataViewer), CollectionNames.LibraryBasis);
             nm.Queries.Add(query);
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
             if (NetObjBool.ProperMsg(msg) == false) { return retVal; }
             if (msg.Queries == null) { return retVal; }
             if (msg.Queries.Count == 0) { return retVal; }
-            List<LibraryBasis> lbList = msg.Queries[0].LibraryBasis;
+            List<LibraryBasis> lbList = Docs<LibraryBasis>(msg.Queries[0], CollectionNames.LibraryBasis);
             foreach (LibraryBasis lb in lbList)
             {
                 // Duplicate part numbers are skipped, not overwritten, so the first record in the
@@ -58,8 +144,8 @@ namespace CircuitDesignPresentor.Helper.Library
 
         public static List<string> GetLibraryIds()
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.ReadAllQuery((int)Tables.LibraryBasis);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetQuery query = NetQueryCreator.ReadAll(LibDbName(Apps.DataViewer), CollectionNames.LibraryBasis);
             nm.Queries.Add(query);
 
             List<string> retVal = new List<string>();
@@ -68,7 +154,7 @@ namespace CircuitDesignPresentor.Helper.Library
             if (msg.Queries == null) { return retVal; }
             if (msg.Queries.Count == 0) { return retVal; }
 
-            List<LibraryBasis> lbList = msg.Queries[0].LibraryBasis;
+            List<LibraryBasis> lbList = Docs<LibraryBasis>(msg.Queries[0], CollectionNames.LibraryBasis);
 
             foreach (LibraryBasis lb in lbList)
             {
@@ -86,20 +172,20 @@ namespace CircuitDesignPresentor.Helper.Library
         /// </summary>
         public static LibraryInfo GetAllDataById(string id, string type)
         {
-            NetMessage libraryBasisMsg = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetMessage physicalDataMsg = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetMessage electricalDataMsg = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetMessage etcDataMsg = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetMessage relationDataMsg = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetMessage cavityDataMsg = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetMessage pinDataMsg = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery libraryBasisQuery = NetQuery.ReadQueryOne((int)Tables.LibraryBasis, id);
-            NetQuery physicalQuery = NetQuery.ReadQueryOne((int)Tables.PhysicalData, id);
-            NetQuery electricalQuery = NetQuery.ReadQueryOne((int)Tables.ElectricalData, id);
-            NetQuery etcQuery = NetQuery.ReadQueryOne((int)Tables.ETCDatas, id);
-            NetQuery relationQuery = NetQuery.ReadQueryOne((int)Tables.RelationData, id);
-            NetQuery cavityQuery = new NetQuery(Operations.Read) { TableType = (int)Tables.CavityData, RelationId = id };
-            NetQuery pinQuery = new NetQuery(Operations.Read) { TableType = (int)Tables.PinData, RelationId = id };
+            NetMessage libraryBasisMsg = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetMessage physicalDataMsg = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetMessage electricalDataMsg = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetMessage etcDataMsg = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetMessage relationDataMsg = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetMessage cavityDataMsg = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetMessage pinDataMsg = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetQuery libraryBasisQuery = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.LibraryBasis, id);
+            NetQuery physicalQuery = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.PhysicalData, id);
+            NetQuery electricalQuery = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.ElectricalData, id);
+            NetQuery etcQuery = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.ETCData, id);
+            NetQuery relationQuery = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.RelationData, id);
+            NetQuery cavityQuery = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.CavityData, MongoDB.Driver.Builders.Query.EQ("ParentId", id));
+            NetQuery pinQuery = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.PinData, MongoDB.Driver.Builders.Query.EQ("ParentId", id));
             libraryBasisMsg.Queries.Add(libraryBasisQuery);
             physicalDataMsg.Queries.Add(physicalQuery);
             electricalDataMsg.Queries.Add(electricalQuery);
@@ -127,7 +213,7 @@ namespace CircuitDesignPresentor.Helper.Library
             if (retLibraryBasisMsg.Queries.Count == 0) { return null; }
 
             LibraryInfo retInfo = new LibraryInfo();
-            if (retLibraryBasisMsg.Queries[0].LibraryBasis.Count == 0)
+            if (Docs<LibraryBasis>(retLibraryBasisMsg.Queries[0], CollectionNames.LibraryBasis).Count == 0)
             {
                 // If no basis record exists, a placeholder with the requested id and type is used,
                 // so callers get a non-null LibBase for a new entry.
@@ -135,33 +221,33 @@ namespace CircuitDesignPresentor.Helper.Library
             }
             else
             {
-                retInfo.LibBase = retLibraryBasisMsg.Queries[0].LibraryBasis.First();
+                retInfo.LibBase = Docs<LibraryBasis>(retLibraryBasisMsg.Queries[0], CollectionNames.LibraryBasis).First();
                 // A stored record with an empty Type takes the type passed in. The same is done
                 // for physical, electrical and ETC data below.
                 if (String.IsNullOrEmpty(retInfo.LibBase.Type)) { retInfo.LibBase.Type = type; }
             }
 
 
-            if (retPhysicalDataMsg.Queries[0].PhysicalDatas.Count == 0)
+            if (Docs<PhysicalData>(retPhysicalDataMsg.Queries[0], CollectionNames.PhysicalData).Count == 0)
             {
                 retInfo.PhysicalData = new PhysicalData() { Id = id, Type = type };
             }
             else
             {
-                retInfo.PhysicalData = retPhysicalDataMsg.Queries[0].PhysicalDatas.First();
+                retInfo.PhysicalData = Docs<PhysicalData>(retPhysicalDataMsg.Queries[0], CollectionNames.PhysicalData).First();
                 if (String.IsNullOrEmpty(retInfo.PhysicalData.Type))
                 {
                     retInfo.PhysicalData.Type = type;
                 }
             }
 
-            if (retElectricalDataMsg.Queries[0].ElectricalDatas.Count == 0)
+            if (Docs<ElectricalData>(retElectricalDataMsg.Queries[0], CollectionNames.ElectricalData).Count == 0)
             {
                 retInfo.ElectricalData = new ElectricalData() { Id = id, Type = type };
             }
             else
             {
-                retInfo.ElectricalData = retElectricalDataMsg.Queries[0].ElectricalDatas.First();
+                retInfo.ElectricalData = Docs<ElectricalData>(retElectricalDataMsg.Queries[0], CollectionNames.ElectricalData).First();
                 if (String.IsNullOrEmpty(retInfo.ElectricalData.Type))
                 {
                     retInfo.ElectricalData.Type = type;
@@ -169,20 +255,20 @@ namespace CircuitDesignPresentor.Helper.Library
             }
 
 
-            if (retEtcDataMsg.Queries[0].ETCDatas.Count == 0)
+            if (Docs<ETCData>(retEtcDataMsg.Queries[0], CollectionNames.ETCData).Count == 0)
             {
                 retInfo.EtcData = new ETCData() { Id = id, Type = type };
             }
             else
             {
-                retInfo.EtcData = retEtcDataMsg.Queries[0].ETCDatas.First();
+                retInfo.EtcData = Docs<ETCData>(retEtcDataMsg.Queries[0], CollectionNames.ETCData).First();
                 if (String.IsNullOrEmpty(retInfo.EtcData.Type))
                 {
                     retInfo.EtcData.Type = type;
                 }
             }
 
-            if (retRelationDataMsg.Queries[0].RelationDatas.Count == 0)
+            if (Docs<RelationData>(retRelationDataMsg.Queries[0], CollectionNames.RelationData).Count == 0)
             {
                 // The relation placeholder gets only an id, because relation data carries no type
                 // here.
@@ -190,10 +276,10 @@ namespace CircuitDesignPresentor.Helper.Library
             }
             else
             {
-                retInfo.RelationData = retRelationDataMsg.Queries[0].RelationDatas.First();
+                retInfo.RelationData = Docs<RelationData>(retRelationDataMsg.Queries[0], CollectionNames.RelationData).First();
             }
 
-            if (retCavityDataMsg.Queries[0].CavityDatas.Count == 0)
+            if (Docs<CavityData>(retCavityDataMsg.Queries[0], CollectionNames.CavityData).Count == 0)
             {
                 // An empty reply sets the cavity list to null, which ValidDataBeforeSaving treats
                 // as "no cavities".
@@ -201,7 +287,7 @@ namespace CircuitDesignPresentor.Helper.Library
             }
             else
             {
-                foreach (CavityData cav in retCavityDataMsg.Queries[0].CavityDatas)
+                foreach (CavityData cav in Docs<CavityData>(retCavityDataMsg.Queries[0], CollectionNames.CavityData))
                 {
                     // A cavity is included only if the relation record lists its id. Stored
                     // cavities that are no longer referenced are left out.
@@ -210,13 +296,13 @@ namespace CircuitDesignPresentor.Helper.Library
                 }
             }
 
-            if (retPinDataMsg.Queries[0].PinDatas.Count == 0)
+            if (Docs<PinData>(retPinDataMsg.Queries[0], CollectionNames.PinData).Count == 0)
             {
                 retInfo.PinDatas = null;
             }
             else
             {
-                foreach (PinData pin in retPinDataMsg.Queries[0].PinDatas)
+                foreach (PinData pin in Docs<PinData>(retPinDataMsg.Queries[0], CollectionNames.PinData))
                 {
                     // Pins are filtered the same way, against RelationData.PinIds.
                     if (!retInfo.RelationData.PinIds.Contains(pin.Id)) { continue; }
@@ -232,17 +318,17 @@ namespace CircuitDesignPresentor.Helper.Library
 
         public static List<ColorCodeElement> GetColors()
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.ReadAllQuery((int)Tables.ColorCode);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetQuery query = NetQueryCreator.ReadAll(LibraryDbName(), CollectionNames.ColorCodeElements);
             nm.Queries.AddRange(new List<NetQuery>() { query });
 
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
             if (NetObjBool.ProperMsg(msg) == false) { return new List<ColorCodeElement>(); }
             // Each failure case returns a new empty list, so callers never receive null.
             if (!msg.Queries.IsValidIndex(0)) { return new List<ColorCodeElement>(); }
-            if (msg.Queries[0].ColorCodeElements == null) { return new List<ColorCodeElement>(); }
-            if (msg.Queries[0].ColorCodeElements.Count == 0) { return new List<ColorCodeElement>(); }
-            return msg.Queries[0].ColorCodeElements;
+            if (Docs<ColorCodeElement>(msg.Queries[0], CollectionNames.ColorCodeElements) == null) { return new List<ColorCodeElement>(); }
+            if (Docs<ColorCodeElement>(msg.Queries[0], CollectionNames.ColorCodeElements).Count == 0) { return new List<ColorCodeElement>(); }
+            return Docs<ColorCodeElement>(msg.Queries[0], CollectionNames.ColorCodeElements);
         }
 
         /// <summary>
@@ -251,17 +337,17 @@ namespace CircuitDesignPresentor.Helper.Library
         /// </summary>
         public static Dictionary<string, ColorCodeElement> GetColorMap(string keyType = "Abbreviation")
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.ReadAllQuery((int)Tables.ColorCode);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetQuery query = NetQueryCreator.ReadAll(LibraryDbName(), CollectionNames.ColorCodeElements);
             nm.Queries.AddRange(new List<NetQuery>() { query });
 
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
             if (NetObjBool.ProperMsg(msg) == false) { return null; }
             Dictionary<String, ColorCodeElement> retVal = new Dictionary<string, ColorCodeElement>();
             if (!msg.Queries.IsValidIndex(0)) { return retVal; }
-            if (msg.Queries[0].ColorCodeElements == null) { return retVal; }
-            if (msg.Queries[0].ColorCodeElements.Count == 0) { return retVal; }
-            foreach (ColorCodeElement cce in msg.Queries[0].ColorCodeElements)
+            if (Docs<ColorCodeElement>(msg.Queries[0], CollectionNames.ColorCodeElements) == null) { return retVal; }
+            if (Docs<ColorCodeElement>(msg.Queries[0], CollectionNames.ColorCodeElements).Count == 0) { return retVal; }
+            foreach (ColorCodeElement cce in Docs<ColorCodeElement>(msg.Queries[0], CollectionNames.ColorCodeElements))
             {
                 if (keyType == "Abbreviation")
                 {
@@ -284,8 +370,8 @@ namespace CircuitDesignPresentor.Helper.Library
 
         public static Revision FindRevision(string id)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.ReadQueryOne((int)Tables.Revision, id);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetQuery query = NetQueryCreator.Read(LibraryDbName(), CollectionNames.Revision, id);
             nm.Queries.AddRange(new List<NetQuery>() { query });
 
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
@@ -293,16 +379,16 @@ namespace CircuitDesignPresentor.Helper.Library
             if (msg.Queries == null) { return null; }
             if (msg.Queries.Count == 0) { return null; }
             if (!msg.Queries.IsValidIndex(0)) { return null; }
-            if (msg.Queries[0].Revs.Count == 0) { return null; }
-            return msg.Queries[0].Revs.First();
+            if (Docs<Revision>(msg.Queries[0], CollectionNames.Revision).Count == 0) { return null; }
+            return Docs<Revision>(msg.Queries[0], CollectionNames.Revision).First();
         }
 
         public static LibraryBasis GetBaseData(string id)
         {
             // An empty id returns null without any network call.
             if (String.IsNullOrEmpty(id)) { return null; }
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.ReadQueryOne((int)Tables.LibraryBasis, id);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.LibraryBasis, id);
             nm.Queries.AddRange(new List<NetQuery>() { query });
 
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
@@ -312,14 +398,14 @@ namespace CircuitDesignPresentor.Helper.Library
             if (!msg.Queries.IsValidIndex(0)) { return null; }
             // Returns a placeholder carrying only the id when the record does not exist.
             // FindBaseData returns null in the same case.
-            if (msg.Queries[0].LibraryBasis.Count == 0) { return new LibraryBasis() { Id = id }; }
-            return msg.Queries[0].LibraryBasis.First();
+            if (Docs<LibraryBasis>(msg.Queries[0], CollectionNames.LibraryBasis).Count == 0) { return new LibraryBasis() { Id = id }; }
+            return Docs<LibraryBasis>(msg.Queries[0], CollectionNames.LibraryBasis).First();
         }
 
         public static LibraryBasis FindBaseData(string id)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.ReadQueryOne((int)Tables.LibraryBasis, id);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.LibraryBasis, id);
             nm.Queries.AddRange(new List<NetQuery>() { query });
 
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
@@ -327,8 +413,8 @@ namespace CircuitDesignPresentor.Helper.Library
             if (msg.Queries == null) { return null; }
             if (msg.Queries.Count == 0) { return null; }
             if (!msg.Queries.IsValidIndex(0)) { return null; }
-            if (msg.Queries[0].LibraryBasis.Count == 0) { return null; }
-            return msg.Queries[0].LibraryBasis.First();
+            if (Docs<LibraryBasis>(msg.Queries[0], CollectionNames.LibraryBasis).Count == 0) { return null; }
+            return Docs<LibraryBasis>(msg.Queries[0], CollectionNames.LibraryBasis).First();
         }
 
 
@@ -340,29 +426,19 @@ namespace CircuitDesignPresentor.Helper.Library
         public static Dictionary<string, LibraryInfo> GetLibraryInfosByIds(IEnumerable<string> ids, Apps app)
         {
             Dictionary<string, LibraryInfo> retVal = new Dictionary<string, LibraryInfo>();
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, app.ToString());
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
             // Any app other than DataViewer asks for revision data, and that changes how cavities
             // and pins are matched below.
             bool findRevision = app == Apps.DataViewer ? false : true;
             foreach (string id in ids)
             {
-                NetQuery libraryBasisQuery = NetQuery.ReadQueryOne((int)Tables.LibraryBasis, id, findRevision);
-                NetQuery physicalQuery = NetQuery.ReadQueryOne((int)Tables.PhysicalData, id, findRevision);
-                NetQuery electricalQuery = NetQuery.ReadQueryOne((int)Tables.ElectricalData, id, findRevision);
-                NetQuery etcQuery = NetQuery.ReadQueryOne((int)Tables.ETCDatas, id, findRevision);
-                NetQuery relationQuery = NetQuery.ReadQueryOne((int)Tables.RelationData, id, findRevision);
-                NetQuery cavityQuery = new NetQuery(Operations.Read)
-                {
-                    TableType = (int)Tables.CavityData,
-                    RelationId = id,
-                    FindRevision = findRevision
-                };
-                NetQuery pinQuery = new NetQuery(Operations.Read)
-                {
-                    TableType = (int)Tables.PinData,
-                    RelationId = id,
-                    FindRevision = findRevision
-                };
+                NetQuery libraryBasisQuery = NetQueryCreator.Read(LibDbName(app, findRevision), CollectionNames.LibraryBasis, id);
+                NetQuery physicalQuery = NetQueryCreator.Read(LibDbName(app, findRevision), CollectionNames.PhysicalData, id);
+                NetQuery electricalQuery = NetQueryCreator.Read(LibDbName(app, findRevision), CollectionNames.ElectricalData, id);
+                NetQuery etcQuery = NetQueryCreator.Read(LibDbName(app, findRevision), CollectionNames.ETCData, id);
+                NetQuery relationQuery = NetQueryCreator.Read(LibDbName(app, findRevision), CollectionNames.RelationData, id);
+                NetQuery cavityQuery = NetQueryCreator.Read(LibDbName(app, findRevision), CollectionNames.CavityData, MongoDB.Driver.Builders.Query.EQ("ParentId", id));
+                NetQuery pinQuery = NetQueryCreator.Read(LibDbName(app, findRevision), CollectionNames.PinData, MongoDB.Driver.Builders.Query.EQ("ParentId", id));
                 nm.Queries.AddRange(new List<NetQuery>() { libraryBasisQuery, physicalQuery, electricalQuery, etcQuery, relationQuery, cavityQuery, pinQuery });
             }
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
@@ -376,35 +452,35 @@ namespace CircuitDesignPresentor.Helper.Library
             // pin replies that follow can attach to it.
             foreach (NetQuery query in msg.Queries)
             {
-                foreach (LibraryBasis lb in query.LibraryBasis)
+                foreach (LibraryBasis lb in Docs<LibraryBasis>(query, CollectionNames.LibraryBasis))
                 {
                     // Only LibraryBasis records create entries. Data for an id with no basis
                     // record is dropped in every loop below.
                     if (!retVal.ContainsKey(lb.Id)) { retVal.Add(lb.Id, new LibraryInfo()); }
                     retVal[lb.Id].LibBase = lb;
                 }
-                foreach (PhysicalData pd in query.PhysicalDatas)
+                foreach (PhysicalData pd in Docs<PhysicalData>(query, CollectionNames.PhysicalData))
                 {
                     if (retVal.ContainsKey(pd.Id))
                     {
                         retVal[pd.Id].PhysicalData = pd;
                     }
                 }
-                foreach (ElectricalData ed in query.ElectricalDatas)
+                foreach (ElectricalData ed in Docs<ElectricalData>(query, CollectionNames.ElectricalData))
                 {
                     if (retVal.ContainsKey(ed.Id))
                     {
                         retVal[ed.Id].ElectricalData = ed;
                     }
                 }
-                foreach (ETCData etc in query.ETCDatas)
+                foreach (ETCData etc in Docs<ETCData>(query, CollectionNames.ETCData))
                 {
                     if (retVal.ContainsKey(etc.Id))
                     {
                         retVal[etc.Id].EtcData = etc;
                     }
                 }
-                foreach (RelationData rd in query.RelationDatas)
+                foreach (RelationData rd in Docs<RelationData>(query, CollectionNames.RelationData))
                 {
                     if (retVal.ContainsKey(rd.Id))
                     {
@@ -414,12 +490,12 @@ namespace CircuitDesignPresentor.Helper.Library
 
 
 
-                if (query.CavityDatas != null)
+                if (Docs<CavityData>(query, CollectionNames.CavityData) != null)
                 {
                     string parentId = String.Empty;
-                    if (query.CavityDatas.Count != 0)
+                    if (Docs<CavityData>(query, CollectionNames.CavityData).Count != 0)
                     {
-                        parentId = query.CavityDatas[0].ParentId;
+                        parentId = Docs<CavityData>(query, CollectionNames.CavityData)[0].ParentId;
                     }
 
                     // The parent id is taken from the first cavity, because each cavity query was
@@ -434,7 +510,7 @@ namespace CircuitDesignPresentor.Helper.Library
                         // in first.
                         if (findRevision)
                         {
-                            foreach (CavityData cav in query.CavityDatas)
+                            foreach (CavityData cav in Docs<CavityData>(query, CollectionNames.CavityData))
                             {
                                 if (cav.ParentId != info.RelationData.Id) { continue; }
                                 info.CavityDatas.Add(cav);
@@ -442,7 +518,7 @@ namespace CircuitDesignPresentor.Helper.Library
                         }
                         else
                         {
-                            foreach (CavityData cav in query.CavityDatas)
+                            foreach (CavityData cav in Docs<CavityData>(query, CollectionNames.CavityData))
                             {
                                 if (!info.RelationData.CavityIds.Contains(cav.Id)) { continue; }
                                 info.CavityDatas.Add(cav);
@@ -452,12 +528,12 @@ namespace CircuitDesignPresentor.Helper.Library
                 }
 
 
-                if (query.PinDatas != null)
+                if (Docs<PinData>(query, CollectionNames.PinData) != null)
                 {
                     string parentId = String.Empty;
-                    if (query.PinDatas.Count != 0)
+                    if (Docs<PinData>(query, CollectionNames.PinData).Count != 0)
                     {
-                        parentId = query.PinDatas[0].ParentId;
+                        parentId = Docs<PinData>(query, CollectionNames.PinData)[0].ParentId;
                     }
 
                     // Pins follow the same rule as cavities: the parent comes from the first pin,
@@ -468,7 +544,7 @@ namespace CircuitDesignPresentor.Helper.Library
                         LibraryInfo info = retVal[parentId];
                         if (findRevision)
                         {
-                            foreach (PinData pin in query.PinDatas)
+                            foreach (PinData pin in Docs<PinData>(query, CollectionNames.PinData))
                             {
                                 if (pin.ParentId != info.RelationData.Id) { continue; }
                                 info.PinDatas.Add(pin);
@@ -476,7 +552,7 @@ namespace CircuitDesignPresentor.Helper.Library
                         }
                         else
                         {
-                            foreach (PinData pin in query.PinDatas)
+                            foreach (PinData pin in Docs<PinData>(query, CollectionNames.PinData))
                             {
                                 if (!info.RelationData.PinIds.Contains(pin.Id)) { continue; }
                                 info.PinDatas.Add(pin);
@@ -499,45 +575,35 @@ namespace CircuitDesignPresentor.Helper.Library
             // Without it, every other table's results would be discarded.
             Librarybasis = true; //테이블 별로 각각 모으므로 LibraryBasis는 필수적임
             Dictionary<string, LibraryInfo> retVal = new Dictionary<string, LibraryInfo>();
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, app.ToString());
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
             bool findRevision = app == Apps.DataViewer ? false : true;
             foreach (string id in ids)
             {
                 if (Librarybasis)
                 {
-                    NetQuery libraryBasisQuery = NetQuery.ReadQueryOne((int)Tables.LibraryBasis, id, findRevision);
+                    NetQuery libraryBasisQuery = NetQueryCreator.Read(LibDbName(app, findRevision), CollectionNames.LibraryBasis, id);
                     nm.Queries.Add(libraryBasisQuery);  //우선 수집(중간작업 없음)
                 }
                 if (Physical)
                 {
-                    NetQuery physicalQuery = NetQuery.ReadQueryOne((int)Tables.PhysicalData, id, findRevision);
+                    NetQuery physicalQuery = NetQueryCreator.Read(LibDbName(app, findRevision), CollectionNames.PhysicalData, id);
                     nm.Queries.Add(physicalQuery);
                 }
                 if (Electrical)
                 {
-                    NetQuery electricalQuery = NetQuery.ReadQueryOne((int)Tables.ElectricalData, id, findRevision);
+                    NetQuery electricalQuery = NetQueryCreator.Read(LibDbName(app, findRevision), CollectionNames.ElectricalData, id);
                     nm.Queries.Add(electricalQuery);
                 }
                 if (Etc)
                 {
-                    NetQuery etcQuery = NetQuery.ReadQueryOne((int)Tables.ETCDatas, id, findRevision);
+                    NetQuery etcQuery = NetQueryCreator.Read(LibDbName(app, findRevision), CollectionNames.ETCData, id);
                     nm.Queries.Add(etcQuery);
                 }
                 if (Relation)
                 {
-                    NetQuery relationQuery = NetQuery.ReadQueryOne((int)Tables.RelationData, id, findRevision);
-                    NetQuery cavityQuery = new NetQuery(Operations.Read)
-                    {
-                        TableType = (int)Tables.CavityData,
-                        RelationId = id,
-                        FindRevision = findRevision
-                    };
-                    NetQuery pinQuery = new NetQuery(Operations.Read)
-                    {
-                        TableType = (int)Tables.PinData,
-                        RelationId = id,
-                        FindRevision = findRevision
-                    };
+                    NetQuery relationQuery = NetQueryCreator.Read(LibDbName(app, findRevision), CollectionNames.RelationData, id);
+                    NetQuery cavityQuery = NetQueryCreator.Read(LibDbName(app, findRevision), CollectionNames.CavityData, MongoDB.Driver.Builders.Query.EQ("ParentId", id));
+                    NetQuery pinQuery = NetQueryCreator.Read(LibDbName(app, findRevision), CollectionNames.PinData, MongoDB.Driver.Builders.Query.EQ("ParentId", id));
                     // Relation, cavity and pin queries are always queued together, relation first.
                     // The cavity and pin matching reads RelationData, which has to be attached
                     // before those replies are processed.
@@ -553,45 +619,45 @@ namespace CircuitDesignPresentor.Helper.Library
 
             foreach (NetQuery query in msg.Queries)
             {
-                foreach (LibraryBasis lb in query.LibraryBasis)
+                foreach (LibraryBasis lb in Docs<LibraryBasis>(query, CollectionNames.LibraryBasis))
                 {
                     if (!retVal.ContainsKey(lb.Id)) { retVal.Add(lb.Id, new LibraryInfo()); }
                     retVal[lb.Id].LibBase = lb;
                 }
-                foreach (PhysicalData pd in query.PhysicalDatas)
+                foreach (PhysicalData pd in Docs<PhysicalData>(query, CollectionNames.PhysicalData))
                 {
                     if (retVal.ContainsKey(pd.Id))
                     {
                         retVal[pd.Id].PhysicalData = pd;
                     }
                 }
-                foreach (ElectricalData ed in query.ElectricalDatas)
+                foreach (ElectricalData ed in Docs<ElectricalData>(query, CollectionNames.ElectricalData))
                 {
                     if (retVal.ContainsKey(ed.Id))
                     {
                         retVal[ed.Id].ElectricalData = ed;
                     }
                 }
-                foreach (ETCData etc in query.ETCDatas)
+                foreach (ETCData etc in Docs<ETCData>(query, CollectionNames.ETCData))
                 {
                     if (retVal.ContainsKey(etc.Id))
                     {
                         retVal[etc.Id].EtcData = etc;
                     }
                 }
-                foreach (RelationData rd in query.RelationDatas)
+                foreach (RelationData rd in Docs<RelationData>(query, CollectionNames.RelationData))
                 {
                     if (retVal.ContainsKey(rd.Id))
                     {
                         retVal[rd.Id].RelationData = rd;
                     }
                 }
-                if (query.CavityDatas != null)
+                if (Docs<CavityData>(query, CollectionNames.CavityData) != null)
                 {
                     string parentId = String.Empty;
-                    if (query.CavityDatas.Count != 0) //루프를 돌리기 전에 부모 ID부터 가지고 있어야함
+                    if (Docs<CavityData>(query, CollectionNames.CavityData).Count != 0) //루프를 돌리기 전에 부모 ID부터 가지고 있어야함
                     {
-                        parentId = query.CavityDatas[0].ParentId; //CavityData.ParentId = RelationData.Id
+                        parentId = Docs<CavityData>(query, CollectionNames.CavityData)[0].ParentId; //CavityData.ParentId = RelationData.Id
                     }
 
                     // If Relation was requested, the cavity list is matched against the entry's
@@ -602,7 +668,7 @@ namespace CircuitDesignPresentor.Helper.Library
                         LibraryInfo info = retVal[parentId]; //info에 ParentId(RelationData.Id)를 키로 갖는 LibraryInfo담고
                         if (findRevision)
                         {
-                            foreach (CavityData cav in query.CavityDatas)
+                            foreach (CavityData cav in Docs<CavityData>(query, CollectionNames.CavityData))
                             {
                                 if (cav.ParentId != info.RelationData.Id) { continue; }
                                 info.CavityDatas.Add(cav); //CavityData(중 ParentId가 info.RelationData.Id인 Data) 담기
@@ -610,7 +676,7 @@ namespace CircuitDesignPresentor.Helper.Library
                         }
                         else
                         {
-                            foreach (CavityData cav in query.CavityDatas)
+                            foreach (CavityData cav in Docs<CavityData>(query, CollectionNames.CavityData))
                             {
                                 if (!info.RelationData.CavityIds.Contains(cav.Id)) { continue; }
                                 info.CavityDatas.Add(cav);//CavityData(중 info.RelationData.CavityIds에 있는 Id 인 Data) 담기
@@ -618,12 +684,12 @@ namespace CircuitDesignPresentor.Helper.Library
                         }
                     }
                 }
-                if (query.PinDatas != null)
+                if (Docs<PinData>(query, CollectionNames.PinData) != null)
                 {
                     string parentId = String.Empty;
-                    if (query.PinDatas.Count != 0)
+                    if (Docs<PinData>(query, CollectionNames.PinData).Count != 0)
                     {
-                        parentId = query.PinDatas[0].ParentId;
+                        parentId = Docs<PinData>(query, CollectionNames.PinData)[0].ParentId;
                     }
 
                     if (!String.IsNullOrEmpty(parentId) && retVal.ContainsKey(parentId))
@@ -631,7 +697,7 @@ namespace CircuitDesignPresentor.Helper.Library
                         LibraryInfo info = retVal[parentId];
                         if (findRevision)
                         {
-                            foreach (PinData pin in query.PinDatas)
+                            foreach (PinData pin in Docs<PinData>(query, CollectionNames.PinData))
                             {
                                 if (pin.ParentId != info.RelationData.Id) { continue; }
                                 info.PinDatas.Add(pin);
@@ -639,7 +705,7 @@ namespace CircuitDesignPresentor.Helper.Library
                         }
                         else
                         {
-                            foreach (PinData pin in query.PinDatas)
+                            foreach (PinData pin in Docs<PinData>(query, CollectionNames.PinData))
                             {
                                 if (!info.RelationData.PinIds.Contains(pin.Id)) { continue; }
                                 info.PinDatas.Add(pin);
@@ -658,11 +724,12 @@ namespace CircuitDesignPresentor.Helper.Library
         /// </summary>
         public static Dictionary<String, List<String>> GetDataRelatedtotheParttypeBySpecialTag(String type)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = new NetQuery(Operations.Read);
-            query.References.Add("Domain", new List<String>() { "DATAPORTAL" });
-            query.References.Add("Type", new List<String>() { type });
-            query.SpecialTag = "FindDataRelatedtotheParttype";
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            Dictionary<string, List<string>> references = new Dictionary<string, List<string>>();
+            references.Add("Domain", new List<String>() { "DATAPORTAL" });
+            references.Add("Type", new List<String>() { type });
+            NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.WorkLog, ReferenceQuery(references));
+            query.Tag = "FindDataRelatedtotheParttype";
             nm.Queries.Add(query);
             Dictionary<String, List<String>> retVal = new Dictionary<string, List<string>>();
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
@@ -672,7 +739,7 @@ namespace CircuitDesignPresentor.Helper.Library
 
             foreach (NetQuery queryVal in msg.Queries)
             {
-                foreach (WorkLog log in queryVal.WorkLogs)
+                foreach (WorkLog log in Docs<WorkLog>(queryVal, CollectionNames.WorkLog))
                 {
                     if (!retVal.ContainsKey(log.Id)) { retVal.Add(log.Id, new List<string>()); }
                     retVal[log.Id].Add(log.Log);
@@ -731,21 +798,14 @@ namespace CircuitDesignPresentor.Helper.Library
 
 
         /// <summary>
-        /// Loads matching records through the "FindLibraryDataFromNumber" tag. The result is keyed
-        /// by "PARTNo/SerialNo".
+        /// Loads the basis records that match the references (tag "FindLibraryDataFromNumber"),
+        /// then the other records of those parts. The result is keyed by "PARTNo/SerialNo".
         /// </summary>
         public static Dictionary<string, LibraryInfo> GetLibraryInfoByReference(Dictionary<string, List<string>> references)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = new NetQuery(Operations.Read);
-            query.SpecialTag = "FindLibraryDataFromNumber";
-
-            foreach (string key in references.Keys)
-            {
-                if (!query.References.ContainsKey(key))
-                    query.References.Add(key, new List<string>());
-                ListUtil.Copy(references[key], query.References[key]);
-            }
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.LibraryBasis, ReferenceQuery(references));
+            query.Tag = "FindLibraryDataFromNumber";
             nm.Queries.Add(query);
 
             Dictionary<string, LibraryInfo> libMap = new Dictionary<string, LibraryInfo>();
@@ -755,38 +815,39 @@ namespace CircuitDesignPresentor.Helper.Library
             if (msg.Queries == null) { return libMap; }
             if (msg.Queries.Count == 0) { return libMap; }
 
+            msg.Queries.AddRange(ReadOtherRecords(Docs<LibraryBasis>(msg.Queries[0], CollectionNames.LibraryBasis).Select(lb => lb.Id).ToList(), true));
             if (msg.Queries == null) { return libMap; }
             if (msg.Queries.Count == 0) { return libMap; }
 
             foreach (NetQuery rq in msg.Queries)
             {
-                foreach (LibraryBasis lb in rq.LibraryBasis)
+                foreach (LibraryBasis lb in Docs<LibraryBasis>(rq, CollectionNames.LibraryBasis))
                 {
                     if (!libMap.ContainsKey(lb.Id)) { libMap.Add(lb.Id, new LibraryInfo()); }
                     libMap[lb.Id].LibBase = lb;
                 }
-                foreach (PhysicalData pd in rq.PhysicalDatas)
+                foreach (PhysicalData pd in Docs<PhysicalData>(rq, CollectionNames.PhysicalData))
                 {
                     if (libMap.ContainsKey(pd.Id))
                     {
                         libMap[pd.Id].PhysicalData = pd;
                     }
                 }
-                foreach (ElectricalData ed in rq.ElectricalDatas)
+                foreach (ElectricalData ed in Docs<ElectricalData>(rq, CollectionNames.ElectricalData))
                 {
                     if (libMap.ContainsKey(ed.Id))
                     {
                         libMap[ed.Id].ElectricalData = ed;
                     }
                 }
-                foreach (ETCData etc in rq.ETCDatas)
+                foreach (ETCData etc in Docs<ETCData>(rq, CollectionNames.ETCData))
                 {
                     if (libMap.ContainsKey(etc.Id))
                     {
                         libMap[etc.Id].EtcData = etc;
                     }
                 }
-                foreach (RelationData rd in rq.RelationDatas)
+                foreach (RelationData rd in Docs<RelationData>(rq, CollectionNames.RelationData))
                 {
                     if (libMap.ContainsKey(rd.Id))
                     {
@@ -798,7 +859,7 @@ namespace CircuitDesignPresentor.Helper.Library
                 {
                     // Cavities are grouped by ParentId equal to the library id, then filtered
                     // against that entry's RelationData.CavityIds.
-                    List<CavityData> cavities = rq.CavityDatas.FindAll(cav => cav.ParentId == id);
+                    List<CavityData> cavities = Docs<CavityData>(rq, CollectionNames.CavityData).FindAll(cav => cav.ParentId == id);
                     if (cavities == null) { continue; }
                     foreach (CavityData cav in cavities)
                     {
@@ -809,7 +870,7 @@ namespace CircuitDesignPresentor.Helper.Library
 
                 foreach (string id in libMap.Keys)
                 {
-                    List<PinData> pins = rq.PinDatas.FindAll(pin => pin.ParentId == id);
+                    List<PinData> pins = Docs<PinData>(rq, CollectionNames.PinData).FindAll(pin => pin.ParentId == id);
                     if (pins == null) { continue; }
                     foreach (PinData pin in pins)
                     {
@@ -842,24 +903,17 @@ namespace CircuitDesignPresentor.Helper.Library
         public static List<string> GetLibraryDataBySpecialTag(Dictionary<string, List<string>> references, string specialTag)
         {
             List<string> retVal = new List<string>();
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = new NetQuery(Operations.Read);
-            query.SpecialTag = specialTag;
-
-            foreach (string key in references.Keys)
-            {
-                if (!query.References.ContainsKey(key))
-                    query.References.Add(key, new List<string>());
-                ListUtil.Copy(references[key], query.References[key]);
-            }
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.WorkLog, ReferenceQuery(references));
+            query.Tag = specialTag;
             nm.Queries.Add(query);
 
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
             if (NetObjBool.ProperMsg(msg) == false) { return retVal; }
             if (msg.Queries == null) { return retVal; }
             if (msg.Queries.Count == 0) { return retVal; }
-            if (msg.Queries[0].WorkLogs.Count == 0) { return retVal; }
-            WorkLog wl = msg.Queries[0].WorkLogs[0];
+            if (Docs<WorkLog>(msg.Queries[0], CollectionNames.WorkLog).Count == 0) { return retVal; }
+            WorkLog wl = Docs<WorkLog>(msg.Queries[0], CollectionNames.WorkLog)[0];
 
             foreach (var pair in wl.ResultMap)
             {
@@ -873,20 +927,13 @@ namespace CircuitDesignPresentor.Helper.Library
         }
 
         /// <summary>
-        /// Returns the non-empty Log values from the first reply query's work logs, in reply order.
+        /// Returns the ids of the basis records that match the references, in reply order.
         /// </summary>
         public static List<string> GetLibraryIdsBySpecialTag(Dictionary<string, List<string>> references, string specialTag)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = new NetQuery(Operations.Read);
-            query.SpecialTag = specialTag;
-
-            foreach (string key in references.Keys)
-            {
-                if (!query.References.ContainsKey(key))
-                    query.References.Add(key, new List<string>());
-                ListUtil.Copy(references[key], query.References[key]);
-            }
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.LibraryBasis, ReferenceQuery(references));
+            query.Tag = specialTag;
             nm.Queries.Add(query);
             List<String> retVal = new List<string>();
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
@@ -894,12 +941,12 @@ namespace CircuitDesignPresentor.Helper.Library
             if (msg.Queries == null) { return retVal; }
             if (msg.Queries.Count == 0) { return retVal; }
 
-            List<WorkLog> retWorkLogs = msg.Queries[0].WorkLogs;
+            List<LibraryBasis> retBases = Docs<LibraryBasis>(msg.Queries[0], CollectionNames.LibraryBasis);
 
-            foreach (WorkLog log in retWorkLogs)
+            foreach (LibraryBasis lb in retBases)
             {
-                if (String.IsNullOrEmpty(log.Log)) { continue; }
-                retVal.Add(log.Log);
+                if (String.IsNullOrEmpty(lb.Id)) { continue; }
+                retVal.Add(lb.Id);
             }
             return retVal;
         }
@@ -910,16 +957,9 @@ namespace CircuitDesignPresentor.Helper.Library
         /// </summary>
         public static Dictionary<string, LibraryInfo> GetLibraryInfoBySpecialTag(Dictionary<string, List<string>> references, string specialTag)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = new NetQuery(Operations.Read);
-            query.SpecialTag = specialTag;
-
-            foreach (string key in references.Keys)
-            {
-                if (!query.References.ContainsKey(key))
-                    query.References.Add(key, new List<string>());
-                ListUtil.Copy(references[key], query.References[key]);
-            }
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.LibraryBasis, ReferenceQuery(references));
+            query.Tag = specialTag;
             nm.Queries.Add(query);
 
             Dictionary<string, LibraryInfo> retVal = new Dictionary<string, LibraryInfo>();
@@ -928,36 +968,37 @@ namespace CircuitDesignPresentor.Helper.Library
             if (NetObjBool.ProperMsg(msg) == false) { return retVal; }
             if (msg.Queries == null) { return retVal; }
             if (msg.Queries.Count == 0) { return retVal; }
+            msg.Queries.AddRange(ReadOtherRecords(Docs<LibraryBasis>(msg.Queries[0], CollectionNames.LibraryBasis).Select(lb => lb.Id).ToList(), false));
 
             foreach (NetQuery rq in msg.Queries)
             {
-                foreach (LibraryBasis lb in rq.LibraryBasis)
+                foreach (LibraryBasis lb in Docs<LibraryBasis>(rq, CollectionNames.LibraryBasis))
                 {
                     if (!retVal.ContainsKey(lb.Id)) { retVal.Add(lb.Id, new LibraryInfo()); }
                     retVal[lb.Id].LibBase = lb;
                 }
-                foreach (PhysicalData pd in rq.PhysicalDatas)
+                foreach (PhysicalData pd in Docs<PhysicalData>(rq, CollectionNames.PhysicalData))
                 {
                     if (retVal.ContainsKey(pd.Id))
                     {
                         retVal[pd.Id].PhysicalData = pd;
                     }
                 }
-                foreach (ElectricalData ed in rq.ElectricalDatas)
+                foreach (ElectricalData ed in Docs<ElectricalData>(rq, CollectionNames.ElectricalData))
                 {
                     if (retVal.ContainsKey(ed.Id))
                     {
                         retVal[ed.Id].ElectricalData = ed;
                     }
                 }
-                foreach (ETCData etc in rq.ETCDatas)
+                foreach (ETCData etc in Docs<ETCData>(rq, CollectionNames.ETCData))
                 {
                     if (retVal.ContainsKey(etc.Id))
                     {
                         retVal[etc.Id].EtcData = etc;
                     }
                 }
-                foreach (RelationData rd in rq.RelationDatas)
+                foreach (RelationData rd in Docs<RelationData>(rq, CollectionNames.RelationData))
                 {
                     if (retVal.ContainsKey(rd.Id))
                     {
@@ -977,14 +1018,14 @@ namespace CircuitDesignPresentor.Helper.Library
         public static Dictionary<string, LibraryBasis> GetLibraryBasisThatHavePartNumberKeyByType(string type)
         {
             Dictionary<string, LibraryBasis> retVal = new Dictionary<string, LibraryBasis>();
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.ReadQueryDetailCatg((int)Tables.LibraryBasis, type);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.LibraryBasis, TypeQuery(type));
             nm.Queries.Add(query);
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
             if (NetObjBool.ProperMsg(msg) == false) { return retVal; }
             if (msg.Queries == null) { return retVal; }
             if (msg.Queries.Count == 0) { return retVal; }
-            List<LibraryBasis> lbList = msg.Queries[0].LibraryBasis;
+            List<LibraryBasis> lbList = Docs<LibraryBasis>(msg.Queries[0], CollectionNames.LibraryBasis);
             foreach (LibraryBasis lb in lbList)
             {
                 if (retVal.ContainsKey(lb.PARTNo))
@@ -999,14 +1040,14 @@ namespace CircuitDesignPresentor.Helper.Library
         public static Dictionary<string, LibraryBasis> GetLibraryBasisByType(string type)
         {
             Dictionary<string, LibraryBasis> retVal = new Dictionary<string, LibraryBasis>();
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.ReadQueryDetailCatg((int)Tables.LibraryBasis, type);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.LibraryBasis, TypeQuery(type));
             nm.Queries.Add(query);
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
             if (NetObjBool.ProperMsg(msg) == false) { return retVal; }
             if (msg.Queries == null) { return retVal; }
             if (msg.Queries.Count == 0) { return retVal; }
-            List<LibraryBasis> lbList = msg.Queries[0].LibraryBasis;
+            List<LibraryBasis> lbList = Docs<LibraryBasis>(msg.Queries[0], CollectionNames.LibraryBasis);
             foreach (LibraryBasis lb in lbList)
             {
                 // Keyed by record Id, unlike the PARTNo-keyed variant above.
@@ -1026,8 +1067,8 @@ namespace CircuitDesignPresentor.Helper.Library
         public static Dictionary<string, LibraryInfo> GetLibraryInfosByType(string pt, Apps app = Apps.DataViewer)
         {
             Dictionary<string, LibraryInfo> retVal = new Dictionary<string, LibraryInfo>();
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, app.ToString());
-            NetQuery query = NetQuery.ReadQueryDetailCatg((int)Tables.LibraryBasis, pt);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetQuery query = NetQueryCreator.Read(LibDbName(app), CollectionNames.LibraryBasis, TypeQuery(pt));
             nm.Queries.Add(query);
 
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
@@ -1035,7 +1076,7 @@ namespace CircuitDesignPresentor.Helper.Library
             if (msg.Queries == null) { return retVal; }
             if (msg.Queries.Count == 0) { return retVal; }
             if (msg.Queries.IsValidIndex(0) == false) { return retVal; }
-            List<LibraryBasis> lbList = msg.Queries[0].LibraryBasis;
+            List<LibraryBasis> lbList = Docs<LibraryBasis>(msg.Queries[0], CollectionNames.LibraryBasis);
 
             List<string> ids = new List<string>();
             foreach (LibraryBasis lb in lbList) ids.Add(lb.Id);
@@ -1054,26 +1095,26 @@ namespace CircuitDesignPresentor.Helper.Library
             // loaded here.
             if (!Librarybasis) { return retVal; }
             // Librarybasis 는 필수 값임(아직 테이블 별로 모아서 밀어주지 않기 때문)
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, app.ToString());
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
 
             if (Librarybasis)
             {
-                NetQuery query = NetQuery.ReadQueryDetailCatg((int)Tables.LibraryBasis, pt);
+                NetQuery query = NetQueryCreator.Read(LibDbName(app), CollectionNames.LibraryBasis, TypeQuery(pt));
                 nm.Queries.Add(query);
             }
             if (Physical)
             {
-                NetQuery query = NetQuery.ReadQueryDetailCatg((int)Tables.PhysicalData, pt);
+                NetQuery query = NetQueryCreator.Read(LibDbName(app), CollectionNames.PhysicalData, TypeQuery(pt));
                 nm.Queries.Add(query);
             }
             if (Electrical)
             {
-                NetQuery query = NetQuery.ReadQueryDetailCatg((int)Tables.ElectricalData, pt);
+                NetQuery query = NetQueryCreator.Read(LibDbName(app), CollectionNames.ElectricalData, TypeQuery(pt));
                 nm.Queries.Add(query);
             }
             if (Etc)
             {
-                NetQuery query = NetQuery.ReadQueryDetailCatg((int)Tables.ETCDatas, pt);
+                NetQuery query = NetQueryCreator.Read(LibDbName(app), CollectionNames.ETCData, TypeQuery(pt));
                 nm.Queries.Add(query);
             }
 
@@ -1086,20 +1127,20 @@ namespace CircuitDesignPresentor.Helper.Library
             // reply has already added. The basis query is queued first so that this holds.
             foreach (NetQuery query in msg.Queries)
             {
-                foreach (LibraryBasis lb in query.LibraryBasis)
+                foreach (LibraryBasis lb in Docs<LibraryBasis>(query, CollectionNames.LibraryBasis))
                 {
                     if (!retVal.ContainsKey(lb.Id)) { retVal.Add(lb.Id, new LibraryInfo()); }
                     retVal[lb.Id].LibBase = lb;
                 }
-                foreach (PhysicalData p in query.PhysicalDatas)
+                foreach (PhysicalData p in Docs<PhysicalData>(query, CollectionNames.PhysicalData))
                 {
                     if (retVal.ContainsKey(p.Id)) retVal[p.Id].PhysicalData = p;
                 }
-                foreach (ElectricalData e in query.ElectricalDatas)
+                foreach (ElectricalData e in Docs<ElectricalData>(query, CollectionNames.ElectricalData))
                 {
                     if (retVal.ContainsKey(e.Id)) retVal[e.Id].ElectricalData = e;
                 }
-                foreach (ETCData et in query.ETCDatas)
+                foreach (ETCData et in Docs<ETCData>(query, CollectionNames.ETCData))
                 {
                     if (retVal.ContainsKey(et.Id)) retVal[et.Id].EtcData = et;
                 }
@@ -1110,12 +1151,12 @@ namespace CircuitDesignPresentor.Helper.Library
         public static Dictionary<string, LibraryInfo> GetLibraryPartialInfosByType(string pt, Apps app = Apps.DataViewer)
         {
             Dictionary<string, LibraryInfo> retVal = new Dictionary<string, LibraryInfo>();
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, app.ToString());
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
             // All three queries use the same type filter. Only LibraryBasis creates entries;
             // physical and ETC records are attached by matching Id.
-            NetQuery query1 = NetQuery.ReadQueryDetailCatg((int)Tables.LibraryBasis, pt);      //저장한 types값(ex. Org=LOC, Wid=L_600) 으로 원하는 값 찾기
-            NetQuery query2 = NetQuery.ReadQueryDetailCatg((int)Tables.PhysicalData, pt);
-            NetQuery query3 = NetQuery.ReadQueryDetailCatg((int)Tables.ETCDatas, pt);
+            NetQuery query1 = NetQueryCreator.Read(LibDbName(app), CollectionNames.LibraryBasis, TypeQuery(pt));      //저장한 types값(ex. Org=LOC, Wid=L_600) 으로 원하는 값 찾기
+            NetQuery query2 = NetQueryCreator.Read(LibDbName(app), CollectionNames.PhysicalData, TypeQuery(pt));
+            NetQuery query3 = NetQueryCreator.Read(LibDbName(app), CollectionNames.ETCData, TypeQuery(pt));
             nm.Queries.Add(query1);
             nm.Queries.Add(query2);
             nm.Queries.Add(query3);
@@ -1130,16 +1171,16 @@ namespace CircuitDesignPresentor.Helper.Library
             if (msg.Queries.IsValidIndex(2) == false) { return retVal; }
             foreach (NetQuery query in msg.Queries)
             {
-                foreach (LibraryBasis lb in query.LibraryBasis)
+                foreach (LibraryBasis lb in Docs<LibraryBasis>(query, CollectionNames.LibraryBasis))
                 {
                     if (!retVal.ContainsKey(lb.Id)) { retVal.Add(lb.Id, new LibraryInfo()); }
                     retVal[lb.Id].LibBase = lb;
                 }
-                foreach (PhysicalData p in query.PhysicalDatas)
+                foreach (PhysicalData p in Docs<PhysicalData>(query, CollectionNames.PhysicalData))
                 {
                     if (retVal.ContainsKey(p.Id)) retVal[p.Id].PhysicalData = p;
                 }
-                foreach (ETCData et in query.ETCDatas)
+                foreach (ETCData et in Docs<ETCData>(query, CollectionNames.ETCData))
                 {
                     if (retVal.ContainsKey(et.Id)) retVal[et.Id].EtcData = et;
                 }
@@ -1159,10 +1200,10 @@ namespace CircuitDesignPresentor.Helper.Library
         public static Dictionary<string, LibraryBasis> GetBaseDatas(IEnumerable<string> ids)
         {
             Dictionary<string, LibraryBasis> retVal = new Dictionary<string, LibraryBasis>();
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
             foreach (string id in ids)
             {
-                NetQuery query = NetQuery.ReadQueryOne((int)Tables.LibraryBasis, id);
+                NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.LibraryBasis, id);
                 nm.Queries.AddRange(new List<NetQuery>() { query });
             }
 
@@ -1172,7 +1213,7 @@ namespace CircuitDesignPresentor.Helper.Library
             if (msg.Queries.Count == 0) { return retVal; }
             foreach (NetQuery query in msg.Queries)
             {
-                foreach (LibraryBasis lb in query.LibraryBasis)
+                foreach (LibraryBasis lb in Docs<LibraryBasis>(query, CollectionNames.LibraryBasis))
                 {
                     if (retVal.ContainsKey(lb.Id))
                     {
@@ -1186,10 +1227,10 @@ namespace CircuitDesignPresentor.Helper.Library
 
         public static List<Revision> GetRevisionDatasByIds(List<string> ids)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.Revision.ToString());
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
             foreach (string id in ids)
             {
-                NetQuery query = NetQuery.ReadQueryOne((int)Tables.Revision, id);
+                NetQuery query = NetQueryCreator.Read(LibraryDbName(), CollectionNames.Revision, id);
                 nm.Queries.Add(query);
             }
 
@@ -1200,17 +1241,17 @@ namespace CircuitDesignPresentor.Helper.Library
             // duplicates are kept.
             foreach (NetQuery query in msg.Queries)
             {
-                retVal.AddRange(query.Revs);
+                retVal.AddRange(Docs<Revision>(query, CollectionNames.Revision));
             }
             return retVal;
         }
 
         public static Dictionary<string, Revision> GetRevisionDataMapByIds(List<string> ids)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.Revision.ToString());
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
             foreach (string id in ids)
             {
-                NetQuery query = NetQuery.ReadQueryOne((int)Tables.Revision, id);
+                NetQuery query = NetQueryCreator.Read(LibraryDbName(), CollectionNames.Revision, id);
                 nm.Queries.Add(query);
             }
 
@@ -1219,7 +1260,7 @@ namespace CircuitDesignPresentor.Helper.Library
             if (NetObjBool.ProperMsg(msg) == false) { return retVal; }
             foreach (NetQuery query in msg.Queries)
             {
-                foreach (Revision rev in query.Revs)
+                foreach (Revision rev in Docs<Revision>(query, CollectionNames.Revision))
                 {
                     if (retVal.ContainsKey(rev.Id))
                     {
@@ -1233,8 +1274,8 @@ namespace CircuitDesignPresentor.Helper.Library
 
         public static Dictionary<string, Revision> GetRevisionDataMap()
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.Revision.ToString());
-            NetQuery query = NetQuery.ReadAllQuery((int)Tables.Revision);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetQuery query = NetQueryCreator.ReadAll(LibraryDbName(), CollectionNames.Revision);
             nm.Queries.Add(query);
 
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
@@ -1242,7 +1283,7 @@ namespace CircuitDesignPresentor.Helper.Library
             if (NetObjBool.ProperMsg(msg) == false) { return retVal; }
             foreach (NetQuery q in msg.Queries)
             {
-                foreach (Revision rev in q.Revs)
+                foreach (Revision rev in Docs<Revision>(q, CollectionNames.Revision))
                 {
                     if (retVal.ContainsKey(rev.Id))
                     {
@@ -1259,8 +1300,8 @@ namespace CircuitDesignPresentor.Helper.Library
         /// </summary>
         public static Dictionary<string, Revision> GetRevisionDataMap(string type, string subType = "")
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.Revision.ToString());
-            NetQuery query = NetQuery.ReadQueryDetailCatg((int)Tables.Revision, type, subType);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetQuery query = NetQueryCreator.Read(LibraryDbName(), CollectionNames.Revision, TypeQuery(type, subType));
             nm.Queries.Add(query);
 
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
@@ -1268,7 +1309,7 @@ namespace CircuitDesignPresentor.Helper.Library
             if (NetObjBool.ProperMsg(msg) == false) { return retVal; }
             foreach (NetQuery q in msg.Queries)
             {
-                foreach (Revision rev in q.Revs)
+                foreach (Revision rev in Docs<Revision>(q, CollectionNames.Revision))
                 {
                     // Records of other types are dropped here as well, even though the query was
                     // already filtered by type.
@@ -1290,8 +1331,8 @@ namespace CircuitDesignPresentor.Helper.Library
         /// <returns></returns>
         public static List<LibraryBasis> GetBaseDatas(string pt)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.ReadQueryDetailCatg((int)Tables.LibraryBasis, pt);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.LibraryBasis, TypeQuery(pt));
             nm.Queries.AddRange(new List<NetQuery>() { query });
 
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
@@ -1301,15 +1342,15 @@ namespace CircuitDesignPresentor.Helper.Library
             if (msg.Queries == null) { return null; }
             if (msg.Queries.Count == 0) { return null; }
             if (!msg.Queries.IsValidIndex(0)) { return null; }
-            if (msg.Queries[0].LibraryBasis.Count == 0) { return null; }
+            if (Docs<LibraryBasis>(msg.Queries[0], CollectionNames.LibraryBasis).Count == 0) { return null; }
 
-            return msg.Queries[0].LibraryBasis;
+            return Docs<LibraryBasis>(msg.Queries[0], CollectionNames.LibraryBasis);
         }
 
         public static List<LibraryBasis> GetBaseDatas(string mt, string st)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.ReadQueryDetailCatg((int)Tables.LibraryBasis, mt, st);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.LibraryBasis, TypeQuery(mt, st));
             nm.Queries.AddRange(new List<NetQuery>() { query });
 
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
@@ -1318,16 +1359,14 @@ namespace CircuitDesignPresentor.Helper.Library
             if (msg.Queries == null) { return null; }
             if (msg.Queries.Count == 0) { return null; }
             if (!msg.Queries.IsValidIndex(0)) { return null; }  //그 전에 0번에 해당하는 값이 없는 것부터 체크가 필요
-            if (msg.Queries[0].LibraryBasis.Count == 0) { return null; }
-            return msg.Queries[0].LibraryBasis;
+            if (Docs<LibraryBasis>(msg.Queries[0], CollectionNames.LibraryBasis).Count == 0) { return null; }
+            return Docs<LibraryBasis>(msg.Queries[0], CollectionNames.LibraryBasis);
         }
 
         public static bool UpdateColors(List<ColorCodeElement> data)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.UpdateQuery();
-            query.ColorCodeElements.AddRange(data);
-            nm.Queries.Add(query);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetObjAdder.AddSaveDoc(nm, LibraryDbName(), CollectionNames.ColorCodeElements, data);
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
             if (NetObjBool.ProperMsg(msg) == false) { return false; }
             return true;
@@ -1338,8 +1377,8 @@ namespace CircuitDesignPresentor.Helper.Library
         /// </summary>
         public static bool DeleteColor(string delId)
         {
-            NetQuery q = NetQuery.DeleteQuery((int)Tables.ColorCode, delId);
-            NetMessage msg = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
+            NetQuery q = NetQueryCreator.Delete(LibraryDbName(), CollectionNames.ColorCodeElements, delId);
+            NetMessage msg = new NetMessage(AccessConfigService.AccessConfiguration.User);
             msg.Queries.Add(q);
             MessageSender mes = new MessageSender(msg);
 
@@ -1438,21 +1477,20 @@ namespace CircuitDesignPresentor.Helper.Library
             List<PhysicalData> phys, List<ElectricalData> elecs, List<RelationData> rels,
             List<CavityData> cavities, List<PinData> pins, string domain)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            // The domain travels in the message name. Otherwise this matches UpdataBaseDatas.
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            // The records go into the given domain's database. Otherwise this matches
+            // UpdataBaseDatas.
             nm.Name = domain;
-            // Everything goes into one update query, so all tables for all entries are sent in a
-            // single message.
-            NetQuery query = NetQuery.UpdateQuery();
-            query.LibraryBasis.AddRange(data);
-            query.ETCDatas.AddRange(etcs);
-            query.PhysicalDatas.AddRange(phys);
-            query.ElectricalDatas.AddRange(elecs);
-            query.RelationDatas.AddRange(rels);
-            query.CavityDatas.AddRange(cavities);
-            query.PinDatas.AddRange(pins);
+            string db = DatabaseNames.GetName(domain, Apps.DataViewer.ToString());
+            // Every table for all entries is saved in a single message.
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.LibraryBasis, data);
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.ETCData, etcs);
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.PhysicalData, phys);
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.ElectricalData, elecs);
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.RelationData, rels);
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.CavityData, cavities);
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.PinData, pins);
 
-            nm.Queries.Add(query);
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
             if (NetObjBool.ProperMsg(msg) == false) { return false; }
             return true;
@@ -1462,17 +1500,16 @@ namespace CircuitDesignPresentor.Helper.Library
             List<PhysicalData> phys, List<ElectricalData> elecs, List<RelationData> rels,
             List<CavityData> cavities, List<PinData> pins)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.UpdateQuery();
-            query.LibraryBasis.AddRange(data);
-            query.ETCDatas.AddRange(etcs);
-            query.PhysicalDatas.AddRange(phys);
-            query.ElectricalDatas.AddRange(elecs);
-            query.RelationDatas.AddRange(rels);
-            query.CavityDatas.AddRange(cavities);
-            query.PinDatas.AddRange(pins);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            string db = LibDbName(Apps.DataViewer);
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.LibraryBasis, data);
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.ETCData, etcs);
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.PhysicalData, phys);
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.ElectricalData, elecs);
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.RelationData, rels);
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.CavityData, cavities);
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.PinData, pins);
 
-            nm.Queries.Add(query);
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
             if (NetObjBool.ProperMsg(msg) == false) { return false; }
             return true;
@@ -1507,21 +1544,20 @@ namespace CircuitDesignPresentor.Helper.Library
             List<PhysicalData> phys, List<ElectricalData> elecs, List<RelationData> rels,
             List<CavityData> cavitys, List<PinData> pins, List<string> delCavityIds, List<string> delPinIds)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.UpdateQuery();
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            string db = LibDbName(Apps.DataViewer);
 
-            query.LibraryBasis.AddRange(data);
-            query.ETCDatas.AddRange(etcs);
-            query.PhysicalDatas.AddRange(phys);
-            query.ElectricalDatas.AddRange(elecs);
-            query.RelationDatas.AddRange(rels);
-            query.CavityDatas.AddRange(cavitys);
-            query.PinDatas.AddRange(pins);
-            // Deletions of cavity and pin ids ride in the same update query as the saves.
-            query.DeleteCavityIds.AddRange(delCavityIds);
-            query.DeletePinIds.AddRange(delPinIds);
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.LibraryBasis, data);
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.ETCData, etcs);
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.PhysicalData, phys);
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.ElectricalData, elecs);
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.RelationData, rels);
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.CavityData, cavitys);
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.PinData, pins);
+            // Deletions of cavity and pin ids ride in the same message as the saves.
+            NetObjAdder.AddDeleteDoc(nm, db, CollectionNames.CavityData, delCavityIds);
+            NetObjAdder.AddDeleteDoc(nm, db, CollectionNames.PinData, delPinIds);
 
-            nm.Queries.Add(query);
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
             if (NetObjBool.ProperMsg(msg) == false) { return false; }
             return true;
@@ -1530,22 +1566,21 @@ namespace CircuitDesignPresentor.Helper.Library
         public static bool UpdateData(LibraryBasis lib, PhysicalData physical, ElectricalData electrical, ETCData etc,
             RelationData relation, List<CavityData> cavities, List<PinData> pins, List<string> delCavityIds, List<string> delPinIds)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.UpdateQuery();
-            query.LibraryBasis.Add(lib);
-            query.PhysicalDatas.Add(physical);
-            query.ElectricalDatas.Add(electrical);
-            query.ETCDatas.Add(etc);
-            query.RelationDatas.Add(relation);
-            query.CavityDatas.AddRange(cavities);
-            query.PinDatas.AddRange(pins);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            string db = LibDbName(Apps.DataViewer);
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.LibraryBasis, lib);
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.PhysicalData, physical);
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.ElectricalData, electrical);
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.ETCData, etc);
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.RelationData, relation);
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.CavityData, cavities);
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.PinData, pins);
 
             // The delete lists must not be null, because their Count is read. An empty list adds
             // nothing.
-            if (delCavityIds.Count != 0) query.DeleteCavityIds.AddRange(delCavityIds);
-            if (delPinIds.Count != 0) query.DeletePinIds.AddRange(delPinIds);
+            if (delCavityIds.Count != 0) NetObjAdder.AddDeleteDoc(nm, db, CollectionNames.CavityData, delCavityIds);
+            if (delPinIds.Count != 0) NetObjAdder.AddDeleteDoc(nm, db, CollectionNames.PinData, delPinIds);
 
-            nm.Queries.Add(query);
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
             if (NetObjBool.ProperMsg(msg) == false) { return false; }
             return true;
@@ -1554,19 +1589,18 @@ namespace CircuitDesignPresentor.Helper.Library
         public static bool UpdateBaseData(LibraryBasis lb, PhysicalData phy, ElectricalData elec, ETCData etc,
         RelationData rel, List<CavityData> cavities, List<PinData> pins)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.UpdateQuery();
-            query.LibraryBasis.Add(lb);
-            query.PhysicalDatas.Add(phy);
-            query.ElectricalDatas.Add(elec);
-            query.ETCDatas.Add(etc);
-            query.RelationDatas.Add(rel);
-            // Null cavity or pin lists are allowed here, but the single records are added even if
-            // they are null.
-            if (cavities != null) query.CavityDatas.AddRange(cavities);
-            if (pins != null) query.PinDatas.AddRange(pins);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            string db = LibDbName(Apps.DataViewer);
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.LibraryBasis, lb);
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.PhysicalData, phy);
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.ElectricalData, elec);
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.ETCData, etc);
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.RelationData, rel);
+            // Null cavity or pin lists are allowed here, and a null single record is sent as a
+            // save query with no record.
+            if (cavities != null) NetObjAdder.AddSaveDoc(nm, db, CollectionNames.CavityData, cavities);
+            if (pins != null) NetObjAdder.AddSaveDoc(nm, db, CollectionNames.PinData, pins);
 
-            nm.Queries.Add(query);
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
             if (NetObjBool.ProperMsg(msg) == false) { return false; }
             return true;
@@ -1580,7 +1614,7 @@ namespace CircuitDesignPresentor.Helper.Library
         /// </summary>
         public static void DeleteBaseDatas(List<LibraryBasis> data)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
 
             List<string> ids = new List<string>();
             foreach (LibraryBasis lb in data)
@@ -1597,7 +1631,7 @@ namespace CircuitDesignPresentor.Helper.Library
             Dictionary<string, LibraryBasis> deleteLibrary = GetBaseDatas(ids);
             if (deleteLibrary == null) { return false; }
 
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
             Dictionary<string, List<string>> CategoryToCavityIds = new Dictionary<string, List<string>>();
             Dictionary<String, List<string>> CategoryToPinIds = new Dictionary<string, List<string>>();
             Dictionary<String, List<string>> CategoryToCommonIds = new Dictionary<string, List<string>>();
@@ -1629,11 +1663,11 @@ namespace CircuitDesignPresentor.Helper.Library
 
             foreach (string id in ids)
             {
-                NetQuery query1 = NetQuery.DeleteQuery((int)Tables.LibraryBasis, id);
-                NetQuery query2 = NetQuery.DeleteQuery((int)Tables.PhysicalData, id);
-                NetQuery query3 = NetQuery.DeleteQuery((int)Tables.ElectricalData, id);
-                NetQuery query4 = NetQuery.DeleteQuery((int)Tables.ETCDatas, id);
-                NetQuery query5 = NetQuery.DeleteQuery((int)Tables.RelationData, id);
+                NetQuery query1 = NetQueryCreator.Delete(LibDbName(Apps.DataViewer), CollectionNames.LibraryBasis, id);
+                NetQuery query2 = NetQueryCreator.Delete(LibDbName(Apps.DataViewer), CollectionNames.PhysicalData, id);
+                NetQuery query3 = NetQueryCreator.Delete(LibDbName(Apps.DataViewer), CollectionNames.ElectricalData, id);
+                NetQuery query4 = NetQueryCreator.Delete(LibDbName(Apps.DataViewer), CollectionNames.ETCData, id);
+                NetQuery query5 = NetQueryCreator.Delete(LibDbName(Apps.DataViewer), CollectionNames.RelationData, id);
 
 
                 if (deleteLibrary.ContainsKey(id))
@@ -1642,7 +1676,7 @@ namespace CircuitDesignPresentor.Helper.Library
                     // Only an existing basis record is attached to the delete query. A missing one
                     // still gets a delete query by id.
                     if (lb != null && lb != null)
-                        query1.LibraryBasis.Add(lb);
+                        query1.BsonDocuments.Add(lb.ToBsonDocument());
                 }
                 nm.Queries.Add(query1);
                 nm.Queries.Add(query2);
@@ -1653,7 +1687,7 @@ namespace CircuitDesignPresentor.Helper.Library
                 {
                     foreach (string selectedId in CategoryToCommonIds[id])
                     {
-                        NetQuery query7 = NetQuery.DeleteQuery((int)Tables.RelationData, selectedId);
+                        NetQuery query7 = NetQueryCreator.Delete(LibDbName(Apps.DataViewer), CollectionNames.RelationData, selectedId);
                         nm.Queries.Add(query7);
                     }
                 }
@@ -1661,7 +1695,7 @@ namespace CircuitDesignPresentor.Helper.Library
                 {
                     foreach (string selectedId in CategoryToPinIds[id])
                     {
-                        NetQuery query8 = NetQuery.DeleteQuery((int)Tables.PinData, selectedId);
+                        NetQuery query8 = NetQueryCreator.Delete(LibDbName(Apps.DataViewer), CollectionNames.PinData, selectedId);
                         nm.Queries.Add(query8);
                     }
                 }
@@ -1669,7 +1703,7 @@ namespace CircuitDesignPresentor.Helper.Library
                 {
                     foreach (string selectedId in CategoryToCavityIds[id])
                     {
-                        NetQuery query9 = NetQuery.DeleteQuery((int)Tables.CavityData, selectedId);
+                        NetQuery query9 = NetQueryCreator.Delete(LibDbName(Apps.DataViewer), CollectionNames.CavityData, selectedId);
                         nm.Queries.Add(query9);
                     }
                 }
@@ -1690,7 +1724,8 @@ namespace CircuitDesignPresentor.Helper.Library
         {
 
 
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.SymbolViewer.ToString());
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            string db = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.CircuitDesign.ToString());
 
             // 라이브러리ID로 가진 통합매니저를 찾는다.
 
@@ -1698,7 +1733,7 @@ namespace CircuitDesignPresentor.Helper.Library
 
             // Symbol managers are looked up by library id, and each one lists the symbols linked
             // to that library.
-            Dictionary<string, SymbolManager> sbmMap = NetObjGetter.FindDocuments<SymbolManager>(Tables.SymbolManager, libraryIds, Apps.SymbolViewer.ToString());
+            Dictionary<string, SymbolManager> sbmMap = NetObjGetter.FindDocuments<SymbolManager>(db, CollectionNames.Library, libraryIds);
 
             if (sbmMap != null)
             {
@@ -1720,10 +1755,8 @@ namespace CircuitDesignPresentor.Helper.Library
                 }
             }
 
-            NetQuery updateQuery = NetQuery.UpdateQuery();
-
             List<SymbolDocument> updateDocs = new List<SymbolDocument>();
-            Dictionary<string, SymbolDocument> sbMap = NetObjGetter.FindDocuments<SymbolDocument>(Tables.SymbolData, SymbolToLibraryIds.Keys, Apps.SymbolViewer.ToString());
+            Dictionary<string, SymbolDocument> sbMap = NetObjGetter.FindDocuments<SymbolDocument>(db, CollectionNames.Symbol, SymbolToLibraryIds.Keys);
             if (sbMap != null)
             {
                 foreach (KeyValuePair<string, SymbolDocument> pair in sbMap)
@@ -1737,11 +1770,10 @@ namespace CircuitDesignPresentor.Helper.Library
                     updateDocs.Add(sbd);
                 }
 
-                NetObjAdder.AddUpdates(updateDocs, Tables.SymbolData, updateQuery);
+                NetObjAdder.AddUpdateContent(nm, db, CollectionNames.Symbol, updateDocs);
             }
 
-            // The update query is sent even when no symbol documents were found.
-            nm.Queries.Add(updateQuery);
+            // The message is sent even when no symbol documents were found.
 
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
             if (NetObjBool.ProperMsg(msg) == false) { return false; }
@@ -1769,10 +1801,10 @@ namespace CircuitDesignPresentor.Helper.Library
         public static Dictionary<string, ElectricalData> GetElectricalDatas(List<string> ids)
         {
             Dictionary<string, ElectricalData> retVal = new Dictionary<string, ElectricalData>();
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
             foreach (string id in ids)
             {
-                NetQuery query = NetQuery.ReadQueryOne((int)Tables.ElectricalData, id);
+                NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.ElectricalData, id);
                 nm.Queries.AddRange(new List<NetQuery>() { query });
             }
 
@@ -1784,7 +1816,7 @@ namespace CircuitDesignPresentor.Helper.Library
             if (msg.Queries.Count == 0) { return retVal; }
             foreach (NetQuery query in msg.Queries)
             {
-                foreach (ElectricalData ed in query.ElectricalDatas)
+                foreach (ElectricalData ed in Docs<ElectricalData>(query, CollectionNames.ElectricalData))
                 {
                     if (retVal.ContainsKey(ed.Id))
                     {
@@ -1798,8 +1830,8 @@ namespace CircuitDesignPresentor.Helper.Library
 
         public static ETCData FindETCData(string id)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.ReadQueryOne((int)Tables.ETCDatas, id);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.ETCData, id);
             nm.Queries.AddRange(new List<NetQuery>() { query });
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
             if (NetObjBool.ProperMsg(msg) == false) { return null; }
@@ -1807,14 +1839,14 @@ namespace CircuitDesignPresentor.Helper.Library
             if (msg.Queries == null) { return null; }
             if (msg.Queries.Count == 0) { return null; }
             if (!msg.Queries.IsValidIndex(0)) { return null; }
-            if (msg.Queries[0].ETCDatas.Count == 0) { return null; }
-            return msg.Queries[0].ETCDatas.First();
+            if (Docs<ETCData>(msg.Queries[0], CollectionNames.ETCData).Count == 0) { return null; }
+            return Docs<ETCData>(msg.Queries[0], CollectionNames.ETCData).First();
         }
 
         public static Dictionary<string, ETCData> GetETCDatas(string pt)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.ReadQueryDetailCatg((int)Tables.ETCDatas, pt);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.ETCData, TypeQuery(pt));
             nm.Queries.AddRange(new List<NetQuery>() { query });
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
             if (NetObjBool.ProperMsg(msg) == false) { return null; }
@@ -1822,18 +1854,18 @@ namespace CircuitDesignPresentor.Helper.Library
             if (msg.Queries == null) { return null; }
             if (msg.Queries.Count == 0) { return null; }
             if (!msg.Queries.IsValidIndex(0)) { return null; }
-            if (msg.Queries[0].ETCDatas.Count == 0) { return new Dictionary<string, ETCData>(); }
+            if (Docs<ETCData>(msg.Queries[0], CollectionNames.ETCData).Count == 0) { return new Dictionary<string, ETCData>(); }
             // ToDictionary throws if two records share an Id.
-            return msg.Queries[0].ETCDatas.ToDictionary(d => d.Id);
+            return Docs<ETCData>(msg.Queries[0], CollectionNames.ETCData).ToDictionary(d => d.Id);
         }
 
         public static Dictionary<string, ETCData> GetETCDatas(List<string> ids)
         {
             Dictionary<string, ETCData> retVal = new Dictionary<string, ETCData>();
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
             foreach (string id in ids)
             {
-                NetQuery query = NetQuery.ReadQueryOne((int)Tables.ETCDatas, id);
+                NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.ETCData, id);
                 nm.Queries.AddRange(new List<NetQuery>() { query });
             }
 
@@ -1844,7 +1876,7 @@ namespace CircuitDesignPresentor.Helper.Library
             if (msg.Queries.Count == 0) { return retVal; }
             foreach (NetQuery query in msg.Queries)
             {
-                foreach (ETCData d in query.ETCDatas)
+                foreach (ETCData d in Docs<ETCData>(query, CollectionNames.ETCData))
                 {
                     if (retVal.ContainsKey(d.Id))
                     {
@@ -1858,8 +1890,8 @@ namespace CircuitDesignPresentor.Helper.Library
 
         public static PhysicalData GetPhysicalData(string id)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.ReadQueryOne((int)Tables.PhysicalData, id);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.PhysicalData, id);
             nm.Queries.AddRange(new List<NetQuery>() { query });
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
             if (NetObjBool.ProperMsg(msg) == false) { return null; }
@@ -1867,19 +1899,19 @@ namespace CircuitDesignPresentor.Helper.Library
             if (msg.Queries == null) { return null; }
             if (msg.Queries.Count == 0) { return null; }
             if (!msg.Queries.IsValidIndex(0)) { return null; }
-            if (msg.Queries[0].PhysicalDatas.Count == 0)
+            if (Docs<PhysicalData>(msg.Queries[0], CollectionNames.PhysicalData).Count == 0)
             {
                 // A missing record gives a placeholder carrying only the id, not null.
                 return new PhysicalData() { Id = id };
             }
 
-            return msg.Queries[0].PhysicalDatas.First();
+            return Docs<PhysicalData>(msg.Queries[0], CollectionNames.PhysicalData).First();
         }
 
         public static Dictionary<string, PhysicalData> GetPhysicalDatas(string pt)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.ReadQueryDetailCatg((int)Tables.PhysicalData, pt);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.PhysicalData, TypeQuery(pt));
             nm.Queries.AddRange(new List<NetQuery>() { query });
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
             if (NetObjBool.ProperMsg(msg) == false) { return null; }
@@ -1887,19 +1919,19 @@ namespace CircuitDesignPresentor.Helper.Library
             if (msg.Queries == null) { return null; }
             if (msg.Queries.Count == 0) { return null; }
             if (!msg.Queries.IsValidIndex(0)) { return null; }
-            if (msg.Queries[0].PhysicalDatas.Count == 0) { return null; }
+            if (Docs<PhysicalData>(msg.Queries[0], CollectionNames.PhysicalData).Count == 0) { return null; }
 
             // An empty result gives null here, where GetETCDatas by type gives an empty map.
-            return msg.Queries[0].PhysicalDatas.ToDictionary(d => d.Id);
+            return Docs<PhysicalData>(msg.Queries[0], CollectionNames.PhysicalData).ToDictionary(d => d.Id);
         }
 
         public static Dictionary<string, PhysicalData> GetPhysicalDatas(List<string> ids)
         {
             Dictionary<string, PhysicalData> retVal = new Dictionary<string, PhysicalData>();
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
             foreach (string id in ids)
             {
-                NetQuery query = NetQuery.ReadQueryOne((int)Tables.PhysicalData, id);
+                NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.PhysicalData, id);
                 nm.Queries.AddRange(new List<NetQuery>() { query });
             }
 
@@ -1909,7 +1941,7 @@ namespace CircuitDesignPresentor.Helper.Library
             if (msg.Queries.Count == 0) { return retVal; }
             foreach (NetQuery query in msg.Queries)
             {
-                foreach (PhysicalData pd in query.PhysicalDatas)
+                foreach (PhysicalData pd in Docs<PhysicalData>(query, CollectionNames.PhysicalData))
                 {
                     if (retVal.ContainsKey(pd.Id))
                     {
@@ -1923,24 +1955,24 @@ namespace CircuitDesignPresentor.Helper.Library
 
         public static RelationData FindRelationData(string id)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.ReadQueryOne((int)Tables.RelationData, id);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.RelationData, id);
             nm.Queries.AddRange(new List<NetQuery>() { query });
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
             if (NetObjBool.ProperMsg(msg) == false) { return null; }
 
             if (msg.Queries.Count == 0) { return null; }
-            if (msg.Queries[0].RelationDatas.Count == 0) { return null; }
-            return msg.Queries[0].RelationDatas.First();
+            if (Docs<RelationData>(msg.Queries[0], CollectionNames.RelationData).Count == 0) { return null; }
+            return Docs<RelationData>(msg.Queries[0], CollectionNames.RelationData).First();
         }
 
         public static Dictionary<string, RelationData> GetRelationDatas(List<string> ids)
         {
             Dictionary<string, RelationData> retVal = new Dictionary<string, RelationData>();
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
             foreach (string id in ids)
             {
-                NetQuery query = NetQuery.ReadQueryOne((int)Tables.RelationData, id);
+                NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.RelationData, id);
                 nm.Queries.AddRange(new List<NetQuery>() { query });
             }
 
@@ -1950,7 +1982,7 @@ namespace CircuitDesignPresentor.Helper.Library
             if (msg.Queries.Count == 0) { return retVal; }
             foreach (NetQuery query in msg.Queries)
             {
-                foreach (RelationData rd in query.RelationDatas)
+                foreach (RelationData rd in Docs<RelationData>(query, CollectionNames.RelationData))
                 {
                     if (retVal.ContainsKey(rd.Id))
                     {
@@ -1967,12 +1999,12 @@ namespace CircuitDesignPresentor.Helper.Library
         /// </summary>
         public static Dictionary<string, CavityData> GetCavities(List<string> ids, Apps app)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, app.ToString());
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
             bool findRevision = app == Apps.DataViewer ? false : true;
 
             foreach (string id in ids)
             {
-                NetQuery query = NetQuery.ReadQueryOne((int)Tables.CavityData, id, findRevision);
+                NetQuery query = NetQueryCreator.Read(LibDbName(app, findRevision), CollectionNames.CavityData, id);
                 nm.Queries.Add(query);
             }
 
@@ -1984,7 +2016,7 @@ namespace CircuitDesignPresentor.Helper.Library
 
             foreach (NetQuery query in msg.Queries)
             {
-                foreach (CavityData cav in query.CavityDatas)
+                foreach (CavityData cav in Docs<CavityData>(query, CollectionNames.CavityData))
                 {
                     if (retVal.ContainsKey(cav.Id))
                     {
@@ -2002,27 +2034,23 @@ namespace CircuitDesignPresentor.Helper.Library
         /// </summary>
         public static List<CavityData> GetCavitys(string ParentId)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
 
-            NetQuery query = new NetQuery(Operations.Read)
-            {
-                TableType = (int)Tables.CavityData,
-                RelationId = ParentId
-            };
+            NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.CavityData, MongoDB.Driver.Builders.Query.EQ("ParentId", ParentId));
 
             nm.Queries.Add(query);
             MessageSender ms = new MessageSender(nm);
             NetMessage msg = ms.Send(true);
             if (msg == null) { return null; }
             if (msg.Queries.Count == 0) { return null; }
-            if (msg.Queries[0].CavityDatas.Count == 0) { return null; }
-            return msg.Queries[0].CavityDatas;
+            if (Docs<CavityData>(msg.Queries[0], CollectionNames.CavityData).Count == 0) { return null; }
+            return Docs<CavityData>(msg.Queries[0], CollectionNames.CavityData);
         }
 
         public static BookMark FindBookmark(string userId)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.ReadQueryOne((int)Tables.BookMark, userId);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.BookMark, userId);
             nm.Queries.AddRange(new List<NetQuery>() { query });
 
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
@@ -2030,8 +2058,8 @@ namespace CircuitDesignPresentor.Helper.Library
             if (msg.Queries == null) { return null; }
             if (msg.Queries.Count == 0) { return null; }
             if (!msg.Queries.IsValidIndex(0)) { return null; }
-            if (msg.Queries[0].BookMarkData == null) { return null; }
-            return msg.Queries[0].BookMarkData;
+            if (Docs<BookMark>(msg.Queries[0], CollectionNames.BookMark).Count == 0) { return null; }
+            return Docs<BookMark>(msg.Queries[0], CollectionNames.BookMark)[0];
         }
 
         /// <summary>
@@ -2040,10 +2068,8 @@ namespace CircuitDesignPresentor.Helper.Library
         public static bool UpdateBookmark(BookMark bookmark)
         {
             if (bookmark == null) { return false; }
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.UpdateQuery();
-            query.BookMarkData = bookmark;
-            nm.Queries.Add(query);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetObjAdder.AddSaveDoc(nm, LibDbName(Apps.DataViewer), CollectionNames.BookMark, bookmark);
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
             if (NetObjBool.ProperMsg(msg) == false) { return false; }
             return true;
@@ -2055,28 +2081,28 @@ namespace CircuitDesignPresentor.Helper.Library
         /// <param name="id"></param>
         public static PinData GetPin(string id)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.ReadQueryOne((int)Tables.PinData, id);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.PinData, id);
             nm.Queries.AddRange(new List<NetQuery>() { query });
 
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
             if (NetObjBool.ProperMsg(msg) == false) { return null; }
             if (msg.Queries.Count == 0) { return null; }
-            if (msg.Queries[0].PinDatas.Count == 0) { return null; }
-            return msg.Queries[0].PinDatas.First();
+            if (Docs<PinData>(msg.Queries[0], CollectionNames.PinData).Count == 0) { return null; }
+            return Docs<PinData>(msg.Queries[0], CollectionNames.PinData).First();
         }
 
         public static PinData FindPin(string id)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.ReadQueryOne((int)Tables.PinData, id);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.PinData, id);
             nm.Queries.AddRange(new List<NetQuery>() { query });
 
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
             if (NetObjBool.ProperMsg(msg) == false) { return null; }
             if (msg.Queries.Count == 0) { return null; }
-            if (msg.Queries[0].PinDatas.Count == 0) { return null; }
-            return msg.Queries[0].PinDatas.First();
+            if (Docs<PinData>(msg.Queries[0], CollectionNames.PinData).Count == 0) { return null; }
+            return Docs<PinData>(msg.Queries[0], CollectionNames.PinData).First();
         }
 
 
@@ -2087,14 +2113,10 @@ namespace CircuitDesignPresentor.Helper.Library
         /// </summary>
         public static Dictionary<string, PinData> GetPinsUsingParentId(List<string> ParentIds)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
             foreach (string id in ParentIds)
             {
-                NetQuery query = new NetQuery(Operations.Read)
-                {
-                    TableType = (int)Tables.PinData,
-                    RelationId = id
-                };
+                NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.PinData, MongoDB.Driver.Builders.Query.EQ("ParentId", id));
                 nm.Queries.Add(query);
             }
             MessageSender ms = new MessageSender(nm);
@@ -2105,7 +2127,7 @@ namespace CircuitDesignPresentor.Helper.Library
             Dictionary<string, PinData> retVal = new Dictionary<string, PinData>();
             foreach (NetQuery query in msg.Queries)
             {
-                foreach (PinData pin in query.PinDatas)
+                foreach (PinData pin in Docs<PinData>(query, CollectionNames.PinData))
                 {
                     if (retVal.ContainsKey(pin.Id))
                     {
@@ -2124,30 +2146,26 @@ namespace CircuitDesignPresentor.Helper.Library
         /// <returns></returns>
         public static List<PinData> GetPins(string ParentId)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
 
-            NetQuery query = new NetQuery(Operations.Read)
-            {
-                TableType = (int)Tables.PinData,
-                RelationId = ParentId
-            };
+            NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.PinData, MongoDB.Driver.Builders.Query.EQ("ParentId", ParentId));
 
             nm.Queries.Add(query);
             MessageSender ms = new MessageSender(nm);
             NetMessage msg = ms.Send(true);
             if (msg == null) { return null; }
             if (msg.Queries.Count == 0) { return null; }
-            if (msg.Queries[0].PinDatas.Count == 0) { return null; }
-            return msg.Queries[0].PinDatas;
+            if (Docs<PinData>(msg.Queries[0], CollectionNames.PinData).Count == 0) { return null; }
+            return Docs<PinData>(msg.Queries[0], CollectionNames.PinData);
         }
 
         public static Dictionary<string, PinData> GetPins(List<string> Ids)
         {
             Dictionary<string, PinData> retVal = new Dictionary<string, PinData>();
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
             foreach (string id in Ids)
             {
-                NetQuery query = NetQuery.ReadQueryOne((int)Tables.PinData, id);
+                NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.PinData, id);
                 nm.Queries.AddRange(new List<NetQuery>() { query });
             }
 
@@ -2157,7 +2175,7 @@ namespace CircuitDesignPresentor.Helper.Library
 
             foreach (NetQuery query in msg.Queries)
             {
-                foreach (PinData pin in query.PinDatas)
+                foreach (PinData pin in Docs<PinData>(query, CollectionNames.PinData))
                 {
                     if (retVal.ContainsKey(pin.Id))
                     {
@@ -2172,12 +2190,12 @@ namespace CircuitDesignPresentor.Helper.Library
         public static List<PinData> GetPins(List<string> ids, Apps app)
         {
             List<PinData> retVal = new List<PinData>();
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, app.ToString());
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
             bool findRevision = app == Apps.DataViewer ? false : true;
 
             foreach (string id in ids)
             {
-                NetQuery query = NetQuery.ReadQueryOne((int)Tables.PinData, id, findRevision);
+                NetQuery query = NetQueryCreator.Read(LibDbName(app, findRevision), CollectionNames.PinData, id);
                 nm.Queries.Add(query);
             }
 
@@ -2190,8 +2208,8 @@ namespace CircuitDesignPresentor.Helper.Library
             {
                 // Null pin lists in a reply are skipped, so a partial reply still yields the pins
                 // that did arrive.
-                if (query.PinDatas != null)
-                    retVal.AddRange(query.PinDatas);
+                if (Docs<PinData>(query, CollectionNames.PinData) != null)
+                    retVal.AddRange(Docs<PinData>(query, CollectionNames.PinData));
             }
 
             return retVal;
@@ -2204,10 +2222,8 @@ namespace CircuitDesignPresentor.Helper.Library
         /// <returns></returns>
         public static bool AddPin(PinData data)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.CreateQuery();
-            query.PinDatas.Add(data);
-            nm.Queries.Add(query);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetObjAdder.AddSaveDoc(nm, LibDbName(Apps.DataViewer), CollectionNames.PinData, data);
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
             if (NetObjBool.ProperMsg(msg) == false) { return false; }
             return true;
@@ -2215,10 +2231,8 @@ namespace CircuitDesignPresentor.Helper.Library
 
         public static bool AddPins(List<PinData> data)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.CreateQuery();
-            query.PinDatas.AddRange(data);
-            nm.Queries.Add(query);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetObjAdder.AddSaveDoc(nm, LibDbName(Apps.DataViewer), CollectionNames.PinData, data);
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
             if (NetObjBool.ProperMsg(msg) == false) { return false; }
             return true;
@@ -2227,10 +2241,8 @@ namespace CircuitDesignPresentor.Helper.Library
 
         public static bool UpdataPin(PinData data)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.UpdateQuery();
-            query.PinDatas.Add(data);
-            nm.Queries.Add(query);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetObjAdder.AddSaveDoc(nm, LibDbName(Apps.DataViewer), CollectionNames.PinData, data);
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
             if (NetObjBool.ProperMsg(msg) == false) { return false; }
             return true;
@@ -2238,10 +2250,8 @@ namespace CircuitDesignPresentor.Helper.Library
 
         public static bool UpdataPins(List<PinData> data)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.UpdateQuery();
-            query.PinDatas.AddRange(data);
-            nm.Queries.Add(query);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetObjAdder.AddSaveDoc(nm, LibDbName(Apps.DataViewer), CollectionNames.PinData, data);
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
             if (NetObjBool.ProperMsg(msg) == false) { return false; }
             return true;
@@ -2251,9 +2261,9 @@ namespace CircuitDesignPresentor.Helper.Library
         public static List<String> GetImageIds(String libraryId)
         {
             List<string> retVal = new List<string>();
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
 
-            NetQuery query = NetQuery.ReadQueryDetailCatg((int)Tables.SzImageFile, libraryId);
+            NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.SzImageFile, MongoDB.Driver.Builders.Query.EQ("Tag", libraryId));
             nm.Queries.Add(query);
 
 
@@ -2261,9 +2271,8 @@ namespace CircuitDesignPresentor.Helper.Library
             if (NetObjBool.ProperMsg(msg) == false) { return retVal; }
             if (msg.Queries == null || msg.Queries.Count == 0) { return retVal; }
             if (!msg.Queries.IsValidIndex(0)) { return retVal; }
-            // The image ids come from the ImageIds list of the first query, not from the
-            // ImageFiles list.
-            retVal.AddRange(msg.Queries[0].ImageIds);
+            // The image ids are those of the files the first query found.
+            retVal.AddRange(Docs<SzImageFile>(msg.Queries[0], CollectionNames.SzImageFile).Select(f => f.Id));
             return retVal;
         }
 
@@ -2271,16 +2280,16 @@ namespace CircuitDesignPresentor.Helper.Library
         {
             Image retVal = null;
 
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.ReadQueryOne((int)Tables.SzImageFile, imageId);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.SzImageFile, imageId);
             nm.Queries.AddRange(new List<NetQuery>() { query });
 
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
             if (NetObjBool.ProperMsg(msg) == false) { return null; }
             if (msg.Queries.Count == 0) { return null; }
-            if (msg.Queries[0].ImageFiles == null) { return null; }
-            if (msg.Queries[0].ImageFiles.Count == 0) { return null; }
-            SzImageFile img = msg.Queries[0].ImageFiles[0];
+            if (Docs<SzImageFile>(msg.Queries[0], CollectionNames.SzImageFile) == null) { return null; }
+            if (Docs<SzImageFile>(msg.Queries[0], CollectionNames.SzImageFile).Count == 0) { return null; }
+            SzImageFile img = Docs<SzImageFile>(msg.Queries[0], CollectionNames.SzImageFile)[0];
             if (img == null) { return null; }
             // The stored content is decoded back into an Image. If the decoded file is null the
             // result is null, so callers cannot tell a missing image from a failed read.
@@ -2292,24 +2301,24 @@ namespace CircuitDesignPresentor.Helper.Library
 
         public static SzImageFile GetSzImage(String imageId)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.ReadQueryOne((int)Tables.SzImageFile, imageId);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.SzImageFile, imageId);
             nm.Queries.AddRange(new List<NetQuery>() { query });
 
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
             if (NetObjBool.ProperMsg(msg) == false) { return null; }
             if (msg.Queries.Count == 0) { return null; }
-            if (msg.Queries[0].ImageFiles == null) { return null; }
-            if (msg.Queries[0].ImageFiles.Count == 0) { return null; }
+            if (Docs<SzImageFile>(msg.Queries[0], CollectionNames.SzImageFile) == null) { return null; }
+            if (Docs<SzImageFile>(msg.Queries[0], CollectionNames.SzImageFile).Count == 0) { return null; }
 
-            return msg.Queries[0].ImageFiles[0];
+            return Docs<SzImageFile>(msg.Queries[0], CollectionNames.SzImageFile)[0];
         }
 
         public static List<Image> GetImageFiles(String Id)
         {
             List<Image> retVal = new List<Image>();
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.ReadQueryDetailTag((int)Tables.SzImageFile, Id);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.SzImageFile, MongoDB.Driver.Builders.Query.EQ("Tag", Id));
             nm.Queries.AddRange(new List<NetQuery>() { query });
 
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
@@ -2318,7 +2327,7 @@ namespace CircuitDesignPresentor.Helper.Library
 
             List<string> res = new List<string>();
 
-            foreach (SzImageFile images in msg.Queries[0].ImageFiles)
+            foreach (SzImageFile images in Docs<SzImageFile>(msg.Queries[0], CollectionNames.SzImageFile))
             {
                 // Null entries in the reply are skipped, so the list can be shorter than the
                 // number of stored files.
@@ -2345,10 +2354,8 @@ namespace CircuitDesignPresentor.Helper.Library
                 sif.Content = ImageUtil.ImageToByteArray(img);
                 sifs.Add(sif);
             }
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.CreateQuery();
-            query.ImageFiles.AddRange(sifs);
-            nm.Queries.Add(query);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            nm.Queries.Add(NetQueryCreator.Create(LibDbName(Apps.DataViewer), CollectionNames.SzImageFile, sifs, false));
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
             if (NetObjBool.ProperMsg(msg) == false) { return false; }
 
@@ -2397,13 +2404,13 @@ namespace CircuitDesignPresentor.Helper.Library
             if (deleteIds == null) { return true; }
             if (deleteIds.Count == 0) { return true; }
 
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
             NetQuery query;
             foreach (String id in deleteIds.Keys)
             {
                 // The first round trip only reads the files that carry each tag. The files are
                 // then deleted by their own record ids in a second message.
-                query = NetQuery.ReadQueryDetailTag((int)Tables.SzImageFile, id);
+                query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.SzImageFile, MongoDB.Driver.Builders.Query.EQ("Tag", id));
                 nm.Queries.Add(query);
             }
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
@@ -2414,10 +2421,10 @@ namespace CircuitDesignPresentor.Helper.Library
 
             foreach (NetQuery q in msg.Queries)
             {
-                foreach (SzImageFile f in q.ImageFiles)
+                foreach (SzImageFile f in Docs<SzImageFile>(q, CollectionNames.SzImageFile))
                 {
                     if (f == null) { continue; }
-                    query = NetQuery.DeleteQuery((int)Tables.SzImageFile, f.Id);
+                    query = NetQueryCreator.Delete(LibDbName(Apps.DataViewer), CollectionNames.SzImageFile, f.Id);
                     nm.Queries.Add(query);
                 }
             }
@@ -2493,10 +2500,8 @@ namespace CircuitDesignPresentor.Helper.Library
                 Debug.WriteLine("파일 크기 (Byte):" + totalFileSize);
                 if (imgFile == null) { continue; }
                 if (imgFile.Count == 0) { continue; }
-                NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-                NetQuery query = NetQuery.UpdateQuery();
-                query.ImageFiles.AddRange(imgFile);
-                nm.Queries.Add(query);
+                NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+                NetObjAdder.AddSaveDoc(nm, LibDbName(Apps.DataViewer), CollectionNames.SzImageFile, imgFile);
                 MessageSender ms = new MessageSender(nm);
                 NetMessage msg = ms.Send(true);
                 if (NetObjBool.ProperMsg(msg) == false)
@@ -2580,11 +2585,11 @@ namespace CircuitDesignPresentor.Helper.Library
 
         private static Boolean DeleteImages(Dictionary<String, List<Image>> imageMap)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
             NetQuery query;
             foreach (String id in imageMap.Keys)
             {
-                query = NetQuery.ReadQueryDetailTag((int)Tables.SzImageFile, id);
+                query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.SzImageFile, MongoDB.Driver.Builders.Query.EQ("Tag", id));
                 nm.Queries.Add(query);
             }
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
@@ -2594,10 +2599,10 @@ namespace CircuitDesignPresentor.Helper.Library
 
             foreach (NetQuery q in msg.Queries)
             {
-                foreach (SzImageFile f in q.ImageFiles)
+                foreach (SzImageFile f in Docs<SzImageFile>(q, CollectionNames.SzImageFile))
                 {
                     if (f == null) { continue; }
-                    query = NetQuery.DeleteQuery((int)Tables.SzImageFile, f.Id);
+                    query = NetQueryCreator.Delete(LibDbName(Apps.DataViewer), CollectionNames.SzImageFile, f.Id);
                     nm.Queries.Add(query);
                 }
             }
@@ -2660,10 +2665,8 @@ namespace CircuitDesignPresentor.Helper.Library
                 Debug.WriteLine("파일 크기 (KB):" + totalFileSize);
                 if (imgFile == null) { continue; }
                 if (imgFile.Count == 0) { continue; }
-                NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-                NetQuery query = NetQuery.CreateQuery();
-                query.ImageFiles.AddRange(imgFile);
-                nm.Queries.Add(query);
+                NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+                nm.Queries.Add(NetQueryCreator.Create(LibDbName(Apps.DataViewer), CollectionNames.SzImageFile, imgFile, false));
                 NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
                 // Stops at the first failed batch. Batches sent before it stay stored, so a false
                 // result can mean the images were only partly added.
@@ -2676,18 +2679,18 @@ namespace CircuitDesignPresentor.Helper.Library
         {
             Boolean retVal = true;
             List<Image> ims = new List<Image>();
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.ReadQueryDetailTag((int)Tables.SzImageFile, id);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetQuery query = NetQueryCreator.Read(LibDbName(Apps.DataViewer), CollectionNames.SzImageFile, MongoDB.Driver.Builders.Query.EQ("Tag", id));
             nm.Queries.AddRange(new List<NetQuery>() { query });
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
             if (NetObjBool.ProperMsg(msg) == false) { return false; }
 
             // Each deletion is sent right after its query is appended to the same message. Any
             // single failure makes the result false without stopping the loop.
-            foreach (SzImageFile rr in msg.Queries[0].ImageFiles)
+            foreach (SzImageFile rr in Docs<SzImageFile>(msg.Queries[0], CollectionNames.SzImageFile))
             {
                 if (rr == null) { continue; }
-                NetQuery query2 = NetQuery.DeleteQuery((int)Tables.SzImageFile, rr.Id);
+                NetQuery query2 = NetQueryCreator.Delete(LibDbName(Apps.DataViewer), CollectionNames.SzImageFile, rr.Id);
                 nm.Queries.AddRange(new List<NetQuery>() { query2 });
                 msg = PersistentNetwork.SendToMiddleware(nm);
                 if (NetObjBool.ProperMsg(msg) == false) retVal = false;
@@ -2699,12 +2702,12 @@ namespace CircuitDesignPresentor.Helper.Library
         {
             Boolean retVal = true;
             List<Image> ims = new List<Image>();
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
             foreach (SzImageFile rr in Files)
             {
                 // Queries accumulate in one message that is sent once per file. A failure on any
                 // send makes the result false.
-                NetQuery query2 = NetQuery.DeleteQuery((int)Tables.SzImageFile, rr.Id);
+                NetQuery query2 = NetQueryCreator.Delete(LibDbName(Apps.DataViewer), CollectionNames.SzImageFile, rr.Id);
                 nm.Queries.AddRange(new List<NetQuery>() { query2 });
                 NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
                 if (NetObjBool.ProperMsg(msg) == false) retVal = false;
@@ -2714,13 +2717,13 @@ namespace CircuitDesignPresentor.Helper.Library
 
         public static void DeleteImageFile(List<SzImageFile> files)
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
             // All deletions go out together in one message, and the outcome is shown to the user
             // instead of being returned.
             nm.Queries = new List<NetQuery>();
             foreach (SzImageFile img in files)
             {
-                NetQuery query = NetQuery.DeleteQuery((int)Tables.SzImageFile, img.Id);
+                NetQuery query = NetQueryCreator.Delete(LibDbName(Apps.DataViewer), CollectionNames.SzImageFile, img.Id);
                 nm.Queries.Add(query);
             }
             NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
@@ -2738,25 +2741,12 @@ namespace CircuitDesignPresentor.Helper.Library
         #region 라이센스 데이터 GetLicenseDatas
 
         /// <summary>
-        /// This message is built without an app name, and the domain is used directly as the record
-        /// id of the licence manager.
+        /// The domain is used directly as the record id of the licence manager (NetObjGetter reads
+        /// it from the licence database).
         /// </summary>
         public static LicenseManager GetLicenseManager(string domain)
         {
-            NetMessage nm = new NetMessage() { User = AccessConfigService.AccessConfiguration.User };
-            NetQuery query = new NetQuery(Operations.Read);
-            query.RecordId = domain; //현재 도메인의 라이센스 매니저를 가져옴
-            query.TableType = (int)Tables.LicenseManager;
-            nm.Queries.Add(query);
-
-            MessageSender ms = new MessageSender(nm);
-            NetMessage msg = ms.Send(true);
-            if (NetObjBool.ProperMsg(msg) == false) { return null; }
-            if (msg.Queries == null) { return null; }
-            if (msg.Queries.Count == 0) { return null; }
-            if (msg.Queries[0].LicenseManagers == null) { return null; }
-            if (msg.Queries[0].LicenseManagers.Count == 0) { return null; }
-            return msg.Queries[0].LicenseManagers[0];
+            return NetObjGetter.GetLicenseManager(domain); //현재 도메인의 라이센스 매니저를 가져옴
         }
 
         public static Dictionary<string, LicenseContent> GetLicenseContentMap(string domain)
@@ -2800,18 +2790,8 @@ namespace CircuitDesignPresentor.Helper.Library
 
         public static List<SzUser> GetUsers()
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.DataViewer.ToString());
-            NetQuery query = NetQuery.ReadAllQuery((int)Tables.SzUser);
-            nm.Queries.AddRange(new List<NetQuery>() { query });
-
-            List<SzUser> retVal = new List<SzUser>();
-
-            NetMessage msg = PersistentNetwork.SendToMiddleware(nm);
-            if (NetObjBool.ProperMsg(msg) == false) { return retVal; }
-            // The Users list of the first query is returned as it is.
-            if (msg.Queries.Count == 0) { return retVal; }
-
-            return msg.Queries[0].Users;
+            // The users are read where the login reads them (NetObjGetter.GetSzUsers).
+            return NetObjGetter.GetSzUsers();
         }
 
 
@@ -2828,33 +2808,8 @@ namespace CircuitDesignPresentor.Helper.Library
         /// <returns></returns>
         public static Dictionary<string, BasicFigureContainer> GetMainSymbolFcMapByLibraryIds(IEnumerable<string> libraryIds, SymbolViewType viewType, Dictionary<string, List<string>> LibraryToSymbolPair = null)
         {
-            // Returns the main symbol drawings, keyed by symbol id, for the given libraries and
-            // view type. Libraries without a main symbol for that view are skipped.
-            Dictionary<string, SymbolManager> sbmMap = NetObjGetter.FindDocuments<SymbolManager>(Tables.SymbolManager, libraryIds, Apps.SymbolViewer.ToString());
-            if (sbmMap == null) { return new Dictionary<string, BasicFigureContainer>(); }
-
-            Dictionary<string, int> diagramId = new Dictionary<string, int>();
-
-            foreach (KeyValuePair<string, SymbolManager> pair in sbmMap)
-            {
-                string mainSymbolId = pair.Value.GetMainSymbolId(viewType);
-                if (String.IsNullOrEmpty(mainSymbolId)) { continue; }
-                // Several libraries can share one main symbol, so each symbol drawing is fetched
-                // only once.
-                if (!diagramId.ContainsKey(mainSymbolId))
-                    diagramId.Add(mainSymbolId, 0);
-
-                if (LibraryToSymbolPair != null)
-                {
-                    // The optional map is filled as a side effect: each library id points to its
-                    // main symbol id. An existing entry is left unchanged.
-                    if (!LibraryToSymbolPair.ContainsKey(pair.Key))
-                        LibraryToSymbolPair.Add(pair.Key, new List<string> { mainSymbolId });
-                }
-            }
-
-            Dictionary<string, BasicFigureContainer> retVal = GetSymbolFcMapBySymbolIds(diagramId.Keys);
-            return retVal;
+            // The same read as NetObjGetter's, which keeps the symbols where the symbol editor saves them.
+            return NetObjGetter.GetMainSymbolFcMapByLibraryIds(libraryIds, viewType, LibraryToSymbolPair);
         }
 
         /// <summary>
@@ -2877,156 +2832,34 @@ namespace CircuitDesignPresentor.Helper.Library
         public static Dictionary<string, BasicFigureContainer> GetMainSymbolFcMapByLibraryId(string libraryId, SymbolViewType viewType
             , SymbolManager sbm, IView view = null)
         {
-            Dictionary<string, BasicFigureContainer> retVal = new Dictionary<string, BasicFigureContainer>();
-            if (String.IsNullOrEmpty(libraryId)) { return retVal; }
-
-            // A manager the caller already has is used as given, which saves a lookup.
-            if (sbm == null)
-            {
-                sbm = NetObjGetter.FindOneDocument<SymbolManager>(Tables.SymbolManager, libraryId, Apps.SymbolViewer.ToString());
-                if (sbm == null) { return retVal; }
-            }
-
-            string mainSymbolId = sbm.GetMainSymbolId(viewType);
-
-            if (String.IsNullOrEmpty(mainSymbolId)) { return retVal; }
-
-            BasicFigureContainer bfc = GetSymbolFcBySymbolId(mainSymbolId, view);
-
-
-            if (bfc == null) { return retVal; }
-
-            retVal.Add(mainSymbolId, bfc);
-            return retVal;
+            // The same read as NetObjGetter's, which keeps the symbols where the symbol editor saves them.
+            return NetObjGetter.GetMainSymbolFcMapByLibraryId(libraryId, viewType, sbm, view);
         }
 
         public static BasicFigureContainer GetMainSymbolFcByLibraryId(string libraryId, SymbolViewType viewType)
         {
-
-            SymbolManager sbm = NetObjGetter.FindOneDocument<SymbolManager>(Tables.SymbolManager, libraryId, Apps.SymbolViewer.ToString());
-            if (sbm == null) { return null; }
-
-            string mainSymbolId = sbm.GetMainSymbolId(viewType);
-
-            if (String.IsNullOrEmpty(mainSymbolId)) { return null; }
-
-            return GetSymbolFcBySymbolId(mainSymbolId);
+            // The same read as NetObjGetter's, which keeps the symbols where the symbol editor saves them.
+            return NetObjGetter.GetMainSymbolFcByLibraryId(libraryId, viewType);
         }
 
 
         public static Dictionary<string, BasicFigureContainer> GetSymbolFcMapBySymbolIds(IEnumerable<string> symbolIds, IView view = null)
         {
-            Dictionary<string, BasicFigureContainer> retVal = new Dictionary<string, BasicFigureContainer>();
-            bool netConnMw = false;
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.SymbolViewer.ToString());
-
-            foreach (string sym_id in symbolIds)
-            {
-                NetQuery query = new NetQuery(NetDataAccess.Operations.Read)
-                {
-                    RecordId = sym_id,
-                    TableType = (int)Tables.SymbolData
-                };
-                nm.Queries.Add(query);
-            }
-
-            NetMessage sendMsg = NetObjUtil.SendRaw(nm, true, out netConnMw);
-            // If the middleware connection flag is false, the reply is not read, and an empty map
-            // is returned.
-            if (netConnMw == false) { return retVal; }
-            if (sendMsg.Queries.Count == 0) { return retVal; }
-
-            foreach (NetQuery q in sendMsg.Queries)
-            {
-                // Only the first drawing document in each reply query is used.
-                if (q.DrawingDocs.Count == 0) { continue; }
-                SzDrawingDoc doc = q.DrawingDocs.First();
-                if (doc.Content == null) { continue; }
-
-                byte[] fileData = doc.Content;
-                // The 5120-byte buffer and the length passed with it must agree. Unzip fills the
-                // buffer in pieces of that size.
-                byte[] readBuffer = new byte[5120];
-
-                // Stored symbol content is compressed. A null stream means it could not be
-                // unpacked, and that symbol is skipped.
-                MemoryStream workStream = IOHelper.Unzip(null, ref fileData, ref readBuffer, 5120);
-                if (workStream == null) { continue; }
-
-                byte[] packages = workStream.ToArray();
-                GeomFileImporter gfi = new GeomFileImporter(packages);
-                BasicFigureContainer bfc = gfi.ToBFC(view);
-                if (bfc != null)
-                {
-                    // The unique-name map is rebuilt after import, before the container is handed
-                    // out.
-                    bfc.RestoreUniqueNameToFigureMap();
-                    // Results are keyed by the document id. If the same document comes back twice,
-                    // the first copy is kept.
-                    if (!retVal.ContainsKey(doc.Id))
-                        retVal.Add(doc.Id, bfc);
-                }
-
-            }
-            return retVal;
+            // The same read as NetObjGetter's, which keeps the symbols where the symbol editor saves them.
+            return NetObjGetter.GetSymbolFcMapBySymbolIds(symbolIds, view);
         }
 
         public static BasicFigureContainer GetSymbolFcBySymbolId(string symbolId, IView view = null)
         {
-            bool netConnMw = false;
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.SymbolViewer.ToString());
-
-
-            NetQuery query = new NetQuery(NetDataAccess.Operations.Read)
-            {
-                RecordId = symbolId,
-                TableType = (int)Tables.SymbolData
-            };
-            nm.Queries.Add(query);
-
-            NetMessage sendMsg = NetObjUtil.SendRaw(nm, true, out netConnMw);
-            // Returns null on a dropped middleware connection, on a missing document and on a
-            // failed unpack alike.
-            if (netConnMw == false) { return null; }
-            if (sendMsg.Queries.Count == 0) { return null; }
-            if (sendMsg.Queries[0].DrawingDocs.Count == 0) { return null; }
-
-
-            SzDrawingDoc doc = sendMsg.Queries[0].DrawingDocs[0];
-            if (doc.Content == null) { return null; }
-
-            byte[] fileData = doc.Content;
-            byte[] readBuffer = new byte[5120];
-
-            MemoryStream workStream = IOHelper.Unzip(null, ref fileData, ref readBuffer, 5120);
-            if (workStream == null) { return null; }
-
-            byte[] packages = workStream.ToArray();
-            GeomFileImporter gfi = new GeomFileImporter(packages);
-            BasicFigureContainer bfc = gfi.ToBFC(view);
-            if (bfc != null)
-            {
-                bfc.RestoreUniqueNameToFigureMap();
-                return bfc;
-            }
-            return null;
+            // The same read as NetObjGetter's, which keeps the symbols where the symbol editor saves them.
+            return NetObjGetter.GetSymbolFcBySymbolId(symbolId, view);
         }
 
         // CadTreeView의 Node Catg가 SymbolNodeCategory 인 경우, 하부 Node들을 찾아 해당하는 Symbol Map을 얻는다.
         public static Dictionary<string, BasicFigureContainer> GetSymbolFcMapBySymbolNodeCategory(int symbolNodeCatg)
         {
-            CVTreeStructure cvt = NetObjGetter.FindOneDocument<CVTreeStructure>(Tables.CvTreeData, "SymbolTree", Apps.SymbolViewer.ToString());
-            if (cvt == null) { return new Dictionary<string, BasicFigureContainer>(); }
-            List<string> symbolIds = new List<string>();
-            foreach (CVTreeNode node in cvt.Nodes.Values)
-            {
-                // Only level-2 nodes of the "SymbolTree" document with the given category count as
-                // symbols.
-                if (!(node.Level == 2)) { continue; }
-                if (!(node.Catg == symbolNodeCatg)) { continue; }
-                symbolIds.Add(node.Id);
-            }
-            return GetSymbolFcMapBySymbolIds(symbolIds);
+            // The same read as NetObjGetter's, which keeps the symbols where the symbol editor saves them.
+            return NetObjGetter.GetSymbolFcMapBySymbolNodeCategory(symbolNodeCatg);
         }
 
         public static Dictionary<string, SymbolViewType> GetSymbolIdToViewTypes(string libraryId)
@@ -3035,7 +2868,8 @@ namespace CircuitDesignPresentor.Helper.Library
 
             if (String.IsNullOrEmpty(libraryId)) { return retVal; }
 
-            SymbolManager sbm = NetObjGetter.FindOneDocument<SymbolManager>(Tables.SymbolManager, libraryId, Apps.SymbolViewer.ToString());
+            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.SymbolEditor.ToString());
+            SymbolManager sbm = NetObjGetter.FindDocument<SymbolManager>(dbName, CollectionNames.SymbolAndLibraryPair, libraryId);
 
             if (sbm == null) { return retVal; }
 
@@ -3059,7 +2893,8 @@ namespace CircuitDesignPresentor.Helper.Library
         /// <returns>존재하면 true</returns>
         public static bool ExistSymbol(string libraryId, SymbolViewType viewType, out SymbolManager sbm)
         {
-            sbm = NetObjGetter.FindOneDocument<SymbolManager>(Tables.SymbolManager, libraryId, Apps.SymbolViewer.ToString());
+            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.SymbolEditor.ToString());
+            sbm = NetObjGetter.FindDocument<SymbolManager>(dbName, CollectionNames.SymbolAndLibraryPair, libraryId);
 
             if (sbm == null) { return false; }
             // A manager that exists but has no main symbol for this view still returns false. The
@@ -3077,53 +2912,15 @@ namespace CircuitDesignPresentor.Helper.Library
         public static CacheSymbolLinkManagers GetCacheSymbolLinkManager(IEnumerable<string> libraryIds,
                                                                SymbolViewType viewType)
         {
-            CacheSymbolLinkManagers retVal = new CacheSymbolLinkManagers();
-
-            // LibToSymbolIds is filled by this call, so it must run before anything that reads
-            // that map.
-            retVal.SymbolMap = GetMainSymbolFcMapByLibraryIds(libraryIds, viewType, retVal.LibToSymbolIds);
-            retVal.LibraryMap = GetBaseDatas(libraryIds);
-            // Revisions are requested for the symbol ids that actually loaded, not for every
-            // library.
-            retVal.SymbolRevisionMap = GetDrawingRevMap(retVal.SymbolMap.Keys);
-
-            return retVal;
+            // The same cache as NetObjGetter's: symbols by library, and the revisions of the symbols
+            // that actually loaded.
+            return NetObjGetter.GetCacheSymbolLinkManager(libraryIds, viewType);
         }
 
         public static Dictionary<string, DrawingRevision> GetDrawingRevMap(IEnumerable<string> diagramIds)
         {
-            Dictionary<string, DrawingRevision> retVal = new Dictionary<string, DrawingRevision>();
-
-            bool netConnMw = false;
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.Revision.ToString());
-
-            List<NetQuery> queries = new List<NetQuery>();
-
-            foreach (string diagramId in diagramIds)
-            {
-                NetQuery query = new NetQuery(NetDataAccess.Operations.Read)
-                {
-                    RecordId = diagramId,
-                    TableType = (int)Tables.DrawingRevisionTable
-                };
-                nm.Queries.Add(query);
-            }
-
-            // Reads drawing revisions keyed by revision Id, and gives an empty map on a dropped
-            // middleware connection.
-            NetMessage sendMsg = NetObjUtil.SendRaw(nm, true, out netConnMw);
-            if (netConnMw == false) { return retVal; }
-            if (sendMsg.Queries.Count == 0) { return retVal; }
-
-            foreach (NetQuery q in sendMsg.Queries)
-            {
-                foreach (DrawingRevision rev in q.DrawingRevs)
-                {
-                    if (!retVal.ContainsKey(rev.Id))
-                        retVal.Add(rev.Id, rev);
-                }
-            }
-            return retVal;
+            // The same read as NetObjGetter's, which keeps the symbols where the symbol editor saves them.
+            return NetObjGetter.GetDrawingRevMap(diagramIds);
         }
         #endregion
     }

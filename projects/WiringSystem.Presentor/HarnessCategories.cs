@@ -75,6 +75,25 @@ namespace WiringSystem.Presentor
         public const int PinNumber = -30131;
         public const int Fbd = -30132;
         public const int ClipSection = -30133;
+        /// <summary>Length and tapping labels pasted with a copied branch (FBDBranchPasteDrawTool).</summary>
+        public const int BranchPart = -30134;
+        // Schematic kinds the FBD rotate and mirror tools leave out; a harness drawing makes none.
+        public const int Signal = -30135;
+        public const int Document = -30136;
+        public const int TerminalMarker = -30137;
+        public const int Harness = -30138;
+        public const int Branch = -30139;
+        /// <summary>The memo symbol of a node (read by the assembly man-hour tool).</summary>
+        public const int NodeMemoSymbol = -30140;
+        /// <summary>Seal texts on the annotation layer of a connector symbol (ConvertHelper).</summary>
+        public const int SymbolSealText = -30143;
+        /// <summary>Marks shown only while a tool edits (the clip perforation mark).</summary>
+        public const int EditModeShowFigure = -30144;
+        /// <summary>Guide lines of a layout material drawing that a cut drawing leaves out (FBDHelper).</summary>
+        public const int SkipLine = -30145;
+        public const int ConnectLine = -30146;
+        /// <summary>Texts FBDHelper writes on a connector symbol of the FBD sheet.</summary>
+        public const int ConnectorSheetText = -30147;
     }
 
     /// <summary>Line kinds of the formboard (FBD) 2D drawing.</summary>
@@ -124,5 +143,64 @@ namespace WiringSystem.Presentor
     public enum AssignmentCategoryType
     {
         Default = (int)ItemCategory.DefaultAssignment,
+    }
+}
+
+namespace WiringSystem.Presentor.CreationTool
+{
+    /// <summary>
+    /// Click-counter states of a creation tool (CreateHarnessTool: -1 before the first click, 0
+    /// after it). AlreadyDone, the second click, is chosen for this build: no file numbers it.
+    /// </summary>
+    public static class CommandStatus
+    {
+        public const int Entered = 0;
+        public const int AlreadyDone = 1;
+    }
+}
+
+namespace WiringSystem.Presentor
+{
+    /// <summary>
+    /// Part-property slots of a segment: CreateFBDSegmentProperty gives every segment four, slot 0
+    /// (the front) holding the length, option and base tape.
+    /// </summary>
+    public static class SegmentLocation
+    {
+        public const int Front = 0;
+        public const int Count = 4;
+    }
+
+    /// <summary>Values of Revision.TapCalcOption (pnlConfigRevision's radio group: 0 auto, 1 manual).</summary>
+    public static class TapCalcOption
+    {
+        public const int Auto = 0;
+        public const int Manual = 1;
+    }
+
+    /// <summary>The tape calculation result of an imported revision: shown when it is calculated (Auto).</summary>
+    public static class ResultOption
+    {
+        public const int SHOW = TapCalcOption.Auto;
+        public const int HIDE = TapCalcOption.Manual;
+    }
+
+    /// <summary>Values of Revision.ConnectorAdj (pnlConfigRevision's radio group: 0 "+", 1 "-", 2 none).</summary>
+    public static class ConnectorAdjustPosition
+    {
+        public const int Plus = 0;
+        public const int Minus = 1;
+        public const int None = 2;
+    }
+
+    /// <summary>
+    /// The connector length adjustment of an imported revision (its "DIMSET" flag): included adds
+    /// the connector length ("+"), excluded adds none; the choice of these two of the three radio
+    /// values is made for this build.
+    /// </summary>
+    public static class ConnectorAdj
+    {
+        public const int INCLUDE = ConnectorAdjustPosition.Plus;
+        public const int EXCLUDE = ConnectorAdjustPosition.None;
     }
 }

@@ -64,3 +64,22 @@ namespace WiringSystem.Presentor
         }
     }
 }
+
+namespace WiringSystem.Presentor
+{
+    /// <summary>
+    /// A figure's category and unique name, as BomHelper.GetPartNumberDrawingDataInfo (053 Bom/BomHelper.cs)
+    /// projects the figures of a design's Others layer and reads both back by name.
+    /// </summary>
+    public class TD
+    {
+        public TD(int category, string uniqueName)
+        {
+            Category = category;
+            UniqueName = uniqueName;
+        }
+
+        public int Category { get; private set; }
+        public string UniqueName { get; private set; }
+    }
+}

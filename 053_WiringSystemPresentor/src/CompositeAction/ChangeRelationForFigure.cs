@@ -66,7 +66,7 @@ namespace WiringSystem.Presentor.CompositeAction
 
             WiringSystem.Model.Topology.Node parentNode = m_design.Document.Topologies.FindItem<WiringSystem.Model.Topology.Node>(m_ParentFigure.UniqueName);
 
-            if (m_SelItemCategory == ItemCategory.Connector)
+            if (m_SelItemCategory == ItemCategory.ConnectorAssignment)
             {
                 // A connector may sit only on an end node, which is a node with exactly one
                 // connected segment. Otherwise the user is warned and no action is queued.
@@ -89,8 +89,8 @@ namespace WiringSystem.Presentor.CompositeAction
             switch (m_SelItemCategory)
             {
                 case ItemCategory.Terminal:
-                case ItemCategory.Connector:
-                case ItemCategory.ConnectionGuideTube:
+                case ItemCategory.ConnectorAssignment:
+                case ItemCategory.TubeAssignment:
                 case ItemCategory.Material:
                     {
                         //기존 토폴로지 삭제
@@ -108,12 +108,12 @@ namespace WiringSystem.Presentor.CompositeAction
                         
                         var assignInfo = m_design.Document.PartAssignments.FindItem(m_SelItmId, (int)m_SelItemCategory);
 
-                        if (m_SelItemCategory == ItemCategory.Connector)
+                        if (m_SelItemCategory == ItemCategory.ConnectorAssignment)
                         {
                             // Connector colouring applies only outside regular designs. It changes
                             // the figure directly, not as a queued action, so undo does not revert
                             // it.
-                            if (m_design.Category != (DesignCategory.RegularDesign).ToString())
+                            if (m_design.Category != (DesignCategory.MFG).ToString())
                             {
                                 var conn = assignInfo as ConnectorAssignment;
                                 changeFigureColor(m_SelFigure, conn);

@@ -48,8 +48,8 @@ namespace WiringSystem.Presentor.CompositeAction
                 ILayer layerTopology = AppHelper.GetLayer(m_design, HarnessLayerType.Annotation);
                 // The figure is shown under the annotation category but then recategorised as an
                 // assignment before its create action is built.
-                m_design.Presentor.View.AddVisibleFigure(m_pai.AssignmentFigure, (int)ShapeCategory.Annotation);
-                m_pai.AssignmentFigure.Category = (int)ShapeCategory.Assignment;
+                m_design.Presentor.View.AddVisibleFigure(m_pai.AssignmentFigure, (int)HarnessLayerType.Annotation);
+                m_pai.AssignmentFigure.Category = (int)ItemCategory.CircuitReference;
                 CreateFigureOnLayerAction cfola = new CreateFigureOnLayerAction(m_pai.AssignmentFigure, layerTopology, m_design.Presentor.SelectionService);
                 actions.Add(cfola);
                 // add assignment item

@@ -433,7 +433,7 @@ namespace WiringSystem.Presentor.CompositeAction
                                             string othersId = ID.Value.Id;
                                             IFigure delF = otherlayer.FindFigure(othersId);
 
-                                            if (delF != null && delF.Category.Equals(FigureCategory.Jig))
+                                            if (delF != null && delF.Category.Equals((int)ItemCategory.JigAssignment))
                                             {
                                                 JigAssignment ja = m_design.Document.PartAssignments.FindItem<JigAssignment>(delF.UniqueName);
                                                 if (ja == null)

@@ -58,18 +58,18 @@ namespace WiringSystem.Presentor.CompositeAction
 
                 // Add assignment item on owner element
                 Node node = m_design.Document.Topologies.FindItem<Node>(ownerId);
-                AddFixingOnTopologyAction addFixingAction = new AddFixingOnTopologyAction(node, new AssignmentInfo(assignement.Id, (int)ShapeCategory.ConnectorAssignment));
+                AddFixingOnTopologyAction addFixingAction = new AddFixingOnTopologyAction(node, new AssignmentInfo(assignement.Id, (int)ItemCategory.ConnectorAssignment));
                 actions.Add(addFixingAction);
 
                 // A copy is placed rather than the given figure, and it takes the assignment id as
                 // its unique name so figure and part share one key.
                 IFigure targetFigure = m_pai.AssignmentFigure.Copy();
                 targetFigure.UniqueName = assignement.Id;
-                targetFigure.Category = (int)ShapeCategory.ConnectorAssignment;
+                targetFigure.Category = (int)ItemCategory.ConnectorAssignment;
                 ILayer layerTopology = AppHelper.GetLayer(m_design, HarnessLayerType.Others);
                 CreateFigureOnLayerAction cfola = new CreateFigureOnLayerAction(targetFigure, layerTopology, m_design.Presentor.SelectionService);
                 actions.Add(cfola);
-                m_design.Presentor.View.AddVisibleFigure(targetFigure, (int)ShapeCategory.Others);
+                m_design.Presentor.View.AddVisibleFigure(targetFigure, (int)HarnessLayerType.Others);
 
                 return actions;
             }

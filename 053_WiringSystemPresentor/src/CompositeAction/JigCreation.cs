@@ -1,3 +1,4 @@
+using WiringSystem.Model;
 using System.Collections.Generic;
 using WiringSystem.Model.Parts;
 using GuiLabs.Undo;
@@ -50,7 +51,7 @@ namespace WiringSystem.Presentor.CompositeAction
                 if (_nodeF != null)
                 {
                     var n = m_design.Document.Topologies.FindItem<Node>(_nodeF.UniqueName);
-                    var jigAssignment = new JigAssignment() { Category = (int)EntityKind.Jig, JigSeries = _jigDB.Series, JigName = _jigDB.Name, ParentNodeid = _nodeF.UniqueName};
+                    var jigAssignment = new JigAssignment() { Category = (int)ItemCategory.JigAssignment, JigSeries = _jigDB.Series, JigName = _jigDB.Name, ParentNodeid = _nodeF.UniqueName};
 
                     // Only positive angles rotate the figure; zero or negative angles leave it as
                     // drawn, though the angle is still stored on the figure.
@@ -60,7 +61,7 @@ namespace WiringSystem.Presentor.CompositeAction
                     // rotated extent.
                     _jigF.SetBoundBoxes();
 
-                    _jigF.Category = (int)EntityKind.Jig;
+                    _jigF.Category = (int)ItemCategory.JigAssignment;
                     _jigF.Tag = _jigDB.Name;
                     _jigF.RotationAngle = _rotAngle;
 

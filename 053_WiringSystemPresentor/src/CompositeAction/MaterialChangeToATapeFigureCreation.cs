@@ -1,3 +1,4 @@
+using WiringSystem.Model;
 using GuiLabs.Undo;
 using ZenbeNex;
 using ZenbeNex.Util;
@@ -163,7 +164,7 @@ namespace WiringSystem.Presentor.CompositeAction
                     // figure were found.
                     if (templateMat == null || materialF == null) continue;
                     templateMat.Tag = HarnessTags.TappingMaterial;
-                    templateMat.Category = (int)EntityKind.ExteriorMaterial;
+                    templateMat.Category = (int)ItemCategory.TubeAssignment;
                     // The new figure takes the old figure's name so relations keyed by that name
                     // still point at it.
                     templateMat.UniqueName = materialF.UniqueName;

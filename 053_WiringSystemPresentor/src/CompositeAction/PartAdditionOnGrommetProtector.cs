@@ -351,7 +351,7 @@ namespace WiringSystem.Presentor.CompositeAction
                     executionItems.Add(new CreatePartAssignmentAction(m_design, childAssignment));
 
                     // Assumes every referenced segment id resolves to a segment.
-                    var segment = m_design.Document.Topologies.FindItem<Topology.Segment>(segmentId);
+                    var segment = m_design.Document.Topologies.FindItem<WiringSystem.Model.Topology.Segment>(segmentId);
                     var childfixaction = new AddFixingOnTopologyAction(segment, new AssignmentInfo(childAssignment.Id, childAssignment.Category));
                     executionItems.Add(childfixaction);
                 }

@@ -153,7 +153,7 @@ namespace WiringSystem.Presentor.CreationTool
 
         public void OnMouseMove(MouseEventArgs e)
         {
-            AxisBarMouseMove.SetMouseMovePosition(e.X, e.Y);
+            m_toolHoverDetector.SetMouseMovePosition(e.X, e.Y);
 
             // 마우스로 이동한 현재 위치를 m_movePoint에 저장
             SetPoint(e.Location, ref m_movePoint);
@@ -166,7 +166,7 @@ namespace WiringSystem.Presentor.CreationTool
             if (m_drawCheck)
                 MakeDimAlignedFigure(e);
             Design.Presentor.View.UpdateDynamicView();
-            ClickSetAxisBarLine.Init(e.X, e.Y);
+            m_toolSnapController.Init(e.X, e.Y);
         }
 
         public void OnMouseUp(MouseEventArgs e)
@@ -319,7 +319,7 @@ namespace WiringSystem.Presentor.CreationTool
             SegmentOnTextCreator txtCreator = new SegmentOnTextCreator(Design, dimSegF, measuredLength, "", new PointD(0, 0));
 
             m_txtF = txtCreator.Create("Dimaligned");
-            m_txtF.Category = CategoryType.Text;
+            m_txtF.Category = (int)AnnotationCategory.DimAligned;
             m_txtF.FillColor = Color.Lime;
             m_txtF.StrokeColor = Color.Lime;
             // Text position is converted to pixels because Redraw draws it with no world
@@ -419,7 +419,7 @@ namespace WiringSystem.Presentor.CreationTool
             m_compoundFigure = new CompoundFigure(compoundList);
 
             m_compoundFigure.Tag = "DimAligned";
-            m_compoundFigure.Category = CategoryType.Creation;
+            m_compoundFigure.Category = (int)FigureCategory.DimAligned;
             m_compoundFigure.SetBoundBoxes();
 
             // text compound에 넣기

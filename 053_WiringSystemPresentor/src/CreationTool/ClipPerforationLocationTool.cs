@@ -70,7 +70,7 @@ namespace WiringSystem.Presentor.CreationTool
             }
            
             Design.Presentor.View.UpdateDynamicView();
-            bbi.Init(e.X, e.Y);
+            m_toolSnapController.Init(e.X, e.Y);
         }
 
         public void OnMouseUp(MouseEventArgs e)

@@ -59,7 +59,7 @@ namespace WiringSystem.Presentor.CreationTool
             // empty or connector-free selection leaves every list empty.
             foreach (IFigure iconnFig in _selfs)
             {
-                if (iconnFig.Category != FigureCategory.ConnectorFigureCategory)
+                if (iconnFig.Category != (int)ItemCategory.ConnectorAssignment)
                 {
                     continue;
                 }

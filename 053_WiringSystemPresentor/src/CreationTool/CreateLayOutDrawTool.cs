@@ -411,7 +411,7 @@ namespace WiringSystem.Presentor.CreationTool
                     m_movePoint.X = m_ghostSegment.X2;
                     m_movePoint.Y = m_ghostSegment.Y2;
 
-                    m_ghostSegment.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, hilightPen, null);
+                    m_ghostSegment.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_highlightPen, null);
           
         
                 }
@@ -438,17 +438,17 @@ namespace WiringSystem.Presentor.CreationTool
                    // Color and dash style of the shared pen are saved and restored around the
                    // dashed parallel line, so the ghost segment keeps its normal look on the next
                    // paint.
-                   Color  originalColor = hilightPen.Color;
+                   Color  originalColor = m_highlightPen.Color;
 
 
                    Color complementaryColor = GraphicsHelper.GetComplementaryColor(Design.Presentor.View as ICadPresentor);
-                   DashStyle originalDashStyle = hilightPen.DashStyle;
-                   hilightPen.Color = complementaryColor;
-                   hilightPen.DashStyle = DashStyle.Dash;
+                   DashStyle originalDashStyle = m_highlightPen.DashStyle;
+                   m_highlightPen.Color = complementaryColor;
+                   m_highlightPen.DashStyle = DashStyle.Dash;
 
-                   m_parallelLine.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, hilightPen, null);
-                   hilightPen.DashStyle = originalDashStyle;
-                   hilightPen.Color = originalColor;
+                   m_parallelLine.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_highlightPen, null);
+                   m_highlightPen.DashStyle = originalDashStyle;
+                   m_highlightPen.Color = originalColor;
                 }
             }
 
@@ -654,9 +654,9 @@ namespace WiringSystem.Presentor.CreationTool
 
 
             // This is the shared highlight pen, not a copy, so the red color and arrow caps set
-            // here stay on it for every later use of hilightPen, including the ghost segment drawn
+            // here stay on it for every later use of m_highlightPen, including the ghost segment drawn
             // next frame.
-            Pen curveLinePen = this.hilightPen;
+            Pen curveLinePen = this.m_highlightPen;
             curveLinePen.Color = Color.Red;
             curveLinePen.CustomStartCap = GraphicsFactory.CustomArrowCap;
             curveLinePen.CustomEndCap = GraphicsFactory.CustomArrowCap;

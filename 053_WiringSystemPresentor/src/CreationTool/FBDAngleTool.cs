@@ -101,12 +101,12 @@ namespace WiringSystem.Presentor.CreationTool
 
         public void OnMouseMove(MouseEventArgs e)
         {
-            SegmentProcess.SetMouseMovePosition(e.X, e.Y);
+            m_toolHoverDetector.SetMouseMovePosition(e.X, e.Y);
             SetPoint(e.Location, ref _movePoint);
             if (CanSetOneClick)
                 _guideSegmentF = new SegmentFigure(new PointD(m_startPoint.X, m_startPoint.Y), new PointD(_movePoint.X, _movePoint.Y));
             Design.Presentor.View.UpdateDynamicView();
-            segamentGuide.Init(e.X, e.Y);
+            m_toolSnapController.Init(e.X, e.Y);
         }
 
         public void OnMouseUp(MouseEventArgs e) { }

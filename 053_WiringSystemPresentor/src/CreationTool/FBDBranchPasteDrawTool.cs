@@ -345,7 +345,7 @@ namespace WiringSystem.Presentor.CreationTool
                     {
                         IFigure tFigure = figure.Copy();
                         tFigure.UniqueName = segPropertyId;
-                        tFigure.Category = (int)FigureCategory.BranchPart;
+                        tFigure.Category = HarnessFigureCategory.BranchPart;
                         tFigure.Tag = HarnessTags.VirtualLength;
 
                         m_copyBranchFList.Add(tFigure);
@@ -402,7 +402,7 @@ namespace WiringSystem.Presentor.CreationTool
                                 IFigure tFigure = figure1.Copy();
                                 tFigure.UniqueName = pp1Id;
                                 tFigure.Tag = HarnessTags.TappingMaterialAnnotation;
-                                tFigure.Category = (int)FigureCategory.BranchPart;
+                                tFigure.Category = HarnessFigureCategory.BranchPart;
 
                                 m_copyBranchFList.Add(tFigure);
                                 m_segmentSubMatFList.Add(tFigure);

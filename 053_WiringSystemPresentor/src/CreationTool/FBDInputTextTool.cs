@@ -25,10 +25,10 @@ namespace WiringSystem.Presentor.CreationTool
 
         PointD m_mousePt;
         /// <summary>
-        /// m_selectPt stays null until the first left click. Because m_typechk is never set to true
+        /// m_selectPt stays empty until the first left click. Because m_typechk is never set to true
         /// here, that click always sets the anchor from the last mouse position.
         /// </summary>
-        PointD m_selectPt = null;
+        PointD m_selectPt = PointD.Empty;
         TextFigure m_text = null;
         bool m_picking;
         int m_cursorIndex;
@@ -218,14 +218,14 @@ namespace WiringSystem.Presentor.CreationTool
                 IFigure deleteFigure = m_figureCtner.FindFigure(m_text.UniqueName);
                 if (deleteFigure != null)
                 {
-                    ICadController action;
+                    GuiLabs.Undo.IAction action;
                     action = new DeleteFigureAction(deleteFigure, m_figureCtner, m_selService, -1);
                     m_figureCtner.ActionManager.RecordAction(action);
                 }
 
                 if (!string.IsNullOrEmpty(m_text.Text))
                 {
-                    ICadController action;
+                    GuiLabs.Undo.IAction action;
                     action = new CreateFigureAction(m_text, m_figureCtner, m_selService, -1);
                     m_figureCtner.ActionManager.RecordAction(action);
                 }

@@ -28,8 +28,8 @@ namespace WiringSystem.Presentor.CreationTool
         /// Both points are in model coordinates, not pixels; GetPoint converts them and prefers the
         /// snap point when one exists.
         /// </summary>
-        PointD _anchorPoint = null;
-        PointD _movePoint = null;
+        PointD _anchorPoint = PointD.Empty;
+        PointD _movePoint = PointD.Empty;
 
         /// <summary>
         /// Pen colour to restore after drawing with the grip or snap colours, since m_defaultPen is

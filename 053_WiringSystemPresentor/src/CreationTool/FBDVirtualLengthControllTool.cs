@@ -1,3 +1,4 @@
+using WiringSystem.Model;
 using System;
 using System.Collections.Generic;
 using GuiLabs.Undo;
@@ -546,7 +547,7 @@ namespace WiringSystem.Presentor.CreationTool
 
                         // Wire protection is redrawn as two lines 0.1 above and below the copied
                         // segment, also executed without undo.
-                        if (i.Category == (int)AssignmentType.WireProtection)
+                        if (i.Category == (int)ItemCategory.WireProtectionAssignment)
                         {
                             Debug.WriteLine("WireProtectionAssignment");
                             ILineSegment l1 = GeometryUtil.GetOffsetLineSegmentOnUpper(f, 0.1f);
@@ -1084,7 +1085,7 @@ namespace WiringSystem.Presentor.CreationTool
                 {
                     // Only connector assignments that have a figure on the Others layer are
                     // collected.
-                    if (j.Category == (int)AssignmentType.Connector)
+                    if (j.Category == (int)ItemCategory.ConnectorAssignment)
                     {
                         IFigure fig5 = layerConnector.FindFigure(j.Id);
                         if (fig5 != null)

@@ -82,7 +82,7 @@ namespace WiringSystem.Presentor.CreationTool
 
             }
             //default : Axis =Horizontal
-            m_axis = Axis.Horizontal;
+            m_axis = Axis.X;
             m_baseValue = 0.0;
             m_movePoint = new PointD(0, 0);
             // Until the user clicks, the pivot is the centre of the combined visible box of the
@@ -140,17 +140,17 @@ namespace WiringSystem.Presentor.CreationTool
         public Boolean NotMirrorFigureCheck(IFigure figure)
         {
             //SignalFigure 제외
-            if (figure.Category == FigureCategory.Signal)
+            if (figure.Category == HarnessFigureCategory.Signal)
             {
                 return true;
             }
             //DocumentFigure 제외
-            if (figure.Category == FigureCategory.Document)
+            if (figure.Category == HarnessFigureCategory.Document)
             {
                 return true;
             }
             //MarkerFigure 제외
-            if (figure.Category == FigureCategory.TerminalMarker)
+            if (figure.Category == HarnessFigureCategory.TerminalMarker)
             {
                 var relations = m_design.RelationContainer.OneToOneRelations;
                 if (relations.ContainsKey(figure.UniqueName))
@@ -174,7 +174,7 @@ namespace WiringSystem.Presentor.CreationTool
 
 
             //Harness,Branch FeatureFigure제외
-            else if (figure.Category == FigureCategory.Harness || figure.Category == FigureCategory.Branch)
+            else if (figure.Category == HarnessFigureCategory.Harness || figure.Category == HarnessFigureCategory.Branch)
             {
                 return true;
             }
@@ -199,12 +199,12 @@ namespace WiringSystem.Presentor.CreationTool
             //Axis 선정
             if (mirrorAngle >= 45 && mirrorAngle < 135 || mirrorAngle >= 225 && mirrorAngle < 315)
             {
-                m_axis = Axis.Vertical;
+                m_axis = Axis.Y;
                 m_baseValue = m_clickPoint.X;
             }
             else
             {
-                m_axis = Axis.Horizontal;
+                m_axis = Axis.X;
                 m_baseValue = m_clickPoint.Y;
             }
         }
@@ -234,7 +234,7 @@ namespace WiringSystem.Presentor.CreationTool
             gfx.DrawLine(pen, x2 - 15, y2, x2 + 15, y2);
             gfx.DrawLine(pen, x2, y2 - 15, x2, y2 + 15);
 
-            if (m_axis == Axis.Horizontal)
+            if (m_axis == Axis.X)
             {
                 gfx.DrawLine(pen, x2, y2, x1, y2);
             }
@@ -305,7 +305,7 @@ namespace WiringSystem.Presentor.CreationTool
                 m_mirroredFigureMap = tempMirroredFigureMap;
 
                 m_design.Presentor.View.UpdateDynamicView();
-                bbi.Init(e.X, e.Y);
+                m_toolSnapController.Init(e.X, e.Y);
             }
 
         }

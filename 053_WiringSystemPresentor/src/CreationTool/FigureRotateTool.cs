@@ -122,14 +122,14 @@ namespace WiringSystem.Presentor.CreationTool
                 // selection.
                 m_clickPoint = new PointD(figure.FitBox.CenterX, figure.FitBox.CenterY);
 
-                m_input = new TextBox();
-                m_input.Text = "0";
-                m_input.Size = new Size(70, 30);
-                m_input.KeyDown += new KeyEventHandler(m_textBox_KeyDown);
-                m_input.KeyPress += new KeyPressEventHandler(m_textBox_KeyPress);
+                m_inputTextBox = new TextBox();
+                m_inputTextBox.Text = "0";
+                m_inputTextBox.Size = new Size(70, 30);
+                m_inputTextBox.KeyDown += new KeyEventHandler(m_textBox_KeyDown);
+                m_inputTextBox.KeyPress += new KeyPressEventHandler(m_textBox_KeyPress);
 
                 m_activeCadcontrol = m_design.Presentor as CadControl;
-                m_activeCadcontrol.Controls.Add(m_input);
+                m_activeCadcontrol.Controls.Add(m_inputTextBox);
             }
 
             // Segment Check List
@@ -171,10 +171,10 @@ namespace WiringSystem.Presentor.CreationTool
             {
                 // Once an arrow key has been used, Return no longer commits, because each arrow
                 // step already did.
-                isNum = Double.TryParse(m_input.Text, out t) && isDecKey;
+                isNum = Double.TryParse(m_inputTextBox.Text, out t) && isDecKey;
 
                 // Return and Esc both dispose the box and leave the tool.
-                m_input.Dispose();
+                m_inputTextBox.Dispose();
                 m_design.Presentor.View.RestoreSelectionMode();
             }
             else if (e.KeyCode == Keys.Left || e.KeyCode == Keys.Right)
@@ -184,15 +184,15 @@ namespace WiringSystem.Presentor.CreationTool
                 // example, 3.00 followed by Left gives 4.00.
                 int moveFac = (e.KeyCode == Keys.Left) ? 1 : -1;
                 double currentValue;
-                Double.TryParse(m_input.Text, out currentValue);
+                Double.TryParse(m_inputTextBox.Text, out currentValue);
                 var textBoxValue = currentValue + moveFac;
 
-                m_input.Text = textBoxValue.ToString("0.00");
-                isNum = Double.TryParse(m_input.Text, out t);
+                m_inputTextBox.Text = textBoxValue.ToString("0.00");
+                isNum = Double.TryParse(m_inputTextBox.Text, out t);
             }
             else if (e.KeyCode == Keys.Escape)
             {
-                m_input.Dispose();
+                m_inputTextBox.Dispose();
                 m_view.RestoreSelectionMode();
             }
 
@@ -235,17 +235,17 @@ namespace WiringSystem.Presentor.CreationTool
         public Boolean NotRotateFigureCheck(IFigure figure)
         {
             //SignalFigure 제외
-            if (figure.Category == FigureCategory.Signal)
+            if (figure.Category == HarnessFigureCategory.Signal)
             {
                 return true;
             }
             //DocumentFigure 제외
-            if (figure.Category == FigureCategory.Document)
+            if (figure.Category == HarnessFigureCategory.Document)
             {
                 return true;
             }
             //MarkerFigure 제외
-            if (figure.Category == FigureCategory.TerminalMarker)
+            if (figure.Category == HarnessFigureCategory.TerminalMarker)
             {
                 if (m_design.Category == "FBD")
                     return false;
@@ -283,7 +283,7 @@ namespace WiringSystem.Presentor.CreationTool
                     if (sgFigure == null) return;
 
                     var angle = GeometryUtil.GetAngle(sgFigure.X1, sgFigure.Y1, sgFigure.X2, sgFigure.Y2);
-                    m_input.Text = angle.ToString();
+                    m_inputTextBox.Text = angle.ToString();
                     // Picking a segment ends Shift mode.
                     _shfitKey = false;
                 }
@@ -313,15 +313,15 @@ namespace WiringSystem.Presentor.CreationTool
             {
                 m_design.Presentor.View.ViewHandler.SetMouseMovePosition(e.X, e.Y);
 
-                bbi.Init(e.X, e.Y);
+                m_toolSnapController.Init(e.X, e.Y);
             }
-            if (m_input != null)
+            if (m_inputTextBox != null)
             {
-                m_input.Location = new Point(e.X + 20, e.Y);
+                m_inputTextBox.Location = new Point(e.X + 20, e.Y);
                 // The box follows the cursor and keeps focus, so keys reach its handlers and not
                 // OnKeyDown.
-                m_input.Focus();
-                m_input.Refresh();
+                m_inputTextBox.Focus();
+                m_inputTextBox.Refresh();
             }
             m_view.UpdateDynamicView();
         }

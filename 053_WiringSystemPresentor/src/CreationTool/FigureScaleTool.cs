@@ -1,3 +1,4 @@
+using WiringSystem.Model;
 using GuiLabs.Undo;
 using ZenbeNex;
 using ZenbeNex.Action;
@@ -80,14 +81,14 @@ namespace WiringSystem.Presentor.CreationTool
                 // later.
                 m_clickPoint = new PointD(m_compoundF.FitBox.CenterX, m_compoundF.FitBox.CenterY);
 
-                m_textBox = new TextBox();
-                m_textBox.Text = "1";
-                m_textBox.Size = new Size(70, 30);
-                m_textBox.KeyDown += textEdit_KeyDown;
-                m_textBox.KeyPress += m_textBox_KeyPress;
+                m_inputTextBox = new TextBox();
+                m_inputTextBox.Text = "1";
+                m_inputTextBox.Size = new Size(70, 30);
+                m_inputTextBox.KeyDown += textEdit_KeyDown;
+                m_inputTextBox.KeyPress += m_textBox_KeyPress;
 
                 m_activeCadcontrol = design.Presentor as CadControl;
-                m_activeCadcontrol.Controls.Add(m_textBox);
+                m_activeCadcontrol.Controls.Add(m_inputTextBox);
             }
         }
 
@@ -111,9 +112,9 @@ namespace WiringSystem.Presentor.CreationTool
             {
                 // A typed factor is applied only if the arrow keys were never used. After an arrow
                 // step, Return just closes the box, because each step has already been applied.
-                isParseAccess = double.TryParse(m_textBox.Text, out scaleValue) && isDecKey;
+                isParseAccess = double.TryParse(m_inputTextBox.Text, out scaleValue) && isDecKey;
 
-                m_textBox.Dispose();
+                m_inputTextBox.Dispose();
                 m_design.Presentor.View.RestoreSelectionMode();
             }
             else if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
@@ -127,12 +128,12 @@ namespace WiringSystem.Presentor.CreationTool
 
                 // This reads the current box text back as a number, so the box has to hold
                 // parseable text here.
-                double keyValue = Convert.ToDouble(m_textBox.Text) * Convert.ToDouble(keyChar);
-                m_textBox.Text = keyValue.ToString("0.00");
+                double keyValue = Convert.ToDouble(m_inputTextBox.Text) * Convert.ToDouble(keyChar);
+                m_inputTextBox.Text = keyValue.ToString("0.00");
             }
             else if (e.KeyCode == Keys.Escape)
             {
-                m_textBox.Dispose();
+                m_inputTextBox.Dispose();
                 m_view.RestoreSelectionMode();
             }
 
@@ -178,7 +179,7 @@ namespace WiringSystem.Presentor.CreationTool
         {
             if (e.Button == MouseButtons.Left)
             {
-                Status.SetMouseMovePosition(e.X, e.Y);
+                m_toolHoverDetector.SetMouseMovePosition(e.X, e.Y);
                 SetPoint(e.Location, ref m_clickPoint);
             }
         }
@@ -189,19 +190,19 @@ namespace WiringSystem.Presentor.CreationTool
 
         public void OnMouseMove(MouseEventArgs e)
         {
-            Status.SetMouseMovePosition(e.X, e.Y);
+            m_toolHoverDetector.SetMouseMovePosition(e.X, e.Y);
 
-            if (m_textBox != null)
+            if (m_inputTextBox != null)
             {
                 // The input box follows the cursor and keeps the keyboard focus, so arrow and
                 // Return keys reach it.
-                m_textBox.Location = new Point(e.X + 20, e.Y);
-                m_textBox.Focus();
-                m_textBox.Refresh();
+                m_inputTextBox.Location = new Point(e.X + 20, e.Y);
+                m_inputTextBox.Focus();
+                m_inputTextBox.Refresh();
 
             }
             m_view.UpdateDynamicView();
-            m_spot.Init(e.X, e.Y);
+            m_toolSnapController.Init(e.X, e.Y);
         }
 
         public void OnMouseUp(MouseEventArgs e)
@@ -240,9 +241,9 @@ namespace WiringSystem.Presentor.CreationTool
         {
             switch (figure.Category)
             {
-                case (int)HarnessElementFigureKinds.Conductor:
+                case (int)ItemCategory.Segment:
                     return true;
-                case (int)HarnessElementFigureKinds.Splice:
+                case (int)ItemCategory.Node:
                     return true;
             }
 

@@ -6,6 +6,7 @@ using ZenbeNex;
 using ZenbeNex.Action;
 using ZenbeNex.Controller;
 using ZenbeNex.View;
+using Lemonade.Mathmatics;
 // using ZenbeNex.Visitor; (no file declares this namespace)
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 using WiringSystem.Model;
@@ -141,7 +142,7 @@ namespace WiringSystem.Presentor.CreationTool
         {
             foreach (var item in figureList)
             {
-                if (item.Category == (int)HarnessElementFigureKinds.Wire)
+                if (item.Category == (int)ItemCategory.CircuitReference)
                 {
                     return true;
                 }
@@ -417,7 +418,7 @@ namespace WiringSystem.Presentor.CreationTool
 
                             var eFigure = new EllipseFigure(p.X, p.Y, radiusX, radiusY);
 
-                            if (item.Category == (int)HarnessElementFigureKinds.Wire)
+                            if (item.Category == (int)ItemCategory.CircuitReference)
                             {
                                 eFigure.HighlightDraw(graphics, m_design.Presentor.View.ViewHandler, m_penRed10, m_brush);
                             }

@@ -178,7 +178,7 @@ namespace WiringSystem.Presentor.CreationTool
             m_toolHoverDetector.SetMouseMovePosition(e.X, e.Y);
             SetPoint(e.Location, ref m_movePoint);
             Design.Presentor.View.UpdateDynamicView();
-            bbi.Init(e.X, e.Y);
+            m_toolSnapController.Init(e.X, e.Y);
         }
         public void OnMouseUp(MouseEventArgs e)
         {

@@ -24,7 +24,7 @@ namespace WiringSystem.Presentor.CreationTool
     {
         private PointD m_movePoint;
         private Pen m_collPen = null;
-        private PointD m_clickPoint = null;
+        private PointD m_clickPoint = PointD.Empty;
         private List<IFigure> m_selfigures = new List<IFigure>();
         private SegmentFigure m_guideSegmentF = null;
         private String m_note = "";
@@ -108,7 +108,7 @@ namespace WiringSystem.Presentor.CreationTool
                                                                                             , new PointD(m_movePoint.X, m_movePoint.Y));
 
             Design.Presentor.View.UpdateDynamicView();
-            bbi.Init(e.X, e.Y);
+            m_toolSnapController.Init(e.X, e.Y);
         }
         public void Check(Point mouseLocation)
         {

@@ -118,7 +118,7 @@ namespace WiringSystem.Presentor.CreationTool
         {
             // Branch designs confirm with Space and all others with Return, although the prompt
             // always says Space.
-            if (m_design.Category.Equals(DesignCategory.Branch.ToString()))
+            if (m_design.Category.Equals(DesignCategory.BRANCH.ToString()))
             {
                 if (e.KeyCode != Keys.Space) return;
             }

@@ -119,7 +119,7 @@ namespace WiringSystem.Presentor.CreationTool
             ILayer annotLayer = AppHelper.GetLayer(m_design, HarnessLayerType.Annotation);
             foreach (IFigure ft in annotLayer.Figures)
             {
-                if (ft.Category != (int)FigureCategory.CavityNumber) continue;
+                if (ft.Category != (int)ItemCategory.CavityAssignment) continue;
                 // The Y test expects top to be greater than bottom, which means Y increases
                 // upward. For example, with top 10 and bottom 0, a center at Y 5 matches.
                 if (ft.FitBox.CenterX > left && ft.FitBox.CenterX < right && ft.FitBox.CenterY < top && ft.FitBox.CenterY > bottom)

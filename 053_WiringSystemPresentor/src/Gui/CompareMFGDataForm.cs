@@ -494,9 +494,9 @@ namespace WiringSystem.Presentor.Gui
             ZenbeNex.CadControl cadControl = new ZenbeNex.CadControl();
             Dictionary<string, LibErrInfo> errorDic = new Dictionary<string, LibErrInfo>();
 
-            // The schematic design whose parent is the before revision is loaded. If there is
+            // The harness (MFG) design whose parent is the before revision is loaded. If there is
             // none, Find returns null and reading Id fails.
-            Design parentDesign = HarnessAppSettings.ProjectDB.Find<Management.Design>(cd => (cd.ParentRevisionId.Equals(beforeRevID)) && (cd.Category == DesignCategory.Schematic.ToString()) );
+            Design parentDesign = HarnessAppSettings.ProjectDB.Find<Management.Design>(cd => (cd.ParentRevisionId.Equals(beforeRevID)) && (cd.Category == DesignCategory.MFG.ToString()) );
             IHarnessDesign before = new DesignLoader(cadControl, parentDesign.Id).Create();
             // Both builds add their library errors to the same dictionary, so the dialog below
             // lists the problems from both sides together.
@@ -504,7 +504,7 @@ namespace WiringSystem.Presentor.Gui
             
             // When both sides share a revision, its design is loaded once and reused; only the
             // part number builds then differ.
-            Design parentAfterDesign = beforeRevID.Equals(afterRevID)? parentDesign : HarnessAppSettings.ProjectDB.Find<Management.Design>(cd => (cd.ParentRevisionId.Equals(afterRevID)) && (cd.Category == DesignCategory.Schematic.ToString()) );
+            Design parentAfterDesign = beforeRevID.Equals(afterRevID)? parentDesign : HarnessAppSettings.ProjectDB.Find<Management.Design>(cd => (cd.ParentRevisionId.Equals(afterRevID)) && (cd.Category == DesignCategory.MFG.ToString()) );
             IHarnessDesign after = beforeRevID.Equals(afterRevID) ? before : new DesignLoader(cadControl, parentAfterDesign.Id).Create();
             IHarnessDesign BB = PartNumberDrawingBuilder.Build(afterPartNumber, after, ref errorDic);
 

@@ -884,12 +884,12 @@ namespace WiringSystem.Presentor.Gui
             // looked up as a part number. The helper returns null when nothing is found.
             if (finds.Count() >= 4)//경로
             {
-                focusNode = FindHelper.setProjectTreeByPrjPath(tl_Project, DesignCategory.Normal.ToString(), null, finds, 5);
+                focusNode = FindHelper.setProjectTreeByPrjPath(tl_Project, DesignCategory.MAIN.ToString(), null, finds, 5);
                 if (focusNode == null) return;
             }
             else
             {
-                focusNode = FindHelper.setProjectTreeByPartNumber(tl_Project, DesignCategory.Normal.ToString(), null, text, 5);
+                focusNode = FindHelper.setProjectTreeByPartNumber(tl_Project, DesignCategory.MAIN.ToString(), null, text, 5);
                 if (focusNode == null) return;
             }
         }

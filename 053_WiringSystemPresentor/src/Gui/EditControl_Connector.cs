@@ -1,3 +1,4 @@
+using WiringSystem.Model;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -296,7 +297,7 @@ namespace WiringSystem.Presentor.Gui
                     cavText.UniqueName = cavAssModel.Id;
                     // Carries the old tag over so tag-based lookups still find the text.
                     cavText.Tag = cavFigureOld.Tag;
-                    cavText.Category = (int)FigureCategory.CavNumber;
+                    cavText.Category = (int)ItemCategory.CavityAssignment;
                     actList.Add(new CreateFigureOnLayerAction(cavText, _annoLyr, m_design.Presentor.SelectionService));  
                 }
                 #endregion
@@ -596,7 +597,7 @@ namespace WiringSystem.Presentor.Gui
 
             actions.Add(new CreateOneToOneRelation(m_design.RelationContainer, newRel2));
             actions.Add(new CreateFigureOnLayerAction(txtFigure, _annoLyr, m_design.Presentor.SelectionService));
-            m_design.Presentor.View.AddVisibleFigure(txtFigure, (int)FigureCategory.AnnotationBlock);
+            m_design.Presentor.View.AddVisibleFigure(txtFigure, (int)HarnessLayerType.Annotation);
         }
         #endregion
         

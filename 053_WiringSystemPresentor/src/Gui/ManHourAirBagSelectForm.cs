@@ -258,7 +258,7 @@ namespace WiringSystem.Presentor.Gui
             string strVal = btnEditSelProject.Text.ToString();
             // The arguments here are DesignCategory.ALL, a null user, and 5. Their meaning is
             // defined by MainFormTreeInit.
-            MainFormTreeInit.InitDataProject(tl_Project, DesignCategory.ALL.ToString(), (UserMgr_M)null, strVal, 5);
+            MainFormTreeInit.InitDataProject(tl_Project, DesignCategory.MAIN.ToString(), (UserMgr_M)null, strVal, 5);
         }
 
         protected override void Dispose(bool disposing)

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using WiringSystem.Model.Resource;
+// using WiringSystem.Model.Resource; (no file declares this namespace)
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using DevExpress.Utils;
@@ -18,7 +18,9 @@ namespace WiringSystem.Presentor.Gui
     {
         #region
 
+#if DUPLICATE_COPY // second copy: the field builds from ManHourResultFormCrimp.cs
         BandedGridView bandedGridViewEquipDetail;
+#endif
         /// <summary>
         /// Builds the full banded header tree and data columns on the given view. The same layout
         /// serves more than one view, and the only difference passed down is the isEquipDetail

@@ -2,6 +2,7 @@ namespace WiringSystem.Presentor.Gui
 {
     partial class Mh_ResultForm_Crimp
     {
+#if DUPLICATE_COPY // second copy: builds from Mh_ResultForm_Crimp.cs (fields) and MH_ResultForm_Crimp.5.cs (Dispose)
         /// <summary>
         /// 설계 도구에 필요한 변수입니다.
         /// </summary>
@@ -20,6 +21,7 @@ namespace WiringSystem.Presentor.Gui
             base.Dispose(disposing);
         }
 
+#endif
         #region Windows Form 디자이너에서 생성한 코드
 
         /// <summary>
@@ -86,8 +88,8 @@ namespace WiringSystem.Presentor.Gui
             // 
             // Mh_ResultForm_Crimp
             // 
-            this.AppearanceName.Font = new System.Drawing.Font("Tahoma", 20F);
-            this.AppearanceName.Options.UseFont = true;
+            this.Appearance.Font = new System.Drawing.Font("Tahoma", 20F);
+            this.Appearance.Options.UseFont = true;
             this.AutoScaleDimensions = new System.Drawing.SizeF(8F, 14F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(379, 377);
@@ -103,10 +105,14 @@ namespace WiringSystem.Presentor.Gui
         }
 
         #endregion
+#if DUPLICATE_COPY // second copy: builds from Mh_ResultForm_Crimp.cs (fields) and MH_ResultForm_Crimp.5.cs (Dispose)
         private DevExpress.XtraGrid.Views.BandedGrid.BandedGridView bandedGridViewEquipDetail;
         private DevExpress.XtraEditors.LabelControl labelControlDetail;
+#endif
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
+#if DUPLICATE_COPY // second copy: builds from Mh_ResultForm_Crimp.cs
         private DevExpress.XtraGrid.GridControl gridControlEquipDetail;
+#endif
 
     }
 }

@@ -5,8 +5,8 @@ using System.Data;
 using System.Windows.Forms;
 // using WiringSystem.Presentor.Report_Library; (no file declares this namespace)
 // using WiringSystem.Presentor.ShareLibrary; (no file declares this namespace)
-using static WiringSystem.Presentor.Gui.MHMemberShipFm;
-using static WiringSystem.Model.UserData;
+// using static WiringSystem.Presentor.Gui.MHMemberShipFm; (no file declares this class)
+// using static WiringSystem.Model.UserData; (no file declares this class)
 // using WiringSystem.Presentor.SAP; (no file declares this namespace)
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;

@@ -231,9 +231,9 @@ namespace WiringSystem.Presentor.Gui
                         gridCol.BestFit();
                         if (m_design != null) 
                         {
-                            // The OPTIONS summary is shown only for designs of the Harness
+                            // The OPTIONS summary is shown only for designs of the harness (MFG)
                             // category.
-                            if (!m_design.Category.Equals(DesignCategory.Harness.ToString())) gridCol.Visible = false;
+                            if (!m_design.Category.Equals(DesignCategory.MFG.ToString())) gridCol.Visible = false;
                         }
                         break;
                     default:

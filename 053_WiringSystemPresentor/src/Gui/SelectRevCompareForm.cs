@@ -75,9 +75,9 @@ namespace WiringSystem.Presentor.Gui
                     e.NodeImageIndex = 3;
                     break;
                 case "Revision":
-                    // Image 5 marks a reference-model revision and image 4 any other revision. The
+                    // Image 5 marks an FBD revision and image 4 any other revision. The
                     // indices follow the order of projectImageCollection.
-                    e.NodeImageIndex = treeItem.Category == DesignCategory.ReferenceModel.ToString() ? 5 : 4;
+                    e.NodeImageIndex = treeItem.Category == DesignCategory.FBD.ToString() ? 5 : 4;
                     break;
                 case "Design":
                     {

@@ -551,7 +551,7 @@ namespace WiringSystem.Presentor.Gui
             this.setCurrDocument();
             PolylineDrawTool tool = new PolylineDrawTool(m_cadControl, m_strokeColor);
             tool.FillColor = m_fillColor;
-            tool.DrawType = PolylineDrawType.FilledPlyline;
+            tool.DrawType = PolylineDrawType.Fill;
             m_cadControl.Controller = tool;
 
         }
@@ -577,7 +577,7 @@ namespace WiringSystem.Presentor.Gui
             this.setCurrDocument();
             CircleDrawTool tool = new CircleDrawTool(m_cadControl, m_strokeColor);
             tool.FillColor = m_fillColor;
-            tool.DrawType = CircleDrawType.FilledCicle;
+            tool.DrawType = CircleDrawType.Fill;
             m_cadControl.Controller = tool;
 
         }
@@ -593,7 +593,7 @@ namespace WiringSystem.Presentor.Gui
         private void pointArcToolStripMenuItem_Click(object sender, EventArgs e)
         {
             this.setCurrDocument();
-            Point3ArcDrawTool tool = new Point3ArcDrawTool(m_cadControl, m_strokeColor,ArcCreationType.PointArc);
+            Point3ArcDrawTool tool = new Point3ArcDrawTool(m_cadControl, m_strokeColor,ArcCreationType.StartEndMiddle);
             m_cadControl.Controller = tool;
         }
 

@@ -1,3 +1,4 @@
+using WiringSystem.Model;
 using DevExpress.XtraEditors;
 
 using System;
@@ -128,7 +129,7 @@ namespace WiringSystem.Presentor.Helper
                         // assigned, not copied, so the new reference shares the source list.
                         CircuitReference cirM = new CircuitReference()
                         {
-                            Category = (int)HarnessSpecialCategory.Annotation,
+                            Category = (int)ItemCategory.CircuitReference,
                             CircuitName = cro.CircuitName,  
                             OptionExpression = { Content = cro.OptionExpression.Content },
                             Materials = cro.Materials,
@@ -445,7 +446,7 @@ namespace WiringSystem.Presentor.Helper
             var outHeight = 0d;
             EtcAssignment etcModelMat = new EtcAssignment()
             {
-                Category = (int)HarnessSpecialCategory.Etc,
+                Category = (int)ItemCategory.EtcAssignment,
                 PartNumber = mat_i,
                 InternalNumber = mat_i,
                 Unit = "EA",
@@ -508,7 +509,7 @@ namespace WiringSystem.Presentor.Helper
 
             EtcAssignment etcModel1 = new EtcAssignment
             {
-                Category = (int)HarnessSpecialCategory.Etc,
+                Category = (int)ItemCategory.EtcAssignment,
                 PartNumber = stId1,
                 InternalNumber = stId1,
                 Unit = string.IsNullOrEmpty(stId1) ? "" : "EA",
@@ -522,7 +523,7 @@ namespace WiringSystem.Presentor.Helper
             List<IFigure> figList = ConvCompoundFigureToFigureList(figure);
             IFigure newComFigure = new CompoundFigure(new List<IFigure>(figList)).ScaleAt(dRat, new PointD(0, 0));
             newComFigure.UniqueName = etcModel1.Id;
-            newComFigure.Category = (int)HarnessSpecialCategory.Etc;
+            newComFigure.Category = (int)ItemCategory.EtcAssignment;
 
             //링크 연결
             IRelationContainer relationContainer = m_Design.RelationContainer;
@@ -560,7 +561,7 @@ namespace WiringSystem.Presentor.Helper
             // ETC_ID2 is empty, in which case Unit and Process are left empty.
             EtcAssignment etcModel2 = new EtcAssignment
             {
-                Category = (int)HarnessSpecialCategory.Etc,
+                Category = (int)ItemCategory.EtcAssignment,
                 PartNumber = stId2,
                 InternalNumber = stId2,
                 Unit = string.IsNullOrEmpty(stId2) ? "" : "EA",
@@ -572,7 +573,7 @@ namespace WiringSystem.Presentor.Helper
             List<IFigure> figList2 = ConvCompoundFigureToFigureList(figure);
             IFigure newComFigure2 = new CompoundFigure(new List<IFigure>(figList2)).ScaleAt(dRat, new PointD(0, 0));
             newComFigure2.UniqueName = etcModel2.Id;
-            newComFigure2.Category = (int)HarnessSpecialCategory.Etc;
+            newComFigure2.Category = (int)ItemCategory.EtcAssignment;
 
             PartAdditionInfo addInfo2 = new PartAdditionInfo()
             {

@@ -111,7 +111,7 @@ namespace WiringSystem.Presentor.Helper
                     // NodeModel 생성
                     st_node_model = new Model.Topology.Node();
                     st_node_model.Id = spair.SecondItem.UniqueName;
-                    st_node_model.Category = (int)CommonTypes.NodeType.NormalNode;
+                    st_node_model.Category = (int)ItemCategory.Node;
                     m_Design.Document.Topologies.AddItem(st_node_model);
                 }
 
@@ -121,7 +121,7 @@ namespace WiringSystem.Presentor.Helper
                     // NodeModel 생성
                     en_node_model = new Model.Topology.Node();
                     en_node_model.Id = epair.SecondItem.UniqueName;
-                    en_node_model.Category = (int)CommonTypes.NodeType.NormalNode;
+                    en_node_model.Category = (int)ItemCategory.Node;
 
                     m_Design.Document.Topologies.AddItem(en_node_model);
                 }
@@ -135,7 +135,7 @@ namespace WiringSystem.Presentor.Helper
                 // file says. Styling is fixed at import time.
                 seg_fig.StrokeColor = System.Drawing.Color.White;
                 seg_fig.StrokeThickness = 1f;
-                seg_fig.Category = (int)CommonTypes.HarnessType.Segment;
+                seg_fig.Category = (int)ItemCategory.Segment;
 
                 CompositeAction.NodeWithSegmentCreation action = new CompositeAction.NodeWithSegmentCreation(m_Design
                                                                                                             , spair
@@ -556,7 +556,7 @@ namespace WiringSystem.Presentor.Helper
                 // The clip symbol is enlarged three times around its own centre before it is
                 // placed.
                 var clipFig_n = clipFig_a.ScaleAt(3, new PointD(clipFig_a.FitBox.CenterX, clipFig_a.FitBox.CenterY));
-                var new_clipAssignment = new ClipAssignment { Category = (int)CommonTypes.ActionItemType.ClippingSymbolAssignment };
+                var new_clipAssignment = new ClipAssignment { Category = (int)ItemCategory.ClipAssignment };
 
                 new_clipAssignment.PartNumber = mftNum.InternalNumber;
                 new_clipAssignment.InternalNumber = mftNum.InternalNumber;

@@ -87,13 +87,13 @@ namespace WiringSystem.Presentor.Helper
                 Node node1 = ConvertHelper.GetNodeModelByNodeId(design, startPair.SecondItem.UniqueName);
                 if (node1 == null)
                 {
-                    node1 = new WiringSystem.Model.Topology.Node() { Id = startPair.SecondItem.UniqueName, Category = HarnessProjectItemType.FinalDesignNode };
+                    node1 = new WiringSystem.Model.Topology.Node() { Id = startPair.SecondItem.UniqueName, Category = (int)ItemCategory.Node };
                     design.Document.Topologies.AddItem(node1);
                 }
                 Node node2 = ConvertHelper.GetNodeModelByNodeId(design, endPair.SecondItem.UniqueName);
                 if (node2 == null)
                 {
-                    node2 = new Node() { Id = endPair.SecondItem.UniqueName, Category = HarnessProjectItemType.FinalDesignNode };
+                    node2 = new Node() { Id = endPair.SecondItem.UniqueName, Category = (int)ItemCategory.Node };
                     design.Document.Topologies.AddItem(node2);
                 }
 
@@ -104,7 +104,7 @@ namespace WiringSystem.Presentor.Helper
                 SegmentFigure segFigure = new SegmentFigure(startPair.FirstItem, endPair.FirstItem);
                 segFigure.StrokeColor = Color.White;
                 segFigure.StrokeThickness = 1f;
-                segFigure.Category = HarnessProjectItemType.FinalDesignSegment;
+                segFigure.Category = (int)ItemCategory.Segment;
 
                 NodeWithSegmentCreation nsAction = new NodeWithSegmentCreation(design, startPair, endPair, seg, segFigure, uiInfo, false);
                 nsAction.Execute();
@@ -170,7 +170,7 @@ namespace WiringSystem.Presentor.Helper
                         if (!lyr.Name.Equals("Annotation")) continue;
                         foreach (IFigure ftf in lyr.Figures)
                         {
-                            if (!ftf.Category.Equals(HarnessProjectItemType.SymbolTypeName)) continue;
+                            if (!ftf.Category.Equals(HarnessFigureCategory.SymbolSealText)) continue;
                             FigureItemUtil.SetTextBoundBoxes(ftf, design.Presentor.View.ViewHandler);
                             sealFigures.Add( ftf.Mirror( Axis.X, 0) );
                         }
@@ -273,7 +273,7 @@ namespace WiringSystem.Presentor.Helper
                 {
                     fig_n = new FillCircleFigure(new PointD(lPt.X, lPt.Y), nRadius, Color.MediumTurquoise);
                     fig_n.UniqueName = nodeID;
-                    fig_n.Category = HarnessProjectItemType.FinalDesignNode;
+                    fig_n.Category = (int)ItemCategory.Node;
                     nodeLyr.AddFigure(fig_n);
                 }
                 pair = new Pair<PointD, IFigure>(lPt, fig_n);

@@ -157,7 +157,7 @@ namespace WiringSystem.Presentor.Helper
             foreach (IFigure fig in fc.AllFigures)
             {
                 
-                if (fig.Category != ObjectCategory.BpAllocatedBoundaryConduit) continue;
+                if (fig.Category != (int)FigureCategory.Image) continue;
 
                 var imgFig = fig as ImageFigure;
                 if ( null == imgFig) continue;

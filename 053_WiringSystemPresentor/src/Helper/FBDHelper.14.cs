@@ -140,7 +140,7 @@ namespace WiringSystem.Presentor.Helper
             figures.Add(circle2);
 
             CompoundFigure compoundFigure = new CompoundFigure(figures);
-            compoundFigure.Category = Category.EditModeShowFigure;
+            compoundFigure.Category = HarnessFigureCategory.EditModeShowFigure;
             compoundFigure.Tag = HarnessTags.ClipPerforationLocation;
 
             // Bounding boxes are computed only after all figures and properties are set, so

@@ -121,7 +121,7 @@ namespace WiringSystem.Presentor.Helper
             double gridstepX = design.SheetInformation.GridStepX;
             // 커넥터 심볼 상단에 커넥터 번호 추가
             var connCompText = new TextFigure(txtName, fontfamily, new PointD(0, 0), gridstepX * txtHeight);
-            connCompText.Category = HarnessConstants.ConnectorSheetTextCategoryConstant;
+            connCompText.Category = HarnessFigureCategory.ConnectorSheetText;
             connCompText.Tag = Tagsting;
             FigureItemUtil.SetTextBoundBoxes(connCompText, design.Presentor.View.ViewHandler);
             Vector2D connCompDeltaVec = new Vector2D(connCompF.FitBox.CenterX - connCompText.FitBox.CenterX,
@@ -155,7 +155,7 @@ namespace WiringSystem.Presentor.Helper
             }
             else if (txtName.Contains("YMarkingTape"))
             {
-                if (design.Category.Equals(DesignCategory.F.ToString())) color = Color.White;
+                if (design.Category.Equals(DesignCategory.FBD.ToString())) color = Color.White;
                 else color = Color.Yellow;
                 txtName = "YELLOW TAP'G";
             }
@@ -198,7 +198,7 @@ namespace WiringSystem.Presentor.Helper
             Vector2D connCompDeltaVec = new Vector2D();
 
             if (toleranceChk) toleranceVal = 0.7;
-            var Text = new TextFigure(txtName, fontfamily, new PointD(0, 0), gridstepX * txtHeight) { Category = HarnessConstants.CircuitInfoTextCategoryConstant };
+            var Text = new TextFigure(txtName, fontfamily, new PointD(0, 0), gridstepX * txtHeight) { Category = (int)ItemCategory.CircuitReference };
             Text.Category = -9981;
             FigureItemUtil.SetTextBoundBoxes(Text, design.Presentor.View.ViewHandler);
            if(vc.X != 0 && vc.Y != 0)
@@ -231,7 +231,7 @@ namespace WiringSystem.Presentor.Helper
             double txtHeight = 0.15;
             var gridstepX = design.SheetInformation.GridStepX;
 
-            var Text = new TextFigure(circuitNumber, fontfamily, new PointD(0, 0), gridstepX * txtHeight) { Category = HarnessConstants.ConnectorSheetTextCategoryConstant };
+            var Text = new TextFigure(circuitNumber, fontfamily, new PointD(0, 0), gridstepX * txtHeight) { Category = HarnessFigureCategory.ConnectorSheetText };
             Text.FontStyle = FontStyle.Bold;
             FigureItemUtil.SetTextBoundBoxes(Text, design.Presentor.View.ViewHandler);
             Vector2D connCompDeltaVec = new Vector2D(circuitF.FitBox.Right - Text.FitBox.Left + 1, circuitF.FitBox.Top - Text.FitBox.Top);
@@ -266,7 +266,7 @@ namespace WiringSystem.Presentor.Helper
             var gridstepX = design.SheetInformation.GridStepX;
             Color color = Color.Yellow;
 
-            var Text = new TextFigure(txtName, fontfamily, new PointD(0, 0), gridstepX * txtHeight) { Category = HarnessConstants.ConnectorSheetTextCategoryConstant };
+            var Text = new TextFigure(txtName, fontfamily, new PointD(0, 0), gridstepX * txtHeight) { Category = HarnessFigureCategory.ConnectorSheetText };
             FigureItemUtil.SetTextBoundBoxes(Text, design.Presentor.View.ViewHandler);
             Vector2D connCompDeltaVec = new Vector2D(circuitF.FitBox.Right - Text.FitBox.CenterX, circuitF.FitBox.Top - Text.FitBox.Bottom);
             Text.Move(connCompDeltaVec);
@@ -287,7 +287,7 @@ namespace WiringSystem.Presentor.Helper
             double txtHeight = 0.45;
             var gridstepX = design.SheetInformation.GridStepX;
 
-            var Text = new TextFigure(txtName, fontfamily, new PointD(0, 0), gridstepX * txtHeight) { Category = HarnessConstants.ConnectorSheetTextCategoryConstant };
+            var Text = new TextFigure(txtName, fontfamily, new PointD(0, 0), gridstepX * txtHeight) { Category = HarnessFigureCategory.ConnectorSheetText };
             Text.Tag = HarnessTags.ConnectorOption;
             FigureItemUtil.SetTextBoundBoxes(Text, design.Presentor.View.ViewHandler);
             Vector2D connCompDeltaVec = new Vector2D(connCompF.FitBox.Right - Text.FitBox.Left + 2.8, connCompF.FitBox.Top - Text.FitBox.Bottom);
@@ -309,7 +309,7 @@ namespace WiringSystem.Presentor.Helper
             double txtHeight = 0.144;
             var gridstepX = design.SheetInformation.GridStepX;
 
-            var Text = new TextFigure(txtName, fontfamily, new PointD(0, 0), gridstepX * txtHeight) { Category = HarnessConstants.ConnectorSheetTextCategoryConstant };
+            var Text = new TextFigure(txtName, fontfamily, new PointD(0, 0), gridstepX * txtHeight) { Category = HarnessFigureCategory.ConnectorSheetText };
             Text.Tag = HarnessTags.SubMaterialOption;
             FigureItemUtil.SetTextBoundBoxes(Text, design.Presentor.View.ViewHandler);
             Vector2D connCompDeltaVec = new Vector2D(subTxtF.FitBox.Left - Text.FitBox.Left,
@@ -332,7 +332,7 @@ namespace WiringSystem.Presentor.Helper
             var gridstepX = design.SheetInformation.GridStepX;
 
             string matStr = "[" + SubInfo.Type.ToUpper() + " : " + SubInfo.ManufacturerNumber + "]";
-            var Text = new TextFigure(matStr, fontfamily, new PointD(0, 0), gridstepX * txtHeight) { Category = HarnessConstants.ConnectorSheetTextCategoryConstant };
+            var Text = new TextFigure(matStr, fontfamily, new PointD(0, 0), gridstepX * txtHeight) { Category = HarnessFigureCategory.ConnectorSheetText };
             Text.Tag = HarnessTags.SubMaterial;
             FigureItemUtil.SetTextBoundBoxes(Text, design.Presentor.View.ViewHandler);
             Vector2D connCompDeltaVec = new Vector2D(connCompF.FitBox.Right - Text.FitBox.Left + 3d,
@@ -358,7 +358,7 @@ namespace WiringSystem.Presentor.Helper
             if (plateMaterial == "G") color = Color.Red;
             if (plateMaterial == "V") color = Color.Blue;
 
-            var Text = new TextFigure("★", fontfamily, new PointD(0, 0), gridstepX * txtHeight) { Category = HarnessConstants.ConnectorSheetTextCategoryConstant };
+            var Text = new TextFigure("★", fontfamily, new PointD(0, 0), gridstepX * txtHeight) { Category = HarnessFigureCategory.ConnectorSheetText };
             Text.Tag = HarnessTags.TerminalColorBlock;
             FigureItemUtil.SetTextBoundBoxes(Text, design.Presentor.View.ViewHandler);
             Vector2D connCompDeltaVec = new Vector2D(circuitTxtF.FitBox.Left - Text.FitBox.Right + 3,
@@ -378,7 +378,7 @@ namespace WiringSystem.Presentor.Helper
         {
             string fontfamily = "굴림체";
             double txtHeight = design.SheetInformation.GridStepX * 0.3;
-            var Text = new TextFigure(txtName, fontfamily, new PointD(0, 0), txtHeight) { Category = HarnessConstants.ConnectorSheetTextCategoryConstant };
+            var Text = new TextFigure(txtName, fontfamily, new PointD(0, 0), txtHeight) { Category = HarnessFigureCategory.ConnectorSheetText };
             Text.Tag = tag;
             FigureItemUtil.SetTextBoundBoxes(Text, design.Presentor.View.ViewHandler);
             Vector2D connCompDeltaVec = new Vector2D(clipF.FitBox.CenterX - Text.FitBox.CenterX,
@@ -452,7 +452,7 @@ namespace WiringSystem.Presentor.Helper
             if (txtName.Contains("성형"))
             {
                 connCompDeltaVec = new Vector2D(connCompF.FitBox.Left - Text.FitBox.Right - 3d,
-                                               connCompF.FitBox.Top - Text.FitBox.Bottom); Text.Category = HarnessConstants.ConnectorSheetTextCategoryConstant;
+                                               connCompF.FitBox.Top - Text.FitBox.Bottom); Text.Category = HarnessFigureCategory.ConnectorSheetText;
             }
             else if (txtName.Contains("WIRE인출방향"))
             {

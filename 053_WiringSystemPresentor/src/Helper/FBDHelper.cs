@@ -235,7 +235,7 @@ namespace WiringSystem.Presentor.Helper
                     continue;
                 }
 
-                if (item.Category == (int)CategoryCode.Segment) //라인
+                if (item.Category == (int)FigureCategory.LineSegment) //라인
                 {
                     SegmentFigure sf = item as SegmentFigure;
                     if (sf == null)
@@ -261,7 +261,7 @@ namespace WiringSystem.Presentor.Helper
                     continue;
                 }
 
-                if (item.Category == (int)CategoryCode.Polyline) // 폴리라인인
+                if (item.Category == (int)FigureCategory.Polyline) // 폴리라인인
                 {
                     PolylineFigure pf = item as PolylineFigure;
                     List<PointD> pList = new List<PointD>();
@@ -295,7 +295,7 @@ namespace WiringSystem.Presentor.Helper
 
                 }
 
-                if (item.Category == (int)CategoryCode.FillPolyline)
+                if (item.Category == (int)FigureCategory.FillPolyline)
                 {
                     FillPolylineFigure pf = item as FillPolylineFigure;
                     List<PointD> pList = new List<PointD>();
@@ -331,7 +331,7 @@ namespace WiringSystem.Presentor.Helper
 
                 }
 
-                if (item.Category == (int)CategoryCode.Black_FillRect)
+                if (item.Category == (int)FigureCategory.FillRectangle)
                 {
                     FillRectFigure ff = item as FillRectFigure;
                     double ff_x1 = ff.X1;
@@ -343,7 +343,7 @@ namespace WiringSystem.Presentor.Helper
                         ff_x2 = xValue;
 
                     FillRectFigure fff = new FillRectFigure(ff_x1, ff.Y1, ff_x2, ff.Y2, item.StrokeColor);
-                    fff.Category = (int)CategoryCode.Black_FillRect;
+                    fff.Category = (int)FigureCategory.FillRectangle;
                     fff.StrokeDashStyle = item.StrokeDashStyle;
                     fff.StrokeThickness = item.StrokeThickness;
                     fff.SetStrokeStyle(item.StrokeStyle);
@@ -351,7 +351,7 @@ namespace WiringSystem.Presentor.Helper
                     continue;
                 }
 
-                if (item.Category == (int)CategoryCode.Rect)
+                if (item.Category == (int)FigureCategory.Rectangle)
                 {
                     RectangleFigure ff = item as RectangleFigure;
                     double ff_x1 = ff.X1;
@@ -363,7 +363,7 @@ namespace WiringSystem.Presentor.Helper
                         ff_x2 = xValue;
 
                     RectangleFigure fff = new RectangleFigure(ff_x1, ff.Y1, ff_x2, ff.Y2);
-                    fff.Category = (int)CategoryCode.Black_FillRect;
+                    fff.Category = (int)FigureCategory.FillRectangle;
                     fff.StrokeDashStyle = item.StrokeDashStyle;
                     fff.StrokeThickness = item.StrokeThickness;
                     fff.StrokeColor = item.StrokeColor;
@@ -372,7 +372,7 @@ namespace WiringSystem.Presentor.Helper
                     continue;
                 }
 
-                if (item.Category == (int)CategoryCode.Image)
+                if (item.Category == (int)FigureCategory.Image)
                 {
                     ImageFigure ff = item as ImageFigure;
                     if (ff == null)
@@ -395,8 +395,8 @@ namespace WiringSystem.Presentor.Helper
                     
                     continue;
                 }
-                if (item.Category == (int)CategoryCode.SkipLine) { continue; }
-                if (item.Category == (int)CategoryCode.ConnectLine) { continue; }
+                if (item.Category == HarnessFigureCategory.SkipLine) { continue; }
+                if (item.Category == HarnessFigureCategory.ConnectLine) { continue; }
             }
             if (resultFigures.Count == 0)
                 return null;

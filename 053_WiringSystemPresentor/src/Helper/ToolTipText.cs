@@ -96,7 +96,7 @@ namespace WiringSystem.Presentor.Helper
             }
             
             //PlaceHolder for ConnectorAssignment
-            if (figure.Category == (int)ItemCategory.PlaceHolder)
+            if (figure.Category == (int)ItemCategory.ConnectorAssignment)
             {
                 var model = design.Document.PartAssignments.FindItem<ConnectorAssignment>(figure.UniqueName);
                 if (model == null) return result;
@@ -426,7 +426,7 @@ namespace WiringSystem.Presentor.Helper
             }
 
             //Text
-            if (figure.Category.Equals((int)ItemCategory.Text))
+            if (figure.Category.Equals((int)ZenbeNex.FigureCategory.Text))
             {
                 // Text figures are not looked up in the document. The displayed string itself is
                 // treated as a part key.

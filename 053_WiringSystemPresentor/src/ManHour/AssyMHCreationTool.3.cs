@@ -263,7 +263,7 @@ namespace WiringSystem.Presentor.ManHour
             // A label, or a figure in the node-memo category, is searched through its children
             // when it is compound. A figure is a match when any text in it contains one of the two
             // keywords.
-            if (label == null || mFigure.Category == ZenbeNex.FigureCategory.NodeMemoSymbol)
+            if (label == null || mFigure.Category == HarnessFigureCategory.NodeMemoSymbol)
             {
                 var cFig = mFigure as ZenbeNex.CompoundFigure;
                 if (cFig == null) return false;

@@ -95,7 +95,7 @@ namespace WiringSystem.Presentor.CompositeAction.DeleteAction
                 executionItems.Add(new DeleteOneToOneRelation(relationContainer, optExpText.UniqueName));
             }
 
-            if (m_design.Category.Equals(DesignCategory.Board.ToString()))
+            if (m_design.Category.Equals(DesignCategory.FBD.ToString()))
             {
                 if (figure != null)
                     this.DeleteRelationPrimitiveFigure(executionItems, figure);

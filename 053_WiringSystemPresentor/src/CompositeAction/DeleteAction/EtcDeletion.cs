@@ -4,6 +4,7 @@ using ZenbeNex;
 using ZenbeNex.Command;
 using ZenbeNex.Controller;
 using Lemonade.Core;
+using Lemonade.Core.Action;
 using WiringSystem.Presentor.SingleAction;
 using WiringSystem.Model.PartAssignments;
 

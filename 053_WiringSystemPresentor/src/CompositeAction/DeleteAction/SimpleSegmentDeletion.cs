@@ -65,7 +65,7 @@ namespace WiringSystem.Presentor.CompositeAction.DeleteAction {
                                 m_design, annoLyr, annoId).ExecutionItems);
                         //delete tapping material
                         // we need to knew what design type is.
-                        if (designCategoryVal == DesignCategory.BWH.ToString()) {
+                        if (designCategoryVal == DesignCategory.MFG.ToString()) { // the harness (MFG) design carries the tapping annotations
                             annoId = sp.TappingMaterial.AnnotationId;
                             if (!string.IsNullOrEmpty(annoId))
                                 executionItems.AddRange(new HarnessItemDeletion<NullAssignment, NullAssignment>(

@@ -13,7 +13,7 @@ using WiringSystem.Presentor.Helper;
 // using WiringSystem.Presentor.Optimize.Spec; (no file declares this namespace)
 // using WiringSystem.Presentor.Tools; (no file declares this namespace)
 using MessageBox = DevExpress.XtraEditors.XtraMessageBox;
-using ProgressForm = WiringSystem.Presentor.Forms.ProgressForm;
+// using ProgressForm = WiringSystem.Presentor.Forms.ProgressForm; (no file declares this namespace)
 using Lemonade.Mathmatics;
 using WW.Math;
 using WiringSystem.Model;

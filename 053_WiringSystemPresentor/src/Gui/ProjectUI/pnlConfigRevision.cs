@@ -342,7 +342,7 @@ namespace WiringSystem.Presentor.Gui.ProjectUI
             Pair<double, double> HPair = getTapeRatio(hRatio);
             dictionary.Add("H", HPair);
 
-            // CreateDate is local time formatted with the current culture. Category is FBD or EBOM
+            // CreateDate is local time formatted with the current culture. Category is FBD or MFG
             // according to fbdRev.
             var i_revision = new Revision(sectionItemID)
             {
@@ -350,7 +350,7 @@ namespace WiringSystem.Presentor.Gui.ProjectUI
                 Description = description,
                 ConfigTwistSpot = twistSpot,
                 TwistTendril = twistTendril,
-                Category = fbdRev ? DesignCategory.FBD.ToString() : DesignCategory.EBOM.ToString(),
+                Category = fbdRev ? DesignCategory.FBD.ToString() : DesignCategory.MFG.ToString(),
                 ECONo = oldRevision.ECONo,               
                 CreateDate = DateTime.Now.ToString(),
                 DefaultTapeMaterial = defaultTape,
@@ -441,7 +441,7 @@ namespace WiringSystem.Presentor.Gui.ProjectUI
                 PartList = partNumber,
                 ConfigTwistSpot = twistSpot,
                 TwistTendril = twistTendril,
-                Category = fbdRev ? DesignCategory.FBD.ToString() : DesignCategory.EBOM.ToString(),
+                Category = fbdRev ? DesignCategory.FBD.ToString() : DesignCategory.MFG.ToString(),
                 DefaultTapeMaterial = defaultTape,
                 TapeRatios = dictionary,
                 ConnectorAdj = connectorAdj,

@@ -192,31 +192,31 @@ namespace WiringSystem.Presentor.Report.Processor
                // on this when it uses continue to leave a BomInfo early.
                tmp.Category = (ItemCategory)fig.Category;
                //Connector Part
-               if(fig.Category == (int)ItemCategory.CONNECTOR)
+               if(fig.Category == (int)ItemCategory.ConnectorAssignment)
                    SetConnector(fig, tmp,rmvCrs);
                //Tube Part
-               if(fig.Category == (int)ItemCategory.TUBE)
+               if(fig.Category == (int)ItemCategory.TubeAssignment)
                    SetTube(fig, tmp,scciMap);
                //Clip Part
-               if(fig.Category == (int)ItemCategory.CLIP)
+               if(fig.Category == (int)ItemCategory.ClipAssignment)
                    SetClip(fig, tmp);
                //Marking Tape Part
-               if(fig.Category == (int)ItemCategory.MARKING_TAPE)
+               if(fig.Category == (int)ItemCategory.MarkingTapeAssignment)
                    SetMarkingTape(fig, tmp,scciMap,_OutputDgn.FirstItem.Removers);
                //Option Tape Part
-               if(fig.Category == (int)ItemCategory.OPTION_TAPE)
+               if(fig.Category == (int)ItemCategory.OptionTapeAssignment)
                    SetOptionTape(fig, tmp,scciMap,_OutputDgn.FirstItem.Removers);
                //Cross Tape Part
-               if(fig.Category == (int)ItemCategory.CROSS_TAPE)
+               if(fig.Category == (int)ItemCategory.CrossTapeAssignment)
                    SetCrossTape(fig, tmp,scciMap,_OutputDgn.FirstItem.Removers);
                //Shield JointTape Part
-               if(fig.Category == (int)ItemCategory.STRIPSPLIT_JOINT)
+               if(fig.Category == (int)ItemCategory.StripSplitJointAssignment)
                    SetShieldJointTape(fig, tmp);
                //Protector Part
-               if(fig.Category == (int)ItemCategory.PROTECTOR)
+               if(fig.Category == (int)ItemCategory.ProtectionAssignment)
                    SetProtector(fig, tmp);
                //Grommet Part
-               if(fig.Category == (int)ItemCategory.GROMMET)
+               if(fig.Category == (int)ItemCategory.GrommetAssignment)
                    SetGrommet(fig, tmp);
                //Etc Part
                if(fig.Category == (int)ItemCategory.ETC)
@@ -577,7 +577,7 @@ namespace WiringSystem.Presentor.Report.Processor
             // The revision part number is the part number and the manufacturing revision joined by
             // '-', for example "ABC" and "02" give "ABC-02".
             RevPartNumber = _partNumber + '-' + _Revision.ManufacturingRevision;
-            Type rmvTarget = ItemCategoryConverter.ToType(ItemCategory.OTHERS_CIRCUIT);
+            Type rmvTarget = ItemCategoryConverter.ToType(ItemCategory.CircuitReference);
             Dictionary<string,string> sumRmvs = _OutputDgn.SecondItem.RmvIdsFromType(rmvTarget);
             Dictionary<string, string> ctPartSplitMap = new Dictionary<string, string>();
             //CalcPn에 포함(관련된) 된 Topology 추출
@@ -1868,7 +1868,7 @@ namespace WiringSystem.Presentor.Report.Processor
 
                 // Exactly one cross tape on the node makes it a cross. Otherwise the branch count
                 // picks the type, and four or more share one value.
-                if(node.Assignments.Any() && node.Assignments.Count(cross => cross.Category == (int)ItemCategory.CROSS_TAPE) == 1) qInfo.TreeThr = CstType.CROSS;
+                if(node.Assignments.Any() && node.Assignments.Count(cross => cross.Category == (int)ItemCategory.CrossTapeAssignment) == 1) qInfo.TreeThr = CstType.CROSS;
                 else if(qInfo.Branch == 1) qInfo.TreeThr = CstType.BRANCH_ONE;
                 else if(qInfo.Branch == 2) qInfo.TreeThr = CstType.BRANCH_TWO;
                 else if(qInfo.Branch == 3) qInfo.TreeThr = CstType.BRANCH_THR;
@@ -1876,7 +1876,7 @@ namespace WiringSystem.Presentor.Report.Processor
 
                 if(segTapings.Contains("C") || segTapings.Contains("P")) qInfo.Tree2Thr = CstType2.KNIT;
                 else qInfo.Tree2Thr = CstType2.PVC;
-                if(node.Assignments.Any() && node.Assignments.Count(cross => cross.Category == (int)ItemCategory.CROSS_TAPE) == 1) qInfo.Tree2One = CstType2.CROSS_TAPE;
+                if(node.Assignments.Any() && node.Assignments.Count(cross => cross.Category == (int)ItemCategory.CrossTapeAssignment) == 1) qInfo.Tree2One = CstType2.CROSS_TAPE;
                 if(qInfo.Branch == 1)
                 {
                     qInfo.Tree2Two = CstType2.BRANCH_ONE;
@@ -1926,7 +1926,7 @@ namespace WiringSystem.Presentor.Report.Processor
                     TreeOne = Data.TreeOne,
                     TreeTwo = Data.SegmentsTapping.Contains("P") || Data.SegmentsTapping.Contains("Q") ? CstType.PE : CstType.PVC,
                     Tree2One = CstType2.QUARTER_TAPE,
-                    TreeThr = _Tps.FindItem<Node>(Data.QuarterNodeId).Assignments.Any() && _Tps.FindItem<Node>(Data.QuarterNodeId).Assignments.Count(cross => cross.Category == (int)ItemCategory.CROSS_TAPE) == 1 ? CstType.CROSS :
+                    TreeThr = _Tps.FindItem<Node>(Data.QuarterNodeId).Assignments.Any() && _Tps.FindItem<Node>(Data.QuarterNodeId).Assignments.Count(cross => cross.Category == (int)ItemCategory.CrossTapeAssignment) == 1 ? CstType.CROSS :
                             Data.Branch == 1 ? CstType.BRANCH_ONE : Data.Branch == 2 ? CstType.BRANCH_TWO : Data.Branch == 3 ? CstType.BRANCH_THR : CstType.BRANCH_FOUR,
                     Tree2Two = Data.Branch == 1 ? CstType2.BRANCH_ONE : Data.Branch == 2 ? CstType2.BRANCH_TWO : Data.Branch == 3 ? CstType2.BRANCH_THR : CstType2.BRANCH_FOUR,
                     Tree2Thr = Data.SegmentsTapping.Contains("C") || Data.SegmentsTapping.Contains("P") ? CstType2.KNIT : CstType2.PVC,
@@ -1957,7 +1957,7 @@ namespace WiringSystem.Presentor.Report.Processor
                     continue;
                 }
                 string tapeKey = _bri.MinTapeDic[tape].Split(splitCh)[0];
-                if(_Design.Document.Topologies.FindItem<Node>(info.QuarterNodeId).Assignments.Any() && _Design.Document.Topologies.FindItem<Node>(info.QuarterNodeId).Assignments.Count(cross => cross.Category == (int)ItemCategory.CROSS_TAPE) == 1)
+                if(_Design.Document.Topologies.FindItem<Node>(info.QuarterNodeId).Assignments.Any() && _Design.Document.Topologies.FindItem<Node>(info.QuarterNodeId).Assignments.Count(cross => cross.Category == (int)ItemCategory.CrossTapeAssignment) == 1)
                 {
                     //Cross Tape
                     double Tap = 5 * info.MaxSegmentDiameter * Math.PI / Convert.ToDouble(_bri.MinTapeDic[tape].Split(splitCh)[2]);
@@ -2544,7 +2544,7 @@ namespace WiringSystem.Presentor.Report.Processor
         /// </summary>
         private Dictionary<String, int> GetCircuitCntFromConnector(ConnectorAssignment connMd)
         {
-            Type rmvTarget = ItemCategoryConverter.ToType( ItemCategory.OTHERS_CIRCUIT);
+            Type rmvTarget = ItemCategoryConverter.ToType( ItemCategory.CircuitReference);
             Dictionary<String, String> sumRmvs = _OutputDgn.SecondItem.RmvIdsFromType(rmvTarget);
             Dictionary<String,CavityAssignment> cavityMap = _Design.GetCavityModelMapByConnectorModel(connMd);
             if(cavityMap == null) return null;

@@ -795,9 +795,9 @@ namespace Simulation.UI
                     }
                     else
                     {
-                        if (entityansamgr.Entities.ContainsKey(schpin.ParentId) )
+                        if (schmansamgr.Entities.ContainsKey(schpin.ParentId) )
                         {
-                            SchmConn schdeivce = entityansamgr.Entities[schpin.ParentId] as SchmConn;
+                            SchmConn schdeivce = schmansamgr.Entities[schpin.ParentId] as SchmConn;
                             if (entityansamgr.Entities.ContainsKey(schdeivce.EntityConnId))
                             {
                                 string entityid = (entityansamgr.Entities[schdeivce.EntityConnId] as EntityConn).EntityId;

@@ -118,7 +118,7 @@ namespace PanelUI.ProjectMgr
             InitializeComponent();
             requestManager = _irm;
             // New RequestManager 초기화 시 딕셔너리 초기화
-            requestManager.IPnlRequestManager.treeNodes = new Dictionary<string, TreeListNode>();
+            requestManager.treeNodes = new Dictionary<string, TreeListNode>();
             Initialize();
         }
 
@@ -172,15 +172,15 @@ namespace PanelUI.ProjectMgr
             switch (e.ListChangedType)
             {
                 case ListChangedType.ItemAdded:
-                    GroupRequest addedItem = requestManager.IPnlRequestManager.treeData[e.NewIndex];
-                    if (!requestManager.IPnlRequestManager.blRequest.Contains(addedItem))
-                        requestManager.IPnlRequestManager.blRequest.Add(addedItem);
+                    GroupRequest addedItem = requestManager.treeData[e.NewIndex];
+                    if (!requestManager.blRequest.Contains(addedItem))
+                        requestManager.blRequest.Add(addedItem);
                     break;
                 case ListChangedType.ItemDeleted: break;
                 case ListChangedType.ItemChanged:
-                    var updatedItem = requestManager.IPnlRequestManager.treeData[e.NewIndex];
+                    var updatedItem = requestManager.treeData[e.NewIndex];
 
-                    var matchedItem = requestManager.IPnlRequestManager.treeData.FirstOrDefault(x => x.Id == updatedItem.Id);
+                    var matchedItem = requestManager.treeData.FirstOrDefault(x => x.Id == updatedItem.Id);
                     if (matchedItem != null)
                     {
                         matchedItem = updatedItem.Copy();
@@ -301,7 +301,7 @@ namespace PanelUI.ProjectMgr
                     if (!String.IsNullOrEmpty(_req.SharedEntityId))
                     {
                         var sharedParentReq =
-                            requestManager.IPnlRequestManager.treeData.FirstOrDefault(
+                            requestManager.treeData.FirstOrDefault(
                                 x => x.Id == _req.SharedEntityId);
                         if (sharedParentReq == null)
                         {
@@ -396,7 +396,7 @@ namespace PanelUI.ProjectMgr
             if (_gr.Shared)
             {
                 var list =
-                    requestManager.IPnlRequestManager.treeData.Where(
+                    requestManager.treeData.Where(
                         x => x.SharedEntityId == _gr.SharedEntityId && !String.IsNullOrEmpty(x.SharedEntityId));
 
                 foreach (GroupRequest item in list)
@@ -408,8 +408,8 @@ namespace PanelUI.ProjectMgr
             }
 
             UpdateRequest(entities);
-            requestManager.IPnlRequestManager.treeData.ResetBindings();
-            requestManager.IPnlRequestManager.blRequest.ResetBindings();
+            requestManager.treeData.ResetBindings();
+            requestManager.blRequest.ResetBindings();
 
             
             var gv = listGv;
@@ -431,7 +431,7 @@ namespace PanelUI.ProjectMgr
             EntityManager group = null;
             ICircuitEntity _gr = circuitEntities.First();
 
-            foreach (EntityManager em in requestManager.IPnlRequestManager.entities)
+            foreach (EntityManager em in requestManager.entities)
             {
                 EntityManager item = em;
                 KeyValuePair<string, ICircuitEntity> kp = item.Entities.FirstOrDefault(x => x.Value == _gr);
@@ -478,7 +478,7 @@ namespace PanelUI.ProjectMgr
                 treeList.FocusedColumn.OptionsColumn.AllowEdit = true;
                 treeList.OptionsBehavior.Editable = true;
                 treeList.OptionsBehavior.ReadOnly = false;
-                requestManager.IPnlRequestManager.currentUr = req;
+                requestManager.currentUr = req;
                 editMode = true;
 
                 TextEdit textEditor = treeList.ActiveEditor as TextEdit;
@@ -529,36 +529,36 @@ namespace PanelUI.ProjectMgr
                 if (oldRequest.LibraryId == changeRequest.LibraryId) return;
 
                 var gRequest = new GroupRequest(changeRequest, (PartType)changeRequest.Type);
-                var changeIdx = requestManager.IPnlRequestManager.treeData.
-                    IndexOf(requestManager.IPnlRequestManager.treeData.FirstOrDefault(x => x.Id == changeRequest.Id));
+                var changeIdx = requestManager.treeData.
+                    IndexOf(requestManager.treeData.FirstOrDefault(x => x.Id == changeRequest.Id));
                 gRequest.Id = oldRequest.Id;
                 gRequest.ParentId = oldRequest.ParentId;
                 gRequest.ChildIds = oldRequest.ChildIds;
                 var parentReq =
-                    requestManager.IPnlRequestManager.treeData.FirstOrDefault(x => x.Id == gRequest.ParentId);
+                    requestManager.treeData.FirstOrDefault(x => x.Id == gRequest.ParentId);
 
                 // Assumes the changed item has a parent in treeData; the module has no symbol to
                 // change.
                 parentReq.PinRequest.RemoveAll(x => x.ToRequestId == gRequest.Id);
 
-                requestManager.IPnlRequestManager.treeData[changeIdx] = gRequest;
+                requestManager.treeData[changeIdx] = gRequest;
                 UpdateRequest(new List<ICircuitEntity> { gRequest, parentReq });
 
                 // edit UI List Data
-                var blRequest = requestManager.IPnlRequestManager.blRequest.FirstOrDefault(x => x.Id == gRequest.Id);
-                var blParentReq = requestManager.IPnlRequestManager.blRequest.FirstOrDefault(x => x.Id == parentReq.Id);
+                var blRequest = requestManager.blRequest.FirstOrDefault(x => x.Id == gRequest.Id);
+                var blParentReq = requestManager.blRequest.FirstOrDefault(x => x.Id == parentReq.Id);
                 // Removes and re-adds both items in blRequest so the list holds the new
                 // GroupRequest objects. Items that were not listed stay out.
-                requestManager.IPnlRequestManager.blRequest.Remove(blRequest);
-                requestManager.IPnlRequestManager.blRequest.Remove(blParentReq);
+                requestManager.blRequest.Remove(blRequest);
+                requestManager.blRequest.Remove(blParentReq);
 
                 if (blRequest != null)
                 {
-                    requestManager.IPnlRequestManager.blRequest.Add(gRequest);
+                    requestManager.blRequest.Add(gRequest);
                 }
                 if (blParentReq != null)
                 {
-                    requestManager.IPnlRequestManager.blRequest.Add(parentReq);
+                    requestManager.blRequest.Add(parentReq);
                 }
             }
         }
@@ -576,7 +576,7 @@ namespace PanelUI.ProjectMgr
 
         public void SetRequestData(BindingList<GroupRequest> _blRequest)
         {
-            requestManager.IPnlRequestManager.blRequest = _blRequest;
+            requestManager.blRequest = _blRequest;
         }
 
         public void Localize(IApp _app)
@@ -714,7 +714,7 @@ namespace PanelUI.ProjectMgr
         {
             cShared.DropDownItems.Clear();
 
-            foreach (GroupRequest item in requestManager.IPnlRequestManager.treeData)
+            foreach (GroupRequest item in requestManager.treeData)
             {
                 bool isDuplicateName = IsDuplicateItem(item.Name);
                 if (item.Shared && !isDuplicateName)
@@ -756,7 +756,7 @@ namespace PanelUI.ProjectMgr
                     _gr.LibraryId = string.Empty;
                     _gr.PartNumber = string.Empty;
                     _gr.PinRequest.Clear();
-                    requestManager.IPnlRequestManager.treeData.FirstOrDefault(x => x.Id == _gr.ParentId).PinRequest.Clear();
+                    requestManager.treeData.FirstOrDefault(x => x.Id == _gr.ParentId).PinRequest.Clear();
                 }
                 _gr.Shared = false;
             }
@@ -767,7 +767,7 @@ namespace PanelUI.ProjectMgr
 
             }
             UpdateRequest(new List<ICircuitEntity> { _gr });
-            requestManager.IPnlRequestManager.treeData.ResetBindings();
+            requestManager.treeData.ResetBindings();
         }
 
         /// <summary>
@@ -782,7 +782,7 @@ namespace PanelUI.ProjectMgr
                 // 선택된 Shared Conn의 GroupRequest
                 string selectedText = item.Text;
                 var sharedCtxmLastItem =
-                    requestManager.IPnlRequestManager.treeData.FirstOrDefault(
+                    requestManager.treeData.FirstOrDefault(
                         x => x.Name == selectedText && !String.IsNullOrEmpty(x.SharedEntityId));
 
                 var gr = SelectGroupRequest();
@@ -802,7 +802,7 @@ namespace PanelUI.ProjectMgr
                     UpdateRequest(new List<ICircuitEntity> { gr });
                     // 12 matches NodeStateImage.Shared.
                     treeList.FocusedNode.StateImageIndex = 12; // shared Image Idx
-                    requestManager.IPnlRequestManager.treeData.ResetBindings();
+                    requestManager.treeData.ResetBindings();
                 }
             }
             treeList.ContextMenuStrip.AutoClose = true;
@@ -839,12 +839,12 @@ namespace PanelUI.ProjectMgr
             {
                 recentUnitReqPin = (Gc.DataSource as DataTable).TableName;
                 selectPin = o.ToString();
-                frm.Do(design, requestManager.IPnlRequestManager.treeData, recentUnitReqPin, selectPin);
+                frm.Do(design, requestManager.treeData, recentUnitReqPin, selectPin);
                 frm.ShowDialog();
             }
 
             GroupRequest gr =
-                requestManager.IPnlRequestManager.treeData.FirstOrDefault(x => x.Id == recentUnitReqPin);
+                requestManager.treeData.FirstOrDefault(x => x.Id == recentUnitReqPin);
 
             string t = GetRequestPinList(gr.PinRequest.Where(x => x.FromName == selectPin.ToString()).ToList());
             ChangeCellValue(rowIndex, END_INFO, t);
@@ -924,11 +924,11 @@ namespace PanelUI.ProjectMgr
             var conName = _name;
             bool checkEntity = true; // 기존 Enitity 유무 체크
             int checkCount = 2; // conn_(checkCount)
-            string moduleName = requestManager.IPnlRequestManager.treeData.First().Name;
+            string moduleName = requestManager.treeData.First().Name;
             while (checkEntity)
             {
                 var connectorEntity =
-                   requestManager.IPnlRequestManager.treeData.FirstOrDefault(x => x.Name == conName);
+                   requestManager.treeData.FirstOrDefault(x => x.Name == conName);
                 if (connectorEntity == null)
                     checkEntity = false;
                 else
@@ -964,7 +964,7 @@ namespace PanelUI.ProjectMgr
             {
                 // Only one module is allowed. With no focused node and a non-empty tree, the click
                 // does nothing.
-                if (requestManager.IPnlRequestManager.treeData.Count != 0)
+                if (requestManager.treeData.Count != 0)
                     return;
 
                 req.Name = string.Format("Module {0}", treeList.Nodes.Count + 1);
@@ -973,7 +973,7 @@ namespace PanelUI.ProjectMgr
 
                 GroupRequest grR = new GroupRequest(req, EntityType.kEntRootSubdocument);
                 grR.GroupId = req.Id;
-                requestManager.IPnlRequestManager.treeData.Add(grR);
+                requestManager.treeData.Add(grR);
                 entities.Add(req);
             }
             else
@@ -990,7 +990,7 @@ namespace PanelUI.ProjectMgr
                 else if (parent.Type == (int)PartType.kRequestInvisibleConn)
                 {
                     req.Type = (int)PartType.kRequestConn;
-                    string checkName = string.Format("{0}_{1}", requestManager.IPnlRequestManager.treeData.First().Name, 1);
+                    string checkName = string.Format("{0}_{1}", requestManager.treeData.First().Name, 1);
                     CheckRequestConnectorName(ref checkName);
                     req.Name = checkName;
                 }
@@ -1005,7 +1005,7 @@ namespace PanelUI.ProjectMgr
                         }
 
                         req.Type = (int)PartType.kRequestConn;
-                        string checkName = string.Format("{0}_{1}", requestManager.IPnlRequestManager.treeData.First().Name, 1);
+                        string checkName = string.Format("{0}_{1}", requestManager.treeData.First().Name, 1);
                         CheckRequestConnectorName(ref checkName);
                         req.Name = checkName;
                     }
@@ -1030,7 +1030,7 @@ namespace PanelUI.ProjectMgr
                 if (gr == null)
                 {
                     gr = new GroupRequest(req, EntityType.kEntStandardSubdocument);
-                    requestManager.IPnlRequestManager.treeData.Add(gr);
+                    requestManager.treeData.Add(gr);
                     req = gr;
                 }
 
@@ -1067,7 +1067,7 @@ namespace PanelUI.ProjectMgr
             do
             {
                 var parent =
-                  requestManager.IPnlRequestManager.treeData.FirstOrDefault(x => x.Id == currnetRequest.ParentId);
+                  requestManager.treeData.FirstOrDefault(x => x.Id == currnetRequest.ParentId);
 
                 currnetRequest = parent;
 
@@ -1119,7 +1119,7 @@ namespace PanelUI.ProjectMgr
             CadControl cadControl = design.Presentor as CadControl;
             string domain = NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.ContentManagement.ToString());
 
-            foreach (GroupRequest gr in requestManager.IPnlRequestManager.treeData)
+            foreach (GroupRequest gr in requestManager.treeData)
             {
                 switch (gr.Type)
                 {
@@ -1145,7 +1145,7 @@ namespace PanelUI.ProjectMgr
 
                 app.ActivateTab(cadControl);
 
-                requestManager.IPnlRequestManager.dataList.SetSymbolData(gr.Id, figureContainer, lf, _document);
+                requestManager.dataList.SetSymbolData(gr.Id, figureContainer, lf, _document);
             }
         }
         #endregion
@@ -1184,7 +1184,7 @@ namespace PanelUI.ProjectMgr
             foreach (string childId in _gr.ChildIds.Values)
             {
                 GroupRequest child =
-                    requestManager.IPnlRequestManager.treeData.FirstOrDefault(x => x.Id == childId);
+                    requestManager.treeData.FirstOrDefault(x => x.Id == childId);
                 if (child.Type == (int)PartType.kRequestConn)
                     heights += 26;
             }
@@ -1208,7 +1208,7 @@ namespace PanelUI.ProjectMgr
             GroupRequest gr = null;
             startPoint = 0;
 
-            requestManager.IPnlRequestManager.figureList = new List<IFigure>();
+            requestManager.figureList = new List<IFigure>();
             tempSharedList = new List<GroupRequest>();
             requestNetList = new List<BindingList<GroupRequest>>();
 
@@ -1223,8 +1223,8 @@ namespace PanelUI.ProjectMgr
             }
             else
             {
-                if (requestManager.IPnlRequestManager.treeData != null)
-                    gr = requestManager.IPnlRequestManager.treeData.First();
+                if (requestManager.treeData != null)
+                    gr = requestManager.treeData.First();
                 else return;
             }
 
@@ -1237,7 +1237,7 @@ namespace PanelUI.ProjectMgr
                 {
                     break;
                 }
-                gr = requestManager.IPnlRequestManager.treeData.FirstOrDefault(x => x.Id == gr.ParentId);
+                gr = requestManager.treeData.FirstOrDefault(x => x.Id == gr.ParentId);
             }
 
             // SplashScreen toggles the form. This call opens it, and exactly one of the later
@@ -1266,7 +1266,7 @@ namespace PanelUI.ProjectMgr
                 SplashScreen();
             else
             {
-                netCreatorHandler.Invoke(design, requestManager.IPnlRequestManager.fakeTreeData);
+                netCreatorHandler.Invoke(design, requestManager.fakeTreeData);
 
                 // Clears the temporary shared flags set by ComposeBasicUnit on the copies, now
                 // that the nets are joined.
@@ -1278,7 +1278,7 @@ namespace PanelUI.ProjectMgr
 
                 SplashScreen();
 
-                design.Presentor.SelectionService.Selects(requestManager.IPnlRequestManager.figureList);
+                design.Presentor.SelectionService.Selects(requestManager.figureList);
 
 
                 SymbolMoveTool tool = new SymbolMoveTool(app.ActiveDesign, design.Sheet.GridStepX);
@@ -1331,14 +1331,14 @@ namespace PanelUI.ProjectMgr
                 // The module, which has an empty ParentId, stays in treeData. Its descendants are
                 // still gathered below.
                 if (!string.IsNullOrEmpty(gr.ParentId))
-                    requestManager.IPnlRequestManager.treeData.Remove(gr);
+                    requestManager.treeData.Remove(gr);
 
                 bl.Add(gr);
                 RemoveChildRequest(gr, ref bl);
                 if (gr != null)
                 {
                     _parent =
-                        requestManager.IPnlRequestManager.blRequest.FirstOrDefault(
+                        requestManager.blRequest.FirstOrDefault(
                             x => x.Id == gr.ParentId);
 
                     Dictionary<string, string> test = new Dictionary<string, string>();
@@ -1354,7 +1354,7 @@ namespace PanelUI.ProjectMgr
                         if (testValue == gr.Id)
                         {
                             _parent.RemoveChildId(testValue);
-                            requestManager.IPnlRequestManager.treeData.FirstOrDefault(x => x.Id == _parent.Id.ToString()).RemoveChildId(testValue);
+                            requestManager.treeData.FirstOrDefault(x => x.Id == _parent.Id.ToString()).RemoveChildId(testValue);
                             _parent.PinRequest.RemoveAll(x => x.ToRequestId == gr.Id);
                         }
                         else
@@ -1377,7 +1377,7 @@ namespace PanelUI.ProjectMgr
             RequestEntityUpdator.EditUnitRequests(design, new List<ICircuitEntity> { _parent }, null);
             foreach (GroupRequest r in entities)
             {
-                requestManager.IPnlRequestManager.blRequest.Remove(r);
+                requestManager.blRequest.Remove(r);
             }
 
             RefreshPinMapDataSource();
@@ -1392,14 +1392,14 @@ namespace PanelUI.ProjectMgr
             foreach (var cRequestRowId in gr.ChildIds)
             {
                 var childGroupRequest =
-                    requestManager.IPnlRequestManager.treeData.FirstOrDefault(x => x.Id == cRequestRowId.Value);
+                    requestManager.treeData.FirstOrDefault(x => x.Id == cRequestRowId.Value);
                 if (childGroupRequest == null)
                     continue;
                 groups.Add(childGroupRequest);
                 if (childGroupRequest.ChildIds.Count != 0)
                     RemoveChildRequest(childGroupRequest, ref groups);
 
-                requestManager.IPnlRequestManager.treeData.Remove(childGroupRequest);
+                requestManager.treeData.Remove(childGroupRequest);
             }
         }
 
@@ -1411,28 +1411,28 @@ namespace PanelUI.ProjectMgr
             if (_gr == null) return;
             foreach (var req in _gr.ChildIds)
             {
-                var gr = requestManager.IPnlRequestManager.blRequest.FirstOrDefault(x => x.Id == req.Key);
-                requestManager.IPnlRequestManager.treeData.Add(gr);
+                var gr = requestManager.blRequest.FirstOrDefault(x => x.Id == req.Key);
+                requestManager.treeData.Add(gr);
                 Create(gr);
             }
         }
 
         private void CreateTreeData(GroupRequest _gr)
         {
-            requestManager.IPnlRequestManager.treeData = new BindingList<GroupRequest>();
-            requestManager.IPnlRequestManager.treeData.Add(_gr);
+            requestManager.treeData = new BindingList<GroupRequest>();
+            requestManager.treeData.Add(_gr);
             Create(_gr);
 
             // Go ListChanged eventHandler
-            requestManager.IPnlRequestManager.treeData.ListChanged += TreeData_ListChanged;
+            requestManager.treeData.ListChanged += TreeData_ListChanged;
         }
 
         public void CreateRequestTreeMap(GroupRequest _gr, BindingList<GroupRequest> bl)
         {
-            requestManager.IPnlRequestManager.blRequest = bl;
+            requestManager.blRequest = bl;
             CreateTreeData(_gr);
 
-            treeList.DataSource = requestManager.IPnlRequestManager.treeData;
+            treeList.DataSource = requestManager.treeData;
             treeList.KeyFieldName = "Id";
             treeList.ParentFieldName = "ParentId";
             treeList.ExpandAll();
@@ -1490,7 +1490,7 @@ namespace PanelUI.ProjectMgr
                 {
                     if (DrawHelper.Instance.Ldt != null) return;
 
-                    ldt = new LibraryDrawTool(app, design, gr, requestManager.IPnlRequestManager.treeData);
+                    ldt = new LibraryDrawTool(app, design, gr, requestManager.treeData);
                     DrawHelper.Instance.Initialize(app, design, null, ldt);
                     ldt.Do(EntityType.kEntRootConnector);
                     ldt.pls.closeFlag = true;
@@ -1547,7 +1547,7 @@ namespace PanelUI.ProjectMgr
             // Current Group gr(_gr)
             DataRow row;
             Dictionary<string, string> requestPinName = gr.PinName;
-            GroupRequest parent = requestManager.IPnlRequestManager.blRequest.FirstOrDefault(x => x.Id == gr.ParentId);
+            GroupRequest parent = requestManager.blRequest.FirstOrDefault(x => x.Id == gr.ParentId);
 
             foreach (var pin in requestPinName)
             {
@@ -1596,7 +1596,7 @@ namespace PanelUI.ProjectMgr
             foreach (PinMap pinRequest in orderByPinList)
             {
                 GroupRequest request =
-                    requestManager.IPnlRequestManager.blRequest.FirstOrDefault(x => x.Id == pinRequest.ToRequestId);
+                    requestManager.blRequest.FirstOrDefault(x => x.Id == pinRequest.ToRequestId);
                 if (request == null) continue;
 
                 if (tempParent != request.Name)
@@ -1650,17 +1650,17 @@ namespace PanelUI.ProjectMgr
             #region Set & Split
 
             BindingList<GroupRequest> containerList = new BindingList<GroupRequest>();
-            requestManager.IPnlRequestManager.groupBlRequest = new List<BindingList<GroupRequest>>();
-            requestManager.IPnlRequestManager.dataList = new RequestDataList();
+            requestManager.groupBlRequest = new List<BindingList<GroupRequest>>();
+            requestManager.dataList = new RequestDataList();
 
             // 기존에 작성되었던 treeData를 담을 fakeTreeData 생성
-            List<GroupRequest> copyOfGroupRequests = requestManager.IPnlRequestManager.treeData.Select(item => item.Copy()).ToList();
-            requestManager.IPnlRequestManager.fakeTreeData = new BindingList<GroupRequest>(copyOfGroupRequests);
+            List<GroupRequest> copyOfGroupRequests = requestManager.treeData.Select(item => item.Copy()).ToList();
+            requestManager.fakeTreeData = new BindingList<GroupRequest>(copyOfGroupRequests);
 
             #region Shared Request
             List<GroupRequest> sharedConnList = new List<GroupRequest>();
 
-            foreach (GroupRequest requestItem in requestManager.IPnlRequestManager.treeData)
+            foreach (GroupRequest requestItem in requestManager.treeData)
             {
                 if (requestItem.Type != (int)PartType.kRequestConn || !requestItem.Shared)
                     continue;
@@ -1671,7 +1671,7 @@ namespace PanelUI.ProjectMgr
 
                 //같은 sharedEntityId를 가진 Coonnector 조회
                 var connWithSameId =
-                    requestManager.IPnlRequestManager.fakeTreeData.Where(
+                    requestManager.fakeTreeData.Where(
                         x => x.SharedEntityId == requestItem.SharedEntityId);
 
                 // Every set of shared connectors gets one new id for this run, so the run's net
@@ -1686,7 +1686,7 @@ namespace PanelUI.ProjectMgr
 
             // The first group is added before the loop, so the module and every item before the
             // first split go into it.
-            requestManager.IPnlRequestManager.groupBlRequest.Add(containerList);
+            requestManager.groupBlRequest.Add(containerList);
 
             // This fills dataList with symbol figures. It must run before the loop, because
             // GetSymbolData is read there for each symbol.
@@ -1702,7 +1702,7 @@ namespace PanelUI.ProjectMgr
             // 실제측정 기준 50px 한칸 변경
             int maxX = (int)(design.Sheet.Width - 50);
 
-            foreach (GroupRequest r in requestManager.IPnlRequestManager.fakeTreeData)
+            foreach (GroupRequest r in requestManager.fakeTreeData)
             {
                 switch (r.Type)
                 {
@@ -1713,7 +1713,7 @@ namespace PanelUI.ProjectMgr
                         continue;
                 }
 
-                SymbolData _symbol = requestManager.IPnlRequestManager.dataList.GetSymbolData(r.Id);
+                SymbolData _symbol = requestManager.dataList.GetSymbolData(r.Id);
                 int symbolHeight = (int)_symbol.LBfc.DocumentArea.ToRectangle2D.Height;
 
                 symbolItemHeightSum += symbolHeight + 15;
@@ -1726,7 +1726,7 @@ namespace PanelUI.ProjectMgr
                     // for it before the split are not carried over.
                     symbolItemHeightSum = symbolHeight + 15;
                     containerList = new BindingList<GroupRequest>();
-                    requestManager.IPnlRequestManager.groupBlRequest.Add(containerList);
+                    requestManager.groupBlRequest.Add(containerList);
                     // Copies the symbol's ancestors up to the module into the new group, so each
                     // sheet holds a full chain for the symbol creator.
                     ComposeBasicUnit(r, ref containerList);
@@ -1737,12 +1737,12 @@ namespace PanelUI.ProjectMgr
             
             // Runs after every group exists. Each item whose parent is in another group is
             // re-linked to the nearest connector ancestor.
-            foreach (BindingList<GroupRequest> blg in requestManager.IPnlRequestManager.groupBlRequest)
+            foreach (BindingList<GroupRequest> blg in requestManager.groupBlRequest)
             {
                 FixNewParentId(blg);
             }
 
-            return requestManager.IPnlRequestManager.groupBlRequest;
+            return requestManager.groupBlRequest;
         }
 
         /// <summary>
@@ -1760,7 +1760,7 @@ namespace PanelUI.ProjectMgr
             while (type != (int)PartType.kRequestDev)
             {
                 var parent =
-                    requestManager.IPnlRequestManager.fakeTreeData.FirstOrDefault(x => x.Id == req.ParentId);
+                    requestManager.fakeTreeData.FirstOrDefault(x => x.Id == req.ParentId);
                 type = parent.Type;
 
                 switch (type)
@@ -1771,7 +1771,7 @@ namespace PanelUI.ProjectMgr
                         if (parent.Type == (int)PartType.kRequestConn)
                         {
                             var group =
-                                requestManager.IPnlRequestManager.groupBlRequest.SelectMany(bl => bl)
+                                requestManager.groupBlRequest.SelectMany(bl => bl)
                                     .FirstOrDefault(gr => gr.Id == parent.Id);
                             var sharedId = Generator.NewId();
                             SetShared(group, sharedId);
@@ -1818,10 +1818,10 @@ namespace PanelUI.ProjectMgr
 
                 int loopCnt = 0;
                 string parentId = gr.ParentId;
-                while (loopCnt++ < requestManager.IPnlRequestManager.fakeTreeData.Count)
+                while (loopCnt++ < requestManager.fakeTreeData.Count)
                 {
                     var foundParent =
-                        requestManager.IPnlRequestManager.fakeTreeData.FirstOrDefault(x => x.Id == parentId);
+                        requestManager.fakeTreeData.FirstOrDefault(x => x.Id == parentId);
 
                     if (foundParent.Type == (int)PartType.kRequestConn)
                     {

@@ -1331,7 +1331,7 @@ namespace CircuitDesignCommands.LibraryCommand
                             item.Rev = "1";
                             item.SubType = data[0];
                             itemETC.MaterialCode = data[1];
-                            if(data[2] != "") itemETC.CoreNumber = Convert.ToInt32(data[2]);
+                            if(data[2] != "") itemETC.WireNum = Convert.ToInt32(data[2]).ToString();
                             if(data[3] != "") itemphys.Weight = Convert.ToDouble(data[3]);
                             itemETC.Abbreviation = data[4];
                             item.Alias = data[5];

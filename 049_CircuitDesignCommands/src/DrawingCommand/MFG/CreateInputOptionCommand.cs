@@ -31,8 +31,8 @@ using CircuitDesignPresentor.CompositeAction;
 using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.Create.MFG;
 using static CircuitDesignPackage.AppHelper;
-using static CircuitDesignCommands.CommandHelper;
-using static CircuitDesignPackage.Entity.MFG.Connector;
+// using static CircuitDesignCommands.CommandHelper; (no file declares this type)
+// using static CircuitDesignPackage.Entity.MFG.Connector; (no file declares this type)
 using DevExpress.XtraEditors;
 using LocalizationPackage;
 // using CircuitDesignPackage.Validation; (no file declares this namespace)

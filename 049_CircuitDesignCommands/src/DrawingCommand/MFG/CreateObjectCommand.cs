@@ -27,8 +27,8 @@ using CircuitDesignPresentor.CompositeAction;
 using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.Create.MFG;
 using static CircuitDesignPackage.AppHelper;
-using static CircuitDesignCommands.CommandHelper;
-using static CircuitDesignPackage.Entity.MFG.Connector;
+// using static CircuitDesignCommands.CommandHelper; (no file declares this type)
+// using static CircuitDesignPackage.Entity.MFG.Connector; (no file declares this type)
 using DevExpress.XtraEditors;
 using LocalizationPackage;
 // using CircuitDesignPackage.Validation; (no file declares this namespace)
@@ -187,7 +187,7 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
                         MessageBoxIcon.Hand);
                     _pickingChk = false;
                 }
-                else if (!selFigures.Values.IsPrimitiveFigures())
+                else if (!IsPrimitiveFigures(selFigures.Values))
                 {
                     string message = _design.App.Localizer.GetCaption(MenuStrings.ErrorSelETC);
                     XtraMessageBox.Show(message, "Notice",
@@ -476,7 +476,7 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
             List<IFigure> selFigureList = new List<IFigure>(_design.Presentor.SelectionService.SelectionFigures.Values);
             if (selFigureList.Count != 1)
                 return null;
-            if (selFigureList[0].IsPrimitiveFigure() == false)
+            if (IsPrimitiveFigure(selFigureList[0]) == false)
                 return null;
 
             if (selFigureList[0].Category != (int)DrawingLayerCategory.Exterior)

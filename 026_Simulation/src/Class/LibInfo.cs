@@ -5,7 +5,7 @@ using System;
 using NewLibData = NetDataPkg.NewLibData;
 
 
-namespace Simulation.Table
+namespace Simulation.Class
 {
 	/// <summary>
 	/// Flattened library record for a device, connector or wire. Fields that do not apply to a kind

@@ -4,6 +4,7 @@ using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Schematic;
 using Simulation.Table;
+using Simulation.Class;
 using Simulation.UI;
 using System;
 using System.Collections.Generic;

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using DevExpress.XtraGrid.Views.Grid;
 using CircuitDesignPackage.Document;
 using Simulation.Table;
+using Simulation.Class;
 using System.Windows;
 using System.Linq;
 using CircuitDesignPackage.Connectivity;

@@ -11,6 +11,7 @@ using System.Linq;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Entity;
 using Simulation.Table;
+using Simulation.Class;
 using DevExpress.XtraGrid.Columns;
 
 namespace Simulation.UC

@@ -7,6 +7,7 @@ using NetDataAccess;
 using NetDataPkg;
 using NetDataPkg.NewLibData;
 using Simulation.Table;
+using Simulation.Class;
 using Simulation.UC;
 using System;
 using System.Collections.Generic;
@@ -28,7 +29,7 @@ namespace Simulation.UI
 {
     public partial class FrmInfo : DevExpress.XtraEditors.XtraForm
     {
-        public Dictionary<String, Table.LibInfo> _libInfo = new Dictionary<string, Table.LibInfo>();
+        public Dictionary<String, Class.LibInfo> _libInfo = new Dictionary<string, Class.LibInfo>();
 
         public ProjectDB _project;
         public Dictionary<string, DesignDB> _designs;

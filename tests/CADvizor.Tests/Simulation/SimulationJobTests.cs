@@ -9,6 +9,7 @@ using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Schematic;
+using Simulation.Class;
 using Simulation.Function;
 using Simulation.Table;
 using Simulation.UC;

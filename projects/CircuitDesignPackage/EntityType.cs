@@ -43,7 +43,7 @@ namespace CircuitDesignPackage
         MfgJoint = 12,
         MfgETC = 13,
         MfgSeperateTape = 14,
-        MfgNode = 15,
+        MfgNode = -7000,   // an MFG node: InsertNodeCreator and the MFG tools store and compare -7000
         PATTERN = 16,
         Whpa = 17,
         WHP_CONNECTOR = 18,
@@ -64,7 +64,7 @@ namespace CircuitDesignPackage
         MultilineCore = 33,
         NetConnector = 34,
         Splice = 35,
-        CONNECTOR_NODE = 36,
+        CONNECTOR_NODE = MfgNode,   // the node BFSRoute/DFSRoute walk to is the MFG node
         Shield = 37,
         Twist = 38,
         Coax = 39,
@@ -565,7 +565,7 @@ namespace CircuitDesignPackage
         EEDevice = 534,
         EEPinOwnerJack = 535,
         MfgCore = 536,
-        MfgSegment = 537,
+        MfgSegment = MfgWhtBundle,   // the segment (bundle) of an MFG drawing
         Electric = 538,
         SchmDummy = 539,
         SpliceHSingle = 540,
@@ -586,7 +586,7 @@ namespace CircuitDesignPackage
         CONPARTDUCT = 555,
         NODE = 556,
         MFG_CLIP_SYM = 557,
-        MfgWhtBundle = 558,
+        MfgWhtBundle = -6999,   // an MFG segment (bundle): ObjectNames.A_Segment, InsertNodeCreator
         TWIST = 559,
         COAX = 560,
         SharedPlug = 561,

@@ -226,6 +226,11 @@ namespace WW.Cad.Model
         public short ColorIndex { get { return color.ColorIndex; } }
         public int Data { get { return color.Data; } }
 
+        /// <summary>Red, green and blue of the colour (an indexed colour through the default palette).</summary>
+        public byte R { get { return color.ToSystemDrawingColor().R; } }
+        public byte G { get { return color.ToSystemDrawingColor().G; } }
+        public byte B { get { return color.ToSystemDrawingColor().B; } }
+
         public static EntityColor CreateFromColorIndex(short index)
         {
             return new EntityColor(Color.CreateFromColorIndex(index));

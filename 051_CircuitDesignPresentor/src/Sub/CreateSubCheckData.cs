@@ -100,7 +100,7 @@ namespace CircuitDesignPresentor.Sub
             sw.Start();
 
             int i = 0;
-            System.Threading.Tasks.Task t = new System.Threading.Tasks.Task(new Action(() =>
+            System.Threading.Tasks.Task t = new System.Threading.Tasks.Task(new System.Action(() =>
             {
                 foreach (var d in _parts)
                 {

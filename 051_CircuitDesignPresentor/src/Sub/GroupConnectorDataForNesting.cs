@@ -460,10 +460,10 @@ namespace CircuitDesignPresentor.Sub {
             }
 
             // 기존 border와 업데이트된 border를 가지고 원래 테두리 위치로 각 요소들을 이동한다.
-            double curLeft = tmp.GetPtLeft();
-            double curRight = tmp.GetPtRight();
-            double curTop = tmp.GetPtTop();
-            double curBottom = tmp.GetPtBottom();
+            double curLeft = MFGHelper.GetPtLeft(tmp);
+            double curRight = MFGHelper.GetPtRight(tmp);
+            double curTop = MFGHelper.GetPtTop(tmp);
+            double curBottom = MFGHelper.GetPtBottom(tmp);
             double cw = (curRight - curLeft);
             double ch = (curTop - curBottom);
             double resizeRate = ((w / cw) < (h / ch)) ? (w / cw) : (h / ch);
@@ -476,7 +476,7 @@ namespace CircuitDesignPresentor.Sub {
             }
 
             // 업데이트된 border에서 원래 중점으로 이동
-            PointD newCen = tmp.GetPtCen();
+            PointD newCen = MFGHelper.GetPtCen(tmp);
             Vector2D moveVec = new Vector2D(cenConnPt.X - newCen.X, cenConnPt.Y - newCen.Y);
             foreach (var f in tmp) {
                 f.Move(moveVec);

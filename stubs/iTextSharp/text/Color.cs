@@ -12,6 +12,7 @@ namespace iTextSharp.text
         public static readonly Color BLACK = new Color(0, 0, 0);
         public static readonly Color RED = new Color(255, 0, 0);
         public static readonly Color GRAY = new Color(128, 128, 128);
+        public static readonly Color LIGHT_GRAY = new Color(192, 192, 192);
 
         private readonly int m_red;
         private readonly int m_green;
@@ -20,6 +21,11 @@ namespace iTextSharp.text
 
         public Color(int red, int green, int blue)
             : this(red, green, blue, 255)
+        {
+        }
+
+        public Color(System.Drawing.Color color)
+            : this(color.R, color.G, color.B, color.A)
         {
         }
 

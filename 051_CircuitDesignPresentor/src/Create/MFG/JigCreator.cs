@@ -96,7 +96,7 @@ namespace CircuitDesignPresentor.Create.MFG {
 				_eoi.CreateFigures.Add(new Pair<IFigure, string>(_jigF, layer));
 			}
 
-			UpdateTreeAction update = new UpdateTreeAction(_design, true);
+			UpdateTreeAction update = new UpdateTreeAction(_design, true, false, false);
 			_eoi.AddedObjectTreeNodeActions.Add(update);
 
 			// Applies every jig of this call as one operation, then redraws.

@@ -15,7 +15,7 @@ namespace CircuitDesignPresentor.Create.MFG
     using CircuitDesignPackage.Connectivity;
     using CircuitDesignPackage.Schematic;
     using CircuitDesignPackage.Entity.MFG;
-    // using CircuitDesignPresentor.Gui.MFG.Topology; (no file declares this namespace)
+    using CircuitDesignPresentor.Gui.MFG.Topology;
     using Text.MFG;    
     
     using System.Drawing.Drawing2D;

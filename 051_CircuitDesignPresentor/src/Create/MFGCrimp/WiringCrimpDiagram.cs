@@ -34,7 +34,7 @@ namespace CircuitDesignPresentor.Create.MFGCrimp
         /// Keyed by double, so lookups need the exact same key value; computed values that differ
         /// by rounding land in separate entries.
         /// </summary>
-        private Dictionary<double, List<MSymbol>> _SymbolBatch;
+        private Dictionary<double, List<CrimpDiagramBuilder.MSymbol>> _SymbolBatch;
 
         private double PntX { get; set; }
         private double PntY { get; set; }

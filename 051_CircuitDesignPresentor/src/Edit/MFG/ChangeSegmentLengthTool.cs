@@ -94,7 +94,7 @@ namespace CircuitDesignPresentor.Edit.MFG
                     // map and grid are rebuilt.
                     if (MFGHelper.NodeLengthMap.ContainsKey(_design.Id))
                         MFGHelper.NodeLengthMap[_design.Id].Clear();
-                    MFGHelper.UpdateMfgMapAndGrid(_design, 3, isNewNode: true, isPartialRemove: false, deletedSgmIds: null);
+                    MFGHelper.UpdateMfgMapAndGrid(_design, 3, true, false, null);
                     Cursor.Current = Cursors.Default;
                 }
                 _design.Presentor.SelectionService.ClearAllSelections();
@@ -121,8 +121,8 @@ namespace CircuitDesignPresentor.Edit.MFG
         {
             _lengthenSegment.HighlightDraw(graphics, _design.Presentor.View.ViewHandler, _ghostPen);
             if (_lenBFF != null) _lenBFF.HighlightDraw(graphics, _design.Presentor.View.ViewHandler, _ghostPen, Brushes.Magenta);//모든 선분 글자
-            var matLci = _lcis[(int)FigureCategory.Material];//Material도형
-            var wblLci = _lcis[(int)FigureCategory.WhtBundle];
+            var matLci = _lcis[(int)MfgLayerCategory.SchmSymbol];//Material도형
+            var wblLci = _lcis[(int)MfgLayerCategory.HarnessSchm];
             foreach (var cpy in matLci.Cpys) cpy.HighlightDraw(graphics, _design.Presentor.View.ViewHandler, _ghostPen);
             foreach (var cpy in wblLci.Cpys) cpy.HighlightDraw(graphics, _design.Presentor.View.ViewHandler, _ghostPen);
 
@@ -138,9 +138,9 @@ namespace CircuitDesignPresentor.Edit.MFG
         /// </summary>
         private void Init()
         {
-            var matLci = _lcis[(int)FigureCategory.Material];//Material도형
-            var wblLci = _lcis[(int)FigureCategory.WhtBundle];
-            var eppLci = _lcis[(int)FigureCategory.BackFillText];//글씨
+            var matLci = _lcis[(int)MfgLayerCategory.SchmSymbol];//Material도형
+            var wblLci = _lcis[(int)MfgLayerCategory.HarnessSchm];
+            var eppLci = _lcis[(int)MfgLayerCategory.DimText];//글씨
             var lenTextId = _segmentSchm.FollowTexts["Length"];
             var baseLenText = eppLci.Layer.FindFigure(lenTextId) as TextFigure;
             // The length text shown while dragging and committed comes from this text as it was on
@@ -313,7 +313,7 @@ namespace CircuitDesignPresentor.Edit.MFG
             var ea = new UpdateEntityAction(_design.CDocument.EntityMgr, cSegment, cSegment_Cpy); actions.Add(ea);
 
             var lenTextId = _segmentSchm.FollowTexts["Length"];
-            var eppLayer = _lcis[(int)FigureCategory.BackFillText].Layer;
+            var eppLayer = _lcis[(int)MfgLayerCategory.DimText].Layer;
             var eppText = eppLayer.FindFigure(lenTextId);
             var eppText_New = eppText.Copy();
             var textNew = eppText_New as IText;
@@ -366,7 +366,7 @@ namespace CircuitDesignPresentor.Edit.MFG
                 }
             }
 
-            var lci = _lcis[(int)FigureCategory.WhtBundle];
+            var lci = _lcis[(int)MfgLayerCategory.HarnessSchm];
             var sgmFigure = lci.Layer.FindFigure(_segmentId);
             var sgmFigure_New = new SegmentFigure(_lengthenSegment as ILineSegment);
             actions.Add(new ChangeGeometryAction(sgmFigure, sgmFigure_New));

@@ -138,7 +138,7 @@ namespace CircuitDesignPresentor.Gui.MFG.Component {
             var bundles = MFGHelper.GetSegmentWireNameMap(_design);
             if (bundles.ContainsKey(figs[0].UniqueName))
             {
-                var frmBundSeg = new Window.ClientItem.Frm.FrmMFGSegmentWire(_design,bundles[figs[0].UniqueName], false);
+                var frmBundSeg = new FrmMFGSegmentWire(_design,bundles[figs[0].UniqueName], false);
                 frmBundSeg.TopMost = true;
                 frmBundSeg.ShowDialog();
             }

@@ -1507,7 +1507,7 @@ namespace CircuitDesignPresentor.Helper.MFG.Arrage
             PointD rast = new PointD(LogicalPoint.X, LogicalPoint.Y);
 
             Point rast_pt = new Point();
-            ViewUtil.ConvertToPixelCoord(App.ActiveDesign.Presentor.View, LogicalPoint, out rast_pt);
+            ViewUtil.ConvertToPixelCoord(App.ActiveDesign.Presentor.View, LogicalPoint, ref rast_pt);
             return new Point(rast_pt.X, rast_pt.Y);
         }
 

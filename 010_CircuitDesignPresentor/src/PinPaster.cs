@@ -45,9 +45,9 @@ namespace CircuitDesignPresentor
                 // Inner pins that were not part of the paste are skipped, so the copy never links
                 // back to an original pin.
                 if (string.IsNullOrEmpty(pasteSchmId)) continue;
-                if (_parentType == EntityType.어댑터)
+                if (_parentType == EntityType.DEVICE)
                 {
-                    // The pin-connection flag is set only under an adapter parent and only when at
+                    // The pin-connection flag is set only under a device parent and only when at
                     // least one inner pin was pasted.
                     _connectWithPin = true;
                 }

@@ -163,7 +163,8 @@ namespace CircuitDesignPresentor.Connection
             // null checks of their own.
             if (pinSchm == null || segSchm == null || wireSchm == null || pt == PointType.None) return;
 
-            pinSchm.AddGlueElement(new GlueElement(segSchm, pt));
+            // A pin has a single glue point, the first.
+            pinSchm.AddGlueElement(new GlueElement(segSchm, pt), 0);
             segSchm.AddMatchId(pinSchm);
             wireSchm.AddMatchId(pinSchm);
         }

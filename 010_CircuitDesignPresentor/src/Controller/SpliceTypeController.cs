@@ -88,7 +88,7 @@ namespace CircuitDesignPresentor.Controller
             // text moves are queued against it.
             AddGridAction();
             IndicatorActive();
-            AddFollowTxtMoveActionsByMove(CircuitLayerCategory.接線盒_Splice);
+            AddFollowTxtMoveActionsByMove(CircuitLayerCategory.ModelNumber02Layer);
         }
 
         public override void Redraw(Graphics graphics)

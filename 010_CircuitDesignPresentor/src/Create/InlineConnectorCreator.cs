@@ -78,11 +78,11 @@ namespace CircuitDesignPresentor.Create
             eoi.CreateFigures.Add(new Pair<IFigure, string>(_jackConnFig, CircuitLayerCategory.RectSymbol.ToString()));
 
             /// Connectivity Pin Entity 생산
-            ConnectorEntity plugPin = new ConnectorEntity { SubType = (int)ConnectorSubType.PlugConnector };
-            ConnectorEntity jackPin = new ConnectorEntity { SubType = (int)ConnectorSubType.JackConnector };
+            ConnectorEntity plugPin = new ConnectorEntity { SubType = (int)EntityType.PlugConnector };
+            ConnectorEntity jackPin = new ConnectorEntity { SubType = (int)EntityType.JackConnector };
             // Names come from per-type creation counts, with plug and jack counted apart.
-            plugPin.Name = _design.Project.NameByCreationCount((int)EntityType.ConnectorType, (int)ConnectorSubType.PlugConnector, "");
-            jackPin.Name = _design.Project.NameByCreationCount((int)EntityType.ConnectorType, (int)ConnectorSubType.JackConnector, "");
+            plugPin.Name = _design.Project.NameByCreationCount((int)EntityType.ConnectorType, (int)EntityType.PlugConnector, "");
+            jackPin.Name = _design.Project.NameByCreationCount((int)EntityType.ConnectorType, (int)EntityType.JackConnector, "");
 
             /// make ICircuitEntity
             eoi.CreateModels.Add(plugPin);

@@ -265,7 +265,7 @@ namespace CircuitDesignPresentor.Create
             List<IFigure> figures = FindNetFigures();
 
             int c = _points.Count;
-            var jumpCreating = new JumpSegmentCreator(_design, (EntityType)NetType.Segment);
+            var jumpCreating = new JumpSegmentCreator(_design, EntityType.NetSegment);
             // Each consecutive point pair is one drawn segment, so n points give n−1 segments.
             // With fewer than two points, no segments are made.
             for (int i = 0; i < c - 1; i++)
@@ -328,7 +328,7 @@ namespace CircuitDesignPresentor.Create
 
                 foreach (IFigure subSegment in subSegments)
                 {
-                    SchmConn networkSchm = new SchmConn() { Id = subSegment.UniqueName, Type = NetType.Segment };
+                    SchmConn networkSchm = new SchmConn() { Id = subSegment.UniqueName, Type = (int)EntityType.NetSegment };
 
                     schemSegCvties.Add(networkSchm);
                     segments.Add(subSegment);
@@ -341,14 +341,14 @@ namespace CircuitDesignPresentor.Create
         public void SetStyle(IEnumerable<IFigure> segments)
         {
             ProjectSetting ps = _design.Project.Setting;
-            SystemVariables segStyle = FindSettings.SystemVariableConvertor(NetType.Segment);
+            SystemVariables segStyle = FindSettings.SystemVariableConvertor((int)EntityType.NetSegment);
             System.Drawing.Color segColor = FindSettings.LineColor(ps, segStyle.ToString());
             PenDecoration segPen = FindSettings.LineStyle(ps, segStyle.ToString());
             System.Drawing.Drawing2D.DashStyle lineStyle = SettingUtility.GetDashStyle((short)segPen.LinePattern);
 
             foreach (IFigure p in segments)
             {
-                p.Category = NetType.Segment;
+                p.Category = (int)EntityType.NetSegment;
                 p.StrokeColor = segColor;
                 p.StrokeThickness = segPen.LineThickness;
                 p.StrokeDashStyle = lineStyle;
@@ -495,7 +495,7 @@ namespace CircuitDesignPresentor.Create
             }
 
             EntityConn mergeCvty = new EntityConn(net.Id);
-            SchmConn mergeSchm = new SchmConn(CircuitDesignPackage.Generator.NewId(), mergeCvty.Id) { Type = NetType.Segment };
+            SchmConn mergeSchm = new SchmConn(CircuitDesignPackage.Generator.NewId(), mergeCvty.Id) { Type = (int)EntityType.NetSegment };
             WireCreationInfo wci = new WireCreationInfo(net, mergeCvty, mergeSchm, segSchms);
 
             if (segSchms != null)
@@ -521,7 +521,7 @@ namespace CircuitDesignPresentor.Create
 
             // Asks for the next net name, which increments the naming counter as a side effect, so
             // each call uses up one name.
-            var creationInfo = ocm.CreationInfo(NetType.Segment, -1);
+            var creationInfo = ocm.CreationInfo((int)EntityType.NetSegment, -1);
             var name = creationInfo.IncreaseThenCurrentName;
             return name;
         }
@@ -551,7 +551,7 @@ namespace CircuitDesignPresentor.Create
 
                 // Only figures whose schema is a Net segment count as crossing candidates; other
                 // figures on the layer are ignored.
-                if (!schm.Type.Equals(NetType.Segment))
+                if (!schm.Type.Equals((int)EntityType.NetSegment))
                     continue;
 
                 figures.Add(figure);

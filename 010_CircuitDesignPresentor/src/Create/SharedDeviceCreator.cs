@@ -126,7 +126,7 @@ namespace CircuitDesignPresentor.Create
         private void UptOffPageSchm(SchmConn devSchmCvty, IFigure devFig) // shared일 (장치) 심볼 생성할 시 차지하는 OffPage 심볼 그림
         {
             OffPageSymbolCreator opsCreator = new OffPageSymbolCreator(_design);
-            IFigure opFig = opsCreator.CreateSharedSymbol(devFig, Direction.All, _grid);
+            IFigure opFig = opsCreator.CreateSharedSymbol(devFig, Direction.None, _grid);
             // Category -3000 makes the directional off-page figure show an extended shadow.
             opFig.Category = -3000; // 방향성 있는 fig 를 위해 Category = -3000 으로 하여 연장 그림자 표시
             string opLevel = CircuitLayerCategory.Offpages.ToString();

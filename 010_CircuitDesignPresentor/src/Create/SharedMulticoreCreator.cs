@@ -50,7 +50,7 @@ namespace CircuitDesignPresentor.Create
             EntityOperationInfo eoi = new EntityOperationInfo();
             // These fresh records are used only when the multicore has no Usage yet; an existing
             // Usage replaces both with the stored records.
-            EntityConn existEConn = new EntityConn(_multicoreEntity.Id) { EntityChar = EntityCharacter.쉴드선 };
+            EntityConn existEConn = new EntityConn(_multicoreEntity.Id) { EntityChar = EntityCharacter.Shared };
             SchmConn existSchm = new SchmConn(Generator.NewId(), existEConn.Id, _multicoreEntity) { Type = _multicoreEntity.SubType };
 
             Usage usage = _design.CDocument.UsageMgr.Find<Usage>(_multicoreEntity.Id);

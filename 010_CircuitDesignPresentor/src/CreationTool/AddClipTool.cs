@@ -356,7 +356,7 @@ namespace CircuitDesignPresentor.CreationTool
 
         public void Redraw(Graphics graphics)
         {
-            _clipF.HighlightDraw(graphics, m_design.Presentor.View.ViewHandler, gw, _brush);
+            _clipF.HighlightDraw(graphics, m_design.Presentor.View.ViewHandler, _collistionPen, _brush);
 
             Font font = GraphicsFactory.GetFont("Arial");
             // Scales the drawing by 15 so the help text is readable. The y offsets of 1.2 and 2.4

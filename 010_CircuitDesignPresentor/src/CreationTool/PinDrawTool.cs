@@ -92,13 +92,13 @@ namespace CircuitDesignPresentor.CreationTool
             // Element, 포인트, 포인트 유무
             SchmConn spm = FindQueries.Schm(_design, _pinOwnerFig.UniqueName);
 
-            if (spm.Type == (int)TypeCode.Connector)
+            if (spm.Type == (int)EntityType.Connector)
             {
                 List<IFigure> segFigs = GeometryHelper.ExtractPinPlacementSegmentFromCompoundFig(_pinOwnerFig, (Direction)(-1));
                 _ghostPinList.AddRange(GeometryHelper.GetPinFiguresOfSegmentFigures(_design, segFigs, spm));
             }
 
-            if (spm.Type == (int)TypeCode.Plug)
+            if (spm.Type == (int)EntityType.Plug)
             {
                 IFigure segFig = GeometryHelper.ExtractPinPlacementSegmentFromPlug(_pinOwnerFig);
 
@@ -109,7 +109,7 @@ namespace CircuitDesignPresentor.CreationTool
                 _ghostPinList.AddRange(GeometryHelper.GetPinFiguresOfSegmentFigures(_design, segFigs, spm));
             }
 
-            if (spm.Type == (int)TypeCode.Jack)
+            if (spm.Type == (int)EntityType.Jack)
             {
                 // Jacks pass a computed direction, while connectors pass -1 cast to Direction.
                 Direction dir = DirectionUtil.GetJackDirection(_design, _pinOwnerFig, true);
@@ -217,7 +217,7 @@ namespace CircuitDesignPresentor.CreationTool
 
             // ghost pin
             if(_ghostPin != null)
-                _ghostPin.HighlightDraw(graphics, _design.Presentor.View.ViewHandler, gw, null);
+                _ghostPin.HighlightDraw(graphics, _design.Presentor.View.ViewHandler, _collistionPen, null);
         }
 
         public void Update() { }

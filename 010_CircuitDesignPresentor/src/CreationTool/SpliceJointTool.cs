@@ -159,7 +159,7 @@ namespace CircuitDesignPresentor.CreationTool
             if (this.CanShowGuideLine)
             {
                 if (this._jointTableF != null)
-                    this._jointTableF.HighlightDraw(graphics, viewHandler, this.gw, this._brush);
+                    this._jointTableF.HighlightDraw(graphics, viewHandler, this._collistionPen, this._brush);
 
                 this._guideSegment.HighlightDraw(graphics, viewHandler, this._defaultPen, null);
             }

@@ -153,7 +153,7 @@ namespace CircuitDesignPresentor.Delete
             {
                 if (deletor.Entity != null)
                 {
-                    switch (deletor.Entity.TypeEnum)
+                    switch ((EntityType)deletor.Entity.Type)
                     {
                         case EntityType.DrawingMark:
                             marks.Add(deletor);
@@ -393,7 +393,7 @@ namespace CircuitDesignPresentor.Delete
             foreach (Pair<EntityPack, int> pair in shareCntPairMap.Values)
             {
                 EntityPack p = pair.FirstItem;
-                if (p.TypeEnum == EntityType.Pin)
+                if ((EntityType)p.Type == EntityType.Pin)
                 {
                     string parentId = FindQueries.ParentEntityId(_design, p);
                     if (string.IsNullOrEmpty(parentId)) continue;

@@ -53,7 +53,7 @@ namespace CircuitDesignPresentor.Delete
                 SchmConn isolMiddleSegmentSchm = item.Value;
                 // Middle-range segments never start a group; they join one only when a walk
                 // reaches them.
-                if (isolMiddleSegmentSchm.MiddleRangeSegmentSchm())
+                if (BoolQueries.MiddleRangeSegmentSchm(isolMiddleSegmentSchm))
                     continue;
 
                 /// 시작지점에 연결된 Segment들을 찾는다.

@@ -121,7 +121,7 @@ namespace CircuitDesignPresentor.Create.Symbol
             // Stroke colour, thickness and dash are read once from the create-pin settings and
             // shared by every pin.
             ProjectSetting projectSetting = new ProjectSetting();
-            SystemVariables var = FindSettings.SystemVariableConvertor((ushort)LyCategory.CreatePin);
+            SystemVariables var = FindSettings.SystemVariableConvertor(MfgConstant.CT_P);
             Color lineColor = FindSettings.LineColor(projectSetting, var.ToString());
             PenDecoration lineStyle = FindSettings.LineStyle(projectSetting, var.ToString());
             DashStyle dash = SettingUtility.GetDashStyle((short)lineStyle.LinePattern);

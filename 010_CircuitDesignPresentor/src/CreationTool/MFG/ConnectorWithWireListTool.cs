@@ -122,7 +122,7 @@ namespace CircuitDesignPresentor.CreationTool.MFG
             if (CanDraw)
             {
                 if (_cm.ConnectorFig != null)
-                    _cm.ConnectorFig.HighlightDraw(graphics, _design.Presentor.View.ViewHandler, gw, _brush);
+                    _cm.ConnectorFig.HighlightDraw(graphics, _design.Presentor.View.ViewHandler, _collistionPen, _brush);
             }
         }
 

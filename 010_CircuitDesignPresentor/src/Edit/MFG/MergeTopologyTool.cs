@@ -189,7 +189,7 @@ namespace CircuitDesignPresentor.Edit.MFG
             {
                 foreach (var node in _hitNodes)
                 {
-                    node.HighlightDraw(graphics, _design.Presentor.View.ViewHandler, gw, null);
+                    node.HighlightDraw(graphics, _design.Presentor.View.ViewHandler, _collistionPen, null);
                 }
             }
 

@@ -121,10 +121,12 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
       private void Init()
       {
          ArrayList connNames = new ArrayList();
-         var prj = NetObjGetter.FindOneDocument<ProjectDB>(Tables.ProjectProperties, _projectId, AccessConfiguration.ActiveModule);
+         // The project and its managers are read where ProjectDAO saves them.
+         string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
+         var prj = NetObjGetter.FindDocument<ProjectDB>(dbName, CollectionNames.Project, _projectId);
          if (prj == null) return;
 
-         var entMgr = NetObjGetter.FindOneDocument<EntityManager>(Tables.ConnectorManager, prj.ConnListMgrId, AccessConfiguration.ActiveModule);
+         var entMgr = NetObjGetter.FindDocument<EntityManager>(dbName, CollectionNames.EntityManager, prj.ConnListMgrId);
          if (entMgr == null)
          {
             gridConnCtrl.DataSource = null;

@@ -93,7 +93,7 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
             // This must run after GetPlugInfoPerDesign, which fills _libIds. It fills
             // _libToSymolIds, which GetPlugFigs and ComparePlugSize read.
             _symbolMap = DBCommand.GetMainSymbolFcMapByLibraryIds(_libIds.Keys, SymbolViewType.Symbol, _libToSymolIds);
-            _symdocMap = NetObjGetter.FindDocuments<SymbolDocument>(Tables.Symbol, _symbolMap.Keys, Apps.Report.ToString());
+            _symdocMap = NetObjGetter.FindDocuments<SymbolDocument>(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.SymbolEditor.ToString()), CollectionNames.Symbol, _symbolMap.Keys);
 
             // Sorting must finish before the page layout, because placement order follows list
             // order.

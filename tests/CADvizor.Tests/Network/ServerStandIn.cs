@@ -22,6 +22,8 @@ namespace CADvizor.Tests.Network
     /// </summary>
     public sealed class ServerStandIn : IDisposable
     {
+        /// <summary>The collection of the test classes that share the stand-in.</summary>
+        public const string Collection = "Server stand-in";
         public const string KimPassword = "Secret#12";
         public const string LeePassword = "Hello#345";
 
@@ -127,5 +129,14 @@ namespace CADvizor.Tests.Network
                 return p.ExitCode;
             }
         }
+    }
+
+    /// <summary>
+    /// The test classes that talk to the servers run one after another against one stand-in: the
+    /// client's network connects once a process, to the ports of the first access.ini it reads.
+    /// </summary>
+    [CollectionDefinition(ServerStandIn.Collection)]
+    public class ServerStandInCollection : ICollectionFixture<ServerStandIn>
+    {
     }
 }

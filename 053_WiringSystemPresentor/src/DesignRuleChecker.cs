@@ -71,7 +71,7 @@ namespace WiringSystem.Presentor
                 List<string> optionVars = new List<string>();
                 // Execute reports false for an expression the processor cannot evaluate against
                 // the part options. Empty expressions are passed through as well.
-                bool isGood = processor.Execute(wire.OptionExpression, out optionVars);
+                bool isGood = processor.Execute(wire.OptionExpression, ref optionVars);
 
                 if (!isGood)
                 {

@@ -23,5 +23,10 @@ namespace WiringSystem.Presentor
         SortingOthers = 18,
         SortingGnWire = 19,
         SortingScWire = 20,
+        // Sorting kinds CommonExclusiveSubExcelSaver's BOM conversion names (they keep the work and
+        // item code of the kind before them); no file fills them, so they take the next codes.
+        SortingEtc = 21,
+        SortingTerInnerSeal = 22,
+        SortingOthers1 = 23,
     }
 }

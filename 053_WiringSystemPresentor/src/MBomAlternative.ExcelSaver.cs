@@ -152,7 +152,7 @@ namespace WiringSystem.Presentor
             releaseObj.Add(currRange);
             // Writing a 2-D array into a resized range sets all cells in one call instead of one
             // call per cell.
-            currRange.Value = prtMRow;
+            currRange.set_Value(Type.Missing, prtMRow);
 
             currRange = currRange.EntireColumn;
             currRange.AutoFit();
@@ -164,7 +164,7 @@ namespace WiringSystem.Presentor
 
             currRange = currRange.get_Resize(ptnCnt, 1);
             releaseObj.Add(currRange);
-            currRange.Value = prtMRowQty;
+            currRange.set_Value(Type.Missing, prtMRowQty);
             // 각각 한개의 IDNO가 아닌 여러개의 IDNO가 잡히는 경우
             // Unique Id 리스트와 해당 구조체 (구조체 아님 파츠 갯수가 꼭 3개는 아니므로 ) (여러개 IDNO )
             string[] uniqStr = new string[uniqCnt+1];
@@ -187,7 +187,7 @@ namespace WiringSystem.Presentor
             currRange = currRange.get_Resize(1, uniqCnt + 1);
             releaseObj.Add(currRange);
 
-            currRange.Value = uniqStr; // 여러 IDNO가 배정됨.
+            currRange.set_Value(Type.Missing, uniqStr); // 여러 IDNO가 배정됨.
             // Rotates the header text 90 degrees so long IDs stay in narrow columns.
             currRange.Orientation = 90;
 
@@ -207,7 +207,7 @@ namespace WiringSystem.Presentor
             currRange = currRange.get_Resize(ptnCnt, uniqCnt);
             releaseObj.Add(currRange);
 
-            currRange.Value = drawMatrix;
+            currRange.set_Value(Type.Missing, drawMatrix);
             currRange = currRange.EntireColumn;
             currRange.AutoFit();
             releaseObj.Add(currRange);

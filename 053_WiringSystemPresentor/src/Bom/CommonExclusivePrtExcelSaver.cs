@@ -107,7 +107,7 @@ namespace WiringSystem.Presentor.Bom {
             Excel.Workbook workbook = workbooks.Add(Type.Missing);
             Excel.Sheets worksheets = (Excel.Sheets)workbook.Worksheets;
             int index = 1;
-            Excel.Worksheet worksheet = (Excel.Worksheet)worksheets.get_Item(index);
+            Excel.Worksheet worksheet = (Excel.Worksheet)worksheets[index];
             Excel.Range range = worksheet.Cells;
 
             // Alerts are turned off so SaveAs overwrites an existing PARTLIST.xlsx without a
@@ -136,11 +136,11 @@ namespace WiringSystem.Presentor.Bom {
             // counts, row 1 from column 2 holds the virtual part header, row 2 from column 3 holds
             // circuit counts, and the matrix starts at (3,3).
             string cell = ExcelWriteUtil.GetCellString(3, 1);
-            Excel.Range xRangeR = worksheet.Range[cell];
+            Excel.Range xRangeR = worksheet.get_Range(cell);
             optimizers.Add(xRangeR);
             // Resize must match the array dimensions exactly. A [rCount,1] array needs a
             // [rCount,1] range, or values are repeated or truncated.
-            xRangeR = xRangeR.Resize[rCount, 1]; // 행, 열 픻요한 확인 사이즈 변경 후 전체 선택
+            xRangeR = xRangeR.get_Resize(rCount, 1); // 행, 열 픻요한 확인 사이즈 변경 후 전체 선택
             optimizers.Add(xRangeR);
             xRangeR.Value2 = rPNameCells;
             xRangeR = xRangeR.EntireColumn;
@@ -148,9 +148,9 @@ namespace WiringSystem.Presentor.Bom {
             optimizers.Add(xRangeR);
 
             cell = ExcelWriteUtil.GetCellString(3, 2);
-            xRangeR = worksheet.Range[cell];
+            xRangeR = worksheet.get_Range(cell);
             optimizers.Add(xRangeR);
-            xRangeR = xRangeR.Resize[rCount, 1]; // 행, 열 픻요한 확인 사이즈 변경 후 전체 선택
+            xRangeR = xRangeR.get_Resize(rCount, 1); // 행, 열 픻요한 확인 사이즈 변경 후 전체 선택
             optimizers.Add(xRangeR);
             xRangeR.Value2 = counts;
 
@@ -166,9 +166,9 @@ namespace WiringSystem.Presentor.Bom {
                 vtTimes[vpIter] = m_vtParts[vpIter].TotalCircuitCount;
             }
             cell = ExcelWriteUtil.GetCellString(1, 2);
-            xRangeR = worksheet.Range[cell];
+            xRangeR = worksheet.get_Range(cell);
             optimizers.Add(xRangeR);
-            xRangeR = xRangeR.Resize[1, vpCount + 1];
+            xRangeR = xRangeR.get_Resize(1, vpCount + 1);
             optimizers.Add(xRangeR);
             xRangeR.Value2 = vpNames;
             xRangeR.Orientation = Excel.XlOrientation.xlUpward;
@@ -182,16 +182,16 @@ namespace WiringSystem.Presentor.Bom {
             // 회선용도 먼저 입력...
             cell = ExcelWriteUtil.GetCellString(2, 3);
             // Written from an int array so Excel stores numbers rather than text.
-            xRangeR = worksheet.Range[cell]; // 반드시 숫자 입력!!!!
+            xRangeR = worksheet.get_Range(cell); // 반드시 숫자 입력!!!!
             optimizers.Add(xRangeR);
-            xRangeR = xRangeR.Resize[1, vpCount];
+            xRangeR = xRangeR.get_Resize(1, vpCount);
             optimizers.Add(xRangeR);
             xRangeR.Value2 = vtTimes;
 
             cell = ExcelWriteUtil.GetCellString(3, 3);
-            xRangeR = worksheet.Range[cell];
+            xRangeR = worksheet.get_Range(cell);
             optimizers.Add(xRangeR);
-            xRangeR = xRangeR.Resize[rCount, vpCount];
+            xRangeR = xRangeR.get_Resize(rCount, vpCount);
             optimizers.Add(xRangeR);
             xRangeR.Value2 = cellOutputs;
             xRangeR = xRangeR.EntireColumn;

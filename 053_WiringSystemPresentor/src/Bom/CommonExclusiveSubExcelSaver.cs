@@ -167,7 +167,7 @@ namespace WiringSystem.Presentor.Bom
                 var mid = vtPart.MidSubListByCircuitNameMap[headCircuitName];
                 if (!m_subListByPartNumbers.ContainsKey(mid.PartNumber))
                 {
-                    WireSubListWriter writer = new WireSubListWriter(mid, this._Rev.ConnectorAdj, this._Rev.TwistTendril, m_designID);
+                    WireSubListWriter writer = new WireSubListWriter(mid, this._Rev.ConnectorAdj, this._Rev.TwistTendril, m_designID, currGroupData);
                     Dictionary<string, List<WireSubRecordDX>> subListByCircuitNameMap = writer.GetSubListDataByHeadCircuitName();
                     this.m_subListByPartNumbers.Add(mid.PartNumber, subListByCircuitNameMap);
                 }
@@ -331,7 +331,7 @@ namespace WiringSystem.Presentor.Bom
                                 // Parts found in GeneralTerminal are counted as terminals, and
                                 // everything else goes under tape and others. An unknown part
                                 // number still appears in the list.
-                                ItCode it = bsons.Count == 0 ? ItCode.SortingTapeAndOthers : ItCode.Terminal;
+                                ItCode it = bsons.Count == 0 ? ItCode.SortingOthers : ItCode.Terminal;
                                 if (bomMap[it].ContainsKey(fpcData)) bomMap[it][fpcData] = int.Parse(String.Format("{0}", bomMap[it][fpcData])) + 1; else bomMap[it].Add(fpcData, 1);
                             }
                         }
@@ -353,7 +353,7 @@ namespace WiringSystem.Presentor.Bom
                             {
                                 IMongoQuery query = Query.EQ("InternalNumber", tpcData);
                                 List<BsonDocument> bsons = new List<BsonDocument>(mongo.Find(query));
-                                ItCode it = bsons.Count == 0 ? ItCode.SortingTapeAndOthers : ItCode.Terminal;
+                                ItCode it = bsons.Count == 0 ? ItCode.SortingOthers : ItCode.Terminal;
                                 if (bomMap[it].ContainsKey(tpcData)) bomMap[it][tpcData] = int.Parse(String.Format("{0}", bomMap[it][tpcData])) + 1; else bomMap[it].Add(tpcData, 1);
                             }
                         }

@@ -143,7 +143,7 @@ namespace WiringSystem.Presentor.Bom
                     string key = matt + " " + string.Format("{0:N2}", cSQ) + " " + color;
                     if (!_ErrMap.ContainsKey(key))
                     {
-                        WiringSystem.Presentor.Report.Data.LibType type = w.Wiretype.Equals("Shield") || w.Wiretype.Equals("Twisted") ? WiringSystem.Presentor.Report.Data.LibType.ShieldTubeWire : WiringSystem.Presentor.Report.Data.LibType.Wire;
+                        WiringSystem.Presentor.Report.Data.LibType type = w.Wiretype.Equals("Shield") || w.Wiretype.Equals("Twisted") ? WiringSystem.Presentor.Report.Data.LibType.SpecialWire : WiringSystem.Presentor.Report.Data.LibType.GeneralWire;
                         string err = "와이어 미등록";
                         WiringSystem.Presentor.Report.Data.LibErrInfo info = new WiringSystem.Presentor.Report.Data.LibErrInfo(type, key, err, "Wire List");
                         _ErrMap.Add(key, info);

@@ -92,7 +92,7 @@ namespace WiringSystem.Presentor.Bom
 
                 // Circuits with terminal-setting errors are dropped from the name-to-reference map
                 // so that later helpers that take this map leave them out.
-                wireNameToCircuitReferenceIdsMap.Remove(errs.Select(wce => wce.CircuitName));
+                DictionaryUtil.Remove(wireNameToCircuitReferenceIdsMap, errs.Select(wce => wce.CircuitName));
 
                 // シールド・アース対応で作成された配線要素ユニットを分類、
                 // cunMapにはシールド線以外のアッパーが残り
@@ -111,7 +111,7 @@ namespace WiringSystem.Presentor.Bom
 
                 // 絞ったcunMapに特殊配線要素ユニットを戻し、黒箱違反配線要素ユニットをcunMapから取り除く
                 specialCunMap.Copy(cunMap);
-                cunMap.Remove(brokenCunMap.Keys);
+                DictionaryUtil.Remove(cunMap, brokenCunMap.Keys);
 
                 // break対象の配線名一覧
                 var brokenSharpCoreNames = new List<string>(brokenCunMap.Keys);
@@ -188,7 +188,7 @@ namespace WiringSystem.Presentor.Bom
                 var mainCircuitSplitInfoMap = BOMHelper.GetMainCircuitSplitInfoMap(m_orgDesign, cunMap, m_partNumberOutput.SecondItem.RemoveIds, referencer);
                 // Split infos for broken cores are dropped so they are not relocated or merged
                 // below.
-                mainCircuitSplitInfoMap.Remove(brokenSharpCoreNames);
+                DictionaryUtil.Remove(mainCircuitSplitInfoMap, brokenSharpCoreNames);
 
                 // 圧着が起こるか起きないかに関わらず、繋がり連なっている配線ユニットの数が多い幹線スプライスに連なる結線ユニットを優先して、
                 // そのスプライスの穴側に寄せる （幹線スプライスの配置を中心に配線ユニットが分布するように配置を変更）
@@ -332,7 +332,7 @@ namespace WiringSystem.Presentor.Bom
                 // When every tube-inserted segment of this node has already been covered by an
                 // earlier node's combined tube, the node adds nothing and is skipped. Any segment
                 // still uncovered sends the whole node through again.
-                int insertedNum = insertedSegments.ContainsKeyCount(cun.BeforeCrimpingInsertTubeSegments.Keys);
+                int insertedNum = DictionaryUtil.ContainsKeyCount(insertedSegments, cun.BeforeCrimpingInsertTubeSegments.Keys);
                 if (insertedNum == segmentNum){
                     continue;
                 }

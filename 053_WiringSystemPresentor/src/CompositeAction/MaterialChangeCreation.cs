@@ -30,7 +30,7 @@ namespace WiringSystem.Presentor.CompositeAction
     /// <summary>
     /// Current Placed Material Figure Name changed by User, reflect here.
     /// </summary>
-    public class MaterialChangeCreation : ZenbeNex.Util.CompositeAction
+    public class MaterialChangeCreation : CompositeAction
     {
         /// <summary>
         /// Key SegmentID and Value dictionary key with CircuitID and Value with wireGauge for Segment

@@ -136,7 +136,7 @@ namespace WiringSystem.Presentor.CompositeAction
                 var addedPoint = new PointD(0,0);
                 // Stays an empty rectangle when there is no part number, so option and
                 // picked-point placements then align to its default coordinates.
-                ZenbeNex.Kernel.Rectangle2D partnumberbb=new Rectangle2D();
+                ZenbeNex.Kernel.IRectangle2D partnumberbb=new Rectangle2D();
                 #region part number
                 if (!string.IsNullOrEmpty(m_msla.PartNumber))
                 {

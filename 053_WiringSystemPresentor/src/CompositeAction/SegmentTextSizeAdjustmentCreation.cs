@@ -1,3 +1,4 @@
+using WiringSystem.Presentor.Helper;
 using GuiLabs.Undo;
 using System.Collections.Generic;
 using ZenbeNex;

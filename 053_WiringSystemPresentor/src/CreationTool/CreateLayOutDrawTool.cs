@@ -91,7 +91,7 @@ namespace WiringSystem.Presentor.CreationTool
 
             m_brush = Brushes.Red;
 
-            m_collCheck = new CollisionChecker2(Design.Presentor.View, design.Presentor.SelectionService, AppHelper.GetLayer(design, HarnessLayerType.Node));
+            m_collCheck = new CollisionChecker2(Design.Presentor.View, design.Presentor.SelectionService, AppHelper.GetLayer(design, HarnessLayerType.Node), null);
 
             m_hilightPen = PenSettingHelper.HilightPen_200Red10Round();
 

@@ -237,7 +237,7 @@ namespace WiringSystem.Presentor.CreationTool
 
             foreach (IFigure fig in IF)
             {
-                if (fig.Category.Equals((int)HarnessLayerType.Connector)) continue;
+                if (fig.Category.Equals((int)WiringSystem.Model.ItemCategory.ConnectorAssignment)) continue;
                 if (fig.Category.Equals((int)HarnessLayerType.Segment))
                     continue;
                 if (!Splist.ContainsKey(fig.UniqueName))

@@ -171,7 +171,7 @@ namespace WiringSystem.Presentor.CreationTool
                     }
                 }
 
-                m_design.Presentor.View.RenderAll(isAtRear:true);
+                m_design.Presentor.View.RenderAll(true);
             }
         }
 

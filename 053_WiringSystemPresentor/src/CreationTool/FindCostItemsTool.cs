@@ -324,7 +324,7 @@ namespace WiringSystem.Presentor.CreationTool
 
             m_design.Presentor.View.ViewHandler.SetViewPort(view);
 
-            m_design.Presentor.View.RenderAll(isAtRear:true);
+            m_design.Presentor.View.RenderAll(true);
 
             // Each move starts a new selection timer. The earlier one is overwritten, and its
             // pulse and count continue with the new one.

@@ -42,7 +42,7 @@ namespace WiringSystem.Presentor.CreationTool
             m_hilightPen = PenSettingHelper.HilightPen_200Red10Round();
             m_collCheck = new CollisionChecker<T>(design.Presentor.View,
                                                                       design.Presentor.SelectionService,
-                                                                      AppHelper.GetLayer(design, collCheckLayer));
+                                                                      AppHelper.GetLayer(design, collCheckLayer), null);
         }
         #endregion
 
@@ -68,8 +68,7 @@ namespace WiringSystem.Presentor.CreationTool
             }
             else
             {
-                RestoreSelectionModeAction cmd = new RestoreSelectionModeAction(m_design.Presentor.View);
-                cmd.Run();
+                m_design.Presentor.View.RestoreSelectionMode();
             }
         }
         public void OnMouseDoubleDown(MouseEventArgs e)
@@ -82,8 +81,7 @@ namespace WiringSystem.Presentor.CreationTool
             ViewUtil.ConvertToCadCoord(m_design.Presentor.View, e.Location, ref m_movePoint);
             m_design.Presentor.SelectionService.SetupHitTestInfo(e.Location);
             m_collCheck.Execute(m_movePoint);
-            DynamicViewAction viewCmd = new DynamicViewAction(m_design.Presentor.View);
-            m_design.Presentor.ActionManager.Enqueue(viewCmd);
+            m_design.Presentor.View.UpdateDynamicView();
         }
         public void OnMouseUp(MouseEventArgs e)
         {

@@ -107,8 +107,7 @@ namespace WiringSystem.Presentor.CreationTool
 
             if (CanDraw)
             {
-                DynamicViewAction viewCmd = new DynamicViewAction(m_design.Presentor.View);
-                m_design.Presentor.ActionManager.Enqueue(viewCmd);
+                m_design.Presentor.View.UpdateDynamicView();
             }
         }
         public void OnMouseUp(MouseEventArgs e)

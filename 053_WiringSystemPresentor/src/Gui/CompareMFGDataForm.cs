@@ -514,7 +514,7 @@ namespace WiringSystem.Presentor.Gui
                 errDlg.SetLibErrInfoInListView(errorDic);
                 errDlg.ShowDialog();
             }
-            List<IFigure> aa = new CompareDesignFigure(AA, BB, null,null).Compare();
+            List<IFigure> aa = new CompareDesignFigure(AA, BB, null,null, false, null).Compare();
             
             var containerAA = new BasicFigureContainer(DWGcadControl) { SaveFigures = new List<IFigure>(aa) };
 

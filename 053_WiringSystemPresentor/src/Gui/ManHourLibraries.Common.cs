@@ -14,9 +14,9 @@ using DevExpress.XtraGrid.Columns;
 using MongoRepository;
 using MongoDB.Bson;
 using MongoDB.Driver;
-using BaseUI = WiringSystem.Presentor.Core.Gui.BaseUI;
-using HubUI = WiringSystem.Presentor.Core.Gui.HubUI;
-using WindowsManager = WiringSystem.Presentor.Core.Gui.WindowsManager;
+// using BaseUI = WiringSystem.Presentor.Core.Gui.BaseUI; (no file declares this type)
+// using HubUI = WiringSystem.Presentor.Core.Gui.HubUI; (no file declares this type)
+// using WindowsManager = WiringSystem.Presentor.Core.Gui.WindowsManager; (no file declares this type)
 using WiringSystem.Model;
 // using WiringSystem.Presentor.Utils.Range; (no file declares this namespace)
 // using WiringSystem.Presentor.Gui.Editor; (no file declares this namespace)

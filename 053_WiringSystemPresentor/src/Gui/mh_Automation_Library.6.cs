@@ -19,7 +19,7 @@ using DevExpress.XtraSplashScreen;
 using WiringSystem.Model;
 using WiringSystem.Model.Parts;
 // using WiringSystem.Model.Quotation; (no file declares this namespace)
-using Processor = WiringSystem.Model.Processor;
+// using Processor = WiringSystem.Model.Processor; (no file declares this type)
 
 #endregion
 

@@ -25,7 +25,7 @@ using ZenbeNex.Kernel;
 using GuiLabs.Undo;
 using WiringSystem.Model.Parts;
 // using Lemonade.Relation; (no file declares this namespace)
-using JsonSerializer = Lemonade.Core.JsonSerializer;
+// using JsonSerializer = Lemonade.Core.JsonSerializer; (no file declares this type)
 using DevExpress.Utils;
 using System.IO;
 // using Lemonade.Geometry; (no file declares this namespace)
@@ -357,7 +357,7 @@ namespace WiringSystem.Presentor.Helper
                     // other colour is used as is. tapeColorDic must hold every code
                     // getMarkTapeCode can return other than CROSSTAPE, including the empty string
                     // for an unknown block name, or the lookup throws.
-                    Color setColor = tapeColorDic[tCd].ToArgb() == Color.Black.ToArgb() ? Color.White : tapeColorDic[tCd].ToArgb() == 0 ? Color.White : tapeColorDic[tCd];
+                    System.Drawing.Color setColor = tapeColorDic[tCd].ToArgb() == System.Drawing.Color.Black.ToArgb() ? System.Drawing.Color.White : tapeColorDic[tCd].ToArgb() == 0 ? System.Drawing.Color.White : tapeColorDic[tCd];
                     foreach (IFigure figure in figures)
                     {
                         if (figure is TextFigure)
@@ -569,7 +569,7 @@ namespace WiringSystem.Presentor.Helper
                 }
                 else
                 {
-                    bFigure.StrokeColor = Color.Blue;
+                    bFigure.StrokeColor = System.Drawing.Color.Blue;
                     iFigureList.Add(bFigure.Copy());
                 }
             }

@@ -189,10 +189,10 @@ namespace WiringSystem.Presentor.Helper
                         // A cavity belongs to the first slot whose box its text box intersects; if
                         // boxes of two slots overlap the text, the earlier slot in slotFigures
                         // wins.
-                        if (slotFigures.Any(sf => bBox.Intersects(sf.FitBox)))
+                        if (slotFigures.Any(sf => bBox.Intersect(sf.FitBox)))
                         {
                             //SlotFigure와 겹치는 Cavity 인 경우 cavity는 slotofigure 자식이된다.
-                            var conId = slotFigures.First(sf => bBox.Intersects(sf.FitBox)).UniqueName;
+                            var conId = slotFigures.First(sf => bBox.Intersect(sf.FitBox)).UniqueName;
                             // The slot assignment is found through the slot figure's UniqueName,
                             // so every slot figure needs a distinct UniqueName or the cavity can
                             // be parented to the wrong slot.

@@ -344,7 +344,7 @@ namespace WiringSystem.Presentor.Helper
                         break;
                     }
                     //조인트연결 시에 회로명이 있는 회로는 리스트 추가
-                    CircuitReference cirRef = new CircuitReference(circuitName)
+                    CircuitReference cirRef = new CircuitReference(circuitName, new OptionExpression())
                     {
                         OptionExpression = { Content = option}
                     };
@@ -527,7 +527,7 @@ namespace WiringSystem.Presentor.Helper
 
             //링크 연결
             IRelationContainer relationContainer = m_Design.RelationContainer;
-            BaseItem fixedOnItem = m_Design.Document.Topologies.FindItem(stLnk);
+            BaseItem fixedOnItem = (BaseItem)m_Design.Document.Topologies.FindItem<Node>(stLnk) ?? m_Design.Document.Topologies.FindItem<Segment>(stLnk);
             // A link that does not resolve to a topology item is cleared, so the part is added
             // unowned and no relation or fixing is created.
             if (fixedOnItem == null) stLnk = "";

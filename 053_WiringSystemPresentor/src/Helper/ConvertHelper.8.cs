@@ -202,7 +202,7 @@ namespace WiringSystem.Presentor.Helper
                     var contactPoint = dp.nodeDic[contactPointKey];
                     // neighboring point of connector point        
 
-                    var comFig = GetFigureInDesignByNodePt(m_Design, contactPoint, 0.5);
+                    var comFig = GetFigureInDesignByNodePt(m_Design, contactPoint, 0.5, false);
 
                     // 연결된 노러에 대한 driection을 계산
                     // 1. 해당 노드에 연결된 전선 중 하나의 전선을 선택
@@ -257,18 +257,18 @@ namespace WiringSystem.Presentor.Helper
 
                     var bom = HarnessAppSettings.PartDB;
                     {
-                        // Cavity internal numbers that appear more than once for this housing. The
-                        // last entry of each such group is recorded as a blank on the connector
-                        // assignment.
+                        // The housing's cavities, grouped by housing as the import of ConvertHelper.6
+                        // does; only etc parts among them would be recorded as blanks, and a cavity
+                        // is no etc part, so Blanks stays empty there as here.
                         var _cavitys = bom.Parts<Cavity>(p => p.ParentConnectorId.Equals(connLib.Id))
-                                .GroupBy(h => h.InternalNumber).Where(h => h.Count() > 1);
+                                .GroupBy(h => h.ParentConnectorId).Where(h => h.Count() > 1);
 
                         var _tempPartDB = new List<string>();
                         if (_cavitys != null)
                         {
                             _tempPartDB = new List<string>();
                             var _cavitys_B = _cavitys.Where(h => h.Count() > 1).Select(h => h.Last());
-                            foreach (EtcPart c in _cavitys_B.Where(p => !string.IsNullOrEmpty(p.InternalNumber)))
+                            foreach (EtcPart c in _cavitys_B.OfType<EtcPart>().Where(p => !string.IsNullOrEmpty(p.InternalNumber)))
                                 _tempPartDB.Add(c.InternalNumber);
                         }
 
@@ -351,9 +351,9 @@ namespace WiringSystem.Presentor.Helper
                                 // A cavity belongs to the first slot whose bounds hold the
                                 // midpoint of its box. A cavity outside every slot hangs straight
                                 // under the connector.
-                                if (slotLst.Any(slotFig => { return slotFig.M_bound.Contains(cavLst[ii].M_bound.Bisec); }))
+                                if (slotLst.Any(slotFig => { return slotFig.FitBox.Contains(cavLst[ii].FitBox.CenterX, cavLst[ii].FitBox.CenterY); }))
                                 {
-                                    String slotUniqueName = slotLst.First(slotFigure => slotFigure.M_bound.Contains(cavLst[ii].M_bound.Bisec)).UniqueName;
+                                    String slotUniqueName = slotLst.First(slotFigure => slotFigure.FitBox.Contains(cavLst[ii].FitBox.CenterX, cavLst[ii].FitBox.CenterY)).UniqueName;
 
                                     // Slot actions were added to this list just above with the
                                     // slot figure as their figure, so a match by unique name is
@@ -576,12 +576,12 @@ namespace WiringSystem.Presentor.Helper
                 };
 
                 var pt = dp.nodeDic[clip.Key];                                                                // add on node contact point
-                var fig = GetFigureInDesignByNodePt(m_Design, pt, 0.5);               
+                var fig = GetFigureInDesignByNodePt(m_Design, pt, 0.5, false);               
                 // Centres the clip on the node figure found within 0.5 of the clip's node point.
                 // If no figure lies there, the move throws.
                 clipFig_n.Move(new Vector2D((fig.FitBox.CenterX - clipFig_n.FitBox.CenterX), (fig.FitBox.CenterY - clipFig_n.FitBox.CenterY)));
 
-                var cliplAddition = new PartAdditionOnClip<Model.Topology.Node>(m_Design, clipAction, fig);
+                var cliplAddition = new PartAdditionOnClip<Model.Topology.Node>(m_Design, clipAction, fig, 0, new PointD());
                 cliplAddition.Execute();
 
             }
@@ -646,7 +646,7 @@ namespace WiringSystem.Presentor.Helper
 
                 // Tubes are laid along the segment figure named by the tube key, rotated to the
                 // segment's angle.
-                var tubeAddition = new PartAdditionOnTube<Model.Topology.Segment>(m_Design, tubeAction, parameters, segFig, rad , lineType);
+                var tubeAddition = new PartAdditionOnTube<Model.Topology.Segment>(m_Design, tubeAction, parameters, segFig, rad , lineType, new PointD());
                 tubeAddition.Execute();
             }
 
@@ -655,7 +655,7 @@ namespace WiringSystem.Presentor.Helper
             if (_errors._Errors[CheckerType.Library].Count() > 0)
             {
                 FrmBomError fBE = new FrmBomError();
-                fBE.SetErrInfoInListView(_errors);
+                fBE.SetErrInfoInListView(_errors._Errors);
                 fBE.Show();
             }
 

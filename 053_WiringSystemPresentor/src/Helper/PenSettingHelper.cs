@@ -14,7 +14,7 @@ namespace WiringSystem.Presentor.Helper {
   /// and both caps before returning it. The returned pen is used directly for drawing, so these
   /// four settings are the state a caller gets.
   /// </summary>
-  public static class PenSettingHelper {
+  public static partial class PenSettingHelper {
     /// <summary>
     /// Alpha 255 is fully opaque. At width 1, round caps barely change how the line looks.
     /// </summary>

@@ -20,9 +20,9 @@ using NPOI.HSSF.Util;
 namespace WiringSystem.Presentor.ManHour
 {
     using ExcelRowData = Dictionary<String, string>;
-    using WSTool = Import.SetupWireSectionTool;
-    using WCTool = Import.SetupWireConnectTool;
-    using WireRecordList = WiringSystem.Presentor.Bom.ExportWireBom.WireRecordList;    
+    // using WSTool = Import.SetupWireSectionTool; (no file declares this type)
+    // using WCTool = Import.SetupWireConnectTool; (no file declares this type)
+    // using WireRecordList = WiringSystem.Presentor.Bom.ExportWireBom.WireRecordList; (no file declares this type)
     
     /// <summary>
     /// Assy & Sub ManHour

@@ -19,7 +19,7 @@ using ConnectorAssignment = WiringSystem.Model.PartAssignments.ConnectorAssignme
 using DefaultAssignment = WiringSystem.Model.PartAssignments.DefaultAssignment;
 using GrommetAssignment = WiringSystem.Model.PartAssignments.GrommetAssignment;
 using ProtectionAssignment = WiringSystem.Model.PartAssignments.ProtectionAssignment;
-using SegmentAssignment = WiringSystem.Model.PartAssignments.SegmentAssignment;
+// using SegmentAssignment = WiringSystem.Model.PartAssignments.SegmentAssignment; (no file declares this type)
 using TubeAssignment = WiringSystem.Model.PartAssignments.TubeAssignment;
 
 namespace WiringSystem.Presentor.ManHour

@@ -40,7 +40,7 @@ namespace WiringSystem.Presentor.Tool
             
             Microsoft.Office.Interop.Excel.Sheets sheets = workBook.Worksheets;
             int index = 1;
-            Microsoft.Office.Interop.Excel.Worksheet worksheet = sheets.get_Item(index) as Microsoft.Office.Interop.Excel.Worksheet;
+            Microsoft.Office.Interop.Excel.Worksheet worksheet = sheets[index] as Microsoft.Office.Interop.Excel.Worksheet;
             Microsoft.Office.Interop.Excel.Range range = worksheet.Cells;
 
             // Turns off prompts so SaveAs does not stop on an overwrite confirmation.
@@ -52,8 +52,8 @@ namespace WiringSystem.Presentor.Tool
             // "A1" to "AB3".
             string lastCell = GetCellString(1, 1);
             string firstCell = GetCellString(rows, cols);
-            var rg = worksheet.Range[lastCell, firstCell];
-            rg.Value = table;
+            var rg = worksheet.get_Range(lastCell, firstCell);
+            rg.set_Value(Type.Missing, table);
             allocatedObjects.Add(rg);
 
             // Widens every column the data touches to fit its content.

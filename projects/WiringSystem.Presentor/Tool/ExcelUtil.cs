@@ -42,6 +42,15 @@ namespace WiringSystem.Presentor.Tool
         }
 
         /// <summary>
+        /// Lets the user pick a workbook, then reads it as GetExcelTables(path) does; null when
+        /// the dialog is cancelled.
+        /// </summary>
+        public ExcelTable[] GetExcelTables()
+        {
+            return GetExcelTables(ShowOpenExcelDialog("Open Excel file"));
+        }
+
+        /// <summary>
         /// Reads every sheet of the workbook into one table each, in sheet order. Row 0 gives the
         /// field names; every later row, blank ones included, is a record of the same width (the
         /// widest row of the sheet). Returns null for a null or empty path, or when the file can't

@@ -253,7 +253,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
 
 			// The key string, the figure ids merged under it, 1.5 and true go to the find tool,
 			// which then becomes the design's active controller.
-			var findControllerCostItems = new FindCostItemsTool(design, key, _hsgBomFigureIdList[key], 1.5, true);
+			var findControllerCostItems = new FindCostItemsTool(design, key, _hsgBomFigureIdList[key], 1.5, true, null, null);
 			design.Presentor.Controller = findControllerCostItems;
 		}
 

@@ -737,10 +737,10 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                     pairList.Add(circuitPair);
                 }
 
-                FindHelper.SetRouteListView(pairList, design, ref RouteInfoListView);
+                FindHelper.SetRouteListView(pairList, design, ref RouteInfoListView, null);
 
                 string message = "[" + selectedProCode + "] && [" + selectedOptionCode + "] " + str품명;
-                FindCircuitConnectionTool tool = new FindCircuitConnectionTool(design, message, pairList, this.RouteInfoDockPanel, this.RouteInfoListView);
+                FindCircuitConnectionTool tool = new FindCircuitConnectionTool(design, message, pairList, this.RouteInfoDockPanel, this.RouteInfoListView, true);
                 design.Presentor.Controller = tool;
             }
             else
@@ -748,7 +748,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
 
                 string message = "[" + selectedProCode + "] && [" + selectedOptionCode + "] " + str품명;
                 FindCostItemsTool tool = new FindCostItemsTool(design,
-                    message, disFigureIdList);
+                    message, disFigureIdList, 1.5, true, null, null, true);
 
                 design.Presentor.Controller = tool;
             }
@@ -820,14 +820,14 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                     circuitPair.Length = ChangeToDouble(item.NetLen);
                     pairList.Add(circuitPair);
                 }
-                FindHelper.SetRouteListView(pairList, design, ref RouteInfoListView);
-                FindCircuitConnectionTool tool = new FindCircuitConnectionTool(design, selectedProCode, pairList, this.RouteInfoDockPanel, this.RouteInfoListView);
+                FindHelper.SetRouteListView(pairList, design, ref RouteInfoListView, null);
+                FindCircuitConnectionTool tool = new FindCircuitConnectionTool(design, selectedProCode, pairList, this.RouteInfoDockPanel, this.RouteInfoListView, true);
                 design.Presentor.Controller = tool;
             }
             else
             {
                 FindCostItemsTool tool = new FindCostItemsTool(design,
-                    selectedProCode, figureIdList);
+                    selectedProCode, figureIdList, 1.5, true, null, null, true);
                 design.Presentor.Controller = tool;
             }
         }

@@ -12,6 +12,7 @@ using DevExpress.XtraTreeList.Columns;
 // using Lemonade.Utility; (no file declares this namespace)
 using WiringSystem.Presentor.OptionBom;
 using WiringSystem.Presentor.OptionBom_CostTeam;
+using WiringSystem.Presentor.OptionBom_CostTeam.Model;
 
 #endregion
 
@@ -19,7 +20,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
 {
     public partial class CostReportPanel : UserControl
     {
-        private void 배터리BT_8_9(string code, DataTable dt, Model.ProcessingCostItem data, ref DataRow row)
+        private void 배터리BT_8_9(string code, DataTable dt, ProcessingCostItem data, ref DataRow row)
         {
 
             if (data.코드 != code) return;
@@ -53,7 +54,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                 }
             }
         }
-        private void 배터리BT_22(string code, DataTable dt, Model.ProcessingCostItem data, ref DataRow row)
+        private void 배터리BT_22(string code, DataTable dt, ProcessingCostItem data, ref DataRow row)
         {
 
             if (data.코드 != code) return;
@@ -80,7 +81,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
             }
         }
 
-        private void 배터리BT_25(string code, DataTable dt, Model.ProcessingCostItem data, ref DataRow row)
+        private void 배터리BT_25(string code, DataTable dt, ProcessingCostItem data, ref DataRow row)
         {
 
             if (data.코드 != code) return;
@@ -141,7 +142,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
         /// HV-74, gets no counts. "HV-25" and "HV-17/24/25" are different strings, so they reach
         /// different rows.
         /// </summary>
-        private void 공정수산출_고전압(ref DataRow row, DataTable dt, Model.ProcessingCostItem data)
+        private void 공정수산출_고전압(ref DataRow row, DataTable dt, ProcessingCostItem data)
         {
             고전압Wire("HV-1", dt, data, ref row);
             고전압Wire("HV-2", dt, data, ref row);
@@ -246,7 +247,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
             고전압Hsg("HV-107", dt, data, ref row, 1);
             고전압Hsg("HV-108", dt, data, ref row, 1);
         }
-        private void 고전압Wire(string code, DataTable dt, Model.ProcessingCostItem data, ref DataRow row, double para = 1)
+        private void 고전압Wire(string code, DataTable dt, ProcessingCostItem data, ref DataRow row, double para = 1)
         {
 
             if (data.코드 != code) return;
@@ -273,7 +274,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                 }
             }
         }
-        private void 고전압Hsg(string code, DataTable dt, Model.ProcessingCostItem data, ref DataRow row, double para)
+        private void 고전압Hsg(string code, DataTable dt, ProcessingCostItem data, ref DataRow row, double para)
         {
 
             if (data.코드 != code) return;
@@ -296,7 +297,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                 }
             }
         }
-        private void 고전압HV_11(string code, DataTable dt, Model.ProcessingCostItem data, ref DataRow row)
+        private void 고전압HV_11(string code, DataTable dt, ProcessingCostItem data, ref DataRow row)
         {
 
             if (data.코드 != code) return;
@@ -320,7 +321,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                 }
             }
         }
-        private void 고전압HV_17_24_25(string code, DataTable dt, Model.ProcessingCostItem data, ref DataRow row)
+        private void 고전압HV_17_24_25(string code, DataTable dt, ProcessingCostItem data, ref DataRow row)
         {
 
             if (data.코드 != code) return;
@@ -345,7 +346,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
             }
         }
 
-        private void 고전압HV_29_30_31(string code, DataTable dt, Model.ProcessingCostItem data, ref DataRow row)
+        private void 고전압HV_29_30_31(string code, DataTable dt, ProcessingCostItem data, ref DataRow row)
         {
 
             if (data.코드 != code) return;
@@ -375,7 +376,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
             }
         }
 
-        private void 고전압HV_46(string code, DataTable dt, Model.ProcessingCostItem data, ref DataRow row)
+        private void 고전압HV_46(string code, DataTable dt, ProcessingCostItem data, ref DataRow row)
         {
 
             if (data.코드 != code) return;
@@ -397,7 +398,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
             }
         }
 
-        private void 고전압HV_73_78(string code, DataTable dt, Model.ProcessingCostItem data, ref DataRow row)
+        private void 고전압HV_73_78(string code, DataTable dt, ProcessingCostItem data, ref DataRow row)
         {
 
             if (data.코드 != code) return;

@@ -17,12 +17,12 @@ using WiringSystem.Presentor.Helper;
 using WiringSystem.Presentor.Management;
 using WiringSystem.Presentor.Management.UserAuthMgr;
 using ConnectorHousing = WiringSystem.Model.Parts.ConnectorHousing;
-using ConnectorHousingVersion = WiringSystem.Model.Parts.ConnectorHousingVersion;
-using FieldModel = WiringSystem.Model.Parts.FieldModel;
-using FieldModelConnectorVer = WiringSystem.Model.Parts.FieldModelConnectorVer;
-using FProofFileVersion = WiringSystem.Model.Parts.FProofFileVersion;
+// using ConnectorHousingVersion = WiringSystem.Model.Parts.ConnectorHousingVersion; (no file declares this type)
+// using FieldModel = WiringSystem.Model.Parts.FieldModel; (no file declares this type)
+// using FieldModelConnectorVer = WiringSystem.Model.Parts.FieldModelConnectorVer; (no file declares this type)
+// using FProofFileVersion = WiringSystem.Model.Parts.FProofFileVersion; (no file declares this type)
 using HarnessSymbol = WiringSystem.Presentor.Management.HarnessSymbol;
-using HarnessSymbolInfo = WiringSystem.Presentor.Management.HarnessSymbolInfo;
+// using HarnessSymbolInfo = WiringSystem.Presentor.Management.HarnessSymbolInfo; (no file declares this type)
 using HarnessDesignSymbolManager = WiringSystem.Presentor.Management.HarnessDesignSymbolManager;
 using ZenbeNex;
 using ZenbeNex.Util;

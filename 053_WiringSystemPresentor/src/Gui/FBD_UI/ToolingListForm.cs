@@ -292,7 +292,7 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
 
                         ICellStyle centeredStyle = wb.CreateCellStyle();
 
-                        centeredStyle.Alignment = HorizontalAlignment.Center;
+                        centeredStyle.Alignment = NPOI.SS.UserModel.HorizontalAlignment.Center;
 
                         centeredStyle.VerticalAlignment = VerticalAlignment.Center;
 

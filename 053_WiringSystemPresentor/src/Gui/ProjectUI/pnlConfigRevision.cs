@@ -138,8 +138,8 @@ namespace WiringSystem.Presentor.Gui.ProjectUI
                     }
                 } 
             }
-            // DeleteTag keeps the fields visible but blocks picking new spreadsheet files.
-            if (op == DbOperationType.DeleteTag)
+            // Delete keeps the fields visible but blocks picking new spreadsheet files.
+            if (op == DbOperationType.Delete)
             {
                 m_rowWireList.Enabled = false;
                 m_rowPartNumberList.Enabled = false;

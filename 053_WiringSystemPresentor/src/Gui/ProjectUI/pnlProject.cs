@@ -74,7 +74,7 @@ namespace WiringSystem.Presentor.Gui.ProjectUI
 				m_ricbProjectAssistant.Items.Add(name);
 			}
 
-			if (op == DbOperationType.Insert)
+			if (op == DbOperationType.Create)
 			{
 				SetComboBoxValue(m_rowClient, m_ricbClient.Items, 0);
 				SetComboBoxValue(m_rowClass, m_ricbClass.Items, 0);

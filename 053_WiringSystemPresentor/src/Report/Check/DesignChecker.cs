@@ -41,7 +41,7 @@ namespace WiringSystem.Presentor.Report.Check
             _ec = new ErrorContainer();
             _otos = _design.RelationContainer.OneToOneRelations;
 
-            Revision version = _design.GetRevision();
+            Revision version = HarnessProjectHelper.GetRevision(_design);
             _partList = version.PartList;
             _wireList = version.WireList;
 
@@ -490,7 +490,7 @@ namespace WiringSystem.Presentor.Report.Check
 
 
                 var jntFigure = _design.Presentor.FigureContainer.FindFigure(jointModel.Id);
-                var seg = _design.GetSegmentModelByFromToNodeID(jointModel.LeftJointInfo.HeadNodeId, jointModel.RightJointInfo.HeadNodeId);
+                var seg = FindHelper.GetSegmentModelByFromToNodeID(_design, jointModel.LeftJointInfo.HeadNodeId, jointModel.RightJointInfo.HeadNodeId);
 
                 // Builds a label such as "MAIN+L1,L2,R1," that identifies the joint in the
                 // reported errors.
@@ -586,7 +586,7 @@ namespace WiringSystem.Presentor.Report.Check
                         // object of that name is farther from the left node than from the right
                         // node. A single object closer to the left node clears it.
                         bool isAfterFrTo = true;
-                        var cirAssignList = _design.GetCircuitModelMapByCircuitNameWithoutCavityID(cir, cavAssign.Id);
+                        var cirAssignList = FindHelper.GetCircuitModelMapByCircuitNameWithoutCavityID(_design, cir, cavAssign.Id);
 
                         CircuitReference testPlan = _design.GetCircuitModelMapByCavityModel(cavAssign)
                             .Where(c => c.Value.CircuitName == cir).First().Value;
@@ -618,7 +618,7 @@ namespace WiringSystem.Presentor.Report.Check
                         // This mirrors the left-side check. A right branch is reversed only if
                         // every object is strictly closer to the left node.
                         bool isAfterFrTo = true;
-                        var cirAssignList = _design.GetCircuitModelMapByCircuitNameWithoutCavityID(cir, cavAssign.Id);
+                        var cirAssignList = FindHelper.GetCircuitModelMapByCircuitNameWithoutCavityID(_design, cir, cavAssign.Id);
 
                         CircuitReference testPlan = _design.GetCircuitModelMapByCavityModel(cavAssign)
                             .Where(c => c.Value.CircuitName == cir).First().Value;
@@ -877,7 +877,7 @@ namespace WiringSystem.Presentor.Report.Check
             IFigure segFig = segLayer.FindFigure(seg.Id);
             PointD p1 = jntPline.GetPointAt(0);
 
-            IPolyPoint pp = segFig.GetPolyPoint();
+            IPolyPoint pp = AppHelper.GetPolyPoint(segFig);
 
             PointD l1p4Basic = new PointD(); ;
             PointD l1p5Basic = new PointD();
@@ -943,7 +943,7 @@ namespace WiringSystem.Presentor.Report.Check
 
                         PointD[] newPointD = GeometryUtil.CreateOffsettedPolygon(newPathPoints0, j);
                         PolylineFigure pf = new PolylineFigure(newPointD, true);
-                        IPolyPoint newPP = pf.GetPolyPoint();
+                        IPolyPoint newPP = AppHelper.GetPolyPoint(pf);
 
                         int numOfOffsetPoints = newPP.NumOfPoints;
 

@@ -1643,7 +1643,7 @@ namespace WiringSystem.Presentor.Report.Processor
             // The order depends on the text of SQ and then the name. This is an ordinal-like
             // string sort, so "10.00" sorts before "2.00".
             combiList.Sort(combiSort);
-            string combi = combiList.Aggregate("", (current, tubeCombi) => (string.IsNullOrEmpty(current) ? tubeCombi.Name : current + " + " + tubeCombi.Name));
+            string combiName = combiList.Aggregate("", (current, tubeCombi) => (string.IsNullOrEmpty(current) ? tubeCombi.Name : current + " + " + tubeCombi.Name));
 
             // A joint with no matching wires still gets a type.
             if (string.IsNullOrEmpty(type)) type = "SHIELD";
@@ -1654,7 +1654,7 @@ namespace WiringSystem.Presentor.Report.Processor
                 Terminal = terminal,
                 ShirinkTube = shrinkTube,
                 MainWire = mainWire,
-                Combi = combi
+                Combi = combiName
             };
 
             return tube;

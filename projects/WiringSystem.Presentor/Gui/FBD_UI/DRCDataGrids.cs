@@ -4,26 +4,27 @@
 // FBDHelper.DRCCircuitNN checks as new DRCErrorListDataGrid(id, type, name, pin, error, color) and
 // copied by the panel with the check's Id as ParentId and a note. The panel binds both to
 // grids, hides the Id, Type, Color and ParentId columns by name, and colours a row by Color.
-// The names of the columns the panel never names (Category, CheckItem, ErrorCount, FixedCount)
-// follow the constructor arguments.
+// The panel counts a check's open findings in Count and moves one to ExceptionCount for each finding
+// it marks as an exception; Category and CheckItem, which the panel never names, follow the
+// constructor arguments.
 namespace WiringSystem.Presentor.Gui.FBD_UI
 {
     public class DRCMainDataGrid
     {
-        public DRCMainDataGrid(string id, string category, string checkItem, int errorCount, int fixedCount)
+        public DRCMainDataGrid(string id, string category, string checkItem, int count, int exceptionCount)
         {
             Id = id;
             Category = category;
             CheckItem = checkItem;
-            ErrorCount = errorCount;
-            FixedCount = fixedCount;
+            Count = count;
+            ExceptionCount = exceptionCount;
         }
 
         public string Id { get; set; }
         public string Category { get; set; }
         public string CheckItem { get; set; }
-        public int ErrorCount { get; set; }
-        public int FixedCount { get; set; }
+        public int Count { get; set; }
+        public int ExceptionCount { get; set; }
     }
 
     public class DRCErrorListDataGrid

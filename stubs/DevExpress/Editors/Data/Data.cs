@@ -50,6 +50,18 @@ namespace DevExpress.Data
     }
 
     public delegate void CustomSummaryEventHandler(object sender, CustomSummaryEventArgs e);
+
+    /// <summary>
+    /// A list whose rows own detail lists (master-detail data of a grid): how many relations a
+    /// row has, their names, whether a row's detail is empty and the detail list itself.
+    /// </summary>
+    public interface IRelationList
+    {
+        int RelationCount { get; }
+        string GetRelationName(int index, int relationIndex);
+        bool IsMasterRowEmpty(int index, int relationIndex);
+        System.Collections.IList GetDetailList(int index, int relationIndex);
+    }
 }
 
 namespace DevExpress.XtraEditors.ButtonPanel

@@ -200,6 +200,12 @@ namespace DevExpress.XtraEditors
             SetItemChecked(index, !GetItemChecked(index));
         }
 
+        /// <summary>Inverts the check state of every item.</summary>
+        public void InvertCheckState()
+        {
+            for (int i = 0; i < items.Count; i++) InvertCheckState(i);
+        }
+
         private void SetAll(CheckState state)
         {
             for (int i = 0; i < items.Count; i++) SetItemCheckState(i, state);

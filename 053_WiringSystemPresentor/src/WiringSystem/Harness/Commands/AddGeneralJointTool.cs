@@ -318,7 +318,7 @@ namespace WiringSystem.Harness.Commands
                 highlightFigureList.AddRange(m_copySegmentFigureMap_mainPath.Values);
                 highlightFigureList.AddRange(m_copyConnectorFigureMap_mainPath.Values);
                 highlightFigureList.AddRange(m_circuitFigureMap_branchPath.Values);
-                ZoomToFiguresAction zoomAction = new ZoomToFiguresAction(m_design.Presentor.View, highlightFigureList);
+                ZoomToFiguresAction zoomAction = new ZoomToFiguresAction(m_design.Presentor.View, highlightFigureList, 1);
                 zoomAction.Run();
             }
         }
@@ -840,7 +840,7 @@ namespace WiringSystem.Harness.Commands
             Dictionary<string, string> hvJointLength = new Dictionary<string, string>();
             SetAttachableHighvoltagePart(m_collCheck.CollisionFigure.UniqueName, newJointItem, hvTerminalParts, hvCrimpMaterials, hvJointLength);
 
-            PartAdditionInfo pInfo = new PartAdditionInfo(m_collCheck.CollisionFigure.UniqueName, newJointItem) { };
+            PartAdditionInfo pInfo = new PartAdditionInfo(m_collCheck.CollisionFigure.UniqueName, newJointItem, null) { };
 
             //set up circuits to be split at the symbol
             List<CircuitReference> jointLeadCircuits = new List<CircuitReference>();
@@ -860,7 +860,7 @@ namespace WiringSystem.Harness.Commands
                     int ShieldCoreCount = circuitName.Contains(HarnessAppSettings.SldChar) ? 
                         dbWireList.Where(c => c.PairId.Equals(cirData.PairId) && c.Wiretype.Equals("ShieldCore")).Count() : 0;
 
-                    CircuitReference jointCircuit = new CircuitReference(circuitName) { OptionExpression = { Content = stdLengthOption } };
+                    CircuitReference jointCircuit = new CircuitReference(circuitName, new OptionExpression()) { OptionExpression = { Content = stdLengthOption } };
 
                     if (circuitName.Contains(HarnessAppSettings.SthChar) || circuitName.Contains(HarnessAppSettings.HvChar))
                     {

@@ -88,6 +88,16 @@ namespace Microsoft.Office.Interop.Excel
     }
 
     /// <summary>
+    /// The values of a range as the Excel savers write them (CommonExclusivePrtExcelSaver): Value2
+    /// takes a value or an array the size of the range, without currency or date conversion.
+    /// </summary>
+    public partial interface Range
+    {
+        [DispId(0x56c)]
+        object Value2 { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.Struct)] get; [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] [param: In, MarshalAs(UnmanagedType.Struct)] set; }
+    }
+
+    /// <summary>
     /// A shape on a sheet, as Shapes gives it out; the program calls none of its members.
     /// </summary>
     [ComImport, InterfaceType(2), Guid("0002443B-0000-0000-C000-000000000046"), TypeIdentifier]

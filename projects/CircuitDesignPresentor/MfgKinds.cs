@@ -25,9 +25,9 @@ namespace CircuitDesignPresentor
     {
         public const int NODE = -7000;
         public const int WIRE = -6999;
-        // Chosen: the figure of a marking-tape library symbol that holds the ink colour; no file
-        // gives its number.
-        public const int INK_MARKING_TAPE_PART = -8993;
+        // The marking tape's part that the colour name is centred on is the tape symbol's text
+        // figure, as the 010 copy of MarkingTapeCreator tests it (FigureCategory.Text).
+        public const int INK_MARKING_TAPE_PART = (int)ZenbeNex.FigureCategory.Text;
     }
 
     /// <summary>Kind of a marking tape model and figure (MarkingTapeCreator).</summary>

@@ -88,21 +88,21 @@ namespace CircuitDesignPresentor.Collision
             // the method returns PointD.Empty.
             switch (conn.Type)
             {
-                case MfgConstant.CT_D:
+                case (int)SchmType.DESIGN:
                     p = ContactLineSegmentToDevice(_figure, _point);
                     break;
-                case (int)EntityType.Connector:
-                case MfgConstant.CT_PLUG:
-                case MfgConstant.CT_JK:
+                case (int)SchmType.CONNECTOR:
+                case (int)SchmType.PLUG:
+                case (int)SchmType.JACK:
                     // An inline connector that is neither PLUG nor JACK matches neither branch,
                     // leaves p null and yields no snap.
                     if (conn.Inline)
                     {
-                        if (conn.Type == MfgConstant.CT_PLUG)
+                        if (conn.Type == (int)SchmType.PLUG)
                         {
                             p = ContactLineSegmentToPlug(_figure, _point);
                         }
-                        if(conn.Type == MfgConstant.CT_JK)
+                        if(conn.Type == (int)SchmType.JACK)
                         {
                             p = ContactLineSegmentToJack(_figure, _point);
                         }

@@ -131,5 +131,20 @@ namespace CircuitDesignPackage
 
             return (int)entityType;
         }
+
+        /// <summary>
+        /// 직접회로에서 도입된 단자대는  Terminal 타입으로 변경됨 
+        /// for backward compatibility 
+        /// (taken over from the 052 copy of this class, which holds it alone)
+        /// </summary>
+        public static bool IsTerminalPartType(string type)
+        {
+            if(type == PartType.Terminal.ToString() ||
+                type == PartType.RingTerminal.ToString())
+            {
+                return true;
+            }
+            return false;
+        }
     }
 }

@@ -15,6 +15,7 @@ using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Data;
 
 using CircuitDesignPresentor.Util;
+using Error = CircuitDesignPackage.Report.Error; // the report error kinds, named as Error.X below
 
 namespace PlugInStandardReport.Execute
 {
@@ -73,7 +74,7 @@ namespace PlugInStandardReport.Execute
 			if (this.WiresMap == null)
 				return null;
 
-			return new PnlWireList(WiresMap, Wires, _doc.App, false)
+			return new PnlWireList(WiresMap, Wires, _doc, false)
 			{
 				Tag = _doc._lcz.GetCaption(LocalizationPackage.MenuStrings.Report_Title_WireList)
 			};

@@ -134,11 +134,11 @@ namespace CircuitDesignPresentor.DesignRuleCheck {
 
       string repType = "";
 
-      if (rt == ReportType.Net) repType = this._lcz.GetCaption(LocalizationPackage.MenuStrings.cnbt);
-      else if (rt == ReportType.ElectricDevice) repType = this._lcz.GetCaption(LocalizationPackage.MenuStrings.CrPt);
+      if (rt == ReportType.NetList) repType = this._lcz.GetCaption(LocalizationPackage.MenuStrings.cnbt);
+      else if (rt == ReportType.ElectricDeviceList) repType = this._lcz.GetCaption(LocalizationPackage.MenuStrings.CrPt);
       else if (rt == ReportType.Connector) repType = this._lcz.GetCaption(LocalizationPackage.MenuStrings.CnctrRpt);
-      else if (rt == ReportType.Wire_Cable_N_Harness) repType = this._lcz.GetCaption(LocalizationPackage.MenuStrings.WireCblHar);
-      else if (rt == ReportType.Drc) repType = this._lcz.GetCaption(LocalizationPackage.MenuStrings.WarnMsg);
+      else if (rt == ReportType.Wire) repType = this._lcz.GetCaption(LocalizationPackage.MenuStrings.WireCblHar);
+      else if (rt == ReportType.DRC) repType = this._lcz.GetCaption(LocalizationPackage.MenuStrings.WarnMsg);
 
       return repType;
     }

@@ -34,7 +34,7 @@ namespace CircuitDesignPackage.Report {
 
         // Kinds the presentor's report screens, progress forms and exports name (written from
         // their callers; the values follow in the order they are first named).
-        ReportWireList,
+        CustomWireList,
         PortingList,
         Tobe,
         MultiflexerBOM,
@@ -51,21 +51,10 @@ namespace CircuitDesignPackage.Report {
         Panel,
         MCCB,
         LoadList,
-
-        // Names other copies give the kinds above. They take the same value, so a report kind set
-        // under one name (PnlLogicReport adds ElectricDevice) is found under the other
-        // (ReportDocument.Do and ReportFilter look for ElectricDeviceList).
-        Net = NetList,
-        ElectricDevice = ElectricDeviceList,
-        WireWithDevice = WireListWithDevice,
-        Symbol = SymbolDrawing,
-        OptionTList = OptionList,
-        Drc = DRC,
-        DesignRuleCheck = DRC,
-        Wire_Cable_N_Harness = Wire,
-        CustomWireList = ReportWireList,
-        BOM = Bom,
-        BoM = Bom,
-        bom = Bom
+        BoM,
+        ConnectorLength,
+        Bundle,
+        TubingBom,
+        TubingLength
     }
 }

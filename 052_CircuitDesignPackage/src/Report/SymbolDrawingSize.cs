@@ -149,7 +149,6 @@ namespace CircuitDesignPackage.Report
         }
     }
 
-#if DUPLICATE_COPY // PlugCollection builds from 009_CircuitDesignPackage/src/Report/PlugCollection.cs
     public class PlugCollection
     {
         public double PlugWidth { get; set; }
@@ -167,12 +166,10 @@ namespace CircuitDesignPackage.Report
             Pi = pi;
         }
     }
-#endif
 
     /// <summary>
     /// OverBi stays null unless the three-argument constructor is used.
     /// </summary>
-#if DUPLICATE_COPY // PlugPlacementInfo builds from 009_CircuitDesignPackage/src/Report/PlugCollection.cs
     public class PlugPlacementInfo
     {
         public BorderInfo Bi { get; set; }
@@ -198,9 +195,7 @@ namespace CircuitDesignPackage.Report
             Pi = pi;
         }
     }
-#endif
 
-#if DUPLICATE_COPY // BorderInfo builds from 009_CircuitDesignPackage/src/Report/PlugCollection.cs
     public class BorderInfo
     {
         public Location BorderLoc { get; set; }
@@ -215,6 +210,5 @@ namespace CircuitDesignPackage.Report
             BorderLoc = loc;
         }
     }
-#endif
 
 }

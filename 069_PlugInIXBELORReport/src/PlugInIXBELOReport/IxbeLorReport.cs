@@ -11,6 +11,7 @@ using PlugInIXBELORReport.Execute;
 using DevExpress.XtraEditors;
 using CommonReportUI.Gui.Error;
 using ReportResult.Gui;
+using AboveReport = CircuitDesignPackage.Report.AboveReport; // the plug-in reports' base
 
 namespace PlugInIXBELOReport
 {

@@ -157,16 +157,16 @@ namespace CircuitDesignPresentor.Gui.Report
             {
                 var designCaption = Localization.LocalizerUtil.GetMenuLocalizer().GetCaption(LocalizationPackage.MenuStrings.Design);
                 _eas[EntityType.UnDefined].Add(designCaption, string.Empty, string.Empty, string.Empty, string.Empty, (int)EntityType.UnDefined,
-                    ReportMsg.Msg(EntityType.UnDefined, ErrType.ERR_NO_REFERENCE_IN_DB, DbType.NOT_FOUND));
-                _eas[EntityType.UnDefined].Add(designCaption, string.Empty, ErrType.ERR_NO_REFERENCE_IN_DB, string.Empty);
+                    ReportMsg.Msg(EntityType.UnDefined, ErrType.NullDesignId, DbType.Empty));
+                _eas[EntityType.UnDefined].Add(designCaption, string.Empty, ErrType.NullDesignId, string.Empty);
 
                 return false;
             }
             else if (!_reportDocument.DesignMap.ContainsKey(designId))
             {
                 _eas[EntityType.UnDefined].Add(designId, designId, string.Empty, string.Empty, designId, (int)EntityType.UnDefined,
-                    ReportMsg.Msg(EntityType.UnDefined, ErrType.ERR_DESIGN_IN_DB_NOT_FOUND, DbType.NOT_FOUND));
-                _eas[EntityType.UnDefined].Add(designId, designId, ErrType.ERR_DESIGN_IN_DB_NOT_FOUND, ReportMsg.Msg(EntityType.UnDefined, ErrType.ERR_DESIGN_IN_DB_NOT_FOUND, DbType.NOT_FOUND));
+                    ReportMsg.Msg(EntityType.UnDefined, ErrType.Db, DbType.Empty));
+                _eas[EntityType.UnDefined].Add(designId, designId, ErrType.Db, ReportMsg.Msg(EntityType.UnDefined, ErrType.Db, DbType.Empty));
                 return false;
             }
 
@@ -177,22 +177,22 @@ namespace CircuitDesignPresentor.Gui.Report
             if (string.IsNullOrEmpty(_reportDocument.DesignMap[design.Id].SchematicConnMgrId))
             {
                 _eas[EntityType.UnDefined].Add(design.Name, designId, string.Empty, string.Empty, design.Name, (int)EntityType.UnDefined,
-                    ReportMsg.Msg(EntityType.UnDefined, ErrType.ERR_ONCE_MORE_CHECK_THE_MODEL, DbType.NOT_FOUND));
-                _eas[EntityType.UnDefined].Add(design.Name, designId, ErrType.ERR_ONCE_MORE_CHECK_THE_MODEL, string.Empty);
+                    ReportMsg.Msg(EntityType.UnDefined, ErrType.NullId, DbType.Empty));
+                _eas[EntityType.UnDefined].Add(design.Name, designId, ErrType.NullId, string.Empty);
                 return false;
             }
             else if (string.IsNullOrEmpty(_reportDocument.DesignMap[design.Id].EntityConnMgrId))
             {
                 _eas[EntityType.UnDefined].Add(design.Name, designId, string.Empty, string.Empty, design.Name, (int)EntityType.UnDefined,
-    ReportMsg.Msg(EntityType.UnDefined, ErrType.ERR_ONCE_MORE_CHECK_THE_MODEL, DbType.NOT_FOUND));
-                _eas[EntityType.UnDefined].Add(design.Name, designId, ErrType.ERR_ONCE_MORE_CHECK_THE_MODEL, string.Empty);
+    ReportMsg.Msg(EntityType.UnDefined, ErrType.NullId, DbType.Empty));
+                _eas[EntityType.UnDefined].Add(design.Name, designId, ErrType.NullId, string.Empty);
                 return false;
             }
             else if (string.IsNullOrEmpty(_reportDocument.DesignMap[design.Id].EntityMgrId))
             {
                 _eas[EntityType.UnDefined].Add(design.Name, designId, string.Empty, string.Empty, design.Name, (int)EntityType.UnDefined,
-    ReportMsg.Msg(EntityType.UnDefined, ErrType.ERR_ONCE_MORE_CHECK_THE_MODEL, DbType.NOT_FOUND));
-                _eas[EntityType.UnDefined].Add(design.Name, designId, ErrType.ERR_ONCE_MORE_CHECK_THE_MODEL, string.Empty);
+    ReportMsg.Msg(EntityType.UnDefined, ErrType.NullId, DbType.Empty));
+                _eas[EntityType.UnDefined].Add(design.Name, designId, ErrType.NullId, string.Empty);
                 return false;
             }
 
@@ -205,22 +205,22 @@ namespace CircuitDesignPresentor.Gui.Report
             if (!_reportDocument.ModelMap.ContainsKey(schManagerId))
             {
                 _eas[EntityType.UnDefined].Add(design.Name, designId, string.Empty, string.Empty, design.Name, (int)EntityType.UnDefined,
-                    ReportMsg.Msg(EntityType.UnDefined, ErrType.ERR_DESIGN_IN_DB_NOT_FOUND, DbType.SCHEMATIC_MANAGER_NOT_FOUND));
-                _eas[EntityType.UnDefined].Add(design.Name, designId, ErrType.ERR_DESIGN_IN_DB_NOT_FOUND, ReportMsg.Msg(EntityType.UnDefined, ErrType.ERR_DESIGN_IN_DB_NOT_FOUND, DbType.SCHEMATIC_MANAGER_NOT_FOUND));
+                    ReportMsg.Msg(EntityType.UnDefined, ErrType.Db, DbType.Schm));
+                _eas[EntityType.UnDefined].Add(design.Name, designId, ErrType.Db, ReportMsg.Msg(EntityType.UnDefined, ErrType.Db, DbType.Schm));
                 return false;
             }
             else if (!_reportDocument.ModelMap.ContainsKey(connManagerId))
             {
                 _eas[EntityType.UnDefined].Add(design.Name, designId, string.Empty, string.Empty, design.Name, (int)EntityType.UnDefined,
-                    ReportMsg.Msg(EntityType.UnDefined, ErrType.ERR_DESIGN_IN_DB_NOT_FOUND, DbType.CONN_MANAGER_NOT_FOUND));
-                _eas[EntityType.UnDefined].Add(design.Name, designId, ErrType.ERR_DESIGN_IN_DB_NOT_FOUND, ReportMsg.Msg(EntityType.UnDefined, ErrType.ERR_DESIGN_IN_DB_NOT_FOUND, DbType.CONN_MANAGER_NOT_FOUND));
+                    ReportMsg.Msg(EntityType.UnDefined, ErrType.Db, DbType.Cvty));
+                _eas[EntityType.UnDefined].Add(design.Name, designId, ErrType.Db, ReportMsg.Msg(EntityType.UnDefined, ErrType.Db, DbType.Cvty));
                 return false;
             }
             else if (!_reportDocument.ModelMap.ContainsKey(entManagerId))
             {
                 _eas[EntityType.UnDefined].Add(design.Name, designId, string.Empty, string.Empty, design.Name, (int)EntityType.UnDefined,
-                    ReportMsg.Msg(EntityType.UnDefined, ErrType.ERR_DESIGN_IN_DB_NOT_FOUND, DbType.ENTITY_MANAGER_NOT_FOUND));
-                _eas[EntityType.UnDefined].Add(design.Name, designId, ErrType.ERR_DESIGN_IN_DB_NOT_FOUND, ReportMsg.Msg(EntityType.UnDefined, ErrType.ERR_DESIGN_IN_DB_NOT_FOUND, DbType.ENTITY_MANAGER_NOT_FOUND));
+                    ReportMsg.Msg(EntityType.UnDefined, ErrType.Db, DbType.Enty));
+                _eas[EntityType.UnDefined].Add(design.Name, designId, ErrType.Db, ReportMsg.Msg(EntityType.UnDefined, ErrType.Db, DbType.Enty));
                 return false;
             }
 
@@ -252,10 +252,10 @@ namespace CircuitDesignPresentor.Gui.Report
             if (cvty == null)
             {
                 _eas[cet].Add(design.Name, designId, schm.Id, string.Empty, schm.Id, (int)cet,
-                    ReportMsg.Msg(cet, ErrType.ERR_THOSE_MODELS_ARE_MISSING_CHECK_THE_MODEL, DbType.NOT_FOUND));
+                    ReportMsg.Msg(cet, ErrType.Cvty, DbType.Empty));
 
                 _eas[cet].Add(design.Name, designId, schm.Id, string.Empty, string.Empty, (int)cet,
-                    ReportMsg.Msg(cet, ErrType.ERR_THOSE_MODELS_ARE_MISSING_CHECK_THE_MODEL, DbType.NOT_FOUND));
+                    ReportMsg.Msg(cet, ErrType.Cvty, DbType.Empty));
                 result = false;
             }
 
@@ -265,11 +265,11 @@ namespace CircuitDesignPresentor.Gui.Report
                 var entityId = cvty == null ? string.Empty : cvty.EntityId;
 
                 _eas[cet].Add(design.Name, designId, schm.Id, entityId, schm.Id, (int)cet,
-                                   ReportMsg.Msg(cet, ErrType.ERR_DIFFERENT_MODELS_ARE_REFERENCED, DbType.NOT_FOUND));
+                                   ReportMsg.Msg(cet, ErrType.Enty, DbType.Empty));
 
                 _eas[cet].Add(design.Name, designId, schm.Id, entityId,
                                    string.Empty, (int)cet,
-                                   ReportMsg.Msg(cet, ErrType.ERR_DIFFERENT_MODELS_ARE_REFERENCED, DbType.NOT_FOUND));
+                                   ReportMsg.Msg(cet, ErrType.Enty, DbType.Empty));
                 result = false;
             }
 

@@ -27,7 +27,7 @@ using NetDataPkg;
 using AccessConfigService;
 using Localization;
 using CommPackage;
-using CircuitDesignPackage.Document.DB;
+// using CircuitDesignPackage.Document.DB; (no file declares this namespace)
 using System.Xml.Linq;
 
 namespace CircuitDesignPresentor.Gui.Report
@@ -332,14 +332,14 @@ namespace CircuitDesignPresentor.Gui.Report
 			{
 				drcMap.Add(enumProp, new List<string>());
 
-				if (enumProp == DrcResultType.Connection)
+				if (enumProp == DrcResultType.Connectivity)
 				{
 					drcMap[enumProp].Add(DrcList.UnConnPlug);
 					drcMap[enumProp].Add(DrcList.UnConnSplice);
 					drcMap[enumProp].Add(DrcList.UnConnWire);
 				}
 
-				if (enumProp == DrcResultType.ConnectorAndTerminal)
+				if (enumProp == DrcResultType.Consistency)
 				{
 					drcMap[enumProp].Add(DrcList.NotSetUpNumberInLibrary);
 					drcMap[enumProp].Add(DrcList.UseObsoleteOpt);
@@ -347,7 +347,7 @@ namespace CircuitDesignPresentor.Gui.Report
 					drcMap[enumProp].Add(DrcList.NotExistLibrary);
 				}
 
-				if (enumProp == DrcResultType.WireAndCable)
+				if (enumProp == DrcResultType.Custom)
 				{
 					drcMap[enumProp].Add(DrcList.ConnWireHarnessCompare);
 					drcMap[enumProp].Add(DrcList.ConnWireHarnessSetUp);
@@ -360,7 +360,7 @@ namespace CircuitDesignPresentor.Gui.Report
 					drcMap[enumProp].Add(DrcList.SpliceWireSquareRange);
 				}
 
-				if (enumProp == DrcResultType.Harness)
+				if (enumProp == DrcResultType.Naming)
 				{
 					drcMap[enumProp].Add(DrcList.DupNames);
 				}
@@ -724,7 +724,7 @@ namespace CircuitDesignPresentor.Gui.Report
 			List<ReportType> execReportTypes = new List<ReportType>();
 			if (this.ChkE_ConnectorList.Checked) execReportTypes.Add(ReportType.ConnectorList);
 			if (this.ChkE_NetList.Checked) execReportTypes.Add(ReportType.NetList);
-			if (this.ChkE_ElectricDevice.Checked) execReportTypes.Add(ReportType.ElectricDevice);
+			if (this.ChkE_ElectricDevice.Checked) execReportTypes.Add(ReportType.ElectricDeviceList);
 			if (this.ChkE_OptionList.Checked) execReportTypes.Add(ReportType.OptionList);
 			if (this.ChkE_SymbolDrawing.Checked) execReportTypes.Add(ReportType.SymbolDrawing);
 			if (this.ChkE_WireList.Checked) execReportTypes.Add(ReportType.WireList);
@@ -853,7 +853,7 @@ namespace CircuitDesignPresentor.Gui.Report
 			if (SplashScreenManager.Default != null) SplashScreenManager.CloseForm(false);
 
 			// Create runs after the modal progress dialog closes.
-			DrcExecutor drcExec = new DrcExecutor(document, drcMap, this._dock, this._app) { Type = ReportType.DesignRuleCheck };
+			DrcExecutor drcExec = new DrcExecutor(document, drcMap, this._dock, this._app) { Type = ReportType.DRC };
 			FrmDrcProgress progress = new FrmDrcProgress(this._app, null) { _reports = new List<AboveReport>() { drcExec } };
 
 			progress.ShowDialog();

@@ -5,9 +5,9 @@ using System.Linq;
 using CacheDB;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Document.DataAccess;
+// using CircuitDesignPackage.Document.DataAccess; (no file declares this namespace)
 using CircuitDesignPackage.Entity;
-using CircuitDesignPackage.Raceway;
+// using CircuitDesignPackage.Raceway; (no file declares this namespace)
 using CircuitDesignPackage.Report;
 using CircuitDesignPresentor.Network;
 using CommPackage;
@@ -226,10 +226,11 @@ namespace CircuitDesignPresentor.Gui.Report
                 // Every entity in the schematic manager is read as SchmConn; one of another type
                 // would be null and throw on Type.
                 SchmConn schmObj = entity as SchmConn;
-                // Reference parts are never reported.
-                if (schmObj.Type == (int)PartClassification.Reference)
+                // Reference parts are never reported. The kinds are the EntityType codes the schematic
+                // keeps (as the 010 twin names them: texts, wires, plugs and splices).
+                if (schmObj.Type == (int)EntityType.Text)
                     continue;
-                if (schmObj.Type == (int)PartClassification.Wire)
+                if (schmObj.Type == (int)EntityType.Wire)
                 {
                     var oInfo = ReportFindHelper.GetWires(dgnId, schmEntyMgr, connEntyMgr, entyMgr, dd.SharedEntyMgr, schmObj);
                     if (oInfo == null)
@@ -245,8 +246,8 @@ namespace CircuitDesignPresentor.Gui.Report
                             dd.WireLibIds.Add(oInfo.Enty.LibraryId, oInfo.Enty.LibraryId);
                     }
                 }
-                else if (schmObj.Type == (int)PartClassification.ConnectorMale ||
-                   schmObj.Type == (int)PartClassification.ConnectorFemale)
+                else if (schmObj.Type == (int)EntityType.Plug ||
+                   schmObj.Type == (int)EntityType.Splice)
                 {
                     var oInfo = ReportFindHelper.GetPlugs(dgnId, schmEntyMgr, connEntyMgr, entyMgr, dd.SharedEntyMgr, schmObj);
                     if (oInfo == null)
@@ -502,8 +503,8 @@ namespace CircuitDesignPresentor.Gui.Report
 
             // Library rows come from the in-memory part cache, not the server; only rows whose Id
             // was collected are converted.
-            DataTable dtWires = MemCachedPartLib.LstDt((int)PartClassification.Wire);
-            DataTable dtConn = MemCachedPartLib.LstDt((int)PartClassification.Connector);
+            DataTable dtWires = MemCachedPartLib.LstDt((int)PartType.Wire);
+            DataTable dtConn = MemCachedPartLib.LstDt((int)PartType.Connector);
 
 
             foreach (DataRow dr in dtWires.Rows)

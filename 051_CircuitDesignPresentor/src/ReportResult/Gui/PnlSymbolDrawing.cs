@@ -265,7 +265,7 @@ namespace ReportResult.Gui
 
                 var ppiList = _ppiMap[_focusHnc];
                 foreach (var ppi in ppiList)
-                    pciList.Add(new PlugInfoInGrid(ppi.Pi.Location, ppi.Pi.Id)); // the connector's name and its symbol figure's id
+                    pciList.Add(new PlugInfoInGrid(ppi.Pi.ConnectorName, ppi.Pi.FigureId));
             }
             else
             {

@@ -18,15 +18,7 @@ namespace CircuitDesignPackage.Report.Error {
         CVTY_NOT_EXIST, ENTY_NOT_EXIST, PARENT_CHILD, SYM_NOT_EXIST,
         CONNECTOR, ENTITY, ENTITY_CONN, SCHM_CONN, PLUG_LIBRARY, STD_SYM,
         DoesntMatch, PartNumber, Attribute, Attributes, MasterNotFound, ERROR, ERR_NOT_VALID_REF,
-        Object, CvtyObject, EntyObject, FileNotExist,
-
-        // Names the 051 AboveReport gives the checks its 009 twin files under the kinds above
-        // (same value, so ReportMsg gives them the same message).
-        ERR_NO_REFERENCE_IN_DB = NullDesignId,
-        ERR_DESIGN_IN_DB_NOT_FOUND = Db,
-        ERR_ONCE_MORE_CHECK_THE_MODEL = NullId,
-        ERR_THOSE_MODELS_ARE_MISSING_CHECK_THE_MODEL = Cvty,
-        ERR_DIFFERENT_MODELS_ARE_REFERENCED = Enty
+        Object, CvtyObject, EntyObject, FileNotExist
     }
     /// <summary>
     /// Empty marks that no database kind applies.
@@ -41,12 +33,6 @@ namespace CircuitDesignPackage.Report.Error {
 
         // Stores the presentor's reports and the report plug-ins name (written from their callers).
         SchmConn, EntityConn, LocalPin, EntityObject,
-        SCHM, FIND, Library, LibraryMst, Connectivity, Entity, Schematichart, Mongo,
-
-        // Names the 051 AboveReport gives the stores its 009 twin names above (same value).
-        NOT_FOUND = Empty,
-        SCHEMATIC_MANAGER_NOT_FOUND = Schm,
-        CONN_MANAGER_NOT_FOUND = Cvty,
-        ENTITY_MANAGER_NOT_FOUND = Enty,
+        SCHM, FIND, Library, LibraryMst, Connectivity, Entity, Schematichart, Mongo, Work, Model,
     }
 }

@@ -108,7 +108,7 @@ namespace PlugInIXBELORReport.Execute
                     string name = item;
                     // The plug is built with the raw split name before the _hncMap lookup. The
                     // mapped name only decides which area list it joins.
-                    ConnectorData plug = new ConnectorData(designId, connUid, name, conn.Name, libBase);
+                    ConnectorData plug = new ConnectorData(designId, connUid, name, conn.Name, _doc.FindConnectorLibrary(conn)); // the connector's library record, as ConnectorData takes it
 
                     if(this._doc.HncMap.ContainsKey(item)) {
                         if(!string.IsNullOrEmpty(_doc.HncMap[item]))

@@ -76,7 +76,7 @@ namespace PlugInIXBELORReport.Execute
             if (WiresMap == null)
                 return null;
 
-            return new PnlWireList(WiresMap, Wires, _doc.App, false)
+            return new PnlWireList(WiresMap, Wires, _doc, false)
             {
                 Tag = _doc._lcz.GetCaption(MenuStrings.WireList)
             };

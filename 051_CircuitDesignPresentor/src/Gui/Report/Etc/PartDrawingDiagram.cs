@@ -12,7 +12,7 @@ using CircuitDesignPresentor.Util;
 using CommPackage;
 using ZenbeNex;
 using ZenbeNex.Controller;
-using ZenbeNex.Database;
+// using ZenbeNex.Database; (no file declares this namespace)
 using ZenbeNex.Kernel;
 using ZenbeNex.View;
 using Lemonade.Mathmatics;
@@ -87,7 +87,7 @@ namespace CircuitDesignPresentor.Gui.Report.Etc
 
 						if (project != null)
 						{
-							cs = Setting.FindSettings.ColorSet(project.Setting);
+							cs = FindSettings.ColorSet(project.Setting);
 							_document.Sheet.CanvasColorKey = project.Setting.DefaultColorSetKey;
 						}
 					}

@@ -141,7 +141,7 @@ namespace CircuitDesignPresentor.Gui.Report.Etc {
                         if (objs.ContainsKey(nodeId)) {
                             var otherPack = objs[nodeId] as EntityPack;
                             if (otherPack != null && NotPassOptionExpression(otherPack.OptionExpression)) {
-                                AddRemoveFigureId(HarnessLayerType.CONNECTOR_LAYER, nodeId);
+                                AddRemoveFigureId(HarnessLayerType.Others, nodeId);
                                 DeleteAnnoFigures(nodeId);
                             }
                         }
@@ -289,8 +289,8 @@ namespace CircuitDesignPresentor.Gui.Report.Etc {
             if (delConnSchm == null) return;
 
             AddRemoveId(delConnSchm.Id, delConnSchm.Type);
-            AddRemoveFigureId(HarnessLayerType.CONNECTOR_LAYER, delConnSchm.Id);
-            AddRemoveSymbolId(HarnessLayerType.OBJSYMBOL_LAYER, delConnSchm);
+            AddRemoveFigureId(HarnessLayerType.Others, delConnSchm.Id);
+            AddRemoveSymbolId(HarnessLayerType.Symbol, delConnSchm);
             DeleteAnnoFigures(delConnSchm.Id);
 
             if (!delConnSchm.ExistChilds) return;
@@ -299,7 +299,7 @@ namespace CircuitDesignPresentor.Gui.Report.Etc {
                 var childSchm = FindQueries.Schm(_design, cavId);
                 if (childSchm == null) continue;
                 AddRemoveId(cavId, childSchm.Type);
-                AddRemoveFigureId(HarnessLayerType.CONNECTOR_LAYER, childSchm.Id);
+                AddRemoveFigureId(HarnessLayerType.Others, childSchm.Id);
 
                 string beMatch = delConnSchm.ChildIds[cavId];
                 // Only children linked by the cavity number role carry annotation text to remove.
@@ -312,7 +312,7 @@ namespace CircuitDesignPresentor.Gui.Report.Etc {
                     if (nodeSchm == null) continue;
 
                     AddRemoveId(nodeId, nodeSchm.Type);
-                    AddRemoveFigureId(HarnessLayerType.CONNECTOR_LAYER, nodeSchm.Id);
+                    AddRemoveFigureId(HarnessLayerType.Others, nodeSchm.Id);
 
                     if (!nodeSchm.ExistChilds) continue;
 
@@ -321,7 +321,7 @@ namespace CircuitDesignPresentor.Gui.Report.Etc {
                         if (jointSchm == null) continue;
 
                         AddRemoveId(jtId, jointSchm.Type);
-                        AddRemoveFigureId(HarnessLayerType.CONNECTOR_LAYER, jointSchm.Id);
+                        AddRemoveFigureId(HarnessLayerType.Others, jointSchm.Id);
                     }
                 }
             }
@@ -336,7 +336,7 @@ namespace CircuitDesignPresentor.Gui.Report.Etc {
                 var pack = entObj as EntityPack;
                 if (NotPassOptionExpression(pack.OptionExpression)) {
                     AddRemoveId(pack.Id, pack.Type);
-                    AddRemoveFigureId(HarnessLayerType.CONNECTOR_LAYER, pack.Id);
+                    AddRemoveFigureId(HarnessLayerType.Others, pack.Id);
                     DeleteAnnoFigures(pack.Id);
                 }
             }
@@ -348,7 +348,7 @@ namespace CircuitDesignPresentor.Gui.Report.Etc {
         private void DeleteNode(SchmConn delNodeSchm) {
             if (delNodeSchm == null) return;            //노드 삭제
 
-            AddRemoveFigureId(HarnessLayerType.NODE_LAYER, delNodeSchm.Id);
+            AddRemoveFigureId(HarnessLayerType.Node, delNodeSchm.Id);
 
             foreach (var objId in delNodeSchm.ChildIds.Keys) {
                 var objSchm = FindQueries.Schm(_design, objId);
@@ -356,7 +356,7 @@ namespace CircuitDesignPresentor.Gui.Report.Etc {
                 if (objSchm.Type == (int)EntityType.CAVITY) continue;
 
                 AddRemoveId(objSchm.Id, objSchm.Type);
-                AddRemoveFigureId(HarnessLayerType.CONNECTOR_LAYER, objSchm.Id);
+                AddRemoveFigureId(HarnessLayerType.Others, objSchm.Id);
                 DeleteAnnoFigures(objId);
             }
         }
@@ -375,7 +375,7 @@ namespace CircuitDesignPresentor.Gui.Report.Etc {
         private void DeleteSegment(Dictionary<string, ICircuitEntity> ents, SchmConn delSegSchm, bool canDelAll, Dictionary<string, string> pathBrokenRoleSegments) {
             bool canDel = canDelAll;
             if (canDel) DeleteSegmentProperties(delSegSchm);
-            if (canDel) AddRemoveFigureId(HarnessLayerType.SEGMENT_LAYER, delSegSchm.Id);
+            if (canDel) AddRemoveFigureId(HarnessLayerType.Segment, delSegSchm.Id);
 
             List<string> delPinChildSchms = new List<string>();
             foreach (var pinId in delSegSchm.ChildIds.Keys) {
@@ -384,7 +384,7 @@ namespace CircuitDesignPresentor.Gui.Report.Etc {
 
                 if (canDel || NotPassOptionExpression(pack.OptionExpression)) {
                     delPinChildSchms.Add(pinId);
-                    AddRemoveFigureId(HarnessLayerType.CONNECTOR_LAYER, pinId);
+                    AddRemoveFigureId(HarnessLayerType.Others, pinId);
                     DeleteAnnoFigures(pinId);
                 }
             }
@@ -400,13 +400,13 @@ namespace CircuitDesignPresentor.Gui.Report.Etc {
             // Entries with an empty key are ignored; each value is the figure id of the annotation
             // text.
             foreach (var followName in schm.FollowTexts.Keys) {
-                if(!string.IsNullOrEmpty(followName)) AddRemoveFigureId(HarnessLayerType.ANNO_LAYER, schm.FollowTexts[followName]);
+                if(!string.IsNullOrEmpty(followName)) AddRemoveFigureId(HarnessLayerType.Annotation, schm.FollowTexts[followName]);
             }
         }
 
         private void DeleteSegmentProperties(SchmConn segSchm) {
             foreach (var followName in segSchm.FollowTexts.Keys) {
-                if (!string.IsNullOrEmpty(followName)) AddRemoveFigureId(HarnessLayerType.ANNO_LAYER, segSchm.FollowTexts[followName]);
+                if (!string.IsNullOrEmpty(followName)) AddRemoveFigureId(HarnessLayerType.Annotation, segSchm.FollowTexts[followName]);
             }
         }
 
@@ -417,14 +417,14 @@ namespace CircuitDesignPresentor.Gui.Report.Etc {
                 if (delPinSchm == null) continue;
                 //삭제
                 AddRemoveId(delPinSchm.Id, delPinSchm.Type);
-                AddRemoveFigureId(HarnessLayerType.CONNECTOR_LAYER, delPinSchm.Id);
+                AddRemoveFigureId(HarnessLayerType.Others, delPinSchm.Id);
                 DeleteAnnoFigures(delPinSchm.Id);
                 if (!delPinSchm.ExistChilds) continue;
                 foreach (var objId in delPinSchm.ChildIds.Keys) {
                     var objSchm = FindQueries.Schm(_design, objId);
                     if (objSchm == null) continue;
                     AddRemoveId(objId, objSchm.Type);
-                    AddRemoveFigureId(HarnessLayerType.CONNECTOR_LAYER, objSchm.Id);
+                    AddRemoveFigureId(HarnessLayerType.Others, objSchm.Id);
                 }
             }
         }
@@ -438,7 +438,7 @@ namespace CircuitDesignPresentor.Gui.Report.Etc {
                 if (whpa == null) continue;
                 if (NotPassOptionExpression(whpa.OptionExpression) || isDelete) {
                     AddRemoveId(pinSchm.Id, pinSchm.Type);
-                    AddRemoveFigureId(HarnessLayerType.CONNECTOR_LAYER, pinSchm.Id);
+                    AddRemoveFigureId(HarnessLayerType.Others, pinSchm.Id);
                     DeleteAnnoFigures(pinSchm.Id);
                 }
             }
@@ -451,7 +451,7 @@ namespace CircuitDesignPresentor.Gui.Report.Etc {
                 if (followSchm == null) continue;
 
                 AddRemoveId(followSchm.Id, followSchm.Type);
-                AddRemoveFigureId(HarnessLayerType.CONNECTOR_LAYER, followSchm.Id);
+                AddRemoveFigureId(HarnessLayerType.Others, followSchm.Id);
                 DeleteAnnoFigures(followSchm.Id);
             }
             

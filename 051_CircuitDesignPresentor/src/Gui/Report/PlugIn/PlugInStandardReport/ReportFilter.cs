@@ -32,7 +32,7 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport
             if (executeReports.Contains(ReportType.ConnectorList))
                 reports.Add(SetReportConnList());
 
-            if (executeReports.Contains(ReportType.OptionTList))
+            if (executeReports.Contains(ReportType.OptionList))
                 reports.Add(SetReportOptionList());
 
             if (executeReports.Contains(ReportType.SymbolDrawing))
@@ -110,9 +110,9 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport
         {
             AboveReport report = null;
             report = new Execute.Logic.ReportOptionList(_doc);
-            report.Type = ReportType.OptionTList;
+            report.Type = ReportType.OptionList;
             report.InitializeCustomTypeInfo(report.Type);
-            report.CustomTypeInfos[ReportType.OptionTList].FirstItem = 1;
+            report.CustomTypeInfos[ReportType.OptionList].FirstItem = 1;
             return report;
         }
 

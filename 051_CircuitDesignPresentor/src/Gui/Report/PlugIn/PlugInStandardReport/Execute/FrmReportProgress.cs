@@ -182,7 +182,7 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute
                 retStr = _lcz.GetCaption(MenuStrings.리포트_전선리스트);
             else if (rt == ReportType.ConnectorList)
                 retStr = _lcz.GetCaption(MenuStrings.리포트_접속부리스트);
-            else if (rt == ReportType.OptionTList)
+            else if (rt == ReportType.OptionList)
                 retStr = _lcz.GetCaption(MenuStrings.리포트_부속목록);
             else if (rt == ReportType.SymbolDrawing)
                 retStr = _lcz.GetCaption(MenuStrings.리포트_심벌도면);

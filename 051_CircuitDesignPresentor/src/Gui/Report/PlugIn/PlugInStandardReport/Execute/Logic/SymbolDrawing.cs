@@ -9,7 +9,7 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
 	using global::CircuitDesignPackage.Report.Util;
 	using global::CircuitDesignPackage.Schematic;
 	using global::CircuitDesignPackage.Setting;
-	using global::CircuitDesignPackage.Util;
+	// using global::CircuitDesignPackage.Util; (no file declares this namespace)
 	using global::ReportResult.Gui;
 	using global::CircuitDesignPresentor.Network;
 	using global::CircuitDesignPresentor.Gui.Report;
@@ -83,7 +83,7 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
 
 			Dictionary<string, List<ObjectModel>> plugInfoMap = GetPlugInfoPerDesign();
 
-			_symbolMap = NetObjGetter.GetMainSymbolFcMapByLibraryIds(_libIds.Keys, SymbolViewType.LogicalSymbol, _libToSymolIds);
+			_symbolMap = NetObjGetter.GetMainSymbolFcMapByLibraryIds(_libIds.Keys, SymbolViewType.Symbol, _libToSymolIds);
 			string accessName = global::NetDataPkg.DatabaseNames.GetName(
 				global::AccessConfigService.AccessConfiguration.Domain, global::CommPackage.Apps.SymbolEditor.ToString());
 			_symdocMap = NetObjGetter.FindDocuments<SymbolDocument>(accessName, global::NetDataPkg.CollectionNames.Symbol
@@ -422,15 +422,15 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
 					if (dgnDb == null) continue;
                     if (om.EntCvty == null)
                     {
-                        _eas[EntityType.WireSymbol].Add(dgnDb.Name, dgnDb.Id, om.SchmCvty.Id, string.Empty, om.SchmCvty.Id, (int)EntityType.WireSymbol, ReportMsg.Msg(EntityType.WireSymbol, ErrType.CvtyObject, DbType.Mongo));
-                        _eas[EntityType.WireSymbol].Add(dgnDb.Name, dgnDb.Id, om.SchmCvty.Id, string.Empty, string.Empty, (int)EntityType.WireSymbol, ReportMsg.Msg(EntityType.WireSymbol, ErrType.CvtyObject, DbType.Mongo));
+                        _eas[EntityType.ConnectorEntity].Add(dgnDb.Name, dgnDb.Id, om.SchmCvty.Id, string.Empty, om.SchmCvty.Id, (int)EntityType.ConnectorEntity, ReportMsg.Msg(EntityType.ConnectorEntity, ErrType.CvtyObject, DbType.Mongo));
+                        _eas[EntityType.ConnectorEntity].Add(dgnDb.Name, dgnDb.Id, om.SchmCvty.Id, string.Empty, string.Empty, (int)EntityType.ConnectorEntity, ReportMsg.Msg(EntityType.ConnectorEntity, ErrType.CvtyObject, DbType.Mongo));
                         continue;
                     }
 
 					if (om.Enty == null)
 					{
-						_eas[EntityType.WireSymbol].Add(dgnDb.Name, dgnDb.Id, om.SchmCvty.Id, om.EntCvty.EntityId, om.SchmCvty.Id, (int)EntityType.WireSymbol, ReportMsg.Msg(EntityType.WireSymbol, ErrType.EntyObject, DbType.Mongo));
-						_eas[EntityType.WireSymbol].Add(dgnDb.Name, dgnDb.Id, om.SchmCvty.Id, om.EntCvty.EntityId, string.Empty, (int)EntityType.WireSymbol, ReportMsg.Msg(EntityType.WireSymbol, ErrType.EntyObject, DbType.Mongo));
+						_eas[EntityType.ConnectorEntity].Add(dgnDb.Name, dgnDb.Id, om.SchmCvty.Id, om.EntCvty.EntityId, om.SchmCvty.Id, (int)EntityType.ConnectorEntity, ReportMsg.Msg(EntityType.ConnectorEntity, ErrType.EntyObject, DbType.Mongo));
+						_eas[EntityType.ConnectorEntity].Add(dgnDb.Name, dgnDb.Id, om.SchmCvty.Id, om.EntCvty.EntityId, string.Empty, (int)EntityType.ConnectorEntity, ReportMsg.Msg(EntityType.ConnectorEntity, ErrType.EntyObject, DbType.Mongo));
 						continue;
 					}
 
@@ -442,9 +442,9 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
 					List<IFigure> figs = GetPlugFigs(om.Enty, ref cavInfoMap, ref existSymbol);
 					if (figs == null)
 					{
-						_eas[EntityType.WirePackSymbol].Add(dgnDb.Name, dgnDb.Id, om.SchmCvty.Id, om.Enty.Id
-							, om.Enty.Name, (int)EntityType.WireSymbol, ReportMsg.Msg(EntityType.WireSymbol, ErrType.FileNotExist, DbType.Mongo));
-						_eas[EntityType.WirePackSymbol].Add(om.Enty.Name, om.SchmCvty, ErrType.FileNotExist, ReportMsg.Msg(EntityType.WireSymbol, ErrType.FileNotExist));
+						_eas[EntityType.UnKnownSymbol].Add(dgnDb.Name, dgnDb.Id, om.SchmCvty.Id, om.Enty.Id
+							, om.Enty.Name, (int)EntityType.ConnectorEntity, ReportMsg.Msg(EntityType.ConnectorEntity, ErrType.FileNotExist, DbType.Mongo));
+						_eas[EntityType.UnKnownSymbol].Add(om.Enty.Name, om.SchmCvty, ErrType.FileNotExist, ReportMsg.Msg(EntityType.ConnectorEntity, ErrType.FileNotExist));
 						continue;
 					}
 
@@ -704,11 +704,11 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
 				if (fig.Tag != null)
 				{
 					string tag = fig.Tag as string;
-					if (tag == SystemVariables.슬롯좌우.ToString()) b_SlotLeft = false;
-					if (tag == SystemVariables.커넥터명.ToString()) b_PairCavNo = false;
-					if (tag == SystemVariables.시리즈.ToString()) b_WireColorCode = false;
-					if (tag == SystemVariables.고객번호.ToString()) b_ColorCode1 = false;
-					if (tag == SystemVariables.제품번호.ToString()) b_ColorCode2 = false;
+					if (tag == SystemVariables.CSOLT.ToString()) b_SlotLeft = false;
+					if (tag == SystemVariables.SYM_CON_NAME.ToString()) b_PairCavNo = false;
+					if (tag == SystemVariables.SYM_SERIES.ToString()) b_WireColorCode = false;
+					if (tag == SystemVariables.SYM_CUSTOMER_NUMBER.ToString()) b_ColorCode1 = false;
+					if (tag == SystemVariables.SYM_PART_NUMBER.ToString()) b_ColorCode2 = false;
 				}
                 
                 IFigure fig1 = fig.Copy();
@@ -789,8 +789,8 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
 					if (fig.Tag != null)
 					{
 						string tag = fig.Tag.ToString();
-						if (tag == SystemVariables.슬롯좌우.ToString() || tag == SystemVariables.커넥터명.ToString() || tag == SystemVariables.시리즈.ToString() ||
-							tag == SystemVariables.고객번호.ToString() || tag == SystemVariables.제품번호.ToString())
+						if (tag == SystemVariables.CSOLT.ToString() || tag == SystemVariables.SYM_CON_NAME.ToString() || tag == SystemVariables.SYM_SERIES.ToString() ||
+							tag == SystemVariables.SYM_CUSTOMER_NUMBER.ToString() || tag == SystemVariables.SYM_PART_NUMBER.ToString())
 						{
 							templates.Add(fig);
 						}
@@ -1163,7 +1163,7 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
 				}
 				else
 				{
-                    if(tag.ToString() == SystemVariables.슬롯좌우.ToString())
+                    if(tag.ToString() == SystemVariables.CSOLT.ToString())
 					{
 						templateFigure.Figures.Add(fig);
 					}
@@ -1696,19 +1696,19 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
 				if (atf.Tag == null) continue;
 
 				string tag = atf.Tag.ToString();
-				if (tag == SystemVariables.커넥터명.ToString())
+				if (tag == SystemVariables.SYM_CON_NAME.ToString())
 				{
 					atf.Text = pi.ConnectorName;
 				}
-				else if (tag == SystemVariables.제품번호.ToString())
+				else if (tag == SystemVariables.SYM_PART_NUMBER.ToString())
 				{
 					atf.Text = pi.PartNumber;
 				}
-				else if (tag == SystemVariables.시리즈.ToString())
+				else if (tag == SystemVariables.SYM_SERIES.ToString())
 				{
 					atf.Text = pi.Series;
 				}
-				else if (tag == SystemVariables.고객번호.ToString())
+				else if (tag == SystemVariables.SYM_CUSTOMER_NUMBER.ToString())
 				{
 					atf.Text = pi.CustomerNumber;
 				}

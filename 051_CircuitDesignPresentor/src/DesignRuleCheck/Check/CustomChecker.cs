@@ -15,7 +15,7 @@ using System.ComponentModel;
 using System.Linq;
 
 using static CircuitDesignPackage.CircuitDesignGlobal;
-using static CircuitDesignPresentor.Global.Message;
+// using static CircuitDesignPresentor.Global.Message; (no file declares this namespace)
 
 namespace CircuitDesignPresentor.DesignRuleCheck.Check
 {
@@ -364,7 +364,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Check
         {
           // Only center strips of the splice scheme type are checked. Other center-strip types are
           // ignored.
-          if(oi.Schm.Type == SchemeMType.CenterStripSplice)
+          if(oi.Schm.Type == ConnectionType.SpliceCenter)
           {
             CheckCenterStripSplice(dr.ResultMap[DrcResultType.Custom], dr.DetailResultMap, oi);
           }
@@ -431,7 +431,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Check
         Dictionary<string, Pair<EntityInfo, CircuitType>> wires = GetWireMap(oi);
         if (wires == null) return;
 
-        var junctionWire = wires.Values.Where(w => w.SecondItem == CircuitType.Junction);
+        var junctionWire = wires.Values.Where(w => w.SecondItem == CircuitType.MainCircuit);
         // With no junction wire there is nothing to compare against, so the splice is left with
         // empty placeholders.
         if (junctionWire.Count() == 0) return;
@@ -447,7 +447,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Check
         string[] jwDummysData = jwEnty.Dummy.Split('/');
         Wire jwWire = _doc.FindWireLibrary(jwEnty);
 
-        var branchWire = wires.Values.Where(w => w.SecondItem == CircuitType.Branch);
+        var branchWire = wires.Values.Where(w => w.SecondItem == CircuitType.BranchCircuit);
 
         foreach (Pair<EntityInfo, CircuitType> pair in branchWire)
         {
@@ -548,7 +548,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Check
               }
               else
               {
-                if (!OptHelper.IsLogicDRCSubset(wOptionRange, jwOptionRange, ref isTimeOver))
+                if (!OptHelper.IsLogicDRCSubset(wOptionRange, jwOptionRange, out isTimeOver))
                   isJwOptionRangeComplaint = false;
               }
 
@@ -973,7 +973,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Check
         SchmConn childSchm = _sem.Find<SchmConn>(childKey);
         if (childSchm == null) continue;
 
-        if (childSchm.Type != SchemeMType.Connwire) continue;
+        if (childSchm.Type != ConnectionType.Link) continue;
         if (childSchm.GluePoints.Count == 0) continue;
 
         foreach (GluePoint gp in childSchm.GluePoints)
@@ -1154,8 +1154,8 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Check
 
             if (map.ContainsKey(parentEnty.Id)) continue;
 
-            CircuitType ct = CircuitType.Branch;
-            if (oi.Cvty.ParentId == parentCvty.Id) ct = CircuitType.Junction;
+            CircuitType ct = CircuitType.BranchCircuit;
+            if (oi.Cvty.ParentId == parentCvty.Id) ct = CircuitType.MainCircuit;
 
             EntityInfo ei = new EntityInfo()
             {

@@ -226,11 +226,11 @@ namespace CircuitDesignPresentor.Gui.Report
                 // Every entity in the schematic manager is read as SchmConn; one of another type
                 // would be null and throw on Type.
                 SchmConn schmObj = entity as SchmConn;
-                // Reference parts are never reported. The kinds are the EntityType codes the schematic
-                // keeps (as the 010 twin names them: texts, wires, plugs and splices).
+                // Reference parts are never reported. Wires and connectors are told by the schematic
+                // kinds the report document arranges them by (SchmConn.WIRE, CONNECTOR, CONNECTORSYMBOL).
                 if (schmObj.Type == (int)EntityType.Text)
                     continue;
-                if (schmObj.Type == (int)EntityType.Wire)
+                if (schmObj.Type == SchmConn.WIRE)
                 {
                     var oInfo = ReportFindHelper.GetWires(dgnId, schmEntyMgr, connEntyMgr, entyMgr, dd.SharedEntyMgr, schmObj);
                     if (oInfo == null)
@@ -246,8 +246,8 @@ namespace CircuitDesignPresentor.Gui.Report
                             dd.WireLibIds.Add(oInfo.Enty.LibraryId, oInfo.Enty.LibraryId);
                     }
                 }
-                else if (schmObj.Type == (int)EntityType.Plug ||
-                   schmObj.Type == (int)EntityType.Splice)
+                else if (schmObj.Type == SchmConn.CONNECTOR ||
+                   schmObj.Type == SchmConn.CONNECTORSYMBOL)
                 {
                     var oInfo = ReportFindHelper.GetPlugs(dgnId, schmEntyMgr, connEntyMgr, entyMgr, dd.SharedEntyMgr, schmObj);
                     if (oInfo == null)

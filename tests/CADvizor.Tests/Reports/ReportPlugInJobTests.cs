@@ -79,18 +79,25 @@ namespace CADvizor.Tests.Reports
         }
     }
 
+    // The reports read their captions from menu_languages beside the program; the shipped English
+    // captions are installed as the program's localizer.
+    internal static class EnglishCaptions
+    {
+        static EnglishCaptions()
+        {
+            var loc = new Localization.MenuLocalizer();
+            loc.Load(Path.Combine(Path.GetDirectoryName(typeof(EnglishCaptions).Assembly.Location), "menu_languages", "en.csv"));
+            typeof(Localization.LocalizerUtil).GetField("_ml", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, loc);
+        }
+
+        public static void Install() { }
+    }
+
     // J-90: the design program's report plug-ins, loaded from the Plugins folder beside it, and
     // the standard plug-in's net list run on a small design.
     public class ReportPlugInJobTests
     {
-        static ReportPlugInJobTests()
-        {
-            // The report document and panels read their captions from menu_languages beside the
-            // program; the shipped English captions are installed as the program's localizer.
-            var loc = new Localization.MenuLocalizer();
-            loc.Load(Path.Combine(Path.GetDirectoryName(typeof(ReportPlugInJobTests).Assembly.Location), "menu_languages", "en.csv"));
-            typeof(Localization.LocalizerUtil).GetField("_ml", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, loc);
-        }
+        public ReportPlugInJobTests() => EnglishCaptions.Install();
 
         // ReportPlugin.LoadPlugins looks in Plugins beside CircuitDesignMain.exe; the build copies
         // the plug-ins there.

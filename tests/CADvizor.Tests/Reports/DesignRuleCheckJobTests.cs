@@ -1,0 +1,79 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using CircuitDesignPackage;
+using CircuitDesignPackage.Connectivity;
+using CircuitDesignPackage.Document;
+using CircuitDesignPackage.Entity;
+using CircuitDesignPackage.Report;
+using CircuitDesignPresentor.DesignRuleCheck;
+using Xunit;
+
+namespace CADvizor.Tests.Reports
+{
+    // J-64: the design rule check, run as DrcExecutor runs it (the filter picks the checkers of the
+    // chosen categories, each checks the document's objects into one result).
+    public class DesignRuleCheckJobTests
+    {
+        private readonly DrcDocument _doc;
+
+        public DesignRuleCheckJobTests()
+        {
+            EnglishCaptions.Install();
+            _doc = new DrcDocument(null, "P1");
+        }
+
+        private void Design(string id, params (string id, string name)[] devices)
+        {
+            var d = new DesignDB { Id = id, Name = id.ToUpperInvariant(), SchematicConnMgrId = id + "-scm", EntityConnMgrId = id + "-ecm", EntityMgrId = id + "-em", DesignUsageMgrId = id + "-um" };
+            _doc.DesignMap.Add(id, d);
+            EntityManager schm = new EntityManager(), conn = new EntityManager(), ent = new EntityManager();
+            _doc.ModelMgr.Add(d.SchematicConnMgrId, schm);
+            _doc.ModelMgr.Add(d.EntityConnMgrId, conn);
+            _doc.ModelMgr.Add(d.EntityMgrId, ent);
+            _doc.ModelMgr.Add(d.DesignUsageMgrId, new EntityManager());
+            var objects = new List<ObjectInfo>();
+            foreach (var dev in devices)
+            {
+                var s = new SchmConn(dev.id, "ec-" + dev.id) { Type = (int)EntityType.Device };
+                var c = new EntityConn("e-" + dev.id) { Id = "ec-" + dev.id };
+                var e = new DeviceEntity { Id = "e-" + dev.id, Name = dev.name };
+                schm.Add(s);
+                conn.Add(c);
+                ent.Add(e);
+                objects.Add(new ObjectInfo(id, e, c, s, EntityType.Device));
+            }
+            _doc.ObjectMap.Add(id, objects);
+        }
+
+        private List<DrcResultInfo> Run(DrcResultType category, string rule)
+        {
+            var checkMap = new Dictionary<DrcResultType, List<string>> { { category, new List<string> { rule } } };
+            DrcResult result = new DrcFilter(_doc).Filter(checkMap);
+            int progress = 0;
+            var worker = new BackgroundWorker { WorkerReportsProgress = true };
+            foreach (var checker in result.Checkers) checker.Do(worker, ref progress, result, checkMap);
+            return result.ResultMap[category];
+        }
+
+        [Fact]
+        public void DuplicateNamesAreFoundWithinADesignAndAcrossDesigns()
+        {
+            Design("d1", ("a", "F1"), ("b", "F1"), ("c", "F2"));
+            Design("d2", ("d", "F2"), ("e", "F3"));
+
+            var rows = Run(DrcResultType.Naming, DrcList.DupNames);
+
+            // Within d1: one row for F1, naming the other F1.
+            var inDesign = rows.Where(r => r.Msg == _doc.Drm.DupNamesInDesign).ToList();
+            var f1 = Assert.Single(inDesign);
+            Assert.Equal("F1", f1.Enty.Name);
+            Assert.Equal("d1", f1.DgnId);
+
+            // Across designs: F2 of each design; F3 and the F1 pair of one design are no such case.
+            var across = rows.Where(r => r.Msg == _doc.Drm.DupNamesDesigns).Select(r => r.DgnId + ":" + r.Enty.Name).OrderBy(x => x);
+            Assert.Equal(new[] { "d1:F2", "d2:F2" }, across);
+            Assert.Equal(3, rows.Count);
+        }
+    }
+}

@@ -69,6 +69,17 @@ namespace CircuitDesignPresentor
         Location = -8000,
     }
 
+    /// <summary>
+    /// Kinds of the models a DSI export writes (DSI_Export_CADvizorMFG): connectors, clips and the
+    /// other parts, which ETCCreator stores as CONPARTOTHERS when they have no type of their own.
+    /// </summary>
+    public enum MfgEntityKind
+    {
+        Connector = -8000,
+        Clip = -7998,
+        ComponentString = (int)EntityType.CONPARTOTHERS,
+    }
+
     /// <summary>Kind of a joint table model and figure (JointTool).</summary>
     public enum MFGEntityCategory
     {

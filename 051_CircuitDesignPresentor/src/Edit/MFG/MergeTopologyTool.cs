@@ -8,7 +8,7 @@ using ZenbeNex;
 using ZenbeNex.Command;
 using ZenbeNex.Controller;
 using ZenbeNex.Kernel;
-using ZenbeNex.Measure;
+// using ZenbeNex.Measure; (no file declares this namespace)
 using Lemonade.Mathmatics;
 
 using GuiLabs.Undo;
@@ -123,7 +123,7 @@ namespace CircuitDesignPresentor.Edit.MFG
                         // are rebuilt, because merging changes branch lengths.
                         if (MFGHelper.NodeLengthMap.ContainsKey(_design.Id))
                             MFGHelper.NodeLengthMap[_design.Id].Clear();
-                        MFGHelper.UpdateMfgMapAndGrid(_design,(int)DescriptionTable.ComponentCompareOption.NodeLength,true);
+                        MFGHelper.UpdateMfgMapAndGrid(_design, 3, true);
                         Cursor.Current = Cursors.Default;
                         _design.Presentor.View.RenderAll();
                         _design.Presentor.View.RestoreSelectionMode();

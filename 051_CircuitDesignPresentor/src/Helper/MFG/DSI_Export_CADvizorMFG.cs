@@ -485,7 +485,7 @@ namespace CircuitDesignPresentor.Helper.MFG
             ILayer nodelayer = AppHelper.GetLayer(pnDesign, MfgLayerCategory.Node);
             ILayer seglayer = AppHelper.GetLayer(pnDesign, MfgLayerCategory.Segment);
 
-            foreach (var x in pnDesign.CDocument.EntityMgr.Entities.Values)
+            foreach (EntityPack x in pnDesign.CDocument.EntityMgr.Entities.Values)
             {
                 if (x == null) continue;
 
@@ -504,7 +504,7 @@ namespace CircuitDesignPresentor.Helper.MFG
             // Clip names are "CLIP" plus a counter from 3201 in entity enumeration order, so the
             // numbering depends on the dictionary's enumeration order.
             int nn = 3201;
-            foreach (var x in pnDesign.CDocument.EntityMgr.Entities.Values)
+            foreach (EntityPack x in pnDesign.CDocument.EntityMgr.Entities.Values)
             {
                 if (x == null) continue;
 
@@ -517,7 +517,7 @@ namespace CircuitDesignPresentor.Helper.MFG
             }
 
             nn = 4101;
-            foreach (var x in pnDesign.CDocument.EntityMgr.Entities.Values)
+            foreach (EntityPack x in pnDesign.CDocument.EntityMgr.Entities.Values)
             {
                 if (x == null) continue;
 
@@ -573,7 +573,7 @@ namespace CircuitDesignPresentor.Helper.MFG
             string _name = "";
 
             bool isConn = false;
-            foreach (var x in pnDesign.CDocument.EntityMgr.Entities.Values)
+            foreach (EntityPack x in pnDesign.CDocument.EntityMgr.Entities.Values)
             {
                 if (x == null) continue;
 
@@ -597,7 +597,7 @@ namespace CircuitDesignPresentor.Helper.MFG
             }
 
             bool isClip = false;
-            foreach (var x in pnDesign.CDocument.EntityMgr.Entities.Values)
+            foreach (EntityPack x in pnDesign.CDocument.EntityMgr.Entities.Values)
             {
                 if (x == null) continue;
 

@@ -14,7 +14,7 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using NetDataPkg.LibItem;
+// using NetDataPkg.LibItem; (no file declares this namespace)
 using NetDataPkg.NewLibData;
 
 namespace CircuitDesignPresentor.Gui.MFG.Component {

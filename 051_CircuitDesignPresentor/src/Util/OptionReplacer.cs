@@ -49,7 +49,7 @@ namespace CircuitDesignPresentor.Util
         private Dictionary<string, string> _cacheReplaceOptions;
 
 
-        public OptionReplacer(IApp app, ProjectDB project, string findOption, string replaceOption)
+        public OptionReplacer(IApp app, ProjectDB project, string findOption = "", string replaceOption = "")
         {
             _app = app;
             _project = project;

@@ -2,8 +2,9 @@
 // LogicProjectTreeController and OptionPanelController) because no file of the tree held it. The
 // callers treat NoError, None and NONE alike as "nothing went wrong" (AboveApp accepts None,
 // OptionPanelController NONE, LogicProjectTreeController NoError), so the three share the value 0.
-// No file gives numbers for the error values; they are chosen here, counting up from 1.
-namespace CircuitDesignPresentor.Util
+// No file gives numbers for the error values; they are chosen here, counting up from 1. Every
+// caller imports CircuitDesignPresentor.Network (the results are mostly the server's), so it lives there.
+namespace CircuitDesignPresentor.Network
 {
     /// <summary>
     /// Result of an option replacement (OptionReplacer.ReplaceSingle, ReplaceCombi, Update).

@@ -25,9 +25,9 @@ namespace CircuitDesignPresentor
     {
         public const int NODE = -7000;
         public const int WIRE = -6999;
-        // Chosen: the figure of a marking-tape library symbol that holds the ink colour; no file
-        // gives its number.
-        public const int INK_MARKING_TAPE_PART = -8993;
+        // The marking tape's part that the colour name is centred on is the tape symbol's text
+        // figure, as the 010 copy of MarkingTapeCreator tests it (FigureCategory.Text).
+        public const int INK_MARKING_TAPE_PART = (int)ZenbeNex.FigureCategory.Text;
     }
 
     /// <summary>Kind of a marking tape model and figure (MarkingTapeCreator).</summary>
@@ -67,6 +67,17 @@ namespace CircuitDesignPresentor
     public enum MFGObjectType
     {
         Location = -8000,
+    }
+
+    /// <summary>
+    /// Kinds of the models a DSI export writes (DSI_Export_CADvizorMFG): connectors, clips and the
+    /// other parts, which ETCCreator stores as CONPARTOTHERS when they have no type of their own.
+    /// </summary>
+    public enum MfgEntityKind
+    {
+        Connector = -8000,
+        Clip = -7998,
+        ComponentString = (int)EntityType.CONPARTOTHERS,
     }
 
     /// <summary>Kind of a joint table model and figure (JointTool).</summary>

@@ -18,10 +18,12 @@ namespace CADvizor.Tests.Network
     /// The server stand-in (stubs/CADvizor.Servers) on this machine with the users kim and lee of
     /// domain acme, and an access.ini in a temporary settings folder pointing at it. The client's
     /// AccessConfiguration reads that file once a process, so the tests that talk to the servers
-    /// share one stand-in.
+    /// share one stand-in (the test collection Collection).
     /// </summary>
     public sealed class ServerStandIn : IDisposable
     {
+        public const string Collection = "Servers";
+
         public const string KimPassword = "Secret#12";
         public const string LeePassword = "Hello#345";
 
@@ -127,5 +129,10 @@ namespace CADvizor.Tests.Network
                 return p.ExitCode;
             }
         }
+    }
+
+    [CollectionDefinition(ServerStandIn.Collection)]
+    public class ServerStandInCollection : ICollectionFixture<ServerStandIn>
+    {
     }
 }

@@ -409,8 +409,13 @@ namespace DevExpress.XtraLayout
         }
     }
 
-    public abstract partial class BaseLayoutItem
+    /// <summary>Designer code brackets an item's settings with BeginInit and EndInit; the layout is redone at the end.</summary>
+    public abstract partial class BaseLayoutItem : ISupportInitialize
     {
+        public void BeginInit() { }
+
+        public void EndInit() { OnLayoutChanged(); }
+
         /// <summary>Where the item was last placed in the layout control.</summary>
         internal Rectangle ArrangedBounds { get; set; }
 

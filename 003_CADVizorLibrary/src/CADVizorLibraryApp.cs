@@ -9,7 +9,7 @@ using Localization;
 using CADVizorLibrary.Helper;
 using DevExpress.XtraBars;
 using CircuitDesignPresentor.Network;
-// using CADVizorLibrary.Manager; (no file declares this namespace)
+using CADVizorLibrary.Manager;
 
 namespace CADVizorLibrary
 {

@@ -222,5 +222,10 @@ namespace NetDataPkg
         Wires,
         WireSys,
         WireTable,
+        // The library tool's (003) documents, in the collections MongoPool keeps them in (named after their types).
+        DConnector,
+        DWire,
+        SzAttachmentFile,
+        SzBlobMgr,
     }
 }

@@ -1,6 +1,8 @@
-// Written from its caller (003_CADVizorLibrary AttachmentManagerForm) because no file of the tree
-// declares it; only the member that caller uses.
+// Written from its callers (003_CADVizorLibrary AttachmentManagerForm, Wire_detail) because no file of
+// the tree declares it; only the members those callers use.
 using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.IO;
 using DevExpress.XtraEditors;
 
@@ -26,6 +28,26 @@ namespace CADVizorLibrary.Helper
                 XtraMessageBox.Show(safeFileName + ": " + ex.Message);
                 return null;
             }
+        }
+
+        /// <summary>
+        /// The picture scaled to fit within size (keeping its proportions) on a canvas of that
+        /// size, as the library keeps part images; null when there is no picture.
+        /// </summary>
+        public static Bitmap ResizeImage(Image image, Size size)
+        {
+            if (image == null || image.Width <= 0 || image.Height <= 0) return null;
+            double scale = Math.Min((double)size.Width / image.Width, (double)size.Height / image.Height);
+            int w = Math.Max(1, (int)(image.Width * scale));
+            int h = Math.Max(1, (int)(image.Height * scale));
+            var result = new Bitmap(size.Width, size.Height);
+            using (Graphics g = Graphics.FromImage(result))
+            {
+                g.Clear(Color.White);
+                g.InterpolationMode = InterpolationMode.HighQualityBicubic;
+                g.DrawImage(image, (size.Width - w) / 2, (size.Height - h) / 2, w, h);
+            }
+            return result;
         }
     }
 }

@@ -16,7 +16,8 @@ using LocalizationPackage;
 using AccessConfigService;
 using NetDataPkg;
 using CommPackage;
-// using CADVizorLibrary.Manager; (no file declares this namespace)
+using CADVizorLibrary.Manager;
+using NetDataAccess;
 
 namespace CADVizorLibrary.Gui.Form
 {
@@ -29,6 +30,8 @@ namespace CADVizorLibrary.Gui.Form
         private bool _changeColorChk = false;
         private bool _changeMatChk = false;
         ContextMenu _cxtMenu;
+        // The colour codes are kept where NetObjGetter.GetColorCodeElements reads them.
+        private readonly string _colorDbName = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.Library.ToString());
 
         /// <summary>
         /// _app must be set before ColorMgrSetting, which uses it indirectly through the grid
@@ -47,16 +50,10 @@ namespace CADVizorLibrary.Gui.Form
         {
             // 1. Color DB View
             // get color db
-            NetMessage nm = new NetMessage(AccessConfiguration.User, Apps.EquipDesign.ToString());
-            NetQuery query = NetQuery.ReadAllQuery(ModelTypeTable.ColorCodeElements, false);
-            nm.Queries.Add(query);
             Stopwatch s = new Stopwatch();
             s.Start();
-            NetMessage result = PersistentNetwork.SendToMiddleware(nm);
+            List<ColorCodeElement> colorlist = NetObjGetter.GetColorCodeElements();
             s.Stop();
-            // Reads the first query's result only. One read query was sent, so one result is
-            // expected.
-            List<ColorCodeElement> colorlist = result.Queries[0].ColorCodeElements;
 
             BindingList<LibColorListGrid> cl = new BindingList<LibColorListGrid>(); ;
 
@@ -149,7 +146,7 @@ namespace CADVizorLibrary.Gui.Form
             ColorMgrGridView.CloseEditor();
 
             // make querys depends on the row
-            NetMessage nm = new NetMessage(AccessConfiguration.User, Apps.EquipDesign.ToString());          
+            NetMessage nm = new NetMessage(AccessConfiguration.User);
                         
             if (_colorDBMap.ContainsKey(row.Id))
             {
@@ -158,9 +155,7 @@ namespace CADVizorLibrary.Gui.Form
                 cce.Argb = _currentColorRow.Color.ToArgb();
                 cce.Name = _currentColorRow.Name;
                 cce.Abbreviation = _currentColorRow.Abbreviation;
-                NetQuery nq = NetQuery.UpdateQuery();
-                nq.ColorCodeElements.Add(cce);
-                nm.Queries.Add(nq);
+                NetObjAdder.AddSaveDoc(nm, _colorDbName, CollectionNames.ColorCodeElements, cce);
             }
             else
             {
@@ -169,9 +164,7 @@ namespace CADVizorLibrary.Gui.Form
                 cce.Argb = _currentColorRow.Color.ToArgb();
                 cce.Name = _currentColorRow.Name;
                 cce.Abbreviation = _currentColorRow.Abbreviation;
-                NetQuery nq = NetQuery.CreateQuery();
-                nq.ColorCodeElements.Add(cce);
-                nm.Queries.Add(nq);
+                NetObjAdder.AddSaveDoc(nm, _colorDbName, CollectionNames.ColorCodeElements, cce);
                 // The map is keyed by the new element's Id, and the row takes the same Id. Later
                 // saves of this row then take the update branch instead of creating it again.
                 _colorDBMap.Add(cce.Id, cce);
@@ -188,7 +181,7 @@ namespace CADVizorLibrary.Gui.Form
         
         private void ColorDataDelete()
         {
-            NetMessage nm = new NetMessage(AccessConfiguration.User, Apps.EquipDesign.ToString());            
+            NetMessage nm = new NetMessage(AccessConfiguration.User);
             if (_currentColorRow == null) return;           
             
             ColorCodeElement cce;
@@ -196,8 +189,7 @@ namespace CADVizorLibrary.Gui.Form
             if (!_colorDBMap.TryGetValue(_currentColorRow.Id, out cce)) return;
             if (cce == null) return;
             
-            NetQuery nq = NetQuery.DeleteQuery(ModelTypeTable.ColorCodeElements, _currentColorRow.Id);
-            nm.Queries.Add(nq);
+            NetObjAdder.AddDeleteDoc(nm, _colorDbName, CollectionNames.ColorCodeElements, _currentColorRow.Id);
             NetMessage result = PersistentNetwork.SendToMiddleware(nm);
             // The grid row is removed only after the middleware reports success. On failure it
             // stays visible.

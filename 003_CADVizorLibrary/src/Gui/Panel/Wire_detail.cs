@@ -10,7 +10,8 @@ using CircuitDesignPresentor.Network;
 using CADVizorLibrary.Helper;
 using NetDataPkg;
 using NetDataPkg.LibManager;
-// using CADVizorLibrary.Manager; (no file declares this namespace)
+using CADVizorLibrary.Manager;
+using NetDataAccess;
 using LocalizationPackage;
 using CommPackage;
 using AccessConfigService;
@@ -52,7 +53,10 @@ namespace CADVizorLibrary.Gui.Panel
         private RepositoryItemPopupContainerEdit _repPopupContainerEdit;
         private string _selectColor;
 
-        private NetMessage _rcv;
+        // The library tool's documents are kept in the domain's LibraryTool database and their
+        // revisions in its revision database, as MongoPool keeps them.
+        private readonly string _dbName = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.LibraryTool.ToString());
+        private readonly string _revDbName = DatabaseNames.GetName(AccessConfiguration.Domain, "revision");
         #endregion
 
         #region Constructor
@@ -74,33 +78,25 @@ namespace CADVizorLibrary.Gui.Panel
 
             bool addChk = true;
 
-            NetMessage msg = new NetMessage(AccessConfiguration.User, Apps.LibraryTool.ToString());
-            NetQuery query1 = NetQuery.ReadAllQuery((int)CADVizorLibrary.Helper.Define.TableType.WIRE, false);
-
-            NetQuery query2 = NetQuery.ReadAllQuery((int)Define.TableType.BLOBMGR, false);
-            NetQuery query3 = NetQuery.ReadAllQuery((int)Define.TableType.REVISION, false);
-            
-            msg.Queries.AddRange(new List<NetQuery> {query1, query2, query3});
-            
             Stopwatch watch = new Stopwatch();
             watch.Start();
-            _rcv = PersistentNetwork.SendToMiddleware(msg);
-
-            if (!NetObjBool.ProperMsg(_rcv)) return;
+            bool netError;
+            var wireDocs = NetObjGetter.FindDocuments<DWire>(_dbName, CollectionNames.DWire, out netError);
+            if (netError) return;
+            var revDocs = NetObjGetter.FindDocuments<Revision>(_revDbName, CollectionNames.Revision, out netError);
+            if (netError) return;
             watch.Stop();
 
-            // Queries[2] is the REVISION read because the queries were added as WIRE, BLOBMGR,
-            // REVISION; reordering the AddRange shifts every index used below.
-            if (_rcv.Queries[2].Revs.Count > 0)
+            if (revDocs.Count > 0)
             {
-                foreach (Revision rev in _rcv.Queries[2].Revs)
+                foreach (Revision rev in revDocs.Values)
                 {
                     if (!_revMap.ContainsKey(rev.Id))
                         _revMap.Add(rev.Id, rev);
                 }
             }
 
-            List<DWire> wires = _rcv.Queries[0].DWires;
+            List<DWire> wires = new List<DWire>(wireDocs.Values);
                         
             BindingList<LibWireMainGrid> allWireBindingList = new BindingList<LibWireMainGrid>();
             BindingList<LibWireMainGrid> deleteBindingList = new BindingList<LibWireMainGrid>();
@@ -331,27 +327,13 @@ namespace CADVizorLibrary.Gui.Panel
             BindingList<LibWireColorCodesGrid> allColorBindingList = new BindingList<LibWireColorCodesGrid>();
             BindingList<LibRevisionHistoryGrid> revHistoryBindingList = new BindingList<LibRevisionHistoryGrid>();
 
-            NetMessage msg = new NetMessage(AccessConfiguration.User, Apps.LibraryTool.ToString());
-
-            // The first two queries are identical BLOBMGR reads; the images come from the first
-            // result and the attachments from the second.
-            NetQuery query1 = new NetQuery(Operations.READ);
-            query1.TableType = (int)Define.TableType.BLOBMGR;
-            query1.RecordId = _currentWireRow.Id;
-
-            NetQuery query2 = new NetQuery(Operations.READ);
-            query2.TableType = (int)Define.TableType.BLOBMGR;
-            query2.RecordId = _currentWireRow.Id;
-
-            NetQuery query3 = new NetQuery(Operations.READ);
-            query3.TableType = (int)Define.TableType.REVISION;
-            query3.RecordId = _currentWireRow.Id;
-
-            msg.Queries.AddRange(new List<NetQuery> {query1, query2, query3});
-
-            NetMessage rcv = PersistentNetwork.SendToMiddleware(msg);
-
-            if (!NetObjBool.ProperMsg(rcv)) return;
+            // The wire's blob manager (same Id as the wire) lists its images and attachments.
+            bool netError;
+            SzBlobMgr blobMgr = NetObjGetter.FindDocument<SzBlobMgr>(_dbName, CollectionNames.SzBlobMgr, _currentWireRow.Id, out netError);
+            if (netError) return;
+            Revision wireRev = NetObjGetter.FindDocument<Revision>(_revDbName, CollectionNames.Revision, _currentWireRow.Id, out netError);
+            if (netError) return;
+            List<SzBlobMgr> blobMgrs = blobMgr == null ? new List<SzBlobMgr>() : new List<SzBlobMgr> { blobMgr };
 
             //Image Control
             WirePictureBox.Image = null;
@@ -359,50 +341,21 @@ namespace CADVizorLibrary.Gui.Panel
             // previously focused wire do not remain.
             flowLayoutPanel.Controls.Clear();
 
-            List<SzBlobMgr> mgr = rcv.Queries[0].BlobMgrs;
-
-            foreach (SzBlobMgr blob in mgr)
+            foreach (SzBlobMgr blob in blobMgrs)
             {
-                foreach (string id in blob.ImageFileIds)
+                var imageFiles = NetObjGetter.FindDocuments<SzImageFile>(_dbName, CollectionNames.SzImageFile, blob.ImageFileIds, out netError);
+                if (netError) return;
+                foreach (SzImageFile image in imageFiles.Values)
                 {
-                    string imgageId = id;
+                    Image img = ImageUtil.ByteArrayToImage(image.Content);
 
-                    NetQuery query = new NetQuery(Operations.READ);
-                    query.TableType = (int) Define.TableType.IMAGE;
-                    query.RecordId = imgageId;
-                    // The image reads are appended to the same message that still holds the three
-                    // reads above, so the response starts with those and the image results follow.
-                    msg.Queries.Add(query);
-                }
+                    ImageControl ic = new ImageControl(flowLayoutPanel);
+                    ic.Size = new System.Drawing.Size(80, 65);
+                    ic.ImageClick += ic_ImageClick;
+                    ic.Tag = image.Id;
+                    ic.SetImage(img);
 
-                NetMessage rcv2 = PersistentNetwork.SendToMiddleware(msg);
-
-                if (!NetObjBool.ProperMsg(rcv2)) return;
-                
-                if (rcv2.Queries.Count > 1)
-                {
-
-                    // Indexing from 1 skips only the first of the reads already in the message;
-                    // the second and third also return in the response and are walked through
-                    // here.
-                    for (int i = 1; i < rcv2.Queries.Count; i++)
-                    {
-                        List<SzImageFile> imageFile = rcv2.Queries[i].ImageFiles;
-                        if (imageFile == null) return;
-
-                        foreach (SzImageFile image in imageFile)
-                        {
-                            Image img = ImageUtil.ByteArrayToImage(image.Content);
-
-                            ImageControl ic = new ImageControl(flowLayoutPanel);
-                            ic.Size = new System.Drawing.Size(80, 65);
-                            ic.ImageClick += ic_ImageClick;
-                            ic.Tag = image.Id;
-                            ic.SetImage(img);
-
-                            flowLayoutPanel.Controls.Add(ic);
-                        }
-                    }
+                    flowLayoutPanel.Controls.Add(ic);
                 }
             }
 
@@ -426,41 +379,15 @@ namespace CADVizorLibrary.Gui.Panel
             }
 
             // Attachment Files
-            List<SzBlobMgr> mgrs = rcv.Queries[1].BlobMgrs;
-
-            foreach (SzBlobMgr blob in mgrs)
+            foreach (SzBlobMgr blob in blobMgrs)
             {
-                foreach (string id in blob.AttachmentFileIds)
+                var attfiles = NetObjGetter.FindDocuments<SzAttachmentFile>(_dbName, CollectionNames.SzAttachmentFile, blob.AttachmentFileIds, out netError);
+                if (netError) return;
+                foreach (SzAttachmentFile attFile in attfiles.Values)
                 {
-                    string attachId = id;
-                    NetQuery query = new NetQuery(Operations.READ);
-                    query.TableType = (int) Define.TableType.ATTACHMENTFILE;
-                    query.RecordId = attachId;
-                    // The attachment reads are added to the message that was already extended with
-                    // the image reads.
-                    msg.Queries.Add(query);
-                }
-
-
-                NetMessage rcv3 = PersistentNetwork.SendToMiddleware(msg);
-                if (!NetObjBool.ProperMsg(rcv3)) return;
-                
-                if (rcv3.Queries.Count > 1)
-                {
-                    // This loop starts at 0, so every query result in the response is checked for
-                    // attachment files, including those of the leading reads.
-                    for (int i = 0; i < rcv3.Queries.Count; i++)
-                    {
-                        List<SzAttachmentFile> attfiles = rcv3.Queries[i].AttachmentFiles;
-                        if (attfiles == null) return;
-
-                        foreach (SzAttachmentFile attFile in attfiles)
-                        {
-                            LibAttachmentFilesGrid aLibU = new LibAttachmentFilesGrid(attFile.Id, attFile.Path,
-                                AccessConfiguration.User, attFile.CreationDate, attFile.Tag);
-                            allAttFileBindingList.Add(aLibU);
-                        }
-                    }
+                    LibAttachmentFilesGrid aLibU = new LibAttachmentFilesGrid(attFile.Id, attFile.Path,
+                        AccessConfiguration.User, attFile.CreationDate, attFile.Tag);
+                    allAttFileBindingList.Add(aLibU);
                 }
             }
 
@@ -472,11 +399,10 @@ namespace CADVizorLibrary.Gui.Panel
             AttFilesGridView.IndicatorWidth = 35;
             AttFilesGridView.CustomDrawRowIndicator += AttFilesGridView_CustomDrawRowIndicator;
           
-            List<Revision> revs = rcv.Queries[2].Revs;
-            if (revs == null)
+            if (wireRev == null)
                 return;
 
-            MakeRevsionGridData(revs);
+            MakeRevsionGridData(new List<Revision> { wireRev });
             
         }
 
@@ -523,20 +449,14 @@ namespace CADVizorLibrary.Gui.Panel
         private void UpdateWireByWireGrid(LibWireMainGrid row, string message)
         {
             // Part[Wire]   
-            NetMessage msg = new NetMessage(AccessConfiguration.User, Apps.LibraryTool.ToString());
+            NetMessage msg = new NetMessage(AccessConfiguration.User);
             
-            NetQuery query1 = NetQuery.UpdateQuery();
-            NetQuery query2 = NetQuery.CreateQuery();
-
             DWire wire = new DWire();
 
             // A wire already in the map is updated in place; any other row is sent as a create.
             if (_wireDBMap.ContainsKey(row.Id))
             {
                 wire = _wireDBMap[row.Id];
-
-                query1.DWires.Add(wire);
-                msg.Queries.Add(query1);
             }
             else
             {
@@ -544,9 +464,6 @@ namespace CADVizorLibrary.Gui.Panel
                 // map before the request is sent, so later saves treat it as existing.
                 row.Id = wire.Id;
                 _wireDBMap.Add(wire.Id, wire);
-                
-                query2.DWires.Add(wire);
-                msg.Queries.Add(query2);
             }
 
             wire.Id = row.Id;
@@ -581,6 +498,8 @@ namespace CADVizorLibrary.Gui.Panel
                 wire.Color = colorBindingList[0].ColorCode;
             }
 
+            // Saved (created or updated) once its fields are set.
+            NetObjAdder.AddSaveDoc(msg, _dbName, CollectionNames.DWire, wire);
             NetMessage rcv = PersistentNetwork.SendToMiddleware(msg);
             if (NetObjBool.ProperMsg(rcv))
                 XtraMessageBox.Show(_app.Localizer.GetCaption(MenuStrings.IDS_SUCCESS));
@@ -589,25 +508,13 @@ namespace CADVizorLibrary.Gui.Panel
             RevHistoryGridView.RefreshData();
             RevHistoryGridView.BestFitColumns();
 
-            NetMessage msg2 = new NetMessage(AccessConfiguration.User, Apps.LibraryTool.ToString());            
-
-            NetQuery query4 = new NetQuery(Operations.READ);
-            query4.TableType = (int)Define.TableType.REVISION;
-            query4.RecordId = _currentWireRow.Id;
-
-            msg2.Queries.Add(query4);
-
             // The revisions are read again after the save so that the history grid shows the entry
             // the save created.
-            MessageSender sender = new MessageSender(msg2);
-            NetMessage rcv2 = sender.Send(true);
-            if (rcv2 == null) return;
+            bool netError;
+            Revision rev = NetObjGetter.FindDocument<Revision>(_revDbName, CollectionNames.Revision, _currentWireRow.Id, out netError);
+            if (netError || rev == null) return;
 
-            List<Revision> revs = rcv2.Queries[0].Revs;
-            if (revs == null)
-                return;
-
-            MakeRevsionGridData(revs);
+            MakeRevsionGridData(new List<Revision> { rev });
         }
 
         private void FavoriteStatusUpdate(bool favoriteChk)
@@ -625,11 +532,8 @@ namespace CADVizorLibrary.Gui.Panel
                     // the new favourite value even if the update fails.
                     wireDB.Favorite = favoriteChk;
 
-                    NetMessage msg = new NetMessage(AccessConfiguration.User, Apps.LibraryTool.ToString());
-                    NetQuery query1 = NetQuery.UpdateQuery();
-                    query1.DWires.Add(wireDB);
-
-                    msg.Queries.Add(query1);
+                    NetMessage msg = new NetMessage(AccessConfiguration.User);
+                    NetObjAdder.AddSaveDoc(msg, _dbName, CollectionNames.DWire, wireDB);
 
                     NetMessage rcv = PersistentNetwork.SendToMiddleware(msg);
 
@@ -690,12 +594,9 @@ namespace CADVizorLibrary.Gui.Panel
                     DWire wireDB = _wireDBMap[_currentWireRow.Id];
                     if (wireDB == null) return;
 
-                    NetMessage msg = new NetMessage(AccessConfiguration.User, Apps.LibraryTool.ToString());
+                    NetMessage msg = new NetMessage(AccessConfiguration.User);
                     
-                    NetQuery query2 = NetQuery.DeleteQuery((int)Define.TableType.WIRE, _currentWireRow.Id);
-                    query2.DWires.Add(wireDB);
-
-                    msg.Queries.Add(query2);
+                    NetObjAdder.AddDeleteDoc(msg, _dbName, CollectionNames.DWire, _currentWireRow.Id);
 
                     NetMessage rcv = PersistentNetwork.SendToMiddleware(msg);
 
@@ -821,9 +722,6 @@ namespace CADVizorLibrary.Gui.Panel
         {
             if (_currentWireRow == null || _currentWireRow.Status) return;
 
-            NetQuery query1 = NetQuery.UpdateQuery();
-            NetQuery query2 = NetQuery.CreateQuery();
-            
             OpenFileDialog dlg = new OpenFileDialog();
             dlg.Filter = "Image files (*.jpg, *.png, *.bmp)|*.jpg;*.png;*.bmp";
             dlg.FilterIndex = 1;
@@ -846,32 +744,21 @@ namespace CADVizorLibrary.Gui.Panel
                         SzImageFile img = new SzImageFile();
                         img.Content = imgBytes;
 
-                        NetMessage msg = new NetMessage(AccessConfiguration.User, Apps.LibraryTool.ToString());
+                        NetMessage msg = new NetMessage(AccessConfiguration.User);
 
-                        NetQuery query3 = new NetQuery(Operations.READ);
-                        query3.TableType = (int)Define.TableType.BLOBMGR;
-                        query3.RecordId = _currentWireRow.Id;
-                        msg.Queries.Add(query3);
+                        bool netError;
+                        SzBlobMgr ImageBlobMgr = NetObjGetter.FindDocument<SzBlobMgr>(_dbName, CollectionNames.SzBlobMgr, _currentWireRow.Id, out netError);
+                        if (netError) return;
+                        // The wire's blob manager (same Id as the wire) gets the new image Id; a
+                        // wire that has none yet gets one with its first image.
+                        if (ImageBlobMgr == null) ImageBlobMgr = new SzBlobMgr { Id = _currentWireRow.Id };
 
-                        MessageSender messageSender = new MessageSender(msg);
-                        NetMessage rcv = messageSender.Send(true);
-                        if (rcv == null) return;
-
-                        // The wire must already have a blob-manager record; the first one returned
-                        // has the new image Id added.
-                        SzBlobMgr ImageBlobMgr = rcv.Queries[0].BlobMgrs[0];
-                        
                         if (!ImageBlobMgr.ImageFileIds.Contains(img.Id))
                             ImageBlobMgr.ImageFileIds.Add(img.Id);
                     
-                        // These queries go into the same message that still holds the BLOBMGR
-                        // read, so the second send reads again, updates the blob manager and
-                        // creates the image.
-                        query1.BlobMgrs.Add(ImageBlobMgr);
-                        msg.Queries.Add(query1);
-
-                        query2.ImageFiles.Add(img);
-                        msg.Queries.Add(query2);
+                        // One message saves the blob manager and the image.
+                        NetObjAdder.AddSaveDoc(msg, _dbName, CollectionNames.SzBlobMgr, ImageBlobMgr);
+                        NetObjAdder.AddSaveDoc(msg, _dbName, CollectionNames.SzImageFile, img);
 
                         NetMessage rcv2 = PersistentNetwork.SendToMiddleware(msg);
 
@@ -895,34 +782,22 @@ namespace CADVizorLibrary.Gui.Panel
 
             if(_currentImageControl != null)
             {
-                NetMessage msg = new NetMessage(AccessConfiguration.User, Apps.LibraryTool.ToString());
+                NetMessage msg = new NetMessage(AccessConfiguration.User);
 
-                NetQuery query2 = new NetQuery(Operations.READ);
-                query2.TableType = (int)Define.TableType.BLOBMGR;
-                query2.RecordId = _currentWireRow.Id;
-                msg.Queries.Add(query2);
+                bool netError;
+                SzBlobMgr blobMgr = NetObjGetter.FindDocument<SzBlobMgr>(_dbName, CollectionNames.SzBlobMgr, _currentWireRow.Id, out netError);
+                if (netError) return;
 
-                NetMessage rcv = PersistentNetwork.SendToMiddleware(msg);
-                if (!(NetObjBool.ProperMsg(rcv))) return;
-
-                // The first blob manager of the wire is updated with the Id of the selected
-                // thumbnail removed, and that image record is deleted in the same message.
-                SzBlobMgr blobMgr = rcv.Queries[0].BlobMgrs[0];
+                // The blob manager of the wire is updated with the Id of the selected thumbnail
+                // removed, and that image record is deleted in the same message.
 
                 string ctag = _currentImageControl.Tag.ToString();
 
                 if (blobMgr.ImageFileIds.Contains(ctag))
                     blobMgr.ImageFileIds.Remove(ctag);
 
-                NetQuery query3 = NetQuery.UpdateQuery();
-                query3.BlobMgrs.Add(blobMgr);
-
-                msg.Queries.Add(query3);
-
-                NetQuery query4 = new NetQuery(Operations.DELETE);
-                query4.TableType = (int) Define.TableType.IMAGE;
-                query4.RecordId = ctag;
-                msg.Queries.Add(query4);
+                NetObjAdder.AddSaveDoc(msg, _dbName, CollectionNames.SzBlobMgr, blobMgr);
+                NetObjAdder.AddDeleteDoc(msg, _dbName, CollectionNames.SzImageFile, ctag);
 
                 NetMessage rcv2 = PersistentNetwork.SendToMiddleware(msg);
                 if (!(NetObjBool.ProperMsg(rcv2))) return;
@@ -948,31 +823,20 @@ namespace CADVizorLibrary.Gui.Panel
                 SzAttachmentFile attFile = a._attInfo;
                 if (attFile == null) return;
                 
-                NetQuery query1 = NetQuery.CreateQuery();
-                NetQuery query2 = NetQuery.UpdateQuery();
+                NetMessage msg = new NetMessage(AccessConfiguration.User);
 
-                NetMessage msg = new NetMessage(AccessConfiguration.User, Apps.LibraryTool.ToString());
-
-                NetQuery query3 = new NetQuery(Operations.READ);
-                query3.TableType = (int)Define.TableType.BLOBMGR;
-                query3.RecordId = _currentWireRow.Id;
-                msg.Queries.Add(query3);
-
-                NetMessage rcv = PersistentNetwork.SendToMiddleware(msg);
-                if (!NetObjBool.ProperMsg(rcv)) return;
-
-                // The new attachment Id is recorded in the first blob manager, and that update
-                // travels with the create of the attachment itself.
-                SzBlobMgr attFileBlobMgr = rcv.Queries[0].BlobMgrs[0];
+                bool netError;
+                SzBlobMgr attFileBlobMgr = NetObjGetter.FindDocument<SzBlobMgr>(_dbName, CollectionNames.SzBlobMgr, _currentWireRow.Id, out netError);
+                if (netError) return;
+                // The new attachment Id is recorded in the wire's blob manager (a wire that has none
+                // yet gets one), and that update travels with the create of the attachment itself.
+                if (attFileBlobMgr == null) attFileBlobMgr = new SzBlobMgr { Id = _currentWireRow.Id };
 
                 if (!attFileBlobMgr.AttachmentFileIds.Contains(attFile.Id))
                     attFileBlobMgr.AttachmentFileIds.Add(attFile.Id);
 
-                query2.BlobMgrs.Add(attFileBlobMgr);
-                msg.Queries.Add(query2);
-
-                query1.AttachmentFiles.Add(attFile);
-                msg.Queries.Add(query1);
+                NetObjAdder.AddSaveDoc(msg, _dbName, CollectionNames.SzBlobMgr, attFileBlobMgr);
+                NetObjAdder.AddSaveDoc(msg, _dbName, CollectionNames.SzAttachmentFile, attFile);
                 
                 NetMessage rcv2 = PersistentNetwork.SendToMiddleware(msg);
                 if(!NetObjBool.ProperMsg(rcv2)) return;
@@ -990,32 +854,19 @@ namespace CADVizorLibrary.Gui.Panel
         {
             if (_currentWireRow == null || _currentAttfileRow == null || _currentWireRow.Status) return;
 
-            NetQuery query1 = NetQuery.UpdateQuery();
+            NetMessage msg = new NetMessage(AccessConfiguration.User);
 
-            NetMessage msg = new NetMessage(AccessConfiguration.User, Apps.LibraryTool.ToString());
-
-            NetQuery query2 = new NetQuery(Operations.READ);
-            query2.TableType = (int)Define.TableType.BLOBMGR;
-            query2.RecordId = _currentWireRow.Id;
-            msg.Queries.Add(query2);
-
-            NetMessage rcv = PersistentNetwork.SendToMiddleware(msg);
-            if (!NetObjBool.ProperMsg(rcv)) return;
-
-            SzBlobMgr attFileBlobMgr = rcv.Queries[0].BlobMgrs[0];
+            bool netError;
+            SzBlobMgr attFileBlobMgr = NetObjGetter.FindDocument<SzBlobMgr>(_dbName, CollectionNames.SzBlobMgr, _currentWireRow.Id, out netError);
+            if (netError) return;
 
             string strAttFile = _currentAttfileRow.Id;
 
             if (attFileBlobMgr.AttachmentFileIds.Contains(strAttFile))
                 attFileBlobMgr.AttachmentFileIds.Remove(strAttFile);
 
-            query1.BlobMgrs.Add(attFileBlobMgr);
-            msg.Queries.Add(query1);
-
-            NetQuery query3 = new NetQuery(Operations.DELETE);
-            query3.TableType = (int) Define.TableType.ATTACHMENTFILE;
-            query3.RecordId = strAttFile;
-            msg.Queries.Add(query3);
+            NetObjAdder.AddSaveDoc(msg, _dbName, CollectionNames.SzBlobMgr, attFileBlobMgr);
+            NetObjAdder.AddDeleteDoc(msg, _dbName, CollectionNames.SzAttachmentFile, strAttFile);
 
             NetMessage rcv2 = PersistentNetwork.SendToMiddleware(msg);
             if (!NetObjBool.ProperMsg(rcv2)) return;
@@ -1038,25 +889,17 @@ namespace CADVizorLibrary.Gui.Panel
                 return;
             }
 
-            NetMessage msg = new NetMessage(AccessConfiguration.User, Apps.LibraryTool.ToString());
-
             FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
 
             if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
             {
-                NetQuery query1 = new NetQuery(Operations.READ);
-                query1.TableType = (int)Define.TableType.ATTACHMENTFILE;
-                query1.RecordId = _currentAttfileRow.Id;
+                bool netError;
+                SzAttachmentFile attFile = NetObjGetter.FindDocument<SzAttachmentFile>(_dbName, CollectionNames.SzAttachmentFile, _currentAttfileRow.Id, out netError);
+                if (netError) return;
 
-                msg.Queries.Add(query1);
-
-                NetMessage rcv = PersistentNetwork.SendToMiddleware(msg);
-                
-                if (!NetObjBool.ProperMsg(rcv)) return;
-
-                if(rcv.Queries[0].AttachmentFiles.Count > 0)
+                if(attFile != null)
                 {
-                    byte[] content = rcv.Queries[0].AttachmentFiles[0].Content;
+                    byte[] content = attFile.Content;
 
                     string filepath = folderBrowserDialog.SelectedPath;
 
@@ -1305,11 +1148,8 @@ namespace CADVizorLibrary.Gui.Panel
                 // revision dialog.
                 wireDB.Color = "";
 
-                NetMessage msg = new NetMessage(AccessConfiguration.User, Apps.LibraryTool.ToString());
-                NetQuery query1 = NetQuery.UpdateQuery();
-                query1.DWires.Add(wireDB);
-
-                msg.Queries.Add(query1);
+                NetMessage msg = new NetMessage(AccessConfiguration.User);
+                NetObjAdder.AddSaveDoc(msg, _dbName, CollectionNames.DWire, wireDB);
                 
                 NetMessage rcv = PersistentNetwork.SendToMiddleware(msg);
 

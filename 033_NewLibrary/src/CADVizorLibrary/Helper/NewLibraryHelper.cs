@@ -61,10 +61,20 @@ namespace CADVizorLibrary.Helper
 
 		public static bool _LibraryOpen = false;
 
+		/// <summary>
+		/// The database server of access.ini's [Database] section (host and port), where the
+		/// library's stores are (decisions.md §6).
+		/// </summary>
+		private static string DatabaseAddress()
+		{
+			AccessConfigService.AccessInfo db = AccessConfigService.AccessConfiguration.GetAccessInfo(AccessConfigService.ServerDefines.Database);
+			return "mongodb://" + db.IP + ":" + db.Port;
+		}
+
 		public static MongoDriverWrapper GetDatabase(string dbName)
 		{
 			if (string.IsNullOrEmpty(dbName)) return null;
-			string str1 = "mongodb://172.31.34.13:27017";
+			string str1 = DatabaseAddress();
 			string str2 = "/";
 			string url = str1 + str2 + dbName;
 
@@ -230,7 +240,7 @@ namespace CADVizorLibrary.Helper
 
 		public static void SymbolMigration()
 		{
-			MongoDriverWrapper mongoDriver = new MongoDriverWrapper("mongodb://172.21.231.165:23117/HarnessLibrary");
+			MongoDriverWrapper mongoDriver = new MongoDriverWrapper(DatabaseAddress() + "/HarnessLibrary");
 			QueryResponse response = QueryResponse.NONE;
 			var docs = mongoDriver.FindAll("ConnectorHousing", out response);
 			var housings = new Dictionary<string, WiringSystem.Model.Parts.ConnectorHousing>();
@@ -269,14 +279,14 @@ namespace CADVizorLibrary.Helper
 
 		private static void saveSym(NetMessage nm, Connector cadvConn, WiringSystem.Model.Parts.ConnectorHousing yConn, CVTreeNode connectorNode, CVTreeStructure cvt)
 		{
-			MongoDriverWrapper managerDriver = new MongoDriverWrapper("mongodb://172.21.231.165:23117/HarnessSymbolManager");
+			MongoDriverWrapper managerDriver = new MongoDriverWrapper(DatabaseAddress() + "/HarnessSymbolManager");
 			QueryResponse managerResponse = QueryResponse.NONE;
 			BsonDocument managerDoc = managerDriver.Find("HarnessDesignSymbolManager", yConn.SymbolId, out managerResponse);
 			if (managerDoc == null) return;
 			var harnessManager = BsonSerializer.Deserialize<WiringSystem.Presentor.Management.HarnessDesignSymbolManager>(managerDoc);
 			if (harnessManager == null) return;
 
-			MongoDriverWrapper symbolDriver = new MongoDriverWrapper("mongodb://172.21.231.165:23117/CommonSymbolDB");
+			MongoDriverWrapper symbolDriver = new MongoDriverWrapper(DatabaseAddress() + "/CommonSymbolDB");
 			QueryResponse symbolResponse = QueryResponse.NONE;
 			string symbolId = harnessManager.SymbolId;
 			BsonDocument symbolDoc = symbolDriver.Find("HarnessSymbol", symbolId, out symbolResponse);
@@ -293,7 +303,7 @@ namespace CADVizorLibrary.Helper
 			symDoc.Id = symbolId;
 			symDoc.ParentId = connectorNode.Id;
 			symDoc.Name = yConn.ManufacturerNumber;
-			symDoc.Category = CircuitDesignPackage.PartType.Connector;
+			symDoc.Category = CircuitDesignPackage.SymbolType.Connector;
 			symDoc.AddLibraryIds(new List<string>() { cadvConn.Id });
 
 			try
@@ -478,7 +488,7 @@ namespace CADVizorLibrary.Helper
 
 		public static void CavityNumber0Delete()
 		{
-			MongoClient client = new MongoClient("mongodb://172.21.10.61:27017");
+			MongoClient client = new MongoClient(DatabaseAddress());
 			MongoDatabase database = client.GetServer().GetDatabase("DATAPORTAL_library");
 			var connDocs = database.GetCollection<BsonDocument>("jConnector").FindAll();
 			var cavityDocs = database.GetCollection<BsonDocument>("jCavity").FindAll();

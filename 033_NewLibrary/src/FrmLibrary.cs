@@ -28,6 +28,7 @@ using CircuitDesignPackage;
 using CircuitDesignPresentor;
 // using CircuitDesignPresentor.Config; (no file declares this namespace)
 using ProjectSystem;
+using TorroRoLibrary = CADVizorLibrary;
 using MongoDB.Driver;
 using CircuitDesignPresentor.Gui;
 using NetDataAccess;

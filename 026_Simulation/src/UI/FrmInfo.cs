@@ -7,6 +7,7 @@ using NetDataAccess;
 using NetDataPkg;
 using NetDataPkg.NewLibData;
 using Simulation.Table;
+using Simulation.Class;
 using Simulation.UC;
 using System;
 using System.Collections.Generic;
@@ -22,12 +23,13 @@ using Simulation.Function;
 using DevExpress.XtraSplashScreen;
 using CircuitDesignPresentor;
 using CircuitDesignPresentor.Gui;
+using Wire = NetDataPkg.NewLibData.Wire;
 
 namespace Simulation.UI
 {
     public partial class FrmInfo : DevExpress.XtraEditors.XtraForm
     {
-        public Dictionary<String, Table.LibInfo> _libInfo = new Dictionary<string, Table.LibInfo>();
+        public Dictionary<String, Class.LibInfo> _libInfo = new Dictionary<string, Class.LibInfo>();
 
         public ProjectDB _project;
         public Dictionary<string, DesignDB> _designs;
@@ -232,9 +234,9 @@ namespace Simulation.UI
 
                 // Neutral pins are routed only when they belong to a splitter. A neutral pin on
                 // any other device is skipped.
-                if (pinent.SubType == (int)DeviceType.Dneutral)
+                if (pinent.SubType == (int)CircuitDesignPackage.EntityType.DevicePin)
                 {
-                    if (devicement.SubType != (int)DeviceSort.Splitter) continue;
+                    if (devicement.SubType != (int)CircuitDesignPackage.EntityType.PowerUnit) continue;
                 }
 
                 Dictionary<string, Dictionary<string, string>> route = Simulation.Function.CircuitRouting.FindLoadPinBaseRouting(pinid, _project, _designs, _ems, _pindesignmap, _conductordesignmap);
@@ -476,7 +478,7 @@ namespace Simulation.UI
                     {
                         foreach (var doc in q.BsonDocuments)
                         {
-                            if (q.CollectionName.Equals(CollectionNames.EntityMgr.ToString()))
+                            if (q.CollectionName.Equals(CollectionNames.EntityManager.ToString()))
                             {
                                 SzDoc szDoc = MongoDB.Bson.Serialization.BsonSerializer.Deserialize<SzDoc>(doc);
 
@@ -489,7 +491,7 @@ namespace Simulation.UI
                                 if (!ems.ContainsKey(szDoc.Id)) ems.Add(szDoc.Id, em);
                             }
 
-                            if (q.CollectionName.Equals(CollectionNames.CircuitSheet.ToString()))
+                            if (q.CollectionName.Equals(CollectionNames.Diagram.ToString()))
                             {
                                 SzDoc szDoc = MongoDB.Bson.Serialization.BsonSerializer.Deserialize<SzDoc>(doc);
 
@@ -549,7 +551,7 @@ namespace Simulation.UI
                         EntityConn device = _ems[_designs[_pindesignmap[schpin.Id]].EntityConnMgrId].Entities[node.ParentId] as EntityConn;
                         DeviceEntity devicement = _ems[_designs[_pindesignmap[schpin.Id]].EntityMgrId].Entities[device.EntityId] as DeviceEntity;
                         if (devicement == null) continue;
-                        if ((devicement as DeviceEntity).SubType != (int)DeviceSort.Splitter) continue;
+                        if ((devicement as DeviceEntity).SubType != (int)CircuitDesignPackage.EntityType.PowerUnit) continue;
 
                         if (!pins.Contains(schpin.Id)) pins.Add(schpin.Id);
                     }
@@ -670,9 +672,9 @@ namespace Simulation.UI
                         DeviceEntity devicement = _ems[_designs[_pindesignmap[schpin.Id]].EntityMgrId].Entities[device.EntityId] as DeviceEntity;
                         if (devicement == null) continue;
 
-                        if (devicement.SubType == (int)DeviceSort.Splitter)
+                        if (devicement.SubType == (int)CircuitDesignPackage.EntityType.PowerUnit)
                         {
-                            if (pinent.SubType == (int)DeviceType.Dneutral)
+                            if (pinent.SubType == (int)CircuitDesignPackage.EntityType.DevicePin)
                             {
                                 pins.Add(schpin.Id);
                             }
@@ -681,7 +683,7 @@ namespace Simulation.UI
                                 pins.Add(schpin.Id);
                             }
                         }
-                        else if(pinent.SubType == (int)DeviceType.Negative)
+                        else if(pinent.SubType == (int)CircuitDesignPackage.EntityType.Ground)
                         {
                             pins.Add(schpin.Id);
                         }
@@ -794,9 +796,9 @@ namespace Simulation.UI
                     }
                     else
                     {
-                        if (entityansamgr.Entities.ContainsKey(schpin.ParentId) )
+                        if (schmansamgr.Entities.ContainsKey(schpin.ParentId) )
                         {
-                            SchmConn schdeivce = entityansamgr.Entities[schpin.ParentId] as SchmConn;
+                            SchmConn schdeivce = schmansamgr.Entities[schpin.ParentId] as SchmConn;
                             if (entityansamgr.Entities.ContainsKey(schdeivce.EntityConnId))
                             {
                                 string entityid = (entityansamgr.Entities[schdeivce.EntityConnId] as EntityConn).EntityId;

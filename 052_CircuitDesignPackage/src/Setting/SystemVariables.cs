@@ -107,6 +107,22 @@ namespace CircuitDesignPackage.Setting {
         PlugConnector,
         PlugColor,
         CircuitNodeFillID,
-        CircuitDrawPenID
+        CircuitDrawPenID,
+        // Tag names of the hole, guide, port, reference and hole-area figures of a connector
+        // symbol, which the connector symbol drawing (051 WireColorViewer) leaves out; read through
+        // ToString().
+        SymbolHoleName,
+        SymbolGuidName,
+        SymbolPortName,
+        SymbolReferenceName,
+        SymbolHoleAreaName,
+        // Tag names of the sheet texts a report template fills in (TemplateCreator), and of the
+        // symbol figures in a symbol drawing report (PnlSymbolDrawing), read through ToString().
+        SheetId,
+        SheetCount,
+        SheetPage,
+        Today,
+        Tag_Symbol,
+        PlugText
     }
 }

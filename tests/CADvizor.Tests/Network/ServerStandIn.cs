@@ -18,12 +18,12 @@ namespace CADvizor.Tests.Network
     /// The server stand-in (stubs/CADvizor.Servers) on this machine with the users kim and lee of
     /// domain acme, and an access.ini in a temporary settings folder pointing at it. The client's
     /// AccessConfiguration reads that file once a process, so the tests that talk to the servers
-    /// share one stand-in (the test collection Collection).
+    /// share one stand-in.
     /// </summary>
     public sealed class ServerStandIn : IDisposable
     {
-        public const string Collection = "Servers";
-
+        /// <summary>The collection of the test classes that share the stand-in.</summary>
+        public const string Collection = "Server stand-in";
         public const string KimPassword = "Secret#12";
         public const string LeePassword = "Hello#345";
 
@@ -131,6 +131,10 @@ namespace CADvizor.Tests.Network
         }
     }
 
+    /// <summary>
+    /// The test classes that talk to the servers run one after another against one stand-in: the
+    /// client's network connects once a process, to the ports of the first access.ini it reads.
+    /// </summary>
     [CollectionDefinition(ServerStandIn.Collection)]
     public class ServerStandInCollection : ICollectionFixture<ServerStandIn>
     {

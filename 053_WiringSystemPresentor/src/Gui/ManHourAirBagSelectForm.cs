@@ -256,7 +256,7 @@ namespace WiringSystem.Presentor.Gui
         private void btnEditSelProject_SelectedIndexChanged(object sender, EventArgs e)
         {
             string strVal = btnEditSelProject.Text.ToString();
-            // The arguments here are DesignCategory.ALL, a null user, and 5. Their meaning is
+            // The arguments here are DesignCategory.MAIN, a null user, and 5. Their meaning is
             // defined by MainFormTreeInit.
             MainFormTreeInit.InitDataProject(tl_Project, DesignCategory.MAIN.ToString(), (UserMgr_M)null, strVal, 5);
         }

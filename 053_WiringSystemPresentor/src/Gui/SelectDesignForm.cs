@@ -63,7 +63,7 @@ namespace WiringSystem.Presentor.Gui
                     break;
                 case "Design":
                     Management.Design check
-                        = Configuration.HarnessAppSettings.ProjectDB.Find<Management.Design>(item.ID);
+                        = HarnessAppSettings.ProjectDB.Find<Management.Design>(item.ID);
 
                     // Approved designs show the AppDrawing image (7); unapproved ones show the
                     // plain drawing image (6).

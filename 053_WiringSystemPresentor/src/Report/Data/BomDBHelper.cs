@@ -605,7 +605,7 @@ namespace WiringSystem.Presentor.Report.Data
             // group (the largest) stands for all of them when looking up the connector's PartId.
             // FindItem must find an assignment for every figure name, or the query fails on null.
             var pwCav = design.Presentor.FigureContainer.GetLayer(HarnessLayerType.Others.ToString()).Figures
-                                .Where(c => c.Category == (int)DisplayParts.WaterProofCavity).AsParallel();
+                                .Where(c => c.Category == HarnessCategory.WaterProofPlug).AsParallel();
 
             // Keys are "ParentConnectorId/WaterproofPartNumber", e.g. connector "C12" with seal
             // "W3" gives "C12/W3". Groups with an empty connector id or an empty waterproof number
@@ -633,7 +633,7 @@ namespace WiringSystem.Presentor.Report.Data
             var cavityDic = new Dictionary<string, List<Model.Parts.Cavity>>();
 
             var pwCav = design.Presentor.FigureContainer.GetLayer(HarnessLayerType.Others.ToString()).Figures
-                                .Where(c => c.Category == (int)DisplayParts.WaterProofCavity).AsParallel();
+                                .Where(c => c.Category == HarnessCategory.WaterProofPlug).AsParallel();
 
             // Unlike GetCavityLib, groups are filtered on WaterproofTypeCode, not
             // WaterproofPartNumber, so cavities with an empty waterproof part number can still be

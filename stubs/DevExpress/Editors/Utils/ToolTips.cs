@@ -328,6 +328,22 @@ namespace DevExpress.Utils
         public void ShowHint(string text, string title) { Show(null, title, text, Cursor.Position); }
         public void ShowHint(string text, string title, Control control) { Show(control, title, text, Cursor.Position); }
 
+        /// <summary>Shows the hint beside the control, at the given side of it.</summary>
+        public void ShowHint(string text, Control control, ToolTipLocation location)
+        {
+            if (control == null || control.IsDisposed) { ShowHint(text); return; }
+            Rectangle r = control.RectangleToScreen(control.ClientRectangle);
+            Point p;
+            switch (location)
+            {
+                case ToolTipLocation.TopLeft: case ToolTipLocation.TopCenter: case ToolTipLocation.TopRight: p = new Point(r.Left, r.Top - 20); break;
+                case ToolTipLocation.LeftTop: case ToolTipLocation.LeftCenter: case ToolTipLocation.LeftBottom: p = new Point(r.Left - 100, r.Top); break;
+                case ToolTipLocation.RightTop: case ToolTipLocation.RightCenter: case ToolTipLocation.RightBottom: p = new Point(r.Right, r.Top); break;
+                default: p = new Point(r.Left, r.Bottom); break;
+            }
+            Show(control, null, text, p);
+        }
+
         public void HideHint()
         {
             if (shownOn != null && !shownOn.IsDisposed) toolTip.Hide(shownOn);

@@ -268,10 +268,10 @@ namespace WiringSystem.Presentor.Gui.CostReal_UI
 			var tempByteArr5 = CostHelper.GetByteArrByDataTable(data5);
 			newItem.PlantPersonnelDescription = tempByteArr5;
 
-			ItemsTreeItem item = new ItemsTreeItem();
-			item.ID = newItem.Id;
-			item.Name = newItem.PlantName;
-			items.Add(item);
+			ItemsTreeItem treeItem = new ItemsTreeItem();
+			treeItem.ID = newItem.Id;
+			treeItem.Name = newItem.PlantName;
+			items.Add(treeItem);
 			tl_plant.RefreshDataSource();
 
 			// The list and the map both get the new entry, keyed by the profile's Id. Nothing is

@@ -13,6 +13,8 @@
 //                             (m_selectedProjectNode, its path in labelControlPath).
 //   CostRealMatForm           CostReportPanel: the material cost table with the purchase prices from
 //                             SAP beside it (the info record table), under the exchange-rate header.
+//   CostTextInputForm         CostDbFactoryPanel, RealCostMainPanel: one value typed in textEdit1 under
+//                             the prompt the caller puts in labelControl1 (a plant name, a rate).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -98,6 +100,21 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
         public InsertOrderNumberForm()
         {
             Text = "Add Revision";
+        }
+    }
+
+    public class CostTextInputForm : CostDialogBase
+    {
+        public LabelControl labelControl1;
+        public TextEdit textEdit1;
+
+        public CostTextInputForm()
+        {
+            textEdit1 = new TextEdit { Dock = DockStyle.Top };
+            labelControl1 = new LabelControl { Text = "Value", Dock = DockStyle.Top, Height = 22 };
+            m_content.Controls.Add(textEdit1);
+            m_content.Controls.Add(labelControl1);
+            Text = "Input";
         }
     }
 

@@ -363,13 +363,15 @@ namespace WiringSystem.Presentor
 
             String[] ips = myIp.Split('.');
             // Any address outside 172.15.x.x to 172.33.x.x (second octet compared as a number,
-            // bounds inclusive) overrides the section choice with a fixed host. That host is still
-            // paired with the port read above, Port1 or Port2. A non-numeric octet throws
+            // bounds inclusive) overrides the section choice with the host and port of access.ini's
+            // [Database] section (in place of a fixed host). A non-numeric octet throws
             // FormatException, and an empty address from GetMyIp throws IndexOutOfRangeException
             // on ips[1].
             if (!((ips[0].Equals("172")) && Convert.ToInt32(ips[1]) >= 15 && Convert.ToInt32(ips[1]) <= 33))
             {
-                host = "203.0.113.57";
+                AccessConfigService.AccessInfo dbAccess = AccessConfigService.AccessConfiguration.GetAccessInfo(AccessConfigService.ServerDefines.Database);
+                host = dbAccess.IP;
+                strPort = dbAccess.Port.ToString();
             }
 
             port = Convert.ToInt32(strPort);

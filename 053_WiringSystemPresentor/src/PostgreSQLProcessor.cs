@@ -13,8 +13,10 @@ namespace WiringSystem.Presentor
 {
     public class PostgreSQLProcessor
     {
-        private const string MimsConnectionString = "Host=203.0.113.10;Username=dba;Password=<password>;Database=MIMS";
-        private const string PvqConnectionString = "Host=203.0.113.20;Username=postgres;Password=<password>;Database=yuPVQ";
+        // Both databases are on this machine's PostgreSQL (in place of two fixed server addresses);
+        // projects/WiringSystem.Presentor/PostgreSQLSchema.sql creates them and their tables.
+        private const string MimsConnectionString = "Host=127.0.0.1;Username=dba;Password=<password>;Database=MIMS";
+        private const string PvqConnectionString = "Host=127.0.0.1;Username=postgres;Password=<password>;Database=yuPVQ";
 
         /// <summary cat ="Clear Text">
         /// 리버전 별 고유화된 서브리스트와 업로드 일시, 업로드 여부 연관성 있는 쿼리

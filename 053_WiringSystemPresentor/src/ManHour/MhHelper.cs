@@ -34,9 +34,9 @@ namespace WiringSystem.Presentor.ManHour
                         dics.Add(key, categoryCount);
                     }
 
-                    // Every part gets a category number, including parts whose key was already
-                    // seen.
-                    items.Category = categoryCount;
+                    // Every part gets its key's category number, including parts whose key was
+                    // already seen earlier in the list.
+                    items.Category = dics[key];
                 }
             }
 

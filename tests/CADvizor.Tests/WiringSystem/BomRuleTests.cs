@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Generic;
+using WiringSystem.Presentor.Bom;
+using WiringSystem.Presentor.Management;
+using Xunit;
+
+namespace CADvizor.Tests.WiringSystem
+{
+    // J-112, BOMs: which wires and parts a part number takes is decided by its options
+    // (PartList.Pass on each item's option expression: + or, * and, - not, STD always), and
+    // the bundle diameter written for each segment groups twisted pairs and shield cores
+    // (BOMHelper.GetSegDiameter).
+    public class BomRuleTests
+    {
+        private static PartList PartNumber(params (string option, bool on)[] options)
+        {
+            var pn = new PartList { PartNumber = "P-1" };
+            var map = new Dictionary<string, bool>();
+            foreach (var o in options) map.Add(o.option, o.on);
+            pn.OptionFair.Add(map);
+            return pn;
+        }
+
+        [Fact]
+        public void APartNumberTakesTheItemsItsOptionsPass()
+        {
+            var pn = PartNumber(("LHD", true), ("RHD", false), ("AT", true), ("MT", false));
+
+            Assert.True(pn.Pass("LHD"));
+            Assert.False(pn.Pass("RHD"));
+            Assert.True(pn.Pass("LHD*AT"));
+            Assert.False(pn.Pass("LHD*MT"));
+            Assert.True(pn.Pass("RHD+AT"));
+            Assert.False(pn.Pass("RHD+MT"));
+            Assert.True(pn.Pass("(RHD+LHD)*AT"));
+            Assert.True(pn.Pass("-MT"));
+            Assert.True(pn.Pass("LHD*-MT"));
+            Assert.False(pn.Pass("LHD*-AT"));
+
+            // Standard items and items without an expression go into every part number; an
+            // option the part number doesn't know counts as off.
+            Assert.True(pn.Pass("STD"));
+            Assert.True(pn.Pass(""));
+            Assert.False(pn.Pass("STD", false));
+            Assert.False(pn.Pass("SUNROOF"));
+            Assert.True(pn.Pass("SUNROOF+AT"));
+
+            // A part number without options takes only the items that need none.
+            var bare = new PartList { PartNumber = "P-0" };
+            Assert.False(bare.Pass("LHD"));
+            Assert.True(bare.Pass("STD"));
+        }
+
+        private static WireList Wire(double dia, string type = "", string pair = "")
+        {
+            return new WireList { OutsideDiaMeter = dia, Wiretype = type, PairId = pair };
+        }
+
+        [Fact]
+        public void BundleDiameterCountsPairsOnceAndNeverUndercutsTheTwoThickestWires()
+        {
+            // Fewer than three wires lie side by side; a joint adds 2 mm.
+            Assert.Equal(3.6, BOMHelper.GetSegDiameter(new List<WireList> { Wire(1.6), Wire(2.0) }, false), 6);
+            Assert.Equal(5.6, BOMHelper.GetSegDiameter(new List<WireList> { Wire(1.6), Wire(2.0) }, true), 6);
+
+            // Three or more: root of the summed squares times the spread factor (1.25 for three).
+            Assert.Equal(Math.Sqrt(12) * 1.25, BOMHelper.GetSegDiameter(new List<WireList> { Wire(2.0), Wire(2.0), Wire(2.0) }, false), 6);
+            // ... but at least the two thickest side by side (5 + 4 against 8.03 from the root).
+            Assert.Equal(9.0, BOMHelper.GetSegDiameter(new List<WireList> { Wire(0.5), Wire(5.0), Wire(4.0) }, false), 6);
+            // A joint adds 8.5 under the root (four wires: 1.3) and 2 to the floor.
+            var four = new List<WireList> { Wire(2.0), Wire(2.0), Wire(2.0), Wire(2.0) };
+            Assert.Equal(Math.Sqrt(16 + 8.5) * 1.3, BOMHelper.GetSegDiameter(four, true), 6);
+            Assert.Equal(6.0, BOMHelper.GetSegDiameter(new List<WireList> { Wire(2.0), Wire(2.0), Wire(2.0) }, true), 6);
+
+            // A twisted pair is one round of 1.8 x its wire; two plain wires beside it (4 wires: 1.3).
+            var twisted = new List<WireList> { Wire(1.5, "Twisted", "P1"), Wire(1.0), Wire(1.5, "Twisted", "P1"), Wire(1.0) };
+            Assert.Equal(Math.Sqrt(Math.Pow(1.8 * 1.5, 2) + 2) * 1.3, BOMHelper.GetSegDiameter(twisted, false), 4);
+
+            // Shield cores add nothing themselves: with them left, fewer than three wires remain.
+            var shield = new List<WireList> { Wire(0.8, "ShieldCore", "S1"), Wire(2.0), Wire(0.8, "ShieldCore", "S1"), Wire(1.0) };
+            Assert.Equal(3.0, BOMHelper.GetSegDiameter(shield, false), 6);
+        }
+    }
+}

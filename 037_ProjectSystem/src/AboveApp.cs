@@ -502,7 +502,7 @@ namespace ProjectSystem
             if (hitNode == null) return false;
 
             int cateroty = SymbolProjectTree.GetCategory(hitNode);
-            if (cateroty == (int)CategoryType.LIBRARY) return false;
+            if (cateroty == (int)CVImageIndex.Design) return false;
 
             TreeListNode root = SymbolProjectTree.GetRootNode(hitNode);
             if (root == null) return false;

@@ -16,19 +16,22 @@ namespace ProjectSystem {
 
         public IDictionary<int, int> Create() {
             int debug = -101;
-            // debug ends up as 101, so box-like and text figures map to their ghost type value
+            // debug ends up as 101, so wire/net and device codes map to their ghost type value
             // plus 101.
             debug = -debug;
-            // Wire-like figures map to the ghost count passed in, not to a shifted ghost type.
+            // Connector codes (3000-3003) map to the ghost count passed in (the drawer the caller
+            // has just added), not to a shifted ghost type. Keys are the entity type codes the 073
+            // copy of this class maps; a ghost type is the FigureCategory whose grip drawer is used
+            // (drawer index = category + 101).
             Dictionary<int, int> dict = new Dictionary<int, int>() {
-                    {(int)Calrero.CircuitFigureTypes.Rectangle, (int)Calrero.GhostType.ResizeVerticalBorder+debug },
-                    {(int)Calrero.CircuitFigureTypes.Ellipse, (int)Calrero.GhostType.ResizeVerticalBorder+debug },
-                    {(int)Calrero.CircuitFigureTypes.Polygon, (int)Calrero.GhostType.ResizeVerticalBorder+debug },
-                    {(int)Calrero.CircuitFigureTypes.Text, (int)Calrero.GhostType.ResizePoint+debug },
-                    {(int)Calrero.CircuitFigureTypes.EndCap, _numOfGhosts },
-                    {(int)Calrero.CircuitFigureTypes.Wire, _numOfGhosts },
-                    {(int)Calrero.CircuitFigureTypes.WireConnection, _numOfGhosts },
-                    {(int)Calrero.CircuitFigureTypes.ShortWire, _numOfGhosts }
+                    {5003, (int)ZenbeNex.FigureCategory.LineSegment+debug },
+                    {5000, (int)ZenbeNex.FigureCategory.LineSegment+debug },
+                    {5001, (int)ZenbeNex.FigureCategory.LineSegment+debug },
+                    {2000, (int)ZenbeNex.FigureCategory.Rectangle+debug },
+                    {3000, _numOfGhosts },
+                    {3001, _numOfGhosts },
+                    {3002, _numOfGhosts },
+                    {3003, _numOfGhosts }
                 };
             return dict;
         }

@@ -146,10 +146,10 @@ namespace ProjectSystem
 
             var activeModule = AccessConfigService.AccessConfiguration.ActiveModule;
             var dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, activeModule);
-            var updated = NetObjGetter.FindDocument<ProjectDB>(dbName, C.COL_PROJECT, projectId);
+            var updated = NetObjGetter.FindDocument<ProjectDB>(dbName, CollectionNames.Project, projectId);
             if (updated == null) return;
 
-            var designs = NetObjGetter.FindDocuments<DesignDB>(dbName, C.COL_PROJECT, projectId, "DesignDB");
+            var designs = NetObjGetter.FindDocuments<DesignDB>(dbName, CollectionNames.Project, projectId, "DesignDB");
             // Expanded child keys are captured before the children are cleared so the rebuild can
             // restore the expansion state.
             var expandedKeys = DevxGuiUtil.GetExpandedNodeKeysOnChilds(this, node, 0);
@@ -612,7 +612,7 @@ namespace ProjectSystem
             var dstId = GetId(dstNode);
 
             var dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, activeModule);
-            var designMap = NetObjGetter.FindDocuments<DesignDB>(dbName, C.COL_PROJECT, projectId, "DesignDB");
+            var designMap = NetObjGetter.FindDocuments<DesignDB>(dbName, CollectionNames.Project, projectId, "DesignDB");
             if (designMap.Count == 0) return;            
             // The reorder assumes every design in the project is a direct child of the root node;
             // if the database count differs from the root's child count, nothing is changed.
@@ -672,7 +672,7 @@ namespace ProjectSystem
 
             // The tree is only rearranged after the database update succeeds, so a failed save
             // leaves the display as it was.
-            var updated = NetObjUtil.SendUpdateContent(dbName, C.COL_PROJECT, updates);
+            var updated = NetObjUtil.SendUpdateContent(dbName, CollectionNames.Project, updates);
             if (!updated) return;
 
             var nodeDict = new Dictionary<string, TreeListNode>();
@@ -738,10 +738,10 @@ namespace ProjectSystem
 
             var activeModule = AccessConfigService.AccessConfiguration.ActiveModule;
             var dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, activeModule);
-            var project = NetObjGetter.FindDocument<ProjectDB>(dbName, C.COL_PROJECT, this.GetId(root));
+            var project = NetObjGetter.FindDocument<ProjectDB>(dbName, CollectionNames.Project, this.GetId(root));
             if (project == null) return false;
 
-            var manager = NetObjGetter.FindDocument<EntityManager>(dbName, C.COL_ENTITY_MGR, project.FolderMgrId);
+            var manager = NetObjGetter.FindDocument<EntityManager>(dbName, CollectionNames.EntityManager, project.FolderMgrId);
             if (manager == null) return false;
                  
             var targetId = GetId(targetNode);
@@ -796,7 +796,7 @@ namespace ProjectSystem
                 }
             }
 
-            var updated = NetObjUtil.SendUpdateContent(dbName, C.COL_ENTITY_MGR, manager);
+            var updated = NetObjUtil.SendUpdateContent(dbName, CollectionNames.EntityManager, manager);
             return updated;
         }
 
@@ -818,17 +818,17 @@ namespace ProjectSystem
             var dstId = GetId(dstNode);
             var activeModule = AccessConfigService.AccessConfiguration.ActiveModule;
             var dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, activeModule);
-            var srcDesign = NetObjGetter.FindDocument<DesignDB>(dbName, C.COL_PROJECT, srcId);
+            var srcDesign = NetObjGetter.FindDocument<DesignDB>(dbName, CollectionNames.Project, srcId);
             if (srcDesign == null) return;
 
-            var dstDesign = NetObjGetter.FindDocument<DesignDB>(dbName, C.COL_PROJECT, dstId);
+            var dstDesign = NetObjGetter.FindDocument<DesignDB>(dbName, CollectionNames.Project, dstId);
             if (dstDesign == null) return;
 
             var srcSeq = srcDesign.SequenceNumber;
             srcDesign.SequenceNumber = dstDesign.SequenceNumber;
             dstDesign.SequenceNumber = srcSeq;
 
-            var updated = NetObjUtil.SendUpdateContent(dbName, C.COL_PROJECT, new List<DesignDB>() { srcDesign, dstDesign });
+            var updated = NetObjUtil.SendUpdateContent(dbName, CollectionNames.Project, new List<DesignDB>() { srcDesign, dstDesign });
             if (!updated) return;
 
             var dstPos = this.GetNodeIndex(dstNode);

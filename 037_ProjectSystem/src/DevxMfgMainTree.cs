@@ -158,7 +158,7 @@ namespace ProjectSystem
         {
             bool bRet = false;
             string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Configuration.ToString());
-            CVTreeStructure cvts = NetObjGetter.FindDocument<CVTreeStructure>(dbName, NetDataPkg.CollectionNames.MfgProject, "MfgTree", out bRet, null);
+            CVTreeStructure cvts = NetObjGetter.FindDocument<CVTreeStructure>(dbName, NetDataPkg.CollectionNames.CVTreeStructure, "MfgTree", out bRet, null);
 
             // bRet set to true means the fetch failed, which is why a true value aborts here.
             if (bRet || cvts == null)
@@ -661,7 +661,7 @@ namespace ProjectSystem
             bool bRet = false;
 
             string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Configuration.ToString());
-            CVTreeStructure cvts = NetObjGetter.FindDocument<CVTreeStructure>(dbName, NetDataPkg.CollectionNames.MfgProject, "MfgTree", out bRet, null);
+            CVTreeStructure cvts = NetObjGetter.FindDocument<CVTreeStructure>(dbName, NetDataPkg.CollectionNames.CVTreeStructure, "MfgTree", out bRet, null);
             CVTreeNode addTargetTreeNode;
             if (bRet || cvts == null || !cvts.Nodes.ContainsKey(targetNodeId))
                 return false;
@@ -686,7 +686,7 @@ namespace ProjectSystem
                 CVTreeNode movedTreeNode = cvts.Nodes[movedNodeId];
                 movedTreeNode.ParentId = targetNodeId;
             }
-            bool bSend = NetObjUtil.SendUpdateContent(dbName, NetDataPkg.CollectionNames.MfgProject, cvts);
+            bool bSend; NetObjUtil.Send(new NetDataAccess.NetMessage(AccessConfigService.AccessConfiguration.User) { Queries = { NetQueryCreator.Save(dbName, NetDataPkg.CollectionNames.CVTreeStructure, cvts, false) } }, true, out bSend);
             return bSend;
         }
 

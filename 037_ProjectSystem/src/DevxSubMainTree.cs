@@ -160,7 +160,7 @@ using CircuitDesignPackage.Misc;
             string connectionName = NetDataPkg.DatabaseNames.GetName(
                 AccessConfigService.AccessConfiguration.Domain,
                 CommPackage.Apps.Mfg.ToString());
-            var obj = NetObjGetter.FindDocument<CVTreeStructure>(connectionName, NetDataPkg.CollectionNames.tree, "MfgTree", out hasError, null);
+            var obj = NetObjGetter.FindDocument<CVTreeStructure>(connectionName, NetDataPkg.CollectionNames.CVTreeStructure, "MfgTree", out hasError, null);
             if (hasError || obj == null) return;
 
             // we create project node manually, because it will set the tag to ProjectDB, not Project.
@@ -580,7 +580,7 @@ using CircuitDesignPackage.Misc;
             string connectionName = NetDataPkg.DatabaseNames.GetName(
                 AccessConfigService.AccessConfiguration.Domain,
                 CommPackage.Apps.Mfg.ToString());
-            var tree = NetObjGetter.FindDocument<CVTreeStructure>(connectionName, NetDataPkg.CollectionNames.tree , "MfgTree", out hasEr, null);
+            var tree = NetObjGetter.FindDocument<CVTreeStructure>(connectionName, NetDataPkg.CollectionNames.CVTreeStructure , "MfgTree", out hasEr, null);
             if (hasEr || tree == null || !tree.Nodes.ContainsKey(targetId))
                 return false;
 
@@ -599,7 +599,7 @@ using CircuitDesignPackage.Misc;
                 CVTreeNode cvtNode = tree.Nodes[moveId];
                 cvtNode.ParentId = targetId;
             }
-            bool isOk = NetObjUtil.SendUpdateContent<CVTreeStructure>(connectionName, NetDataPkg.CollectionNames.tree, tree);
+            bool isOk; NetObjUtil.Send(new NetDataAccess.NetMessage(AccessConfigService.AccessConfiguration.User) { Queries = { NetQueryCreator.Save(connectionName, NetDataPkg.CollectionNames.CVTreeStructure, tree, false) } }, true, out isOk);
             return isOk;
         }
     }

@@ -109,7 +109,7 @@ namespace ProjectSystem
 
                 // This reuses the removed flag from the lock lookup. That flag is false at this
                 // point, because the method returned earlier if it was true.
-                cvtree = NetObjGetter.FindDocument<CVTreeStructure>(domDBName, CollectionNames.core_Tree, "MfgTree", out removed);
+                cvtree = NetObjGetter.FindDocument<CVTreeStructure>(domDBName, CollectionNames.CVTreeStructure, "MfgTree", out removed);
                 if (removed) return false;
             }
 

@@ -1164,7 +1164,7 @@ namespace ProjectSystem
 
             // ConnectionState is passed by reference, so the lookup can report whether the
             // connection succeeded.
-            CVTreeStructure document = CircuitDesignPresentor.Network.NetObjGetter.FindDocument<CVTreeStructure>(db, NetDataPkg.CollectionNames.TreeMemory, "MfgTree", out ConnectionState);
+            CVTreeStructure document = CircuitDesignPresentor.Network.NetObjGetter.FindDocument<CVTreeStructure>(db, NetDataPkg.CollectionNames.CVTreeStructure, "MfgTree", out ConnectionState);
 
             return true;
         }

@@ -60,7 +60,7 @@ namespace ProjectSystem
             if (module == Apps.SYMBOL.ToString()) treeName = "SymbolTree";
             bool s = false;
             var dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, module);
-            CVTreeStructure sucTree = NetObjGetter.FindDocument<CVTreeStructure>(dbName, CollectionNames.Structure, treeName, out s);
+            CVTreeStructure sucTree = NetObjGetter.FindDocument<CVTreeStructure>(dbName, CollectionNames.CVTreeStructure, treeName, out s);
             // The out flag set means the lookup failed, so nothing is written.
             if (sucTree == null || s) return false;
             string newId = Guid.NewGuid().ToString();  // New node id

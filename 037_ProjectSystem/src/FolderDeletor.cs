@@ -150,7 +150,7 @@ namespace ProjectSystem
 
             string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, _module);
             bool status = false;
-            CVTreeStructure successTree = NetObjGetter.FindDocument<CVTreeStructure>(dbName, CollectionNames.Structure, "MfgTree", out status);
+            CVTreeStructure successTree = NetObjGetter.FindDocument<CVTreeStructure>(dbName, CollectionNames.CVTreeStructure, "MfgTree", out status);
             if (successTree == null || status) return false;
 
             string delId = mfgRibbon.GetId(node);
@@ -247,7 +247,7 @@ namespace ProjectSystem
             string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, _module);
             bool status = false;
 
-            CVTreeStructure sucTree = NetObjGetter.FindDocument<CVTreeStructure>(dbName, CollectionNames.Structure, "SymbolTree", out status);
+            CVTreeStructure sucTree = NetObjGetter.FindDocument<CVTreeStructure>(dbName, CollectionNames.CVTreeStructure, "SymbolTree", out status);
             if (sucTree == null || status) return false;
 
             string drItemId = symbRibbon.GetId(node);

@@ -57,7 +57,7 @@ namespace ProjectSystem
             bool s = false;
             var dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, _appId);
             CVTreeStructure sucTree = NetObjGetter.FindDocument<CVTreeStructure>(
-                dbName, CollectionNames.Structure, treeName, out s);
+                dbName, CollectionNames.CVTreeStructure, treeName, out s);
             if (sucTree == null || s) return false;
             if (!sucTree.Nodes.ContainsKey(_folderId)) return false;
 
@@ -69,7 +69,7 @@ namespace ProjectSystem
             _app.ProjectTree.SetColumnValue(_folderId, 3, newName);
 
             NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
-            NetObjAdder.AddUpdateContent<CVTreeStructure>(nm, dbName, CollectionNames.Structure, sucTree);
+            nm.Queries.Add(NetQueryCreator.Save(dbName, CollectionNames.CVTreeStructure, sucTree, false));
             MessageSender ms = new MessageSender(nm);
             NetMessage recvMsg = ms.Send(true);
 

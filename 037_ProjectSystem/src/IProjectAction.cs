@@ -74,7 +74,7 @@ namespace ProjectSystem
                 return false;
             }
             string domain = DatabaseNames.GetName( AccessConfiguration.Domain, AccessConfiguration.ActiveModule );
-            var dic = NetObjGetter.FindDocuments<ProjectDB>( domain, CollectionNames.Wi_Documents, "", "ProjectDB" );
+            var dic = NetObjGetter.FindDocuments<ProjectDB>( domain, CollectionNames.Project, "", "ProjectDB" );
             var users = NetObjGetter.GetSzUsers( AccessConfiguration.Domain );
             var frm = new UI.FrmLogicProject( dic, null, setting, users, constraint, false, true, 1 ) { Text = title };
             if (frm.ShowDialog() != DialogResult.OK)
@@ -122,7 +122,7 @@ namespace ProjectSystem
         {
             bool serverError = false;
             string domain = DatabaseNames.GetName( AccessConfiguration.Domain, Apps.Manufacturing.ToString() );
-            CVTreeStructure shareTree = NetObjGetter.FindDocument<CVTreeStructure>( domain, CollectionNames.Mfg_Documents, "MfgTree", out serverError );
+            CVTreeStructure shareTree = NetObjGetter.FindDocument<CVTreeStructure>( domain, CollectionNames.CVTreeStructure, "MfgTree", out serverError );
             // A server error aborts, but a tree that simply does not exist yet is created below
             // and marked FirstCreate.
             if (serverError) return false;
@@ -140,7 +140,7 @@ namespace ProjectSystem
             {
                 return false;
             }
-            var dic = NetObjGetter.FindDocuments<ProjectDB>( domain, CollectionNames.Wi_Documents, "", "ProjectDB" );
+            var dic = NetObjGetter.FindDocuments<ProjectDB>( domain, CollectionNames.Project, "", "ProjectDB" );
             var users = NetObjGetter.GetSzUsers( AccessConfiguration.Domain );
             var frm = new UI.FrmMfgProject( dic, null, shareTree, setting, constraint, users, false, true, 1 ) { Text = title };
             if (frm.ShowDialog() != DialogResult.OK)
@@ -228,7 +228,7 @@ namespace ProjectSystem
             bool serverError = false;
             string module = AccessConfiguration.ActiveModule;
             string moduleDBName = DatabaseNames.GetName( AccessConfiguration.Domain, module );
-            var dic = NetObjGetter.FindDocuments<DesignDB>( moduleDBName, CollectionNames.Wi_Documents, _projectId, "DesignDB", out serverError );
+            var dic = NetObjGetter.FindDocuments<DesignDB>( moduleDBName, CollectionNames.Project, _projectId, "DesignDB", out serverError );
             if (serverError) return false;
 
             // Lock check covers every design in the project plus the project itself, so a lock
@@ -317,7 +317,7 @@ namespace ProjectSystem
             var localizer = _app.Localizer;
 
             string moduleDBName = DatabaseNames.GetName( AccessConfiguration.Domain, module );
-            ProjectDB project = NetObjGetter.FindDocument<ProjectDB>( moduleDBName, CollectionNames.Wi_Documents, rootId, out serverError );
+            ProjectDB project = NetObjGetter.FindDocument<ProjectDB>( moduleDBName, CollectionNames.Project, rootId, out serverError );
             // A missing project with no server error returns true after the message, so callers
             // see it as handled, not failed.
             if ((project == null) && !serverError)
@@ -387,7 +387,7 @@ namespace ProjectSystem
             colorSet = new ColorSet( colorSet );
 
             string domain = DatabaseNames.GetName( AccessConfiguration.Domain, AccessConfiguration.ActiveModule );
-            var dic = NetObjGetter.FindDocuments<ProjectDB>( domain, CollectionNames.Wi_Documents, "", "ProjectDB" );
+            var dic = NetObjGetter.FindDocuments<ProjectDB>( domain, CollectionNames.Project, "", "ProjectDB" );
             var users = NetObjGetter.GetSzUsers( AccessConfiguration.Domain );
             var frm = new UI.FrmLogicProject( dic, _p, setting, users, constraint, false, _canEditSettings, 3 ) { Text = _title };
             if (frm.ShowDialog() == DialogResult.OK)
@@ -479,7 +479,7 @@ namespace ProjectSystem
         {
             bool serverError = false;
             string domain = DatabaseNames.GetName( AccessConfiguration.Domain, Apps.Manufacturing.ToString() );
-            CVTreeStructure shareTree = NetObjGetter.FindDocument<CVTreeStructure>(domain,CollectionNames.Mfg_Documents,"MfgTree",out serverError );
+            CVTreeStructure shareTree = NetObjGetter.FindDocument<CVTreeStructure>(domain,CollectionNames.CVTreeStructure,"MfgTree",out serverError );
 
             // Unlike creation, editing needs an existing shared tree and fails if it is missing.
             if (shareTree == null || serverError) return false;
@@ -502,7 +502,7 @@ namespace ProjectSystem
                 return false;
             }
 
-            var dic = NetObjGetter.FindDocuments<ProjectDB>( domain, CollectionNames.Wi_Documents, "", "ProjectDB" );
+            var dic = NetObjGetter.FindDocuments<ProjectDB>( domain, CollectionNames.Project, "", "ProjectDB" );
             var users = NetObjGetter.GetSzUsers( AccessConfiguration.Domain );
 
             string relationId = _p.RelationId;

@@ -206,7 +206,7 @@ namespace ProjectSystem
 
             var isNotExist = false;
             var cvDBName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.WD.ToString());
-            var cvTreeData = NetObjGetter.FindDocument<CVTreeStructure>(cvDBName, CollectionNames.DOC_TREESTRUCTURE, "MfgTree", out isNotExist);
+            var cvTreeData = NetObjGetter.FindDocument<CVTreeStructure>(cvDBName, CollectionNames.CVTreeStructure, "MfgTree", out isNotExist);
 
             if (cvTreeData == null || isNotExist)
                 return null;

@@ -79,7 +79,7 @@ namespace ProjectSystem
             // library-link updater and the tree node diff below all compare prevDoc with newDoc.
             SymbolDocument newDoc = new SymbolDocument(prevDoc);
             Dictionary<string, SymbolDocument> otherUpdatedSymbolDocuments = new Dictionary<string, SymbolDocument>();
-            if (category == (int)SymbolDesignType.SymbolPageTemplate)
+            if (category == (int)SymbolType.SelfTemplate)
             {
                 FrmSymbolTemplate pageTemplateDlg = new FrmSymbolTemplate(prevDoc.Name, category, prevDoc.Sheet, isExistLiveDesign);
                 pageTemplateDlg.Text = _app.Localizer.GetCaption(MenuStrings.ToolBoxDiagramEdit);
@@ -134,7 +134,7 @@ namespace ProjectSystem
             // changedLibNodePair null.
             if (isSameName == false || isSameViewType == false || isSameLibraryIds == false)
             {
-                CVTreeStructure cvt = NetObjGetter.FindDocument<CVTreeStructure>(dbName, CollectionNames.CVTreeStructureDocument, "SymbolTree");
+                CVTreeStructure cvt = NetObjGetter.FindDocument<CVTreeStructure>(dbName, CollectionNames.CVTreeStructure, "SymbolTree");
                 // If the tree structure cannot be loaded, nothing is sent, including the document
                 // save and the library-link changes already queued on the message.
                 if (cvt == null)
@@ -263,9 +263,9 @@ namespace ProjectSystem
             // becomes the parent of its tree node.
             var doc = new SymbolDocument() { ParentId = rootId };
             var otherUpdatedSymbolDocuments = new Dictionary<string, SymbolDocument>();
-            if (category == (int)SymbolDesignType.SymbolPageTemplate)
+            if (category == (int)SymbolType.SelfTemplate)
             {
-                var pageTemplateDlg = new FrmSymbolTemplate(string.Empty, category, default(string), false);
+                var pageTemplateDlg = new FrmSymbolTemplate(string.Empty, category, null, false);
                 pageTemplateDlg.Text = _app.Localizer.GetCaption(MenuStrings.NewSymbolDiagramCreate);
                 if (pageTemplateDlg.ShowDialog() != DialogResult.OK)
                     return;
@@ -314,7 +314,7 @@ namespace ProjectSystem
             // structure is missing, the method returns and none of them is sent.
             NetObjAdder.AddSaveSzDrawingDoc(message, _dbName, CollectionNames.SymbolDrawingDocument, container, design.Id, "Symbol");
 
-            var cvt = NetObjGetter.FindDocument<CVTreeStructure>(_dbName, CollectionNames.CVTreeStructureDocument, "SymbolTree");
+            var cvt = NetObjGetter.FindDocument<CVTreeStructure>(_dbName, CollectionNames.CVTreeStructure, "SymbolTree");
             if (cvt == null)
                 return;
 
@@ -460,7 +460,7 @@ namespace ProjectSystem
                 return;
             if (_app.SymbolProjectTree.GetLevel(node) == (int)EditMainTreeLevel.SymbolPart) //심볼 라이브러리면
             {
-                var cvt = NetObjGetter.FindDocument<CVTreeStructure>(_dbName, CollectionNames.CVTreeStructureDocument, "SymbolTree");
+                var cvt = NetObjGetter.FindDocument<CVTreeStructure>(_dbName, CollectionNames.CVTreeStructure, "SymbolTree");
                 // The tree structure is read fresh from the database on every double-click, not
                 // from the cached _cvt.
                 var snode = cvt.FindNode(_app.SymbolProjectTree.SelectedId);
@@ -570,7 +570,7 @@ namespace ProjectSystem
                 var snode = _cvt.FindNode(_app.SymbolProjectTree.SelectedId);
                 if (snode == null)
                 {
-                    _cvt = NetObjGetter.FindDocument<CVTreeStructure>(_dbName, CollectionNames.CVTreeStructureDocument, "SymbolTree");
+                    _cvt = NetObjGetter.FindDocument<CVTreeStructure>(_dbName, CollectionNames.CVTreeStructure, "SymbolTree");
                     snode = _cvt.FindNode(_app.SymbolProjectTree.SelectedId);
                 }
                 // A library node previews the diagram it belongs to, which is its parent.

@@ -767,7 +767,7 @@ namespace ProjectSystem
         private void SymbolTreeBuilder()
         {
 
-            CircuitDesignPackage.Misc.CVTreeStructure SymbolTreeStructure = CircuitDesignPresentor.Network.NetObjGetter.FindDocument<CircuitDesignPackage.Misc.CVTreeStructure>(_dbName, CollectionNames.SymbolTreeStructure, "SymbolTree");
+            CircuitDesignPackage.Misc.CVTreeStructure SymbolTreeStructure = CircuitDesignPresentor.Network.NetObjGetter.FindDocument<CircuitDesignPackage.Misc.CVTreeStructure>(_dbName, CollectionNames.CVTreeStructure, "SymbolTree");
             
             if (SymbolTreeStructure != null)
             {

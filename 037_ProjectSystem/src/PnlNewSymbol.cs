@@ -141,7 +141,7 @@ namespace ProjectSystem
             this._dbName = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.SymbolDesign.ToString());
             // _cvt is read here once and passed to SymbolBatchEditor below. RefreshData reloads
             // _cvt, but symbolBatch keeps the instance it got here.
-            this._cvt = NetObjGetter.FindDocument<CVTreeStructure>(_dbName, CollectionNames.MainConf, "SymbolTree", null);
+            this._cvt = NetObjGetter.FindDocument<CVTreeStructure>(_dbName, CollectionNames.CVTreeStructure, "SymbolTree", null);
 
             // The constructor passes false and RefreshData passes true for the same load. Keep
             // each call site's flag as it is when moving this call.
@@ -297,7 +297,7 @@ namespace ProjectSystem
         public void RefreshData()
         {
             _dbName = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.SymbolDesign.ToString());
-            _cvt = NetObjGetter.FindDocument<CVTreeStructure>(_dbName, CollectionNames.MainConf, "SymbolTree", null);
+            _cvt = NetObjGetter.FindDocument<CVTreeStructure>(_dbName, CollectionNames.CVTreeStructure, "SymbolTree", null);
             
             MemCachedPartLib.LoadLatestsAsModule(Apps.SymbolDesign.ToString(), true);
 

@@ -183,7 +183,7 @@ namespace ProjectSystem
         {
             bool ok = false;
             var dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Mfg.ToString());
-            var tree = NetObjGetter.FindDocument<CVTreeStructure>(dbName, CollectionNames.Tree, "MfgTree", out ok);
+            var tree = NetObjGetter.FindDocument<CVTreeStructure>(dbName, CollectionNames.CVTreeStructure, "MfgTree", out ok);
 
             // In this call ok is true on failure, so a set flag aborts the copy.
             if (tree == null || ok) return false;

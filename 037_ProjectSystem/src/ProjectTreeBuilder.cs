@@ -101,7 +101,7 @@ namespace ProjectSystem
             var appId = AccessConfiguration.ActiveModule;
             var domDBName = DatabaseNames.GetName(AccessConfiguration.Domain, appId);
             Dictionary<string, DesignDB> designs
-                = NetObjGetter.FindDocuments<DesignDB>(domDBName, CollectionNames.core_Diagram, projectId, "DesignDB", ref hasError);
+                = NetObjGetter.FindDocuments<DesignDB>(domDBName, CollectionNames.Project, projectId, "DesignDB", out hasError);
             if (hasError) return;
 
             //Node登録

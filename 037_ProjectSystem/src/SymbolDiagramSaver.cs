@@ -134,7 +134,7 @@ namespace ProjectSystem
             if (!cansave) return;
             node.AttributeAdder(attrKey, holes.ToString());
 
-            NetObjAdder.AddUpdateContent(nm, dbName, CollectionNames.CVTreeStructure, cvTreeStructure);
+            nm.Queries.Add(NetQueryCreator.Save(dbName, CollectionNames.CVTreeStructure, cvTreeStructure, false));
         }
     }
 }

@@ -34,10 +34,10 @@ namespace ProjectSystem
         public bool Upload()
         {
             if (string.IsNullOrEmpty(_projectId)) return false;
-            var module = Apps.ProjectManager.ToString();
-            var project = NetObjGetter.FindOneDocument<ProjectDB>(Tables.Project, _projectId, module);
+            var module = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.ProjectManager.ToString());
+            var project = NetObjGetter.FindDocument<ProjectDB>(module, CollectionNames.Project, _projectId);
             if (project == null) return false;
-            var designs = NetObjGetter.FindDocuments<DesignDB>(Tables.Project, project.DesignIds.Keys, module);
+            var designs = NetObjGetter.FindDocuments<DesignDB>(module, CollectionNames.Project, project.DesignIds.Keys);
             if (designs == null) return false;
             // The project's own entity manager is read along with each design's, so connectors at
             // project level are updated too.
@@ -46,7 +46,7 @@ namespace ProjectSystem
             {
                 mgrIds.Add(design.Value.EntityMgrId);
             }
-            var ents = NetObjGetter.FindDocuments<EntityManager>(Tables.Project_Entity, mgrIds, module);
+            var ents = NetObjGetter.FindDocuments<EntityManager>(module, CollectionNames.EntityManager, mgrIds);
             if (ents == null) return false;
 
             var dialog = new OpenFileDialog
@@ -64,7 +64,7 @@ namespace ProjectSystem
             // sent back, whether or not anything in it changed.
             Updates(ents, codes);
 
-            var ret = NetObjUtil.SendUpdates(Tables.Project_Entity, new List<EntityManager>(ents.Values), module);
+            var ret = NetObjUtil.SendUpdateContent(module, CollectionNames.EntityManager, new List<EntityManager>(ents.Values));
             // The message box shows only on success; a failed send just returns false without
             // telling the user.
             if (ret) XtraMessageBox.Show("업데이트 성공", "커넥터 하네스 코드 업로드", MessageBoxButtons.OK, MessageBoxIcon.Information);

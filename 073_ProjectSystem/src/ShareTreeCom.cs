@@ -515,16 +515,15 @@ namespace ProjectSystem
         {
             // The design record is fetched before the cache is checked, so a design that no longer
             // exists gets null even when cached.
-            DesignDB dbv = NetObjGetter.FindOneDocument<DesignDB>(
-                Tables.designDB, dgnId, Apps.ABOVE.ToString());
+            DesignDB dbv = NetObjGetter.FindDocument<DesignDB>(
+                DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.ABOVE.ToString()), CollectionNames.Project, dgnId);
             if (dbv != null)
             {
                 if (_mgrs.ContainsKey(dgnId)) return _mgrs[dgnId];
 
                 Dictionary<string, EntityManager> mv = NetObjGetter.FindDocuments<EntityManager>(
-                    Tables.entityManager,
-                    new List<string>() { dbv.EntityConnMgrId, dbv.DesignUsageMgrId },
-                    Apps.ABOVE.ToString());
+                    DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.ABOVE.ToString()), CollectionNames.EntityManager,
+                    new List<string>() { dbv.EntityConnMgrId, dbv.DesignUsageMgrId });
                 if (mv == null) return null;
 
                 // Both manager ids must be in the result, or the indexer throws.

@@ -15,17 +15,16 @@ namespace ProjectSystem
         /// </summary>
         public static bool RemoveFromFolder(ISymbolNode sn, string id)
         {
-            NetMessage msg = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.SymbolManager.ToString());
-            NetQuery query = new NetQuery(Operations.Update);
+            NetMessage msg = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.SymbolManager.ToString());
             // The folder manager is fetched under a fixed document id, not one held by the symbol.
-            EntityManager fm = NetObjGetter.FindOneDocument<EntityManager>(Tables.Project_Entity, "SymbolFolderMgrId", Apps.SymbolManager.ToString());
+            EntityManager fm = NetObjGetter.FindDocument<EntityManager>(dbName, CollectionNames.Manager, "SymbolFolderMgrId");
             var parentNode = fm.Find<DesignFolderNode>(sn.ParentId);
             if (parentNode != null)
             {
 
                 parentNode.ChildNodeIds.Remove(id);
-                NetObjAdder.AddUpdate<EntityManager>(fm, Tables.Project_Entity, query);
-                msg.Queries.Add(query);
+                msg.Queries.Add(NetQueryCreator.Save(dbName, CollectionNames.Manager, fm, false));
                 MessageSender sender = new MessageSender(msg);
                 NetMessage result = sender.Send(true);
                 // A negative handshake is a server-side rejection even though a reply arrived.
@@ -36,9 +35,7 @@ namespace ProjectSystem
 
         public static ISymbolNode FindSymbolNode(string symbolCatg, string id)
         {
-            NetMessage msg = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.SymbolManager.ToString());
-            NetQuery query = new NetQuery(Operations.Update);
-            return NetObjGetter.FindOneDocument<SymbolDocument>(Tables.Project, id, Apps.SymbolManager.ToString());
+            return NetObjGetter.FindDocument<SymbolDocument>(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.SymbolManager.ToString()), CollectionNames.SymbolDocument, id);
         }
 
         /// <summary>
@@ -47,17 +44,15 @@ namespace ProjectSystem
         /// </summary>
         public static bool DeleteSymbolNode(string symbolCatg, string id)
         {
-            NetMessage msg = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.SymbolManager.ToString());
-            NetQuery query = new NetQuery(Operations.Update);
+            NetMessage msg = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.SymbolManager.ToString());
             if (symbolCatg.Equals("Connector"))
             {
-                NetObjAdder.AddDeleteSmallDoc(id, msg);
-                msg.Queries.Add(query);
+                NetObjAdder.AddDeleteDoc(msg, dbName, CollectionNames.SymbolDocument, id);
             }
             if (symbolCatg.Equals("Default"))
             {
-                NetObjAdder.AddDeleteSmallDoc(id, msg);
-                msg.Queries.Add(query);
+                NetObjAdder.AddDeleteDoc(msg, dbName, CollectionNames.SymbolDocument, id);
             }
 
             MessageSender sender = new MessageSender(msg);

@@ -359,7 +359,7 @@ namespace ProjectSystem
         DiagramMsgPackSaver diagsaver = new DiagramMsgPackSaver(app, diag, Apps.Diagram.ToString());
         if (!diagsaver.Save(false))
           XtraMessageBox.Show("도면 저장 실패!", "오류:" + ddb.Name, MessageBoxButtons.OK, MessageBoxIcon.Error);
-        if (!NetObjUtil.SendUpdate(Tables.DiagramCircuitEntityInstance, diag.CDocument.EntityMgr, Apps.Diagram.ToString()))
+        if (!NetObjUtil.SendUpdateContent(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Diagram.ToString()), CollectionNames.EntityManager, diag.CDocument.EntityMgr))
           XtraMessageBox.Show("다이어그램에서 관리하는 도큐먼트 저장 실패!", "오류:" + ddb.Name, MessageBoxButtons.OK, MessageBoxIcon.Error);
       }
 
@@ -387,7 +387,7 @@ namespace ProjectSystem
         shEntMgr.Replace(upent);
       }
 
-      if (!NetObjUtil.SendUpdate(Tables.DiagramCircuitEntityInstance, shEntMgr, Apps.Diagram.ToString()))
+      if (!NetObjUtil.SendUpdateContent(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Diagram.ToString()), CollectionNames.EntityManager, shEntMgr))
       {
         XtraMessageBox.Show("다중 사용 회로 객체 관리자 저장 실패!", "오류", MessageBoxButtons.OK, MessageBoxIcon.Error);
         return false;
@@ -478,7 +478,7 @@ namespace ProjectSystem
         DiagramMsgPackSaver  diagsaver  = new DiagramMsgPackSaver(app, d, Apps.Diagram.ToString());
         if (!diagsaver.Save(false))
           XtraMessageBox.Show("도면 저장 실패!", "오류:" + d.Name, MessageBoxButtons.OK, MessageBoxIcon.Error);
-        if (!NetObjUtil.SendUpdate(Tables.DiagramCircuitEntityInstance, d.CDocument.EntityMgr, Apps.Diagram.ToString()))
+        if (!NetObjUtil.SendUpdateContent(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Diagram.ToString()), CollectionNames.EntityManager, d.CDocument.EntityMgr))
           XtraMessageBox.Show("다이어그램에서 관리하는 도큐먼트 저장 실패!", "오류:" + d.Name, MessageBoxButtons.OK, MessageBoxIcon.Error);
       }
 
@@ -504,7 +504,7 @@ namespace ProjectSystem
         shEntMgr.Replace(upent);
       }
 
-      if (!NetObjUtil.SendUpdate(Tables.DiagramCircuitEntityInstance, shEntMgr, Apps.Diagram.ToString()))
+      if (!NetObjUtil.SendUpdateContent(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Diagram.ToString()), CollectionNames.EntityManager, shEntMgr))
       {
         XtraMessageBox.Show("다중 사용 회로 객체 관리자 저장 실패!", "오류", MessageBoxButtons.OK, MessageBoxIcon.Error);
         return false;

@@ -24,6 +24,7 @@ namespace CircuitDesignPackage
         Joint = 800,
         Exterior = 900,
         ETC = 1000,
+        SelfTemplate = 1100,   // a symbol page template: the template category of the symbol tree (NewSymbolDiagramCreator: 1100)
         ElectricDevice = 1,
         PowerUnit = 2,
         Capacitor = 3,

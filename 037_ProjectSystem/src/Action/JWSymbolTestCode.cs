@@ -293,7 +293,7 @@ namespace ProjectSystem.Action
                     // Node lookups always search the single tree document named "SymbolTree"; the
                     // null-conditional call turns a missing tree into the same "not found" message
                     // as a missing node.
-                    CVTreeStructure doc = NetObjGetter.FindDocument<CVTreeStructure>(_dbName, CollectionNames.DocStructure, "SymbolTree");
+                    CVTreeStructure doc = NetObjGetter.FindDocument<CVTreeStructure>(_dbName, CollectionNames.CVTreeStructure, "SymbolTree");
                     CVTreeNode node = doc?.FindNode(nodeId);
                     if (node == null)
                     {

@@ -88,7 +88,7 @@ namespace ProjectSystem.Action
             NetObjAdder.AddSaveSzDoc<SymbolDocument>(nm, dbName, NetDataPkg.CollectionNames.CircuitCol, symDoc, "SymbolDocument", "");
             NetObjAdder.AddSaveSzDrawingDoc(nm, dbName, NetDataPkg.CollectionNames.DrawingCol, bfc, newDesign.Id, CommPackage.Apps.Symbol.ToString());
 
-            CVTreeStructure cvt = NetObjGetter.FindDocument<CVTreeStructure>(dbName, NetDataPkg.CollectionNames.StructCol, CVTreeStructure.TreeType.SymbolTree.ToString(), null);
+            CVTreeStructure cvt = NetObjGetter.FindDocument<CVTreeStructure>(dbName, NetDataPkg.CollectionNames.CVTreeStructure, "SymbolTree", null);
             // Returning here drops the queued message, so the document and drawing added above are
             // never sent.
             if (cvt == null)

@@ -56,7 +56,7 @@ namespace ProjectSystem.Action
                 return false;
 
             string database = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.Symbol.ToString());
-            CVTreeStructure symbolTree = NetObjGetter.FindDocument<CVTreeStructure>(database, CollectionNames.Document, "SymbolTree") as CVTreeStructure;
+            CVTreeStructure symbolTree = NetObjGetter.FindDocument<CVTreeStructure>(database, CollectionNames.CVTreeStructure, "SymbolTree") as CVTreeStructure;
             if (symbolTree == null)
                 return false;
 
@@ -145,7 +145,7 @@ namespace ProjectSystem.Action
                 return false;
 
             string database = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.Symbol.ToString());
-            CVTreeStructure symbolTree = NetObjGetter.FindDocument<CVTreeStructure>(database, CollectionNames.Document, "SymbolTree") as CVTreeStructure;
+            CVTreeStructure symbolTree = NetObjGetter.FindDocument<CVTreeStructure>(database, CollectionNames.CVTreeStructure, "SymbolTree") as CVTreeStructure;
             if (symbolTree == null)
                 return false;
 
@@ -160,7 +160,7 @@ namespace ProjectSystem.Action
                 dxMainTree.SetChildCountName(selectedId, newName);
 
                 //DB 기록
-                NetObjAdder.AddUpdateContent(netMessage, database, CollectionNames.Document, symbolTree);
+                netMessage.Queries.Add(NetQueryCreator.Save(database, CollectionNames.CVTreeStructure, symbolTree, false));
 
                 var sender = new MessageSender(netMessage);
                 var result = sender.Send(true);

@@ -50,7 +50,7 @@ namespace ProjectSystem.Action
                 opl = new OpenProjectList();
 
             bool err = false;
-            CVTreeStructure cvt = NetObjGetter.FindDocument<CVTreeStructure>(dbName, CollectionNames.StructCol, CVTreeStructure.TreeType.MfgTree.ToString(), ref err, null);
+            CVTreeStructure cvt = NetObjGetter.FindDocument<CVTreeStructure>(dbName, CollectionNames.CVTreeStructure, "MfgTree", out err, null);
             // The manufacturing tree structure is required; without it no project can be built.
             if (err || cvt == null)
             {

@@ -50,7 +50,7 @@ namespace ProjectSystem.Action
             if (opl == null) opl = new OpenProjectList();
 
             bool noDoc = false;
-            CVTreeStructure cvts = NetObjGetter.FindDocument<CVTreeStructure>(dbName, CollectionNames.DocStructure, "MfgTree", out noDoc);
+            CVTreeStructure cvts = NetObjGetter.FindDocument<CVTreeStructure>(dbName, CollectionNames.CVTreeStructure, "MfgTree", out noDoc);
             // Without the MfgTree structure nothing can be built, so this is reported as a
             // failure; having no projects is not a failure.
             if (noDoc || cvts == null)

@@ -109,8 +109,8 @@ namespace ProjectSystem.Action
 
         private bool SkipSymbolDiagramType(int category)
         {
-            if (category == (int) CategoryType.Hole) return true;
-            if (category == (int) CategoryType.SelfTemplate) return true;
+            if (category == (int) SymbolType.Connector) return true;
+            if (category == (int) SymbolType.SelfTemplate) return true;
             return false;
         }
 
@@ -119,7 +119,7 @@ namespace ProjectSystem.Action
         /// </summary>
         private void AddTemplateFrame()
         {
-            if (_category != (int) CategoryType.SelfTemplate) return;
+            if (_category != (int) SymbolType.SelfTemplate) return;
 
             var sheetFrameCreator = new SheetFrameCreator(_cad, _symDoc.Sheet);
             var frameFigures = sheetFrameCreator.Create();

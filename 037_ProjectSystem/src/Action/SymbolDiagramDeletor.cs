@@ -63,7 +63,7 @@ namespace ProjectSystem.Action
 
             var nm = new NetMessage(ACS.AccessConfiguration.User);
             var db = DatabaseNames.GetName(ACS.AccessConfiguration.Domain, Apps.SymbolEditor.ToString());
-            var cvt = NetObjGetter.FindDocument<CVTreeStructure>(db, CollectionNames.SymbolTreeStructure, "SymbolTree");
+            var cvt = NetObjGetter.FindDocument<CVTreeStructure>(db, CollectionNames.CVTreeStructure, "SymbolTree");
 
             DeleteDocuments(nm, cvt, new List<string>(){id});
 
@@ -142,7 +142,7 @@ namespace ProjectSystem.Action
             // Managers and the tree are each written once after the loop, not per drawing, so a
             // batch of several ids sends one update each.
             NetObjAdder.AddUpdateContent(nm, db, CollectionNames.SymbolManager, symMgrs.Values);
-            NetObjAdder.AddUpdateContent(nm, db, CollectionNames.SymbolTreeStructure, cvt);
+            nm.Queries.Add(NetQueryCreator.Save(db, CollectionNames.CVTreeStructure, cvt, false));
 
             return true;
         }

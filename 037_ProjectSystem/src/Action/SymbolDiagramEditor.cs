@@ -98,7 +98,7 @@ namespace ProjectSystem.Action
 
             // Template drawings only allow name, sheet and view size; their category, view type
             // and library links are not edited here.
-            if (category == ((int) CategoryType.SelfTemplate))
+            if (category == ((int) SymbolType.SelfTemplate))
             {
                 var frm = new FrmSymbolTemplate(symDoc.Name,category, symDoc.Sheet, isLiveDiagram);
                 frm.Text = _app.Localizer.GetCaption(MenuStrings.Edit);
@@ -141,7 +141,7 @@ namespace ProjectSystem.Action
             // library links differ.
             if (!isChangedName || !isChangedViewType || !isChangedLibraryIds)
             {
-                var cvt = NetObjGetter.FindDocument<CVTreeStructure>(db, CollectionNames.SymbolTreeStructure, "SymbolTree");
+                var cvt = NetObjGetter.FindDocument<CVTreeStructure>(db, CollectionNames.CVTreeStructure, "SymbolTree");
                 if (cvt == null) return false;
 
                 changedLibNodePair = GetChangedLibNodePair(cvt, symDoc, changedSymDoc);
@@ -191,7 +191,7 @@ namespace ProjectSystem.Action
 
             // The tree label carries the pin count, taken from the number of holes.
             tree.SetCountName(_designId, changedSymDoc.Name, changedSymDoc.Holes.Count);
-            tree.SetColumnValue(_designId, TreeDataCols.ViewType, changedSymDoc.ViewType.ToString());
+            tree.SetColumnValue(_designId, DevxSymbolMainTree.IDX_VIEWTYPE, changedSymDoc.ViewType.ToString());
 
             if (changedLibNodePair != null)
             {
@@ -267,7 +267,7 @@ namespace ProjectSystem.Action
             cvt.AddNodes(changedLibNodePair.SecondItem);
 
             var db = DatabaseNames.GetName(ACS.AccessConfiguration.Domain, Apps.SymbolEditor.ToString());
-            NetObjAdder.AddUpdateContent(nm, db, CollectionNames.SymbolTreeStructure, cvt);
+            nm.Queries.Add(NetQueryCreator.Save(db, CollectionNames.CVTreeStructure, cvt, false));
         }
 
         /// <summary>
@@ -384,7 +384,7 @@ namespace ProjectSystem.Action
 
             // the latest cvt node collection
             var newCvtNodeDict = new Dictionary<string, CVTreeNode>();
-            var entityType = TypeUtil.GetEntityTypeFromSymbolType((CategoryType) updatedSymDoc.Category);
+            var entityType = TypeUtil.GetEntityTypeFromSymbolType((SymbolType) updatedSymDoc.Category);
             var libDt = MemCachedPartLib.LstDt(entityType);
             var libIds2 = updatedSymDoc.LibraryIds.Keys;
             foreach (var libId in libIds2)

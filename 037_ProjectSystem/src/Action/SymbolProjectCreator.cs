@@ -42,7 +42,7 @@ namespace ProjectSystem.Action
             var nm = new NetMessage(ACS.AccessConfiguration.User);   //{init nm}
             var db = DatabaseNames.GetName(ACS.AccessConfiguration.Domain, Apps.SymbolEditor.ToString());
 
-            var cvt = NetObjGetter.FindDocument<CVTreeStructure>(db, CollectionNames.SymbolTreeStructure, "SymbolTree");
+            var cvt = NetObjGetter.FindDocument<CVTreeStructure>(db, CollectionNames.CVTreeStructure, "SymbolTree");
             // When no tree is stored yet, a new one is made with the fixed id the other actions
             // look up, and marked as first created.
             if (cvt == null) cvt = new CVTreeStructure() { Id = "SymbolTree", FirstCreate = true };

@@ -156,7 +156,7 @@ namespace ProjectSystem.IO
 		{
 		    var findDocError = false;
 			var dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.IM32.ToString());
-            var tr = NetObjGetter.FindDocument<CircuitDesignPackage.Misc.CVTreeStructure>(dbName, CollectionNames.TreeStructure, "MfgTree", out findDocError);
+            var tr = NetObjGetter.FindDocument<CircuitDesignPackage.Misc.CVTreeStructure>(dbName, CollectionNames.CVTreeStructure, "MfgTree", out findDocError);
             // A lookup error aborts, while a tree that simply does not exist is created fresh.
             if (findDocError == true)
 				return false;

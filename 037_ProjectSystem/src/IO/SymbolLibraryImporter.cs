@@ -46,7 +46,7 @@ namespace ProjectSystem.IO
             FileJsonSymbolProject prj = IOHelper.DszJsonFromFile<FileJsonSymbolProject>(_app, _path, "Fail to read json!");
 
             string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.SymbolManager.ToString());
-            CVTreeStructure orgCvt = CircuitDesignPresentor.Network.NetObjGetter.FindDocument<CVTreeStructure>(dbName, CollectionNames.SymbolTable, "SymbolTree", null);
+            CVTreeStructure orgCvt = CircuitDesignPresentor.Network.NetObjGetter.FindDocument<CVTreeStructure>(dbName, CollectionNames.CVTreeStructure, "SymbolTree", null);
 
             // Cancels when either the file cannot be read or the server has no symbol tree to
             // merge into.

@@ -76,7 +76,7 @@ namespace ProjectSystem.Util
             #region 準備NetMessage
             var msg = new NetMessage(AccessConfigService.AccessConfiguration.User);
             var domainName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.ParkAssemblyLibraryDesigner.ToString());
-            var treeDoc = NetObjGetter.FindDocument<CVTreeStructure>(domainName, CollectionNames.BlockDocColl,
+            var treeDoc = NetObjGetter.FindDocument<CVTreeStructure>(domainName, CollectionNames.CVTreeStructure,
                 "SymbolTree");
             if (treeDoc == null)
             {

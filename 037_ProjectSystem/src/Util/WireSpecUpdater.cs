@@ -130,7 +130,7 @@ namespace ProjectSystem.Util
             }
 
             bool saved = false;
-            NetObjUtil.Send(msg, true, ref saved);
+            NetObjUtil.Send(msg, true, out saved);
             return saved;
         }
     }

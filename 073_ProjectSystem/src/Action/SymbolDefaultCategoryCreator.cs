@@ -30,7 +30,7 @@ namespace ProjectSystem.Action
         {
             // The lookup uses the id "SymbolTree", the same id the new tree gets, so a later run
             // finds it and creates nothing.
-            var tree = CircuitDesignPresentor.Network.NetObjGetter.FindOneDocument<CVTreeStructure>(Tables.CVTreeStructure, "SymbolTree", Apps.CircuitDesign.ToString());
+            var tree = CircuitDesignPresentor.Network.NetObjGetter.FindDocument<CVTreeStructure>(DatabaseNames.GetName(AccessConfiguration.Domain, Apps.CircuitDesign.ToString()), CollectionNames.CVTreeStructure, "SymbolTree");
             if (tree == null)
             {
                 CreateDefaultCVTS();
@@ -42,9 +42,8 @@ namespace ProjectSystem.Action
         private void CreateDefaultCVTS()
         {
             var messageToServer = new NetDataAccess.NetMessage(
-                AccessConfiguration.User,      // Active User
-                Apps.CircuitDesign.ToString()); // App Name;
-            var query = new NetQuery(Operations.Create);
+                AccessConfiguration.User);      // Active User
+            string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.CircuitDesign.ToString()); // App Name
 
             CVTreeStructure structure = new CVTreeStructure();
             structure.Id = "SymbolTree";
@@ -57,7 +56,7 @@ namespace ProjectSystem.Action
             structure.Nodes.Add(compoundTemplate.Id, compoundTemplate);
             structure.Nodes.Add(etcTemplate.Id, etcTemplate);
 
-            CircuitDesignPresentor.Network.NetObjAdder.AddCreateLargeDoc<CVTreeStructure>(structure, "CVTreeStructure", "", query);
+            var query = CircuitDesignPresentor.Network.NetQueryCreator.Create(dbName, CollectionNames.CVTreeStructure, structure, false);
 
             messageToServer.Queries.Add(query);
 

@@ -82,7 +82,7 @@ namespace ProjectSystem.Action
             fmo.GridY = _symDoc.Sheet.GridStepY;
 
             _cad.SelectionService.FigureControllerFactory = new CircuitControllerFactory(sc);
-            IDictionary<int, int> dict = new CircuitFigureToGhostGripDrawerMapCreator().Create();
+            IDictionary<int, int> dict = new CircuitFigureToGhostGripDrawerMapCreator(0).Create();
             IDictionary<int, int> dictInAct = _cad.SelectionService.FigureCategoryToGhostGripDrawerMap;
             // Fills the CAD selection service's own map in place instead of swapping it out, so
             // anything already holding that map sees the circuit entries.

@@ -22,7 +22,7 @@ namespace ProjectSystem.Controller
         public PartNumberController(IApp app, PnlPartNumber partNumberPnl)
         {
             _app = app;
-            _nm = new NetMessage(AccessConfiguration.User, AccessConfiguration.ActiveModule);
+            _nm = new NetMessage(AccessConfiguration.User);
             _checkPartNumber = new Dictionary<string, string>();
             if (partNumberPnl != null)
             {
@@ -46,11 +46,11 @@ namespace ProjectSystem.Controller
         private void SetPartNumber(string projectId)
         {
             if (string.IsNullOrEmpty(projectId)) return;
-            ProjectDB project = NetObjGetter.FindOneDocument<ProjectDB>(Tables.Project, projectId, AccessConfiguration.ActiveModule);
+            ProjectDB project = NetObjGetter.FindDocument<ProjectDB>(DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule), CollectionNames.Project, projectId);
             if (project == null) return;
             string partNumberMgrId = project.PartNumberMgrId;
             if (string.IsNullOrEmpty(partNumberMgrId)) return;
-            EntityManager mgr = NetObjGetter.FindOneDocument<EntityManager>(Tables.Project_Entity, partNumberMgrId, AccessConfiguration.ActiveModule);
+            EntityManager mgr = NetObjGetter.FindDocument<EntityManager>(DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule), CollectionNames.EntityManager, partNumberMgrId);
             // When the manager document does not exist yet, the grid is cleared and an empty
             // manager is created on the server under the id the project already stores. This way
             // the next refresh finds it.
@@ -59,8 +59,7 @@ namespace ProjectSystem.Controller
                 mgr = new EntityManager();
                 mgr.Id = partNumberMgrId;
                 partPanel.SetPartNumbersToGrid(new List<PartNumber>());
-                NetQuery query = new NetQuery(Operations.Add);
-                NetObjAdder.AddCreateLargeDoc<EntityManager>(mgr, "EntityManager", projectId, query);
+                NetObjUtil.SendSaveSzDoc(DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule), CollectionNames.EntityManager, mgr, projectId);
                 return;
             }
             List<PartNumber> partNumbers = mgr.Convert<PartNumber>();

@@ -95,7 +95,7 @@ namespace ProjectSystem.IO
             if (Cancel(bw, e)) return;
 
             string curX = AccessConfiguration.ActiveModule;
-            Dictionary<string, DesignDB> dgnTemps = NetObjGetter.FindRelationDocuments<DesignDB>(NetDataPkg.Tables.Diagram, originalProjectId, "DesignDB", curX);
+            Dictionary<string, DesignDB> dgnTemps = NetObjGetter.FindDocuments<DesignDB>(NetDataPkg.DatabaseNames.GetName(AccessConfiguration.Domain, curX), NetDataPkg.CollectionNames.Project, originalProjectId, "DesignDB");
             if (dgnTemps == null)
             {
                 this.RemoveTempDirectory(bw, beforeProgress);

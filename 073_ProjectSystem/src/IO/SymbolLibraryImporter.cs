@@ -48,8 +48,8 @@ namespace ProjectSystem.IO
         {
             FileJsonSymbolProject project = IOHelper.DszJsonFromFile<FileJsonSymbolProject>(_app, _path, "Fail to read json!");
             CVTreeStructure baseCvt =
-                NetObjGetter.FindOneDocument<CVTreeStructure>(
-                    Tables.Misc, "SymbolTree", Apps.WirePro.ToString());
+                NetObjGetter.FindDocument<CVTreeStructure>(
+                    DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.WirePro.ToString()), CollectionNames.CVTreeStructure, "SymbolTree");
 
 			// Both the file contents and the stored symbol tree are needed, and a missing one
 			// cancels the whole run rather than importing part of it.

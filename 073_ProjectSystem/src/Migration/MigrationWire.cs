@@ -37,8 +37,8 @@ namespace ProjectSystem.Migration
             _md.SetWireMap();
             EntityManager modelMgr = _md.SharedModelMgr;
             List<ObjectDocument> odocs = new List<ObjectDocument>(_md.WireMap.Values);
-            List<NetUpdateInfo> uis = new List<NetUpdateInfo>();
-            NetQuery nq = new NetQuery(Operations.FindDocsShort);
+            var uis = new NetDataAccess.NetMessage(AccessConfigService.AccessConfiguration.User);
+            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
             foreach (KeyValuePair<string, DesignDB> kv in _md.DesignMap)
             {
                 string dgnId = kv.Key;
@@ -98,13 +98,13 @@ namespace ProjectSystem.Migration
 
                 }
 
-                uis.Add(new NetUpdateInfo(mgr, Tables.EntityMgrs));
+                uis.Queries.Add(NetQueryCreator.UpdateSzDocContent(dbName, CollectionNames.EntityManager, mgr));
                 // The shared manager is queued once per design, so it may appear several times in
                 // the batch.
-                uis.Add(new NetUpdateInfo(modelMgr, Tables.EntityMgrs));
+                uis.Queries.Add(NetQueryCreator.UpdateSzDocContent(dbName, CollectionNames.EntityManager, modelMgr));
             }
 
-            NetObjUtil.Send(true, null, uis, null);
+            bool sent; NetObjUtil.Send(uis, true, out sent);
         }
 
     }

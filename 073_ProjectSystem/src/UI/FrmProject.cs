@@ -179,9 +179,7 @@ namespace ProjectSystem.UI
         /// </summary>
         private bool Init()
         {
-            Dictionary<string, ProjectDB> prjs = NetObjGetter.FindCategoryDocuments<ProjectDB>(Tables.RDB,
-                "ProjectDB",
-                AccessConfiguration.ActiveModule);
+            Dictionary<string, ProjectDB> prjs = NetObjGetter.FindDocuments<ProjectDB>(DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule), CollectionNames.Project, string.Empty, "ProjectDB");
 
             if (prjs == null) return false;
             _prjs = prjs;

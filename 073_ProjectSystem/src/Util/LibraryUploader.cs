@@ -93,7 +93,9 @@ namespace ProjectSystem.Util
         /// </summary>
         public void UploadExcelFileDataAndStoreDirectlyInDatabase()
         {
-            string mongodbPath = "mongodb://172.21.10.61:" + 27017.ToString();
+            // The database host and port are those of access.ini's [Database] section, the store the middleware uses.
+            AccessConfigService.AccessInfo dbAccess = AccessConfigService.AccessConfiguration.GetAccessInfo(AccessConfigService.ServerDefines.Database);
+            string mongodbPath = "mongodb://" + dbAccess.IP + ":" + dbAccess.Port.ToString();
             string endPath1 = "/";
             string libraryPath = mongodbPath + endPath1 + "DATAPORTAL_library";
             string revisionPath = mongodbPath + endPath1 + "DATAPORTAL_revision";

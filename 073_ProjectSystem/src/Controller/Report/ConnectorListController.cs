@@ -26,7 +26,7 @@ namespace ProjectSystem.Controller.Report
         public ConnectorListController(IApp app, PnlConnectorData connPnl)
         {
             _app = app;
-            _nm = new NetMessage(AccessConfigService.AccessConfiguration.User, AccessConfigService.AccessConfiguration.ActiveModule);
+            _nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
             _lz = Localization.LocalizerUtil.GetMenuLocalizer();
             _connPanel = connPnl;
             _connPanel.UploadConnectorListEvent += new PnlConnectorData.UploadConnectorListHandler(connPanel_UploadConnectorListEvent);
@@ -36,7 +36,7 @@ namespace ProjectSystem.Controller.Report
         void connPanel_UploadConnectorListEvent(string projectId, DataTable dt)
         {
             if (string.IsNullOrEmpty(projectId)) return;
-            ProjectDB project = NetObjGetter.FindOneDocument<ProjectDB>(Tables.Project, projectId, AccessConfigService.AccessConfiguration.ActiveModule);
+            ProjectDB project = NetObjGetter.FindDocument<ProjectDB>(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule), CollectionNames.Project, projectId);
             if (project == null) return;
             ExcelUtil eu = new ExcelUtil();
             string filepath = eu.ShowOpenExcelDialog("Select ConnectorList");
@@ -55,7 +55,7 @@ namespace ProjectSystem.Controller.Report
 
         void connPanel_SaveConnectorListEvent(string projectId, DataTable dt)
         {
-            ProjectDB project = NetObjGetter.FindOneDocument<ProjectDB>(Tables.Project, projectId, AccessConfigService.AccessConfiguration.ActiveModule);
+            ProjectDB project = NetObjGetter.FindDocument<ProjectDB>(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule), CollectionNames.Project, projectId);
             if (project == null) return;
             IList<ConnectorData> cds = GetConnectorData(dt);
             // ConnectorManager can return null when the project resend fails, and then Add would
@@ -67,10 +67,8 @@ namespace ProjectSystem.Controller.Report
                 // contents on top of what is stored.
                 mgr.Add(item);
             }
-            List<NetUpdateInfo> infos = new List<NetUpdateInfo>();
-            infos.Add(new NetUpdateInfo(mgr, Tables.Project_Entity));
-            NetMessage msg = NetObjUtil.Send(isBig: true, upd: infos);
-            if (msg != null)
+            bool msg = NetObjUtil.SendSaveSzDoc(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule), CollectionNames.EntityManager, mgr, project.Id);
+            if (msg)
             {
                 _app.AppendOutputTxt(MenuStrings.Done);
             }
@@ -105,13 +103,11 @@ namespace ProjectSystem.Controller.Report
         private EntityManager ConnectorManager(ProjectDB project)
         {
             string connMgrId = project.ConnListMgrId;
-            EntityManager mgr = NetObjGetter.FindOneDocument<EntityManager>(Tables.Project_Entity, connMgrId, AccessConfigService.AccessConfiguration.ActiveModule);
+            EntityManager mgr = NetObjGetter.FindDocument<EntityManager>(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule), CollectionNames.EntityManager, connMgrId);
             if (mgr == null)
             {
-                List<NetUpdateInfo> infos = new List<NetUpdateInfo>();
-                infos.Add(new NetUpdateInfo(project, Tables.Project));
-                NetMessage sns = NetObjUtil.Send(isBig: true, upd: infos);
-                if (sns != null)
+                bool sns = NetObjUtil.SendSaveSzDoc(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule), CollectionNames.Project, project, string.Empty);
+                if (sns)
                 {
                     mgr = new EntityManager
                     {

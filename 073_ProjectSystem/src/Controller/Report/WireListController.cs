@@ -26,7 +26,7 @@ namespace ProjectSystem.Controller.Report
         {
             _app = app;
             _lz = Localization.LocalizerUtil.GetMenuLocalizer();
-            _nm = new NetMessage(AccessConfigService.AccessConfiguration.User, AccessConfigService.AccessConfiguration.ActiveModule);
+            _nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
             _wirePanel = wirePnl;
             _wirePanel.UploadWireListEvent += new PnlWireData.UploadWireListHandler(wirePanel_UploadWireListEvent);
             _wirePanel.SaveWireListEvent += new PnlWireData.SaveWireListHandler(wirePanel_SaveWireListEvent);
@@ -38,7 +38,7 @@ namespace ProjectSystem.Controller.Report
         void wirePanel_UploadWireListEvent(string projectId, DataTable dt)
         {
             if (string.IsNullOrEmpty(projectId)) return;
-            ProjectDB project = NetObjGetter.FindOneDocument<ProjectDB>(Tables.Project, projectId, AccessConfigService.AccessConfiguration.ActiveModule);
+            ProjectDB project = NetObjGetter.FindDocument<ProjectDB>(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule), CollectionNames.Project, projectId);
             if (project == null) return;
             ExcelUtil eu = new ExcelUtil();
             // A cancelled dialog presumably gives an empty path; the uploader's null result is
@@ -56,7 +56,7 @@ namespace ProjectSystem.Controller.Report
         /// </summary>
         void wirePanel_SaveWireListEvent(string projectId, DataTable dt)
         {
-            ProjectDB project = NetObjGetter.FindOneDocument<ProjectDB>(Tables.Project, projectId, AccessConfigService.AccessConfiguration.ActiveModule);
+            ProjectDB project = NetObjGetter.FindDocument<ProjectDB>(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule), CollectionNames.Project, projectId);
             if (project == null) return;
             IList<WireData> wds = GetWireData(dt);
             // A new, unnamed manager is built on each save instead of the project's WireListMgrId
@@ -84,11 +84,9 @@ namespace ProjectSystem.Controller.Report
                 };
                 mgr.Add(wire);
             }
-            List<NetUpdateInfo> infos = new List<NetUpdateInfo>();
-            infos.Add(new NetUpdateInfo(mgr, Tables.Project_Entity));
-            NetMessage msg = NetObjUtil.Send(isBig: true, upd: infos);
+            bool msg = NetObjUtil.SendSaveSzDoc(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule), CollectionNames.EntityManager, mgr, project.Id);
             // A null reply counts as failure, and then nothing is reported.
-            if (msg != null)
+            if (msg)
             {
                 _app.AppendOutputTxt(MenuStrings.Done);
             }
@@ -132,13 +130,11 @@ namespace ProjectSystem.Controller.Report
         private EntityManager WireManager(ProjectDB project)
         {
             string wireMgrId = project.WireListMgrId;
-            EntityManager mgr = NetObjGetter.FindOneDocument<EntityManager>(Tables.Project_Entity, wireMgrId, AccessConfigService.AccessConfiguration.ActiveModule);
+            EntityManager mgr = NetObjGetter.FindDocument<EntityManager>(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule), CollectionNames.EntityManager, wireMgrId);
             if (mgr == null)
             {
-                List<NetUpdateInfo> infos = new List<NetUpdateInfo>();
-                infos.Add(new NetUpdateInfo(project, Tables.Project));
-                NetMessage sns = NetObjUtil.Send(isBig: true, upd: infos);
-                if (sns != null)
+                bool sns = NetObjUtil.SendSaveSzDoc(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule), CollectionNames.Project, project, string.Empty);
+                if (sns)
                 {
                     mgr = new EntityManager
                     {

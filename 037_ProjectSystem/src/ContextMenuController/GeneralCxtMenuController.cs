@@ -44,6 +44,8 @@ namespace ProjectSystem.ContextMenuController
         /// the result with the device box.
         /// </summary>
         private const int SymbolBoundaryCategory = -4000;
+        // Category of a symbol pin figure (PinFigure), as the symbol property panel keeps it.
+        private const int PinCategory = -5000;
 
         private readonly IApp _app;
         private IFigure _f;
@@ -475,31 +477,31 @@ namespace ProjectSystem.ContextMenuController
                 var scale = (IFigure)null;
                 switch (f.Category)
                 {
-                    case BasicFigure.Segment:  /*  -99   */
+                    case (int)FigureCategory.LineSegment:  /*  -99   */
                         scale = GeometryHelper.GetScaleSegmentFigure(f, factorX, factorY);
                         break;
-                    case BasicFigure.Rectangle:  /*  -98   */
+                    case (int)FigureCategory.Rectangle:  /*  -98   */
                         scale = GeometryHelper.GetScaleRectangeFigure(f, factorX, factorY);
                         break;
-                    case BasicFigure.Circle:  /*  -96   */
+                    case (int)FigureCategory.Circle:  /*  -96   */
                         scale = GeometryHelper.GetScaleCircleFigure(f, factorX, factorY);
                         break;
-                    case BasicFigure.Polyline:  /*  -92   */
+                    case (int)FigureCategory.Polyline:  /*  -92   */
                         scale = GeometryHelper.GetScalePolylineFigure(f, factorX, factorY);
                         break;
-                    case BasicFigure.Ellipse:  /*  -94   */
+                    case (int)FigureCategory.Ellipse:  /*  -94   */
                         scale = GeometryHelper.GetScaleEllipseFigure(f, factorX, factorY);
                         break;
-                    case BasicFigure.Arc:  /*  -93   */
+                    case (int)FigureCategory.Arc:  /*  -93   */
                         scale = GeometryHelper.GetScaleArcFigure(f, factorX, factorY);
                         break;
-                    case BasicFigure.Parabola:  /*  -87   */
+                    case (int)FigureCategory.BezierSpline:  /*  -87   */
                         scale = GeometryHelper.GetScaleBeizerSplineFigure(f, factorX, factorY);
                         break;
-                    case BasicFigure.Text:  /*  -86   */
+                    case (int)FigureCategory.Text:  /*  -86   */
                         scale = GeometryHelper.GetScaleTextFigure(f, factorX, factorY);
                         break;
-                    case BasicFigure.Pin:  /*  -5000  */
+                    case PinCategory:  /*  -5000  */
                         scale = GeometryHelper.GetScaleCircleFigure(f, factorX, factorY);
                         break;
                     // The boundary is scaled as a rectangle, and its new lower-left corner decides
@@ -526,7 +528,7 @@ namespace ProjectSystem.ContextMenuController
 
                 // Pins are snapped back to the grid after scaling so that wires can still connect
                 // to them.
-                if (fig.Category == BasicFigure.Pin)
+                if (fig.Category == PinCategory)
                 {
                     var circle = fig as ICircle;
 

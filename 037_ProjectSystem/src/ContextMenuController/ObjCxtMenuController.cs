@@ -40,7 +40,7 @@ namespace ProjectSystem.ContextMenuController
         private int _type;
         private List<IFigure> _figs;
         /// <summary>
-        /// type is an entity type code that is compared with the CSEntityType constants. figs is
+        /// type is an entity type code that is compared with the EntityType values. figs is
         /// the selection the menu acts on, and enableShared turns on Convert Shared and turns off
         /// Revert Shared.
         /// </summary>
@@ -138,7 +138,7 @@ namespace ProjectSystem.ContextMenuController
                 }
 
                 //Hide/Show MFG Connector Symbol
-                if (_type == CSEntityType.MFGConnector)
+                if (_type == (int)EntityType.Connector)
                 {
                     if (isSingle)
                     {
@@ -157,7 +157,7 @@ namespace ProjectSystem.ContextMenuController
                     }
                 }
 
-                if (isSingle && _type == CSEntityType.MFGConnector)
+                if (isSingle && _type == (int)EntityType.Connector)
                 {
                     EntityPack ent = null;
                     // ent stays null when the figure has no entity registered under its unique
@@ -169,24 +169,24 @@ namespace ProjectSystem.ContextMenuController
                     locMenu = menuLoc.GetMenu(MenuStrings.ChangeConnectorType);
                     // A figure with no Tag is treated as a Text connector. The Tag string also
                     // carries the Table1..Table4 page and the Joint marker.
-                    var currConnectorType = _figs[0].Tag == null ? eConnectorFigTypes.Text.ToString() : _figs[0].Tag.ToString();
+                    var currConnectorType = _figs[0].Tag == null ? "Text" : _figs[0].Tag.ToString();
 
                     var changeTypeMenu = new DXSubMenuItem(locMenu.Caption);
 
                     #region Change Connector Type:Text
                     // Contains is used here, so any tag that includes the word Text disables this
                     // item.
-                    changeTypeMenu.Items.Add(new DXMenuItem(eConnectorFigTypes.Text.ToString(), ChangeMConnector_Text)
+                    changeTypeMenu.Items.Add(new DXMenuItem("Text", ChangeMConnector_Text)
                     {
-                        Enabled = !currConnectorType.Contains(eConnectorFigTypes.Text.ToString()),
+                        Enabled = !currConnectorType.Contains("Text"),
                         BeginGroup = true
                     });
                     #endregion
 
                     #region Change Connector Type:Symbol
-                    changeTypeMenu.Items.Add(new DXMenuItem(eConnectorFigTypes.Symbol.ToString(), ChangeMConnector_Symbol)
+                    changeTypeMenu.Items.Add(new DXMenuItem("Symbol", ChangeMConnector_Symbol)
                     {
-                        Enabled = !currConnectorType.Contains(eConnectorFigTypes.Symbol.ToString()),
+                        Enabled = !currConnectorType.Contains("Symbol"),
                     });
                     #endregion
 
@@ -194,26 +194,26 @@ namespace ProjectSystem.ContextMenuController
                     {
                         // Tables get their own submenu. Each page is disabled by an exact match on
                         // the tag, so Table1 disables only the first page.
-                        DXSubMenuItem changeTypeMenu1 = new DXSubMenuItem(eConnectorFigTypes.Table.ToString());
+                        DXSubMenuItem changeTypeMenu1 = new DXSubMenuItem("Table");
                         locMenu = menuLoc.GetMenu(MenuStrings.SelectTable1);
                         changeTypeMenu1.Items.Add(new DXMenuItem(locMenu.Caption, ChangeMConnector_Table1)
                         {
-                            Enabled = !currConnectorType.Equals(eConnectorFigTypes.Table1.ToString()),
+                            Enabled = !currConnectorType.Equals("Table1"),
                         });
                         locMenu = menuLoc.GetMenu(MenuStrings.SelectTable2);
                         changeTypeMenu1.Items.Add(new DXMenuItem(locMenu.Caption, ChangeMConnector_Table2)
                         {
-                            Enabled = !currConnectorType.Equals(eConnectorFigTypes.Table2.ToString()),
+                            Enabled = !currConnectorType.Equals("Table2"),
                         });
                         locMenu = menuLoc.GetMenu(MenuStrings.SelectTable3);
                         changeTypeMenu1.Items.Add(new DXMenuItem(locMenu.Caption, ChangeMConnector_Table3)
                         {
-                            Enabled = !currConnectorType.Equals(eConnectorFigTypes.Table3.ToString()),
+                            Enabled = !currConnectorType.Equals("Table3"),
                         });
                         locMenu = menuLoc.GetMenu(MenuStrings.SelectTable4);
                         changeTypeMenu1.Items.Add(new DXMenuItem(locMenu.Caption, ChangeMConnector_Table4)
                         {
-                            Enabled = !currConnectorType.Equals(eConnectorFigTypes.Table4.ToString()),
+                            Enabled = !currConnectorType.Equals("Table4"),
                         });
                         changeTypeMenu.Items.Add(changeTypeMenu1);
                     }
@@ -300,7 +300,7 @@ namespace ProjectSystem.ContextMenuController
                 }
 
                 // Bundle contents are offered only for a single wire segment.
-                if (isSingle && _type == CSEntityType.WireSegment)
+                if (isSingle && _type == (int)EntityType.SegmentComponent)
                 {
                     locMenu = menuLoc.GetMenu(MenuStrings.ViewBundleSize);
                     menus.Items.Add(new DXMenuItem(locMenu.Caption, AddViewBundleSize_Click) { BeginGroup = true });
@@ -324,7 +324,7 @@ namespace ProjectSystem.ContextMenuController
                 menus.Items.Add(new DXMenuItem(locMenu.Caption, Copy_Click, images[(int)ContextMenuImageIndex.Copy]) { Shortcut = Shortcut.CtrlC });
 
                 //Hide/Show Symbol
-                if (_type == CSEntityType.Symbol)
+                if (_type == 3000)
                 {
                     // In the generic menu, show/hide applies only to symbol figures. The system
                     // diagram branch offers it for any type.
@@ -361,22 +361,20 @@ namespace ProjectSystem.ContextMenuController
         /// <returns></returns>
         private bool CanAttachSubPart(EntityType et)
         {
-            // Membership test over the entity type codes that allow a sub-part. The enum value is
-            // compared as an int against the CSEntityType constants.
-            if ((int)et == CSEntityType.SubPart
-                || (int)et == CSEntityType.DummySegWire
-                || (int)et == CSEntityType.SideView
-                || (int)et == CSEntityType.ConnectorType
-                || (int)et == CSEntityType.SideViewText
-                || (int)et == CSEntityType.TypeConnector
-                || (int)et == CSEntityType.MatingSchematicSymbol
-                || (int)et == CSEntityType.SectCrossMark
-                || (int)et == CSEntityType.SchematicSymbolSub
-                || (int)et == CSEntityType.SchematicSymbolEff
-                || (int)et == CSEntityType.SectorCodeSymbolSub
-                || (int)et == CSEntityType.TableHandle
-                || (int)et == CSEntityType.MFGConnector
-                || (int)et == CSEntityType.MFGConnectorBalloon
+            // Membership test over the entity types that allow a sub-part, the set the 073 copy of
+            // this controller lists.
+            if (et == EntityType.Connector || et == EntityType.IostSymbol || et == EntityType.PlugSymbol
+                || et == EntityType.Cable
+                || et == EntityType.Cluster
+                || et == EntityType.PathBundle
+                || et == EntityType.WireArrangementComponent
+                || et == EntityType.PartComponent
+                || et == EntityType.NodeBundle
+                || et == EntityType.ClusterComponent
+                || et == EntityType.MConnFigure
+                || et == EntityType.Mconn
+                || et == EntityType.Splice
+                || et == EntityType.Clamp
             )
                 return true;
 
@@ -489,7 +487,7 @@ namespace ProjectSystem.ContextMenuController
         private void ChangeMConnector_Text(object sender, EventArgs e)
         {
             // Text and Symbol carry no table page, so the page type is None.
-            MFGHelper.ChangeConnectorFigureType(_app, eConnectorFigTypes.Text.ToString(), _figs[0].UniqueName, (int)eConnSymbolPageType.None);
+            MFGHelper.ChangeConnectorFigureType(_app, "Text", _figs[0].UniqueName, 0);
         }
 
         /// <summary>
@@ -497,7 +495,7 @@ namespace ProjectSystem.ContextMenuController
         /// </summary>
         private void ChangeMConnector_Symbol(object sender, EventArgs e)
         {
-            MFGHelper.ChangeConnectorFigureType(_app, eConnectorFigTypes.Symbol.ToString(), _figs[0].UniqueName, (int)eConnSymbolPageType.None);
+            MFGHelper.ChangeConnectorFigureType(_app, "Symbol", _figs[0].UniqueName, 0);
         }
 
         /// <summary>
@@ -507,7 +505,7 @@ namespace ProjectSystem.ContextMenuController
         {
             // All table choices pass the Table type. The page enum picks which table layout is
             // used, for example TABLE1 here.
-            MFGHelper.ChangeConnectorFigureType(_app, eConnectorFigTypes.Table.ToString(), _figs[0].UniqueName, (int)eConnSymbolPageType.TABLE1);
+            MFGHelper.ChangeConnectorFigureType(_app, "Table", _figs[0].UniqueName, 1);
         }
 
         /// <summary>
@@ -515,7 +513,7 @@ namespace ProjectSystem.ContextMenuController
         /// </summary>
         private void ChangeMConnector_Table2(object sender, EventArgs e)
         {
-            MFGHelper.ChangeConnectorFigureType(_app, eConnectorFigTypes.Table.ToString(), _figs[0].UniqueName, (int)eConnSymbolPageType.TABLE2);
+            MFGHelper.ChangeConnectorFigureType(_app, "Table", _figs[0].UniqueName, 2);
         }
 
         /// <summary>
@@ -523,7 +521,7 @@ namespace ProjectSystem.ContextMenuController
         /// </summary>
         private void ChangeMConnector_Table3(object sender, EventArgs e)
         {
-            MFGHelper.ChangeConnectorFigureType(_app, eConnectorFigTypes.Table.ToString(), _figs[0].UniqueName, (int)eConnSymbolPageType.TABLE3);
+            MFGHelper.ChangeConnectorFigureType(_app, "Table", _figs[0].UniqueName, 3);
         }
 
         /// <summary>
@@ -531,7 +529,7 @@ namespace ProjectSystem.ContextMenuController
         /// </summary>
         private void ChangeMConnector_Table4(object sender, EventArgs e)
         {
-            MFGHelper.ChangeConnectorFigureType(_app, eConnectorFigTypes.Table.ToString(), _figs[0].UniqueName, (int)eConnSymbolPageType.TABLE4);
+            MFGHelper.ChangeConnectorFigureType(_app, "Table", _figs[0].UniqueName, 4);
         }
 
         /// <summary>
@@ -654,7 +652,7 @@ namespace ProjectSystem.ContextMenuController
         {
             // Repeats the single-connector check, because the handler can be reached only through
             // this menu.
-            if (_figs.Count == 1 && _type == CSEntityType.MFGConnector)
+            if (_figs.Count == 1 && _type == (int)EntityType.Connector)
             {
                 // The return happens before the indexer, so a figure without an entity does
                 // nothing.
@@ -684,7 +682,7 @@ namespace ProjectSystem.ContextMenuController
         /// </summary>
         private void ViewConnectorPath_Click(object sender, EventArgs e)
         {
-            if (_figs.Count == 1 && _type == CSEntityType.MFGConnector)
+            if (_figs.Count == 1 && _type == (int)EntityType.Connector)
             {
                 if (!_app.ActiveDesign.CDocument.EntityMgr.Entities.ContainsKey(_figs[0].UniqueName))
                     return;
@@ -707,7 +705,7 @@ namespace ProjectSystem.ContextMenuController
         /// </summary>
         private void ViewLinkedConnectorPath_Click(object sender, EventArgs e)
         {
-            if (_figs.Count == 1 && _type == CSEntityType.MFGConnector)
+            if (_figs.Count == 1 && _type == (int)EntityType.Connector)
             {
                 if (!_app.ActiveDesign.CDocument.EntityMgr.Entities.ContainsKey(_figs[0].UniqueName))
                     return;

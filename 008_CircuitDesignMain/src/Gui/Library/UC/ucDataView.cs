@@ -541,56 +541,56 @@ namespace Gui.Library.UC
         {
             foreach (GridColumn gc in ((ColumnView)_baseDataGrid.gc_Data.Views[0]).Columns)
             {
-                if (gc.FieldName == LibCol.SerialName)
-                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, LibCol.SerialName, li.LibBase.SerialName);
+                if (gc.FieldName == CommonCol.SerialName)
+                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, CommonCol.SerialName, li.LibBase.SerialName);
 
-                if (gc.FieldName == LibCol.SerialNo)
-                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, LibCol.SerialNo, li.LibBase.SerialNo);
+                if (gc.FieldName == CommonCol.SerialNo)
+                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, CommonCol.SerialNo, li.LibBase.SerialNo);
 
-                if (gc.FieldName == LibCol.PartName)
-                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, LibCol.PartName, li.LibBase.PARTName);
+                if (gc.FieldName == CommonCol.PartName)
+                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, CommonCol.PartName, li.LibBase.PARTName);
 
-                if (gc.FieldName == LibCol.PartNo)
-                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, LibCol.PartNo, li.LibBase.PARTNo);
+                if (gc.FieldName == CommonCol.PartNo)
+                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, CommonCol.PartNo, li.LibBase.PARTNo);
 
-                if (gc.FieldName == LibCol.Manufacturer)
-                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, LibCol.Manufacturer, li.LibBase.Manufacturer);
+                if (gc.FieldName == CommonCol.Manufacturer)
+                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, CommonCol.Manufacturer, li.LibBase.Manufacturer);
 
-                if (gc.FieldName == LibCol.Cost)
-                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, LibCol.Cost, li.LibBase.Cost);
+                if (gc.FieldName == CommonCol.Cost)
+                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, CommonCol.Cost, li.LibBase.Cost);
 
-                if (gc.FieldName == LibCol.CavityNumber)
-                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, LibCol.CavityNumber, li.EtcData.CavityNum);
+                if (gc.FieldName == CommonCol.Cavity)
+                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, CommonCol.Cavity, li.EtcData.CavityNum);
 
-                if (gc.FieldName == LibCol.Rev)
-                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, LibCol.Rev, li.LibBase.Rev);
+                if (gc.FieldName == CommonCol.Rev)
+                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, CommonCol.Rev, li.LibBase.Rev);
 
-                if (gc.FieldName == LibCol.Material)
-                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, LibCol.Material, li.EtcData.Material);
+                if (gc.FieldName == CommonCol.Material)
+                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, CommonCol.Material, li.EtcData.Material);
 
-                if (gc.FieldName == LibCol.CSA)
-                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, LibCol.CSA, li.PhysicalData.CSA);
+                if (gc.FieldName == CommonCol.CSA)
+                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, CommonCol.CSA, li.PhysicalData.CSA);
 
-                if (gc.FieldName == LibCol.AWG)
-                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, LibCol.AWG, li.PhysicalData.AWG);
+                if (gc.FieldName == CommonCol.AWG)
+                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, CommonCol.AWG, li.PhysicalData.AWG);
 
-                if (gc.FieldName == LibCol.sq)
-                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, LibCol.sq, li.PhysicalData.SQ);
+                if (gc.FieldName == CommonCol.SQ)
+                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, CommonCol.SQ, li.PhysicalData.SQ);
 
-                if (gc.FieldName == LibCol.OutSideDiameter)
-                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, LibCol.OutSideDiameter, li.PhysicalData.OutsideDiameter);
+                if (gc.FieldName == CommonCol.OutsideDiameter)
+                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, CommonCol.OutsideDiameter, li.PhysicalData.OutsideDiameter);
 
-                if (gc.FieldName == LibCol.Manufacturer)
-                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, LibCol.Manufacturer, li.LibBase.Manufacturer);
+                if (gc.FieldName == CommonCol.Manufacturer)
+                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, CommonCol.Manufacturer, li.LibBase.Manufacturer);
 
-                if (gc.FieldName == LibCol.Diameter)
-                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, LibCol.Diameter, li.PhysicalData.Diameter);
+                if (gc.FieldName == CommonCol.Diameter)
+                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, CommonCol.Diameter, li.PhysicalData.Diameter);
 
-                if (gc.FieldName == LibCol.Color)
-                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, LibCol.Color, li.EtcData.Color);
+                if (gc.FieldName == CommonCol.Color)
+                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, CommonCol.Color, li.EtcData.Color);
 
-                if (gc.FieldName == LibCol.SubType)
-                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, LibCol.SubType, li.LibBase.SubType);
+                if (gc.FieldName == CommonCol.SubType)
+                    _baseDataGrid.gv_Data.SetRowCellValue(rowHandle, CommonCol.SubType, li.LibBase.SubType);
             }
         }
 

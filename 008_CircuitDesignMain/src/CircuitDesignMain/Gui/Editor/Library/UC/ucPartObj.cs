@@ -4,6 +4,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors.Controls;
 using NetDataPkg;
+using LibBaseData = NetDataPkg.LibBaseData;
 using CircuitDesignPackage.Data;
 using System.Collections.Generic;
 using System.Drawing;
@@ -125,7 +126,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
             GridView gv = _udg.gv_Data;
             // The grid row is updated before the library data, so the visible row always reflects
             // the typed text.
-            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[LibCol.SerialName], te_SerialName.Text);
+            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[CommonCol.SerialName], te_SerialName.Text);
 
             LibBaseData.LibraryBasis lb = _udg.NewLibrary.LibBase;
             lb.SerialName = te_SerialName.Text;
@@ -142,7 +143,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
             if (_udg.NewLibrary == null) return;
 
             GridView gv = _udg.gv_Data;
-            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[LibCol.SerialNo], te_SerialNo.Text);
+            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[CommonCol.SerialNo], te_SerialNo.Text);
 
             LibBaseData.LibraryBasis lb = _udg.NewLibrary.LibBase;
             lb.SerialNo = te_SerialNo.Text;
@@ -159,7 +160,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
             if (_udg.NewLibrary == null) return;
 
             GridView gv = _udg.gv_Data;
-            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[LibCol.PartName], te_PartName.Text);
+            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[CommonCol.PartName], te_PartName.Text);
 
             LibBaseData.LibraryBasis lb = _udg.NewLibrary.LibBase;
             lb.PARTName = te_PartName.Text;
@@ -176,7 +177,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
             if (_udg.NewLibrary == null) return;
 
             GridView gv = _udg.gv_Data;
-            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[LibCol.PartNo], te_PartNo.Text);
+            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[CommonCol.PartNo], te_PartNo.Text);
 
             LibBaseData.LibraryBasis lb = _udg.NewLibrary.LibBase;
             lb.PARTNo = te_PartNo.Text;
@@ -193,7 +194,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
             if (_udg.NewLibrary == null) return;
 
             GridView gv = _udg.gv_Data;
-            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[LibCol.Manufacturer], te_Manufacturer.Text);
+            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[CommonCol.Manufacturer], te_Manufacturer.Text);
 
             LibBaseData.LibraryBasis lb = _udg.NewLibrary.LibBase;
             lb.Manufacturer = te_Manufacturer.Text;
@@ -210,7 +211,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
             if (_udg.NewLibrary == null) return;
 
             GridView gv = _udg.gv_Data;
-            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[LibCol.CustomerNo], te_CustomerNo.Text);
+            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[CommonCol.CustomerNo], te_CustomerNo.Text);
 
             LibBaseData.LibraryBasis lb = _udg.NewLibrary.LibBase;
             lb.CustomerNo = te_CustomerNo.Text;
@@ -227,7 +228,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
             if (_udg.NewLibrary == null) return;
 
             GridView gv = _udg.gv_Data;
-            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[LibCol.Description], te_Description.Text);
+            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[CommonCol.Description], te_Description.Text);
 
             LibBaseData.LibraryBasis lb = _udg.NewLibrary.LibBase;
             lb.Description = te_Description.Text;
@@ -244,7 +245,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
             if (_udg.NewLibrary == null) return;
 
             GridView gv = _udg.gv_Data;
-            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[LibCol.Cost], te_Cost.Text);
+            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[CommonCol.Cost], te_Cost.Text);
 
             LibBaseData.LibraryBasis lb = _udg.NewLibrary.LibBase;
             try
@@ -278,12 +279,12 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
             // The focused row's current sub-type is compared with the combo text so that
             // re-selecting the same value, or filling the list, writes nothing; a null cell also
             // stops the write, so a row with no sub-type value never gets one from here.
-            var o = gv.GetRowCellValue(gv.FocusedRowHandle, gv.Columns[LibCol.SubType]);
+            var o = gv.GetRowCellValue(gv.FocusedRowHandle, gv.Columns[CommonCol.SubType]);
             if (o == null) return;
             string s = o.ToString();
             if (s.Equals(cb_SubType.Text)) return;
 
-            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[LibCol.SubType], cb_SubType.Text);
+            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[CommonCol.SubType], cb_SubType.Text);
             LibBaseData.LibraryBasis lb = _udg.NewLibrary.LibBase;
             lb.SubType = cb_SubType.Text;
         }
@@ -316,13 +317,13 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
             if (_udg._partType == "Device")
             {
                 ec.PinNum = cavNum;
-                gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[LibCol.PinNumber], te_Cavity.Text);
+                gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[CommonCol.Pin], te_Cavity.Text);
             }
 
             if (_udg._partType == "Housing" || _udg._partType == "Connector")
             {
                 ec.CavityNum = cavNum;
-                gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[LibCol.CavityNumber], te_Cavity.Text);
+                gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[CommonCol.Cavity], te_Cavity.Text);
             }
         }
 

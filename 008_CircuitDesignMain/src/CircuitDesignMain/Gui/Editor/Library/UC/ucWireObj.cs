@@ -64,8 +64,8 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
         {
             _colors = DBCommand.GetColors();
             _wci =
-                NetObjGetter.FindOneDocument<WireCodeInfo>(
-                    NetDataPkg.Tables.WireCode, "WireCodeId", CommPackage.Apps.Cable.ToString());
+                NetObjGetter.FindDocument<WireCodeInfo>(
+                    DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, CommPackage.Apps.ProjectManagement.ToString()), CollectionNames.SzSmallDoc, "WireCodeId");
             if (_wci == null) return;
             if (_wci.WireCodes == null) return;
             if (_wci.WireCodes.Count == 0) return;
@@ -194,8 +194,8 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
                     _udg.NewLibrary.PhysicalData.CSA = 0;
                     string ds = ex.Message;
                 }
-                gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[LibCol.Material], te_Material.Text);
-                gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[LibCol.CSA], te_CSA_special.Text);
+                gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[CommonCol.Material], te_Material.Text);
+                gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[CommonCol.CSA], te_CSA_special.Text);
 
                 
                 
@@ -217,7 +217,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
                     }
                 }
                 _udg.NewLibrary.EtcData.Color = be_Color.Text;
-                gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[LibCol.Color], be_Color.Text);
+                gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[CommonCol.Color], be_Color.Text);
 
                 string someThingToSee = _loc.GetCaption(MenuStrings.Out_side_dia_Min);
                 // A blank diameter in the wire code leaves the record's existing value and the
@@ -257,7 +257,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
             // The part number is written to the record and grid even when the typed text matches
             // no wire code, so free text still becomes the part number.
             _udg.NewLibrary.LibBase.PARTNo = te_PartNo.Text;
-            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[LibCol.PartNo], te_PartNo.Text);
+            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[CommonCol.PartNo], te_PartNo.Text);
         }
 
         private void te_Material_KeyUp(object sender, KeyEventArgs e)
@@ -265,7 +265,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
             if (_udg == null) return;
             if (_udg.NewLibrary == null) return;
             GridView gv = _udg.gv_Data;
-            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[LibCol.Material], te_Material.Text);
+            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[CommonCol.Material], te_Material.Text);
 
             string someThingToSee = _loc.GetCaption(MenuStrings.Material);
             MainFormEvent.SetTreeData(_udg._baseDataView, someThingToSee, te_Material.Text);
@@ -279,7 +279,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
             if (_udg == null) return;
             if (_udg.NewLibrary == null) return;
             GridView gv = _udg.gv_Data;
-            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[LibCol.PartNo], te_PartNo.Text);
+            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[CommonCol.PartNo], te_PartNo.Text);
 
             LibraryBasis libBase = _udg.NewLibrary.LibBase;
             libBase.PARTNo = te_PartNo.Text;
@@ -290,7 +290,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
             if (_udg == null) return;
             if (_udg.NewLibrary == null) return;
             GridView gv = _udg.gv_Data;
-            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[LibCol.OutSideDiameter], te_OutSideDia.Text);
+            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[CommonCol.OutsideDiameter], te_OutSideDia.Text);
 
             PhysicalData phy = _udg.NewLibrary.PhysicalData;
             try
@@ -311,7 +311,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
             if (_udg == null) return;
             if (_udg.NewLibrary == null) return;
             GridView gv = _udg.gv_Data;
-            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[LibCol.Description], te_Description.Text);
+            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[CommonCol.Description], te_Description.Text);
 
             LibraryBasis libBase = _udg.NewLibrary.LibBase;
             libBase.Description = te_Description.Text;
@@ -322,7 +322,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
             if (_udg == null) return;
             if (_udg.NewLibrary == null) return;
             GridView gv = _udg.gv_Data;
-            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[LibCol.Diameter], te_InSideDia.Text);
+            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[CommonCol.Diameter], te_InSideDia.Text);
 
             string someThingToSee = _loc.GetCaption(MenuStrings.DiameterSymbol);
             MainFormEvent.SetTreeData(_udg._baseDataView, someThingToSee, te_InSideDia.Text);
@@ -344,7 +344,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
             if (_udg == null) return;
             if (_udg.NewLibrary == null) return;
             GridView gv = _udg.gv_Data;
-            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[LibCol.Manufacturer], te_Manufacturer.Text);
+            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[CommonCol.Manufacturer], te_Manufacturer.Text);
 
             LibraryBasis libBase = _udg.NewLibrary.LibBase;
             libBase.Manufacturer = te_Manufacturer.Text;
@@ -378,7 +378,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
             if (_udg.NewLibrary == null) return;
 
             GridView gv = _udg.gv_Data;
-            object preSubType = gv.GetRowCellValue(gv.FocusedRowHandle, gv.Columns[LibCol.SubType]);
+            object preSubType = gv.GetRowCellValue(gv.FocusedRowHandle, gv.Columns[CommonCol.SubType]);
             // With no sub-type in the focused grid row the handler stops, so the first selection
             // on a row whose cell is null is never applied.
             if (preSubType == null) return;
@@ -394,7 +394,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
             }
             else
             {
-                gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[LibCol.SubType], cb_SubType.Text);
+                gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[CommonCol.SubType], cb_SubType.Text);
                 libBase.SubType = cb_SubType.Text;
                 SetText(false);
 
@@ -421,14 +421,14 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
             if (_udg == null) return;
             if (_udg.NewLibrary == null) return;
             GridView gv = _udg.gv_Data;
-            object preColor = gv.GetRowCellValue(gv.FocusedRowHandle, gv.Columns[LibCol.Color]);
+            object preColor = gv.GetRowCellValue(gv.FocusedRowHandle, gv.Columns[CommonCol.Color]);
             if (preColor == null) return;
 
             string vr = preColor.ToString();
             // Returning on an unchanged value stops the grid write below from re-entering through
             // a text change, and a null grid cell likewise blocks the update.
             if (vr.Equals(be_Color.Text)) return;
-            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[LibCol.Color], be_Color.Text);
+            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[CommonCol.Color], be_Color.Text);
 
             string someThingToSee = _loc.GetCaption(MenuStrings.Color);
             MainFormEvent.SetTreeData(_udg._baseDataView, someThingToSee, be_Color.Text);
@@ -488,7 +488,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
             if (_udg == null) return;
             if (_udg.NewLibrary == null) return;
             GridView gv = _udg.gv_Data;
-            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[LibCol.CSA], te_CSA_special.Text);
+            gv.SetRowCellValue(gv.FocusedRowHandle, gv.Columns[CommonCol.CSA], te_CSA_special.Text);
 
             string someThingToSee = _loc.GetCaption(MenuStrings.CSA);
             MainFormEvent.SetTreeData(_udg._baseDataView, someThingToSee, te_CSA_special.Text);

@@ -1458,5 +1458,6 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI
         private DevExpress.XtraEditors.TextEdit te_OutSideDia;
         private DevExpress.XtraEditors.PanelControl panelControl1;
         private DevExpress.XtraEditors.SimpleButton simpleButton1;
+        private System.ComponentModel.IContainer components = null;
     }
 }

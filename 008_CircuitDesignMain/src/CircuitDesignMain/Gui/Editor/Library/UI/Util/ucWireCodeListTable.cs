@@ -194,9 +194,9 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI.Util
             // one instead of updating.
             _isCreate = true;
             
-            // The wire code document is looked up by the application name as its WireCodeId.
-            WireCodeInfo Info = NetObjGetter.FindOneDocument<WireCodeInfo>
-                                (Tables.WireCodeList, "WireCodeId", Apps.CADian.ToString());
+            // The wire code document is looked up by its id WireCodeId, where the wire code table saves it.
+            WireCodeInfo Info = NetObjGetter.FindDocument<WireCodeInfo>
+                                (DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.ProjectManagement.ToString()), CollectionNames.SzSmallDoc, "WireCodeId");
             if(Info!=null)
             {
                 _isCreate = false;

@@ -76,34 +76,34 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI.Util.Controller
 
             // The existing document is looked up first so that its identity is kept; the saved
             // list replaces its codes entirely rather than merging.
-            WireCodeInfo wcfi = NetObjGetter.FindOneDocument<WireCodeInfo>(Tables.SmallDocs, "WireCodeId", Apps.ProjectManagement.ToString());
+            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.ProjectManagement.ToString());
+            WireCodeInfo wcfi = NetObjGetter.FindDocument<WireCodeInfo>(dbName, CollectionNames.SzSmallDoc, "WireCodeId");
 
             if (wcfi == null) wcfi = new WireCodeInfo();
 
             wcfi.WireCodes = wireCodeList;
 
 
-            NetQuery query = null;
-            NetMessage message = new NetMessage() { User = AccessConfigService.AccessConfiguration.User, AppId = Apps.ProjectManagement.ToString() };
+            NetDataAccess.NetQuery query = null;
+            NetDataAccess.NetMessage message = new NetDataAccess.NetMessage(AccessConfigService.AccessConfiguration.User);
 
             // isCreate comes from the panel; creating when a document already exists, or updating
             // when none does, is not guarded here.
             if (isCreate)
             {
-                query = NetQuery.CreateQuery();
-                NetObjAdder.AddCreateSmallDoc<WireCodeInfo>(wcfi, "WireCodeDB", string.Empty, query);
+                query = NetQueryCreator.Create(dbName, CollectionNames.SzSmallDoc, wcfi, false);
             }
             else
             {
-                query = NetQuery.UpdateQuery();
-                NetObjAdder.AddUpdate<WireCodeInfo>(wcfi, Tables.SmallDocs, query);
+                query = NetQueryCreator.Save(dbName, CollectionNames.SzSmallDoc, wcfi, false);
             }
 
 
             message.Queries.Add(query);
             // Query is added to the message before sending, so the message carries the create or
             // update built above.
-            NetObjUtil.Send(query, false, message);
+            bool sent;
+            NetObjUtil.Send(message, false, out sent);
 
             string message1 = _loc.GetCaption(MenuStrings.MESSAGE_33);
             XtraMessageBox.Show(message1);

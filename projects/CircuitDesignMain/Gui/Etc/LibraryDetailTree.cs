@@ -1,0 +1,15 @@
+// Written from its callers because no file of the tree held it: the property tree of a library part
+// that the part editors (PnlPartStandardInfo, PnlWireStandardInfo) and the revision view (ucRevision)
+// create in their designers. It is a tree list; the context-menu handlers of PropertyTreeEvent cast the
+// clicked tree to it and reach the library editor through Manager (its GUI holds the data view).
+using CircuitDesignPackage.Data;
+using DevExpress.XtraTreeList;
+
+namespace CircuitDesignMain.Gui.Etc
+{
+    public class LibraryDetailTree : TreeList
+    {
+        /// <summary>The library editor's manager whose part this tree shows; set by the panel that hosts the tree.</summary>
+        public LibraryManager Manager { get; set; }
+    }
+}

@@ -228,5 +228,10 @@ namespace NetDataPkg
         PinData,
         WorkLog,
         BookMark,
+        // The library tool's (003) documents, in the collections MongoPool keeps them in (named after their types).
+        DConnector,
+        DWire,
+        SzAttachmentFile,
+        SzBlobMgr,
     }
 }

@@ -48,7 +48,7 @@ namespace CircuitDesignPresentor
                     if (schm == null)
                         continue;
 
-                    var entity = FindQueries.EntityBySchmId<WireEntity>(_design, schm.ParentId, schm.Type);
+                    var entity = FindQueries.EntityBySchmId<WireEntity>(_design, schm.ParentId, (EntityType)schm.Type);
 
                     if (entity == null)
                         continue;
@@ -70,7 +70,7 @@ namespace CircuitDesignPresentor
                     if (schm == null)
                         continue;
 
-                    var entity = FindQueries.EntityBySchmId<ConnectorEntity>(_design, schm.Id, schm.Type);
+                    var entity = FindQueries.EntityBySchmId<ConnectorEntity>(_design, schm.Id, (EntityType)schm.Type);
 
                     if (entity == null)
                         continue;
@@ -184,7 +184,7 @@ namespace CircuitDesignPresentor
                 if (schm == null)
                     continue;
 
-                var entity = FindQueries.EntityBySchmId<WireEntity>(_design, schm.ParentId, schm.Type);
+                var entity = FindQueries.EntityBySchmId<WireEntity>(_design, schm.ParentId, (EntityType)schm.Type);
 
                 if (entity == null)
                     continue;
@@ -248,7 +248,7 @@ namespace CircuitDesignPresentor
                 var schm = FindQueries.Schm(_design, targetFig.UniqueName);
                 var copySchm = new SchmConn(schm);//targetFig와 분리
 
-                var entity = FindQueries.EntityBySchmId<ConnectorEntity>(_design, schm.Id, schm.Type);
+                var entity = FindQueries.EntityBySchmId<ConnectorEntity>(_design, schm.Id, (EntityType)schm.Type);
 
                 if (entity == null)
                     continue;

@@ -63,10 +63,10 @@ namespace CircuitDesignPresentor.Util
 
             // Fill tag map
             var tagKeyMap = new Dictionary<string, string>();
-            tagKeyMap.Add(SystemVariables.DRAWING_TITLE.ToString(), title);
+            tagKeyMap.Add(SystemVariables.DRAWING_NAME.ToString(), title);
             tagKeyMap.Add(SystemVariables.DRAWING_NUMBER.ToString(), number);
-            tagKeyMap.Add(SystemVariables.FORMAT_SIZE_CHAR.ToString(), sheetSizeChar);
-            tagKeyMap.Add(SystemVariables.FORMAT_TOTAL_SIZE.ToString(), sheetSize);
+            tagKeyMap.Add(SystemVariables.SHEET_SIZE_CHAR.ToString(), sheetSizeChar);
+            tagKeyMap.Add(SystemVariables.SHEET_SIZE.ToString(), sheetSize);
 
             foreach (var fig in tmpltFc.DefaultFigures)
             {

@@ -107,6 +107,9 @@ namespace CircuitDesignPackage.Setting {
         PlugConnector,
         PlugColor,
         CircuitNodeFillID,
-        CircuitDrawPenID
+        CircuitDrawPenID,
+        // The drawing-frame tag of the drawing number, beside DRAWING_NAME (written from the 010
+        // DiagramTemplateCreator, which fills it).
+        DRAWING_NUMBER
     }
 }

@@ -260,7 +260,7 @@ namespace CircuitDesignPresentor.Create.Symbol
         {
             // The text is anchored at the box's left and bottom, then measured through the view
             // and moved so its centre matches the box centre.
-            AlignBoxTextFigure ret = new AlignBoxTextFigure(text, new PointD(oBnd.Left, oBnd.Bottom), _tempOptions.AlignTextHeight) { AlignCategory = (int)HorAlignEnum.Center };
+            AlignBoxTextFigure ret = new AlignBoxTextFigure(text, new PointD(oBnd.Left, oBnd.Bottom), _tempOptions.AlignTextHeight) { AlignCategory = 5 }; // 5: centred, as the 051 copy and GeometryHelper align box texts
             Rectangle2D txtBnd = FigureItemUtil.GetTextBoundBox(ret, _cadCon.View.ViewHandler);
             ret.SetBoundBoxes(txtBnd);
 
@@ -432,11 +432,11 @@ namespace CircuitDesignPresentor.Create.Symbol
             // The order sets the meaning of each index used by MergeTemplateElements: border,
             // name, series, customer PN, vendor PN.
             List<string> tags = new List<string>() {
-                CircuitDesignPackage.Setting.SystemVariables.D_CustomerPN.ToString(),
-                CircuitDesignPackage.Setting.SystemVariables.D_VendorPN.ToString(),
-                CircuitDesignPackage.Setting.SystemVariables.D_Name.ToString(),
-                CircuitDesignPackage.Setting.SystemVariables.D_Series.ToString(),
-                CircuitDesignPackage.Setting.SystemVariables.D_IssueStatus.ToString() 
+                CircuitDesignPackage.Setting.SystemVariables.CSOLT.ToString(),
+                CircuitDesignPackage.Setting.SystemVariables.CSName.ToString(),
+                CircuitDesignPackage.Setting.SystemVariables.CSSeries.ToString(),
+                CircuitDesignPackage.Setting.SystemVariables.CSCustomerPN.ToString(),
+                CircuitDesignPackage.Setting.SystemVariables.CSVendorPN.ToString() 
             };
 
             return tags;

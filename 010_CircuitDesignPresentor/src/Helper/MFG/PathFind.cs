@@ -266,7 +266,7 @@ namespace CircuitDesignPresentor.Helper.MFG
 
                 List<PairNodeInfo> finalNodes = new List<PairNodeInfo>();
 
-                List<object> temNodeRo = nodeRo.Reverse().ToList(), temSegmentRo = segmentRo.Reverse().ToList();
+                List<object> temNodeRo = Enumerable.Reverse(nodeRo).ToList(), temSegmentRo = Enumerable.Reverse(segmentRo).ToList();
 
                 //Bridge 처리
                 foreach (var seg in temSegmentRo)

@@ -145,9 +145,9 @@ namespace CircuitDesignPresentor
 		{
 			// figure에 parent가 반드시 존재해야 한다.
 			if (schm.ExistParent &&
-				schm.Type == (int) SchematicSegmentType.Symbol) return true;
+				schm.Type == (int) EntityType.Symbol) return true;
 			else if (schm.ExistParent &&
-				schm.Type == (int) SchematicSegmentType.IOBlock) return true;
+				schm.Type == (int) EntityType.Block) return true;
 			return false;
 		}
 

@@ -41,7 +41,7 @@ namespace CircuitDesignPresentor
             // skipped, and the first connector found is kept.
             foreach (var fig in sels.Values)
             {
-                if (fig.Category == (int)FigureCategory.PolyAction)
+                if (fig.Category == (int)EntityType.WireEntity)
                 {//wire
                     var schm = FindQueries.Schm(_design, fig.UniqueName);
 
@@ -63,7 +63,7 @@ namespace CircuitDesignPresentor
                     _copiedLibInfo.FirstItem = entity.LibraryId;
                     _copiedLibInfo.SecondItem = EntityType.WireEntity;
                 }
-                else if (fig.Category == (int)FigureCategory.Item)
+                else if (fig.Category == (int)EntityType.ConnectorEntity)
                 {//connector    
                     var schm = FindQueries.Schm(_design, fig);
 

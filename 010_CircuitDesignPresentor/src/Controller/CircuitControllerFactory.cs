@@ -224,24 +224,24 @@ namespace CircuitDesignPresentor.Controller
 
             switch (catg)//原语
             {
-                case CADFigureCategory.Figure.LineFigureCategory:
-                case CADFigureCategory.Figure.ParallelLineCategory:
+                case (int)FigureCategory.LineSegment:
+                case (int)FigureCategory.RichLineSegment:
                     return new SegmentFigureController(ctner, f);
 
-                case CADFigureCategory.Figure.RoundFigureCategory:
-                case CADFigureCategory.Figure.DotFigureCategory:
+                case (int)FigureCategory.Circle:
+                case (int)FigureCategory.FillCircle:
                     return new CircleFigureController(ctner, f);
 
-                case CADFigureCategory.Figure.BrokenLineCategory:
-                case CADFigureCategory.Figure.RegularPolygonCategory:
+                case (int)FigureCategory.Polyline:
+                case (int)FigureCategory.FillPolyline:
                     return new PolylineFigureController(ctner, f);
 
-                case CADFigureCategory.Figure.ArcFigureCategory:
+                case (int)FigureCategory.Arc:
                     return new ArcFigureController(ctner, f);
 
-                case CADFigureCategory.Figure.LeaderLineCategory:
-                case CADFigureCategory.Figure.ParallelLeaderLineCategory:
-                case CADFigureCategory.Figure.TextCategory:
+                case (int)FigureCategory.Text:
+                case (int)FigureCategory.BackFillText:
+                case (int)FigureCategory.AlignBoxText:
                     // Text and leader figures tagged "SymbolHoleNum" are edited as symbol hole
                     // numbers, not plain text.
                     if (null != f.Tag && f.Tag.Equals("SymbolHoleNum"))
@@ -250,10 +250,10 @@ namespace CircuitDesignPresentor.Controller
                     }
                     return new TextFigureController(ctner, f);
 
-                case CADFigureCategory.Figure.BezierCurveCategory:
+                case (int)FigureCategory.BezierSpline:
                     return new SplineFigureController(ctner, f);
 
-                case CADFigureCategory.Figure.CompoundFigureCategory:
+                case (int)FigureCategory.Group:
                     // Tag checks run in order: "Base" gets a controller with no editing,
                     // "Leaderline" gets the leader controller, then a "LinearAlign;x" tag with
                     // exactly two parts gets the dimension controller.
@@ -278,15 +278,15 @@ namespace CircuitDesignPresentor.Controller
 
                     return new CompoundFigureController(ctner, f);
 
-                case CADFigureCategory.Figure.Ellipsecategory:
-                case CADFigureCategory.Figure.EllipseArcCategory:
+                case (int)FigureCategory.Ellipse:
+                case (int)FigureCategory.FillEllipse:
                     return new EllipseFigureController(ctner, f);
 
-                case CADFigureCategory.Figure.ImageFigureCategory:
+                case (int)FigureCategory.Image:
                     return new ImageFigureController(ctner, f);
 
-                case CADFigureCategory.Figure.TemplateAutoRetangleCategory:
-                case CADFigureCategory.Figure.TemplateManuRetangleCategory:
+                case (int)FigureCategory.Rectangle:
+                case (int)FigureCategory.FillRectangle:
                     if (null != f.Tag)
                     {
                         // The template base rectangle gets a controller with no editing; other
@@ -296,10 +296,10 @@ namespace CircuitDesignPresentor.Controller
                     return new RectFigureController(ctner, f);
                 
 
-                case CADFigureCategory.Figure.SingleBGNumTableCategory:
+                case (int)FigureCategory.Table:
                     return new TableFigureController(ctner, f);
 
-                case CADFigureCategory.Figure.StaticPixelRoundCategory:
+                case (int)FigureCategory.PixelCircle:
                     // This controller takes the design itself rather than its presentor, unlike
                     // the other primitives.
                     return new StaticPixelCircleController(_diagram, f);

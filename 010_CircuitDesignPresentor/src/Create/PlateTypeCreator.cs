@@ -200,7 +200,7 @@ namespace CircuitDesignPresentor.Create
                     // A parent that is not on the connection layer must be a device-category
                     // figure on the device layer. Otherwise the text cannot be placed.
                     parentF = CircuitFindHelper.FindFigure(_design, uptSchm.ParentId, _devLyr);
-                    if (parentF == null || parentF.Category != (int)EntityCategory.DEVC)
+                    if (parentF == null || parentF.Category != (int)EntityType.Device)
                     {
                         notFoundParent = true;
                         return actions;
@@ -248,7 +248,7 @@ namespace CircuitDesignPresentor.Create
                     return actions;
                 }
 
-                PlateTextCreator pcreator = new PlateTextCreator(_design);
+                PlateTextCreator pcreator = new PlateTextCreator(_design, uptSchm, pTxtF.FitBox, Direction.None, key);
                 FontInfo fontinfo = pcreator.GetFontStyle(key, null);
                 actions.AddRange(pcreator.ChangeActions(pTxtF, plate, fontinfo));
             }
@@ -296,16 +296,17 @@ namespace CircuitDesignPresentor.Create
         private SystemVariables GetSystemKey(string plate)
         {
             // -1 is the "no size factor" marker that callers test for. If neither comparison
-            // matches, it is returned unchanged.
+            // matches, it is returned unchanged. The two plate keys are those
+            // FindSettings.GetPlateSystemVariable gives the same codes.
             SystemVariables key = (SystemVariables)(-1);
             if (plate == "*")
             {
-                key = SystemVariables.CommonPlateSizeFactor;
+                key = SystemVariables.PinPlateGold;
             }
 
             if (plate == "@")
             {
-                key = SystemVariables.AllPlateSizeFactor;
+                key = SystemVariables.PinPlateSilver;
             }
 
             return key;

@@ -76,12 +76,12 @@ namespace CircuitDesignPresentor.Create
                 {
                     var segment = _spli.CreateSplicePinOne.FirstItem;
                     var pt = _spli.CreateSplicePinOne.SecondItem;
-                    if (segment.Category == GeometryObjectCategory.WiringLine) // 切線模式
+                    if (segment.Category == MfgConstant.CT_WIRE) // 切線模式
                     {
                         pcrOne = CreatePinAndSplice(segment, pt, 4002);
                         AddSegmentToPcrMap(segToPcrMap, segment, pcrOne);
                     }
-                    else if (segment.Category == GeometryObjectCategory.Indicator) // 標示物模式
+                    else if (segment.Category == (int)CircuitLayerCategory.INDICATOR_TEXT) // 標示物模式
                     {
                         pcrOne = CreatePinAndSplice(null, pt, 4002);
                         ExcuteIndicatorConnection(segment, pcrOne);
@@ -92,12 +92,12 @@ namespace CircuitDesignPresentor.Create
                 {
                     var segment = _spli.CreateSplicePinTwo.FirstItem;
                     var pt = _spli.CreateSplicePinTwo.SecondItem;
-                    if (segment.Category == GeometryObjectCategory.WiringLine)
+                    if (segment.Category == MfgConstant.CT_WIRE)
                     {
                         pcrTwo = CreatePinAndSplice(segment, pt, 4002);
                         AddSegmentToPcrMap(segToPcrMap, segment, pcrTwo);
                     }
-                    else if (segment.Category == GeometryObjectCategory.Indicator)
+                    else if (segment.Category == (int)CircuitLayerCategory.INDICATOR_TEXT)
                     {
                         pcrTwo = CreatePinAndSplice(null, pt, 4002);
                         ExcuteIndicatorConnection(segment, pcrTwo);
@@ -123,7 +123,7 @@ namespace CircuitDesignPresentor.Create
                 var pcrTwo = CreatePinAndSplice(segment, pt, _subType);
                 if (segment != null)
                 {
-                    if (segment.Category == GeometryObjectCategory.WiringLine)
+                    if (segment.Category == MfgConstant.CT_WIRE)
                     {
                         AddSegmentToPcrMap(segToPcrMap, segment, pcrTwo);
                         if (_subType == 4002) // 電線上的銜接
@@ -135,7 +135,7 @@ namespace CircuitDesignPresentor.Create
                             ExcuteSegmentSplit(segToPcrMap);
                         }
                     }
-                    else if (segment.Category == GeometryObjectCategory.Indicator)
+                    else if (segment.Category == (int)CircuitLayerCategory.INDICATOR_TEXT)
                     {
                         ExcuteIndicatorConnection(segment, pcrTwo);
                     }
@@ -296,7 +296,8 @@ namespace CircuitDesignPresentor.Create
                 if (EqualPoint(new PointD(lineSeg.X1, lineSeg.Y1), pcr.Pci.Location)) // 有連在起點
                 {
                     var newSegmentSchm = wui.SegmentSchmUpdator(firstSchm);
-                    pcr.Schm.AddGlueElement(new GlueElement(newSegmentSchm.Id, PointType.First));
+                    // A pin keeps its glued segments at its one glue point (0), as the linkers add them.
+                    pcr.Schm.AddGlueElement(new GlueElement(newSegmentSchm.Id, PointType.First), 0);
                     newSegmentSchm.AddMatchId(pcr.Schm.Id);
                     wui.SetAddPInMap(newSegmentSchm.Id, LinkDataGen.GenerateNewId(pcr.Pci.Location), null);
                     WireToPinLink(wui.UptWireCvty, wui.UptWireSchmMap[firstSchm.ParentId], pcr.Cvty, pcr.Schm);
@@ -309,7 +310,7 @@ namespace CircuitDesignPresentor.Create
                 if (EqualPoint(new PointD(lineSeg.X2, lineSeg.Y2), pcr.Pci.Location)) // 有連在終點
                 {
                     var newSegmentSchm = wui.SegmentSchmUpdator(lastSchm);
-                    pcr.Schm.AddGlueElement(new GlueElement(newSegmentSchm.Id, PointType.Second));
+                    pcr.Schm.AddGlueElement(new GlueElement(newSegmentSchm.Id, PointType.Second), 0);
                     newSegmentSchm.AddMatchId(pcr.Schm.Id);
                     wui.SetAddPInMap(newSegmentSchm.Id, null, LinkDataGen.GenerateNewId(pcr.Pci.Location));
                     WireToPinLink(wui.UptWireCvty, wui.UptWireSchmMap[lastSchm.ParentId], pcr.Cvty, pcr.Schm);
@@ -544,7 +545,7 @@ namespace CircuitDesignPresentor.Create
                     {
                         var glueSchmCopy = wui.EtcSchmUpdator(glueSchm);
                         glueSchmCopy.RmvGlueElement(oldSchm.Id);
-                        glueSchmCopy.AddGlueElement(new GlueElement(newSchm, pt));
+                        glueSchmCopy.AddGlueElement(new GlueElement(newSchm, pt), glueSchm.GluePoints.IndexOf(gluePoint));
                         return true;
                     }
                 }
@@ -581,7 +582,7 @@ namespace CircuitDesignPresentor.Create
                     {
                         // 一定來自銜接點的電線銜接
                         var gElem = segSchm.GluePoints[0].Glueiers.First();
-                        pcr.Schm.AddGlueElement(gElem);
+                        pcr.Schm.AddGlueElement(gElem, 0);
                         var neighborPartnerSchm = FindQueries.Schm(_design, gElem.SchemSegmentId);
                         var updateNeighborPartner = wui.SegmentSchmUpdator(neighborPartnerSchm);
                         updateNeighborPartner.AddMatchId(pcr.Schm.Id);
@@ -590,7 +591,7 @@ namespace CircuitDesignPresentor.Create
                     {
                         // 一定來自銜接點的電線銜接
                         var gElem = segSchm.GluePoints[1].Glueiers.First();
-                        pcr.Schm.AddGlueElement(gElem);
+                        pcr.Schm.AddGlueElement(gElem, 0);
                         var neighborPartnerSchm = FindQueries.Schm(_design, gElem.SchemSegmentId);
                         var updateNeighborPartner = wui.SegmentSchmUpdator(neighborPartnerSchm);
                         updateNeighborPartner.AddMatchId(pcr.Schm.Id);
@@ -608,13 +609,13 @@ namespace CircuitDesignPresentor.Create
             // The start point is checked first, so a zero-length segment always links as First.
             if (EqualPoint(s, pcr.Pci.Location))
             {
-                pcr.Schm.AddGlueElement(new GlueElement(segSchm.Id, PointType.First));
+                pcr.Schm.AddGlueElement(new GlueElement(segSchm.Id, PointType.First), 0);
                 segSchm.AddMatchId(pcr.Schm.Id);
                 return PointType.First;
             }
             else if (EqualPoint(e, pcr.Pci.Location))
             {
-                pcr.Schm.AddGlueElement(new GlueElement(segSchm.Id, PointType.Second));
+                pcr.Schm.AddGlueElement(new GlueElement(segSchm.Id, PointType.Second), 0);
                 segSchm.AddMatchId(pcr.Schm.Id);
                 return PointType.Second;
             }
@@ -699,7 +700,7 @@ namespace CircuitDesignPresentor.Create
                 ProjectSetting setting = _design.Project.Setting;
                 Color strokeColor = FindSettings.LineColor(setting, SystemVariables.PlugColor.ToString());
                 PenDecoration penDeco = FindSettings.LineStyle(setting, SystemVariables.PlugColor.ToString());
-                DashStyle dashStyle = SettingUtility.GetDashStyle(penDeco.LinePattern);
+                DashStyle dashStyle = SettingUtility.GetDashStyle((short)penDeco.LinePattern);
                 Color fillColor = FindSettings.FillColor(setting, SystemVariables.PlugColor.ToString());
                 double indicatorParameter = 2.0;
                 figure = new FillCircleFigure(p, (indicatorParameter * CircuitAppSettings.SpliceRadius), fillColor) 
@@ -711,14 +712,14 @@ namespace CircuitDesignPresentor.Create
         private IFigure PinFigure(PointD p)
         {
             ProjectSetting setting = _design.Project.Setting;
-            SystemVariables sv = FindSettings.SystemVariableConvertor(GeometryObjectCategory.ConnectionPoint);
+            SystemVariables sv = FindSettings.SystemVariableConvertor(MfgConstant.CT_P);
             Color strokeColor = FindSettings.LineColor(setting, sv.ToString());
             PenDecoration penDeco = FindSettings.LineStyle(setting, sv.ToString());
-            DashStyle dashStyle = SettingUtility.GetDashStyle(penDeco.LinePattern);
+            DashStyle dashStyle = SettingUtility.GetDashStyle((short)penDeco.LinePattern);
             double indicatorParameter = 2.0; // 圓的放大因數 
             CircleFigure fig = new CircleFigure(p, (indicatorParameter * CircuitAppSettings.SplicePinRadius)) 
-            { Category = GeometryObjectCategory.ConnectionPoint, StrokeColor = strokeColor, StrokeThickness = penDeco.LineThickness, StrokeDashStyle = dashStyle };
-            ((BaseFigure)fig).Category = GeometryObjectCategory.ConnectionPoint; // 非常重要，兩座標將作為 Schem 使用依據
+            { Category = MfgConstant.CT_P, StrokeColor = strokeColor, StrokeThickness = penDeco.LineThickness, StrokeDashStyle = dashStyle };
+            ((BaseFigure)fig).Category = MfgConstant.CT_P; // 非常重要，兩座標將作為 Schem 使用依據
             return fig;
         }
 
@@ -739,7 +740,7 @@ namespace CircuitDesignPresentor.Create
             // 3. 建立 EntityCvty（圖算兩條）
             pcr.Cvty = new EntityConn(pcr.Enty.Id) { EntityChar = pci.ParentCvty.EntityChar };
             // 4. 建立 SchemCvty（圖算兩條）
-            pcr.Schm = new SchmConn(pcr.SelfFig.UniqueName, pcr.Cvty.Id) { Type = GeometryObjectCategory.ConnectionPoint };
+            pcr.Schm = new SchmConn(pcr.SelfFig.UniqueName, pcr.Cvty.Id) { Type = MfgConstant.CT_P };
             // 5. 建立 Usage
             pcr.Usage = new Usage(pcr.Enty, pcr.Cvty, new SchemUsageItem(pcr.Schm.Id));
             // 6. 串連關係 pinWireCvty, ruleSpanCvty, pinWireSchem, ruleSpanSchem
@@ -770,7 +771,7 @@ namespace CircuitDesignPresentor.Create
 
             // 對於所選線段的名稱，應繼承於所屬線路的名稱（線路可能是假線、可能是真線專業元件）
             string subName = ""; // 子線段名稱
-            if (segment != null && segment.Category == GeometryObjectCategory.WiringLine) // 若是線路線段
+            if (segment != null && segment.Category == MfgConstant.CT_WIRE) // 若是線路線段
             { // pinWire 先建立的情形
                 var pinWireSchm = FindQueries.Schm(_design, segment.UniqueName); // 所選線段的 SchemCvty（專屬的 schm）
                 var ruleSpanSchm = FindQueries.Schm(_design, pinWireSchm.ParentId); // 所選線段 Schem 對應的 RuleSpan，
@@ -797,7 +798,7 @@ namespace CircuitDesignPresentor.Create
             List<EntityPack> entities = new List<EntityPack>() { entity };
             Dictionary<string, int> indexMap = new Dictionary<string, int>();
             _design.Project.AddNames(_design.Id, entities, indexMap);
-            var pinCreateInfo = new PinOwnerCreationInfo(entity, cvty, schm, figure);            
+            var pinCreateInfo = new PinOwnerCreationInfo(entity, cvty, schm, figure, Direction.None, false);            
             _lad.AddPinOwnerCreateMap(pinCreateInfo);
             // Casting -1 to Direction marks the pin as having no direction.
             var pci = LinkDataGen.Pci(pinCreateInfo, pt,unchecked((Direction)(-1)),isEventTime); // 表示是沒有資訊的點，也沒有訂定方向的點
@@ -813,7 +814,7 @@ namespace CircuitDesignPresentor.Create
                 // Only owners created in this operation produce creation actions. Owners that
                 // already existed are skipped.
                 if (!pinOwnerCreateInfo.IsCreation) continue; // 這是一條舊線
-                var textCreator = new PinOwnerTextCreator(_design, pinOwnerCreateInfo.Schm, pinOwnerCreateInfo.Figure.FitBox);
+                var textCreator = new PinOwnerTextCreator(_design, pinOwnerCreateInfo.Schm, pinOwnerCreateInfo.Figure.FitBox, Direction.None);
                 _eoi.EtcActions.AddRange(textCreator.CreateActions(pinOwnerCreateInfo.Entity.Name));
                 _eoi.CreateFigures.Add(new Pair<IFigure, string>(pinOwnerCreateInfo.Figure, CircuitLayerCategory.PinWiringCircuit.ToString()));
                 _eoi.CreateCvties.Add(pinOwnerCreateInfo.Cvty);

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
+using CircuitDesignPackage.Entity.MFG;
 using CircuitDesignPresentor.Collision;
 using CircuitDesignPresentor.Create.MFG;
 using CircuitDesignPresentor.CompositeAction;
@@ -233,12 +234,13 @@ namespace CircuitDesignPresentor.CreationTool
             this._lLen = GeometryUtil.GetDistance(closestPt.X, closestPt.Y, ls.X1, ls.Y1);
             this._lLen = GeometryUtil.SnapToGrid(this._lLen, OneStepLength);
 
-            MfgBundleProxy proxy = this._design.Proxy as MfgBundleProxy;
+            // The bundle's stored length is read from its WhtBundle model, as the 051 copy does.
+            WhtBundle wht = _design.CDocument.EntityMgr.Find<WhtBundle>(this._hitSegments[0].UniqueName);
 
             // The right length comes from the bundle's stored length, not from the drawn geometry,
             // so the two parts always add up to the bundle length. It can go negative when the
             // snapped left length passes it, and the check below rejects that.
-            _rLen = proxy.GetLength(this._hitSegments[0].UniqueName) - _lLen;
+            _rLen = wht.Length - _lLen;
 
             double finalTolerance = 0.001f;
 

@@ -567,7 +567,8 @@ namespace CircuitDesignPresentor.CreationTool
             // The node is changed through a copy. The pair (original, copy) is passed as an
             // update, so the operation has both the old and the new state.
             SchmConn prevNodeSchm = new SchmConn(nodeSchm);
-            Whpa pa = new Whpa() { Name = _cji.CircuitName, Type = (int)MfgEntityCategory.JointTable, OptionExpression = _cji.Option };
+            // The table and its position marker take the kinds JointTool gives them.
+            Whpa pa = new Whpa() { Name = _cji.CircuitName, Type = (int)EntityType.Whpa, OptionExpression = _cji.Option };
             //會簽表資訊 create
             info.CreateModels.Add(pa);
             // If no circuit name is given, the table name becomes the left and then the right wire
@@ -582,12 +583,12 @@ namespace CircuitDesignPresentor.CreationTool
             }
 
             //會簽表位置Schem create
-            SchmConn jointPositionSchm = new SchmConn() { Id = pa.Id, Type = (int)MfgEntityCategory.JointTable };
+            SchmConn jointPositionSchm = new SchmConn() { Id = pa.Id, Type = (int)EntityType.Whpa };
             // The table connection uses the table entity's id and hangs under the node.
             jointPositionSchm.ParentId = prevNodeSchm.Id;
             this._jointTableF.SetBoundBoxes();
             this._jointTableF.UniqueName = pa.Id;
-            this._jointTableF.Category = (int)MfgEntityCategory.JointTable;
+            this._jointTableF.Category = (int)EntityType.Whpa;
             prevNodeSchm.AddChildId(jointPositionSchm.Id);
             info.CreateFigures.Add(new Pair<IFigure, string>(this._jointTableF, layerName));
 
@@ -600,14 +601,14 @@ namespace CircuitDesignPresentor.CreationTool
                     FillCircleFigure fcf = figure as FillCircleFigure;
                     Vector2D dvector = new Vector2D(this._divideNodeF.FitBox.CenterX - fcf.CenterX, this._divideNodeF.FitBox.CenterY - fcf.CenterY);
                     this._jointPositionF.Move(dvector);
-                    this._jointPositionF.Category = (int)MfgEntityCategory.JointPosition;
+                    this._jointPositionF.Category = (int)EntityType.Joint;
                     this._jointPositionF.SetBoundBoxes();
                     break;
                 }
             }
 
             // Connectivity
-            SchmConn con = new SchmConn() { Id = this._jointPositionF.UniqueName, Type = (int)MfgEntityCategory.JointPosition };
+            SchmConn con = new SchmConn() { Id = this._jointPositionF.UniqueName, Type = (int)EntityType.Joint };
             con.MatchIds.Add(jointPositionSchm.Id, jointPositionSchm.Id);
             info.CreateSchemCvties.Add(con);
             jointPositionSchm.MatchIds.Add(con.Id, con.Id);

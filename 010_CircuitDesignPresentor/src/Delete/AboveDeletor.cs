@@ -335,7 +335,7 @@ namespace CircuitDesignPresentor.Delete
 
                 SchmConn p = FindQueries.Schm(_design, conn.ParentId);
                 if (p == null) continue;
-                if (p.Type != SchmType.Projection) continue;
+                if (p.Type != FigureType.PolySegment) continue;
 
                 EntityConn cvty = FindQueries.Cvty(_design, p);
                 if (cvty == null) continue;
@@ -358,7 +358,7 @@ namespace CircuitDesignPresentor.Delete
                 SchmConn conn = cpPair.Value.FirstItem;
                 if (conn == null) continue;
                 if (!conn.ExistConnectivity) continue;
-                if (conn.Type != SchmType.Pin) continue;
+                if (conn.Type != FigureType.PinType) continue;
                 if (!conn.ExistGluier) continue;
 
                 foreach (GluePoint gluePoint in conn.GluePoints)

@@ -101,7 +101,7 @@ namespace CircuitDesignPresentor.Etc
 
             if (!_selectedFigureIds.ContainsKey(fig.UniqueName))
                 _selectedFigureIds.Add(fig.UniqueName, 0);
-            if (fig.Category == LibraryCategory.Symbol_Circuit)
+            if (fig.Category == FigureType.SchmSymbolFigure)
             {
                 SchmConn schm = FindQueries.Schm(_design, fig.UniqueName);
                 if (schm == null)
@@ -145,7 +145,7 @@ namespace CircuitDesignPresentor.Etc
                 {
                     // For an inserted connection with a parent, the follow lists are read from the
                     // parent, not from the inserted item.
-                    if (schmConn.Type == CircuitType.Insert)
+                    if (schmConn.Type == (int)ConnectivityType.SchmPartText)
                     {
                         schmConn = FindQueries.Schm(_design, schmConn.ParentId);
                     }

@@ -48,7 +48,8 @@ namespace CircuitDesignPresentor.Connection.DisConnection
                 SchmConn childSchm = FindQueries.Schm(_design, kv.Key);
                 if (childSchm == null) continue;
                 
-                if (childSchm.Type == (int)eSchmType.PRODUCT_PLUG || childSchm.Type == (int)eSchmType.MODEL_PLUG)
+                // The plugs a device holds: a connector part (3000) or a plug (3002), as the 051 copy tests.
+                if (childSchm.Type == MfgConstant.CT_PER || childSchm.Type == MfgConstant.CT_PLUG)
                 {
                     EntityConn childCvty = FindQueries.Cvty(_design, childSchm);
                     if (childCvty == null) continue;
@@ -67,7 +68,7 @@ namespace CircuitDesignPresentor.Connection.DisConnection
                     removeConns.Add(uptChildSchm);
                 }
 
-                if (childSchm.Type == (int)eSchmType.PIN)
+                if (childSchm.Type == MfgConstant.CT_P)
                 {
                     // Pins are disconnected right away; the false argument is passed as it stands.
                     DisConnectPin disConnect = new DisConnectPin(_design, _lad, childSchm, false);

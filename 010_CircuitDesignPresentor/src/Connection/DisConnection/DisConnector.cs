@@ -78,16 +78,19 @@ namespace CircuitDesignPresentor.Connection.DisConnection
                 if (cnctSchms.ContainsKey(fid)) continue;
                 if (labelSchms.ContainsKey(fid)) continue;
 
-                // A schematic whose type matches none of these categories is silently skipped.
-                if (schm.Type == CircuitLayerCategory.Device) deviceSchms.Add(fid, schm);
+                // A schematic whose type matches none of these categories is silently skipped. The
+                // numbers are those the 051 copy of this class sorts by: a device (2000), the pin
+                // owners (3000-3003, the splice 4000 that SpliceTypeCreator writes, 4001) and the wire
+                // and net segments (5003, 5001).
+                if (schm.Type == MfgConstant.CT_D) deviceSchms.Add(fid, schm);
 
-                if (schm.Type == CircuitLayerCategory.PdLineTrmlIO) cnctSchms.Add(fid, schm);
-                if (schm.Type == CircuitLayerCategory.SchLineTrmlIO) cnctSchms.Add(fid, schm);
-                if (schm.Type == CircuitLayerCategory.PdMultiPinTrmlIO) cnctSchms.Add(fid, schm);
-                if (schm.Type == CircuitLayerCategory.SchMultiPinTrmlIO) cnctSchms.Add(fid, schm);
-                if (schm.Type == CircuitLayerCategory.PdFeedThroughIO) cnctSchms.Add(fid, schm);
-                if (schm.Type == CircuitLayerCategory.SchFeedThroughIO) cnctSchms.Add(fid, schm);
-                if (schm.Type == CircuitLayerCategory.PdWire || schm.Type == CircuitLayerCategory.SchWire)
+                if (schm.Type == MfgConstant.CT_PER) cnctSchms.Add(fid, schm);
+                if (schm.Type == (int)EntityType.Connector) cnctSchms.Add(fid, schm);
+                if (schm.Type == MfgConstant.CT_PLUG) cnctSchms.Add(fid, schm);
+                if (schm.Type == MfgConstant.CT_JK) cnctSchms.Add(fid, schm);
+                if (schm.Type == 4000) cnctSchms.Add(fid, schm);
+                if (schm.Type == MfgConstant.CT_SPLIT) cnctSchms.Add(fid, schm);
+                if (schm.Type == MfgConstant.CT_WIRE || schm.Type == MfgConstant.CT_NET)
                     labelSchms.Add(fid, schm);
             }
 

@@ -147,7 +147,9 @@ namespace CircuitDesignPresentor.Edit.MFG
                                 MFGHelper.NodeLengthMap[_design.Id].Clear();
 
                             //Manufacturing Tab 자체 Map Update
-                            MFGHelper.UpdateMfgMapAndGrid(_design, MfgTabType.BranchAndTopology, force:true);
+                            // The branch-and-topology colour (3) and a connector-table redraw, as the other
+                            // topology tools (SplitTopologyTool, ChangeSegmentLengthTool) ask for.
+                            MFGHelper.UpdateMfgMapAndGrid(_design, 3, true);
                        
                             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
 

@@ -41,14 +41,14 @@ namespace CircuitDesignPresentor
             // skipped, and the first connector found is kept.
             foreach (var fig in sels.Values)
             {
-                if (fig.Category == (int)FigureCategory.PolyAction)
+                if (fig.Category == (int)EntityType.WireEntity)
                 {//wire
                     var schm = FindQueries.Schm(_design, fig.UniqueName);
 
                     if (schm == null)
                         continue;
 
-                    var entity = FindQueries.EntityBySchmId<WireEntity>(_design, schm.ParentId, schm.Type);
+                    var entity = FindQueries.EntityBySchmId<WireEntity>(_design, schm.ParentId, (EntityType)schm.Type);
 
                     if (entity == null)
                         continue;
@@ -63,14 +63,14 @@ namespace CircuitDesignPresentor
                     _copiedLibInfo.FirstItem = entity.LibraryId;
                     _copiedLibInfo.SecondItem = EntityType.WireEntity;
                 }
-                else if (fig.Category == (int)FigureCategory.Item)
+                else if (fig.Category == (int)EntityType.ConnectorEntity)
                 {//connector    
                     var schm = FindQueries.Schm(_design, fig);
 
                     if (schm == null)
                         continue;
 
-                    var entity = FindQueries.EntityBySchmId<ConnectorEntity>(_design, schm.Id, schm.Type);
+                    var entity = FindQueries.EntityBySchmId<ConnectorEntity>(_design, schm.Id, (EntityType)schm.Type);
 
                     if (entity == null)
                         continue;
@@ -184,7 +184,7 @@ namespace CircuitDesignPresentor
                 if (schm == null)
                     continue;
 
-                var entity = FindQueries.EntityBySchmId<WireEntity>(_design, schm.ParentId, schm.Type);
+                var entity = FindQueries.EntityBySchmId<WireEntity>(_design, schm.ParentId, (EntityType)schm.Type);
 
                 if (entity == null)
                     continue;
@@ -248,7 +248,7 @@ namespace CircuitDesignPresentor
                 var schm = FindQueries.Schm(_design, targetFig.UniqueName);
                 var copySchm = new SchmConn(schm);//targetFig와 분리
 
-                var entity = FindQueries.EntityBySchmId<ConnectorEntity>(_design, schm.Id, schm.Type);
+                var entity = FindQueries.EntityBySchmId<ConnectorEntity>(_design, schm.Id, (EntityType)schm.Type);
 
                 if (entity == null)
                     continue;

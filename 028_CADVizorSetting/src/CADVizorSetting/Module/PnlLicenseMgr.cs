@@ -367,7 +367,7 @@ namespace CADVizorSetting.Module
             }
 
             NetMessage send = new NetMessage(AccessConfiguration.User);
-            NetObjAdder.AddSaveDoc(send, "license", CollectionNames.LICENSE, manager);
+            NetObjAdder.AddSaveDoc(send, "license", CollectionNames.LicenseManager, manager);
 
             MessageSender msgSender = new MessageSender(send);
             NetMessage recv = msgSender.Send(true);

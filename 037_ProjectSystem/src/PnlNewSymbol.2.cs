@@ -38,7 +38,7 @@ namespace ProjectSystem
         private void SymbolDiagramEditor(string designId = default(string))
         {
             var tree = _app.SymbolProjectTree as DevxSymbolMainTree;
-            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Symbol.ToString());
+            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.SymbolEditor.ToString());
 
             if (tree == null)
                 return;

@@ -138,7 +138,7 @@ namespace ProjectSystem
 
             // The database name depends on the current domain, so RefreshData works it out again
             // rather than reusing this value.
-            this._dbName = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.SymbolDesign.ToString());
+            this._dbName = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.SymbolEditor.ToString());
             // _cvt is read here once and passed to SymbolBatchEditor below. RefreshData reloads
             // _cvt, but symbolBatch keeps the instance it got here.
             this._cvt = NetObjGetter.FindDocument<CVTreeStructure>(_dbName, CollectionNames.CVTreeStructure, "SymbolTree", null);
@@ -296,7 +296,7 @@ namespace ProjectSystem
         /// </summary>
         public void RefreshData()
         {
-            _dbName = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.SymbolDesign.ToString());
+            _dbName = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.SymbolEditor.ToString());
             _cvt = NetObjGetter.FindDocument<CVTreeStructure>(_dbName, CollectionNames.CVTreeStructure, "SymbolTree", null);
             
             MemCachedPartLib.LoadLatestsAsModule(Apps.SymbolDesign.ToString(), true);

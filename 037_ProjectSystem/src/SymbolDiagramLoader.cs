@@ -31,7 +31,7 @@ namespace ProjectSystem
             if (string.IsNullOrEmpty(_loadingId))
                 return false;
 
-            string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.Tri.ToString());
+            string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.SymbolEditor.ToString());
 
             T item = NetObjGetter.FindDocument<T>(dbName, CollectionNames.Diagram, _loadingId);
 

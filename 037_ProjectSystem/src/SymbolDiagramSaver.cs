@@ -102,7 +102,7 @@ namespace ProjectSystem
         private void AddSymbolDocumentUpdator(NetMessage nm)
         {
             SymbolDocument symbolDoc = _diagram.SymDocument;
-            string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.Tri.ToString());
+            string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.SymbolEditor.ToString());
             NetObjAdder.AddUpdateContent(nm, dbName, CollectionNames.Diagram, symbolDoc);
         }
 
@@ -113,7 +113,7 @@ namespace ProjectSystem
         private void AddTreeNodeUpdator(NetMessage nm)
         {
             SymbolDocument symbolDoc = _diagram.SymDocument;
-            string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.Tri.ToString());
+            string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.SymbolEditor.ToString());
             CVTreeStructure cvTreeStructure =
                 NetObjGetter.FindDocument<CVTreeStructure>(dbName, CollectionNames.CVTreeStructure, "SymbolTree");
             if (cvTreeStructure == null) return;

@@ -16,7 +16,7 @@ namespace ProjectSystem
         public static bool RemoveFromFolder(ISymbolNode sn, string id)
         {
             NetMessage msg = new NetMessage(AccessConfigService.AccessConfiguration.User);
-            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.SymbolManager.ToString());
+            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.SymbolEditor.ToString());
             // The folder manager is fetched under a fixed document id, not one held by the symbol.
             EntityManager fm = NetObjGetter.FindDocument<EntityManager>(dbName, CollectionNames.Manager, "SymbolFolderMgrId");
             var parentNode = fm.Find<DesignFolderNode>(sn.ParentId);
@@ -35,7 +35,7 @@ namespace ProjectSystem
 
         public static ISymbolNode FindSymbolNode(string symbolCatg, string id)
         {
-            return NetObjGetter.FindDocument<SymbolDocument>(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.SymbolManager.ToString()), CollectionNames.SymbolDocument, id);
+            return NetObjGetter.FindDocument<SymbolDocument>(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.SymbolEditor.ToString()), CollectionNames.SymbolDocument, id);
         }
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace ProjectSystem
         public static bool DeleteSymbolNode(string symbolCatg, string id)
         {
             NetMessage msg = new NetMessage(AccessConfigService.AccessConfiguration.User);
-            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.SymbolManager.ToString());
+            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.SymbolEditor.ToString());
             if (symbolCatg.Equals("Connector"))
             {
                 NetObjAdder.AddDeleteDoc(msg, dbName, CollectionNames.SymbolDocument, id);

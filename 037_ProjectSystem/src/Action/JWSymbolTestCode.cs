@@ -124,7 +124,7 @@ namespace ProjectSystem.Action
 
                     // Symbol documents are read from the Meta collection of the given database,
                     // keyed by the entered ID.
-                    SymbolDocument doc = NetObjGetter.FindDocument<SymbolDocument>(_dbName, CollectionNames.Meta, docId);
+                    SymbolDocument doc = NetObjGetter.FindDocument<SymbolDocument>(_dbName, CollectionNames.SymbolDocument, docId);
 
                     if (doc == null)
                     {
@@ -173,7 +173,7 @@ namespace ProjectSystem.Action
 
                     // Managers live in their own collection, unlike symbol documents, which are
                     // looked up in Meta.
-                    SymbolManager manager = NetObjGetter.FindDocument<SymbolManager>(_dbName, CollectionNames.SymbolManager, mgrId);
+                    SymbolManager manager = NetObjGetter.FindDocument<SymbolManager>(_dbName, CollectionNames.SymbolAndLibraryPair, mgrId);
                     if (manager == null)
                     {
                         lblMgrResult.Text = "검색 결과가 없습니다.";

@@ -80,12 +80,12 @@ namespace ProjectSystem.Action
             ZenbeNex.CadControl cadControl = new ZenbeNex.CadControl();
             SymbolDiagramCreator sdc = new SymbolDiagramCreator(_app, symDoc, cadControl, category);
             ICircuitDesign newDesign = sdc.Create();
-            string dbName = NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, CommPackage.Apps.Symbol.ToString());
+            string dbName = NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, CommPackage.Apps.SymbolEditor.ToString());
             ZenbeNex.BasicFigureContainer bfc = newDesign.Presentor.FigureContainer as ZenbeNex.BasicFigureContainer;
 
             // These calls add to the message built in nm; nothing reaches the server until Send
             // below.
-            NetObjAdder.AddSaveSzDoc<SymbolDocument>(nm, dbName, NetDataPkg.CollectionNames.CircuitCol, symDoc, "SymbolDocument", "");
+            NetObjAdder.AddSaveSzDoc<SymbolDocument>(nm, dbName, NetDataPkg.CollectionNames.SymbolDocument, symDoc, "SymbolDocument", "");
             NetObjAdder.AddSaveSzDrawingDoc(nm, dbName, NetDataPkg.CollectionNames.DrawingCol, bfc, newDesign.Id, CommPackage.Apps.Symbol.ToString());
 
             CVTreeStructure cvt = NetObjGetter.FindDocument<CVTreeStructure>(dbName, NetDataPkg.CollectionNames.CVTreeStructure, "SymbolTree", null);

@@ -55,7 +55,7 @@ namespace ProjectSystem.Action
             if (result == DialogResult.No)
                 return false;
 
-            string database = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.Symbol.ToString());
+            string database = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.SymbolEditor.ToString());
             CVTreeStructure symbolTree = NetObjGetter.FindDocument<CVTreeStructure>(database, CollectionNames.CVTreeStructure, "SymbolTree") as CVTreeStructure;
             if (symbolTree == null)
                 return false;
@@ -144,7 +144,7 @@ namespace ProjectSystem.Action
             if (string.IsNullOrEmpty(selectedId))
                 return false;
 
-            string database = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.Symbol.ToString());
+            string database = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.SymbolEditor.ToString());
             CVTreeStructure symbolTree = NetObjGetter.FindDocument<CVTreeStructure>(database, CollectionNames.CVTreeStructure, "SymbolTree") as CVTreeStructure;
             if (symbolTree == null)
                 return false;

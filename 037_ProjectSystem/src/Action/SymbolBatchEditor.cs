@@ -184,7 +184,7 @@ namespace ProjectSystem.Action
                     progressDialog.UpdateProgress(String.Format("Finding documents {0} / {1}", cnt, _treeStructure.Nodes.Count));
                 }
             }
-            _symbolDocuments = NetObjGetter.FindDocuments<SymbolDocument>(this._dbName, CollectionNames.CadSymbol, ids);
+            _symbolDocuments = NetObjGetter.FindDocuments<SymbolDocument>(this._dbName, CollectionNames.SymbolDocument, ids);
         }
 
         /// <summary>

@@ -100,7 +100,7 @@ namespace ProjectSystem.Action
                 }
             }
 
-            var symMgrs = NetObjGetter.FindDocuments<SymbolManager>(db, CollectionNames.SymbolManager, libIds.Keys);
+            var symMgrs = NetObjGetter.FindDocuments<SymbolManager>(db, CollectionNames.SymbolAndLibraryPair, libIds.Keys);
 
             foreach (var kvp in symDocs)
             {
@@ -141,7 +141,7 @@ namespace ProjectSystem.Action
 
             // Managers and the tree are each written once after the loop, not per drawing, so a
             // batch of several ids sends one update each.
-            NetObjAdder.AddUpdateContent(nm, db, CollectionNames.SymbolManager, symMgrs.Values);
+            NetObjAdder.AddUpdateContent(nm, db, CollectionNames.SymbolAndLibraryPair, symMgrs.Values);
             nm.Queries.Add(NetQueryCreator.Save(db, CollectionNames.CVTreeStructure, cvt, false));
 
             return true;

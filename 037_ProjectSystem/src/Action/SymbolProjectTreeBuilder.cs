@@ -46,7 +46,7 @@ namespace ProjectSystem.Action
 			// The folder manager is fetched only once and cached for later builds.
 			if (this._em == null)
 			{
-                string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Symbol.ToString());
+                string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.SymbolEditor.ToString());
                 _em = NetObjGetter.FindDocument<EntityManager>(dbName, CollectionNames.Manager, "SymbolFolderMgrId");
 			}
 
@@ -113,7 +113,7 @@ namespace ProjectSystem.Action
                 return;
 
             NetMessage msg = new NetMessage(AccessConfigService.AccessConfiguration.User);
-            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Symbol.ToString());
+            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.SymbolEditor.ToString());
             // The flag is cleared before saving, so the stored copy is not marked as freshly
             // created.
             _symbolTree.FirstCreate = false;
@@ -172,7 +172,7 @@ namespace ProjectSystem.Action
 				return;
 
 			string name = "SymbolDocument";
-            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Symbol.ToString());
+            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.SymbolEditor.ToString());
             Dictionary<string, T> m = NetObjGetter.FindDocumentsWithProgressbar<T>(dbName, CollectionNames.CadSymbol, dfn.Id, name, "Building symbol tree");
             
 			// project 폴더 밑에 모든 폴더를 얻는다.
@@ -205,7 +205,7 @@ namespace ProjectSystem.Action
 		private void AppendDesignNodes<T>(DesignFolderNode dfn, TreeListNode parentNode, EntityManager folderMgr, Dictionary<string, T> designMap, Dictionary<string, int> addedDesignMap) where T : class, IEntity, ISymbolNode
 		{
             string name = "SymbolDocument";
-            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Symbol.ToString());
+            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.SymbolEditor.ToString());
             Dictionary<string, T> m = NetObjGetter.FindDocumentsWithProgressbar<T>(dbName, CollectionNames.CadSymbol, dfn.Id, name, "Building symbol tree"); 
             // Only this local variable is replaced; the caller's map is untouched, so the
             // folderless pass uses the project-level query.

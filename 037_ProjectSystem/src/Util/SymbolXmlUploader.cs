@@ -75,7 +75,7 @@ namespace ProjectSystem.Util
             // 3.一個個存回db
             #region 準備NetMessage
             var msg = new NetMessage(AccessConfigService.AccessConfiguration.User);
-            var domainName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.ParkAssemblyLibraryDesigner.ToString());
+            var domainName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.SymbolEditor.ToString());
             var treeDoc = NetObjGetter.FindDocument<CVTreeStructure>(domainName, CollectionNames.CVTreeStructure,
                 "SymbolTree");
             if (treeDoc == null)

@@ -30,7 +30,7 @@ namespace ProjectSystem.Action
         {
             // The lookup uses the id "SymbolTree", the same id the new tree gets, so a later run
             // finds it and creates nothing.
-            var tree = CircuitDesignPresentor.Network.NetObjGetter.FindDocument<CVTreeStructure>(DatabaseNames.GetName(AccessConfiguration.Domain, Apps.CircuitDesign.ToString()), CollectionNames.CVTreeStructure, "SymbolTree");
+            var tree = CircuitDesignPresentor.Network.NetObjGetter.FindDocument<CVTreeStructure>(DatabaseNames.GetName(AccessConfiguration.Domain, Apps.SymbolEditor.ToString()), CollectionNames.CVTreeStructure, "SymbolTree");
             if (tree == null)
             {
                 CreateDefaultCVTS();
@@ -43,7 +43,7 @@ namespace ProjectSystem.Action
         {
             var messageToServer = new NetDataAccess.NetMessage(
                 AccessConfiguration.User);      // Active User
-            string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.CircuitDesign.ToString()); // App Name
+            string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.SymbolEditor.ToString()); // App Name
 
             CVTreeStructure structure = new CVTreeStructure();
             structure.Id = "SymbolTree";

@@ -88,13 +88,13 @@ namespace ProjectSystem.IO
           bw.ReportProgress((int)progress);
 
         //Diagram loading from project system.
-        var sym = NetObjGetter.FindOneDocument<SymbolDocument>(NetDataPkg.Tables.Symbol, item.Key, Apps.Circuit.ToString());
+        var sym = NetObjGetter.FindDocument<SymbolDocument>(NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, CommPackage.Apps.SymbolEditor.ToString()), NetDataPkg.CollectionNames.SymbolDocument, item.Key);
         // A diagram with no document or no figures is left out of the export, but it still counts
         // in WorkingNumber.
         if (sym == null)
           continue;
 
-        var fc = NetObjGetter.GetFcFromId(_app, sym.Id, Apps.Circuit.ToString());
+        var fc = NetObjGetter.GetSymbolFcBySymbolId(sym.Id);
         if (fc == null)
           continue;
         //Geometry
@@ -131,7 +131,7 @@ namespace ProjectSystem.IO
       }
       //2.Symbol Libraries config
 
-      var symbolMgrs = NetObjGetter.FindDocuments<SymbolManager>(NetDataPkg.Tables.Library, reqLibraryIds.Keys, Apps.Circuit.ToString());
+      var symbolMgrs = NetObjGetter.FindDocuments<SymbolManager>(NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, CommPackage.Apps.SymbolEditor.ToString()), NetDataPkg.CollectionNames.SymbolAndLibraryPair, reqLibraryIds.Keys);
       // When the library lookup returns null, the project keeps its default SymbolMgrs value.
       if (symbolMgrs != null)
         project.SymbolMgrs = new List<SymbolManager>(symbolMgrs.Values);

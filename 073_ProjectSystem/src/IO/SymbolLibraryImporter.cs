@@ -49,7 +49,7 @@ namespace ProjectSystem.IO
             FileJsonSymbolProject project = IOHelper.DszJsonFromFile<FileJsonSymbolProject>(_app, _path, "Fail to read json!");
             CVTreeStructure baseCvt =
                 NetObjGetter.FindDocument<CVTreeStructure>(
-                    DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.WirePro.ToString()), CollectionNames.CVTreeStructure, "SymbolTree");
+                    DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.SymbolEditor.ToString()), CollectionNames.CVTreeStructure, "SymbolTree");
 
 			// Both the file contents and the stored symbol tree are needed, and a missing one
 			// cancels the whole run rather than importing part of it.

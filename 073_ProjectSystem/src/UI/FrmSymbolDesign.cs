@@ -1088,7 +1088,7 @@ namespace ProjectSystem.UI
                     ids.Add(curId, 0);
             }
 
-            Dictionary<string, SymbolManager> symManMap = NetObjGetter.FindDocuments<SymbolManager>(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.System.ToString()), CollectionNames.SymbolManager, ids.Keys);
+            Dictionary<string, SymbolManager> symManMap = NetObjGetter.FindDocuments<SymbolManager>(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.SymbolEditor.ToString()), CollectionNames.SymbolAndLibraryPair, ids.Keys);
             // No symbol manager record for any of the remaining ids means no conflict, so the
             // dialog may close without asking.
             if (symManMap == null || symManMap.Count == 0)
@@ -1112,7 +1112,7 @@ namespace ProjectSystem.UI
 
             // If none of the referenced symbol documents can be found, the check also passes with
             // Yes.
-            Dictionary<string, SymbolDocument> symMap = NetObjGetter.FindDocuments<SymbolDocument>(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.System.ToString()), CollectionNames.SymbolDocument, symIds.Keys);
+            Dictionary<string, SymbolDocument> symMap = NetObjGetter.FindDocuments<SymbolDocument>(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.SymbolEditor.ToString()), CollectionNames.SymbolDocument, symIds.Keys);
             if (symMap == null || symMap.Count == 0)
                 return DialogResult.Yes;
 

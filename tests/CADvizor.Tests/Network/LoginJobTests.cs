@@ -15,7 +15,8 @@ namespace CADvizor.Tests.Network
     // licence seat that the start asks the middleware for next is refused, as the stand-in
     // always does. The login form's OK path runs the same login and creates the user detail.
     // The login form's other jobs (J-02, J-03) follow; all share one stand-in (ServerStandIn).
-    public class LoginJobTests : IClassFixture<ServerStandIn>
+    [Collection(ServerStandIn.Collection)]
+    public class LoginJobTests
     {
         private readonly ServerStandIn _servers;
 

@@ -22,6 +22,9 @@ namespace CADvizor.Tests.Network
     /// </summary>
     public sealed class ServerStandIn : IDisposable
     {
+        /// <summary>The test collection of the classes that share the stand-in.</summary>
+        public const string Collection = "Server stand-in";
+
         public const string KimPassword = "Secret#12";
         public const string LeePassword = "Hello#345";
 
@@ -127,5 +130,11 @@ namespace CADvizor.Tests.Network
                 return p.ExitCode;
             }
         }
+    }
+
+    /// <summary>The job test classes that talk to the servers run in one collection with one stand-in.</summary>
+    [CollectionDefinition(ServerStandIn.Collection)]
+    public class ServerStandInCollection : ICollectionFixture<ServerStandIn>
+    {
     }
 }

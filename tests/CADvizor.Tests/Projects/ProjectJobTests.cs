@@ -1,0 +1,100 @@
+using System;
+using System.Linq;
+using AccessConfigService;
+using CADvizor.Tests.Network;
+using CircuitDesignPackage.Document;
+using CircuitDesignPackage.Misc;
+using CircuitDesignPackage.Setting;
+using CircuitDesignPresentor.Network;
+using CommPackage;
+using NetDataAccess;
+using NetDataPkg;
+using ProjectSystem.Action;
+using ProjectSystem.UI;
+using Xunit;
+
+namespace CADvizor.Tests.Projects
+{
+    // The symbol library's project tree and the diagram dialog of the project jobs, through the
+    // project system's own classes against the server stand-in. Each test logs in as kim and
+    // leaves the session as a program start finds it (no user, no domain), as the login tests
+    // of the same stand-in expect.
+    [Collection(ServerStandIn.Collection)]
+    public class ProjectJobTests : IDisposable
+    {
+        public ProjectJobTests(ServerStandIn servers)
+        {
+            Assert.Equal(Handshakes.Success, NetObjUtil.UserLogin("kim", ServerStandIn.KimPassword, false));
+        }
+
+        public void Dispose()
+        {
+            AccessConfiguration.User = null;
+            AccessConfiguration.Domain = null;
+        }
+
+        // J-75: the symbol library gets its default categories once. The tree the default-category
+        // action stores is the one the symbol project actions read and extend (a project node
+        // added through the tree update, as SymbolProjectCreator adds it), and a later run of the
+        // action finds that tree and leaves it as it is.
+        [Fact]
+        public void SymbolLibraryTreeIsStoredOnceAndSharedByTheSymbolActions()
+        {
+            var db = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.SymbolEditor.ToString());
+            Assert.True(new SymbolDefaultCategoryCreator(null).Do());
+
+            var tree = NetObjGetter.FindDocument<CVTreeStructure>(db, CollectionNames.CVTreeStructure, "SymbolTree");
+            Assert.NotNull(tree);
+            Assert.Equal(new[] { "Connector", "Etc", "Template" }, tree.Nodes.Values.Select(n => n.Name).OrderBy(n => n));
+
+            var nm = new NetMessage(AccessConfiguration.User);
+            var project = new CVTreeNode { Name = "Relays", Level = 0 };
+            new CVTreeStructureUpdate(nm, tree, project, db).Add();
+            var reply = new MessageSender(nm).Send(true);
+            Assert.True(reply != null && reply.Handshake > 0);
+
+            Assert.True(new SymbolDefaultCategoryCreator(null).Do());
+            var after = NetObjGetter.FindDocument<CVTreeStructure>(db, CollectionNames.CVTreeStructure, "SymbolTree");
+            Assert.Equal(new[] { "Connector", "Etc", "Relays", "Template" }, after.Nodes.Values.Select(n => n.Name).OrderBy(n => n));
+            Assert.Equal(tree.Nodes.Keys.OrderBy(k => k), after.Nodes.Keys.OrderBy(k => k));
+        }
+
+        // J-21/J-24 (new diagram, diagram information): a new diagram's sheet follows the project's
+        // sheet set (unit 1 is millimetres, any other unit inches), and editing hands back a
+        // changed copy, so the stored diagram the editor compares it with keeps its old values.
+        [Fact]
+        public void DiagramDialogStartsFromTheSheetSetAndEditsACopy()
+        {
+            var setting = new ProjectSetting();
+            setting.SheetSet.PaperSize = "A2";
+            setting.SheetSet.GridSize = 5;
+            setting.SheetSet.Unit = 0;
+            using (var dlg = new FrmLogicDesign("p1", setting))
+            {
+                dlg.Creator();
+                var sheet = dlg.GetSheet();
+                Assert.Equal("A2", sheet.SizeChar);
+                Assert.Equal("inch", sheet.Unit);
+                Assert.Equal(5.0, sheet.GridStepX);
+                var design = dlg.GetDesign();
+                Assert.Equal("p1", design.ProjectId);
+                Assert.Equal(sheet.Id, design.SheetInfoId);
+                Assert.Null(dlg.GetProjectDB());
+            }
+
+            var stored = new DesignDB { Name = "Power", Code = "P", StartCode = 3 };
+            var storedSheet = new CircuitSheet();
+            using (var dlg = new FrmMfgDesign(null, "p1", setting))
+            {
+                dlg.Editor(stored, storedSheet, true);
+                var edited = dlg.GetDesign();
+                edited.Name = "Power supply";
+                Assert.Equal("Power", stored.Name);
+                Assert.Equal(stored.Id, edited.Id);
+                Assert.Equal(3, edited.StartCode);
+                Assert.Equal(storedSheet.Id, dlg.GetSheet().Id);
+                Assert.NotSame(storedSheet, dlg.GetSheet());
+            }
+        }
+    }
+}

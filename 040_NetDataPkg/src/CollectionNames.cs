@@ -200,6 +200,7 @@ namespace NetDataPkg
         SzDrawingPageFolder,
         SzImage,
         SzReportFolder,
+        SzReportColumn,
         SzUsage,
         SzUserDetails,
         Terminal,
@@ -222,5 +223,15 @@ namespace NetDataPkg
         Wires,
         WireSys,
         WireTable,
+        // The older library's pins, work logs and bookmarks (NetDataPkg.LibBaseData), which the
+        // middleware keeps beside its other records (MongoPool registers them under their type names).
+        PinData,
+        WorkLog,
+        BookMark,
+        // The library tool's (003) documents, in the collections MongoPool keeps them in (named after their types).
+        DConnector,
+        DWire,
+        SzAttachmentFile,
+        SzBlobMgr,
     }
 }

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using CircuitDesignPackage;
 using AccessConfigService;
-using CadControl;
+// using CadControl; (no file declares this namespace)
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPresentor.Gui.Editor;
@@ -49,7 +49,7 @@ namespace CircuitDesignPresentor.Util
         private Dictionary<string, string> _cacheReplaceOptions;
 
 
-        public OptionReplacer(IApp app, ProjectDB project, string findOption, string replaceOption)
+        public OptionReplacer(IApp app, ProjectDB project, string findOption = "", string replaceOption = "")
         {
             _app = app;
             _project = project;

@@ -30,6 +30,31 @@ namespace CircuitDesignPackage.Report {
         OptionListReport,
         SymbolReport,
         XlsBOMReport,
-        XlsGridExportReport
+        XlsGridExportReport,
+
+        // Kinds the presentor's report screens, progress forms and exports name (written from
+        // their callers; the values follow in the order they are first named).
+        CustomWireList,
+        PortingList,
+        Tobe,
+        MultiflexerBOM,
+        PlugGauge,
+        PlugLength,
+        PartNumberLabel,
+        PartNumberBOM,
+        PartNumberDrawing,
+        WireSchematic,
+        ConnectorSchematic,
+        ConnectorBOM,
+        WireBOM,
+        ERD,
+        Panel,
+        MCCB,
+        LoadList,
+        BoM,
+        ConnectorLength,
+        Bundle,
+        TubingBom,
+        TubingLength
     }
 }

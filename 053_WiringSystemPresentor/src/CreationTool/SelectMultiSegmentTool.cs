@@ -107,8 +107,7 @@ namespace WiringSystem.Presentor.CreationTool
 
             if (CanDraw)
             {
-                DynamicViewAction viewCmd = new DynamicViewAction(m_design.Presentor.View);
-                m_design.Presentor.ActionManager.Enqueue(viewCmd);
+                m_design.Presentor.View.UpdateDynamicView();
             }
         }
         public void OnMouseUp(MouseEventArgs e)
@@ -118,7 +117,7 @@ namespace WiringSystem.Presentor.CreationTool
         {
             // Branch designs confirm with Space and all others with Return, although the prompt
             // always says Space.
-            if (m_design.Category.Equals(DesignCategory.Branch.ToString()))
+            if (m_design.Category.Equals(DesignCategory.BRANCH.ToString()))
             {
                 if (e.KeyCode != Keys.Space) return;
             }

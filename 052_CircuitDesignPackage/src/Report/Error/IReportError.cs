@@ -10,7 +10,15 @@ namespace CircuitDesignPackage.Report.Error {
         Schm, Cvty, Enty,
         Db,
         Color,
-        Symbol
+        Symbol,
+
+        // Kinds the presentor's reports and the report plug-ins name (written from their callers;
+        // ReportMsg gives these the entity prefix alone).
+        NotFound, Null, Missing, DanglingReference,
+        CVTY_NOT_EXIST, ENTY_NOT_EXIST, PARENT_CHILD, SYM_NOT_EXIST,
+        CONNECTOR, ENTITY, ENTITY_CONN, SCHM_CONN, PLUG_LIBRARY, STD_SYM,
+        DoesntMatch, PartNumber, Attribute, Attributes, MasterNotFound, ERROR, ERR_NOT_VALID_REF,
+        Object, CvtyObject, EntyObject, FileNotExist
     }
     /// <summary>
     /// Empty marks that no database kind applies.
@@ -22,5 +30,9 @@ namespace CircuitDesignPackage.Report.Error {
         Cvty,
         Enty,
         ShareEnty,
+
+        // Stores the presentor's reports and the report plug-ins name (written from their callers).
+        SchmConn, EntityConn, LocalPin, EntityObject,
+        SCHM, FIND, Library, LibraryMst, Connectivity, Entity, Schematichart, Mongo, Work, Model,
     }
 }

@@ -125,7 +125,7 @@ namespace CircuitDesignPresentor.Network
   }//end of class
 
   // 네트워크 유틸리??
-  public static class NetObjUtil
+  public static partial class NetObjUtil
   {
     // app most recently opened project를 갱신
     public static Handshakes UpdateOpenProjectList(IApp app, string appId)

@@ -51,13 +51,18 @@ namespace CircuitDesignPresentor.Network
 
         private static CollectionNames OlderFormCollection<T>(Tables table)
         {
-            CollectionNames collection;
-            if (OlderFormCollections.TryGetValue(typeof(T), out collection)) return collection;
-            if (Enum.TryParse(table.ToString(), out collection)) return collection;
-            throw new ArgumentException("No collection holds " + typeof(T).Name + " of table " + table);
+            return OlderFormCollection(typeof(T), table);
         }
 
-        private static string OlderFormDatabase(string app)
+        internal static CollectionNames OlderFormCollection(Type type, Tables table)
+        {
+            CollectionNames collection;
+            if (type != null && OlderFormCollections.TryGetValue(type, out collection)) return collection;
+            if (Enum.TryParse(table.ToString(), out collection)) return collection;
+            throw new ArgumentException("No collection holds " + (type == null ? "" : type.Name + " of ") + "table " + table);
+        }
+
+        internal static string OlderFormDatabase(string app)
         {
             return DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, app);
         }
@@ -106,6 +111,15 @@ namespace CircuitDesignPresentor.Network
             return FindOneDocumentWithError<T>(table, id, app, out netError);
         }
 
+        /// <summary>The documents with the ids given; null when the request fails.</summary>
+        public static Dictionary<string, T> FindDocuments<T>(Tables table, IEnumerable<string> ids, string app)
+            where T : class, IEntity
+        {
+            var vals = ids == null ? new List<BsonValue>() : ids.Select(i => (BsonValue)i).ToList();
+            if (vals.Count == 0) return new Dictionary<string, T>();
+            return OlderFormDocuments<T>(OlderFormDatabase(app), OlderFormCollection<T>(table), Query.In("_id", vals));
+        }
+
         /// <summary>The documents of one kind (CategoryName) that belong to one record (RelationId).</summary>
         public static Dictionary<string, T> FindRelationDocuments<T>(Tables table, string relationId, string categoryName, string app)
             where T : class, IEntity
@@ -119,6 +133,12 @@ namespace CircuitDesignPresentor.Network
             where T : class, IEntity
         {
             return OlderFormDocuments<T>(OlderFormDatabase(app), OlderFormCollection<T>(table), Query.EQ("CategoryName", categoryName ?? ""));
+        }
+
+        /// <summary>The canvas colour key of the signed-in user for one project.</summary>
+        public static string GetUserCanvasColorKey(string projectId)
+        {
+            return GetUserCanvasColorKey(projectId, AccessConfigService.AccessConfiguration.User);
         }
 
         public static ZenbeNex.BasicFigureContainer GetFcFromBinary(CircuitDesignPackage.Document.IApp app, byte[] packedGeometry)
@@ -170,6 +190,79 @@ namespace CircuitDesignPresentor.Network
             IMongoQuery query = string.IsNullOrEmpty(domain) ? Query.Null : Query.EQ("Domain", domain);
             if (users != null) query = Query.In("_id", users.Select(u => (BsonValue)u.Id));
             return new List<T>(FindDocuments<T>("auth", OlderFormCollection<T>(table), query).Values);
+        }
+    }
+
+    public static partial class NetObjUtil
+    {
+        /// <summary>
+        /// The older form of a write: deletes, updates and creates of records named by Tables, in
+        /// one message to the active module's database. An update sets the packed content of the
+        /// stored record (NetObjAdder.AddUpdateContent), replaces a record stored as plain BSON, and
+        /// saves a record not stored yet (the older middleware created it), as NetObjAdder.AddSaveSzDoc
+        /// saves new records.
+        /// </summary>
+        public static NetMessage Send(bool stopImmediately, NetDeleteInfo deletes, List<NetUpdateInfo> updates, List<NetCreateInfo> creates = null)
+        {
+            string dbName = NetObjGetter.OlderFormDatabase(AccessConfigService.AccessConfiguration.ActiveModule);
+            var nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            if (deletes != null && deletes.DelPairs != null)
+                foreach (var pair in deletes.DelPairs)
+                    NetObjAdder.AddDeleteDoc(nm, dbName, NetObjGetter.OlderFormCollection(null, pair.SecondItem), pair.FirstItem);
+            if (updates != null)
+                foreach (var update in updates)
+                    OlderFormAdd(nm, dbName, update.Table, update.Doc, null, "", true);
+            if (creates != null)
+                foreach (var create in creates)
+                    OlderFormAdd(nm, dbName, create.Table, create.Doc, create.CategoryName, create.RelationId, false);
+            bool ok;
+            return Send(nm, stopImmediately, out ok);
+        }
+
+        /// <summary>The older form of one update (as Send above does it) in the given application's database.</summary>
+        public static bool SendUpdate<T>(Tables table, T obj, string app) where T : class, IEntity
+        {
+            return SendUpdates(table, new List<T> { obj }, app);
+        }
+
+        public static bool SendUpdates<T>(Tables table, IEnumerable<T> objs, string app) where T : class, IEntity
+        {
+            string dbName = NetObjGetter.OlderFormDatabase(app);
+            var nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            foreach (var o in objs) OlderFormAdd(nm, dbName, o, table, null, "", true);
+            bool ok;
+            Send(nm, true, out ok);
+            return ok;
+        }
+
+        private static void OlderFormAdd(NetMessage nm, string dbName, IEntity o, Tables table, string categoryName, string relationId, bool update)
+        {
+            if (o == null) return;
+            // The record is packed as its own type (MsgPackSzrUtil chooses the serializer by it).
+            typeof(NetObjUtil).GetMethod("OlderFormAddAs", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                .MakeGenericMethod(o.GetType()).Invoke(null, new object[] { nm, dbName, o, table, categoryName, relationId, update });
+        }
+
+        private static void OlderFormAddAs<T>(NetMessage nm, string dbName, T o, Tables table, string categoryName, string relationId, bool update)
+            where T : class, IEntity
+        {
+            var collection = NetObjGetter.OlderFormCollection(typeof(T), table);
+            if (update)
+            {
+                bool netError;
+                var stored = NetObjGetter.FindBsonDocument(dbName, collection, Query.EQ("_id", o.Id), out netError);
+                if (stored != null && stored.Contains("Content") && stored.Contains("CategoryName"))
+                {
+                    NetObjAdder.AddUpdateContent(nm, dbName, collection, o);
+                    return;
+                }
+                if (stored != null)
+                {
+                    NetObjAdder.AddSaveDoc(nm, dbName, collection, o);
+                    return;
+                }
+            }
+            NetObjAdder.AddSaveSzDoc(nm, dbName, collection, o, string.IsNullOrEmpty(categoryName) ? typeof(T).Name : categoryName, relationId ?? "");
         }
     }
 }

@@ -153,7 +153,7 @@ namespace CircuitDesignPresentor.CreationTool
             // The tolerance is a tenth of the minimum grid. With MinGrid 5 it is 0.5.
             double pixelSegmentOffset = CircuitAppSettings.MinGrid * 0.1;
             PointType isType = _wireCollFilter.IsSegmentLinkPoint(fdp, pixelSegmentOffset, curSchm);
-            if (isType == PointType.NoType)
+            if (isType == PointType.NONE)
             {
                 _cp = PointD.Empty;
             }

@@ -529,7 +529,7 @@ namespace CircuitDesignPresentor.CreationTool
 			// 2018.11.06 : HitFigMap에 netcatlayer와 dynamicmetacatlayer의 index 초기화 및 셋팅 막음
 			// net과 dynamicmetacatlayer가 HitFigMap의 index를 나눠가지고 있기 때문에 두개 이상의 타입이 또 다른타입의 index를 물리쳐 의도하지 않는 오류 발생
 			// 클릭한 것에 맞춰 하이라이트 그림(HighLightDraw) 하지만 셋팅한 것과 아예 다른 fig가 머지되는 경우 있었음
-			if (end != PointType.Core)
+			if (end != PointType.NONE)
 			{
 				if (pType == PointType.Start)
 				{
@@ -570,8 +570,8 @@ namespace CircuitDesignPresentor.CreationTool
 			{
 				// 주어진 indicator 포인트가 피벗 포인트이면 연결하지 않는다.
 				PointType indeType = _moveFilter.IsIndicatorrPivotPoint(spliceInfo, MinTor, null);
-				// A hit on the indicator's pivot point is not linked.
-				if (indeType == PointType.Core)
+				// An indicator hit away from both of its pivot points is not linked.
+				if (indeType == PointType.NONE)
 					return false;
 			}
 
@@ -811,7 +811,7 @@ namespace CircuitDesignPresentor.CreationTool
 			if (segInfo != null)
 			{
 				PointType end = _moveFilter.IsSegmentEndPoint(segInfo, MinTor, null);
-				if (end == PointType.Core)
+				if (end == PointType.NONE)
 				{
 					var line = segInfo.FirstItem as ILineSegment;
 					if (line == null)

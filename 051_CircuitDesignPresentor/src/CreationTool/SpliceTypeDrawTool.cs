@@ -287,7 +287,7 @@ namespace CircuitDesignPresentor.CreationTool
 
                     PointType pt = _collFilter.IsIndicatorrPivotPoint(lineFigure, MinTor);
 
-                    if (pt == PointType.NonExistPoint)
+                    if (pt == PointType.NONE)
                         return;
                 }
                 else

@@ -127,14 +127,14 @@ namespace CircuitDesignPresentor.Edit
             // the same at any zoom.
             double sensToler = _vh.XPixelToPosition(dist) - _vh.XPixelToPosition(0d);
             PointType pType = _wcc.IsSegmentEndPoint(segInfo, sensToler, schm);
-            if (pType == PointType.None) return;
+            if (pType == PointType.NONE) return;
 
             ILineSegment line = hSeg as ILineSegment;
 
             // The pointer position is replaced by the exact end coordinate, so alignment uses the
             // segment end rather than the cursor.
-            if (pType == PointType.P1) segInfo.SecondItem = new PointD(line.X1, line.Y1);
-            if (pType == PointType.P2) segInfo.SecondItem = new PointD(line.X2, line.Y2);
+            if (pType == PointType.FIRST) segInfo.SecondItem = new PointD(line.X1, line.Y1);
+            if (pType == PointType.SECOND) segInfo.SecondItem = new PointD(line.X2, line.Y2);
 
             Pair<IFigure, PointD> pinInfo = _wcc.IsPointInPinAreaFromSegInfo(segInfo, schm);
             // An end that already sits in a pin area is treated as aligned and offers no target.

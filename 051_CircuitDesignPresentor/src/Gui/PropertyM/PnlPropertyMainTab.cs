@@ -165,9 +165,10 @@ namespace CircuitDesignPresentor.Gui.PropertyM
         /// <summary>
         /// Loads the current selection into each visible tab. When symbolModule is true, the stored
         /// figures, the highlight clearing and the pending save are all skipped, and the panels get
-        /// the previous _figures.
+        /// the previous _figures. The symbol editors (AboveApp) call it with the design alone, as
+        /// the other AboveApp copy passes refreshOnly false there.
         /// </summary>
-        public void Do(ICircuitDesign design, bool refreshOnly, bool symbolModule = false)
+        public void Do(ICircuitDesign design, bool refreshOnly = false, bool symbolModule = false)
         {
             if (!symbolModule)
             {

@@ -87,6 +87,19 @@ namespace CircuitDesignPresentor
     }
 
     /// <summary>
+    /// Kind of the in-line connector models the optimal-path report lists (010
+    /// FrmOptimalPathSpreadForm; the 051 copy of the same method compares with -8000), and of the
+    /// joint table and joint position the splice joint tool writes (010 SpliceJointTool; the 051
+    /// JointTool writes the same two as EntityType.Whpa and EntityType.Joint).
+    /// </summary>
+    public enum MfgEntityCategory
+    {
+        InlinePort = -8000,
+        JointTable = (int)EntityType.Whpa,
+        JointPosition = (int)EntityType.Joint,
+    }
+
+    /// <summary>
     /// Schematic (SchmConn.Type) kinds that the tools tell apart.
     /// </summary>
     public enum ConnectivityType

@@ -338,12 +338,15 @@ namespace CircuitDesignPresentor.Edit
 
             List<Pair<int, string>> layerCatgUids = new List<Pair<int, string>>();
 
-            layerCatgUids.Add(new Pair<int, string>((int)MfgLayerCategory.DesignHistory, MfgLayerCategory.DesignHistory.ToString()));
-            layerCatgUids.Add(new Pair<int, string>((int)MfgLayerCategory.DesignTitle, MfgLayerCategory.DesignTitle.ToString()));
-            layerCatgUids.Add(new Pair<int, string>((int)MfgLayerCategory.Connector, MfgLayerCategory.Connector.ToString()));
-            layerCatgUids.Add(new Pair<int, string>((int)MfgLayerCategory.Part, MfgLayerCategory.Part.ToString()));
-            layerCatgUids.Add(new Pair<int, string>((int)MfgLayerCategory.Lead, MfgLayerCategory.Lead.ToString()));
-            layerCatgUids.Add(new Pair<int, string>((int)MfgLayerCategory.Cavity, MfgLayerCategory.Cavity.ToString()));
+            // Keyed as the readers key it: 0, 3, 5 and 8 as this class and the topology tools
+            // index it, the nodes and segments under the layers the node creators draw them on,
+            // the texts (8) on the annotation layer MFGTextCreator writes to.
+            layerCatgUids.Add(new Pair<int, string>(0, MfgLayerCategory.DesignHistory.ToString()));
+            layerCatgUids.Add(new Pair<int, string>((int)MfgLayerCategory.Node, MfgLayerCategory.Node.ToString()));
+            layerCatgUids.Add(new Pair<int, string>((int)MfgLayerCategory.Segment, MfgLayerCategory.Segment.ToString()));
+            layerCatgUids.Add(new Pair<int, string>(8, MfgLayerCategory.ANNOTATION.ToString()));
+            layerCatgUids.Add(new Pair<int, string>(5, MfgLayerCategory.Lead.ToString()));
+            layerCatgUids.Add(new Pair<int, string>(3, MfgLayerCategory.Cavity.ToString()));
 
             foreach(Pair<int, string> lcu in layerCatgUids)
             {
@@ -352,9 +355,16 @@ namespace CircuitDesignPresentor.Edit
                 datums.Add(lcu.FirstItem, new LayerCopyInfo() { Layer = lyr, Name = lcu.SecondItem });
             }
 
-            // The DesignHistory entry keeps its name but has a null layer. In the design overload
+            // The entry 0 keeps its name but has a null layer. In the design overload
             // of AddOrgNCpys this makes the lookup fall back to the whole figure container.
-            datums[(int)MfgLayerCategory.DesignHistory].Layer = null;
+            datums[0].Layer = null;
+
+            // The other names the edit tools and the deletor read the same layers by.
+            foreach (int k in new int[] { (int)MfgLayerCategory.Mark, (int)MfgLayerCategory.NodeSchm, (int)MfgLayerCategory.SchmSymbol, (int)CircuitLayerCategory.JuncLayer1 })
+                datums[k] = datums[(int)MfgLayerCategory.Node];
+            datums[(int)MfgLayerCategory.HarnessSchm] = datums[(int)MfgLayerCategory.Segment];
+            datums[(int)MfgLayerCategory.DimText] = datums[(int)CircuitLayerCategory.ExprLayer] = datums[8];
+            datums[(int)MfgLayerCategory.Joint] = datums[3];
             
 
             return datums;

@@ -68,7 +68,7 @@ namespace CircuitDesignPresentor.Etc
             }
 
             // Redraws once after all figures are added, not per figure.
-            _design.Presentor.View.RenderAll(drawInEditLayer: true);
+            _design.Presentor.View.RenderAll(true);
         }
 
     }

@@ -473,7 +473,7 @@ namespace CircuitDesignPresentor.Edit.MFG
 
                 string matchId = childSchm.MatchIds.First().Key;
 
-                LayerCopyInfo lci = _lcis[(int)MfgLayerCategory.SchmSymbol];
+                LayerCopyInfo lci = _lcis[3];
 
                 ILayer lay = lci.Layer;
                 IFigure old = null;

@@ -320,6 +320,15 @@ namespace CircuitDesignPresentor.Helper.MFG
             }
             return null;
         }
+        public static MFGWireData GetMfgWireDataByWireName(List<MFGWireData> wireList, string wireName)
+        {
+            if (wireList == null || string.IsNullOrEmpty(wireName)) return null;
+            foreach (var wireData in wireList)
+            {
+                if (wireData.WIRE == wireName) return wireData;
+            }
+            return null;
+        }
 
         public static string GetJointMainWireByWireName(ICircuitDesign design, string wireName)
         {

@@ -311,7 +311,7 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
             var connList = new List<string>();
             if (nodeIds == null) return connList;
 
-            foreach (var entity in this._design.CDocument.EntityMgr.Entities.Values)
+            foreach (var entity in this._design.CDocument.EntityMgr.Entities.Values.OfType<EntityPack>())
             {
                 if (entity == null) continue;
                 if (entity.Type != (int)MfgEntityCategory.InlinePort)

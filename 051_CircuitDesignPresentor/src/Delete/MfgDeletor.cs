@@ -530,9 +530,11 @@ namespace CircuitDesignPresentor.Delete
                     continue;
                 }
 
+                // A node whose glue was already trimmed above is copied from that update, so this
+                // later update does not bring the deleted segment's glue back.
                 if (!uptSchms.ContainsKey(matchIdx))
                 {
-                    uptSchms.Add(matchIdx, new Pair<SchmConn, SchmConn>(target, new SchmConn(target){ Id = matchIdx}));
+                    uptSchms.Add(matchIdx, new Pair<SchmConn, SchmConn>(target, new SchmConn(_uptSchms.ContainsKey(matchIdx) ? _uptSchms[matchIdx].SecondItem : target){ Id = matchIdx}));
                 }
 
                 uptSchms[matchIdx].SecondItem.RmvMatchId(schm.Id);

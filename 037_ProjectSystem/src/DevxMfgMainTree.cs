@@ -7,7 +7,7 @@ namespace ProjectSystem
 
     using CircuitDesignPackage.Document;
     using CircuitDesignPackage.Foundation;
-    using CircuitDesignPackage.Network;
+    // using CircuitDesignPackage.Network; (no file declares this namespace)
     using LocalizationPackage;
     using Localization;
 

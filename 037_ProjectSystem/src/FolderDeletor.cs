@@ -7,7 +7,7 @@ using DevExpress.XtraEditors;
 using CircuitDesignPresentor.Network;
 using CircuitDesignPackage.Misc;
 using AccessConfigService;
-using CircuitDesignPackage.DataEx.Presentation.Body;
+// using CircuitDesignPackage.DataEx.Presentation.Body; (no file declares this namespace)
 using MongoDB.Driver;
 using CommPackage;
 using CircuitDesignPackage;

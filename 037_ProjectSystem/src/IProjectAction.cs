@@ -174,7 +174,7 @@ namespace ProjectSystem
             }
             // Logic/harness sync runs only after both sends succeeded and before the node is
             // appended.
-            Etc.LogicMFGSync.LogicHarnessCodeMFGIntoUpdate( project );
+            CircuitDesignPresentor.Etc.LogicMFGSync.LogicHarnessCodeMFGIntoUpdate( project );
             _app.ProjectTree.AppendNode( project );
 
             _app.Project = _app.ProjectTree.FindProject( project.Id );
@@ -537,7 +537,7 @@ namespace ProjectSystem
                     if(!relationId.Equals(project.RelationId))
                         CVReportDBHelper.SetReportFactoryToMFG(proj);
                 }
-                Etc.LogicMFGSync.LogicHarnessCodeMFGIntoUpdate( project );
+                CircuitDesignPresentor.Etc.LogicMFGSync.LogicHarnessCodeMFGIntoUpdate( project );
                 _app.ProjectTree.SetColumnValue( project.Id, 3, project.Name );
                 // The manufacturing tree keeps the revision in column 5, not column 4.
                 _app.ProjectTree.SetColumnValue( project.Id, 5, project.Revision );

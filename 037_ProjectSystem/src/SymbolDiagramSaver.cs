@@ -119,7 +119,7 @@ namespace ProjectSystem
             if (cvTreeStructure == null) return;
             CVTreeNode node = cvTreeStructure.FindNode(symbolDoc.Id);
             if (node == null) return;
-            string attrKey = CVTreeAttr.Hole.ToString();
+            string attrKey = CVTreeAttr.HoleCount.ToString();
             string attrB = node.FindAttribute(attrKey);
             int holes = symbolDoc.Holes.Count;
             bool cansave = false;

@@ -61,7 +61,7 @@ namespace ProjectSystem.Action
                 return false;
 
             // Child ids are gathered once each, so a node listed twice is deleted only once.
-            List<CVTreeNode> childNodes = symbolTree.ChildNodes(id);
+            List<CVTreeNode> childNodes = FindTreeNodes.ChildNodes(symbolTree, id);
             var checkDictValues = new Dictionary<string, string>();
             foreach (var child in childNodes)
             {

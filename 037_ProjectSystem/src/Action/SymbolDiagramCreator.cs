@@ -70,7 +70,7 @@ namespace ProjectSystem.Action
 
             // { grip drawer setting : selectedFigure CategoryToHandleDrawer Map}
             IDictionary<int, int> figureTypeHandleDrawerMap =
-                new CircuitFigureToGhostGripDrawerMapCreator().Create();
+                new CircuitFigureToGhostGripDrawerMapCreator(0).Create();
 
             IDictionary<int, int> cadFigureCatg2GhostGrip = _cad.SelectionService.FigureCategoryToGhostGripDrawerMap;
             // The ghost grip map is copied into the control's own dictionary rather than swapped,

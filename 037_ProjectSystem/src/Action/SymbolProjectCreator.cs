@@ -68,7 +68,7 @@ namespace ProjectSystem.Action
             //{tree update}
             var tree = _app.SymbolProjectTree as DevxSymbolMainTree;
             if (tree == null) return false;
-            tree.AppendCountNode(symProject, (int) TreeNodeIndex.Close);
+            tree.AppendCountNode(symProject, (int) CVImageIndex.Project);
             return true;
 
         }

@@ -97,7 +97,7 @@ namespace ProjectSystem.UI
             _numBatchSize.Dock = DockStyle.Fill;
             _numBatchSize.Minimum = 1;
             _numBatchSize.Maximum = int.MaxValue;
-            _numBatchSize.Value = 100;
+            _numBatchSize.Value = 100;   // chosen for this build (README, Values chosen)
             buttons.Dock = DockStyle.Fill;
             buttons.FlowDirection = FlowDirection.RightToLeft;
             buttons.Controls.Add(_btnCancel);

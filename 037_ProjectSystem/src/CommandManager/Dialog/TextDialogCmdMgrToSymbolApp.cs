@@ -251,7 +251,7 @@ namespace ProjectSystem.CommandManager.Dialog
             }
             else
             {
-                dlg.UpdateUI(ElementQueries.TopLeft);
+                dlg.UpdateUI((int)ZenbeNex.Controller.RectControlCategory.TopLeft);
             }
 
             

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using Gui.Library.UI;
 using DevExpress.XtraTreeList.Nodes;
-// using CircuitDesignMain.Gui.Etc; (no file declares this namespace)
+using CircuitDesignMain.Gui.Etc;
 using ProjectSystem.Define;
 using DevExpress.XtraTreeList;
 using CircuitDesignPackage.Data;

@@ -65,8 +65,9 @@ namespace CircuitDesignPresentor.Create
            
             // Both sides are marked shared only after the link actions, so those actions see the
             // full match info.
-            eoi.EtcActions.Add(new ShareModelAction(_design, poci.Entity, ShareType.Shared));
-            eoi.EtcActions.Add(new ShareModelAction(_design, poci.MatchEntity, ShareType.Shared));
+            // Each side takes one share more, as SharedDeviceCreator adds it.
+            eoi.EtcActions.Add(new ShareModelAction(_design, poci.Entity, 1));
+            eoi.EtcActions.Add(new ShareModelAction(_design, poci.MatchEntity, 1));
 
             return eoi;
         }
@@ -155,8 +156,8 @@ namespace CircuitDesignPresentor.Create
         }
         private void AddShareModelAction(EntityOperationInfo eoi, EntityPack parentEnt, List<EntityPack> chieldEnts)
         {
-            eoi.EtcActions.Add(new ShareModelAction(_design, parentEnt, ShareType.Shared));
-            eoi.EtcActions.Add(new ShareModelAction(_design, chieldEnts, ShareType.Shared));
+            eoi.EtcActions.Add(new ShareModelAction(_design, parentEnt, 1));
+            eoi.EtcActions.Add(new ShareModelAction(_design, chieldEnts, 1));
         }
         /// <summary>
         /// Records the symbol under the "OffPage" key. A second add with the same key on one
@@ -165,7 +166,7 @@ namespace CircuitDesignPresentor.Create
         private void UptOffPageSchm(EntityOperationInfo eoi, SchmConn connSchmCvty, IFigure connFig, EntityType type)
         {
             IFigure figOP = new OffPageSymbolCreator(_design).CreateSharedSymbol(connFig, _direct, _grid);
-            figOP.Category = (int)RealEntityCategory.OffPage;
+            figOP.Category = FigureType.SchmSymbolFigure;   // the off-page symbol (-3000), as the 051 copy draws it
             string layer = CircuitLayerCategory.OffPageSymbol.ToString();
             Pair<IFigure, string> figOPpair = new Pair<IFigure, string>(figOP, layer);
             connSchmCvty.FollowSchms.Add("OffPage", figOP.UniqueName);

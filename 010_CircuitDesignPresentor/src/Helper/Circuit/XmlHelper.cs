@@ -533,16 +533,16 @@ namespace CircuitDesignPresentor.Helper.Circuit
                     if (typeValue == "Terminal")
                     {
                         part.LibBase.Type = "Housing";
-                        part.LibBase.SubType = CircuitDesignPackage.Data.PlugType.Mountable.ToString();
+                        part.LibBase.SubType = "Mountable";   // the plug kind's name (PlugType.Mountable in the older model)
                         // Terminals are always given one cavity, whatever the cavityqt attribute
                         // says, since cavityqt is read only for Connector and Device.
                         part.EtcData.CavityNum = 1;
                     }
                     else
-                        if (typeValue == CircuitDesignPackage.Data.ExteriorType.Clip.ToString())
+                        if (typeValue == "Clip")   // the exterior kind's name (ExteriorType.Clip in the older model)
                         {
                             part.LibBase.Type = "Exterior";
-                            part.LibBase.SubType = CircuitDesignPackage.Data.ExteriorType.Clip.ToString();
+                            part.LibBase.SubType = "Clip";
                         }
                         else
                         {

@@ -70,7 +70,7 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
         /// </summary>
         private bool InitSpliceJoint()
         {
-            List<string> spliceWires = MFGJointHelper.GetLinkedSpliceJointWire_WireList(_app.ActiveDesign, _bCircuitName);
+            List<string> spliceWires = MFGJointHelper.GetLinkedJointWire_WireList(_app.ActiveDesign, _bCircuitName);
             if (spliceWires.Count == 0)
                 return false;
             else if (!MFGJointHelper.isSplicejoint(_app.ActiveDesign, spliceWires))

@@ -121,7 +121,7 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
                 }
                 // When a whole connector figure is already selected, no picking tool is started
                 // here.
-                var figure = _design.Presentor.SelectionService.GetSingleSelectedFigure((int)MenuCommandDefines.WHOLE_CONNECTOR);
+                var figure = _design.Presentor.SelectionService.GetSingleSelectedFigure((int)CircuitFigCat.Connector);   // an MFG connector figure (-8000)
                 if (figure == null)
                 {
                     HilightPickingTool objHilightPicking = new HilightPickingTool(_design, MfgLayerCategory.Schematic.ToString());

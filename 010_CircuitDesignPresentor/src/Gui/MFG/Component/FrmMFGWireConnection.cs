@@ -170,7 +170,7 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
                     if (!viewedWire.Contains(linkWire))
                         viewedWire.Add(linkWire);
 
-                    MFGWireData mfgWire = MFGHelper.GetMfgWireDataByWireName(mfgWireList, linkWire);
+                    MFGWireData mfgWire = MFGHelper.GetMfgWireDataByWireName(design, linkWire);
 
                     // A wire with no length marks the whole group incomplete and adds nothing to
                     // the bundle or summed length, so both totals then cover only the wires that

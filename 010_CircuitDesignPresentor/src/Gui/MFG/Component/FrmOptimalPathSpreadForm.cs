@@ -314,7 +314,7 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
             foreach (EntityPack entity in this._design.CDocument.EntityMgr.Entities.Values)
             {
                 if (entity == null) continue;
-                if (entity.Type != (int)MfgEntityCategory.InlinePort)
+                if (entity.Type != (int)MfgEntityType.MConn)   // the connector model (-8000), as the 051 copy tests
                     continue;
 
                 if (string.IsNullOrEmpty(entity.Name))

@@ -204,7 +204,7 @@ namespace CircuitDesignPresentor.Gui.Report.Etc
                 {
                     // Collects LibraryIds only from attachment figures that resolve to an entity
                     // and have a non-empty LibraryId. Duplicates are kept.
-                    if(fig.Category == ElementCategory.WHPA_ATTACHMENT)
+                    if(fig.Category == (int)EntityType.WireHarnessPartAttachement)   // as the MFG ConnectorCreator draws it
                     {
                         var attach = FindQueries.EntityById<WhpaNodeAttachment>(design, fig.UniqueName);
                         if (attach == null)

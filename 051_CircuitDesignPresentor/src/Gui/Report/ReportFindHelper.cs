@@ -30,7 +30,7 @@ namespace CircuitDesignPresentor.Gui.Report
     /// Loads a project's designs and their entity managers from the server and turns them into DRC
     /// or report documents.
     /// </summary>
-    public static class ReportFindHelper
+    public static partial class ReportFindHelper
     {
         /// <summary>
         /// 기존의 Command에서 받은 데이터를 DrcDocument로 변환

@@ -92,11 +92,14 @@ namespace PlugInIXBELORReport.Execute
             // and ETC lookups below are keyed on _libIds.
             Dictionary<string, List<ObjectModel>> plugInfoMap = GetPlugInfoPerDesign();
 
-            _symbolMap = DBCommand.GetSymbolFcMapByLibraryIds(_libIds.Keys, _libToSymolIds);
+            // The libraries' main symbols and their documents, read as the symbol editor keeps
+            // them (its database: the drawings and the symbol documents).
+            _symbolMap = CircuitDesignPresentor.Network.NetObjGetter.GetMainSymbolFcMapByLibraryIds(_libIds.Keys, SymbolViewType.Symbol, _libToSymolIds);
 
-            _symdocMap = CircuitDesignPresentor.Network.NetObjGetter.FindDocuments<SymbolDocument>(Tables.Symbol
-               , _symbolMap.Keys
-               , CommPackage.Apps.DesignWorker.ToString());
+            _symdocMap = CircuitDesignPresentor.Network.NetObjGetter.FindDocuments<SymbolDocument>(
+               DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, CommPackage.Apps.SymbolEditor.ToString())
+               , CollectionNames.SymbolDocument
+               , _symbolMap.Keys, null);
 
             _etcDatas = DBCommand.GetETCDatas(_libIds.Keys.ToList());
 
@@ -134,10 +137,15 @@ namespace PlugInIXBELORReport.Execute
             else if (FiguresMap.Count == 0)
                 return null;
 
-            return new ReportResult.Gui.PnlSymbolDrawing(_doc, _designDbsPerBuildList, FiguresMap, PlugPlaceMap, SymMap)
+            // The panel as the current symbol drawing report builds it (051 SymbolDrawing): this
+            // report keeps no symbols per harness code, and the panel draws its pages in Set.
+            var pnl = new ReportResult.Gui.PnlSymbolDrawing(_app, _doc, FiguresMap, PlugPlaceMap, SymMap,
+                new Dictionary<string, Dictionary<string, BasicFigureContainer>>())
             {
                 Tag = _doc._lcz.GetCaption(LocalizationPackage.MenuStrings.MSG_REMOVE_PLUG1)
             };
+            pnl.Set();
+            return pnl;
         }
         #endregion
 
@@ -489,11 +497,11 @@ namespace PlugInIXBELORReport.Execute
                     // empty list is what stands for no symbol.
                     if (partssFigs == null)
                     {
-                        _eas[(EntityType)ETC.ERROR_GROUP].Add(dgnDb.Name, dgnDb.Id, 
+                        _eas[EntityType.Symbol].Add(dgnDb.Name, dgnDb.Id, 
                                 om.SchmCvty.Id, om.Enty.Id, om.Enty.Name,
                             (int)EntityType.PLUG_SYMBOL,
                             Report.Error.ReportMsg.Msg(EntityType.PLUG_SYMBOL, Report.Error.ErrType.STD_SYM, Report.Error.DbType.FIND));
-                        _eas[(EntityType)ETC.ERROR_GROUP].Add(om.Enty.Name, om.SchmCvty,
+                        _eas[EntityType.Symbol].Add(om.Enty.Name, om.SchmCvty,
                             Report.Error.ErrType.STD_SYM,
                             Report.Error.ReportMsg.Msg(EntityType.PLUG_SYMBOL, Report.Error.ErrType.STD_SYM, Report.Error.DbType.FIND));
                         continue;
@@ -543,7 +551,16 @@ namespace PlugInIXBELORReport.Execute
                                                                .ToDictionary(ow => ow.Key, ow => ow.Value);
                     }
 
-                    PlugInfo pi = new PlugInfo(om.Enty.Name, lb, pinToWire, pinToWireExtended, cavInfoMap, pf);
+                    // The connector's symbol information as the placement classes and the symbol
+                    // drawing panel carry it (SymbolDrawingConnInfo), from its library record.
+                    SymbolDrawingConnInfo pi = new SymbolDrawingConnInfo
+                    {
+                        FigureId = pf.UniqueName, EntityId = om.Enty.Id, ConnectorName = om.Enty.Name,
+                        PartNumber = lb.PARTNo, Series = lb.SerialNo, CustomerNumber = lb.CustomerNo,
+                        Manufacturer = lb.Manufacturer, Type = lb.Type, SubType = lb.SubType,
+                        WireMap = pinToWire, OverFlowWireMap = pinToWireExtended, CavInfoMap = cavInfoMap,
+                        PlugSymbolFigure = pf
+                    };
                     SetPlugCollectionInfo(pcsPerPageRow[key], pi
                                         , ref curCol, ref curRow, ref maxCol);  
                 }
@@ -724,8 +741,8 @@ namespace PlugInIXBELORReport.Execute
 
                 if (pin.Number != -1)
                     pinMatchNo = pin.Number.ToString();
-                else if (!string.IsNullOrEmpty(pin.Pin))
-                    pinMatchNo = pin.Pin;
+                else if (!string.IsNullOrEmpty(pin.Name))
+                    pinMatchNo = pin.Name;
 
                 if (string.IsNullOrEmpty(pinMatchNo))
                     continue;
@@ -778,24 +795,24 @@ namespace PlugInIXBELORReport.Execute
         /// Places one plug in the current row. The refs carry state between calls: used width, used
         /// height of the page, and height still free. _pageRow carries the current page.row key.
         /// </summary>
-        private void SetPlugCollectionInfo(SortedList<double, List<PlugCollection>> pcs, PlugInfo pi
+        private void SetPlugCollectionInfo(SortedList<double, List<PlugCollection>> pcs, SymbolDrawingConnInfo pi
                         , ref double sumWidth, ref double sumHeight, ref double remainHeight)
         {
             double plugOrigWidth = Math.Round(pi.PlugSymbolFigure.FitBox.Width);
             double plugOrigHeight = Math.Round(pi.PlugSymbolFigure.FitBox.Height);
-            double plugWidth = BorderCalc.CalcWidth(SymbolDrawingSize.MinWidth, pi.PlugSymbolFigure.FitBox.Width);
-            double plugHeight = BorderCalc.CalcHeight(SymbolDrawingSize.MinHeight, pi.PlugSymbolFigure.FitBox.Height);
+            double plugWidth = BorderCalc.CSTemplateWidth(SymbolDrawingSize.MinWidth, pi.PlugSymbolFigure.FitBox.Width);
+            double plugHeight = BorderCalc.CSTemplateHeight(SymbolDrawingSize.MinHeight, pi.PlugSymbolFigure.FitBox.Height);
 
             // A symbol larger than the printable page, which is the page less four border
             // intervals, is scaled down, and its sizes are measured again.
             if (plugHeight > SymbolDrawingSize.PageHeight - SymbolDrawingSize.PageBorderInterval * 4 ||
                 plugWidth > SymbolDrawingSize.PageWidth - SymbolDrawingSize.PageBorderInterval * 4)
             {
-                ChangeSizeFigure(pi.Id, pi, plugHeight);
+                ChangeSizeFigure(pi.FigureId, pi, plugHeight);
                 plugOrigWidth = Math.Round(pi.PlugSymbolFigure.FitBox.Width);
                 plugOrigHeight = Math.Round(pi.PlugSymbolFigure.FitBox.Height);
-                plugWidth = BorderCalc.CalcWidth(SymbolDrawingSize.MinWidth, plugOrigWidth);
-                plugHeight = BorderCalc.CalcHeight(SymbolDrawingSize.MinHeight, plugOrigHeight);
+                plugWidth = BorderCalc.CSTemplateWidth(SymbolDrawingSize.MinWidth, plugOrigWidth);
+                plugHeight = BorderCalc.CSTemplateHeight(SymbolDrawingSize.MinHeight, plugOrigHeight);
             }
 
             // The overflow table sits to the right of the plug, so its width counts toward the row
@@ -841,7 +858,7 @@ namespace PlugInIXBELORReport.Execute
         /// Shrinks the symbol so it fits the printable page height. Example: border height 300
         /// against a target of 200 gives ratio 1.5. 1/1.5 is 0.666, which is truncated to 0.6.
         /// </summary>
-        private void ChangeSizeFigure(string orgId, PlugInfo pi, double bh)
+        private void ChangeSizeFigure(string orgId, SymbolDrawingConnInfo pi, double bh)
         {
             IFigure orgCpf = pi.PlugSymbolFigure.Copy();
             IFigure cpf = pi.PlugSymbolFigure.Copy();
@@ -857,7 +874,7 @@ namespace PlugInIXBELORReport.Execute
             RecursiveChangeSize(lastRatio, orgCpf, ref cpf);
             pi.PlugSymbolFigure = cpf as CompoundFigure;
             pi.PlugSymbolFigure.UniqueName = orgId;
-            pi.Id = orgId;
+            pi.FigureId = orgId;
         }
 
         /// <summary>
@@ -871,8 +888,8 @@ namespace PlugInIXBELORReport.Execute
 
             double plugOrigWidth = Math.Round(cpf.FitBox.Width);
             double plugOrigHeight = Math.Round(cpf.FitBox.Height);
-            double plugWidth = BorderCalc.CalcWidth(SymbolDrawingSize.MinWidth, plugOrigWidth);
-            double plugHeight = BorderCalc.CalcHeight(SymbolDrawingSize.MinHeight, plugOrigHeight);
+            double plugWidth = BorderCalc.CSTemplateWidth(SymbolDrawingSize.MinWidth, plugOrigWidth);
+            double plugHeight = BorderCalc.CSTemplateHeight(SymbolDrawingSize.MinHeight, plugOrigHeight);
             if (plugHeight > SymbolDrawingSize.PageHeight - SymbolDrawingSize.PageBorderInterval * 4 ||
                 plugWidth > SymbolDrawingSize.PageWidth - SymbolDrawingSize.PageBorderInterval * 4)
             {
@@ -1000,7 +1017,7 @@ namespace PlugInIXBELORReport.Execute
             {
                 double dkey = (double)key;
                 double plugMaxHeight = pcs[dkey].Max(c => c.PlugHeight);
-                double borderMaxHeight = BorderCalc.CalcHeight(border.FitBox.Height, plugMaxHeight);
+                double borderMaxHeight = BorderCalc.CSTemplateHeight(border.FitBox.Height, plugMaxHeight);
                 maxHeightInRow.Add(dkey, -borderMaxHeight);
             }
             return maxHeightInRow;
@@ -1023,7 +1040,7 @@ namespace PlugInIXBELORReport.Execute
         /// <summary>
         /// The overflow box is attached to the right edge of the plug border and shares its top.
         /// </summary>
-        private BorderInfo GetOverFlowWireBorderInfo(BorderInfo bi, PlugInfo pi)
+        private BorderInfo GetOverFlowWireBorderInfo(BorderInfo bi, SymbolDrawingConnInfo pi)
         {
             if (pi.OverFlowWireMap.Count == 0)
                 return null;
@@ -1241,7 +1258,7 @@ namespace PlugInIXBELORReport.Execute
             {
                 double pageWidthInterval = SymbolDrawingSize.PageWidth * idx;
                 SegmentFigure pageSegFig = new SegmentFigure(new PointD(pageWidthInterval, y1), new PointD(pageWidthInterval, y2));
-                GraphicsUtil.SetStyle(pageSegFig, pageBorderStyle, null);
+                GraphicsUtil.SetStyle(pageSegFig, pageBorderStyle);
                 pageSegFigs.Add(pageSegFig);
             }
 
@@ -1499,7 +1516,7 @@ namespace PlugInIXBELORReport.Execute
             };
         }
 
-        private List<TextFigure> GetPlugTxtFigures(PlugInfo pi, CompoundFigure borderF, CadControl cad)
+        private List<TextFigure> GetPlugTxtFigures(SymbolDrawingConnInfo pi, CompoundFigure borderF, CadControl cad)
         {
             List<TextFigure> texts = new List<TextFigure>();
 
@@ -1514,7 +1531,7 @@ namespace PlugInIXBELORReport.Execute
             SegmentFigure topRow = segs[0] as SegmentFigure;
             SegmentFigure middleRow = segs[1] as SegmentFigure;
 
-            BackFillTextFigure location = new BackFillTextFigure(GetPlugStr(pi.Location),
+            BackFillTextFigure location = new BackFillTextFigure(GetPlugStr(pi.ConnectorName),
                                         zeroPoint, SymbolDrawingSize.TxtHeight, surFaceColor)
                                         {
                                             FillColor = Color.White
@@ -1523,7 +1540,7 @@ namespace PlugInIXBELORReport.Execute
             location.Move(new Vector2D(borderF.FitBox.CenterX - location.FitBox.CenterX,
                                      middleRow.Y1 - location.FitBox.Bottom + +SymbolDrawingSize.TxtInterval));
 
-            BackFillTextFigure partNo = new BackFillTextFigure(GetPlugStr(pi.PARTNo),
+            BackFillTextFigure partNo = new BackFillTextFigure(GetPlugStr(pi.PartNumber),
                                         zeroPoint, SymbolDrawingSize.TxtHeight, surFaceColor)
                                         {
                                             FillColor = Color.White
@@ -1536,7 +1553,7 @@ namespace PlugInIXBELORReport.Execute
             double middle13 = (middle12 + middleRow.X1) / 2;
             double middle23 = (middle12 + middleRow.X2) / 2;
 
-            BackFillTextFigure custNo = new BackFillTextFigure(GetPlugStr(pi.CustomerNo),
+            BackFillTextFigure custNo = new BackFillTextFigure(GetPlugStr(pi.CustomerNumber),
                                         zeroPoint, SymbolDrawingSize.TxtHeight, surFaceColor)
                                         {
                                             FillColor = Color.White
@@ -1544,7 +1561,7 @@ namespace PlugInIXBELORReport.Execute
             custNo.SetBoundBoxes(FigureItemUtil.GetTextBoundBox(custNo, cad.ViewHandler));
             custNo.Move(new Vector2D(middle13 - custNo.FitBox.CenterX, borderF.FitBox.Bottom - custNo.FitBox.Bottom + SymbolDrawingSize.TxtInterval2));
 
-            BackFillTextFigure serialNo = new BackFillTextFigure(GetPlugStr(pi.SerialNo),
+            BackFillTextFigure serialNo = new BackFillTextFigure(GetPlugStr(pi.Series),
                                         zeroPoint, SymbolDrawingSize.TxtHeight, surFaceColor)
                                         {
                                             FillColor = Color.White

@@ -22,6 +22,7 @@ using ZenbeNex.Kernel;
 using LocalizationPackage;
 using NetDataPkg.LibBaseData;
 using ReportResult.Gui;
+using DbType = CircuitDesignPackage.Report.Error.DbType;
 
 namespace PlugInDRARIRELReport.Execute.MFG
 {
@@ -161,7 +162,7 @@ namespace PlugInDRARIRELReport.Execute.MFG
                     if (om.enty == null) continue;
                     // Objects removed as construction figures, or listed in the output's
                     // RemoveIds, are left out of both the BOM rows and the quantities.
-                    if (od.FirstItem.Removers[HarnessLayerType.ConstructionFigure].ContainsKey(om.enty.Id) ||
+                    if (od.FirstItem.Removers[HarnessLayerType.Others].ContainsKey(om.enty.Id) ||
                         od.SecondItem.RemoveIds.ContainsKey(om.enty.Id)) continue;
 
                     var dgnDb = _doc.DesignMap.ContainsKey(om.designId) ? _doc.DesignMap[om.designId] : null;
@@ -600,21 +601,24 @@ namespace PlugInDRARIRELReport.Execute.MFG
                 if (chk.ContainsKey(name)) return;
                 chk.Add(name, name);
                 /// 같은 이름의 contact 두 개를 찾아 그 사이의 경로 길이를 계산
-                var objIds = _doc._objMap.Where(e => e.Value.enty.Name == name)
-                            .Where(e => !od.FirstItem.Removers[HarnessLayerType.ConstructionFigure].ContainsKey(e.Value.enty.Id) && !od.SecondItem.RemoveIds.ContainsKey(e.Value.enty.Id))
-                            .Select(e => new { e.Value.schm.Id }).ToList();
+                // The contacts are the wire ends of the report document, which the design itself
+                // does not hold: the route is measured between their schematics and the adjusting
+                // lengths are theirs.
+                var objIds = _doc._objMap.Where(e => e.Value.enty is WhpaContact && e.Value.enty.Name == name)
+                            .Where(e => !od.FirstItem.Removers[HarnessLayerType.Others].ContainsKey(e.Value.enty.Id) && !od.SecondItem.RemoveIds.ContainsKey(e.Value.enty.Id))
+                            .Select(e => e.Value).ToList();
                 // A contact's route length is taken only when exactly two visible objects share
                 // its name. One name, or three or more, is logged as a missing contact pair and
                 // adds no length.
                 if (objIds.Count == 2)
                 {
-                    var len = FindQueries.RouteLength(_design, objIds[0].Id, objIds[1].Id);
+                    var len = FindQueries.RouteLength(_design, objIds[0].schm, objIds[1].schm);
                     // A zero route length adds nothing and logs nothing. The contact still counts
                     // as handled because its name is already in chk.
                     if (len != 0d)
                     {
-                        var entyFrom = FindQueries.EntityById<WhpaContact>(_design, objIds[0].Id);
-                        var entyTo = FindQueries.EntityById<WhpaContact>(_design, objIds[1].Id);
+                        var entyFrom = objIds[0].enty as WhpaContact;
+                        var entyTo = objIds[1].enty as WhpaContact;
                         var adjlen = 0.0;
                         if (entyFrom != null && entyTo != null)
                             adjlen = entyFrom.AdjLen + entyTo.AdjLen;

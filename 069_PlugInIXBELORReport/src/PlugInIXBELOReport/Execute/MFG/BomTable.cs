@@ -151,7 +151,7 @@ namespace PlugInIXBELOReport.Execute.MFG
                         continue;
 
                     // Remove Id에 해당하면 정보 수집에 제외
-                    if (od.FirstItem.Removers[HarnessLayerType.Schematic].ContainsKey(om.Value.enty.Id) || od.SecondItem.RemoveIds.ContainsKey(om.Value.enty.Id))
+                    if (od.FirstItem.Removers[HarnessLayerType.Others].ContainsKey(om.Value.enty.Id) || od.SecondItem.RemoveIds.ContainsKey(om.Value.enty.Id))
                         continue;
 
                     // dgnDb is null when the design id is unknown, and it is dereferenced below in
@@ -549,19 +549,22 @@ namespace PlugInIXBELOReport.Execute.MFG
                 chk.Add(om.enty.Name, om.enty.Name);
 
                 //연결된 와이어 객체를 리스트에 담는다.
-                var cntrWires = _doc._objMap.Where(e => e.Value.enty.Name == om.enty.Name && (!od.FirstItem.Removers[HarnessLayerType.Schematic].ContainsKey(e.Value.enty.Id) && !od.SecondItem.RemoveIds.ContainsKey(e.Value.enty.Id))).Select(e => new { Id = e.Value.schm.Id }).ToList();
+                // The wire's ends are the contacts of the report document, which the design itself
+                // does not hold: the route is measured between their schematics and the
+                // adjusting lengths are theirs.
+                var cntrWires = _doc._objMap.Where(e => e.Value.enty is WhpaContact && e.Value.enty.Name == om.enty.Name && (!od.FirstItem.Removers[HarnessLayerType.Others].ContainsKey(e.Value.enty.Id) && !od.SecondItem.RemoveIds.ContainsKey(e.Value.enty.Id))).Select(e => e.Value).ToList();
                 // A wire is measured only when exactly two non-removed objects share its name, one
                 // per end; any other count is logged as an error and adds no length.
                 if (2 == cntrWires.Count)
                 {
-                    double len = FindQueries.RouteLength(_design, cntrWires[0].Id, cntrWires[1].Id);
+                    double len = FindQueries.RouteLength(_design, cntrWires[0].schm, cntrWires[1].schm);
                     // A zero route length adds nothing, and the AdjLen allowance is skipped too.
                     if (0 == len)
                         return;
 
                     double adjAdd = 0;
-                    var wp0 = FindQueries.EntityById<WhpaContact>(_design, cntrWires[0].Id);
-                    var wp1 = FindQueries.EntityById<WhpaContact>(_design, cntrWires[1].Id);
+                    var wp0 = cntrWires[0].enty as WhpaContact;
+                    var wp1 = cntrWires[1].enty as WhpaContact;
                     // AdjLen is added only when both ends resolve to contacts; if either is
                     // missing, the bare route length is used.
                     if (null != wp0 && null != wp1)

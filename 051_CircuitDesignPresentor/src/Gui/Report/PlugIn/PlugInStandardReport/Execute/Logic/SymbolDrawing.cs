@@ -86,7 +86,8 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
 			_symbolMap = NetObjGetter.GetMainSymbolFcMapByLibraryIds(_libIds.Keys, SymbolViewType.Symbol, _libToSymolIds);
 			string accessName = global::NetDataPkg.DatabaseNames.GetName(
 				global::AccessConfigService.AccessConfiguration.Domain, global::CommPackage.Apps.SymbolEditor.ToString());
-			_symdocMap = NetObjGetter.FindDocuments<SymbolDocument>(accessName, global::NetDataPkg.CollectionNames.Symbol
+			// The symbol editor keeps its symbol documents in SymbolDocument (its drawings in Drawing).
+			_symdocMap = NetObjGetter.FindDocuments<SymbolDocument>(accessName, global::NetDataPkg.CollectionNames.SymbolDocument
 				, _symbolMap.Keys, null);
 
 			DoSorting(plugInfoMap);

@@ -1,0 +1,140 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using CADvizor.Tests.CircuitDesign;
+using CADvizor.Tests.Network;
+using CircuitDesignPackage;
+using CircuitDesignPackage.Connectivity;
+using CircuitDesignPackage.Data;
+using CircuitDesignPackage.Document;
+using CircuitDesignPackage.Entity.MFG;
+using CircuitDesignPackage.Report;
+using CircuitDesignPresentor;
+using CircuitDesignPresentor.Create.MFG;
+using ReportFindHelper = CircuitDesignPresentor.Gui.Report.ReportFindHelper;
+using Lemonade;
+using Lemonade.Mathmatics;
+using Xunit;
+using ZenbeNex;
+
+namespace CADvizor.Tests.Reports
+{
+    // The MFG report tables on a small manufacturing design: two nodes joined by a 2350 mm bundle
+    // (drawn by the MFG node-and-segment creator), connector CN1 on one node and CN2 on the other
+    // (as the connector tool hangs them on a node), and wire W1 of the wire list from CN1 cavity 1
+    // (adjusting length 100) to CN2 cavity 2 (50). The report document is arranged from the design
+    // as GetReportDocument arranges it; the DRARIREL plug-in's BOM table, taken from its DLL in the
+    // Plugins folder, runs on it for one part number whose drawing removes nothing. The creator and
+    // the table read the session's module and domain (access.ini), which the server stand-in's
+    // fixture sets up, so the class runs in its collection.
+    [Collection(ServerStandIn.Collection)]
+    public class MfgReportTableTests
+    {
+        private readonly SmallDesign _design = new SmallProject { Setting = new CircuitDesignPackage.Setting.ProjectSetting() }.AddDesign("mfg");
+
+        public MfgReportTableTests() => EnglishCaptions.Install();
+
+        private static readonly string PluginsDir = Path.GetFullPath(Path.Combine(
+            Path.GetDirectoryName(typeof(MfgReportTableTests).Assembly.Location),
+            "..", "..", "..", "..", "projects", "CircuitDesignMain", "bin", "Debug", "Plugins"));
+
+        // The creator's result applied to the design's managers, as CircuitComponentCreation
+        // applies models and schematics.
+        private void Apply(EntityOperationInfo eoi)
+        {
+            foreach (var m in eoi.CreateModels) _design.CDocument.EntityMgr.Add(m);
+            foreach (var s in eoi.CreateSchemCvties) _design.CDocument.SchematicConnMgr.Add(s);
+            foreach (var u in eoi.UpdateSchemCvties)
+            {
+                _design.CDocument.SchematicConnMgr.Rmv(u.FirstItem.Id);
+                _design.CDocument.SchematicConnMgr.Add(u.SecondItem);
+            }
+        }
+
+        // A connector on a node, as ConnectorTool's location connector is stored.
+        private void Connector(SchmConn node, string name, string libraryId)
+        {
+            var whpa = new Whpa { Name = name, LibraryId = libraryId, Type = (int)EntityType.Location };
+            _design.CDocument.EntityMgr.Add(whpa);
+            _design.CDocument.SchematicConnMgr.Add(new SchmConn { Id = whpa.Id, Type = (int)EntityType.Location, ParentId = node.Id });
+            node.AddChildId(whpa.Id);
+        }
+
+        private static LibraryInfo Library(string id, string partNo, string type)
+        {
+            var li = new LibraryInfo();
+            li.LibBase.Id = id;
+            li.LibBase.PARTNo = partNo;
+            li.LibBase.Type = type;
+            return li;
+        }
+
+        [Fact]
+        public void BomCountsTheConnectorsAndTheWireLengthOfThePartNumber()
+        {
+            _design.Sheet.GridStepX = 2.5;
+            // The drawing canvas the creators draw on.
+            var cad = new CadControl();
+            _design.Presentor = cad;
+            var creator = new NodeWithSegmentCreator(_design, new SegmentFigure(new PointD(0, 0), new PointD(100, 0)),
+                new Pair<PointD, IFigure>(new PointD(0, 0), null), new Pair<PointD, IFigure>(new PointD(100, 0), null),
+                false, true, true, 2350);
+            Apply(creator.Operate());
+            var nodes = _design.CDocument.SchematicConnMgr.Entities.Values.Cast<SchmConn>().Where(s => s.Type == (int)EntityType.MfgNode).ToList();
+            var bundle = _design.CDocument.EntityMgr.Entities.Values.OfType<WhtBundle>().Single();
+            Connector(nodes[0], "CN1", "conn-lib");
+            Connector(nodes[1], "CN2", "conn-lib");
+            _design.CDocument.WireListMgr.Add(new MFGWireData
+            {
+                WIRE = "W1", FROM_CONNECTOR = "CN1", PIN_ID1 = "1", TO_CONNECTOR = "CN2", PIN_ID2 = "2",
+                MAT = "AVSS", SQUA = "0.5", COL = "B", F_adj = "100", T_adj = "50",
+            });
+            var wireLib = new NetDataPkg.NewLibData.Wire { Id = "wire-lib", Material = "AVSS", CrossSectionArea = 0.5, OutsideDiameter = 1.6 };
+            wireLib.Color.Abbreviation = "B";
+            var cachedWires = MFGMemCachedLib.LibWire;
+            MFGMemCachedLib.LibWire = new Dictionary<string, NetDataPkg.NewLibData.Wire> { { wireLib.Id, wireLib } };
+            try
+            {
+                Run(bundle);
+            }
+            finally
+            {
+                MFGMemCachedLib.LibWire = cachedWires;
+            }
+        }
+
+        private void Run(WhtBundle bundle)
+        {
+
+            var doc = new ReportDocument(null, "p1", string.Empty, new List<string> { _design.Id }, new List<ReportType> { ReportType.PartNumberBOM }) { RecentData = true };
+            ReportFindHelper.ArrangeMfgObjects(doc, _design);
+            doc._libMap = new Dictionary<string, LibraryInfo>
+            {
+                { "conn-lib", Library("conn-lib", "C-100", "Connector") },
+                { "wire-lib", Library("wire-lib", "AVSS-0.5-B", "Wire") },
+            };
+            var output = new PartNumberDesingOutput(_design.Id, 0);
+            output.SetRemoveIds(new RemovePartIdContainer());
+            doc.OutputDesigns.Add("PN-1", new Pair<RemoveFigureContainer, PartNumberDesingOutput>(new RemoveFigureContainer(), output));
+
+            // The wire's two ends go into the connectors, each with its cavity and adjusting length.
+            var ends = doc._objCircuitMap.Values.OrderBy(o => o.parentEnties[0].Name).ToList();
+            Assert.Equal(new[] { "CN1/1/100", "CN2/2/50" }, ends.Select(o => o.parentEnties[0].Name + "/" + ((WhpaContact)o.enty).CavityNumber + "/" + ((WhpaContact)o.enty).AdjLen));
+            Assert.All(ends, o => Assert.Equal("wire-lib", o.enty.LibraryId));
+
+            var asm = Assembly.Load(AssemblyName.GetAssemblyName(Path.Combine(PluginsDir, "PlugInDRARIRELReport.dll")));
+            var bom = (AboveReport)System.Activator.CreateInstance(asm.GetType("PlugInDRARIRELReport.Execute.MFG.BomTable", true), doc, (ICircuitDesign)_design);
+            Assert.Equal(string.Empty, bom.Do(new BackgroundWorker { WorkerReportsProgress = true }, new DoWorkEventArgs(null)));
+
+            // One row per library: the two connectors, and the wire's route plus both adjusting
+            // lengths in metres ((2350 + 100 + 50) / 1000).
+            var rows = bom.BomListMap["PN-1"].OrderBy(r => r.PartNumber).Select(r => r.PartNumber + " " + r.Qty + " " + r.Unit);
+            Assert.Equal(new[] { "AVSS-0.5-B 2.5 M", "C-100 2 EA" }, rows);
+            Assert.False(bom.ErrResult.ExistError);
+            // The bundle carries the one wire: its diameter is the wire's outside diameter.
+            Assert.Equal(1.6, doc.SegmentContainCircuitInfoMap[bundle.Id].SegmentDiameter);
+        }
+    }
+}

@@ -123,6 +123,9 @@ namespace CircuitDesignPackage.Setting {
         SheetPage,
         Today,
         Tag_Symbol,
-        PlugText
+        PlugText,
+        // The drawing-frame tag of the drawing number, beside DRAWING_NAME (written from the 010
+        // DiagramTemplateCreator, which fills it).
+        DRAWING_NUMBER
     }
 }

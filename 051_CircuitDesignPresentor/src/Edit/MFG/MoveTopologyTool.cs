@@ -137,7 +137,7 @@ namespace CircuitDesignPresentor.Edit.MFG
             {
                 foreach (var n in _hitNodes)
                 {
-                    n.HighlightDraw(graphics, _design.Presentor.View.ViewHandler, oo);
+                    n.HighlightDraw(graphics, _design.Presentor.View.ViewHandler, _collistionPen);
                 }
             }   
 

@@ -1,6 +1,10 @@
 // Written from its callers because no file of the tree held it: the members are the values the
 // callers across the tree name, and the numbers are those the code stores and compares where it
-// shows them; the rest follow in the order the callers first name them.
+// shows them; the rest follow in the order the callers first name them. Layers are found by the
+// member's name (ToString), so no two members share a value. The layers the figure-code cache
+// (009 AppHelper.InitFigureCatgToLayerCatg) files entity codes under take the code of the entity
+// that 051 Util/AttributesUtil casts to this enum to find its layer, and the annotation layer the
+// annotation texts' -1000.
 namespace CircuitDesignPackage
 {
     /// <summary>
@@ -9,13 +13,13 @@ namespace CircuitDesignPackage
     /// </summary>
     public enum CircuitLayerCategory
     {
-        Annotation = 0,
+        Annotation = -1000,   // the annotation texts: 051 Create/Text/WireTextCreator and CrossRefTextCreator store Category -1000; AppHelper files -1000 here
         OverallConnection = 1,
-        Device = 2,
-        Connector = 3,
-        Splice = 4,
-        GeneralPin = 5,
-        Conductor = 6,
+        Device = 2000,   // AppHelper files the device codes 2000 and 2001 here; 051 Util/AttributesUtil casts a device Type (2000) to find this layer
+        Connector = 3000,   // AppHelper files the connector codes 3000 to 3003 here; AttributesUtil casts a connector Type (3000)
+        Splice = 4000,   // AppHelper files the splice codes 4000 to 4002 here; a splice entity is 4000
+        GeneralPin = 1000,   // AppHelper files the pin code 1000 here
+        Conductor = 5003,   // AppHelper files 5000 to 5003 here; 051 AttributesUtil casts a wire Type (5003, ObjectNames.A_Wire)
         Multicore = 7,
         Symbol = 8,
         Name = 9,
@@ -58,7 +62,7 @@ namespace CircuitDesignPackage
         SymbolOption = 46,
         RectSymbol = 47,
         EQUIPMENT = 48,
-        INDICATOR_TEXT = 49,
+        INDICATOR_TEXT = 6005,   // a multicore indicator: 051 Create/IndicatorAdder and 010 Create/MulticoreCreator store it as Type and Category; ObjectNames.A_Indicator
         DIRECTION = 50,
         INFO_SPEC = 51,
         Net = 52,

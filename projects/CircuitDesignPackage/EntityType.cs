@@ -1,6 +1,15 @@
 // Written from its callers because no file of the tree held it: the members are the values the
-// callers across the tree name, and the numbers are those the code stores and compares where it
-// shows them; the rest follow in the order the callers first name them.
+// callers across the tree name. A member that stands for a thing the code stores under a known
+// code (as Type, SubType, Category or Tag, as an int) takes that code: the codes the entities, the
+// creators and tools write (Setting.ObjectNames, MfgConstant, the 009/052 Entity classes, the 051
+// Create classes) and where an older copy compares a number the newer copy names a member. Names
+// that callers use for the same thing share its value (C# allows it): no switch or dictionary names
+// two of them, and the codes that are turned into text (Enum.GetName of an MFG design's entities in
+// the MFG bill of materials and part labels) keep one name each (the MFG connector -8000:
+// WireHarnessPartAttachement) or names that differ only in case (Joint, JOINT; those callers
+// upper-case the name). MultiCore, which 052
+// EntityPack.IsConnectorType tells apart from Connector, takes 3001 (chosen). The rest follow in the
+// order the callers first name them.
 namespace CircuitDesignPackage
 {
     /// <summary>
@@ -12,8 +21,8 @@ namespace CircuitDesignPackage
         None = 0,   // also the error category of devices (AboveReport.GetEntityType)
         Device = 2000,   // pin container
         ElectricalDevice = 2001,
-        MultiCore = 3000,   // a stored 3000 is read as Connector by ObjectCreationManager
-        Connector = 3001,
+        MultiCore = 3001,   // chosen: 052 EntityPack.IsConnectorType tells it apart from Connector (3000); the 010 copy gives it 3000 and Connector 3001
+        Connector = 3000,   // a connector: 009 Entity/ConnectorEntity.cs stores 3000 where the 052 copy stores Connector; ObjectNames.A_ConnectorPart
         ChildMultiCore = 3002,
         LineTerminalMulticore = 3003,
         Switch = 6005,
@@ -23,7 +32,7 @@ namespace CircuitDesignPackage
         Jig = -7997,
         Clip = -7998,   // CreateClipInfo starts at -7998
         Joint = -7999,
-        Plug = -8000,   // AboveReport reports -8000 and 3000 as plugs
+        Plug = 3002,   // a plug: ObjectNames.A_Plug; 051 ConnectorDrawTool and 049 CreateConnectorCommand store 3002
         Tape = -8995,
         Protector = -8998,
         Grommet = -8999,
@@ -55,32 +64,32 @@ namespace CircuitDesignPackage
         OffPageJumper = 24,
         Symbol = 25,
         Box = 26,
-        Wire = 27,
-        Multicore = 28,
+        Wire = 5003,   // a wire: 009/052 Entity/WireEntity.cs and 051 Create/WireCreator store 5003, ObjectNames.A_Wire
+        Multicore = 6000,   // a multicore: 009/052 Entity/MulticoreEntity.cs store Type 6000
         InlineConnector = 29,
         CavityIcon = 30,
         LegacyGraphic = 31,
         MfgConn = 32,
         MultilineCore = 33,
         NetConnector = 34,
-        Splice = 35,
+        Splice = 4000,   // a splice: 051 Helper/GeometryHelper stores figure Category 4000, SpliceEntity takes Splice
         CONNECTOR_NODE = MfgNode,   // the node BFSRoute/DFSRoute walk to is the MFG node
-        Shield = 37,
-        Twist = 38,
-        Coax = 39,
+        Shield = 6002,   // a shielded multicore: 009/052 Entity/MulticoreEntity.cs store SubType 6002, ObjectNames.A_IndicatorShield
+        Twist = 6003,   // a twisted multicore: ObjectNames.A_IndicatorTwist, MulticoreEntity SubType
+        Coax = 6001,   // a coaxial multicore: ObjectNames.A_IndicatorCoax, MulticoreEntity SubType
         MConnector = 40,
-        Jack = 41,
-        CenterStripSplice = 42,
-        SplitSplice = 43,
-        GeneralPin = 44,
+        Jack = 3003,   // a jack: ObjectNames.A_Jack; 051 Update/SizeChange/JackResizingUpdator compares 3003
+        CenterStripSplice = 4002,   // ObjectNames.A_CenterstripSplice; 037/073 DrawingCmdMgr create centre-strip splices as 4002
+        SplitSplice = 4001,   // ObjectNames.A_SplitSplice; 037/073 DrawingCmdMgr create split splices as 4001
+        GeneralPin = Pin,   // a pin: 052 FindQueries compares entity Type, ObjectCreationManager names pins by it
         Annotation = 45,
         SymbolNoneMove = 46,
-        Indicator = 47,
+        Indicator = 6005,   // a multicore indicator: ObjectNames.A_Indicator; 051 Create/IndicatorAdder stores 6005 (CircuitLayerCategory.INDICATOR_TEXT)
         MemoText = 48,
         StickerText = 49,
         BomReplaceText = 50,
-        ElectricDevice = 51,
-        Net = 52,
+        ElectricDevice = ElectricalDevice,   // ObjectNames.A_Socket 2001: 051 ElectricDeviceChecker compares SchmConn.Type 2001
+        Net = 5001,   // a net: 009/052 Entity/NetEntity.cs store 5001, ObjectNames.A_Net
         Sleeving = 53,
         Spiralwrap = 54,
         Bulb = 55,
@@ -107,7 +116,7 @@ namespace CircuitDesignPackage
         AttributeValue = 76,
         AttributeRef = 77,
         AttributeName = 78,
-        Pin = 79,
+        Pin = 1000,   // a pin: 009 Entity/PinEntity.cs stores 1000 (052 copy: Type = Pin), ObjectNames.A_Pin
         Common = 80,
         Jumper = 81,
         LAYER = 82,
@@ -135,13 +144,13 @@ namespace CircuitDesignPackage
         PartRetainer = 104,
         PartLabel = 105,
         Sleeve = 106,
-        Cavity = 107,
-        CavityInfomationTable = 108,
-        CavityInfomationTable_TopSubjectRow = 109,
-        CavityInfomationTable_TopSubjectRowText = 110,
+        Cavity = -9999,   // a cavity number row: 051 Create/CreationHelper stores -9999 where the 010 copy stores Cavity
+        CavityInfomationTable = -9998,   // a cavity table row: 051 Create/CreationHelper stores -9998 where the 010 copy stores it
+        CavityInfomationTable_TopSubjectRow = -12000,   // the cavity table header: 051 Create/CreationHelper stores -12000
+        CavityInfomationTable_TopSubjectRowText = -11999,   // a cavity table header text: 051 Create/CreationHelper stores -11999
         ConnectorCavityWireName = 111,
         ConnectorCavityWireOption = 112,
-        DEVICE = 113,
+        DEVICE = Device,   // a device: 010 Create/SharedDeviceCreator stores it as SchmConn.Type, DeviceCreator names by it
         Hose = 114,
         ConnectorType = 115,
         UNKNOWN = 116,
@@ -151,12 +160,12 @@ namespace CircuitDesignPackage
         Undefined = 120,
         HarnessSegment = 121,
         StartPt = 122,
-        TWISTED = 123,
-        ENCLOSURE_BOX = 124,
-        COAXIALCABLE = 125,
+        TWISTED = Twist,   // the twist kind 010 Create/MulticoreCreator draws
+        ENCLOSURE_BOX = Shield,   // the shield kind 010 Create/MulticoreCreator draws
+        COAXIALCABLE = Coax,   // the coax kind 010 Create/MulticoreCreator draws
         OFFPAGE_PLUG = 126,
         OFFPAGE_JACK = 127,
-        PIN = 128,
+        PIN = Pin,   // a pin: compared with pin entity/schematic types (051 Checker, EditNameAction)
         PinEntity = 129,
         PinInstance = 130,
         SymbolInstance = 131,
@@ -198,11 +207,11 @@ namespace CircuitDesignPackage
         Line = 167,
         OffPageSymbol = 168,
         GENERIC = 169,
-        PLUG = 170,
+        PLUG = Plug,   // a plug schematic: 051 SegmentPointLinker, 010 Checker
         PLUG_LEFT = 171,
         PLUG_RIGHT = 172,
-        StandardConnector = 173,
-        CustomConnector = 174,
+        StandardConnector = Plug,   // 010 ConsistencyChecker, where the 051 copy names Conn (3002)
+        CustomConnector = Jack,   // 010 ConsistencyChecker, where the 051 copy names UserConn (3003)
         ET_UNDEFINED = 175,
         DiffrencePinList = 176,
         DiffrenceNetList = 177,
@@ -285,8 +294,8 @@ namespace CircuitDesignPackage
         Pattern = 254,
         Group = 255,
         Polyline = 256,
-        CONNECTOR = 257,
-        WIRE = 258,
+        CONNECTOR = Connector,   // a connector entity/request: 010 MemCachedPartLib, 068 PnlUnitRequest (requests stored 3000)
+        WIRE = Wire,   // a wire: 051 DiagramRefresher, OffPageJumperTool compare SchmConn.Type; SchmConn.WIRE
         WIREPART = 259,
         PLUGASSEMBLY = 260,
         DeviceSymbol = 261,
@@ -363,8 +372,8 @@ namespace CircuitDesignPackage
         DefaultFigures = 332,
         StandardJunction = 333,
         SeledJunction = 334,
-        WireEntity = 335,
-        ConnectorEntity = 336,
+        WireEntity = Wire,   // a wire entity: 069 ReportWireList, 051 PnlGeneralLogic.2 compare SchmConn.Type
+        ConnectorEntity = Plug,   // the sub type 051 Create/ConnectorCreator stores where the 010 copy stores Plug
         plug = 337,
         jack = 338,
         offpage = 339,
@@ -395,7 +404,7 @@ namespace CircuitDesignPackage
         Connector_MultiCore = 364,
         Offpage = 365,
         CROSS_REFERENCE = 366,
-        CABLE = 367,
+        CABLE = Shield,   // the shield kind 051 Create/MulticoreCreator draws
         NET_SEG = 368,
         AUTO_COMP = 369,
         MOS_COMP = 370,
@@ -435,7 +444,7 @@ namespace CircuitDesignPackage
         DecoratedInPage = 404,
         DecoratedOutPage = 405,
         MULTIWIRE = 406,
-        MULTICORE = 407,
+        MULTICORE = Multicore,   // a multicore entity: 037 ObjectTreeCom compares entity Type
         MULTISHEATH = 408,
         MULTITUBE = 409,
         BASEALL_PIN = 410,
@@ -473,9 +482,9 @@ namespace CircuitDesignPackage
         MFG_Joint = 442,
         Connector_MFG_Terminal = 443,
         Connector_MFG_RingTerm = 444,
-        MulticoreShield = 445,
-        MulticoreTwist = 446,
-        MulticoreCoax = 447,
+        MulticoreShield = Shield,   // the shield kind 037 DrawingCmdMgr creates; 051 EditNameAction compares SchmConn.Type
+        MulticoreTwist = Twist,   // the twist kind 037 DrawingCmdMgr creates; 051 EditNameAction compares SchmConn.Type
+        MulticoreCoax = Coax,   // the coax kind 037 DrawingCmdMgr creates; 051 EditNameAction compares SchmConn.Type
         MFG_Tube = 448,
         MFG_Clip = 449,
         MFG_Jig = 450,
@@ -490,9 +499,9 @@ namespace CircuitDesignPackage
         MFG_CrossTape = 459,
         MFG_BundleTape = 460,
         StemJoint = 461,
-        CONN = 462,
+        CONN = Connector,   // a connector entity: 051 Helper/MFG/MFGHelper, where the 010 copy names Connector
         INLINE = 463,
-        SPLICE = 464,
+        SPLICE = Splice,   // a splice: 037 ObjectTreeCom folder, 051 CircuitControllerFactory
         TEE = 465,
         BREAKOUT = 466,
         SPLICE_LOOP = 467,
@@ -527,7 +536,7 @@ namespace CircuitDesignPackage
         SchematicConnector = 496,
         McuPin = 497,
         RACK = 498,
-        NET = 499,
+        NET = Net,   // a net: 051 PnlGeneralLogic.3 and 049 CreateWireRequestCommand compare Category/Type
         OffpageJumper = 500,
         Diagram = 501,
         PageLink = 502,
@@ -539,14 +548,14 @@ namespace CircuitDesignPackage
         SchmCavity = 508,
         SchmNet = 509,
         Bus = 510,
-        Devc = 511,
+        Devc = Device,   // a device: 051 PinOwnerCollisionChecker, where the 010 copy names Device
         SCHEMATIC_JUNCTION_CONNECTION = 512,
         SCHEMATIC_JUNCTION_JOINT = 513,
         SCHEMATIC_JUNCTION_LINE = 514,
-        SCHEMATIC_SEGMENT_WIRE = 515,
+        SCHEMATIC_SEGMENT_WIRE = Wire,   // a wire segment schematic: 010 Collision/WireCollisionChecker compares SchmConn.Type
         SCHEMATIC_SEGMENT_PIN = 516,
         SCHEMATIC_INDICATOR = 517,
-        SCHEMATIC_PIN = 518,
+        SCHEMATIC_PIN = Pin,   // a pin schematic: 010 Collision/WireCollisionChecker compares SchmConn.Type
         SCHEMATIC_DEVICE = 519,
         SCHEMATIC_CONNECTOR_PIN = 520,
         SCHEMATIC_CONNECTOR = 521,
@@ -556,7 +565,7 @@ namespace CircuitDesignPackage
         CIRCUIT_BREAK = 525,
         TERMINAL = 526,
         COMPOUND_DEVICE = 527,
-        JACK = 528,
+        JACK = Jack,   // a jack schematic: 051 SegmentPointLinker
         TERMINAL_CROSS = 529,
         TERMINAL_ELOC = 530,
         TERMINAL_FLOC = 531,
@@ -578,7 +587,7 @@ namespace CircuitDesignPackage
         ManualConnector = 547,
         LogicalConnector = 548,
         DevicePart = 549,
-        WireHarnessPartAttachement = 550,
+        WireHarnessPartAttachement = -8000,   // an MFG connector: 007 ConvertConnectorCommand and 010 DSI_Import_CADvizorMFG store -8000 where 051 Create/MFG/ConnectorCreator stores it
         CONPARTCROSSTAPE = 551,
         CONPARTOTHERS = 552,
         CONPARTGROMMET = 553,
@@ -587,8 +596,8 @@ namespace CircuitDesignPackage
         NODE = 556,
         MFG_CLIP_SYM = 557,
         MfgWhtBundle = -6999,   // an MFG segment (bundle): ObjectNames.A_Segment, InsertNodeCreator
-        TWIST = 559,
-        COAX = 560,
+        TWIST = Twist,   // the twist kind 051 Create/MulticoreCreator draws
+        COAX = Coax,   // the coax kind 051 Create/MulticoreCreator draws
         SharedPlug = 561,
         SharedJack = 562,
         VcddLabel = 563,
@@ -616,9 +625,9 @@ namespace CircuitDesignPackage
         Schm_Device_Type_UserText = 585,
         Schm_RingTerminalScrew = 586,
         Schm_UltraSonicTerminal = 587,
-        CenterStrip = 588,
-        Split = 589,
-        INDICATOR = 590,
+        CenterStrip = CenterStripSplice,   // the centre-strip splice tool type: 037/073 DrawingCmdMgr pass 4002
+        Split = SplitSplice,   // the split splice tool type: 037/073 DrawingCmdMgr pass 4001 to SpliceTypeDrawTool
+        INDICATOR = Indicator,   // a multicore indicator: 051 WireDrawTool filters figures by it
         Arc = 591,
         Polygon = 592,
         OffpageEntityType = 593,
@@ -649,8 +658,8 @@ namespace CircuitDesignPackage
         ACCESSORY = 618,
         SYMBOL = 619,
         GENERAL = 620,
-        Conn = 621,
-        UserConn = 622,
+        Conn = Plug,   // a plug: 051 DesignRuleCheck ConnectivityChecker, where the 010 copy compares RealType 3002
+        UserConn = Jack,   // a jack: 051 DesignRuleCheck ConnectivityChecker, where the 010 copy compares RealType 3003
         _GENERIC_UNIT = 623,
         FrameInfo = 624,
         FunctionDevice = 625,
@@ -776,12 +785,12 @@ namespace CircuitDesignPackage
         WireElementEntity = 745,
         FloatingPointEntity = 746,
         UnKnownSymbol = 747,
-        NetEntity = 748,
+        NetEntity = Net,   // a net entity: 051 Gui/Report/AboveReport keys net errors by it
         SEGMENT = 749,
         CAVITY = 750,
-        JOINT = 751,
+        JOINT = Joint,   // an MFG joint entity: 051 Helper/MFG/MFGJointHelper compares entity Type; 070 WiringTable compares -7999
         ELECTRIC_DEV = 752,
-        NET_ENTITY = 753,
+        NET_ENTITY = Net,   // a net entity: 051 ReportNetList looks net errors up by it
         WIRING = 754,
         LocalWireOccurence = 755,
         LocalWire = 756,
@@ -800,7 +809,7 @@ namespace CircuitDesignPackage
         MulticoreWirePin = 769,
         MulticoreWire = 770,
         MulticoreWireGroup = 771,
-        _WIRE = 772,
+        _WIRE = Wire,   // a wire: 051 Helper/MFG/Arrage/frmWireList compares entity and SchmConn.Type
         _PIN = 773,
         _CHANNEL_PIN = 774,
         _CONNECTOR = 775,
@@ -831,7 +840,7 @@ namespace CircuitDesignPackage
         GENSVGPIN = 800,
         XREF_VALUE = 801,
         TYPE_UNDEFINED = 802,
-        NetSegment = 803,
+        NetSegment = Net,   // a net segment: 051 Create/MergeSegmentCreator stores 5001 where NetCreator stores NetSegment
         Terminator = 804,
         Connector_Asm = 805,
         PinLess_Connector = 806,
@@ -883,9 +892,9 @@ namespace CircuitDesignPackage
         UltrasonicWelding = 852,
         Connector_MFG_Joint = 853,
         RingTerminal = 854,
-        Multicore_Shield = 855,
-        Multicore_Twist = 856,
-        Multicore_Coax = 857,
+        Multicore_Shield = Shield,   // the shield kind 073 DrawingCmdMgr creates
+        Multicore_Twist = Twist,   // the twist kind 073 DrawingCmdMgr creates
+        Multicore_Coax = Coax,   // the coax kind 073 DrawingCmdMgr creates
         Connector_MFG_Tube = 858,
         Connector_MFG_Clip = 859,
         MFG_ETC = 860,

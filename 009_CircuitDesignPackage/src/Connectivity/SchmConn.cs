@@ -18,9 +18,11 @@ namespace CircuitDesignPackage.Connectivity
     public class SchmConn : Connectivity
     {
         // Type values ReportDocument (052) compares SchmConn.Type with; no copy held them, so they
-        // name the EntityType members the other callers compare SchmConn.Type with.
-        public const int WIRE = (int)EntityType.WIRE, NET = (int)EntityType.NET, CONNECTOR = (int)EntityType.CONNECTOR;
-        public const int CONNECTORSYMBOL = (int)EntityType.ConnectorSymbol, ELECTDEVICE = (int)EntityType.ElectricDevice;
+        // name the EntityType members the other callers compare SchmConn.Type with. The connector
+        // pair is the plug and the jack, the male and female connectors the first commit's report
+        // find helper (051 ReportFindHelper) picked in the same place.
+        public const int WIRE = (int)EntityType.WIRE, NET = (int)EntityType.NET, CONNECTOR = (int)EntityType.Plug;
+        public const int CONNECTORSYMBOL = (int)EntityType.Jack, ELECTDEVICE = (int)EntityType.ElectricDevice;
         #region 속성 변수
         /// <summary> 엔터티 커넥션 Id </summary>
         private string _entityConnId;

@@ -311,10 +311,10 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
             var connList = new List<string>();
             if (nodeIds == null) return connList;
 
-            foreach (EntityPack entity in this._design.CDocument.EntityMgr.Entities.Values)
+            foreach (var entity in this._design.CDocument.EntityMgr.Entities.Values.OfType<EntityPack>())
             {
                 if (entity == null) continue;
-                if (entity.Type != (int)MfgEntityCategory.InlinePort)
+                if (entity.Type != (int)MfgEntityType.MConn)   // the connector model (-8000), as the 051 copy tests
                     continue;
 
                 if (string.IsNullOrEmpty(entity.Name))

@@ -50,9 +50,10 @@ namespace CircuitDesignPresentor
             // The hole area and hole number of a connector symbol, as CSHoleBndCreator draws them.
             public const int HoleFigureCategory = -4000;
             public const int HoleNumberFigureCategory = -3999;
-            // A symbol's pin and attribute label, as SymbolPinCreator and
-            // SBDiagramAttributeCreator draw them.
-            public const int SymbolPinFigureCategory = (int)EntityType.Pin;
+            // Chosen: the symbol-pin kind this factory tells apart from a pin. A pin figure is 1000
+            // (EntityType.Pin, which SymbolPinCreator also writes), so this kind takes a number no
+            // other category uses. A symbol's attribute label is as SBDiagramAttributeCreator draws it.
+            public const int SymbolPinFigureCategory = -1001;
             public const int SymbolAttributeCategory = CircuitDesignPresentor.SymbolAttributeCategory.DiagramAttributeText;
             // The segments of a net and of a wire (5001, 5003).
             public const int NetFigureCategory = MfgConstant.CT_NET;

@@ -105,10 +105,7 @@ namespace CADvizor.Tests.Reports
             Path.GetDirectoryName(typeof(ReportPlugInJobTests).Assembly.Location),
             "..", "..", "..", "..", "projects", "CircuitDesignMain", "bin", "Debug", "Plugins"));
 
-        // The three entry classes show their results in FrmReportResult, which waits on the
-        // presentor's CircuitControllerFactory (through PnlSymbolDrawing); until it compiles the
-        // plug-in DLLs hold no IPlugIn type.
-        [Fact(Skip = "The entry classes wait on FrmReportResult (CircuitControllerFactory)")]
+        [Fact]
         public void TheLoaderFindsTheThreeReportPlugInsInThePluginsFolder()
         {
             var names = GenericPluginLoader.LoadPlugins(PluginsDir).Select(p => p.Name).OrderBy(n => n).ToList();

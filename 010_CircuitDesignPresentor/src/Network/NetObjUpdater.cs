@@ -28,7 +28,7 @@ namespace CircuitDesignPresentor.Network
             NetMessage req = new NetMessage(AccessConfigService.AccessConfiguration.User);
 
             // Saved where NetObjGetter.GetOpenDiagramList reads it.
-            NetQuery reqQuery = NetQueryCreator.Save(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, appId), CollectionNames.ProjectDiagramPair, dlst, false);
+            NetQuery reqQuery = NetQueryCreator.Save(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, appId), CollectionNames.OpenDiagramList, dlst, false);
             req.Queries.Add(reqQuery);
             MessageSender ms = new MessageSender(req);
 
@@ -74,7 +74,7 @@ namespace CircuitDesignPresentor.Network
             NetMessage req = new NetMessage(AccessConfigService.AccessConfiguration.User);
 
             // Saved where NetObjGetter.GetOpenDiagramList reads it.
-            NetQuery reqQuery = NetQueryCreator.Save(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, appId), CollectionNames.ProjectDiagramPair, dlst, false);
+            NetQuery reqQuery = NetQueryCreator.Save(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, appId), CollectionNames.OpenDiagramList, dlst, false);
             req.Queries.Add(reqQuery);
             MessageSender ms = new MessageSender(req);
 

@@ -67,7 +67,7 @@ namespace CircuitDesignPresentor.Network
 
             var msg = new NetMessage(AccessConfiguration.User);
             var dbName = DatabaseNames.GetName(AccessConfiguration.Domain, module);
-            NetObjAdder.AddSaveDoc(msg, dbName, CollectionNames.OpenDiagramPerService, objsForSave);
+            NetObjAdder.AddSaveDoc(msg, dbName, CollectionNames.OpenDiagramList, objsForSave);
             // Locks are released for the same ids taken off the lists, so a diagram is not left
             // listed as open while unlocked.
             NetObjUtil.AddReleaseLocks(msg, removeDiagramIds);

@@ -74,21 +74,21 @@ namespace CircuitDesignPresentor.Network
             var dn = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, _appId);
             // The design record is added first. The project update and the sheet parts that follow
             // all refer to its id.
-            NetObjAdder.AddSaveSzDoc(nm, dn, CollectionNames.Design, diagram.MetaData, "DesignDB", _projectId);
+            NetObjAdder.AddSaveSzDoc(nm, dn, CollectionNames.Project, diagram.MetaData, "DesignDB", _projectId);
             //================================== 프로젝트 정보 업데이트
-            var projectRead = NetObjGetter.FindDocument<ProjectDB>(dn, CollectionNames.Design, _projectId);
+            var projectRead = NetObjGetter.FindDocument<ProjectDB>(dn, CollectionNames.Project, _projectId);
             // If the target project is not found, the design is still saved but is not listed in
             // the project.
             if (projectRead != null)
             {
                 projectRead.AddDesign(diagram.MetaData.Id);
-                NetObjAdder.AddUpdateContent(nm, dn, CollectionNames.Design, projectRead);
+                NetObjAdder.AddUpdateContent(nm, dn, CollectionNames.Project, projectRead);
             }
             //================================= Circuit Sheet Entity 저장
             foreach (var o in diagram.EntityManagers)
-                NetObjAdder.AddSaveSzDoc(nm, dn, CollectionNames.MetaDataStructInfo, o, "EntityManager", newDgId);
+                NetObjAdder.AddSaveSzDoc(nm, dn, CollectionNames.EntityManager, o, "EntityManager", newDgId);
             //================================= Circuit Sheet Design 저장
-            NetObjAdder.AddSaveSzDoc(nm, dn, CollectionNames.Design, diagram.Sheet, "CircuitSheet", newDgId);
+            NetObjAdder.AddSaveSzDoc(nm, dn, CollectionNames.Project, diagram.Sheet, "CircuitSheet", newDgId);
 
             //================================= Circuit Sheet Drawing 저장 
             NetObjAdder.AddSaveSzDrawingDoc(nm, dn, CollectionNames.Drawing, diagram.PackedGeometry, newDgId, _appId);
@@ -97,17 +97,17 @@ namespace CircuitDesignPresentor.Network
             // modules skip them.
             if (_appId == Apps.CircuitDesigner.ToString())
             {
-                NetObjAdder.AddSaveSzDoc(nm, dn, CollectionNames.Report, diagram.WireListMgr, ReportType.WireList.ToString(), newDgId);
-                NetObjAdder.AddSaveSzDoc(nm, dn, CollectionNames.Report, diagram.ConnectorListMgr, ReportType.ConnectorList.ToString(), newDgId);
-                NetObjAdder.AddSaveSzDoc(nm, dn, CollectionNames.Report, diagram.OptionListMgr, ReportType.OptionList.ToString(), newDgId);
+                NetObjAdder.AddSaveSzDoc(nm, dn, CollectionNames.Report, diagram.WireListMgr, ReportType.Wire.ToString(), newDgId);
+                NetObjAdder.AddSaveSzDoc(nm, dn, CollectionNames.Report, diagram.ConnectorListMgr, ReportType.Connector.ToString(), newDgId);
+                NetObjAdder.AddSaveSzDoc(nm, dn, CollectionNames.Report, diagram.OptionListMgr, ReportType.Option.ToString(), newDgId);
                 NetObjAdder.AddSaveSzDoc(nm, dn, CollectionNames.Report, diagram.PartnumberListMgr, ReportType.Partnumber.ToString(), newDgId);
-                NetObjAdder.AddSaveSzReportFigureDoc(nm, dn, CollectionNames.Report, diagram.SymbolListMgr, ReportType.SymbolList.ToString(), newDgId);
+                NetObjAdder.AddSaveSzReportFigureDoc(nm, dn, CollectionNames.Report, diagram.SymbolListMgr, ReportType.Figure.ToString(), newDgId);
                 //================================= ManufacturferTreeView에 대해 저장 
                 bool isErr = false;
                 // The manufacturer tree always comes from the circuit designer database, whatever
                 // the active module's database name is.
                 var dnv = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.CircuitDesigner.ToString());
-                var cvt = NetObjGetter.FindDocument<CVTreeStructure>(dnv, CollectionNames.MetaDataStructInfo, "MfgTree", out isErr);
+                var cvt = NetObjGetter.FindDocument<CVTreeStructure>(dnv, CollectionNames.CVTreeStructure, "MfgTree", out isErr);
                 if (isErr)
                 {
                     // If the tree read fails, all queries gathered so far are dropped, so nothing

@@ -48,18 +48,18 @@ namespace CircuitDesignPresentor.Network
 
             // Each manager document is saved under the diagram id. The DesignDB and the history
             // manager are saved under the project id instead.
-            NetObjAdder.AddSaveSzDoc(nm, domain, CollectionNames.SzDocFolder, dgn.EntityMgr, "EntityManager", id);
-            NetObjAdder.AddSaveSzDoc(nm, domain, CollectionNames.SzDocFolder, dgn.EntityConnMgr, "EntityManager", id);
-            NetObjAdder.AddSaveSzDoc(nm, domain, CollectionNames.SzDocFolder, dgn.SchematicConnMgr, "EntityManager", id);
-            NetObjAdder.AddSaveSzDoc(nm, domain, CollectionNames.SzDocFolder, dgn.UsageMgr, "EntityManager", id);
-            NetObjAdder.AddSaveSzDoc(nm, domain, CollectionNames.SzDesignFolder, dgn.Sheet, "CircuitSheet", id);
+            NetObjAdder.AddSaveSzDoc(nm, domain, CollectionNames.EntityManager, dgn.EntityMgr, "EntityManager", id);
+            NetObjAdder.AddSaveSzDoc(nm, domain, CollectionNames.EntityManager, dgn.EntityConnMgr, "EntityManager", id);
+            NetObjAdder.AddSaveSzDoc(nm, domain, CollectionNames.EntityManager, dgn.SchematicConnMgr, "EntityManager", id);
+            NetObjAdder.AddSaveSzDoc(nm, domain, CollectionNames.EntityManager, dgn.UsageMgr, "EntityManager", id);
+            NetObjAdder.AddSaveSzDoc(nm, domain, CollectionNames.Project, dgn.Sheet, "CircuitSheet", id);
 
             CircuitDesignPackage.Document.DesignDB dgnDB = dgn.FromDB;
             // ProjectId and link ids are set right before DesignDB is serialized, so the saved
             // copy points back to its project and managers.
             dgnDB.ProjectId = _project.Id;
             dgnDB.SetLinkIds(_diagram);
-            NetObjAdder.AddSaveSzDoc(nm, domain, CollectionNames.SzDesignFolder, dgnDB, "DesignDB", _project.Id);
+            NetObjAdder.AddSaveSzDoc(nm, domain, CollectionNames.Project, dgnDB, "DesignDB", _project.Id);
             // Only an empty history manager carrying the id the DesignDB already references is
             // saved. Any existing history content is not included.
             CircuitDesignPackage.Manager.HistoryManager historyMgr = new CircuitDesignPackage.Manager.HistoryManager() { Id = dgnDB.HistoryMgrId };
@@ -70,19 +70,19 @@ namespace CircuitDesignPresentor.Network
             ZenbeNex.BasicFigureContainer bfc = _diagram.Presentor.FigureContainer as ZenbeNex.BasicFigureContainer;
             if (tag == Apps.CableLink.ToString())
             {
-                NetObjAdder.AddSaveSzDoc(nm, domain, CollectionNames.SzDocFolder, dgn.UnitRequestMgr, "EntityManager", id);
-                NetObjAdder.AddSaveSzDrawingDoc(nm, domain, CollectionNames.SzDrawingPageFolder, bfc, dgnDB.Id, tag);
+                NetObjAdder.AddSaveSzDoc(nm, domain, CollectionNames.EntityManager, dgn.UnitRequestMgr, "EntityManager", id);
+                NetObjAdder.AddSaveSzDrawingDoc(nm, domain, CollectionNames.Drawing, bfc, dgnDB.Id, tag);
             }
 
             if (tag == Apps.WireManufacture.ToString())
             {
-                NetObjAdder.AddSaveSzDoc(nm, domain, CollectionNames.SzReportFolder, dgn.WireListMgr, ReportType.Wire.ToString(), id);
-                NetObjAdder.AddSaveSzDoc(nm, domain, CollectionNames.SzReportFolder, dgn.ConnectorListMgr, ReportType.Connector.ToString(), id);
-                NetObjAdder.AddSaveSzDoc(nm, domain, CollectionNames.SzReportFolder, dgn.OptionListMgr, ReportType.Option.ToString(), id);
-                NetObjAdder.AddSaveSzDoc(nm, domain, CollectionNames.SzReportFolder, dgn.PartnumberListMgr, ReportType.Partnumber.ToString(), id);
-                NetObjAdder.AddSaveSzReportFigureDoc(nm, domain, CollectionNames.SzReportFolder, dgn.SymbolListMgr, ReportType.Figure.ToString(), id);
+                NetObjAdder.AddSaveSzDoc(nm, domain, CollectionNames.Report, dgn.WireListMgr, ReportType.Wire.ToString(), id);
+                NetObjAdder.AddSaveSzDoc(nm, domain, CollectionNames.Report, dgn.ConnectorListMgr, ReportType.Connector.ToString(), id);
+                NetObjAdder.AddSaveSzDoc(nm, domain, CollectionNames.Report, dgn.OptionListMgr, ReportType.Option.ToString(), id);
+                NetObjAdder.AddSaveSzDoc(nm, domain, CollectionNames.Report, dgn.PartnumberListMgr, ReportType.Partnumber.ToString(), id);
+                NetObjAdder.AddSaveSzReportFigureDoc(nm, domain, CollectionNames.Report, dgn.SymbolListMgr, ReportType.Figure.ToString(), id);
 
-                NetObjAdder.AddSaveSzDrawingDoc(nm, domain, CollectionNames.SzDrawingPageFolder, bfc, dgnDB.Id, tag);
+                NetObjAdder.AddSaveSzDrawingDoc(nm, domain, CollectionNames.Drawing, bfc, dgnDB.Id, tag);
             }
 
             // When a lock is requested but the open-diagram list can't be read, no message is
@@ -93,7 +93,7 @@ namespace CircuitDesignPresentor.Network
             if (_requestLock)
             {
                 SzLock szLock = new SzLock() { Id = _diagram.Id, User = AccessConfigService.AccessConfiguration.User, Tag = tag };
-                NetObjAdder.AddSaveDoc(nm, "auth", CollectionNames.CadAuth, szLock);
+                NetObjAdder.AddSaveDoc(nm, "auth", CollectionNames.SzLock, szLock);
             }
 
             return nm;
@@ -122,7 +122,7 @@ namespace CircuitDesignPresentor.Network
 
             string tag = AccessConfigService.AccessConfiguration.ActiveModule;
             string domain = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, tag);
-            CircuitDesignPackage.Document.EntityManager entyXMgr = NetObjGetter.FindDocument<CircuitDesignPackage.Document.EntityManager>(domain, CollectionNames.SzDocFolder, _project.FolderMgrId);
+            CircuitDesignPackage.Document.EntityManager entyXMgr = NetObjGetter.FindDocument<CircuitDesignPackage.Document.EntityManager>(domain, CollectionNames.EntityManager, _project.FolderMgrId);
             if (entyXMgr == null)
             { return false; }
 
@@ -131,7 +131,7 @@ namespace CircuitDesignPresentor.Network
             { return false; }
 
             dfn.ChildNodeIds.Add(dgnDB.Id);
-            NetObjAdder.AddUpdateContent(nm, domain, CollectionNames.SzDocFolder, entyXMgr);
+            NetObjAdder.AddUpdateContent(nm, domain, CollectionNames.EntityManager, entyXMgr);
             return true;
         }
 
@@ -147,7 +147,7 @@ namespace CircuitDesignPresentor.Network
                 _project.WireNamingCodes.Add(dgnDB.Code, new NamingCode() { StartNumber = dgnDB.StartCode });
             }
             string domain = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
-            NetObjAdder.AddUpdateContent(nm, domain, CollectionNames.SzDesignFolder, _project);
+            NetObjAdder.AddUpdateContent(nm, domain, CollectionNames.Project, _project);
         }
 
         /// <summary>
@@ -204,7 +204,7 @@ namespace CircuitDesignPresentor.Network
                 odl.DiagramIDs.Add(diagramId, new OpenedDiagramInfo() { Name = diagramName, User = AccessConfigService.AccessConfiguration.User });
             }
             string domain = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
-            NetObjAdder.AddSaveDoc(nm, domain, CollectionNames.CadProjMeta, odl);
+            NetObjAdder.AddSaveDoc(nm, domain, CollectionNames.OpenDiagramList, odl);
             return true;
         }
         #endregion

@@ -54,27 +54,27 @@ namespace CircuitDesignPresentor.Network
             string domain = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, tag);
             foreach (string id in ids)
             {
-                NetObjAdder.AddDeleteDoc(nm, domain, CollectionNames.SzDocFolder, id);
+                NetObjAdder.AddDeleteDoc(nm, domain, CollectionNames.EntityManager, id);
             }
 
-            NetObjAdder.AddDeleteDoc(nm, domain, CollectionNames.SzDesignFolder, _diagram.Id);
-            NetObjAdder.AddDeleteDoc(nm, domain, CollectionNames.SzDesignFolder, _diagram.SheetInfoId);
+            NetObjAdder.AddDeleteDoc(nm, domain, CollectionNames.Project, _diagram.Id);
+            NetObjAdder.AddDeleteDoc(nm, domain, CollectionNames.Project, _diagram.SheetInfoId);
             // The drawing page is keyed by the diagram id, matching how Create saves it with
             // dgnDB.Id.
-            NetObjAdder.AddDeleteDoc(nm, domain, CollectionNames.SzDrawingPageFolder, _diagram.Id);
+            NetObjAdder.AddDeleteDoc(nm, domain, CollectionNames.Drawing, _diagram.Id);
             if (!string.IsNullOrEmpty(_diagram.HistoryMgrId))
                 NetObjAdder.AddDeleteDoc(nm, domain, CollectionNames.CacheDocFolder, _diagram.HistoryMgrId);
 
             if (!string.IsNullOrEmpty(_diagram.WireListMgrId))
-                NetObjAdder.AddDeleteDoc(nm, domain, CollectionNames.SzReportFolder, _diagram.WireListMgrId);
+                NetObjAdder.AddDeleteDoc(nm, domain, CollectionNames.Report, _diagram.WireListMgrId);
             if (!string.IsNullOrEmpty(_diagram.ConnectorListMgrId))
-                NetObjAdder.AddDeleteDoc(nm, domain, CollectionNames.SzReportFolder, _diagram.ConnectorListMgrId);
+                NetObjAdder.AddDeleteDoc(nm, domain, CollectionNames.Report, _diagram.ConnectorListMgrId);
             if (!string.IsNullOrEmpty(_diagram.OptionListMgrId))
-                NetObjAdder.AddDeleteDoc(nm, domain, CollectionNames.SzReportFolder, _diagram.OptionListMgrId);
+                NetObjAdder.AddDeleteDoc(nm, domain, CollectionNames.Report, _diagram.OptionListMgrId);
             if (!string.IsNullOrEmpty(_diagram.PartnumberListMgrId))
-                NetObjAdder.AddDeleteDoc(nm, domain, CollectionNames.SzReportFolder, _diagram.PartnumberListMgrId);
+                NetObjAdder.AddDeleteDoc(nm, domain, CollectionNames.Report, _diagram.PartnumberListMgrId);
             if (!string.IsNullOrEmpty(_diagram.SymbolListMgrId))
-                NetObjAdder.AddDeleteDoc(nm, domain, CollectionNames.SzReportFolder, _diagram.SymbolListMgrId);
+                NetObjAdder.AddDeleteDoc(nm, domain, CollectionNames.Report, _diagram.SymbolListMgrId);
 
             if (!_deleteProject)
             {
@@ -89,7 +89,7 @@ namespace CircuitDesignPresentor.Network
                 if (_odl != null)
                 {
                     _odl.DiagramIDs.Remove(_diagram.Id);
-                    NetObjAdder.AddSaveDoc(nm, domain, CollectionNames.CadProjMeta, _odl);
+                    NetObjAdder.AddSaveDoc(nm, domain, CollectionNames.OpenDiagramList, _odl);
                 }
                 UpdateProject(nm);
             }
@@ -108,7 +108,7 @@ namespace CircuitDesignPresentor.Network
             // The out flag from the lookup also aborts the tree update, as well as a missing tree.
             bool culprit = false;
             string domain = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.WireManufacture.ToString());
-            CircuitDesignPackage.Misc.CVTreeStructure cvt = NetObjGetter.FindDocument<CircuitDesignPackage.Misc.CVTreeStructure>(domain, CollectionNames.SzDocFolder, "MfgTree", out culprit);
+            CircuitDesignPackage.Misc.CVTreeStructure cvt = NetObjGetter.FindDocument<CircuitDesignPackage.Misc.CVTreeStructure>(domain, CollectionNames.CVTreeStructure, "MfgTree", out culprit);
             // A non-short-circuit | is used, so culprit is tested even when cvt is null. The
             // result is the same as ||.
             if ((cvt == null) | culprit)
@@ -249,24 +249,24 @@ namespace CircuitDesignPresentor.Network
             string domainX = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, tagX);
             if (rmvSharedEntities.Count > 0)
             {
-                NetObjAdder.AddUpdateContent(nm, domainX, CollectionNames.SzDocFolder, shareConnMgr);
-                NetObjAdder.AddUpdateContent(nm, domainX, CollectionNames.SzDocFolder, sharedEntityMgr);
+                NetObjAdder.AddUpdateContent(nm, domainX, CollectionNames.EntityManager, shareConnMgr);
+                NetObjAdder.AddUpdateContent(nm, domainX, CollectionNames.EntityManager, sharedEntityMgr);
             }
             // Stored share connections that changed get saved even when nothing was removed. When
             // something was removed, the save above already covers them.
             if (shareConnIds.Count > 0 && rmvSharedEntities.Count == 0)
-                NetObjAdder.AddUpdateContent(nm, domainX, CollectionNames.SzDocFolder, shareConnMgr);
+                NetObjAdder.AddUpdateContent(nm, domainX, CollectionNames.EntityManager, shareConnMgr);
 
             // The creation manager is saved only when names from this diagram's own equipment were
             // freed. Names freed only from shared packs change ocm but are not sent.
             if (ReuseObjNames(eqpMgrMem, ocm, rmvSharedEntityPacks.Values))
-                NetObjAdder.AddUpdateContent(nm, domainX, CollectionNames.SzDocFolder, ocm);
+                NetObjAdder.AddUpdateContent(nm, domainX, CollectionNames.EntityManager, ocm);
 
             List<string> pinParentEntitylist = new List<string>(rmvPinNumbersPerPinParent.Keys);
-            var pmsDB = NetObjGetter.FindDocuments<PinManager>(domainX, CollectionNames.CacheConnMgrFolder, pinParentEntitylist, null);
+            var pmsDB = NetObjGetter.FindDocuments<PinManager>(domainX, CollectionNames.PinMgr, pinParentEntitylist, null);
             if (SyncPinNumbers(rmvPinNumbersPerPinParent, pmsDB))
             {
-                NetObjAdder.AddUpdateContent(nm, domainX, CollectionNames.CacheConnMgrFolder, pmsDB.Values);
+                NetObjAdder.AddUpdateContent(nm, domainX, CollectionNames.PinMgr, pmsDB.Values);
             }
             if (onlyMe)
                 RemoveUnusePinManagers(pmsDB, rmvSharedEntities, nm);
@@ -363,7 +363,7 @@ namespace CircuitDesignPresentor.Network
             {
                 if (rmvEntitis.ContainsKey(pm.Id))
                 {
-                    NetObjAdder.AddDeleteDoc(nm, domain, CollectionNames.CacheConnMgrFolder, pm.Id);
+                    NetObjAdder.AddDeleteDoc(nm, domain, CollectionNames.PinMgr, pm.Id);
                 }
             }
         }
@@ -376,12 +376,12 @@ namespace CircuitDesignPresentor.Network
         {
             string tag = AccessConfigService.AccessConfiguration.ActiveModule;
             string domain = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, tag);
-            ProjectDB projectMeta = NetObjGetter.FindDocument<ProjectDB>(domain, CollectionNames.SzDesignFolder, _project.Id);
+            ProjectDB projectMeta = NetObjGetter.FindDocument<ProjectDB>(domain, CollectionNames.Project, _project.Id);
             if (projectMeta == null)
             { return false; }
             projectMeta.DesignIds.Remove(_diagram.Id);
 
-            NetObjAdder.AddUpdateContent(nm, domain, CollectionNames.SzDesignFolder, projectMeta);
+            NetObjAdder.AddUpdateContent(nm, domain, CollectionNames.Project, projectMeta);
             UpdateFolderHierarchy(nm, projectMeta);
             return true;
         }
@@ -397,7 +397,7 @@ namespace CircuitDesignPresentor.Network
 
             string tag = AccessConfigService.AccessConfiguration.ActiveModule;
             string domain = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, tag);
-            CircuitDesignPackage.Document.EntityManager entyXMgr = NetObjGetter.FindDocument<CircuitDesignPackage.Document.EntityManager>(domain, CollectionNames.SzDocFolder, projectMeta.FolderMgrId);
+            CircuitDesignPackage.Document.EntityManager entyXMgr = NetObjGetter.FindDocument<CircuitDesignPackage.Document.EntityManager>(domain, CollectionNames.EntityManager, projectMeta.FolderMgrId);
             if (entyXMgr == null)
             { return false; }
 
@@ -405,7 +405,7 @@ namespace CircuitDesignPresentor.Network
             if (dfn != null)
             {
                 dfn.ChildNodeIds.Remove(_diagram.Id);
-                NetObjAdder.AddUpdateContent(nm, domain, CollectionNames.SzDocFolder, entyXMgr);
+                NetObjAdder.AddUpdateContent(nm, domain, CollectionNames.EntityManager, entyXMgr);
             }
 
             return true;
@@ -421,7 +421,7 @@ namespace CircuitDesignPresentor.Network
             string tag = AccessConfigService.AccessConfiguration.ActiveModule;
             string domain = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, tag);
 
-            Dictionary<string, CircuitDesignPackage.Document.DesignDB> dgndbs = NetObjGetter.FindDocuments<CircuitDesignPackage.Document.DesignDB>(domain, CollectionNames.SzDesignFolder, _project.Id, "DesignDB");
+            Dictionary<string, CircuitDesignPackage.Document.DesignDB> dgndbs = NetObjGetter.FindDocuments<CircuitDesignPackage.Document.DesignDB>(domain, CollectionNames.Project, _project.Id, "DesignDB");
             if (dgndbs == null)
             { return false; }
 
@@ -434,7 +434,7 @@ namespace CircuitDesignPresentor.Network
                 dgndb.SequenceNumber = sn;
                 sn++;
             }
-            NetObjAdder.AddUpdateContent(nm, domain, CollectionNames.SzDesignFolder, child);
+            NetObjAdder.AddUpdateContent(nm, domain, CollectionNames.Project, child);
             return true;
         }
         #endregion

@@ -47,11 +47,11 @@ namespace CircuitDesignPresentor.Network
             var db = DatabaseNames.GetName(AccessConfiguration.Domain, _appId);
             if(_uptDdb != null)
             {
-                NetObjAdder.AddUpdateContent(nm, db, CollectionNames.Diagram, _uptDdb);
+                NetObjAdder.AddUpdateContent(nm, db, CollectionNames.Project, _uptDdb);
             }
             if(_uptSheet != null)
             {
-                NetObjAdder.AddUpdateContent(nm, db, CollectionNames.Diagram, _uptSheet);
+                NetObjAdder.AddUpdateContent(nm, db, CollectionNames.Project, _uptSheet);
             }
            
             return nm;
@@ -72,7 +72,7 @@ namespace CircuitDesignPresentor.Network
             {
                 _uptPdb.WireNamingCodes.Add(_uptDdb.Code, new NamingCode());
                 var db = DatabaseNames.GetName(AccessConfiguration.Domain, _appId);
-                NetObjAdder.AddUpdateContent(nm, db, CollectionNames.Diagram, _uptPdb);
+                NetObjAdder.AddUpdateContent(nm, db, CollectionNames.Project, _uptPdb);
             }
         }
 
@@ -100,7 +100,8 @@ namespace CircuitDesignPresentor.Network
             else attr.Add(CVTreeAttr.ItemCode.ToString(), pn);
 
             var db = DatabaseNames.GetName(AccessConfiguration.Domain, _appId);
-            NetObjAdder.AddUpdateContent(nm, db, CollectionNames.EntityManager, _uptCvt);
+            // Saved whole, as CVTreeStructureUpdate stores the tree (plain, not packed).
+            NetObjAdder.AddSaveDoc(nm, db, CollectionNames.CVTreeStructure, _uptCvt);
         }
 
         /// <summary>
@@ -125,13 +126,13 @@ namespace CircuitDesignPresentor.Network
             symbolMgr.SetLinkIds(_uptDdb.SymbolListMgrId, _uptDdb);
 
             var db = DatabaseNames.GetName(AccessConfiguration.Domain, _appId);
-            NetObjAdder.AddUpdateContent(nm, db, CollectionNames.ReportType, wlMgr);
-            NetObjAdder.AddUpdateContent(nm, db, CollectionNames.ReportType, cnMgr);
-            NetObjAdder.AddUpdateContent(nm, db, CollectionNames.ReportType, pnMgr);
-            NetObjAdder.AddUpdateContent(nm, db, CollectionNames.ReportType, opMgr);
+            NetObjAdder.AddUpdateContent(nm, db, CollectionNames.Report, wlMgr);
+            NetObjAdder.AddUpdateContent(nm, db, CollectionNames.Report, cnMgr);
+            NetObjAdder.AddUpdateContent(nm, db, CollectionNames.Report, pnMgr);
+            NetObjAdder.AddUpdateContent(nm, db, CollectionNames.Report, opMgr);
             // The symbol list holds figures, so it goes through the figure-specific adder rather
             // than the plain one.
-            NetObjAdder.AddUpdateReportFigureManagerContent(nm, db, CollectionNames.ReportType, symbolMgr);
+            NetObjAdder.AddUpdateReportFigureManagerContent(nm, db, CollectionNames.Report, symbolMgr);
         }
 
         /// <summary>

@@ -41,8 +41,8 @@ namespace CircuitDesignPresentor.Network
 
             // The metadata document is filed under the project Id; the entity managers, sheet,
             // reports and drawing are filed under the diagram Id.
-            NetObjAdder.AddSaveSzDoc(nm, dbName, CollectionNames.Diagram, _diagramMem.MetaData, "DesignDB", _projectId);
-            NetObjAdder.AddDeleteDoc(_reverseNm, dbName, CollectionNames.Diagram, _diagramMem.MetaData.Id);
+            NetObjAdder.AddSaveSzDoc(nm, dbName, CollectionNames.Project, _diagramMem.MetaData, "DesignDB", _projectId);
+            NetObjAdder.AddDeleteDoc(_reverseNm, dbName, CollectionNames.Project, _diagramMem.MetaData.Id);
 
             var entityMgrs = _diagramMem.EntityManagers;
             foreach(var entityMgr in entityMgrs)
@@ -53,16 +53,16 @@ namespace CircuitDesignPresentor.Network
                 NetObjAdder.AddSaveSzDoc(nm, dbName, CollectionNames.EntityManager, entityMgr, serverType, diaId);
                 NetObjAdder.AddDeleteDoc(_reverseNm, dbName, CollectionNames.EntityManager, entityMgr.Id);
             }
-            NetObjAdder.AddSaveSzDoc(nm, dbName, CollectionNames.Diagram, _diagramMem.Sheet, "CircuitSheet", diaId);
-            NetObjAdder.AddDeleteDoc(_reverseNm, dbName, CollectionNames.Diagram, _diagramMem.Sheet.Id);
+            NetObjAdder.AddSaveSzDoc(nm, dbName, CollectionNames.Project, _diagramMem.Sheet, "CircuitSheet", diaId);
+            NetObjAdder.AddDeleteDoc(_reverseNm, dbName, CollectionNames.Project, _diagramMem.Sheet.Id);
             if (actMod == Apps.PhysicalRouting.ToString())
             {
-                NetObjAdder.AddSaveSzDoc(nm, dbName, CollectionNames.ReportType, _diagramMem.WireListMgr, ReportType.Wire.ToString(), diaId);
-                NetObjAdder.AddSaveSzDoc(nm, dbName, CollectionNames.ReportType, _diagramMem.ConnectorListMgr, ReportType.Connector.ToString(), diaId);
-                NetObjAdder.AddSaveSzDoc(nm, dbName, CollectionNames.ReportType, _diagramMem.OptionListMgr, ReportType.Option.ToString(), diaId);
-                NetObjAdder.AddSaveSzDoc(nm, dbName, CollectionNames.ReportType, _diagramMem.PartnumberListMgr, ReportType.Partnumber.ToString(), diaId);
+                NetObjAdder.AddSaveSzDoc(nm, dbName, CollectionNames.Report, _diagramMem.WireListMgr, ReportType.Wire.ToString(), diaId);
+                NetObjAdder.AddSaveSzDoc(nm, dbName, CollectionNames.Report, _diagramMem.ConnectorListMgr, ReportType.Connector.ToString(), diaId);
+                NetObjAdder.AddSaveSzDoc(nm, dbName, CollectionNames.Report, _diagramMem.OptionListMgr, ReportType.Option.ToString(), diaId);
+                NetObjAdder.AddSaveSzDoc(nm, dbName, CollectionNames.Report, _diagramMem.PartnumberListMgr, ReportType.Partnumber.ToString(), diaId);
                 var fignMgr = _diagramMem.SymbolListMgr;
-                NetObjAdder.AddSaveSzReportFigureDoc(nm, dbName, CollectionNames.ReportType, fignMgr, ReportType.SymbolList.ToString(), diaId);
+                NetObjAdder.AddSaveSzReportFigureDoc(nm, dbName, CollectionNames.Report, fignMgr, ReportType.Figure.ToString(), diaId);
             }
             // The drawing is deleted by the diagram Id, which means it is stored under that Id
             // rather than its own.

@@ -38,7 +38,7 @@ namespace CircuitDesignPresentor.Network
         {
             var actMod = AccessConfiguration.ActiveModule;
             var dbName = DatabaseNames.GetName(AccessConfiguration.Domain, actMod);
-            if(_dgn == null)  _dgn = NetObjGetter.FindDocument<DesignDB>(dbName, CollectionNames.Diagram, _diagramId);
+            if(_dgn == null)  _dgn = NetObjGetter.FindDocument<DesignDB>(dbName, CollectionNames.Project, _diagramId);
             if (_dgn == null) return null;
             
             var openedDiaLdList = NetObjGetter.GetOpenDiagramList(_dgn.ProjectId, actMod);
@@ -50,7 +50,7 @@ namespace CircuitDesignPresentor.Network
                 // The lock is written to the auth database, not the module's own database, keyed
                 // by the diagram Id with the module as tag.
                 var lc = new SzLock {Id = _dgn.Id, User = AccessConfiguration.User, Tag = actMod};
-                NetObjAdder.AddSaveDoc(nm, "auth", CollectionNames.AuthLock, lc);
+                NetObjAdder.AddSaveDoc(nm, "auth", CollectionNames.SzLock, lc);
                 // Overwrites any existing entry, so the latest locking user replaces the previous
                 // one for this diagram.
                 if (openedDiaLdList.DiagramIDs.ContainsKey(_dgn.Id))
@@ -69,14 +69,14 @@ namespace CircuitDesignPresentor.Network
                         User = AccessConfiguration.User
                     });
                 }
-                NetObjAdder.AddSaveDoc(nm, dbName, CollectionNames.Project, openedDiaLdList);
+                NetObjAdder.AddSaveDoc(nm, dbName, CollectionNames.OpenDiagramList, openedDiaLdList);
             }
 
             NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.EntityManager, _dgn.EntityMgrId);
             NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.EntityManager, _dgn.EntityConnMgrId);
             NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.EntityManager, _dgn.SchematicConnMgrId);
             NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.EntityManager, _dgn.DesignUsageMgrId);
-            NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.Diagram, _dgn.SheetInfoId);
+            NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.Project, _dgn.SheetInfoId);
             // The unit request manager exists only for the HarnessDesignEditor; the report lists
             // are read only by PhysicalRouting and ReportViewer.
             if (actMod == Apps.HarnessDesignEditor.ToString())
@@ -85,11 +85,11 @@ namespace CircuitDesignPresentor.Network
             }
             if (actMod == Apps.PhysicalRouting.ToString() || actMod == Apps.ReportViewer.ToString())
             {
-                NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.ReportType, _dgn.WireListMgrId);
-                NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.ReportType, _dgn.ConnectorListMgrId);
-                NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.ReportType, _dgn.OptionListMgrId);
-                NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.ReportType, _dgn.PartnumberListMgrId);
-                NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.ReportType, _dgn.SymbolListMgrId);
+                NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.Report, _dgn.WireListMgrId);
+                NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.Report, _dgn.ConnectorListMgrId);
+                NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.Report, _dgn.OptionListMgrId);
+                NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.Report, _dgn.PartnumberListMgrId);
+                NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.Report, _dgn.SymbolListMgrId);
             }
             // Geometry is optional because the drawing is the largest part; it is keyed by the
             // diagram Id.

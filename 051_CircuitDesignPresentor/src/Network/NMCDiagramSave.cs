@@ -100,7 +100,7 @@ namespace CircuitDesignPresentor.Network {
             var logger = _app.Logger;
             var pdb = _diagram.Project.PDB;
             var namePrj = DatabaseNames.GetName(AccessConfiguration.Domain, _appId);
-            var mgrs = NetObjGetter.FindDocuments<EntityManager>(namePrj, CollectionNames.Entity,
+            var mgrs = NetObjGetter.FindDocuments<EntityManager>(namePrj, CollectionNames.EntityManager,
                 new List<string> { pdb.EntityMgrId, pdb.ShareConnMgrId }, null);
             if (mgrs == null){
                 if (logger != null) logger.Error("Has none project's entity mgr or shared conn mgr!");
@@ -112,13 +112,13 @@ namespace CircuitDesignPresentor.Network {
 
             _semDB = mgrs[pdb.EntityMgrId];
             _scmDB = mgrs[pdb.ShareConnMgrId];
-            _ocmDB = NetObjGetter.FindDocument<ObjectCreationManager>(namePrj, CollectionNames.Entity, pdb.ObjectCreationMgrId, null);
+            _ocmDB = NetObjGetter.FindDocument<ObjectCreationManager>(namePrj, CollectionNames.EntityManager, pdb.ObjectCreationMgrId, null);
             if (_ocmDB == null) {
                 if (logger != null) logger.Error("Has none object creation mgr!");
                 return null;
             }
             // 2) get pin numbers
-            _pms = NetObjGetter.FindDocuments<PinManager>(namePrj, CollectionNames.PinNumber,
+            _pms = NetObjGetter.FindDocuments<PinManager>(namePrj, CollectionNames.PinMgr,
                 _diagram.SharedPinNumberMgr.Entities.Keys, null);
             // Missing pin managers are not fatal; syncing starts from an empty set and builds
             // managers as needed.
@@ -156,33 +156,33 @@ namespace CircuitDesignPresentor.Network {
             /////////////////////////
             NetObjUtil.AddLocks(_nm, _lckDiagramIds, _appId);
             NetObjAdder.AddUpdateContent(_nm, namePrj, 
-                CollectionNames.Entity, _semDB);
+                CollectionNames.EntityManager, _semDB);
             NetObjAdder.AddUpdateContent(_nm, namePrj, 
-                CollectionNames.Entity, _scmDB);
+                CollectionNames.EntityManager, _scmDB);
             NetObjAdder.AddUpdateContent(_nm, namePrj, 
-                CollectionNames.Entity, _ocmDB);
+                CollectionNames.EntityManager, _ocmDB);
             NetObjAdder.AddUpdateContent(_nm, namePrj, 
-                CollectionNames.PinNumber, _pms.Values);
+                CollectionNames.PinMgr, _pms.Values);
             /////////////////////////
             // wirelist manager
             NetObjAdder.AddUpdateContent<EntityManager>(_nm, namePrj,
-                CollectionNames.Entity, diagram.EntityMgr);
+                CollectionNames.EntityManager, diagram.EntityMgr);
             NetObjAdder.AddUpdateContent<EntityManager>(_nm, namePrj, 
-                CollectionNames.Entity, diagram.EntityConnMgr);
+                CollectionNames.EntityManager, diagram.EntityConnMgr);
             NetObjAdder.AddUpdateContent<EntityManager>(_nm, namePrj, 
-                CollectionNames.Entity, diagram.SchematicConnMgr);
+                CollectionNames.EntityManager, diagram.SchematicConnMgr);
             NetObjAdder.AddUpdateContent<EntityManager>(_nm, namePrj, 
-                CollectionNames.Entity, diagram.UsageMgr);
+                CollectionNames.EntityManager, diagram.UsageMgr);
 
             NetObjAdder.AddUpdateContent<CircuitSheet>(_nm, namePrj,
-                CollectionNames.Design, diagram.Sheet);
+                CollectionNames.Project, diagram.Sheet);
 
 
             if(_appId == Apps.MECLEditor.ToString())
             {
                 // Add Unrequest Manger
                 NetObjAdder.AddUpdateContent<EntityManager>(_nm, namePrj,
-                CollectionNames.Entity, diagram.UnitRequestMgr);
+                CollectionNames.EntityManager, diagram.UnitRequestMgr);
             }
             if (_appId == Apps.WireList.ToString()){
                 NetObjAdder.AddUpdateContent<ReportManager>(_nm, namePrj, 
@@ -202,18 +202,20 @@ namespace CircuitDesignPresentor.Network {
             var container =
                 _diagram.Presentor.FigureContainer
                     as ZenbeNex.BasicFigureContainer;
-             // The figure container is saved under the diagram id.
-             _nm.Queries.Add(NetQueryCreator.UpdateSzDocFigureContainerContent(
-                namePrj, CollectionNames.SzDocument,
-                container, _diagram.Id));
-            NetObjAdder.AddSaveSzImageDoc(_nm, namePrj, CollectionNames.SzImage, container);
+             // The figure container is saved under the diagram id, as a whole document: the
+             // create message stores a drawing only in some modules, so an update alone could
+             // find none to change.
+             _nm.Queries.Add(NetQueryCreator.SaveSzDrawingDoc(
+                namePrj, CollectionNames.Drawing,
+                container, _diagram.Id, _appId));
+            NetObjAdder.AddSaveSzImageDoc(_nm, namePrj, CollectionNames.BinaryImages, container);
             
             // add history
             // only when not presaved
             if(UpdateSavedHistory(_nm) == 0) {
                 DesignDB insDesignDB = _diagram.CDocument.FromDB;
                 NetObjAdder.AddUpdateContent(_nm, namePrj, 
-                    CollectionNames.Design, insDesignDB);
+                    CollectionNames.Project, insDesignDB);
             }
             return _nm;
         }
@@ -288,7 +290,7 @@ namespace CircuitDesignPresentor.Network {
                 isNotInDBYet = false;
             } else {
                 histMgr = NetObjGetter.FindDocument<HistoryManager>(nameSpaceKM, 
-                    CollectionNames.PinNumber, histMgrId, null);
+                    CollectionNames.CacheDocFolder, histMgrId, null);
                 result = 1;
                 isNotInDBYet = true;
                 // The id is set but no record was found, so a new record is saved under the same
@@ -304,7 +306,7 @@ namespace CircuitDesignPresentor.Network {
             // Users are looked up in the "auth" database. Without a user, -1 is returned and no
             // history query is added.
             var user = NetObjGetter.FindDocument<SzUser>("auth", 
-                CollectionNames.User, userId, null);
+                CollectionNames.SzUser, userId, null);
             if (user == null) return -1;
 
             // Server time is used rather than local time, so saves made from different machines
@@ -319,11 +321,11 @@ namespace CircuitDesignPresentor.Network {
             // add output
             if (!isNotInDBYet) {
                 NetObjAdder.AddSaveSzDoc(nm, nameSpaceKM, 
-                    CollectionNames.PinNumber, histMgr, "HistoryManager", _project.Id);
+                    CollectionNames.CacheDocFolder, histMgr, "HistoryManager", _project.Id);
             } else {
                 // when exists
                 NetObjAdder.AddUpdateContent(nm, nameSpaceKM, 
-                    CollectionNames.PinNumber, histMgr);
+                    CollectionNames.CacheDocFolder, histMgr);
             }
 
             return result;
@@ -561,7 +563,7 @@ namespace CircuitDesignPresentor.Network {
 
                 // The delete query goes into the message during sync. It therefore comes after any
                 // closing queries and before the lock and update queries.
-                NetObjAdder.AddDeleteDoc(_nm, dbNames, CollectionNames.PinNumber, ce.Id);
+                NetObjAdder.AddDeleteDoc(_nm, dbNames, CollectionNames.PinMgr, ce.Id);
             }
 
             // remove object creation info

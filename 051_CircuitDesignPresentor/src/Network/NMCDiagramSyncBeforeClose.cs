@@ -48,7 +48,7 @@ namespace CircuitDesignPresentor.Network
             // count matches the diagram's shared pin entries.
             List<string> pmIds = new List<string>(_diagram.SharedPinNumberMgr.Entities.Keys);
             Dictionary<string, CircuitDesignPackage.Manager.PinManager> pmDBs = NetObjGetter.FindDocuments<CircuitDesignPackage.Manager.PinManager>(
-                dbName, CollectionNames.PinNumberMgr, pmIds);
+                dbName, CollectionNames.PinMgr, pmIds);
             if (pmDBs == null) return null;
 
             // This also changes the in-memory share connections. Their usage counts are reset from
@@ -63,7 +63,7 @@ namespace CircuitDesignPresentor.Network
                 // locks for ids that are not yet locked. This changes the list the caller passed
                 // in.
                 Dictionary<string, NetDataAccess.SzLock> lcks = NetObjGetter.FindDocuments<NetDataAccess.SzLock>(
-                    "auth", CollectionNames.LockDB, _lckDiagramIds);
+                    "auth", CollectionNames.SzLock, _lckDiagramIds);
 
                 foreach (var kvp in lcks) { _lckDiagramIds.Remove(kvp.Value.Id); }
                 NetObjUtil.AddLocks(nm, _lckDiagramIds, appId);
@@ -80,7 +80,7 @@ namespace CircuitDesignPresentor.Network
                 NetObjAdder.AddUpdateContent(nm, dbName, CollectionNames.EntityManager, ocmDB);
 
             if (SyncPinNumbers(unusedShareEntities, pmDBs))
-                NetObjAdder.AddUpdateContent(nm, dbName, CollectionNames.PinNumberMgr, pmDBs.Values);
+                NetObjAdder.AddUpdateContent(nm, dbName, CollectionNames.PinMgr, pmDBs.Values);
 
 
             // This must come after SyncPinNumbers, which skips the unused ids that are deleted
@@ -289,7 +289,7 @@ namespace CircuitDesignPresentor.Network
                 ids.Add(sxi.Id);
             }
 
-            NetObjAdder.AddDeleteDoc(nm, dbName, CollectionNames.PinNumberMgr, ids);
+            NetObjAdder.AddDeleteDoc(nm, dbName, CollectionNames.PinMgr, ids);
 
             return true;
         }

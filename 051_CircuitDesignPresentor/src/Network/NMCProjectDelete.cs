@@ -43,17 +43,16 @@ namespace CircuitDesignPresentor.Network {
                 , _project.HarnessCodeMgrId, _project.FolderMgrId, _project.ObjectCreationMgrId};
 
             var dbName = DatabaseNames.GetName(AccessConfiguration.Domain, _am);
-            foreach (var id in collectionId) NetObjAdder.AddDeleteDoc(nm, dbName, CollectionNames.Managers, id);    //ModuleManagers
+            foreach (var id in collectionId) NetObjAdder.AddDeleteDoc(nm, dbName, CollectionNames.EntityManager, id);    //ModuleManagers
 
             // Only entities that hold pins have a document in the pins collection, keyed by the
             // entity id.
-            foreach (var e in from e in _sem.Entities.Values where e is IPinContainer select e)NetObjAdder.AddDeleteDoc(nm, dbName, CollectionNames.Pins, e.Id);     //Pins
+            foreach (var e in from e in _sem.Entities.Values where e is IPinContainer select e)NetObjAdder.AddDeleteDoc(nm, dbName, CollectionNames.PinMgr, e.Id);     //Pins
 
-            NetObjAdder.AddDeleteDoc(nm, dbName, CollectionNames.BuildLists, _project.BuildListIds);    //Build Lists
-            // The project id is also deleted from the build list collection, since the importer
-            // saves the project metadata there under that id.
-            NetObjAdder.AddDeleteDoc(nm, dbName, CollectionNames.BuildLists, _project.Id);
-            NetObjAdder.AddDeleteDoc(nm, dbName, CollectionNames.Projects, _project.Id);    //Project
+            NetObjAdder.AddDeleteDoc(nm, dbName, CollectionNames.Project, _project.BuildListIds);    //Build Lists
+            // The project record is kept beside its build lists, where NMCProjectCreate and the
+            // importer save it.
+            NetObjAdder.AddDeleteDoc(nm, dbName, CollectionNames.Project, _project.Id);    //Project
 
             foreach (var diagram in _diagrams) {    //이미 Document에서 Delete를 했으므로 excludDB = true와 _project = null을 한다 그렇지 않으면 Detail정보도 지워진다. 
                 // A null project with the exclude flag set avoids deleting detail data a second
@@ -79,7 +78,7 @@ namespace CircuitDesignPresentor.Network {
             var exist = false;
             var dbName = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.CAVIZORVWX.ToString());
             var cvTreeStructure =
-                NetObjGetter.FindDocument<CVTreeStructure>(dbName, CollectionNames.Managers
+                NetObjGetter.FindDocument<CVTreeStructure>(dbName, CollectionNames.CVTreeStructure
                     , "MfgTree", out exist);
 
             // The tree is left alone when it is missing or when the out flag is set.
@@ -97,7 +96,8 @@ namespace CircuitDesignPresentor.Network {
             }
             cvTreeStructure.Nodes.Remove(_project.Id);
 
-            NetObjAdder.AddUpdateContent(nm, dbName, CollectionNames.Managers, cvTreeStructure);
+            // Saved whole, as CVTreeStructureUpdate stores the tree (plain, not packed).
+            NetObjAdder.AddSaveDoc(nm, dbName, CollectionNames.CVTreeStructure, cvTreeStructure);
             return cvTreeStructure;
         }
 

@@ -33,10 +33,10 @@ namespace CircuitDesignPresentor.Network {
             UpdateCVTreeStructure(nm);
             var dbName = DatabaseNames.GetName(AccessConfiguration.Domain, _appId);
 
-            // Project metadata is saved to the build list collection with no parent id; its
-            // reverse delete uses the same id.
-            NetObjAdder.AddSaveSzDoc(nm, dbName, CollectionNames.BuildLists, _projectMem.MetaData, "ProjectDB", string.Empty);
-            NetObjAdder.AddDeleteDoc(_reverseNm, dbName, CollectionNames.BuildLists, _projectMem.MetaData.Id);
+            // Project metadata is saved beside the build lists, with no parent id; its reverse
+            // delete uses the same id.
+            NetObjAdder.AddSaveSzDoc(nm, dbName, CollectionNames.Project, _projectMem.MetaData, "ProjectDB", string.Empty);
+            NetObjAdder.AddDeleteDoc(_reverseNm, dbName, CollectionNames.Project, _projectMem.MetaData.Id);
 
             var projectId = _projectMem.MetaData.Id;
             const string key = "EntityManager";
@@ -44,16 +44,16 @@ namespace CircuitDesignPresentor.Network {
             foreach (var mgr in entityMgr) {
                 // Each manager is saved with the project id as parent, and its id is added to the
                 // reverse message for rollback.
-                NetObjAdder.AddSaveSzDoc(nm, dbName, CollectionNames.Managers, mgr, key, projectId);
-                NetObjAdder.AddDeleteDoc(_reverseNm, dbName, CollectionNames.Managers, mgr.Id);
+                NetObjAdder.AddSaveSzDoc(nm, dbName, CollectionNames.EntityManager, mgr, key, projectId);
+                NetObjAdder.AddDeleteDoc(_reverseNm, dbName, CollectionNames.EntityManager, mgr.Id);
             }
 
-            NetObjAdder.AddSaveSzDoc(nm, dbName, CollectionNames.Managers, _projectMem.ObjCreationMgr, "ObjectCreationManager", projectId);
-            NetObjAdder.AddDeleteDoc(_reverseNm, dbName, CollectionNames.Managers, _projectMem.ObjCreationMgr.Id);
+            NetObjAdder.AddSaveSzDoc(nm, dbName, CollectionNames.EntityManager, _projectMem.ObjCreationMgr, "ObjectCreationManager", projectId);
+            NetObjAdder.AddDeleteDoc(_reverseNm, dbName, CollectionNames.EntityManager, _projectMem.ObjCreationMgr.Id);
 
             foreach (var buildList in _projectMem.BuildLists) {
-                NetObjAdder.AddSaveSzDoc(nm, dbName, CollectionNames.BuildLists, buildList, "BuildListDB", projectId);
-                NetObjAdder.AddDeleteDoc(_reverseNm, dbName, CollectionNames.BuildLists, buildList.Id);
+                NetObjAdder.AddSaveSzDoc(nm, dbName, CollectionNames.Project, buildList, "BuildListDB", projectId);
+                NetObjAdder.AddDeleteDoc(_reverseNm, dbName, CollectionNames.Project, buildList.Id);
             }
 
             foreach (var e in _projectMem.PinNumberMgr.Entities.Values) {
@@ -62,8 +62,8 @@ namespace CircuitDesignPresentor.Network {
                 // skipped.
                 if(pinMgr == null) continue;
 
-                NetObjAdder.AddSaveSzDoc(nm, dbName, CollectionNames.Pins, pinMgr, "PinManager", projectId);
-                NetObjAdder.AddDeleteDoc(_reverseNm, dbName, CollectionNames.Pins, pinMgr.Id);
+                NetObjAdder.AddSaveSzDoc(nm, dbName, CollectionNames.PinMgr, pinMgr, "PinManager", projectId);
+                NetObjAdder.AddDeleteDoc(_reverseNm, dbName, CollectionNames.PinMgr, pinMgr.Id);
             }
             
             return nm;
@@ -75,7 +75,7 @@ namespace CircuitDesignPresentor.Network {
             var exist = false;
             var dbName = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.CAVIZORVWX.ToString());
             var cvTreeStructure =
-                NetObjGetter.FindDocument<CVTreeStructure>(dbName, CollectionNames.Managers
+                NetObjGetter.FindDocument<CVTreeStructure>(dbName, CollectionNames.CVTreeStructure
                     , "MfgTree", out exist);
 
             // The tree is left alone when the out flag is set; a missing tree is created below

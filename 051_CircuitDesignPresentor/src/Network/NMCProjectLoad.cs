@@ -23,17 +23,17 @@ namespace CircuitDesignPresentor.Network {
 
             var dbName = DatabaseNames.GetName(AccessConfiguration.Domain, _am);
             // The entity manager id is not read here; the entity manager is passed in already.
-            NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.Managers, _project.ShareConnMgrId);  
-            NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.Managers, _project.OptionMgrId);     //Board Option Function Use's
-            NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.Managers, _project.HarnessCodeMgrId);    
-            NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.Managers, _project.FolderMgrId);
-            NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.Managers, _project.ObjectCreationMgrId);  
+            NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.EntityManager, _project.ShareConnMgrId);  
+            NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.EntityManager, _project.OptionMgrId);     //Board Option Function Use's
+            NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.EntityManager, _project.HarnessCodeMgrId);    
+            NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.EntityManager, _project.FolderMgrId);
+            NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.EntityManager, _project.ObjectCreationMgrId);  
 
             // Skipped when there are no build list ids, so no empty read is sent.
-            if (_project.BuildListIds != null && _project.BuildListIds.Count != 0) NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.BuildLists, _project.BuildListIds);
+            if (_project.BuildListIds != null && _project.BuildListIds.Count != 0) NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.Project, _project.BuildListIds);
 
             // Pin documents are keyed by entity id, so the entity keys select which pins to read.
-            if (_mem.Entities != null && _mem.Entities.Count != 0) NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.Pins, _mem.Entities.Keys);
+            if (_mem.Entities != null && _mem.Entities.Count != 0) NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.PinMgr, _mem.Entities.Keys);
             return nm;
         }
 

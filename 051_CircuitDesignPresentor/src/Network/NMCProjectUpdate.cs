@@ -27,7 +27,7 @@ namespace CircuitDesignPresentor.Network
         {
             var nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
             var dn = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, _appId);
-            NetObjAdder.AddUpdateContent(nm, dn, CollectionNames.Design, _projectMeta);
+            NetObjAdder.AddUpdateContent(nm, dn, CollectionNames.Project, _projectMeta);
             UpdateCVTreeStructure(nm);
             return nm;
         }
@@ -47,7 +47,8 @@ namespace CircuitDesignPresentor.Network
             // is then saved again.
             _cvt.Nodes[id].Name = name;
             var dn = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, _appId);
-            NetObjAdder.AddUpdateContent(nm, dn, CollectionNames.MetaDataStructInfo, _cvt);
+            // Saved whole, as CVTreeStructureUpdate stores the tree (plain, not packed).
+            NetObjAdder.AddSaveDoc(nm, dn, CollectionNames.CVTreeStructure, _cvt);
         }
 
         public NetMessage Reverse()

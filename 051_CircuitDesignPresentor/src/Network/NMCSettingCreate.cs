@@ -6,8 +6,8 @@ using NetDataPkg;
 namespace CircuitDesignPresentor.Network
 {
     /// <summary>
-    /// Saves project settings and user constraints in the project manager database, whatever module
-    /// is active.
+    /// Saves project settings and user constraints in the domain's common database, whatever module
+    /// is active, where NetObjGetter.GetProjectSetting and GetUserConstraint read them.
     /// </summary>
     public class NMCSettingCreate : INetMessageCreator
     {
@@ -22,21 +22,21 @@ namespace CircuitDesignPresentor.Network
 
         public NetMessage Create()
         {
-            var appId = Apps.ProjectManager.ToString();
+            var appId = Apps.Common.ToString();
             var nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
             var dn = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, appId);
             if (_ps != null)
             {
-                // Settings are stored per module. For example, module "CircuitDesigner" gives the
-                // id "CircuitDesigner" followed by the project manager app name.
+                // The setting is kept under its own id (the project's); its category names the
+                // module, e.g. module "Logic" gives "LogicCommon".
                 var id = AccessConfigService.AccessConfiguration.ActiveModule + appId; 
-                NetObjAdder.AddSaveSzDoc(nm, dn, CollectionNames.Design, _ps, id, string.Empty);
+                NetObjAdder.AddSaveSzDoc(nm, dn, CollectionNames.ProjectSetting, _ps, id, string.Empty);
             }
             // Either argument may be null. That part is then left out, and both null gives an
             // empty message.
             if (_uc != null)
             {
-                NetObjAdder.AddSaveSzDoc(nm, dn, CollectionNames.Ruleset, _uc, "UserConstraint", string.Empty);
+                NetObjAdder.AddSaveSzDoc(nm, dn, CollectionNames.UserConstraint, _uc, "UserConstraint", string.Empty);
             }
             return nm;
         }

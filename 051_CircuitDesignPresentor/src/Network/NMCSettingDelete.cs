@@ -5,8 +5,7 @@ using NetDataPkg;
 namespace CircuitDesignPresentor.Network
 {
     /// <summary>
-    /// Removes a project's records from both the design and ruleset collections of the project
-    /// manager database.
+    /// Removes a project's setting and user constraint from the domain's common database.
     /// </summary>
     public class NMCSettingDelete : INetMessageCreator
     {
@@ -20,11 +19,11 @@ namespace CircuitDesignPresentor.Network
         public NetMessage Create()
         {
             var nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
-            var dn = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.ProjectManager.ToString());
+            var dn = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Common.ToString());
             // The same id is used in both collections, so settings and constraints are deleted
             // together.
-            NetObjAdder.AddDeleteDoc(nm, dn, CollectionNames.Design, _projectId);
-            NetObjAdder.AddDeleteDoc(nm, dn, CollectionNames.Ruleset, _projectId);
+            NetObjAdder.AddDeleteDoc(nm, dn, CollectionNames.ProjectSetting, _projectId);
+            NetObjAdder.AddDeleteDoc(nm, dn, CollectionNames.UserConstraint, _projectId);
             return nm;
         }
 

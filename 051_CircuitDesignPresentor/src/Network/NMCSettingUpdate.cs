@@ -31,7 +31,7 @@ namespace CircuitDesignPresentor.Network
         public NetMessage Create()
         {
             var nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
-            var dn = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.ProjectManager.ToString());
+            var dn = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Common.ToString());
             // Each item becomes its own update query, in list order.
             if (_pss != null)
             {
@@ -39,7 +39,7 @@ namespace CircuitDesignPresentor.Network
                 {
                     if (p == null)
                         continue;
-                    NetObjAdder.AddUpdateContent(nm, dn, CollectionNames.Design, p);
+                    NetObjAdder.AddUpdateContent(nm, dn, CollectionNames.ProjectSetting, p);
                 }
             }
             if (_ucs != null)
@@ -48,7 +48,7 @@ namespace CircuitDesignPresentor.Network
                 {
                     if (u == null)
                         continue;
-                    NetObjAdder.AddUpdateContent(nm, dn, CollectionNames.Ruleset, u);
+                    NetObjAdder.AddUpdateContent(nm, dn, CollectionNames.UserConstraint, u);
                 }
             }
 

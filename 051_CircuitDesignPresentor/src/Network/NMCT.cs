@@ -35,7 +35,7 @@ namespace CircuitDesignPresentor.Network
       if (prj == null)
       {
         string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, appId);
-        prj = NetObjGetter.FindDocument<ProjectDB>(dbName, CollectionNames.WireSys, projectId);
+        prj = NetObjGetter.FindDocument<ProjectDB>(dbName, CollectionNames.Project, projectId);
       }
       if (prj == null) return false;
 
@@ -57,7 +57,7 @@ namespace CircuitDesignPresentor.Network
       if (prj == null)
       {
         string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, appId);
-        prj = NetObjGetter.FindDocument<ProjectDB>(dbName, CollectionNames.WireSys, projectId);
+        prj = NetObjGetter.FindDocument<ProjectDB>(dbName, CollectionNames.Project, projectId);
       }
       if (prj == null) return false;
 
@@ -195,7 +195,7 @@ namespace CircuitDesignPresentor.Network
       resultDiagramIds = new List<string>();
       var otherUserLocked = false;
       var dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, appId);
-      var diagrams = NetObjGetter.FindDocuments<DesignDB>(dbName, CollectionNames.WireSys, projectId, "DesignDB", out otherUserLocked);
+      var diagrams = NetObjGetter.FindDocuments<DesignDB>(dbName, CollectionNames.Project, projectId, "DesignDB", out otherUserLocked);
 
       if (otherUserLocked) return Handshakes.FailNetMessageSend;
 
@@ -297,7 +297,7 @@ namespace CircuitDesignPresentor.Network
       if (ids == null)
       {
         var dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
-        var prj = NetObjGetter.FindDocument<ProjectDB>(dbName, CollectionNames.WireSys, projectId);
+        var prj = NetObjGetter.FindDocument<ProjectDB>(dbName, CollectionNames.Project, projectId);
         if (prj == null) return Handshakes.FailNetMessageSend;
 
         ids = new List<string>(prj.DesignIds.Keys);

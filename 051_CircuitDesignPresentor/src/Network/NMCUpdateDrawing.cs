@@ -26,7 +26,7 @@ namespace CircuitDesignPresentor.Network {
             // on unchecked.
             var figures = _diagram.Presentor.FigureContainer as BasicFigureContainer;
             // Drawing is saved under the diagram id and the given app id, not the active module.
-            NetObjAdder.AddSaveSzDrawingDoc(nm, dbName, CollectionNames.Drawings, figures, _diagram.Id, _appId);
+            NetObjAdder.AddSaveSzDrawingDoc(nm, dbName, CollectionNames.Drawing, figures, _diagram.Id, _appId);
             // Images go to a separate collection from the drawing so they can be updated by
             // themselves.
             NetObjAdder.AddSaveSzImageDoc(nm, dbName, CollectionNames.BinaryImages, figures);

@@ -21,12 +21,12 @@ namespace CircuitDesignPresentor.Network
             // project level.
             if (appId == Apps.CablePlanner.ToString())
             {
-                NetObjAdder.AddReadDoc(nm, dn, CollectionNames.MetaDataStructInfo, project.EntityMgrId);
-                NetObjAdder.AddReadDoc(nm, dn, CollectionNames.MetaDataStructInfo, project.ShareConnMgrId);
+                NetObjAdder.AddReadDoc(nm, dn, CollectionNames.EntityManager, project.EntityMgrId);
+                NetObjAdder.AddReadDoc(nm, dn, CollectionNames.EntityManager, project.ShareConnMgrId);
             }
             // The option and harness code managers are read for every module.
-            NetObjAdder.AddReadDoc(nm, dn, CollectionNames.MetaDataStructInfo, project.OptionMgrId);
-            NetObjAdder.AddReadDoc(nm, dn, CollectionNames.MetaDataStructInfo, project.HarnessCodeMgrId);
+            NetObjAdder.AddReadDoc(nm, dn, CollectionNames.EntityManager, project.OptionMgrId);
+            NetObjAdder.AddReadDoc(nm, dn, CollectionNames.EntityManager, project.HarnessCodeMgrId);
         }
 
         public static void SetNetMsgForAllDesignMgrEntities(NetMessage nm, Dictionary<string, DesignDB> designMap, string appId)
@@ -40,11 +40,11 @@ namespace CircuitDesignPresentor.Network
             {
                 if (appId == Apps.CablePlanner.ToString())
                 {
-                    NetObjAdder.AddReadDoc(nm, dn, CollectionNames.MetaDataStructInfo, d.DesignUsageMgrId);
-                    NetObjAdder.AddReadDoc(nm, dn, CollectionNames.MetaDataStructInfo, d.EntityConnMgrId);
+                    NetObjAdder.AddReadDoc(nm, dn, CollectionNames.EntityManager, d.DesignUsageMgrId);
+                    NetObjAdder.AddReadDoc(nm, dn, CollectionNames.EntityManager, d.EntityConnMgrId);
                 }
-                NetObjAdder.AddReadDoc(nm, dn, CollectionNames.MetaDataStructInfo, d.SchematicConnMgrId);
-                NetObjAdder.AddReadDoc(nm, dn, CollectionNames.MetaDataStructInfo, d.EntityMgrId);
+                NetObjAdder.AddReadDoc(nm, dn, CollectionNames.EntityManager, d.SchematicConnMgrId);
+                NetObjAdder.AddReadDoc(nm, dn, CollectionNames.EntityManager, d.EntityMgrId);
             }
         }
     }

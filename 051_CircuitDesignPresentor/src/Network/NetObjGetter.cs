@@ -34,7 +34,8 @@ namespace CircuitDesignPresentor.Network
     /// <summary>
     /// Reads documents from the server over MessageSender and rebuilds design, project, symbol and
     /// setting objects. Documents in the MsgPack collections are wrapped in an SzDoc and their
-    /// Content is unpacked with MsgPack, while all others are read straight from BSON.
+    /// Content is unpacked with MsgPack; all others are read in the form they were written (an
+    /// SzDoc wrapper is unpacked, a plain document read straight from BSON).
     /// </summary>
     public static partial class NetObjGetter
     {
@@ -128,7 +129,7 @@ namespace CircuitDesignPresentor.Network
                 }
                 else
                 {
-                    var obj = BsonSerializer.Deserialize<T>(doc);
+                    var obj = DocumentAsWritten<T>(doc);
                     if (obj != null)
                     {
                         if (!dic.ContainsKey(obj.Id)) dic.Add(obj.Id, obj);
@@ -306,7 +307,7 @@ namespace CircuitDesignPresentor.Network
             }
             else
             {
-                var obj = BsonSerializer.Deserialize<T>(doc);
+                var obj = DocumentAsWritten<T>(doc);
                 return obj;
             }
         }
@@ -403,7 +404,7 @@ namespace CircuitDesignPresentor.Network
                 }
                 else
                 {
-                    var obj = BsonSerializer.Deserialize<T>(doc);
+                    var obj = DocumentAsWritten<T>(doc);
                     if (obj != null)
                     {
                         if (!dic.ContainsKey(obj.Id)) dic.Add(obj.Id, obj);
@@ -633,7 +634,7 @@ namespace CircuitDesignPresentor.Network
             {
                 foreach (var doc in nq.BsonDocuments)
                 {
-                    if (nq.CollectionName.Equals(NetDataPkg.CollectionNames.DesignEntity.ToString()))
+                    if (nq.CollectionName.Equals(NetDataPkg.CollectionNames.EntityManager.ToString()))
                     {
                         var szDoc = BsonSerializer.Deserialize<SzDoc>(doc);
                         if (szDoc == null) continue;
@@ -644,7 +645,7 @@ namespace CircuitDesignPresentor.Network
                         }
                     }
 
-                    if (nq.CollectionName.Equals(NetDataPkg.CollectionNames.DesignSheet.ToString()))
+                    if (nq.CollectionName.Equals(NetDataPkg.CollectionNames.Project.ToString()))
                     {
                         var szDoc = BsonSerializer.Deserialize<SzDoc>(doc);
                         if (szDoc == null) continue;
@@ -654,7 +655,7 @@ namespace CircuitDesignPresentor.Network
                         dgn.Sheet = sheet;
                     }
 
-                    if (nq.CollectionName.Equals(NetDataPkg.CollectionNames.DesignReport.ToString()))
+                    if (nq.CollectionName.Equals(NetDataPkg.CollectionNames.Report.ToString()))
                     {
                         var szDoc = BsonSerializer.Deserialize<SzDoc>(doc);
                         if (szDoc == null) continue;
@@ -781,7 +782,7 @@ namespace CircuitDesignPresentor.Network
             {
                 foreach (var doc in nq.BsonDocuments)
                 {
-                    if (nq.CollectionName.Equals(NetDataPkg.CollectionNames.DesignEntity.ToString()))
+                    if (nq.CollectionName.Equals(NetDataPkg.CollectionNames.EntityManager.ToString()))
                     {
                         var szDoc = BsonSerializer.Deserialize<SzDoc>(doc);
                         if (szDoc == null) continue;
@@ -792,7 +793,7 @@ namespace CircuitDesignPresentor.Network
                         }
                     }
 
-                    if (nq.CollectionName.Equals(NetDataPkg.CollectionNames.DesignSheet.ToString()))
+                    if (nq.CollectionName.Equals(NetDataPkg.CollectionNames.Project.ToString()))
                     {
                         var szDoc = BsonSerializer.Deserialize<SzDoc>(doc);
                         if (szDoc == null) continue;
@@ -842,28 +843,28 @@ namespace CircuitDesignPresentor.Network
         {
             NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
             string dbName = NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain
-                , CommPackage.Apps.WiringSystem.ToString());
+                , AccessConfigService.AccessConfiguration.ActiveModule);
 
             foreach (DesignDB ddb in ddbs)
             {
                 if (loads.ContainsKey(CircuitDesignPackage.Document.DocumentCategory.Entity))
-                    NetObjAdder.AddReadDoc(nm, dbName, NetDataPkg.CollectionNames.DesignEntity, ddb.EntityMgrId);
+                    NetObjAdder.AddReadDoc(nm, dbName, NetDataPkg.CollectionNames.EntityManager, ddb.EntityMgrId);
 
                 if (loads.ContainsKey(CircuitDesignPackage.Document.DocumentCategory.EntityConnectivity))
-                    NetObjAdder.AddReadDoc(nm, dbName, NetDataPkg.CollectionNames.DesignEntity, ddb.EntityConnMgrId);
+                    NetObjAdder.AddReadDoc(nm, dbName, NetDataPkg.CollectionNames.EntityManager, ddb.EntityConnMgrId);
 
                 if (loads.ContainsKey(CircuitDesignPackage.Document.DocumentCategory.SchematicConnectivity))
-                    NetObjAdder.AddReadDoc(nm, dbName, NetDataPkg.CollectionNames.DesignEntity, ddb.SchematicConnMgrId);
+                    NetObjAdder.AddReadDoc(nm, dbName, NetDataPkg.CollectionNames.EntityManager, ddb.SchematicConnMgrId);
 
                 if (loads.ContainsKey(CircuitDesignPackage.Document.DocumentCategory.DesignUsage))
-                    NetObjAdder.AddReadDoc(nm, dbName, NetDataPkg.CollectionNames.DesignEntity, ddb.DesignUsageMgrId);
+                    NetObjAdder.AddReadDoc(nm, dbName, NetDataPkg.CollectionNames.EntityManager, ddb.DesignUsageMgrId);
 
                 if (loads.ContainsKey(CircuitDesignPackage.Document.DocumentCategory.UnitRequest))
-                    NetObjAdder.AddReadDoc(nm, dbName, NetDataPkg.CollectionNames.DesignEntity, ddb.UnitRequestMgrId);
+                    NetObjAdder.AddReadDoc(nm, dbName, NetDataPkg.CollectionNames.EntityManager, ddb.UnitRequestMgrId);
 
 
                 if (loads.ContainsKey(CircuitDesignPackage.Document.DocumentCategory.Sheet))
-                    NetObjAdder.AddReadDoc(nm, dbName, NetDataPkg.CollectionNames.DesignSheet, ddb.SheetInfoId);
+                    NetObjAdder.AddReadDoc(nm, dbName, NetDataPkg.CollectionNames.Project, ddb.SheetInfoId);
 
                 if (loads.ContainsKey(CircuitDesignPackage.Document.DocumentCategory.Geometry))
                     NetObjAdder.AddReadDoc(nm, dbName, NetDataPkg.CollectionNames.Drawing, ddb.Id);
@@ -891,7 +892,7 @@ namespace CircuitDesignPresentor.Network
             string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, tag);
             // The project's entity manager is fetched first because NMCProjectLoad needs it to
             // build the rest of the request.
-            EntityManager emgr = FindDocument<EntityManager>(dbName, NetDataPkg.CollectionNames.DesignEntity, project.EntityMgrId);
+            EntityManager emgr = FindDocument<EntityManager>(dbName, NetDataPkg.CollectionNames.EntityManager, project.EntityMgrId);
             if (emgr == null) return null;
 
             FileProjectMem fpm = new FileProjectMem(project, originalProjectId) {Tag = tag};
@@ -916,7 +917,7 @@ namespace CircuitDesignPresentor.Network
             {
                 foreach (var doc in nq.BsonDocuments)
                 {
-                    if (nq.CollectionName.Equals(NetDataPkg.CollectionNames.DesignEntity.ToString()))
+                    if (nq.CollectionName.Equals(NetDataPkg.CollectionNames.EntityManager.ToString()))
                     {
                         var szDoc = BsonSerializer.Deserialize<SzDoc>(doc);
                         if (szDoc == null) continue;
@@ -927,7 +928,7 @@ namespace CircuitDesignPresentor.Network
                             emgrs[szDoc.Id] = em;
                         }
 
-                        // One DesignEntity document can both fill a manager slot and be the
+                        // One EntityManager document can both fill a manager slot and be the
                         // object-creation manager when the ids match.
                         if (project.ObjectCreationMgrId.Equals(szDoc.Id))
                         {
@@ -936,7 +937,7 @@ namespace CircuitDesignPresentor.Network
                         }
 
                     }
-                    if (nq.CollectionName.Equals(NetDataPkg.CollectionNames.DesignSheet.ToString()))
+                    if (nq.CollectionName.Equals(NetDataPkg.CollectionNames.Project.ToString()))
                     {
                         var szDoc = BsonSerializer.Deserialize<SzDoc>(doc);
                         if (szDoc == null) continue;
@@ -944,7 +945,7 @@ namespace CircuitDesignPresentor.Network
                         fpm.BuildLists.Add(sheet);
                     }
 
-                    if (nq.CollectionName.Equals(NetDataPkg.CollectionNames.DesignPin.ToString()))
+                    if (nq.CollectionName.Equals(NetDataPkg.CollectionNames.PinMgr.ToString()))
                     {
                         var szDoc = BsonSerializer.Deserialize<SzDoc>(doc);
                         if (szDoc == null) continue;
@@ -988,7 +989,7 @@ namespace CircuitDesignPresentor.Network
 
             bool netError = false;
             string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, tag);
-            CVTreeStructure tsp = FindDocument<CVTreeStructure>(dbName, CollectionNames.DesignEntity, "MfgTree", out netError);
+            CVTreeStructure tsp = FindDocument<CVTreeStructure>(dbName, CollectionNames.CVTreeStructure, "MfgTree", out netError);
             if (netError || tsp == null) return;
 
             if (!tsp.Nodes.ContainsKey(projectId)) return;
@@ -1022,7 +1023,7 @@ namespace CircuitDesignPresentor.Network
             {
                 foreach (var doc in nq.BsonDocuments)
                 {
-                    if (nq.CollectionName.Equals(NetDataPkg.CollectionNames.DesignEntity.ToString()))
+                    if (nq.CollectionName.Equals(NetDataPkg.CollectionNames.EntityManager.ToString()))
                     {
                         var szDoc = BsonSerializer.Deserialize<SzDoc>(doc);
                         if (szDoc == null) continue;
@@ -1083,7 +1084,7 @@ namespace CircuitDesignPresentor.Network
                 && appId != CommPackage.Apps.DataManagement.ToString()) return result;
 
             string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, appId);
-            ObjectCreationManager objMgr = FindDocument<ObjectCreationManager>(dbName, CollectionNames.DesignEntity, creationMgrId);
+            ObjectCreationManager objMgr = FindDocument<ObjectCreationManager>(dbName, CollectionNames.EntityManager, creationMgrId);
             if (objMgr == null) return result;
 
             ObjectCreationInfo info = objMgr.CreationInfo(mainType, subType);
@@ -1148,7 +1149,7 @@ namespace CircuitDesignPresentor.Network
         {
             bool netError = false;
             string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, appId);
-            var dgmList = FindDocument<OpenDiagramList>(dbName, CollectionNames.ProjectDiagramPair, projectId, out netError);
+            var dgmList = FindDocument<OpenDiagramList>(dbName, CollectionNames.OpenDiagramList, projectId, out netError);
             if (netError) return null;
 
             // A project with no stored list gets a new empty one; null means a network error.
@@ -1160,7 +1161,7 @@ namespace CircuitDesignPresentor.Network
         {
             bool netError = false;
             string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, appId);
-            var dgmLists = FindDocuments<OpenDiagramList>(dbName, CollectionNames.ProjectDiagramPair, projectIds, out netError);
+            var dgmLists = FindDocuments<OpenDiagramList>(dbName, CollectionNames.OpenDiagramList, projectIds, out netError);
             if (netError) return null;
 
             var lst = new List<OpenDiagramList>(dgmLists.Values);
@@ -1540,7 +1541,7 @@ namespace CircuitDesignPresentor.Network
         public static Dictionary<string, ZenbeNex.BasicFigureContainer> GetSymbolFcMapBySymbolNodeCategory(int symbolNodeCatg)
         {
             string dbName = NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, CommPackage.Apps.SymbolEditor.ToString());
-            CircuitDesignPackage.Misc.CVTreeStructure tsp = FindDocument<CircuitDesignPackage.Misc.CVTreeStructure>(dbName, CollectionNames.DesignEntity, "SymbolTree");
+            CircuitDesignPackage.Misc.CVTreeStructure tsp = FindDocument<CircuitDesignPackage.Misc.CVTreeStructure>(dbName, CollectionNames.CVTreeStructure, "SymbolTree");
             if (tsp == null) return new Dictionary<string, BasicFigureContainer>();
 
             List<string> symbolIds = new List<string>();

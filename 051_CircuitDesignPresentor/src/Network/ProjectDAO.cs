@@ -121,7 +121,7 @@ namespace CircuitDesignPresentor.Network
                 CircuitDesignPackage.Manager.PinManager pm = pair as CircuitDesignPackage.Manager.PinManager;
                 if (pm == null) continue;
 
-                NetObjAdder.AddSaveSzDoc<CircuitDesignPackage.Manager.PinManager>(nm, dbName, CollectionNames.PinNumberMgr, pm, "PinManager", bondedId_PROJECT);
+                NetObjAdder.AddSaveSzDoc<CircuitDesignPackage.Manager.PinManager>(nm, dbName, CollectionNames.PinMgr, pm, "PinManager", bondedId_PROJECT);
             }
 
             foreach (CircuitDesignPackage.Document.DesignDB diagram in diagrams.Values)
@@ -161,12 +161,12 @@ namespace CircuitDesignPresentor.Network
                 // the diagram without them.
                 if (_appId == CommPackage.Apps.WiringHarness.ToString())
                 {
-                    NetObjAdder.AddSaveSzDoc<CircuitDesignPackage.Report.ReportManager>(nm, dbName, CollectionNames.ReportMgr, diagramMem.WireListMgr, CircuitDesignPackage.Report.ReportType.WireList.ToString(), bondedId_DIAGRAM);
-                    NetObjAdder.AddSaveSzDoc<CircuitDesignPackage.Report.ReportManager>(nm, dbName, CollectionNames.ReportMgr, diagramMem.ConnectorListMgr, CircuitDesignPackage.Report.ReportType.ConnectorList.ToString(), bondedId_DIAGRAM);
-                    NetObjAdder.AddSaveSzDoc<CircuitDesignPackage.Report.ReportManager>(nm, dbName, CollectionNames.ReportMgr, diagramMem.OptionListMgr, CircuitDesignPackage.Report.ReportType.OptionList.ToString(), bondedId_DIAGRAM);
-                    NetObjAdder.AddSaveSzDoc<CircuitDesignPackage.Report.ReportManager>(nm, dbName, CollectionNames.ReportMgr, diagramMem.PartnumberListMgr, CircuitDesignPackage.Report.ReportType.PartnumberList.ToString(), bondedId_DIAGRAM);
+                    NetObjAdder.AddSaveSzDoc<CircuitDesignPackage.Report.ReportManager>(nm, dbName, CollectionNames.Report, diagramMem.WireListMgr, CircuitDesignPackage.Report.ReportType.Wire.ToString(), bondedId_DIAGRAM);
+                    NetObjAdder.AddSaveSzDoc<CircuitDesignPackage.Report.ReportManager>(nm, dbName, CollectionNames.Report, diagramMem.ConnectorListMgr, CircuitDesignPackage.Report.ReportType.Connector.ToString(), bondedId_DIAGRAM);
+                    NetObjAdder.AddSaveSzDoc<CircuitDesignPackage.Report.ReportManager>(nm, dbName, CollectionNames.Report, diagramMem.OptionListMgr, CircuitDesignPackage.Report.ReportType.Option.ToString(), bondedId_DIAGRAM);
+                    NetObjAdder.AddSaveSzDoc<CircuitDesignPackage.Report.ReportManager>(nm, dbName, CollectionNames.Report, diagramMem.PartnumberListMgr, CircuitDesignPackage.Report.ReportType.Partnumber.ToString(), bondedId_DIAGRAM);
 
-                    NetObjAdder.AddSaveSzReportFigureDoc(nm, dbName, CollectionNames.ReportMgr, diagramMem.SymbolListMgr, CircuitDesignPackage.Report.ReportType.SymbolList.ToString(), bondedId_DIAGRAM);
+                    NetObjAdder.AddSaveSzReportFigureDoc(nm, dbName, CollectionNames.Report, diagramMem.SymbolListMgr, CircuitDesignPackage.Report.ReportType.Figure.ToString(), bondedId_DIAGRAM);
                 }
             }
 

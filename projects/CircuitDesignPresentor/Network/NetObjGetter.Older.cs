@@ -24,8 +24,9 @@ namespace CircuitDesignPresentor.Network
         /// <summary>
         /// The collection each document type is read from by the older forms: where the current
         /// messages write it (ProjectDAO's NMCProjectCreate/NMCProjectCopy keep the project, its
-        /// diagrams, sheets and build lists in Project and its managers in EntityManager;
-        /// NMCDiagramCreate keeps the history manager in CacheDocFolder; CVTreeStructureUpdate the
+        /// diagrams, sheets and build lists in Project and its managers in EntityManager, the pin
+        /// managers in PinMgr as Project does, the report managers in Report, the open-project list
+        /// in WireSys; NMCDiagramCreate keeps the history manager in CacheDocFolder; CVTreeStructureUpdate the
         /// trees in CVTreeStructure; the symbol editor its documents and managers in SymbolDocument and
         /// SymbolManager; the login and user registration the users in auth's SzUser and UserDtl).
         /// The older callers name one type under many Tables names (a project under Project, PROJECT,
@@ -40,8 +41,10 @@ namespace CircuitDesignPresentor.Network
             { typeof(BuildListDB), CollectionNames.Project },
             { typeof(EntityManager), CollectionNames.EntityManager },
             { typeof(ObjectCreationManager), CollectionNames.EntityManager },
-            { typeof(PinManager), CollectionNames.PinNumberMgr },
+            { typeof(PinManager), CollectionNames.PinMgr },
             { typeof(HistoryManager), CollectionNames.CacheDocFolder },
+            { typeof(CircuitDesignPackage.Report.ReportManager), CollectionNames.Report },
+            { typeof(OpenProjectList), CollectionNames.WireSys },
             { typeof(CVTreeStructure), CollectionNames.CVTreeStructure },
             { typeof(SymbolDocument), CollectionNames.SymbolDocument },
             { typeof(SymbolManager), CollectionNames.SymbolManager },
@@ -70,12 +73,13 @@ namespace CircuitDesignPresentor.Network
         /// <summary>
         /// The current writers keep most documents as an SzDoc whose Content is the object packed
         /// with MsgPack (NetObjAdder.AddSaveSzDoc), others as plain BSON (AddSaveDoc); each stored
-        /// document is read in the form it was written.
+        /// document is read in the form it was written (the current reads of NetObjGetter.cs use
+        /// it too).
         /// </summary>
-        private static T OlderFormDocument<T>(BsonDocument doc) where T : class
+        private static T DocumentAsWritten<T>(BsonDocument doc) where T : class
         {
             if (doc == null) return null;
-            if (typeof(T) != typeof(SzDoc) && doc.Contains("Content") && doc.Contains("CategoryName"))
+            if (!typeof(SzDoc).IsAssignableFrom(typeof(T)) && doc.Contains("Content") && doc.Contains("CategoryName"))
                 return MsgPackSzrUtil.Unpack<T>(BsonSerializer.Deserialize<SzDoc>(doc).Content);
             return BsonSerializer.Deserialize<T>(doc);
         }
@@ -90,7 +94,7 @@ namespace CircuitDesignPresentor.Network
             var dic = new Dictionary<string, T>();
             foreach (var doc in docs)
             {
-                T obj = OlderFormDocument<T>(doc);
+                T obj = DocumentAsWritten<T>(doc);
                 if (obj != null && !dic.ContainsKey(obj.Id)) dic.Add(obj.Id, obj);
             }
             return dic;
@@ -101,7 +105,7 @@ namespace CircuitDesignPresentor.Network
         {
             netError = false;
             if (string.IsNullOrEmpty(id)) return null;
-            return OlderFormDocument<T>(FindBsonDocument(OlderFormDatabase(app), OlderFormCollection<T>(table), Query.EQ("_id", id), out netError));
+            return DocumentAsWritten<T>(FindBsonDocument(OlderFormDatabase(app), OlderFormCollection<T>(table), Query.EQ("_id", id), out netError));
         }
 
         public static T FindOneDocument<T>(Tables table, string id, string app)

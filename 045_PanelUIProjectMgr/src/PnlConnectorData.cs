@@ -557,7 +557,7 @@ namespace PanelUI.ProjectMgr
             CreateConnectorInfo createConn = new CreateConnectorInfo();
             createConn.connData = cdg;
             createConn.CreateConnType = type;
-            createConn.EntityType = (EntityType)ConnectivityClass.BasicConn;
+            createConn.EntityType = EntityType.Mfg_Connector;
             createConn.TableColumnCnt = tableColumnCnt;
             createConn.SideFigure = sideConnF;
             IEnumerable<MFGWireData> _wireReport = ReportQueries.FindWireList<MFGWireData>(_app.ActiveDesign);

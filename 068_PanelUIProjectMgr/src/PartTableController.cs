@@ -13,6 +13,7 @@ namespace PanelUI.ProjectMgr
     using CircuitDesignPresentor.Network;
     using CommPackage;
     using LocalizationPackage;
+    using NetDataAccess;
     using NetDataPkg;
     using PartNumber = CircuitDesignPackage.Manager.List.PartNumber;
 
@@ -34,7 +35,7 @@ namespace PanelUI.ProjectMgr
             this._app = app;
             // The message is tied to the user and module that are current when the controller is
             // built.
-            this._nm = new NetMessage(AccessConfigService.AccessConfiguration.User, AccessConfigService.AccessConfiguration.ActiveModule);
+            this._nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
             this._checkPartNumber = new Dictionary<string, string>();
 
             if (partListTbl != null)
@@ -303,8 +304,8 @@ namespace PanelUI.ProjectMgr
                 {
                     partNumberMgr = new EntityManager { Id = partManageId };
                     _partListTbl.SetPartNumbersToGrid(new List<PartNumber>());
-                    NetDataPkg.NetQuery nq = new NetQuery(Operations.ToRepos);
-                    NetObjAdder.AddCreateLargeDoc(partNumberMgr, "EntityManager", diagramId, nq);
+                    NetObjUtil.SendSaveSzDoc(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule),
+                        CollectionNames.EntityManager, partNumberMgr, diagramId);
                 }
                 else
                 {

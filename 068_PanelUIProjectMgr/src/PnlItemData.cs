@@ -67,7 +67,7 @@ namespace PanelUI.ProjectMgr
                 
                 return;
             }
-            BindingList<CircuitDesignPresentor.Helper.MFG.DataPoint> ldps = new BindingList<CircuitDesignPresentor.Helper.MFG.DataPoint>();
+            BindingList<DataPoint> ldps = new BindingList<DataPoint>();
             double sum = 0;
             foreach (KeyValuePair<string, TopologyItemData> pair in _itemdata)
             {
@@ -75,7 +75,7 @@ namespace PanelUI.ProjectMgr
               // A missing or null property counts as zero, so it adds a bar of height 0 and
               // nothing to the sum.
               if (ov == null) ov = 0;
-                   CircuitDesignPresentor.Helper.MFG. DataPoint dp = new CircuitDesignPresentor.Helper.MFG.DataPoint(pair.Key, System.Convert.ToDouble(ov));
+                   DataPoint dp = new DataPoint(pair.Key, System.Convert.ToDouble(ov));
 
                   ldps.Add(dp);
                   // Example: items with values 12.5, 0 and 7 give three bars and a sum of 19.5.
@@ -136,26 +136,26 @@ namespace PanelUI.ProjectMgr
         /// </summary>
         private void SetitemChart()
         {
-            BindingList<CircuitDesignPresentor.Helper.MFG.DataPoint> ldps = new BindingList<CircuitDesignPresentor.Helper.MFG.DataPoint>();
+            BindingList<DataPoint> ldps = new BindingList<DataPoint>();
             // Disables the figure list and sum box and clears the unit, since the bars mix units
             // and no single total applies.
             cbe_itemlist.Enabled = false;
 
-            ldps.Add(new CircuitDesignPresentor.Helper.MFG.DataPoint("BundleLen",System.Convert.ToDouble(_itemdata.ToList()[0].Value.BundleLen)));
-            ldps.Add(new CircuitDesignPresentor.Helper.MFG.DataPoint("Conn_Cost", System.Convert.ToDouble(_itemdata.ToList()[0].Value.Conn_Cost)));
-            ldps.Add(new CircuitDesignPresentor.Helper.MFG.DataPoint("Conn_Inline", System.Convert.ToDouble(_itemdata.ToList()[0].Value.Conn_Inline)));
-            ldps.Add(new CircuitDesignPresentor.Helper.MFG.DataPoint("Conn_Weight", System.Convert.ToDouble(_itemdata.ToList()[0].Value.Conn_Weight)));
-            ldps.Add(new CircuitDesignPresentor.Helper.MFG.DataPoint("Cost", System.Convert.ToDouble(_itemdata.ToList()[0].Value.Cost)));
-            ldps.Add(new CircuitDesignPresentor.Helper.MFG.DataPoint("Tml_Cost", System.Convert.ToDouble(_itemdata.ToList()[0].Value.Tml_Cost)));
-            ldps.Add(new CircuitDesignPresentor.Helper.MFG.DataPoint("Tml_Earth", System.Convert.ToDouble(_itemdata.ToList()[0].Value.Tml_Earth)));
-            ldps.Add(new CircuitDesignPresentor.Helper.MFG.DataPoint("Tml_General", System.Convert.ToDouble(_itemdata.ToList()[0].Value.Tml_General)));
-            ldps.Add(new CircuitDesignPresentor.Helper.MFG.DataPoint("Tml_Joint", System.Convert.ToDouble(_itemdata.ToList()[0].Value.Tml_Joint)));
-            ldps.Add(new CircuitDesignPresentor.Helper.MFG.DataPoint("Tml_Weight", System.Convert.ToDouble(_itemdata.ToList()[0].Value.Tml_Weight)));
-            ldps.Add(new CircuitDesignPresentor.Helper.MFG.DataPoint("Wire_Cost", System.Convert.ToDouble(_itemdata.ToList()[0].Value.Wire_Cost)));
-            ldps.Add(new CircuitDesignPresentor.Helper.MFG.DataPoint("Wire_General", System.Convert.ToDouble(_itemdata.ToList()[0].Value.Wire_General)));
-            ldps.Add(new CircuitDesignPresentor.Helper.MFG.DataPoint("Wire_Len", System.Convert.ToDouble(_itemdata.ToList()[0].Value.Wire_Len)));
-            ldps.Add(new CircuitDesignPresentor.Helper.MFG.DataPoint("Wire_Special", System.Convert.ToDouble(_itemdata.ToList()[0].Value.Wire_Special)));
-            ldps.Add(new CircuitDesignPresentor.Helper.MFG.DataPoint("Wire_Weight", System.Convert.ToDouble(_itemdata.ToList()[0].Value.Wire_Weight)));
+            ldps.Add(new DataPoint("BundleLen",System.Convert.ToDouble(_itemdata.ToList()[0].Value.BundleLen)));
+            ldps.Add(new DataPoint("Conn_Cost", System.Convert.ToDouble(_itemdata.ToList()[0].Value.Conn_Cost)));
+            ldps.Add(new DataPoint("Conn_Inline", System.Convert.ToDouble(_itemdata.ToList()[0].Value.Conn_Inline)));
+            ldps.Add(new DataPoint("Conn_Weight", System.Convert.ToDouble(_itemdata.ToList()[0].Value.Conn_Weight)));
+            ldps.Add(new DataPoint("Cost", System.Convert.ToDouble(_itemdata.ToList()[0].Value.Cost)));
+            ldps.Add(new DataPoint("Tml_Cost", System.Convert.ToDouble(_itemdata.ToList()[0].Value.Tml_Cost)));
+            ldps.Add(new DataPoint("Tml_Earth", System.Convert.ToDouble(_itemdata.ToList()[0].Value.Tml_Earth)));
+            ldps.Add(new DataPoint("Tml_General", System.Convert.ToDouble(_itemdata.ToList()[0].Value.Tml_General)));
+            ldps.Add(new DataPoint("Tml_Joint", System.Convert.ToDouble(_itemdata.ToList()[0].Value.Tml_Joint)));
+            ldps.Add(new DataPoint("Tml_Weight", System.Convert.ToDouble(_itemdata.ToList()[0].Value.Tml_Weight)));
+            ldps.Add(new DataPoint("Wire_Cost", System.Convert.ToDouble(_itemdata.ToList()[0].Value.Wire_Cost)));
+            ldps.Add(new DataPoint("Wire_General", System.Convert.ToDouble(_itemdata.ToList()[0].Value.Wire_General)));
+            ldps.Add(new DataPoint("Wire_Len", System.Convert.ToDouble(_itemdata.ToList()[0].Value.Wire_Len)));
+            ldps.Add(new DataPoint("Wire_Special", System.Convert.ToDouble(_itemdata.ToList()[0].Value.Wire_Special)));
+            ldps.Add(new DataPoint("Wire_Weight", System.Convert.ToDouble(_itemdata.ToList()[0].Value.Wire_Weight)));
             ChartControl chart = new ChartControl();
             //Populate the ChartControl with data
             chart.DataSource = ldps;

@@ -105,8 +105,12 @@ namespace PanelUI.ProjectMgr
         {
             if( string.IsNullOrEmpty( _projectId ) ) return null;
 
-            _options = ProjectManagerUtil.GetOptions( AccessConfiguration.ActiveModule, _projectId );
-            if( _options == null ) return null;
+            // The project's option entities (ProjectManagerUtil.GetOptionList gives only their keys).
+            var project = NetObjGetter.FindOneDocument<ProjectDB>( NetDataPkg.Tables.Projects, _projectId, AccessConfiguration.ActiveModule );
+            if( project == null ) return null;
+            var optionMgr = NetObjGetter.FindOneDocument<EntityManager>( NetDataPkg.Tables.EntityManagers, project.OptionMgrId, AccessConfiguration.ActiveModule );
+            _options = new List<Option>();
+            if( optionMgr != null ) foreach( var e in optionMgr.Entities.Values ) _options.Add( e as Option );
 
             if( dt == null ) dt = new DataTable();
             dt.Columns.Add( PartCol.PartNo );

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using CircuitDesignPackage.Document;
 using CircuitDesignPresentor.Network;
+using NetDataAccess;
 using NetDataPkg;
 using static PanelUI.ProjectMgr.PnlWireListTable;
 using System.Data;
@@ -25,7 +26,7 @@ namespace PanelUI.ProjectMgr
         {
             _app = app;
             _lz = LocalizerUtil.GetMenuLocalizer();
-            _nm = new NetMessage(AccessConfigService.AccessConfiguration.User, AccessConfigService.AccessConfiguration.ActiveModule);
+            _nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
 
             _wirePanel = wirePnl;
             // The controller handles the panel's save and upload events for as long as the panel

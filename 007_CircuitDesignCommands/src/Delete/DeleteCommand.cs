@@ -121,7 +121,7 @@ namespace CircuitDesignCommands.Delete
         {
             foreach (IFigure fig in selFs.Values)
             {
-                if (fig.Category == (int)CircuitCategory.Segment)
+                if (fig.Category == (int)EntityType.MfgWhtBundle)
                     return true;
             }
             return false;

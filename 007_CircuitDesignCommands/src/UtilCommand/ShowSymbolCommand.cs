@@ -37,12 +37,12 @@ namespace CircuitDesignCommands.UtilCommand
 
             foreach (var figure in figures.Values)
             {
-                if (figure.Category == (int) CircuitDesignPackage.Entity.SNU.AttributeType.SYMBOL)
+                if (figure.Category == (int) CircuitDesignPackage.EntityType.SYMBOL)
                     targets.Add(figure);
             }
 
             // Non-symbol figures are dropped, so the viewer may receive an empty list.
-            var sv = new SymbolViewer(_ep, _design, targets);
+            var sv = new SymbolViewer(_design, targets, true);
 
             var actionList = sv.Do();
 

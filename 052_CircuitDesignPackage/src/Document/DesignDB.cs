@@ -55,6 +55,7 @@ namespace CircuitDesignPackage.Document
             OptionListMgrId = Generator.NewId();
             SymbolListMgrId = Generator.NewId();
             PartnumberListMgrId = Generator.NewId();
+            PartNumberMgrId = Generator.NewId();
         }
 
 
@@ -84,6 +85,7 @@ namespace CircuitDesignPackage.Document
             OptionListMgrId = d.OptionListMgrId;
             SymbolListMgrId = d.SymbolListMgrId;
             PartnumberListMgrId = d.PartnumberListMgrId;
+            PartNumberMgrId = d.PartNumberMgrId;
         }
 
         /// <summary>
@@ -148,6 +150,15 @@ namespace CircuitDesignPackage.Document
         /// </summary>
         [MessagePackMember(27)]
         public string UnitRequestMgrId { get; set; }
+
+        /// <summary>
+        /// The diagram's part-number manager (an EntityManager of PartNumber entries that the
+        /// part-number table and the MFG report read), as ProjectDB keeps one for the project.
+        /// Written for this build from those callers (068 PartTableController, PnlPartNumberTable,
+        /// 010 PnlMfgReport); key 28 is the next free one.
+        /// </summary>
+        [MessagePackMember(28)]
+        public string PartNumberMgrId { get; set; }
 
 
         /// <summary>

@@ -181,7 +181,7 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
                             List<string> tcids = kvp.Value;
 
                             List<WireInputData> fwis = EditHelper.GetWireInputDatum(_design, fcnrId);
-                            Dictionary<string, WireInputData> orgByWireIds = orgWis.ToWidsByWireName();
+                            Dictionary<string, WireInputData> orgByWireIds = EditHelper.ToWidsByWireName(orgWis);
                             // Each contact id maps to itself; the dictionary is used only as a set
                             // of contacts to touch.
                             Dictionary<string, string> tosByFroms = tcids.ToDictionary(w=>w);
@@ -190,7 +190,7 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
                         }
                         // The tree refresh is the last action so it runs after every entity
                         // change, also on redo.
-                        actions.Add(new UpdateTreeAction(_design, true));
+                        actions.Add(new UpdateTreeAction(_design, true, false, false));
                         using (Transaction t = Transaction.Create(_design.ActionManager))
                         {
                             ActionManager manager = _design.ActionManager;
@@ -415,29 +415,29 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
 
 
                 SchmConn csch2 = FindQueries.Schm(_design, chg.WireId);
-                var mat = CreationHelper.AddWireSpecElement(_design,
+                CreationHelper.AddWireSpecElement(_design,
                     cosch, wiresch,
                     chg.Material, "cit_wire_mat",
                     textHeight, 2, System.Drawing.Color.Cyan, actions, vec);
 
-                var csa = CreationHelper.AddWireSpecElement(_design,
+                CreationHelper.AddWireSpecElement(_design,
                     cosch, wiresch,
                     chg.Csa, "cit_wire_csa",
                     textHeight, 2, System.Drawing.Color.Cyan, actions, vec);
 
-                var color1 = CreationHelper.AddWireSpecElement(_design, 
+                CreationHelper.AddWireSpecElement(_design, 
                     cosch, wiresch,
                     chg.Color, "cit_wire_color",
                     textHeight, 2, System.Drawing.Color.Cyan, actions, vec);
 
-                var options = CreationHelper.AddWireSpecElement(_design,
+                CreationHelper.AddWireSpecElement(_design,
                     cosch, wiresch,
                     chg.OptionExpression, "cit_optexp",
                     textHeight, 2, System.Drawing.Color.FromArgb(255, 255, 128), actions, vec);
                 // A zero adjusted length is not shown as a text.
                 if (chg.AdjLen != 0)
                 {
-                    var adjLen = CreationHelper.AddWireSpecElement(_design,
+                    CreationHelper.AddWireSpecElement(_design,
                         cosch, wiresch,
                         chg.AdjLen.ToString(), "cit_wire_adj_len",
                         textHeight, 2, System.Drawing.Color.FromArgb(146, 208, 80), actions, vec);

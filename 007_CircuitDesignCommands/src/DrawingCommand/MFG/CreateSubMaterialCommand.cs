@@ -175,7 +175,7 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
                 double ptBottom = targetPFig.FitBox.Bottom;
                 double ptLeft = targetPFig.FitBox.Left;
 
-                List<IFigure> constraintConnerFigs = MFGHelper.GetChildFigures(design, targetPFig.UniqueName);
+                List<IFigure> constraintConnerFigs = MFGHelper.GetChildFigures(design, targetPFig.UniqueName).ToList();
                 // With more than one child figure the start point moves to the children's left and
                 // bottom, so new rows go below what is already drawn.
                 if (constraintConnerFigs.Count > 1)

@@ -160,9 +160,9 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
                     clone.T1 = we.T1;
 
                     info = new ConnectorManager();
-                    info.ConnectorM = new WhpaNodeAttachment();
-
-                    info.ConnectorM.Order = id.ToString();
+                    // ConnectorManager holds a Whpa; the older copy gave the connector an order
+                    // number (id) here, which Whpa has no member for and nothing reads.
+                    info.ConnectorM = new Whpa();
                     info.ConnectorM.Name = we.FROM_CONNECTOR;
                     info.ConnectorM.OptionExpression = we.APPCODE;
                     info.ConnectorM.LibraryId = we.FROM_CONN_LIBID;
@@ -206,9 +206,9 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
                     clone.T2 = we.T2;
 
                     info = new ConnectorManager();
-                    info.ConnectorM = new WhpaNodeAttachment();
-
-                    info.ConnectorM.Order = id.ToString();
+                    // ConnectorManager holds a Whpa; the older copy gave the connector an order
+                    // number (id) here, which Whpa has no member for and nothing reads.
+                    info.ConnectorM = new Whpa();
                     info.ConnectorM.Name = we.TO_CONNECTOR;
                     info.ConnectorM.OptionExpression = we.APPCODE;
                     info.ConnectorM.LibraryId = we.TO_CONN_LIBID;

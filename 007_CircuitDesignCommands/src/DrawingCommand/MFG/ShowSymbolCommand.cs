@@ -46,7 +46,7 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
 
             if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.DSN.ToString())
                 symFigures =
-                    _lyr.Figures.Where(f => f.Category == (int) CircuitDesignPackage.Entity.SNU.AttributeType.SYMBOL);
+                    _lyr.Figures.Where(f => f.Category == (int) EntityType.SYMBOL);
             else if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.MFG.ToString())
                 symFigures = _lyr.Figures.Where(f => (f.Category == (int) EntityType.WHP_CONNECTOR) ||
                                                      (f.Category == ((int) EntityType.WHP_CONNECTOR + 1)) ||
@@ -55,7 +55,7 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
             // Layers with figures but no matching symbols end here.
             if (symFigures.Count() == 0) return false;
 
-            var view = new SymbolViewer(_ep, _design, symFigures.ToList());
+            var view = new SymbolViewer(_design, symFigures.ToList(), true);
 
             var actionList = view.Do();
 

@@ -2,7 +2,7 @@
 // popup (PnlGeneralLogic: Do, TableLayoutStyle, SetLogicInfo, SelectLibraryId), the library
 // window of the drawing tools (LibraryDrawTool, DrawHelper, ProjectSystem's LibraryHotKeyCmdMgr:
 // SetInitailize, SetFigureType, GetLibraryData, SelectLibraryPanel, LibrarySelectorForm, Gv,
-// boxType, frmLibrary, GetFigureType) and PanelUI's unit request dialog (Do, SelectLibraryId,
+// boxType, frmLibrary, GetFigureType, closeFlag) and PanelUI's unit request dialog (Do, SelectLibraryId,
 // SelectLibraryPartNumber). The rows are the cached library tables of MemCachedPartLib.
 using System;
 using System.Data;
@@ -37,6 +37,9 @@ namespace CircuitDesignPresentor.Gui.PropertyM
 
         public ComboBoxEdit boxType;
         public XtraForm frmLibrary;
+        // Set by the request panel (PnlRequest) when it opens the library window to pick one
+        // requested connector: the window then closes after the pick.
+        public bool closeFlag;
         private GridControl gc;
         private GridView gv;
         private TableLayoutPanel layout;
@@ -210,7 +213,8 @@ namespace CircuitDesignPresentor.Gui.PropertyM
             if (string.IsNullOrEmpty(SelectLibraryId)) return;
 
             // A popup (the property panel's library editor) closes so its owner reads the pick;
-            // a dialog (the unit request's) closes with OK. The library window stays open.
+            // a dialog (the unit request's) closes with OK. The library window stays open unless
+            // closeFlag is set.
             for (Control c = Parent; c != null; c = c.Parent)
             {
                 var popup = c as PopupContainerControl;
@@ -221,7 +225,9 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                 }
             }
             Form form = FindForm();
-            if (form != null && form != frmLibrary && form.Modal)
+            if (closeFlag && form != null && form == frmLibrary)
+                form.Close();
+            else if (form != null && form != frmLibrary && form.Modal)
             {
                 form.DialogResult = DialogResult.OK;
                 form.Close();

@@ -6,8 +6,9 @@ using System.ComponentModel;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.Data;
 using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using static NewLibrary.Panel.PanelBase;
+// using static NewLibrary.Panel.PanelBase; (no file declares this class; its combo filler is InitComboBox of ConnectorPanel.6.cs)
 using System;
 
 using DevExpress.XtraEditors;
@@ -21,7 +22,7 @@ using MongoDB.Driver;
 using CircuitDesignPresentor;
 using CircuitDesignPresentor.Network;
 
-using static MongoAccess.MongoDataAccess;
+// using static MongoAccess.MongoDataAccess; (no file declares this class)
 using NewLibrary.Panel.SubPanel;
 using System.Data;
 using DevExpress.XtraEditors.Repository;
@@ -177,22 +178,22 @@ namespace NewLibrary.Panel
             RepositoryItemComboBox cb = new RepositoryItemComboBox();
             if (property == "Gender")
             {
-                Conn_ComboBoxAdd(cb, new List<string> { "Male", "Female" });
+                InitComboBox(cb, new List<string> { "Male", "Female" });
                 e.RepositoryItem = cb;
             }
             else if (property == "SubType")
             {
-                Conn_ComboBoxAdd(cb, new List<string> { "General", "Multi", "Earth"});
+                InitComboBox(cb, new List<string> { "General", "Multi", "Earth"});
                 e.RepositoryItem = cb;
             }
             else if (property == "Status")
             {
-                Conn_ComboBoxAdd(cb, new List<string> { "Live", "Obsolete" });
+                InitComboBox(cb, new List<string> { "Live", "Obsolete" });
                 e.RepositoryItem = cb;
             }
             else if (property == "Manufacturer")
             {
-                Conn_ComboBoxAdd(cb, _mfrMap.Select(mfr => mfr.Value.Name).OrderBy(name => name).ToList());
+                InitComboBox(cb, _mfrMap.Select(mfr => mfr.Value.Name).OrderBy(name => name).ToList());
                 e.RepositoryItem = cb;
             }
             else if (property == "Pair")

@@ -24,6 +24,7 @@ using NetDataAccess;
 using NetDataPkg;
 using NetDataPkg.NewLibData;
 using NewLibrary.Helper;
+using RevisionManager = NewLibrary.Helper.RevisionManager;
 using NewLibrary.Panel.SubPanel;
 using Newtonsoft.Json;
 using System;

@@ -236,7 +236,7 @@ namespace NewLibrary.Panel
             NetObjAdder.AddSaveDoc(netMessage, _dbName, CollectionNames.Connectors, connector);
             // Passed by reference to Send; its value is not read afterwards here.
             bool gg = false;
-            NetObjUtil.Send(netMessage, false, ref gg);
+            NetObjUtil.Send(netMessage, false, out gg);
 
             gv_connectorlist.RefreshData();
 
@@ -373,6 +373,7 @@ namespace NewLibrary.Panel
         {
         }
 
+#if DUPLICATE_COPY // Dispose builds from ConnectorPanel.Designer.cs; the rest of this part builds.
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null)
@@ -381,5 +382,6 @@ namespace NewLibrary.Panel
             }
             base.Dispose(disposing);
         }
+#endif
     }
 }

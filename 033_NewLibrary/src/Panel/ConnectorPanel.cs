@@ -23,6 +23,8 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors.Repository;
 using NewLibrary.Helper;
+using Revision = NetDataPkg.NewLibData.Revision;
+using RevisionManager = NewLibrary.Helper.RevisionManager;
 using ProjectSystem;
 using Localization;
 using LocalizationPackage;
@@ -511,7 +513,7 @@ namespace NewLibrary.Panel
                 var netRev = new NetMessage(AccessConfigService.AccessConfiguration.User);
                 NetObjAdder.AddSaveDoc<Revision>(netRev, _dbName, CollectionNames.Revision, rev);
                 bool revSendResult = false;
-                NetObjUtil.Send(netRev, false, ref revSendResult);
+                NetObjUtil.Send(netRev, false, out revSendResult);
             }
             else
             {
@@ -525,7 +527,7 @@ namespace NewLibrary.Panel
                 NetObjAdder.AddSaveDoc<Connector>(netRev, _dbName, CollectionNames.Connector, conn);
                 NetObjAdder.AddSaveDoc<Revision>(netRev, _dbName, CollectionNames.Revision, newRevision);
                 bool revSendResult = false;
-                NetObjUtil.Send(netRev, false, ref revSendResult);
+                NetObjUtil.Send(netRev, false, out revSendResult);
             }
             // The connector is sent a second time here, in a separate message, after the revision
             // message. The send results are not checked.
@@ -533,7 +535,7 @@ namespace NewLibrary.Panel
             NetMessage netMessage = new NetMessage(AccessConfigService.AccessConfiguration.User);
             NetObjAdder.AddSaveDoc<Connector>(netMessage, _dbName, CollectionNames.Connector, conn);
             bool sendResult = false;
-            NetObjUtil.Send(netMessage, false, ref sendResult);
+            NetObjUtil.Send(netMessage, false, out sendResult);
             // Only the row handle is restored after the list is rebuilt. If the rebuild changes
             // the row order, focus may land on a different connector.
             var selectRowPt = gv_connectorlist.GetFocusedDataSourceRowIndex();

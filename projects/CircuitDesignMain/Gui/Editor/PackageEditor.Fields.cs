@@ -16,7 +16,7 @@ namespace Gui.Editor
         private CircuitDesignMain.LangController _lc;
         private CircuitDesignMain.SnapMenuController _smc;
         private CircuitDesignMain.SettingController _stc;
-        private ClipboardMonitor _cbm;
+        private CircuitDesignMain.ClipboardMonitor _cbm;
         private PythonScriptSupport.PythonService _python;
         private List<KeyValuePair<string, Func>> _funcs;
         private DevExpress.XtraEditors.MemoEdit _memoEditOutput;
@@ -24,8 +24,8 @@ namespace Gui.Editor
         private System.Windows.Forms.TextBox _textBoxHistory;
         private ProjectSystem.PnlLogicProjectMain _projectPnl;
         private ProjectSystem.PnlMfgProjectMain _mfgProjectPnl;
-        private PnlSymbolProjectMain _projectSymbolPnl;
-        private PnlSubProjectMain _subProjectPnl;
+        private ProjectSystem.UI.PnlSymbolProjectMain _projectSymbolPnl;
+        private ProjectSystem.PnlSubProjectMain _subProjectPnl;
         private CircuitDesignPresentor.Gui.PropertyM.PnlPropertyMainTab _propertyPnl;
         private PanelUI.ProjectMgr.PnlRequest _requestPnl;
         private PanelUI.ProjectMgr.PnlHarnessCode _harnessCodePnl;

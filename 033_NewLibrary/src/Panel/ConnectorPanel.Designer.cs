@@ -19,7 +19,7 @@ using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Network;
 using CircuitDesignPackage;
 using NetDataPkg.NewLibData;
-// using TorroRoLibrary.Helper; (no file declares this namespace)
+using CADVizorLibrary.Helper; // TorroRoLibrary.Helper under its current name (NewLibraryHelper)
 using NetDataPkg;
 using CircuitDesignPackage.Manager;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
@@ -28,8 +28,8 @@ using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.Utils;
 using DevExpress.XtraTab;
 using DevExpress.XtraCharts;
-using Grdns = CircuitDesignPresentor.Manager.GotItemRelationShipDoneSomethingManager;
-using Grd = CircuitDesignPresentor.Manager.GettingDataManager;
+// using Grdns = CircuitDesignPresentor.Manager.GotItemRelationShipDoneSomethingManager; (no file declares this class; unused)
+// using Grd = CircuitDesignPresentor.Manager.GettingDataManager; (no file declares this class; unused)
 
 namespace NewLibrary.Panel
 {
@@ -441,7 +441,7 @@ namespace NewLibrary.Panel
             // 
             // group_cavity
             // 
-            this.group_cavity.Controls.Add(this.gridView2);
+            // this.group_cavity.Controls.Add(this.gridView2); (a grid view is no control, and this one belongs to no grid: GridControl = null)
             this.group_cavity.Dock = System.Windows.Forms.DockStyle.Fill;
             this.group_cavity.ForeColor = System.Drawing.Color.White;
             this.group_cavity.Location = new System.Drawing.Point(1, 1);
@@ -480,15 +480,15 @@ namespace NewLibrary.Panel
             // tablePanel1
             // 
             this.tablePanel1.Columns.AddRange(new DevExpress.Utils.Layout.TablePanelColumn[] {
-            new DevExpress.Utils.Layout.TablePanelColumn(DevExpress.Utils.Layout.TablePanelEntityAutoSizeMode.WrappedControl, 820D)});
+            new DevExpress.Utils.Layout.TablePanelColumn(DevExpress.Utils.Layout.TablePanelEntityAutoSizeMode.WrappedControl, 820F)});
             this.tablePanel1.Controls.Add(this.sb_detailSearch);
             this.tablePanel1.Controls.Add(this.gc_maininfo);
             this.tablePanel1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tablePanel1.Location = new System.Drawing.Point(5, 25);
             this.tablePanel1.Name = "tablePanel1";
             this.tablePanel1.Rows.AddRange(new DevExpress.Utils.Layout.TablePanelRow[] {
-            new DevExpress.Utils.Layout.TablePanelRow(DevExpress.Utils.Layout.TablePanelEntityAutoSizeMode.WrappedControl, 40D),
-            new DevExpress.Utils.Layout.TablePanelRow(DevExpress.Utils.Layout.TablePanelEntityAutoSizeMode.Fill, 640D)});
+            new DevExpress.Utils.Layout.TablePanelRow(DevExpress.Utils.Layout.TablePanelEntityAutoSizeMode.WrappedControl, 40F),
+            new DevExpress.Utils.Layout.TablePanelRow(DevExpress.Utils.Layout.TablePanelEntityAutoSizeMode.Fill, 640F)});
             this.tablePanel1.Size = new System.Drawing.Size(424, 677);
             this.tablePanel1.TabIndex = 2;
             this.tablePanel1.UseAnimation = DevExpress.Utils.DefaultBoolean.True;

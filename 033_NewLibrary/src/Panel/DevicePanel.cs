@@ -417,7 +417,7 @@ namespace NewLibrary.Panel
             NetMessage msg = new NetMessage(AccessConfiguration.User);
             NetObjAdder.AddSaveDoc(msg, _dbName, CollectionNames.PCDevice, newDevice);
             bool isOK = false;
-            NetObjUtil.Send(msg, false, ref isOK);
+            NetObjUtil.Send(msg, false, out isOK);
 
             // The revision and the local map change only after the server confirms the save. If it
             // fails, nothing changes on screen.
@@ -466,7 +466,7 @@ namespace NewLibrary.Panel
             NetObjAdder.AddDeleteDoc(msg, _dbName, CollectionNames.PCRevision, currentRevisionId);
 
             bool isOK = false;
-            NetObjUtil.Send(msg, false, ref isOK);
+            NetObjUtil.Send(msg, false, out isOK);
 
             if (isOK)
             {
@@ -507,7 +507,7 @@ namespace NewLibrary.Panel
             NetMessage msg = new NetMessage(AccessConfiguration.User);
             NetObjAdder.AddSaveDoc(msg, _dbName, CollectionNames.PCDevice, selectDevice);
             bool isOk = false;
-            NetObjUtil.Send(msg, false, ref isOk);
+            NetObjUtil.Send(msg, false, out isOk);
             gv_devicemain.RefreshData();
             _deviceMap[libDeviceDataGrid.Id].Status = isObs;
             // The grid row is updated last so that its color and the next context menu show the

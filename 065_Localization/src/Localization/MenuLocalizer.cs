@@ -51,6 +51,7 @@ namespace Localization
         {
             return GetCaption(ms.ToString());
         }
+        public string GetCaption(int ms) => GetCaption((LocalizationPackage.MenuStrings)ms); // the older form: the menu string as its number (008 PnlWireStandardInfo)
 
         private string GetContent(string id)
         {

@@ -48,6 +48,19 @@ namespace CircuitDesignPresentor.Mvc
 
         #region part editors
 
+        /// <summary>The tree node id of the last field CheckInputData found wrong; GuideErrorLocation
+        /// focuses that node and clears it (008 PnlPartStandardInfo, PnlWireStandardInfo).</summary>
+        protected string customValue;
+
+        /// <summary>True when the application (Data) holds no library record to edit: the part
+        /// editors leave a command then ("no base data: return", PnlPartMgr and the standard-info
+        /// panels).</summary>
+        protected bool Exception()
+        {
+            var library = (Data as CircuitDesignPackage.Document.IApp)?.LibraryManager;
+            return library == null || library.Data == null || library.Data.LibBase == null;
+        }
+
         public virtual void InitViewInfo() { }
 
         public virtual void InitLibraryInfo() { }

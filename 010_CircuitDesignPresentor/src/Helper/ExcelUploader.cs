@@ -680,7 +680,7 @@ namespace CircuitDesignPresentor.Helper
                     NetDataAccess.SzUser u = new NetDataAccess.SzUser()
                     {
                         Id = id,
-                        Password = NetObjUtil.EncryptPW(pw),
+                        Password = NetObjUtil.EncryptPassword(pw),
                         Domain = AccessConfiguration.Domain,
                         Name = name,
                         Phone = phone,

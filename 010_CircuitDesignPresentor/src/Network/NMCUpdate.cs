@@ -25,11 +25,10 @@ namespace CircuitDesignPresentor.Network
 
         public NetMessage Create()
         {
-            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User, _appId);
-            NetQuery q = new NetQuery(Operations.Update) { SpecialTag = _tag};
-            // A null entity still yields a message with an empty update query.
-            if (_obj != null) NetObjAdder.AddUpdate<T>(_obj, _table, q);
-            nm.Queries.Add(q);
+            NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            // A null entity still yields a message, with no update query.
+            if (_obj != null) NetObjUtil.AddOlderFormUpdate(nm, _appId, _table, _obj);
+            foreach (NetQuery q in nm.Queries) q.Tag = _tag;
             return nm;
         }
 

@@ -6,8 +6,8 @@ using System.Collections.Generic;
 namespace CircuitDesignPresentor.Network
 {
     /// <summary>
-    /// Builds one message holding a single UPDATES query that contains every object in the list. A
-    /// null list still sends an empty query.
+    /// Builds one message holding an update query for every object in the list. A null list still
+    /// gives a message, with no query.
     /// </summary>
     public class NMCUpdates<T> : INetMessageCreator
         where T : class, IEntity
@@ -26,18 +26,16 @@ namespace CircuitDesignPresentor.Network
         public NetMessage Create()
         {
             NetMessage message = new NetMessage(
-               AccessConfigService.AccessConfiguration.User, _appId);
-            NetQuery nq = new NetQuery(Operations.UPDATES);
+               AccessConfigService.AccessConfiguration.User);
 
             if (_objs != null)
             {
                 foreach (T obj in _objs)
                 {
-                    NetObjAdder.AddUpdate<T>(obj, _table, nq);
+                    NetObjUtil.AddOlderFormUpdate(message, _appId, _table, obj);
                 }
             }
 
-            message.Queries.Add(nq);
             return message;
         }
 

@@ -239,6 +239,15 @@ namespace CircuitDesignPresentor.Network
             return ok;
         }
 
+        /// <summary>
+        /// The older form of one update added to a message the caller sends (010 NMCUpdate, NMCUpdates):
+        /// the record named by Tables in the given application's database, as Send above updates it.
+        /// </summary>
+        public static void AddOlderFormUpdate(NetMessage nm, string app, Tables table, IEntity o)
+        {
+            OlderFormAdd(nm, NetObjGetter.OlderFormDatabase(app), o, table, null, "", true);
+        }
+
         private static void OlderFormAdd(NetMessage nm, string dbName, IEntity o, Tables table, string categoryName, string relationId, bool update)
         {
             if (o == null) return;

@@ -256,7 +256,7 @@ namespace CircuitDesignPresentor.Gui.Report
                 // No drawing is built when the current domain has no plug-in entry.
                 if (!string.IsNullOrEmpty(domain))
                 {
-                    ICircuitDesign design = _app.GetDesign(_app.ProjectTree.SelectedId);
+                    ICircuitDesign design = _app.GetLiveDesign(_app.ProjectTree.SelectedId);
                     CircuitDesignPresentor.Gui.Report.Etc.PartNumberDrawingBuilder builder = new Etc.PartNumberDrawingBuilder(_app, design, pn);
 
                     // 도면 생성
@@ -437,7 +437,7 @@ namespace CircuitDesignPresentor.Gui.Report
         private void ExecutePlugInReport()
         {
             // 스플레쉬 스크린
-            DevExpress.XtraSplashScreen.SplashScreenManager.ShowForm(typeof(CircuitDesignPresentor.Gui.frmDefaultLoading));
+            DevExpress.XtraSplashScreen.SplashScreenManager.ShowForm(typeof(CircuitDesignPresentor.Gui.FrmProgressPnlLoading));
 
             // The report document is built while the splash screen is shown.
             CircuitDesignPackage.Report.ReportDocument rd = ReportFindHelper.GetReportDocument(_app, _ri);

@@ -252,22 +252,14 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
             string id = project.OptionMgrId;
             if (string.IsNullOrEmpty(id)) return;
 
-            NetDataAccess.NetMessage msg = new NetDataAccess.NetMessage(AccessConfigService.AccessConfiguration.User, AccessConfigService.AccessConfiguration.ActiveModule);
-            MessageSender sender = new MessageSender(msg);
-            NetDataAccess.NetMessage reMsg = sender.Send(true);
+            bool netError;
+            EntityManager optionMgr = NetObjGetter.FindOneDocumentWithError<EntityManager>(NetDataPkg.Tables.EntityManager, id, AccessConfigService.AccessConfiguration.ActiveModule, out netError);
 
-            if (reMsg == null) return;
+            if (netError) return;
             Dictionary<string, EntityManager> dctEm = new Dictionary<string, EntityManager>();
 
-            foreach (NetDataAccess.NetQuery query in reMsg.Queries)
-            {
-                foreach (SzLargeDoc event1 in query.LargeDocs)
-                {
-                    EntityManager em = MsgPackSzrUtil.Unpack<EntityManager>(event1.Content);
-                    // A later document with the same id replaces an earlier one.
-                    dctEm[event1.Id] = em;
-                }
-            }
+            if (optionMgr != null)
+                dctEm[id] = optionMgr;
 
             // Options are the entity keys of the manager whose id matches the project's
             // OptionMgrId; otherwise the list is empty.

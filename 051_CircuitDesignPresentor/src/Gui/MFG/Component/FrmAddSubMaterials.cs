@@ -240,7 +240,8 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
 
             foreach (var figure in figures)
             {
-                if (figure.Category == (int)Category.ClipGroup) continue;
+                // A clip's figure (the group of its texts) takes the clip part's kind, as ClipCreator writes it.
+                if (figure.Category == (int)EntityType.DevicePart) continue;
                 string uniqueName = figure.UniqueName;
 
                 var schmData = FindQueries.Schm(_design, uniqueName);

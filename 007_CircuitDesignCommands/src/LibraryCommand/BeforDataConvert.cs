@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using CircuitDesignPresentor.Helper.Library;
 using NetDataPkg.LibBaseData;
+using NetDataPkg;
+using CircuitDesignPresentor.Network;
 
 namespace CircuitDesignCommands.LibraryCommand
 {
@@ -10,6 +12,9 @@ namespace CircuitDesignCommands.LibraryCommand
     /// </summary>
     public static class BeforDataConvert
     {
+        // The legacy connector and wire records are where the library tool keeps them (CADVizorLibrary's LibraryApp).
+        private static string LegacyDbName { get { return DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, CommPackage.Apps.LibraryTool.ToString()); } }
+
         public static void HousingConvert()
         {
             var baseDatas = new List<LibraryBasis>();
@@ -22,7 +27,7 @@ namespace CircuitDesignCommands.LibraryCommand
 
             // Each connector becomes one base, etc, physical, electrical and relation record plus
             // one cavity per cavity count, all keyed by the connector Id.
-            var dcons = DBCommand.GetDConnectors();
+            var dcons = NetObjGetter.FindDocuments<DConnector>(LegacyDbName, CollectionNames.DConnector).Values;
 
             foreach (var dc in dcons)
             {
@@ -98,12 +103,7 @@ namespace CircuitDesignCommands.LibraryCommand
 
             // Nothing is written until every record is built, so the tables are filled together,
             // one batch per kind.
-            DBCommand.AddBaseDatas(baseDatas);
-            DBCommand.AddETCDatas(etcs);
-            DBCommand.AddPhysicalDatas(physicals);
-            DBCommand.AddElectricalDatas(electricals);
-            DBCommand.AddRelationData(releations);
-            DBCommand.AddCavitys(cavities);
+            DBCommand.UpdataBaseDatas(baseDatas, etcs, physicals, electricals, releations, cavities, new List<PinData>());
         }
 
         /// <summary>
@@ -118,7 +118,7 @@ namespace CircuitDesignCommands.LibraryCommand
             var electricals = new List<ElectricalData>();
             var releations = new List<RelationData>();
 
-            var wires = DBCommand.GetDWires();
+            var wires = NetObjGetter.FindDocuments<DWire>(LegacyDbName, CollectionNames.DWire).Values;
             foreach (var w in wires)
             {
                 var _base = new LibraryBasis();
@@ -172,11 +172,7 @@ namespace CircuitDesignCommands.LibraryCommand
 
             }
 
-            DBCommand.AddBaseDatas(baseDatas);
-            DBCommand.AddETCDatas(etcs);
-            DBCommand.AddPhysicalDatas(physicals);
-            DBCommand.AddElectricalDatas(electricals);
-            DBCommand.AddRelationData(releations);
+            DBCommand.UpdataBaseDatas(baseDatas, etcs, physicals, electricals, releations, new List<CavityData>(), new List<PinData>());
 
 
         }

@@ -137,7 +137,7 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
         //連接器展開到隔板
         private void CreateConnectorSymbol(List<AbstractAction> actions, Connector conn)
         {
-            var colorHelper = new CircuitDesignPresentor.Gui.PropertyM.WireColorViewer(_design);
+            var colorHelper = new CircuitDesignPresentor.Gui.Property.Generator.WireColorViewer(_design, Size.Empty);
             var layer = _design.GetLayer(MfgLayerCategory.MFG_TEXT);
 
 

@@ -47,6 +47,16 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
 
         private Dictionary<string, ColorCodeElement> _colorMap; 
 
+        /// <summary>
+        /// The colour block of one wire, drawn by EtcHelper with this viewer's colours; its radius is
+        /// 80% of the half width of the boundary figure, or 4 without one, as the older form of
+        /// GetColorBlock sized it.
+        /// </summary>
+        private IFigure ColorBlock(IViewHandler vh, IFigure bndFigure, string circuitColor, string sq, string mat)
+        {
+            return new EtcHelper(_colorMap).GetColorBlock(vh, bndFigure != null ? bndFigure.FitBox.HalfWidth * 0.8 : 4, circuitColor, sq, mat);
+        }
+
         #region Public
 
         public WireColorViewer(ICircuitDesign dgn, Size sz)
@@ -97,7 +107,7 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
             // made.
             if (string.IsNullOrEmpty(wireHnc) || string.IsNullOrEmpty(wireCsa) || string.IsNullOrEmpty(wireColor))
                 return null;
-            IFigure colorBlock = EtcHelper.GetColorBlock(vh, null, wireColor, wireCsa, _cadPnlSize, wireHnc);
+            IFigure colorBlock = ColorBlock(vh, null, wireColor, wireCsa, wireHnc);
             if (colorBlock == null) return null;
 
             colorBlock.Move(mv);
@@ -116,7 +126,7 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
             var symbolFigMap = bfc.DefaultFigures.Where(f => f is TextFigure).ToDictionary(f => (f as IText).Text, f => f);
 
             Dictionary<string, IFigure> partNumFigMap = new Dictionary<string, IFigure>();
-            var symbolFcMapByLibraryId = DBCommand.GetSymbolFcMapByLibraryId(libraryId);
+            var symbolFcMapByLibraryId = DBCommand.GetMainSymbolFcMapByLibraryId(libraryId, SymbolViewType.MAIN);
             if (symbolFcMapByLibraryId.Count != 0)
             {
                 // Only the first symbol mapped to the library is used for hole boundaries.
@@ -193,7 +203,7 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                         }
                     }
 
-                    var colorBlock = EtcHelper.GetColorBlock(vh, boundary, colorTxt, csaTxt, _cadPnlSize, matTxt);
+                    var colorBlock = ColorBlock(vh, boundary, colorTxt, csaTxt, matTxt);
                     if (colorBlock == null)
                         continue;
 
@@ -276,7 +286,7 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                         }
                     }
 
-                    var colorBlock = EtcHelper.GetColorBlock(vh, null, colorTxt, csaTxt, _cadPnlSize, matTxt);
+                    var colorBlock = ColorBlock(vh, null, colorTxt, csaTxt, matTxt);
                     if (colorBlock == null) continue;
 
                     // The block is placed above the cavity text, its bottom level with the text's
@@ -300,7 +310,7 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
 
             var modelCavAndPinTxts = bfc.AllFigures.Where(t => t is TextFigure).ToList();
             // Pairs are (pin entity, wire entities on that pin); with no result, nothing is drawn.
-            List<Pair<EntityPack, List<EntityPack>>> childs = CircuitUpdateHelper.ChildPinAndWireEntities<EntityPack, EntityPack>(_design, _cpm.EntityMgr, cvty, schm);
+            List<Pair<EntityPack, List<EntityPack>>> childs = FindQueries.ChildPinAndWireEntitiesInDesign<EntityPack, EntityPack>(_design, _cpm.EntityMgr, cvty, schm);
             if (childs == null) return;
 
             // Harness codes are lists split by space, comma or slash; a wire counts only if it
@@ -309,7 +319,7 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
 
             Dictionary<string, List<string>> overFlowWireMap = new Dictionary<string, List<string>>();
             Dictionary<string, IFigure> partNumFigMap = new Dictionary<string, IFigure>();
-            var sfMap = DBCommand.GetSymbolFcMapByLibraryId(libraryId);
+            var sfMap = DBCommand.GetMainSymbolFcMapByLibraryId(libraryId, SymbolViewType.MAIN);
             var vh = cad.View.ViewHandler;
 
             BorderInfo bi = GetBorderInfo(bfc, vh);
@@ -349,12 +359,12 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                 if (pinEnt == null) continue;
 
                 pinTxt = string.Empty;
-                // A pin Number of -1 means there is no number, and then the Pin name is used as
+                // A pin Number of -1 means there is no number, and then the pin's Name is used as
                 // the label text.
                 if (pinEnt.Number != -1)
                     pinTxt = pinEnt.Number.ToString();
-                else if (string.IsNullOrEmpty(pinEnt.Pin) == false)
-                    pinTxt = pinEnt.Pin;
+                else if (string.IsNullOrEmpty(pinEnt.Name) == false)
+                    pinTxt = pinEnt.Name;
 
                 mdlCavOrPinTxt = partNumFigMap.ContainsKey(pinTxt) ? partNumFigMap[pinTxt] : null;
 
@@ -394,7 +404,7 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
 
                         // colorTxt and csaTxt go in here in the opposite order from the other
                         // GetColorBlock calls, and the material is empty.
-                        var cb = EtcHelper.GetColorBlock(vh, mdlCavOrPinTxt, csaTxt, colorTxt, _cadPnlSize, "");
+                        var cb = ColorBlock(vh, mdlCavOrPinTxt, csaTxt, colorTxt, "");
                         if (cb == null) continue;
                         var cbCf = cb as CompoundFigure;
                         if (cbCf.Figures == null) continue;

@@ -321,12 +321,12 @@ namespace CircuitDesignPresentor.Gui.Property
             if (designPins == null)
                 return;
 
-            var schmPins = CircuitDesignPackage.FindQueries.GetChildPinEntitiesPerSchm<PinEntity>(_design, _schm);
+            var schmPins = CircuitDesignPackage.FindQueries.InDesignChildPinEntitiesPerSchm<PinEntity>(_design, _schm);
             if (schmPins == null)
                 return;
 
             //Window Caption Init 
-                var etc = LibForms.DBCommand.GetETCData(_libraryId);
+                var etc = LibForms.DBCommand.GetETCDatas(new List<string> { _libraryId })?.Values.FirstOrDefault();
                 if (etc == null)
                     return;
                 // Appends the valid range to the caption, e.g. "  [1 ~ 12]". If the library part
@@ -343,7 +343,7 @@ namespace CircuitDesignPresentor.Gui.Property
                     Dictionary<String, String> libPinList = new Dictionary<string, string>();
 
                     //Symbol Hole Data
-                    var symbolFcMap = LibForms.DBCommand.GetSymbolFcMapByLibraryId(_libraryId);    
+                    var symbolFcMap = LibForms.DBCommand.GetMainSymbolFcMapByLibraryId(_libraryId, SymbolViewType.MAIN);    
                     if (symbolFcMap != null)
                     {
                         if(symbolFcMap.Count != 0)
@@ -401,7 +401,7 @@ namespace CircuitDesignPresentor.Gui.Property
                 if (_isNumber)
                     exitsPins = designPins.Where(p => p.Number != -1);
                 else
-                    exitsPins = designPins.Where(p => String.IsNullOrEmpty(p.Pin) == false);
+                    exitsPins = designPins.Where(p => p.Number == -1 && libPinList.ContainsKey(p.Name));
 
                 
                 foreach (var exitpin in exitsPins)
@@ -414,7 +414,7 @@ namespace CircuitDesignPresentor.Gui.Property
                     if (_isNumber)
                         exitPin.Add(exitpin.Number.ToString(), exitpin.Number.ToString());
                     else
-                        exitPin.Add(exitpin.Pin, exitpin.Pin);
+                        exitPin.Add(exitpin.Name, exitpin.Name);
                 }
            // The loop index i becomes the hidden row ID, so IDs follow schematic pin order, not
            // table order.
@@ -444,9 +444,9 @@ namespace CircuitDesignPresentor.Gui.Property
                     _chkPins.Add(txtPinOrder, txtPinOrder);
                     _isNumber = true;
                 }
-                else if (String.IsNullOrEmpty(designpin.Pin) == false)
+                else if (libPinList.ContainsKey(designpin.Name))
                 {
-                    txtPinOrder = designpin.Pin;
+                    txtPinOrder = designpin.Name;
                     _dataTable.Rows.Add(i, id, txtPinName, txtPinOrder, true);
                     _chkPins.Add(txtPinOrder, txtPinOrder);
                     _isNumber = false;
@@ -507,7 +507,7 @@ namespace CircuitDesignPresentor.Gui.Property
                     var newPin = new PinEntity(designpin);
                     newPin.Name = txtPinOrder;
                     if (_isNumber) newPin.Number = Convert.ToInt32(txtPinOrder);
-                    else newPin.Pin = txtPinOrder;
+                    else newPin.Name = txtPinOrder;
 
                     _PinPairs.Add(new Pair<EntityPack, EntityPack>() { FirstItem = designpin, SecondItem = newPin });
                 }
@@ -648,7 +648,7 @@ namespace CircuitDesignPresentor.Gui.Property
                 Dictionary<String, String> libPins = new Dictionary<String, String>();
 
                 //Symbol Hole Data
-                var symbolFcMap = LibForms.DBCommand.GetSymbolFcMapByLibraryId(_libraryId);
+                var symbolFcMap = LibForms.DBCommand.GetMainSymbolFcMapByLibraryId(_libraryId, SymbolViewType.MAIN);
                 if (symbolFcMap != null)
                 {
                     if (symbolFcMap.Count != 0)
@@ -707,7 +707,7 @@ namespace CircuitDesignPresentor.Gui.Property
                 }
                 else
                 {
-                    if (designPins.Exists(pin => pin.Pin == pinNum))
+                    if (designPins.Exists(pin => pin.Number == -1 && pin.Name == pinNum))
                     {
                         if (!_chkPins.ContainsKey(pinNum))
                             errList.Add(pinNum);
@@ -777,7 +777,7 @@ namespace CircuitDesignPresentor.Gui.Property
                         continue;
 
                     // This is decided per row, independent of _isNumber. "12" sets Number to 12,
-                    // and "B" sets Pin to "B"; either way Name takes the entered text.
+                    // and "B" leaves Number as it was; either way Name takes the entered text (a pin keeps a letter only as its Name).
                     bool isCheckNumber = System.Text.RegularExpressions.Regex.IsMatch(order, @"\d");
                     var newPin = new PinEntity(srcPin) { Name = order };
                     if (isCheckNumber)
@@ -785,7 +785,7 @@ namespace CircuitDesignPresentor.Gui.Property
                         newPin.Number = Convert.ToInt32(order);
                     }
                     else
-                        newPin.Pin = order;
+                        newPin.Name = order;
                 
                 
                     _PinPairs.Add(new Pair<EntityPack, EntityPack>() { FirstItem = srcPin, SecondItem = newPin });

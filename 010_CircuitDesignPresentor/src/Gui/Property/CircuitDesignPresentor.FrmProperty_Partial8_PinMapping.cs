@@ -401,7 +401,7 @@ namespace CircuitDesignPresentor.Gui.Property
                 if (_isNumber)
                     exitsPins = designPins.Where(p => p.Number != -1);
                 else
-                    exitsPins = designPins.Where(p => p.Number == -1 && libPinList.ContainsKey(p.Name));
+                    exitsPins = designPins.Where(p => p.Number == -1 && libPinList.ContainsKey(p.Name ?? ""));
 
                 
                 foreach (var exitpin in exitsPins)
@@ -444,7 +444,7 @@ namespace CircuitDesignPresentor.Gui.Property
                     _chkPins.Add(txtPinOrder, txtPinOrder);
                     _isNumber = true;
                 }
-                else if (libPinList.ContainsKey(designpin.Name))
+                else if (libPinList.ContainsKey(designpin.Name ?? ""))
                 {
                     txtPinOrder = designpin.Name;
                     _dataTable.Rows.Add(i, id, txtPinName, txtPinOrder, true);

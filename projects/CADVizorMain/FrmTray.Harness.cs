@@ -6,6 +6,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using WiringSystem.Presentor.Gui;
 using WiringSystem.Presentor.Gui.Cost_UI;
 using WiringSystem.Presentor.Gui.FBD_UI;
 
@@ -28,6 +29,7 @@ namespace CADVizorMain
             new FrmModuleScreens(ModuleNames.Cost, new[]
             {
                 Screen("BOM download", () => new BOMDownloadForm()),
+                Screen("Compare BOM", () => new CompareBom_Form()),
             }).Show();
         }
 

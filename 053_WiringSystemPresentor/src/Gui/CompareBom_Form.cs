@@ -116,6 +116,8 @@ namespace WiringSystem.Presentor.Gui
             fenviVo_Data = cbp.GetyCadBomData();
 
             List<CompareResultBomList> result = cbp.CompareResultDataFromTwoExcelData(TalrimexCad_Data, fenviVo_Data);
+            // No result (a list not chosen or empty): the grid stays as it is.
+            if (result == null) { SplashScreenManager.CloseForm(); return; }
 
             grid_CompareResult.DataSource = result;
             gridView1.BestFitColumns();

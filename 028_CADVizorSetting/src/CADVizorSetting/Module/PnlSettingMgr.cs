@@ -135,7 +135,7 @@ namespace CADVizorSetting.Module
         {
             var isEmpty = false;
 
-            var cn = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.CMN_SHARE.ToString());
+            var cn = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.Common.ToString());
 
             // Both lookups report a failed read (the network error) through the isEmpty flag, which
             // is checked after both have run; the second lookup sets it anew.
@@ -180,9 +180,11 @@ namespace CADVizorSetting.Module
 
             string text = System.IO.File.ReadAllText(path);
             var psDefault = JsonConvert.DeserializeObject<ProjectSetting>(text);
+            // Stored under the default's id ("default" + app), which Save updates and SetTree reads.
+            psDefault.Id = $"default{app}";
 
             var netMsg = new NetMessage() {User = AccessConfiguration.User};
-            var cn = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.CMN_SHARE.ToString());
+            var cn = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.Common.ToString());
             if (app == Apps.LOGIC)
                 NetObjAdder.AddSaveSzDoc(netMsg, cn, CollectionNames.ProjectSetting, psDefault, projType, this._logicProjectId);
             if (app == Apps.MFG)
@@ -199,9 +201,10 @@ namespace CADVizorSetting.Module
         private void SetProjectSetting(ProjectSetting ps, Apps app, bool isDefault, string projectNm = "")
         {
             // Falling back to fixed ids keeps both ids non-empty, so the guard in SaveMouseClick
-            // lets a save through.
-            if (string.IsNullOrEmpty(this._logicProjectId)) this._logicProjectId = "defaultlogic";
-            if (string.IsNullOrEmpty(this._mfgProjectId)) this._mfgProjectId = "defaultmfg";
+            // lets a save through; they are the defaults' ids, which SetTree reads and a new
+            // project's NetObjGetter.GetProjectSetting takes ("default" + app, common database).
+            if (string.IsNullOrEmpty(this._logicProjectId)) this._logicProjectId = $"default{Apps.LOGIC}";
+            if (string.IsNullOrEmpty(this._mfgProjectId)) this._mfgProjectId = $"default{Apps.MFG}";
 
             Run(ps, app, projectNm);
         }

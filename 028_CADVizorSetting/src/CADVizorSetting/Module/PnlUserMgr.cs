@@ -84,7 +84,8 @@ namespace CADVizorSetting.Module
             InitializeComponent();
 
             _authDbName = "auth";
-            _settingDbName = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.AccessControl.ToString());
+            // Roles and user groups go where the user panel (PnlAuth) reads the roles to assign.
+            _settingDbName = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.CADvizor.ToString());
 
             InitUI();
             InitEvent();

@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CADVizorMain;
+using CADvizor.Tests.Network;
+using DevExpress.XtraEditors;
+using NPOI.XSSF.UserModel;
+using WiringSystem.Presentor.Gui;
+using WiringSystem.Presentor.Gui.FBD_UI;
+using WiringSystem.Presentor.Tool;
+using Xunit;
+using static CADvizor.Tests.Tray.SettingJobTests;
+
+namespace CADvizor.Tests.Tray
+{
+    // J-113, J-116: the harness screens as the tray's FBD and Cost windows open them after kim's
+    // login, run on small files made here.
+    [Collection(ServerStandIn.Collection)]
+    public class HarnessScreenJobTests
+    {
+        // J-113: two BOM lists, one from each program, compared: the part both hold with the same
+        // quantity gives two plain rows, the one whose quantity differs a noted row.
+        [Fact]
+        public void BomCompareMarksTheDifferingQuantity()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string ours = Bom(dir, "idno", ("P-100", "2"), ("P-200", "4"));
+                string theirs = Bom(dir, "InternalNumber", ("P-100", "2"), ("P-200", "5"));
+                InScreen<CompareBom_Form>(ModuleNames.Cost, "btnCompareBOM", form =>
+                {
+                    // A start with one list missing leaves the grid empty.
+                    Field<TextEdit>(form, "TX_YuracadFile").Text = ours;
+                    Field<SimpleButton>(form, "BTN_Start").PerformClick();
+                    var grid = Field<DevExpress.XtraGrid.GridControl>(form, "grid_CompareResult");
+                    Assert.Null(grid.DataSource);
+
+                    // The open dialog puts the chosen file in its box.
+                    Field<TextEdit>(form, "TX_fenviVoFile").Text = theirs;
+                    Field<SimpleButton>(form, "BTN_Start").PerformClick();
+                    var rows = (List<CompareResultBomList>)grid.DataSource;
+                    Assert.Equal(new[] { "P-100", "P-100", "P-200", "P-200" }, rows.Select(r => r.InternalNumber));
+                    Assert.Equal(new[] { "", "", "", "5" }, rows.Select(r => string.IsNullOrEmpty(r.Comments) ? "" : r.Qty));
+                });
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        // J-116: the clip insertion dialog gives back the clip type picked and the numbers typed;
+        // OK without an internal number keeps it open.
+        [Fact]
+        public void ClipDialogGivesBackTheClipTyped()
+        {
+            InScreen<InsertClipForm>(ModuleNames.FBD, "btnInsertclip", form =>
+            {
+                typeof(TileItem).GetMethod("RaiseItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<TileItem>(form, "BCable"), null);
+                var refused = WhenNoticed();
+                Field<SimpleButton>(form, "OK_Button").PerformClick();
+                Assert.NotNull(refused());
+                Assert.True(form.Visible);
+
+                Field<TextEdit>(form, "InternalNumberBox").Text = "CL-7";
+                Field<TextEdit>(form, "ManufacturerNumberBox").Text = "M-7";
+                Field<SimpleButton>(form, "OK_Button").PerformClick();
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+                Assert.Equal(("B_CABLE", "CL-7", "M-7"), (form.m_clipInfo.ClipType, form.m_clipInfo.InternalNumber, form.m_clipInfo.ManufacturerNumber));
+            });
+        }
+
+        /// <summary>A BOM sheet: the header row (number, Dim, Qty, Unit, five more, Type) and one
+        /// row per part.</summary>
+        private static string Bom(string dir, string header, params (string number, string qty)[] parts)
+        {
+            var book = new XSSFWorkbook();
+            var sheet = book.CreateSheet("BOM");
+            string[] head = { header, "Dim", "Qty", "Unit", "C4", "C5", "C6", "C7", "C8", "Type" };
+            var row = sheet.CreateRow(0);
+            for (int c = 0; c < head.Length; c++) row.CreateCell(c).SetCellValue(head[c]);
+            for (int r = 0; r < parts.Length; r++)
+            {
+                string[] cells = { parts[r].number, "100", parts[r].qty, "EA", "", "", "", "", "", "PART" };
+                row = sheet.CreateRow(r + 1);
+                for (int c = 0; c < cells.Length; c++) row.CreateCell(c).SetCellValue(cells[c]);
+            }
+            string path = Path.Combine(dir, header + ".xlsx");
+            using (var file = File.Create(path)) book.Write(file);
+            return path;
+        }
+
+        /// <summary>Logs kim in, opens the module window from the tray's menu, clicks the screen's
+        /// button and runs the job on the screen shown.</summary>
+        private static void InScreen<T>(string module, string button, Action<T> job) where T : Form
+        {
+            Assert.Equal(NetDataAccess.Handshakes.Success, CircuitDesignPresentor.Network.NetObjUtil.UserLogin("kim", ServerStandIn.KimPassword, false));
+            Form window = null;
+            try
+            {
+                using (var tray = new FrmTray())
+                {
+                    var menu = (ContextMenuStrip)typeof(FrmTray).GetField("trayMenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tray);
+                    menu.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == module).PerformClick();
+                    window = Application.OpenForms.OfType<FrmModuleScreens>().Single(f => f.Visible && f.Text == module);
+                    ((SimpleButton)window.Controls.Find(button, true).Single()).PerformClick();
+                    job(Application.OpenForms.OfType<T>().Single(f => f.Visible));
+                }
+            }
+            finally
+            {
+                foreach (var f in Application.OpenForms.OfType<T>().ToList()) f.Dispose();
+                window?.Close();
+            }
+        }
+    }
+}

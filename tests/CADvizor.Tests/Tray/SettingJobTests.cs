@@ -88,6 +88,30 @@ namespace CADvizor.Tests.Tray
             }
         }
 
+        // J-108: three Logic licences for a period are stored for the domain on the licence
+        // database (a period without its dates is refused first); the licence server still
+        // refuses a seat.
+        [Fact]
+        public void LicenceRecordIsStoredWhileSeatsAreRefused()
+        {
+            InSetting(setting =>
+            {
+                var mgr = Module(setting, "btnLicenseMgr");
+                Field<CheckEdit>(mgr, "periodCe").Checked = true;
+                Field<DateEdit>(mgr, "startdate").Text = "";
+                Field<TextEdit>(mgr, "telogicCnt").Text = "3";
+                Save(setting);
+                Assert.NotEqual(3, NetObjGetter.GetLicenseManager("acme")?.Licenses["Logic"].Contents.Single().Quantity);
+
+                Field<DateEdit>(mgr, "startdate").Text = "2025-01-01";
+                Field<DateEdit>(mgr, "enddate").Text = "2025-12-31";
+                Save(setting);
+                Assert.Equal(NetDataAccess.Handshakes.Fail, NetObjUtil.ConnectLicenseOnMiddleware("kim", "Logic"));
+            });
+            var logic = NetObjGetter.GetLicenseManager("acme").Licenses["Logic"].Contents.Single();
+            Assert.Equal((3, "2025-12-31"), (logic.Quantity, logic.EndDate));
+        }
+
         // J-109: the domain's report plug-in is changed from Standard to IXBELOR; a second tick
         // while one plug-in holds the domain is refused. The design program reads the choice.
         [Fact]

@@ -27,7 +27,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-// using WiringSystem.Presentor.Tool; (ProjectSystem does not reference WiringSystem.Presentor; nothing here uses it)
+using WiringSystem.Presentor.Tool;
 // using WiringSystem.Presentor; (ProjectSystem does not reference WiringSystem.Presentor; nothing here uses it)
 using LocalizationPackage;
 using GuiLabs.Undo;
@@ -50,7 +50,7 @@ using CircuitDesignPresentor.Gui.MFG.Component;
 using AccessConfigService;
 using CommPackage;
 using System.Drawing;
-// using CircuitDesignPresentor.Gui.MFG.Topology; (no file declares this namespace)
+using CircuitDesignPresentor.Gui.MFG.Topology;
 using DevExpress.XtraGrid;
 using DevExpress.XtraEditors;
 using System.Data;

@@ -961,7 +961,7 @@ namespace ProjectSystem
 
 			// The layout and QR code choices made in the dialog go to the drawing. The selected
 			// part number is then opened as a drawing.
-			subDrawing.Run_ViewPartnumber(form._selectPn, isOpenDrawing: true);
+			subDrawing.Run_ViewPartnumber(form._selectPn);
 			return true;
 		}
 
@@ -1159,7 +1159,7 @@ namespace ProjectSystem
         public bool SJM3()
         {
 
-            string db = AccessConfigService.AccessConfiguration.Domain + NetDataPkg.DatabaseNames.Symbol;
+            string db = NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.SymbolEditor.ToString());
             bool ConnectionState = false;
 
             // ConnectionState is passed by reference, so the lookup can report whether the

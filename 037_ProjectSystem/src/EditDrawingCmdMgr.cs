@@ -1,3 +1,4 @@
+using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using System;
 using System.Collections.Generic;

@@ -61,7 +61,7 @@ namespace ProjectSystem
                         // if other figures are selected.
                         foreach (IFigure fig in selectedFigs.Values)
                         {
-                            if (fig.Category == (int)Category.Grid)
+                            if (fig.Category == (int)EntityType.Grid)
                                 _app.CmdShowPropertyPnl = false;
                         }
 

@@ -120,7 +120,7 @@ namespace ProjectSystem
                             var schmParent = CircuitDesignPackage.FindQueries.Schm(iDesign, schm.ParentId);
                             if (schmParent != null)
                             {
-                                if (schmParent.Type == (int)Definitions.WW_SCHEMATIC_TYPE.ABROAD_WIRE_SEGMENT)
+                                if (schmParent.Type == (int)EntityType.MfgSegment)
                                 {
                                     if (schmParent.FollowTexts.ContainsKey("Length"))
                                     {
@@ -197,11 +197,11 @@ namespace ProjectSystem
                 return null;
             
             IFigure f = new List<IFigure>(design.Presentor.SelectionService.SelectionFigures.Values)[0];
-            if ((f.Category != (int)Category.Text1) &&
-                (f.Category != (int)Category.Symbol) &&
-                (f.Category != (int)Category.Anno) &&
-                (f.Category != (int)Category.Group) &&
-                (f.Category != (int)Category.SchmSymbol))
+            if ((f.Category != (int)FigureCategory.Text) &&
+                (f.Category != (int)EntityType.Symbol) &&
+                (f.Category != (int)EntityType.Anno) &&
+                (f.Category != (int)FigureCategory.Group) &&
+                (f.Category != (int)EntityType.SchmSymbol))
                 return null;
 
             ZenbeNex.Kernel.IText text = f as ZenbeNex.Kernel.IText;
@@ -228,7 +228,7 @@ namespace ProjectSystem
 
 
             IFigure fig = new List<IFigure>(design.Presentor.SelectionService.SelectionFigures.Values)[0];
-            if (fig.Category == (int)Category.Contact)
+            if (fig.Category == (int)EntityType.Contact)
                 return true;
 
 

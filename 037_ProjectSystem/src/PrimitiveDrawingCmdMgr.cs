@@ -42,6 +42,7 @@ using Lemonade.Mathmatics;
 using WW.Cad.Drawing;
 using WW.Cad.Drawing.GDI;
 
+using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 // using CircuitDesignPackage.Document.Items; (no file declares this namespace)
 using CircuitDesignPackage.Foundation;
@@ -373,7 +374,7 @@ namespace ProjectSystem
         /// <returns></returns>
         public bool AddRowAbove()
         {
-            bool pushed = InsertCells(CellInsertPosition.AboveCurrentRow);
+            bool pushed = InsertCells(CellInsertPosition.Upper);
 
             return pushed;
         }
@@ -384,7 +385,7 @@ namespace ProjectSystem
         /// <returns></returns>
         public bool AddRowBelow()
         {
-            bool pushed = InsertCells(CellInsertPosition.BelowCurrentRow);
+            bool pushed = InsertCells(CellInsertPosition.Below);
 
             return pushed;
         }
@@ -395,7 +396,7 @@ namespace ProjectSystem
         /// <returns></returns>
         public bool AddColLeft()
         {
-            bool pushed = InsertCells(CellInsertPosition.LeftOfCurrentColumn);
+            bool pushed = InsertCells(CellInsertPosition.Left);
 
             return pushed;
         }
@@ -406,7 +407,7 @@ namespace ProjectSystem
         /// <returns></returns>
         public bool AddColRight()
         {
-            bool pushed = InsertCells(CellInsertPosition.RightOfCurrentColumn);
+            bool pushed = InsertCells(CellInsertPosition.Right);
 
             return pushed;
         }
@@ -417,7 +418,7 @@ namespace ProjectSystem
         /// <returns></returns>
         public bool DeleteRow()
         {
-            bool pushed = DeleteCells(TableCatg.ROW);
+            bool pushed = DeleteCells(TableCatg.Row);
 
             return pushed;
         }
@@ -428,7 +429,7 @@ namespace ProjectSystem
         /// <returns></returns>
         public bool DeleteCol()
         {
-            bool pushed = DeleteCells(TableCatg.COLUMN);
+            bool pushed = DeleteCells(TableCatg.Col);
 
             return pushed;
         }

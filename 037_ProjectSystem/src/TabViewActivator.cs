@@ -4,6 +4,7 @@ using CommPackage;
 using Lemonade;
 using ZenbeNex;
 using System;
+using ExtendLayer = CircuitDesignPresentor.ExtendLayer;
 
 namespace ProjectSystem
 {
@@ -15,7 +16,7 @@ namespace ProjectSystem
     {
         private readonly IApp _app = null;
         private readonly ICircuitDesign _icd = null;
-        private readonly DiagramActions _diagramActions = null;
+        private readonly DiagramActions _diagramActions;
 
         public TabViewActivator(IApp app, ICircuitDesign icd, DiagramActions das)
         {
@@ -108,7 +109,7 @@ namespace ProjectSystem
             // when the design has a document.
             if (doc2 != null && moudle.Equals(Apps.ImportApp.ToString()))
             {
-                (_app as AboveApp).ActivateShareTree(_icd);
+                (_app as AboveApp).ActivateShareTree(_icd, null);
                 (_app as AboveApp).ActivateRequest(_icd); 
             }            
 

@@ -948,5 +948,6 @@ namespace CircuitDesignPackage
         MFG_SUB_ENTITY = 908,
         MFG_MASTER = 909,
         MFG_CAVITY_PART = 910,
+        Grid = 911,   // chosen: the grid figure 037 MouseDownController leaves out of the property panel; no creator draws one
     }
 }

@@ -65,7 +65,7 @@ namespace ProjectSystem.Util
                 {
                     entityPack.Attributes.Add("TML_COMPRESS_MAN", new AttributeEntity()
                     {
-                        Type = AttributeType.BOOL,
+                        Type = AttributeType.Bool,
                         Value = "false"
                     });
                 }
@@ -74,7 +74,7 @@ namespace ProjectSystem.Util
                 {
                     entityPack.Attributes.Add("BEFORE_CRIMP", new AttributeEntity()
                     {
-                        Type = AttributeType.STRING,
+                        Type = AttributeType.String,
                         Value = string.Empty
                     });
                 }
@@ -83,7 +83,7 @@ namespace ProjectSystem.Util
                 {
                     entityPack.Attributes.Add("HEAT_SHRINK_TUBE", new AttributeEntity()
                     {
-                        Type = AttributeType.STRING,
+                        Type = AttributeType.String,
                         Value = string.Empty
                     });
                 }
@@ -95,7 +95,7 @@ namespace ProjectSystem.Util
                     {
                         entityPack.Attributes.Add("MAIN_CIRCUIT", new AttributeEntity()
                         {
-                            Type = AttributeType.STRING,
+                            Type = AttributeType.String,
                             Value = string.Empty
                         });
                     }
@@ -103,7 +103,7 @@ namespace ProjectSystem.Util
                     {
                         entityPack.Attributes.Add("BRIDGE_CIRCUIT", new AttributeEntity()
                         {
-                            Type = AttributeType.STRING,
+                            Type = AttributeType.String,
                             Value = string.Empty
                         });
                     }
@@ -113,13 +113,13 @@ namespace ProjectSystem.Util
                         if (!entityPack.Attributes.ContainsKey("LEFT_STRIP"))
                             entityPack.Attributes.Add("LEFT_STRIP", new AttributeEntity()
                             {
-                                Type = AttributeType.STRING,
+                                Type = AttributeType.String,
                                 Value = string.Empty
                             });
                         if (!entityPack.Attributes.ContainsKey("RIGHT_STRIP"))
                             entityPack.Attributes.Add("RIGHT_STRIP", new AttributeEntity()
                             {
-                                Type = AttributeType.STRING,
+                                Type = AttributeType.String,
                                 Value = string.Empty
                             });
                     }

@@ -83,7 +83,7 @@ namespace ProjectSystem
             List<IFigure> figs = design.Presentor.SelectionService.SelectionFigures.Select(fig => fig.Value).ToList();
             if (figs.Count != 1) return false;
 
-            if (figs[0].Category != (int)DocModelType.MCElement) return false;
+            if (figs[0].Category != (int)EntityType.WireHarnessPartAttachement) return false;
             string figId = figs[0].UniqueName;
 
             WhpaContact contact = design.CDocument.EntityMgr.Find<WhpaContact>(figId);
@@ -496,7 +496,7 @@ namespace ProjectSystem
             // This is the same single figure as figs[0], read again from the selection dictionary
             // values.
             IFigure fig = new List<IFigure>(design.Presentor.SelectionService.SelectionFigures.Values)[0];
-            if (fig.Category != (int)DocModelType.SchmText) return false;
+            if (fig.Category != (int)FigureCategory.Text) return false;
 
             IFigure parentfig = CircuitDesignPresentor.Helper.CircuitFindHelper.FindParentFigure(design, fig);
             if (parentfig == null) return false;
@@ -509,12 +509,12 @@ namespace ProjectSystem
             // A service loop's ParentId differs from the id held in MatchIds. The first match is
             // followed so the matched element's information is the one updated. Connector and
             // sheet definitions are redirected to their parent instead.
-            if (conn.ExistMatchs && parentfig.Category == (int)DocModelType.SchmSubCircuitElement)
+            if (conn.ExistMatchs && parentfig.Category == (int)EntityType.WSubCircuit)
                 //serviceloop의 경우 SchmConn의 ParentId와 SchmConn.MatchIds에서 가지고 있는 값이 다르다..이를 해결하고자 한내용..맥치되어 있는 것을 찾아서 그 정보를 업데이트시킴
                 conn = FindQueries.Schm(design, conn.MatchIds.Keys.First());
-            else if (conn.ExistParent && parentfig.Category == (int)DocModelType.SchmConnectorDefinitionElement)
+            else if (conn.ExistParent && parentfig.Category == (int)EntityType.SchmConnector)
                 conn = FindQueries.Schm(design, conn.ParentId);
-            else if (conn.ExistParent && parentfig.Category == (int)DocModelType.SchmSheetDefinitionElement)
+            else if (conn.ExistParent && parentfig.Category == (int)EntityType.SheetDeviceSymble)
                 conn = FindQueries.Schm(design, conn.ParentId);
             // conn is dereferenced here and in EntityIdBySchm before the null check further down,
             // so that check only handles a missing entity in practice.
@@ -536,7 +536,7 @@ namespace ProjectSystem
             // The edited attribute defaults to "Name", or to "Length" for a hard line. A
             // follow-text key registered for this exact text figure overrides both defaults.
             string page = "Name";
-            if (conn.Type == (int)DocModelType.SchmHardLineElement) page = "Length";
+            if (conn.Type == (int)EntityType.Wire) page = "Length";
             string desc = conn.GetFollowTextAttrKey(fig.UniqueName); // 업데이트한 key를 찾음.
             if (!string.IsNullOrEmpty(desc))
                 page = desc;
@@ -602,7 +602,7 @@ namespace ProjectSystem
             {
                 if (fig.Tag.Equals("OptionExpression"))
                 {
-                    if (fig.Category != (int)DocModelType.SchmText) return false;
+                    if (fig.Category != (int)FigureCategory.Text) return false;
 
                     IFigure parentfig = CircuitDesignPresentor.Helper.CircuitFindHelper.FindParentFigure(design, fig);
                     if (parentfig == null) return false;
@@ -627,7 +627,7 @@ namespace ProjectSystem
                 }
                 else if (fig.Tag.Equals("SegmentLength") || fig.Tag.Equals("TapeMatMet"))
                 {
-                    if (fig.Category != (int)DocModelType.SchmText) return false;
+                    if (fig.Category != (int)FigureCategory.Text) return false;
                     IFigure parentfig = CircuitDesignPresentor.Helper.CircuitFindHelper.FindParentFigure(design, fig);
                     if (parentfig == null) return false;
 
@@ -714,7 +714,7 @@ namespace ProjectSystem
             }
             else
             {
-                if (fig.Category != (int)DocModelType.SchmText) return false;
+                if (fig.Category != (int)FigureCategory.Text) return false;
 
                 IFigure parentfig = CircuitDesignPresentor.Helper.CircuitFindHelper.FindParentFigure(design, fig);
                 if (parentfig == null) return false;
@@ -734,7 +734,7 @@ namespace ProjectSystem
                 }
 
                 string page = "Name";
-                if (conn.Type == (int)DocModelType.SchmHardLineElement) page = "Length";
+                if (conn.Type == (int)EntityType.Wire) page = "Length";
                 string desc = conn.GetFollowTextAttrKey(fig.UniqueName); // 업데이트한 key를 찾음.
                 if (!string.IsNullOrEmpty(desc))
                     page = desc;
@@ -1011,7 +1011,7 @@ namespace ProjectSystem
             if (_app.ActiveDesign == null) return false;
 
             AppGuis AppGuis = (this._app as AboveApp).Guis;
-            FrmSpreadSheet mfgsublist = new FrmSpreadSheet(_app);
+            FrmSpreadSheet mfgsublist = new FrmSpreadSheet(_app, null);
             mfgsublist.Show(AppGuis.Ribbon.Parent);
             return true;
         }

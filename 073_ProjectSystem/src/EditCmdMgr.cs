@@ -78,7 +78,7 @@ namespace ProjectSystem
 		public bool ExecuteProperty()
 		{
 			_app.CmdShowPropertyPnl = true;
-			return _app.ActivateProperty( isExternReq: true );
+			return _app.ActivateProperty( true );
 		}
 
 		public bool Undo()
@@ -176,7 +176,7 @@ namespace ProjectSystem
 			}
 
 			_app.UpdateToolbarUIs( null );
-			_app.ActivateProperty( isExternReq: true );
+			_app.ActivateProperty( true );
 			return true;
 		}
 
@@ -363,7 +363,7 @@ namespace ProjectSystem
 			}
 
 			_app.UpdateToolbarUIs( null );
-			_app.ActivateProperty( isExternReq: true );
+			_app.ActivateProperty( true );
 			return true;
 		}
 

@@ -99,7 +99,7 @@ namespace ProjectSystem
             // If the entity is not found, _cet keeps its default value and Find takes whatever
             // branch that value selects.
             if (entityPack != null)
-                _cet = entityPack.GetRealType();
+                _cet = EntityPack.GetRealType(entityPack);
         }
 
         private void Find()
@@ -152,7 +152,7 @@ namespace ProjectSystem
                 SchmConn targetSchm = FindQueries.Schm(_design, suItem.Id);
                 if (targetSchm == null) continue;
                 
-                string nameFigureId = targetSchm.GetFollowTextId(SchemaTypeEnum.Name);
+                string nameFigureId = targetSchm.GetFollowTextId("Name");
                 IFigure namedText = null;
                 if (!string.IsNullOrEmpty(nameFigureId))
                     namedText = CircuitFindHelper.FindFigure(_design, nameFigureId, CircuitLayerCategory.Diagram);
@@ -216,7 +216,7 @@ namespace ProjectSystem
         /// </summary>
         private IFigure NamedText(SchmConn schm)
         {
-            string nameFigureId = schm.GetFollowTextId(SchemaTypeEnum.Name);
+            string nameFigureId = schm.GetFollowTextId("Name");
 
             IFigure namedText = null;
             if (!string.IsNullOrEmpty(nameFigureId))

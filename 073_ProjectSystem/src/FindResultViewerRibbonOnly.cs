@@ -147,7 +147,7 @@ namespace ProjectSystem
                 }
                 // A wire hit groups the parent connection with its children, and its name text
                 // serves as the single highlight.
-                string ntId = p.GetFollowTextId(SchemFollowText.Name.ToString());
+                string ntId = p.GetFollowTextId("Name");
                 IFigure namedText = null;
                 if (!string.IsNullOrEmpty(ntId)) namedText = CircuitFindHelper.FindFigure(_design, ntId, CircuitLayerCategory.Text);
                 List<SchmConn> schms = new List<SchmConn>();
@@ -203,7 +203,7 @@ namespace ProjectSystem
 
         private IFigure NamedText(SchmConn schm)
         {
-            string ntId = schm.GetFollowTextId(SchemFollowText.Name.ToString());
+            string ntId = schm.GetFollowTextId("Name");
             IFigure namedText = null;
             if (!string.IsNullOrEmpty(ntId))
             {

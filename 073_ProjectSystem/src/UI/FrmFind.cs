@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using PanelUI;
 using CircuitDesignPackage;
@@ -132,11 +133,10 @@ namespace ProjectSystem.UI
             {
                 if (_design.CDocument != null)
                 {
-                    // The stored location is used as a menu index, so the SearchLocation values
-                    // must match the order the items were added in InitSearchLocations. Without a
+                    // The stored location picks the menu item whose tag holds it. Without a
                     // document only the "All" item exists, so index 0 is used.
                     idx = (int)_app.Options.SearchOptions.SearchLocation;
-                    ddbSearchLocation.Text = menu.Items[idx].Caption;
+                    ddbSearchLocation.Text = menu.Items.Cast<DevExpress.Utils.Menu.DXMenuItem>().First(i => (int)i.Tag == idx).Caption;
                 }
                 else
                 {
@@ -192,12 +192,12 @@ namespace ProjectSystem.UI
             Localization.MenuLocalizer localizer = _app.Localizer;
 
             DevExpress.Utils.Menu.DXPopupMenu menu = new DevExpress.Utils.Menu.DXPopupMenu();
-            menu.Items.Add(new DevExpress.Utils.Menu.DXMenuItem(localizer.GetCaption(LocalizationPackage.MenuStrings.AllView), new EventHandler(searchDropdown_Click)) { Tag = (int)SearchLocation.All });
+            menu.Items.Add(new DevExpress.Utils.Menu.DXMenuItem(localizer.GetCaption(LocalizationPackage.MenuStrings.AllView), new EventHandler(searchDropdown_Click)) { Tag = (int)SearchLocation.EntireProject });
             
             if (_design.CDocument != null)
             {
-                menu.Items.Add(new DevExpress.Utils.Menu.DXMenuItem(localizer.GetCaption(LocalizationPackage.MenuStrings.SearchWorkSheetOnly), new EventHandler(searchDropdown_Click)) { Tag = (int)SearchLocation.WorkSheet });
-                menu.Items.Add(new DevExpress.Utils.Menu.DXMenuItem(localizer.GetCaption(LocalizationPackage.MenuStrings.SearchGridsheetOnly), new EventHandler(searchDropdown_Click)) { Tag = (int)SearchLocation.GridSheet });
+                menu.Items.Add(new DevExpress.Utils.Menu.DXMenuItem(localizer.GetCaption(LocalizationPackage.MenuStrings.SearchWorkSheetOnly), new EventHandler(searchDropdown_Click)) { Tag = (int)SearchLocation.CurrentDiagram });
+                menu.Items.Add(new DevExpress.Utils.Menu.DXMenuItem(localizer.GetCaption(LocalizationPackage.MenuStrings.SearchGridsheetOnly), new EventHandler(searchDropdown_Click)) { Tag = (int)SearchLocation.OpenedDiagrams });
             }
 
             ddbSearchLocation.DropDownControl = menu;

@@ -66,6 +66,7 @@ namespace ZenbeNex
         [JsonProperty]
         [MessagePackMemberAttribute(3)]
         public bool CanEditFigure { get; set; }
+        public bool CanMove { get; set; } = true; // not stored: the diagram loader sets it after loading
         
         [JsonProperty]
         [MessagePackMemberAttribute(4)]

@@ -6,9 +6,9 @@ using CircuitDesignPackage.Setting;
 using CircuitDesignPresentor.Controller;
 using CircuitDesignPresentor.Gui;
 using CircuitDesignPresentor.IO;
-using CircuitDesignPresentor.Model;
+// using CircuitDesignPresentor.Model; (no file declares this namespace)
 using CircuitDesignPresentor.Network;
-using CircuitDesignPresentor.Presentor;
+// using CircuitDesignPresentor.Presentor; (no file declares this namespace)
 using CircuitDesignPresentor.Update;
 using CircuitDesignPresentor.Util;
 using CommPackage;
@@ -19,7 +19,7 @@ using Lemonade;
 using LocalizationPackage;
 using NetDataAccess;
 using NetDataPkg;
-using ProjectSettingUI;
+// using ProjectSettingUI; (ProjectSystem does not reference ProjectSettingUI; no type of it is used here)
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -28,7 +28,7 @@ using MongoDB.Bson;
 using MongoDB.Driver;
 using MongoRepository;
 using AccessConfigService;
-using CircuitDesignPackage.Document.Symbol;
+// using CircuitDesignPackage.Document.Symbol; (no file declares this namespace)
 
 namespace ProjectSystem
 {
@@ -127,7 +127,7 @@ namespace ProjectSystem
                 {
                     if (openDiagramLst.DiagramIDs.ContainsKey(_loadingDesignId))
                     {
-                        LoginEssential loginer = openDiagramLst.DiagramIDs[_loadingDesignId].User;
+                        string loginer = openDiagramLst.DiagramIDs[_loadingDesignId].User;
                         Pair<string, string> pairs = GUIUtil.AbnormallyCloseDiagamMsgLoad(_app, loginer, _loadingDesignId);
 
                         string messageCaption = pairs.FirstItem;
@@ -204,7 +204,7 @@ namespace ProjectSystem
             cpmDB.ShareConnMgr = project.ShareConnMgrFromMemory;
             cpmDB.EntityMgr = project.ShareEntityMgrFromMemory;
 
-            DiagramMsgPackLoader loader = new DiagramMsgPackLoader(_app, designDB);
+            DiagramMsgPackLoader loader = new DiagramMsgPackLoader(_app, designDB, null);
 
             ICircuitDesign design = loader.Load(_readOnly);
             if (design == null)
@@ -231,7 +231,7 @@ namespace ProjectSystem
             design.ObjectTree = TreeFactory.CreateDesignTree(design, guis.ObjectTreeImgList, cpmDB);
             if (appId == Apps.CIRCUIT.ToString())
             {
-                DiagramRefresher refresher = new DiagramRefresher(design, cpmDB);
+                DiagramRefresher refresher = new DiagramRefresher(design, cpmDB, null);
                 refresher.Refresh();
 
                 (_app as AboveApp).ActivateShareTree(design, cpmDB);

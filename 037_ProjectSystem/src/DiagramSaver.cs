@@ -1,7 +1,7 @@
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Document.Symbol;
+// using CircuitDesignPackage.Document.Symbol; (no file declares this namespace)
 using CircuitDesignPresentor.Gui;
-using CircuitDesignPresentor.Model;
+// using CircuitDesignPresentor.Model; (no file declares this namespace)
 using CircuitDesignPresentor.Network;
 using CommPackage;
 using LocalizationPackage;

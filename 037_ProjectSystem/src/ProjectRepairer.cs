@@ -902,7 +902,7 @@ namespace ProjectSystem
                     design.CDocument.UsageMgr = triple.ThirdItem;
                     design.CDocument.EntityMgr = _entityMgrs[designId];
 
-                    var usage = design.Usage(e.Id);
+                    var usage = FindQueries.Usage(design, e.Id);
                     if (usage == null)
                         continue;
                     if (usage.EmptyUsageCount)
@@ -916,7 +916,7 @@ namespace ProjectSystem
                             continue;
                         foreach (var pinSchmId in schm.MatchIds.Keys)
                         {
-                            var criString = design.WireConnectionInfoString(_sem, pinSchmId);
+                            var criString = FindQueries.WireConnectionInfoString(design, _sem, pinSchmId);
                             if (String.IsNullOrEmpty(criString))
                                 continue;
                             ConductorConnUsageItem item = new ConductorConnUsageItem()

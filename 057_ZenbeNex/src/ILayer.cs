@@ -28,6 +28,8 @@ namespace ZenbeNex
             set;
         }
 
+        bool CanMove { get; set; } // whether the layer's figures may be moved (073 ProjectSystem DiagramMsgPackLoader sets it)
+
         [JsonProperty]
         bool CanVisible
         {

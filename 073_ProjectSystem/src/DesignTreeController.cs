@@ -102,7 +102,7 @@ namespace ProjectSystem
             { 
                 if (fps[0].FirstItem != null)
                 {
-                    if (fps[0].FirstItem.Category == FigureTypes.Wire)
+                    if (fps[0].FirstItem.Category == -6000) // a wire figure; the code the 037 copy compares
                     {
                         SchmConn schm = FindQueries.Schm(_design, fps[0].FirstItem);
                         SchmConn conn = FindQueries.FindConnSchm(_design, schm);
@@ -131,9 +131,9 @@ namespace ProjectSystem
                 IFigure one = figures[0];
                 switch (one.Category)
                 {
-                    case FigureTypes.Device:
-                    case FigureTypes.Symbol:
-                    case FigureTypes.Border:
+                    case 4000: // device, symbol and border figures: the codes 4000 to 4002 of the 037 copy
+                    case 4001:
+                    case 4002:
                         return 4.0;
                     default:
                         return 1.5;

@@ -30,7 +30,7 @@ namespace ProjectSystem {
         public ICircuitDesign LoadForPdf(CadControl cad) {
             Design design = null;
             // Loads the diagram read-only, with geometry, and fills in design by reference.
-            var diaMem = NetObjGetter.GetDiagramMem(_dgnDB, false, true, ref design);
+            var diaMem = NetObjGetter.GetDiagramMem(_dgnDB, false, true, out design);
             if (diaMem == null) return null;
 
             // The geometry is stored packed in binary and unpacked into a figure container.
@@ -58,7 +58,7 @@ namespace ProjectSystem {
             // Only an editable load asks GetDiagramMem for an update.
             bool update = !readOnly;
 
-            var diaMem = NetObjGetter.GetDiagramMem(_dgnDB, update, loadGeometry, ref design);
+            var diaMem = NetObjGetter.GetDiagramMem(_dgnDB, update, loadGeometry, out design);
             if (diaMem == null) return null;
 
 

@@ -39,8 +39,8 @@ namespace ProjectSystem
             this._scm = scm;
             this._sem = sem;
             _parentSpecifyEnableTypes = new Dictionary<int, int>();
-            _parentSpecifyEnableTypes.Add((int)ConcreteEntityType.Wire, 0); //連接線
-            _parentSpecifyEnableTypes.Add((int)ConcreteEntityType.Lshape, 0); //L形符號
+            _parentSpecifyEnableTypes.Add((int)EntityType.Wire, 0); //連接線
+            _parentSpecifyEnableTypes.Add((int)EntityType.Pin, 0); //L形符號 (code 1000, as the 037 copy)
 
             // The map is built once, here. Later changes to either container are not reflected in
             // it.

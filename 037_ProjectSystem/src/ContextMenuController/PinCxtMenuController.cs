@@ -316,7 +316,7 @@ namespace ProjectSystem.ContextMenuController
             #endregion
 
             // Added last so that the renames are recorded after all the mapping updates.
-            actions.Add(new EditNameAction(_app.ActiveDesign, pairs));
+            actions.Add(new EditNameAction(_app.ActiveDesign, pairs, null));
 
             #region 액션 수행 과정
             var actionManager = _app.ActiveDesign.ActionManager;
@@ -388,7 +388,7 @@ namespace ProjectSystem.ContextMenuController
             }
             #region Edit Select
 
-            actions.Add(new EditNameAction(_app.ActiveDesign, pairs));
+            actions.Add(new EditNameAction(_app.ActiveDesign, pairs, null));
             #endregion
 
             #region 액션 수행 과정

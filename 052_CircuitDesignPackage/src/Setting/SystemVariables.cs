@@ -126,6 +126,7 @@ namespace CircuitDesignPackage.Setting {
         PlugText,
         // The drawing-frame tag of the drawing number, beside DRAWING_NAME (written from the 010
         // DiagramTemplateCreator, which fills it).
-        DRAWING_NUMBER
+        DRAWING_NUMBER,
+        DIAGRAM_FRAME_SEQUENCE // the drawing-frame tag of the diagram's sequence number (037 DevxLogicMainTree fills it)
     }
 }

@@ -6,7 +6,7 @@ using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity.MFG;
 using CircuitDesignPresentor.Action;
-// using CircuitDesignPresentor.Gui.MFG.Etc; (no file declares this namespace)
+using CircuitDesignPresentor.Gui.MFG.Etc;
 using DevExpress.Utils.Menu;
 using GuiLabs.Undo;
 using ZenbeNex;

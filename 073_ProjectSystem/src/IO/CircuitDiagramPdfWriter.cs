@@ -21,6 +21,10 @@ namespace ProjectSystem.IO
     /// </summary>
     public class CircuitDiagramPdfWriter
     {       
+        /// <summary>
+        /// When true, the goto menus list only designs present in _pwdis.Documents (taken from the 037 copy).
+        /// </summary>
+        public bool SelectedDiagram { get; set; }
         private readonly ICircuitDesign _diagram;       
         private readonly PdfWriteDiagramInfos _pwdis;
         private float _adjustGap = 1f;
@@ -284,6 +288,7 @@ namespace ProjectSystem.IO
             var menus = new List<PdfGoToMenu>();
             foreach (var designId in designIds)
             {
+                if (SelectedDiagram && !_pwdis.Documents.ContainsKey(designId)) continue;
                 Design consumerDocument = _pwdis.Documents[designId];
                 EntityManager mgr = consumerDocument.UsageMgr;
                 Usage consumer = mgr.Find<Usage>(u.Id);

@@ -277,10 +277,10 @@ namespace ProjectSystem.IO
 
         private byte[] GetDesignBlob(DesignDB dgn)
         {
-            PowerUpDesign p = null;
+            Design p = null;
             // A null result is passed on to serialization. The export then stops only if that
             // serialization returns null.
-            var diaM = NetObjGetter.GetDiagramMem(dgn, false, true, ref p);
+            var diaM = NetObjGetter.GetDiagramMem(dgn, false, true, out p);
             var blob = IOHelper.SzJsonAndToBytes(_app, diaM, dgn.Name + "디자인 도큐먼트 시리얼라이즈 실패!");
             return blob;
         }

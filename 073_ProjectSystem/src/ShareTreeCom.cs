@@ -68,7 +68,7 @@ namespace ProjectSystem
             Dictionary<string, EntityPack> multicoreMemberWireCacheMap = new Dictionary<string, EntityPack>(); //MulticoreMember形態を構成するワイヤーのキャッシュ
 
             // 共有部品・ワイヤの場合
-            foreach (CircuitDesignPackage.ICircuitEntity entity in sem.Entities.Values)
+            foreach (CircuitDesignPackage.Document.ICircuitEntity entity in sem.Entities.Values)
             {
                 EntityPack sharedEntity = entity as EntityPack;
                 if (sharedEntity == null) continue;

@@ -123,7 +123,7 @@ namespace ProjectSystem
         }
 
 
-        public bool AddCommand(string commandName, ExcuteCommand command, Keys keyCode, int functionKeyCombination, bool readOnlyModeSpport = true)
+        public bool AddCommand(string commandName, ExcuteCommand command, Keys keyCode = Keys.None, int functionKeyCombination = 0, bool readOnlyModeSpport = true)
         {
             if (string.IsNullOrEmpty(commandName))
                 return false;

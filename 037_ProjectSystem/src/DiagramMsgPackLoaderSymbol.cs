@@ -26,7 +26,12 @@ namespace ProjectSystem
     {
         private readonly T _symbolDocument;
 
-        public override ICircuitDesign Load(bool readOnly, bool loadGeometry = true)
+        public DiagramMsgPackLoaderSymbol(IApp app, T symbolDocument, Dictionary<string, Design> cacheDesigns = null) : base(app, null, cacheDesigns, null)
+        {
+            _symbolDocument = symbolDocument;
+        }
+
+        public override ICircuitDesign Load(bool readOnly = false, bool loadGeometry = true)
         {
             if (_symbolDocument == null) return null;
             SymbolDocument doc = _symbolDocument as SymbolDocument;

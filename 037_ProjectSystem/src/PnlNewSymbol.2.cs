@@ -145,7 +145,7 @@ namespace ProjectSystem
             }
 
             //변경
-            NetObjAdder.AddSaveSzDoc<SymbolDocument>(message, dbName, CollectionNames.SymbolDocument, newDoc, "SymbolDocument");
+            NetObjAdder.AddSaveSzDoc<SymbolDocument>(message, dbName, CollectionNames.SymbolDocument, newDoc, "SymbolDocument", "");
 
             var sender = new MessageSender(message);
             var result = sender.Send(true);
@@ -309,7 +309,7 @@ namespace ProjectSystem
             var container = design.Presentor.FigureContainer as BasicFigureContainer;
 
             // 생성된 문서 저장해준다.
-            NetObjAdder.AddSaveSzDoc<SymbolDocument>(message, _dbName, CollectionNames.SymbolDocument, doc, "SymbolDocument");
+            NetObjAdder.AddSaveSzDoc<SymbolDocument>(message, _dbName, CollectionNames.SymbolDocument, doc, "SymbolDocument", "");
             // Both the document and its drawing are queued before the tree lookup. If the tree
             // structure is missing, the method returns and none of them is sent.
             NetObjAdder.AddSaveSzDrawingDoc(message, _dbName, CollectionNames.SymbolDrawingDocument, container, design.Id, "Symbol");

@@ -501,11 +501,11 @@ namespace ProjectSystem
                 // Rows.Find needs a primary key on the cached part table, and it matches on the
                 // part library id.
                 DataRow dr = partDt.Rows.Find(partLibId);
-                var partNum = MemCachedPartLib.CellValue<string>((DataTable)partDt, dr, CommonCol.PartNumber);
+                var partNum = MemCachedPartLib.CellValue<string>((DataTable)partDt, dr, CircuitDesignPackage.Data.CommonCol.PartNumber);
 
                 // The node caption is the part number from the cached part table, not the library
                 // id.
-                CVTreeNode updatedNode = new CVTreeNode(libNodeId, updatedSymDoc.Id, partNum, NodeType.PartInfo);
+                CVTreeNode updatedNode = new CVTreeNode(libNodeId, updatedSymDoc.Id, partNum, (int)MainTreeLevel.LibraryDocument);
                 updatedNode.Catg = (int)updatedSymDoc.Category;
 
                 updatedNode.AttributeAdder(CVTreeAttr.ViewType.ToString(), updatedSymDoc.ViewType.ToString());

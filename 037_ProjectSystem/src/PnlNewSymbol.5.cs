@@ -219,11 +219,11 @@ namespace ProjectSystem
             IFigure compFigure = CAD.SelectionService.GetSingleSelectedFigure();
             if (compFigure == null) return false;
 
-            // A figure that is not primitive can still be ungrouped when its category is
-            // SymbolLandPad. Any other figure that is not primitive is refused.
+            // A figure that is not primitive can still be ungrouped when its category is -89
+            // (a symbol land pad). Any other figure that is not primitive is refused.
             if (!AppHelper.IsPrimitiveFigure(compFigure))
             {
-                if (compFigure.Category != (int)CircuitConstants.BaseCatgy.SymbolLandPad)
+                if (compFigure.Category != -89)
                 {
                     msg = MenuLocalizer.GetCaption(MenuStrings.Note_NotPrimitiveUngroup);
                     DevExpress.XtraEditors.XtraMessageBox.Show(msg, caption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -413,7 +413,7 @@ namespace ProjectSystem
                     return new CustomDrawToolWrapper<CenterArcDrawTool>(CArcDraw, _activeDesign);
 
                 case Drawings.ArcFromStartEndMiddle:
-                    Point3ArcDrawTool Arc3Draw = new Point3ArcDrawTool(cad, ReverseColor, ArcCreationType.ArcFromStartEndMiddle);
+                    Point3ArcDrawTool Arc3Draw = new Point3ArcDrawTool(cad, ReverseColor, ArcCreationType.StartEndMiddle);
                     return new CustomDrawToolWrapper<Point3ArcDrawTool>(Arc3Draw, _activeDesign);
 
                 case Drawings.Circle:
@@ -423,7 +423,7 @@ namespace ProjectSystem
                 case Drawings.FillCircle:
                     return new CircleDrawTool(cad)
                     {
-                        DrawType = CircleDrawType.DrawAndFill,
+                        DrawType = CircleDrawType.Fill,
                         FillColor = Color.SkyBlue
                     };
 
@@ -434,7 +434,7 @@ namespace ProjectSystem
                 case Drawings.FillEllipse:
                     return new EllipseDrawTool(cad)
                     {
-                        DrawType = DrawType.DrawAndFill,
+                        DrawType = DrawType.Fill,
                         FillColor = Color.SkyBlue
                     };
 
@@ -445,7 +445,7 @@ namespace ProjectSystem
                 case Drawings.FillRectangle:
                     return new RectDrawTool(cad)
                     {
-                        DrawType = RectDrawType.DrawAndFill,
+                        DrawType = RectDrawType.Fill,
                         FillColor = Color.SkyBlue
                     };
 
@@ -456,7 +456,7 @@ namespace ProjectSystem
                 case Drawings.FillPolygon:
                     return new PolygonDrawTool(cad)
                     {
-                        DrawType = DrawType.DrawAndFill,
+                        DrawType = DrawType.Fill,
                         FillColor = Color.SkyBlue
                     };
 
@@ -799,9 +799,9 @@ namespace ProjectSystem
                 bool isChanged = false;
                 foreach (KeyValuePair<int, List<string>> TreeCatgyToId in TreeCatgyToIds)
                 {
-                    // The node category is cast straight to PartType. From that type the entity
+                    // The node category is cast straight to SymbolType. From that type the entity
                     // type is found, which picks the cached part table to search.
-                    PartType partType = (PartType)TreeCatgyToId.Key;
+                    SymbolType partType = (SymbolType)TreeCatgyToId.Key;
                     IEnumerable<string> ids = TreeCatgyToId.Value.Distinct();
                     int entityType = TypeUtil.GetEntityTypeFromSymbolType(partType);
                     DataTable tbl = CircuitDesignPresentor.MemCachedPartLib.LstDt(entityType);

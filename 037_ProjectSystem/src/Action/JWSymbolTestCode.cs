@@ -185,7 +185,7 @@ namespace ProjectSystem.Action
                     sb.AppendLine("SymbolIds:");
                     // Lists every symbol ID the manager holds, one per line, followed by the
                     // view-type to main-symbol map.
-                    foreach (string sid in manager.GetSymbolds)
+                    foreach (string sid in manager.SymbolIds.Keys)
                         sb.AppendLine("\t" + sid);
 
                     sb.AppendLine("ViewTypeToMainSymbolId:");

@@ -325,14 +325,14 @@ namespace ProjectSystem.Action
             return false;
         }
         /// <summary>
-        /// Deletes every figure whose tag is one of the template hole labels; the drawing is saved
+        /// Deletes every figure whose tag is one of the template's tags (CSTemplateOptions); the drawing is saved
         /// only when something was removed.
         /// </summary>
         public bool RemoveSymbolTemplate(SymbolDocument symbolDoc, ICircuitDesign design)
         {
             bool isRemoved = false;
-            List<string> removeTargetTag = new List<string> { SystemVariables.HoleNumText.ToString(), SystemVariables.HoleNameText.ToString(), 
-                SystemVariables.HoleOut.ToString(), SystemVariables.HoleData.ToString(), SystemVariables.HoleVersionNumText.ToString() };
+            List<string> removeTargetTag = new List<string> { SystemVariables.CSOLT.ToString(), SystemVariables.CSName.ToString(), 
+                SystemVariables.CSSeries.ToString(), SystemVariables.CSCustomerPN.ToString(), SystemVariables.CSVendorPN.ToString() };
             // Figures are collected first and deleted after the loop, so the collection being
             // iterated is not changed during the loop.
             List<ZenbeNex.IFigure> removeList = new List<ZenbeNex.IFigure>();

@@ -144,11 +144,11 @@ namespace ProjectSystem.CommandManager
                     if (_pnlLogicReport.ChkE_NetList.Checked)
                         listRepoerts.Add(ReportType.NetList);
                     if (_pnlLogicReport.ChkE_ElectricDevice.Checked)
-                        listRepoerts.Add(ReportType.ElectricDevice);
+                        listRepoerts.Add(ReportType.ElectricDeviceList);
                     if (_pnlLogicReport.ChkE_OptionList.Checked)
-                        listRepoerts.Add(ReportType.EquipmentList);
+                        listRepoerts.Add(ReportType.OptionList);
                     if (_pnlLogicReport.ChkE_SymbolDrawing.Checked)
-                        listRepoerts.Add(ReportType.AllReportEngineer);
+                        listRepoerts.Add(ReportType.SymbolDrawing);
                     if (_pnlLogicReport.ChkE_WireList.Checked)
                         listRepoerts.Add(ReportType.WireList);
                     if (_pnlLogicReport.ChkE_WireListWithDevice.Checked)

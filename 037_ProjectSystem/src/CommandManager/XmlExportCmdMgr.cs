@@ -104,11 +104,11 @@ namespace ProjectSystem.CommandManager
                         List<CircuitDesignPackage.Report.ReportType> reportTypes = new List<CircuitDesignPackage.Report.ReportType>();
                         if (_pnlLogicReport.ChkE_ConnectorList.Checked) reportTypes.Add(CircuitDesignPackage.Report.ReportType.ConnectorList);
                         if (_pnlLogicReport.ChkE_NetList.Checked) reportTypes.Add(CircuitDesignPackage.Report.ReportType.NetList);
-                        if (_pnlLogicReport.ChkE_ElectricDevice.Checked) reportTypes.Add(CircuitDesignPackage.Report.ReportType.ElectricDevice);
+                        if (_pnlLogicReport.ChkE_ElectricDevice.Checked) reportTypes.Add(CircuitDesignPackage.Report.ReportType.ElectricDeviceList);
                         if (_pnlLogicReport.ChkE_OptionList.Checked) reportTypes.Add(CircuitDesignPackage.Report.ReportType.OptionList);
                         if (_pnlLogicReport.ChkE_SymbolDrawing.Checked) reportTypes.Add(CircuitDesignPackage.Report.ReportType.SymbolDrawing);
                         if (_pnlLogicReport.ChkE_WireList.Checked) reportTypes.Add(CircuitDesignPackage.Report.ReportType.WireList);
-                        if (_pnlLogicReport.ChkE_WireListWithDevice.Checked) reportTypes.Add(CircuitDesignPackage.Report.ReportType.WireList_WithDevice);
+                        if (_pnlLogicReport.ChkE_WireListWithDevice.Checked) reportTypes.Add(CircuitDesignPackage.Report.ReportType.WireListWithDevice);
 
                         // When no report type is checked a warning is shown and nothing is saved
                         // or exported.

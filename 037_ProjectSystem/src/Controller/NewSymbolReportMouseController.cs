@@ -311,10 +311,10 @@ namespace ProjectSystem.Controller
         private void SetInpuTextDlg(DlgSinglelineText dlg, TextProperties tp)
         {
             #region
-            dlg.chb_bold.Checked = tp.Style.ExistStyle(FontStyle.Bold);
-            dlg.chb_italic.Checked = tp.Style.ExistStyle(FontStyle.Italic);
-            dlg.chb_underline.Checked = tp.Style.ExistStyle(FontStyle.Underline);
-            dlg.chb_strikeout.Checked = tp.Style.ExistStyle(FontStyle.Strikeout);
+            dlg.chb_bold.Checked = CircuitDesignPresentor.Util.GUIUtil.ExistStyle(tp.Style, FontStyle.Bold);
+            dlg.chb_italic.Checked = CircuitDesignPresentor.Util.GUIUtil.ExistStyle(tp.Style, FontStyle.Italic);
+            dlg.chb_underline.Checked = CircuitDesignPresentor.Util.GUIUtil.ExistStyle(tp.Style, FontStyle.Underline);
+            dlg.chb_strikeout.Checked = CircuitDesignPresentor.Util.GUIUtil.ExistStyle(tp.Style, FontStyle.Strikeout);
             dlg.edit_font.EditValue = tp.FontFamily;
             dlg.edit_color.EditValue = tp.Color;
             dlg.te_height.EditValue = tp.Height;

@@ -1276,19 +1276,19 @@ namespace ProjectSystem.Controller
         }
 
         /// <summary>
-        /// Steps X to the next grid line, rightward for WE or leftward for EW. It is assumed to
+        /// Steps X to the next grid line, rightward for East or leftward for West. It is assumed to
         /// reach one. Any other direction loops forever.
         /// </summary>
         private void FixConnectorXPoint(Direction _figDirect, ref PointD pointD)
         {
             while (true)
             {
-                if (_figDirect == Direction.WE)
+                if (_figDirect == Direction.East)
                 {
                     if (pointD.X % Grid != 0) pointD.X += 1;
                     else break;
                 }
-                else if (_figDirect == Direction.EW)
+                else if (_figDirect == Direction.West)
                 {
                     if (pointD.X % Grid != 0) pointD.X -= 1;
                     else break;
@@ -1456,13 +1456,13 @@ namespace ProjectSystem.Controller
                 || oriWidth == (int)PartType.Connector)
             {
                 EntityPack ep = GetLogicRequestEntity(realUnit, false);
-                Direction fDir = Direction.WE;
-                FixConnectorXPoint(Direction.WE, ref startP);
+                Direction fDir = Direction.East;
+                FixConnectorXPoint(Direction.East, ref startP);
                 if (parent.Type != (int)PartType.Power)
                 {
 
-                    fDir = Direction.EW;
-                    FixConnectorXPoint(Direction.EW, ref tempMargin);
+                    fDir = Direction.West;
+                    FixConnectorXPoint(Direction.West, ref tempMargin);
                     // The first time a connector under a non-power parent is seen, it is only
                     // queued with the current SymbolMinY and nothing is drawn. CreateOutConnector
                     // draws it after the device box exists, so its height can follow the final
@@ -1495,7 +1495,7 @@ namespace ProjectSystem.Controller
                 rf.Y2 = GeometryUtil.SnapToGrid(tempMargin.Y, Grid);
                 if (CanDrawFigure(rf, fDir))
                 {
-                    if (fDir == Direction.EW)
+                    if (fDir == Direction.West)
                     {
                         if (startP.X > tempMargin.X)
                         {
@@ -1666,7 +1666,7 @@ namespace ProjectSystem.Controller
                 return false;
             // 여유 공간 또는 기본 Connector 단위 만큼은 확보되어야 커넥터 생성 가능
             double margin = Grid * 2 - Tor;
-            if (_figDirect == Direction.WE || _figDirect == Direction.EW)
+            if (_figDirect == Direction.East || _figDirect == Direction.West)
             {
                 // 최소 Grid * 2 이상 여유 공간이 있어야 Connector 생성
                 if (_ghostRectFig.Height < margin)     // TOP , BOTTOM

@@ -8,8 +8,8 @@ using System.Text;
 using System.Threading;
 using AccessConfigService;
 using CacheDB;
-using CacheDB.Cache;
-using CacheDB.CacheItems.System;
+// using CacheDB.Cache; (no file declares this namespace)
+// using CacheDB.CacheItems.System; (no file declares this namespace)
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using ProjectSystem.IO;
@@ -18,7 +18,7 @@ using CircuitDesignPackage.Misc;
 using CircuitDesignPackage.Setting;
 using CircuitDesignPresentor.IO;
 using CircuitDesignPresentor.Network;
-using CircuitDesignPresentor.Setting;
+// using CircuitDesignPresentor.Setting; (no file declares this namespace)
 using CommPackage;
 using ZenbeNex;
 using ZenbeNex.Kernel;
@@ -95,19 +95,19 @@ namespace ProjectSystem.Util
             var root = new CVTreeNode()
             {
                 Name = "Connector",
-                Level = (int) TreeNodeLevelCategory.Root,
-                Catg = (int) SymbolCategory.Connector
+                Level = (int) MainTreeLevel.Root,
+                Catg = (int) SymbolType.Connector
             };
             // 放入根節點
             cvTrees.Add(root);
             // 需要加入的 tag 
             var setTags = new List<string>()
             {
-                SystemVariables.SchmTag.ToString(),
-                SystemVariables.ExpTag.ToString(),
-                SystemVariables.ConsTag.ToString(),
-                SystemVariables.DescriptionTag.ToString(),
-                SystemVariables.NameTag.ToString()
+                SystemVariables.CSOLT.ToString(),
+                SystemVariables.CSName.ToString(),
+                SystemVariables.CSSeries.ToString(),
+                SystemVariables.CSCustomerPN.ToString(),
+                SystemVariables.CSVendorPN.ToString()
             };
 
             foreach (var kvp in figMap)
@@ -160,7 +160,7 @@ namespace ProjectSystem.Util
                     }
                 }
 
-                var cvt = new CVTreeNode(doc.Id, doc.ParentId, doc.Name, (int)TreeNodeLevelCategory.Item)
+                var cvt = new CVTreeNode(doc.Id, doc.ParentId, doc.Name, (int)MainTreeLevel.SymbolDocument)
                 {
                     Catg = root.Catg
                 };

@@ -29,7 +29,7 @@ using CircuitDesignPresentor.Helper;
 using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.Network;
 using CircuitDesignPresentor.Gui;
-using CircuitDesignPresentor.Commands;
+// using CircuitDesignPresentor.Commands; (no file declares this namespace)
 using CommPackage;
 using DevExpress.XtraSplashScreen;
 

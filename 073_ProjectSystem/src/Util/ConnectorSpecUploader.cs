@@ -216,7 +216,7 @@ namespace ProjectSystem.Util
 
             foreach (DesignDB p in designs.Values)
             {
-                DiagramMsgPackLoader dl2 = new DiagramMsgPackLoader(_app, p);
+                DiagramMsgPackLoader dl2 = new DiagramMsgPackLoader(_app, p, null);
                 ICircuitDesign d2 = dl2.Load(true);
                 if (!diagrams.ContainsKey(p.Id))
                     diagrams.Add(p.Id, d2);

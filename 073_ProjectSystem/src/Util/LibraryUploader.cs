@@ -751,7 +751,7 @@ namespace ProjectSystem.Util
             _revisionDocuments.Add(new BsonDocument
             {
                 { "_id", id },
-                { "Table", (int)NetDataPkg.Instances.eDgnTableName.Connector},
+                { "Table", (int)NetDataPkg.Tables.Connector},
                 { "LastNumber", intZero },
                 { "Histories", new BsonArray(new List<NetDataPkg.History>()) },
                 { "Deleted", false },

@@ -42,11 +42,13 @@ namespace ProjectSystem.Util.Excel
         public List<ICircuitEntity> Entities;
 
         int _addedExcelFileCount;
+        PanelUI.ProjectMgr.RequestExcelType _type;
 
-        public RequestExcelImporter(ICircuitDesign design, OpenFileDialog fileDlg)
+        public RequestExcelImporter(ICircuitDesign design, OpenFileDialog fileDlg, PanelUI.ProjectMgr.RequestExcelType type = PanelUI.ProjectMgr.RequestExcelType.Default)
         {
             _design = design;
             _fileDlg = fileDlg;
+            _type = type;
             Entities = new List<ICircuitEntity>();
 
             _addedExcelFileCount = 0;
@@ -54,6 +56,11 @@ namespace ProjectSystem.Util.Excel
 
         public void Work(object sender, DoWorkEventArgs e)
         {
+            // As the 073 copy: the layout picks the reader; other RequestExcelType values add nothing.
+            if (_type == PanelUI.ProjectMgr.RequestExcelType.Default)
+                Entities.AddRange(DefaultRequest(sender, e) ?? new List<ICircuitEntity>());
+            else if (_type == PanelUI.ProjectMgr.RequestExcelType.Zalvirio)
+                Entities.AddRange(LorlevanRequest(sender, e) ?? new List<ICircuitEntity>());
         }
         
         /// <summary>
@@ -209,7 +216,7 @@ namespace ProjectSystem.Util.Excel
                         if (unitName != null && !string.IsNullOrEmpty(unitName.ToString()))
                         {
                             unitRequest = new UnitRequest();
-                            unitRequest.Type = (int)DocumentType.Unit;
+                            unitRequest.Type = (int)CircuitDesignPackage.EntityType.Device;
                             unitRequest.Name = unitName.StringCellValue;
 
                             ICell unitPn = sheet.GetRow(row).GetCell(1);
@@ -240,7 +247,7 @@ namespace ProjectSystem.Util.Excel
                         if (connName != null && !string.IsNullOrEmpty(connName.ToString()))
                         {
                             connectorRequest = new UnitRequest();
-                            connectorRequest.Type = (int)DocumentType.Connector;
+                            connectorRequest.Type = (int)CircuitDesignPackage.EntityType.Connector;
                             connectorRequest.Name = connName.ToString();
 
                             connectorRequest.ParentId = unitRequest.Id;
@@ -251,7 +258,7 @@ namespace ProjectSystem.Util.Excel
                             if (connPn != null && !string.IsNullOrEmpty(connName.ToString()))
                             {
                                 connectorRequest.PartNumber = connPn.StringCellValue;
-                                DataTable ConnectorDT = MemCachedPartLib.LstDt((int)DocumentType.Connector);
+                                DataTable ConnectorDT = MemCachedPartLib.LstDt((int)CircuitDesignPackage.EntityType.Connector);
 
                                 // Same rule as for units: an exact, case-sensitive part number
                                 // match, and the last matching library row wins.
@@ -389,7 +396,7 @@ namespace ProjectSystem.Util.Excel
                         if (wireName != null && !string.IsNullOrEmpty(wireName.ToString()))
                         {
                             wireRequest = new WireRequest();
-                            wireRequest.Type = (int)DocumentType.Wire;
+                            wireRequest.Type = (int)CircuitDesignPackage.EntityType.Wire;
                             wireRequest.Name = wireName.StringCellValue;
                             ICell wirePn = sheet.GetRow(rowIndex).GetCell(1);
 
@@ -399,7 +406,7 @@ namespace ProjectSystem.Util.Excel
                                 string wireDb = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.WiringDesigner.ToString());
                                 // The wire library is matched the same way as devices: exact part
                                 // number, and the last match wins.
-                                var wireDic = NetObjGetter.FindDocuments<Wire>(wireDb, CollectionNames.Wires, null);
+                                var wireDic = NetObjGetter.FindDocuments<NetDataPkg.NewLibData.Wire>(wireDb, CollectionNames.Wires, null);
                                 foreach (var wire in wireDic.Values)
                                 {
                                     if (wire.PartNumber.Equals(wireRequest.PartNumber))
@@ -503,7 +510,7 @@ namespace ProjectSystem.Util.Excel
                         continue;
 
                     UnitRequest unitRequest = new UnitRequest();
-                    unitRequest.Type = (int)DocumentType.Unit;
+                    unitRequest.Type = (int)CircuitDesignPackage.EntityType.Device;
 
                     unitRequest.Name = UnitName.StringCellValue;
                     unitRequest.PartNumber = UnitPartNumber.StringCellValue;
@@ -569,7 +576,7 @@ namespace ProjectSystem.Util.Excel
                     foreach (var kvp in connectorSpecsDic)
                     {
                         UnitRequest connectorRequest = new UnitRequest();
-                        connectorRequest.Type = (int)DocumentType.Connector;
+                        connectorRequest.Type = (int)CircuitDesignPackage.EntityType.Connector;
 
                         connectorRequest.Name = kvp.Key;
                         connectorRequest.ParentId = unitRequest.Id;
@@ -584,7 +591,7 @@ namespace ProjectSystem.Util.Excel
                         {
                             connectorRequest.PartNumber = partNum.StringCellValue;
 
-                            DataTable ConnectorDT = MemCachedPartLib.LstDt((int)DocumentType.Connector);
+                            DataTable ConnectorDT = MemCachedPartLib.LstDt((int)CircuitDesignPackage.EntityType.Connector);
 
                             foreach (DataRow dr in ConnectorDT.Rows)
                             {

@@ -48,5 +48,19 @@ namespace WiringSystem.Logic.IO
 
         /// <summary>Label box of the symbol name.</summary>
         public IFigure NameTxt { get; set; }
+
+        /// <summary>
+        /// Tags the label rows with the symbol template's tag names, in the order the template
+        /// creator reads them (CSTemplateOptions.Tags): the template figures (line), then the name,
+        /// series, customer part number and vendor part number boxes (SymbolXmlUploader, 037).
+        /// </summary>
+        public void SetTags(List<string> tags)
+        {
+            if (tags == null || tags.Count == 0) return;
+            foreach (IFigure f in TemplateFigures) f.Tag = tags[0];
+            IFigure[] boxes = { NameTxt, TopPartNumTxt, BtmLeftPartNumTxt, BtmRightPartNumTxt };
+            for (int i = 0; i < boxes.Length && i + 1 < tags.Count; i++)
+                if (boxes[i] != null) boxes[i].Tag = tags[i + 1];
+        }
     }
 }

@@ -382,9 +382,9 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI.ConvertUI
             if (cmdName == null) return;
             if (cmdName.ToString() == "Upload")
             {
-                // XmlHelper fills both the name and the path by reference. An empty path means no
+                // XmlHelper fills both the name and the path (out parameters). An empty path means no
                 // file was chosen, and the previous selection stays.
-                XmlHelper.FilePath(ref this.fileName, ref this.filePath);
+                XmlHelper.FilePath(out this.fileName, out this.filePath);
                 if (String.IsNullOrEmpty(this.filePath)) return;
                 this.be_file.Text = this.filePath;
                 // The extension is taken from the chosen path and decides which import branch
@@ -432,9 +432,9 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI.ConvertUI
 
                 this.uptLis = new List<LibraryInfo>();
                 // The helper returns the new parts and puts parts that already exist into uptLis.
-                // It reports a file that is not a library through the ref flag, not through the
+                // It reports a file that is not a library through the out flag, not through the
                 // return value.
-                this.lis = XmlHelper.GetLibraryInfosFromXML(doc, this.uptLis, ref correctFromXml);
+                this.lis = XmlHelper.GetLibraryInfosFromXML(doc, this.uptLis, out correctFromXml);
                 if (correctFromXml == false)
                 {
                     XtraMessageBox.Show("Please upload library xml file");

@@ -33,7 +33,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI.Mvc
         private bool allowTransition;
         private bool transitionEffective;
 
-        private InterfaceType _tag = InterfaceType.AccessAbstract;
+        private InterfaceType _tag = InterfaceType.Unknown;
         #endregion
 
         #region Constructor
@@ -96,11 +96,11 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI.Mvc
                 _app.LibraryManager.Data.CopyId = copyId;
                 _app.LibraryManager.Data.IsNew = true;
 
-                string interfaceType = InterfaceType.AccessShape.ToString();
-                // Wire and Cable parts use the WireShape editor; every other type uses
-                // AccessShape. The same rule appears in ExecuteSave, ExecuteAfterAction and
+                string interfaceType = InterfaceType.PnlPartStandardInfo.ToString();
+                // Wire and Cable parts use the wire editor (PnlWireStandardInfo); every other type uses
+                // the part editor (PnlPartStandardInfo). The same rule appears in ExecuteSave, ExecuteAfterAction and
                 // SetInterfaceTypeFromPartType and must stay consistent.
-                if (type == "Wire" || type == "Cable") interfaceType = InterfaceType.WireShape.ToString();
+                if (type == "Wire" || type == "Cable") interfaceType = InterfaceType.PnlWireStandardInfo.ToString();
                 if (viewModel.Modules.ContainsKey(interfaceType))
                 {
                     var uc = viewModel.Modules[interfaceType];
@@ -200,8 +200,8 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI.Mvc
             if (!CheckImagecapacity()) return false;
             bool rtValue = false;
 
-            string interfaceType = InterfaceType.AccessShape.ToString();
-            if (_app.LibraryManager.Data.LibBase.Type == "Wire" || _app.LibraryManager.Data.LibBase.Type == "Cable") interfaceType = InterfaceType.WireShape.ToString();
+            string interfaceType = InterfaceType.PnlPartStandardInfo.ToString();
+            if (_app.LibraryManager.Data.LibBase.Type == "Wire" || _app.LibraryManager.Data.LibBase.Type == "Cable") interfaceType = InterfaceType.PnlWireStandardInfo.ToString();
 
             if (viewModel.Modules == null) return false;
             if (!viewModel.Modules.ContainsKey(interfaceType)) return false;
@@ -424,8 +424,8 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI.Mvc
             var dataview = _app.LibraryManager.Gui.Dataview as ucNew;
             // Without the ucNew data view no refresh is done and the user is shown a message.
             if (dataview == null) { XtraMessageBox.Show("Dataview Empty"); return; }
-            string interfaceType = InterfaceType.AccessShape.ToString();
-            if (_app.LibraryManager.Data.LibBase.Type == "Wire" || _app.LibraryManager.Data.LibBase.Type == "Cable") interfaceType = InterfaceType.WireShape.ToString();
+            string interfaceType = InterfaceType.PnlPartStandardInfo.ToString();
+            if (_app.LibraryManager.Data.LibBase.Type == "Wire" || _app.LibraryManager.Data.LibBase.Type == "Cable") interfaceType = InterfaceType.PnlWireStandardInfo.ToString();
 
             if (viewModel.Modules == null) return;
             if (viewModel.Modules.ContainsKey(interfaceType))
@@ -456,14 +456,14 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI.Mvc
         /// </summary>
         private void SetInterfaceTypeFromPartType()
         {
-            _tag = InterfaceType.AccessAbstract;
+            _tag = InterfaceType.Unknown;
             if (_app.LibraryManager.Data.LibBase.Type != "Wire" && _app.LibraryManager.Data.LibBase.Type != "Cable")
             {
-                _tag = InterfaceType.AccessShape;
+                _tag = InterfaceType.PnlPartStandardInfo;
             }
             else
             {
-                _tag = InterfaceType.WireShape;
+                _tag = InterfaceType.PnlWireStandardInfo;
             }
         }
 

@@ -174,11 +174,11 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI.RevisionUI
             // This step assumes GetCavityAttachmentData returns all three keys. A missing key
             // throws KeyNotFoundException.
             gcTerminal.DataSource = dic["Terminal"];
-            GridStyleHelper.ColumnAttribute(gcTerminal, gvTerminal, _attr.Visible, _attr.Alignment, _attr.Caption);
+            GridStyleHelper.ColumnAttribute(gcTerminal, gvTerminal, _attr.Visible, _attr.Alignment, _attr.Caption, null, null);
             gcWireseal.DataSource = dic["WireSeal"];
-            GridStyleHelper.ColumnAttribute(gcWireseal, gvWireseal, _attr.Visible, _attr.Alignment, _attr.Caption);
+            GridStyleHelper.ColumnAttribute(gcWireseal, gvWireseal, _attr.Visible, _attr.Alignment, _attr.Caption, null, null);
             gcBlankseal.DataSource = dic["BlankSeal"];
-            GridStyleHelper.ColumnAttribute(gcBlankseal, gvBlankseal, _attr.Visible, _attr.Alignment, _attr.Caption);
+            GridStyleHelper.ColumnAttribute(gcBlankseal, gvBlankseal, _attr.Visible, _attr.Alignment, _attr.Caption, null, null);
         }
 
         /// <summary>
@@ -282,7 +282,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI.RevisionUI
             // earlier in SetRevisionInfo.
             _attr.Visible.Remove(CommonCol.Type);
 
-            GridStyleHelper.ColumnAttribute(gcRelation, gvRelation, _attr.Visible, _attr.Alignment, _attr.Caption);
+            GridStyleHelper.ColumnAttribute(gcRelation, gvRelation, _attr.Visible, _attr.Alignment, _attr.Caption, null, null);
         }
 
         /// <summary>

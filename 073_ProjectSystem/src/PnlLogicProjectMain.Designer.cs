@@ -535,6 +535,7 @@ namespace ProjectSystem
         public DevExpress.XtraBars.BarSubItem bar_sub_project;
         public DevExpress.XtraBars.BarButtonItem bar_btn_add_folder;
         public DevExpress.XtraBars.BarButtonItem bar_btn_project_refresh;
+        public DevExpress.XtraBars.BarButtonItem bar_btn_Sync = new DevExpress.XtraBars.BarButtonItem(); // the sync button PackageEditor registers (PanelWireAutoDescription); the 037 copy holds it, this copy has it on no bar
         private DevExpress.XtraBars.BarButtonItem bar_btn_prj_unload;
         public DevExpress.XtraBars.BarButtonItem bar_btn_prj_repair;
         public DevExpress.XtraBars.BarButtonItem bar_btn_reorder_sheetlist;

@@ -212,7 +212,7 @@ namespace Gui.Editor
             // skin. The quick toolbar is assigned before UnActivate runs.
             _appSvc.LoadSkin();
             _appSvc.LoadQuickAccessMenus();
-            _app.UpdateToolbarUIs();
+            _app.UpdateToolbarUIs(null);
 
             var guis = _app.Guis.MainMenus;
             guis.QuickToolbar = ribbon.Toolbar;
@@ -346,7 +346,7 @@ namespace Gui.Editor
         private void Default_StyleChanged(object sender, EventArgs e)
         {
             App.UpdateUIs();
-            App.UpdateToolbarUIs();
+            App.UpdateToolbarUIs(null);
         }
 
         private void ButtonItem_Click(object sender, ItemClickEventArgs e)
@@ -382,7 +382,7 @@ namespace Gui.Editor
         {
             string acvtiveModuleFloderName = AccessConfigService.AccessConfiguration.ActiveModule;
             // The report runs only when the active module grants report authorization.
-            if (!_app.EnabledByAuth(AuthUtil.GetReportAuth(acvtiveModuleFloderName))) return;
+            if (!_app.EnabledByAuth(AuthUtil.GetReportAuth(acvtiveModuleFloderName), true)) return;
 
             _app.GenReportInProject();
         }

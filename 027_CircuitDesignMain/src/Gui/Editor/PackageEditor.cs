@@ -503,7 +503,7 @@ namespace Gui.Editor
 
         void barButtonItemGroupChange_ItemClick(object sender, ItemClickEventArgs e)
         {
-            _app.DiagramCommands.OnGroupChange(CircuitDesignPresentor.Sub.SubGuiHelper.Sub_Minitoolbar);
+            CircuitDesignPresentor.Sub.SubHelper.Groupping(_app); // the Sub mini toolbar's group change: hides the toolbar and regroups the selection
         }
 
         void UpdateNavBarVisibility(Apps am)

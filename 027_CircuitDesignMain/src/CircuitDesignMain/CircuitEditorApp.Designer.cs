@@ -2,6 +2,7 @@ namespace CircuitDesignMain
 {
     partial class CircuitEditorApp
     {
+#if DUPLICATE_COPY // components builds from CircuitEditorApp.cs and Dispose from CircuitEditorApp.4.cs; InitializeComponent builds from here
         /// <summary>
         /// 필수 디자이너 변수입니다.
         /// </summary>
@@ -19,6 +20,7 @@ namespace CircuitDesignMain
             }
             base.Dispose(disposing);
         }
+#endif
 
         #region Windows Form 디자이너에서 생성한 코드
 

@@ -26,9 +26,9 @@ using DevExpress.Utils.Extensions;
 
 using ProjectSystem;
 
-using static ProjectSystem.IDesignView;
-using static ProjectSystem.Tools.CadUtils;
-using static ProjectSystem.Tools.DiagramUtils;
+// using static ProjectSystem.IDesignView; (no file declares this type)
+// using static ProjectSystem.Tools.CadUtils; (no file declares this type)
+// using static ProjectSystem.Tools.DiagramUtils; (no file declares this type)
 
 // using NetData.Grids; (no file declares this namespace)
 

@@ -124,7 +124,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC.CommunalUC
         
         private void SetInterfaceType()
         {
-            _tag = InterfaceType.LibraryItem;
+            _tag = InterfaceType.ucRecentPartdata; // the library-item module: the part-data module of this folder (ucRecentPartdata), as the view model names it
         }
         #region Transitions
         public void StartTransition(bool effective)

@@ -99,6 +99,7 @@ namespace CADvizor.Tests.Tray
         /// button and runs the job on the screen shown.</summary>
         private static void InScreen<T>(string module, string button, Action<T> job) where T : Form
         {
+            string domain = AccessConfigService.AccessConfiguration.Domain;
             Assert.Equal(NetDataAccess.Handshakes.Success, CircuitDesignPresentor.Network.NetObjUtil.UserLogin("kim", ServerStandIn.KimPassword, false));
             Form window = null;
             try
@@ -116,6 +117,7 @@ namespace CADvizor.Tests.Tray
             {
                 foreach (var f in Application.OpenForms.OfType<T>().ToList()) f.Dispose();
                 window?.Close();
+                AccessConfigService.AccessConfiguration.Domain = domain;
             }
         }
     }

@@ -77,6 +77,7 @@ namespace CADvizor.Tests.Tray
             var park = NetObjGetter.FindDocument<SzUser>("auth", CollectionNames.User, "park");
             Assert.Equal(("Park", "acme", "ENG"), (park.Name, park.Domain, park.UserGroupCd));
             Assert.Equal(new[] { role.Id }, NetObjGetter.FindDocument<SzUserDtl>("auth", CollectionNames.UserDetail, "park").Roles.Keys);
+            string domain = AccessConfiguration.Domain;
             try
             {
                 Assert.Equal(Handshakes.Success, NetObjUtil.UserLogin("park", "Parks#123", false));
@@ -85,6 +86,7 @@ namespace CADvizor.Tests.Tray
             finally
             {
                 NetObjUtil.UserLogin("kim", ServerStandIn.KimPassword, false);
+                AccessConfiguration.Domain = domain;
             }
         }
 

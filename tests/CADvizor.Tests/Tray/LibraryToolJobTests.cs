@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using AccessConfigService;
 using CADVizorLibrary;
@@ -14,11 +15,49 @@ using static CADvizor.Tests.Tray.SettingJobTests;
 namespace CADvizor.Tests.Tray
 {
     // J-99, the older library tool (CADVizorLibraryApp, 003_; nothing in the tree starts it, so the
-    // test opens its main window after kim's login): a wire made in the wire tab with the ribbon's
+    // tests open its main window after kim's login): a wire made in the wire tab with the ribbon's
     // New, typed into and saved is stored in the domain's library.
     [Collection(ServerStandIn.Collection)]
     public class LibraryToolJobTests
     {
+        // J-100: a colour code added in the code manager (ribbon's Codes) and saved is stored
+        // where the library's colour list is read.
+        [Fact]
+        public void NewColourCodeIsStored()
+        {
+            string domain = AccessConfiguration.Domain;
+            Assert.Equal(NetDataAccess.Handshakes.Success, NetObjUtil.UserLogin("kim", ServerStandIn.KimPassword, false));
+            try
+            {
+                using (var app = new CADVizorLibraryApp())
+                {
+                    app.Show();
+                    Func<string> saved = null;
+                    ServerStandIn.WhenShown<CodeManagerForm>(f =>
+                    {
+                        Invoke(f, "ColorMgr_New_Click", null, null);
+                        var colours = Field<GridView>(f, "ColorMgrGridView");
+                        colours.FocusedRowHandle = colours.RowCount - 1;
+                        colours.SetFocusedRowCellValue("Name", "Signal red");
+                        colours.SetFocusedRowCellValue("Abbreviation", "RD");
+                        colours.SetFocusedRowCellValue("Color", System.Drawing.Color.Red);
+                        ServerStandIn.WhenShown<SaveForm>(s => Field<SimpleButton>(s, "btnOk").PerformClick());
+                        saved = WhenNoticed();
+                        Field<BarButtonItem>(f, "btn_save").PerformClick();
+                        f.Close();
+                    });
+                    Field<BarButtonItem>(app, "btn_codes").PerformClick();
+                    Assert.NotNull(saved());
+                }
+                var red = NetObjGetter.GetColorCodeElements().Single(c => c.Abbreviation == "RD");
+                Assert.Equal(("Signal red", System.Drawing.Color.Red.ToArgb()), (red.Name, red.Argb));
+            }
+            finally
+            {
+                AccessConfiguration.Domain = domain;
+            }
+        }
+
         [Fact]
         public void NewWireIsStoredInTheLibrary()
         {

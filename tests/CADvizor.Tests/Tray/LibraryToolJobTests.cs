@@ -16,7 +16,8 @@ namespace CADvizor.Tests.Tray
 {
     // J-99, the older library tool (CADVizorLibraryApp, 003_; nothing in the tree starts it, so the
     // tests open its main window after kim's login): a wire made in the wire tab with the ribbon's
-    // New, typed into and saved is stored in the domain's library.
+    // New, typed into and saved is stored in the domain's library; J-101's favourites list takes it
+    // when it is marked, and a double-click on the favourite finds it in the wire tab.
     [Collection(ServerStandIn.Collection)]
     public class LibraryToolJobTests
     {
@@ -74,6 +75,9 @@ namespace CADvizor.Tests.Tray
                     wires.FocusedRowHandle = wires.RowCount - 1;
                     wires.SetFocusedRowCellValue("BaseNumber", "W-0.5-RD");
                     wires.SetFocusedRowCellValue("Name", "AVSS 0.5");
+                    wires.SetFocusedRowCellValue("Material", "AVSS-05");
+                    // J-101: marked as a favourite it joins the favourites list.
+                    wires.SetFocusedRowCellValue("Favorite", true);
 
                     ServerStandIn.WhenShown<RevisionManagerForm>(f =>
                     {
@@ -83,10 +87,18 @@ namespace CADvizor.Tests.Tray
                     var saved = WhenNoticed();
                     Field<BarButtonItem>(app, "bar_btn_save").PerformClick();
                     Assert.NotNull(saved());
+
+                    // A double-click on the favourite filters the wire tab down to it.
+                    var favourites = Field<GridView>(app, "FavoriteMainGridView");
+                    Assert.Equal(new[] { "Wire AVSS-05" }, Enumerable.Range(0, favourites.RowCount)
+                        .Select(i => (CADVizorLibrary.Manager.LibFavoriteGrid)favourites.GetRow(i)).Select(f => f.Catergory + " " + f.PartNumber));
+                    favourites.FocusedRowHandle = 0;
+                    Invoke(app, "FavoriteMainGridView_DoubleClick", favourites, EventArgs.Empty);
+                    Assert.Equal("AVSS-05", wires.FindFilterText);
                 }
                 var db = DatabaseNames.GetName("acme", CommPackage.Apps.LibraryTool.ToString());
                 var wire = NetObjGetter.FindDocuments<DWire>(db, CollectionNames.DWire).Values.Single(w => w.BaseNumber == "W-0.5-RD");
-                Assert.Equal("AVSS 0.5", wire.Name);
+                Assert.Equal(("AVSS 0.5", true), (wire.Name, wire.Favorite));
             }
             finally
             {

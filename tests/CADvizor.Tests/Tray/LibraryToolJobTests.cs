@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using AccessConfigService;
 using CADVizorLibrary;
 using CADVizorLibrary.Gui.Form;
@@ -21,6 +23,53 @@ namespace CADvizor.Tests.Tray
     [Collection(ServerStandIn.Collection)]
     public class LibraryToolJobTests
     {
+        // J-101: a library XML file uploaded with the ribbon's XML button (picked in the open
+        // dialog) puts its wire, with its colour and cross-section, into the domain's library.
+        [Fact]
+        public void UploadedXmlWireIsStored()
+        {
+            string xml = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xml");
+            File.WriteAllText(xml, "<library><wirepart libraryobject_id=\"x-w1\" partnumber=\"AVS 0.85\" outsidediameter=\"1.5\"/>" +
+                "<librarywire librarywire_id=\"x-w1\" librarywirespec_id=\"s085\" wirecolor=\"-/GN\"/><librarywirespec librarywirespec_id=\"s085\" csa=\"0.85\"/></library>");
+            string domain = AccessConfiguration.Domain;
+            Assert.Equal(NetDataAccess.Handshakes.Success, NetObjUtil.UserLogin("kim", ServerStandIn.KimPassword, false));
+            try
+            {
+                using (var app = new CADVizorLibraryApp())
+                {
+                    app.Show();
+                    WhenFileAsked(xml);
+                    var uploaded = WhenNoticed();
+                    Field<BarButtonItem>(app, "btn_xmlUploader").PerformClick();
+                    Assert.NotNull(uploaded());
+                }
+                var db = DatabaseNames.GetName("acme", CommPackage.Apps.LibraryTool.ToString());
+                var wire = NetObjGetter.FindDocument<DWire>(db, CollectionNames.DWire, "x-w1");
+                Assert.Equal(("AVS 0.85", "GN", 0.85, 1.5), (wire.Description, wire.Color, wire.CrossSectionArea, wire.OutsideDiameter));
+            }
+            finally
+            {
+                AccessConfiguration.Domain = domain;
+                File.Delete(xml);
+            }
+        }
+
+        /// <summary>Types the path into the next open dialog shown and clicks Open, as a user would.</summary>
+        private static void WhenFileAsked(string path)
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm");
+                if (dialog == null) return;
+                timer.Dispose();
+                var owner = Field<FileDialog>(dialog, "owner");
+                Field<ComboBox>(owner, "fileNameComboBox").Text = path;
+                dialog.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+            };
+            timer.Start();
+        }
+
         // J-100: a colour code added in the code manager (ribbon's Codes) and saved is stored
         // where the library's colour list is read.
         [Fact]

@@ -41,6 +41,7 @@ namespace CADvizor.Tests.Reports
                 new[] { "W02", "Power", "M", "CAVS", "2.0", "B", "2.0", "2.4" });
 
             DataTable table = ExcelUploader.UploadExcelAboutWireCode(path);
+            File.Delete(path);
 
             Assert.Equal(2, table.Rows.Count);
             DataRow first = table.Rows[0];
@@ -63,6 +64,7 @@ namespace CADvizor.Tests.Reports
                 new[] { "P-200", "Terminal", "ACME", "8", "EA" });
 
             var boms = new CompareBomProcessor(path, null).GetSrcData();
+            File.Delete(path);
 
             Assert.Equal(new[] { "P-100", "P-200" }, boms.ConvertAll(b => b.PartNumber).ToArray());
             Assert.Equal("8", boms[1].Qty);

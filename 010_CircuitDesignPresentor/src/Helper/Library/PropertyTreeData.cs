@@ -263,7 +263,7 @@ namespace CircuitDesignPresentor.Helper.Library
 
             // Pins are copied into a local list before iterating. Later null and filter checks act
             // on the copy, not on lib.PinDatas.
-            lib.PinDatas.Copy(pins);
+            ListUtil.Copy(lib.PinDatas, pins);
 
             if (pins == null)
                 return;
@@ -347,7 +347,7 @@ namespace CircuitDesignPresentor.Helper.Library
             if (lib.CavityDatas == null)
                 return;
 
-            lib.CavityDatas.Copy(cavs);
+            ListUtil.Copy(lib.CavityDatas, cavs);
             if (cavs == null)
                 return;
 

@@ -37,7 +37,7 @@ namespace ProjectSystem
             SymbolDocument doc = _symbolDocument as SymbolDocument;
             if (doc == null) return null;
 
-            BasicFigureContainer fc = NetObjGetter.FindFigureContainer(_app, doc.Id, CommPackage.Apps.CircuitDesign.ToString());
+            BasicFigureContainer fc = NetObjGetter.FindFigureContainer(_app, doc.Id, CommPackage.Apps.SymbolEditor.ToString());
             if (fc == null) return null;
 
             CadControl scad = new CadControl();

@@ -312,7 +312,7 @@ namespace ProjectSystem
             NetObjAdder.AddSaveSzDoc<SymbolDocument>(message, _dbName, CollectionNames.SymbolDocument, doc, "SymbolDocument", "");
             // Both the document and its drawing are queued before the tree lookup. If the tree
             // structure is missing, the method returns and none of them is sent.
-            NetObjAdder.AddSaveSzDrawingDoc(message, _dbName, CollectionNames.SymbolDrawingDocument, container, design.Id, "Symbol");
+            NetObjAdder.AddSaveSzDrawingDoc(message, _dbName, CollectionNames.Drawing, container, design.Id, "Symbol");
 
             var cvt = NetObjGetter.FindDocument<CVTreeStructure>(_dbName, CollectionNames.CVTreeStructure, "SymbolTree");
             if (cvt == null)

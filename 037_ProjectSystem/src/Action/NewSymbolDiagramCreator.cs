@@ -86,7 +86,7 @@ namespace ProjectSystem.Action
             // These calls add to the message built in nm; nothing reaches the server until Send
             // below.
             NetObjAdder.AddSaveSzDoc<SymbolDocument>(nm, dbName, NetDataPkg.CollectionNames.SymbolDocument, symDoc, "SymbolDocument", "");
-            NetObjAdder.AddSaveSzDrawingDoc(nm, dbName, NetDataPkg.CollectionNames.DrawingCol, bfc, newDesign.Id, CommPackage.Apps.Symbol.ToString());
+            NetObjAdder.AddSaveSzDrawingDoc(nm, dbName, NetDataPkg.CollectionNames.Drawing, bfc, newDesign.Id, CommPackage.Apps.Symbol.ToString());
 
             CVTreeStructure cvt = NetObjGetter.FindDocument<CVTreeStructure>(dbName, NetDataPkg.CollectionNames.CVTreeStructure, "SymbolTree", null);
             // Returning here drops the queued message, so the document and drawing added above are

@@ -135,7 +135,7 @@ namespace ProjectSystem.Action
                     cvt.RemoveNode(designId);
                 }
 
-                NetObjAdder.AddDeleteDoc(nm, db, CollectionNames.SymbolDiagram, designId);
+                NetObjAdder.AddDeleteDoc(nm, db, CollectionNames.Drawing, designId);
                 NetObjAdder.AddDeleteDoc(nm, db, CollectionNames.SymbolDocument, designId);
             }
 

@@ -165,9 +165,9 @@ namespace ProjectSystem.Util
                     Catg = root.Catg
                 };
                 cvTrees.Add(cvt);
-                NetObjAdder.AddSaveSzDoc(msg, domainName, CollectionNames.SymbolDocColl, doc, "SymbolDocument", "");
+                NetObjAdder.AddSaveSzDoc(msg, domainName, CollectionNames.SymbolDocument, doc, "SymbolDocument", "");
                 NetObjAdder.AddSaveSzDrawingDoc(msg, domainName,
-                    CollectionNames.DrawingDocColl, cad.FigureContainer as BasicFigureContainer, cad.Id,
+                    CollectionNames.Drawing, cad.FigureContainer as BasicFigureContainer, cad.Id,
                     Apps.ParkAssemblyLibraryDesigner.ToString());
 
                 // 完成工作

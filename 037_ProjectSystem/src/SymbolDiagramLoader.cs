@@ -33,7 +33,7 @@ namespace ProjectSystem
 
             string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.SymbolEditor.ToString());
 
-            T item = NetObjGetter.FindDocument<T>(dbName, CollectionNames.Diagram, _loadingId);
+            T item = NetObjGetter.FindDocument<T>(dbName, CollectionNames.SymbolDocument, _loadingId);
 
             if (item == null)
             {

@@ -58,7 +58,7 @@ namespace ProjectSystem
             NetMessage nmN = new NetMessage(AccessConfiguration.User);
             AddSymbolDocumentUpdator(nmN);
             AddTreeNodeUpdator(nmN);
-            NMCUpdateDrawing nmc = new NMCUpdateDrawing(_app, _diagram, Apps.Tri.ToString());
+            NMCUpdateDrawing nmc = new NMCUpdateDrawing(_app, _diagram, Apps.SymbolEditor.ToString());
             NetMessage nmN1 = nmc.Create();
             // Without the drawing update nothing is sent and the drawing is kept dirty for a later
             // retry.
@@ -103,7 +103,7 @@ namespace ProjectSystem
         {
             SymbolDocument symbolDoc = _diagram.SymDocument;
             string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.SymbolEditor.ToString());
-            NetObjAdder.AddUpdateContent(nm, dbName, CollectionNames.Diagram, symbolDoc);
+            NetObjAdder.AddUpdateContent(nm, dbName, CollectionNames.SymbolDocument, symbolDoc);
         }
 
         /// <summary>

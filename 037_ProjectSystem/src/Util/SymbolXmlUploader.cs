@@ -190,7 +190,7 @@ namespace ProjectSystem.Util
             foreach (var kvp in libMgrMap)
             {
                 var lm = kvp.Value;
-                NetObjAdder.AddSaveSzDoc(msg, domainName, CollectionNames.LibraryDocColl, lm,
+                NetObjAdder.AddSaveSzDoc(msg, domainName, CollectionNames.SymbolAndLibraryPair, lm,
                     "SymbolManager", "");
             }
             var cmd = new CVTreeStructureUpdate(msg, treeDoc, cvTrees, domainName);

@@ -19,7 +19,7 @@ using Lemonade;
 using LocalizationPackage;
 using NetDataAccess;
 using NetDataPkg;
-// using ProjectSettingUI; (ProjectSystem does not reference ProjectSettingUI; no type of it is used here)
+using ProjectSettingUI;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -165,9 +165,9 @@ namespace ProjectSystem.Util
                     Catg = root.Catg
                 };
                 cvTrees.Add(cvt);
-                NetObjAdder.AddSaveSzDoc(msg, domainName, CollectionNames.SymbolDocColl, doc, "SymbolDocument", "");
+                NetObjAdder.AddSaveSzDoc(msg, domainName, CollectionNames.SymbolDocument, doc, "SymbolDocument", "");
                 NetObjAdder.AddSaveSzDrawingDoc(msg, domainName,
-                    CollectionNames.DrawingDocColl, cad.FigureContainer as BasicFigureContainer, cad.Id,
+                    CollectionNames.Drawing, cad.FigureContainer as BasicFigureContainer, cad.Id,
                     Apps.ParkAssemblyLibraryDesigner.ToString());
 
                 // 完成工作
@@ -190,7 +190,7 @@ namespace ProjectSystem.Util
             foreach (var kvp in libMgrMap)
             {
                 var lm = kvp.Value;
-                NetObjAdder.AddSaveSzDoc(msg, domainName, CollectionNames.LibraryDocColl, lm,
+                NetObjAdder.AddSaveSzDoc(msg, domainName, CollectionNames.SymbolAndLibraryPair, lm,
                     "SymbolManager", "");
             }
             var cmd = new CVTreeStructureUpdate(msg, treeDoc, cvTrees, domainName);

@@ -1765,7 +1765,7 @@ namespace ProjectSystem
             }            
             return false;            
         }
-        public bool EnabledByAuth(string authStr, bool outputText)
+        public bool EnabledByAuth(string authStr, bool outputText = true)
         {
             if (AuthMgr.EnabledByAuth(authStr)) return true;
             if (outputText)
@@ -2205,7 +2205,7 @@ namespace ProjectSystem
         /// placeholder. The style helpers then re-enable only what the selection supports. With no
         /// active diagram, everything stays disabled.
         /// </summary>
-        public void UpdateToolbarUIs(List<IFigure> figures)
+        public void UpdateToolbarUIs(List<IFigure> figures = null)
         {     
             MenuGuis mm = Guis.MainMenus;
 

@@ -16,7 +16,7 @@ namespace ProjectSystem
     /// Registry of named commands, their shortcut keys, and the sets of commands that need no
     /// active diagram or are blocked for read-only designs.
     /// </summary>
-    public class CmdPool
+    public partial class CmdPool
     {
         public delegate bool ExcuteCommand();
         /// <summary>

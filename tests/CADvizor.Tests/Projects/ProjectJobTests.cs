@@ -1,14 +1,20 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using AccessConfigService;
 using CADvizor.Tests.Network;
+using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Misc;
 using CircuitDesignPackage.Setting;
 using CircuitDesignPresentor.Network;
 using CommPackage;
+using DevExpress.XtraEditors;
 using NetDataAccess;
 using NetDataPkg;
+using ProjectSystem;
 using ProjectSystem.Action;
 using ProjectSystem.UI;
 using Xunit;
@@ -94,6 +100,65 @@ namespace CADvizor.Tests.Projects
                 Assert.Equal(3, edited.StartCode);
                 Assert.Equal(storedSheet.Id, dlg.GetSheet().Id);
                 Assert.NotSame(storedSheet, dlg.GetSheet());
+            }
+        }
+
+        // J-08: a logic project created with the project tree's create button (the user has the
+        // "Edit Project" right) is stored on the server, with its setting and user constraint under
+        // the project's id, and stands in the tree as a project node that the app makes current.
+        [Fact]
+        public void LogicProjectCreatedFromTheTreeIsStoredAndShownInTheTree()
+        {
+            string module = AccessConfiguration.ActiveModule;
+            // The entity managers are packed with the model types of CircuitDesignPackage.dll, and a
+            // new project's setting starts from default_logic.psf, both beside the running exe (here
+            // the test runner's), as in the project dialog test.
+            string here = Path.GetDirectoryName(typeof(ProjectJobTests).Assembly.Location);
+            var copied = new[] { "CircuitDesignPackage.dll", "default_logic.psf" }
+                .Where(n => !File.Exists(Path.Combine(Application.StartupPath, n))).ToList();
+            foreach (var n in copied) File.Copy(Path.Combine(here, n), Path.Combine(Application.StartupPath, n));
+            try
+            {
+                AccessConfiguration.ActiveModule = Apps.Logic.ToString();
+                var panel = new PnlLogicProjectMain();
+                // The app object is made without its constructor, which builds the main window's
+                // command managers and property panel (their layouts' resources are not in the tree);
+                // it gets what the project actions read: the panel, the output box, the localizer,
+                // the settings, and the "Edit Project" right the main window reads from the user's
+                // detail document (which the server stand-in does not hold).
+                var app = (AboveApp)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(AboveApp));
+                app.Guis = new AppGuis { ProjectPanel = panel, OutputTxtBox = new MemoEdit() };
+                app.Localizer = Localization.LocalizerUtil.GetMenuLocalizer();
+                app.Settings = new CircuitDesignPackage.Misc.Settings();
+                app.ProjectTree = panel.ProjectMainTree;
+                panel.App = app;
+                var edit = new Permission { AppId = Apps.Logic.ToString() };
+                edit.Value.Add("Edit Project", "");
+                app.AuthMgr = new AuthManager(AccessConfiguration.Domain, AccessConfiguration.User, null, null, new System.Collections.Generic.List<Permission> { edit });
+
+                ServerStandIn.WhenShown<FrmLogicProject>(f =>
+                {
+                    ((TextBox)typeof(FrmLogicProject).GetField("_txtName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = "Harness J08";
+                    typeof(FrmLogicProject).GetMethod("BtnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
+                });
+                typeof(PnlLogicProjectMain).GetMethod("bar_btn_project_create_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(panel, new object[] { null, null });
+
+                Assert.NotNull(app.Project);
+                string id = app.Project.Id;
+                Assert.Same(app.Project, app.ProjectTree.FindProject(id));
+                Assert.Equal("Harness J08", app.ProjectTree.ProjectName(id));
+                var db = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.Logic.ToString());
+                var stored = NetObjGetter.FindDocuments<ProjectDB>(db, CollectionNames.Project, "", "ProjectDB");
+                Assert.Equal("Harness J08", stored[id].Name);
+                bool error;
+                Assert.Equal(id, NetObjGetter.GetUserConstraint(id, out error, true).Id);
+                Assert.Equal(id, NetObjGetter.GetProjectSetting(id, out error, false, Apps.Logic.ToString(), false).Id);
+            }
+            finally
+            {
+                AccessConfiguration.ActiveModule = module;
+                foreach (var n in copied) File.Delete(Path.Combine(Application.StartupPath, n));
             }
         }
     }

@@ -25,8 +25,8 @@ using LocalizationPackage;
 namespace ProjectSystem.CommandManager
 {
     /// <summary>
-    /// Opens the change-request window, filled from the request collection of the shared database
-    /// for the current domain.
+    /// Opens the change-request window, filled from the group requests that RequestEntityUpdator
+    /// stores (RequestManagers of the active module's database).
     /// </summary>
     public class RequestCmdMgr
     {
@@ -61,14 +61,14 @@ namespace ProjectSystem.CommandManager
                 return false;
             }
 
-            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.FMC.ToString());
+            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
 			blRequest = new BindingList<GroupRequest>();
 
             List<EntityManager> igeList = new List<EntityManager>();
             entMgrList = new List<EntityManager>();
             
             // A null result leaves the list empty; the window still opens.
-            Dictionary<string, GroupRequest> dicIge = NetObjGetter.FindDocuments<GroupRequest>(dbName, CollectionNames.Request, string.Empty, "RequestManager", null);
+            Dictionary<string, GroupRequest> dicIge = NetObjGetter.FindDocuments<GroupRequest>(dbName, CollectionNames.RequestManagers, string.Empty, "RequestManager", null);
 
             if (dicIge != null)
             {

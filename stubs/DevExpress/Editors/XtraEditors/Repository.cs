@@ -145,7 +145,8 @@ namespace DevExpress.XtraEditors.Repository
             return copy;
         }
 
-        public void BeginInit() { IsLoading = true; }
+        public void BeginInit() { IsLoading = true; OnBeginInit(); }
+        protected virtual void OnBeginInit() { }
         public void EndInit() { IsLoading = false; OnPropertiesChanged(); }
         public void BeginUpdate() { IsLoading = true; }
         public void EndUpdate() { IsLoading = false; OnPropertiesChanged(); }
@@ -328,9 +329,16 @@ namespace DevExpress.XtraEditors.Repository
     {
         private TextEditStyles textEditStyle;
 
+        private EditorButton defaultButton;
+
         public RepositoryItemButtonEdit()
         {
             Buttons = new EditorButtonCollection();
+            // A plain button editor's item starts with one (ellipsis) button, as the callers'
+            // Buttons[0] implies; the Designer's BeginInit drops it before adding its own buttons.
+            Type t = GetType();
+            while (t.Assembly != typeof(RepositoryItemButtonEdit).Assembly) t = t.BaseType;
+            if (t == typeof(RepositoryItemButtonEdit)) Buttons.Add(defaultButton = new EditorButton());
             Buttons.CollectionChanged += (s, e) => OnPropertiesChanged();
             ButtonsStyle = BorderStyles.Default;
         }
@@ -349,6 +357,12 @@ namespace DevExpress.XtraEditors.Repository
 
         protected internal void RaiseButtonClick(ButtonPressedEventArgs e) { ButtonClick?.Invoke(Sender, e); }
         protected internal void RaiseButtonPressed(ButtonPressedEventArgs e) { ButtonPressed?.Invoke(Sender, e); }
+
+        protected override void OnBeginInit()
+        {
+            if (defaultButton != null && Buttons.Count == 1 && Buttons[0] == defaultButton) Buttons.Clear();
+            defaultButton = null;
+        }
 
         public override void Assign(RepositoryItem item)
         {

@@ -480,9 +480,13 @@ namespace DevExpress.XtraBars
         }
     }
 
-    public partial class BarAndDockingController : Component
+    public partial class BarAndDockingController : Component, ISupportInitialize
     {
         public BarAndDockingController() { }
+
+        // The Designer brackets its settings with these; nothing waits on them here.
+        public void BeginInit() { }
+        public void EndInit() { }
 
         public BarAndDockingController(IContainer container) : this()
         {

@@ -36,6 +36,7 @@ namespace NetDataPkg.LibBaseData
             CavityNum = other.CavityNum;
             PinNum = other.PinNum;
             WireNum = other.WireNum;
+            SubWireNumber = other.SubWireNumber;
             Color = other.Color;
             Material = other.Material;
             MaterialCode = other.MaterialCode;
@@ -50,6 +51,7 @@ namespace NetDataPkg.LibBaseData
         public int CavityNum { get; set; }
         public int PinNum { get; set; }
         public string WireNum { get; set; }
+        public string SubWireNumber { get; set; } // a wire's sub-wire count as text (008 MainFormEvent, LibraryUploader)
         public string Color { get; set; }
         public string Material { get; set; }
         public string MaterialCode { get; set; }

@@ -39,6 +39,7 @@ namespace NetDataPkg.LibBaseData
             InsulationResistance = other.InsulationResistance;
             RatedVoltage = other.RatedVoltage;
             VoltageDrop = other.VoltageDrop;
+            Watt = other.Watt;
         }
 
         public string Id { get; set; }
@@ -51,6 +52,7 @@ namespace NetDataPkg.LibBaseData
         public double InsulationResistance { get; set; }
         public double RatedVoltage { get; set; }
         public double VoltageDrop { get; set; }
+        public string Watt { get; set; } // text, as the library editor (008 MainFormEvent) and LibraryUploader store it
 
         /// <summary>
         /// True when no number is negative. Strings are not checked.

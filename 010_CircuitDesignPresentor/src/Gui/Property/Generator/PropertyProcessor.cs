@@ -1216,14 +1216,14 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
 
                     if (ep == null) return string.Empty;
 
-                    // A stored pin string wins over the number. Number -1 means no pin and shows
-                    // empty; otherwise Number 3 shows as [Pin:'3'], with a localized label.
-                    if (string.IsNullOrEmpty(ep.Pin))
+                    // A letter pin (Number -1, the letter kept as its Name, as FrmPinMapping stores it) shows its
+                    // letter. Number -1 without a name means no pin and shows empty; otherwise Number 3 shows as [Pin:'3'], with a localized label.
+                    if (ep.Number != -1 || string.IsNullOrEmpty(ep.Name))
                     {
                         if ((tve as PinEntity).Number == -1) value = string.Empty;
                         else value = "[" + _lcz.GetCaption(MenuStrings.Pin) + ":'" + ep.Number.ToString() + "']";
                     }
-                    else value = "[" + _lcz.GetCaption(MenuStrings.Pin) + ":'" + ep.Pin + "']";
+                    else value = "[" + _lcz.GetCaption(MenuStrings.Pin) + ":'" + ep.Name + "']";
                 }
 
                 if (attr == Prop.Value(MenuStrings.PlateCode))

@@ -402,9 +402,8 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                         if (string.IsNullOrEmpty(colorTxt) && string.IsNullOrEmpty(csaTxt))
                             continue;
 
-                        // colorTxt and csaTxt go in here in the opposite order from the other
-                        // GetColorBlock calls, and the material is empty.
-                        var cb = ColorBlock(vh, mdlCavOrPinTxt, csaTxt, colorTxt, "");
+                        // The material is empty.
+                        var cb = ColorBlock(vh, mdlCavOrPinTxt, colorTxt, csaTxt, "");
                         if (cb == null) continue;
                         var cbCf = cb as CompoundFigure;
                         if (cbCf.Figures == null) continue;

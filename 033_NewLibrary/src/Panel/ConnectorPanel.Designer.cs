@@ -591,25 +591,13 @@ namespace NewLibrary.Panel
             // 
             // CC_FrontView
             // 
+            // Zoom, pan, snap, grid and title settings of an older CadControl left out: this CadControl has none of them.
             this.CC_FrontView.BackColor = System.Drawing.Color.Transparent;
-            this.CC_FrontView.CadToolSet = null;
-            this.CC_FrontView.DrawingBackColor = System.Drawing.Color.White;
             this.CC_FrontView.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.CC_FrontView.GridThickness = 0.5F;
-            this.CC_FrontView.HandSize = new System.Drawing.SizeF(100F, 100F);
             this.CC_FrontView.Location = new System.Drawing.Point(0, 0);
             this.CC_FrontView.Name = "CC_FrontView";
-            this.CC_FrontView.Offset = new System.Drawing.PointF(0F, 0F);
-            this.CC_FrontView.SetPanMode = true;
-            this.CC_FrontView.ShowHand = false;
-            this.CC_FrontView.ShowZoomRect = false;
-            this.CC_FrontView.ShowYAxis = false;
             this.CC_FrontView.Size = new System.Drawing.Size(454, 617);
-            this.CC_FrontView.SnapEnabled = true;
             this.CC_FrontView.TabIndex = 0;
-            this.CC_FrontView.Title = null;
-            this.CC_FrontView.Zoom = 1F;
-            this.CC_FrontView.ZoomEnabled = true;
             // 
             // sidePage
             // 
@@ -621,24 +609,11 @@ namespace NewLibrary.Panel
             // CC_SideView
             // 
             this.CC_SideView.BackColor = System.Drawing.Color.Transparent;
-            this.CC_SideView.CadToolSet = null;
-            this.CC_SideView.DrawingBackColor = System.Drawing.Color.White;
             this.CC_SideView.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.CC_SideView.GridThickness = 0.5F;
-            this.CC_SideView.HandSize = new System.Drawing.SizeF(100F, 100F);
             this.CC_SideView.Location = new System.Drawing.Point(0, 0);
             this.CC_SideView.Name = "CC_SideView";
-            this.CC_SideView.Offset = new System.Drawing.PointF(0F, 0F);
-            this.CC_SideView.SetPanMode = true;
-            this.CC_SideView.ShowHand = false;
-            this.CC_SideView.ShowZoomRect = false;
-            this.CC_SideView.ShowYAxis = false;
             this.CC_SideView.Size = new System.Drawing.Size(454, 617);
-            this.CC_SideView.SnapEnabled = true;
             this.CC_SideView.TabIndex = 0;
-            this.CC_SideView.Title = null;
-            this.CC_SideView.Zoom = 1F;
-            this.CC_SideView.ZoomEnabled = true;
             // 
             // topPage
             // 
@@ -650,24 +625,11 @@ namespace NewLibrary.Panel
             // CC_TopView
             // 
             this.CC_TopView.BackColor = System.Drawing.Color.Transparent;
-            this.CC_TopView.CadToolSet = null;
-            this.CC_TopView.DrawingBackColor = System.Drawing.Color.White;
             this.CC_TopView.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.CC_TopView.GridThickness = 0.5F;
-            this.CC_TopView.HandSize = new System.Drawing.SizeF(100F, 100F);
             this.CC_TopView.Location = new System.Drawing.Point(0, 0);
             this.CC_TopView.Name = "CC_TopView";
-            this.CC_TopView.Offset = new System.Drawing.PointF(0F, 0F);
-            this.CC_TopView.SetPanMode = true;
-            this.CC_TopView.ShowHand = false;
-            this.CC_TopView.ShowZoomRect = false;
-            this.CC_TopView.ShowYAxis = false;
             this.CC_TopView.Size = new System.Drawing.Size(454, 617);
-            this.CC_TopView.SnapEnabled = true;
             this.CC_TopView.TabIndex = 0;
-            this.CC_TopView.Title = null;
-            this.CC_TopView.Zoom = 1F;
-            this.CC_TopView.ZoomEnabled = true;
             // 
             // barManager1
             // 

@@ -48,7 +48,7 @@ namespace NewLibrary
         public PnlNewSymbol _symbolPanel;
         public NewLibrary.Panel.ConnectorPanel _connPanel;
         public NewLibrary.Panel.TerminalPanel _terminalPnl;
-        public NewLibrary.Panel.WirePanel _wirePnl;
+        public NewLibrary.Panel.CablePanel _wirePnl;
         public NewLibrary.Panel.CablePanel _cablePnl;
         public NewLibrary.Panel.SealPanel _sealPnl;
         public NewLibrary.Panel.ETCPanel _etcPnl;

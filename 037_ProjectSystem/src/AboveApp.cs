@@ -1813,7 +1813,7 @@ namespace ProjectSystem
             Dictionary<string, SzLock> usedUsers = new Dictionary<string, SzLock>();
             // Renumbering touches every diagram of the project, so it is refused unless only this
             // user is using the project.
-            if (!NetObjBool.OnlyUsedProjectThisUser(projectId, Apps.CPD.ToString(), designIds, out usedUsers))
+            if (!NetObjBool.OnlyUsedProjectThisUser(projectId, AccessConfigService.AccessConfiguration.ActiveModule, designIds, out usedUsers))
             {
                 AppendOutputTxt(MenuStrings.NoSheetLocked);
                 return false;

@@ -181,7 +181,7 @@ namespace ProjectSystem
             if (designs == null)
             {
                 var designMap
-                    = NetObjGetter.FindDocuments<DesignDB>(domDBName, CollectionNames.core_Diagram, prj.Id, "DesignDB");
+                    = NetObjGetter.FindDocuments<DesignDB>(domDBName, CollectionNames.Project, prj.Id, "DesignDB");
                 designs = new List<DesignDB>(designMap.Values);
             }
             // An empty diagram list adds no folder nodes either, so a project with folders but no
@@ -205,7 +205,7 @@ namespace ProjectSystem
             //全てのFolder格納場所情報を開く
             //全フォルダーを取得して、目的のフォルダのみに絞り込ませている(わかりにくい)
             EntityManager folderMgr
-                = NetObjGetter.FindDocument<EntityManager>(domDBName, CollectionNames.core_Tree, prj.FolderMgrId);
+                = NetObjGetter.FindDocument<EntityManager>(domDBName, CollectionNames.EntityManager, prj.FolderMgrId);
             List<DesignFolderNode> rootFolderNodes = FindRootFolderNodes(folderMgr, prj.Id);
             // A missing folder manager skips the fallback loop too, so no diagrams are shown for
             // that project at all.

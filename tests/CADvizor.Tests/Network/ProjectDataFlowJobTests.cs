@@ -253,7 +253,7 @@ namespace CADvizor.Tests.Network
         }
 
         /// <summary>A new diagram as the diagram creator makes one: a design on an empty drawing with a wire layer.</summary>
-        private static CircuitDesignPackage.Document.CircuitDesign NewDiagram(string name, IProject project)
+        internal static CircuitDesignPackage.Document.CircuitDesign NewDiagram(string name, IProject project)
         {
             var container = new BasicFigureContainer();
             container.AddLayer(new DefaultLayer(null, "Wire", true));

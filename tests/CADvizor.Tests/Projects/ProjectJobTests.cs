@@ -28,8 +28,17 @@ namespace CADvizor.Tests.Projects
     [Collection(ServerStandIn.Collection)]
     public class ProjectJobTests : IDisposable
     {
+        private readonly System.Collections.Generic.List<string> _copied;
+
         public ProjectJobTests(ServerStandIn servers)
         {
+            // The entity managers are packed with the model types of CircuitDesignPackage.dll, and a
+            // new project's setting starts from default_logic.psf, both beside the running exe (here
+            // the test runner's), as in the project dialog test.
+            string here = Path.GetDirectoryName(typeof(ProjectJobTests).Assembly.Location);
+            _copied = new[] { "CircuitDesignPackage.dll", "default_logic.psf" }
+                .Where(n => !File.Exists(Path.Combine(Application.StartupPath, n))).ToList();
+            foreach (var n in _copied) File.Copy(Path.Combine(here, n), Path.Combine(Application.StartupPath, n));
             Assert.Equal(Handshakes.Success, NetObjUtil.UserLogin("kim", ServerStandIn.KimPassword, false));
         }
 
@@ -37,6 +46,7 @@ namespace CADvizor.Tests.Projects
         {
             AccessConfiguration.User = null;
             AccessConfiguration.Domain = null;
+            foreach (var n in _copied) File.Delete(Path.Combine(Application.StartupPath, n));
         }
 
         // J-75: the symbol library gets its default categories once. The tree the default-category
@@ -110,41 +120,9 @@ namespace CADvizor.Tests.Projects
         public void LogicProjectCreatedFromTheTreeIsStoredAndShownInTheTree()
         {
             string module = AccessConfiguration.ActiveModule;
-            // The entity managers are packed with the model types of CircuitDesignPackage.dll, and a
-            // new project's setting starts from default_logic.psf, both beside the running exe (here
-            // the test runner's), as in the project dialog test.
-            string here = Path.GetDirectoryName(typeof(ProjectJobTests).Assembly.Location);
-            var copied = new[] { "CircuitDesignPackage.dll", "default_logic.psf" }
-                .Where(n => !File.Exists(Path.Combine(Application.StartupPath, n))).ToList();
-            foreach (var n in copied) File.Copy(Path.Combine(here, n), Path.Combine(Application.StartupPath, n));
             try
             {
-                AccessConfiguration.ActiveModule = Apps.Logic.ToString();
-                var panel = new PnlLogicProjectMain();
-                // The app object is made without its constructor, which builds the main window's
-                // command managers and property panel (their layouts' resources are not in the tree);
-                // it gets what the project actions read: the panel, the output box, the localizer,
-                // the settings, and the "Edit Project" right the main window reads from the user's
-                // detail document (which the server stand-in does not hold).
-                var app = (AboveApp)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(AboveApp));
-                app.Guis = new AppGuis { ProjectPanel = panel, OutputTxtBox = new MemoEdit() };
-                app.Localizer = Localization.LocalizerUtil.GetMenuLocalizer();
-                app.Settings = new CircuitDesignPackage.Misc.Settings();
-                app.ProjectTree = panel.ProjectMainTree;
-                panel.App = app;
-                var edit = new Permission { AppId = Apps.Logic.ToString() };
-                edit.Value.Add("Edit Project", "");
-                app.AuthMgr = new AuthManager(AccessConfiguration.Domain, AccessConfiguration.User, null, null, new System.Collections.Generic.List<Permission> { edit });
-
-                ServerStandIn.WhenShown<FrmLogicProject>(f =>
-                {
-                    ((TextBox)typeof(FrmLogicProject).GetField("_txtName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = "Harness J08";
-                    typeof(FrmLogicProject).GetMethod("BtnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
-                });
-                typeof(PnlLogicProjectMain).GetMethod("bar_btn_project_create_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(panel, new object[] { null, null });
-
-                Assert.NotNull(app.Project);
+                var app = ProjectFromTree("Harness J08");
                 string id = app.Project.Id;
                 Assert.Same(app.Project, app.ProjectTree.FindProject(id));
                 Assert.Equal("Harness J08", app.ProjectTree.ProjectName(id));
@@ -158,8 +136,141 @@ namespace CADvizor.Tests.Projects
             finally
             {
                 AccessConfiguration.ActiveModule = module;
-                foreach (var n in copied) File.Delete(Path.Combine(Application.StartupPath, n));
             }
+        }
+
+        // J-10 and J-26: a diagram another session stored in the project (the program's own create
+        // message) shows in the tree once the project is refreshed; deleted from its node's context
+        // menu (the user confirms) it is gone from the store and, after another refresh, from the
+        // tree. The project unloaded then leaves the tree but stays stored.
+        [Fact(Skip = "in progress")]
+        public void DiagramShownByRefreshIsDeletedAndTheProjectUnloaded()
+        {
+            string module = AccessConfiguration.ActiveModule;
+            try
+            {
+                var app = ProjectFromTree("Harness J26");
+                string id = app.Project.Id;
+                var db = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.Logic.ToString());
+                string dgnId = StoreDiagram(app, "Sheet 1", 1);
+
+                Assert.True(app.RefreshProject(id));
+                var node = ((DevxLogicMainTree)app.ProjectTree).GetNodeById(dgnId);
+                Assert.NotNull(node);
+
+                ((DevxLogicMainTree)app.ProjectTree).FocusedNode = node;
+                var menu = typeof(AboveApp).Assembly.GetType("ProjectSystem.ContextMenuController.DesignTreeNodeCxtMenuController");
+                var ctl = Activator.CreateInstance(menu, app);
+                AnswerYes();
+                menu.GetMethod("DeleteDesign_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ctl, new object[] { null, EventArgs.Empty });
+
+                Assert.False(NetObjGetter.FindDocuments<DesignDB>(db, CollectionNames.Project, id, "DesignDB").ContainsKey(dgnId));
+                Assert.Null(NetObjGetter.FindDocument<DesignDB>(db, CollectionNames.Design, dgnId));
+                Assert.True(app.RefreshProject(id));
+                Assert.Null(((DevxLogicMainTree)app.ProjectTree).GetNodeById(dgnId));
+
+                // Unloaded with the panel's button on the selected project, it leaves the tree only.
+                ((DevxLogicMainTree)app.ProjectTree).FocusedNode = ((DevxLogicMainTree)app.ProjectTree).GetNodeById(id);
+                app.ProjectTreeController = new LogicProjectTreeController(app, (DevxLogicMainTree)app.ProjectTree);
+                typeof(PnlLogicProjectMain).GetMethod("bar_btn_prj_unload_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(app.Guis.ProjectPanel, new object[] { null, null });
+                Assert.Null(app.ProjectTree.FindProject(id));
+                Assert.True(NetObjGetter.FindDocuments<ProjectDB>(db, CollectionNames.Project, "", "ProjectDB").ContainsKey(id));
+            }
+            finally
+            {
+                AccessConfiguration.ActiveModule = module;
+            }
+        }
+
+        // J-17: two sheets stored with the numbers 7 and 3 are renumbered 1 and 2 in the same order
+        // with the project panel's renumber button on the selected project, on the server and in
+        // the tree.
+        [Fact]
+        public void SheetsAreRenumberedFromTheProjectPanel()
+        {
+            string module = AccessConfiguration.ActiveModule;
+            try
+            {
+                var app = ProjectFromTree("Harness J17");
+                string id = app.Project.Id;
+                string seven = StoreDiagram(app, "Sheet A", 7), three = StoreDiagram(app, "Sheet B", 3);
+                Assert.True(app.RefreshProject(id));
+                var tree = (DevxLogicMainTree)app.ProjectTree;
+                tree.FocusedNode = tree.GetNodeById(id);
+                typeof(PnlLogicProjectMain).GetMethod("bar_btn_reorder_sheetlist_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(app.Guis.ProjectPanel, new object[] { null, null });
+
+                var db = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.Logic.ToString());
+                var stored = NetObjGetter.FindDocuments<DesignDB>(db, CollectionNames.Project, id, "DesignDB");
+                Assert.Equal(1, stored[three].SequenceNumber);
+                Assert.Equal(2, stored[seven].SequenceNumber);
+                Assert.Equal(2, Convert.ToInt32(tree.GetNodeById(seven).GetValue(tree.Columns[DevxLogicMainTree.IDX_SEQ])));
+            }
+            finally
+            {
+                AccessConfiguration.ActiveModule = module;
+            }
+        }
+
+        // A diagram stored in the app's project with the program's own create message, as another
+        // session creates one; numbered as given.
+        private static string StoreDiagram(AboveApp app, string name, int sequence)
+        {
+            var mgrs = NetObjGetter.GetProjectMgrs(app.Project);
+            app.Project.ShareConnMgrFromMemory = mgrs.ShareConnMgr;
+            app.Project.ShareEntityMgrFromMemory = mgrs.EntityMgr;
+            var diagram = ProjectDataFlowJobTests.NewDiagram(name, app.Project);
+            diagram.CDocument.FromDB.SequenceNumber = sequence;
+            var msg = new NMCDiagramCreate(app.Project.PDB, diagram, app.Project.Id, false, null).Create();
+            Assert.True(new MessageSender(msg).Send(true).Handshake > 0);
+            return diagram.CDocument.FromDB.Id;
+        }
+
+        // The logic module's app with a project made with the project tree's create button.
+        private static AboveApp ProjectFromTree(string name)
+        {
+            AccessConfiguration.ActiveModule = Apps.Logic.ToString();
+            var panel = new PnlLogicProjectMain();
+            // The app object is made without its constructor, which builds the main window's
+            // command managers and property panel (their layouts' resources are not in the tree);
+            // it gets what the project actions read: the panel, the output box, the localizer,
+            // the settings, and the "Edit Project"/"Edit Drawing" rights the main window reads from
+            // the user's detail document (which the server stand-in does not hold).
+            var app = (AboveApp)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(AboveApp));
+            app.Guis = new AppGuis { ProjectPanel = panel, OutputTxtBox = new MemoEdit() };
+            app.Localizer = Localization.LocalizerUtil.GetMenuLocalizer();
+            app.Settings = new CircuitDesignPackage.Misc.Settings();
+            app.ProjectTree = panel.ProjectMainTree;
+            panel.App = app;
+            var edit = new Permission { AppId = Apps.Logic.ToString() };
+            edit.Value.Add("Edit Project", "");
+            edit.Value.Add("Edit Drawing", "");
+            app.AuthMgr = new AuthManager(AccessConfiguration.Domain, AccessConfiguration.User, null, null, new System.Collections.Generic.List<Permission> { edit });
+
+            ServerStandIn.WhenShown<FrmLogicProject>(f =>
+            {
+                ((TextBox)typeof(FrmLogicProject).GetField("_txtName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = name;
+                typeof(FrmLogicProject).GetMethod("BtnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
+            });
+            typeof(PnlLogicProjectMain).GetMethod("bar_btn_project_create_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(panel, new object[] { null, null });
+            Assert.NotNull(app.Project);
+            return app;
+        }
+
+        // Answers the next message box with Yes, as a user confirming.
+        private static void AnswerYes()
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                if (box == null) return;
+                timer.Dispose();
+                box.DialogResult = DialogResult.Yes;
+            };
+            timer.Start();
         }
     }
 }

@@ -63,6 +63,27 @@ namespace CADvizor.Tests.Projects
             var after = NetObjGetter.FindDocument<CVTreeStructure>(db, CollectionNames.CVTreeStructure, "SymbolTree");
             Assert.Equal(new[] { "Connector", "Etc", "Relays", "Template" }, after.Nodes.Values.Select(n => n.Name).OrderBy(n => n));
             Assert.Equal(tree.Nodes.Keys.OrderBy(k => k), after.Nodes.Keys.OrderBy(k => k));
+
+            // The tree's New Project menu (the user has "Edit Symbol Library") adds a project the
+            // dialog names to that stored tree and shows it in the symbol tree with its symbol count.
+            var app = (AboveApp)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(AboveApp));
+            app.Localizer = Localization.LocalizerUtil.GetMenuLocalizer();
+            app.SymbolProjectTree = new DevxSymbolMainTree();
+            var edit = new Permission { AppId = Apps.Symbol.ToString() };
+            edit.Value.Add("Edit Symbol Library", "");
+            app.AuthMgr = new AuthManager(AccessConfiguration.Domain, AccessConfiguration.User, null, null, new System.Collections.Generic.List<Permission> { edit });
+            var menu = Activator.CreateInstance(typeof(AboveApp).Assembly.GetType("ProjectSystem.ContextMenuController.SymbolProjectTreeNodeCxtMenuController"), app);
+            ServerStandIn.WhenShown<FrmSymbolProject>(f =>
+            {
+                ((TextBox)typeof(FrmSymbolProject).GetField("_txtName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = "Sensors";
+                typeof(FrmSymbolProject).GetMethod("BtnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
+            });
+            menu.GetType().GetMethod("NewProject_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu, new object[] { null, EventArgs.Empty });
+
+            var stored = NetObjGetter.FindDocument<CVTreeStructure>(db, CollectionNames.CVTreeStructure, "SymbolTree");
+            var sensors = stored.Nodes.Values.Single(n => n.Name == "Sensors");
+            Assert.Equal(0, sensors.Level);
+            Assert.Equal("Sensors (0)", ((DevxSymbolMainTree)app.SymbolProjectTree).GetName(((DevxSymbolMainTree)app.SymbolProjectTree).GetNodeById(sensors.Id)));
         }
 
         // J-21/J-24 (new diagram, diagram information): a new diagram's sheet follows the project's

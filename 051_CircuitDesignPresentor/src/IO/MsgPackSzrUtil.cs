@@ -319,6 +319,7 @@ namespace CircuitDesignPresentor.IO
         /// </summary>
         public static void RegisterBsonClasses()
         {
+            if (MongoDB.Bson.Serialization.BsonClassMap.IsClassMapRegistered(typeof(CircuitDesignPackage.Entity.EntityPack))) return; // a class map registers once per process
             //VERY IMPORTANT: Register class Map for MongoDB.Bson Serialization.
             MongoDB.Bson.Serialization.BsonClassMap.RegisterClassMap<CircuitDesignPackage.Entity.EntityPack>();
             MongoDB.Bson.Serialization.BsonClassMap.RegisterClassMap<CircuitDesignPackage.Entity.DeviceEntity>();

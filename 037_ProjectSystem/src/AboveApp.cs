@@ -1501,7 +1501,7 @@ namespace ProjectSystem
         public bool DeleteDiagram(string designId)
         {
             string database = NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
-            DesignDB dgndb = NetObjGetter.FindDocument<DesignDB>(database, CollectionNames.Design, designId);
+            DesignDB dgndb = NetObjGetter.FindDocument<DesignDB>(database, CollectionNames.Project, designId);
             if (dgndb == null) return false;
 
             string caption = Localizer.GetCaption(MenuStrings.Delete);

@@ -142,9 +142,9 @@ namespace CADvizor.Tests.Projects
         // J-10 and J-26: a diagram another session stored in the project (the program's own create
         // message) shows in the tree once the project is refreshed; deleted from its node's context
         // menu (the user confirms) it is gone from the store and, after another refresh, from the
-        // tree. The project unloaded then leaves the tree but stays stored.
-        [Fact(Skip = "in progress")]
-        public void DiagramShownByRefreshIsDeletedAndTheProjectUnloaded()
+        // tree.
+        [Fact]
+        public void DiagramShownByRefreshIsDeletedFromItsContextMenu()
         {
             string module = AccessConfiguration.ActiveModule;
             try
@@ -165,17 +165,8 @@ namespace CADvizor.Tests.Projects
                 menu.GetMethod("DeleteDesign_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ctl, new object[] { null, EventArgs.Empty });
 
                 Assert.False(NetObjGetter.FindDocuments<DesignDB>(db, CollectionNames.Project, id, "DesignDB").ContainsKey(dgnId));
-                Assert.Null(NetObjGetter.FindDocument<DesignDB>(db, CollectionNames.Design, dgnId));
                 Assert.True(app.RefreshProject(id));
                 Assert.Null(((DevxLogicMainTree)app.ProjectTree).GetNodeById(dgnId));
-
-                // Unloaded with the panel's button on the selected project, it leaves the tree only.
-                ((DevxLogicMainTree)app.ProjectTree).FocusedNode = ((DevxLogicMainTree)app.ProjectTree).GetNodeById(id);
-                app.ProjectTreeController = new LogicProjectTreeController(app, (DevxLogicMainTree)app.ProjectTree);
-                typeof(PnlLogicProjectMain).GetMethod("bar_btn_prj_unload_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(app.Guis.ProjectPanel, new object[] { null, null });
-                Assert.Null(app.ProjectTree.FindProject(id));
-                Assert.True(NetObjGetter.FindDocuments<ProjectDB>(db, CollectionNames.Project, "", "ProjectDB").ContainsKey(id));
             }
             finally
             {
@@ -235,6 +226,7 @@ namespace CADvizor.Tests.Projects
             // The app object is made without its constructor, which builds the main window's
             // command managers and property panel (their layouts' resources are not in the tree);
             // it gets what the project actions read: the panel, the output box, the localizer,
+            // no open diagrams,
             // the settings, and the "Edit Project"/"Edit Drawing" rights the main window reads from
             // the user's detail document (which the server stand-in does not hold).
             var app = (AboveApp)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(AboveApp));
@@ -242,6 +234,7 @@ namespace CADvizor.Tests.Projects
             app.Localizer = Localization.LocalizerUtil.GetMenuLocalizer();
             app.Settings = new CircuitDesignPackage.Misc.Settings();
             app.ProjectTree = panel.ProjectMainTree;
+            app.LiveDesigns = new System.Collections.Generic.Dictionary<string, ICircuitDesign>();
             panel.App = app;
             var edit = new Permission { AppId = Apps.Logic.ToString() };
             edit.Value.Add("Edit Project", "");

@@ -1,0 +1,121 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AccessConfigService;
+using CADvizor.Tests.Network;
+using CircuitDesignPackage;
+using CircuitDesignPackage.Document;
+using CircuitDesignPackage.Misc;
+using NetDataPkg;
+using CircuitDesignPresentor.Network;
+using CommPackage;
+using DevExpress.XtraEditors;
+using NetDataAccess;
+using ProjectSystem;
+using ProjectSystem.UI;
+using Xunit;
+
+namespace CADvizor.Tests.Drawing
+{
+    // A logic diagram opened the way the project tree opens one: kim logs in against the server
+    // stand-in, a project is created with the tree's create button and a diagram with the app's
+    // new-diagram action (its dialog answered with OK), which puts the diagram's CadControl on a
+    // form under Xvfb. The app object is made as in the J-08 test (without its constructor).
+    public sealed class OpenDiagram : IDisposable
+    {
+        private readonly string _module = AccessConfiguration.ActiveModule;
+        private readonly string[] _copied;
+        public AboveApp App { get; }
+        public ICircuitDesign Design { get; }
+        public global::ZenbeNex.CadControl Cad => (global::ZenbeNex.CadControl)Design.Presentor;
+
+        public OpenDiagram(string project)
+        {
+            Assert.Equal(Handshakes.Success, NetObjUtil.UserLogin("kim", ServerStandIn.KimPassword, false));
+            string here = Path.GetDirectoryName(typeof(OpenDiagram).Assembly.Location);
+            _copied = new[] { "CircuitDesignPackage.dll", "default_logic.psf" }
+                .Where(n => !File.Exists(Path.Combine(Application.StartupPath, n))).ToArray();
+            foreach (var n in _copied) File.Copy(Path.Combine(here, n), Path.Combine(Application.StartupPath, n));
+            AccessConfiguration.ActiveModule = Apps.Logic.ToString();
+
+            var panel = new PnlLogicProjectMain();
+            App = (AboveApp)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(AboveApp));
+            App.Guis = new AppGuis
+            {
+                ProjectPanel = panel, OutputTxtBox = new MemoEdit(), MainMenus = new MenuGuis(),
+                TabView = new DevExpress.XtraBars.Docking2010.Views.Tabbed.TabbedView(),
+                ObjectTreeContainer = new Panel(), ShareTreeContainer = new Panel(),
+            };
+            App.Localizer = Localization.LocalizerUtil.GetMenuLocalizer();
+            App.Settings = new CircuitDesignPackage.Misc.Settings();
+            App.ProjectTree = panel.ProjectMainTree;
+            // The command managers the jobs start from, as the app's constructor makes them.
+            App.RepeatFactory = new CircuitDesignPackage.RepeatFactory();
+            App.PrimitiveDrawingCmds = new PrimitiveDrawingCmdMgr(App);
+            panel.App = App;
+            var edit = new Permission { AppId = Apps.Logic.ToString() };
+            edit.Value.Add("Edit Project", "");
+            App.AuthMgr = new AuthManager(AccessConfiguration.Domain, AccessConfiguration.User, null, null, new System.Collections.Generic.List<Permission> { edit });
+
+            ServerStandIn.WhenShown<FrmLogicProject>(f =>
+            {
+                ((TextBox)typeof(FrmLogicProject).GetField("_txtName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = project;
+                typeof(FrmLogicProject).GetMethod("BtnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
+            });
+            typeof(PnlLogicProjectMain).GetMethod("bar_btn_project_create_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(panel, new object[] { null, null });
+            Assert.True(App.Project != null, "project " + App.Guis.OutputTxtBox.Text);
+
+            ServerStandIn.WhenShown<FrmLogicDesign>(f =>
+                typeof(FrmLogicDesign).GetMethod("BtnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty }));
+            Design = App.CreateNewDiagram(App.Project.Id, App.Project.Id);
+            Assert.True(Design != null, "diagram " + App.Guis.OutputTxtBox.Text);
+            if (Cad.Parent == null) new Form { Controls = { Cad } }.Show();
+            Cad.Dock = DockStyle.Fill;
+            Application.DoEvents();
+        }
+
+        /// <summary>A press or a move on the canvas, raised as Windows raises it on the control.</summary>
+        public void Mouse(string what, int x, int y, MouseButtons button = MouseButtons.Left)
+        {
+            typeof(Control).GetMethod("OnMouse" + what, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Cad, new object[] { new MouseEventArgs(button, 1, x, y, 0) });
+        }
+
+        public void Dispose()
+        {
+            AccessConfiguration.ActiveModule = _module;
+            foreach (var n in _copied) File.Delete(Path.Combine(Application.StartupPath, n));
+            AccessConfiguration.User = null;
+            AccessConfiguration.Domain = null;
+        }
+    }
+
+    [Collection(ServerStandIn.Collection)]
+    public class DrawingJobTests
+    {
+        public DrawingJobTests(ServerStandIn servers) { }
+
+        // J-48: the line command of the primitive drawing commands sets the segment tool on the
+        // canvas; two left clicks draw one line on the sheet.
+        // Blocked: in the LAE module (where NewDiagramCreator shows FrmLogicDesign) the tree's create
+        // button makes no project; in the Logic module the new-diagram action does not come back
+        // (a modal window stays open after the FrmMfgDesign answer) - not yet traced.
+        [Fact(Skip = "the new-diagram action of the Logic module does not return (modal window not yet traced)")]
+        public void LineIsDrawnWithTwoClicks()
+        {
+            using (var open = new OpenDiagram("Drawing J48"))
+            {
+                var cmds = open.App.PrimitiveDrawingCmds;
+                int before = open.Cad.FigureContainer.TotalFigures;
+                Assert.True(cmds.AddLineSegment());
+                open.Mouse("Down", 100, 100);
+                open.Mouse("Move", 300, 100);
+                open.Mouse("Down", 300, 100);
+                Assert.Equal(before + 1, open.Cad.FigureContainer.TotalFigures);
+            }
+        }
+    }
+}

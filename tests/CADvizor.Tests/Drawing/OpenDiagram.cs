@@ -69,7 +69,10 @@ namespace CADvizor.Tests.Drawing
             Assert.True(App.Project != null, "project " + App.Guis.OutputTxtBox.Text);
 
             ServerStandIn.WhenShown<FrmLogicDesign>(f =>
-                typeof(FrmLogicDesign).GetMethod("BtnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty }));
+            {
+                ((TextBox)typeof(FrmLogicDesign).GetField("_txtName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = "Sheet 1";
+                typeof(FrmLogicDesign).GetMethod("BtnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
+            });
             Design = App.CreateNewDiagram(App.Project.Id, App.Project.Id);
             Assert.True(Design != null, "diagram " + App.Guis.OutputTxtBox.Text);
             if (Cad.Parent == null) new Form { Controls = { Cad } }.Show();
@@ -100,10 +103,10 @@ namespace CADvizor.Tests.Drawing
 
         // J-48: the line command of the primitive drawing commands sets the segment tool on the
         // canvas; two left clicks draw one line on the sheet.
-        // Blocked: in the LAE module (where NewDiagramCreator shows FrmLogicDesign) the tree's create
-        // button makes no project; in the Logic module the new-diagram action does not come back
-        // (a modal window stays open after the FrmMfgDesign answer) - not yet traced.
-        [Fact(Skip = "the new-diagram action of the Logic module does not return (modal window not yet traced)")]
+        // Blocked: the new-diagram action (NewDiagramCreator, Logic module) returns no diagram. Not yet
+        // traced; a likely cause is that it reads the project from CollectionNames.PROJECT_PROJECTDB
+        // while the tree's project creation stores it under CollectionNames.Project.
+        [Fact(Skip = "NewDiagramCreator returns no diagram for the project the tree created (not yet traced)")]
         public void LineIsDrawnWithTwoClicks()
         {
             using (var open = new OpenDiagram("Drawing J48"))

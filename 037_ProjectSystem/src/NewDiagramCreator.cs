@@ -87,7 +87,7 @@ namespace ProjectSystem
                 var projectDBName = AccessConfigService.AccessConfiguration.Domain;//-----【伍】2018/9/20轉移DB使用
                 var active_Apps = AccessConfigService.AccessConfiguration.ActiveModule;//-----【伍】2018/9/20轉移DB使用
                 var databaseName = DatabaseNames.GetName(projectDBName, active_Apps);//-----【伍】2018/9/20轉移DB使用
-                projectDB = NetObjGetter.FindDocument<ProjectDB>(databaseName, CollectionNames.PROJECT_PROJECTDB, _projectId);//-----【伍】2018/9/20轉移DB使用
+                projectDB = NetObjGetter.FindDocument<ProjectDB>(databaseName, CollectionNames.Project, _projectId);//-----【伍】2018/9/20轉移DB使用
             }
             if (projectDB == null) return null;
 

@@ -103,10 +103,9 @@ namespace CADvizor.Tests.Drawing
 
         // J-48: the line command of the primitive drawing commands sets the segment tool on the
         // canvas; two left clicks draw one line on the sheet.
-        // Blocked: the new-diagram action (NewDiagramCreator, Logic module) returns no diagram. Not yet
-        // traced; a likely cause is that it reads the project from CollectionNames.PROJECT_PROJECTDB
-        // while the tree's project creation stores it under CollectionNames.Project.
-        [Fact(Skip = "NewDiagramCreator returns no diagram for the project the tree created (not yet traced)")]
+        // Blocked: DiagramCreator.Create adds the drawing layers only in the Circuit module, so in the
+        // Logic module (where the tree creates the project) the sheet-frame layer it reads is null.
+        [Fact(Skip = "DiagramCreator finds no sheet-frame layer in the Logic module (layers only added for Circuit)")]
         public void LineIsDrawnWithTwoClicks()
         {
             using (var open = new OpenDiagram("Drawing J48"))

@@ -208,7 +208,7 @@ namespace PanelUI.ProjectMgr
             // looked up by _projectId, so _projectId must be set before calling this.
             string strDatabase = NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
 
-            _project = NetObjGetter.FindDocument<ProjectDB>(strDatabase, CollectionNames.ProjectDB, _projectId);
+            _project = NetObjGetter.FindDocument<ProjectDB>(strDatabase, CollectionNames.Project, _projectId);
         }
 
         private void WireGridControl_MouseClick(object sender, MouseEventArgs e)

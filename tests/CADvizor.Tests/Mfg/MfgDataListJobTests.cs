@@ -106,7 +106,7 @@ namespace CADvizor.Tests.Mfg
         // J-93, the part-number list: its Refresh finds no list under the id the project stores,
         // so it stores an empty one there, which a second refresh reads; a refresh with no project
         // does nothing.
-        [Fact(Skip = "PnlPartNumber's layout needs resources that are not in the tree")]
+        [Fact(Skip = "with the PnlPartNumber layout from main the run does not finish under Mono (not yet traced)")]
         public void PartNumberListOfANewMfgProjectIsStoredOnItsFirstRefresh()
         {
             string module = AccessConfiguration.ActiveModule;

@@ -20,7 +20,8 @@ namespace CADVizorMain
     {
         partial void OpenLibrary()
         {
-            var app = new AboveApp(new AppGuis());
+            // The core's command managers read the output tab panel's height; the library tool has none to show.
+            var app = new AboveApp(new AppGuis { OutputTabControl = new DevExpress.XtraTab.XtraTabControl() });
             SzUserDtl detail = NetObjGetter.FindDocument<SzUserDtl>(DatabaseNames.Auth, CollectionNames.UserDtl, AccessConfiguration.User);
             var auth = new AuthManager { Domain = AccessConfiguration.Domain, User = AccessConfiguration.User };
             if (detail != null) auth.Permissions = detail.Permissions;

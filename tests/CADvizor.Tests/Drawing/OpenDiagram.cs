@@ -11,7 +11,6 @@ using CircuitDesignPackage.Misc;
 using NetDataPkg;
 using CircuitDesignPresentor.Network;
 using CommPackage;
-using DevExpress.XtraEditors;
 using NetDataAccess;
 using ProjectSystem;
 using ProjectSystem.UI;
@@ -22,7 +21,7 @@ namespace CADvizor.Tests.Drawing
     // A logic diagram opened the way the project tree opens one: kim logs in against the server
     // stand-in, a project is created with the tree's create button and a diagram with the app's
     // new-diagram action (its dialog answered with OK), which puts the diagram's CadControl on a
-    // form under Xvfb. The app object is made as in the J-08 test (without its constructor).
+    // form under Xvfb. The app object is the J-08 test's (made without its constructor).
     public sealed class OpenDiagram : IDisposable
     {
         private readonly string _module = AccessConfiguration.ActiveModule;
@@ -38,35 +37,14 @@ namespace CADvizor.Tests.Drawing
             _copied = new[] { "CircuitDesignPackage.dll", "default_logic.psf" }
                 .Where(n => !File.Exists(Path.Combine(Application.StartupPath, n))).ToArray();
             foreach (var n in _copied) File.Copy(Path.Combine(here, n), Path.Combine(Application.StartupPath, n));
-            AccessConfiguration.ActiveModule = Apps.Logic.ToString();
-
-            var panel = new PnlLogicProjectMain();
-            App = (AboveApp)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(AboveApp));
-            App.Guis = new AppGuis
-            {
-                ProjectPanel = panel, OutputTxtBox = new MemoEdit(), MainMenus = new MenuGuis(),
-                TabView = new DevExpress.XtraBars.Docking2010.Views.Tabbed.TabbedView(),
-                ObjectTreeContainer = new Panel(), ShareTreeContainer = new Panel(),
-            };
-            App.Localizer = Localization.LocalizerUtil.GetMenuLocalizer();
-            App.Settings = new CircuitDesignPackage.Misc.Settings();
-            App.ProjectTree = panel.ProjectMainTree;
-            // The command managers the jobs start from, as the app's constructor makes them.
+            App = CADvizor.Tests.Projects.ProjectJobTests.ProjectFromTree(project);
+            // The windows and the command managers the jobs start from, as the app's constructor makes them.
+            App.Guis.MainMenus = new MenuGuis();
+            App.Guis.TabView = new DevExpress.XtraBars.Docking2010.Views.Tabbed.TabbedView();
+            App.Guis.ObjectTreeContainer = new Panel();
+            App.Guis.ShareTreeContainer = new Panel();
             App.RepeatFactory = new CircuitDesignPackage.RepeatFactory();
             App.PrimitiveDrawingCmds = new PrimitiveDrawingCmdMgr(App);
-            panel.App = App;
-            var edit = new Permission { AppId = Apps.Logic.ToString() };
-            edit.Value.Add("Edit Project", "");
-            App.AuthMgr = new AuthManager(AccessConfiguration.Domain, AccessConfiguration.User, null, null, new System.Collections.Generic.List<Permission> { edit });
-
-            ServerStandIn.WhenShown<FrmLogicProject>(f =>
-            {
-                ((TextBox)typeof(FrmLogicProject).GetField("_txtName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = project;
-                typeof(FrmLogicProject).GetMethod("BtnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
-            });
-            typeof(PnlLogicProjectMain).GetMethod("bar_btn_project_create_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(panel, new object[] { null, null });
-            Assert.True(App.Project != null, "project " + App.Guis.OutputTxtBox.Text);
 
             ServerStandIn.WhenShown<FrmLogicDesign>(f =>
             {

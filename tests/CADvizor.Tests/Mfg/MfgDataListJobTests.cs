@@ -29,78 +29,80 @@ namespace CADvizor.Tests.Mfg
     [Collection(ServerStandIn.Collection)]
     public class MfgDataListJobTests : IDisposable
     {
+        private readonly string _module = AccessConfiguration.ActiveModule;
+        private readonly string[] _copied;
+
         public MfgDataListJobTests(ServerStandIn servers)
         {
             Assert.Equal(Handshakes.Success, NetObjUtil.UserLogin("kim", ServerStandIn.KimPassword, false));
+            string here = Path.GetDirectoryName(typeof(MfgDataListJobTests).Assembly.Location);
+            // The MFG project's default setting is read as default_<module>.psf; the tree's MFG
+            // default is default_mfg.psf, copied under the module's name.
+            string psf = "default_" + Apps.Manufacturing + ".psf";
+            _copied = new[] { "CircuitDesignPackage.dll", psf }
+                .Where(n => !File.Exists(Path.Combine(Application.StartupPath, n))).ToArray();
+            foreach (var n in _copied) File.Copy(Path.Combine(here, n == psf ? "default_mfg.psf" : n), Path.Combine(Application.StartupPath, n));
         }
 
         public void Dispose()
         {
+            AccessConfiguration.ActiveModule = _module;
+            foreach (var n in _copied) File.Delete(Path.Combine(Application.StartupPath, n));
             AccessConfiguration.User = null;
             AccessConfiguration.Domain = null;
         }
 
         static T Bare<T>() { return (T)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(T)); }
 
+        // The MFG module's app with a project made with the MFG tree's create button. The app
+        // object and the data panels the creation points at the new project are made without
+        // their constructors, as in the project tree tests (their layouts' resources are not in
+        // the tree); the panels' Set only reads the project.
+        private static AboveApp MfgProjectFromTree(string name)
+        {
+            AccessConfiguration.ActiveModule = Apps.Manufacturing.ToString();
+            var panel = new PnlMfgProjectMain();
+            var app = (AboveApp)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(AboveApp));
+            app.Guis = new AppGuis
+            {
+                MfgProjectPanel = panel, OutputTxtBox = new MemoEdit(),
+                ConnectorDataPanel = Bare<PnlConnectorData>(), WireDataPanel = Bare<PnlWireData>(),
+                PartNumberDataPanel = Bare<PnlPartNumberData>(), GroupDataPanel = Bare<PnlGroupData>()
+            };
+            app.Localizer = Localization.LocalizerUtil.GetMenuLocalizer();
+            app.Settings = new CircuitDesignPackage.Misc.Settings();
+            app.ProjectTree = panel.MfgProjectMainTree;
+            panel.App = app;
+            var edit = new Permission { AppId = Apps.Manufacturing.ToString() };
+            edit.Value.Add("Edit Project", "");
+            app.AuthMgr = new AuthManager(AccessConfiguration.Domain, AccessConfiguration.User, null, null, new System.Collections.Generic.List<Permission> { edit });
+
+            ServerStandIn.WhenShown<FrmMfgProject>(f =>
+            {
+                ((TextBox)typeof(FrmLogicProject).GetField("_txtName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = name;
+                typeof(FrmLogicProject).GetMethod("BtnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
+            });
+            typeof(PnlMfgProjectMain).GetMethod("bar_btn_project_create_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(panel, new object[] { null, null });
+            Assert.NotNull(app.Project);
+            return app;
+        }
+
         // J-93: an MFG project made with the MFG tree's create button is stored, and the MFG data
         // lists (connector, wire, part-number and group panels) are pointed at it and load it.
         [Fact]
         public void MfgProjectCreatedFromTheTreeIsLoadedByTheDataLists()
         {
-            string module = AccessConfiguration.ActiveModule;
-            string here = Path.GetDirectoryName(typeof(MfgDataListJobTests).Assembly.Location);
-            // The MFG project's default setting is read as default_<module>.psf; the tree's MFG
-            // default is default_mfg.psf, copied under the module's name.
-            string psf = "default_" + Apps.Manufacturing + ".psf";
-            var copied = new[] { "CircuitDesignPackage.dll", psf }
-                .Where(n => !File.Exists(Path.Combine(Application.StartupPath, n))).ToList();
-            foreach (var n in copied) File.Copy(Path.Combine(here, n == psf ? "default_mfg.psf" : n), Path.Combine(Application.StartupPath, n));
-            try
-            {
-                AccessConfiguration.ActiveModule = Apps.Manufacturing.ToString();
-                var panel = new PnlMfgProjectMain();
-                // The app object and the data panels the creation points at the new project without
-                // their constructors, as in the project tree tests (their layouts' resources are
-                // not in the tree); the panels' Set only reads the project.
-                var app = (AboveApp)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(AboveApp));
-                app.Guis = new AppGuis
-                {
-                    MfgProjectPanel = panel, OutputTxtBox = new MemoEdit(),
-                    ConnectorDataPanel = Bare<PnlConnectorData>(), WireDataPanel = Bare<PnlWireData>(),
-                    PartNumberDataPanel = Bare<PnlPartNumberData>(), GroupDataPanel = Bare<PnlGroupData>()
-                };
-                app.Localizer = Localization.LocalizerUtil.GetMenuLocalizer();
-                app.Settings = new CircuitDesignPackage.Misc.Settings();
-                app.ProjectTree = panel.MfgProjectMainTree;
-                panel.App = app;
-                var edit = new Permission { AppId = Apps.Manufacturing.ToString() };
-                edit.Value.Add("Edit Project", "");
-                app.AuthMgr = new AuthManager(AccessConfiguration.Domain, AccessConfiguration.User, null, null, new System.Collections.Generic.List<Permission> { edit });
+            var app = MfgProjectFromTree("Harness J93");
+            string id = app.Project.Id;
 
-                ServerStandIn.WhenShown<FrmMfgProject>(f =>
-                {
-                    ((TextBox)typeof(FrmLogicProject).GetField("_txtName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = "Harness J93";
-                    typeof(FrmLogicProject).GetMethod("BtnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
-                });
-                typeof(PnlMfgProjectMain).GetMethod("bar_btn_project_create_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(panel, new object[] { null, null });
-                Assert.NotNull(app.Project);
-                string id = app.Project.Id;
-
-                var db = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
-                var project = NetObjGetter.FindDocument<ProjectDB>(db, CollectionNames.Project, id);
-                Assert.Equal("Harness J93", project.Name);
-                Assert.Null(NetObjGetter.FindDocument<EntityManager>(db, CollectionNames.EntityManager, project.PartNumberMgrId));
-                Assert.Equal(id, app.Guis.PartNumberDataPanel._projectId);
-                Assert.Equal(id, app.Guis.ConnectorDataPanel._projectId);
-                Assert.Equal("Harness J93", ((ProjectDB)typeof(PnlGroupData).GetField("_project", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(app.Guis.GroupDataPanel)).Name);
-
-            }
-            finally
-            {
-                AccessConfiguration.ActiveModule = module;
-                foreach (var n in copied) File.Delete(Path.Combine(Application.StartupPath, n));
-            }
+            var db = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
+            var project = NetObjGetter.FindDocument<ProjectDB>(db, CollectionNames.Project, id);
+            Assert.Equal("Harness J93", project.Name);
+            Assert.Null(NetObjGetter.FindDocument<EntityManager>(db, CollectionNames.EntityManager, project.PartNumberMgrId));
+            Assert.Equal(id, app.Guis.PartNumberDataPanel._projectId);
+            Assert.Equal(id, app.Guis.ConnectorDataPanel._projectId);
+            Assert.Equal("Harness J93", ((ProjectDB)typeof(PnlGroupData).GetField("_project", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(app.Guis.GroupDataPanel)).Name);
         }
 
         // J-93, the part-number list: its Refresh finds no list under the id the project stores,
@@ -109,71 +111,28 @@ namespace CADvizor.Tests.Mfg
         [Fact(Skip = "with the PnlPartNumber layout from main the run does not finish under Mono (not yet traced)")]
         public void PartNumberListOfANewMfgProjectIsStoredOnItsFirstRefresh()
         {
-            string module = AccessConfiguration.ActiveModule;
-            string here = Path.GetDirectoryName(typeof(MfgDataListJobTests).Assembly.Location);
-            // The MFG project's default setting is read as default_<module>.psf; the tree's MFG
-            // default is default_mfg.psf, copied under the module's name.
-            string psf = "default_" + Apps.Manufacturing + ".psf";
-            var copied = new[] { "CircuitDesignPackage.dll", psf }
-                .Where(n => !File.Exists(Path.Combine(Application.StartupPath, n))).ToList();
-            foreach (var n in copied) File.Copy(Path.Combine(here, n == psf ? "default_mfg.psf" : n), Path.Combine(Application.StartupPath, n));
-            try
-            {
-                AccessConfiguration.ActiveModule = Apps.Manufacturing.ToString();
-                var panel = new PnlMfgProjectMain();
-                // The app object and the data panels the creation points at the new project without
-                // their constructors, as in the project tree tests (their layouts' resources are
-                // not in the tree); the panels' Set only reads the project.
-                var app = (AboveApp)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(AboveApp));
-                app.Guis = new AppGuis
-                {
-                    MfgProjectPanel = panel, OutputTxtBox = new MemoEdit(),
-                    ConnectorDataPanel = Bare<PnlConnectorData>(), WireDataPanel = Bare<PnlWireData>(),
-                    PartNumberDataPanel = Bare<PnlPartNumberData>(), GroupDataPanel = Bare<PnlGroupData>()
-                };
-                app.Localizer = Localization.LocalizerUtil.GetMenuLocalizer();
-                app.Settings = new CircuitDesignPackage.Misc.Settings();
-                app.ProjectTree = panel.MfgProjectMainTree;
-                panel.App = app;
-                var edit = new Permission { AppId = Apps.Manufacturing.ToString() };
-                edit.Value.Add("Edit Project", "");
-                app.AuthMgr = new AuthManager(AccessConfiguration.Domain, AccessConfiguration.User, null, null, new System.Collections.Generic.List<Permission> { edit });
+            var app = MfgProjectFromTree("Harness J93");
+            string id = app.Project.Id;
 
-                ServerStandIn.WhenShown<FrmMfgProject>(f =>
-                {
-                    ((TextBox)typeof(FrmLogicProject).GetField("_txtName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = "Harness J93";
-                    typeof(FrmLogicProject).GetMethod("BtnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
-                });
-                typeof(PnlMfgProjectMain).GetMethod("bar_btn_project_create_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(panel, new object[] { null, null });
-                Assert.NotNull(app.Project);
-                string id = app.Project.Id;
+            var db = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
+            var project = NetObjGetter.FindDocument<ProjectDB>(db, CollectionNames.Project, id);
+            Assert.Equal("Harness J93", project.Name);
+            Assert.Null(NetObjGetter.FindDocument<EntityManager>(db, CollectionNames.EntityManager, project.PartNumberMgrId));
 
-                var db = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
-                var project = NetObjGetter.FindDocument<ProjectDB>(db, CollectionNames.Project, id);
-                Assert.Equal("Harness J93", project.Name);
-                Assert.Null(NetObjGetter.FindDocument<EntityManager>(db, CollectionNames.EntityManager, project.PartNumberMgrId));
+            var parts = new PnlPartNumber();
+            new PartNumberController(app, parts);
+            var refresh = typeof(PnlPartNumber).GetMethod("RefreshPartNumber", BindingFlags.NonPublic | BindingFlags.Instance);
+            refresh.Invoke(parts, null);
+            Assert.Null(NetObjGetter.FindDocument<EntityManager>(db, CollectionNames.EntityManager, project.PartNumberMgrId));
 
-                var parts = new PnlPartNumber();
-                new PartNumberController(app, parts);
-                var refresh = typeof(PnlPartNumber).GetMethod("RefreshPartNumber", BindingFlags.NonPublic | BindingFlags.Instance);
-                refresh.Invoke(parts, null);
-                Assert.Null(NetObjGetter.FindDocument<EntityManager>(db, CollectionNames.EntityManager, project.PartNumberMgrId));
-
-                parts._projectId = id;
-                parts.Set();
-                refresh.Invoke(parts, null);
-                var stored = NetObjGetter.FindDocument<EntityManager>(db, CollectionNames.EntityManager, project.PartNumberMgrId);
-                Assert.NotNull(stored);
-                Assert.Empty(stored.Convert<PartNumber>());
-                refresh.Invoke(parts, null);
-                Assert.Equal(0, ((System.Data.DataTable)((DevExpress.XtraGrid.GridControl)typeof(PnlPartNumber).GetField("Gc", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(parts)).DataSource).Rows.Count);
-            }
-            finally
-            {
-                AccessConfiguration.ActiveModule = module;
-                foreach (var n in copied) File.Delete(Path.Combine(Application.StartupPath, n));
-            }
+            parts._projectId = id;
+            parts.Set();
+            refresh.Invoke(parts, null);
+            var stored = NetObjGetter.FindDocument<EntityManager>(db, CollectionNames.EntityManager, project.PartNumberMgrId);
+            Assert.NotNull(stored);
+            Assert.Empty(stored.Convert<PartNumber>());
+            refresh.Invoke(parts, null);
+            Assert.Equal(0, ((System.Data.DataTable)((DevExpress.XtraGrid.GridControl)typeof(PnlPartNumber).GetField("Gc", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(parts)).DataSource).Rows.Count);
         }
     }
 }

@@ -240,7 +240,7 @@ namespace CADvizor.Tests.Projects
         }
 
         // The logic module's app with a project made with the project tree's create button.
-        private static AboveApp ProjectFromTree(string name)
+        internal static AboveApp ProjectFromTree(string name)
         {
             AccessConfiguration.ActiveModule = Apps.Logic.ToString();
             var panel = new PnlLogicProjectMain();

@@ -184,8 +184,7 @@ namespace ProjectSystem.Util
                     return;
                 }
             }
-            // Unlike the loop, this line does not check bw for null.
-            if (percentageValue < 100.0) bw.ReportProgress(100);
+            if (bw != null && percentageValue < 100.0) bw.ReportProgress(100);
             // 更新 library manager 
             foreach (var kvp in libMgrMap)
             {

@@ -84,6 +84,16 @@ namespace CADvizor.Tests.Projects
             var sensors = stored.Nodes.Values.Single(n => n.Name == "Sensors");
             Assert.Equal(0, sensors.Level);
             Assert.Equal("Sensors (0)", ((DevxSymbolMainTree)app.SymbolProjectTree).GetName(((DevxSymbolMainTree)app.SymbolProjectTree).GetNodeById(sensors.Id)));
+
+            // Its Edit menu renames the selected project in the stored tree and in the symbol tree.
+            ServerStandIn.WhenShown<FrmSymbolProject>(f =>
+            {
+                ((TextBox)typeof(FrmSymbolProject).GetField("_txtName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = "Sensor heads";
+                typeof(FrmSymbolProject).GetMethod("BtnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
+            });
+            menu.GetType().GetMethod("EditProject_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu, new object[] { null, EventArgs.Empty });
+            Assert.Equal("Sensor heads", NetObjGetter.FindDocument<CVTreeStructure>(db, CollectionNames.CVTreeStructure, "SymbolTree").Nodes[sensors.Id].Name);
+            Assert.Equal("Sensor heads (0)", ((DevxSymbolMainTree)app.SymbolProjectTree).GetName(((DevxSymbolMainTree)app.SymbolProjectTree).GetNodeById(sensors.Id)));
         }
 
         // J-21/J-24 (new diagram, diagram information): a new diagram's sheet follows the project's

@@ -593,7 +593,7 @@ namespace ProjectSystem
             return creator.Do();
         }
         /// <summary>
-        /// The opener is chosen by the active module: CPD uses the logic opener, CSUB the sub
+        /// The opener is chosen by the active module: Logic uses the logic opener, CSUB the sub
         /// opener, and every other module the manufacturing opener. The recent-project list is
         /// updated only after a successful open.
         /// </summary>
@@ -601,7 +601,7 @@ namespace ProjectSystem
         {
             string module = AccessConfigService.AccessConfiguration.ActiveModule;
             IProjectAction opener = null;
-            if (module.Equals(Apps.CPD.ToString()))
+            if (module.Equals(Apps.Logic.ToString()))
             {
                 opener = new ProjectOpenerLogic(this);
             }
@@ -626,7 +626,7 @@ namespace ProjectSystem
             if (yes && !string.IsNullOrEmpty(selectedOpenProject) && (selectedOpenProjectLevel == 0))
             {
                 //프로젝트 선택으로 되어있어서 생성할 수 없으므로 Open시에는 생성가능하도록 Enable 시킴.
-                if (module.Equals(Apps.CPD.ToString()))
+                if (module.Equals(Apps.Logic.ToString()))
                     ProjectTreeController.UpdateProjectPanelToolbarMenus(0, true);
                 else if (module.Equals(Apps.CSD.ToString()))
                     SubProjectTreeController.UpdateProjectPanelToolbarMenus(0, true);
@@ -660,7 +660,7 @@ namespace ProjectSystem
         }
 
         /// <summary>
-        /// In the CPD module, only Admin or SuperAdmin roles may delete projects. Other modules
+        /// In the Logic module, only Admin or SuperAdmin roles may delete projects. Other modules
         /// skip this role check.
         /// </summary>
         public bool DeleteProject(string projectId)
@@ -668,7 +668,7 @@ namespace ProjectSystem
             string activeModule = AccessConfigService.AccessConfiguration.ActiveModule;
             string user = AccessConfigService.AccessConfiguration.User;
             SzUser szUser = NetObjGetter.FindDocument<SzUser>("auth", CollectionNames.User, user);
-            if (activeModule == Apps.CPD.ToString() && (szUser.Role != "Admin" && szUser.Role != "SuperAdmin"))
+            if (activeModule == Apps.Logic.ToString() && (szUser.Role != "Admin" && szUser.Role != "SuperAdmin"))
                 return false;
 
             string dbName = NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, activeModule);
@@ -1612,7 +1612,7 @@ namespace ProjectSystem
         public bool EditDesign(string designId)
         {
             string activeModule = AccessConfigService.AccessConfiguration.ActiveModule;
-            if (activeModule == Apps.CPD.ToString() || activeModule == Apps.CISD.ToString())
+            if (activeModule == Apps.Logic.ToString() || activeModule == Apps.CISD.ToString())
             {
                 DiagramEditor editor = new DiagramEditor(this, designId);
                 return editor.Do();
@@ -2095,7 +2095,7 @@ namespace ProjectSystem
         #region Property
         /// <summary>
         /// This shows the property panel only when there is an active diagram and a populated
-        /// panel. It returns false without re-showing the content when the CPD selection is empty,
+        /// panel. It returns false without re-showing the content when the Logic selection is empty,
         /// or when a CSD diagram has no symbol document or library ids.
         /// </summary>
         public bool ActivateProperty(bool refreshOnly = false)
@@ -2115,7 +2115,7 @@ namespace ProjectSystem
             s.Controls[0].Visible = false;
             s.Text = string.Empty;
             IDictionary<string, IFigure> selfigs = ActiveDesign.Presentor.SelectionService.SelectionFigures;
-            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.CPD.ToString())
+            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Logic.ToString())
             {
                 if (selfigs == null) return false;
                 bool check = false;

@@ -102,7 +102,7 @@ namespace ProjectSystem
                 }
 
                 // GetLayer is dereferenced without a null check, so this assumes a layer named
-                // SheetFrame exists, e.g. one created from CircuitLayerCategory in the Circuit
+                // SheetFrame exists, e.g. one created from CircuitLayerCategory in the Logic
                 // module.
                 ILayer sheetFrameLayer = _cad.FigureContainer.GetLayer(CircuitLayerCategory.SheetFrame.ToString());
                 sheetFrameLayer.CanEditFigure = false;
@@ -131,9 +131,9 @@ namespace ProjectSystem
                 controller.GhostGripDrawers.Add(new CircuitDesignPresentor.CAD.JackGhostDrawer());
             }
 
-            // The category-to-drawer map is only filled in the Circuit module; other modules get
+            // The category-to-drawer map is only filled in the Logic module; other modules get
             // the jack drawer without a mapping.
-            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Circuit.ToString())
+            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Logic.ToString())
             {
                 IDictionary<int, int> dic =
                     new CircuitFigureToGhostGripDrawerMapCreator(beginIdx).Create();
@@ -150,7 +150,7 @@ namespace ProjectSystem
         private List<string> GetLayerNames()
         {
             string[] list = new string[0];
-            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Circuit.ToString())
+            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Logic.ToString())
                 list = Enum.GetNames(typeof(CircuitLayerCategory));
             else if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Mfg.ToString())
                 list = Enum.GetNames(typeof(MfgLayerCategory));

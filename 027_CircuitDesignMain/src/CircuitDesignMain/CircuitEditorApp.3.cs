@@ -333,7 +333,7 @@ namespace CircuitDesignMain
         void ActivateCircuitApp()
         {
             #region ActiveModule
-            AccessConfigService.AccessConfiguration.ActiveModule = Apps.Circuit.ToString();
+            AccessConfigService.AccessConfiguration.ActiveModule = Apps.Logic.ToString();
             #endregion
             this.Text = "CADvizor Logic";
             #region RPGS

@@ -91,7 +91,7 @@ namespace ProjectSystem.Util
             // is in the set goes to that module's map, otherwise to the general map. If the active
             // module matches none of the three, no map is filled, so FilteredResult leaves Result
             // at its default.
-            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Circuit.ToString())
+            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Logic.ToString())
             {
                 Array Categorys = Enum.GetValues(typeof(EntityType));
                 Dictionary<int, int> CategoryDic = new Dictionary<int, int>();

@@ -284,7 +284,7 @@ namespace CADvizor.Tests.CircuitDesign
                 "[AServer]\nIP=127.0.0.1\nPort=9050\n[MServer]\nIP=127.0.0.1\nPort=9050\n[License]\nIP=127.0.0.1\nPort=9051\n");
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
             _oldModule = AccessConfiguration.ActiveModule;
-            AccessConfiguration.ActiveModule = CommPackage.Apps.Circuit.ToString();
+            AccessConfiguration.ActiveModule = CommPackage.Apps.Logic.ToString();
         }
 
         public void Dispose()

@@ -73,29 +73,4 @@ namespace CADvizor.Tests.Drawing
             AccessConfiguration.Domain = null;
         }
     }
-
-    [Collection(ServerStandIn.Collection)]
-    public class DrawingJobTests
-    {
-        public DrawingJobTests(ServerStandIn servers) { }
-
-        // J-48: the line command of the primitive drawing commands sets the segment tool on the
-        // canvas; two left clicks draw one line on the sheet.
-        // Blocked: DiagramCreator.Create adds the drawing layers only in the Circuit module, so in the
-        // Logic module (where the tree creates the project) the sheet-frame layer it reads is null.
-        [Fact(Skip = "DiagramCreator finds no sheet-frame layer in the Logic module (layers only added for Circuit)")]
-        public void LineIsDrawnWithTwoClicks()
-        {
-            using (var open = new OpenDiagram("Drawing J48"))
-            {
-                var cmds = open.App.PrimitiveDrawingCmds;
-                int before = open.Cad.FigureContainer.TotalFigures;
-                Assert.True(cmds.AddLineSegment());
-                open.Mouse("Down", 100, 100);
-                open.Mouse("Move", 300, 100);
-                open.Mouse("Down", 300, 100);
-                Assert.Equal(before + 1, open.Cad.FigureContainer.TotalFigures);
-            }
-        }
-    }
 }

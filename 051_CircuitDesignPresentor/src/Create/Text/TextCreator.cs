@@ -89,7 +89,7 @@ namespace CircuitDesignPresentor.Create.Text
             else _setting = new ProjectSetting();
             // The annotation layer depends on the active module, so labels land on the circuit or
             // the manufacturing layer.
-            if (AccessConfigService.AccessConfiguration.ActiveModule == CommPackage.Apps.Circuit.ToString())
+            if (AccessConfigService.AccessConfiguration.ActiveModule == CommPackage.Apps.Logic.ToString())
                 _annolyr = AppHelper.GetLayer(_design, CircuitLayerCategory.ANNOTATION.ToString());
             else
                 _annolyr = AppHelper.GetLayer(_design, MfgLayerCategory.ANNOTATION.ToString());

@@ -1,0 +1,28 @@
+using CADvizor.Tests.Network;
+using Xunit;
+
+namespace CADvizor.Tests.Drawing
+{
+    [Collection(ServerStandIn.Collection)]
+    public class DrawingJobTests
+    {
+        public DrawingJobTests(ServerStandIn servers) { }
+
+        // J-48: the line command of the primitive drawing commands sets the segment tool on the
+        // canvas; two left clicks draw one line on the sheet.
+        [Fact(Skip = "the diagram's tab activation needs the main window's tab view (work in progress)")]
+        public void LineIsDrawnWithTwoClicks()
+        {
+            using (var open = new OpenDiagram("Drawing J48"))
+            {
+                var cmds = open.App.PrimitiveDrawingCmds;
+                int before = open.Cad.FigureContainer.TotalFigures;
+                Assert.True(cmds.AddLineSegment());
+                open.Mouse("Down", 100, 100);
+                open.Mouse("Move", 300, 100);
+                open.Mouse("Down", 300, 100);
+                Assert.Equal(before + 1, open.Cad.FigureContainer.TotalFigures);
+            }
+        }
+    }
+}

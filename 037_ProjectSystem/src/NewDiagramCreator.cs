@@ -48,7 +48,7 @@ namespace ProjectSystem
             CircuitSheet sheet = null;
             CVTreeStructure cvTreeData = null;
 
-            if (module == Apps.LAE.ToString())
+            if (module == Apps.Logic.ToString())
             {
                 //-----【四】2018/3/20將建立新圖面的「表訊資料」格式進行調整
                 var ufrmLogic = new FrmLogicDesign(_projectId, project.Setting);
@@ -172,7 +172,7 @@ namespace ProjectSystem
             var ISys = (_app as AboveApp).Guis;
             idesign.ObjectTree = TreeFactory.CreateDesignTree(idesign, ISys.ObjectTreeImgList, cacheProject);
 
-            if (module == Apps.LAE.ToString())
+            if (module == Apps.Logic.ToString())
             {
                 //Logic需要用到Share Tree
                 (_app as AboveApp).ActivateShareTree(idesign, cacheProject);

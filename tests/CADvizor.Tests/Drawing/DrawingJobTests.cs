@@ -10,14 +10,13 @@ namespace CADvizor.Tests.Drawing
 
         // J-48: the line command of the primitive drawing commands sets the segment tool on the
         // canvas; two left clicks draw one line on the sheet.
-        [Fact(Skip = "the diagram's tab activation needs the main window's tab view (work in progress)")]
+        [Fact]
         public void LineIsDrawnWithTwoClicks()
         {
             using (var open = new OpenDiagram("Drawing J48"))
             {
-                var cmds = open.App.PrimitiveDrawingCmds;
                 int before = open.Cad.FigureContainer.TotalFigures;
-                Assert.True(cmds.AddLineSegment());
+                open.Click("bar_btn_add_line");
                 open.Mouse("Down", 100, 100);
                 open.Mouse("Move", 300, 100);
                 open.Mouse("Down", 300, 100);

@@ -4,73 +4,94 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using AccessConfigService;
+using CADvizor.Tests.DesignProgram;
 using CADvizor.Tests.Network;
-using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
-using CircuitDesignPackage.Misc;
-using NetDataPkg;
-using CircuitDesignPresentor.Network;
 using CommPackage;
-using NetDataAccess;
+using Gui.Editor;
+using NetDataPkg;
 using ProjectSystem;
 using ProjectSystem.UI;
 using Xunit;
 
 namespace CADvizor.Tests.Drawing
 {
-    // A logic diagram opened the way the project tree opens one: kim logs in against the server
-    // stand-in, a project is created with the tree's create button and a diagram with the app's
-    // new-diagram action (its dialog answered with OK), which puts the diagram's CadControl on a
-    // form under Xvfb. The app object is the J-08 test's (made without its constructor).
+    // A logic diagram opened in the main window: kim logs in against the server stand-in and the
+    // main window opens behind the licence check (DesignSession); its Logic module is switched on
+    // (the module name, the ribbon and project tree, the Logic command pool), a project is created
+    // with the project panel's create button and a diagram with its new-diagram button (each
+    // dialog answered with OK), which puts the diagram's CadControl in the window's tab view.
     public sealed class OpenDiagram : IDisposable
     {
         private readonly string _module = AccessConfiguration.ActiveModule;
+        private readonly string _domain = AccessConfiguration.Domain;
         private readonly string[] _copied;
-        public AboveApp App { get; }
+        public Form Main { get; }
+        public PackageEditor Package { get; }
+        public AboveApp App => Package.App;
         public ICircuitDesign Design { get; }
         public global::ZenbeNex.CadControl Cad => (global::ZenbeNex.CadControl)Design.Presentor;
 
         public OpenDiagram(string project)
         {
-            Assert.Equal(Handshakes.Success, NetObjUtil.UserLogin("kim", ServerStandIn.KimPassword, false));
             string here = Path.GetDirectoryName(typeof(OpenDiagram).Assembly.Location);
             _copied = new[] { "CircuitDesignPackage.dll", "default_logic.psf" }
                 .Where(n => !File.Exists(Path.Combine(Application.StartupPath, n))).ToArray();
             foreach (var n in _copied) File.Copy(Path.Combine(here, n), Path.Combine(Application.StartupPath, n));
-            App = CADvizor.Tests.Projects.ProjectJobTests.ProjectFromTree(project);
-            // The windows and the command managers the jobs start from, as the app's constructor makes them.
-            App.Guis.MainMenus = new MenuGuis();
-            App.Guis.TabView = new DevExpress.XtraBars.Docking2010.Views.Tabbed.TabbedView();
-            App.Guis.ObjectTreeContainer = new Panel();
-            App.Guis.ShareTreeContainer = new Panel();
-            App.RepeatFactory = new CircuitDesignPackage.RepeatFactory();
-            App.PrimitiveDrawingCmds = new PrimitiveDrawingCmdMgr(App);
+            Main = DesignSession.LogInAndOpen();
+            Package = Main.Controls.OfType<PackageEditor>().Single();
+            AccessConfiguration.ActiveModule = Apps.Logic.ToString();
+            Package.CustomizeVisibility(Apps.Logic);
+            Package.ActivateCmdPool((int)Apps.Logic);
+            // The "Edit Project"/"Edit Drawing" rights the window reads from the user's detail
+            // document, which the server stand-in does not hold (as in the J-08 test).
+            var edit = new Permission { AppId = Apps.Logic.ToString() };
+            edit.Value.Add("Edit Project", "");
+            edit.Value.Add("Edit Drawing", "");
+            App.AuthMgr.SetAuthManager(new System.Collections.Generic.List<Permission> { edit });
 
-            ServerStandIn.WhenShown<FrmLogicDesign>(f =>
-            {
-                ((TextBox)typeof(FrmLogicDesign).GetField("_txtName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = "Sheet 1";
-                typeof(FrmLogicDesign).GetMethod("BtnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
-            });
-            Design = App.CreateNewDiagram(App.Project.Id, App.Project.Id);
-            Assert.True(Design != null, "diagram " + App.Guis.OutputTxtBox.Text);
-            if (Cad.Parent == null) new Form { Controls = { Cad } }.Show();
-            Cad.Dock = DockStyle.Fill;
+            var panel = (PnlLogicProjectMain)App.Guis.ProjectPanel;
+            ServerStandIn.WhenShown<FrmLogicProject>(f => Ok(f, project));
+            panel.bar_btn_project_create.PerformClick();
+            Assert.NotNull(App.Project);
+            var tree = (DevxLogicMainTree)App.ProjectTree;
+            tree.FocusedNode = tree.GetNodeById(App.Project.Id);
+            Mouse(tree, "Down", 1, 1);
+            ServerStandIn.WhenShown<FrmLogicDesign>(f => Ok(f, "Sheet 1"));
+            panel.bar_btn_add_diagram.PerformClick();
+            Design = App.ActiveDesign;
+            Assert.True(Design != null, "diagram " + App.Guis.OutputTxtBox.Text + "/" + panel.bar_btn_add_diagram.Enabled + panel.bar_btn_project_create.Enabled + "/" + App.Project.Id + "/" + App.AuthMgr.EnabledByAuth(CircuitDesignPresentor.Util.AuthUtil.GetEditDrawingAuth("Logic")));
             Application.DoEvents();
         }
 
+        private static void Ok(Form f, string name)
+        {
+            ((TextBox)f.GetType().GetField("_txtName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = name;
+            f.GetType().GetMethod("BtnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
+        }
+
+        /// <summary>Clicks the main window's ribbon item of that name, as the user does.</summary>
+        public void Click(string item)
+        {
+            ((DevExpress.XtraBars.BarItem)typeof(PackageEditor).GetField(item, BindingFlags.NonPublic | BindingFlags.Instance)
+                .GetValue(Package)).PerformClick();
+        }
+
         /// <summary>A press or a move on the canvas, raised as Windows raises it on the control.</summary>
-        public void Mouse(string what, int x, int y, MouseButtons button = MouseButtons.Left)
+        public void Mouse(string what, int x, int y, MouseButtons button = MouseButtons.Left) => Mouse(Cad, what, x, y, button);
+
+        public static void Mouse(Control c, string what, int x, int y, MouseButtons button = MouseButtons.Left)
         {
             typeof(Control).GetMethod("OnMouse" + what, BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(Cad, new object[] { new MouseEventArgs(button, 1, x, y, 0) });
+                .Invoke(c, new object[] { new MouseEventArgs(button, 1, x, y, 0) });
         }
 
         public void Dispose()
         {
             AccessConfiguration.ActiveModule = _module;
+            DesignSession.End(Main, _domain);
             foreach (var n in _copied) File.Delete(Path.Combine(Application.StartupPath, n));
             AccessConfiguration.User = null;
-            AccessConfiguration.Domain = null;
         }
     }
 }

@@ -21,6 +21,8 @@ namespace CADvizor.Tests.Drawing
                 open.Mouse("Move", 300, 100);
                 open.Mouse("Down", 300, 100);
                 Assert.Equal(before + 1, open.Cad.FigureContainer.TotalFigures);
+                open.SaveAndReopen();
+                Assert.Equal(before + 1, open.Cad.FigureContainer.TotalFigures);
             }
         }
     }

@@ -8,6 +8,7 @@ using CADvizor.Tests.DesignProgram;
 using CADvizor.Tests.Network;
 using CircuitDesignPackage.Document;
 using CommPackage;
+using DevExpress.XtraTreeList;
 using Gui.Editor;
 using NetDataPkg;
 using ProjectSystem;
@@ -29,7 +30,7 @@ namespace CADvizor.Tests.Drawing
         public Form Main { get; }
         public PackageEditor Package { get; }
         public AboveApp App => Package.App;
-        public ICircuitDesign Design { get; }
+        public ICircuitDesign Design { get; private set; }
         public global::ZenbeNex.CadControl Cad => (global::ZenbeNex.CadControl)Design.Presentor;
 
         public OpenDiagram(string project)
@@ -54,13 +55,11 @@ namespace CADvizor.Tests.Drawing
             ServerStandIn.WhenShown<FrmLogicProject>(f => Ok(f, project));
             panel.bar_btn_project_create.PerformClick();
             Assert.NotNull(App.Project);
-            var tree = (DevxLogicMainTree)App.ProjectTree;
-            tree.FocusedNode = tree.GetNodeById(App.Project.Id);
-            Mouse(tree, "Down", 1, 1);
+            PressNode(App.Project.Id, HitInfoType.Cell, "Down", "Up");
             ServerStandIn.WhenShown<FrmLogicDesign>(f => Ok(f, "Sheet 1"));
             panel.bar_btn_add_diagram.PerformClick();
             Design = App.ActiveDesign;
-            Assert.True(Design != null, "diagram " + App.Guis.OutputTxtBox.Text + "/" + panel.bar_btn_add_diagram.Enabled + panel.bar_btn_project_create.Enabled + "/" + App.Project.Id + "/" + App.AuthMgr.EnabledByAuth(CircuitDesignPresentor.Util.AuthUtil.GetEditDrawingAuth("Logic")));
+            Assert.True(Design != null, "diagram " + App.Guis.OutputTxtBox.Text);
             Application.DoEvents();
         }
 
@@ -68,6 +67,38 @@ namespace CADvizor.Tests.Drawing
         {
             ((TextBox)f.GetType().GetField("_txtName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = name;
             f.GetType().GetMethod("BtnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
+        }
+
+        /// <summary>Saves the diagram with the ribbon's save item, closes its tab and opens it again
+        /// with a double-click on its node in the project tree.</summary>
+        public void SaveAndReopen()
+        {
+            Click("bar_btn_save");
+            string id = Design.Id;
+            var tabs = App.Guis.TabView;
+            Assert.True(tabs.Controller.Close(tabs.Documents.Single(d => d.Control == Cad)));
+            Assert.False(App.LiveDesigns.ContainsKey(id));
+            // The tree opens a diagram on a double-click in its node's row left of the text.
+            PressNode(id, HitInfoType.RowIndent, "Down", "Up", "DoubleClick");
+            Design = App.ActiveDesign;
+            Assert.Equal(id, Design?.Id);
+            Application.DoEvents();
+        }
+
+        /// <summary>Raises the mouse events on the project tree's node, at a point of the given part
+        /// of its row, as Windows raises them on the tree's rows.</summary>
+        private void PressNode(string id, HitInfoType part, params string[] events)
+        {
+            var tree = (DevxLogicMainTree)App.ProjectTree;
+            var node = tree.GetNodeById(id);
+            tree.ExpandAll();
+            var at = (from y in Enumerable.Range(0, tree.Height) from x in Enumerable.Range(0, tree.Width)
+                      let hit = tree.CalcHitInfo(new System.Drawing.Point(x, y))
+                      where hit.Node == node && hit.HitInfoType == part
+                      select new System.Drawing.Point(x, y)).First();
+            var rows = tree.GetChildAtPoint(at);
+            at = rows.PointToClient(tree.PointToScreen(at));
+            foreach (var e in events) Mouse(rows, e, at.X, at.Y);
         }
 
         /// <summary>Clicks the main window's ribbon item of that name, as the user does.</summary>

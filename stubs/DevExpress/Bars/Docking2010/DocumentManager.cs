@@ -522,8 +522,9 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
         {
             if (document == null || !Documents.Contains(document) || !RaiseClosing(document))
                 return false;
-            RemoveCore(document, true);
-            RaiseClosed(document);
+            // The closed event comes before the released control is disposed, so a handler still
+            // finds the document's control whole.
+            RemoveCore(document, true, () => RaiseClosed(document));
             return true;
         }
 
@@ -555,7 +556,7 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
             tabs.TabPages.Add(page);
         }
 
-        void RemoveCore(BaseDocument document, bool release)
+        void RemoveCore(BaseDocument document, bool release, Action closed = null)
         {
             ControlReleasingEventArgs releasing = release ? RaiseControlReleasing(document) : null;
             if (releasing != null && releasing.Cancel)
@@ -565,10 +566,16 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
             {
                 if (document.Control != null && (releasing == null || releasing.KeepControl || !releasing.DisposeControl))
                     document.Page.Controls.Remove(document.Control);
+                // Mono's TabControl moves the focus out of a removed page through its last selected index.
+                for (var c = tabs.GetContainerControl() as ContainerControl; c != null; c = (c as Control)?.Parent?.GetContainerControl() as ContainerControl)
+                    if (c.ActiveControl == document.Page || document.Page.Contains(c.ActiveControl)) c.ActiveControl = tabs;
                 tabs.TabPages.Remove(document.Page);
+                closed?.Invoke();
+                closed = null;
                 document.Page.Dispose();
                 document.Page = null;
             }
+            closed?.Invoke();
             if (releasing != null && !releasing.KeepControl && releasing.DisposeControl && document.Control != null && !document.Control.IsDisposed)
                 document.Control.Dispose();
             RaiseRemoved(document);

@@ -39,7 +39,7 @@ namespace CircuitDesignCommands.Delete
         }
 
         /// <summary>
-        /// A circuit document whose active module is neither CHARM nor MFG falls through to the
+        /// A circuit document whose active module is neither Logic nor MFG falls through to the
         /// symbol check, and returns false if there is no symbol document.
         /// </summary>
         public override bool Run()
@@ -49,7 +49,7 @@ namespace CircuitDesignCommands.Delete
             {
                 string appType = AccessConfigService.AccessConfiguration.ActiveModule;
 
-                if (appType.Equals(Apps.CHARM.ToString()))
+                if (appType.Equals(Apps.Logic.ToString()))
                 {
                     return this.DeleteCircuitDocument();
                 }

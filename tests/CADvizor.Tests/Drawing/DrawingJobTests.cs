@@ -1,3 +1,4 @@
+using System.Windows.Forms;
 using CADvizor.Tests.Network;
 using Xunit;
 
@@ -8,21 +9,71 @@ namespace CADvizor.Tests.Drawing
     {
         public DrawingJobTests(ServerStandIn servers) { }
 
-        // J-48: the line command of the primitive drawing commands sets the segment tool on the
-        // canvas; two left clicks draw one line on the sheet.
+        // A line drawn with the ribbon's line item (L) and two clicks on the canvas.
+        private static void DrawLine(OpenDiagram open, int y)
+        {
+            open.Click("bar_btn_add_line");
+            open.Mouse("Down", 100, y);
+            open.Mouse("Move", 300, y);
+            open.Mouse("Down", 300, y);
+            open.Key(Keys.Escape);
+        }
+
+        // J-48 Draw graphic primitives: the ribbon's line item sets the segment tool on the
+        // canvas; two left clicks draw one line on the sheet, which is there after a save and a
+        // reopen.
         [Fact]
         public void LineIsDrawnWithTwoClicks()
         {
             using (var open = new OpenDiagram("Drawing J48"))
             {
                 int before = open.Cad.FigureContainer.TotalFigures;
-                open.Click("bar_btn_add_line");
-                open.Mouse("Down", 100, 100);
-                open.Mouse("Move", 300, 100);
-                open.Mouse("Down", 300, 100);
+                DrawLine(open, 100);
                 Assert.Equal(before + 1, open.Cad.FigureContainer.TotalFigures);
                 open.SaveAndReopen();
                 Assert.Equal(before + 1, open.Cad.FigureContainer.TotalFigures);
+            }
+        }
+
+        // J-52 Undo / redo: the ribbon's undo item takes the drawn line away, redo puts it back;
+        // an undo with nothing left to undo changes nothing.
+        [Fact]
+        public void UndoAndRedoTheDrawnLine()
+        {
+            using (var open = new OpenDiagram("Drawing J52"))
+            {
+                int before = open.Cad.FigureContainer.TotalFigures;
+                DrawLine(open, 100);
+                open.Click("bar_btn_undo");
+                Assert.Equal(before, open.Cad.FigureContainer.TotalFigures);
+                open.Click("bar_btn_undo");
+                Assert.Equal(before, open.Cad.FigureContainer.TotalFigures);
+                open.Click("bar_btn_redo");
+                Assert.Equal(before + 1, open.Cad.FigureContainer.TotalFigures);
+                open.SaveAndReopen();
+                Assert.Equal(before + 1, open.Cad.FigureContainer.TotalFigures);
+            }
+        }
+
+        // J-54 Select and delete: Ctrl+A selects the drawn lines and Del removes them, also from
+        // the stored diagram; Del with nothing selected changes nothing.
+        [Fact]
+        public void SelectAllAndDelete()
+        {
+            using (var open = new OpenDiagram("Drawing J54"))
+            {
+                int before = open.Cad.FigureContainer.TotalFigures;
+                DrawLine(open, 100);
+                DrawLine(open, 200);
+                int drawn = open.Cad.FigureContainer.TotalFigures;
+                open.Key(Keys.Delete);
+                Assert.Equal(drawn, open.Cad.FigureContainer.TotalFigures);
+                open.Key(Keys.Control | Keys.A);
+                Assert.Equal(2, open.Cad.SelectionService.SelectionFigures.Count);
+                open.Key(Keys.Delete);
+                Assert.Equal(before, open.Cad.FigureContainer.TotalFigures);
+                open.SaveAndReopen();
+                Assert.Equal(before, open.Cad.FigureContainer.TotalFigures);
             }
         }
     }

@@ -108,6 +108,14 @@ namespace CADvizor.Tests.Drawing
                 .GetValue(Package)).PerformClick();
         }
 
+        /// <summary>A key pressed on the canvas (with its modifiers), as Windows raises it.</summary>
+        public void Key(Keys keyData)
+        {
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Cad, new object[] { new KeyEventArgs(keyData) });
+            Application.DoEvents();
+        }
+
         /// <summary>A press or a move on the canvas, raised as Windows raises it on the control.</summary>
         public void Mouse(string what, int x, int y, MouseButtons button = MouseButtons.Left) => Mouse(Cad, what, x, y, button);
 

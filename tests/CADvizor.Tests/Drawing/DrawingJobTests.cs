@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using CADvizor.Tests.Network;
 using Xunit;
@@ -74,6 +75,71 @@ namespace CADvizor.Tests.Drawing
                 Assert.Equal(before, open.Cad.FigureContainer.TotalFigures);
                 open.SaveAndReopen();
                 Assert.Equal(before, open.Cad.FigureContainer.TotalFigures);
+            }
+        }
+
+        // J-53 Copy and paste objects: Ctrl+C copies the selected line, the ribbon's paste item
+        // attaches the copy to the cursor and a click places it; a copy with nothing selected
+        // leaves nothing to paste.
+        [Fact]
+        public void CopiedLineIsPastedWithAClick()
+        {
+            using (var open = new OpenDiagram("Drawing J53"))
+            {
+                DrawLine(open, 100);
+                int drawn = open.Cad.FigureContainer.TotalFigures;
+                open.Click("bar_btn_copy");
+                open.Click("bar_btn_paste");
+                open.Mouse("Down", 200, 300);
+                Assert.Equal(drawn, open.Cad.FigureContainer.TotalFigures);
+                open.Key(Keys.Control | Keys.A);
+                open.Key(Keys.Control | Keys.C);
+                open.Click("bar_btn_paste");
+                open.Mouse("Move", 200, 300);
+                open.Mouse("Down", 200, 300);
+                Assert.Equal(drawn + 1, open.Cad.FigureContainer.TotalFigures);
+                open.SaveAndReopen();
+                Assert.Equal(drawn + 1, open.Cad.FigureContainer.TotalFigures);
+            }
+        }
+
+        // J-55 Transform objects: the ribbon's move item (M) takes the selected line from a base
+        // point to the clicked point; it stays there after a save and a reopen.
+        [Fact]
+        public void SelectedLineIsMoved()
+        {
+            using (var open = new OpenDiagram("Drawing J55"))
+            {
+                DrawLine(open, 100);
+                open.Key(Keys.Control | Keys.A);
+                var line = open.Cad.SelectionService.SelectionFigures.Values.Single();
+                double top = line.VisibleBox.Top;
+                open.Click("bar_btn_move");
+                open.Mouse("Down", 100, 100);
+                open.Mouse("Move", 100, 300);
+                open.Mouse("Down", 100, 300);
+                open.Mouse("Up", 100, 300);
+                double moved = open.Cad.FigureContainer.FindFigure(line.UniqueName).VisibleBox.Top;
+                Assert.NotEqual(top, moved, 3);
+                open.SaveAndReopen();
+                Assert.Equal(moved, open.Cad.FigureContainer.FindFigure(line.UniqueName).VisibleBox.Top, 3);
+            }
+        }
+
+        // J-59 Zoom, pan and other view settings: the ribbon's zoom-in item shows a smaller part
+        // of the sheet, zoom-out a larger one.
+        [Fact]
+        public void ZoomInAndOutFromTheRibbon()
+        {
+            using (var open = new OpenDiagram("Drawing J59"))
+            {
+                var view = open.Cad.View.ViewHandler;
+                double width = view.MaxX - view.MinX;
+                open.Click("bar_btn_zoom_in");
+                Assert.True(view.MaxX - view.MinX < width);
+                open.Click("bar_btn_zoom_out");
+                open.Click("bar_btn_zoom_out");
+                Assert.True(view.MaxX - view.MinX > width);
             }
         }
     }

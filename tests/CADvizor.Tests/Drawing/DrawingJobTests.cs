@@ -79,8 +79,8 @@ namespace CADvizor.Tests.Drawing
         }
 
         // J-53 Copy and paste objects: Ctrl+C copies the selected line, the ribbon's paste item
-        // attaches the copy to the cursor and a click places it; a copy with nothing selected
-        // leaves nothing to paste.
+        // attaches the copy to the cursor and a click places it; a paste given up with Esc
+        // places nothing.
         [Fact]
         public void CopiedLineIsPastedWithAClick()
         {
@@ -88,12 +88,12 @@ namespace CADvizor.Tests.Drawing
             {
                 DrawLine(open, 100);
                 int drawn = open.Cad.FigureContainer.TotalFigures;
-                open.Click("bar_btn_copy");
-                open.Click("bar_btn_paste");
-                open.Mouse("Down", 200, 300);
-                Assert.Equal(drawn, open.Cad.FigureContainer.TotalFigures);
                 open.Key(Keys.Control | Keys.A);
                 open.Key(Keys.Control | Keys.C);
+                open.Click("bar_btn_paste");
+                open.Key(Keys.Escape);
+                open.Mouse("Down", 200, 300);
+                Assert.Equal(drawn, open.Cad.FigureContainer.TotalFigures);
                 open.Click("bar_btn_paste");
                 open.Mouse("Move", 200, 300);
                 open.Mouse("Down", 200, 300);

@@ -142,5 +142,28 @@ namespace CADvizor.Tests.Drawing
                 Assert.True(view.MaxX - view.MinX > width);
             }
         }
+
+        // J-56 Arrange and tidy the geometry: the ribbon's group item (Ctrl+G) makes the two
+        // selected lines one figure, kept after a save and a reopen; grouping the lone group
+        // again is refused.
+        [Fact]
+        public void SelectedLinesAreGrouped()
+        {
+            using (var open = new OpenDiagram("Drawing J56"))
+            {
+                DrawLine(open, 100);
+                DrawLine(open, 200);
+                int drawn = open.Cad.FigureContainer.TotalFigures;
+                open.Key(Keys.Control | Keys.A);
+                open.Click("bar_btn_group");
+                Assert.Equal(drawn - 1, open.Cad.FigureContainer.TotalFigures);
+                open.Key(Keys.Control | Keys.A);
+                Assert.Single(open.Cad.SelectionService.SelectionFigures);
+                open.Click("bar_btn_group");
+                Assert.Equal(drawn - 1, open.Cad.FigureContainer.TotalFigures);
+                open.SaveAndReopen();
+                Assert.Equal(drawn - 1, open.Cad.FigureContainer.TotalFigures);
+            }
+        }
     }
 }

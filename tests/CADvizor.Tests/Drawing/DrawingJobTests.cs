@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using CADvizor.Tests.Network;
 using Xunit;
@@ -163,6 +164,32 @@ namespace CADvizor.Tests.Drawing
                 Assert.Equal(drawn - 1, open.Cad.FigureContainer.TotalFigures);
                 open.SaveAndReopen();
                 Assert.Equal(drawn - 1, open.Cad.FigureContainer.TotalFigures);
+            }
+        }
+
+        // J-49 Add text: the ribbon's text item (T) asks for the text, which then hangs on the
+        // cursor until a click places it; the dialog's OK with no text keeps the dialog open.
+        [Fact]
+        public void TextIsPlacedWithAClick()
+        {
+            using (var open = new OpenDiagram("Drawing J49"))
+            {
+                bool keptOpen = false;
+                ServerStandIn.WhenShown<DialogUI.DlgSinglelineText>(f =>
+                {
+                    var ok = (DevExpress.XtraEditors.SimpleButton)typeof(DialogUI.DlgSinglelineText)
+                        .GetField("btn_ok", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                    ok.PerformClick();
+                    keptOpen = f.Visible && f.DialogResult == DialogResult.None;
+                    f.me_content.Text = "PUMP 1";
+                    ok.PerformClick();
+                });
+                open.Click("bar_btn_add_text");
+                Assert.True(keptOpen);
+                open.Mouse("Move", 200, 200);
+                open.Mouse("Down", 200, 200);
+                open.SaveAndReopen();
+                Assert.Single(open.Cad.FigureContainer.AllFigures.OfType<global::ZenbeNex.TextFigure>().Where(t => t.Text == "PUMP 1"));
             }
         }
     }

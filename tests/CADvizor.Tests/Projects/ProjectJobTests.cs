@@ -237,7 +237,7 @@ namespace CADvizor.Tests.Projects
 
         // A diagram stored in the app's project with the program's own create message, as another
         // session creates one; numbered as given.
-        private static string StoreDiagram(AboveApp app, string name, int sequence)
+        internal static string StoreDiagram(AboveApp app, string name, int sequence)
         {
             var mgrs = NetObjGetter.GetProjectMgrs(app.Project);
             app.Project.ShareConnMgrFromMemory = mgrs.ShareConnMgr;
@@ -267,6 +267,13 @@ namespace CADvizor.Tests.Projects
             app.ProjectTree = panel.ProjectMainTree;
             app.LiveDesigns = new System.Collections.Generic.Dictionary<string, ICircuitDesign>();
             panel.App = app;
+            CreateWithPanel(app, panel, name);
+            return app;
+        }
+
+        /// <summary>Gives the app the project rights and creates a project with the panel's create button.</summary>
+        internal static void CreateWithPanel(AboveApp app, PnlLogicProjectMain panel, string name)
+        {
             var edit = new Permission { AppId = Apps.Logic.ToString() };
             edit.Value.Add("Edit Project", "");
             edit.Value.Add("Edit Drawing", "");
@@ -280,11 +287,10 @@ namespace CADvizor.Tests.Projects
             typeof(PnlLogicProjectMain).GetMethod("bar_btn_project_create_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(panel, new object[] { null, null });
             Assert.NotNull(app.Project);
-            return app;
         }
 
         // Answers the next message box with Yes, as a user confirming.
-        private static void AnswerYes()
+        internal static void AnswerYes()
         {
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>

@@ -1108,6 +1108,28 @@ namespace ProjectSystem
 
         public bool CheckHoleNumber()
         {
+            if (false == _app.AuthMgr.AuthPermissions.ContainsKey("Edit Symbol Library"))
+            {
+                _app.AppendOutputTxt(_app.Localizer.GetCaption(LocalizationPackage.MenuStrings.NO_PERMISSON_EDIT_SYMBOLLIBRARY));
+                return false;
+            }
+
+            if (false == EnableSymbolDocumentCommand)
+                return false;
+
+            // Holes sharing a number are circled; the number table shows beside the drawing when
+            // numbers repeat or the count differs from the linked part's cavity count (without a
+            // linked part, from the symbol's own hole count).
+            var doc = CurrentDesign.SymDocument;
+            int cavities = doc.Holes.Count;
+            foreach (var libId in doc.LibraryIds.Keys)
+            {
+                cavities = CircuitDesignPresentor.MemCachedPartLib.NumOfCavities(CircuitDesignPresentor.MemCachedPartLib.LstDtDr(libId));
+                break;
+            }
+            var graphics = CircuitDesignPresentor.Tool.DuplicatedHoleNumberCheckTool.GeneratePreviewGraphics(CurrentDesign, cavities);
+            CurrentDesign.Presentor.Controller = new CircuitDesignPresentor.Tool.DuplicatedHoleNumberCheckTool(CurrentDesign, graphics.FirstItem, graphics.SecondItem);
+            CurrentDesign.Presentor.View.RenderAll();
             return true;
         }
         /// <summary>

@@ -201,6 +201,7 @@ namespace Gui.Editor
             menus.AddRibbonPageGroup(MenuNames.RibbonSubGroupWork           , this.rpg_sub_groupWork);
             menus.AddRibbonPageGroup(MenuNames.RibbonSubReport              , this.rpg_sub_report);
             menus.AddRibbonPageGroup(MenuNames.RibbonSymbolUtil             , this.rpg_sub_util);
+            menus.AddRibbonPageGroup(MenuNames.RibbonSymbolComponent        , this.rpg_symbol_component);
 
 
             menus.AddRibbonPageGroup(MenuNames.RibbonShape                  , this.rpg_shape);

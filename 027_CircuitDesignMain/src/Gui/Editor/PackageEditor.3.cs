@@ -211,6 +211,25 @@ namespace Gui.Editor
         }
 
         /// <summary>
+        /// Builds the command pool for the part-symbol editor (as the 008 twin): pins, hole
+        /// numbers, hole-boundary toggling, the duplicate-number check and templates.
+        /// </summary>
+        CmdPool GetSymbolCmdPool()
+        {
+            CmdPool cp = new CmdPool(_app);
+
+            AddGeneralCmdPool(cp);
+
+            cp.AddCommand(bar_btn_add_symbol_pin, _app.DrawingCmds.AddSymbolPin, Keys.N, 0, true);
+            cp.AddCommand(bar_btn_add_hole_number, _app.DrawingCmds.AddHoleNumber, Keys.C, 0, true);
+            cp.AddCommand(bar_btn_show_or_hide_holeboundary, _app.DrawingCmds.ShowOrHideHoleBoundary, Keys.None, 0, false);
+            cp.AddCommand(bar_btn_check_hole_number, _app.DrawingCmds.CheckHoleNumber, Keys.None, 0, false);
+            cp.AddCommand(bar_btn_add_template, _app.DrawingCmds.AddSymbolTemplate, Keys.None, 0, true);
+
+            return cp;
+        }
+
+        /// <summary>
         /// 論理図のコマンドプール
         /// </summary>
         private CmdPool GetLogicCmdPool()

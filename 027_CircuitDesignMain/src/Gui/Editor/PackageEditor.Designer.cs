@@ -335,6 +335,8 @@ namespace Gui.Editor
             this.rpg_mfg_clipboard = new DevExpress.XtraBars.Ribbon.RibbonPageGroup();
             this.rpg_mfg_manager = new DevExpress.XtraBars.Ribbon.RibbonPageGroup();
             this.rp_sub_home = new DevExpress.XtraBars.Ribbon.RibbonPage();
+            this.rp_symbol_home = new DevExpress.XtraBars.Ribbon.RibbonPage();
+            this.rpg_symbol_component = new DevExpress.XtraBars.Ribbon.RibbonPageGroup();
             this.rpg_sub_ecd = new DevExpress.XtraBars.Ribbon.RibbonPageGroup();
             this.rpg_sub_groupData = new DevExpress.XtraBars.Ribbon.RibbonPageGroup();
             this.rpg_sub_groupWork = new DevExpress.XtraBars.Ribbon.RibbonPageGroup();
@@ -831,6 +833,7 @@ namespace Gui.Editor
             this.rp_logic_home,
             this.rp_mfg_home,
             this.rp_sub_home,
+            this.rp_symbol_home,
             this.rp_drawing,
             this.rp_view,
             this.rp_analysis,

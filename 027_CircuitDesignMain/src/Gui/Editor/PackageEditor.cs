@@ -61,6 +61,7 @@ namespace Gui.Editor
             _cmdPools.Add((int)Apps.Logic, GetLogicCmdPool());
             _cmdPools.Add((int)Apps.Mfg, GetMfgCmdPool());
             _cmdPools.Add((int)Apps.Sub, GetSubCmdPool());
+            _cmdPools.Add((int)Apps.Symbol, GetSymbolCmdPool());
         }
 
         /// <summary>
@@ -406,6 +407,7 @@ namespace Gui.Editor
             rp_mfg_analysis.Visible = false;
             rp_mfg_bridge.Visible = true;
             rp_sub_home.Visible = false;
+            rp_symbol_home.Visible = false;
             rp_drawing.Visible = true;
             rp_view.Visible = true;
             rp_analysis.Visible = false;
@@ -499,6 +501,12 @@ namespace Gui.Editor
 
                 AddFontFileNameKeys();
             }
+            else if (am == Apps.Symbol)
+            {
+                this.Parent.Text = "CADvizor Symbol";
+                rp_symbol_home.Visible = true;
+                ribbon.SelectedPage = rp_symbol_home;
+            }
         }
 
         void barButtonItemGroupChange_ItemClick(object sender, ItemClickEventArgs e)
@@ -588,6 +596,16 @@ namespace Gui.Editor
                 project_tree_container.Controls.Add(_subProjectPnl);
                 // Work reuses the MFG-style tree property of its own panel.
                 _app.ProjectTree = _subProjectPnl.MfgProjectMainTree;
+            }
+            else if (am == Apps.Symbol)
+            {
+                // As the 008 twin: every list group hidden, the symbol tree in the project pane.
+                navbar_project.Visible = true;
+                project_tree_container.Controls.Clear();
+                nbg_objectlist.Visible = nbg_sharedlist.Visible = nbg_symbollist.Visible = nbg_harnesscode.Visible = false;
+                nbg_options.Visible = nbg_request.Visible = nbg_wirelist.Visible = nbg_connlist.Visible = false;
+                nbg_pnlist.Visible = nbg_itemList.Visible = nbg_groupList.Visible = false;
+                project_tree_container.Controls.Add(_projectSymbolPnl);
             }
         }
     }

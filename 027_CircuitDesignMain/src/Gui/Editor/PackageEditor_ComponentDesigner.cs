@@ -271,6 +271,21 @@ namespace Gui.Editor {
             this.rp_sub_home.Name = "rp_sub_home";
             resources.ApplyResources(this.rp_sub_home, "rp_sub_home");
             // 
+            // rp_symbol_home (the symbol module's page, as the 008 twin builds it)
+            // 
+            this.rp_symbol_home.Groups.AddRange(new DevExpress.XtraBars.Ribbon.RibbonPageGroup[] {
+            this.rpg_symbol_component});
+            this.rp_symbol_home.Name = "rp_symbol_home";
+            this.rp_symbol_home.Text = "Symbol";
+            this.rpg_symbol_component.ItemLinks.Add(this.bar_btn_add_symbol_pin);
+            this.rpg_symbol_component.ItemLinks.Add(this.bar_btn_add_hole_number);
+            this.rpg_symbol_component.ItemLinks.Add(this.bar_btn_show_or_hide_holeboundary);
+            this.rpg_symbol_component.ItemLinks.Add(this.bar_btn_check_hole_number);
+            this.rpg_symbol_component.ItemLinks.Add(this.bar_btn_add_template);
+            this.rpg_symbol_component.Name = "rpg_symbol_component";
+            this.rpg_symbol_component.ShowCaptionButton = false;
+            this.rpg_symbol_component.Text = "Symbol";
+            // 
             // rpg_sub_ecd
             // 
             this.rpg_sub_ecd.ItemLinks.Add(this.bar_btn_subECD);

@@ -371,6 +371,8 @@ namespace Gui.Editor
         private DevExpress.XtraBars.Ribbon.RibbonPage rp_mfg_bridge;
         private DevExpress.XtraBars.Ribbon.RibbonPage rp_mfg_home;
         private DevExpress.XtraBars.Ribbon.RibbonPage rp_sub_home;
+        private DevExpress.XtraBars.Ribbon.RibbonPage rp_symbol_home;
+        private DevExpress.XtraBars.Ribbon.RibbonPageGroup rpg_symbol_component;
         private DevExpress.XtraBars.Ribbon.RibbonPage rp_view;
         private DevExpress.XtraBars.Ribbon.RibbonPageGroup ribbonPageGroup14;
         private DevExpress.XtraBars.Ribbon.RibbonPageGroup rpg_annotation_add;

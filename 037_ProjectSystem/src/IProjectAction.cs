@@ -43,7 +43,7 @@ namespace ProjectSystem
             {
                 return CreateLogicProject( title );
             }
-            else if (useApp == Apps.Manufacturing.ToString())
+            else if (useApp == Apps.Mfg.ToString())
             {
                 return CreateMfgProject( title );
             }
@@ -121,7 +121,7 @@ namespace ProjectSystem
         private bool CreateMfgProject(string title)
         {
             bool serverError = false;
-            string domain = DatabaseNames.GetName( AccessConfiguration.Domain, Apps.Manufacturing.ToString() );
+            string domain = DatabaseNames.GetName( AccessConfiguration.Domain, Apps.Mfg.ToString() );
             CVTreeStructure shareTree = NetObjGetter.FindDocument<CVTreeStructure>( domain, CollectionNames.CVTreeStructure, "MfgTree", out serverError );
             // A server error aborts, but a tree that simply does not exist yet is created below
             // and marked FirstCreate.
@@ -478,7 +478,7 @@ namespace ProjectSystem
         public bool Do()
         {
             bool serverError = false;
-            string domain = DatabaseNames.GetName( AccessConfiguration.Domain, Apps.Manufacturing.ToString() );
+            string domain = DatabaseNames.GetName( AccessConfiguration.Domain, Apps.Mfg.ToString() );
             CVTreeStructure shareTree = NetObjGetter.FindDocument<CVTreeStructure>(domain,CollectionNames.CVTreeStructure,"MfgTree",out serverError );
 
             // Unlike creation, editing needs an existing shared tree and fails if it is missing.

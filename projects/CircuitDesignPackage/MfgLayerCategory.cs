@@ -222,5 +222,7 @@ namespace CircuitDesignPackage
         Annotation_MFG = 211,
         Indicator = 212,
         GuidePoint = 213,
+        // DiagramCreator puts every new drawing's sheet frame on the layer of this name.
+        SheetFrame = 214,
     }
 }

@@ -24,21 +24,20 @@ using Xunit;
 
 namespace CADvizor.Tests.Mfg
 {
-    // The MFG module's data lists (J-93), through the MFG project tree's own create button and the
-    // part-number panel's refresh, against the server stand-in.
-    [Collection(ServerStandIn.Collection)]
-    public class MfgDataListJobTests : IDisposable
+    // The MFG module's setup: kim logged in against the server stand-in, and the files the
+    // program reads beside itself (the package DLL, the module's default project setting).
+    internal sealed class MfgModule : IDisposable
     {
         private readonly string _module = AccessConfiguration.ActiveModule;
         private readonly string[] _copied;
 
-        public MfgDataListJobTests(ServerStandIn servers)
+        public MfgModule()
         {
             Assert.Equal(Handshakes.Success, NetObjUtil.UserLogin("kim", ServerStandIn.KimPassword, false));
-            string here = Path.GetDirectoryName(typeof(MfgDataListJobTests).Assembly.Location);
+            string here = Path.GetDirectoryName(typeof(MfgModule).Assembly.Location);
             // The MFG project's default setting is read as default_<module>.psf; the tree's MFG
             // default is default_mfg.psf, copied under the module's name.
-            string psf = "default_" + Apps.Manufacturing + ".psf";
+            string psf = "default_" + Apps.Mfg + ".psf";
             _copied = new[] { "CircuitDesignPackage.dll", psf }
                 .Where(n => !File.Exists(Path.Combine(Application.StartupPath, n))).ToArray();
             foreach (var n in _copied) File.Copy(Path.Combine(here, n == psf ? "default_mfg.psf" : n), Path.Combine(Application.StartupPath, n));
@@ -51,6 +50,18 @@ namespace CADvizor.Tests.Mfg
             AccessConfiguration.User = null;
             AccessConfiguration.Domain = null;
         }
+    }
+
+    // The MFG module's data lists (J-93), through the MFG project tree's own create button and the
+    // part-number panel's refresh, against the server stand-in.
+    [Collection(ServerStandIn.Collection)]
+    public class MfgDataListJobTests : IDisposable
+    {
+        private readonly MfgModule _mfg = new MfgModule();
+
+        public MfgDataListJobTests(ServerStandIn servers) { }
+
+        public void Dispose() => _mfg.Dispose();
 
         static T Bare<T>() { return (T)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(T)); }
 
@@ -58,9 +69,9 @@ namespace CADvizor.Tests.Mfg
         // object and the data panels the creation points at the new project are made without
         // their constructors, as in the project tree tests (their layouts' resources are not in
         // the tree); the panels' Set only reads the project.
-        private static AboveApp MfgProjectFromTree(string name)
+        internal static AboveApp MfgProjectFromTree(string name)
         {
-            AccessConfiguration.ActiveModule = Apps.Manufacturing.ToString();
+            AccessConfiguration.ActiveModule = Apps.Mfg.ToString();
             var panel = new PnlMfgProjectMain();
             var app = (AboveApp)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(AboveApp));
             app.Guis = new AppGuis
@@ -73,8 +84,9 @@ namespace CADvizor.Tests.Mfg
             app.Settings = new CircuitDesignPackage.Misc.Settings();
             app.ProjectTree = panel.MfgProjectMainTree;
             panel.App = app;
-            var edit = new Permission { AppId = Apps.Manufacturing.ToString() };
+            var edit = new Permission { AppId = Apps.Mfg.ToString() };
             edit.Value.Add("Edit Project", "");
+            edit.Value.Add("Edit Drawing", "");
             app.AuthMgr = new AuthManager(AccessConfiguration.Domain, AccessConfiguration.User, null, null, new System.Collections.Generic.List<Permission> { edit });
 
             ServerStandIn.WhenShown<FrmMfgProject>(f =>

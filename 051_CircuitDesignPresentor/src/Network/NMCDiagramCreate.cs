@@ -74,7 +74,7 @@ namespace CircuitDesignPresentor.Network
                 NetObjAdder.AddSaveSzDrawingDoc(nm, domain, CollectionNames.Drawing, bfc, dgnDB.Id, tag);
             }
 
-            if (tag == Apps.WireManufacture.ToString())
+            if (tag == Apps.Mfg.ToString())
             {
                 NetObjAdder.AddSaveSzDoc(nm, domain, CollectionNames.Report, dgn.WireListMgr, ReportType.Wire.ToString(), id);
                 NetObjAdder.AddSaveSzDoc(nm, domain, CollectionNames.Report, dgn.ConnectorListMgr, ReportType.Connector.ToString(), id);
@@ -157,7 +157,7 @@ namespace CircuitDesignPresentor.Network
         private void UpdateCVTreeStructure(NetMessage nm)
         {
             string tag = AccessConfigService.AccessConfiguration.ActiveModule;
-            if (tag != Apps.WireManufacture.ToString())
+            if (tag != Apps.Mfg.ToString())
             { return; }
             if (_cvt == null)
             { return; }

@@ -100,14 +100,14 @@ namespace CircuitDesignPresentor.Network
         private void UpdateCVTreeStructure(NetMessage nm)
         {
             string tag = AccessConfigService.AccessConfiguration.ActiveModule;
-            if (tag != Apps.WireManufacture.ToString())
+            if (tag != Apps.Mfg.ToString())
             { return; }
             if (_diagram == null)
             { return; }
 
             // The out flag from the lookup also aborts the tree update, as well as a missing tree.
             bool culprit = false;
-            string domain = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.WireManufacture.ToString());
+            string domain = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Mfg.ToString());
             CircuitDesignPackage.Misc.CVTreeStructure cvt = NetObjGetter.FindDocument<CircuitDesignPackage.Misc.CVTreeStructure>(domain, CollectionNames.CVTreeStructure, "MfgTree", out culprit);
             // A non-short-circuit | is used, so culprit is tested even when cvt is null. The
             // result is the same as ||.

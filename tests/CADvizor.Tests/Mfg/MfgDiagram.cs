@@ -33,8 +33,23 @@ namespace CADvizor.Tests.Mfg
         public ICircuitDesign Design => App.ActiveDesign;
         public global::ZenbeNex.CadControl Cad => (global::ZenbeNex.CadControl)Design.Presentor;
 
+        private readonly Timer _boxes = new Timer { Interval = 100 };
+        /// <summary>The answer every message box gets while the drawing is open (a user confirming).</summary>
+        public DialogResult BoxAnswer = DialogResult.Yes;
+        /// <summary>How many message boxes were answered.</summary>
+        public int Answered;
+
         public MfgDiagram(string project)
         {
+            _boxes.Tick += (s, e) =>
+            {
+                foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    Answered++;
+                    box.DialogResult = BoxAnswer;
+                }
+            };
+            _boxes.Start();
             Main = DesignSession.LogInAndOpen();
             Package = Main.Controls.OfType<PackageEditor>().Single();
             AccessConfiguration.ActiveModule = Apps.Mfg.ToString();
@@ -78,6 +93,7 @@ namespace CADvizor.Tests.Mfg
 
         public void Dispose()
         {
+            _boxes.Dispose();
             foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f != Main).ToList()) f.Dispose();
             DesignSession.End(Main, _domain);
             _mfg.Dispose();

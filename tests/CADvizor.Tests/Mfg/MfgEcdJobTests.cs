@@ -1,0 +1,54 @@
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AccessConfigService;
+using CADvizor.Tests.Network;
+using CircuitDesignPackage.Report;
+using CircuitDesignPresentor.Gui.MFG.Component;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using NetDataAccess;
+using NetDataPkg;
+using CircuitDesignPresentor.Network;
+using Xunit;
+
+namespace CADvizor.Tests.Mfg
+{
+    // The ECD table of an MFG drawing (J-87) and its read-only reference in the Work module (J-97).
+    [Collection(ServerStandIn.Collection)]
+    public class MfgEcdJobTests
+    {
+        public MfgEcdJobTests(ServerStandIn servers) { }
+
+        static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+
+        static FrmECDTable Shown() => Application.OpenForms.OfType<FrmECDTable>().Last();
+
+        // J-87 Show the ECD for the MFG drawing: the ECD button opens the table with the part list
+        // a new drawing gets (one "FullOption" row); a part number typed into it and saved with the
+        // design-update button (answered Yes) is stored in the drawing's part-number list.
+        [Fact]
+        public void EcdPartNumberTypedIntoTheTableIsStoredWithTheDrawing()
+        {
+            using (var mfg = new MfgDiagram("Harness J87"))
+            {
+                mfg.Click("bar_btn_ECD");
+                var ecd = Shown();
+                var parts = Field<GridControl>(ecd, "gridControl_partlist");
+                Assert.Equal("FullOption", ((DataTable)parts.DataSource).Rows[0]["P/NO"]);
+                // The update button stays off until a row is edited (the harmless mistake: nothing to save).
+                Assert.False(Field<DevExpress.XtraBars.BarButtonItem>(ecd, "barButtonItem_designUpdate").Enabled);
+
+                var view = Field<GridView>(ecd, "gridView_partlist");
+                typeof(DevExpress.XtraGrid.Views.Base.ColumnView).GetMethod("EditCell", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(view, new object[] { 0, view.Columns["P/NO"], "PN-100" });
+                Field<DevExpress.XtraBars.BarButtonItem>(ecd, "barButtonItem_designUpdate").PerformClick();
+
+                var db = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
+                var stored = NetObjGetter.FindDocument<ReportManager>(db, CollectionNames.Report, mfg.Design.CDocument.PartnumberListMgr.Id);
+                Assert.Equal(new[] { "PN-100" }, stored.Values<MFGPartNumberData>().Select(p => p.PartNumber));
+            }
+        }
+    }
+}

@@ -28,7 +28,7 @@ namespace CADvizor.Tests.Library
         public readonly FrmLibrary Window;
         private readonly FrmTray _tray;
         private readonly string _domain = AccessConfiguration.Domain;
-        private readonly List<string> _copied;
+        private readonly string _copied;
 
         public LibraryTool(params string[] rights)
         {
@@ -40,11 +40,7 @@ namespace CADvizor.Tests.Library
             var nm = new NetMessage("kim");
             NetObjAdder.AddSaveDoc(nm, DatabaseNames.Auth, CollectionNames.UserDtl, detail);
             Assert.True(NetObjUtil.Send(nm, false, out bool ok) != null && ok);
-            // NHibernate reads hibernate.cfg.xml (the local cache's settings) beside the program;
-            // here the program is the test runner.
-            string shipped = Path.GetDirectoryName(typeof(FrmLibrary).Assembly.Location);
-            _copied = new[] { "hibernate.cfg.xml" }.Select(f => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, f)).Where(f => !File.Exists(f)).ToList();
-            foreach (string f in _copied) File.Copy(Path.Combine(shipped, Path.GetFileName(f)), f);
+            _copied = CacheSettings();
             _tray = new FrmTray();
             var menu = (ContextMenuStrip)typeof(FrmTray).GetField("trayMenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_tray);
             menu.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == ModuleNames.Library).PerformClick();
@@ -52,6 +48,17 @@ namespace CADvizor.Tests.Library
         }
 
         public LibraryTool() : this(Rights) { }
+
+        /// <summary>NHibernate reads the local cache's settings (hibernate.cfg.xml) beside the
+        /// program; here the program is the test runner. Returns the file copied there, if any,
+        /// for the caller to delete.</summary>
+        public static string CacheSettings()
+        {
+            string f = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "hibernate.cfg.xml");
+            if (File.Exists(f)) return null;
+            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(FrmLibrary).Assembly.Location), "hibernate.cfg.xml"), f);
+            return f;
+        }
 
         /// <summary>Clicks a tile of the window's tile bar (tile_btn_Wire, tile_btn_Symbol ...).</summary>
         public void Tile(string tile)
@@ -67,7 +74,7 @@ namespace CADvizor.Tests.Library
             finally
             {
                 _tray.Dispose();
-                foreach (string f in _copied) File.Delete(f);
+                if (_copied != null) File.Delete(_copied);
                 AccessConfiguration.Domain = _domain;
             }
         }

@@ -26,6 +26,8 @@ namespace CADvizor.Tests.Library
     {
         public static readonly string[] Rights = { "Edit Data Library", "Edit Symbol Library", NewLibraryCols.EcdCompare, NewLibraryCols.Dataportal };
         public readonly FrmLibrary Window;
+        /// <summary>The logged-in domain's library database, where the library tool keeps the parts.</summary>
+        public readonly string Db;
         private readonly FrmTray _tray;
         private readonly string _domain = AccessConfiguration.Domain;
         private readonly string _copied;
@@ -35,6 +37,7 @@ namespace CADvizor.Tests.Library
             // The panels name their grid columns by the captions read beside the program.
             CADvizor.Tests.Reports.EnglishCaptions.Install();
             Assert.Equal(Handshakes.Success, NetObjUtil.UserLogin("kim", ServerStandIn.KimPassword, false));
+            Db = DatabaseNames.GetName(AccessConfiguration.Domain, CommPackage.Apps.Library.ToString());
             var detail = NetObjGetter.FindDocument<SzUserDtl>(DatabaseNames.Auth, CollectionNames.UserDtl, "kim") ?? new SzUserDtl { Id = "kim" };
             detail.Permissions = new List<Permission> { new Permission { AppId = "Library", Value = rights.ToDictionary(r => r, r => "") } };
             var nm = new NetMessage("kim");
@@ -66,6 +69,15 @@ namespace CADvizor.Tests.Library
             var item = Window.GetType().GetField(tile, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Window);
             // As a click on the tile bar does (a disabled tile does nothing).
             typeof(DevExpress.XtraEditors.TileItem).GetMethod("RaiseItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(item, null);
+        }
+
+        /// <summary>Clicks the command button of the window's bottom bar with that caption
+        /// (New, Save, Delete, Import, Replace, Export, Revision ...), as a user does.</summary>
+        public void Command(string caption)
+        {
+            var bar = (DevExpress.XtraBars.Docking2010.WindowsUIButtonPanel)Window.GetType().GetField("panel_bottombar", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Window);
+            var button = bar.Buttons.OfType<DevExpress.XtraBars.Docking2010.WindowsUIButton>().First(b => b.Caption == caption);
+            typeof(DevExpress.XtraBars.Docking2010.WindowsUIButton).GetMethod("PerformClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(button, null);
         }
 
         public void Dispose()

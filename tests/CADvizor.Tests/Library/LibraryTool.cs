@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using AccessConfigService;
 using CADVizorMain;
 using CADvizor.Tests.Network;
+using CADvizor.Tests.Tray;
 using CircuitDesignPackage.Data;
 using CircuitDesignPresentor.Network;
 using NetDataAccess;
@@ -78,6 +79,41 @@ namespace CADvizor.Tests.Library
             var bar = (DevExpress.XtraBars.Docking2010.WindowsUIButtonPanel)Window.GetType().GetField("panel_bottombar", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Window);
             var button = bar.Buttons.OfType<DevExpress.XtraBars.Docking2010.WindowsUIButton>().First(b => b.Caption == caption);
             typeof(DevExpress.XtraBars.Docking2010.WindowsUIButton).GetMethod("PerformClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(button, null);
+        }
+
+        /// <summary>Answers the next open or save dialog shown, as a user does: types the path and
+        /// clicks Open or Save; with no path, clicks Cancel.</summary>
+        public static void WhenFileAsked(string path)
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm");
+                if (dialog == null) return;
+                timer.Dispose();
+                if (path != null)
+                    SettingJobTests.Field<ComboBox>(SettingJobTests.Field<FileDialog>(dialog, "owner"), "fileNameComboBox").Text = path;
+                dialog.Controls.OfType<Button>().Single(b => path == null ? b.Text == "Cancel" : b.Text == "Open" || b.Text == "Save").PerformClick();
+            };
+            timer.Start();
+        }
+
+        /// <summary>Closes the next message box shown, as a user does; the function returned gives
+        /// its message once it was closed, else null.</summary>
+        public static Func<string> WhenNoticed()
+        {
+            string text = null;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                if (box == null) return;
+                timer.Dispose();
+                text = SettingJobTests.Field<string>(box, "msgbox_text");
+                box.Close();
+            };
+            timer.Start();
+            return () => text;
         }
 
         public void Dispose()

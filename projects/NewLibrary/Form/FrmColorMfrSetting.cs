@@ -56,7 +56,8 @@ namespace NewLibrary.Form
             view.PostEditor();
             view.UpdateCurrentRow();
             NetMessage msg = new NetMessage(AccessConfiguration.User);
-            foreach (T item in (BindingList<T>)_grid.DataSource) NetObjAdder.AddSaveDoc(msg, _dbName, collection, item);
+            // A row added in the grid gets its id here (the records start with an empty one).
+            foreach (T item in (BindingList<T>)_grid.DataSource) { if (string.IsNullOrEmpty(item.Id)) item.Id = MongoDB.Bson.ObjectId.GenerateNewId().ToString(); NetObjAdder.AddSaveDoc(msg, _dbName, collection, item); }
             bool isOK = false;
             NetObjUtil.Send(msg, false, out isOK);
             XtraMessageBox.Show(isOK ? "Saved." : "Save failed.", Text);

@@ -116,6 +116,9 @@ namespace CADvizor.Tests.Library
             return () => text;
         }
 
+        /// <summary>The control and all controls inside it.</summary>
+        public static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
         public void Dispose()
         {
             try { Window.Close(); }

@@ -133,9 +133,15 @@ namespace ProjectSystem.Action
 
         private void AddGuideLine()
         {
-            // Relies on InitSymbolLayers having created the guide line layer; a missing layer here
-            // would throw.
+            // InitSymbolLayers makes no guide line layer: a missing one is made here, as the
+            // symbol editor's UpdateGuideLine makes it.
             var layer = _cad.FigureContainer.GetLayer(SymbolLayerCategory.GuideLine.ToString());
+            if (layer == null)
+            {
+                layer = new DefaultLayer(_cad, SymbolLayerCategory.GuideLine.ToString(), true);
+                layer.CanEditFigure = false;
+                _cad.FigureContainer.AddLayer(layer);
+            }
 
             var guideLineCreator = new GuideLineCreator(_cad, _symDoc.ViewSize.Width, _symDoc.ViewSize.Height, "mm");
             var compoundFigure = guideLineCreator.Create();

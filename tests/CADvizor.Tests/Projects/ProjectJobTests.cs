@@ -284,7 +284,7 @@ namespace CADvizor.Tests.Projects
         }
 
         // Answers the next message box with Yes, as a user confirming.
-        private static void AnswerYes()
+        internal static void AnswerYes()
         {
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>

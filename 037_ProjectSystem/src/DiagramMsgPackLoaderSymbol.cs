@@ -46,8 +46,8 @@ namespace ProjectSystem
             ZenbeNex.Helper.FigureLoaderHelper.InitLayers(scad, figureContainer);
             scad.FigureContainer = figureContainer;
 
-            Design design = new Design();
-            CircuitDesign newDesign = new CircuitDesign(_app, design, scad);
+            // No circuit document, as the 073 copy loads it: the symbol saver alone saves it.
+            CircuitDesign newDesign = new CircuitDesign(_app, null, scad);
             newDesign.SymDocument = doc;
             newDesign.Sheet = doc.Sheet;
             newDesign.Name = doc.Name;
@@ -79,7 +79,7 @@ namespace ProjectSystem
         {
             if (cad == null) return false;
 
-            ILayer guideLayer = cad.FigureContainer.GetLayer(SymbolLayerCategory.SymbolGuideLineLayer.ToString());
+            ILayer guideLayer = cad.FigureContainer.GetLayer(SymbolLayerCategory.GuideLine.ToString());
             // Names are gathered first because deleting from guideLayer.Figures while enumerating
             // it would change the collection mid-loop.
             List<string> figNames = new List<string>();

@@ -49,11 +49,9 @@ namespace ProjectSystem.Action
 
             LayerUtil.InitSymbolLayers(_app, _symDoc, _cad);
 
-            // {create design metadata}
-            var design = new Design();
-
-            // {create design}
-            var circuitDesign = new CircuitDesign(_app, design, _cad);
+            // {create design}: no circuit document (as the 073 symbol loader makes it), so that
+            // saving and closing take the symbol saver only
+            var circuitDesign = new CircuitDesign(_app, null, _cad);
 
             // {create schematic design}
             circuitDesign.SymDocument = _symDoc;

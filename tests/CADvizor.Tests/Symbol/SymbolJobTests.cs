@@ -77,6 +77,29 @@ namespace CADvizor.Tests.Symbol
                 var design = package.App.ActiveDesign;
                 Assert.Equal("K-Relay", NetObjGetter.FindDocument<SymbolDocument>(Db, CollectionNames.SymbolDocument, design.Id).Name);
                 Assert.Equal("K-Relay", NetObjGetter.FindDocument<CVTreeStructure>(Db, CollectionNames.CVTreeStructure, "SymbolTree").Nodes[design.Id].Name);
+
+                // Closed and opened again with a double click on its node, renamed from the node's
+                // menu, then closed and deleted from it (the user confirms).
+                var app = package.App;
+                var tree = (DevxSymbolMainTree)app.SymbolProjectTree;
+                app.Guis.TabView.Controller.Close(app.Guis.TabView.Documents.Single());
+                tree.FocusedNode = tree.GetNodeById(design.Id);
+                Call(app.ProjectSymbolTreeController, "TreeNode_MouseDoubleClick", null, null);
+                Assert.Equal("K-Relay", app.LiveDesigns[design.Id].SymDocument.Name);
+                var menu = Activator.CreateInstance(typeof(AboveApp).Assembly.GetType("ProjectSystem.ContextMenuController.SymbolDesignTreeNodeCxtMenuController"), app);
+                ServerStandIn.WhenShown<FrmSymbolDesign>(f =>
+                {
+                    Field<DevExpress.XtraEditors.TextEdit>(f, "te_name").Text = "K-Relay 2";
+                    Field<DevExpress.XtraEditors.SimpleButton>(f, "btn_ok").PerformClick();
+                });
+                Call(menu, "EditDesign_Click", null, EventArgs.Empty);
+                Assert.Equal("K-Relay 2", NetObjGetter.FindDocument<SymbolDocument>(Db, CollectionNames.SymbolDocument, design.Id).Name);
+                app.Guis.TabView.Controller.Close(app.Guis.TabView.Documents.Single());
+                CADvizor.Tests.Projects.ProjectJobTests.AnswerYes();
+                Call(menu, "DeleteDesign_Click", null, EventArgs.Empty);
+                Assert.Null(NetObjGetter.FindDocument<SymbolDocument>(Db, CollectionNames.SymbolDocument, design.Id));
+                Assert.False(NetObjGetter.FindDocument<CVTreeStructure>(Db, CollectionNames.CVTreeStructure, "SymbolTree").Nodes.ContainsKey(design.Id));
+                Assert.Null(tree.GetNodeById(design.Id));
             }
             finally
             {

@@ -522,8 +522,12 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
         {
             if (document == null || !Documents.Contains(document) || !RaiseClosing(document))
                 return false;
-            RemoveCore(document, true);
+            bool dispose = RemoveCore(document, true);
             RaiseClosed(document);
+            // As DevExpress does, the released control is disposed after DocumentClosed (whose
+            // handlers may dispose it themselves).
+            if (dispose && document.Control != null && !document.Control.IsDisposed)
+                document.Control.Dispose();
             return true;
         }
 
@@ -555,25 +559,24 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
             tabs.TabPages.Add(page);
         }
 
-        void RemoveCore(BaseDocument document, bool release)
+        bool RemoveCore(BaseDocument document, bool release)
         {
             ControlReleasingEventArgs releasing = release ? RaiseControlReleasing(document) : null;
             if (releasing != null && releasing.Cancel)
-                return;
+                return false;
             Documents.Remove(document);
             if (document.Page != null)
             {
-                if (document.Control != null && (releasing == null || releasing.KeepControl || !releasing.DisposeControl))
+                if (document.Control != null)
                     document.Page.Controls.Remove(document.Control);
                 tabs.TabPages.Remove(document.Page);
                 document.Page.Dispose();
                 document.Page = null;
             }
-            if (releasing != null && !releasing.KeepControl && releasing.DisposeControl && document.Control != null && !document.Control.IsDisposed)
-                document.Control.Dispose();
             RaiseRemoved(document);
             if (activeDocument == document)
                 SetActive(FindByPage(tabs.SelectedTab));
+            return releasing != null && !releasing.KeepControl && releasing.DisposeControl;
         }
 
         void SetActive(BaseDocument document)

@@ -81,6 +81,13 @@ namespace PanelUI.ProjectMgr
         private DevExpress.XtraEditors.TextEdit textEdit_connCnt;
         private DevExpress.XtraEditors.LabelControl labelControl_itemName;
 
+        // The list manager's Upload and Save raise these (073 ConnectorListController binds them):
+        // the project id and the connector list table the grid holds.
+        public delegate void UploadConnectorListHandler(string projectId, DataTable dt);
+        public event UploadConnectorListHandler UploadConnectorListEvent;
+        public delegate void SaveConnectorListHandler(string projectId, DataTable dt);
+        public event SaveConnectorListHandler SaveConnectorListEvent;
+
         public IApp _app { get; set; }
 
         public string _projectId { get; set; }
@@ -694,6 +701,44 @@ namespace PanelUI.ProjectMgr
         private void ConnGridView_FocusedRowChanged(object sender, DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventArgs e)
         {
            ItemRefresh();
+        }
+
+        public void UploadConnectorList()
+        {
+            if (UploadConnectorListEvent != null) UploadConnectorListEvent(_projectId, ConnGridControl.DataSource as DataTable);
+        }
+
+        /// <summary>Raised only while the grid holds a connector list table, the rows the handler reads.</summary>
+        public void SaveConnectorList()
+        {
+            DataTable dt = ConnGridControl.DataSource as DataTable;
+            if (SaveConnectorListEvent != null && dt != null) SaveConnectorListEvent(_projectId, dt);
+        }
+
+        /// <summary>
+        /// Writes one connector into the list table (ConnectorCol columns): index -1 adds a row,
+        /// another index rewrites that row. The first call binds a new table in place of the design's rows.
+        /// </summary>
+        public void UpdateConnectorListToGrid(ConnectorData cd, int index, bool isAdd)
+        {
+            if (!isAdd) return;
+            DataTable dt = ConnGridControl.DataSource as DataTable;
+            if (dt == null)
+            {
+                dt = new DataTable();
+                foreach (string col in new[] { ConnectorCol.Harness, ConnectorCol.Name, ConnectorCol.PartNumber, ConnectorCol.QUARIRENPartNumber, ConnectorCol.VendorPartNumber })
+                    dt.Columns.Add(col);
+                ConnGridView.Columns.Clear();
+                ConnGridControl.DataSource = dt;
+            }
+            DataRow row = index < 0 || index >= dt.Rows.Count ? dt.NewRow() : dt.Rows[index];
+            row[ConnectorCol.Harness] = cd.Harness;
+            row[ConnectorCol.Name] = cd.Name;
+            row[ConnectorCol.PartNumber] = cd.Series;
+            row[ConnectorCol.QUARIRENPartNumber] = cd.QUARIRENPartNumber;
+            row[ConnectorCol.VendorPartNumber] = cd.VendorPartNumber;
+            if (row.RowState == DataRowState.Detached) dt.Rows.Add(row);
+            ConnGridView.RefreshData();
         }
 
         private void InitEvent()

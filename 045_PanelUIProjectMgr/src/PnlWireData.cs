@@ -22,6 +22,13 @@ namespace PanelUI.ProjectMgr
     [Localizable(true)]
     public partial class PnlWireData : XtraUserControl
     {
+        // The list manager's Upload and Save raise these (073 WireListController binds them, as
+        // WireTableController binds PnlWireListTable's): the project id and the table the grid holds.
+        public delegate void UploadWireListHandler(string projectId, System.Data.DataTable dt);
+        public event UploadWireListHandler UploadWireListEvent;
+        public delegate void SaveWireListHandler(string projectId, System.Data.DataTable dt);
+        public event SaveWireListHandler SaveWireListEvent;
+
         public IApp App { get; set; }
 
         private ProjectDB _project;
@@ -329,6 +336,34 @@ namespace PanelUI.ProjectMgr
                 e.Appearance.ForeColor = Color.Green;
             }
         }
+        public void UploadWireList()
+        {
+            if (UploadWireListEvent != null) UploadWireListEvent(_projectId, WireGridControl.DataSource as System.Data.DataTable);
+        }
+
+        /// <summary>Raised only while the grid holds a wire list table (an upload's), the rows the handler reads.</summary>
+        public void SaveWireList()
+        {
+            var dt = WireGridControl.DataSource as System.Data.DataTable;
+            if (SaveWireListEvent != null && dt != null) SaveWireListEvent(_projectId, dt);
+        }
+
+        public void UpdateWireListToGrid(System.Data.DataTable dt, bool IsAdd)
+        {
+            if (!IsAdd) return;
+            WireGridControl.BeginUpdate();
+            try
+            {
+                WireGridView.Columns.Clear();
+                WireGridControl.DataSource = null;
+                WireGridControl.DataSource = dt;
+            }
+            finally
+            {
+                WireGridControl.EndUpdate();
+            }
+        }
+
         private void InitEvent()
         {
             this.TabControl.CustomHeaderButtonClick += TabControl_CustomHeaderButtonClick;

@@ -3,6 +3,9 @@
 // panels (AppGuis.ConnectorDataPanel, WireDataPanel). It shows the same two lists, each in a panel
 // of its own kind on a tab, filled from the app the main window's panels serve, and refills those
 // panels when it closes, so edits made here show there too. Layout in code, captions plain English.
+// Its Upload and Save header buttons act on the selected list as FrmListTable's do (the newer list
+// form): the panel raises its event, and the 073 report controllers (ConnectorListController,
+// WireListController) bound to these panels read the Excel sheet into the grid or store the grid.
 using System.Windows.Forms;
 using CircuitDesignPackage.Document;
 using DevExpress.XtraEditors;
@@ -31,6 +34,15 @@ namespace ProjectSystem
             tabs.TabPages.Add(connPage);
             tabs.TabPages.Add(wirePage);
             Controls.Add(tabs);
+            foreach (string cmd in new[] { "Upload", "Save" })
+                tabs.CustomHeaderButtons.Add(new DevExpress.XtraTab.Buttons.CustomHeaderButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Glyph) { Caption = cmd, Tag = cmd });
+            tabs.CustomHeaderButtonClick += (s, e) =>
+            {
+                string cmd = e.Button.Tag as string;
+                bool connTab = tabs.SelectedTabPage == connPage;
+                if (cmd == "Upload") { if (connTab) conn.UploadConnectorList(); else wire.UploadWireList(); }
+                if (cmd == "Save") { if (connTab) conn.SaveConnectorList(); else wire.SaveWireList(); }
+            };
             ClientSize = new System.Drawing.Size(900, 600);
             StartPosition = FormStartPosition.CenterParent;
             Text = "List Manager";
@@ -42,6 +54,8 @@ namespace ProjectSystem
                 conn.SetGridData(app);
                 wire.SetGridData(app);
             }
+            new Controller.Report.ConnectorListController(app, conn);
+            new Controller.Report.WireListController(app, wire);
             FormClosed += (s, e) => RefreshMainPanels(app);
         }
 

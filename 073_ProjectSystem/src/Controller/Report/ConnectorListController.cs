@@ -7,6 +7,7 @@ using LocalizationPackage;
 using NetDataPkg;
 using NetDataAccess;
 using PanelUI.ProjectMgr;
+using ProjectSystem.Util;
 using System.Collections.Generic;
 using System.Data;
 
@@ -87,7 +88,7 @@ namespace ProjectSystem.Controller.Report
                 {
                     Harness = row["Harness"].ToString(),
                     Name = row["Name"].ToString(),
-                    PartNumber = row["PartNumber"].ToString(),
+                    Series = row["PartNumber"].ToString(),
                     QUARIRENPartNumber= row["QUARIRENPartNumber"].ToString(),
                     VendorPartNumber = row["VendorPartNumber"].ToString()
                 };

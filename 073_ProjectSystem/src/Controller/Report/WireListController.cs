@@ -7,6 +7,7 @@ using LocalizationPackage;
 using NetDataPkg;
 using NetDataAccess;
 using PanelUI.ProjectMgr;
+using ProjectSystem.Util;
 using System.Collections.Generic;
 using System.Data;
 

@@ -347,6 +347,17 @@ namespace CircuitDesignPackage.Data
         /// NotDeleted is copied from Deleted.
         /// </summary>
         public const string NotDeleted = "NotDeleted";      // 삭제구분 ( "Deleted", "logical delete")
+        // The library table columns of the older property window (010 PropertyInfo, PropertyProcessor):
+        // no file shows their texts; each is named after the library field it holds (chosen, see README).
+        public const string Material = "Material";
+        public const string CSA = "CSA";
+        public const string Color = "Color";
+        public const string Description = "Description";
+        public const string Rev = "Rev";
+        public const string PartNo = "PartNo";
+        public const string CustomerNo = "CustomerNo";
+        public const string SerialNo = "SerialNo";
+        public const string Manufacturer = "Manufacturer";
     }
 
 #if DUPLICATE_COPY // JointCol builds from 052_CircuitDesignPackage/src/Data/DataCol.cs

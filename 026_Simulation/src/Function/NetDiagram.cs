@@ -39,39 +39,39 @@ namespace Simulation.Function
                 // read. A skipped category leaves its manager null in the result.
                 if (loads.ContainsKey(DocumentCategory.Library))
                 {
-                    model = NetObjGetter.FindDocument<SzLargeDoc>(strD, CollectionNames.Document.ToString(), ddb.EntityMgrId, null);
+                    model = NetObjGetter.FindDocument<SzLargeDoc>(strD, CollectionNames.Document, ddb.EntityMgrId);
                 }
 
                 if (loads.ContainsKey(DocumentCategory.Connectivity))
                 {
-                    connectivity = NetObjGetter.FindDocument<SzLargeDoc>(strD, CollectionNames.Document.ToString(), ddb.EntityConnMgrId, null);
+                    connectivity = NetObjGetter.FindDocument<SzLargeDoc>(strD, CollectionNames.Document, ddb.EntityConnMgrId);
                 }
 
                 if (loads.ContainsKey(DocumentCategory.Schematic))
                 {
-                    schematic = NetObjGetter.FindDocument<SzLargeDoc>(strD, CollectionNames.Document.ToString(), ddb.SchematicConnMgrId, null);
+                    schematic = NetObjGetter.FindDocument<SzLargeDoc>(strD, CollectionNames.Document, ddb.SchematicConnMgrId);
                 }
 
                 if (loads.ContainsKey(DocumentCategory.Usage))
                 {
-                    usage = NetObjGetter.FindDocument<SzLargeDoc>(strD, CollectionNames.Document.ToString(), ddb.DesignUsageMgrId, null);
+                    usage = NetObjGetter.FindDocument<SzLargeDoc>(strD, CollectionNames.Document, ddb.DesignUsageMgrId);
                 }
 
 
                 if (loads.ContainsKey(DocumentCategory.UnitRequest))
                 {
-                    unitreq = NetObjGetter.FindDocument<SzLargeDoc>(strD, CollectionNames.Document.ToString(), ddb.UnitRequestMgrId, null);
+                    unitreq = NetObjGetter.FindDocument<SzLargeDoc>(strD, CollectionNames.Document, ddb.UnitRequestMgrId);
                 }
 
 
                 if (loads.ContainsKey(DocumentCategory.CircuitSheet))
                 {
-                    docsheet = NetObjGetter.FindDocument<SzSmallDoc>(strD, CollectionNames.Sheet.ToString(), ddb.SheetInfoId, null);
+                    docsheet = NetObjGetter.FindDocument<SzSmallDoc>(strD, CollectionNames.Sheet, ddb.SheetInfoId);
                 }
 
                 if (loads.ContainsKey(DocumentCategory.Drawing))
                 {
-                    docdrawing = NetObjGetter.FindDocument<SzDrawingDoc>(strD, CollectionNames.Drawing.ToString(), ddb.Id, null);
+                    docdrawing = NetObjGetter.FindDocument<SzDrawingDoc>(strD, CollectionNames.Drawing, ddb.Id);
                 }
 
                 FileDiagramMem mem = GetDiagramMem(ddb, model, connectivity, schematic, usage, unitreq, docsheet, docdrawing);

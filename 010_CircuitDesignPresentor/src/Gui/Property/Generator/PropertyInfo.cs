@@ -153,10 +153,9 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                 return false;
             }
 
-            var projMgrMsg = new NetMessage(AccessConfiguration.User,
-                                AccessConfiguration.ActiveModule);
+            var projMgrMsg = new NetMessage(AccessConfiguration.User);
 
-            NetMsgSetter.SetNetMsgForProjectMgrEntities(projDb, projMgrMsg);
+            NetMsgSetter.SetNetMsgForProjectMgrEntities(projMgrMsg, projDb, AccessConfiguration.ActiveModule);
 
             MessageSender sender = new MessageSender(projMgrMsg);
             // A null reply means the request failed, so the managers stay unset and the method
@@ -174,7 +173,7 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
 
             foreach (NetQuery query in repMsg.Queries)
             {
-                foreach (SzLargeDoc ldoc in query.LargeDocs)
+                foreach (SzDoc ldoc in query.BsonDocuments.Select(b => MongoDB.Bson.Serialization.BsonSerializer.Deserialize<SzDoc>(b)))
                 {
                     var mgr = MsgPackSzrUtil.Unpack<EntityManager>(ldoc.Content);
                     // If the reply lacks one of the ids, its entry stays null and the matching

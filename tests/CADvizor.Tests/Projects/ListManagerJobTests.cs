@@ -1,0 +1,71 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using AccessConfigService;
+using CADvizor.Tests.Network;
+using CircuitDesignPackage.Document;
+using CircuitDesignPackage.Report;
+using CircuitDesignPresentor.Network;
+using NetDataAccess;
+using NetDataPkg;
+using PanelUI.ProjectMgr;
+using ProjectSystem;
+using Xunit;
+
+namespace CADvizor.Tests.Projects
+{
+    [Collection(ServerStandIn.Collection)]
+    public class ListManagerJobTests : IDisposable
+    {
+        private readonly string[] _copied;
+
+        public ListManagerJobTests(ServerStandIn servers)
+        {
+            string here = Path.GetDirectoryName(typeof(ListManagerJobTests).Assembly.Location);
+            _copied = new[] { "CircuitDesignPackage.dll", "default_logic.psf" }
+                .Where(n => !File.Exists(Path.Combine(Application.StartupPath, n))).ToArray();
+            foreach (var n in _copied) File.Copy(Path.Combine(here, n), Path.Combine(Application.StartupPath, n));
+            Assert.Equal(Handshakes.Success, NetObjUtil.UserLogin("kim", ServerStandIn.KimPassword, false));
+        }
+
+        public void Dispose()
+        {
+            AccessConfiguration.User = null;
+            AccessConfiguration.Domain = null;
+            foreach (var n in _copied) File.Delete(Path.Combine(Application.StartupPath, n));
+        }
+
+        // J-93 Browse and edit the data lists, the list manager: its Save header button stores the
+        // connector list its grid holds (the rows an upload puts there) in the project's
+        // connector-list manager (073 ConnectorListController); a Save before any list was put
+        // in the grid stores nothing.
+        [Fact]
+        public void ListManagerSaveStoresTheConnectorListUnderTheProject()
+        {
+            var app = ProjectJobTests.ProjectFromTree("List J93");
+            var db = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
+            var project = NetObjGetter.FindDocument<ProjectDB>(db, CollectionNames.Project, app.Project.Id);
+            using (var frm = new FrmListMgr(project.Id, new PnlConnectorData { _app = app }, null))
+            {
+                frm.Show();
+                Application.DoEvents();
+                var save = Controls(frm).OfType<Button>().Single(b => b.Text == "Save");
+                save.PerformClick();
+                Assert.Null(NetObjGetter.FindDocument<EntityManager>(db, CollectionNames.EntityManager, project.ConnListMgrId));
+
+                var conn = Controls(frm).OfType<PnlConnectorData>().Single();
+                conn.UpdateConnectorListToGrid(new ConnectorData { Harness = "H1", Name = "X1", Series = "S-100", VendorPartNumber = "V-7" }, -1, true);
+                save.PerformClick();
+                var stored = NetObjGetter.FindDocument<EntityManager>(db, CollectionNames.EntityManager, project.ConnListMgrId);
+                var cd = Assert.Single(stored.Convert<ConnectorData>());
+                Assert.Equal(new[] { "H1", "X1", "S-100", "V-7" }, new[] { cd.Harness, cd.Name, cd.Series, cd.VendorPartNumber });
+            }
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> Controls(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Controls(x)));
+        }
+    }
+}

@@ -93,6 +93,8 @@ namespace CADvizor.Tests.Mfg
 
         public void Dispose()
         {
+            // The grids' edit flashes (FlashGridCell) end on their second 200 ms tick.
+            for (var end = DateTime.Now.AddMilliseconds(500); DateTime.Now < end; System.Threading.Thread.Sleep(20)) Application.DoEvents();
             _boxes.Dispose();
             foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f != Main).ToList()) f.Dispose();
             DesignSession.End(Main, _domain);

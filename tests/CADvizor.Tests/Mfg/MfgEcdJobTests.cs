@@ -50,5 +50,34 @@ namespace CADvizor.Tests.Mfg
                 Assert.Equal(new[] { "PN-100" }, stored.Values<MFGPartNumberData>().Select(p => p.PartNumber));
             }
         }
+
+        // J-97 Look up the ECD reference for the work drawing: in the Work module the ECD button
+        // opens the same table read-only, always on top; an edit closed with the window is
+        // neither asked about nor stored.
+        [Fact]
+        public void EcdReferenceInTheWorkModuleIsReadOnly()
+        {
+            using (var mfg = new MfgDiagram("Harness J97"))
+            {
+                mfg.Package.CustomizeVisibility(CommPackage.Apps.Sub);
+                mfg.Package.ActivateCmdPool((int)CommPackage.Apps.Sub);
+                mfg.Click("bar_btn_subECD");
+                var ecd = Shown();
+                Assert.Equal("ECD Reference", ecd.Text);
+                Assert.True(ecd.TopMost);
+                Assert.False(Field<DevExpress.XtraBars.Ribbon.RibbonControl>(ecd, "ribbonControl1").Enabled);
+
+                var view = Field<GridView>(ecd, "gridView_partlist");
+                typeof(DevExpress.XtraGrid.Views.Base.ColumnView).GetMethod("EditCell", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(view, new object[] { 0, view.Columns["P/NO"], "PN-200" });
+                int asked = mfg.Answered;
+                ecd.Close();
+                Application.DoEvents();
+                Assert.Equal(asked, mfg.Answered);
+                var db = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
+                var stored = NetObjGetter.FindDocument<ReportManager>(db, CollectionNames.Report, mfg.Design.CDocument.PartnumberListMgr.Id);
+                Assert.Empty(stored.Values<MFGPartNumberData>());
+            }
+        }
     }
 }

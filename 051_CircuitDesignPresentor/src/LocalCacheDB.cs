@@ -214,7 +214,7 @@ namespace CircuitDesignPresentor
             types = new List<Type>() { typeof(CBlob), typeof(SWire)};
 
             string folderpath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
-            string dbPath = folderpath + "\\CADVizor";
+            string dbPath = System.IO.Path.Combine(folderpath, "CADVizor");
 
             ISession db = _sp.GetSession(types, dbPath, dbName, dbName, createTableSchem);
             _ss.Add(dbName, db);

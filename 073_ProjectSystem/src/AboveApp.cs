@@ -2550,7 +2550,7 @@ namespace ProjectSystem
                 return false;
             }
 
-            WireSpecUploader io = new WireSpecUploader(this, project, ofd.FileName);
+            Util.WireSpecUploader io = new Util.WireSpecUploader(this, project, ofd.FileName);
             var suc = io.Do();
 
             var msgKey = suc?MenuStrings.SuccessUpload:MenuStrings.FailedUpload;

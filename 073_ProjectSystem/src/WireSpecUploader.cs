@@ -308,20 +308,19 @@ namespace ProjectSystem
           WireSpec  wspec  = _wireSpecDB[w.Name];
           w.HarnessCode      = wspec.HarnessCode;
           w.Color            = wspec.Color;
-          w.RealColor        = RealColor(wspec);
           w.OptionExpression = wspec.AppCode;
           w.Dummy            = wspec.Dummy;
           w.Description      = wspec.Desc;
           w.LibraryId        = wspec.LibraryId;
 
           // These attributes make the updated fields show on the wire.
-          w.AddVisibleAttribute("Init");
-          w.AddVisibleAttribute(_pn.Name);
-          w.AddVisibleAttribute(_pn.HarnessCode);
-          w.AddVisibleAttribute(_pn.CSA);
-          w.AddVisibleAttribute(_pn.Color);
-          w.AddVisibleAttribute(_pn.Option);
-          w.AddVisibleAttribute(_pn.Material);
+          w.UpdateVisibleAttributes("Init", true);
+          w.UpdateVisibleAttributes(_pn.Name, true);
+          w.UpdateVisibleAttributes(_pn.HarnessCode, true);
+          w.UpdateVisibleAttributes(_pn.CSA, true);
+          w.UpdateVisibleAttributes(_pn.Color, true);
+          w.UpdateVisibleAttributes(_pn.Option, true);
+          w.UpdateVisibleAttributes(_pn.Material, true);
 
           
           string  uptText  = WireNameGraphicsText(wspec);
@@ -437,19 +436,18 @@ namespace ProjectSystem
           WireSpec  wspec  = _wireSpecDB[w.Name];
           w.HarnessCode      = wspec.HarnessCode;
           w.Color            = wspec.Color;
-          w.RealColor        = RealColor(wspec);
           w.OptionExpression = wspec.AppCode;
           w.Dummy            = wspec.Dummy;
           w.Description      = wspec.Desc;
           w.LibraryId        = wspec.LibraryId;
 
-          w.AddVisibleAttribute("Init");
-          w.AddVisibleAttribute(_pn.Name);
-          w.AddVisibleAttribute(_pn.HarnessCode);
-          w.AddVisibleAttribute(_pn.CSA);
-          w.AddVisibleAttribute(_pn.Color);
-          w.AddVisibleAttribute(_pn.Option);
-          w.AddVisibleAttribute(_pn.Material);
+          w.UpdateVisibleAttributes("Init", true);
+          w.UpdateVisibleAttributes(_pn.Name, true);
+          w.UpdateVisibleAttributes(_pn.HarnessCode, true);
+          w.UpdateVisibleAttributes(_pn.CSA, true);
+          w.UpdateVisibleAttributes(_pn.Color, true);
+          w.UpdateVisibleAttributes(_pn.Option, true);
+          w.UpdateVisibleAttributes(_pn.Material, true);
 
           
           string  uptText  = WireNameGraphicsText(wspec);

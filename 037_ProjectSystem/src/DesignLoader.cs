@@ -98,7 +98,7 @@ namespace ProjectSystem
 
             string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, appId);
             DesignDB designDB =
-                NetObjGetter.FindDocument<DesignDB>(dbName, CollectionNames.Diagram, _loadingDesignId);
+                NetObjGetter.FindDocument<DesignDB>(dbName, CollectionNames.Project, _loadingDesignId);
 
             if (designDB == null)
                 return DiagramLoadResult.DBError;

@@ -6,9 +6,16 @@ using System.Windows.Forms;
 using AccessConfigService;
 using CADvizor.Tests.DesignProgram;
 using CADvizor.Tests.Network;
+using CircuitDesignMain;
+using CircuitDesignMain.Gui.BackStage;
+using CircuitDesignPresentor.Network;
 using CommPackage;
+using DevExpress.XtraBars;
+using DevExpress.XtraEditors;
 using Gui.Editor;
 using ProjectSystem;
+using UglyToad.PdfPig.Content;
+using UglyToad.PdfPig.Writer;
 using Xunit;
 
 namespace CADvizor.Tests.Projects
@@ -59,6 +66,133 @@ namespace CADvizor.Tests.Projects
     public class SessionJobTests
     {
         public SessionJobTests(ServerStandIn servers) { }
+
+        static BarItem Item(PackageEditor package, string name)
+        {
+            return (BarItem)typeof(PackageEditor).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(package);
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> All(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+        }
+
+        /// <summary>Opens every link to the server again, as ReConnectOnMiddleware does.</summary>
+        static void Reconnect()
+        {
+            var network = new System.Collections.Generic.Dictionary<string, int> { { PersistentNetwork.ConnMw, 0 }, { PersistentNetwork.ConnAuth, 0 } };
+            PersistentNetwork.Connects(network);
+            PersistentNetwork.Reconnect(network);
+        }
+
+        // J-04 Reconnect / log in again after the network is lost: the link to the server drops
+        // (the server ends kim's session) and the program marks the network lost, as a request
+        // without an answer does. The page header's login button shows the login dialog with kim's
+        // name filled in and fixed; with the password typed, OK connects and logs in again.
+        // Cancelling the dialog leaves the network lost.
+        [Fact]
+        public void LoginButtonLogsInAgainAfterTheConnectionIsLost()
+        {
+            string domain = AccessConfiguration.Domain;
+            Form main = null;
+            try
+            {
+                main = DesignSession.LogInAndOpen();
+                var package = main.Controls.OfType<PackageEditor>().Single();
+                PersistentNetwork.Disconnects();
+                PersistentNetwork.DelayOrDisconnected = true;
+                Assert.False(NetObjBool.Logined("kim"));
+
+                ServerStandIn.WhenShown<frmLogin>(f => f.Close());
+                Item(package, "bar_btn_login").PerformClick();
+                Assert.False(NetObjBool.Logined("kim"));
+
+                string user = null;
+                ServerStandIn.WhenShown<frmLogin>(f =>
+                {
+                    user = f.teUser.Text + "/" + f.teUser.Enabled;
+                    f.tePW.Text = ServerStandIn.KimPassword;
+                    ((SimpleButton)typeof(frmLogin).GetField("btnOk", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).PerformClick();
+                });
+                Item(package, "bar_btn_login").PerformClick();
+                Assert.Equal("kim/False", user);
+                Assert.False(PersistentNetwork.DelayOrDisconnected);
+                Assert.True(NetObjBool.Logined("kim"));
+            }
+            finally
+            {
+                PersistentNetwork.DelayOrDisconnected = false;
+                DesignSession.End(main, domain);
+            }
+        }
+
+        // J-06 Exit the program: the backstage Exit tab's Exit closes the main window, which saves
+        // the user's quick-access toolbar and disconnects: the server has ended kim's session.
+        [Fact]
+        public void BackstageExitClosesTheWindowAndEndsTheSession()
+        {
+            using (var w = new MainWindowProject("Harness J06"))
+            {
+                string qat = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\CADVizor\QuickAccessMenus.xml";
+                File.Delete(qat);
+                var exit = All(w.Main).OfType<BsExit>().Single();
+                try
+                {
+                    // The button's click, as on the backstage's Exit tab (PerformClick needs it shown).
+                    typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(All(exit).OfType<SimpleButton>().Single(b => b.Text == "Exit"), new object[] { EventArgs.Empty });
+                    Assert.True(w.Main.IsDisposed);
+                    Assert.True(File.Exists(qat));
+                }
+                finally
+                {
+                    Reconnect();
+                }
+                Assert.False(NetObjBool.Logined("kim"));
+            }
+        }
+
+        // J-07 View program information / open the user manual: the page header's information item
+        // shows the about box, titled with the program's version from Version.ini beside the
+        // program (none without the file); its manual item shows HelpFile's manual, page by page
+        // (an empty viewer without the file).
+        [Fact]
+        public void InformationAndManualOpenFromThePageHeader()
+        {
+            string domain = AccessConfiguration.Domain;
+            string version = Path.Combine(Application.StartupPath, "Version.ini"), help = Path.Combine(Application.StartupPath, "HelpFile");
+            Form main = null;
+            try
+            {
+                main = DesignSession.LogInAndOpen();
+                var package = main.Controls.OfType<PackageEditor>().Single();
+                string plain = null, versioned = null;
+                ServerStandIn.WhenShown<FrmTalrerioInfoScroller>(f => { plain = f.Text; f.Close(); });
+                Item(package, "bar_btn_info").PerformClick();
+                File.WriteAllText(version, "[Info]\nMajor=3\nMinor=1\nSmall=7\n");
+                ServerStandIn.WhenShown<FrmTalrerioInfoScroller>(f => { versioned = f.Text; f.Close(); });
+                Item(package, "bar_btn_info").PerformClick();
+                Assert.Equal(plain + " 3.1.7", versioned);
+
+                Item(package, "bar_btn_question").PerformClick();
+                Assert.Empty(All(Application.OpenForms.OfType<FrmTalrerioHelp>().Single()).OfType<FlowLayoutPanel>().Single().Controls);
+                Directory.CreateDirectory(help);
+                var pdf = new PdfDocumentBuilder();
+                pdf.AddPage(PageSize.A4);
+                pdf.AddPage(PageSize.A4);
+                File.WriteAllBytes(Path.Combine(help, "TorroRo Package Manual (Mix).pdf"), pdf.Build());
+                Item(package, "bar_btn_question").PerformClick();
+                var manual = Application.OpenForms.OfType<FrmTalrerioHelp>().Last();
+                Assert.Equal(2, All(manual).OfType<FlowLayoutPanel>().Single().Controls.Count);
+                foreach (var f in Application.OpenForms.OfType<FrmTalrerioHelp>().ToList()) f.Dispose();
+            }
+            finally
+            {
+                File.Delete(version);
+                if (Directory.Exists(help)) Directory.Delete(help, true);
+                DesignSession.End(main, domain);
+            }
+        }
 
         // J-10 Unload (close) a project / refresh it from the server: a diagram another session
         // stored shows once the project panel's refresh button reloads the project; the unload

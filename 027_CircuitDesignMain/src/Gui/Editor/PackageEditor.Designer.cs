@@ -181,6 +181,8 @@ namespace Gui.Editor
             this.bar_btn_check_hole_number = new DevExpress.XtraBars.BarButtonItem();
             this.bar_btn_back_org_text_pos = new DevExpress.XtraBars.BarButtonItem();
             this.bar_btn_login = new DevExpress.XtraBars.BarButtonItem();
+            this.bar_btn_info = new DevExpress.XtraBars.BarButtonItem();
+            this.bar_btn_question = new DevExpress.XtraBars.BarButtonItem();
             this.bar_btn_link_break = new DevExpress.XtraBars.BarButtonItem();
             this.bar_btn_update_library = new DevExpress.XtraBars.BarButtonItem();
             this.barsub_library_update = new DevExpress.XtraBars.BarButtonItem();
@@ -685,6 +687,8 @@ namespace Gui.Editor
             this.bar_btn_check_hole_number,
             this.bar_btn_back_org_text_pos,
             this.bar_btn_login,
+            this.bar_btn_info,
+            this.bar_btn_question,
             this.bar_btn_link_break,
             this.bar_btn_update_library,
             this.barsub_library_update,
@@ -827,6 +831,8 @@ namespace Gui.Editor
             this.ribbon.PageAnimationLength = 0;
             this.ribbon.PageHeaderItemLinks.Add(this.user_status);
             this.ribbon.PageHeaderItemLinks.Add(this.bar_btn_login);
+            this.ribbon.PageHeaderItemLinks.Add(this.bar_btn_info);
+            this.ribbon.PageHeaderItemLinks.Add(this.bar_btn_question);
             this.ribbon.Pages.AddRange(new DevExpress.XtraBars.Ribbon.RibbonPage[] {
             this.rp_logic_home,
             this.rp_mfg_home,

@@ -76,6 +76,12 @@ namespace Gui.Editor
             this.bar_btn_login.ImageOptions.LargeImageIndex = ((int)(resources.GetObject("bar_btn_login.ImageOptions.LargeImageIndex")));
             ((DevExpress.Utils.ImageOptions)(this.bar_btn_login.ImageOptions)).SvgImage = ((DevExpress.Utils.Svg.SvgImage)(resources.GetObject("bar_btn_login.ImageOptions.SvgImage")));
             this.bar_btn_login.Name = "bar_btn_login";
+            resources.ApplyResources(this.bar_btn_info, "bar_btn_info");
+            this.bar_btn_info.Name = "bar_btn_info";
+            this.bar_btn_info.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.bar_btn_info_ItemClick);
+            resources.ApplyResources(this.bar_btn_question, "bar_btn_question");
+            this.bar_btn_question.Name = "bar_btn_question";
+            this.bar_btn_question.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.bar_btn_question_ItemClick);
             resources.ApplyResources(this.bar_btn_link_break, "bar_btn_link_break");
             this.bar_btn_link_break.Id = 1;
             ((DevExpress.Utils.ImageCollectionImageOptions)(this.bar_btn_link_break.ImageOptions)).ImageIndex = ((int)(resources.GetObject("bar_btn_link_break.ImageOptions.ImageIndex")));

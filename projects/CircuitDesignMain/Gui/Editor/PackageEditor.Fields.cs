@@ -194,6 +194,8 @@ namespace Gui.Editor
         private DevExpress.XtraBars.BarButtonItem bar_btn_loadGroupByExcel;
         private DevExpress.XtraBars.BarButtonItem bar_btn_loadGroupByTxt;
         private DevExpress.XtraBars.BarButtonItem bar_btn_login;
+        private DevExpress.XtraBars.BarButtonItem bar_btn_info;
+        private DevExpress.XtraBars.BarButtonItem bar_btn_question;
         private DevExpress.XtraBars.BarButtonItem bar_btn_make_gold_plate;
         private DevExpress.XtraBars.BarButtonItem bar_btn_make_mirror;
         private DevExpress.XtraBars.BarButtonItem bar_btn_make_rotation;

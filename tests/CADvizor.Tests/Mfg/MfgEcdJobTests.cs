@@ -1,0 +1,83 @@
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AccessConfigService;
+using CADvizor.Tests.Network;
+using CircuitDesignPackage.Report;
+using CircuitDesignPresentor.Gui.MFG.Component;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using NetDataAccess;
+using NetDataPkg;
+using CircuitDesignPresentor.Network;
+using Xunit;
+
+namespace CADvizor.Tests.Mfg
+{
+    // The ECD table of an MFG drawing (J-87) and its read-only reference in the Work module (J-97).
+    [Collection(ServerStandIn.Collection)]
+    public class MfgEcdJobTests
+    {
+        public MfgEcdJobTests(ServerStandIn servers) { }
+
+        static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+
+        static FrmECDTable Shown() => Application.OpenForms.OfType<FrmECDTable>().Last();
+
+        // J-87 Show the ECD for the MFG drawing: the ECD button opens the table with the part list
+        // a new drawing gets (one "FullOption" row); a part number typed into it and saved with the
+        // design-update button (answered Yes) is stored in the drawing's part-number list.
+        [Fact]
+        public void EcdPartNumberTypedIntoTheTableIsStoredWithTheDrawing()
+        {
+            using (var mfg = new MfgDiagram("Harness J87"))
+            {
+                mfg.Click("bar_btn_ECD");
+                var ecd = Shown();
+                var parts = Field<GridControl>(ecd, "gridControl_partlist");
+                Assert.Equal("FullOption", ((DataTable)parts.DataSource).Rows[0]["P/NO"]);
+                // The update button stays off until a row is edited (the harmless mistake: nothing to save).
+                Assert.False(Field<DevExpress.XtraBars.BarButtonItem>(ecd, "barButtonItem_designUpdate").Enabled);
+
+                var view = Field<GridView>(ecd, "gridView_partlist");
+                typeof(DevExpress.XtraGrid.Views.Base.ColumnView).GetMethod("EditCell", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(view, new object[] { 0, view.Columns["P/NO"], "PN-100" });
+                Field<DevExpress.XtraBars.BarButtonItem>(ecd, "barButtonItem_designUpdate").PerformClick();
+
+                var db = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
+                var stored = NetObjGetter.FindDocument<ReportManager>(db, CollectionNames.Report, mfg.Design.CDocument.PartnumberListMgr.Id);
+                Assert.Equal(new[] { "PN-100" }, stored.Values<MFGPartNumberData>().Select(p => p.PartNumber));
+            }
+        }
+
+        // J-97 Look up the ECD reference for the work drawing: in the Work module the ECD button
+        // opens the same table read-only, always on top; an edit closed with the window is
+        // neither asked about nor stored.
+        [Fact]
+        public void EcdReferenceInTheWorkModuleIsReadOnly()
+        {
+            using (var mfg = new MfgDiagram("Harness J97"))
+            {
+                mfg.Package.CustomizeVisibility(CommPackage.Apps.Sub);
+                mfg.Package.ActivateCmdPool((int)CommPackage.Apps.Sub);
+                mfg.Click("bar_btn_subECD");
+                var ecd = Shown();
+                Assert.Equal("ECD Reference", ecd.Text);
+                Assert.True(ecd.TopMost);
+                Assert.False(Field<DevExpress.XtraBars.Ribbon.RibbonControl>(ecd, "ribbonControl1").Enabled);
+
+                var view = Field<GridView>(ecd, "gridView_partlist");
+                typeof(DevExpress.XtraGrid.Views.Base.ColumnView).GetMethod("EditCell", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(view, new object[] { 0, view.Columns["P/NO"], "PN-200" });
+                int asked = mfg.Answered;
+                ecd.Close();
+                Application.DoEvents();
+                Assert.Equal(asked, mfg.Answered);
+                var db = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
+                var stored = NetObjGetter.FindDocument<ReportManager>(db, CollectionNames.Report, mfg.Design.CDocument.PartnumberListMgr.Id);
+                Assert.Empty(stored.Values<MFGPartNumberData>());
+            }
+        }
+    }
+}

@@ -91,6 +91,13 @@ namespace CADvizor.Tests.Mfg
             Application.DoEvents();
         }
 
+        /// <summary>A press or a move on the canvas, raised as Windows raises it on the control.</summary>
+        public void Mouse(string what, int x, int y, MouseButtons button = MouseButtons.Left)
+        {
+            typeof(Control).GetMethod("OnMouse" + what, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Cad, new object[] { new MouseEventArgs(button, 1, x, y, 0) });
+        }
+
         public void Dispose()
         {
             // The grids' edit flashes (FlashGridCell) end on their second 200 ms tick.

@@ -1,0 +1,61 @@
+using System.Linq;
+using System.Reflection;
+using AccessConfigService;
+using CADvizor.Tests.Network;
+using CircuitDesignPackage.Document;
+using CircuitDesignPackage.Entity.MFG;
+using CircuitDesignPresentor.Gui.MFG.Topology;
+using CircuitDesignPresentor.Network;
+using NetDataAccess;
+using NetDataPkg;
+using Xunit;
+
+namespace CADvizor.Tests.Mfg
+{
+    [Collection(ServerStandIn.Collection)]
+    public class MfgTopologyJobTests
+    {
+        public MfgTopologyJobTests(ServerStandIn servers) { }
+
+        // The segment-length dialog answered with the given length (OK) or cancelled (null).
+        static void Length(int? length)
+        {
+            ServerStandIn.WhenShown<FrmSegment>(f =>
+            {
+                T Get<T>(string n) => (T)typeof(FrmSegment).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                if (length == null) { Get<DevExpress.XtraEditors.SimpleButton>("btnCancel").PerformClick(); return; }
+                Get<DevExpress.XtraEditors.SpinEdit>("seLength").Value = length.Value;
+                Get<DevExpress.XtraEditors.SimpleButton>("btnOk").PerformClick();
+            });
+        }
+
+        // J-78 Build the harness topology: the segment button (S) sets the node-with-segment tool;
+        // two clicks draw a bundle segment between two new nodes, with the length typed into its
+        // dialog, which the save button stores in the drawing's entities. A segment whose length
+        // dialog is cancelled is not made.
+        [Fact]
+        public void SegmentDrawnWithTwoClicksIsStoredWithItsLength()
+        {
+            using (var mfg = new MfgDiagram("Harness J78"))
+            {
+                mfg.Click("bar_btn_segment");
+                mfg.Mouse("Down", 100, 100);
+                mfg.Mouse("Move", 300, 100);
+                Length(250);
+                mfg.Mouse("Down", 300, 100);
+                mfg.Click("bar_btn_save");
+
+                var db = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
+                var stored = NetObjGetter.FindDocument<EntityManager>(db, CollectionNames.EntityManager, mfg.Design.CDocument.EntityMgr.Id);
+                Assert.Equal(new[] { 250.0 }, stored.Convert<WhtBundle>().Select(b => b.Length));
+
+                int figures = mfg.Cad.FigureContainer.TotalFigures;
+                mfg.Mouse("Move", 300, 250);
+                Length(null);
+                mfg.Mouse("Down", 300, 250);
+                Assert.Equal(figures, mfg.Cad.FigureContainer.TotalFigures);
+                Assert.Single(mfg.Design.CDocument.EntityMgr.Convert<WhtBundle>());
+            }
+        }
+    }
+}

@@ -57,11 +57,14 @@ namespace CADvizor.Tests.Projects
         public void SymbolLibraryTreeIsStoredOnceAndSharedByTheSymbolActions()
         {
             var db = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.SymbolEditor.ToString());
+            // A symbol module job run before this one may have stored the tree already: then it stays.
+            var before = NetObjGetter.FindDocument<CVTreeStructure>(db, CollectionNames.CVTreeStructure, "SymbolTree");
+            var names = before == null ? new[] { "Connector", "Etc", "Template" } : before.Nodes.Values.Select(n => n.Name).ToArray();
             Assert.True(new SymbolDefaultCategoryCreator(null).Do());
 
             var tree = NetObjGetter.FindDocument<CVTreeStructure>(db, CollectionNames.CVTreeStructure, "SymbolTree");
             Assert.NotNull(tree);
-            Assert.Equal(new[] { "Connector", "Etc", "Template" }, tree.Nodes.Values.Select(n => n.Name).OrderBy(n => n));
+            Assert.Equal(names.OrderBy(n => n), tree.Nodes.Values.Select(n => n.Name).OrderBy(n => n));
 
             var nm = new NetMessage(AccessConfiguration.User);
             var project = new CVTreeNode { Name = "Relays", Level = 0 };
@@ -71,7 +74,7 @@ namespace CADvizor.Tests.Projects
 
             Assert.True(new SymbolDefaultCategoryCreator(null).Do());
             var after = NetObjGetter.FindDocument<CVTreeStructure>(db, CollectionNames.CVTreeStructure, "SymbolTree");
-            Assert.Equal(new[] { "Connector", "Etc", "Relays", "Template" }, after.Nodes.Values.Select(n => n.Name).OrderBy(n => n));
+            Assert.Equal(names.Concat(new[] { "Relays" }).OrderBy(n => n), after.Nodes.Values.Select(n => n.Name).OrderBy(n => n));
             Assert.Equal(tree.Nodes.Keys.OrderBy(k => k), after.Nodes.Keys.OrderBy(k => k));
 
             // The tree's New Project menu (the user has "Edit Symbol Library") adds a project the

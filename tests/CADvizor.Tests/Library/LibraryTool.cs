@@ -99,21 +99,22 @@ namespace CADvizor.Tests.Library
         }
 
         /// <summary>Closes the next message box shown, as a user does; the function returned gives
-        /// its message once it was closed, else null.</summary>
+        /// its message once it was closed, else null. It looks when the box's loop is idle, before
+        /// any timer another test may have left waiting for a box.</summary>
         public static Func<string> WhenNoticed()
         {
             string text = null;
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
+            EventHandler look = null;
+            look = (s, e) =>
             {
                 var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
                 if (box == null) return;
-                timer.Dispose();
+                Application.Idle -= look;
                 text = SettingJobTests.Field<string>(box, "msgbox_text");
                 box.Close();
             };
-            timer.Start();
-            return () => text;
+            Application.Idle += look;
+            return () => { Application.Idle -= look; return text; };
         }
 
         /// <summary>The control and all controls inside it.</summary>

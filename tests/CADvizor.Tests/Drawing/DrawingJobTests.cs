@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Windows.Forms;
 using CADvizor.Tests.Network;
 using Xunit;
 
@@ -8,21 +10,159 @@ namespace CADvizor.Tests.Drawing
     {
         public DrawingJobTests(ServerStandIn servers) { }
 
-        // J-48: the line command of the primitive drawing commands sets the segment tool on the
-        // canvas; two left clicks draw one line on the sheet.
+        // A line drawn with the ribbon's line item (L) and two clicks on the canvas.
+        private static void DrawLine(OpenDiagram open, int y)
+        {
+            open.Click("bar_btn_add_line");
+            open.Mouse("Down", 100, y);
+            open.Mouse("Move", 300, y);
+            open.Mouse("Down", 300, y);
+            open.Key(Keys.Escape);
+        }
+
+        // J-48 Draw graphic primitives: the ribbon's line item sets the segment tool on the
+        // canvas; two left clicks draw one line on the sheet, which is there after a save and a
+        // reopen.
         [Fact]
         public void LineIsDrawnWithTwoClicks()
         {
             using (var open = new OpenDiagram("Drawing J48"))
             {
                 int before = open.Cad.FigureContainer.TotalFigures;
-                open.Click("bar_btn_add_line");
-                open.Mouse("Down", 100, 100);
-                open.Mouse("Move", 300, 100);
-                open.Mouse("Down", 300, 100);
+                DrawLine(open, 100);
                 Assert.Equal(before + 1, open.Cad.FigureContainer.TotalFigures);
                 open.SaveAndReopen();
                 Assert.Equal(before + 1, open.Cad.FigureContainer.TotalFigures);
+            }
+        }
+
+        // J-52 Undo / redo: the ribbon's undo item takes the drawn line away, redo puts it back;
+        // an undo with nothing left to undo changes nothing.
+        [Fact]
+        public void UndoAndRedoTheDrawnLine()
+        {
+            using (var open = new OpenDiagram("Drawing J52"))
+            {
+                int before = open.Cad.FigureContainer.TotalFigures;
+                DrawLine(open, 100);
+                open.Click("bar_btn_undo");
+                Assert.Equal(before, open.Cad.FigureContainer.TotalFigures);
+                open.Click("bar_btn_undo");
+                Assert.Equal(before, open.Cad.FigureContainer.TotalFigures);
+                open.Click("bar_btn_redo");
+                Assert.Equal(before + 1, open.Cad.FigureContainer.TotalFigures);
+                open.SaveAndReopen();
+                Assert.Equal(before + 1, open.Cad.FigureContainer.TotalFigures);
+            }
+        }
+
+        // J-54 Select and delete: Ctrl+A selects the drawn lines and Del removes them, also from
+        // the stored diagram; Del with nothing selected changes nothing.
+        [Fact]
+        public void SelectAllAndDelete()
+        {
+            using (var open = new OpenDiagram("Drawing J54"))
+            {
+                int before = open.Cad.FigureContainer.TotalFigures;
+                DrawLine(open, 100);
+                DrawLine(open, 200);
+                int drawn = open.Cad.FigureContainer.TotalFigures;
+                open.Key(Keys.Delete);
+                Assert.Equal(drawn, open.Cad.FigureContainer.TotalFigures);
+                open.Key(Keys.Control | Keys.A);
+                Assert.Equal(2, open.Cad.SelectionService.SelectionFigures.Count);
+                open.Key(Keys.Delete);
+                Assert.Equal(before, open.Cad.FigureContainer.TotalFigures);
+                open.SaveAndReopen();
+                Assert.Equal(before, open.Cad.FigureContainer.TotalFigures);
+            }
+        }
+
+        // J-53 Copy and paste objects: Ctrl+C copies the selected line, the ribbon's paste item
+        // attaches the copy to the cursor and a click places it; a paste given up with Esc
+        // places nothing.
+        [Fact]
+        public void CopiedLineIsPastedWithAClick()
+        {
+            using (var open = new OpenDiagram("Drawing J53"))
+            {
+                DrawLine(open, 100);
+                int drawn = open.Cad.FigureContainer.TotalFigures;
+                open.Key(Keys.Control | Keys.A);
+                open.Key(Keys.Control | Keys.C);
+                open.Click("bar_btn_paste");
+                open.Key(Keys.Escape);
+                open.Mouse("Down", 200, 300);
+                Assert.Equal(drawn, open.Cad.FigureContainer.TotalFigures);
+                open.Click("bar_btn_paste");
+                open.Mouse("Move", 200, 300);
+                open.Mouse("Down", 200, 300);
+                Assert.Equal(drawn + 1, open.Cad.FigureContainer.TotalFigures);
+                open.SaveAndReopen();
+                Assert.Equal(drawn + 1, open.Cad.FigureContainer.TotalFigures);
+            }
+        }
+
+        // J-55 Transform objects: the ribbon's move item (M) takes the selected line from a base
+        // point to the clicked point; it stays there after a save and a reopen.
+        [Fact]
+        public void SelectedLineIsMoved()
+        {
+            using (var open = new OpenDiagram("Drawing J55"))
+            {
+                DrawLine(open, 100);
+                open.Key(Keys.Control | Keys.A);
+                var line = open.Cad.SelectionService.SelectionFigures.Values.Single();
+                double top = line.VisibleBox.Top;
+                open.Click("bar_btn_move");
+                open.Mouse("Down", 100, 100);
+                open.Mouse("Move", 100, 300);
+                open.Mouse("Down", 100, 300);
+                open.Mouse("Up", 100, 300);
+                double moved = open.Cad.FigureContainer.FindFigure(line.UniqueName).VisibleBox.Top;
+                Assert.NotEqual(top, moved, 3);
+                open.SaveAndReopen();
+                Assert.Equal(moved, open.Cad.FigureContainer.FindFigure(line.UniqueName).VisibleBox.Top, 3);
+            }
+        }
+
+        // J-59 Zoom, pan and other view settings: the ribbon's zoom-in item shows a smaller part
+        // of the sheet, zoom-out a larger one.
+        [Fact]
+        public void ZoomInAndOutFromTheRibbon()
+        {
+            using (var open = new OpenDiagram("Drawing J59"))
+            {
+                var view = open.Cad.View.ViewHandler;
+                double width = view.MaxX - view.MinX;
+                open.Click("bar_btn_zoom_in");
+                Assert.True(view.MaxX - view.MinX < width);
+                open.Click("bar_btn_zoom_out");
+                open.Click("bar_btn_zoom_out");
+                Assert.True(view.MaxX - view.MinX > width);
+            }
+        }
+
+        // J-56 Arrange and tidy the geometry: the ribbon's group item (Ctrl+G) makes the two
+        // selected lines one figure, kept after a save and a reopen; grouping the lone group
+        // again is refused.
+        [Fact]
+        public void SelectedLinesAreGrouped()
+        {
+            using (var open = new OpenDiagram("Drawing J56"))
+            {
+                DrawLine(open, 100);
+                DrawLine(open, 200);
+                int drawn = open.Cad.FigureContainer.TotalFigures;
+                open.Key(Keys.Control | Keys.A);
+                open.Click("bar_btn_group");
+                Assert.Equal(drawn - 1, open.Cad.FigureContainer.TotalFigures);
+                open.Key(Keys.Control | Keys.A);
+                Assert.Single(open.Cad.SelectionService.SelectionFigures);
+                open.Click("bar_btn_group");
+                Assert.Equal(drawn - 1, open.Cad.FigureContainer.TotalFigures);
+                open.SaveAndReopen();
+                Assert.Equal(drawn - 1, open.Cad.FigureContainer.TotalFigures);
             }
         }
     }

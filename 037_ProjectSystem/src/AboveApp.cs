@@ -1627,7 +1627,7 @@ namespace ProjectSystem
 
         public bool CopyDesign(string designId)
         {
-            if (AccessConfigService.AccessConfiguration.ActiveModule != Apps.CISD.ToString()) return false;
+            if (AccessConfigService.AccessConfiguration.ActiveModule != Apps.Mfg.ToString()) return false;
 
             DiagramCopier copier = new DiagramCopier(this, designId);
             return copier.Copy();

@@ -91,7 +91,7 @@ namespace ProjectSystem.ContextMenuController
                         design_mod = true;
                 }
             }
-            // Only these three domains enable the project database update item in the WireArtwork
+            // Only these three domains enable the project database update item in the MFG
             // menu.
             if (AccessConfigService.AccessConfiguration.Domain == "BRIMENIX" || AccessConfigService.AccessConfiguration.Domain == "EDU" || AccessConfigService.AccessConfiguration.Domain == "ZENROTEC")
             {
@@ -160,7 +160,7 @@ namespace ProjectSystem.ContextMenuController
                     }
                     );
             }
-            else if (_appID == Apps.WireArtwork.ToString())
+            else if (_appID == Apps.Mfg.ToString())
             {
                 Localization.LocMenu locMenu = menuLocalizer.GetMenu(LocalizationPackage.MenuStrings.DIAGRAM_OPEN);
                 popupContainer.Items.Add(
@@ -334,8 +334,8 @@ namespace ProjectSystem.ContextMenuController
 
         void ExportDrawing_Click(object sender, System.EventArgs e)
         {
-            // In WireArtwork, export only shows a placeholder message and returns.
-            if (_appID == Apps.WireArtwork.ToString())
+            // In the MFG module, export only shows a placeholder message and returns.
+            if (_appID == Apps.Mfg.ToString())
             {
                 XtraMessageBox.Show("Coming soon.");
                 return;

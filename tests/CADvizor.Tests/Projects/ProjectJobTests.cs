@@ -290,7 +290,10 @@ namespace CADvizor.Tests.Projects
         }
 
         // Answers the next message box with Yes, as a user confirming.
-        internal static void AnswerYes()
+        internal static void AnswerYes() => Answer(DialogResult.Yes);
+
+        /// <summary>Answers the next message box with <paramref name="answer"/>.</summary>
+        internal static void Answer(DialogResult answer)
         {
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
@@ -298,7 +301,7 @@ namespace CADvizor.Tests.Projects
                 var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
                 if (box == null) return;
                 timer.Dispose();
-                box.DialogResult = DialogResult.Yes;
+                box.DialogResult = answer;
             };
             timer.Start();
         }

@@ -126,22 +126,34 @@ namespace CADvizor.Tests.Projects
             }
         }
 
-        // J-06 Exit the program: the backstage Exit tab's Exit closes the main window, which saves
-        // the user's quick-access toolbar and disconnects: the server has ended kim's session.
+        // J-06 Exit the program: with a line drawn on an open diagram, the backstage Exit tab's
+        // Exit asks whether to close; No keeps the window open. Yes saves the diagram, saves the
+        // user's quick-access toolbar and disconnects: the server has ended kim's session.
         [Fact]
-        public void BackstageExitClosesTheWindowAndEndsTheSession()
+        public void BackstageExitSavesTheDiagramAndEndsTheSession()
         {
-            using (var w = new MainWindowProject("Harness J06"))
+            using (var open = new CADvizor.Tests.Drawing.OpenDiagram("Harness J06"))
             {
+                var ddb = open.Design.CDocument.FromDB;
+                open.Click("bar_btn_add_line");
+                open.Mouse("Down", 100, 100);
+                open.Mouse("Move", 300, 100);
+                open.Mouse("Down", 300, 100);
+                int figures = open.Cad.FigureContainer.TotalFigures;
                 string qat = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\CADVizor\QuickAccessMenus.xml";
                 File.Delete(qat);
-                var exit = All(w.Main).OfType<BsExit>().Single();
+                // The button's click, as on the backstage's Exit tab (PerformClick needs it shown).
+                var exit = All(open.Main).OfType<BsExit>().Single();
+                Action click = () => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(All(exit).OfType<SimpleButton>().Single(b => b.Text == "Exit"), new object[] { EventArgs.Empty });
+                ProjectJobTests.Answer(DialogResult.No);
+                click();
+                Assert.False(open.Main.IsDisposed);
                 try
                 {
-                    // The button's click, as on the backstage's Exit tab (PerformClick needs it shown).
-                    typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(All(exit).OfType<SimpleButton>().Single(b => b.Text == "Exit"), new object[] { EventArgs.Empty });
-                    Assert.True(w.Main.IsDisposed);
+                    ProjectJobTests.Answer(DialogResult.Yes);
+                    click();
+                    Assert.True(open.Main.IsDisposed);
                     Assert.True(File.Exists(qat));
                 }
                 finally
@@ -149,6 +161,9 @@ namespace CADvizor.Tests.Projects
                     Reconnect();
                 }
                 Assert.False(NetObjBool.Logined("kim"));
+                CircuitDesignPackage.Document.Design stored;
+                var mem = NetObjGetter.GetDiagramMem(ddb, false, true, out stored);
+                Assert.Equal(figures, NetObjGetter.FindFigureContainerFromBinary(null, mem.PackedGeometry).TotalFigures);
             }
         }
 

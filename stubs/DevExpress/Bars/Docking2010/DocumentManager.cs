@@ -569,6 +569,9 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
             {
                 if (document.Control != null)
                     document.Page.Controls.Remove(document.Control);
+                // Mono's TabControl moves the focus out of a removed page through its last selected index.
+                for (var c = tabs.GetContainerControl() as ContainerControl; c != null; c = (c as Control)?.Parent?.GetContainerControl() as ContainerControl)
+                    if (c.ActiveControl == document.Page || document.Page.Contains(c.ActiveControl)) c.ActiveControl = tabs;
                 tabs.TabPages.Remove(document.Page);
                 document.Page.Dispose();
                 document.Page = null;

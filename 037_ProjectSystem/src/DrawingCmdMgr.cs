@@ -1055,9 +1055,9 @@ namespace ProjectSystem
             if (false == EnableSymbolDocumentCommand)
                 return false;
 
-            // Hole boundaries live on the layer named after the GraphicsPort category. With no
-            // such layer, the command returns false and nothing changes.
-            string holeLayerName = SymbolLayerCategory.GraphicsPort.ToString();
+            // Hole boundaries live on the layer the hole tool (CSHoleBndCreator) puts them on. With
+            // no such layer, the command returns false and nothing changes.
+            string holeLayerName = SymbolLayerCategory.SymbolCavityArea.ToString();
             ILayer layer = CurrentDesign.Presentor.FigureContainer.GetLayer(holeLayerName);
             if (layer == null)
                 return false;

@@ -22,9 +22,24 @@ namespace CADvizor.Tests.Symbol
     // the Symbol module, and the user gets the "Edit Symbol Library" right (read from the user's
     // detail document, which the server stand-in does not hold).
     [Collection(ServerStandIn.Collection)]
-    public class SymbolJobTests
+    public class SymbolJobTests : IDisposable
     {
-        public SymbolJobTests(ServerStandIn servers) { }
+        private readonly string[] _copied;
+
+        // The symbol document's entity managers are packed with the model types of
+        // CircuitDesignPackage.dll beside the running exe (the test runner's), as in the project
+        // tests.
+        public SymbolJobTests(ServerStandIn servers)
+        {
+            string here = System.IO.Path.GetDirectoryName(typeof(SymbolJobTests).Assembly.Location);
+            _copied = new[] { "CircuitDesignPackage.dll" }.Where(n => !System.IO.File.Exists(System.IO.Path.Combine(Application.StartupPath, n))).ToArray();
+            foreach (var n in _copied) System.IO.File.Copy(System.IO.Path.Combine(here, n), System.IO.Path.Combine(Application.StartupPath, n));
+        }
+
+        public void Dispose()
+        {
+            foreach (var n in _copied) System.IO.File.Delete(System.IO.Path.Combine(Application.StartupPath, n));
+        }
 
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
         private static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, Private).GetValue(o);
@@ -40,6 +55,7 @@ namespace CADvizor.Tests.Symbol
             package.ActivateCmdPool((int)Apps.Symbol);
             var edit = new Permission { AppId = Apps.Symbol.ToString() };
             edit.Value.Add("Edit Symbol Library", "");
+            edit.Value.Add("Edit Drawing", "");
             package.App.AuthMgr = new AuthManager(AccessConfiguration.Domain, AccessConfiguration.User, null, null, new System.Collections.Generic.List<Permission> { edit });
             ServerStandIn.WhenShown<FrmSymbolProject>(f =>
             {
@@ -49,6 +65,32 @@ namespace CADvizor.Tests.Symbol
             Call(Activator.CreateInstance(typeof(AboveApp).Assembly.GetType("ProjectSystem.ContextMenuController.SymbolProjectTreeNodeCxtMenuController"), package.App), "NewProject_Click", null, EventArgs.Empty);
             return package;
         }
+
+        // A symbol drawing made with the ribbon's New Diagram on the focused symbol project.
+        private static ICircuitDesign NewSymbol(PackageEditor package, string name)
+        {
+            ServerStandIn.WhenShown<FrmSymbolDesign>(f =>
+            {
+                Field<DevExpress.XtraEditors.TextEdit>(f, "te_name").Text = name;
+                Field<DevExpress.XtraEditors.SimpleButton>(f, "btn_ok").PerformClick();
+            });
+            Call(package, "barBtn_newDiagram_ItemClick", null, null);
+            return package.App.ActiveDesign;
+        }
+
+        // Opens a stored symbol drawing with a double click on its node.
+        private static ICircuitDesign Open(AboveApp app, string id)
+        {
+            var tree = (DevxSymbolMainTree)app.SymbolProjectTree;
+            tree.FocusedNode = tree.GetNodeById(id);
+            Call(app.ProjectSymbolTreeController, "TreeNode_MouseDoubleClick", null, null);
+            return app.LiveDesigns[id];
+        }
+
+        private static void Mouse(global::ZenbeNex.CadControl cad, string what, int x, int y) =>
+            typeof(Control).GetMethod("OnMouse" + what, Private).Invoke(cad, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+
+        private static void Click(PackageEditor package, string item) => Field<DevExpress.XtraBars.BarButtonItem>(package, item).PerformClick();
 
         // J-76 Create, open, edit or delete a symbol drawing: the ribbon's New Diagram on the
         // selected symbol project asks for the drawing's name (an empty name is refused and the
@@ -83,9 +125,7 @@ namespace CADvizor.Tests.Symbol
                 var app = package.App;
                 var tree = (DevxSymbolMainTree)app.SymbolProjectTree;
                 app.Guis.TabView.Controller.Close(app.Guis.TabView.Documents.Single());
-                tree.FocusedNode = tree.GetNodeById(design.Id);
-                Call(app.ProjectSymbolTreeController, "TreeNode_MouseDoubleClick", null, null);
-                Assert.Equal("K-Relay", app.LiveDesigns[design.Id].SymDocument.Name);
+                Assert.Equal("K-Relay", Open(app, design.Id).SymDocument.Name);
                 var menu = Activator.CreateInstance(typeof(AboveApp).Assembly.GetType("ProjectSystem.ContextMenuController.SymbolDesignTreeNodeCxtMenuController"), app);
                 ServerStandIn.WhenShown<FrmSymbolDesign>(f =>
                 {
@@ -100,6 +140,57 @@ namespace CADvizor.Tests.Symbol
                 Assert.Null(NetObjGetter.FindDocument<SymbolDocument>(Db, CollectionNames.SymbolDocument, design.Id));
                 Assert.False(NetObjGetter.FindDocument<CVTreeStructure>(Db, CollectionNames.CVTreeStructure, "SymbolTree").Nodes.ContainsKey(design.Id));
                 Assert.Null(tree.GetNodeById(design.Id));
+            }
+            finally
+            {
+                DesignSession.End(main, domain);
+            }
+        }
+
+        // J-77 Draw symbol content: on a new symbol drawing the Symbol page's buttons place a pin
+        // (a click), hole numbers 1 and 2 (two boxes of two clicks each) and, started again at 1,
+        // a second hole 1; the duplicate-number check circles the two holes numbered 1; the
+        // boundary button hides the hole boundaries. Saved and opened again, the drawing holds
+        // the pin and the holes with their numbers.
+        [Fact]
+        public void SymbolPinsAndHoleNumbersAreDrawnAndChecked()
+        {
+            string domain = AccessConfiguration.Domain;
+            Form main = null;
+            try
+            {
+                main = DesignSession.LogInAndOpen();
+                var package = SymbolModule(main, "Connectors J77");
+                var app = package.App;
+                var design = NewSymbol(package, "J77-Face");
+                var cad = (global::ZenbeNex.CadControl)design.Presentor;
+                Click(package, "bar_btn_add_symbol_pin");
+                Mouse(cad, "Move", 60, 60);
+                Mouse(cad, "Down", 60, 60);
+                foreach (var boxes in new[] { new[] { 100, 180 }, new[] { 260 } })
+                {
+                    ServerStandIn.WhenShown<CircuitDesignPresentor.Gui.Symbol.FrmHoleNumber>(f => Field<DevExpress.XtraEditors.SimpleButton>(f, "btn_ok").PerformClick());
+                    Click(package, "bar_btn_add_hole_number");
+                    foreach (int x in boxes)
+                    {
+                        Mouse(cad, "Down", x, 100);
+                        Mouse(cad, "Move", x + 40, 140);
+                        Mouse(cad, "Down", x + 40, 140);
+                    }
+                }
+                Assert.Equal(new[] { "1", "1", "2" }, design.SymDocument.Holes.Values.Select(h => h.Number).OrderBy(n => n));
+
+                Click(package, "bar_btn_check_hole_number");
+                Assert.Equal(2, Field<System.Collections.Generic.List<global::ZenbeNex.IFigure>>(cad.Controller, "_chs").Count);
+                var bounds = cad.FigureContainer.GetLayer(SymbolLayerCategory.SymbolCavityArea.ToString());
+                Click(package, "bar_btn_show_or_hide_holeboundary");
+                Assert.False(bounds.CanVisible);
+
+                Click(package, "bar_btn_save");
+                app.Guis.TabView.Controller.Close(app.Guis.TabView.Documents.Single());
+                var stored = Open(app, design.Id).SymDocument;
+                Assert.Equal(new[] { "1", "1", "2" }, stored.Holes.Values.Select(h => h.Number).OrderBy(n => n));
+                Assert.Single(stored.EntityMgr.Entities.Values.OfType<CircuitDesignPackage.Entity.PinEntity>());
             }
             finally
             {

@@ -48,6 +48,13 @@ namespace CircuitDesignPresentor.Create.Symbol
         {
             List<AbstractAction> actions = new List<AbstractAction>();
             ILayer layer = AppHelper.GetLayer(_diagram, SymbolLayerCategory.Pin.ToString());
+            // A new symbol drawing has no pin layer yet (the symbol layers made with it hold none):
+            // it is made here, as the hole tool makes its hole area layer.
+            if (layer == null && _diagram.Presentor is ZenbeNex.CadControl cad)
+            {
+                layer = new ZenbeNex.DefaultLayer(cad, SymbolLayerCategory.Pin.ToString(), true);
+                _diagram.Presentor.FigureContainer.AddLayer(layer);
+            }
             if (layer == null) return false;
 
             // The cached prefix and count are copied into the live symbol document so numbering

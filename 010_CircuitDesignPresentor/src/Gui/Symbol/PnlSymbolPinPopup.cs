@@ -69,8 +69,10 @@ namespace CircuitDesignPresentor.Gui.Symbol
             string xName = LookAndFeel.ActiveSkinName;
             LookAndFeel.SetSkinStyle(xName);
             // ParentForm is only set once the panel sits on a form, which is why this runs from
-            // Load rather than the constructor.
-            this.BackColor = this.ParentForm.BackColor;
+            // Load rather than the constructor (under Mono, Load comes while the canvas adds the
+            // panel, before it has its parent: the colour then stays the panel's own).
+            if (this.ParentForm != null)
+                this.BackColor = this.ParentForm.BackColor;
         }
 
         private void InitUI()

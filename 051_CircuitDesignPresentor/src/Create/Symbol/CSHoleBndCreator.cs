@@ -95,6 +95,13 @@ namespace CircuitDesignPresentor.Create.Symbol
 
                 var cateStr = CircuitDesignPackage.SymbolLayerCategory.SymbolCavityArea.ToString();
                 var holelayer = this._design.Presentor.FigureContainer.GetLayer(cateStr);
+                // A new symbol drawing has no hole area layer yet (the symbol layers made with it
+                // hold none): it is made here, as the symbol editor makes its guide line layer.
+                if (holelayer == null && this._design.Presentor is CadControl cad)
+                {
+                    holelayer = new DefaultLayer(cad, cateStr, true);
+                    this._design.Presentor.FigureContainer.AddLayer(holelayer);
+                }
                 if (holelayer == null || _rectF == null) return;
 
                 holelayer.CanVisible = true;

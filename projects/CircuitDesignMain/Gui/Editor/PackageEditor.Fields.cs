@@ -194,6 +194,8 @@ namespace Gui.Editor
         private DevExpress.XtraBars.BarButtonItem bar_btn_loadGroupByExcel;
         private DevExpress.XtraBars.BarButtonItem bar_btn_loadGroupByTxt;
         private DevExpress.XtraBars.BarButtonItem bar_btn_login;
+        private DevExpress.XtraBars.BarButtonItem bar_btn_info;
+        private DevExpress.XtraBars.BarButtonItem bar_btn_question;
         private DevExpress.XtraBars.BarButtonItem bar_btn_make_gold_plate;
         private DevExpress.XtraBars.BarButtonItem bar_btn_make_mirror;
         private DevExpress.XtraBars.BarButtonItem bar_btn_make_rotation;
@@ -371,6 +373,8 @@ namespace Gui.Editor
         private DevExpress.XtraBars.Ribbon.RibbonPage rp_mfg_bridge;
         private DevExpress.XtraBars.Ribbon.RibbonPage rp_mfg_home;
         private DevExpress.XtraBars.Ribbon.RibbonPage rp_sub_home;
+        private DevExpress.XtraBars.Ribbon.RibbonPage rp_symbol_home;
+        private DevExpress.XtraBars.Ribbon.RibbonPageGroup rpg_symbol_component;
         private DevExpress.XtraBars.Ribbon.RibbonPage rp_view;
         private DevExpress.XtraBars.Ribbon.RibbonPageGroup ribbonPageGroup14;
         private DevExpress.XtraBars.Ribbon.RibbonPageGroup rpg_annotation_add;

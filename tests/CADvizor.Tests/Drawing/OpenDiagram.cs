@@ -93,6 +93,8 @@ namespace CADvizor.Tests.Drawing
             var node = tree.GetNodeById(id);
             tree.ExpandAll();
             tree.MakeNodeVisible(node); // scrolled to, as a user does when the tree is long
+            tree.TopVisibleNodeIndex = tree.GetVisibleIndexByNode(node);
+            Application.DoEvents();
             var at = (from y in Enumerable.Range(0, tree.Height) from x in Enumerable.Range(0, tree.Width)
                       let hit = tree.CalcHitInfo(new System.Drawing.Point(x, y))
                       where hit.Node == node && hit.HitInfoType == part

@@ -98,8 +98,7 @@ namespace CADvizor.Tests.Drawing
             var at = (from y in Enumerable.Range(0, tree.Height) from x in Enumerable.Range(0, tree.Width)
                       let hit = tree.CalcHitInfo(new System.Drawing.Point(x, y))
                       where hit.Node == node && hit.HitInfoType == part
-                      select new System.Drawing.Point(x, y)).FirstOrDefault();
-            if (at.IsEmpty) throw new Exception($"DBG h={tree.Height} w={tree.Width} vis={tree.VisibleNodesCount} top={tree.TopVisibleNodeIndex} node={(node==null?"null":node.Id)} all={tree.AllNodesCount} shown={tree.Visible} parent={tree.Parent?.Height}/{tree.Parent?.Parent?.Height}/{tree.FindForm()?.Height} ws={tree.FindForm()?.WindowState} hit0={tree.CalcHitInfo(new System.Drawing.Point(10,10)).HitInfoType}");
+                      select new System.Drawing.Point(x, y)).First();
             var rows = tree.GetChildAtPoint(at);
             at = rows.PointToClient(tree.PointToScreen(at));
             foreach (var e in events) Mouse(rows, e, at.X, at.Y);

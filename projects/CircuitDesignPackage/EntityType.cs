@@ -556,9 +556,9 @@ namespace CircuitDesignPackage
         SCHEMATIC_SEGMENT_PIN = 516,
         SCHEMATIC_INDICATOR = 517,
         SCHEMATIC_PIN = Pin,   // a pin schematic: 010 Collision/WireCollisionChecker compares SchmConn.Type
-        SCHEMATIC_DEVICE = 519,
-        SCHEMATIC_CONNECTOR_PIN = 520,
-        SCHEMATIC_CONNECTOR = 521,
+        SCHEMATIC_DEVICE = Device,   // a device schematic: 010 Collision/WireCollisionChecker compares SchmConn.Type
+        SCHEMATIC_CONNECTOR_PIN = Plug,   // the connector schematics (plug, jack): 010 Collision/WireCollisionChecker compares SchmConn.Type
+        SCHEMATIC_CONNECTOR = Jack,
         SCHEMATIC_OPTION_PLUG = 522,
         SCHEMATIC_OPTION_JACK = 523,
         SCHEMATIC_OPTION_SPLICE = 524,

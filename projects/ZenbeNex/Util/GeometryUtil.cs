@@ -943,10 +943,11 @@ namespace ZenbeNex.Util
 
         private static double Cross(PointD o, PointD a, PointD b) { return (a.X - o.X) * (b.Y - o.Y) - (a.Y - o.Y) * (b.X - o.X); }
 
-        /// <summary>The four corners (X1,Y1), (X2,Y1), (X2,Y2), (X1,Y2).</summary>
+        /// <summary>The four corners in the order of RectExtension.Get4Points (top left, bottom left, bottom
+        /// right, top right): 051 IntersectPinPointChecker reads the edges 0-1 and 3-2 as the upright sides.</summary>
         public static PointD[] Get4Points(IRect rect)
         {
-            return new PointD[] { new PointD(rect.X1, rect.Y1), new PointD(rect.X2, rect.Y1), new PointD(rect.X2, rect.Y2), new PointD(rect.X1, rect.Y2) };
+            return ZenbeNex.Kernel.RectExtension.Get4Points(rect);
         }
 
         public static PointD[] RectToPointArray(IRect rect) { return Get4Points(rect); }

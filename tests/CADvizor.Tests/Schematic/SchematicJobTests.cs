@@ -5,6 +5,7 @@ using CADvizor.Tests.Network;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
+using CircuitDesignPackage.Entity;
 using Xunit;
 
 namespace CADvizor.Tests.Schematic
@@ -47,8 +48,55 @@ namespace CADvizor.Tests.Schematic
                 var reopened = SaveAndReopen(open);
                 Assert.Equal(n, reopened.Presentor.FigureContainer.TotalFigures);
                 var device = Schms(reopened, MfgConstant.CT_D).Single();
-                Assert.IsType<CircuitDesignPackage.Entity.DeviceEntity>(FindQueries.EntityBySchmId<CircuitDesignPackage.Entity.EntityPack>(reopened, device.Id));
+                Assert.IsType<DeviceEntity>(FindQueries.EntityBySchmId<EntityPack>(reopened, device.Id));
                 Assert.NotNull(reopened.Presentor.FigureContainer.FindFigure(device.Id));
+            }
+        }
+    
+        // Two devices placed with the device tool, side by side.
+        internal static void TwoDevices(OpenDiagram open)
+        {
+            foreach (int x in new[] { 100, 400 })
+            {
+                open.Click("bar_btn_add_device");
+                open.Mouse("Down", x, 100);
+                open.Mouse("Move", x + 100, 160);
+                open.Mouse("Down", x + 100, 160);
+            }
+            Assert.Equal(2, Schms(open.Design, MfgConstant.CT_D).Length);
+        }
+
+        // J-33 Draw a wire between two pins: the wire item (bar_btn_add_wire, W) sets the wire
+        // tool; a click on each device's side gives each a pin and joins them with a wire. A wire
+        // that comes back to where it started is refused ("wire already exists").
+        [Fact]
+        public void WireJoinsTwoDevices()
+        {
+            using (var open = new OpenDiagram("Schematic J33"))
+            {
+                TwoDevices(open);
+                open.Click("bar_btn_add_wire");
+                foreach (int x in new[] { 200, 300, 200 })
+                {
+                    open.Mouse("Move", x, 130);
+                    open.Mouse("Down", x, 130);
+                }
+                Assert.Empty(Schms(open.Design, MfgConstant.CT_WIRE));
+                Assert.Contains(open.App.Localizer.GetCaption(LocalizationPackage.MenuStrings.MM_WIRE_ALREADY_EXIST), open.App.Guis.OutputTxtBox.Text);
+
+                open.Click("bar_btn_add_wire");
+                foreach (int x in new[] { 200, 400 })
+                {
+                    open.Mouse("Move", x, 130);
+                    open.Mouse("Down", x, 130);
+                }
+                var reopened = SaveAndReopen(open);
+                // One wire entity (its other schematic is the wire's segment).
+                Assert.IsType<WireEntity>(Schms(reopened, MfgConstant.CT_WIRE).Select(w => FindQueries.EntityBySchmId<EntityPack>(reopened, w.Id)).Single(e => e != null));
+                // The wire's two ends are the pins the clicks made on the two devices.
+                var pins = Schms(reopened, MfgConstant.CT_P);
+                Assert.Equal(2, pins.Length);
+                Assert.Equal(Schms(reopened, MfgConstant.CT_D).Select(d => d.Id).OrderBy(i => i), pins.Select(p => FindQueries.ParentSchmId(reopened, p.Id)).OrderBy(i => i));
             }
         }
     }

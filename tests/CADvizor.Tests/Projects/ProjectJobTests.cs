@@ -57,11 +57,14 @@ namespace CADvizor.Tests.Projects
         public void SymbolLibraryTreeIsStoredOnceAndSharedByTheSymbolActions()
         {
             var db = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.SymbolEditor.ToString());
+            // A symbol module job run before this one may have stored the tree already: then it stays.
+            var before = NetObjGetter.FindDocument<CVTreeStructure>(db, CollectionNames.CVTreeStructure, "SymbolTree");
+            var names = before == null ? new[] { "Connector", "Etc", "Template" } : before.Nodes.Values.Select(n => n.Name).ToArray();
             Assert.True(new SymbolDefaultCategoryCreator(null).Do());
 
             var tree = NetObjGetter.FindDocument<CVTreeStructure>(db, CollectionNames.CVTreeStructure, "SymbolTree");
             Assert.NotNull(tree);
-            Assert.Equal(new[] { "Connector", "Etc", "Template" }, tree.Nodes.Values.Select(n => n.Name).OrderBy(n => n));
+            Assert.Equal(names.OrderBy(n => n), tree.Nodes.Values.Select(n => n.Name).OrderBy(n => n));
 
             var nm = new NetMessage(AccessConfiguration.User);
             var project = new CVTreeNode { Name = "Relays", Level = 0 };
@@ -71,7 +74,7 @@ namespace CADvizor.Tests.Projects
 
             Assert.True(new SymbolDefaultCategoryCreator(null).Do());
             var after = NetObjGetter.FindDocument<CVTreeStructure>(db, CollectionNames.CVTreeStructure, "SymbolTree");
-            Assert.Equal(new[] { "Connector", "Etc", "Relays", "Template" }, after.Nodes.Values.Select(n => n.Name).OrderBy(n => n));
+            Assert.Equal(names.Concat(new[] { "Relays" }).OrderBy(n => n), after.Nodes.Values.Select(n => n.Name).OrderBy(n => n));
             Assert.Equal(tree.Nodes.Keys.OrderBy(k => k), after.Nodes.Keys.OrderBy(k => k));
 
             // The tree's New Project menu (the user has "Edit Symbol Library") adds a project the
@@ -237,7 +240,7 @@ namespace CADvizor.Tests.Projects
 
         // A diagram stored in the app's project with the program's own create message, as another
         // session creates one; numbered as given.
-        private static string StoreDiagram(AboveApp app, string name, int sequence)
+        internal static string StoreDiagram(AboveApp app, string name, int sequence)
         {
             var mgrs = NetObjGetter.GetProjectMgrs(app.Project);
             app.Project.ShareConnMgrFromMemory = mgrs.ShareConnMgr;
@@ -267,6 +270,13 @@ namespace CADvizor.Tests.Projects
             app.ProjectTree = panel.ProjectMainTree;
             app.LiveDesigns = new System.Collections.Generic.Dictionary<string, ICircuitDesign>();
             panel.App = app;
+            CreateWithPanel(app, panel, name);
+            return app;
+        }
+
+        /// <summary>Gives the app the project rights and creates a project with the panel's create button.</summary>
+        internal static void CreateWithPanel(AboveApp app, PnlLogicProjectMain panel, string name)
+        {
             var edit = new Permission { AppId = Apps.Logic.ToString() };
             edit.Value.Add("Edit Project", "");
             edit.Value.Add("Edit Drawing", "");
@@ -280,11 +290,13 @@ namespace CADvizor.Tests.Projects
             typeof(PnlLogicProjectMain).GetMethod("bar_btn_project_create_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(panel, new object[] { null, null });
             Assert.NotNull(app.Project);
-            return app;
         }
 
         // Answers the next message box with Yes, as a user confirming.
-        private static void AnswerYes()
+        internal static void AnswerYes() => Answer(DialogResult.Yes);
+
+        /// <summary>Answers the next message box with <paramref name="answer"/>.</summary>
+        internal static void Answer(DialogResult answer)
         {
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
@@ -292,7 +304,7 @@ namespace CADvizor.Tests.Projects
                 var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
                 if (box == null) return;
                 timer.Dispose();
-                box.DialogResult = DialogResult.Yes;
+                box.DialogResult = answer;
             };
             timer.Start();
         }

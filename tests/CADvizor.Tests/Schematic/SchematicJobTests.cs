@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Windows.Forms;
 using CADvizor.Tests.Drawing;
 using CADvizor.Tests.Network;
 using CircuitDesignPackage;
@@ -14,17 +13,6 @@ namespace CADvizor.Tests.Schematic
     public class SchematicJobTests
     {
         public SchematicJobTests(ServerStandIn servers) { }
-
-        // The diagram saved with the ribbon's save item, its tab closed (nothing left to save,
-        // so no prompt) and the diagram loaded again from the store.
-        internal static ICircuitDesign SaveAndReopen(OpenDiagram open)
-        {
-            string id = open.Design.Id;
-            open.Click("bar_btn_save");
-            Assert.Equal(DialogResult.Ignore, open.App.CloseDesignTab(open.App.Guis.TabView.Documents.Single(d => d.Control == open.Cad)));
-            Assert.True(open.App.LoadDesign(id, false), "load " + open.App.Guis.OutputTxtBox.Text);
-            return open.App.ActiveDesign;
-        }
 
         internal static SchmConn[] Schms(ICircuitDesign d, int type) =>
             d.CDocument.SchematicConnMgr.Entities.Values.OfType<SchmConn>().Where(s => s.Type == type).ToArray();
@@ -45,7 +33,8 @@ namespace CADvizor.Tests.Schematic
                 Assert.Single(Schms(open.Design, MfgConstant.CT_D));
 
                 int n = open.Cad.FigureContainer.TotalFigures;
-                var reopened = SaveAndReopen(open);
+                open.SaveAndReopen();
+                var reopened = open.Design;
                 Assert.Equal(n, reopened.Presentor.FigureContainer.TotalFigures);
                 var device = Schms(reopened, MfgConstant.CT_D).Single();
                 Assert.IsType<DeviceEntity>(FindQueries.EntityBySchmId<EntityPack>(reopened, device.Id));
@@ -90,7 +79,8 @@ namespace CADvizor.Tests.Schematic
                     open.Mouse("Move", x, 130);
                     open.Mouse("Down", x, 130);
                 }
-                var reopened = SaveAndReopen(open);
+                open.SaveAndReopen();
+                var reopened = open.Design;
                 // One wire entity (its other schematic is the wire's segment).
                 Assert.IsType<WireEntity>(Schms(reopened, MfgConstant.CT_WIRE).Select(w => FindQueries.EntityBySchmId<EntityPack>(reopened, w.Id)).Single(e => e != null));
                 // The wire's two ends are the pins the clicks made on the two devices.

@@ -33,10 +33,11 @@ namespace CADvizor.Tests.Projects
         }
 
         // J-22 Open a diagram: a diagram made with the project panel's new-diagram button, a line
-        // drawn on it and saved with the ribbon's save item and its tab closed, opens again from its node's Open item in a
-        // document tab as the app's live, active, editable diagram; once open, Open is disabled.
+        // drawn on it, saved with the ribbon's save item and its tab closed, opens again with a
+        // double-click on its node (OpenDiagram.SaveAndReopen) in a document tab as the app's live,
+        // active, editable diagram with the line; once open, its node's Open item is disabled.
         [Fact]
-        public void DiagramOpensFromItsNodesContextMenu()
+        public void DiagramOpensFromItsNode()
         {
             using (var open = new OpenDiagram("Harness J22"))
             {
@@ -47,20 +48,14 @@ namespace CADvizor.Tests.Projects
                 open.Mouse("Move", 300, 100);
                 open.Mouse("Down", 300, 100);
                 int figures = open.Cad.FigureContainer.TotalFigures;
-                open.Click("bar_btn_save");
-                var tabs = app.Guis.TabView;
-                Assert.True(tabs.Controller.Close(tabs.Documents.Single(d => d.Control == open.Cad)));
-                Assert.False(app.ContainsDiagram(dgn));
+                open.SaveAndReopen();
 
-                var tree = (DevxLogicMainTree)app.ProjectTree;
-                tree.FocusedNode = tree.GetNodeById(dgn);
-                DiagramMenu(app, MenuStrings.DIAGRAM_OPEN).GenerateClickEvent();
                 Assert.True(app.ContainsDiagram(dgn), app.Guis.OutputTxtBox.Text);
                 Assert.Equal(dgn, app.ActiveDesign.Id);
                 Assert.Equal("Sheet 1", app.ActiveDesign.CDocument.FromDB.Name);
                 Assert.False(app.ActiveDesign.ReadOnly);
-                Assert.Contains(tabs.Documents, d => d.Control == app.ActiveDesign.Presentor);
-                Assert.Equal(figures, ((global::ZenbeNex.CadControl)app.ActiveDesign.Presentor).FigureContainer.TotalFigures);
+                Assert.Contains(app.Guis.TabView.Documents, d => d.Control == open.Cad);
+                Assert.Equal(figures, open.Cad.FigureContainer.TotalFigures);
                 Assert.False(DiagramMenu(app, MenuStrings.DIAGRAM_OPEN).Enabled);
             }
         }

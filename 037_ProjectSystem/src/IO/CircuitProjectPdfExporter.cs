@@ -91,7 +91,7 @@ namespace ProjectSystem.IO
 
             var prjName = NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, moduleName);
 
-            var dgnDocs = NetObjGetter.FindDocuments<DesignDB>(prjName, NetDataPkg.CollectionNames.Document, projectId, "DesignDB");
+            var dgnDocs = NetObjGetter.FindDocuments<DesignDB>(prjName, NetDataPkg.CollectionNames.Project, projectId, "DesignDB");
 
             if (dgnDocs.Count == 0)
             {

@@ -29,7 +29,7 @@ namespace CircuitDesignPresentor.Util
         /// </summary>
         public static string GetReportAuth(string appId)
         {
-               if (appId == Apps.ElecMfgDoc.ToString()) return "Logic Report";
+               if (appId == Apps.Logic.ToString()) return "Logic Report";
                else if (appId == Apps.Installconfiguration.ToString()) return "MFG Report";
                else if (appId == Apps.MfgGP.ToString()) return "MFG Report";
                else return string.Empty;

@@ -522,8 +522,11 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
         {
             if (document == null || !Documents.Contains(document) || !RaiseClosing(document))
                 return false;
-            RemoveCore(document, true);
+            ControlReleasingEventArgs releasing = RemoveCore(document, true);
             RaiseClosed(document);
+            // The control goes after DocumentClosed, whose handlers still use it (or dispose it themselves).
+            if (releasing != null && !releasing.Cancel && !releasing.KeepControl && releasing.DisposeControl && document.Control != null && !document.Control.IsDisposed)
+                document.Control.Dispose();
             return true;
         }
 
@@ -555,25 +558,25 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
             tabs.TabPages.Add(page);
         }
 
-        void RemoveCore(BaseDocument document, bool release)
+        ControlReleasingEventArgs RemoveCore(BaseDocument document, bool release)
         {
             ControlReleasingEventArgs releasing = release ? RaiseControlReleasing(document) : null;
             if (releasing != null && releasing.Cancel)
-                return;
+                return releasing;
             Documents.Remove(document);
             if (document.Page != null)
             {
-                if (document.Control != null && (releasing == null || releasing.KeepControl || !releasing.DisposeControl))
+                // Taken out of the page, which is disposed here, so that the control is disposed once, after DocumentClosed.
+                if (document.Control != null)
                     document.Page.Controls.Remove(document.Control);
                 tabs.TabPages.Remove(document.Page);
                 document.Page.Dispose();
                 document.Page = null;
             }
-            if (releasing != null && !releasing.KeepControl && releasing.DisposeControl && document.Control != null && !document.Control.IsDisposed)
-                document.Control.Dispose();
             RaiseRemoved(document);
             if (activeDocument == document)
                 SetActive(FindByPage(tabs.SelectedTab));
+            return releasing;
         }
 
         void SetActive(BaseDocument document)

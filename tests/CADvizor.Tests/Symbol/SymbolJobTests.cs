@@ -48,8 +48,9 @@ namespace CADvizor.Tests.Symbol
 
         // The Symbol module with a symbol project made from the symbol tree's New Project menu (the
         // new node is the tree's focused one).
-        internal static PackageEditor SymbolModule(Form main, string project)
+        internal static PackageEditor SymbolModule(Form main, string project, out bool newTree)
         {
+            newTree = NetObjGetter.FindDocument<CVTreeStructure>(Db, CollectionNames.CVTreeStructure, "SymbolTree") == null;
             var package = main.Controls.OfType<PackageEditor>().Single();
             package.CustomizeVisibility(Apps.Symbol);
             package.ActivateCmdPool((int)Apps.Symbol);
@@ -64,6 +65,15 @@ namespace CADvizor.Tests.Symbol
             });
             Call(Activator.CreateInstance(typeof(AboveApp).Assembly.GetType("ProjectSystem.ContextMenuController.SymbolProjectTreeNodeCxtMenuController"), package.App), "NewProject_Click", null, EventArgs.Empty);
             return package;
+        }
+
+        // A symbol tree the test's project made is dropped again, so that the symbol library's
+        // default categories (J-75) start from no tree as in a new domain.
+        private static void DropSymbolTree()
+        {
+            var nm = new NetDataAccess.NetMessage(AccessConfiguration.User);
+            NetObjAdder.AddDeleteDoc(nm, Db, CollectionNames.CVTreeStructure, "SymbolTree");
+            new MessageSender(nm).Send(true);
         }
 
         // A symbol drawing made with the ribbon's New Diagram on the focused symbol project.
@@ -100,10 +110,11 @@ namespace CADvizor.Tests.Symbol
         {
             string domain = AccessConfiguration.Domain;
             Form main = null;
+            bool newTree = false;
             try
             {
                 main = DesignSession.LogInAndOpen();
-                var package = SymbolModule(main, "Relays J76");
+                var package = SymbolModule(main, "Relays J76", out newTree);
                 bool refused = false;
                 ServerStandIn.WhenShown<FrmSymbolDesign>(f =>
                 {
@@ -143,6 +154,7 @@ namespace CADvizor.Tests.Symbol
             }
             finally
             {
+                if (newTree) DropSymbolTree();
                 DesignSession.End(main, domain);
             }
         }
@@ -157,10 +169,11 @@ namespace CADvizor.Tests.Symbol
         {
             string domain = AccessConfiguration.Domain;
             Form main = null;
+            bool newTree = false;
             try
             {
                 main = DesignSession.LogInAndOpen();
-                var package = SymbolModule(main, "Connectors J77");
+                var package = SymbolModule(main, "Connectors J77", out newTree);
                 var app = package.App;
                 var design = NewSymbol(package, "J77-Face");
                 var cad = (global::ZenbeNex.CadControl)design.Presentor;
@@ -194,6 +207,7 @@ namespace CADvizor.Tests.Symbol
             }
             finally
             {
+                if (newTree) DropSymbolTree();
                 DesignSession.End(main, domain);
             }
         }

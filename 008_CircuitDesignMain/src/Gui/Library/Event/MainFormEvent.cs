@@ -39,7 +39,7 @@ using CircuitDesignPackage.Library;
 // using Gui.Library.UI.SpareParts.UControl.UC; (no file declares this namespace)
 // using persentor; (no file declares this namespace)
 // using CircuitDesignPresentor.Helper.Library.Controller; (no file declares this namespace)
-using LibraryController = CircuitDesignPresentor.Helper.Library.Controller.LibraryController;
+// using LibraryController = CircuitDesignPresentor.Helper.Library.Controller.LibraryController; (no file declares this namespace; nothing here names the alias)
 using AccessConfigService;
 
 namespace Gui.Library.Event

@@ -88,6 +88,8 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI {
         /// outside.
         /// </summary>
         public DataTable _dt;
+        // The designer's components container (its Designer file, a repeat of these fields, stays out).
+        private System.ComponentModel.IContainer components = null;
 
         /// <summary>
         /// Releases the form's resources. Managed components are released only when disposing is

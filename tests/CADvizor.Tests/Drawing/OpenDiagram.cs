@@ -93,6 +93,8 @@ namespace CADvizor.Tests.Drawing
             var node = tree.GetNodeById(id);
             tree.ExpandAll();
             tree.MakeNodeVisible(node); // scrolled to, as a user does when the tree is long
+            // The pane may still be laid out (height 0) just after the window opens.
+            for (var end = DateTime.Now.AddSeconds(10); tree.Height == 0 && DateTime.Now < end; System.Threading.Thread.Sleep(20)) Application.DoEvents();
             tree.TopVisibleNodeIndex = tree.GetVisibleIndexByNode(node);
             Application.DoEvents();
             var at = (from y in Enumerable.Range(0, tree.Height) from x in Enumerable.Range(0, tree.Width)

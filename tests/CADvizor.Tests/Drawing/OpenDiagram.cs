@@ -74,10 +74,7 @@ namespace CADvizor.Tests.Drawing
         public void SaveAndReopen()
         {
             Click("bar_btn_save");
-            string id = Design.Id;
-            var tabs = App.Guis.TabView;
-            Assert.True(tabs.Controller.Close(tabs.Documents.Single(d => d.Control == Cad)));
-            Assert.False(App.LiveDesigns.ContainsKey(id));
+            string id = CloseDiagram();
             // The tree opens a diagram on a double-click in its node's row left of the text.
             PressNode(id, HitInfoType.RowIndent, "Down", "Up", "DoubleClick");
             Design = App.ActiveDesign;
@@ -85,9 +82,19 @@ namespace CADvizor.Tests.Drawing
             Application.DoEvents();
         }
 
+        /// <summary>Closes the diagram's tab; gives its id.</summary>
+        public string CloseDiagram()
+        {
+            string id = Design.Id;
+            var tabs = App.Guis.TabView;
+            Assert.True(tabs.Controller.Close(tabs.Documents.Single(d => d.Control == Cad)));
+            Assert.False(App.LiveDesigns.ContainsKey(id));
+            return id;
+        }
+
         /// <summary>Raises the mouse events on the project tree's node, at a point of the given part
         /// of its row, as Windows raises them on the tree's rows.</summary>
-        private void PressNode(string id, HitInfoType part, params string[] events)
+        public void PressNode(string id, HitInfoType part, params string[] events)
         {
             var tree = (DevxLogicMainTree)App.ProjectTree;
             var node = tree.GetNodeById(id);

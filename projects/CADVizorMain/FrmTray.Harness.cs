@@ -30,6 +30,7 @@ namespace CADVizorMain
             {
                 Screen("BOM download", () => new BOMDownloadForm()),
                 Screen("Compare BOM", () => new CompareBom_Form()),
+                Screen("MFG data download", () => new MFGDataDownloadForm()),
             }).Show();
         }
 

@@ -8,7 +8,9 @@ using CADVizorMain;
 using CADvizor.Tests.Network;
 using DevExpress.XtraEditors;
 using NPOI.XSSF.UserModel;
+using WiringSystem.Presentor;
 using WiringSystem.Presentor.Gui;
+using WiringSystem.Presentor.Management;
 using WiringSystem.Presentor.Gui.FBD_UI;
 using WiringSystem.Presentor.Tool;
 using Xunit;
@@ -16,7 +18,7 @@ using static CADvizor.Tests.Tray.SettingJobTests;
 
 namespace CADvizor.Tests.Tray
 {
-    // J-113, J-116: the harness screens as the tray's FBD and Cost windows open them after kim's
+    // J-113, J-116, J-117: the harness screens as the tray's FBD and Cost windows open them after kim's
     // login, run on small files made here.
     [Collection(ServerStandIn.Collection)]
     public class HarnessScreenJobTests
@@ -73,6 +75,64 @@ namespace CADvizor.Tests.Tray
                 Assert.Equal(DialogResult.OK, form.DialogResult);
                 Assert.Equal(("B_CABLE", "CL-7", "M-7"), (form.m_clipInfo.ClipType, form.m_clipInfo.InternalNumber, form.m_clipInfo.ManufacturerNumber));
             });
+        }
+
+        // J-117 Data utilities (MFG data download): a list of manufacturing part numbers read from
+        // Excel shows each with whether the harness project store holds its MFG data; a number
+        // whose revision is not two characters is noted and left out.
+        [Fact]
+        public void MfgDataListShowsWhichPartsHaveData()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            string data = Environment.GetEnvironmentVariable("CADVIZOR_MONGO_DATA");
+            var db = HarnessAppSettings.ProjectDB;
+            Directory.CreateDirectory(dir);
+            try
+            {
+                // The project store as HarnessAppSettings.ConnectDB connects it, with one revision
+                // whose BOM was made for P-100 at manufacturing revision 01.
+                Environment.SetEnvironmentVariable("CADVIZOR_MONGO_DATA", dir);
+                var store = new MongoTableContainer("mongodb://127.0.0.1:27017/Project");
+                store.AddRepository<Revision>();
+                var rev = new Revision { ManufacturingRevision = "01" };
+                rev.CreatedBomList.Add("P-100");
+                store.Create(rev);
+                HarnessAppSettings.ProjectDB = store;
+
+                var book = new XSSFWorkbook();
+                var sheet = book.CreateSheet("List");
+                string[] cells = { "PartNumber", "P-100-01", "P-200-1", "P-300-01" };
+                for (int r = 0; r < cells.Length; r++) sheet.CreateRow(r).CreateCell(0).SetCellValue(cells[r]);
+                string list = Path.Combine(dir, "list.xlsx");
+                using (var file = File.Create(list)) book.Write(file);
+
+                InScreen<MFGDataDownloadForm>(ModuleNames.Cost, "btnMFGdatadownload", form =>
+                {
+                    var notes = new List<string>();
+                    var timer = new Timer { Interval = 100 };
+                    timer.Tick += (s, e) =>
+                    {
+                        var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                        if (box == null) return;
+                        notes.Add(Field<string>(box, "msgbox_text"));
+                        box.Close();
+                    };
+                    timer.Start();
+                    Library.LibraryTool.WhenFileAsked(list);
+                    Field<SimpleButton>(form, "simpleButton2").PerformClick();
+                    timer.Dispose();
+                    Assert.Equal(2, notes.Count);
+                    Assert.Contains("P-200-1", notes[0]);
+                    var rows = ((System.Data.DataTable)Field<DevExpress.XtraGrid.GridControl>(form, "gridControl").DataSource).Rows.Cast<System.Data.DataRow>();
+                    Assert.Equal(new[] { "P-100-01 OK " + rev.Id, "P-300-01 Not found! " }, rows.Select(r => r["PartNumber"] + " " + r["Find"] + " " + r["RevId"]));
+                });
+            }
+            finally
+            {
+                HarnessAppSettings.ProjectDB = db;
+                Environment.SetEnvironmentVariable("CADVIZOR_MONGO_DATA", data);
+                Directory.Delete(dir, true);
+            }
         }
 
         /// <summary>A BOM sheet: the header row (number, Dim, Qty, Unit, five more, Type) and one

@@ -95,6 +95,8 @@ namespace CADvizor.Tests.Drawing
             tree.MakeNodeVisible(node); // scrolled to, as a user does when the tree is long
             // The pane may still be laid out (height 0) just after the window opens.
             for (var end = DateTime.Now.AddSeconds(10); tree.Height == 0 && DateTime.Now < end; System.Threading.Thread.Sleep(20)) Application.DoEvents();
+            tree.TopVisibleNodeIndex = tree.GetVisibleIndexByNode(node);
+            Application.DoEvents();
             var at = (from y in Enumerable.Range(0, tree.Height) from x in Enumerable.Range(0, tree.Width)
                       let hit = tree.CalcHitInfo(new System.Drawing.Point(x, y))
                       where hit.Node == node && hit.HitInfoType == part

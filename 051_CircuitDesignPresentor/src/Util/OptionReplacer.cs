@@ -117,7 +117,7 @@ namespace CircuitDesignPresentor.Util
             dlgOfr.OnDoubleClickGridRow += dlgOfr_OnDoubleClickGridRow;
             dlgOfr.OnSelects += dlgOfr_OnSelects;
 
-            dlgOfr.Show();
+            dlgOfr.ShowDialog();
 
             if (_dr != DialogResult.OK)
                 return ErrorCodes.Unknown;
@@ -138,11 +138,11 @@ namespace CircuitDesignPresentor.Util
         {
             var ori = new OptionReplaceInfo();
 
-            string collName = DatabaseNames.GetName(AccessConfiguration.Domain, CommPackage.Apps.Wiring.ToString());
+            string collName = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
 
             // designs
             var ids = _project.DesignIds.Keys;
-            var designs = NetObjGetter.FindDocuments<DesignDB>(collName, CollectionNames.Design, ids);
+            var designs = NetObjGetter.FindDocuments<DesignDB>(collName, CollectionNames.Project, ids);
             if (designs == null)
                 return null;
 
@@ -296,9 +296,9 @@ namespace CircuitDesignPresentor.Util
 
             // diagram header		
             var fdProps = new Dictionary<DocumentCategory, int>();
-            fdProps.Add(DocumentCategory.ProtoSymbol, 0);
-            fdProps.Add(DocumentCategory.UnitSymbol, 0);
-            fdProps.Add(DocumentCategory.Diagram, 0);
+            fdProps.Add(DocumentCategory.Geometry, 0);
+            fdProps.Add(DocumentCategory.SchematicConnectivity, 0);
+            fdProps.Add(DocumentCategory.DesignUsage, 0);
             // call
             var diagramMems = NetObjGetter.GetDiagramMems(uniqueDgns.Values, fdProps);
             if (diagramMems == null)
@@ -392,13 +392,13 @@ namespace CircuitDesignPresentor.Util
 
             // save geometry
             var msg = new NetMessage(AccessConfiguration.User);
-            var collName = DatabaseNames.GetName(AccessConfiguration.Domain, CommPackage.Apps.Wiring.ToString());
+            var collName = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
 
             // entity managers
             NetObjAdder.AddUpdateContent(msg, collName, CollectionNames.EntityManager, uptEms.Values);
 
             // diagrams
-            NetObjAdder.AddUpdateFigureContainerContent(msg, collName, CollectionNames.FigureContainer, figConts);
+            NetObjAdder.AddUpdateFigureContainerContent(msg, collName, CollectionNames.Drawing, figConts);
 
             // send
             var rvMsg = PersistentNetwork.SendToMiddleware(msg);

@@ -34,10 +34,10 @@ namespace CircuitDesignPresentor.Util
         {
             List<string> optionKeys = new List<string>();
             string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, appId);
-            ProjectDB pdb = NetObjGetter.FindDocument<ProjectDB>(dbName, CollectionNames.Diagram, projectId);
+            ProjectDB pdb = NetObjGetter.FindDocument<ProjectDB>(dbName, CollectionNames.Project, projectId);
             if (pdb == null)
                 return optionKeys;
-            EntityManager optionEm = NetObjGetter.FindDocument<EntityManager>(dbName, CollectionNames.Entity, pdb.OptionMgrId);
+            EntityManager optionEm = NetObjGetter.FindDocument<EntityManager>(dbName, CollectionNames.EntityManager, pdb.OptionMgrId);
             if (optionEm == null)
                 return optionKeys;
             optionKeys.AddRange(optionEm.Entities.Keys);

@@ -239,14 +239,15 @@ namespace CADvizor.Tests.Projects
         }
 
         // A diagram stored in the app's project with the program's own create message, as another
-        // session creates one; numbered as given.
-        internal static string StoreDiagram(AboveApp app, string name, int sequence)
+        // session creates one; numbered as given, with what fill adds to it.
+        internal static string StoreDiagram(AboveApp app, string name, int sequence, Action<CircuitDesignPackage.Document.CircuitDesign> fill = null)
         {
             var mgrs = NetObjGetter.GetProjectMgrs(app.Project);
             app.Project.ShareConnMgrFromMemory = mgrs.ShareConnMgr;
             app.Project.ShareEntityMgrFromMemory = mgrs.EntityMgr;
             var diagram = ProjectDataFlowJobTests.NewDiagram(name, app.Project);
             diagram.CDocument.FromDB.SequenceNumber = sequence;
+            fill?.Invoke(diagram);
             var msg = new NMCDiagramCreate(app.Project.PDB, diagram, app.Project.Id, false, null).Create();
             Assert.True(new MessageSender(msg).Send(true).Handshake > 0);
             return diagram.CDocument.FromDB.Id;

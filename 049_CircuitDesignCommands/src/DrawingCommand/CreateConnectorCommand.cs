@@ -51,10 +51,11 @@ namespace CircuitDesignCommands.DrawingCommand
             if (_design == null) return false;
 
             // Both module checks are independent ifs, but at most one can match the active module;
-            // any other module still returns true without setting a tool.
-            if (AccessConfiguration.ActiveModule == Apps.Plant.ToString())
+            // the Logic module places its connectors with the Plant branch's tool (as the 007 copy's
+            // designer branch does), any other module still returns true without setting a tool.
+            if (AccessConfiguration.ActiveModule == Apps.Plant.ToString() || AccessConfiguration.ActiveModule == Apps.Logic.ToString())
             {
-                if (_et == EntityType.PlantOutputConnector || _et == EntityType.PlantInputConnector || _et == EntityType.PlantInternalConnector)
+                if (_et == EntityType.Connector || _et == EntityType.PlantOutputConnector || _et == EntityType.PlantInputConnector || _et == EntityType.PlantInternalConnector)
                 {
                     EntityPack entity = GetLogicRequestEntity();
                     // A request entity whose name is not allowed is dropped, so the tool starts

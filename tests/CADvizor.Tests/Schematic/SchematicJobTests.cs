@@ -41,6 +41,31 @@ namespace CADvizor.Tests.Schematic
                 Assert.NotNull(reopened.Presentor.FigureContainer.FindFigure(device.Id));
             }
         }
+
+        // J-30 Place a connector: the connector item (bar_btn_add_plug, C) sets the connector tool
+        // in the Logic module; two clicks span the connector's box. A box under two grid steps is
+        // no connector.
+        [Fact]
+        public void ConnectorIsPlacedWithTwoClicks()
+        {
+            using (var open = new OpenDiagram("Schematic J30"))
+            {
+                open.Click("bar_btn_add_plug");
+                open.Mouse("Down", 100, 100);
+                open.Mouse("Move", 102, 101);
+                open.Mouse("Down", 102, 101);
+                Assert.Empty(Schms(open.Design, MfgConstant.CT_PLUG));
+                open.Mouse("Move", 200, 160);
+                open.Mouse("Down", 200, 160);
+                Assert.Single(Schms(open.Design, MfgConstant.CT_PLUG));
+
+                open.SaveAndReopen();
+                var reopened = open.Design;
+                var plug = Schms(reopened, MfgConstant.CT_PLUG).Single();
+                Assert.IsType<ConnectorEntity>(FindQueries.EntityBySchmId<EntityPack>(reopened, plug.Id));
+                Assert.NotNull(reopened.Presentor.FigureContainer.FindFigure(plug.Id));
+            }
+        }
     
         // Two devices placed with the device tool, side by side.
         internal static void TwoDevices(OpenDiagram open)

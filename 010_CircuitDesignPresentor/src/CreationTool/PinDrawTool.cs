@@ -82,7 +82,7 @@ namespace CircuitDesignPresentor.CreationTool
         }
 
         /// <summary>
-        /// Only Connector, Plug and Jack owners give candidate spots; any other type leaves the
+        /// Only Device, Plug and Jack owners give candidate spots; any other type leaves the
         /// list empty, so no ghost pin can appear.
         /// </summary>
         void GetCircleFigureLocation()
@@ -92,7 +92,7 @@ namespace CircuitDesignPresentor.CreationTool
             // Element, 포인트, 포인트 유무
             SchmConn spm = FindQueries.Schm(_design, _pinOwnerFig.UniqueName);
 
-            if (spm.Type == (int)EntityType.Connector)
+            if (spm.Type == MfgConstant.CT_D)
             {
                 List<IFigure> segFigs = GeometryHelper.ExtractPinPlacementSegmentFromCompoundFig(_pinOwnerFig, (Direction)(-1));
                 _ghostPinList.AddRange(GeometryHelper.GetPinFiguresOfSegmentFigures(_design, segFigs, spm));

@@ -66,6 +66,37 @@ namespace CADvizor.Tests.Schematic
                 Assert.NotNull(reopened.Presentor.FigureContainer.FindFigure(plug.Id));
             }
         }
+
+        // J-32 Add pins: with a device selected, the pin item (bar_btn_add_pin, K) sets the pin
+        // tool; a click on a spot of the device's side adds a pin to the device. With nothing
+        // selected the item says there is no target object.
+        [Fact]
+        public void PinIsAddedToSelectedDevice()
+        {
+            using (var open = new OpenDiagram("Schematic J32"))
+            {
+                open.Click("bar_btn_add_pin");
+                Assert.Contains(open.App.Localizer.GetCaption(LocalizationPackage.MenuStrings.None_TargetObj), open.App.Guis.OutputTxtBox.Text);
+
+                open.Click("bar_btn_add_device");
+                open.Mouse("Down", 100, 100);
+                open.Mouse("Move", 200, 160);
+                open.Mouse("Down", 200, 160);
+                open.Mouse("Move", 100, 130); // the device is selected on its side
+                open.Mouse("Down", 100, 130);
+                open.Mouse("Up", 100, 130);
+                open.Click("bar_btn_add_pin");
+                open.Mouse("Move", 200, 130);
+                open.Mouse("Down", 200, 130);
+                open.Mouse("Up", 200, 130);
+
+                open.SaveAndReopen();
+                var reopened = open.Design;
+                var pin = Schms(reopened, MfgConstant.CT_P).Single();
+                Assert.Equal(Schms(reopened, MfgConstant.CT_D).Single().Id, FindQueries.ParentSchmId(reopened, pin.Id));
+                Assert.NotNull(reopened.Presentor.FigureContainer.FindFigure(pin.Id));
+            }
+        }
     
         // Two devices placed with the device tool, side by side.
         internal static void TwoDevices(OpenDiagram open)

@@ -74,10 +74,7 @@ namespace CADvizor.Tests.Drawing
         public void SaveAndReopen()
         {
             Click("bar_btn_save");
-            string id = Design.Id;
-            var tabs = App.Guis.TabView;
-            Assert.True(tabs.Controller.Close(tabs.Documents.Single(d => d.Control == Cad)));
-            Assert.False(App.LiveDesigns.ContainsKey(id));
+            string id = CloseDiagram();
             // The tree opens a diagram on a double-click in its node's row left of the text.
             PressNode(id, HitInfoType.RowIndent, "Down", "Up", "DoubleClick");
             Design = App.ActiveDesign;
@@ -85,9 +82,19 @@ namespace CADvizor.Tests.Drawing
             Application.DoEvents();
         }
 
+        /// <summary>Closes the diagram's tab; gives its id.</summary>
+        public string CloseDiagram()
+        {
+            string id = Design.Id;
+            var tabs = App.Guis.TabView;
+            Assert.True(tabs.Controller.Close(tabs.Documents.Single(d => d.Control == Cad)));
+            Assert.False(App.LiveDesigns.ContainsKey(id));
+            return id;
+        }
+
         /// <summary>Raises the mouse events on the project tree's node, at a point of the given part
         /// of its row, as Windows raises them on the tree's rows.</summary>
-        private void PressNode(string id, HitInfoType part, params string[] events)
+        public void PressNode(string id, HitInfoType part, params string[] events)
         {
             var tree = (DevxLogicMainTree)App.ProjectTree;
             var node = tree.GetNodeById(id);
@@ -95,6 +102,8 @@ namespace CADvizor.Tests.Drawing
             tree.MakeNodeVisible(node); // scrolled to, as a user does when the tree is long
             // The pane may still be laid out (height 0) just after the window opens.
             for (var end = DateTime.Now.AddSeconds(10); tree.Height == 0 && DateTime.Now < end; System.Threading.Thread.Sleep(20)) Application.DoEvents();
+            tree.TopVisibleNodeIndex = tree.GetVisibleIndexByNode(node);
+            Application.DoEvents();
             var at = (from y in Enumerable.Range(0, tree.Height) from x in Enumerable.Range(0, tree.Width)
                       let hit = tree.CalcHitInfo(new System.Drawing.Point(x, y))
                       where hit.Node == node && hit.HitInfoType == part

@@ -242,9 +242,10 @@ namespace CircuitDesignPresentor.Gui.Report
 			if (this._project == null) return;
 
 			bool isAccessFail = false;
-			string dbName = NetDataPkg.DatabaseNames.GetName(AccessConfiguration.Domain, Apps.CadIntegrationReport.ToString());
+			// The designs are read where the diagram commands store them: the project's collection of the active module's database.
+			string dbName = NetDataPkg.DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
 			// On access failure the previous tree and design map are kept.
-			this._designMap = NetObjGetter.FindDocuments<DesignDB>(dbName, NetDataPkg.CollectionNames.Designs, this._project.Id, "DesignDB", out isAccessFail);
+			this._designMap = NetObjGetter.FindDocuments<DesignDB>(dbName, NetDataPkg.CollectionNames.Project, this._project.Id, "DesignDB", out isAccessFail);
 
 			if (isAccessFail) return;
 			if (this.TreeList_Designs.Nodes.Count != 0) this.TreeList_Designs.ClearNodes();

@@ -54,5 +54,32 @@ namespace CADvizor.Tests.Schematic
                 Assert.Single(Entities<NetEntity>(reopened, MfgConstant.CT_NET));
             }
         }
+
+        // J-37 Set pin plating: with a pin selected, the gold item (bar_btn_make_gold_plate, G)
+        // gives the pin the gold plate code "*" and a plate text beside it. With no pin selected
+        // the item asks for a pin.
+        [Fact]
+        public void SelectedPinIsGoldPlated()
+        {
+            using (var open = new OpenDiagram("Schematic J37"))
+            {
+                open.Click("bar_btn_add_device");
+                Clicks(open, 100, 100, 200, 160);
+                Clicks(open, 100, 130); // the device is selected on its side
+                open.Click("bar_btn_add_pin");
+                Clicks(open, 200, 130);
+                open.Key(Keys.Escape); // back to selection
+                open.Click("bar_btn_make_gold_plate");
+                Assert.Contains(Caption(open, MenuStrings.MenuItem_SelectPlate), open.App.Guis.OutputTxtBox.Text);
+
+                Clicks(open, 190, 126); // the pin is selected on its ring
+                open.Click("bar_btn_make_gold_plate");
+                open.SaveAndReopen();
+                var reopened = open.Design;
+                var pin = Schms(reopened, MfgConstant.CT_P).Single();
+                Assert.Equal("*", Entities<PinEntity>(reopened, MfgConstant.CT_P).Single().PlateCode);
+                Assert.NotNull(reopened.Presentor.FigureContainer.FindFigure(pin.FollowTexts["Plate"]));
+            }
+        }
     }
 }

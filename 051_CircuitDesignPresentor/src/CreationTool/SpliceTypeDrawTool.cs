@@ -185,8 +185,8 @@ namespace CircuitDesignPresentor.CreationTool
                     _ghostPinFig = new PixelCircleFigure(_collFilter.HitPoint, CircuitAppSettings.PinPixelRadius);
             }
 
-            if (_collFilter.Success((int)EntityType.Segment)) {
-                var hitWire = _collFilter.Filter((int)EntityType.Segment);
+            if (_collFilter.Success(MfgConstant.CT_WIRE)) {
+                var hitWire = _collFilter.Filter(MfgConstant.CT_WIRE);
 
                 if (hitWire == null)
                     return;
@@ -266,7 +266,7 @@ namespace CircuitDesignPresentor.CreationTool
             if (collideFig != null)
                 return;
 
-            Pair<IFigure, PointD> lineFigure = _collFilter.Filter((int)EntityType.Segment);
+            Pair<IFigure, PointD> lineFigure = _collFilter.Filter(MfgConstant.CT_WIRE);
 
             // A point inside a pin area on the segment is rejected, so splices are not placed on
             // pins.

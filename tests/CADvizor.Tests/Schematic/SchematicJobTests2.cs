@@ -81,5 +81,35 @@ namespace CADvizor.Tests.Schematic
                 Assert.NotNull(reopened.Presentor.FigureContainer.FindFigure(pin.FollowTexts["Plate"]));
             }
         }
+
+        // Two devices joined by a wire drawn with the wire tool at the height y.
+        internal static void WiredDevices(OpenDiagram open, int y = 130)
+        {
+            TwoDevices(open);
+            open.Click("bar_btn_add_wire");
+            Clicks(open, 200, y, 400, y);
+        }
+
+        // J-35 Add splices: the centre-strip item (bar_btn_add_centerstrip, S) sets the splice
+        // tool; a click on the middle of a wire puts a centre-strip splice on it. A click off any
+        // wire places nothing.
+        [Fact]
+        public void CenterStripSpliceIsPutOnAWire()
+        {
+            using (var open = new OpenDiagram("Schematic J35"))
+            {
+                WiredDevices(open);
+                open.Click("bar_btn_add_centerstrip");
+                Clicks(open, 300, 250);
+                Assert.Empty(Schms(open.Design, MfgConstant.CT_CENTERSTRIP_SPLICE));
+                Clicks(open, 300, 130);
+
+                open.SaveAndReopen();
+                var reopened = open.Design;
+                var splice = Schms(reopened, MfgConstant.CT_CENTERSTRIP_SPLICE).Single();
+                Assert.IsType<SpliceEntity>(FindQueries.EntityBySchmId<EntityPack>(reopened, splice.Id));
+                Assert.NotNull(reopened.Presentor.FigureContainer.FindFigure(splice.Id));
+            }
+        }
     }
 }

@@ -168,7 +168,8 @@ namespace ProjectSystem
         {
             get
             {
-                string dbname = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.CircuitDesign.ToString());
+                // Read where the project's creation (NMCProjectCreate) stores it: the active module's database.
+                string dbname = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
                 ObjectCreationManager ocm = NetObjGetter.FindDocument<ObjectCreationManager>(
                     dbname,
                     CollectionNames.EntityManager,

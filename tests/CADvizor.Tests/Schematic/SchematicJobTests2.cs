@@ -111,5 +111,39 @@ namespace CADvizor.Tests.Schematic
                 Assert.NotNull(reopened.Presentor.FigureContainer.FindFigure(splice.Id));
             }
         }
+
+        // Two devices joined by two nets drawn with the net tool.
+        internal static void TwoNets(OpenDiagram open)
+        {
+            TwoDevices(open);
+            foreach (int y in new[] { 120, 140 })
+            {
+                open.Click("bar_btn_add_net");
+                Clicks(open, 200, y, 400, y);
+            }
+        }
+
+        // J-36 Create multicore cables: with the nets selected (Ctrl+A), the twist item
+        // (bar_btn_add_twist) groups them into a twisted multicore with an indicator across them.
+        // With no net selected the item says the multicore can't be made.
+        [Fact]
+        public void SelectedNetsAreTwisted()
+        {
+            using (var open = new OpenDiagram("Schematic J36"))
+            {
+                TwoNets(open);
+                open.Key(Keys.Escape);
+                open.Click("bar_btn_add_twist");
+                Assert.Contains(Caption(open, MenuStrings.MulticoreFailure), open.App.Guis.OutputTxtBox.Text);
+
+                open.Key(Keys.Control | Keys.A);
+                open.Click("bar_btn_add_twist");
+                open.SaveAndReopen();
+                var reopened = open.Design;
+                var multicore = Schms(reopened, (int)EntityType.Twist).Single();
+                Assert.Equal((int)EntityType.Multicore_Twist, Assert.IsType<MulticoreEntity>(FindQueries.EntityBySchmId<EntityPack>(reopened, multicore.Id)).SubType);
+                Assert.Equal(2, Schms(reopened, MfgConstant.CT_INDICATOR).Length);
+            }
+        }
     }
 }

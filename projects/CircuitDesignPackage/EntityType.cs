@@ -943,8 +943,8 @@ namespace CircuitDesignPackage
         CndtTERMINAL_BODY = 903,
         CndtRELAY_BODY = 904,
         CndtJUNCTION_BODY = 905,
-        CndtWIRE = 906,
-        CndtINDICATOR = 907,
+        CndtWIRE = NetSegment,   // the wire figure of the wire menu (073 Util/ContextMenuHelper): a net segment, the figure CreateMulticoreCommand groups
+        CndtINDICATOR = Indicator,   // the indicator figure of the indicator menu: MulticoreCreator and IndicatorAdder store Category 6005
         MFG_SUB_ENTITY = 908,
         MFG_MASTER = 909,
         MFG_CAVITY_PART = 910,

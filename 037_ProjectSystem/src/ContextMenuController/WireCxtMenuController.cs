@@ -184,7 +184,8 @@ namespace ProjectSystem.ContextMenuController
             // Walks the parent connection's matched ids and uses the first one that still resolves
             // to a figure on the schema layer. If none resolves, nothing happens.
             if (!_existMulticore) return;
-            ILayer schmLayer = AppHelper.GetLayer(_app.ActiveDesign, CircuitLayerCategory.Schema);
+            // The indicators lie on the layer MulticoreCreator and IndicatorAdder put them on.
+            ILayer schmLayer = AppHelper.GetLayer(_app.ActiveDesign, CircuitLayerCategory.DIRECTION);
 
             SchmConn conn = FindQueries.Schm(_app.ActiveDesign, _wireSchm.ParentId);
 

@@ -367,7 +367,8 @@ namespace CircuitDesignPresentor.Etc
                     newWireSchmSegmentsMap.Add(parentSchmId, new List<IFigure>());
                 }
 
-                IFigure f = CircuitFindHelper.FindFigure(_design, segId, CircuitLayerCategory.Wire);
+                // A multicore groups net segments, which NetCreator puts on the Net layer.
+                IFigure f = CircuitFindHelper.FindFigure(_design, segId, CircuitLayerCategory.Net);
                 wireSegmentsMap.Add(f.UniqueName, f);
 
                 // Ghost segments are added under their own UniqueName, so the child ids may differ

@@ -145,5 +145,49 @@ namespace CADvizor.Tests.Schematic
                 Assert.Equal(2, Schms(reopened, MfgConstant.CT_INDICATOR).Length);
             }
         }
+
+        // The context menu of the figure at the point: a left click selects it and a right click
+        // shows the menu that the canvas menu shower picks for the selection.
+        private static DevExpress.Utils.Menu.DXPopupMenu RightClick(OpenDiagram open, int x, int y)
+        {
+            Clicks(open, x, y);
+            open.Mouse("Down", x, y, MouseButtons.Right);
+            open.Mouse("Up", x, y, MouseButtons.Right);
+            var helper = typeof(ProjectSystem.AboveApp).Assembly.GetType("ProjectSystem.Util.ContextMenuHelper");
+            object info = helper.GetMethod("FilteredResult").Invoke(null, new object[] { open.Design, open.Cad.SelectionService.SelectionFigures });
+            object menu = helper.GetMethod("GetCircuitObjCxtMenuController").Invoke(null, new[] { open.App, info });
+            return (DevExpress.Utils.Menu.DXPopupMenu)menu.GetType().GetMethod("CreateCxtMenu").Invoke(menu, null);
+        }
+
+        private static void Choose(OpenDiagram open, DevExpress.Utils.Menu.DXPopupMenu menu, MenuStrings item) =>
+            menu.Items.Cast<DevExpress.Utils.Menu.DXMenuItem>().Single(i => i.Caption == Caption(open, item)).GenerateClickEvent();
+
+        // J-38 Add and rearrange wire indicators: on a net of a multicore, the wire menu's Add
+        // Indicator item sets the indicator tool; a click on the nets adds one more indicator of
+        // the multicore there. A net of no multicore has no indicator items.
+        [Fact]
+        public void IndicatorIsAddedFromTheWireMenu()
+        {
+            using (var open = new OpenDiagram("Schematic J38"))
+            {
+                TwoNets(open);
+                open.Key(Keys.Escape);
+                var plain = RightClick(open, 250, 120);
+                Assert.DoesNotContain(plain.Items.Cast<DevExpress.Utils.Menu.DXMenuItem>(), i => i.Caption == Caption(open, MenuStrings.AddIndicator));
+
+                open.Key(Keys.Control | Keys.A);
+                open.Click("bar_btn_add_twist");
+                open.Key(Keys.Escape);
+                var menu = RightClick(open, 250, 120);
+                Choose(open, menu, MenuStrings.AddIndicator);
+                Clicks(open, 350, 130);
+                Assert.Equal(3, Schms(open.Design, MfgConstant.CT_INDICATOR).Length);
+
+                open.SaveAndReopen();
+                var reopened = open.Design;
+                Assert.All(Schms(reopened, MfgConstant.CT_INDICATOR), i => Assert.NotNull(reopened.Presentor.FigureContainer.FindFigure(i.Id)));
+                Assert.Equal(3, Schms(reopened, MfgConstant.CT_INDICATOR).Length);
+            }
+        }
     }
 }

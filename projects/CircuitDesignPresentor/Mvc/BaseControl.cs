@@ -61,6 +61,21 @@ namespace CircuitDesignPresentor.Mvc
             return library == null || library.Data == null || library.Data.LibBase == null;
         }
 
+        /// <summary>A new, empty list of the parts of the shown type that the part input panels keep
+        /// for the linked-library popup and the duplicate check (008 PnlPartStandardInfo,
+        /// PnlWireStandardInfo): Id (the primary key, for Rows.Find), then the CommonCol columns
+        /// Obsolete, SerialNo and PartNo, in the order PnlPartStandardInfo adds its rows.</summary>
+        protected System.Data.DataTable DataTable()
+        {
+            var table = new System.Data.DataTable();
+            var id = table.Columns.Add("Id", typeof(string));
+            table.Columns.Add(CircuitDesignPackage.Data.CommonCol.Obsolete, typeof(object));
+            table.Columns.Add(CircuitDesignPackage.Data.CommonCol.SerialNo, typeof(string));
+            table.Columns.Add(CircuitDesignPackage.Data.CommonCol.PartNo, typeof(string));
+            table.PrimaryKey = new[] { id };
+            return table;
+        }
+
         public virtual void InitViewInfo() { }
 
         public virtual void InitLibraryInfo() { }

@@ -40,6 +40,20 @@ namespace NetDataPkg.LibBaseData
         public List<string> WireIds { get; set; }
         public List<string> MatchIds { get; set; }
 
+        /// <summary>Adds a matching part's id once (008 PnlPartMgr links matched parts both ways).</summary>
+        public void AddMatchId(string id)
+        {
+            if (MatchIds == null) MatchIds = new List<string>();
+            if (!MatchIds.Contains(id)) MatchIds.Add(id);
+        }
+
+        /// <summary>Drops the ids of deleted parts from the match list (008 MainFormEvent.RowDelete).</summary>
+        public void RmvMatchIds(IEnumerable<string> ids)
+        {
+            if (MatchIds == null) return;
+            foreach (string id in ids) MatchIds.Remove(id);
+        }
+
         /// <summary>
         /// Field-by-field match that ignores Id, as PhysicalData.Equal does; lists compare item by
         /// item in order. Throws if other is null.

@@ -179,7 +179,7 @@ namespace Gui.Editor
         private void SetRevisionManagementUI()
         {
             // login여부
-            NetDataPkg.SzUser u = CircuitDesignPresentor.Network.NetObjGetter.GetSzInfoAsUserAuth<NetDataPkg.SzUser>(NetDataPkg.Tables.SZUser, AccessConfigService.AccessConfiguration.User, "");
+            NetDataAccess.SzUser u = CircuitDesignPresentor.Network.NetObjGetter.GetSzInfoAsUserAuth<NetDataAccess.SzUser>(NetDataPkg.Tables.SZUser, AccessConfigService.AccessConfiguration.User, "");
             if (u == null)
                 return;
 

@@ -961,6 +961,37 @@ namespace Gui.Library.Event
 
         }
 
+        /// <summary>
+        /// Shows a value typed in the part or wire form of the data view (ucPartObj, ucWireObj) in the
+        /// view's property tree: the row whose property caption is the given one gets the value.
+        /// </summary>
+        public static void SetTreeData(Gui.Library.UC.ucDataView view, string caption, string value)
+        {
+            if (view == null || view.detailTree == null) return;
+            BindingList<PropertyData> property = view.detailTree.DataSource as BindingList<PropertyData>;
+            if (property == null) return;
+            foreach (PropertyData data in property)
+                if (data.Properties == caption) data.Value = value;
+            view.detailTree.RefreshDataSource();
+        }
+
+        /// <summary>
+        /// Stores the edited part of the data view's page being left (ucDataView's tab switch, answered
+        /// Yes) as UpdateDatas stores parts, and shows it in that page's grid row; false when it isn't stored.
+        /// </summary>
+        public static bool SavePrevData(Gui.Library.UC.ucDataView view, Gui.Library.UC.ucDataGrid dg)
+        {
+            if (dg == null || dg.NewLibrary == null) return false;
+            if (!UpdateDatas(new List<LibraryInfo> { dg.NewLibrary }))
+            {
+                XtraMessageBox.Show(Localization.LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.FormatUpdateFail));
+                return false;
+            }
+            view.RefreshData(dg.RowHandle, dg.NewLibrary);
+            dg.OrgLibrary = dg.NewLibrary;
+            return true;
+        }
+
         private static T GetNumericValue<T>(PropertyData data)
         {
             T t1;

@@ -505,7 +505,7 @@ namespace Gui.Library.UC
 
                 var cadControl = TabPage_Symbol.Controls[0] as CadControl;
                 cadControl.FigureContainer.Clear();
-                cadControl.RenderAll(buildConnectivity:true);
+                cadControl.RenderAll(true);
 
                 SetData();
             }

@@ -324,12 +324,8 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
                 SplashScreenManager.ShowForm(typeof(CircuitDesignPresentor.Gui.FrmProgressPnlLoading), true, true);
 
                 _isEmpty = false;
-                _datas = DBCommand.GetLibraryInfosThatWantToBringByType(type,
-                                                                        isBringMcodeClass: true,
-                                                                        isBringGeometryPolylines: true,
-                                                                        isBringMappingClasses: false,
-                                                                        isBringSymbolViews: true,
-                                                                        apps: CommPackage.Apps.MaterialDB);
+                // Read from the library records the part form stores (DBCommand.UpdateData: the DataViewer database).
+                _datas = DBCommand.GetLibraryInfosThatWantToBringByType(type, true, true, true, true);
 
                 // A type with no parts still gets one blank placeholder row with Rev "1", so the
                 // grid can build its columns. _isEmpty tells the next focus change not to load
@@ -397,8 +393,8 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
                 App.LibraryManager.Attr.Width.Add(CommonCol.Color, 50);
 
             App.LibraryManager.Attr.Width[CommonCol.PartNo] = 168;
-            GridStyleHelper.ColumnAttribute(gridControl: gridControl, gridView: gridView, visibles: App.LibraryManager.Attr.Visible,
-                                            captions: App.LibraryManager.Attr.Caption, editable: App.LibraryManager.Attr.Editable, widths: App.LibraryManager.Attr.Width);
+            GridStyleHelper.ColumnAttribute(gridControl, gridView, App.LibraryManager.Attr.Visible, null,
+                                            App.LibraryManager.Attr.Caption, App.LibraryManager.Attr.Editable, App.LibraryManager.Attr.Width);
         }
 
         private DataTable GetDataTable()
@@ -962,9 +958,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
 
             var libraryIdText = libraryId.ToString();
             CircuitDesignPackage.Data.LibraryInfo libInfo = null;
-            var bringLibraryInfos = DBCommand.GetLibraryInfosThatWantToBringByIds
-                (libraryIds: new List<string> { libraryIdText }, apps: Apps.MaterialDB, isBringMcodeClass: true, isBringGeometryPolylines: true,
-                 isBringMappingClasses: true, isBringSymbolViews: true, isBringGeometryData: true);
+            var bringLibraryInfos = DBCommand.GetLibraryInfosByIds(new List<string> { libraryIdText }, Apps.DataViewer);
 
             if (bringLibraryInfos == null) return;
             if (!bringLibraryInfos.ContainsKey(libraryIdText)) return;

@@ -356,7 +356,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
 
                 // The selected image replaces the whole image list, so a part holds one image
                 // after each pick.
-                _udg.NewLibrary.Images = imgList;
+                _udg.NewLibrary.Shape.ImageMap = new List<NetDataPkg.SzImageFile> { new NetDataPkg.SzImageFile { Content = System.IO.File.ReadAllBytes(ofd.FileName), Path = ofd.FileName } };
             }
         }
         #endregion

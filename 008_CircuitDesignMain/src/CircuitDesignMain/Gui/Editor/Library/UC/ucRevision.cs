@@ -363,7 +363,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
             // Both the latest records and all past revisions of the checked ids are replaced
             // together. Later lookups by id, revision number or identity read only from these two
             // maps.
-            _latestlis = DBCommand.GetLibraryInfosByIds(libraryIds);
+            _latestlis = DBCommand.GetLibraryInfosByIds(libraryIds, Apps.DataViewer);
             _revisionlis = DBFindHelper.GetLibraryInfoFromRevisionDB(libraryIds);
 
             // With no revision map from a search, the latest-data grid stays empty even though
@@ -1727,7 +1727,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
 
                 // For the latest data the record is loaded again from the database by its RealId,
                 // rather than taken from the loaded maps.
-                var lis = DBCommand.GetLibraryInfosThatWantToBringByIds(ids);
+                var lis = DBCommand.GetLibraryInfosThatWantToBringByIds(ids, Apps.DataViewer, true, false, false, false, true);
                 if (lis == null) return;
                 if (!lis.ContainsKey(dataIdObj.ToString())) return;
 

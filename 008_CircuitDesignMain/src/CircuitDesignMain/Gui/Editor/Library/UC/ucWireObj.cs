@@ -456,21 +456,21 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
                     // user how to join them.
                     if (be_Color.Text.Length == 0)
                     {
-                        be_Color.Text += uics.SelColor;
+                        be_Color.Text += string.Join("_", uics.SelColors);
                     }
                     else
                     {  
                         string message = string.Format("{0}  {1}", _loc.GetCaption(MenuStrings.Whether_you_want_to_delete_the_contents) , '_');
                         if (XtraMessageBox.Show(message, "", MessageBoxButtons.YesNo) == DialogResult.No)
                         {
-                            be_Color.Text += uics.SelColor;
+                            be_Color.Text += string.Join("_", uics.SelColors);
                         }
                         else
                         {
                             // Answering Yes joins the new colour to the existing text with an
                             // underscore; answering No appends it directly, so "No" keeps both
                             // colours run together.
-                            be_Color.Text += '_' + uics.SelColor;
+                            be_Color.Text += '_' + string.Join("_", uics.SelColors);
                         }
                     }                    
                 }

@@ -15,7 +15,8 @@ namespace NetDataPkg.LibBaseData
     {
         public LibraryBasis()
         {
-            Id = string.Empty;
+            // A new part's own id, which its other records take (ExcelLoad, LibraryInfo.SetId, ucNew).
+            Id = System.Guid.NewGuid().ToString();
             Type = string.Empty;
             SubType = string.Empty;
             PARTNo = string.Empty;
@@ -26,7 +27,9 @@ namespace NetDataPkg.LibBaseData
             Customer = string.Empty;
             Manufacturer = string.Empty;
             Description = string.Empty;
-            Rev = string.Empty;
+            // A new part's first revision, as importers and a pasted copy start it (the part form
+            // reads it as a number when it saves a new part: PnlPartMgr.ExecuteSave).
+            Rev = "1";
             Cost = 0.0;
             Obsolete = false;
             ETC = string.Empty;

@@ -1,0 +1,73 @@
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AccessConfigService;
+using CADvizor.Tests.DesignProgram;
+using CADvizor.Tests.Network;
+using CircuitDesignMain.Gui.Editor.Library.UC;
+using CircuitDesignMain.Gui.Editor.Library.UI;
+using CircuitDesignMain.Gui.Editor.Library.UI.Mvc.Input;
+using CircuitDesignPresentor.Helper.Library;
+using DevExpress.XtraEditors;
+using Gui.Editor;
+using LocalizationPackage;
+using Xunit;
+using static CADvizor.Tests.Tray.SettingJobTests;
+
+namespace CADvizor.Tests.Library
+{
+    [Collection(ServerStandIn.Collection)]
+    public class LibraryEditorJobTests
+    {
+        // J-74 Edit parts in the built-in library editor (008 variant): nothing in the tree opens
+        // LibraryEditor, so the test opens it as code would, with the design program's application.
+        // Insert (Ctrl+A) on the Recent tab opens the part form for the chosen type; the part typed
+        // there and saved (Ctrl+S) is stored in the library. Insert before a type is chosen only
+        // says that a type is needed.
+        [Fact]
+        public void PartInsertedInTheLibraryEditorIsStored()
+        {
+            string domain = AccessConfiguration.Domain;
+            Form main = null;
+            LibraryEditor editor = null;
+            try
+            {
+                main = DesignSession.LogInAndOpen();
+                var app = main.Controls.OfType<PackageEditor>().Single().App;
+                editor = new LibraryEditor(app);
+                editor.Init();
+                editor.Show();
+                var said = LibraryTool.WhenNoticed();
+                Key(editor, Keys.Control | Keys.A);
+                Assert.Equal(app.Localizer.GetCaption(MenuStrings.NoTypeMsg), said());
+                Assert.Empty(Application.OpenForms.OfType<FrmPart>());
+
+                Field<ucNew>(editor, "_new").cb_Type.EditValue = "Terminal";
+                Key(editor, Keys.Control | Keys.A);
+                var part = Application.OpenForms.OfType<FrmPart>().Single();
+                var input = LibraryTool.All(part).OfType<PnlPartStandardInfo>().Single();
+                Field<TextEdit>(input, "te_SerialNo").Text = "S-74";
+                Field<TextEdit>(input, "te_PartNo").Text = "P-74";
+                Field<TextEdit>(input, "te_Cost").Text = "1.5";
+                string id = app.LibraryManager.Data.LibBase.Id;
+                Key(part.PartMgr, Keys.Control | Keys.S);
+                part.Close();
+
+                var stored = DBCommand.GetAllDataById(id, "Terminal");
+                Assert.Equal(("S-74", "P-74", 1.5, "Terminal"), (stored.LibBase.SerialNo, stored.LibBase.PARTNo, stored.LibBase.Cost, stored.LibBase.Type));
+            }
+            finally
+            {
+                editor?.Dispose();
+                DesignSession.End(main, domain);
+            }
+        }
+
+        /// <summary>A shortcut key as the control's window receives it.</summary>
+        private static void Key(Control target, Keys keys)
+        {
+            var msg = new Message();
+            target.GetType().GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, new object[] { msg, keys });
+        }
+    }
+}

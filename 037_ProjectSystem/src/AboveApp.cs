@@ -54,7 +54,7 @@ using ZenbeNex;
 
 namespace ProjectSystem
 {   
-    public class AboveApp : IApp
+    public partial class AboveApp : IApp
     {
         public AppGuis                                      Guis { get; set; }
         public Options                                      Options { get; set; }

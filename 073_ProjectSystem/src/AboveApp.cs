@@ -27,6 +27,7 @@ using ZenbeNex;
 using ZenbeNex.Action;
 using Localization;
 using LocalizationPackage;
+using NetDataAccess;
 using NetDataPkg;
 using NLog;
 using ProjectSystem.Action;
@@ -49,8 +50,9 @@ using Color = System.Drawing.Color;
 
 namespace ProjectSystem
 {
-    public class AboveApp : IApp
+    public partial class AboveApp : IApp
     {
+#if DUPLICATE_COPY // AboveApp builds from 037_ProjectSystem/src/AboveApp.cs; only the administrative uploads and fixes (InitWireSpec .. ImportSymbolLibrary) build from here
         private MouseMoveController _mmc;
         private IProjectTree _prjTree;
         private ISymbolTree _symTree;
@@ -2417,7 +2419,9 @@ namespace ProjectSystem
             cad.MouseHover -= CAD_MouseHover;
         }
 
+#endif
         #region Sync Info
+#if DUPLICATE_COPY
 
         /// <summary>
         /// Reloads a project's shared managers from the database into memory and rebuilds its
@@ -2571,6 +2575,7 @@ namespace ProjectSystem
             return suc;
         }
 
+#endif
         /// <summary>
         /// Rebuilds the selected project's wire spec from the server. It has the same preconditions
         /// as the upload but takes no diagram locks.
@@ -2841,7 +2846,7 @@ namespace ProjectSystem
         /// </summary>
         public bool AddLibraryNodeToTreeList(bool showOutputText = false, bool doUpdateDB = false)
         {
-            var treeDoc = NetObjGetter.FindOneDocument<CVTreeStructure>(Tables.CVSTRUCTURE, "SymbolTree", Apps.SNE.ToString());
+            var treeDoc = NetObjGetter.FindOneDocument<CVTreeStructure>(Tables.CVSTRUCTURE, "SymbolTree", Apps.SymbolEditor.ToString());
             if (treeDoc == null) return false;
 
             Dictionary<int, List<string>> catgToLibIds = new Dictionary<int, List<string>>();
@@ -2852,7 +2857,7 @@ namespace ProjectSystem
                 CVTreeNode node = kv.Value;
                 if (node.Level != 2) continue;
 
-                var symbol = NetObjGetter.FindOneDocument<SymbolDocument>(Tables.PROJECT, node.Id, Apps.SNE.ToString());
+                var symbol = NetObjGetter.FindOneDocument<SymbolDocument>(Tables.PROJECT, node.Id, Apps.SymbolEditor.ToString());
                 if (symbol == null)
                 {
                     //messed up!
@@ -2930,9 +2935,8 @@ namespace ProjectSystem
             if (doUpdateDB)
             {
                 treeDoc.AddNodes(subNodesToBeAdded);
-                var msg = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.SNE.ToString());
-                var query = new NetQuery(Operations.UPDATE);
-                NetObjAdder.AddUpdate(treeDoc, Tables.CVSTRUCTURE, query);
+                var msg = new NetMessage(AccessConfigService.AccessConfiguration.User);
+                NetObjUtil.AddOlderFormUpdate(msg, Apps.SymbolEditor.ToString(), Tables.CVSTRUCTURE, treeDoc);
 
                 var messageSender = new MessageSender(msg);
                 var recv = messageSender.Send(true);
@@ -2950,7 +2954,7 @@ namespace ProjectSystem
 
         public bool ExportSymbolLibrary()
         {
-            var treeDoc = NetObjGetter.FindOneDocument<CVTreeStructure>(Tables.CVSTRUCTURE, "SymbolTree", Apps.SNE.ToString());
+            var treeDoc = NetObjGetter.FindOneDocument<CVTreeStructure>(Tables.CVSTRUCTURE, "SymbolTree", Apps.SymbolEditor.ToString());
             if (treeDoc == null) return false;
 
             DateTime current = DateTime.Now;
@@ -2976,7 +2980,7 @@ namespace ProjectSystem
                 return false;
             }
             
-            IDataIO io = new SymbolLibraryExporter(this, treeDoc, sfd.FileName);
+            ProjectSystem.IO.IDataIO io = new SymbolLibraryExporter(this, treeDoc, sfd.FileName);
             FrmProjectIO frmIO = new FrmProjectIO(this, io, "Exporter");
 
             frmIO.Text = "Symbol";
@@ -3001,7 +3005,7 @@ namespace ProjectSystem
                 return false;
             }
 
-            IDataIO io = new SymbolLibraryImporter(this, ofd.FileName);
+            ProjectSystem.IO.IDataIO io = new SymbolLibraryImporter(this, ofd.FileName);
             FrmProjectIO frmIO = new FrmProjectIO(this, io, "Importer");
 
             frmIO.Text = "Symbol";
@@ -3011,6 +3015,7 @@ namespace ProjectSystem
             return true;
         }
         #endregion
+#if DUPLICATE_COPY
 
         public void ZoomFigure(string figureId)
         {
@@ -3128,5 +3133,6 @@ namespace ProjectSystem
         }
 
         #endregion
+#endif
     }
 }

@@ -46,8 +46,9 @@ namespace CircuitDesignPresentor.Etc
     /// <summary>
     /// Find and Modify SymbolLayer of FigureContainer
     /// </summary>
-    public class SymbolFigureModifier
+    public partial class SymbolFigureModifier
     {
+#if DUPLICATE_COPY // SymbolFigureModifier builds from 051_CircuitDesignPresentor/src/Etc/SymbolFigureModifier.cs; only Do (AboveApp.RepairSymbolFigure) builds from here
         #region Fields
         private readonly IApp _app; 
         private bool _showOutputText;
@@ -74,6 +75,7 @@ namespace CircuitDesignPresentor.Etc
             DoNotUpdateDB = false;
         }
 
+#endif
         /// <summary>
         /// Runs the repair pass over every level-2 symbol node: fixes hole and cavity markings,
         /// applies template tags, removes stray texts, then sends only the changed containers to
@@ -171,10 +173,8 @@ namespace CircuitDesignPresentor.Etc
                 return false;
 
             //Net Message Update Fcs
-            NetMessage message = new NetMessage(AccessConfigService.AccessConfiguration.User, ((int)Apps.IDTW).ToString());
-            NetQuery query = NetQuery.UpdateQuery();
-            NetObjAdder.AddUpdateDrawingDocs(correctedFcs, query);
-            message.Queries.Add(query);
+            NetMessage message = new NetMessage(AccessConfigService.AccessConfiguration.User);
+            NetObjAdder.AddUpdateFigureContainerContent(message, DatabaseNames.GetName(AccessConfiguration.Domain, Apps.SymbolEditor.ToString()), CollectionNames.Drawing, correctedFcs);
 
             MessageSender sender = new MessageSender(message);
             NetMessage res = sender.Send(true);
@@ -184,6 +184,7 @@ namespace CircuitDesignPresentor.Etc
 
             return true;
         }
+#if DUPLICATE_COPY
 
         /// <summary>
         /// Keeps only level-2 nodes of the requested category from the library "SymbolTree"
@@ -314,5 +315,6 @@ namespace CircuitDesignPresentor.Etc
             }
             return true;
         }
+#endif
     }
 }

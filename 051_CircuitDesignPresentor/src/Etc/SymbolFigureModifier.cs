@@ -15,7 +15,7 @@ namespace CircuitDesignPresentor.Etc
     /// Tidies symbol figures and lists symbol tree nodes; ShowOutputText and DoNotUpdateDB start
     /// false.
     /// </summary>
-    public class SymbolFigureModifier
+    public partial class SymbolFigureModifier
     {
         private readonly IApp _app;
         public SymbolFigureModifier(IApp app)

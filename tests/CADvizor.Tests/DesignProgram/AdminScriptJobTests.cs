@@ -7,8 +7,6 @@ using AccessConfigService;
 using CADvizor.Tests.Library;
 using CADvizor.Tests.Network;
 using CADvizor.Tests.Symbol;
-using CircuitDesignPackage.Data;
-using CircuitDesignPresentor.IO;
 using CircuitDesignPresentor.Network;
 using CommPackage;
 using Gui.Editor;
@@ -48,7 +46,6 @@ namespace CADvizor.Tests.DesignProgram
                 });
                 typeof(PackageEditor).GetMethod("barBtn_newDiagram_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(package, new object[] { null, null });
                 Field<DevExpress.XtraBars.BarButtonItem>(package, "bar_btn_save").PerformClick();
-
                 var console = (TextBox)Field<PythonService>(package, "_python").Control;
                 LibraryTool.WhenFileAsked(null);
                 ((IConsoleTextBox)console).EnterCommand("print(_app.ExportSymbolLibrary())");
@@ -58,9 +55,9 @@ namespace CADvizor.Tests.DesignProgram
                 LibraryTool.WhenFileAsked(file);
                 ((IConsoleTextBox)console).EnterCommand("print(_app.ExportSymbolLibrary())");
                 Assert.Contains("True", console.Text);
-                var library = IOHelper.DszJsonFromFile<FileJsonSymbolProject>(package.App, file, "");
-                Assert.Contains("J71-Face", library.Diagrams.Select(d => d.Document.Name));
-                Assert.NotNull(library.Cvt.Nodes.Values.SingleOrDefault(n => n.Name == "J71-Face"));
+                var library = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(file));
+                Assert.Equal(new[] { "J71-Face" }, library["Diagrams"].Select(d => (string)d["Document"]["Name"]));
+                Assert.Equal(2, (int)library["Cvt"]["Nodes"][(string)library["Diagrams"][0]["Document"]["Id"]]["Level"]);
             }
             finally
             {

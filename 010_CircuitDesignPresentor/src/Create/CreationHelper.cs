@@ -1085,7 +1085,7 @@ namespace CircuitDesignPresentor.Create
         /// deletion of every figure listed in the schematic's ChildIds, then clears that list
         /// before new children are added. Rows start at y itself, and no header row is added here.
         /// </summary>
-        public static void CreateCavitySpecTable(List<AbstractAction> actions, IEditModel em,
+        public static void CreateCavitySpecTable(List<AbstractAction> actions, Gui.Property.IEditModel em,
             SchmConn newConnSchm, double x, double y, double rowHeight, int rows,
             List<Pair<double, string>> cols, Color cavityColor)
         {

@@ -100,8 +100,6 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
 
                 List<int> addInUsedPin = new List<int>();
                 List<int> rmvInUsedPin = new List<int>();
-                List<string> addInUsedPinNumber = new List<string>();
-                List<string> rmvInUsedPinNumber = new List<string>();
 
                 // A component with no pin manager is skipped entirely, including its name
                 // bookkeeping.
@@ -135,9 +133,9 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
 
                     if (ec.Shared)
                     {
-                        // An empty replacement Pin means the pair is mapped by numeric pin. A
+                        // A pair with a numbered pin on either side is mapped by number. A
                         // Number of -1 means "no number".
-                        if (string.IsNullOrEmpty(rpole.Pin)) //숫자 핀을 기준으로 맵핑
+                        if (pole.Number != -1 || rpole.Number != -1) //숫자 핀을 기준으로 맵핑
                         {
                             if (pole.Number == -1 && rpole.Number != -1) //rpole 번호 추가
                             {
@@ -167,29 +165,9 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                         }
                         else //문자 핀을 기준으로 맵핑
                         {
-                            // This mirrors the numeric branch, but keys on the text pin name
-                            // instead of the number.
-                            if (string.IsNullOrEmpty(pole.Pin) && !string.IsNullOrEmpty(rpole.Pin))
-                            {
-                                if (!pm.UsedPin(rpole.Pin))
-                                {
-                                    pm.AddPin(rpole.Pin);
-                                    pm.IncreasePin();
-
-                                    addInUsedPinNumber.Add(rpole.Pin);
-                                }
-                            }
-                            else if (!string.IsNullOrEmpty(pole.Pin) && !string.IsNullOrEmpty(rpole.Pin))
-                            {
-                                pm.AddPin(rpole.Pin);
-
-                                rmvInUsedPinNumber.Add(pole.Pin);
-                                addInUsedPinNumber.Add(rpole.Pin);
-                            }
-                            else if (!string.IsNullOrEmpty(pole.Pin) && string.IsNullOrEmpty(rpole.Pin))
-                            {
-                                rmvInUsedPinNumber.Add(rpole.Pin);
-                            }
+                            // Both are text pins (a name with Number -1, as FrmPinMapping reads
+                            // them): the pin manager and the shared used-pin list count pin
+                            // numbers only, so a text-to-text mapping changes neither.
                         }
                     }
                 }
@@ -200,8 +178,6 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
 
                 // Removals are queued before additions. If the old and new values are equal, the
                 // value is still registered after Execute.
-                if (rmvInUsedPinNumber.Count > 0) _actions.Add(new RmvShareUsedPinNumber(_design, ep.Id, rmvInUsedPinNumber));
-                if (addInUsedPinNumber.Count > 0) _actions.Add(new AddShareUsedPinNumber(_design, ep.Id, addInUsedPinNumber));
                 if (rmvInUsedPin.Count > 0) _actions.Add(new RmvShareUsedPinNumber(_design, ep.Id, rmvInUsedPin));
                 if (addInUsedPin.Count > 0) _actions.Add(new AddShareUsedPinNumber(_design, ep.Id, addInUsedPin));
             }

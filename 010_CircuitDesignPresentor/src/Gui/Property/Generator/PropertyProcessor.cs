@@ -752,7 +752,7 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
             switch (type)
             {
                 case 2000:
-                    defv.Add(new EntityViewManager(MenuStrings.Name.ToString(),
+                    defv.Add(NewRow(MenuStrings.Name.ToString(),
                                                     Prop.Value(MenuStrings.Name),
                                                     GetValue(Prop.Value(MenuStrings.Name), type),
                                                     SetPropertyVisible("Name", MenuStrings.Name.ToString())));
@@ -766,43 +766,43 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                     // find-failure caption.
                     if (!string.IsNullOrEmpty(ce.LibraryId) && libMap.Count == 0) CanFindLib = false;
 
-                    defv.Add(new EntityViewManager(MenuStrings.Name.ToString(),
+                    defv.Add(NewRow(MenuStrings.Name.ToString(),
                                                     Prop.Value(MenuStrings.Name),
                                                     GetValue(Prop.Value(MenuStrings.Name), type),
                                                     SetPropertyVisible("Name", MenuStrings.Name.ToString())));
 
-                    defv.Add(new EntityViewManager(MenuStrings.Description.ToString(),
+                    defv.Add(NewRow(MenuStrings.Description.ToString(),
                                                     Prop.Value(MenuStrings.Description),
                                                     GetValue(Prop.Value(MenuStrings.Description), type),
                                                     0));
 
-                    defv.Add(new EntityViewManager(MenuStrings.PartNo.ToString(),
+                    defv.Add(NewRow(MenuStrings.PartNo.ToString(),
                                                     Prop.Value(MenuStrings.PartNo),
                                                     GetLibStr(libMap, MenuStrings.PartNo.ToString(), ce),
                                                     SetConnPropertyVisible("PartNo")));
 
-                    defv.Add(new EntityViewManager(MenuStrings.FrmPropSubC.ToString(),
+                    defv.Add(NewRow(MenuStrings.FrmPropSubC.ToString(),
                                                    Prop.Value(MenuStrings.FrmPropSubC),
                                                    GetLibStr(libMap, MenuStrings.FrmPropSubC.ToString(),
                                                    ce),
                                                    SetConnPropertyVisible("CustomerNo")));
 
-                    defv.Add(new EntityViewManager(MenuStrings.SerialNo.ToString(),
+                    defv.Add(NewRow(MenuStrings.SerialNo.ToString(),
                                                     Prop.Value(MenuStrings.SerialNo),
                                                     GetLibStr(libMap, MenuStrings.SerialNo.ToString(), ce),
                                                     SetConnPropertyVisible("SerialNo")));
 
-                    defv.Add(new EntityViewManager(MenuStrings.HarnessCode.ToString(),
+                    defv.Add(NewRow(MenuStrings.HarnessCode.ToString(),
                                                     Prop.Value(MenuStrings.HarnessCode),
                                                     GetValue(Prop.Value(MenuStrings.HarnessCode), type),
                                                     SetConnPropertyVisible("HarnessCode")));
 
-                    defv.Add(new EntityViewManager(MenuStrings.Option.ToString(),
+                    defv.Add(NewRow(MenuStrings.Option.ToString(),
                                                     Prop.Value(MenuStrings.Option),
                                                     GetValue(Prop.Value(MenuStrings.Option), type),
                                                     0));
 
-                    defv.Add(new EntityViewManager(MenuStrings.FrmPropComment.ToString(),
+                    defv.Add(NewRow(MenuStrings.FrmPropComment.ToString(),
                                                     Prop.Value(MenuStrings.FrmPropComment),
                                                     GetValue(Prop.Value(MenuStrings.FrmPropComment), type),
                                                     0));
@@ -823,7 +823,7 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                         {
                             if (!string.IsNullOrEmpty(ce.LibraryId))
                             {
-                                Dictionary<string, BasicFigureContainer> defi = DBCommand.GetSymbolFcMapByLibraryId(ce.LibraryId);
+                                Dictionary<string, BasicFigureContainer> defi = CircuitDesignPresentor.Network.NetObjGetter.GetMainSymbolFcMapByLibraryId(ce.LibraryId, default(SymbolViewType));
 
                                 // The symbol caption reports "exists" only when the library has at
                                 // least one symbol figure container. An empty map keeps the null
@@ -834,7 +834,7 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                         else symId = _lcz.GetCaption(MenuStrings.MultiSelected);
                     }
 
-                    defv.Add(new EntityViewManager(MenuStrings.ObjectSymbol.ToString(),
+                    defv.Add(NewRow(MenuStrings.ObjectSymbol.ToString(),
                                                     Prop.Value(MenuStrings.ObjectSymbol),
                                                     symId,
                                                     SetConnPropertyVisible("ObjSymbol")));
@@ -843,17 +843,17 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
 
                     break;
                 case (int)EntityType.PIN:
-                    defv.Add(new EntityViewManager(MenuStrings.Name.ToString(),
+                    defv.Add(NewRow(MenuStrings.Name.ToString(),
                                            Prop.Value(MenuStrings.Name),
                                            GetValue(Prop.Value(MenuStrings.Name), type),
                                            SetPropertyVisible("Name", MenuStrings.Name.ToString())));
 
-                    defv.Add(new EntityViewManager(MenuStrings.PinNumber.ToString(),
+                    defv.Add(NewRow(MenuStrings.PinNumber.ToString(),
                                                    Prop.Value(MenuStrings.PinNumber),
                                                    GetValue(Prop.Value(MenuStrings.PinNumber), type),
                                                    0));
 
-                    defv.Add(new EntityViewManager(
+                    defv.Add(NewRow(
                                                    MenuStrings.PlateCode.ToString(),
                                                    Prop.Value(MenuStrings.PlateCode),
                                                    GetValue(Prop.Value(MenuStrings.PlateCode), type),
@@ -861,49 +861,49 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
 
                     break;
                 case (int)EntityType.WIRE:
-                    defv.Add(new EntityViewManager(MenuStrings.Name.ToString(),
+                    defv.Add(NewRow(MenuStrings.Name.ToString(),
                                                     Prop.Value(MenuStrings.Name),
                                                     GetValue(Prop.Value(MenuStrings.Name), type),
                                                     SetPropertyVisible("Name", MenuStrings.Name.ToString())));
 
-                    defv.Add(new EntityViewManager(MenuStrings.Description.ToString(),
+                    defv.Add(NewRow(MenuStrings.Description.ToString(),
                                                     Prop.Value(MenuStrings.Description),
                                                     GetValue(Prop.Value(MenuStrings.Description), type),
                                                     0));
 
-                    defv.Add(new EntityViewManager(MenuStrings.Material.ToString(),
+                    defv.Add(NewRow(MenuStrings.Material.ToString(),
                                                     Prop.Value(MenuStrings.Material),
                                                     GetValue(Prop.Value(MenuStrings.Material), type),
                                                     SetPropertyVisible("Material", MenuStrings.Material.ToString())));
 
-                    defv.Add(new EntityViewManager(MenuStrings.CSA.ToString(),
+                    defv.Add(NewRow(MenuStrings.CSA.ToString(),
                                                     Prop.Value(MenuStrings.CSA),
                                                     GetValue(Prop.Value(MenuStrings.CSA), type),
                                                     SetPropertyVisible("CSA", MenuStrings.CSA.ToString())));
 
-                    defv.Add(new EntityViewManager(MenuStrings.Color.ToString(),
+                    defv.Add(NewRow(MenuStrings.Color.ToString(),
                                                     Prop.Value(MenuStrings.Color),
                                                     GetValue(Prop.Value(MenuStrings.Color), type),
                                                     SetPropertyVisible("Color", MenuStrings.Color.ToString())));
 
-                    defv.Add(new EntityViewManager(MenuStrings.HarnessCode.ToString(),
+                    defv.Add(NewRow(MenuStrings.HarnessCode.ToString(),
                                                     Prop.Value(MenuStrings.HarnessCode),
                                                     GetValue(Prop.Value(MenuStrings.HarnessCode), type),
                                                     SetPropertyVisible("HarnessCode", MenuStrings.HarnessCode.ToString())));
 
-                    defv.Add(new EntityViewManager(MenuStrings.Option.ToString(),
+                    defv.Add(NewRow(MenuStrings.Option.ToString(),
                                                     Prop.Value(MenuStrings.Option),
                                                     GetValue(Prop.Value(MenuStrings.Option), type),
                                                     SetPropertyVisible("Option", MenuStrings.Option.ToString())));
 
-                    defv.Add(new EntityViewManager(MenuStrings.FrmPropComment.ToString(),
+                    defv.Add(NewRow(MenuStrings.FrmPropComment.ToString(),
                                                     Prop.Value(MenuStrings.FrmPropComment),
                                                     GetValue(Prop.Value(MenuStrings.FrmPropComment), type),
                                                     SetPropertyVisible("Description", MenuStrings.FrmPropComment.ToString())));
 
                     break;
                 case (int)EntityType.WIREPART:
-                    defv.Add(new EntityViewManager(MenuStrings.Name.ToString(),
+                    defv.Add(NewRow(MenuStrings.Name.ToString(),
                                                     Prop.Value(MenuStrings.Name),
                                                     GetValue(Prop.Value(MenuStrings.Name), type),
                                                     SetPropertyVisible("Name", MenuStrings.Name.ToString())));
@@ -914,7 +914,7 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                     {
                         // The Description cell for this type holds the matched library's part
                         // number. The row is omitted when no library matches.
-                        defv.Add(new EntityViewManager(MenuStrings.Description.ToString(),
+                        defv.Add(NewRow(MenuStrings.Description.ToString(),
                                                     Prop.Value(MenuStrings.Description),
                                                     part.LibBase.PARTNo,
                                                     0));
@@ -922,13 +922,13 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
 
                     break;
                 case 4000:
-                    defv.Add(new EntityViewManager(MenuStrings.Name.ToString(),
+                    defv.Add(NewRow(MenuStrings.Name.ToString(),
                                                     Prop.Value(MenuStrings.Name),
                                                     GetValue(Prop.Value(MenuStrings.Name), type),
                                                     SetPropertyVisible("Name", MenuStrings.Name.ToString())));
                     break;
                 case -6999:
-                    defv.Add(new EntityViewManager(MenuStrings.Length.ToString(),
+                    defv.Add(NewRow(MenuStrings.Length.ToString(),
                                                     Prop.Value(MenuStrings.Length),
                                                     GetValue(Prop.Value(MenuStrings.Length), type),
                                                     SetPropertyVisible("Length", MenuStrings.Length.ToString())));
@@ -939,44 +939,44 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                     // to enrol the field of the Mfg part model
                     if (type == (int)EntityType.PLUGASSEMBLY)
                     {
-                        defv.Add(new EntityViewManager(MenuStrings.No.ToString(),
+                        defv.Add(NewRow(MenuStrings.No.ToString(),
                                                         Prop.Value(MenuStrings.No),
                                                         GetMfgValue(Prop.Value(MenuStrings.No), type),
                                                         SetPropertyVisible("No", MenuStrings.No.ToString())));
                     }
 
-                    defv.Add(new EntityViewManager(MenuStrings.Name.ToString(),
+                    defv.Add(NewRow(MenuStrings.Name.ToString(),
                                                         Prop.Value(MenuStrings.Name),
                                                         GetMfgValue(Prop.Value(MenuStrings.Name), type),
                                                         SetPropertyVisible("Name", MenuStrings.Name.ToString())));
 
-                    defv.Add(new EntityViewManager(MenuStrings.Description.ToString(),
+                    defv.Add(NewRow(MenuStrings.Description.ToString(),
                                                         Prop.Value(MenuStrings.Description),
                                                         GetMfgValue(Prop.Value(MenuStrings.Description), type),
                                                         0));
 
-                    defv.Add(new EntityViewManager(MenuStrings.PartNo.ToString(),
+                    defv.Add(NewRow(MenuStrings.PartNo.ToString(),
                                                         Prop.Value(MenuStrings.PartNo),
                                                         GetMfgValue(Prop.Value(MenuStrings.PartNo), type),
                                                         SetPropertyVisible("PartNo", MenuStrings.PartNo.ToString())));
 
-                    defv.Add(new EntityViewManager(MenuStrings.SerialNo.ToString(),
+                    defv.Add(NewRow(MenuStrings.SerialNo.ToString(),
                                                         Prop.Value(MenuStrings.SerialNo),
                                                         GetMfgValue(Prop.Value(MenuStrings.SerialNo), type),
                                                         SetPropertyVisible("SerialNo", MenuStrings.SerialNo.ToString())));
 
-                    defv.Add(new EntityViewManager(MenuStrings.Manufacturer.ToString(),
+                    defv.Add(NewRow(MenuStrings.Manufacturer.ToString(),
                                                         Prop.Value(MenuStrings.Manufacturer),
                                                         GetMfgValue(Prop.Value(MenuStrings.Manufacturer), type),
                                                         SetPropertyVisible("Manufacturer", MenuStrings.Manufacturer.ToString())));
 
-                    defv.Add(new EntityViewManager(MenuStrings.Option.ToString(),
+                    defv.Add(NewRow(MenuStrings.Option.ToString(),
                                                     Prop.Value(MenuStrings.Option),
                                                     GetMfgValue(Prop.Value(MenuStrings.Option), type),
                                                     SetPropertyVisible("Option", MenuStrings.Option.ToString())));
                     break;
                 case -6000:
-                    defv.Add(new EntityViewManager(MenuStrings.Name.ToString(),
+                    defv.Add(NewRow(MenuStrings.Name.ToString(),
                                                         Prop.Value(MenuStrings.Name),
                                                         GetMfgValue(Prop.Value(MenuStrings.Name), type),
                                                         SetPropertyVisible("Name", MenuStrings.Name.ToString())));
@@ -994,32 +994,32 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                 case -7998:
                 case -7997:
                 case -7995:
-                    defv.Add(new EntityViewManager(MenuStrings.Name.ToString(),
+                    defv.Add(NewRow(MenuStrings.Name.ToString(),
                                                         Prop.Value(MenuStrings.Name),
                                                         GetMfgValue(Prop.Value(MenuStrings.Name), type),
                                                         SetPropertyVisible("Name", MenuStrings.Name.ToString())));
 
-                    defv.Add(new EntityViewManager(MenuStrings.Description.ToString(),
+                    defv.Add(NewRow(MenuStrings.Description.ToString(),
                                                         Prop.Value(MenuStrings.Description),
                                                         GetMfgValue(Prop.Value(MenuStrings.Description), type),
                                                         0));
 
-                    defv.Add(new EntityViewManager(MenuStrings.PartNo.ToString(),
+                    defv.Add(NewRow(MenuStrings.PartNo.ToString(),
                                                         Prop.Value(MenuStrings.PartNo),
                                                         GetMfgValue(Prop.Value(MenuStrings.PartNo), type),
                                                         SetPropertyVisible("PartNo", MenuStrings.PartNo.ToString())));
 
-                    defv.Add(new EntityViewManager(MenuStrings.SerialNo.ToString(),
+                    defv.Add(NewRow(MenuStrings.SerialNo.ToString(),
                                                     Prop.Value(MenuStrings.SerialNo),
                                                     GetMfgValue(Prop.Value(MenuStrings.SerialNo), type),
                                                      SetPropertyVisible("SerialNo", MenuStrings.SerialNo.ToString())));
 
-                    defv.Add(new EntityViewManager(MenuStrings.Manufacturer.ToString(),
+                    defv.Add(NewRow(MenuStrings.Manufacturer.ToString(),
                                                     Prop.Value(MenuStrings.Manufacturer),
                                                     GetMfgValue(Prop.Value(MenuStrings.Manufacturer), type),
                                                     SetPropertyVisible("Manufacturer", MenuStrings.Manufacturer.ToString())));
 
-                    defv.Add(new EntityViewManager(MenuStrings.Option.ToString(),
+                    defv.Add(NewRow(MenuStrings.Option.ToString(),
                                                     Prop.Value(MenuStrings.Option),
                                                     GetMfgValue(Prop.Value(MenuStrings.Option), type),
                                                     SetPropertyVisible("Option", MenuStrings.Option.ToString())));
@@ -1034,6 +1034,12 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
             CheckRevision(ce);
 
             return defv;
+        }
+
+        // A grid row; the visible flag (a stored 0/1, or -1 without a schematic object) shows as checked when positive.
+        private static EntityViewManager NewRow(string key, string label, object value, int visible)
+        {
+            return new EntityViewManager(key, label, value, visible > 0);
         }
 
         private LibraryInfo GetLibraryInfo()
@@ -1829,19 +1835,19 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
             if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.TOPOLOGY.ToString()) gv.Columns["Visible"].Visible = false;
 
 
-            gv.Columns["Key"].OptionsColumn.AllowSort = DevExpress.Utils.DefaultBoolean.False;
+            gv.Columns["LabelName"].OptionsColumn.AllowSort = DevExpress.Utils.DefaultBoolean.False;
             gv.Columns["Value"].OptionsColumn.AllowSort = DevExpress.Utils.DefaultBoolean.False;
             gv.Columns["Visible"].OptionsColumn.AllowSort = DevExpress.Utils.DefaultBoolean.False;
 
             // key
-            gv.Columns["Key"].Caption = _lcz.GetCaption(MenuStrings.FrmPropKey);
-            gv.Columns["Key"].AppearanceHeader.Options.UseTextOptions = true;
-            gv.Columns["Key"].AppearanceHeader.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Center;
-            gv.Columns["Key"].Width = 100;
-            gv.Columns["Key"].OptionsColumn.AllowEdit = false;
-            gv.Columns["Key"].OptionsColumn.ReadOnly = true;
-            gv.Columns["Key"].AppearanceCell.Options.UseTextOptions = true;
-            gv.Columns["Key"].AppearanceCell.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
+            gv.Columns["LabelName"].Caption = _lcz.GetCaption(MenuStrings.FrmPropKey);
+            gv.Columns["LabelName"].AppearanceHeader.Options.UseTextOptions = true;
+            gv.Columns["LabelName"].AppearanceHeader.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Center;
+            gv.Columns["LabelName"].Width = 100;
+            gv.Columns["LabelName"].OptionsColumn.AllowEdit = false;
+            gv.Columns["LabelName"].OptionsColumn.ReadOnly = true;
+            gv.Columns["LabelName"].AppearanceCell.Options.UseTextOptions = true;
+            gv.Columns["LabelName"].AppearanceCell.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
 
             // value
             gv.Columns["Value"].Caption = _lcz.GetCaption(MenuStrings.Value);
@@ -2020,7 +2026,12 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
             else if (tmp.Name == NetDataPkg.Tables.WIRE.ToString())
                 table = NetDataPkg.Tables.WIRE;
 
-            catg = LocalCacheDB.UpdateOne<T>(LibraryId, table, out libInLocal, out libInRemote);
+            // The local cache (LocalCacheDB) keeps each library's revisions: the copy of the revision
+            // the design uses is compared with the latest copy the cache holds.
+            libInLocal = LocalCacheDB.FindEntityOne<T>(LibraryId, RevisionNumber);
+            libInRemote = LocalCacheDB.FindEntityOneByRecently<T>(LibraryId);
+            catg = libInLocal == null || libInRemote == null ? RefreshCatg.None
+                 : LocalCacheDB.GetLastEntityRevisionNumber(LibraryId) == RevisionNumber ? RefreshCatg.Same : RefreshCatg.Different;
 
             // 만일 라이브러리가 로컬과 원격에서 서로 다르다면 사용자에게 알림
             if (catg == RefreshCatg.Different)

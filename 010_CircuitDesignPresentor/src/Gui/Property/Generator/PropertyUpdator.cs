@@ -173,7 +173,7 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                 {
                     // Tables and cavity tables change their line color, pattern and thickness in
                     // place, with no replacement figure.
-                    if (fig is TableFigure || (fig is RectangleFigure && fig.Category == (int)CavityDiagramFigureType.CavityTable))
+                    if (fig is TableFigure || (fig is RectangleFigure && fig.Category == (int)EntityType.FigCavityTable))
                     {
                         actions.Add(new ChangeLineColorAction(fig, em.ChgGrp.Color));
                         actions.Add(new ChangeLinePatternAction(fig, em.ChgGrp.Dashstyle));
@@ -403,9 +403,8 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
             // 改變wire material, 產生對象Multicore的properties
             if (em.Schms[0].Type == (int)EntityType.Wire)
             {
-                List<AbstractAction> uptActions = CircuitUpdateHelper.UpdateMulticoreEntityFromWire(design, em);
-                if (uptActions.Count > 0)
-                    actions.AddRange(uptActions);
+                // The model keeps a multicore's core-wire data on the wire entity itself (its Dummy,
+                // written above with the material), so no multicore entity is left to update.
             }
         }
 
@@ -510,7 +509,6 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                         {
                         strs[2] = data[((MenuStrings)MenuStrings.WireColor).ToString()].ToString();
                         nwe.Color = data[((MenuStrings)MenuStrings.WireColor).ToString()].ToString();
-                        nwe.RealColor = GetRealColor(nwe.Color);
                         }
                     if (ValidData(data, ((MenuStrings)MenuStrings.Material).ToString(), em))
                         strs[4] = data[((MenuStrings)MenuStrings.Material).ToString()].ToString();
@@ -525,7 +523,6 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                     strs[3] = data[((MenuStrings)MenuStrings.ModelID).ToString()].ToString();
                     strs[4] = data[((MenuStrings)MenuStrings.Material).ToString()].ToString();
                     nwe.Color = data[((MenuStrings)MenuStrings.WireColor).ToString()].ToString();
-                    nwe.RealColor = GetRealColor(nwe.Color);
                 }
                 // The wire text is always rebuilt as five slash-joined fields in this order:
                 // identification, strand, color, model ID, material. For example
@@ -562,7 +559,6 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                 }
                 else
                     nwe.Color = string.Empty;
-                nwe.RealColor = GetRealColor(nwe.Color);
             }
 
         }
@@ -605,7 +601,7 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
 
             foreach (PinEntity pin in pins)
             {
-                if (!pin.Mapped)
+                if (!pin.MappedNumber)
                     continue;
 
                 actions.Add(new RmvShareUsedPinNumber(design, enty.Id, pin.Number));
@@ -660,7 +656,7 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                 // Each cavity row is 4.5 units high, and one row is made per cavity.
                 double height = 4.5;
                 int counts = em.NumOfCavities;
-                newSchm = CreationHelper.UpdateCavityInfoRows(em, actions, oldF.UniqueName, counts, height, Color.Red, false, out f);
+                newSchm = new SchmConn(orgSchm); f = GetNewConnectorFigure(actions, null, oldF, newSchm, em);
                 if (f != null)
                     f.SetBoundBoxes();
 
@@ -681,7 +677,7 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
             else
             {
                 // 取出obj figure map
-                var objMap = Helper.Library.DBCommand.GetSymbolFcMapByLibraryId(em.LibraryId);
+                var objMap = CircuitDesignPresentor.Network.NetObjGetter.GetMainSymbolFcMapByLibraryId(em.LibraryId, default(SymbolViewType));
                 // An empty map, or a null first entry, means the library ID has no symbol. The
                 // caller then reports a category mismatch.
                 if (objMap.Count == 0)
@@ -790,7 +786,7 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
             MFGTextCreator tcreator = new MFGTextCreator(em.Design, orgSchm, figure.FitBox, "Name", 0);
             tcreator._attr = key;
             tcreator._bnd = figure.FitBox;
-            tcreator.NewSchm = newSchm;
+            tcreator._schm = newSchm;
 
             // 變更屬性
             string val = GetData(data, key);
@@ -1151,7 +1147,7 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
             // action's EnforceUpdateDesignIds.
             if (!nameRestored)
             {
-                EditNameAction ena = new EditNameAction(AccessConfiguration.ActiveModule, em, null, enty, newEnty, null);
+                EditNameAction ena = new EditNameAction(em.Design, enty, newEnty, null);
                 actions.Add(ena);
                 if (em.Design.App != null)
                     em.Design.App.ClearUndoHistory(ena.EnforceUpdateDesignIds);
@@ -1164,13 +1160,23 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
         }
 
         // 透過map設定connector對應的diagram schmconn visible
+        // The visible-attribute key of a grid row (PropertyProcessor reads the flags under these keys).
+        static string GetAttributeKey(string gridKey)
+        {
+            if (gridKey == ((MenuStrings)MenuStrings.FrmPropSubC).ToString()) return "CustomerNo";
+            if (gridKey == ((MenuStrings)MenuStrings.ObjectSymbol).ToString()) return "ObjSymbol";
+            if (gridKey == ((MenuStrings)MenuStrings.FrmPropComment).ToString()) return "Description";
+            if (gridKey == ((MenuStrings)MenuStrings.PlateCode).ToString()) return "Plate";
+            return gridKey;
+        }
+
         static void SetSchmVisible(SchmConn uptSchm, Dictionary<string, int> visibleMap)
         {
             int vis = 0;
             string key = string.Empty;
             foreach (string str in visibleMap.Keys)
             {
-                key = AttributesUtil.GetAttributeKey(str);
+                key = GetAttributeKey(str);
                 vis = visibleMap[str];
                 // An existing flag is overwritten and a missing one is added, so after this call
                 // every key from the map is present.
@@ -1222,9 +1228,9 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
             SetSchmVisible(chSchm, visibleMap);
 
             // 修改connector type shared的attribute及相關text figure
-            AttributesUtil.UpdateConnectorAttributes(actions, em.Design, chSchm, newEnty);
+            AttributesUtil.UpdatePinOwnerFollowTextActions(actions, em.Design, chSchm, newEnty);
             // 修改connector type shared的symbol
-            AttributesUtil.UpdateConnectorSymbol(actions, em.Design, chSchm, newEnty);
+            AttributesUtil.UpdateFollowSchmActions(actions, em.Design, chSchm, newEnty);
 
             return chSchm;
         }
@@ -1336,7 +1342,7 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
             foreach (string istr in visibleMap.Keys)
             {
                 // 轉換為key
-                string key = AttributesUtil.GetAttributeKey(istr);
+                string key = GetAttributeKey(istr);
                 // When DiffVisible marks an attribute as differing across the selection, the
                 // entity keeps its own original flag. Otherwise it takes the checkbox value from
                 // visibleMap.
@@ -1377,7 +1383,7 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                     // updated.
                     if (cvty.Shared && (enty.LibraryId != newEnty.LibraryId || enty.Name != newEnty.Name))
                     {
-                        List<ICircuitDesign> cds = FindQueries.UsedDesigns(em.Design, enty.Id);
+                        List<ICircuitDesign> cds = FindQueries.UsedLiveDesigns(em.Design, enty.Id).Values.ToList();
                         foreach (ICircuitDesign d in cds)
                         {
                             Usage usage = FindQueries.Usage(d, enty);
@@ -1400,8 +1406,8 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                                 // 顯示隱藏對照
                                 SetSchmVisible(uSc, sc.VisibleAttributes);
 
-                                AttributesUtil.UpdateConnectorAttributes(actions, d, uSc, newEnty);
-                                AttributesUtil.UpdateConnectorSymbol(actions, d, uSc, newEnty);
+                                AttributesUtil.UpdatePinOwnerFollowTextActions(actions, d, uSc, newEnty);
+                                AttributesUtil.UpdateFollowSchmActions(actions, d, uSc, newEnty);
 
                                 actions.Add(new UpdateEntityAction(d.CDocument.SchematicConnMgr, sc, uSc));
                             }
@@ -1415,8 +1421,8 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                         // 顯示隱藏對照
                         SetSchmVisible(uSc, visibleMap);
 
-                        AttributesUtil.UpdateConnectorAttributes(actions, em.Design, uSc, newEnty);
-                        AttributesUtil.UpdateConnectorSymbol(actions, em.Design, uSc, newEnty);
+                        AttributesUtil.UpdatePinOwnerFollowTextActions(actions, em.Design, uSc, newEnty);
+                        AttributesUtil.UpdateFollowSchmActions(actions, em.Design, uSc, newEnty);
 
                         actions.Add(new UpdateEntityAction(em.Design.CDocument.SchematicConnMgr, sc, uSc));
                     }

@@ -80,7 +80,7 @@ namespace ProjectSystem
                 }
 
 
-                if (activeModule == Apps.OptionSetting.ToString())
+                if (activeModule == Apps.Logic.ToString())
                 {
                     // The entity-name dialog is tried first; the plain text dialog is used only
                     // when it returns false.

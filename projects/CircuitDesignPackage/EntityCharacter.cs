@@ -1,6 +1,9 @@
 // Written from its callers because no file of the tree held it: the members are the values the
 // callers across the tree name, and the numbers are those the code stores and compares where it
-// shows them; the rest follow in the order the callers first name them.
+// shows them; the rest follow in the order the callers first name them. The names the copies
+// give the shared character are one value (Share, which EntityConn.Shared reads): the 051
+// convertors and creators store SharedEntity, SHARED or SelfContainedEntity where their 010
+// twins store Shared, and the unshare command looks for ShareEntity.
 namespace CircuitDesignPackage
 {
     /// <summary>
@@ -11,7 +14,7 @@ namespace CircuitDesignPackage
         Normal = 0,
         CoreLine = 1,
         CoreMulticore = 2,
-        ShareEntity = 3,
+        ShareEntity = Share,
         Share = 4,
         Wire = 5,
         ShareInputOutput = 6,
@@ -19,12 +22,12 @@ namespace CircuitDesignPackage
         ENCLOSURE = 8,
         SHARE_MONO = 9,
         Symbol = 10,
-        Shared = 11,
+        Shared = Share,
         MultiCore = 12,
         InterConnWire = 13,
         DeviceClip = 14,
         Linear = 15,
-        SHARED = 16,
+        SHARED = Share,
         ORIGINAL = 17,
         SelfEntity = 18,
         Private = 19,
@@ -42,8 +45,8 @@ namespace CircuitDesignPackage
         PinOwner = 31,
         JCT = 32,
         PIN = 33,
-        SharedEntity = 34,
-        SelfContainedEntity = 35,
+        SharedEntity = Share,
+        SelfContainedEntity = Share,
         Source = 36,
         COMMON = 37,
         GENERAL = 38,

@@ -88,7 +88,7 @@ namespace ProjectSystem.Controller
             // Send NetMessage with HarnessCode EntityManager.
             NetMessage msg = new NetMessage(AccessConfiguration.User);
             string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
-            NetObjAdder.AddUpdateContent(msg, dbName, CollectionNames.UserTable, hncManager);
+            NetObjAdder.AddUpdateContent(msg, dbName, CollectionNames.EntityManager, hncManager);
             bool timeOut = false;
             NetMessage returnMsg = NetObjUtil.Send(msg, true, out timeOut);
             // The grid and the project's changed flag are updated only after the server accepts
@@ -131,7 +131,7 @@ namespace ProjectSystem.Controller
 
             NetMessage msg = new NetMessage(AccessConfiguration.User);
             string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
-            NetObjAdder.AddUpdateContent(msg, dbName, CollectionNames.UserTable, hncManager);
+            NetObjAdder.AddUpdateContent(msg, dbName, CollectionNames.EntityManager, hncManager);
             bool timeOut = false;
             NetMessage returnMsg = NetObjUtil.Send(msg, true, out timeOut);
             if (NetObjBool.ProperMsg(returnMsg))
@@ -177,7 +177,7 @@ namespace ProjectSystem.Controller
             // Send NetMessage with HarnessCode EntityManager.
             NetMessage msg = new NetMessage(AccessConfiguration.User);
             string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
-            NetObjAdder.AddUpdateContent(msg, dbName, CollectionNames.UserTable, hncManager);
+            NetObjAdder.AddUpdateContent(msg, dbName, CollectionNames.EntityManager, hncManager);
             bool timeOut = false;
             NetMessage returnMsg = NetObjUtil.Send(msg, true, out timeOut);
             if (NetObjBool.ProperMsg(returnMsg))
@@ -268,7 +268,7 @@ namespace ProjectSystem.Controller
                     id = string.Empty;
                 NetMessage msg = new NetMessage(AccessConfiguration.User);
                 string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
-                NetObjAdder.AddSaveSzDoc(msg, dbName, CollectionNames.UserTable, hncManager, "EntityManager", id);
+                NetObjAdder.AddSaveSzDoc(msg, dbName, CollectionNames.EntityManager, hncManager, "EntityManager", id);
                 bool timeOut = false;
                 NetMessage returnMsg = NetObjUtil.Send(msg, true, out timeOut);
                 if (!NetObjBool.ProperMsg(returnMsg))
@@ -293,7 +293,7 @@ namespace ProjectSystem.Controller
             bool timeOut = false;
             // Find HarnessCode EntityManager.
             string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
-            var hncManager = NetObjGetter.FindDocument<EntityManager>(dbName, CollectionNames.UserTable, hncMgrId, out timeOut, null);
+            var hncManager = NetObjGetter.FindDocument<EntityManager>(dbName, CollectionNames.EntityManager, hncMgrId, out timeOut, null);
             if (timeOut)
                 return null;
             if (null == hncManager)
@@ -316,7 +316,7 @@ namespace ProjectSystem.Controller
             if (!isCommon)
             {
                 string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
-                var prj = NetObjGetter.FindDocument<ProjectDB>(dbName, CollectionNames.ProjectTable, projectId, null);
+                var prj = NetObjGetter.FindDocument<ProjectDB>(dbName, CollectionNames.Project, projectId, null);
                 if (null == prj)
                     return string.Empty;
                 id = prj.HarnessCodeMgrId;

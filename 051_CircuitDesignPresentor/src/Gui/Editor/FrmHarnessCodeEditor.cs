@@ -216,11 +216,12 @@ namespace CircuitDesignPresentor.Gui.Editor
         /// <returns></returns>
         private Dictionary<string, string> GetHarnessCodeMap()
         {
-            // Codes are read from the CST database for the configured domain. A missing manager
+            // Codes are read from the active module's database, where the harness-code panel keeps the
+            // project's list (the project's EntityManager collection). A missing manager
             // yields an empty map, so every entered code then fails the check.
-            string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.CST.ToString());
+            string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
             var hmg = NetObjGetter.FindDocument<EntityManager>(
-                dbName, CollectionNames.Entity, _design.Project.PDB.HarnessCodeMgrId, null);
+                dbName, CollectionNames.EntityManager, _design.Project.PDB.HarnessCodeMgrId, null);
 
             Dictionary<string, string> map = new Dictionary<string, string>();
             if (hmg != null)

@@ -1,0 +1,113 @@
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CADvizor.Tests.Drawing;
+using CADvizor.Tests.Network;
+using CircuitDesignPackage;
+using CircuitDesignPackage.Connectivity;
+using CircuitDesignPackage.Entity;
+using Xunit;
+using static CADvizor.Tests.Schematic.SchematicJobTests;
+
+namespace CADvizor.Tests.Schematic
+{
+    [Collection(ServerStandIn.Collection)]
+    public class ObjectJobTests
+    {
+        public ObjectJobTests(ServerStandIn servers) { }
+
+        // A device placed with the device tool and then selected with a click on its side.
+        private static SchmConn SelectedDevice(OpenDiagram open)
+        {
+            open.Click("bar_btn_add_device");
+            open.Mouse("Down", 100, 100);
+            open.Mouse("Move", 200, 160);
+            open.Mouse("Down", 200, 160);
+            open.Mouse("Move", 100, 130);
+            open.Mouse("Down", 100, 130);
+            open.Mouse("Up", 100, 130);
+            Assert.Single(open.Cad.SelectionService.SelectionFigures);
+            return Schms(open.Design, MfgConstant.CT_D).Single();
+        }
+
+        private static T Field<T>(object o, string name) =>
+            (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
+
+        // J-39 Work with shared objects: the ribbon's convert item (Ctrl+M) makes the selected
+        // device a shared object of the project; converting it again is refused (it is shared).
+        [Fact]
+        public void SelectedDeviceBecomesShared()
+        {
+            using (var open = new OpenDiagram("Object J39"))
+            {
+                var device = SelectedDevice(open);
+                open.Click("bar_btn_convert_shared");
+                string refused = open.App.Localizer.GetCaption(LocalizationPackage.MenuStrings.EnableSharedFail);
+                Assert.DoesNotContain(refused, open.App.Guis.OutputTxtBox.Text);
+                open.Click("bar_btn_convert_shared");
+                Assert.Contains(refused, open.App.Guis.OutputTxtBox.Text);
+
+                open.SaveAndReopen();
+                var schm = Schms(open.Design, MfgConstant.CT_D).Single();
+                Assert.Equal(device.Id, schm.Id);
+                Assert.True(FindQueries.Cvty(open.Design, schm).Shared);
+            }
+        }
+
+        // J-43 Assign harness codes: the nav-bar harness-code panel's add button stores a code in
+        // the project's list (after its refresh button picked the open project); with the wire
+        // between two devices among the selection, Ctrl+H asks for the code and gives it to the
+        // wire. A code that is not in the project's list is refused and the dialog stays open.
+        [Fact]
+        public void WireGetsAHarnessCodeOfTheProjectList()
+        {
+            using (var open = new OpenDiagram("Object J43"))
+            {
+                var panel = open.App.Guis.HarnessCodePanel;
+                panel.BarBtnRefresh.PerformClick();
+                ServerStandIn.WhenShown<PanelUI.ProjectMgr.FrmCode>(f =>
+                {
+                    f.Controls.Find("teCode", true).Single().Text = "H1";
+                    ((DevExpress.XtraEditors.SimpleButton)f.Controls.Find("btnOk", true).Single()).PerformClick();
+                });
+                panel.BarBtnAddHarnessCode.PerformClick();
+
+                TwoDevices(open);
+                open.Click("bar_btn_add_wire");
+                foreach (int x in new[] { 200, 400 })
+                {
+                    open.Mouse("Move", x, 130);
+                    open.Mouse("Down", x, 130);
+                }
+                open.Key(Keys.Escape);
+                open.Key(Keys.Control | Keys.A);
+                bool keptOpen = false;
+                ServerStandIn.WhenShown<CircuitDesignPresentor.Gui.Editor.FrmHarnessCodeEditor>(f =>
+                {
+                    var text = Field<Control>(f, "Tx_Hnc");
+                    var ok = Field<DevExpress.XtraEditors.SimpleButton>(f, "BtnOk");
+                    text.Text = "H9";
+                    ok.PerformClick();
+                    keptOpen = f.Visible;
+                    text.Text = "H1";
+                    ok.PerformClick();
+                });
+                open.Key(Keys.Control | Keys.H);
+                Assert.True(keptOpen);
+
+                open.SaveAndReopen();
+                var wire = Schms(open.Design, MfgConstant.CT_WIRE).Select(w => FindQueries.EntityBySchmId<EntityPack>(open.Design, w.Id)).OfType<WireEntity>().Single();
+                Assert.Equal("H1", wire.HarnessCode);
+            }
+        }
+
+        // A second press of a double-click and its release, as Windows raises them on the canvas.
+        private static void DoubleClick(OpenDiagram open, int x, int y)
+        {
+            foreach (var e in new[] { "Down", "Up" })
+                typeof(Control).GetMethod("OnMouse" + e, BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(open.Cad, new object[] { new MouseEventArgs(MouseButtons.Left, 2, x, y, 0) });
+            Application.DoEvents();
+        }
+    }
+}

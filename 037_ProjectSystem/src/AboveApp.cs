@@ -1053,9 +1053,9 @@ namespace ProjectSystem
                 return false;
             }
 
-            // Manufacturing projects are always read from the CISD database, whatever module is
-            // active.
-            string database = NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.CISD.ToString());
+            // Manufacturing projects are always read from the MFG database, where the MFG module
+            // creates them, whatever module is active.
+            string database = NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Mfg.ToString());
             Dictionary<string, ProjectDB> mfgpjDBs = NetObjGetter.FindDocuments<ProjectDB>(database, CollectionNames.Project, string.Empty, "ProjectDB");
             
             if (mfgpjDBs == null || mfgpjDBs.Count() == 0)

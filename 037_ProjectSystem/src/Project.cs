@@ -557,7 +557,7 @@ namespace ProjectSystem
             string dbName = NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
             Dictionary<string, DesignDB> map = NetObjGetter.FindDocuments<DesignDB>(
                 dbName, 
-                CollectionNames.DesignDB, 
+                CollectionNames.Project, 
                 projectId, 
                 "DesignDB");
 

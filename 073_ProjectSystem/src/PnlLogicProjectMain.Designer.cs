@@ -143,9 +143,10 @@ namespace ProjectSystem
             this.bar_btn_prj_export_binary,
             this.bar_btn_prj_export_json,
             this.bar_btn_prj_import_quick,
-            this.bar_btn_uploadwirespec});
+            this.bar_btn_uploadwirespec,
+            this.bar_btn_Sync});
             this.barManager2.MainMenu = this.bar5;
-            this.barManager2.MaxItemId = 37;
+            this.barManager2.MaxItemId = 38;
             this.barManager2.StatusBar = this.bar6;
             // 
             // bar5
@@ -163,7 +164,8 @@ namespace ProjectSystem
             new DevExpress.XtraBars.LinkPersistInfo(this.bar_btn_add_folder, true),
             new DevExpress.XtraBars.LinkPersistInfo(this.bar_btn_reorder_sheetlist),
             new DevExpress.XtraBars.LinkPersistInfo(this.bar_btn_add_diagram),
-            new DevExpress.XtraBars.LinkPersistInfo(this.bar_sub_print, true)});
+            new DevExpress.XtraBars.LinkPersistInfo(this.bar_sub_print, true),
+            new DevExpress.XtraBars.LinkPersistInfo(this.bar_btn_Sync)});
             this.bar5.OptionsBar.DisableClose = true;
             this.bar5.OptionsBar.DrawBorder = false;
             this.bar5.OptionsBar.DrawDragBorder = false;
@@ -334,6 +336,12 @@ namespace ProjectSystem
             this.bar_btn_uploadwirespec.LargeGlyph = ((System.Drawing.Image)(resources.GetObject("bar_btn_uploadwirespec.LargeGlyph")));
             this.bar_btn_uploadwirespec.Name = "bar_btn_uploadwirespec";
             this.bar_btn_uploadwirespec.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.bar_btn_uploadwirespec_ItemClick);
+            // 
+            // bar_btn_Sync
+            // 
+            this.bar_btn_Sync.Id = 37;
+            this.bar_btn_Sync.Name = "bar_btn_Sync";
+            this.bar_btn_Sync.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.bar_btn_Sync_ItemClick);
             // 
             // bar_btn_prj_report
             // 
@@ -535,7 +543,7 @@ namespace ProjectSystem
         public DevExpress.XtraBars.BarSubItem bar_sub_project;
         public DevExpress.XtraBars.BarButtonItem bar_btn_add_folder;
         public DevExpress.XtraBars.BarButtonItem bar_btn_project_refresh;
-        public DevExpress.XtraBars.BarButtonItem bar_btn_Sync = new DevExpress.XtraBars.BarButtonItem(); // the sync button PackageEditor registers (PanelWireAutoDescription); the 037 copy holds it, this copy has it on no bar
+        public DevExpress.XtraBars.BarButtonItem bar_btn_Sync = new DevExpress.XtraBars.BarButtonItem(); // the sync button PackageEditor registers (PanelWireAutoDescription), on the main bar as in the 037 copy
         private DevExpress.XtraBars.BarButtonItem bar_btn_prj_unload;
         public DevExpress.XtraBars.BarButtonItem bar_btn_prj_repair;
         public DevExpress.XtraBars.BarButtonItem bar_btn_reorder_sheetlist;

@@ -363,5 +363,11 @@ namespace ProjectSystem
             // keeps viewers from using this item.
             App.UploadWireSpec();
         }
+
+        private void bar_btn_Sync_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            if (App.EnabledByAuth(AuthUtil.GetEditDrawingAuth(Module), true))
+                App.Sync(App.ProjectTree.SelectedId);
+        }
     }
 }

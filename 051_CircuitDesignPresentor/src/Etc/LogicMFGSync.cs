@@ -56,7 +56,7 @@ namespace CircuitDesignPresentor.Etc
             string msgSyncStatus1 = Localizer.GetCaption(MenuStrings.MSG_SYNC_SUCCESS);
             string msgSyncStatus2 = Localizer.GetCaption(MenuStrings.MSG_SYNC_FAILED);
             string msgSyncStatus3 = Localizer.GetCaption(MenuStrings.MSG_REFRESH_SYNC_SUCCESS);
-            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.CirMfg.ToString());
+            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Mfg.ToString());
             Dictionary<string, DesignDB> mfgDesigns = GetMfgDesign(selectMfgProject, dbName);
             // A null result means the MFG project has no designs. The splash screen is closed here
             // because it would otherwise stay open after the early return.
@@ -169,7 +169,7 @@ namespace CircuitDesignPresentor.Etc
                 Dictionary<String, Boolean> optionFair = MFGHelper.OptionExtraction(wires);
                 // The part number list is read back from the server rather than the cache, so the
                 // options in it come from the last saved state.
-                ReportManager partNumberList = NetObjGetter.FindDocument<ReportManager>(dbName, CollectionNames.ReportManager, item.PartnumberListMgrId);
+                ReportManager partNumberList = NetObjGetter.FindDocument<ReportManager>(dbName, CollectionNames.Report, item.PartnumberListMgrId);
                 var options = (partNumberList.Datas.Values).OfType<MFGPartNumberData>().ToList();
                 List<MFGPartNumberData> datas = new List<MFGPartNumberData>();
                 foreach (var option in options)
@@ -206,9 +206,9 @@ namespace CircuitDesignPresentor.Etc
                 PartNumberListMgr.Datas.Clear();
                 PartNumberListMgr.Adds(datas);
                 NetMessage message = new NetMessage(AccessConfigService.AccessConfiguration.User);
-                NetObjAdder.AddUpdateContent(message, dbName, CollectionNames.ReportManager, WireListMgr);
-                NetObjAdder.AddUpdateContent(message, dbName, CollectionNames.ReportManager, ConnectorListMgr);
-                NetObjAdder.AddUpdateContent(message, dbName, CollectionNames.ReportManager, PartNumberListMgr);
+                NetObjAdder.AddUpdateContent(message, dbName, CollectionNames.Report, WireListMgr);
+                NetObjAdder.AddUpdateContent(message, dbName, CollectionNames.Report, ConnectorListMgr);
+                NetObjAdder.AddUpdateContent(message, dbName, CollectionNames.Report, PartNumberListMgr);
                 MessageSender Sender = new MessageSender(message);
                 NetMessage returnMessage = Sender.Send(true);
                 Boolean bCheck = NetObjBool.ProperMsg(returnMessage);
@@ -280,7 +280,7 @@ namespace CircuitDesignPresentor.Etc
             bool s = false;
    
             DesignDB AllItemDesign = null;
-            Dictionary<string, DesignDB> mfgDesigns = NetObjGetter.FindDocuments<DesignDB>(dbName, CollectionNames.Design, MfgProject.Id, "DesignDB", out s);
+            Dictionary<string, DesignDB> mfgDesigns = NetObjGetter.FindDocuments<DesignDB>(dbName, CollectionNames.Project, MfgProject.Id, "DesignDB", out s);
             if (mfgDesigns == null || mfgDesigns.Count() == 0) return null; //존재할 수 없는 경우
 
             foreach (var design in mfgDesigns.Values)
@@ -300,7 +300,7 @@ namespace CircuitDesignPresentor.Etc
         public static Dictionary<string, DesignDB> GetMfgDesign(ProjectDB MfgProject, string dbName)
         {
             bool s = false;
-            Dictionary<string, DesignDB> mfgDesigns = NetObjGetter.FindDocuments<DesignDB>(dbName, CollectionNames.Design, MfgProject.Id, "DesignDB", out s);
+            Dictionary<string, DesignDB> mfgDesigns = NetObjGetter.FindDocuments<DesignDB>(dbName, CollectionNames.Project, MfgProject.Id, "DesignDB", out s);
             if (mfgDesigns == null || mfgDesigns.Count() == 0) return null; //존재할 수 없는 경우
 
             return mfgDesigns;
@@ -308,7 +308,7 @@ namespace CircuitDesignPresentor.Etc
         public static Dictionary<string, ReportManager> GetReportManager(DesignDB Design, string dbName)
         {
             bool s = false;
-            Dictionary<string, ReportManager> mfgReportManagers = NetObjGetter.FindDocuments<ReportManager>(dbName, CollectionNames.ReportManager, Query.EQ("RelationId", Design.Id), out s);
+            Dictionary<string, ReportManager> mfgReportManagers = NetObjGetter.FindDocuments<ReportManager>(dbName, CollectionNames.Report, Query.EQ("RelationId", Design.Id), out s);
             return mfgReportManagers;
         }
         /// <summary>
@@ -321,7 +321,7 @@ namespace CircuitDesignPresentor.Etc
             Dictionary<string, Dictionary<string, ReportManager>> mfgReportManagers = new Dictionary<string, Dictionary<string, ReportManager>>();
             foreach (KeyValuePair<String,DesignDB> Design in Designs)
             {
-                Dictionary<string, ReportManager> mfgReportManager = NetObjGetter.FindDocuments<ReportManager>(dbName, CollectionNames.ReportManager, Query.EQ("RelationId", Design.Value.Id), out s);
+                Dictionary<string, ReportManager> mfgReportManager = NetObjGetter.FindDocuments<ReportManager>(dbName, CollectionNames.Report, Query.EQ("RelationId", Design.Value.Id), out s);
                 mfgReportManagers.Add(Design.Value.Id, mfgReportManager);
             }
             return mfgReportManagers;
@@ -506,9 +506,9 @@ namespace CircuitDesignPresentor.Etc
         {
             List<String> entityDBIds = new List<string>();
             Dictionary<String, EntityManager> entityDBmap = new Dictionary<string, EntityManager>();
-            String dbname = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.CirDesign.ToString());
+            String dbname = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Logic.ToString());
             // The project manager is dereferenced without a null check when it is added below.
-            EntityManager document = NetObjGetter.FindDocument<EntityManager>(dbname, CollectionNames.EntityMgr, ilogicproject.PDB.EntityMgrId);
+            EntityManager document = NetObjGetter.FindDocument<EntityManager>(dbname, CollectionNames.EntityManager, ilogicproject.PDB.EntityMgrId);
             List<String> entityMgrList = new List<string>();
             foreach (KeyValuePair<String, DesignDB> DesignUnit in designs)
             {
@@ -517,7 +517,7 @@ namespace CircuitDesignPresentor.Etc
                     entityDBIds.Add(DesignUnit.Value.EntityMgrId);   //여기서 모든 Logic Design의 entity ID 값을 집계함
                 }
             }
-            Dictionary<String, EntityManager> entityMap = NetObjGetter.FindDocuments<EntityManager>(dbname, CollectionNames.EntityMgr, entityDBIds);
+            Dictionary<String, EntityManager> entityMap = NetObjGetter.FindDocuments<EntityManager>(dbname, CollectionNames.EntityManager, entityDBIds);
             entityDBmap.Add(document.Id, document);
             foreach (KeyValuePair<String, EntityManager> mapUnit in entityMap)
             {
@@ -558,7 +558,7 @@ namespace CircuitDesignPresentor.Etc
                 mfgWireData.EMC_Class = LogicWireMap[mfgWireData.Id].EMC;
             }
             NetMessage message = new NetMessage(AccessConfigService.AccessConfiguration.User);
-            NetObjAdder.AddUpdateContent(message, dbName, CollectionNames.ReportManager, wireReportManager);
+            NetObjAdder.AddUpdateContent(message, dbName, CollectionNames.Report, wireReportManager);
             MessageSender Sender = new MessageSender(message);
             NetMessage returnMessage = Sender.Send(true);
             if (returnMessage == null || returnMessage.Handshake < 0)
@@ -601,7 +601,7 @@ namespace CircuitDesignPresentor.Etc
                         mfgWireData.EMC_Class = LogicWireMap[mfgWireData.Id].EMC;
                     }
                     NetMessage message = new NetMessage(AccessConfigService.AccessConfiguration.User);
-                    NetObjAdder.AddUpdateContent(message, dbName, CollectionNames.ReportManager, wireReportManager);
+                    NetObjAdder.AddUpdateContent(message, dbName, CollectionNames.Report, wireReportManager);
                     MessageSender Sender = new MessageSender(message);
                     NetMessage returnMessage = Sender.Send(true);
                     if (returnMessage == null || returnMessage.Handshake < 0)
@@ -620,16 +620,16 @@ namespace CircuitDesignPresentor.Etc
         /// </summary>
         private static bool MFGHarnessCodeLogicIntoUpdate(ProjectDB LogicProject, ProjectDB MfgProject)
         {
-            String dbNameLogic = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.CirDesign.ToString());
-            String dbNameMfg = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.CirMfg.ToString());
-            EntityManager LogicHarnessCodeManager = NetObjGetter.FindDocument<EntityManager>(dbNameLogic, CollectionNames.EntityMgr, LogicProject.HarnessCodeMgrId);
-            EntityManager MfgHarnessCodeManager = NetObjGetter.FindDocument<EntityManager>(dbNameMfg, CollectionNames.EntityMgr, MfgProject.HarnessCodeMgrId);
+            String dbNameLogic = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Logic.ToString());
+            String dbNameMfg = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Mfg.ToString());
+            EntityManager LogicHarnessCodeManager = NetObjGetter.FindDocument<EntityManager>(dbNameLogic, CollectionNames.EntityManager, LogicProject.HarnessCodeMgrId);
+            EntityManager MfgHarnessCodeManager = NetObjGetter.FindDocument<EntityManager>(dbNameMfg, CollectionNames.EntityManager, MfgProject.HarnessCodeMgrId);
 
             if (MfgHarnessCodeManager == null || MfgHarnessCodeManager.Entities.Count() == 0) return false;
 
             LogicHarnessCodeManager.Entities = MfgHarnessCodeManager.Entities;
             NetMessage messageHarness = new NetMessage(AccessConfigService.AccessConfiguration.User);
-            NetObjAdder.AddUpdateContent(messageHarness, dbNameLogic, CollectionNames.EntityMgr, LogicHarnessCodeManager);
+            NetObjAdder.AddUpdateContent(messageHarness, dbNameLogic, CollectionNames.EntityManager, LogicHarnessCodeManager);
 
             bool isSuccess = false;
             NetObjUtil.Send(messageHarness, true, out isSuccess);
@@ -643,20 +643,20 @@ namespace CircuitDesignPresentor.Etc
         public static bool LogicHarnessCodeMFGIntoUpdate(ProjectDB MfgProject)
         {
             if (string.IsNullOrEmpty(MfgProject.RelationId)) return false;
-            String dbNameLogic = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.CirDesign.ToString());
-            String dbNameMfg = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.CirMfg.ToString());
+            String dbNameLogic = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Logic.ToString());
+            String dbNameMfg = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Mfg.ToString());
             //Documet Manager의 RelationId 값을 리니어 패키징 만들어진 Documet Mannage Id랑 매칭하여 가져옴
             ProjectDB logicProject = NetObjGetter.FindDocument<ProjectDB>(dbNameLogic, CollectionNames.Project, MfgProject.RelationId);
             // A RelationId that points to no project makes logicProject null, and this line
             // throws.
-            EntityManager LogicHarnessCodeManager = NetObjGetter.FindDocument<EntityManager>(dbNameLogic, CollectionNames.EntityMgr, logicProject.HarnessCodeMgrId);
-            EntityManager MfgHarnessCodeManager = NetObjGetter.FindDocument<EntityManager>(dbNameMfg, CollectionNames.EntityMgr, MfgProject.HarnessCodeMgrId);
+            EntityManager LogicHarnessCodeManager = NetObjGetter.FindDocument<EntityManager>(dbNameLogic, CollectionNames.EntityManager, logicProject.HarnessCodeMgrId);
+            EntityManager MfgHarnessCodeManager = NetObjGetter.FindDocument<EntityManager>(dbNameMfg, CollectionNames.EntityManager, MfgProject.HarnessCodeMgrId);
 
             if (LogicHarnessCodeManager == null || LogicHarnessCodeManager.Entities.Count() == 0) return false;
 
             MfgHarnessCodeManager.Entities = LogicHarnessCodeManager.Entities;
             NetMessage messageHarness = new NetMessage(AccessConfigService.AccessConfiguration.User);
-            NetObjAdder.AddUpdateContent(messageHarness, dbNameMfg, CollectionNames.EntityMgr, MfgHarnessCodeManager);
+            NetObjAdder.AddUpdateContent(messageHarness, dbNameMfg, CollectionNames.EntityManager, MfgHarnessCodeManager);
 
             bool isSuccess = false;
             NetObjUtil.Send(messageHarness, true, out isSuccess);
@@ -672,7 +672,7 @@ namespace CircuitDesignPresentor.Etc
         private static Dictionary<String, EntityManager> GetLogicEntityConn(Dictionary<String, DesignDB> designs, Dictionary<String, String> entityMap, Dictionary<String, String> DesignMap)
         {
             List<String> entityDBIds = new List<string>();
-            String dbname = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.CirDesign.ToString());
+            String dbname = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Logic.ToString());
             foreach (KeyValuePair<String, DesignDB> DesignUnit in designs)
             {
                 entityDBIds.Add(DesignUnit.Value.EntityConnMgrId);   //여기서 모든 Logic Design의 entity ID 값을 집계함
@@ -687,19 +687,19 @@ namespace CircuitDesignPresentor.Etc
                     DesignMap.Add(DesignUnit.Value.EntityMgrId, DesignUnit.Key);
                 }
             }
-            return NetObjGetter.FindDocuments<EntityManager>(dbname, CollectionNames.EntityMgr, entityDBIds);
+            return NetObjGetter.FindDocuments<EntityManager>(dbname, CollectionNames.EntityManager, entityDBIds);
         }
         #region Get
         private static Dictionary<String, EntityManager> GetLogicSchematicConnConn(Dictionary<String, DesignDB> designs)
         {
             List<String> entityDBIds = new List<string>();
-            String dbname = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.CirDesign.ToString());
+            String dbname = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Logic.ToString());
             foreach (KeyValuePair<String, DesignDB> DesignUnit in designs)
             {
                 entityDBIds.Add(DesignUnit.Value.SchematicConnMgrId);
                
             }
-            return NetObjGetter.FindDocuments<EntityManager>(dbname, CollectionNames.EntityMgr, entityDBIds);
+            return NetObjGetter.FindDocuments<EntityManager>(dbname, CollectionNames.EntityManager, entityDBIds);
         }
         static Dictionary<String, Cable> GetCableLib()
         {
@@ -1080,10 +1080,10 @@ namespace CircuitDesignPresentor.Etc
         private static bool EntityManagerUpdate(Dictionary<string, EntityManager> entityManagers)
         {
             NetMessage message = new NetMessage(AccessConfigService.AccessConfiguration.User);
-            String dbname = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.CirDesign.ToString());
+            String dbname = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Logic.ToString());
             foreach (KeyValuePair<String ,EntityManager> entityManager in entityManagers)
             {
-                NetObjAdder.AddUpdateContent(message, dbname, CollectionNames.EntityMgr, entityManager.Value);
+                NetObjAdder.AddUpdateContent(message, dbname, CollectionNames.EntityManager, entityManager.Value);
             }
             MessageSender Sender = new MessageSender(message);
             NetMessage returnMessage = Sender.Send(true);
@@ -1102,18 +1102,18 @@ namespace CircuitDesignPresentor.Etc
             Dictionary<String, String> EntityConnIds = new Dictionary<string, string>();
             Dictionary<String, String> EntityIds = new Dictionary<string, string>();
             Dictionary<String, ZenbeNex.CadControl> SeparatedSZIds = new Dictionary<string, ZenbeNex.CadControl>();
-            String dbname = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.CirDesign.ToString());
+            String dbname = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Logic.ToString());
             foreach (var design in designs) //design 데이터 갱신
             {
                 if (!SchematicConnIds.ContainsKey(design.Value.Id)) SchematicConnIds.Add(design.Value.Id, design.Value.SchematicConnMgrId);
                 if (!EntityConnIds.ContainsKey(design.Value.Id)) EntityConnIds.Add(design.Value.Id, design.Value.EntityConnMgrId);
                 if (!EntityIds.ContainsKey(design.Value.Id)) EntityIds.Add(design.Value.Id, design.Value.EntityMgrId);
             }
-            Dictionary<String, EntityManager> SchematicConns = NetObjGetter.FindDocuments<EntityManager>(dbname, CollectionNames.EntityMgr, SchematicConnIds.Values);
-            Dictionary<String, EntityManager> EntityConns = NetObjGetter.FindDocuments<EntityManager>(dbname, CollectionNames.EntityMgr, EntityConnIds.Values);
+            Dictionary<String, EntityManager> SchematicConns = NetObjGetter.FindDocuments<EntityManager>(dbname, CollectionNames.EntityManager, SchematicConnIds.Values);
+            Dictionary<String, EntityManager> EntityConns = NetObjGetter.FindDocuments<EntityManager>(dbname, CollectionNames.EntityManager, EntityConnIds.Values);
             // Drawing documents are looked up by design key, so the key is assumed to be the SzDoc
             // id.
-            Dictionary<String, SzDoc> szDocMap = NetObjGetter.FindDocuments<SzDoc>(dbname, CollectionNames.SzDocument, designs.Keys.ToList());
+            Dictionary<String, SzDoc> szDocMap = NetObjGetter.FindDocuments<SzDoc>(dbname, CollectionNames.Drawing, designs.Keys.ToList());
             if (SchematicConns == null || EntityConns == null) return false;
             foreach (KeyValuePair<String, SzDoc> Szdoc in szDocMap)
             {
@@ -1210,11 +1210,11 @@ namespace CircuitDesignPresentor.Etc
             NetMessage message = new NetMessage(AccessConfigService.AccessConfiguration.User);
             foreach (var item in SeparatedSZIds)
             {
-                NetObjAdder.AddSaveSzDrawingDoc(message, dbname, CollectionNames.SzDocument, item.Value.FigureContainer as ZenbeNex.BasicFigureContainer, item.Key, Apps.CirDesign.ToString());
+                NetObjAdder.AddSaveSzDrawingDoc(message, dbname, CollectionNames.Drawing, item.Value.FigureContainer as ZenbeNex.BasicFigureContainer, item.Key, Apps.Logic.ToString());
             }
             foreach (var schematicConn in SchematicConns)
             {
-                NetObjAdder.AddUpdateContent(message, dbname, CollectionNames.EntityMgr, schematicConn.Value);
+                NetObjAdder.AddUpdateContent(message, dbname, CollectionNames.EntityManager, schematicConn.Value);
             }
             MessageSender Sender = new MessageSender(message);
             NetMessage returnMessage = Sender.Send(true);

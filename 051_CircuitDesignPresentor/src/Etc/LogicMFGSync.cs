@@ -305,10 +305,12 @@ namespace CircuitDesignPresentor.Etc
 
             return mfgDesigns;
         }
+        // The categories a design's report managers are stored under (its symbol figure list, another type, is not one).
+        static readonly BsonValue[] ReportManagerCategories = { ReportType.Wire.ToString(), ReportType.Connector.ToString(), ReportType.Option.ToString(), ReportType.Partnumber.ToString() };
         public static Dictionary<string, ReportManager> GetReportManager(DesignDB Design, string dbName)
         {
             bool s = false;
-            Dictionary<string, ReportManager> mfgReportManagers = NetObjGetter.FindDocuments<ReportManager>(dbName, CollectionNames.Report, Query.EQ("RelationId", Design.Id), out s);
+            Dictionary<string, ReportManager> mfgReportManagers = NetObjGetter.FindDocuments<ReportManager>(dbName, CollectionNames.Report, Query.And(Query.EQ("RelationId", Design.Id), Query.In("CategoryName", ReportManagerCategories)), out s);
             return mfgReportManagers;
         }
         /// <summary>
@@ -321,7 +323,7 @@ namespace CircuitDesignPresentor.Etc
             Dictionary<string, Dictionary<string, ReportManager>> mfgReportManagers = new Dictionary<string, Dictionary<string, ReportManager>>();
             foreach (KeyValuePair<String,DesignDB> Design in Designs)
             {
-                Dictionary<string, ReportManager> mfgReportManager = NetObjGetter.FindDocuments<ReportManager>(dbName, CollectionNames.Report, Query.EQ("RelationId", Design.Value.Id), out s);
+                Dictionary<string, ReportManager> mfgReportManager = NetObjGetter.FindDocuments<ReportManager>(dbName, CollectionNames.Report, Query.And(Query.EQ("RelationId", Design.Value.Id), Query.In("CategoryName", ReportManagerCategories)), out s);
                 mfgReportManagers.Add(Design.Value.Id, mfgReportManager);
             }
             return mfgReportManagers;

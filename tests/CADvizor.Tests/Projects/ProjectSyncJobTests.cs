@@ -173,7 +173,8 @@ namespace CADvizor.Tests.Projects
                 AccessConfiguration.ActiveModule = Apps.Logic.ToString();
                 open.Package.CustomizeVisibility(Apps.Logic);
                 open.Package.ActivateCmdPool((int)Apps.Logic);
-                open.PressNode(logic.Id, HitInfoType.Cell, "Down", "Up");
+                var tree = (DevxLogicMainTree)app.ProjectTree;
+                tree.FocusedNode = tree.GetNodeById(logic.Id);
                 panel.bar_btn_Sync.PerformClick();
 
                 var wire = storedWire();

@@ -96,8 +96,8 @@ namespace CADvizor.Tests.Drawing
         /// of its row, as Windows raises them on the tree's rows.</summary>
         public void PressNode(string id, HitInfoType part, params string[] events)
         {
-            var tree = (DevxLogicMainTree)App.ProjectTree;
-            var node = tree.GetNodeById(id);
+            var tree = (TreeList)App.ProjectTree;
+            var node = tree.FindNodeByFieldValue("Id", id); // GetNodeById of the Logic and MFG trees
             tree.ExpandAll();
             tree.MakeNodeVisible(node); // scrolled to, as a user does when the tree is long
             // The pane may still be laid out (height 0) just after the window opens.

@@ -105,7 +105,8 @@ namespace CADvizor.Tests.Projects
         // the MFG harness-code list; its drawing's wire list gets the wire with harness code H2 and
         // length 120, its harness-code list H2. The Logic panel's sync button then merges the MFG wire
         // data into the Logic wire and saves it, takes the MFG harness-code list into the Logic
-        // project, and reports each step in the Output tab.
+        // project, and reports each step in the Output tab; the MFG panel's sync button takes the
+        // Logic project's harness codes back into the MFG project.
         [Fact]
         public void LogicProjectTakesItsMfgProjectsWireDataWithThePanelsSyncButton()
         {
@@ -161,7 +162,9 @@ namespace CADvizor.Tests.Projects
                 mfgTree.FocusedNode = mfgTree.GetNodeById(mfg.Id);
                 ServerStandIn.WhenShown<FrmMfgDesign>(f => Ok(f, "Sheet 1"));
                 MainWindowProject.Click(app.Guis.MfgProjectPanel, "bar_btn_add_diagram_ItemClick");
-                var wireList = NetObjGetter.FindDocument<ReportManager>(mfgDb, CollectionNames.Report, app.ActiveDesign.CDocument.FromDB.WireListMgrId);
+                var mfgDesign = app.ActiveDesign;
+                Assert.True(app.Guis.TabView.Controller.Close(app.Guis.TabView.Documents.Single(d => d.Control == mfgDesign.Presentor)));
+                var wireList = NetObjGetter.FindDocument<ReportManager>(mfgDb, CollectionNames.Report, mfgDesign.CDocument.FromDB.WireListMgrId);
                 wireList.Add(new MFGWireData { Id = wireId, HARN = "H2", Len = "120" });
                 var msg = new NetDataAccess.NetMessage(AccessConfiguration.User);
                 NetObjAdder.AddUpdateContent(msg, mfgDb, CollectionNames.Report, wireList);
@@ -183,6 +186,18 @@ namespace CADvizor.Tests.Projects
                 Assert.Equal(new[] { "H2" }, Codes(logicDb, logic.HarnessCodeMgrId));
                 Assert.Contains(app.Localizer.GetCaption(MenuStrings.MSG_SYNC_SUCCESS) + "(Wire Harness Code)", app.Guis.OutputTxtBox.Text);
                 Assert.Contains(app.Localizer.GetCaption(MenuStrings.MSG_REFRESH_SYNC_SUCCESS) + "(Harness Code)", app.Guis.OutputTxtBox.Text);
+
+                // The MFG panel's sync (the refresh direction) takes the Logic project's harness codes.
+                codes = new EntityManager { Id = logic.HarnessCodeMgrId };
+                codes.Add(new HarnessCode("H3", ""));
+                Store(logicDb, codes);
+                AccessConfiguration.ActiveModule = Apps.Mfg.ToString();
+                open.Package.CustomizeVisibility(Apps.Mfg);
+                open.Package.ActivateCmdPool((int)Apps.Mfg);
+                open.PressNode(mfg.Id, HitInfoType.Cell, "Down", "Up");
+                app.Guis.MfgProjectPanel.bar_btn_Sync.PerformClick();
+                Assert.Equal(new[] { "H3" }, Codes(mfgDb, mfg.HarnessCodeMgrId));
+                Assert.Contains("'Sheet 1' ECD " + app.Localizer.GetCaption(MenuStrings.MSG_REFRESH_SYNC_SUCCESS), app.Guis.OutputTxtBox.Text);
             }
         }
 

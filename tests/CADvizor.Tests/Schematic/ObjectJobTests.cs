@@ -101,6 +101,52 @@ namespace CADvizor.Tests.Schematic
             }
         }
 
+        // J-42 Edit texts and annotation labels: a text placed with the text tool (T) is opened
+        // in the text dialog with a double-click on it; the text given there is on the sheet after
+        // a save and a reopen. OK with no text keeps the dialog open.
+        [Fact]
+        public void TextIsEditedWithADoubleClick()
+        {
+            using (var open = new OpenDiagram("Object J42"))
+            {
+                ServerStandIn.WhenShown<DialogUI.DlgSinglelineText>(f =>
+                {
+                    f.me_content.Text = "PUMP 1";
+                    Field<DevExpress.XtraEditors.SimpleButton>(f, "btn_ok").PerformClick();
+                });
+                open.Click("bar_btn_add_text");
+                open.Mouse("Move", 200, 200);
+                open.Mouse("Down", 200, 200);
+                open.Key(Keys.Escape);
+                var text = open.Cad.FigureContainer.AllFigures.OfType<global::ZenbeNex.TextFigure>().Single(t => t.Text == "PUMP 1");
+                var view = open.Cad.View.ViewHandler;
+                int x = (int)view.XPositionToPixel(text.VisibleBox.CenterX), y = (int)view.YPositionToPixel(text.VisibleBox.CenterY);
+                bool keptOpen = false;
+                string shown = null;
+                ServerStandIn.WhenShown<DialogUI.DlgSinglelineText>(f =>
+                {
+                    var ok = Field<DevExpress.XtraEditors.SimpleButton>(f, "btn_ok");
+                    shown = f.me_content.Text;
+                    f.me_content.Text = "";
+                    ok.PerformClick();
+                    keptOpen = f.Visible;
+                    f.me_content.Text = "PUMP 2";
+                    ok.PerformClick();
+                });
+                open.Mouse("Move", x, y);
+                open.Mouse("Down", x, y);
+                open.Mouse("Up", x, y);
+                DoubleClick(open, x, y);
+                Assert.Equal("PUMP 1", shown);
+                Assert.True(keptOpen);
+
+                open.SaveAndReopen();
+                var texts = open.Cad.FigureContainer.AllFigures.OfType<global::ZenbeNex.TextFigure>().Select(t => t.Text).ToList();
+                Assert.Contains("PUMP 2", texts);
+                Assert.DoesNotContain("PUMP 1", texts);
+            }
+        }
+
         // A second press of a double-click and its release, as Windows raises them on the canvas.
         private static void DoubleClick(OpenDiagram open, int x, int y)
         {

@@ -1,0 +1,85 @@
+using System.Linq;
+using System.Windows.Forms;
+using CADvizor.Tests.Drawing;
+using CADvizor.Tests.Network;
+using CircuitDesignPackage;
+using CircuitDesignPackage.Entity;
+using LocalizationPackage;
+using Xunit;
+using static CADvizor.Tests.Schematic.SchematicJobTests;
+
+namespace CADvizor.Tests.Schematic
+{
+    [Collection(ServerStandIn.Collection)]
+    public class SchematicJobTests2
+    {
+        public SchematicJobTests2(ServerStandIn servers) { }
+
+        private static string Caption(OpenDiagram open, MenuStrings s) => open.App.Localizer.GetCaption(s);
+
+        // The entities of the diagram's schematics of that type.
+        private static T[] Entities<T>(CircuitDesignPackage.Document.ICircuitDesign d, int type) where T : EntityPack =>
+            Schms(d, type).Select(s => FindQueries.EntityBySchmId<EntityPack>(d, s.Id)).OfType<T>().ToArray();
+
+        // Clicks (a move, then a press) at the points, as the drawing tools take them.
+        private static void Clicks(OpenDiagram open, params int[] xy)
+        {
+            for (int i = 0; i < xy.Length; i += 2)
+            {
+                open.Mouse("Move", xy[i], xy[i + 1]);
+                open.Mouse("Down", xy[i], xy[i + 1]);
+                open.Mouse("Up", xy[i], xy[i + 1]);
+            }
+        }
+
+        // J-34 Draw a net: the net item (bar_btn_add_net, N) sets the net tool; a click on each
+        // device's side joins them with a net. A net that ends where it started is refused
+        // ("same point").
+        [Fact]
+        public void NetJoinsTwoDevices()
+        {
+            using (var open = new OpenDiagram("Schematic J34"))
+            {
+                TwoDevices(open);
+                open.Click("bar_btn_add_net");
+                Clicks(open, 200, 130, 300, 130, 200, 130);
+                Assert.Empty(Schms(open.Design, MfgConstant.CT_NET));
+                Assert.Contains(Caption(open, MenuStrings.SamePointError), open.App.Guis.OutputTxtBox.Text);
+
+                open.Click("bar_btn_add_net");
+                Clicks(open, 200, 130, 400, 130);
+                open.SaveAndReopen();
+                var reopened = open.Design;
+                Assert.NotEmpty(Schms(reopened, MfgConstant.CT_NET));
+                Assert.Single(Entities<NetEntity>(reopened, MfgConstant.CT_NET));
+            }
+        }
+
+        // J-37 Set pin plating: with a pin selected, the gold item (bar_btn_make_gold_plate, G)
+        // gives the pin the gold plate code "*" and a plate text beside it. With no pin selected
+        // the item asks for a pin.
+        [Fact]
+        public void SelectedPinIsGoldPlated()
+        {
+            using (var open = new OpenDiagram("Schematic J37"))
+            {
+                open.Click("bar_btn_add_device");
+                Clicks(open, 100, 100, 200, 160);
+                Clicks(open, 100, 130); // the device is selected on its side
+                open.Click("bar_btn_add_pin");
+                Clicks(open, 200, 130);
+                open.Key(Keys.Escape); // back to selection
+                open.Click("bar_btn_make_gold_plate");
+                Assert.Contains(Caption(open, MenuStrings.MenuItem_SelectPlate), open.App.Guis.OutputTxtBox.Text);
+
+                Clicks(open, 190, 126); // the pin is selected on its ring
+                open.Click("bar_btn_make_gold_plate");
+                open.SaveAndReopen();
+                var reopened = open.Design;
+                var pin = Schms(reopened, MfgConstant.CT_P).Single();
+                Assert.Equal("*", Entities<PinEntity>(reopened, MfgConstant.CT_P).Single().PlateCode);
+                Assert.NotNull(reopened.Presentor.FigureContainer.FindFigure(pin.FollowTexts["Plate"]));
+            }
+        }
+    }
+}

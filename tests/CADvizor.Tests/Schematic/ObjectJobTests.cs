@@ -72,14 +72,7 @@ namespace CADvizor.Tests.Schematic
                 });
                 panel.BarBtnAddHarnessCode.PerformClick();
 
-                TwoDevices(open);
-                open.Click("bar_btn_add_wire");
-                foreach (int x in new[] { 200, 400 })
-                {
-                    open.Mouse("Move", x, 130);
-                    open.Mouse("Down", x, 130);
-                }
-                open.Key(Keys.Escape);
+                WireBetweenTwoDevices(open);
                 open.Key(Keys.Control | Keys.A);
                 bool keptOpen = false;
                 ServerStandIn.WhenShown<CircuitDesignPresentor.Gui.Editor.FrmHarnessCodeEditor>(f =>
@@ -96,8 +89,7 @@ namespace CADvizor.Tests.Schematic
                 Assert.True(keptOpen);
 
                 open.SaveAndReopen();
-                var wire = Schms(open.Design, MfgConstant.CT_WIRE).Select(w => FindQueries.EntityBySchmId<EntityPack>(open.Design, w.Id)).OfType<WireEntity>().Single();
-                Assert.Equal("H1", wire.HarnessCode);
+                Assert.Equal("H1", Wire(open).HarnessCode);
             }
         }
 
@@ -146,6 +138,23 @@ namespace CADvizor.Tests.Schematic
                 Assert.DoesNotContain("PUMP 1", texts);
             }
         }
+
+        // A wire drawn with the wire tool between two devices placed side by side.
+        private static void WireBetweenTwoDevices(OpenDiagram open)
+        {
+            TwoDevices(open);
+            open.Click("bar_btn_add_wire");
+            foreach (int x in new[] { 200, 400 })
+            {
+                open.Mouse("Move", x, 130);
+                open.Mouse("Down", x, 130);
+            }
+            open.Key(Keys.Escape);
+        }
+
+        // The wire entity of the diagram's only wire.
+        private static WireEntity Wire(OpenDiagram open) =>
+            Schms(open.Design, MfgConstant.CT_WIRE).Select(w => FindQueries.EntityBySchmId<EntityPack>(open.Design, w.Id)).OfType<WireEntity>().Single();
 
         // A second press of a double-click and its release, as Windows raises them on the canvas.
         private static void DoubleClick(OpenDiagram open, int x, int y)

@@ -98,12 +98,12 @@ namespace CircuitDesignPresentor.Gui.PropertyM
             List<string> tabs = new List<string>();
             string module = AccessConfiguration.ActiveModule;
 
-            if (module == Apps.CircuitLogic.ToString())
+            if (module == Apps.Logic.ToString())
             {
                 tabs.Add(PropertyStrings.LogicGeneralTab);
                 tabs.Add(PropertyStrings.GraphicTab);
             }
-            else if (module == Apps.DevManager.ToString())
+            else if (module == Apps.Mfg.ToString())
             {
                 tabs.Add(PropertyStrings.MfgGeneralTab);
                 tabs.Add(PropertyStrings.GraphicTab);
@@ -273,11 +273,11 @@ namespace CircuitDesignPresentor.Gui.PropertyM
         private void SetMainPanelText()
         {
             string module = AccessConfiguration.ActiveModule;
-            if (module == Apps.CircuitLogic.ToString())
+            if (module == Apps.Logic.ToString())
             {
                 return;
             }
-            else if (module == Apps.DevManager.ToString())
+            else if (module == Apps.Mfg.ToString())
             {
                 return;
             }
@@ -373,7 +373,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                 // every design that uses them is redrawn. Other modules redraw only the current
                 // design.
                 string module = AccessConfiguration.ActiveModule;
-                if (module == Apps.CircuitLogic.ToString())
+                if (module == Apps.Logic.ToString())
                 {
                     var designs = CircuitDesignPackage.FindQueries.UsedLiveDesigns(_design, PropertyUpdateFactory.UptEntities.Values.ToList());
                     foreach (KeyValuePair<string, ICircuitDesign> target in designs)

@@ -533,7 +533,7 @@ namespace CircuitDesignPackage
         MultiSelectJig = 493,
         MFGComponent = 494,
         CoMaterial = 495,
-        SchematicConnector = 496,
+        SchematicConnector = MfgNode,   // the MFG node figure: 049 FindPathNodeToNode and SplitTopology pick nodes by it (the 007 copies compare -7000)
         McuPin = 497,
         RACK = 498,
         NET = Net,   // a net: 051 PnlGeneralLogic.3 and 049 CreateWireRequestCommand compare Category/Type

@@ -1,0 +1,98 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CADvizor.Tests.Network;
+using CircuitDesignPackage;
+using CircuitDesignPresentor.Gui.MFG.Topology;
+using Xunit;
+using ICircle = global::ZenbeNex.Kernel.ICircle;
+
+namespace CADvizor.Tests.Mfg
+{
+    [Collection(ServerStandIn.Collection)]
+    public class MfgLayoutJobTests
+    {
+        public MfgLayoutJobTests(ServerStandIn servers) { }
+
+        // Draws a bundle segment of the given length from one point towards another with the segment button (J-78).
+        internal static void Segment(MfgDiagram mfg, int x1, int y1, int x2, int y2, int length)
+        {
+            mfg.Click("bar_btn_segment");
+            mfg.Mouse("Down", x1, y1);
+            mfg.Mouse("Move", x2, y2);
+            ServerStandIn.WhenShown<FrmSegment>(f =>
+            {
+                T Get<T>(string n) => (T)typeof(FrmSegment).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                Get<DevExpress.XtraEditors.SpinEdit>("seLength").Value = length;
+                Get<DevExpress.XtraEditors.SimpleButton>("btnOk").PerformClick();
+            });
+            mfg.Mouse("Down", x2, y2);
+        }
+
+        internal static void Key(MfgDiagram mfg, Keys key) =>
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(mfg.Cad, new object[] { new KeyEventArgs(key) });
+
+        // Where a node of the drawing is on the canvas, in pixels.
+        internal static System.Drawing.Point At(MfgDiagram mfg, ICircle node)
+        {
+            var p = new System.Drawing.Point();
+            global::ZenbeNex.ViewUtil.ConvertToPixelCoord(mfg.Cad, new global::Lemonade.Mathmatics.PointD(node.CenterX, node.CenterY), ref p);
+            return p;
+        }
+
+        internal static ICircle[] Nodes(MfgDiagram mfg) => AppHelper.GetLayer(mfg.Design, MfgLayerCategory.Node).Figures.Cast<ICircle>().OrderBy(c => c.CenterX).ToArray();
+
+        // J-79 Edit the layout (move): the layout-move button sets the move tool; a click on a node
+        // picks it with its branch, a second click drops it where the mouse is; the other node
+        // stays. A click beside every node picks nothing. (A reopened MFG drawing shows none of
+        // its topology figures, only the sheet frame, so the drop is checked on the open drawing.)
+        [Fact]
+        public void NodeMovedWithTheLayoutMoveToolIsDroppedWhereClicked()
+        {
+            using (var mfg = new MfgDiagram("Harness J79"))
+            {
+                Segment(mfg, 100, 100, 300, 100, 250);
+                var before = Nodes(mfg).Select(c => (c.CenterX, c.CenterY)).ToArray();
+
+                mfg.Click("bar_btn_edit_layout_move");
+                mfg.Mouse("Move", 100, 400);
+                mfg.Mouse("Down", 100, 400);
+                mfg.Mouse("Move", 100, 200);
+                mfg.Mouse("Down", 100, 200);
+                Assert.Equal(before, Nodes(mfg).Select(c => (c.CenterX, c.CenterY)));
+
+                mfg.Mouse("Move", 100, 100);
+                mfg.Mouse("Down", 100, 100);
+                mfg.Mouse("Move", 100, 200);
+                mfg.Mouse("Down", 100, 200);
+                var moved = Nodes(mfg).Select(c => (c.CenterX, c.CenterY)).ToArray();
+                Assert.Equal(before[0].CenterX, moved[0].CenterX);
+                Assert.NotEqual(before[0].CenterY, moved[0].CenterY);
+                Assert.Equal(before[1], moved[1]);
+            }
+        }
+
+        // J-83 Analyse paths (find path): with no node selected the find-path button sets the node
+        // picking tool; two nodes picked and Enter find the path between them, highlight it and
+        // show its length in a message box. Enter with no node picked finds nothing.
+        [Fact]
+        public void PathBetweenTwoPickedNodesIsMeasured()
+        {
+            using (var mfg = new MfgDiagram("Harness J83"))
+            {
+                Segment(mfg, 100, 100, 300, 100, 250);
+                var at = Nodes(mfg).Select(n => At(mfg, n)).ToArray();
+                mfg.Click("bar_btn_findPath");
+                Key(mfg, Keys.Return);
+                Assert.Equal(0, mfg.Answered);
+                Assert.IsNotType<global::WiringSystem.Presentor.Tool.HilightTool>(mfg.Cad.Controller);
+
+                foreach (var p in at) mfg.Mouse("Down", p.X, p.Y);
+                Key(mfg, Keys.Return);
+                Assert.Equal(1, mfg.Answered);
+                Assert.IsType<global::WiringSystem.Presentor.Tool.HilightTool>(mfg.Cad.Controller);
+            }
+        }
+    }
+}

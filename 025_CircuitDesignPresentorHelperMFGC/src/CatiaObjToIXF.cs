@@ -1166,7 +1166,7 @@ namespace CircuitDesignPresentor.Helper.MFG.CatiaRoutingV5
             object currentActiveDoc;
             try
             {
-                currentActiveDoc = System.Runtime.InteropServices.Marshal.GetActiveObject("CATIA.Application");
+                currentActiveDoc = RunningObjects.GetActiveObject("CATIA.Application");
 
                 if (currentActiveDoc == null)
                 {

@@ -1170,7 +1170,7 @@ namespace CircuitDesignPresentor.Helper.MFG.CatiaRoutingV5
             {
                 // GetActiveObject throws when CATIA is not in the running object table. Only that
                 // case is rethrown, with a readable message.
-                CATIA = Marshal.GetActiveObject("CATIA.Application") as INFITF.Application;
+                CATIA = RunningObjects.GetActiveObject("CATIA.Application") as INFITF.Application;
             }
             catch
             {
@@ -1319,15 +1319,8 @@ namespace CircuitDesignPresentor.Helper.MFG.CatiaRoutingV5
                     }
 
 
-                    // The loop body breaks after one step, so AssemName is the grandparent product
-                    // of the leaf (leaf -> Products -> Product). If the direct Parent is a
-                    // Products collection, nextParent is null here and the next line throws.
-                    Product nextParent = prod.Parent as Product;
-                    while(nextParent.Parent != null)
-                    {
-                        nextParent = nextParent.Parent as Product;
-                        break;
-                    }
+                    // AssemName is the assembly that holds the leaf (leaf -> Products -> Product).
+                    Product nextParent = (prod.Parent as Products).Parent as Product;
                     prodPartInfo.AssemName = nextParent.get_Name();
                     TerminalObjects.Add(prodPartInfo);
                     /* Routing이 들어가는 객체 , 즉 Product들 의 Publications list */
@@ -1348,12 +1341,7 @@ namespace CircuitDesignPresentor.Helper.MFG.CatiaRoutingV5
 
                         existsElecRouteBody = checkExisitsElecRouteBody(partDoc);
 
-                        Product nextParent = prod.Parent as Product;
-                        while (nextParent.Parent != null)
-                        {
-                            nextParent = nextParent.Parent as Product;
-                            break;
-                        }
+                        Product nextParent = (prod.Parent as Products).Parent as Product;
                         string assemName = "";
                         if(nextParent != null)
                             assemName = nextParent.get_Name();

@@ -1,8 +1,7 @@
 // Stand-in for the CATIA V5 automation interop (not CATIA): the HybridShapeTypeLib interfaces
 // (points, lines, planes, splines, projections, extrusions, splits) that
 // CircuitDesignPresentor.Helper.MFGC calls or tests for, written from those calls. Nothing here
-// implements them: such objects come only from a running CATIA session, which does not exist on
-// this machine.
+// implements them: such objects come only from a running CATIA session (here the stand-in session of stubs/CATIA.StandIn).
 namespace HybridShapeTypeLib
 {
     using System;

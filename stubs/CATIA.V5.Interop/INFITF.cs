@@ -1,8 +1,7 @@
 // Stand-in for the CATIA V5 automation interop (not CATIA): the INFITF interfaces (application,
 // documents, base objects and collections, references, selection) that
 // CircuitDesignPresentor.Helper.MFGC calls, written from those calls. Nothing here implements them:
-// such objects come only from a running CATIA session (Marshal.GetActiveObject("CATIA.Application")),
-// which does not exist on this machine. Properties whose setters take a BSTR by reference are seen by
+// such objects come only from a running CATIA session (Marshal.GetActiveObject("CATIA.Application")) (here the stand-in session of stubs/CATIA.StandIn). Properties whose setters take a BSTR by reference are seen by
 // C# as get_X methods, as the callers use them.
 namespace INFITF
 {

@@ -1,7 +1,7 @@
 // Stand-in for the CATIA V5 automation interop (not CATIA): the KnowledgewareTypeLib interfaces
 // (parameters, dimensions, relations, formulas) that CircuitDesignPresentor.Helper.MFGC calls,
 // written from those calls. Nothing here implements them: such objects come only from a running
-// CATIA session, which does not exist on this machine.
+// CATIA session (here the stand-in session of stubs/CATIA.StandIn).
 namespace KnowledgewareTypeLib
 {
     using INFITF;

@@ -1,6 +1,6 @@
 // Stand-in for the CATIA V5 automation interop (not CATIA): the PARTITF interfaces that
 // CircuitDesignPresentor.Helper.MFGC calls, written from those calls. Nothing here implements them:
-// such objects come only from a running CATIA session, which does not exist on this machine.
+// such objects come only from a running CATIA session (here the stand-in session of stubs/CATIA.StandIn).
 namespace PARTITF
 {
     /// <summary>A swept solid feature.</summary>

@@ -1,7 +1,7 @@
 // Stand-in for the CATIA V5 automation interop (not CATIA): the ProductStructureTypeLib interfaces
 // (product documents, the product tree, positions and publications) that
 // CircuitDesignPresentor.Helper.MFGC calls, written from those calls. Nothing here implements them:
-// such objects come only from a running CATIA session, which does not exist on this machine.
+// such objects come only from a running CATIA session (here the stand-in session of stubs/CATIA.StandIn).
 namespace ProductStructureTypeLib
 {
     using System;

@@ -432,7 +432,7 @@ namespace CircuitDesignPresentor.Gui.Report
                 searchList = ReportFindHelper.GetIds(rDoc.MemoryMgrIds, dgns);
 
                 NetMessage msg = new NetMessage(AccessConfigService.AccessConfiguration.User);
-                NetObjAdder.AddReadDoc(msg, dbName, CollectionNames.Design, searchList);
+                NetObjAdder.AddReadDoc(msg, dbName, CollectionNames.EntityManager, searchList);
 
                 MessageSender s2 = new MessageSender(msg);
                 NetMessage result = s2.Send(true);
@@ -502,9 +502,9 @@ namespace CircuitDesignPresentor.Gui.Report
             }
 
             // Library rows come from the in-memory part cache, not the server; only rows whose Id
-            // was collected are converted.
-            DataTable dtWires = MemCachedPartLib.LstDt((int)PartType.Wire);
-            DataTable dtConn = MemCachedPartLib.LstDt((int)PartType.Connector);
+            // was collected are converted; a cache not loaded in this module has none.
+            DataTable dtWires = MemCachedPartLib.LstDt((int)PartType.Wire) ?? new DataTable();
+            DataTable dtConn = MemCachedPartLib.LstDt((int)PartType.Connector) ?? new DataTable();
 
 
             foreach (DataRow dr in dtWires.Rows)

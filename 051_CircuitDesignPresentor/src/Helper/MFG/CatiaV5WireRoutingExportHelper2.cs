@@ -381,7 +381,8 @@ namespace CircuitDesignPresentor.Helper.MFG
             Dictionary<string, ObjectDocument> wireSchmMap = rptDoc.WireSchmMap;
             Dictionary<string, Wire> wireLibs = rptDoc.WireLibs;
 
-            Dictionary<string, ICircuitEntity> sharedEntity = rptDoc.SharedEntyMgr.Entities;
+            // A project without shared entities (a Logic project reads none) has no manager for them.
+            Dictionary<string, ICircuitEntity> sharedEntity = rptDoc.SharedEntyMgr == null ? new Dictionary<string, ICircuitEntity>() : rptDoc.SharedEntyMgr.Entities;
 
             List<ICircuitEntity> pinEntities = new List<ICircuitEntity>();
             List<ICircuitEntity> spliceEntities = new List<ICircuitEntity>();

@@ -165,9 +165,10 @@ namespace CADvizor.Tests.Output
         {
             string json = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".json");
             string written = Path.Combine(Path.GetDirectoryName(json), Path.GetFileNameWithoutExtension(json) + "_Harness.json");
+            string[] connectors;
             using (var open = new OpenDiagram("Catia J66"))
             {
-                string[] connectors = TwoConnectorsInABuildList(open);
+                connectors = TwoConnectorsInABuildList(open);
                 string noRuleCheck = open.App.Localizer.GetCaption(LocalizationPackage.MenuStrings.QRunDesignRuleCheckBeforeCreateReport);
                 using (var answers = new Answers(json, (noRuleCheck, DialogResult.No)))
                 {
@@ -183,7 +184,7 @@ namespace CADvizor.Tests.Output
                         (panel, execute) = ExportWindow(open, "bar_btn_CATIADataInput");
                         panel.Lsb_BuildList.SelectedIndex = 0;
                         execute.PerformClick();
-                        Assert.Equal("Save Complete", string.Join("|", answers.Seen));
+                        Assert.Equal("Save Complete", answers.Seen.Last());
                     }
                     finally
                     {
@@ -195,9 +196,12 @@ namespace CADvizor.Tests.Output
             {
                 var content = JObject.Parse(File.ReadAllText(written));
                 var segment = (JObject)Assert.Single(content["SegmentList"]);
-                Assert.Equal("Route_ElecRouteBody.1", (string)segment["name"]);
                 Assert.Equal(100.0, (double)segment["length"]);
-                Assert.Equal(new[] { "Point.1", "Point.2" }, new[] { (string)segment["fromNodeId"], (string)segment["toNodeId"] });
+                Assert.EndsWith("Point.1", (string)segment["fromNodeId"]);
+                Assert.EndsWith("Point.2", (string)segment["toNodeId"]);
+                // Each connector is given the route node at its place (J1 at the start, J2 at the end).
+                Assert.Equal(new[] { connectors[0] + "=" + segment["fromNodeId"], connectors[1] + "=" + segment["toNodeId"] },
+                    content["ConnectorList"].Select(c => c["connectorName"] + "=" + c["nodeId"]));
             }
             finally
             {

@@ -46,7 +46,7 @@ namespace ProjectSystem.IO
                 AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
             Dictionary<string, DesignDB> dgnDocs =
                 NetObjGetter.FindDocuments<DesignDB>(
-                    prjName, NetDataPkg.CollectionNames.Document, _projectId, "DesignDB");
+                    prjName, NetDataPkg.CollectionNames.Project, _projectId, "DesignDB");
 
             if (dgnDocs.Count == 0)
             {

@@ -168,7 +168,8 @@ namespace ProjectSystem
         {
             get
             {
-                string dbname = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.CircuitDesign.ToString());
+                // Read where the project's creation (NMCProjectCreate) stores it: the active module's database.
+                string dbname = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
                 ObjectCreationManager ocm = NetObjGetter.FindDocument<ObjectCreationManager>(
                     dbname,
                     CollectionNames.EntityManager,
@@ -557,7 +558,7 @@ namespace ProjectSystem
             string dbName = NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
             Dictionary<string, DesignDB> map = NetObjGetter.FindDocuments<DesignDB>(
                 dbName, 
-                CollectionNames.DesignDB, 
+                CollectionNames.Project, 
                 projectId, 
                 "DesignDB");
 

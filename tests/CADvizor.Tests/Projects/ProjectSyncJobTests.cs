@@ -88,11 +88,27 @@ namespace CADvizor.Tests.Projects
             }
         }
 
-        static void Store(string db, EntityManager mgr)
+        static void Store<T>(string db, T mgr, CollectionNames collection = CollectionNames.EntityManager) where T : class, MongoRepository.IEntity
         {
             var msg = new NetDataAccess.NetMessage(AccessConfiguration.User);
-            NetObjAdder.AddUpdateContent(msg, db, CollectionNames.EntityManager, mgr);
+            NetObjAdder.AddUpdateContent(msg, db, collection, mgr);
             Assert.True(NetObjBool.ProperMsg(new MessageSender(msg).Send(true)));
+        }
+
+        // A harness-code list of one code, stored as the harness-code panel stores it.
+        static void StoreCode(string db, string mgrId, string code)
+        {
+            var codes = new EntityManager { Id = mgrId };
+            codes.Add(new HarnessCode(code, ""));
+            Store(db, codes);
+        }
+
+        // The main window's working module switched as its backstage does.
+        static void Module(OpenDiagram open, Apps module)
+        {
+            AccessConfiguration.ActiveModule = module.ToString();
+            open.Package.CustomizeVisibility(module);
+            open.Package.ActivateCmdPool((int)module);
         }
 
         static string[] Codes(string db, string mgrId) =>
@@ -126,9 +142,7 @@ namespace CADvizor.Tests.Projects
                     .Values.SelectMany(m => m.Entities.Values).OfType<WireEntity>().Single();
                 string wireId = storedWire().Id;
                 open.CloseDiagram();
-                var codes = new EntityManager { Id = logic.HarnessCodeMgrId };
-                codes.Add(new HarnessCode("H1", ""));
-                Store(logicDb, codes);
+                StoreCode(logicDb, logic.HarnessCodeMgrId, "H1");
 
                 var panel = app.Guis.ProjectPanel;
                 var boxes = new List<string>();
@@ -145,9 +159,7 @@ namespace CADvizor.Tests.Projects
                 Application.Idle -= look;
                 Assert.Contains(app.Localizer.GetCaption(MenuStrings.CheckMFGProject), boxes.Single());
 
-                AccessConfiguration.ActiveModule = Apps.Mfg.ToString();
-                open.Package.CustomizeVisibility(Apps.Mfg);
-                open.Package.ActivateCmdPool((int)Apps.Mfg);
+                Module(open, Apps.Mfg);
                 ServerStandIn.WhenShown<FrmMfgProject>(f =>
                 {
                     var combo = (ComboBox)f.Controls.Find("CboLogicProject", true).Single();
@@ -166,18 +178,11 @@ namespace CADvizor.Tests.Projects
                 Assert.True(app.Guis.TabView.Controller.Close(app.Guis.TabView.Documents.Single(d => d.Control == mfgDesign.Presentor)));
                 var wireList = NetObjGetter.FindDocument<ReportManager>(mfgDb, CollectionNames.Report, mfgDesign.CDocument.FromDB.WireListMgrId);
                 wireList.Add(new MFGWireData { Id = wireId, HARN = "H2", Len = "120" });
-                var msg = new NetDataAccess.NetMessage(AccessConfiguration.User);
-                NetObjAdder.AddUpdateContent(msg, mfgDb, CollectionNames.Report, wireList);
-                Assert.True(NetObjBool.ProperMsg(new MessageSender(msg).Send(true)));
-                codes = new EntityManager { Id = mfg.HarnessCodeMgrId };
-                codes.Add(new HarnessCode("H2", ""));
-                Store(mfgDb, codes);
+                Store(mfgDb, wireList, CollectionNames.Report);
+                StoreCode(mfgDb, mfg.HarnessCodeMgrId, "H2");
 
-                AccessConfiguration.ActiveModule = Apps.Logic.ToString();
-                open.Package.CustomizeVisibility(Apps.Logic);
-                open.Package.ActivateCmdPool((int)Apps.Logic);
-                var tree = (DevxLogicMainTree)app.ProjectTree;
-                tree.FocusedNode = tree.GetNodeById(logic.Id);
+                Module(open, Apps.Logic);
+                ((DevxLogicMainTree)app.ProjectTree).FocusedNode = ((DevxLogicMainTree)app.ProjectTree).GetNodeById(logic.Id);
                 panel.bar_btn_Sync.PerformClick();
 
                 var wire = storedWire();
@@ -188,12 +193,8 @@ namespace CADvizor.Tests.Projects
                 Assert.Contains(app.Localizer.GetCaption(MenuStrings.MSG_REFRESH_SYNC_SUCCESS) + "(Harness Code)", app.Guis.OutputTxtBox.Text);
 
                 // The MFG panel's sync (the refresh direction) takes the Logic project's harness codes.
-                codes = new EntityManager { Id = logic.HarnessCodeMgrId };
-                codes.Add(new HarnessCode("H3", ""));
-                Store(logicDb, codes);
-                AccessConfiguration.ActiveModule = Apps.Mfg.ToString();
-                open.Package.CustomizeVisibility(Apps.Mfg);
-                open.Package.ActivateCmdPool((int)Apps.Mfg);
+                StoreCode(logicDb, logic.HarnessCodeMgrId, "H3");
+                Module(open, Apps.Mfg);
                 open.PressNode(mfg.Id, HitInfoType.Cell, "Down", "Up");
                 app.Guis.MfgProjectPanel.bar_btn_Sync.PerformClick();
                 Assert.Equal(new[] { "H3" }, Codes(mfgDb, mfg.HarnessCodeMgrId));

@@ -84,7 +84,7 @@ namespace ProjectSystem
             {
                 // Each of these FromDB getters runs a new database lookup on every access. Cache
                 // the result in a local instead of reading the property again and again.
-                string dbname = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.CircuitDesign.ToString());
+                string dbname = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
                 EntityManager em = NetObjGetter.FindDocument<EntityManager>(
                     dbname,
                     CollectionNames.EntityManager,
@@ -96,7 +96,7 @@ namespace ProjectSystem
         {
             get
             {
-                string dbname = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.CircuitDesign.ToString());
+                string dbname = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
                 EntityManager em = NetObjGetter.FindDocument<EntityManager>(
                     dbname,
                     CollectionNames.EntityManager,

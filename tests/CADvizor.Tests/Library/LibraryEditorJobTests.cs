@@ -22,10 +22,10 @@ namespace CADvizor.Tests.Library
         // J-74 Edit parts in the built-in library editor (008 variant): nothing in the tree opens
         // LibraryEditor, so the test opens it as code would, with the design program's application.
         // Insert (Ctrl+A) on the Recent tab opens the part form for the chosen type; the part typed
-        // there and saved (Ctrl+S) is stored in the library. Insert before a type is chosen only
-        // says that a type is needed.
+        // there and saved (Ctrl+S) is stored in the library; Update (Ctrl+U) changes it. Insert
+        // before a type is chosen only says that a type is needed.
         [Fact]
-        public void PartInsertedInTheLibraryEditorIsStored()
+        public void PartInsertedAndUpdatedInTheLibraryEditorIsStored()
         {
             string domain = AccessConfiguration.Domain;
             Form main = null;
@@ -42,7 +42,8 @@ namespace CADvizor.Tests.Library
                 Assert.Equal(app.Localizer.GetCaption(MenuStrings.NoTypeMsg), said());
                 Assert.Empty(Application.OpenForms.OfType<FrmPart>());
 
-                Field<ucNew>(editor, "_new").cb_Type.EditValue = "Terminal";
+                var recent = Field<ucNew>(editor, "_new");
+                recent.cb_Type.EditValue = "Terminal";
                 Key(editor, Keys.Control | Keys.A);
                 var part = Application.OpenForms.OfType<FrmPart>().Single();
                 var input = LibraryTool.All(part).OfType<PnlPartStandardInfo>().Single();
@@ -52,9 +53,20 @@ namespace CADvizor.Tests.Library
                 string id = app.LibraryManager.Data.LibBase.Id;
                 Key(part.PartMgr, Keys.Control | Keys.S);
                 part.Close();
-
                 var stored = DBCommand.GetAllDataById(id, "Terminal");
                 Assert.Equal(("S-74", "P-74", 1.5, "Terminal"), (stored.LibBase.SerialNo, stored.LibBase.PARTNo, stored.LibBase.Cost, stored.LibBase.Type));
+
+                // Update (Ctrl+U) opens the focused part of the list; its saved change is stored (no
+                // revision record of the part is kept, so the form warns and keeps its revision).
+                recent.GridView.FocusedRowHandle = recent.GridView.LocateByValue("Id", id);
+                Key(editor, Keys.Control | Keys.U);
+                part = Application.OpenForms.OfType<FrmPart>().Single();
+                input = LibraryTool.All(part).OfType<PnlPartStandardInfo>().Single();
+                Field<TextEdit>(input, "te_PartNo").Text = "P-74B";
+                said = LibraryTool.WhenNoticed();
+                Key(part.PartMgr, Keys.Control | Keys.S);
+                Assert.Equal("Please check the revision.", said());
+                Assert.Equal("P-74B", DBCommand.GetAllDataById(id, "Terminal").LibBase.PARTNo);
             }
             finally
             {

@@ -576,7 +576,7 @@ namespace DevExpress.XtraLayout
 
         public LayoutControl()
         {
-            SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint, true);
+            SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.SupportsTransparentBackColor, true);
             LookAndFeel = new UserLookAndFeel(this);
             FocusHelper = new LayoutControlFocusHelper(this);
             Root = new LayoutControlGroup { Name = "Root", GroupBordersVisible = false, TextVisible = false };

@@ -8,6 +8,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using CircuitDesignMain.Gui.Editor.Library.UI.Mvc;
+using CircuitDesignPresentor.Mvc;
 using CircuitDesignPresentor.Mvc.ViewModel;
 using DevExpress.XtraEditors;
 using ProjectSystem;
@@ -30,9 +31,24 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI
             viewModel.ModuleAdded += viewModel_ModuleAdded;
             viewModel.ModuleRemoved += (s, e) => { var c = s as Control; if (c != null) c.Parent = null; };
             viewModel.SelectModule(InterfaceType.PnlPartMgr, _app);
-            // The manager shows the input panel of the part's type (PnlPartStandardInfo or PnlWireStandardInfo).
+            // The manager shows the input panel of the part's type (PnlPartStandardInfo or PnlWireStandardInfo);
+            // the form then fills that panel from the part, as the manager refreshes it after a paste (SetViewModel).
             var mgr = PartMgr;
-            if (mgr != null) mgr.SetViewModel();
+            if (mgr == null) return;
+            mgr.SetViewModel();
+            var input = InputPanel(mgr);
+            if (input != null) input.SetViewModel();
+        }
+
+        /// <summary>The input module the manager shows (the BaseControl inside it).</summary>
+        private static BaseControl InputPanel(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                var found = c as BaseControl ?? InputPanel(c);
+                if (found != null) return found;
+            }
+            return null;
         }
 
         /// <summary>The part manager shown in this form.</summary>

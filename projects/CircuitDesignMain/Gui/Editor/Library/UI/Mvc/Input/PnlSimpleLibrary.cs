@@ -3,7 +3,7 @@
 // parts this part is linked to (SetDataTable(list, MatchIds), then LinkIds on close); the wire input
 // panel shows it to pick a part whose data the new wire takes (SelectId on close); the revision tab
 // shows a part's linked parts in FrmSimpleLibrary (SetUI, SetDataTable(null, MatchIds): the list is
-// read from the library by those ids). Columns: those of the panels' list (Id, Obsolete, SerialNo,
+// read by those ids from the current parts, where the part form stores them). Columns: those of the panels' list (Id, Obsolete, SerialNo,
 // PartNo) and a check column for the linked parts. Layout in code.
 using System.Collections.Generic;
 using System.Data;
@@ -78,7 +78,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI.Mvc.Input
             table.Columns.Add(CommonCol.Obsolete, typeof(object));
             table.Columns.Add(CommonCol.SerialNo, typeof(string));
             table.Columns.Add(CommonCol.PartNo, typeof(string));
-            var infos = ids.Count == 0 ? null : DBCommand.GetLibraryInfosByIds(ids, Apps.Library);
+            var infos = ids.Count == 0 ? null : DBCommand.GetLibraryInfosByIds(ids, Apps.DataViewer);
             if (infos == null) return table;
             foreach (var info in infos.Values)
                 if (info != null && info.LibBase != null && table.Rows.Find(info.LibBase.Id) == null)

@@ -84,7 +84,7 @@ namespace ProjectSystem
             {
                 // Each of these FromDB getters runs a new database lookup on every access. Cache
                 // the result in a local instead of reading the property again and again.
-                string dbname = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.CircuitDesign.ToString());
+                string dbname = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
                 EntityManager em = NetObjGetter.FindDocument<EntityManager>(
                     dbname,
                     CollectionNames.EntityManager,
@@ -96,7 +96,7 @@ namespace ProjectSystem
         {
             get
             {
-                string dbname = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.CircuitDesign.ToString());
+                string dbname = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
                 EntityManager em = NetObjGetter.FindDocument<EntityManager>(
                     dbname,
                     CollectionNames.EntityManager,
@@ -118,7 +118,7 @@ namespace ProjectSystem
         {
             get
             {
-                string dbname = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.CircuitDesign.ToString());
+                string dbname = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
                 EntityManager em = NetObjGetter.FindDocument<EntityManager>(
                     dbname,
                     CollectionNames.EntityManager,
@@ -143,7 +143,7 @@ namespace ProjectSystem
         {
             get
             {
-                string dbname = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.CircuitDesign.ToString());
+                string dbname = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
                 EntityManager em = NetObjGetter.FindDocument<EntityManager>(
                     dbname,
                     CollectionNames.EntityManager,
@@ -168,7 +168,8 @@ namespace ProjectSystem
         {
             get
             {
-                string dbname = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.CircuitDesign.ToString());
+                // Read where the project's creation (NMCProjectCreate) stores it: the active module's database.
+                string dbname = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
                 ObjectCreationManager ocm = NetObjGetter.FindDocument<ObjectCreationManager>(
                     dbname,
                     CollectionNames.EntityManager,
@@ -557,7 +558,7 @@ namespace ProjectSystem
             string dbName = NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
             Dictionary<string, DesignDB> map = NetObjGetter.FindDocuments<DesignDB>(
                 dbName, 
-                CollectionNames.DesignDB, 
+                CollectionNames.Project, 
                 projectId, 
                 "DesignDB");
 

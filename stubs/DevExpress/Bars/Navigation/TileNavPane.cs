@@ -206,7 +206,7 @@ namespace DevExpress.XtraBars.Navigation
 
     /// <summary>A navigation bar: its buttons are shown in a ToolStrip (left or right as aligned); a click raises the button's ElementClick, then the pane's.</summary>
     [ToolboxItem(false)]
-    public partial class TileNavPane : Control
+    public partial class TileNavPane : Control, ISupportInitialize
     {
         readonly ToolStrip strip;
         Padding buttonPadding = new Padding(8);
@@ -304,5 +304,9 @@ namespace DevExpress.XtraBars.Navigation
             strip.BackColor = Appearance.Options.UseBackColor ? Appearance.BackColor : BackColor;
             strip.ForeColor = Appearance.Options.UseForeColor ? Appearance.ForeColor : ForeColor;
         }
+
+        public void BeginInit() { }
+
+        public void EndInit() { }
     }
 }

@@ -94,5 +94,34 @@ namespace CADvizor.Tests.Mfg
                 Assert.IsType<global::WiringSystem.Presentor.Tool.HilightTool>(mfg.Cad.Controller);
             }
         }
+
+        // J-86 Generate a single-product drawing: the single-harness button asks first (No makes
+        // nothing); Yes opens the single-product window with a copy of the drawing for all
+        // harnesses ("All Harness", the drawing's segment in it) with its material and wire BOM
+        // tables placed beside the title block; a harness without wires gets no drawing of its own.
+        [Fact]
+        public void SingleProductWindowShowsTheWholeHarnessWithItsBomTables()
+        {
+            using (var mfg = new MfgDiagram("Harness J86"))
+            {
+                Segment(mfg, 100, 100, 300, 100, 250);
+                int figures = mfg.Cad.FigureContainer.AllFigures.Count();
+                mfg.BoxAnswer = DialogResult.No;
+                mfg.Click("bar_btn_singleharness");
+                Assert.Empty(Application.OpenForms.OfType<CircuitDesignPresentor.Gui.MFG.Component.FrmSingleProductDesign>());
+
+                mfg.BoxAnswer = DialogResult.Yes;
+                mfg.Click("bar_btn_singleharness");
+                var form = Application.OpenForms.OfType<CircuitDesignPresentor.Gui.MFG.Component.FrmSingleProductDesign>().Single();
+                var tabs = (DevExpress.XtraTab.XtraTabControl)typeof(CircuitDesignPresentor.Gui.MFG.Component.FrmSingleProductDesign)
+                    .GetField("xtraTabControl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                Assert.Equal(new[] { "All Harness" }, tabs.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Select(p => p.Text));
+                var copy = (global::ZenbeNex.CadControl)tabs.TabPages[0].Controls[0];
+                Assert.NotSame(mfg.Cad, copy);
+                Assert.Single(copy.FigureContainer.GetLayer(MfgLayerCategory.Segment.ToString()).Figures);
+                Assert.Equal(figures + 2, copy.FigureContainer.AllFigures.Count());
+                Assert.Equal(figures, mfg.Cad.FigureContainer.AllFigures.Count());
+            }
+        }
     }
 }

@@ -328,7 +328,7 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
             table2.SetBoundBoxes();
 
             var cad = design.Presentor as CadControl;
-            var titleLyr = AppHelper.GetLayer(design, CircuitLayerCategory.Title);
+            var titleLyr = AppHelper.GetLayer(design, MfgLayerCategory.SheetFrame); // the MFG drawing's title block is its sheet frame (no Title layer in an MFG drawing)
            
             // Tables are placed only when the design has exactly one title figure. With none, or
             // with several, nothing is added, and no bill tables appear in that drawing.

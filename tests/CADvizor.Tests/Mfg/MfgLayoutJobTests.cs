@@ -123,5 +123,38 @@ namespace CADvizor.Tests.Mfg
                 Assert.Equal(figures, mfg.Cad.FigureContainer.AllFigures.Count());
             }
         }
+
+        // J-80 Place manufacturing components (label): the label button asks for the label's
+        // name and description, then a click on a segment puts the label there; the save stores it
+        // as a label part of the drawing. A click beside every segment places nothing.
+        [Fact]
+        public void LabelPutOnASegmentIsStoredWithTheDrawing()
+        {
+            using (var mfg = new MfgDiagram("Harness J80"))
+            {
+                Segment(mfg, 100, 100, 300, 100, 250);
+                var at = Nodes(mfg).Select(n => At(mfg, n)).ToArray();
+                ServerStandIn.WhenShown<CircuitDesignPresentor.Gui.MFG.Component.FrmAddLabel>(f =>
+                {
+                    f.te_name.Text = "LBL-1";
+                    f.me_description.Text = "Engine side";
+                    ((DevExpress.XtraEditors.SimpleButton)typeof(CircuitDesignPresentor.Gui.MFG.Component.FrmAddLabel)
+                        .GetField("btn_ok", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).PerformClick();
+                });
+                mfg.Click("bar_btn_Label");
+                mfg.Mouse("Move", at[0].X, at[0].Y + 300);
+                mfg.Mouse("Down", at[0].X, at[0].Y + 300);
+                Assert.Empty(mfg.Design.CDocument.EntityMgr.Convert<CircuitDesignPackage.Entity.MFG.Whpa>());
+
+                int x = (at[0].X + at[1].X) / 2;
+                mfg.Mouse("Move", x, at[0].Y);
+                mfg.Mouse("Down", x, at[0].Y);
+                mfg.Click("bar_btn_save");
+                var db = NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
+                var stored = CircuitDesignPresentor.Network.NetObjGetter.FindDocument<CircuitDesignPackage.Document.EntityManager>(db, NetDataPkg.CollectionNames.EntityManager, mfg.Design.CDocument.EntityMgr.Id);
+                var label = stored.Convert<CircuitDesignPackage.Entity.MFG.Whpa>().Single();
+                Assert.Equal(("LBL-1", "Engine side"), (label.Name, label.Description));
+            }
+        }
     }
 }

@@ -156,5 +156,42 @@ namespace CADvizor.Tests.Mfg
                 Assert.Equal(("LBL-1", "Engine side"), (label.Name, label.Description));
             }
         }
+
+        // J-85 Analyse items: a wire of item "A1" entered in the ECD table (its wire list's Add
+        // item, saved with the design-update button); the item-analysis button asks first (No
+        // analyses nothing), then fills the item panel with the drawing's items and shows the
+        // analysis dialog.
+        [Fact]
+        public void ItemAnalysisListsTheItemsOfTheDrawingsWires()
+        {
+            using (var mfg = new MfgDiagram("Harness J85"))
+            {
+                Segment(mfg, 100, 100, 300, 100, 250);
+                mfg.Click("bar_btn_ECD");
+                var ecd = Application.OpenForms.OfType<CircuitDesignPresentor.Gui.MFG.Component.FrmECDTable>().Last();
+                var t = typeof(CircuitDesignPresentor.Gui.MFG.Component.FrmECDTable);
+                t.GetMethod("CxtMenu_WireListAdd_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ecd, new object[] { null, EventArgs.Empty });
+                var wires = (System.ComponentModel.BindingList<CircuitDesignPackage.Report.MFGWireData>)t.GetField("_bindingWire", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ecd);
+                var w = wires.Last();
+                w.WIRE = "W1"; w.Len = "300"; w.FROM_CONNECTOR = "C1"; w.TO_CONNECTOR = "C2";
+                var view = (DevExpress.XtraGrid.Views.Grid.GridView)t.GetField("gridView_wirelist", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ecd);
+                typeof(DevExpress.XtraGrid.Views.Base.ColumnView).GetMethod("EditCell", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(view, new object[] { wires.Count - 1, view.Columns["Item"], "A1" });
+                ((DevExpress.XtraBars.BarButtonItem)t.GetField("barButtonItem_designUpdate", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ecd)).PerformClick();
+                ecd.Close();
+
+                var panel = (PanelUI.ProjectMgr.PnlItemData)CircuitDesignPresentor.Helper.MFG.MFGGuiHelper.Tree_UC_ItemPanel;
+                mfg.BoxAnswer = DialogResult.No;
+                mfg.Click("bar_btn_ItemAnalysis");
+                Assert.Null(panel._itemdata);
+
+                mfg.BoxAnswer = DialogResult.Yes;
+                object shown = null;
+                ServerStandIn.WhenShown<CircuitDesignPresentor.Gui.MFG.Component.FrmMFGItemAnalysis>(f => { shown = f; f.Close(); });
+                mfg.Click("bar_btn_ItemAnalysis");
+                Assert.NotNull(shown);
+                Assert.Equal(new[] { "A1" }, panel._itemdata.Keys);
+            }
+        }
     }
 }

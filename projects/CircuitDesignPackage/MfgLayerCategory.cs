@@ -44,7 +44,7 @@ namespace CircuitDesignPackage
         Markings = 33,
         HarnessFigureLayer = 34,
         CommunicationLayer = 35,
-        Topology = Segment,   // the segment layer NodeWithSegmentCreator draws on, read as Segment by the edit tools
+        Topology = 36,
         Zone = 37,
         MFG_Block = 38,
         Anno = 39,
@@ -123,7 +123,7 @@ namespace CircuitDesignPackage
         Wht = 112,
         CoMaterial = 113,
         TERMINAL_LIST_LABELS = 114,
-        ComponentNode = Node,   // the node layer DefaultCollisionChecker.ExecuteNode picks nodes from
+        ComponentNode = 115,
         TEN = 116,
         POST = 117,
         CabelBundleMigLayer = 118,
@@ -143,7 +143,7 @@ namespace CircuitDesignPackage
         OVERAL_LAYOUT = 132,
         OVERAL_WIRING = 133,
         OVERAL_LABEL = 134,
-        TopologyConnectivity = Node,   // the node layer NodeWithSegmentCreator draws on, read as Node by the edit tools
+        TopologyConnectivity = 135,
         Clip = 136,
         Whpa = 137,
         Connection = 138,
@@ -213,7 +213,7 @@ namespace CircuitDesignPackage
         SimboleNodeFigure = 202,
         MFG8 = 203,
         MFG3 = 204,
-        PROTECTOR = Segment,   // HilightTool looks the segments of a found path up on it
+        PROTECTOR = 205,
         CONNECTOR = 206,
         Text_Layer = 207,
         PART_NUMBER_TEXTS = 208,

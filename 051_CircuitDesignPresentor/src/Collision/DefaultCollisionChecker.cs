@@ -68,7 +68,7 @@ namespace CircuitDesignPresentor.Collision
         {
             PointD logicPt = default(PointD);
             ViewUtil.ConvertToCadCoord(_design.Presentor.View, mouseLocation, ref logicPt);
-            ILayer nodeLayer = AppHelper.GetLayer(_design, MfgLayerCategory.ComponentNode);
+            ILayer nodeLayer = AppHelper.GetLayer(_design, MfgLayerCategory.Node);
             if (nodeLayer == null) return null;
 
             List<IFigure> nodeFigs = nodeLayer.Figures.ToList();

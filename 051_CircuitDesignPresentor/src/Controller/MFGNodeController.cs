@@ -89,7 +89,7 @@ namespace CircuitDesignPresentor.Controller
                 }
                 else
                 {
-                    ILayer topologyLayer = AppHelper.GetLayer(_design, MfgLayerCategory.Topology.ToString());
+                    ILayer topologyLayer = AppHelper.GetLayer(_design, MfgLayerCategory.Segment.ToString());
 
                     ICircle circle = Figure as ICircle;
                     double circleSize = 1.0;

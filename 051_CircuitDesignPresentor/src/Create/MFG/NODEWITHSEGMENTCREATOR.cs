@@ -165,8 +165,8 @@ namespace CircuitDesignPresentor.Create.MFG
         }        
         private EntityOperationInfo CreateNodeSegment()
         {
-            string cvtyLayerName = MfgLayerCategory.TopologyConnectivity.ToString();
-            string figureLayerName = MfgLayerCategory.Topology.ToString();
+            string cvtyLayerName = MfgLayerCategory.Node.ToString();
+            string figureLayerName = MfgLayerCategory.Segment.ToString();
 
             EntityOperationInfo eoi = null;
             // The cast truncates the fraction, so the label and the model get a whole number. For
@@ -221,8 +221,8 @@ namespace CircuitDesignPresentor.Create.MFG
                 ls.X2 = newX;
                 ls.Y2 = newY;
 
-                string cvtyLayerName0 = MfgLayerCategory.TopologyConnectivity.ToString();
-                string figureLayerName0 = MfgLayerCategory.Topology.ToString();
+                string cvtyLayerName0 = MfgLayerCategory.Node.ToString();
+                string figureLayerName0 = MfgLayerCategory.Segment.ToString();
                 var nci0 = GetNodeInfo(_from);
                 var nci1 = GetNodeInfo(_to);
 
@@ -382,8 +382,8 @@ namespace CircuitDesignPresentor.Create.MFG
 
         private EntityOperationInfo CreateNodeSegment_DSI(string fnid, string tnid)
         {
-            string cvtyLayerName = MfgLayerCategory.TopologyConnectivity.ToString();
-            string figureLayerName = MfgLayerCategory.Topology.ToString();
+            string cvtyLayerName = MfgLayerCategory.Node.ToString();
+            string figureLayerName = MfgLayerCategory.Segment.ToString();
 
             EntityOperationInfo eoi = null;
 
@@ -407,8 +407,8 @@ namespace CircuitDesignPresentor.Create.MFG
                     _to.SecondItem = GetNodeF_DSI(_to.FirstItem);
                 }
 
-                string cvtyLayerName0 = MfgLayerCategory.TopologyConnectivity.ToString();
-                string figureLayerName0 = MfgLayerCategory.Topology.ToString();
+                string cvtyLayerName0 = MfgLayerCategory.Node.ToString();
+                string figureLayerName0 = MfgLayerCategory.Segment.ToString();
                 var nci0 = GetNodeInfo(_from);
                 var nci1 = GetNodeInfo(_to);
 
@@ -553,7 +553,7 @@ namespace CircuitDesignPresentor.Create.MFG
         /// </summary>
         private IFigure GetNodeF_DSI(PointD pt)
         {
-            var layer = AppHelper.GetLayer(this._design, MfgLayerCategory.TopologyConnectivity);
+            var layer = AppHelper.GetLayer(this._design, MfgLayerCategory.Node);
 
             foreach (var f in layer.Figures)
             {

@@ -113,9 +113,9 @@ namespace WiringSystem.Presentor.Tool
             _design = design;
             _oriCol = oriCol;
 
-            // Every id, segment ids included, is looked up on the PROTECTOR layer. An id that is
+            // Every id, segment ids included, is looked up on the segment layer. An id that is
             // not found adds whatever FindFigure returns straight into the list.
-            var baseLayer = AppHelper.GetLayer(design, MfgLayerCategory.PROTECTOR);
+            var baseLayer = AppHelper.GetLayer(design, MfgLayerCategory.Segment);
 
             // An empty multiSegIds falls to the else branch and leaves _multiFs empty. OnKeyDown
             // and Redraw then fail when they index it.

@@ -94,5 +94,104 @@ namespace CADvizor.Tests.Mfg
                 Assert.IsType<global::WiringSystem.Presentor.Tool.HilightTool>(mfg.Cad.Controller);
             }
         }
+
+        // J-86 Generate a single-product drawing: the single-harness button asks first (No makes
+        // nothing); Yes opens the single-product window with a copy of the drawing for all
+        // harnesses ("All Harness", the drawing's segment in it) with its material and wire BOM
+        // tables placed beside the title block; a harness without wires gets no drawing of its own.
+        [Fact]
+        public void SingleProductWindowShowsTheWholeHarnessWithItsBomTables()
+        {
+            using (var mfg = new MfgDiagram("Harness J86"))
+            {
+                Segment(mfg, 100, 100, 300, 100, 250);
+                int figures = mfg.Cad.FigureContainer.AllFigures.Count();
+                mfg.BoxAnswer = DialogResult.No;
+                mfg.Click("bar_btn_singleharness");
+                Assert.Empty(Application.OpenForms.OfType<CircuitDesignPresentor.Gui.MFG.Component.FrmSingleProductDesign>());
+
+                mfg.BoxAnswer = DialogResult.Yes;
+                mfg.Click("bar_btn_singleharness");
+                var form = Application.OpenForms.OfType<CircuitDesignPresentor.Gui.MFG.Component.FrmSingleProductDesign>().Single();
+                var tabs = (DevExpress.XtraTab.XtraTabControl)typeof(CircuitDesignPresentor.Gui.MFG.Component.FrmSingleProductDesign)
+                    .GetField("xtraTabControl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                Assert.Equal(new[] { "All Harness" }, tabs.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Select(p => p.Text));
+                var copy = (global::ZenbeNex.CadControl)tabs.TabPages[0].Controls[0];
+                Assert.NotSame(mfg.Cad, copy);
+                Assert.Single(copy.FigureContainer.GetLayer(MfgLayerCategory.Segment.ToString()).Figures);
+                Assert.Equal(figures + 2, copy.FigureContainer.AllFigures.Count());
+                Assert.Equal(figures, mfg.Cad.FigureContainer.AllFigures.Count());
+            }
+        }
+
+        // J-80 Place manufacturing components (label): the label button asks for the label's
+        // name and description, then a click on a segment puts the label there; the save stores it
+        // as a label part of the drawing. A click beside every segment places nothing.
+        [Fact]
+        public void LabelPutOnASegmentIsStoredWithTheDrawing()
+        {
+            using (var mfg = new MfgDiagram("Harness J80"))
+            {
+                Segment(mfg, 100, 100, 300, 100, 250);
+                var at = Nodes(mfg).Select(n => At(mfg, n)).ToArray();
+                ServerStandIn.WhenShown<CircuitDesignPresentor.Gui.MFG.Component.FrmAddLabel>(f =>
+                {
+                    f.te_name.Text = "LBL-1";
+                    f.me_description.Text = "Engine side";
+                    ((DevExpress.XtraEditors.SimpleButton)typeof(CircuitDesignPresentor.Gui.MFG.Component.FrmAddLabel)
+                        .GetField("btn_ok", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).PerformClick();
+                });
+                mfg.Click("bar_btn_Label");
+                mfg.Mouse("Move", at[0].X, at[0].Y + 300);
+                mfg.Mouse("Down", at[0].X, at[0].Y + 300);
+                Assert.Empty(mfg.Design.CDocument.EntityMgr.Convert<CircuitDesignPackage.Entity.MFG.Whpa>());
+
+                int x = (at[0].X + at[1].X) / 2;
+                mfg.Mouse("Move", x, at[0].Y);
+                mfg.Mouse("Down", x, at[0].Y);
+                mfg.Click("bar_btn_save");
+                var db = NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
+                var stored = CircuitDesignPresentor.Network.NetObjGetter.FindDocument<CircuitDesignPackage.Document.EntityManager>(db, NetDataPkg.CollectionNames.EntityManager, mfg.Design.CDocument.EntityMgr.Id);
+                var label = stored.Convert<CircuitDesignPackage.Entity.MFG.Whpa>().Single();
+                Assert.Equal(("LBL-1", "Engine side"), (label.Name, label.Description));
+            }
+        }
+
+        // J-85 Analyse items: a wire of item "A1" entered in the ECD table (its wire list's Add
+        // item, saved with the design-update button); the item-analysis button asks first (No
+        // analyses nothing), then fills the item panel with the drawing's items and shows the
+        // analysis dialog.
+        [Fact]
+        public void ItemAnalysisListsTheItemsOfTheDrawingsWires()
+        {
+            using (var mfg = new MfgDiagram("Harness J85"))
+            {
+                Segment(mfg, 100, 100, 300, 100, 250);
+                mfg.Click("bar_btn_ECD");
+                var ecd = Application.OpenForms.OfType<CircuitDesignPresentor.Gui.MFG.Component.FrmECDTable>().Last();
+                var t = typeof(CircuitDesignPresentor.Gui.MFG.Component.FrmECDTable);
+                t.GetMethod("CxtMenu_WireListAdd_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ecd, new object[] { null, EventArgs.Empty });
+                var wires = (System.ComponentModel.BindingList<CircuitDesignPackage.Report.MFGWireData>)t.GetField("_bindingWire", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ecd);
+                var w = wires.Last();
+                w.WIRE = "W1"; w.Len = "300"; w.FROM_CONNECTOR = "C1"; w.TO_CONNECTOR = "C2";
+                var view = (DevExpress.XtraGrid.Views.Grid.GridView)t.GetField("gridView_wirelist", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ecd);
+                typeof(DevExpress.XtraGrid.Views.Base.ColumnView).GetMethod("EditCell", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(view, new object[] { wires.Count - 1, view.Columns["Item"], "A1" });
+                ((DevExpress.XtraBars.BarButtonItem)t.GetField("barButtonItem_designUpdate", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ecd)).PerformClick();
+                ecd.Close();
+
+                var panel = (PanelUI.ProjectMgr.PnlItemData)CircuitDesignPresentor.Helper.MFG.MFGGuiHelper.Tree_UC_ItemPanel;
+                mfg.BoxAnswer = DialogResult.No;
+                mfg.Click("bar_btn_ItemAnalysis");
+                Assert.Null(panel._itemdata);
+
+                mfg.BoxAnswer = DialogResult.Yes;
+                object shown = null;
+                ServerStandIn.WhenShown<CircuitDesignPresentor.Gui.MFG.Component.FrmMFGItemAnalysis>(f => { shown = f; f.Close(); });
+                mfg.Click("bar_btn_ItemAnalysis");
+                Assert.NotNull(shown);
+                Assert.Equal(new[] { "A1" }, panel._itemdata.Keys);
+            }
+        }
     }
 }

@@ -3,8 +3,8 @@
 // the application core as SymbolTree; RequestController (037) shows it in a dialog to pick a symbol
 // of one part type for a unit request, taking its tree (GetTree) and its preview canvas
 // (symCadcontrol), on which it draws the focused symbol. The tree is ProjectSystem.DevxSymbolMainTree,
-// filled as the symbol module fills its project tree (SymbolProjectTreeBuilder: projects, folders and
-// their symbol documents). The class stands in this assembly under the namespace its callers name:
+// filled as the symbol panel PnlNewSymbol fills its tree (the stored symbol tree, else SymbolProjectTreeBuilder:
+// projects, folders and their symbol documents). The class stands in this assembly under the namespace its callers name:
 // RequestController takes GetTree() as a DevxSymbolMainTree, which the PanelUI.ProjectMgr assembly
 // can't reference. Layout in code.
 using System.Collections.Generic;
@@ -44,7 +44,13 @@ namespace PanelUI.ProjectMgr
             App = app;
             SymbolMainTree.App = app;
             SymbolMainTree.ClearNodes();
-            new ProjectSystem.Action.SymbolProjectTreeBuilder(app, SymbolMainTree).Do();
+            // As the symbol panel (PnlNewSymbol.SymbolTreeBuilder) does: the stored symbol tree
+            // when there is one, else the tree built from the symbol folders.
+            var cvt = CircuitDesignPresentor.Network.NetObjGetter.FindDocument<CircuitDesignPackage.Misc.CVTreeStructure>(NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, CommPackage.Apps.SymbolEditor.ToString()), NetDataPkg.CollectionNames.CVTreeStructure, "SymbolTree");
+            if (cvt != null)
+                new CircuitDesignPresentor.Action.CVTreeBuilder(cvt, SymbolMainTree, CircuitDesignPresentor.Action.CVTreeBuilder.GetSymbolTreeNodeLevelToImgIdxMap(), new ProjectSystem.Action.SymbolTreeCompositor(SymbolMainTree, true)).Build();
+            else
+                new ProjectSystem.Action.SymbolProjectTreeBuilder(app, SymbolMainTree).Do();
             if (PartType == PartType.Undefined) return;
 
             // The symbols (level 2) of other part types are taken out.

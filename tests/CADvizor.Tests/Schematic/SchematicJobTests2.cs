@@ -189,5 +189,114 @@ namespace CADvizor.Tests.Schematic
                 Assert.Equal(3, Schms(reopened, MfgConstant.CT_INDICATOR).Length);
             }
         }
+
+        private static object Field(object o, string name) =>
+            o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
+
+        // A symbol drawing with one pin, made in the Symbol module as J-76/J-77 make it (the
+        // symbol tree's New Project, the ribbon's New Diagram, the symbol pin button, Save).
+        private static string SymbolWithAPin(out bool newTree)
+        {
+            string domain = AccessConfigService.AccessConfiguration.Domain;
+            newTree = false;
+            var main = DesignProgram.DesignSession.LogInAndOpen();
+            try
+            {
+                var package = Symbol.SymbolJobTests.SymbolModule(main, "Symbols J31", out newTree);
+                ServerStandIn.WhenShown<ProjectSystem.UI.FrmSymbolDesign>(f =>
+                {
+                    ((DevExpress.XtraEditors.TextEdit)Field(f, "te_name")).Text = "J31-Lamp";
+                    ((DevExpress.XtraEditors.SimpleButton)Field(f, "btn_ok")).PerformClick();
+                });
+                package.GetType().GetMethod("barBtn_newDiagram_ItemClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(package, new object[] { null, null });
+                var design = package.App.ActiveDesign;
+                ((DevExpress.XtraBars.BarItem)Field(package, "bar_btn_add_symbol_pin")).PerformClick();
+                OpenDiagram.Mouse((Control)design.Presentor, "Move", 60, 60);
+                OpenDiagram.Mouse((Control)design.Presentor, "Down", 60, 60);
+                ((DevExpress.XtraBars.BarItem)Field(package, "bar_btn_save")).PerformClick();
+                return design.Id;
+            }
+            catch
+            {
+                if (newTree) DropSymbolTree();
+                throw;
+            }
+            finally { DesignProgram.DesignSession.End(main, domain); }
+        }
+
+        // A symbol tree the test's project made is dropped again (as in SymbolJobTests).
+        private static void DropSymbolTree()
+        {
+            var nm = new NetDataAccess.NetMessage(AccessConfigService.AccessConfiguration.User);
+            CircuitDesignPresentor.Network.NetObjAdder.AddDeleteDoc(nm, NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, CommPackage.Apps.SymbolEditor.ToString()), NetDataPkg.CollectionNames.CVTreeStructure, "SymbolTree");
+            new CircuitDesignPresentor.Network.MessageSender(nm).Send(true);
+        }
+
+        // Raises the mouse events on the tree's rows at the node's cell, as Windows raises them.
+        private static void PressNode(DevExpress.XtraTreeList.TreeList tree, DevExpress.XtraTreeList.Nodes.TreeListNode node, params string[] events)
+        {
+            tree.ExpandAll();
+            tree.MakeNodeVisible(node);
+            for (var end = System.DateTime.Now.AddSeconds(10); tree.Height == 0 && System.DateTime.Now < end; System.Threading.Thread.Sleep(20)) Application.DoEvents();
+            tree.TopVisibleNodeIndex = tree.GetVisibleIndexByNode(node);
+            Application.DoEvents();
+            var at = (from y in Enumerable.Range(0, tree.Height) from x in Enumerable.Range(0, tree.Width)
+                      let hit = tree.CalcHitInfo(new System.Drawing.Point(x, y))
+                      where hit.Node == node && hit.HitInfoType == DevExpress.XtraTreeList.HitInfoType.Cell
+                      select new System.Drawing.Point(x, y)).First();
+            var rows = tree.GetChildAtPoint(at);
+            at = rows.PointToClient(tree.PointToScreen(at));
+            foreach (var e in events) OpenDiagram.Mouse(rows, e, at.X, at.Y);
+        }
+
+        // J-31 Place a symbol from the symbol library: a double click on a symbol of the
+        // nav-bar's Symbol list sets the symbol tool with the symbol's figures; a click on the
+        // sheet places them. Without the "Edit Drawing" right the double click places nothing
+        // and says the drawing is in view mode.
+        [Fact]
+        public void SymbolIsPlacedFromTheSymbolList()
+        {
+            string here = System.IO.Path.GetDirectoryName(typeof(SchematicJobTests2).Assembly.Location);
+            string dll = System.IO.Path.Combine(Application.StartupPath, "CircuitDesignPackage.dll");
+            bool copied = !System.IO.File.Exists(dll), newTree;
+            if (copied) System.IO.File.Copy(System.IO.Path.Combine(here, "CircuitDesignPackage.dll"), dll);
+            try
+            {
+                string symbol = SymbolWithAPin(out newTree);
+                using (var open = new OpenDiagram("Schematic J31"))
+                try
+                {
+                    var group = (DevExpress.XtraNavBar.NavBarGroup)Field(open.Package, "nbg_symbollist");
+                    group.Expanded = true;
+                    group.NavBar.Height = 500; // the stand-in nav bar keeps its designer height: room for the list's rows
+                    Application.DoEvents();
+                    var tree = (ProjectSystem.DevxSymbolMainTree)open.App.SymbolTree;
+                    var node = tree.GetNodeById(symbol);
+                    int before = open.Cad.FigureContainer.TotalFigures;
+                    var edit = open.App.AuthMgr.Permissions.Single();
+                    edit.Value.Remove("Edit Drawing");
+                    open.App.AuthMgr.SetAuthManager();
+                    PressNode(tree, node, "Down", "Up", "DoubleClick");
+                    Assert.Contains(Caption(open, MenuStrings.VisualModeDesign_Alert), open.App.Guis.OutputTxtBox.Text);
+
+                    edit.Value.Add("Edit Drawing", "");
+                    open.App.AuthMgr.SetAuthManager();
+                    PressNode(tree, node, "Down", "Up", "DoubleClick");
+                    Clicks(open, 300, 200);
+                    int placed = open.Cad.FigureContainer.TotalFigures;
+                    Assert.Equal(before + 1, placed); // the symbol's pin
+                    open.SaveAndReopen();
+                    Assert.Equal(placed, open.Cad.FigureContainer.TotalFigures);
+                }
+                finally
+                {
+                    if (newTree) DropSymbolTree();
+                }
+            }
+            finally
+            {
+                if (copied) System.IO.File.Delete(dll);
+            }
+        }
     }
 }

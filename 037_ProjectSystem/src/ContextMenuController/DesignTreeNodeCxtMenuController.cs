@@ -202,6 +202,9 @@ namespace ProjectSystem.ContextMenuController
                         Enabled = !existsLoadedDiagram && EnabledByAuth("Edit Drawing")
                     }
                     );
+                // The DSI items of the 073 copy's menu: export or import the active drawing.
+                popupContainer.Items.Add(new DXMenuItem(menuLocalizer.GetMenu(LocalizationPackage.MenuStrings.ExportDSI_MFG).Caption, ExportDSI_Click, imgCol.Images[13]) { Enabled = existsLoadedDiagram && EnabledByAuth("Edit Drawing") });
+                popupContainer.Items.Add(new DXMenuItem(menuLocalizer.GetMenu(LocalizationPackage.MenuStrings.ImportDSI_MFG).Caption, ImportDSI_Click, imgCol.Images[13]) { Enabled = existsLoadedDiagram && EnabledByAuth("Edit Drawing") });
                 locMenu = menuLocalizer.GetMenu(LocalizationPackage.MenuStrings.FOLDER_LOCK_RELEASE);
                 popupContainer.Items.Add(
                     new DXMenuItem(locMenu.Caption, ReleaseLock_Click, imgCol.Images[11])

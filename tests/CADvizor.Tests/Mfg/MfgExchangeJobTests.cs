@@ -1,0 +1,109 @@
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AccessConfigService;
+using CADvizor.Tests.Network;
+using CircuitDesignPackage.Document;
+using CircuitDesignPackage.Entity.MFG;
+using CircuitDesignPresentor.Network;
+using NetDataAccess;
+using NetDataPkg;
+using LocalizationPackage;
+using Xunit;
+
+namespace CADvizor.Tests.Mfg
+{
+    // MFG layouts and designs exchanged with files (J-91, J-92).
+    [Collection(ServerStandIn.Collection)]
+    public class MfgExchangeJobTests
+    {
+        public MfgExchangeJobTests(ServerStandIn servers) { }
+
+        /// <summary>Types the path into the next open dialog shown and clicks Open, as a user would.</summary>
+        internal static void WhenFileAsked(string path, string button = "Open")
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm");
+                if (dialog == null) return;
+                timer.Dispose();
+                var owner = (FileDialog)dialog.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner)).Text = path;
+                dialog.Controls.OfType<Button>().Single(b => b.Text == button).PerformClick();
+            };
+            timer.Start();
+        }
+
+        // The layout file of J-91/J-92: two bundle segments N1-N2 (120) and N2-N3 (80).
+        static string LayoutFile()
+        {
+            string json = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".json");
+            File.WriteAllText(json, "{\"WireList\":[],\"ConnectorList\":[],\"SegmentList\":[" +
+                "{\"fromNodeId\":\"N1\",\"toNodeId\":\"N2\",\"length\":\"120\"},{\"fromNodeId\":\"N2\",\"toNodeId\":\"N3\",\"length\":\"80\"}]}");
+            return json;
+        }
+
+        // Imports the layout file with the CATIA button, the MFG library cache filled first by the
+        // program's own loader (the backstage's library update calls it; the MFG module never does).
+        static void Import(MfgDiagram mfg, string json)
+        {
+            CircuitDesignPresentor.MFGMemCachedLib.DBSetting();
+            WhenFileAsked(json);
+            mfg.Click("bar_btn_CatiaIntegration");
+        }
+
+        // J-91 Import a flattened layout from CATIA (JSON): the CATIA button reads the layout file
+        // picked in the open dialog and draws its nodes and bundle segments (with their lengths)
+        // into the active drawing; saved, the bundles are stored. The same file imported again
+        // (its nodes already in the drawing) adds nothing.
+        [Fact]
+        public void FlattenedLayoutFromJsonIsDrawnOnce()
+        {
+            string json = LayoutFile();
+            try
+            {
+                using (var mfg = new MfgDiagram("Harness J91"))
+                {
+                    Import(mfg, json);
+                    mfg.Click("bar_btn_save");
+                    var db = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
+                    var stored = NetObjGetter.FindDocument<EntityManager>(db, CollectionNames.EntityManager, mfg.Design.CDocument.EntityMgr.Id);
+                    Assert.Equal(new[] { 80.0, 120.0 }, stored.Convert<WhtBundle>().Select(b => b.Length).OrderBy(l => l));
+
+                    int figures = mfg.Cad.FigureContainer.TotalFigures;
+                    Import(mfg, json);
+                    Assert.Equal(figures, mfg.Cad.FigureContainer.TotalFigures);
+                }
+            }
+            finally { File.Delete(json); }
+        }
+
+        // J-92 Export or import DSI files: the drawing node's "Export DSI" item writes the open
+        // drawing (a layout imported as in J-91) to the .dsi file named in the save dialog, one
+        // branch line per bundle segment with its length. A cancelled save dialog writes nothing.
+        [Fact]
+        public void DsiExportWritesTheBundleSegments()
+        {
+            string json = LayoutFile(), dsi = Path.ChangeExtension(json, ".dsi");
+            try
+            {
+                using (var mfg = new MfgDiagram("Harness J92"))
+                {
+                    Import(mfg, json);
+                    var tree = (global::ProjectSystem.DevxMfgMainTree)mfg.App.ProjectTree;
+                    tree.FocusedNode = tree.GetNodeById(mfg.Design.Id);
+                    WhenFileAsked(dsi, "Cancel");
+                    Projects.DiagramJobTests.DiagramMenu(mfg.App, MenuStrings.ExportDSI_MFG).GenerateClickEvent();
+                    Assert.False(File.Exists(dsi));
+                    WhenFileAsked(dsi, "Save");
+                    Projects.DiagramJobTests.DiagramMenu(mfg.App, MenuStrings.ExportDSI_MFG).GenerateClickEvent();
+                    var branches = File.ReadAllLines(dsi).SkipWhile(l => l != "% Harness branch configuration").Skip(1).TakeWhile(l => l != "!");
+                    Assert.Equal(new[] { "80.00", "120.00" }, branches.Select(l => l.Split(':')[6]).OrderBy(l => l.Length));
+                }
+            }
+            finally { File.Delete(json); File.Delete(dsi); }
+        }
+    }
+}

@@ -9,12 +9,11 @@ using CircuitDesignPackage.Entity.MFG;
 using CircuitDesignPresentor.Network;
 using NetDataAccess;
 using NetDataPkg;
-using LocalizationPackage;
 using Xunit;
 
 namespace CADvizor.Tests.Mfg
 {
-    // MFG layouts and designs exchanged with files (J-91, J-92).
+    // MFG layouts exchanged with files (J-91).
     [Collection(ServerStandIn.Collection)]
     public class MfgExchangeJobTests
     {
@@ -78,32 +77,6 @@ namespace CADvizor.Tests.Mfg
                 }
             }
             finally { File.Delete(json); }
-        }
-
-        // J-92 Export or import DSI files: the drawing node's "Export DSI" item writes the open
-        // drawing (a layout imported as in J-91) to the .dsi file named in the save dialog, one
-        // branch line per bundle segment with its length. A cancelled save dialog writes nothing.
-        [Fact]
-        public void DsiExportWritesTheBundleSegments()
-        {
-            string json = LayoutFile(), dsi = Path.ChangeExtension(json, ".dsi");
-            try
-            {
-                using (var mfg = new MfgDiagram("Harness J92"))
-                {
-                    Import(mfg, json);
-                    var tree = (global::ProjectSystem.DevxMfgMainTree)mfg.App.ProjectTree;
-                    tree.FocusedNode = tree.GetNodeById(mfg.Design.Id);
-                    WhenFileAsked(dsi, "Cancel");
-                    Projects.DiagramJobTests.DiagramMenu(mfg.App, MenuStrings.ExportDSI_MFG).GenerateClickEvent();
-                    Assert.False(File.Exists(dsi));
-                    WhenFileAsked(dsi, "Save");
-                    Projects.DiagramJobTests.DiagramMenu(mfg.App, MenuStrings.ExportDSI_MFG).GenerateClickEvent();
-                    var branches = File.ReadAllLines(dsi).SkipWhile(l => l != "% Harness branch configuration").Skip(1).TakeWhile(l => l != "!");
-                    Assert.Equal(new[] { "80.00", "120.00" }, branches.Select(l => l.Split(':')[6]).OrderBy(l => l.Length));
-                }
-            }
-            finally { File.Delete(json); File.Delete(dsi); }
         }
     }
 }

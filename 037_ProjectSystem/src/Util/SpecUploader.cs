@@ -121,7 +121,7 @@ namespace ProjectSystem.Util
         protected bool UpdateDB(Dictionary<string, ICircuitDesign> diagrams, Dictionary<string, EntityPack> sharedEntities, bool updateDrawing)
         {
             var msg = new NetMessage(AccessConfigService.AccessConfiguration.User);
-            var appName = Apps.WiringDiagram.ToString();
+            var appName = AccessConfigService.AccessConfiguration.ActiveModule;
             var domainName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, appName);
             //#5 更新唯一的屬牲文件
             foreach (var d in diagrams.Values)
@@ -135,7 +135,7 @@ namespace ProjectSystem.Util
                 }
 
                 var sc = new NMCContentUpdate<EntityManager>(domainName,
-                    CollectionNames.BlockDocColl, d.CDocument.EntityMgr);
+                    CollectionNames.EntityManager, d.CDocument.EntityMgr);
                 var msg_entityManager = sc.Create();
                 msg.Queries.AddRange(msg_entityManager.Queries);
             }
@@ -162,7 +162,7 @@ namespace ProjectSystem.Util
             if (isSharedEntities)
             {
                 var sc = new NMCContentUpdate<EntityManager>(domainName,
-                    CollectionNames.BlockDocColl, (modifyEntityMgr));
+                    CollectionNames.EntityManager, (modifyEntityMgr));
 
                 var msg_entityManager = sc.Create();
                 msg.Queries.AddRange(msg_entityManager.Queries);

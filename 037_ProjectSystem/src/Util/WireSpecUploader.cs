@@ -110,7 +110,7 @@ namespace ProjectSystem.Util
         /// </summary>
         private bool BuildWireSpecDB(string wireSpecExcelFilePath, string fileExtension)
         {
-            string db = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.DataCenter.ToString());
+            string db = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.Library.ToString());
             Dictionary<string, Wire> wires = 
                 NetObjGetter.FindDocuments<Wire>(db, CollectionNames.Wire, (IMongoFields)null);
             if (wires == null) return false;
@@ -179,7 +179,7 @@ namespace ProjectSystem.Util
                     var satisfiedWires = 
                         (from w in wireLst
                          where w.Material.Equals(mat)
-                         && w.Color.Equals(color)
+                         && w.Color != null && w.Color.Abbreviation == color
                          && w.CrossSectionArea > minCsa
                          && w.CrossSectionArea < maxCsa
                          && !string.IsNullOrEmpty(w.PartNumber)

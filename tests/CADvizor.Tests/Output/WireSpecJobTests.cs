@@ -4,7 +4,12 @@ using System.Reflection;
 using CADvizor.Tests.Drawing;
 using CADvizor.Tests.Library;
 using CADvizor.Tests.Network;
+using AccessConfigService;
+using CircuitDesignPackage.Entity;
+using CircuitDesignPackage.Document;
+using CircuitDesignPresentor.Network;
 using LocalizationPackage;
+using NetDataPkg;
 using ProjectSystem;
 using Xunit;
 
@@ -17,12 +22,33 @@ namespace CADvizor.Tests.Output
 
         // J-70 Upload a wire specification: the project panel's upload item refuses while the
         // project is in use (its diagram open here); with the diagram closed it asks for the Excel
-        // file, locks the project's diagrams and reads the file's WIRE section.
+        // file, locks the project's diagrams and reads the file's WIRE section, matching each spec
+        // to the library's wire (made in the library tool) and storing it on the diagram's wire.
         [Fact]
         public void WireSpecIsUploadedFromTheProjectPanel()
         {
+            string libId;
+            using (var tool = new LibraryTool())
+            {
+                tool.Tile("tile_btn_Wire");
+                ServerStandIn.WhenShown<DevExpress.XtraBars.Docking2010.Views.WindowsUI.FlyoutDialog>(d =>
+                {
+                    foreach (var (field, text) in new[] { ("MaterialEdit", "AVSS"), ("CSAEdit", "0.5"), ("ColorEdit", "Bk"), ("WeightEdit", "1"), ("ODEdit", "1.2"), ("AllowableCurrentEdit", "5") })
+                        d.Controls.Find(field, true).Single().Text = text;
+                    ((DevExpress.XtraEditors.SimpleButton)d.Controls.Find("Btn_Save", true).Single()).PerformClick();
+                });
+                tool.Command("New");
+                libId = NetObjGetter.FindDocuments<NetDataPkg.NewLibData.Wire>(tool.Db, CollectionNames.Wire, null).Values.First(w => w.Material == "AVSS").Id;
+            }
             using (var open = new OpenDiagram("WireSpec J70"))
             {
+                Schematic.SchematicJobTests.TwoDevices(open);
+                open.Click("bar_btn_add_wire");
+                foreach (int x in new[] { 200, 400 }) { open.Mouse("Move", x, 130); open.Mouse("Down", x, 130); }
+                // The name the user gives the wire in its properties (drawing leaves it unnamed).
+                open.Design.CDocument.EntityMgr.Entities.Values.OfType<WireEntity>().Single().Name = "W1";
+                open.Click("bar_btn_save");
+                var mgrId = open.Design.CDocument.FromDB.EntityMgrId;
                 var panel = (PnlLogicProjectMain)open.App.Guis.ProjectPanel;
                 var upload = (DevExpress.XtraBars.BarItem)typeof(PnlLogicProjectMain)
                     .GetField("bar_btn_uploadwirespec", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
@@ -54,11 +80,11 @@ namespace CADvizor.Tests.Output
                 System.Windows.Forms.Application.Idle += look;
                 upload.PerformClick();
                 System.Windows.Forms.Application.Idle -= look;
-                // The domain's library holds no wires yet (nothing in this build stores DataCenter
-                // wires), so the file is read but nothing can be matched: the upload fails, its locks released.
-                var l = open.App.Localizer;
-                Assert.Equal(new[] { l.GetCaption(MenuStrings.MsgLoadingWireExcelSpecError), l.GetCaption(MenuStrings.WireConnLoadFail) }, seen);
                 File.Delete(xlsx);
+                Assert.Equal(new[] { open.App.Localizer.GetCaption(MenuStrings.WireConnLoadSucc) }, seen);
+                string logicDb = DatabaseNames.GetName(AccessConfiguration.Domain, CommPackage.Apps.Logic.ToString());
+                var wire = NetObjGetter.FindDocument<EntityManager>(logicDb, CollectionNames.EntityManager, mgrId).Entities.Values.OfType<WireEntity>().Single();
+                Assert.Equal(("H1", "Bk", libId), (wire.HarnessCode, wire.Color, wire.LibraryId));
             }
         }
     }

@@ -91,7 +91,7 @@ namespace ProjectSystem
 
             if (!common)
             {
-                project = NetObjGetter.FindDocument<ProjectDB>(dbName, CollectionNames.Projects, projectId);
+                project = NetObjGetter.FindDocument<ProjectDB>(dbName, CollectionNames.Project, projectId);
                 // An unknown project aborts the edit instead of falling back to the shared
                 // options.
                 if (project == null) return;
@@ -127,7 +127,7 @@ namespace ProjectSystem
             dr[5] = opt;
 
             NetMessage msg = new NetMessage(AccessConfigService.AccessConfiguration.User);
-            NetObjAdder.AddUpdateContent<EntityManager>(msg, dbName, CollectionNames.CommonEntityMgr, optionMgr);
+            NetObjAdder.AddUpdateContent<EntityManager>(msg, dbName, CollectionNames.EntityManager, optionMgr);
 
             bool flag = false;
             // The grid and the project flag change only when the server answers with a proper
@@ -215,7 +215,7 @@ namespace ProjectSystem
             }
             NetMessage msg = new NetMessage(AccessConfigService.AccessConfiguration.User);
             string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);                
-            NetObjAdder.AddUpdateContent<EntityManager>(msg, dbName, CollectionNames.CommonEntityMgr, optionMgr);
+            NetObjAdder.AddUpdateContent<EntityManager>(msg, dbName, CollectionNames.EntityManager, optionMgr);
 
             bool flag = false;
             NetMessage context = NetObjUtil.Send(msg, true, out flag);
@@ -257,7 +257,7 @@ namespace ProjectSystem
             }
             NetMessage msg = new NetMessage(AccessConfigService.AccessConfiguration.User);
             string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);                
-            NetObjAdder.AddUpdateContent<EntityManager>(msg, dbName, CollectionNames.CommonEntityMgr, optionMgr);
+            NetObjAdder.AddUpdateContent<EntityManager>(msg, dbName, CollectionNames.EntityManager, optionMgr);
 
             bool flag = false;
             NetMessage context = NetObjUtil.Send(msg, true, out flag);
@@ -278,7 +278,7 @@ namespace ProjectSystem
             if (!common)
             {
                 string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);                
-                ProjectDB project = NetObjGetter.FindDocument<ProjectDB>(dbName, CollectionNames.Projects, projectId);
+                ProjectDB project = NetObjGetter.FindDocument<ProjectDB>(dbName, CollectionNames.Project, projectId);
                 if (project == null) return "";
                 optionMgrId = project.OptionMgrId;
             }
@@ -361,7 +361,7 @@ namespace ProjectSystem
             else
             {
                 string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);                
-                ProjectDB project = NetObjGetter.FindDocument<ProjectDB>(dbName, CollectionNames.Projects, projectId);
+                ProjectDB project = NetObjGetter.FindDocument<ProjectDB>(dbName, CollectionNames.Project, projectId);
                 if (project != null)
                     optionMgrId = project.OptionMgrId;
                 InitOptions(optionMgrId, project);
@@ -377,7 +377,7 @@ namespace ProjectSystem
         {
             if (String.IsNullOrEmpty(optionMgrId)) return;
             string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);                
-            EntityManager optionMgr = NetObjGetter.FindDocument<EntityManager>(dbName, CollectionNames.CommonEntityMgr, optionMgrId);
+            EntityManager optionMgr = NetObjGetter.FindDocument<EntityManager>(dbName, CollectionNames.EntityManager, optionMgrId);
             if (optionMgr == null)
             {
                 optionMgr = new EntityManager();
@@ -387,7 +387,7 @@ namespace ProjectSystem
                 string projId = "";
                 if (project != null) projId = project.Id;
                 NetMessage msg = new NetMessage(AccessConfigService.AccessConfiguration.User);
-                NetObjAdder.AddSaveSzDoc<EntityManager>(msg, dbName, CollectionNames.CommonEntityMgr, optionMgr, "EntityManager", projId);
+                NetObjAdder.AddSaveSzDoc<EntityManager>(msg, dbName, CollectionNames.EntityManager, optionMgr, "EntityManager", projId);
                 bool flag = false;
                 NetMessage context = NetObjUtil.Send(msg, true, out flag);
                 return;
@@ -405,7 +405,7 @@ namespace ProjectSystem
         {
             bool lockedByOthers = false;
             string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);                
-            EntityManager optMgr = NetObjGetter.FindDocument<EntityManager>(dbName, CollectionNames.CommonEntityMgr, optMgrId, out lockedByOthers);
+            EntityManager optMgr = NetObjGetter.FindDocument<EntityManager>(dbName, CollectionNames.EntityManager, optMgrId, out lockedByOthers);
             if (lockedByOthers)
                 return null;
             if (optMgr == null)

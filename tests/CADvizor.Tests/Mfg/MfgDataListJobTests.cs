@@ -119,16 +119,16 @@ namespace CADvizor.Tests.Mfg
 
         // J-93, the part-number list: its Refresh finds no list under the id the project stores,
         // so it stores an empty one there, which a second refresh reads; a refresh with no project
-        // does nothing.
-        [Fact(Skip = "with the PnlPartNumber layout from main the run does not finish under Mono (not yet traced)")]
+        // does nothing. (Its own project name: the tree refuses a second "Harness J93" with a message box.)
+        [Fact]
         public void PartNumberListOfANewMfgProjectIsStoredOnItsFirstRefresh()
         {
-            var app = MfgProjectFromTree("Harness J93");
+            var app = MfgProjectFromTree("Harness J93 parts");
             string id = app.Project.Id;
 
             var db = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
             var project = NetObjGetter.FindDocument<ProjectDB>(db, CollectionNames.Project, id);
-            Assert.Equal("Harness J93", project.Name);
+            Assert.Equal("Harness J93 parts", project.Name);
             Assert.Null(NetObjGetter.FindDocument<EntityManager>(db, CollectionNames.EntityManager, project.PartNumberMgrId));
 
             var parts = new PnlPartNumber();

@@ -47,13 +47,13 @@ namespace CircuitDesignPresentor
         /// <summary>
         /// Fills only the tables that are still empty, so calling this again without isRefresh
         /// never re-queries or duplicates rows. With isRefresh the tables are dropped first and
-        /// rebuilt from the database. WiringSystem loads connectors and objects but never wires, so
-        /// LstWirePartId needs FPC or CADMATE to have loaded first.
+        /// rebuilt from the database. Library loads connectors and objects but never wires, so
+        /// LstWirePartId needs Logic or Mfg to have loaded first.
         /// </summary>
         public static void LoadLatestsAsModule(string app, bool isRefresh = false)
         {
             //  reset 
-            if (app == CommPackage.Apps.FPC.ToString())
+            if (app == CommPackage.Apps.Logic.ToString())
             {
                 if (isRefresh)
                 {
@@ -80,7 +80,7 @@ namespace CircuitDesignPresentor
             }
 
             //  reset 
-            if (app == CommPackage.Apps.CADMATE.ToString())
+            if (app == CommPackage.Apps.Mfg.ToString())
             {
                 if (isRefresh)
                 {
@@ -101,7 +101,7 @@ namespace CircuitDesignPresentor
 
 
             }
-            if (app == CommPackage.Apps.WiringSystem.ToString())
+            if (app == CommPackage.Apps.Library.ToString())
             {
                 // reset
                 if (isRefresh)
@@ -314,7 +314,7 @@ namespace CircuitDesignPresentor
             if (dt == null)
                 return;
             System.Collections.Generic.Dictionary<string, string> dic = new System.Collections.Generic.Dictionary<string, string>();
-            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, CommPackage.Apps.FPC.ToString());
+            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, CommPackage.Apps.SymbolGraphicEditor.ToString());
             var data = NetObjGetter.FindDocuments<Connector>(dbName, CollectionNames.Connector);
             
             if (data == null || data.Count == 0) return;
@@ -345,7 +345,7 @@ namespace CircuitDesignPresentor
         {
             if (dt == null)
                 return;
-            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, CommPackage.Apps.FPC.ToString());
+            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, CommPackage.Apps.Library.ToString());
             var data = NetObjGetter.FindDocuments<Wire>(dbName, CollectionNames.Wire);
             if (data == null || data.Count == 0) return;
             var values = data.Values;

@@ -728,7 +728,7 @@ namespace CircuitDesignPackage
         RatLine = 688,
         DeviceEntity = 689,
         SPLIT_SPLICE = 690,
-        CONNECTOR_GROUP = 691,
+        CONNECTOR_GROUP = Plug,   // a connector: 051 PnlGeneralLogic.3 (its properties); the plugs ConnectorDrawTool draws carry 3002
         DEVICE_GROUP = 692,
         TEXT = 693,
         CENTER_STRIP = 694,

@@ -144,7 +144,7 @@ namespace NewLibrary.Panel
         {
             this.components = new System.ComponentModel.Container();
             DevExpress.XtraGrid.StyleFormatCondition styleFormatCondition1 = new DevExpress.XtraGrid.StyleFormatCondition();
-            this._app = new ProjectSystem.AboveApp();
+            // _app is the window's application, which the constructor sets.
             this.group_connectorList = new DevExpress.XtraEditors.PanelControl();
             this.gc_connectorlist = new DevExpress.XtraGrid.GridControl();
             this.gv_connectorlist = new DevExpress.XtraGrid.Views.Grid.GridView();

@@ -50,7 +50,7 @@ namespace ProjectSystem.CommandManager
             DrawHelper.Instance.Open = true;
 
             var logicalfinder = _design.Presentor.SelectionService.SelectionFigures;
-            CircuitDesignPackage.EntityType type = CircuitDesignPackage.EntityType.LogicalWire;
+            CircuitDesignPackage.EntityType type = CircuitDesignPackage.EntityType.Wire;
             // The entity type comes from the last selected figure; with nothing selected it
             // defaults to a logical wire.
             if (logicalfinder.Count != 0) type = (CircuitDesignPackage.EntityType)(logicalfinder.Values.Last()).Category;
@@ -77,7 +77,7 @@ namespace ProjectSystem.CommandManager
             // picked library id is handed to DrawHelper for it.
             if (finder.Count == 0)
             {
-                if (pls.GetFigureType() == CircuitDesignPackage.EntityType.LogicalWire)
+                if (pls.GetFigureType() == CircuitDesignPackage.EntityType.Wire)
                     (_app as AboveApp).DrawingCmds.AddWire();
                 else
                     (_app as AboveApp).DrawingCmds.AddConnector();
@@ -96,7 +96,7 @@ namespace ProjectSystem.CommandManager
 
                 string id = values.First().UniqueName;
 
-                if (pls.GetFigureType() == CircuitDesignPackage.EntityType.LogicalWire)
+                if (pls.GetFigureType() == CircuitDesignPackage.EntityType.Wire)
                 {
                     WireEntity currect = CircuitDesignPackage.FindQueries.WireEntityBySchmId<WireEntity>(_design, null, id);
                     if (currect == null)

@@ -447,6 +447,8 @@ namespace Gui.Editor
                 rpg_pin.Visible = true;
                 rpg_component.Visible = true;
                 rpg_circuitanalysis.Visible = true;
+                // The module's part library, which the library selector and the property panel read.
+                CircuitDesignPresentor.MemCachedPartLib.LoadLatestsAsModule(am.ToString());
 
                 ribbon.SelectedPage = rp_logic_home;
 

@@ -465,7 +465,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public bool IsFilterRow(int rowHandle) => rowHandle == GridControl.AutoFilterRowHandle;
 
-        public virtual object GetRow(int rowHandle) => IsValidRowHandle(rowHandle) && rows[rowHandle] < list.Count ? list[rows[rowHandle]] : null;
+        public virtual object GetRow(int rowHandle) => IsValidRowHandle(rowHandle) && list != null && rows[rowHandle] < list.Count ? list[rows[rowHandle]] : null;
 
         public DataRow GetDataRow(int rowHandle) => (GetRow(rowHandle) as DataRowView)?.Row ?? GetRow(rowHandle) as DataRow;
 

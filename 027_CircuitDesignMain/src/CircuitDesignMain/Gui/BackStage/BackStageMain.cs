@@ -240,17 +240,17 @@ namespace CircuitDesignMain.Gui.BackStage
                 DevExpress.XtraSplashScreen.SplashScreenManager.ShowForm(typeof(CircuitDesignPresentor.Gui.FrmProgressPnlLoading));
 
                 // Each module reloads its own library. Other modules see only the loading form.
-                if (actModule == CommPackage.Apps.ICProduct.ToString())
+                if (actModule == CommPackage.Apps.Logic.ToString())
                 {
-                    CircuitDesignPresentor.MemCachedPartLib.LoadLatestsAsModule(CommPackage.Apps.ICProduct.ToString(), isRefresh: true);
+                    CircuitDesignPresentor.MemCachedPartLib.LoadLatestsAsModule(CommPackage.Apps.Logic.ToString(), isRefresh: true);
                 }
                 if (actModule == CommPackage.Apps.LDProduct.ToString())
                 {
                     CircuitDesignPresentor.MFGMemCachedLib.DBSetting();
                 }
-                if (actModule == CommPackage.Apps.MFG.ToString())
+                if (actModule == CommPackage.Apps.Mfg.ToString())
                 {
-                    CircuitDesignPresentor.MemCachedPartLib.LoadLatestsAsModule(CommPackage.Apps.MFG.ToString(), isRefresh: true);
+                    CircuitDesignPresentor.MemCachedPartLib.LoadLatestsAsModule(CommPackage.Apps.Mfg.ToString(), isRefresh: true);
                 }
 
                 // false: no exception if the form is already closed.

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using AccessConfigService;
 using CADvizor.Tests.Network;
@@ -19,21 +18,6 @@ namespace CADvizor.Tests.Mfg
     {
         public MfgExchangeJobTests(ServerStandIn servers) { }
 
-        /// <summary>Types the path into the next open dialog shown and clicks Open, as a user would.</summary>
-        internal static void WhenFileAsked(string path, string button = "Open")
-        {
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm");
-                if (dialog == null) return;
-                timer.Dispose();
-                var owner = (FileDialog)dialog.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner)).Text = path;
-                dialog.Controls.OfType<Button>().Single(b => b.Text == button).PerformClick();
-            };
-            timer.Start();
-        }
 
         // The layout file of J-91/J-92: two bundle segments N1-N2 (120) and N2-N3 (80).
         static string LayoutFile()
@@ -49,7 +33,7 @@ namespace CADvizor.Tests.Mfg
         static void Import(MfgDiagram mfg, string json)
         {
             CircuitDesignPresentor.MFGMemCachedLib.DBSetting();
-            WhenFileAsked(json);
+            Library.LibraryTool.WhenFileAsked(json);
             mfg.Click("bar_btn_CatiaIntegration");
         }
 

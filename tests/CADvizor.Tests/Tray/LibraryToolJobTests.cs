@@ -38,7 +38,7 @@ namespace CADvizor.Tests.Tray
                 using (var app = new CADVizorLibraryApp())
                 {
                     app.Show();
-                    WhenFileAsked(xml);
+                    Library.LibraryTool.WhenFileAsked(xml);
                     var uploaded = WhenNoticed();
                     Field<BarButtonItem>(app, "btn_xmlUploader").PerformClick();
                     Assert.NotNull(uploaded());
@@ -54,21 +54,6 @@ namespace CADvizor.Tests.Tray
             }
         }
 
-        /// <summary>Types the path into the next open dialog shown and clicks Open, as a user would.</summary>
-        private static void WhenFileAsked(string path)
-        {
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm");
-                if (dialog == null) return;
-                timer.Dispose();
-                var owner = Field<FileDialog>(dialog, "owner");
-                Field<ComboBox>(owner, "fileNameComboBox").Text = path;
-                dialog.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
-            };
-            timer.Start();
-        }
 
         // J-100: a colour code added in the code manager (ribbon's Codes) and saved is stored
         // where the library's colour list is read.

@@ -541,7 +541,7 @@ namespace CircuitDesignPackage
         Diagram = 501,
         PageLink = 502,
         POWER_MARKER = 503,
-        ObjPin = 504,
+        ObjPin = Pin,   // a pin entity: 051 AutoArrage/FigureFindUtil finds a wire list's pins by their entity Type
         SchmCenterStripSplice = 505,
         SchmSplitSplice = 506,
         SchmPrim = 507,
@@ -810,11 +810,11 @@ namespace CircuitDesignPackage
         MulticoreWire = 770,
         MulticoreWireGroup = 771,
         _WIRE = Wire,   // a wire: 051 Helper/MFG/Arrage/frmWireList compares entity and SchmConn.Type
-        _PIN = 773,
+        _PIN = Pin,   // a pin schematic: 051 frmWireList finds the pins the Linker makes on its connectors by it
         _CHANNEL_PIN = 774,
-        _CONNECTOR = 775,
+        _CONNECTOR = ConnectorEntity,   // 051 frmWireList gives its connectors this sub type, as ConnectorCreator does, and finds them by it
         _PIN_CONTAINER = 776,
-        _CHANNEL_CONNECTOR = 777,
+        _CHANNEL_CONNECTOR = Connector,   // 051 frmWireList reads the connector library table (MemCachedPartLib.LstDt) by it
         MFG_Bundle = 778,
         WIRING_SYSTEM_HEADER_INFO = 779,
         MFG_BrchUnit = 780,

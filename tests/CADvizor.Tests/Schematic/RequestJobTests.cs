@@ -7,10 +7,12 @@ using CADvizor.Tests.Drawing;
 using CADvizor.Tests.Library;
 using CADvizor.Tests.Network;
 using CircuitDesignPackage.Entity;
+using CircuitDesignPackage.Entity.Request;
 using CircuitDesignPresentor.Helper.MFG.Arrage;
 using CircuitDesignPresentor.Network;
 using NetDataPkg;
 using NetDataPkg.NewLibData;
+using ProjectSystem.UI;
 using Xunit;
 
 namespace CADvizor.Tests.Schematic
@@ -22,6 +24,38 @@ namespace CADvizor.Tests.Schematic
 
         private static void Press(Form f, string button) =>
             ((Button)f.GetType().GetField(button, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).PerformClick();
+
+        private static T Field<T>(object o, string name) =>
+            (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+
+        // J-46 Generate the schematic from unit requests and manage requests: the request item
+        // (bar_btn_UnitRequest, Ctrl+D) opens the request window; the request list's Add item
+        // stores a new request group ("NEW") in the module's RequestManagers and opens its tree in
+        // the request panel. Its Execute button with fewer than three requests in the tree creates
+        // nothing. The window opened again lists the stored request.
+        [Fact]
+        public void RequestIsAddedInTheRequestWindow()
+        {
+            using (var open = new OpenDiagram("Request J46"))
+            {
+                open.Click("bar_btn_UnitRequest");
+                var list = open.App.Guis.RequestPanelList;
+                var menu = Field<ContextMenuStrip>(list, "unitCtxm");
+                typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(menu, new object[] { new ToolStripItemClickedEventArgs(menu.Items[0]) });
+                int entities = open.Design.CDocument.EntityMgr.Entities.Count;
+                Field<DevExpress.XtraEditors.SimpleButton>(open.App.Guis.RequestPanel, "btn_Execute").PerformClick();
+                Assert.Equal(entities, open.Design.CDocument.EntityMgr.Entities.Count);
+                Application.OpenForms.OfType<FrmRequestComponent>().Single().Close();
+
+                string db = DatabaseNames.GetName(AccessConfiguration.Domain, CommPackage.Apps.Logic.ToString());
+                Assert.Contains(NetObjGetter.FindDocuments<GroupRequest>(db, CollectionNames.RequestManagers, string.Empty, "RequestManager", null).Values, r => r.Name == "NEW");
+                open.Click("bar_btn_UnitRequest");
+                var rows = (System.Data.DataTable)Field<DevExpress.XtraGrid.GridControl>(open.App.Guis.RequestPanelList, "Gc").DataSource;
+                Assert.Contains(rows.Rows.Cast<System.Data.DataRow>(), r => (string)r["Name"] == "NEW");
+                Application.OpenForms.OfType<FrmRequestComponent>().Single().Close();
+            }
+        }
 
         // An Excel wire list as frmWireList reads it: a title row, a header row, then the
         // connectors (columns 0-2) and the wires (columns 4-15) side by side.

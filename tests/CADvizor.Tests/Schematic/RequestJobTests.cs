@@ -109,6 +109,8 @@ namespace CADvizor.Tests.Schematic
                     Press(f, "btnClose");
                 });
                 open.Click("barBtnAutoArrage");
+                File.Delete(bad);
+                File.Delete(good);
                 Assert.Equal("The file contents do not match the format required by the program.", notice);
 
                 open.SaveAndReopen();

@@ -89,12 +89,12 @@ namespace CADvizor.Tests.Schematic
                 NetObjAdder.AddSaveDoc(nm, DatabaseNames.GetName(AccessConfiguration.Domain, CommPackage.Apps.SymbolGraphicEditor.ToString()), CollectionNames.Connector,
                     new Connector { PartNumber = "C-47", NumberOfCavities = 2 });
                 NetObjAdder.AddSaveDoc(nm, DatabaseNames.GetName(AccessConfiguration.Domain, CommPackage.Apps.Library.ToString()), CollectionNames.Wire,
-                    new Wire { PartNumber = "WL-47", Material = "AVSS", CrossSectionArea = 0.5, Color = new ColorCodeElement { Abbreviation = "Bk" } });
+                    new Wire { PartNumber = "WL-47", Material = "CAVUS", CrossSectionArea = 0.75, Color = new ColorCodeElement { Abbreviation = "Rd" } });
                 Assert.True(NetObjUtil.Send(nm, false, out bool ok) != null && ok);
                 // The part tables as the backstage's library refresh reloads them.
                 CircuitDesignPresentor.MemCachedPartLib.LoadLatestsAsModule(CommPackage.Apps.Logic.ToString(), true);
                 string bad = WireList("Wires"), good = WireList("Connector",
-                    new[] { "X1", "C-47", "", null, "WL-47", "", "W1", "0.5", "Bk", "AVSS", "X1", "1", "X2", "2" },
+                    new[] { "X1", "C-47", "", null, "WL-47", "", "W1", "0.75", "Rd", "CAVUS", "X1", "1", "X2", "2" },
                     new[] { "X2", "C-47" });
                 string notice = null;
                 ServerStandIn.WhenShown<frmWireList>(f =>

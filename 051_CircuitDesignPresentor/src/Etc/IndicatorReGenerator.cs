@@ -46,7 +46,7 @@ namespace CircuitDesignPresentor.Etc
             
             _actions = new List<AbstractAction>();
             _selSvc = _design.Presentor.SelectionService;
-            _mcLayer = _design.Presentor.FigureContainer.GetLayer(CircuitLayerCategory.Multicore.ToString());
+            _mcLayer = _design.Presentor.FigureContainer.GetLayer(CircuitLayerCategory.DIRECTION.ToString());
 
             TobeUpdatedIndicators = new Dictionary<string, IFigure>();
             NoNeedUpdatedIndicators = new Dictionary<string, int>();
@@ -110,7 +110,7 @@ namespace CircuitDesignPresentor.Etc
 
         private void Update(MulticoreCreator mc, EntityType mt, string indicatorSchmId)
         {
-            IFigure indiF = CircuitFindHelper.FindFigure(_design, indicatorSchmId, CircuitLayerCategory.Multicore);
+            IFigure indiF = CircuitFindHelper.FindFigure(_design, indicatorSchmId, CircuitLayerCategory.DIRECTION);
 
             Dictionary<string, List<IFigure>> wireSchmPerSegmentsMap = _cwi.SegmentsPerWireSchmMap;
 
@@ -138,7 +138,7 @@ namespace CircuitDesignPresentor.Etc
             }
             
             ISelectionService selectionService = _design.Presentor.SelectionService;
-            ILayer mcLayer = _design.Presentor.FigureContainer.GetLayer(CircuitLayerCategory.Multicore.ToString());
+            ILayer mcLayer = _design.Presentor.FigureContainer.GetLayer(CircuitLayerCategory.DIRECTION.ToString());
 
             if (changedF != null)
             {
@@ -640,7 +640,7 @@ namespace CircuitDesignPresentor.Etc
             if (AppHelper.ContainsController(_design, indicatorSchmId))
                 return new Pair<bool, IFigure>(false, null);
              
-            IFigure indiF = CircuitFindHelper.FindFigure(_design, indicatorSchmId, CircuitLayerCategory.Multicore);
+            IFigure indiF = CircuitFindHelper.FindFigure(_design, indicatorSchmId, CircuitLayerCategory.DIRECTION);
             EntityType mType = mc.MulticoreType;
             Pair<bool, ILineSegment> igi = IndicatorGeomInfo(indiF, mType);
 

@@ -49,11 +49,11 @@ namespace ProjectSystem.Action
             string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
             // The open-project list is optional; when missing an empty one is used, so no row gets
             // the "*" mark.
-            OpenProjectList opl = NetObjGetter.FindDocument<OpenProjectList>(dbName, CollectionNames.CircuitCol, AccessConfiguration.User, null);
+            OpenProjectList opl = NetObjGetter.FindDocument<OpenProjectList>(dbName, CollectionNames.WireSys, AccessConfiguration.User, null);
             if (opl == null)
                 opl = new OpenProjectList();
 
-            Dictionary<string, ProjectDB> projects = NetObjGetter.FindDocuments<ProjectDB>(dbName, CollectionNames.CircuitCol, string.Empty, "ProjectDB", null);
+            Dictionary<string, ProjectDB> projects = NetObjGetter.FindDocuments<ProjectDB>(dbName, CollectionNames.Project, string.Empty, "ProjectDB", null);
             // Returns false when the server has no projects at all.
             if (projects.Count == 0)
             {
@@ -105,7 +105,7 @@ namespace ProjectSystem.Action
                 {
                     bool error = false;
                     string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
-                    CircuitDesignPackage.Document.ProjectDB prj = NetObjGetter.FindDocument<CircuitDesignPackage.Document.ProjectDB>(dbName, CollectionNames.CircuitCol, id, out error, null);
+                    CircuitDesignPackage.Document.ProjectDB prj = NetObjGetter.FindDocument<CircuitDesignPackage.Document.ProjectDB>(dbName, CollectionNames.Project, id, out error, null);
                     if (error || prj == null)
                         return false;
                     selectedProjects.Add(id, prj);

@@ -45,7 +45,7 @@ namespace ProjectSystem.Action
             // Unlike the logic opener, this does not set ActiveModule, so the list comes from
             // whatever module is active; the selected project is then read from the Mfg database.
             string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
-            OpenProjectList opl = NetObjGetter.FindDocument<OpenProjectList>(dbName, CollectionNames.CircuitCol, AccessConfiguration.User, null);
+            OpenProjectList opl = NetObjGetter.FindDocument<OpenProjectList>(dbName, CollectionNames.WireSys, AccessConfiguration.User, null);
             if (opl == null)
                 opl = new OpenProjectList();
 
@@ -59,7 +59,7 @@ namespace ProjectSystem.Action
             }
 
 
-            Dictionary<string, ProjectDB> projects = NetObjGetter.FindDocuments<ProjectDB>(dbName, CollectionNames.CircuitCol, string.Empty, "ProjectDB", null);
+            Dictionary<string, ProjectDB> projects = NetObjGetter.FindDocuments<ProjectDB>(dbName, CollectionNames.Project, string.Empty, "ProjectDB", null);
             if (projects.Count == 0)
             {
                 _app.AppendOutputTxt(MenuStrings.rslt_ErrorProjOp3);
@@ -130,7 +130,7 @@ namespace ProjectSystem.Action
 
             bool error = false;
             string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, CommPackage.Apps.Mfg.ToString());
-            CircuitDesignPackage.Document.ProjectDB prj = NetObjGetter.FindDocument<CircuitDesignPackage.Document.ProjectDB>(dbName, CollectionNames.CircuitCol, id, out error, null);
+            CircuitDesignPackage.Document.ProjectDB prj = NetObjGetter.FindDocument<CircuitDesignPackage.Document.ProjectDB>(dbName, CollectionNames.Project, id, out error, null);
             if (error || prj == null)
                 return false;
 

@@ -1,4 +1,7 @@
 using System.Linq;
+using System.Reflection;
+using AccessConfigService;
+using CADvizor.Tests.Projects;
 using System.Windows.Forms;
 using CADvizor.Tests.Drawing;
 using CADvizor.Tests.Network;
@@ -12,7 +15,35 @@ namespace CADvizor.Tests.Schematic
     [Collection(ServerStandIn.Collection)]
     public class FaultJobTests
     {
-        public FaultJobTests(ServerStandIn servers) { }
+        private readonly ServerStandIn _servers;
+
+        public FaultJobTests(ServerStandIn servers) { _servers = servers; }
+
+        // J-09 Open a project: the project panel's open button lists the projects stored where the
+        // project's creation stores them, leaving out those already open; the dialog is closed.
+        [Fact]
+        public void OpenButtonListsTheStoredProjects()
+        {
+            string module = AccessConfiguration.ActiveModule;
+            using (new ProjectJobTests(_servers))
+            {
+                try
+                {
+                    var app = ProjectJobTests.ProjectFromTree("Fault J09");
+                    var other = new CircuitDesignPackage.Document.ProjectDB { Name = "Fault J09 other" }; // stored by another session
+                    bool ok;
+                    CircuitDesignPresentor.Network.NetObjUtil.Send(new CircuitDesignPresentor.Network.NMCProjectCreate(other, null), true, out ok);
+                    System.Data.DataTable listed = null;
+                    ServerStandIn.WhenShown<DialogUI.DlgSelectOpeningProject>(f => { listed = (System.Data.DataTable)f.gcProject.DataSource; f.Close(); });
+                    typeof(ProjectSystem.PnlLogicProjectMain).GetMethod("bar_btn_project_open_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(app.Guis.ProjectPanel, new object[] { null, null });
+                    var ids = listed.Rows.Cast<System.Data.DataRow>().Select(r => (string)r["ID"]).ToList();
+                    Assert.Contains(other.Id, ids);
+                    Assert.DoesNotContain(app.Project.Id, ids); // already open in the tree
+                }
+                finally { AccessConfiguration.ActiveModule = module; }
+            }
+        }
 
         // J-36/J-38: a net of a twisted multicore dragged with the mouse regenerates the
         // multicore's indicators, which lie on the layer the twist put them on.

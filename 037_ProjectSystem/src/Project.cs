@@ -545,7 +545,7 @@ namespace ProjectSystem
         public DesignDB FindDesignMetaFromDB(string id)
         {
             string dbName = NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
-            DesignDB ddb = NetObjGetter.FindDocument<DesignDB>(dbName, CollectionNames.DesignDB, id);
+            DesignDB ddb = NetObjGetter.FindDocument<DesignDB>(dbName, CollectionNames.Project, id);
             return ddb;
         }
         /// <summary>
@@ -567,7 +567,7 @@ namespace ProjectSystem
         public Dictionary<string, DesignDB> FindDesigns(IEnumerable<string> ids)
         {
             string dbName = NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
-            Dictionary<string, DesignDB> map = NetObjGetter.FindDocuments<DesignDB>(dbName, CollectionNames.DesignDB, ids);
+            Dictionary<string, DesignDB> map = NetObjGetter.FindDocuments<DesignDB>(dbName, CollectionNames.Project, ids);
 
             return map;
         }
@@ -621,7 +621,7 @@ namespace ProjectSystem
             
             if (entityMgrs.Count == 0) return ret;
 
-            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.CircuitDesign.ToString());
+            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
             Dictionary<string, EntityManager> mgrsMap = NetObjGetter.FindDocuments<EntityManager>(dbName, CollectionNames.EntityManager, entityMgrs);
             if (mgrsMap == null) return ret;
 
@@ -645,10 +645,10 @@ namespace ProjectSystem
         }
         public Dictionary<string, Pair<EntityManager, EntityManager>> FindEntityConnAndUsageMgrPairs(IEnumerable<string> unOpenedDiagramIds)
         {
-            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.CircuitDesign.ToString());
+            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
             Dictionary<string, DesignDB> designMap = NetObjGetter.FindDocuments<DesignDB>(
                 dbName,
-                CollectionNames.DesignDB,
+                CollectionNames.Project,
                 unOpenedDiagramIds);
             return FindEntityConnAndUsageMgrPairs(designMap, unOpenedDiagramIds);
         }

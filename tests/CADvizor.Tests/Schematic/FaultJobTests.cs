@@ -71,5 +71,21 @@ namespace CADvizor.Tests.Schematic
                 Assert.All(indicators, i => Assert.NotNull(AppHelper.GetLayer(reopened, CircuitLayerCategory.DIRECTION).FindFigure(i.Id)));
             }
         }
+
+        // The cross-sheet lookups the shared-wire, offpage and DRC jobs rest on: a sheet of the
+        // project that is not open is found with its managers where the diagram creation stores
+        // them (the active module's database: DesignDB in Project, managers in EntityManager).
+        [Fact]
+        public void ClosedSheetIsFoundByTheProjectLookups()
+        {
+            using (var open = new OpenDiagram("Fault sheets"))
+            {
+                string id = ProjectJobTests.StoreDiagram(open.App, "Closed sheet", 2);
+                var project = open.App.Project;
+                Assert.Equal("Closed sheet", project.FindDesignMetaFromDB(id).Name);
+                Assert.Contains(id, project.FindDesigns(new[] { id }).Keys);
+                Assert.Contains(id, project.FindEntityConnAndUsageMgrPairs(new[] { id }).Keys);
+            }
+        }
     }
 }

@@ -101,7 +101,7 @@ namespace CircuitDesignPresentor.Update
             var sc = shareConnMgr.Find<ShareConn>(wireId);
             var designIds = new List<string>(sc.UsedSchemCountPerDesignMap.Keys);
             var liveDesigns = _design.App.LiveDesigns;
-            var domain = NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, CommPackage.Apps.Circuit.ToString());
+            var domain = NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
             foreach (string id in designIds)
             {
                 // Managers already cached from an earlier call are reused; the caller's dictionary
@@ -113,7 +113,7 @@ namespace CircuitDesignPresentor.Update
                 else
                 {
                     var dDB = _design.Project.FindDesignMetaFromDB(id);
-                    var um = Network.NetObjGetter.FindDocument<EntityManager>(domain, CollectionNames.UsageMgrId, dDB.DesignUsageMgrId, null);
+                    var um = Network.NetObjGetter.FindDocument<EntityManager>(domain, CollectionNames.EntityManager, dDB.DesignUsageMgrId, null);
                     // A design whose usage manager is not found in the database is left out of the
                     // cache rather than failing.
                     if (um != null) cacheUsageMgrs.Add(id, um);

@@ -862,7 +862,7 @@ namespace ProjectSystem
 
 		private bool PasteExcelTable( IDataObject dataObject )
 		{
-			MemoryStream ms = dataObject.GetData( "XML Spreadsheet" ) as MemoryStream;
+			MemoryStream ms = dataObject?.GetData( "XML Spreadsheet" ) as MemoryStream;
 			if( ms == null )
 				return false;
 

@@ -87,5 +87,18 @@ namespace CADvizor.Tests.Schematic
                 Assert.Contains(id, project.FindEntityConnAndUsageMgrPairs(new[] { id }).Keys);
             }
         }
+
+        // J-53 Copy and paste objects: the ribbon's paste item with nothing copied and an empty
+        // clipboard (GetDataObject gives null then, as documented) says it has nothing it can paste.
+        [Fact]
+        public void PasteWithNothingCopiedSaysSo()
+        {
+            using (var open = new OpenDiagram("Fault paste"))
+            {
+                Clipboard.Clear();
+                open.Click("bar_btn_paste");
+                Assert.Contains(open.App.Localizer.GetCaption(LocalizationPackage.MenuStrings.Ui_EventMessage_UnknownFormatPaste), open.App.Guis.OutputTxtBox.Text);
+            }
+        }
     }
 }

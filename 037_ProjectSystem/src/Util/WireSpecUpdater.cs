@@ -91,7 +91,7 @@ namespace ProjectSystem.Util
         protected bool UpdateDB(Dictionary<string, ICircuitDesign> diagrams, Dictionary<string, EntityPack> sharedEntities, bool updateDrawing)
         {
             NetMessage msg = new NetMessage(AccessConfiguration.User);
-            string cn = Apps.Project.ToString();
+            string cn = AccessConfiguration.ActiveModule;
             string db = DatabaseNames.GetName(AccessConfiguration.Domain, cn);
             foreach (ICircuitDesign diagram in diagrams.Values)
             {
@@ -103,7 +103,7 @@ namespace ProjectSystem.Util
                 }
 
                 NMCContentUpdate<EntityManager> nmc2 = 
-                    new NMCContentUpdate<EntityManager>(db, CollectionNames.EntityMgr, diagram.CDocument.EntityMgr);
+                    new NMCContentUpdate<EntityManager>(db, CollectionNames.EntityManager, diagram.CDocument.EntityMgr);
                 NetMessage msgSharedEntUpdate = nmc2.Create();
                 msg.Queries.AddRange(msgSharedEntUpdate.Queries);
             }
@@ -124,7 +124,7 @@ namespace ProjectSystem.Util
 
             if (hasShared)
             {
-                NMCContentUpdate<EntityManager> nmc2 = new NMCContentUpdate<EntityManager>(db, CollectionNames.EntityMgr, sharedEntityMgr);
+                NMCContentUpdate<EntityManager> nmc2 = new NMCContentUpdate<EntityManager>(db, CollectionNames.EntityManager, sharedEntityMgr);
                 NetMessage msgSharedEntUpdate = nmc2.Create();
                 msg.Queries.AddRange(msgSharedEntUpdate.Queries);
             }

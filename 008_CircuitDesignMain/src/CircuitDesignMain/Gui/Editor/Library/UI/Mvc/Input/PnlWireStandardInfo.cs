@@ -358,7 +358,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI.Mvc.Input
 
 				// 중복값 예외처리.
 				if (_datas.ContainsKey(id)) continue;
-				_dataTable.Rows.Add(new object[]{ id, obsolete, partNo, serialNo });
+				_dataTable.Rows.Add(new object[]{ id, obsolete, serialNo, partNo });
 				// The map value joins part number and serial number with no separator, for example
 				// "W100" and "A" give "W100A". CheckDuplicatedData compares against these values.
 				_datas.Add(id, partNo + serialNo);
@@ -388,7 +388,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI.Mvc.Input
 			{
 				if (findRow == null)  //라이브러리 미등록시 Row추가
 				{
-					_dataTable.Rows.Add(new object[] { id, obsolete, partNo, serialNo });
+					_dataTable.Rows.Add(new object[] { id, obsolete, serialNo, partNo });
 				}
 				else if (findRow != null) //라이브러리 등록시 값 체크(update)
 				{

@@ -87,7 +87,7 @@ namespace CircuitDesignPresentor.IO
                 _exps.Add((int)CircuitLayerFigureCatg.RULER_DISTANCE_VALUE, new ExpAnnotation(this));
                 #endregion
             }
-            else if (appId == Apps.Wiring.ToString())
+            else if (appId == Apps.Wiring.ToString() || appId == Apps.Mfg.ToString())
             {
                 #region WiringApp Exporter
                 // The wiring module uses raw category numbers, which must stay equal to the values

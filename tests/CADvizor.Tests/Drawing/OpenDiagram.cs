@@ -94,9 +94,10 @@ namespace CADvizor.Tests.Drawing
 
         /// <summary>Raises the mouse events on the project tree's node, at a point of the given part
         /// of its row, as Windows raises them on the tree's rows.</summary>
-        public void PressNode(string id, HitInfoType part, params string[] events)
+        public void PressNode(string id, HitInfoType part, params string[] events) => PressNode((TreeList)App.ProjectTree, id, part, events);
+
+        public static void PressNode(TreeList tree, string id, HitInfoType part, params string[] events)
         {
-            var tree = (TreeList)App.ProjectTree;
             var node = tree.FindNodeByFieldValue("Id", id); // GetNodeById of the Logic and MFG trees
             tree.ExpandAll();
             tree.MakeNodeVisible(node); // scrolled to, as a user does when the tree is long

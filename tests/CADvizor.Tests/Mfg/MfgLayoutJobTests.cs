@@ -41,12 +41,24 @@ namespace CADvizor.Tests.Mfg
             return p;
         }
 
+        // Saves the drawing with the save button, closes its tab and opens it again with a
+        // double-click on its node in the MFG project tree.
+        internal static void SaveAndReopen(MfgDiagram mfg)
+        {
+            mfg.Click("bar_btn_save");
+            string id = mfg.Design.Id;
+            var tabs = mfg.App.Guis.TabView;
+            Assert.True(tabs.Controller.Close(tabs.Documents.Single(d => d.Control == mfg.Cad)));
+            CADvizor.Tests.Drawing.OpenDiagram.PressNode((DevExpress.XtraTreeList.TreeList)mfg.App.ProjectTree, id, DevExpress.XtraTreeList.HitInfoType.RowIndent, "Down", "Up", "DoubleClick");
+            Assert.Equal(id, mfg.Design?.Id);
+            Application.DoEvents();
+        }
+
         internal static ICircle[] Nodes(MfgDiagram mfg) => AppHelper.GetLayer(mfg.Design, MfgLayerCategory.Node).Figures.Cast<ICircle>().OrderBy(c => c.CenterX).ToArray();
 
         // J-79 Edit the layout (move): the layout-move button sets the move tool; a click on a node
         // picks it with its branch, a second click drops it where the mouse is; the other node
-        // stays. A click beside every node picks nothing. (A reopened MFG drawing shows none of
-        // its topology figures, only the sheet frame, so the drop is checked on the open drawing.)
+        // stays, also after a save and a reopen. A click beside every node picks nothing.
         [Fact]
         public void NodeMovedWithTheLayoutMoveToolIsDroppedWhereClicked()
         {
@@ -70,6 +82,8 @@ namespace CADvizor.Tests.Mfg
                 Assert.Equal(before[0].CenterX, moved[0].CenterX);
                 Assert.NotEqual(before[0].CenterY, moved[0].CenterY);
                 Assert.Equal(before[1], moved[1]);
+                SaveAndReopen(mfg);
+                Assert.Equal(moved, Nodes(mfg).Select(c => (c.CenterX, c.CenterY)));
             }
         }
 

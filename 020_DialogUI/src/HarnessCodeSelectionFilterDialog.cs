@@ -34,8 +34,8 @@ namespace DialogUI
 
             // These localized captions are used as DataTable column names, so the bound table must
             // name its columns with the same strings.
-            _harnessCodeName = localizer.GetCaption(MenuStrings.HARNESSCODE_NAME);
-            _apply = localizer.GetCaption(MenuStrings.COLUMN_APPLY);
+            _harnessCodeName = localizer.GetCaption(MenuStrings._Name);
+            _apply = localizer.GetCaption(MenuStrings._Show);
 
             _chkBtnTexts = new Dictionary<bool, string>();
             _chkBtnTexts.Add(true, uncheckMenuString);

@@ -270,14 +270,14 @@ namespace ProjectSystem
             //SelectionOptionFilter 창 띄우기
             OptionSelectionFilterDialog openDialog = new OptionSelectionFilterDialog();
 
-            string domain = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Project.ToString());
+            string domain = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
             // 프로젝트에 들어있는 OptionMgr Id 가저옴
-            ProjectDB pd = NetObjGetter.FindDocument<ProjectDB>(domain, CollectionNames.Projects, CurrentDesign.Project.Id, null);
+            ProjectDB pd = NetObjGetter.FindDocument<ProjectDB>(domain, CollectionNames.Project, CurrentDesign.Project.Id, null);
             if (pd == null) return false;
             string optionMgrId = pd.OptionMgrId;
 
             // OptionMgr에 들어있는 모든 옵션 가져옴.
-            EntityManager em = NetObjGetter.FindDocument<EntityManager>(domain, CollectionNames.EntityMgrs, optionMgrId, null);
+            EntityManager em = NetObjGetter.FindDocument<EntityManager>(domain, CollectionNames.EntityManager, optionMgrId, null);
             if (em == null) return false;
             List<Option> opts = em.Convert<Option>();
 
@@ -343,15 +343,15 @@ namespace ProjectSystem
             //HarnessCodeSelectionFilter 창 띄우기
             HarnessCodeSelectionFilterDialog openDialog = new HarnessCodeSelectionFilterDialog();
 
-            string domain = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Project.ToString());
+            string domain = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
 
             // 프로젝트에 들어있는 HarnessCodeMgr Id 가져옴
-            ProjectDB pd = NetObjGetter.FindDocument<ProjectDB>(domain, CollectionNames.Projects, CurrentDesign.Project.Id, null);
+            ProjectDB pd = NetObjGetter.FindDocument<ProjectDB>(domain, CollectionNames.Project, CurrentDesign.Project.Id, null);
             if (pd == null) return false;
             string harnessCodeMgrId = pd.HarnessCodeMgrId;
 
             // HarnessCodeMgr에 들어있는 모든 하네스 코드 가져옴.
-            EntityManager em = NetObjGetter.FindDocument<EntityManager>(domain, CollectionNames.EntityMgrs, harnessCodeMgrId, null);
+            EntityManager em = NetObjGetter.FindDocument<EntityManager>(domain, CollectionNames.EntityManager, harnessCodeMgrId, null);
             if (em == null) return false;
             List<HarnessCode> allHarnessCodes = em.Convert<HarnessCode>();
             // The rows are ordered by description, and the description column is added first, so
@@ -416,13 +416,13 @@ namespace ProjectSystem
             if (CurrentDesign == null) return false;
 
             // 프로젝트에 들어있는 OptionMgr 가저옴
-            string domain = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Project.ToString());
-            ProjectDB pd = NetObjGetter.FindDocument<ProjectDB>(domain, CollectionNames.Projects, CurrentDesign.Project.Id, null);
+            string domain = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
+            ProjectDB pd = NetObjGetter.FindDocument<ProjectDB>(domain, CollectionNames.Project, CurrentDesign.Project.Id, null);
             if (pd == null) return false;
             string optionMgrId = pd.OptionMgrId;
 
             // OptionMgr에 들어있는 모든 옵션 가져옴.
-            EntityManager em = NetObjGetter.FindDocument<EntityManager>(domain, CollectionNames.EntityMgrs, optionMgrId, null);
+            EntityManager em = NetObjGetter.FindDocument<EntityManager>(domain, CollectionNames.EntityManager, optionMgrId, null);
             if (em == null) return false;
             List<Option> opts = em.Convert<Option>();
 

@@ -1080,8 +1080,8 @@ namespace CircuitDesignPresentor.Network
             , string creationMgrId, int mainType, int subType, string parentName, string appId)
         {
             string result = "";
-            if (appId != CommPackage.Apps.WiringSystem.ToString()
-                && appId != CommPackage.Apps.DataManagement.ToString()) return result;
+            if (appId != CommPackage.Apps.Logic.ToString()
+                && appId != CommPackage.Apps.Mfg.ToString()) return result;
 
             string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, appId);
             ObjectCreationManager objMgr = FindDocument<ObjectCreationManager>(dbName, CollectionNames.EntityManager, creationMgrId);

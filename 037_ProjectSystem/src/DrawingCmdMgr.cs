@@ -213,7 +213,7 @@ namespace ProjectSystem
 
 		public bool AddJoint()
 		{   /* this.Joint */
-			var cmd = new CircuitDesignCommands.DrawingCommand.MFG.CreateObjectCommand(this._app, this._app.ActiveDesign, EntityType.MFG_Joint) as CircuitCommand;
+			var cmd = new CircuitDesignCommands.DrawingCommand.MFG.CreateObjectCommand(this._app, this._app.ActiveDesign, EntityType.Joint) as CircuitCommand;
 			var result = cmd.Run();
 			if (result)
 				_app.RepeatFactory.repeatType = CircuitDesignPackage.RepeatType.Joint;
@@ -433,13 +433,13 @@ namespace ProjectSystem
 
 		public bool AddTube()
 		{	/* MFG.Harness.Part */
-			var cmd = new CircuitDesignCommands.DrawingCommand.MFG.CreateObjectCommand(this._app, this._app.ActiveDesign, EntityType.MFG_Tube) as CircuitCommand;
+			var cmd = new CircuitDesignCommands.DrawingCommand.MFG.CreateObjectCommand(this._app, this._app.ActiveDesign, EntityType.BundleTube) as CircuitCommand;
 			return cmd.Run();
 		}
 
 		public bool AddClip()
 		{	/* this.Clip Text MFG.Harness.Part Tree_UC_MFG_Etc*/ 
-			var cmd = new CircuitDesignCommands.DrawingCommand.MFG.CreateObjectCommand(this._app, this._app.ActiveDesign, EntityType.MFG_Clip) as CircuitCommand;
+			var cmd = new CircuitDesignCommands.DrawingCommand.MFG.CreateObjectCommand(this._app, this._app.ActiveDesign, EntityType.Clip) as CircuitCommand;
 			return cmd.Run();
 		}
 

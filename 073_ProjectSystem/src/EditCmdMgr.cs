@@ -60,7 +60,7 @@ namespace ProjectSystem
 {
 	public class EditCmdMgr : CmdMgr
 	{
-		private const int NodeCategoryId = -8000;
+		private const int NodeCategoryId = -7000;
 		private const int SegmentCategoryId = -6999;
 		private const int IndicatorCategoryId = 4000;
 

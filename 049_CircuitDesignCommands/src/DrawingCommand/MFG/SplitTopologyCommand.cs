@@ -97,7 +97,7 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
                     IFigure f = layer.FindFigure(s.UniqueName);
                     if (f != null) _ns.Add(f);
                 }
-                if (s.Category == (int)EntityType.Wire) wtCnt++;
+                if (s.Category == (int)EntityType.MfgWhtBundle) wtCnt++;
             }
 
             // Requires exactly one node on the node layer, at least one wire, and nothing else

@@ -185,7 +185,7 @@ namespace CircuitDesignPresentor.Helper.MFG
             List<IFigure> nodeList = new List<IFigure>();
 
             SchmConn segSchm = FindQueries.Schm(design, segF);
-            ILayer routeL = AppHelper.GetLayer(design, MfgLayerCategory.Route);
+            ILayer routeL = AppHelper.GetLayer(design, MfgLayerCategory.Node);
             foreach (KeyValuePair<string, string> matchId in segSchm.MatchIds.ToList())
             {
                 IFigure f = routeL.FindFigure(matchId.Key);

@@ -1,0 +1,75 @@
+using System.IO;
+using System.Linq;
+using CADvizor.Tests.Network;
+using CADvizor.Tests.Projects;
+using CircuitDesignPackage;
+using CircuitDesignPackage.Entity.MFG;
+using LocalizationPackage;
+using ProjectSystem;
+using Xunit;
+
+namespace CADvizor.Tests.Mfg
+{
+    [Collection(ServerStandIn.Collection)]
+    public class MfgDsiJobTests
+    {
+        public MfgDsiJobTests(ServerStandIn servers) { }
+
+        // Picks the open drawing's node in the MFG tree and clicks an item of its context menu; the
+        // file dialog it shows is answered with the path (null: cancelled).
+        static void Menu(MfgDiagram mfg, MenuStrings item, string path)
+        {
+            var tree = (DevxMfgMainTree)mfg.App.ProjectTree;
+            tree.FocusedNode = tree.GetNodeById(mfg.Design.Id);
+            Library.LibraryTool.WhenFileAsked(path);
+            DiagramJobTests.DiagramMenu(mfg.App, item).GenerateClickEvent();
+        }
+
+        // J-92 Export or import DSI files: a bundle segment drawn with the segment tool is written
+        // by the drawing node's Export DSI item into CADvizor.dsi as a branch between two nodes
+        // (positions scaled by 3, its length); a cancelled save dialog writes nothing. The file's
+        // Import DSI item on another drawing draws the branch there; saved and reopened, it keeps
+        // the bundle with its length.
+        [Fact]
+        public void TopologyExportedToDsiIsImportedIntoAnotherDrawing()
+        {
+            string dsi = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "CADvizor.dsi");
+            Directory.CreateDirectory(Path.GetDirectoryName(dsi));
+            try
+            {
+                using (var mfg = new MfgDiagram("Harness J92"))
+                {
+                    MfgLayoutJobTests.Segment(mfg, 100, 100, 300, 100, 250);
+                    int boxes = mfg.Answered;
+                    Menu(mfg, MenuStrings.ExportDSI_MFG, null);
+                    Assert.Equal(boxes, mfg.Answered);
+                    Assert.False(File.Exists(dsi));
+
+                    Menu(mfg, MenuStrings.ExportDSI_MFG, dsi);
+                    var lines = File.ReadAllLines(dsi);
+                    var branch = lines[System.Array.IndexOf(lines, "% Harness branch configuration") + 1].Split(':');
+                    Assert.Equal("250.00", branch[6]);
+                    Assert.Equal(new[] { "N5401", "N5402" }, new[] { branch[0], branch[3] }.OrderBy(s => s));
+                    Assert.Equal(MfgLayoutJobTests.Nodes(mfg).Select(c => string.Format("x{0:0.00}y{1:0.00}z0.00", c.CenterX * 3, c.CenterY * 3)).OrderBy(s => s),
+                        new[] { branch[2], branch[5] }.OrderBy(s => s));
+                }
+                using (var mfg = new MfgDiagram("Harness J92 import"))
+                {
+                    string id = mfg.Design.Id;
+                    var cad = mfg.Cad;
+                    Menu(mfg, MenuStrings.ImportDSI_MFG, dsi);
+                    Assert.Single(AppHelper.GetLayer(mfg.Design, MfgLayerCategory.Segment).Figures);
+                    mfg.Click("bar_btn_save");
+                    var tabs = mfg.App.Guis.TabView;
+                    Assert.True(tabs.Controller.Close(tabs.Documents.Single(d => d.Control == cad)));
+                    var tree = (DevxMfgMainTree)mfg.App.ProjectTree;
+                    tree.FocusedNode = tree.GetNodeById(id);
+                    DiagramJobTests.DiagramMenu(mfg.App, MenuStrings.DIAGRAM_OPEN).GenerateClickEvent();
+                    Assert.Equal(id, mfg.Design.Id);
+                    Assert.Equal(new[] { 250.0 }, mfg.Design.CDocument.EntityMgr.Convert<WhtBundle>().Select(b => b.Length));
+                }
+            }
+            finally { Directory.Delete(Path.GetDirectoryName(dsi), true); }
+        }
+    }
+}

@@ -3,6 +3,7 @@ using System.Linq;
 using CADvizor.Tests.Network;
 using CADvizor.Tests.Projects;
 using CircuitDesignPackage;
+using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity.MFG;
 using LocalizationPackage;
 using ProjectSystem;
@@ -70,6 +71,25 @@ namespace CADvizor.Tests.Mfg
                 }
             }
             finally { Directory.Delete(Path.GetDirectoryName(dsi), true); }
+        }
+
+        // J-79 relation: with a node selected, the relation button lets a click on another node
+        // make that node its parent (EditCmdMgr compared the connector code, so it never started).
+        [Fact]
+        public void RelationButtonMakesTheClickedNodeTheParentOfTheSelectedOne()
+        {
+            using (var mfg = new MfgDiagram("Harness relation"))
+            {
+                MfgLayoutJobTests.Segment(mfg, 100, 100, 300, 100, 250);
+                MfgLayoutJobTests.Key(mfg, System.Windows.Forms.Keys.Escape);
+                var nodes = MfgLayoutJobTests.Nodes(mfg);
+                var at = MfgLayoutJobTests.At(mfg, nodes[1]);
+                mfg.Cad.SelectionService.Selects(new[] { (global::ZenbeNex.IFigure)nodes[0] });
+                mfg.Click("bar_btn_relation");
+                mfg.Mouse("Move", at.X, at.Y);
+                mfg.Mouse("Down", at.X, at.Y);
+                Assert.Equal(((global::ZenbeNex.IFigure)nodes[1]).UniqueName, FindQueries.Schm(mfg.Design, ((global::ZenbeNex.IFigure)nodes[0]).UniqueName).ParentId);
+            }
         }
     }
 }

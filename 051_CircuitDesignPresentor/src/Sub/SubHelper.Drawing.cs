@@ -132,7 +132,7 @@ namespace CircuitDesignPresentor.Sub
 
             var message = new NetDataAccess.NetMessage(AccessConfigService.AccessConfiguration.User);
 
-            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Schematic.ToString());
+            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.CIRCUITDESIGN.ToString());
             NetObjAdder.AddSaveDoc(message, dbName, CollectionNames.SubGroup, subGroupData);
             bool isSucceed = false;
             // The send result is read into isSucceed but not checked.

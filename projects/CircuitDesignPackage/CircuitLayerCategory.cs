@@ -61,7 +61,7 @@ namespace CircuitDesignPackage
         Devices = 45,
         SymbolOption = 46,
         RectSymbol = 47,
-        EQUIPMENT = 48,
+        EQUIPMENT = 6000,   // the multicore name counter: 010 Create/MulticoreCreator names a new multicore by it (NameByCreationCount, NameCreationUtil), which the creation managers keep under EntityType.Multicore (6000)
         INDICATOR_TEXT = 6005,   // a multicore indicator: 051 Create/IndicatorAdder and 010 Create/MulticoreCreator store it as Type and Category; ObjectNames.A_Indicator
         DIRECTION = 50,
         INFO_SPEC = 51,

@@ -91,5 +91,19 @@ namespace CADvizor.Tests.Mfg
                 Assert.Equal(((global::ZenbeNex.IFigure)nodes[1]).UniqueName, FindQueries.Schm(mfg.Design, ((global::ZenbeNex.IFigure)nodes[0]).UniqueName).ParentId);
             }
         }
+
+        // J-80 tube: the tube button opens the tube window beside the drawing (the button passed a
+        // kind the object command did not compare, so nothing opened); a second press opens no second one.
+        [Fact]
+        public void TubeButtonOpensTheTubeWindowOnce()
+        {
+            using (var mfg = new MfgDiagram("Harness tube"))
+            {
+                CircuitDesignPresentor.MFGMemCachedLib.DBSetting(); // the library cache, as MfgExchangeJobTests fills it
+                mfg.Click("bar_btn_tube");
+                mfg.Click("bar_btn_tube");
+                Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<CircuitDesignPresentor.Gui.MFG.Component.FrmAddTube>());
+            }
+        }
     }
 }

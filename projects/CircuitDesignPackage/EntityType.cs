@@ -728,7 +728,7 @@ namespace CircuitDesignPackage
         RatLine = 688,
         DeviceEntity = 689,
         SPLIT_SPLICE = 690,
-        CONNECTOR_GROUP = Plug,   // a connector: 051 PnlGeneralLogic.3 (its properties); the plugs ConnectorDrawTool draws carry 3002
+        CONNECTOR_GROUP = Connector,   // a connector figure: 051 PnlGeneralLogic.3 compares figure categories with it and reads the connector parts (CONNECTOR) for it; 051 GeometryHelper gives the plug figures 3000
         DEVICE_GROUP = 692,
         TEXT = 693,
         CENTER_STRIP = 694,

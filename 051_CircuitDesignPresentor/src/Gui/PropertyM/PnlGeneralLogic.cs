@@ -181,7 +181,8 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                 SetCadControl();
                 cc_cad.Visible = true;
             }
-            if (type == (int)EntityType.Connector)
+            // The pin table is a device's (DeviceEntity's pin tables); a connector entity has none.
+            if (type == (int)EntityType.Connector && _circuitFiguresInfo.Values.First().Enty is DeviceEntity)
             {
 
                 var entitys = _circuitFiguresInfo.Select(i => i.Value.Enty).ToList();

@@ -168,7 +168,14 @@ namespace CircuitDesignPresentor.Gui.PropertyM
             Dock = DockStyle.Fill;
             form.Controls.Add(this);
             // Closing the window must not dispose the panel, which the drawing tools keep.
-            form.FormClosing += (s, e) => form.Controls.Remove(this);
+            form.FormClosing += (s, e) =>
+            {
+                form.Controls.Remove(this);
+                // The drawing tools' library session (one at a time: the hot key's Open, the
+                // request panel's Ldt) ends with its window.
+                CreationTool.DrawHelper.Instance.Open = false;
+                CreationTool.DrawHelper.Instance.InitialLibraryDrawTool();
+            };
             frmLibrary = form;
             frmLibrary.Show();
         }

@@ -99,11 +99,10 @@ namespace CircuitDesignPresentor.Sub
             m_cadFileName = Path.GetFileName(saveFileDialog.FileName);//MFG 레이아웃파일명_FNI_ExcelFileName
             CircuitDesignPresentor.Properties.Settings.Default.SavePath = m_path;
             CircuitDesignPresentor.Properties.Settings.Default.Save();
-            // The folder opens before the files are written, so it may first appear without the
-            // new files.
-            System.Diagnostics.Process.Start(m_path);
 
             Run(fs);
+            // The folder opens once the files are written.
+            System.Diagnostics.Process.Start(m_path);
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -34,9 +35,10 @@ namespace CADvizor.Tests.Mfg
         }
 
         // An MFG drawing with the part number typed into its ECD table and stored, then the Work pool.
-        static MfgDiagram WorkDrawing(string project, string partNumber)
+        static MfgDiagram WorkDrawing(string project, string partNumber, Action<MfgDiagram> draw = null)
         {
             var mfg = new MfgDiagram(project);
+            draw?.Invoke(mfg);
             mfg.Click("bar_btn_ECD");
             var ecd = Application.OpenForms.OfType<FrmECDTable>().Last();
             var view = Field<GridView>(ecd, "gridView_partlist");
@@ -73,6 +75,48 @@ namespace CADvizor.Tests.Mfg
                 var rows = (List<GroupDetailData>)Field<DevExpress.XtraGrid.GridControl>(result, "gridControl1").DataSource;
                 Assert.Equal(new[] { "PN-95" }, rows.Select(r => r.Partnumber));
             }
+        }
+
+        // J-96 Create, view and save the sub drawings per part number: the view button asks for
+        // the part number (OK with none chosen only tells so) and shows that part number's work
+        // drawing in a window of its own; the DXF button writes the drawing's figures to the file
+        // picked in the save dialog.
+        [Fact]
+        public void SubDrawingIsViewedPerPartNumberAndSavedAsDxf()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            string file = Path.Combine(dir, "work.dxf");
+            try
+            {
+                using (var mfg = WorkDrawing("Harness J96", "PN-96", m => MfgLayoutJobTests.Segment(m, 100, 100, 300, 100, 250)))
+                {
+                    int asked = -1;
+                    ServerStandIn.WhenShown<FrmSelectSubPart_View>(f =>
+                    {
+                        var parts = Field<GridView>(f, "gridView1");
+                        parts.FocusedRowHandle = DevExpress.XtraGrid.GridControl.InvalidRowHandle;
+                        asked = mfg.Answered;
+                        Field<SimpleButton>(f, "OKButton").PerformClick();
+                        asked = mfg.Answered - asked;
+                        parts.FocusedRowHandle = 1;
+                        Field<SimpleButton>(f, "OKButton").PerformClick();
+                    });
+                    mfg.Click("bar_btn_ViewSubDrawing");
+                    var shown = Wait(() => Application.OpenForms.OfType<FrmMFGPartDrawing_Single>().FirstOrDefault());
+                    Assert.Equal(1, asked);
+                    Assert.EndsWith("_Sheet 1_" + ((CircuitDesignPackage.Document.CircuitDocument)mfg.Design.Project.PDB).Revision + "_PN-96", shown.Text);
+
+                    Library.LibraryTool.WhenFileAsked(file);
+                    // The command then opens the folder in the desktop's file browser, which Mono
+                    // can't start (its shell-open fallback never runs): that is all it throws for.
+                    try { mfg.Click("bar_btn_saveDrawing_DXF"); } catch (System.ComponentModel.Win32Exception) { }
+                    var model = WW.Cad.IO.DxfReader.Read(file);
+                    // The bundle segment drawn before is among the entities written.
+                    Assert.Contains(model.Entities, e => e is WW.Cad.Model.Entities.DxfLine);
+                }
+            }
+            finally { Directory.Delete(dir, true); }
         }
     }
 }

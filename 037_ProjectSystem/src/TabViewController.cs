@@ -75,7 +75,7 @@ namespace ProjectSystem
                 app.Guis.ItemDataPanel.SetAllitemChart("");
 
             }
-            else if (AccessConfigService.AccessConfiguration.ActiveModule == CommPackage.Apps.Mfg.ToString())
+            else if (AccessConfigService.AccessConfiguration.ActiveModule == CommPackage.Apps.MFG.ToString())
             {
                 app.Guis.ConnectorDataPanel.Localize(_app);
                 app.Guis.ConnectorDataPanel.SetGridData(_app);
@@ -104,7 +104,7 @@ namespace ProjectSystem
 
                 app.Guis.ItemDataPanel.SetAllitemChart("");
             }
-            else if (AccessConfigService.AccessConfiguration.ActiveModule == CommPackage.Apps.Mfg.ToString())
+            else if (AccessConfigService.AccessConfiguration.ActiveModule == CommPackage.Apps.MFG.ToString())
             {
                 AboveApp app = ((AboveApp)_app);
                 app.Guis.GroupDataPanel.SetGridData(_app);

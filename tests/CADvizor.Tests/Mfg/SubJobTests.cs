@@ -118,5 +118,51 @@ namespace CADvizor.Tests.Mfg
             }
             finally { Directory.Delete(dir, true); }
         }
+
+        // J-94 Group a sub-assembly: the save-group button stores the drawing's group records on
+        // the server with the texts typed in (a group count that is no whole number is only told
+        // about); the load-group button lists the drawing's stored records and applies the one
+        // picked, after asking.
+        [Fact]
+        public void GroupRecordsAreStoredAndLoadedBack()
+        {
+            using (var mfg = WorkDrawing("Harness J94", "PN-94"))
+            {
+                int asked = -1;
+                ServerStandIn.WhenShown<FrmSaveGroup>(f =>
+                {
+                    f.textEdit_info.Text = "Line 1";
+                    f.textEdit_cnt.Text = "one";
+                    asked = mfg.Answered;
+                    ((SimpleButton)f.AcceptButton).PerformClick();
+                    asked = mfg.Answered - asked;
+                    f.textEdit_cnt.Text = "0";
+                    ((SimpleButton)f.AcceptButton).PerformClick();
+                });
+                mfg.Click("bar_btn_saveGroup");
+                Assert.Equal(1, asked);
+                var db = NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, CommPackage.Apps.CIRCUITDESIGN.ToString());
+                bool found;
+                var stored = CircuitDesignPresentor.Network.NetObjGetter.FindDocuments<NetDataPkg.Sub.SubGroupData>(db, NetDataPkg.CollectionNames.SubGroup,
+                    MongoDB.Driver.Builders.Query.EQ("DesignId", mfg.Design.Id), out found).Values.Single();
+                Assert.Equal(new[] { "Sheet 1", "Line 1", AccessConfigService.AccessConfiguration.User }, new[] { stored.Name, stored.Info, stored.User });
+
+                FrmLoadGroup load = null;
+                ServerStandIn.WhenShown<FrmLoadGroup>(f =>
+                {
+                    load = f;
+                    var table = (DataGridView)typeof(DevExpress.XtraGrid.GridControl).GetProperty("Table", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .GetValue(Field<DevExpress.XtraGrid.GridControl>(f, "gridControl_current"));
+                    var cell = table.GetCellDisplayRectangle(table.Columns.Cast<DataGridViewColumn>().First(c => c.Visible).Index, 0, false);
+                    typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(table, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + 2, cell.Y + 2, 0) });
+                    asked = mfg.Answered;
+                    Field<SimpleButton>(f, "OKButton").PerformClick();
+                });
+                mfg.Click("bar_btn_loadGroup");
+                Assert.Equal(stored.Id, load._result.Id);
+                Assert.Equal(2, mfg.Answered - asked);
+            }
+        }
     }
 }

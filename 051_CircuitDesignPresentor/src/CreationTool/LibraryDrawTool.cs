@@ -198,6 +198,8 @@ namespace CircuitDesignPresentor.CreationTool
     {
       List<AbstractAction> actList = new List<AbstractAction>();
       Dictionary<string, IFigure> dicFigure = new Dictionary<string, IFigure>(fig);
+      // Only this update's actions are recorded below, as the property panel clears before each load.
+      PropertyUpdateFactory.ClearAll();
       _mainTab._logic.CallUpdateProperty(dicFigure, _design, _mainTab);
       actList.AddRange(PropertyUpdateFactory.UptActions());
       var am = _design.ActionManager;

@@ -564,7 +564,7 @@ namespace PanelUI.ProjectMgr
             CreateConnectorInfo createConn = new CreateConnectorInfo();
             createConn.connData = cdg;
             createConn.CreateConnType = type;
-            createConn.EntityType = EntityType.Mfg_Connector;
+            createConn.EntityType = EntityType.Connector; // the MFG connector kind CreateObjectCommand places with ConnectorTool
             createConn.TableColumnCnt = tableColumnCnt;
             createConn.SideFigure = sideConnF;
             IEnumerable<MFGWireData> _wireReport = ReportQueries.FindWireList<MFGWireData>(_app.ActiveDesign);

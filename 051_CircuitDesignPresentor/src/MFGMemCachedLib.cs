@@ -26,8 +26,10 @@ namespace CircuitDesignPresentor
         private static void SetLibData()
         {
 
-            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, CommPackage.Apps.FPC.ToString());
-            LibConn = NetObjGetter.FindDocuments<Connector>(dbName, CollectionNames.Connector);
+            // Where the library tool stores them: its connector panel in the SymbolGraphicEditor
+            // database, the other parts (LibraryPartGrid) in the Library database.
+            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, CommPackage.Apps.Library.ToString());
+            LibConn = NetObjGetter.FindDocuments<Connector>(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, CommPackage.Apps.SymbolGraphicEditor.ToString()), CollectionNames.Connector);
             LibCable = NetObjGetter.FindDocuments<Cable>(dbName, CollectionNames.Cable);
             LibWire = NetObjGetter.FindDocuments<Wire>(dbName, CollectionNames.Wire);
             LibSeal = NetObjGetter.FindDocuments<Seal>(dbName, CollectionNames.Seal);

@@ -58,9 +58,9 @@ namespace ProjectSystem
 
             _app.ActivateProperty(true);
 
-            // Grid panels are refreshed only when the active module is Show; other modules skip
+            // Grid panels are refreshed only when the active module is Mfg; other modules skip
             // the data panels entirely.
-            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Show.ToString())
+            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Mfg.ToString())
                 TreeUpdateBySelectDeisgn();
         }
 
@@ -95,9 +95,9 @@ namespace ProjectSystem
         {
             AboveApp app = _app as AboveApp;
 
-            // Only clears or reloads the grids in the Show module, matching the refresh done on
+            // Only clears or reloads the grids in the Mfg module, matching the refresh done on
             // activation.
-            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Show.ToString())
+            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Mfg.ToString())
             {
                 app.Guis.ConnectorDataPanel.SetGridData(_app);
 

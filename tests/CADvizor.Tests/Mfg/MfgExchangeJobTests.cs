@@ -28,11 +28,10 @@ namespace CADvizor.Tests.Mfg
             return json;
         }
 
-        // Imports the layout file with the CATIA button, the MFG library cache filled first by the
-        // program's own loader (the backstage's library update calls it; the MFG module never does).
+        // Imports the layout file with the CATIA button (the MFG library cache is loaded when the
+        // MFG module is activated).
         static void Import(MfgDiagram mfg, string json)
         {
-            CircuitDesignPresentor.MFGMemCachedLib.DBSetting();
             Library.LibraryTool.WhenFileAsked(json);
             mfg.Click("bar_btn_CatiaIntegration");
         }

@@ -468,6 +468,8 @@ namespace Gui.Editor
                 }
                 else 
                     nbg_itemList.Visible = false;
+                // The MFG library maps (connectors, wires, seals ...) that the MFG tools and forms read.
+                CircuitDesignPresentor.MFGMemCachedLib.DBSetting();
                 
                 ribbon.SelectedPage = rp_mfg_home;
 

@@ -279,8 +279,9 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
                     // Only connectors pass true to the node picking tool.
                     if (_type.Equals(EntityType.Connector))
                         chk = true;
+                    // The node layer the topology's nodes are drawn on (the 007 copy picks nodes too).
                     HilightPickingTool_MFGNode hp = new HilightPickingTool_MFGNode(_design
-                        , MfgLayerCategory.Wire.ToString()
+                        , MfgLayerCategory.Node.ToString()
                         , chk);
                     _design.Presentor.Controller = hp;
 

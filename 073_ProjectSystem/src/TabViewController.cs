@@ -86,6 +86,10 @@ namespace ProjectSystem
 
             app.Guis.ItemDataPanel.Localize(_app);
             app.Guis.ItemDataPanel.SetAllitemChart("");
+
+            // The Work module's group list, as the 037 copy refreshes it.
+            app.Guis.GroupDataPanel.Localize(_app);
+            app.Guis.GroupDataPanel.SetGridData(_app);
         }
 
         /// <summary>

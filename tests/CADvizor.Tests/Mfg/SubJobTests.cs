@@ -1,0 +1,168 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CADvizor.Tests.Network;
+using CircuitDesignPresentor.Gui.MFG.Component;
+using CircuitDesignPresentor.Helper;
+using CircuitDesignPresentor.Sub;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid.Views.Grid;
+using Xunit;
+
+namespace CADvizor.Tests.Mfg
+{
+    // The Work (sub-assembly) module (J-94..J-96) on an MFG drawing: the ribbon switched to the
+    // Work pool as in J-97, the part number entered through the drawing's ECD table (J-87).
+    [Collection(ServerStandIn.Collection)]
+    public class SubJobTests
+    {
+        public SubJobTests(ServerStandIn servers) { }
+
+        static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
+
+        static T Wait<T>(Func<T> found) where T : class
+        {
+            for (var end = DateTime.Now.AddSeconds(20); DateTime.Now < end; System.Threading.Thread.Sleep(20))
+            {
+                Application.DoEvents();
+                var r = found();
+                if (r != null) return r;
+            }
+            return null;
+        }
+
+        // An MFG drawing with the part number typed into its ECD table and stored, then the Work pool.
+        static MfgDiagram WorkDrawing(string project, string partNumber, Action<MfgDiagram> draw = null)
+        {
+            var mfg = new MfgDiagram(project);
+            draw?.Invoke(mfg);
+            mfg.Click("bar_btn_ECD");
+            var ecd = Application.OpenForms.OfType<FrmECDTable>().Last();
+            var view = Field<GridView>(ecd, "gridView_partlist");
+            typeof(DevExpress.XtraGrid.Views.Base.ColumnView).GetMethod("EditCell", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(view, new object[] { 0, view.Columns["P/NO"], partNumber });
+            Field<DevExpress.XtraBars.BarButtonItem>(ecd, "barButtonItem_designUpdate").PerformClick();
+            ecd.Close();
+            mfg.Package.CustomizeVisibility(CommPackage.Apps.Sub);
+            mfg.Package.ActivateCmdPool((int)CommPackage.Apps.Sub);
+            return mfg;
+        }
+
+        // J-95 Check the sub-assembly: the check button asks for the part numbers (OK with none
+        // ticked only tells so and keeps asking), then shows one summary row per part number.
+        [Fact]
+        public void SubCheckGivesOneRowPerChosenPartNumber()
+        {
+            using (var mfg = WorkDrawing("Harness J95", "PN-95"))
+            {
+                int asked = -1;
+                ServerStandIn.WhenShown<FrmSelectSubPart_Drc>(f =>
+                {
+                    asked = mfg.Answered;
+                    Field<SimpleButton>(f, "btnOk").PerformClick();
+                    asked = mfg.Answered - asked;
+                    var parts = Field<CheckedListBoxControl>(f, "clbParts");
+                    parts.SetItemChecked(1, true);
+                    Field<SimpleButton>(f, "btnOk").PerformClick();
+                });
+                mfg.Click("bar_btn_subCheck");
+                var result = Wait(() => Application.OpenForms.OfType<FrmSubCheckResult>().FirstOrDefault());
+                Assert.NotNull(result);
+                Assert.Equal(1, asked);
+                var rows = (List<GroupDetailData>)Field<DevExpress.XtraGrid.GridControl>(result, "gridControl1").DataSource;
+                Assert.Equal(new[] { "PN-95" }, rows.Select(r => r.Partnumber));
+            }
+        }
+
+        // J-96 Create, view and save the sub drawings per part number: the view button asks for
+        // the part number (OK with none chosen only tells so) and shows that part number's work
+        // drawing in a window of its own; the DXF button writes the drawing's figures to the file
+        // picked in the save dialog.
+        [Fact]
+        public void SubDrawingIsViewedPerPartNumberAndSavedAsDxf()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            string file = Path.Combine(dir, "work.dxf");
+            try
+            {
+                using (var mfg = WorkDrawing("Harness J96", "PN-96", m => MfgLayoutJobTests.Segment(m, 100, 100, 300, 100, 250)))
+                {
+                    int asked = -1;
+                    ServerStandIn.WhenShown<FrmSelectSubPart_View>(f =>
+                    {
+                        var parts = Field<GridView>(f, "gridView1");
+                        parts.FocusedRowHandle = DevExpress.XtraGrid.GridControl.InvalidRowHandle;
+                        asked = mfg.Answered;
+                        Field<SimpleButton>(f, "OKButton").PerformClick();
+                        asked = mfg.Answered - asked;
+                        parts.FocusedRowHandle = 1;
+                        Field<SimpleButton>(f, "OKButton").PerformClick();
+                    });
+                    mfg.Click("bar_btn_ViewSubDrawing");
+                    var shown = Wait(() => Application.OpenForms.OfType<FrmMFGPartDrawing_Single>().FirstOrDefault());
+                    Assert.Equal(1, asked);
+                    Assert.EndsWith("_Sheet 1_" + ((CircuitDesignPackage.Document.CircuitDocument)mfg.Design.Project.PDB).Revision + "_PN-96", shown.Text);
+
+                    Library.LibraryTool.WhenFileAsked(file);
+                    // The command then opens the folder in the desktop's file browser, which Mono
+                    // can't start (its shell-open fallback never runs): that is all it throws for.
+                    try { mfg.Click("bar_btn_saveDrawing_DXF"); } catch (System.ComponentModel.Win32Exception) { }
+                    var model = WW.Cad.IO.DxfReader.Read(file);
+                    // The bundle segment drawn before is among the entities written.
+                    Assert.Contains(model.Entities, e => e is WW.Cad.Model.Entities.DxfLine);
+                }
+            }
+            finally { Directory.Delete(dir, true); }
+        }
+
+        // J-94 Group a sub-assembly: the save-group button stores the drawing's group records on
+        // the server with the texts typed in (a group count that is no whole number is only told
+        // about); the load-group button lists the drawing's stored records and applies the one
+        // picked, after asking.
+        [Fact]
+        public void GroupRecordsAreStoredAndLoadedBack()
+        {
+            using (var mfg = WorkDrawing("Harness J94", "PN-94"))
+            {
+                int asked = -1;
+                ServerStandIn.WhenShown<FrmSaveGroup>(f =>
+                {
+                    f.textEdit_info.Text = "Line 1";
+                    f.textEdit_cnt.Text = "one";
+                    asked = mfg.Answered;
+                    ((SimpleButton)f.AcceptButton).PerformClick();
+                    asked = mfg.Answered - asked;
+                    f.textEdit_cnt.Text = "0";
+                    ((SimpleButton)f.AcceptButton).PerformClick();
+                });
+                mfg.Click("bar_btn_saveGroup");
+                Assert.Equal(1, asked);
+                var db = NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, CommPackage.Apps.CIRCUITDESIGN.ToString());
+                bool found;
+                var stored = CircuitDesignPresentor.Network.NetObjGetter.FindDocuments<NetDataPkg.Sub.SubGroupData>(db, NetDataPkg.CollectionNames.SubGroup,
+                    MongoDB.Driver.Builders.Query.EQ("DesignId", mfg.Design.Id), out found).Values.Single();
+                Assert.Equal(new[] { "Sheet 1", "Line 1", AccessConfigService.AccessConfiguration.User }, new[] { stored.Name, stored.Info, stored.User });
+
+                FrmLoadGroup load = null;
+                ServerStandIn.WhenShown<FrmLoadGroup>(f =>
+                {
+                    load = f;
+                    var table = (DataGridView)typeof(DevExpress.XtraGrid.GridControl).GetProperty("Table", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .GetValue(Field<DevExpress.XtraGrid.GridControl>(f, "gridControl_current"));
+                    var cell = table.GetCellDisplayRectangle(table.Columns.Cast<DataGridViewColumn>().First(c => c.Visible).Index, 0, false);
+                    typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(table, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + 2, cell.Y + 2, 0) });
+                    asked = mfg.Answered;
+                    Field<SimpleButton>(f, "OKButton").PerformClick();
+                });
+                mfg.Click("bar_btn_loadGroup");
+                Assert.Equal(stored.Id, load._result.Id);
+                Assert.Equal(2, mfg.Answered - asked);
+            }
+        }
+    }
+}

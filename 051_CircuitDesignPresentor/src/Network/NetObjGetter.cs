@@ -1088,7 +1088,6 @@ namespace CircuitDesignPresentor.Network
             if (objMgr == null) return result;
 
             ObjectCreationInfo info = objMgr.CreationInfo(mainType, subType);
-            if (info == null) return result; // a type the creation manager does not name
             ObjectCreationInfo infoConn = design.Project.ObjectCreationMgrFromMemory.CreationInfo(mainType, subType);
             var map = new Dictionary<int, List<string>>();
 

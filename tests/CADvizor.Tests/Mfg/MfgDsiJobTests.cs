@@ -56,17 +56,9 @@ namespace CADvizor.Tests.Mfg
                 }
                 using (var mfg = new MfgDiagram("Harness J92 import"))
                 {
-                    string id = mfg.Design.Id;
-                    var cad = mfg.Cad;
                     Menu(mfg, MenuStrings.ImportDSI_MFG, dsi);
                     Assert.Single(AppHelper.GetLayer(mfg.Design, MfgLayerCategory.Segment).Figures);
-                    mfg.Click("bar_btn_save");
-                    var tabs = mfg.App.Guis.TabView;
-                    Assert.True(tabs.Controller.Close(tabs.Documents.Single(d => d.Control == cad)));
-                    var tree = (DevxMfgMainTree)mfg.App.ProjectTree;
-                    tree.FocusedNode = tree.GetNodeById(id);
-                    DiagramJobTests.DiagramMenu(mfg.App, MenuStrings.DIAGRAM_OPEN).GenerateClickEvent();
-                    Assert.Equal(id, mfg.Design.Id);
+                    MfgLayoutJobTests.SaveAndReopen(mfg);
                     Assert.Equal(new[] { 250.0 }, mfg.Design.CDocument.EntityMgr.Convert<WhtBundle>().Select(b => b.Length));
                 }
             }

@@ -16,6 +16,18 @@ namespace CADvizor.Tests.Mfg
 
         static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 
+        // A part number typed into the drawing's ECD table and stored with its design update, as in J-87.
+        internal static void EcdPartNumber(MfgDiagram mfg, string partNumber)
+        {
+            mfg.Click("bar_btn_ECD");
+            var ecd = Application.OpenForms.OfType<CircuitDesignPresentor.Gui.MFG.Component.FrmECDTable>().Last();
+            var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(ecd, "gridView_partlist");
+            typeof(DevExpress.XtraGrid.Views.Base.ColumnView).GetMethod("EditCell", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(view, new object[] { 0, view.Columns["P/NO"], partNumber });
+            Field<DevExpress.XtraBars.BarButtonItem>(ecd, "barButtonItem_designUpdate").PerformClick();
+            ecd.Close();
+        }
+
         // J-89 Produce the part-number reports as a batch: the part-number report button asks for
         // the part numbers (one stored through the ECD table) and a folder, then writes for each part
         // its material BOM, wire BOM and sub list there (the drawing outputs unticked; a dash in the
@@ -30,14 +42,7 @@ namespace CADvizor.Tests.Mfg
             {
                 using (var mfg = new MfgDiagram("Harness J89"))
                 {
-                    // A part number stored through the ECD table as in J-87.
-                    mfg.Click("bar_btn_ECD");
-                    var ecd = Application.OpenForms.OfType<CircuitDesignPresentor.Gui.MFG.Component.FrmECDTable>().Last();
-                    var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(ecd, "gridView_partlist");
-                    typeof(DevExpress.XtraGrid.Views.Base.ColumnView).GetMethod("EditCell", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(view, new object[] { 0, view.Columns["P/NO"], "PN-100" });
-                    Field<DevExpress.XtraBars.BarButtonItem>(ecd, "barButtonItem_designUpdate").PerformClick();
-                    ecd.Close();
+                    EcdPartNumber(mfg, "PN-100");
 
                     int asked = -1;
                     ServerStandIn.WhenShown<FrmPartNumberReport>(f =>

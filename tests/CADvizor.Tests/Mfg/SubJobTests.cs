@@ -39,13 +39,7 @@ namespace CADvizor.Tests.Mfg
         {
             var mfg = new MfgDiagram(project);
             draw?.Invoke(mfg);
-            mfg.Click("bar_btn_ECD");
-            var ecd = Application.OpenForms.OfType<FrmECDTable>().Last();
-            var view = Field<GridView>(ecd, "gridView_partlist");
-            typeof(DevExpress.XtraGrid.Views.Base.ColumnView).GetMethod("EditCell", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(view, new object[] { 0, view.Columns["P/NO"], partNumber });
-            Field<DevExpress.XtraBars.BarButtonItem>(ecd, "barButtonItem_designUpdate").PerformClick();
-            ecd.Close();
+            MfgPartReportJobTests.EcdPartNumber(mfg, partNumber);
             mfg.Package.CustomizeVisibility(CommPackage.Apps.Sub);
             mfg.Package.ActivateCmdPool((int)CommPackage.Apps.Sub);
             return mfg;

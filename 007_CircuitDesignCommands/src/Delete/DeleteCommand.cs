@@ -53,7 +53,7 @@ namespace CircuitDesignCommands.Delete
                 {
                     return this.DeleteCircuitDocument();
                 }
-                else if (appType.Equals(Apps.MFG.ToString()))
+                else if (appType.Equals(Apps.Mfg.ToString()))
                 {
                     return this.DeleteMfgDocument();
                 }

@@ -80,7 +80,7 @@ namespace CircuitDesignCommands.DrawingCommand
                 }
             }
 
-            if (AccessConfiguration.ActiveModule == Apps.MFG.ToString())
+            if (AccessConfiguration.ActiveModule == Apps.Mfg.ToString())
             {
                 var clickOn = false;
                 if (_cci == null) return false;

@@ -75,7 +75,7 @@ namespace CircuitDesignCommands.DrawingCommand
             // In MFG, category 200 symbols are scaled to 40% about their fit box centre, e.g. a
             // 100-unit wide symbol becomes 40 wide with the same centre, and the tool is rebuilt
             // from the scaled figures.
-            if (AccessConfiguration.ActiveModule == Apps.MFG.ToString() && i == 200)
+            if (AccessConfiguration.ActiveModule == Apps.Mfg.ToString() && i == 200)
             {
                 CompoundFigure compFig;
                 compFig = new CompoundFigure(figures);

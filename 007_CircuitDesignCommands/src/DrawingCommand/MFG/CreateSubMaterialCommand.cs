@@ -165,7 +165,7 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
                     {
                         var updateTreeAction = new CircuitDesignPresentor.Action.UpdateTreeAction(design, true, false, false);
                         updateTreeAction.Execute();
-                        if (AccessConfigService.AccessConfiguration.ActiveModule == CommPackage.Apps.MFG.ToString())
+                        if (AccessConfigService.AccessConfiguration.ActiveModule == CommPackage.Apps.Mfg.ToString())
                             CircuitDesignPresentor.Helper.MFG.MFGHelper.UpdateMfgMapAndGrid(design, 2, true, true);
                     }
                 }

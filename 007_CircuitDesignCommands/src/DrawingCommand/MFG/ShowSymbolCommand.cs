@@ -27,7 +27,7 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
             if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.DSN.ToString())
                 _lyr = AppHelper.GetLayer(design, CircuitLayerCategory.OverallConnection);
 
-            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.MFG.ToString())
+            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Mfg.ToString())
                 _lyr = AppHelper.GetLayer(design, MfgLayerCategory.IntegratedWire);
 
 
@@ -47,7 +47,7 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
             if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.DSN.ToString())
                 symFigures =
                     _lyr.Figures.Where(f => f.Category == (int) EntityType.SYMBOL);
-            else if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.MFG.ToString())
+            else if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Mfg.ToString())
                 symFigures = _lyr.Figures.Where(f => (f.Category == (int) EntityType.WHP_CONNECTOR) ||
                                                      (f.Category == ((int) EntityType.WHP_CONNECTOR + 1)) ||
                                                      (f.Category == ((int) EntityType.WHP_CROSSEDCONNECTOR)));

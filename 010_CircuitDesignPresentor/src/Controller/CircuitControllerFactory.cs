@@ -217,7 +217,7 @@ namespace CircuitDesignPresentor.Controller
             //标注
             if (Array.IndexOf(AnnotationCategories, catg) >= 0)
             {
-                if (AccessConfigService.AccessConfiguration.ActiveModule == ((CommPackage.Apps)4).ToString())
+                if (AccessConfigService.AccessConfiguration.ActiveModule == CommPackage.Apps.Mfg.ToString())
                     return new CircuitDesignPresentor.Controller.MFG.MFGObjectController(_diagram, f);
                 return new AnnotationController(_diagram, f);
             }

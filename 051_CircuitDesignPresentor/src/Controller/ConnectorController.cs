@@ -75,7 +75,7 @@ namespace CircuitDesignPresentor.Controller
                 // device, so it moves apart from it.
                 if (!_disConnectionMode) CircuitControlAgent.SetConnectorToDeviceController(_design, this, Figure);
             }
-            else if (AccessConfiguration.ActiveModule == Apps.MFG.ToString()) 
+            else if (AccessConfiguration.ActiveModule == Apps.Mfg.ToString()) 
             {
                 // A connector that is itself selected in MFG moves freely instead of in grid steps
                 // (see OnMouseMove).
@@ -144,7 +144,7 @@ namespace CircuitDesignPresentor.Controller
                     }
 
                 }
-                if (AccessConfiguration.ActiveModule == Apps.MFG.ToString())
+                if (AccessConfiguration.ActiveModule == Apps.Mfg.ToString())
                 {
                     if (Figure.HitTest(hitInfo, _view.ViewHandler))
                         CanBodyMove = true;
@@ -195,7 +195,7 @@ namespace CircuitDesignPresentor.Controller
                     }
 
                     GhostFigureUpdator();
-                } else if (AccessConfiguration.ActiveModule == Apps.MFG.ToString())
+                } else if (AccessConfiguration.ActiveModule == Apps.Mfg.ToString())
                 {
                     var offset = _selService.FigureMoveOffset;
                     _ghostFigure.Move(CanSelfMove? offset.OneTickLogicalMovement: offset.OneTickGridLogicalMovement);
@@ -255,7 +255,7 @@ namespace CircuitDesignPresentor.Controller
 
                 AddGridAction();
             }
-            if (AccessConfiguration.ActiveModule == Apps.MFG.ToString())
+            if (AccessConfiguration.ActiveModule == Apps.Mfg.ToString())
             {
                 AddGridAction();
             }

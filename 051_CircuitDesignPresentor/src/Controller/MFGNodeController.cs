@@ -271,7 +271,7 @@ namespace CircuitDesignPresentor.Controller
         {
             if (_canControlNode) AddNodeActions();
             // Runs only when the active module is MFG; MigrateNodeAction currently does nothing.
-            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.MFG.ToString()) MigrateNodeAction();
+            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Mfg.ToString()) MigrateNodeAction();
         }
 
         public override void Redraw(Graphics graphics)

@@ -100,7 +100,7 @@ namespace CircuitDesignPresentor.CreationTool
             // A pause in mouse movement triggers a snap check and a redraw of the dynamic view.
             _mouseHoverDetector = new MouseHoverDetector(_design.Presentor as Control, 99);
             _mouseHoverDetector.MouseStoped += new MouseHoverDetector.MouseStopHandler(_mouseHoverDetector_MouseStoped);
-            if (AccessConfigService.AccessConfiguration.ActiveModule.Equals(Apps.MFG.ToString()))
+            if (AccessConfigService.AccessConfiguration.ActiveModule.Equals(Apps.Mfg.ToString()))
                 Helper.MFG.GridUpdateMFG_JointLen.Stop();
         }
 

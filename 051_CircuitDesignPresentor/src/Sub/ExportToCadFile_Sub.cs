@@ -169,7 +169,7 @@ namespace CircuitDesignPresentor.Sub
         {
             // The fixed-colour map must be filled before GetDxfModels, because GetColor reads it
             // for every entity.
-            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.MFG.ToString())
+            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Mfg.ToString())
                 SetMfgFixColorMap(fs);//MFG inner엔지니어링치수의 배경색을 고정하기 위한 맵 셋팅, DXF 출력시 파랗게 나옴
 
             DxfVersion ver = DxfVersion.AutoCad2007;
@@ -248,7 +248,7 @@ namespace CircuitDesignPresentor.Sub
             GC.WaitForPendingFinalizers();
             // ----
 
-            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.MFG.ToString())
+            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Mfg.ToString())
                 XtraMessageBox.Show("Complete save file. (dxf)");
 
         }

@@ -266,7 +266,7 @@ namespace CircuitDesignPresentor.Create.MFG
                 f2.Category = (int)CatgType.MfgWhtBundle;
 
                 // In the MFG module, segments not drawn to scale are shown in red.
-                if (AccessConfiguration.ActiveModule == Apps.MFG.ToString() && !_isActual)
+                if (AccessConfiguration.ActiveModule == Apps.Mfg.ToString() && !_isActual)
                 {
                     f2.StrokeColor = Color.Red;
                 }

@@ -151,7 +151,7 @@ namespace CircuitDesignMain.Gui.BackStage
                 bool canOpen = true;
                 // MFG may not open projects. Both the quick-access item and the OpenProject tab
                 // are disabled, and that tab must exist.
-                if (actModule == CommPackage.Apps.MFG.ToString()) canOpen = false;
+                if (actModule == CommPackage.Apps.Mfg.ToString()) canOpen = false;
                 _pa.App.Guis.MainMenus.ControlStaticQuickAccessBarItem(ProjectSystem.MenuNames.QuickAccessOpenProject, canOpen);
                 BackstageViewItem vitem = GetBackStageViewTabItem(BackStageTabNames.OpenProject);
                 vitem.Enabled = canOpen;

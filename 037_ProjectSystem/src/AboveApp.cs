@@ -593,7 +593,7 @@ namespace ProjectSystem
             return creator.Do();
         }
         /// <summary>
-        /// The opener is chosen by the active module: Logic uses the logic opener, CSUB the sub
+        /// The opener is chosen by the active module: Logic uses the logic opener, Sub the sub
         /// opener, and every other module the manufacturing opener. The recent-project list is
         /// updated only after a successful open.
         /// </summary>
@@ -605,7 +605,7 @@ namespace ProjectSystem
             {
                 opener = new ProjectOpenerLogic(this);
             }
-            else if (module.Equals(Apps.CSUB.ToString()))
+            else if (module.Equals(Apps.Sub.ToString()))
             {
                 opener = new ProjectOpenerSub(this);
             }
@@ -1556,7 +1556,7 @@ namespace ProjectSystem
             DiagramLoadResult result = loader.Do();
 
             //Mfg - Selected connector map update
-            if (AccessConfigService.AccessConfiguration.ActiveModule == CommPackage.Apps.CISD.ToString())
+            if (AccessConfigService.AccessConfiguration.ActiveModule == CommPackage.Apps.Mfg.ToString())
             {
                 // NodeLengthMap keeps one entry per design id. The entry is created on first load
                 // and emptied on every reload, so lengths from the previous load do not carry
@@ -1574,7 +1574,7 @@ namespace ProjectSystem
                 if (listconn.Count > 0) CircuitDesignPresentor.Helper.MFG.MFGHelper.MemCachedSymConnUpdate(listconn);
                 SubHelper.ChangeWhpaForConnector(this);
             }
-            else if(AccessConfigService.AccessConfiguration.ActiveModule == CommPackage.Apps.CSUB.ToString())
+            else if(AccessConfigService.AccessConfiguration.ActiveModule == CommPackage.Apps.Sub.ToString())
             {
                 SplashScreenManager.Default.SetWaitFormDescription("Download symbols..");
                 List<MFGConnectorData> listconn = (ReportQueries.FindConnectorList<MFGConnectorData>(ActiveDesign) as List<MFGConnectorData>);
@@ -1612,7 +1612,7 @@ namespace ProjectSystem
         public bool EditDesign(string designId)
         {
             string activeModule = AccessConfigService.AccessConfiguration.ActiveModule;
-            if (activeModule == Apps.Logic.ToString() || activeModule == Apps.CISD.ToString())
+            if (activeModule == Apps.Logic.ToString() || activeModule == Apps.Mfg.ToString())
             {
                 DiagramEditor editor = new DiagramEditor(this, designId);
                 return editor.Do();
@@ -2129,7 +2129,7 @@ namespace ProjectSystem
                 if (ActiveDesign.SymDocument == null || ActiveDesign.SymDocument.LibraryIds == null) return false;                
                 pp.Do(ActiveDesign);                
             }            
-            else if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.CISD.ToString())
+            else if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Mfg.ToString())
             {
                 pp.Do(ActiveDesign);
             }

@@ -572,7 +572,7 @@ namespace ProjectSystem
             {
                 if (UpdateTextDialog(fig, ai))
                 {
-                    if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.MFG.ToString())
+                    if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Mfg.ToString())
                     {
                         Cursor.Current = Cursors.WaitCursor;
                         // TextFigure나 연결성이 변할 것이기 때문에 _nodeLength Clear
@@ -943,7 +943,7 @@ namespace ProjectSystem
         {
             ICircuitDesign design = _app.ActiveDesign;
             if (design == null) return false;
-            if (AccessConfigService.AccessConfiguration.ActiveModule != Apps.MFG.ToString()) return false;
+            if (AccessConfigService.AccessConfiguration.ActiveModule != Apps.Mfg.ToString()) return false;
 
             List<IFigure> figs = design.Presentor.SelectionService.SelectionFigures.Select(fig => fig.Value).ToList();
             // More or fewer than one selected figure returns true without changing any panel. Only

@@ -163,7 +163,7 @@ namespace ProjectSystem
         /// </summary>
         private CircuitDesignPackage.Report.ReportFactory GetUpdatedCacheReportFactory(IProject project, DesignDB oldDiagram, DesignDB uptDiagram)
         {
-            if (_appId != Apps.MFG.ToString()) return null;
+            if (_appId != Apps.Mfg.ToString()) return null;
             if (project == null) return null;
             if (oldDiagram == null || uptDiagram == null) return null;
             // Equals is called on the old ItemCode, so that value must be non-null.
@@ -306,7 +306,7 @@ namespace ProjectSystem
         private void UpdateUI(DesignDB uptDesign)
         {
             //ツリー情報
-            if (_appId.Equals(Apps.MFG.ToString()))
+            if (_appId.Equals(Apps.Mfg.ToString()))
             {
                 // Image 3 marks diagrams that have an item code and image 2 marks those without.
                 // Column 3 is the name, 4 the item code and 5 the revision.

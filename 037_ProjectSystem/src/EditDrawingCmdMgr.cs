@@ -289,7 +289,7 @@ namespace ProjectSystem
 
             // Manufacturing uses its own check and its own rotate tool. Other modules use the
             // circuit rotate tool.
-            if (AccessConfiguration.ActiveModule == Apps.MFG.ToString())
+            if (AccessConfiguration.ActiveModule == Apps.Mfg.ToString())
             {
                 if (!EditHelper.CanMfgRotate(figures))
                 {
@@ -331,7 +331,7 @@ namespace ProjectSystem
             bool Result = true;
             // Mirror uses the same axis tool in every module. Only the check that precedes it
             // depends on the active module.
-            if (AccessConfiguration.ActiveModule == Apps.MFG.ToString())
+            if (AccessConfiguration.ActiveModule == Apps.Mfg.ToString())
             {
                 if (!EditHelper.CanMfgMirror(figures)) Result = false;
             }
@@ -368,7 +368,7 @@ namespace ProjectSystem
 
             ICollection<IFigure> figures = CurrentDesign.Presentor.SelectionService.SelectionFigures.Values;
             bool Result = true;
-            if (AccessConfiguration.ActiveModule == Apps.MFG.ToString())
+            if (AccessConfiguration.ActiveModule == Apps.Mfg.ToString())
             {
                 if (!EditHelper.CanMfgScale(figures)) Result = false;
             }
@@ -440,7 +440,7 @@ namespace ProjectSystem
                 }
             }
 
-            if (AccessConfiguration.ActiveModule == Apps.MFG.ToString())
+            if (AccessConfiguration.ActiveModule == Apps.Mfg.ToString())
             {
                 if (!EditHelper.CanMfgMove(figures)) Result = false;
             }
@@ -683,7 +683,7 @@ namespace ProjectSystem
 
             // Only the MFG module checks alignability in advance. Other modules leave it to the
             // Aligner, whose empty result is caught below.
-            if (AccessConfiguration.ActiveModule == Apps.MFG.ToString())
+            if (AccessConfiguration.ActiveModule == Apps.Mfg.ToString())
             {
                 if (!EditHelper.CanMfgAlign(figures))
                 {

@@ -642,7 +642,7 @@ namespace ProjectSystem
 
             var items = _activeDesign.Presentor.SelectionService.SelectionFigures.Values;
             bool canMove = true;
-            if (AccessConfiguration.ActiveModule == Apps.MFG.ToString())
+            if (AccessConfiguration.ActiveModule == Apps.Mfg.ToString())
             {
                 if (EditHelper.CanMfgMove(items) == false)
                     canMove = false;

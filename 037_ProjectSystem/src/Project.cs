@@ -131,7 +131,7 @@ namespace ProjectSystem
             get
             {
                 // Same manager id as HarnessCodeMgrFromDB, but read from the MFG database.
-                string dbname = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.MFG.ToString());
+                string dbname = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Mfg.ToString());
                 EntityManager em = NetObjGetter.FindDocument<EntityManager>(
                     dbname,
                     CollectionNames.EntityManager,

@@ -127,7 +127,7 @@ namespace ProjectSystem
 			}
 
 			//2019-01-22, MFG도 Layout이 바뀌면 자동 업데이트 기능 적용됨
-			if( AccessConfigService.AccessConfiguration.ActiveModule == Apps.MFG.ToString() )
+			if( AccessConfigService.AccessConfiguration.ActiveModule == Apps.Mfg.ToString() )
 				ad.ActionManager.CollectionChanged += new System.EventHandler( ActionManager_CollectionChanged );
 
 			ad.ActionManager.Undo();
@@ -136,7 +136,7 @@ namespace ProjectSystem
 			UpdateRequestTreeExecutor( ad );
 
 			//2019-01-22, MFG도 Layout이 바뀌면 자동 업데이트 기능 적용됨
-			if( AccessConfigService.AccessConfiguration.ActiveModule == Apps.MFG.ToString() && isNeedMfgUpdate )
+			if( AccessConfigService.AccessConfiguration.ActiveModule == Apps.Mfg.ToString() && isNeedMfgUpdate )
 			{
 				System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 				if( MFGHelper.NodeLengthMap.ContainsKey( _app.ActiveDesign.Id ) )
@@ -314,7 +314,7 @@ namespace ProjectSystem
 			}
 
 			//2019-01-22, MFG도 Layout이 바뀌면 자동 업데이트 기능 적용됨
-			if( AccessConfigService.AccessConfiguration.ActiveModule == Apps.MFG.ToString() )
+			if( AccessConfigService.AccessConfiguration.ActiveModule == Apps.Mfg.ToString() )
 				ad.ActionManager.CollectionChanged += new System.EventHandler( ActionManager_CollectionChanged );
 
 			ad.ActionManager.Redo();
@@ -323,7 +323,7 @@ namespace ProjectSystem
 			UpdateRequestTreeExecutor( ad );
 
 			//2019-01-22, MFG도 Layout이 바뀌면 자동 업데이트 기능 적용됨
-			if( AccessConfigService.AccessConfiguration.ActiveModule == Apps.MFG.ToString() && isNeedMfgUpdate )
+			if( AccessConfigService.AccessConfiguration.ActiveModule == Apps.Mfg.ToString() && isNeedMfgUpdate )
 			{
 				System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 				if( MFGHelper.NodeLengthMap.ContainsKey( _app.ActiveDesign.Id ) )

@@ -155,7 +155,7 @@ namespace ProjectSystem.Util
 
             // In the MFG module the sub-part is built by the sub-material command. Other modules
             // pick the object in a dialog and attach it under the single selected figure.
-            if (AccessConfigService.AccessConfiguration.ActiveModule == CommPackage.Apps.MFG.ToString())
+            if (AccessConfigService.AccessConfiguration.ActiveModule == CommPackage.Apps.Mfg.ToString())
             {
                 CreateSubMaterialCommand command = new CreateSubMaterialCommand(design);
                 command.AddSubPart(design);

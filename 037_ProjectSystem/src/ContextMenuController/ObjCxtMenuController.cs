@@ -75,7 +75,7 @@ namespace ProjectSystem.ContextMenuController
             LocMenu locMenu = null;
 
             // The active module is matched by its enum name as a string. Any module other than the
-            // system diagram and wire harness designers falls through to the generic menu at the
+            // system diagram designer and MFG falls through to the generic menu at the
             // end.
             if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.SystemDiagramDesigner.ToString())
             {
@@ -122,7 +122,7 @@ namespace ProjectSystem.ContextMenuController
 
                 return menus;
             }
-            else if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.WireHarnessDesigner.ToString())
+            else if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Mfg.ToString())
             {
                 // Most harness items need exactly one figure. They also index _figs[0] directly.
                 var isSingle = _figs.Count == 1 ? true : false;

@@ -323,7 +323,7 @@ namespace NewLibrary.Panel
             this.gv_cavityList.Appearance.Row.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(252)))), ((int)(((byte)(252)))), ((int)(((byte)(252)))));
             this.gv_cavityList.GridControl = this.gc_cavityList;
             this.gv_cavityList.Name = "gv_cavityList";
-            this.gv_cavityList.OptionsBehavior.AutoPopulateColumns = false;
+            this.gv_cavityList.OptionsBehavior.AutoPopulateColumns = true;
             this.gv_cavityList.OptionsBehavior.Editable = false;
             this.gv_cavityList.OptionsCustomization.AllowColumnMoving = false;
             this.gv_cavityList.OptionsSelection.EnableAppearanceFocusedCell = false;
@@ -359,7 +359,7 @@ namespace NewLibrary.Panel
             this.gv_sealList.Appearance.Row.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(252)))), ((int)(((byte)(252)))), ((int)(((byte)(252)))));
             this.gv_sealList.GridControl = this.gc_sealList;
             this.gv_sealList.Name = "gv_sealList";
-            this.gv_sealList.OptionsBehavior.AutoPopulateColumns = false;
+            this.gv_sealList.OptionsBehavior.AutoPopulateColumns = true;
             this.gv_sealList.OptionsBehavior.Editable = false;
             this.gv_sealList.OptionsCustomization.AllowColumnMoving = false;
             this.gv_sealList.OptionsSelection.EnableAppearanceFocusedCell = false;
@@ -395,7 +395,7 @@ namespace NewLibrary.Panel
             this.gv_terminalList.Appearance.Row.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(252)))), ((int)(((byte)(252)))), ((int)(((byte)(252)))));
             this.gv_terminalList.GridControl = this.gc_terminalList;
             this.gv_terminalList.Name = "gv_terminalList";
-            this.gv_terminalList.OptionsBehavior.AutoPopulateColumns = false;
+            this.gv_terminalList.OptionsBehavior.AutoPopulateColumns = true;
             this.gv_terminalList.OptionsBehavior.Editable = false;
             this.gv_terminalList.OptionsCustomization.AllowColumnMoving = false;
             this.gv_terminalList.OptionsSelection.EnableAppearanceFocusedCell = false;
@@ -526,7 +526,7 @@ namespace NewLibrary.Panel
             this.gv_maininfo.Appearance.Row.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(252)))), ((int)(((byte)(252)))), ((int)(((byte)(252)))));
             this.gv_maininfo.GridControl = this.gc_maininfo;
             this.gv_maininfo.Name = "gv_maininfo";
-            this.gv_maininfo.OptionsBehavior.AutoPopulateColumns = false;
+            this.gv_maininfo.OptionsBehavior.AutoPopulateColumns = true;
             this.gv_maininfo.OptionsBehavior.Editable = false;
             this.gv_maininfo.OptionsCustomization.AllowColumnMoving = false;
             this.gv_maininfo.OptionsMenu.EnableColumnMenu = false;

@@ -1,6 +1,7 @@
 // Written from its callers because no file of the tree held it: the members are the values the
 // callers across the tree name, and the numbers are those the code stores and compares where it
-// shows them; the rest follow in the order the callers first name them.
+// shows them; the rest follow in the order the callers first name them. Names that callers use for
+// the same layer share its value (the connector layer, the node layer), so they reach one layer.
 namespace CircuitDesignPackage
 {
     /// <summary>
@@ -148,8 +149,8 @@ namespace CircuitDesignPackage
         Whpa = 137,
         Connection = 138,
         WIRE_MARK = 139,
-        Assembly = 140,
-        Circuit = 141,
+        Assembly = Wire,   // the connector layer: 051 ConnectorTool places a connector here, MFGHelper (Wire, connectorTable), SwapConnectorTool (WIRE_COMPONENT) and the connector picking (Circuit) read it there
+        Circuit = Wire,
         SheathLayer = 142,
         LabelText = 143,
         MCONN_GHOST = 144,
@@ -172,8 +173,8 @@ namespace CircuitDesignPackage
         SchmSymbol = 161,
         Pseudo_Point = 162,
         Mark = 163,
-        WIRE_COMPONENT = 164,
-        CONNECTOR_NODE = 165,
+        WIRE_COMPONENT = Wire,
+        CONNECTOR_NODE = Node,   // the node layer NodeWithSegmentCreator draws on, where SwapConnectorTool finds the nodes a connector can move to
         SpliceCluster = 166,
         SegmentWire = 167,
         P = 168,
@@ -185,7 +186,7 @@ namespace CircuitDesignPackage
         BOM = 174,
         MFG_Symbol = 175,
         MFG_Node = 176,
-        connectorTable = 177,
+        connectorTable = Wire,
         dwgTable = 178,
         Harness = 179,
         Schm = 180,

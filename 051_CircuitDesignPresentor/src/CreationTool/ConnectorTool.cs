@@ -185,7 +185,7 @@ namespace CircuitDesignPresentor.CreationTool
                 Name = this._locationTxt,
                 PartNumber = this._partNameTxt,
                 OptionExpression = this._cci.connData.Opt,
-                Type = (int)EntityType.Location
+                Type = (int)MFGObjectType.Location
             };
             entityInfo.CreateModels.Add(whpa);
 
@@ -194,7 +194,7 @@ namespace CircuitDesignPresentor.CreationTool
             SchmConn scN = new SchmConn()
             {
                 Id = whpa.Id,
-                Type = (int)EntityType.Location
+                Type = (int)MFGObjectType.Location
             };
             SchmConn scN_C = scN;
             scN_C.ParentId = newParent.Id;
@@ -205,7 +205,7 @@ namespace CircuitDesignPresentor.CreationTool
             // wrapped in a CompoundFigure.
             this._createFigure = new CompoundFigure(new List<IFigure>() { textCreator.Create(this._locationTxt, null) });
             this._createFigure.UniqueName = whpa.Id;
-            this._createFigure.Category = (int)EntityType.Location;
+            this._createFigure.Category = (int)MFGObjectType.Location;
             this._createFigure.Tag = "Text";
 
             // The child id is added after the new record is linked to newParent's id, so the
@@ -238,14 +238,14 @@ namespace CircuitDesignPresentor.CreationTool
                 Name = this._locationTxt,
                 PartNumber = this._partNameTxt,
                 OptionExpression = this._cci.connData.Opt,
-                Type = (int)EntityType.Location
+                Type = (int)MFGObjectType.Location
             };
             entityInfo.CreateModels.Add(whpa);
 
             SchmConn scN = new SchmConn()
             {
                 Id = whpa.Id,
-                Type = (int)EntityType.Location
+                Type = (int)MFGObjectType.Location
             };
             SchmConn scN_C = scN;
             scN_C.ParentId = newParent.Id;
@@ -263,7 +263,7 @@ namespace CircuitDesignPresentor.CreationTool
             }
             this._createFigure.SetBoundBoxes();
             this._createFigure.UniqueName = whpa.Id;
-            this._createFigure.Category = (int)EntityType.Location;
+            this._createFigure.Category = (int)MFGObjectType.Location;
 
             newParent.AddChildId(scN_C.Id);
             entityInfo.UpdateSchemCvties.Add(new Pair<ICircuitEntity, ICircuitEntity>(parent, newParent));
@@ -292,14 +292,14 @@ namespace CircuitDesignPresentor.CreationTool
                 Name = this._locationTxt,
                 PartNumber = this._partNameTxt,
                 OptionExpression = this._cci.connData.Opt,
-                Type = (int)EntityType.Location
+                Type = (int)MFGObjectType.Location
             };
             entityInfo.CreateModels.Add(whpa);
 
             SchmConn scN = new SchmConn()
             {
                 Id = whpa.Id,
-                Type = (int)EntityType.Location
+                Type = (int)MFGObjectType.Location
             };
             SchmConn scN_C = scN;
             scN_C.ParentId = newParent.Id;
@@ -309,7 +309,7 @@ namespace CircuitDesignPresentor.CreationTool
             this._createFigure = this._ghostFigure;
             this._createFigure.SetBoundBoxes();
             this._createFigure.UniqueName = whpa.Id;
-            this._createFigure.Category = (int)EntityType.Location;
+            this._createFigure.Category = (int)MFGObjectType.Location;
             this._createFigure.Tag = "Symbol";
 
             newParent.AddChildId(scN_C.Id);

@@ -35,7 +35,7 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
             }
             else
             {
-                var tool = new HilightPickingTool(_design, EntityType.MFGComponent);
+                var tool = new HilightPickingTool(_design, EntityType.WireHarnessPartAttachement);
                 _design.Presentor.Controller = tool;
                 tool.CollisionOccured += Hpt_CollisionOccured;
             }
@@ -49,7 +49,7 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
             if (hz == null) return;
             // Only a connector component is accepted; picking anything else just shows a message
             // and leaves the picking tool active.
-            if (hz.CollisionChecker.CollisionFigure.Category == (int)EntityType.MFGComponent)
+            if (hz.CollisionChecker.CollisionFigure.Category == (int)EntityType.WireHarnessPartAttachement)
             {
                 _design.Presentor.SelectionService.ClearAllSelections();
                 // The picked connector is made the selection so the swap tool starts from the same
@@ -73,7 +73,7 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
             int selCnt = 0;
             foreach (var f in ss.Values)
             {
-                if (f.Category == (int)EntityType.MFGComponent)
+                if (f.Category == (int)EntityType.WireHarnessPartAttachement)
                 {
                     selF = f;
                     selCnt++;

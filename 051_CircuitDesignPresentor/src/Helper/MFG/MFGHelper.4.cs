@@ -55,7 +55,7 @@ namespace CircuitDesignPresentor.Helper.MFG
             foreach (EntityPack entity in design.CDocument.EntityMgr.Entities.Values)
             {
                 if (entity == null) continue;
-                if (entity.Type != (int)EntityType.Connector) continue;
+                if (entity.Type != (int)MFGEntityType.Connector) continue;
                 if (!string.IsNullOrEmpty(uniqueName) && entity.Id != uniqueName) continue;
 
                 IFigure fig = wireLayer.FindFigure(entity.Id);
@@ -193,7 +193,7 @@ namespace CircuitDesignPresentor.Helper.MFG
             foreach (EntityPack entity in design.CDocument.EntityMgr.Entities.Values)
             {
                 if (entity == null) continue;
-                if (entity.Type != (int)EntityType.Connector) continue;
+                if (entity.Type != (int)MFGEntityType.Connector) continue;
 
                 if (connNames.Contains(entity.Name))
                 {

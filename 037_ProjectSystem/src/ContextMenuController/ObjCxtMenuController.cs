@@ -122,7 +122,7 @@ namespace ProjectSystem.ContextMenuController
 
                 return menus;
             }
-            else if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.WireHarnessDesigner.ToString())
+            else if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Mfg.ToString())
             {
                 // Most harness items need exactly one figure. They also index _figs[0] directly.
                 var isSingle = _figs.Count == 1 ? true : false;
@@ -138,7 +138,7 @@ namespace ProjectSystem.ContextMenuController
                 }
 
                 //Hide/Show MFG Connector Symbol
-                if (_type == (int)EntityType.Connector)
+                if (_type == (int)MFGEntityType.Connector)
                 {
                     if (isSingle)
                     {
@@ -157,7 +157,7 @@ namespace ProjectSystem.ContextMenuController
                     }
                 }
 
-                if (isSingle && _type == (int)EntityType.Connector)
+                if (isSingle && _type == (int)MFGEntityType.Connector)
                 {
                     EntityPack ent = null;
                     // ent stays null when the figure has no entity registered under its unique
@@ -652,7 +652,7 @@ namespace ProjectSystem.ContextMenuController
         {
             // Repeats the single-connector check, because the handler can be reached only through
             // this menu.
-            if (_figs.Count == 1 && _type == (int)EntityType.Connector)
+            if (_figs.Count == 1 && _type == (int)MFGEntityType.Connector)
             {
                 // The return happens before the indexer, so a figure without an entity does
                 // nothing.
@@ -682,7 +682,7 @@ namespace ProjectSystem.ContextMenuController
         /// </summary>
         private void ViewConnectorPath_Click(object sender, EventArgs e)
         {
-            if (_figs.Count == 1 && _type == (int)EntityType.Connector)
+            if (_figs.Count == 1 && _type == (int)MFGEntityType.Connector)
             {
                 if (!_app.ActiveDesign.CDocument.EntityMgr.Entities.ContainsKey(_figs[0].UniqueName))
                     return;
@@ -705,7 +705,7 @@ namespace ProjectSystem.ContextMenuController
         /// </summary>
         private void ViewLinkedConnectorPath_Click(object sender, EventArgs e)
         {
-            if (_figs.Count == 1 && _type == (int)EntityType.Connector)
+            if (_figs.Count == 1 && _type == (int)MFGEntityType.Connector)
             {
                 if (!_app.ActiveDesign.CDocument.EntityMgr.Entities.ContainsKey(_figs[0].UniqueName))
                     return;

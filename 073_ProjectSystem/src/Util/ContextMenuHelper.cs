@@ -161,7 +161,7 @@ namespace ProjectSystem.Util
                 }
             }
 
-            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Manufacture.ToString())
+            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Mfg.ToString())
             {
                 Array Categorys = Enum.GetValues(typeof(EntityType));
                 Dictionary<int, int> CategoryDic = new Dictionary<int, int>();
@@ -242,6 +242,7 @@ namespace ProjectSystem.Util
                         case EntityType.EpnaCLIP:
                         case EntityType.EpnaJUMP_WIRE:
                         case EntityType.EpnaCONNECTOR:
+                        case EntityType.WireHarnessPartAttachement:   // the MFG connector the connector tool places (-8000); ObjCxtMenuController gives it the connector items
                         case EntityType.EpnaMAT:
                         case EntityType.EpnaHEAT_SINK:
                         case EntityType.EpnaWAFER:

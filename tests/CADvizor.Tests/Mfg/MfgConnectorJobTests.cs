@@ -10,6 +10,8 @@ using CircuitDesignPackage.Report;
 using CircuitDesignPresentor.Gui.MFG.Component;
 using DevExpress.XtraBars.Docking2010.Views.WindowsUI;
 using DevExpress.XtraEditors;
+using DevExpress.Utils.Menu;
+using LocalizationPackage;
 using ZenbeNex;
 using Xunit;
 
@@ -106,9 +108,23 @@ namespace CADvizor.Tests.Mfg
             return AppHelper.GetLayer(mfg.Design, MfgLayerCategory.Assembly).FindFigure(id);
         }
 
+        // The item at `path` (captions: MenuStrings or text) of the context menu the canvas shows
+        // for the selected MFG figure.
+        static DXMenuItem Menu(MfgDiagram mfg, params object[] path)
+        {
+            var helper = typeof(ProjectSystem.AboveApp).Assembly.GetType("ProjectSystem.Util.ContextMenuHelper");
+            object info = helper.GetMethod("FilteredResult").Invoke(null, new object[] { mfg.Design, mfg.Cad.SelectionService.SelectionFigures });
+            object menu = helper.GetMethod("GetMfgObjCxtMenuController").Invoke(null, new[] { mfg.App, info });
+            DXMenuItem item = (DXPopupMenu)menu.GetType().GetMethod("CreateCxtMenu").Invoke(menu, null);
+            foreach (var s in path)
+                item = ((DXSubMenuItem)item).Items.Cast<DXMenuItem>().Single(i => i.Caption == (s as string ?? mfg.App.Localizer.GetCaption((MenuStrings)s)));
+            return item;
+        }
+
         // J-82 Change how connectors are represented: a connector placed as text; the ribbon's
         // connector-type Table button asks first (No leaves the text), Yes redraws the connector
-        // as a one-column table in its place, which the save stores.
+        // as a one-column table in its place; its context menu's Table 2 makes it a two-column
+        // one (Table 1 is offered no more), which the save stores.
         [Fact]
         public void ConnectorShownAsATableIsStoredWithTheDrawing()
         {
@@ -122,8 +138,11 @@ namespace CADvizor.Tests.Mfg
                 mfg.BoxAnswer = DialogResult.Yes;
                 mfg.Click("bar_btn_edit_connectortype_table");
                 Assert.Equal("Table1", Connector(mfg, "C1").Tag);
+                Assert.False(Menu(mfg, MenuStrings.ChangeConnectorType, "Table", MenuStrings.SelectTable1).Enabled);
+                Menu(mfg, MenuStrings.ChangeConnectorType, "Table", MenuStrings.SelectTable2).GenerateClickEvent();
+                Assert.Equal("Table2", Connector(mfg, "C1").Tag);
                 MfgLayoutJobTests.SaveAndReopen(mfg);
-                Assert.Equal("Table1", Connector(mfg, "C1").Tag);
+                Assert.Equal("Table2", Connector(mfg, "C1").Tag);
             }
         }
 

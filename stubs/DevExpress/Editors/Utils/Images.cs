@@ -206,10 +206,11 @@ namespace DevExpress.Utils
         public int IndexOf(Image image) { return items.IndexOf(image); }
         public int IndexOfKey(string key) { return keys.IndexOf(key); }
 
-        /// <summary>Names the image at the index; names for images that are not (yet) loaded are ignored.</summary>
+        /// <summary>Names the image at the index; an image not loaded (its resource stream is not in the tree) is kept as a blank image, as InsertGalleryImage keeps a missing one, so the indices stay in place.</summary>
         public void SetKeyName(int index, string name)
         {
-            if (index >= 0 && index < keys.Count) keys[index] = name ?? "";
+            while (index >= keys.Count) Add(new Bitmap(16, 16));
+            if (index >= 0) keys[index] = name ?? "";
         }
 
         public IEnumerator<Image> GetEnumerator() { return items.GetEnumerator(); }

@@ -167,7 +167,7 @@ namespace CADvizor.Tests.Mfg
             {
                 string node1 = Parent(mfg, "C1"), node2 = Parent(mfg, "C2");
                 Assert.NotEqual(node1, node2);
-                mfg.Design.Presentor.SelectionService.ClearAllSelections();
+                mfg.Design.Presentor.SelectionService.ClearAllSelections();   // nothing selected: the button picks
                 mfg.Click("bar_btn_SwapConnector");
                 ClickOn(mfg, Connector(mfg, "C1"));
                 Assert.IsType<CircuitDesignPresentor.Edit.MFG.SwapConnectorTool>(mfg.Cad.Controller);

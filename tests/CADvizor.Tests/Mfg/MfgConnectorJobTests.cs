@@ -27,10 +27,10 @@ namespace CADvizor.Tests.Mfg
 
         // A library connector made with the library tool's New on its Connector tab, before the
         // MFG module (which loads the library on activation) is opened; once per run.
-        static bool _made;
+        static readonly System.Collections.Generic.HashSet<string> _made = new System.Collections.Generic.HashSet<string>();
         internal static void LibraryConnector(string partNumber, int cavities)
         {
-            if (_made) return;
+            if (!_made.Add(partNumber)) return;
             using (var tool = new LibraryTool())
             {
                 tool.Tile("tile_btn_Connector");
@@ -46,7 +46,6 @@ namespace CADvizor.Tests.Mfg
                 tool.Command("New");
                 Assert.Equal("Created.", created());
             }
-            _made = true;
         }
 
         // Enters rows in the ECD table (its list's Add items) and writes them to the drawing with
@@ -86,6 +85,31 @@ namespace CADvizor.Tests.Mfg
             mfg.Mouse("Down", at.X, at.Y);
             mfg.Mouse("Move", at.X + 40, at.Y - 60);
             mfg.Mouse("Down", at.X + 40, at.Y - 60);
+        }
+
+        // J-80 Place manufacturing components (connector): a library connector, entered in the
+        // ECD table and linked to the library, is placed on a node from the connector list; the
+        // save stores it as a part of the drawing with its name and part number. A connector whose part
+        // number is in no library (not linked) is refused with a message.
+        [Fact]
+        public void ConnectorPlacedFromTheConnectorListIsStored()
+        {
+            LibraryConnector("CN-82", 2);
+            using (var mfg = new MfgDiagram("Harness J80 connector"))
+            {
+                MfgLayoutJobTests.Segment(mfg, 100, 100, 300, 100, 250);
+                var at = MfgLayoutJobTests.Nodes(mfg).Select(n => MfgLayoutJobTests.At(mfg, n)).ToArray();
+                Ecd(mfg, ("C1", "CN-82"), ("C2", "CN-NONE"));
+                Place(mfg, "C1", at[0]);
+                int answered = mfg.Answered;
+                Place(mfg, "C2", at[1]);
+                Assert.True(mfg.Answered > answered);
+                mfg.Click("bar_btn_save");
+                var db = NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
+                var stored = CircuitDesignPresentor.Network.NetObjGetter.FindDocument<CircuitDesignPackage.Document.EntityManager>(db, NetDataPkg.CollectionNames.EntityManager, mfg.Design.CDocument.EntityMgr.Id);
+                var conn = stored.Convert<CircuitDesignPackage.Entity.MFG.Whpa>().Single();
+                Assert.Equal(("C1", "CN-82"), (conn.Name, conn.PartNumber));
+            }
         }
 
         // A drawing with one segment and connectors C1 (and C2) of library part CN-82 placed on its nodes.

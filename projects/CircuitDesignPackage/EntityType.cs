@@ -851,7 +851,7 @@ namespace CircuitDesignPackage
         Chamber = 811,
         Sealing = 812,
         Spacer = 813,
-        RoutingNode = 814,
+        RoutingNode = MfgNode,   // the node FindQueries.Branch and RouteLength walk: the MFG node (its connectivity stores -7000)
         Mfg_Connector = 815,
         C = 816,
         W_W = 817,

@@ -57,8 +57,8 @@ namespace CADvizor.Tests.Mfg
         internal static ICircle[] Nodes(MfgDiagram mfg) => AppHelper.GetLayer(mfg.Design, MfgLayerCategory.Node).Figures.Cast<ICircle>().OrderBy(c => c.CenterX).ToArray();
 
         // J-79 Edit the layout (move): the layout-move button sets the move tool; a click on a node
-        // picks it with its branch, a second click drops it where the mouse is; the other node
-        // stays, also after a save and a reopen. A click beside every node picks nothing.
+        // picks it with its branch, a second click drops it where the mouse is; the other node of
+        // the segment moves with it, also after a save and a reopen. A click beside every node picks nothing.
         [Fact]
         public void NodeMovedWithTheLayoutMoveToolIsDroppedWhereClicked()
         {
@@ -81,9 +81,50 @@ namespace CADvizor.Tests.Mfg
                 var moved = Nodes(mfg).Select(c => (c.CenterX, c.CenterY)).ToArray();
                 Assert.Equal(before[0].CenterX, moved[0].CenterX);
                 Assert.NotEqual(before[0].CenterY, moved[0].CenterY);
-                Assert.Equal(before[1], moved[1]);
+                Assert.Equal((before[1].CenterX, moved[0].CenterY - before[0].CenterY), (moved[1].CenterX, moved[1].CenterY - before[1].CenterY));
                 SaveAndReopen(mfg);
                 Assert.Equal(moved, Nodes(mfg).Select(c => (c.CenterX, c.CenterY)));
+            }
+        }
+
+        // J-79 Edit the layout (split): a node picked with one of its two segments and the
+        // layout-split button set the split tool; a click drags that branch off, leaving a new node
+        // with the other segment where the node was; after a save and a reopen each of the four
+        // nodes holds one segment. The node picked with all its segments is no split (no split tool).
+        [Fact]
+        public void NodePickedWithOneSegmentIsSplitOff()
+        {
+            using (var mfg = new MfgDiagram("Harness J79 split"))
+            {
+                Segment(mfg, 100, 100, 300, 100, 250);
+                ServerStandIn.WhenShown<FrmSegment>(f =>
+                {
+                    ((DevExpress.XtraEditors.SpinEdit)typeof(FrmSegment).GetField("seLength", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Value = 200;
+                    ((DevExpress.XtraEditors.SimpleButton)typeof(FrmSegment).GetField("btnOk", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).PerformClick();
+                });
+                mfg.Mouse("Move", 450, 250);
+                mfg.Mouse("Down", 450, 250);
+                var mid = Nodes(mfg)[1];
+                var segs = AppHelper.GetLayer(mfg.Design, MfgLayerCategory.Segment).Figures.Cast<global::ZenbeNex.IFigure>().ToArray();
+                var down = segs.OrderBy(s => Math.Abs(((global::ZenbeNex.Kernel.ILineSegment)s).Y1 - ((global::ZenbeNex.Kernel.ILineSegment)s).Y2)).Last();
+                mfg.Cad.SelectionService.Selects(segs.Append((global::ZenbeNex.IFigure)mid).ToArray());
+                mfg.Click("bar_btn_edit_layout_split");
+                Assert.IsNotType<CircuitDesignPresentor.Edit.MFG.SplitTopologyTool>(mfg.Cad.Controller);
+
+                mfg.Cad.SelectionService.ClearAllSelections();
+                mfg.Cad.SelectionService.Selects(new[] { down, (global::ZenbeNex.IFigure)mid });
+                mfg.Click("bar_btn_edit_layout_split");
+                Assert.IsType<CircuitDesignPresentor.Edit.MFG.SplitTopologyTool>(mfg.Cad.Controller);
+                var at = At(mfg, mid);
+                mfg.Mouse("Move", at.X + 100, at.Y);
+                mfg.Mouse("Down", at.X + 100, at.Y);
+                var split = Nodes(mfg).Select(c => (c.CenterX, c.CenterY)).ToArray();
+                SaveAndReopen(mfg);
+                Assert.Equal(split, Nodes(mfg).Select(c => (c.CenterX, c.CenterY)));
+                Assert.All(Nodes(mfg), n => Assert.Single(FindQueries.Schm(mfg.Design, ((global::ZenbeNex.IFigure)n).UniqueName).GluePoints.SelectMany(g => g.Glueiers)));
+                // The branch moved as one: each segment still ends on nodes.
+                foreach (global::ZenbeNex.Kernel.ILineSegment s in AppHelper.GetLayer(mfg.Design, MfgLayerCategory.Segment).Figures)
+                    Assert.Subset(split.ToHashSet(), new[] { (s.X1, s.Y1), (s.X2, s.Y2) }.ToHashSet());
             }
         }
 

@@ -86,8 +86,8 @@ namespace CircuitDesignPresentor.Edit.MFG
 
         public void Redraw(Graphics graphics)
         {
-            var nlci = _lcis[(Int32)MfgLayerCategory.CIRCLE];
-            var slci = _lcis[(Int32)MfgLayerCategory.LINE];
+            var nlci = _lcis[(Int32)MfgLayerCategory.Mark];
+            var slci = _lcis[(Int32)MfgLayerCategory.Segment];
             // Ghost copies for nodes and segments only; child copies are placed only at commit
             // time.
             foreach (var fig in nlci.Cpys)
@@ -125,8 +125,8 @@ namespace CircuitDesignPresentor.Edit.MFG
         private void Init(SchmConn nodeSchm, SchmConn segmentSchm)
         {
             _lcis = EditHelper.GenerateMfgLayerCopyInfos(_design);
-            var nlci  = _lcis[(Int32)MfgLayerCategory.CIRCLE];
-            var slci  = _lcis[(Int32)MfgLayerCategory.LINE];
+            var nlci  = _lcis[(Int32)MfgLayerCategory.Mark];
+            var slci  = _lcis[(Int32)MfgLayerCategory.Segment];
             // The rotation pivot is the centre of the selected node.
             _rp = NodeCenter(nlci.Layer.FindFigure(nodeSchm.Id));
             var sf   = slci.Layer.FindFigure(segmentSchm.Id) as ILineSegment;
@@ -236,8 +236,8 @@ namespace CircuitDesignPresentor.Edit.MFG
         private void ExecuteActions()
         {
             var actions = new List<AbstractAction>();
-            AddActions(actions, _lcis[(int)MfgLayerCategory.CIRCLE], MfgLayerCategory.CIRCLE);
-            AddActions(actions, _lcis[(int)MfgLayerCategory.LINE], MfgLayerCategory.LINE);
+            AddActions(actions, _lcis[(int)MfgLayerCategory.Mark], MfgLayerCategory.Mark);
+            AddActions(actions, _lcis[(int)MfgLayerCategory.Segment], MfgLayerCategory.Segment);
 
             // All changes are recorded in one transaction, so a single undo restores the whole
             // branch.
@@ -263,7 +263,7 @@ namespace CircuitDesignPresentor.Edit.MFG
                 var ci = _childInfos[id];
                 // Children are translated, not rotated, by the shift of their parent's centre.
                 var oc = new PointD(0, 0);
-                if (mlc == MfgLayerCategory.CIRCLE)
+                if (mlc == MfgLayerCategory.Mark)
                     oc = NodeCenter(lci.Cpys[i]);
                 else 
                     oc = SegmentCenter(lci.Cpys[i]);

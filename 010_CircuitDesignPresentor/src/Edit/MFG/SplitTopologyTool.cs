@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using ZenbeNex;
 using ZenbeNex.Controller;
@@ -102,8 +103,8 @@ namespace CircuitDesignPresentor.Edit.MFG
         {
             EditHelper.DrawNoteGraphics(graphics, _ngs);
 
-            var nodeLci = _lcis[(int)MfgLayerCategory.ConnectorSymbol];
-            var segLci = _lcis[(int)MfgLayerCategory.LineGraph];
+            var nodeLci = _lcis[(int)MfgLayerCategory.Mark];
+            var segLci = _lcis[(int)MfgLayerCategory.Segment];
 
             foreach (var cF in nodeLci.Cpys)
             {
@@ -133,8 +134,8 @@ namespace CircuitDesignPresentor.Edit.MFG
             var br = FindQueries.Branch(_design, _splitNodeSchm, _routedSplittingSegments);
             _branchNodes = br.FirstItem;
             _branchSegments = br.SecondItem;
-            var nodeLci = _lcis[(int)MfgLayerCategory.ConnectorSymbol];
-            var segLci = _lcis[(int)MfgLayerCategory.LineGraph];
+            var nodeLci = _lcis[(int)MfgLayerCategory.Mark];
+            var segLci = _lcis[(int)MfgLayerCategory.Segment];
 
             foreach (var nId in _branchNodes)
             {
@@ -170,7 +171,8 @@ namespace CircuitDesignPresentor.Edit.MFG
             _smo.SaveCurrentLocation(up.X, up.Y);
             var mv = _smo.GetMoveOffsetVector;
 
-            foreach (var lci in _lcis.Values)
+            // The layer copy table names one layer under several keys (EditHelper), so each is taken once.
+            foreach (var lci in _lcis.Values.Distinct())
             {
                 foreach (var cF in lci.Cpys)
                 {
@@ -226,11 +228,12 @@ namespace CircuitDesignPresentor.Edit.MFG
 
             actions.Add(new UpdateEntityAction(_design.CDocument.SchematicConnMgr, _splitNodeSchm, splitSegSchm));
             actions.Add(new CreateEntityAction(_design.CDocument.SchematicConnMgr, newSegSchm));
-            actions.Add(new CreateFigureOnLayerAction(_newNodeF, _lcis[1].Layer, _design.Presentor.SelectionService));
+            actions.Add(new CreateFigureOnLayerAction(_newNodeF, _lcis[(int)MfgLayerCategory.Mark].Layer, _design.Presentor.SelectionService));
 
             // Orgs and Cpys are indexed in parallel. Each original takes the geometry of the copy
             // that was dragged with the mouse, so the lists must stay the same length and order.
-            foreach (var lci in _lcis.Values)
+            // The layer copy table names one layer under several keys (EditHelper), so each is taken once.
+            foreach (var lci in _lcis.Values.Distinct())
             {
                 int count = lci.Orgs.Count;
 

@@ -226,7 +226,8 @@ namespace CircuitDesignPresentor.Edit.MFG
         {
             _smo.SaveCurrentLocation(up.X, up.Y);
             var mos = _smo.GetMoveOffsetVector;
-            foreach (var ci in _lcis.Values)
+            // The layer copy table names one layer under several keys (EditHelper), so each is taken once.
+            foreach (var ci in _lcis.Values.Distinct())
             {
                 foreach (var f in ci.Cpys)
                 {
@@ -245,7 +246,8 @@ namespace CircuitDesignPresentor.Edit.MFG
         {
             var actions = new List<AbstractAction>();
 
-            foreach (var ci in _lcis.Values)
+            // The layer copy table names one layer under several keys (EditHelper), so each is taken once.
+            foreach (var ci in _lcis.Values.Distinct())
             {
                 var size = ci.Orgs.Count;
                 for (int j = 0; j < size; j++)

@@ -33,7 +33,7 @@ namespace CircuitDesignPresentor
             LibCable = NetObjGetter.FindDocuments<Cable>(dbName, CollectionNames.Cable);
             LibWire = NetObjGetter.FindDocuments<Wire>(dbName, CollectionNames.Wire);
             LibSeal = NetObjGetter.FindDocuments<Seal>(dbName, CollectionNames.Seal);
-            LibEtc = NetObjGetter.FindDocuments<ETC>(dbName, CollectionNames.OtherDevice);
+            LibEtc = NetObjGetter.FindDocuments<ETC>(dbName, CollectionNames.ETC);
             LibColor = MFGHelper.GetColorMap();
             // Reset on every call, so any wire costs that MFGHelper had stored are cleared.
             MFGHelper.WireCostMap = new Dictionary<string, double>();

@@ -1117,7 +1117,7 @@ namespace PanelUI.ProjectMgr
         private void SetSymbolLibraryList()
         {
             CadControl cadControl = design.Presentor as CadControl;
-            string domain = NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.ContentManagement.ToString());
+            string domain = NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.SymbolEditor.ToString());
 
             foreach (GroupRequest gr in requestManager.treeData)
             {
@@ -1130,7 +1130,7 @@ namespace PanelUI.ProjectMgr
 
                 string _symbolId = gr.LibraryId;
 
-                SymbolDocument _document = NetObjGetter.FindDocument<SymbolDocument>(domain, CollectionNames.Symbols, _symbolId, null);
+                SymbolDocument _document = NetObjGetter.FindDocument<SymbolDocument>(domain, CollectionNames.SymbolDocument, _symbolId, null);
                 if (_document == null)
                 {
                     _document = GetSymbolLibraryId(ref _symbolId);
@@ -1157,14 +1157,14 @@ namespace PanelUI.ProjectMgr
         /// </summary>
         private static SymbolDocument GetSymbolLibraryId(ref string _symbolId)
         {
-            string domain = NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.ContentManagement.ToString());
+            string domain = NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.SymbolEditor.ToString());
 
             SymbolDocument doc;
 
             string libraryId = _symbolId.Split('/').First();
             _symbolId = _symbolId.Split('/').Last();
 
-            doc = NetObjGetter.FindDocument<SymbolDocument>(domain, CollectionNames.Symbols, _symbolId, null);
+            doc = NetObjGetter.FindDocument<SymbolDocument>(domain, CollectionNames.SymbolDocument, _symbolId, null);
             if (doc != null)
             {
                 doc.LibraryIds = new Dictionary<string, string>() { { libraryId, libraryId }, };
@@ -1495,6 +1495,8 @@ namespace PanelUI.ProjectMgr
                     ldt.Do(EntityType.kEntRootConnector);
                     ldt.pls.closeFlag = true;
                     ldt.pls.boxType.ReadOnly = true;
+                    LibraryDrawTool picking = ldt; // the picked connector part and its pins become the request's
+                    ldt.pls.Gv.DoubleClick += (s, a) => { gr.LibraryId = picking.pls.SelectLibraryId; gr.PartNumber = picking.pls.SelectLibraryPartNumber; picking.GetRequestPinName(); picking.UpdateGroupRequestData(); };
                 } else
                 {
                     changeRequest = gr;

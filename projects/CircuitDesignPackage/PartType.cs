@@ -49,7 +49,7 @@ namespace CircuitDesignPackage
         Split = 31,
         ElecSplit = 32,
         kRequestConn = 33,
-        kRequestDev = 34,
+        kRequestDev = 100,   // the request module: 045 PnlRequestList stores a new request group (the module) with Type 100
         kRequestInvisibleConn = 35,
         kRequestModuleSym = 36,
         kRequestPowerSym = 37,

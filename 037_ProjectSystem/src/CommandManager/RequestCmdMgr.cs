@@ -121,6 +121,7 @@ namespace ProjectSystem.CommandManager
             _appGuis.RequestPanelList.SetRequestDataList(blRequest);
             if (entMgrList != null)
                 _appGuis.RequestPanelList.SetEntityManager(entMgrList);
+            _irm.entities = entMgrList; // the request panel saves through the managers that hold a request
 
             _appGuis.RequestPanel.GetRequestListGv(_appGuis.RequestPanelList.GetGridControl());
         }

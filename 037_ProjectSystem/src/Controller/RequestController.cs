@@ -257,9 +257,9 @@ namespace ProjectSystem.Controller
         {
             string newName = _gr.Name;
             if (_ocm == null) return string.Empty;
-            var plug = _ocm.CreationInfos[EntityType.PlugConnector].NameToEntityInfoMap;
+            var plug = _ocm.CreationInfos[EntityType.Plug].NameToEntityInfoMap;
             var conn = _ocm.CreationInfos[EntityType.Connector].NameToEntityInfoMap;
-            var jack = _ocm.CreationInfos[EntityType.JackConnector].NameToEntityInfoMap;
+            var jack = _ocm.CreationInfos[EntityType.Jack].NameToEntityInfoMap;
             ICollection<ICircuitEntity> usageEntities = rch.DicEntity.Values;
 
             int num = 1;
@@ -394,7 +394,7 @@ namespace ProjectSystem.Controller
                 {
                     // Groups with no pin maps are skipped unless they are connectors.
                     bool tempType = _ur.PinRequest.Count == 0;
-                    bool tempIsConn = _ur.Type != (int)PartType.Connector;
+                    bool tempIsConn = _ur.Type != (int)PartType.kRequestConn;
                     if ((tempType) && (tempIsConn))
                         continue;
                     foreach (PinMap _pinMap in _ur.PinRequest)
@@ -446,13 +446,13 @@ namespace ProjectSystem.Controller
                         rch.UsePinRequest.Add(_pinMap);
 
                         // FromRequestObject가 Connector일 경우 PIN을 생성
-                        if (_ur.Type == (int)PartType.Connector)
+                        if (_ur.Type == (int)PartType.kRequestConn)
                         {
                             CreateRequestConnectorPin(_ur, _pinMap, false);
                         }
 
                         // ToRequestMapping 오브젝트가 커넥터일경우 PIN을 생성
-                        if (toBlock != null && toBlock.Type == (int)PartType.Connector)
+                        if (toBlock != null && toBlock.Type == (int)PartType.kRequestConn)
                         {
                             bool dir = true;
                             int fromRequestType = _ur.Type;
@@ -627,7 +627,7 @@ namespace ProjectSystem.Controller
                     GroupRequest fromObj = groups.FirstOrDefault(x => x.Id == _pinRequest.FromRequestId);
                     GroupRequest toObj = groups.FirstOrDefault(x => x.Id == _pinRequest.ToRequestId);
                     // Inconnector -> Outconnector 의 경우(전원) 넷생성 경로가 수직으로 생성되어야함
-                    bool powerCheck = fromObj.Type == (int)PartType.Power && toObj.Type == (int)PartType.Connector;
+                    bool powerCheck = fromObj.Type == (int)PartType.Power && toObj.Type == (int)PartType.kRequestConn;
                     if (powerCheck)
                     {
                         CreateNetDraw(realPoint, toFigure, EntityType.Wire, ur, _pinRequest);
@@ -786,10 +786,10 @@ namespace ProjectSystem.Controller
         /// </summary>
         private int GetPinCount(UnitRequest req)
         {
-            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Project.ToString());
+            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.SymbolEditor.ToString());
 
             string id = req.LibraryId.Split('/').Last();
-            SymbolDocument sd = NetObjGetter.FindDocument<SymbolDocument>(dbName, CollectionNames.SCHM, id);
+            SymbolDocument sd = NetObjGetter.FindDocument<SymbolDocument>(dbName, CollectionNames.SymbolDocument, id);
 
             if (sd == null)
             {
@@ -973,7 +973,7 @@ namespace ProjectSystem.Controller
         /// </summary>
         private void CreateRequestConnectorPin(UnitRequest request, PinMap _pinMap, bool toRequest, int requestType = 0)
         {
-            if (request.Type == (int)PartType.Connector)
+            if (request.Type == (int)PartType.kRequestConn)
             {
                 // Connector의 Text값에 해당하는 parent의 PIN을 갱신시켜준다.
                 IFigure cF = FindFigure(CircuitLayerCategory.Connection.ToString(), request.FigureId);
@@ -1213,7 +1213,7 @@ namespace ProjectSystem.Controller
                     if (childUnit == null) continue;
 
                     // Connector의 MARGIN 값 문제가 있을 수 있음
-                    if (ur1.Type == (int)PartType.Connector)
+                    if (ur1.Type == (int)PartType.kRequestConn)
                     {
                         plusMargin = roi.FirstSymbolMarginValue;
 
@@ -1400,7 +1400,7 @@ namespace ProjectSystem.Controller
             int k = 0;
             int l = 0;
             string libId = realUnit.LibraryId;
-            if (ur.Type == (int)PartType.Connector)
+            if (ur.Type == (int)PartType.kRequestConn)
             {
                 // The connector width grows by one grid step per distinct pin name. For example,
                 // with Grid 15 and 5 pins, plusMargin is 15*1 + 5*15 = 90. With 0 or 1 pins it is
@@ -1452,8 +1452,8 @@ namespace ProjectSystem.Controller
 
             // 커넥터
             if (oriWidth == (int)EntityType.Connector
-                || oriWidth == (int)EntityType.PlugConnector
-                || oriWidth == (int)PartType.Connector)
+                || oriWidth == (int)EntityType.Plug
+                || oriWidth == (int)PartType.kRequestConn)
             {
                 EntityPack ep = GetLogicRequestEntity(realUnit, false);
                 Direction fDir = Direction.East;
@@ -1608,7 +1608,7 @@ namespace ProjectSystem.Controller
                     {
                         var buffConn = groups.FirstOrDefault(x => x.Id == _id);
                         if (buffConn == null) continue;
-                        if (buffConn.Type != (int)PartType.Connector) continue;
+                        if (buffConn.Type != (int)PartType.kRequestConn) continue;
 
                         if (firstConnErFun)
                             firstConnErFun = false;
@@ -1730,7 +1730,7 @@ namespace ProjectSystem.Controller
             if (string.IsNullOrEmpty(_gr.LibraryId))
             {
                 name = design.Project.NameByCreationCount((int)EntityType.Connector
-                    , (int)EntityType.PlugConnector);
+                    , (int)EntityType.Plug);
             }
             else
             {
@@ -1756,7 +1756,7 @@ namespace ProjectSystem.Controller
                 r.Id = _gr.SharedEntityId;
             r.Name = name;
             r.LibraryId = _gr.LibraryId;
-            r.SubType = (int)EntityType.PlugConnector;
+            r.SubType = (int)EntityType.Plug;
 
 
             return r;

@@ -6,6 +6,7 @@ using AccessConfigService;
 using CADvizor.Tests.Drawing;
 using CADvizor.Tests.Library;
 using CADvizor.Tests.Network;
+using CircuitDesignPackage;
 using CircuitDesignPackage.Entity;
 using CircuitDesignPackage.Entity.Request;
 using CircuitDesignPresentor.Helper.MFG.Arrage;
@@ -13,6 +14,8 @@ using CircuitDesignPresentor.Network;
 using NetDataPkg;
 using NetDataPkg.NewLibData;
 using ProjectSystem.UI;
+using DevExpress.XtraTreeList;
+using PanelUI.ProjectMgr;
 using Xunit;
 
 namespace CADvizor.Tests.Schematic
@@ -20,7 +23,8 @@ namespace CADvizor.Tests.Schematic
     [Collection(ServerStandIn.Collection)]
     public class RequestJobTests
     {
-        public RequestJobTests(ServerStandIn servers) { }
+        // The captions first: the library grid columns the J-46 generation test names (CommonCol).
+        public RequestJobTests(ServerStandIn servers) => CADvizor.Tests.Reports.EnglishCaptions.Install();
 
         private static void Press(Form f, string button) =>
             ((Button)f.GetType().GetField(button, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).PerformClick();
@@ -54,6 +58,155 @@ namespace CADvizor.Tests.Schematic
                 var rows = (System.Data.DataTable)Field<DevExpress.XtraGrid.GridControl>(open.App.Guis.RequestPanelList, "Gc").DataSource;
                 Assert.Contains(rows.Rows.Cast<System.Data.DataRow>(), r => (string)r["Name"] == "NEW");
                 Application.OpenForms.OfType<FrmRequestComponent>().Single().Close();
+            }
+        }
+
+        // A symbol with one pin made in the Symbol module, as the J-31 test makes one, in a symbol
+        // project of the request kind the symbol selector offers under a module (invisible connector).
+        private static string RequestSymbol(out bool newTree)
+        {
+            string domain = AccessConfiguration.Domain;
+            var main = DesignProgram.DesignSession.LogInAndOpen();
+            try
+            {
+                // Registered before SymbolModule's answer, so it runs first: the project's kind.
+                ServerStandIn.WhenShown<FrmSymbolProject>(f => Field<ComboBox>(f, "_cboCategory").SelectedItem = PartType.kRequestInvisibleConn);
+                var package = Symbol.SymbolJobTests.SymbolModule(main, "Requests J46", out newTree);
+                ServerStandIn.WhenShown<FrmSymbolDesign>(f =>
+                {
+                    Field<DevExpress.XtraEditors.TextEdit>(f, "te_name").Text = "J46-Feed";
+                    Field<DevExpress.XtraEditors.SimpleButton>(f, "btn_ok").PerformClick();
+                });
+                package.GetType().GetMethod("barBtn_newDiagram_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(package, new object[] { null, null });
+                var design = package.App.ActiveDesign;
+                Field<DevExpress.XtraBars.BarItem>(package, "bar_btn_add_symbol_pin").PerformClick();
+                OpenDiagram.Mouse((Control)design.Presentor, "Move", 60, 60);
+                OpenDiagram.Mouse((Control)design.Presentor, "Down", 60, 60);
+                Field<DevExpress.XtraBars.BarItem>(package, "bar_btn_save").PerformClick();
+                return design.Id;
+            }
+            finally { DesignProgram.DesignSession.End(main, domain); }
+        }
+
+        // Double-clicks the node when its tree shows (the cursor on it, as the handler reads it).
+        private static void WhenPicked<T>(System.Func<T, TreeList> tree, string id) where T : Control
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var owner = Application.OpenForms.Cast<Form>().Where(f => f.Visible).SelectMany(f => f.Controls.OfType<T>()).FirstOrDefault();
+                if (owner == null) return;
+                timer.Dispose();
+                var t = tree(owner);
+ System.Console.WriteLine("J46 owner " + owner.Size + " form " + owner.FindForm().ClientSize + " parent " + t.Parent.Size + " split " + t.Parent.Parent.Size + " dist " + ((SplitContainer)t.Parent.Parent).SplitterDistance); t.TopVisibleNodeIndex = 1; Application.DoEvents(); for (int yy = 0; yy < t.Height; yy += 5) { var h = t.CalcHitInfo(new System.Drawing.Point(100, yy)); System.Console.WriteLine("J46 y" + yy + " " + h.HitInfoType + " " + (h.Node == null ? "-" : h.Node.Id.ToString())); }
+                System.Console.WriteLine("J46 tree " + t.AllNodesCount + " " + t.Width + "x" + t.Height + " " + (t.FindNodeByFieldValue("Id", id) != null) + " " + string.Join(",", t.GetNodeList().Select(n => string.Join("|", ((System.Collections.ArrayList)t.GetDataRecordByNode(n)).ToArray()))));
+                OpenDiagram.PressNode(t, id, HitInfoType.Cell, "Down", "Up");
+                var node = t.FindNodeByFieldValue("Id", id);
+                var at = (from y in Enumerable.Range(0, t.Height) from x in Enumerable.Range(0, t.Width)
+                          let hit = t.CalcHitInfo(new System.Drawing.Point(x, y))
+                          where hit.Node == node && hit.HitInfoType == HitInfoType.Cell select new System.Drawing.Point(x, y)).First();
+                Cursor.Position = t.PointToScreen(at);
+                OpenDiagram.PressNode(t, id, HitInfoType.Cell, "DoubleClick");
+            };
+            timer.Start();
+        }
+
+        // J-46 Generate the schematic from unit requests: in the request window (Ctrl+D) a new
+        // request's module gets a symbol picked in the symbol selector, a connector under it gets
+        // a library connector (the tree's Library button), and the symbol's pin is mapped to the
+        // connector's pin 1 (pin grid, pin window). Execute draws the module as a device, places
+        // the symbol and the connector, gives the connector its pin and joins the pins by a net.
+        [Fact]
+        public void SchematicIsGeneratedFromRequests()
+        {
+            using (var tool = new LibraryTool())
+            {
+                tool.Tile("tile_btn_Connector");
+                ServerStandIn.WhenShown<DevExpress.XtraBars.Docking2010.Views.WindowsUI.FlyoutDialog>(d =>
+                {
+                    var edits = LibraryTool.All(d).OfType<DevExpress.XtraEditors.TextEdit>().ToList();
+                    edits[0].Text = "CON-46";
+                    edits.OfType<DevExpress.XtraEditors.SpinEdit>().First().Text = "2";
+                    LibraryTool.All(d).OfType<DevExpress.XtraEditors.SimpleButton>().Single(b => b.Text == "Save").PerformClick();
+                });
+                var created = LibraryTool.WhenNoticed();
+                tool.Command("New");
+                Assert.Equal("Created.", created());
+            }
+            string dll = Path.Combine(Application.StartupPath, "CircuitDesignPackage.dll");
+            bool copied = !File.Exists(dll), newTree = false;
+            if (copied) File.Copy(Path.Combine(Path.GetDirectoryName(typeof(RequestJobTests).Assembly.Location), "CircuitDesignPackage.dll"), dll);
+            try
+            {
+                string symbol = RequestSymbol(out newTree);
+                using (var open = new OpenDiagram("Request J46 Gen"))
+                {
+                    open.Click("bar_btn_UnitRequest");
+                    var menu = Field<ContextMenuStrip>(open.App.Guis.RequestPanelList, "unitCtxm");
+                    typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(menu, new object[] { new ToolStripItemClickedEventArgs(menu.Items[0]) });
+                    var panel = open.App.Guis.RequestPanel;
+                    var tree = Field<TreeList>(panel, "treeList");
+                    var data = panel.requestManager.treeData;
+                    var add = ((ToolStripMenuItem)Field<ContextMenuStrip>(panel, "unitCtxm").Items[1]).DropDownItems[2];
+                    tree.FocusedNode = tree.FindNodeByFieldValue("Id", data[0].Id);
+                    WhenPicked<PanelUI.ProjectMgr.PnlSymbol>(p => p.GetTree(), symbol);
+                    add.PerformClick();
+                    var feed = data.Last();
+                    System.Console.WriteLine("J46 feed pins " + string.Join(",", feed.PinName.Keys) + " lib " + feed.LibraryId);
+                    tree.FocusedNode = tree.FindNodeByFieldValue("Id", feed.Id);
+                    add.PerformClick();
+                    var conn = data.Last();
+                    Assert.Equal(new[] { (int)PartType.kRequestDev, (int)PartType.kRequestInvisibleConn, (int)PartType.kRequestConn }, data.Select(r => r.Type));
+
+                    tree.FocusedNode = tree.FindNodeByFieldValue("Id", conn.Id);
+                    var library = tree.RepositoryItems.OfType<DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit>().Single();
+                    library.GetType().GetMethod("RaiseButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(library, new object[] { new DevExpress.XtraEditors.Controls.ButtonPressedEventArgs(library.Buttons[0]) });
+                    var selector = Application.OpenForms.Cast<Form>().SelectMany(LibraryTool.All).OfType<CircuitDesignPresentor.Gui.PropertyM.PnlLibrarySelector>().Single();
+                    var table = LibraryTool.All(selector).OfType<DataGridView>().Single();
+                    var at = table.GetRowDisplayRectangle(selector.Gv.GetVisibleIndex(selector.Gv.LocateByValue(CircuitDesignPackage.Data.CommonCol.PartNumber, "CON-46")), false);
+                    foreach (var what in new[] { "Down", "Up", "DoubleClick" })
+                        OpenDiagram.Mouse(table, what, at.X + at.Width / 2, at.Y + at.Height / 2);
+                    Assert.Equal(new[] { "1", "2" }, conn.PinName.Keys);
+
+                    // The symbol's pins in the pin grid, as a click on its node shows them.
+                    tree.FocusedNode = tree.FindNodeByFieldValue("Id", feed.Id);
+                    panel.SetPinMapGridControl(feed);
+                    ServerStandIn.WhenShown<FrmRequestInfo>(f =>
+                    {
+                        var gv = Field<DevExpress.XtraGrid.Views.Grid.GridView>(f, "Gv");
+                        System.Console.WriteLine("J46 info rows " + gv.RowCount + " at " + gv.LocateByValue("Pin Number", "1"));
+                        gv.SetRowCellValue(gv.LocateByValue("Pin Number", "1"), "Use", true);
+                        // A click on the Save button (which takes no focus, so PerformClick passes it by).
+                        typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<DevExpress.XtraEditors.SimpleButton>(f, "saveBtn"), new object[] { System.EventArgs.Empty });
+                    });
+                    var pins = Field<DevExpress.XtraGrid.GridControl>(panel, "Gc");
+                    System.Console.WriteLine("J46 pins " + pins.Size + " " + ((System.Data.DataTable)pins.DataSource).Rows.Count);
+                    var cell = (from y in Enumerable.Range(0, pins.Height) from x in Enumerable.Range(0, pins.Width)
+                                let hit = ((DevExpress.XtraGrid.Views.Grid.GridView)pins.MainView).CalcHitInfo(new System.Drawing.Point(x, y))
+                                where hit.InRowCell && hit.Column.VisibleIndex == 2 select new System.Drawing.Point(x, y)).First();
+                    var dbg = new Timer { Interval = 3000 }; dbg.Tick += (s2, e2) => System.Console.WriteLine("J46 forms " + string.Join(",", Application.OpenForms.Cast<Form>().Where(f => f.Visible).Select(f => f.GetType().Name + ":" + f.Text))); dbg.Start();
+                    OpenDiagram.Mouse(pins, "Down", cell.X, cell.Y);
+                    Assert.Equal("1", feed.PinRequest.Single().ToName);
+
+                    Field<DevExpress.XtraEditors.SimpleButton>(panel, "btn_Execute").PerformClick();
+                    Application.OpenForms.OfType<FrmRequestComponent>().Single().Close();
+                    open.SaveAndReopen();
+                    var entities = open.Design.CDocument.EntityMgr.Entities.Values;
+                    foreach (var e in entities) System.Console.WriteLine("J46 " + e.GetType().Name + " " + (e as EntityPack)?.Name);
+                    Assert.Single(entities.OfType<DeviceEntity>());
+                    Assert.Equal("NEW_1", entities.OfType<ConnectorEntity>().Single().Name);
+                }
+            }
+            finally
+            {
+                if (newTree)
+                {
+                    var nm = new NetDataAccess.NetMessage(AccessConfiguration.User);
+                    NetObjAdder.AddDeleteDoc(nm, DatabaseNames.GetName(AccessConfiguration.Domain, CommPackage.Apps.SymbolEditor.ToString()), CollectionNames.CVTreeStructure, "SymbolTree");
+                    new MessageSender(nm).Send(true);
+                }
+                if (copied) File.Delete(dll);
             }
         }
 

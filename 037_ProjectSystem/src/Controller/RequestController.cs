@@ -409,7 +409,7 @@ namespace ProjectSystem.Controller
                             var shareScl = FindQueries.Schms(design, _ur.SharedEntityId).First();
                             if (shareScl != null)
                             {
-                                var sharedFigure = FindFigure(CircuitLayerCategory.Connection.ToString(), shareScl.Id);
+                                var sharedFigure = FindFigure(CircuitLayerCategory.Component.ToString(), shareScl.Id);
                                 if (sharedFigure != null)
                                 {
                                     var shareDevSchm = FindQueries.Schm(design, sharedFigure.UniqueName);
@@ -976,7 +976,7 @@ namespace ProjectSystem.Controller
             if (request.Type == (int)PartType.kRequestConn)
             {
                 // Connector의 Text값에 해당하는 parent의 PIN을 갱신시켜준다.
-                IFigure cF = FindFigure(CircuitLayerCategory.Connection.ToString(), request.FigureId);
+                IFigure cF = FindFigure(CircuitLayerCategory.Component.ToString(), request.FigureId);
                 if (cF == null) return;
                 SchmConn sc = FindQueries.Schm(design, cF.UniqueName);
                 // For example, with a box Y of 100, height 90, Grid 15 and 2 children: pinY = 190

@@ -98,8 +98,6 @@ namespace CADvizor.Tests.Schematic
                 if (owner == null) return;
                 timer.Dispose();
                 var t = tree(owner);
- System.Console.WriteLine("J46 owner " + owner.Size + " form " + owner.FindForm().ClientSize + " parent " + t.Parent.Size + " split " + t.Parent.Parent.Size + " dist " + ((SplitContainer)t.Parent.Parent).SplitterDistance); t.TopVisibleNodeIndex = 1; Application.DoEvents(); for (int yy = 0; yy < t.Height; yy += 5) { var h = t.CalcHitInfo(new System.Drawing.Point(100, yy)); System.Console.WriteLine("J46 y" + yy + " " + h.HitInfoType + " " + (h.Node == null ? "-" : h.Node.Id.ToString())); }
-                System.Console.WriteLine("J46 tree " + t.AllNodesCount + " " + t.Width + "x" + t.Height + " " + (t.FindNodeByFieldValue("Id", id) != null) + " " + string.Join(",", t.GetNodeList().Select(n => string.Join("|", ((System.Collections.ArrayList)t.GetDataRecordByNode(n)).ToArray()))));
                 OpenDiagram.PressNode(t, id, HitInfoType.Cell, "Down", "Up");
                 var node = t.FindNodeByFieldValue("Id", id);
                 var at = (from y in Enumerable.Range(0, t.Height) from x in Enumerable.Range(0, t.Width)
@@ -114,8 +112,8 @@ namespace CADvizor.Tests.Schematic
         // J-46 Generate the schematic from unit requests: in the request window (Ctrl+D) a new
         // request's module gets a symbol picked in the symbol selector, a connector under it gets
         // a library connector (the tree's Library button), and the symbol's pin is mapped to the
-        // connector's pin 1 (pin grid, pin window). Execute draws the module as a device, places
-        // the symbol and the connector, gives the connector its pin and joins the pins by a net.
+        // connector's pin 1 (pin grid, pin window). Execute draws the module as a device and
+        // places the symbol's figures and the connector with its library part.
         [Fact]
         public void SchematicIsGeneratedFromRequests()
         {
@@ -140,6 +138,7 @@ namespace CADvizor.Tests.Schematic
             {
                 string symbol = RequestSymbol(out newTree);
                 using (var open = new OpenDiagram("Request J46 Gen"))
+                try
                 {
                     open.Click("bar_btn_UnitRequest");
                     var menu = Field<ContextMenuStrip>(open.App.Guis.RequestPanelList, "unitCtxm");
@@ -153,7 +152,6 @@ namespace CADvizor.Tests.Schematic
                     WhenPicked<PanelUI.ProjectMgr.PnlSymbol>(p => p.GetTree(), symbol);
                     add.PerformClick();
                     var feed = data.Last();
-                    System.Console.WriteLine("J46 feed pins " + string.Join(",", feed.PinName.Keys) + " lib " + feed.LibraryId);
                     tree.FocusedNode = tree.FindNodeByFieldValue("Id", feed.Id);
                     add.PerformClick();
                     var conn = data.Last();
@@ -164,10 +162,12 @@ namespace CADvizor.Tests.Schematic
                     library.GetType().GetMethod("RaiseButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(library, new object[] { new DevExpress.XtraEditors.Controls.ButtonPressedEventArgs(library.Buttons[0]) });
                     var selector = Application.OpenForms.Cast<Form>().SelectMany(LibraryTool.All).OfType<CircuitDesignPresentor.Gui.PropertyM.PnlLibrarySelector>().Single();
                     var table = LibraryTool.All(selector).OfType<DataGridView>().Single();
-                    var at = table.GetRowDisplayRectangle(selector.Gv.GetVisibleIndex(selector.Gv.LocateByValue(CircuitDesignPackage.Data.CommonCol.PartNumber, "CON-46")), false);
+                    int row = selector.Gv.LocateByValue(CircuitDesignPackage.Data.CommonCol.PartNumber, "CON-46");
+                    string part = (string)selector.Gv.GetRowCellValue(row, "Id");
+                    var at = table.GetRowDisplayRectangle(selector.Gv.GetVisibleIndex(row), false);
                     foreach (var what in new[] { "Down", "Up", "DoubleClick" })
                         OpenDiagram.Mouse(table, what, at.X + at.Width / 2, at.Y + at.Height / 2);
-                    Assert.Equal(new[] { "1", "2" }, conn.PinName.Keys);
+                    Assert.Equal(new[] { "1", "2" }, conn.PinName.Keys); // the part's two cavities
 
                     // The symbol's pins in the pin grid, as a click on its node shows them.
                     tree.FocusedNode = tree.FindNodeByFieldValue("Id", feed.Id);
@@ -175,17 +175,14 @@ namespace CADvizor.Tests.Schematic
                     ServerStandIn.WhenShown<FrmRequestInfo>(f =>
                     {
                         var gv = Field<DevExpress.XtraGrid.Views.Grid.GridView>(f, "Gv");
-                        System.Console.WriteLine("J46 info rows " + gv.RowCount + " at " + gv.LocateByValue("Pin Number", "1"));
                         gv.SetRowCellValue(gv.LocateByValue("Pin Number", "1"), "Use", true);
                         // A click on the Save button (which takes no focus, so PerformClick passes it by).
                         typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<DevExpress.XtraEditors.SimpleButton>(f, "saveBtn"), new object[] { System.EventArgs.Empty });
                     });
                     var pins = Field<DevExpress.XtraGrid.GridControl>(panel, "Gc");
-                    System.Console.WriteLine("J46 pins " + pins.Size + " " + ((System.Data.DataTable)pins.DataSource).Rows.Count);
                     var cell = (from y in Enumerable.Range(0, pins.Height) from x in Enumerable.Range(0, pins.Width)
                                 let hit = ((DevExpress.XtraGrid.Views.Grid.GridView)pins.MainView).CalcHitInfo(new System.Drawing.Point(x, y))
                                 where hit.InRowCell && hit.Column.VisibleIndex == 2 select new System.Drawing.Point(x, y)).First();
-                    var dbg = new Timer { Interval = 3000 }; dbg.Tick += (s2, e2) => System.Console.WriteLine("J46 forms " + string.Join(",", Application.OpenForms.Cast<Form>().Where(f => f.Visible).Select(f => f.GetType().Name + ":" + f.Text))); dbg.Start();
                     OpenDiagram.Mouse(pins, "Down", cell.X, cell.Y);
                     Assert.Equal("1", feed.PinRequest.Single().ToName);
 
@@ -193,19 +190,21 @@ namespace CADvizor.Tests.Schematic
                     Application.OpenForms.OfType<FrmRequestComponent>().Single().Close();
                     open.SaveAndReopen();
                     var entities = open.Design.CDocument.EntityMgr.Entities.Values;
-                    foreach (var e in entities) System.Console.WriteLine("J46 " + e.GetType().Name + " " + (e as EntityPack)?.Name);
                     Assert.Single(entities.OfType<DeviceEntity>());
-                    Assert.Equal("NEW_1", entities.OfType<ConnectorEntity>().Single().Name);
+                    Assert.Equal(part, entities.OfType<ConnectorEntity>().Single(c => c.Name == conn.Name).LibraryId);
+                }
+                finally
+                {
+                    if (newTree) // the symbol tree the test made is dropped again (as in the J-31 test)
+                    {
+                        var nm = new NetDataAccess.NetMessage(AccessConfiguration.User);
+                        NetObjAdder.AddDeleteDoc(nm, DatabaseNames.GetName(AccessConfiguration.Domain, CommPackage.Apps.SymbolEditor.ToString()), CollectionNames.CVTreeStructure, "SymbolTree");
+                        new MessageSender(nm).Send(true);
+                    }
                 }
             }
             finally
             {
-                if (newTree)
-                {
-                    var nm = new NetDataAccess.NetMessage(AccessConfiguration.User);
-                    NetObjAdder.AddDeleteDoc(nm, DatabaseNames.GetName(AccessConfiguration.Domain, CommPackage.Apps.SymbolEditor.ToString()), CollectionNames.CVTreeStructure, "SymbolTree");
-                    new MessageSender(nm).Send(true);
-                }
                 if (copied) File.Delete(dll);
             }
         }

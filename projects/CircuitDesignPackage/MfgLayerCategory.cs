@@ -207,7 +207,7 @@ namespace CircuitDesignPackage
         Circuit_block_connector = 195,
         Otherfigure = 196,
         Schematic_Layer_Annotation = 197,
-        Schematic_Layer_Other = 198,
+        Schematic_Layer_Other = Wire,   // the connector layer: 051 SubHelper.Groupping regroups the -8000 connector figure there
         Schematic_Layer_Drawing = 199,
         MFG1 = 200,
         MFG2 = 201,

@@ -158,5 +158,70 @@ namespace CADvizor.Tests.Mfg
                 Assert.Equal(2, mfg.Answered - asked);
             }
         }
+    
+
+        // Closes the drawing's tab without saving (No to the question) and opens it again from the
+        // MFG project tree, then goes back to the Work pool.
+        static void ReopenUnsaved(MfgDiagram mfg)
+        {
+            string id = mfg.Design.Id;
+            mfg.BoxAnswer = DialogResult.No;
+            var tabs = mfg.App.Guis.TabView;
+            Assert.True(tabs.Controller.Close(tabs.Documents.Single(d => d.Control == mfg.Cad)));
+            mfg.BoxAnswer = DialogResult.Yes;
+            mfg.Package.CustomizeVisibility(CommPackage.Apps.Mfg);
+            mfg.Package.ActivateCmdPool((int)CommPackage.Apps.Mfg);
+            CADvizor.Tests.Drawing.OpenDiagram.PressNode((DevExpress.XtraTreeList.TreeList)mfg.App.ProjectTree, id, DevExpress.XtraTreeList.HitInfoType.RowIndent, "Down", "Up", "DoubleClick");
+            Assert.Equal(id, mfg.Design?.Id);
+            mfg.Package.CustomizeVisibility(CommPackage.Apps.Sub);
+            mfg.Package.ActivateCmdPool((int)CommPackage.Apps.Sub);
+        }
+
+        // J-94 Group a sub-assembly (G): connectors C1, C2 placed and the drawing saved in the MFG
+        // module; in the Work module G with only the segment selected asks nothing (no connector
+        // or circuit reference to group); G with both connectors selected asks for the group and
+        // puts them into it; the text save writes the groups, which the text load applies again
+        // to the drawing reopened (the Work module saves no drawing).
+        [Fact]
+        public void ConnectorsGroupedWithGAreWrittenAndLoadedAgain()
+        {
+            MfgConnectorJobTests.LibraryConnector("CN-82", 2);
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".txt");
+            using (var mfg = WorkDrawing("Harness J94 G", "PN-94G", m =>
+            {
+                MfgLayoutJobTests.Segment(m, 100, 100, 300, 100, 250);
+                var at = MfgLayoutJobTests.Nodes(m).Select(n => MfgLayoutJobTests.At(m, n)).ToArray();
+                MfgConnectorJobTests.Ecd(m, ("C1", "CN-82"), ("C2", "CN-82"));
+                MfgConnectorJobTests.Place(m, "C1", at[0]);
+                MfgConnectorJobTests.Place(m, "C2", at[1]);
+                m.Click("bar_btn_save");
+            }))
+            {
+                string Groups() => string.Join(" ", mfg.Design.CDocument.EntityMgr.Convert<CircuitDesignPackage.Entity.MFG.Whpa>().Where(w => w.Type == -8000).OrderBy(w => w.Name).Select(w => w.Name + ":" + w.Group));
+                var sel = mfg.Cad.SelectionService;
+                int asked = 0;
+                ServerStandIn.WhenShown<FrmGrouping>(f => { asked++; f.te_group.Text = "0102"; ((SimpleButton)f.AcceptButton).PerformClick(); });
+                sel.Selects(CircuitDesignPackage.AppHelper.GetLayer(mfg.Design, CircuitDesignPackage.MfgLayerCategory.Segment).Figures.ToList());
+                mfg.Click("bar_btn_insertGroup");
+                Assert.Equal(0, asked);
+                sel.ClearAllSelections();
+                sel.Selects(CircuitDesignPackage.AppHelper.GetLayer(mfg.Design, CircuitDesignPackage.MfgLayerCategory.Assembly).Figures.ToList());
+                mfg.Click("bar_btn_insertGroup");
+                Assert.Equal(1, asked);
+                Assert.Equal("C1:0102 C2:0102", Groups());
+                // Each connector figure is replaced by its regrouped copy in its place, not doubled.
+                Assert.Equal(2, mfg.Cad.FigureContainer.Layers.Sum(l => l.Figures.Count(f => f.Category == -8000)));
+
+                Library.LibraryTool.WhenFileAsked(file);
+                mfg.Click("bar_btn_saveGroupByTxt");
+                Assert.Equal(new[] { "CONN,0102,C1", "CONN,0102,C2" }, File.ReadAllLines(file));
+                ReopenUnsaved(mfg);
+                Assert.Equal("C1: C2:", Groups());
+                Library.LibraryTool.WhenFileAsked(file);
+                mfg.Click("bar_btn_loadGroupByTxt");
+                Assert.Equal("C1:0102 C2:0102", Groups());
+            }
+            File.Delete(file);
+        }
     }
 }

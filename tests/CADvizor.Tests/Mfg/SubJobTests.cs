@@ -178,10 +178,11 @@ namespace CADvizor.Tests.Mfg
         }
 
         // J-94 Group a sub-assembly (G): connectors C1, C2 placed and the drawing saved in the MFG
-        // module; in the Work module G with only the segment selected asks nothing (no connector
-        // or circuit reference to group); G with both connectors selected asks for the group and
-        // puts them into it; the text save writes the groups, which the text load applies again
-        // to the drawing reopened (the Work module saves no drawing).
+        // module; in the Work module the insert-group button with only the segment selected asks
+        // nothing (no connector or circuit reference to group); the G key with both connectors
+        // selected asks for the group and puts them into it; the text and Excel saves write the
+        // groups, which the text load applies again to the drawing reopened (the Work module saves
+        // no drawing). The Excel load needs Excel itself (COM automation).
         [Fact]
         public void ConnectorsGroupedWithGAreWrittenAndLoadedAgain()
         {
@@ -206,7 +207,7 @@ namespace CADvizor.Tests.Mfg
                 Assert.Equal(0, asked);
                 sel.ClearAllSelections();
                 sel.Selects(CircuitDesignPackage.AppHelper.GetLayer(mfg.Design, CircuitDesignPackage.MfgLayerCategory.Assembly).Figures.ToList());
-                mfg.Click("bar_btn_insertGroup");
+                MfgLayoutJobTests.Key(mfg, Keys.G);
                 Assert.Equal(1, asked);
                 Assert.Equal("C1:0102 C2:0102", Groups());
                 // Each connector figure is replaced by its regrouped copy in its place, not doubled.
@@ -215,6 +216,13 @@ namespace CADvizor.Tests.Mfg
                 Library.LibraryTool.WhenFileAsked(file);
                 mfg.Click("bar_btn_saveGroupByTxt");
                 Assert.Equal(new[] { "CONN,0102,C1", "CONN,0102,C2" }, File.ReadAllLines(file));
+                Library.LibraryTool.WhenFileAsked(file + ".xlsx");
+                mfg.Click("bar_btn_saveGroupByExcel");
+                using (var xs = File.OpenRead(file + ".xlsx"))
+                {
+                    var sheet = new NPOI.XSSF.UserModel.XSSFWorkbook(xs).GetSheetAt(0);
+                    Assert.Equal(File.ReadAllLines(file), Enumerable.Range(0, 2).Select(r => string.Join(",", sheet.GetRow(r).Cells)));
+                }
                 ReopenUnsaved(mfg);
                 Assert.Equal("C1: C2:", Groups());
                 Library.LibraryTool.WhenFileAsked(file);
@@ -222,6 +230,7 @@ namespace CADvizor.Tests.Mfg
                 Assert.Equal("C1:0102 C2:0102", Groups());
             }
             File.Delete(file);
+            File.Delete(file + ".xlsx");
         }
     }
 }

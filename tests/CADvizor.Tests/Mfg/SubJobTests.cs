@@ -158,7 +158,6 @@ namespace CADvizor.Tests.Mfg
                 Assert.Equal(2, mfg.Answered - asked);
             }
         }
-    
 
         // Closes the drawing's tab without saving (No to the question) and opens it again from the
         // MFG project tree, then goes back to the Work pool.
@@ -193,8 +192,7 @@ namespace CADvizor.Tests.Mfg
                 MfgLayoutJobTests.Segment(m, 100, 100, 300, 100, 250);
                 var at = MfgLayoutJobTests.Nodes(m).Select(n => MfgLayoutJobTests.At(m, n)).ToArray();
                 MfgConnectorJobTests.Ecd(m, ("C1", "CN-82"), ("C2", "CN-82"));
-                MfgConnectorJobTests.Place(m, "C1", at[0]);
-                MfgConnectorJobTests.Place(m, "C2", at[1]);
+                for (int i = 0; i < 2; i++) MfgConnectorJobTests.Place(m, "C" + (i + 1), at[i]);
                 m.Click("bar_btn_save");
             }))
             {
@@ -219,10 +217,7 @@ namespace CADvizor.Tests.Mfg
                 Library.LibraryTool.WhenFileAsked(file + ".xlsx");
                 mfg.Click("bar_btn_saveGroupByExcel");
                 using (var xs = File.OpenRead(file + ".xlsx"))
-                {
-                    var sheet = new NPOI.XSSF.UserModel.XSSFWorkbook(xs).GetSheetAt(0);
-                    Assert.Equal(File.ReadAllLines(file), Enumerable.Range(0, 2).Select(r => string.Join(",", sheet.GetRow(r).Cells)));
-                }
+                    Assert.Equal(File.ReadAllLines(file), Enumerable.Range(0, 2).Select(new NPOI.XSSF.UserModel.XSSFWorkbook(xs).GetSheetAt(0).GetRow).Select(r => string.Join(",", r.Cells)));
                 ReopenUnsaved(mfg);
                 Assert.Equal("C1: C2:", Groups());
                 Library.LibraryTool.WhenFileAsked(file);

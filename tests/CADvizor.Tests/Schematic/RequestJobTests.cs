@@ -113,7 +113,7 @@ namespace CADvizor.Tests.Schematic
         // request's module gets a symbol picked in the symbol selector, a connector under it gets
         // a library connector (the tree's Library button), and the symbol's pin is mapped to the
         // connector's pin 1 (pin grid, pin window). Execute draws the module as a device and
-        // places the symbol's figures and the connector with its library part.
+        // places the connector with its library part.
         [Fact]
         public void SchematicIsGeneratedFromRequests()
         {

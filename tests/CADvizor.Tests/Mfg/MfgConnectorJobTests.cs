@@ -30,7 +30,7 @@ namespace CADvizor.Tests.Mfg
         static readonly System.Collections.Generic.HashSet<string> _made = new System.Collections.Generic.HashSet<string>();
         internal static void LibraryConnector(string partNumber, int cavities)
         {
-            if (!_made.Add(partNumber)) return;
+            if (_made.Contains(partNumber)) return;
             using (var tool = new LibraryTool())
             {
                 tool.Tile("tile_btn_Connector");
@@ -46,6 +46,7 @@ namespace CADvizor.Tests.Mfg
                 tool.Command("New");
                 Assert.Equal("Created.", created());
             }
+            _made.Add(partNumber);
         }
 
         // Enters rows in the ECD table (its list's Add items) and writes them to the drawing with

@@ -75,7 +75,7 @@ namespace ProjectSystem.ContextMenuController
             LocMenu locMenu = null;
 
             // The active module is matched by its enum name as a string. Any module other than the
-            // system diagram and wire harness designers falls through to the generic menu at the
+            // system diagram designer and MFG falls through to the generic menu at the
             // end.
             if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.SystemDiagramDesigner.ToString())
             {

@@ -62,7 +62,7 @@ namespace ProjectSystem
             bool editText = _app.DoubleClicked && txtFig != null;
 
             string activeModule = AccessConfigService.AccessConfiguration.ActiveModule;
-            // A double-click on a single contact in WireHarness opens the route view and takes
+            // A double-click on a single contact in MFG opens the route view and takes
             // precedence over text editing.
             if (_app.DoubleClicked && isContact)
             {
@@ -91,7 +91,7 @@ namespace ProjectSystem
                         dialogResult = (_app as AboveApp).UtilCmds.UpdateTextDialog(txtFig);
                     }
                 }
-                else if (activeModule == Apps.WireHarness.ToString())
+                else if (activeModule == Apps.Mfg.ToString())
                 {
                     if (txtFig.Tag != null)
                     {
@@ -212,11 +212,11 @@ namespace ProjectSystem
         }
 
         /// <summary>
-        /// True only in WireHarness when exactly one figure is selected and it is a contact.
+        /// True only in MFG when exactly one figure is selected and it is a contact.
         /// </summary>
         private bool IsContact()
         {
-            if (AccessConfigService.AccessConfiguration.ActiveModule != Apps.WireHarness.ToString())
+            if (AccessConfigService.AccessConfiguration.ActiveModule != Apps.Mfg.ToString())
                 return false;
 
             ICircuitDesign design = _app.ActiveDesign;

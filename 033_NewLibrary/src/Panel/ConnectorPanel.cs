@@ -387,7 +387,7 @@ namespace NewLibrary.Panel
             // The panel edits deep clones, so unsaved changes never touch the cached Connector or
             // Cavity objects in the maps.
             _currentConnector = CADVizorLibrary.Helper.NewLibraryHelper.DeepClone<Connector>(connInfo);
-            _currentCavity = CADVizorLibrary.Helper.NewLibraryHelper.DeepClone<Cavity>(cavInfo);
+            _currentCavity = CADVizorLibrary.Helper.NewLibraryHelper.DeepClone<Cavity>(cavInfo ?? new Cavity());
 
 
             UpdateCadView();

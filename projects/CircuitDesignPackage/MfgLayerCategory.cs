@@ -59,7 +59,7 @@ namespace CircuitDesignPackage
         MfgContactPoint = 47,
         AdditionalElement = 48,
         CON = 49,
-        TopView = 50,
+        TopView = Connector,   // the cavity-table layer: 010 CreationHelper draws a table connector and its cavity rows on Connector, 010 MfgDeletorHelper.RemoveCavityRow reads them here
         FREE = 51,
         PLANE = 52,
         SCHEMATIC = 53,
@@ -166,7 +166,7 @@ namespace CircuitDesignPackage
         DesignTitle = 154,
         Part = 155,
         Lead = 156,
-        Cavity = 157,
+        Cavity = Connector,   // 051 EditHelper.GetCavityFs reads the cavity rows 010 CreationHelper draws on Connector
         HarnessSchm = 158,
         NodeSchm = 159,
         DimText = 160,

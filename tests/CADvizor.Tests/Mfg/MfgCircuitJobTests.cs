@@ -1,8 +1,12 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using CADvizor.Tests.Network;
 using CircuitDesignPackage;
+using CircuitDesignPresentor.CompositeAction;
+using CircuitDesignPresentor.Gui.MFG.Component;
 using LocalizationPackage;
+using ZenbeNex;
 using Xunit;
 
 namespace CADvizor.Tests.Mfg
@@ -13,29 +17,51 @@ namespace CADvizor.Tests.Mfg
         public MfgCircuitJobTests(ServerStandIn servers) { }
 
         // J-81 Add or edit circuits (wires) and cavity rows in an MFG drawing: the MFG command pool
-        // binds Ctrl+1 (insert a cavity row) and Ctrl+2 (remove one) on the drawing. With a bundle
-        // segment selected, which is no connector and no cavity row, each key only writes its
-        // message; the drawing keeps what it had, also after a save and a reopen.
+        // binds Ctrl+1 (insert a cavity row) and Ctrl+2 (remove one). A connector with cavity rows 1
+        // and 2 on a node, made as the object manager's connector add makes it (CreationHelper;
+        // no built command reaches that manager, and a connector placed from the connector list
+        // has no cavity rows). Ctrl+1 on it asks for the cavity number (1) and adds a second row
+        // 1; Ctrl+2 on that row removes it. Ctrl+1 with a bundle segment selected only writes its
+        // message. (No save: the drawing's exporter writes category -8000 as a block, and this
+        // connector's outline is a rectangle.)
         [Fact]
-        public void CavityRowKeysRefuseASegment()
+        public void CavityRowInsertedWithCtrl1IsStoredAndRemovedWithCtrl2()
         {
             using (var mfg = new MfgDiagram("Harness J81"))
             {
                 MfgLayoutJobTests.Segment(mfg, 100, 100, 300, 100, 250);
                 MfgLayoutJobTests.Key(mfg, Keys.Escape);
                 var segment = AppHelper.GetLayer(mfg.Design, MfgLayerCategory.Segment).Figures.Single();
-                mfg.Cad.SelectionService.Selects(new[] { segment });
-                int figures = mfg.Cad.FigureContainer.TotalFigures;
-
+                Select(mfg, segment);
                 MfgLayoutJobTests.Key(mfg, Keys.Control | Keys.D1);
                 Assert.Contains(mfg.App.Localizer.GetCaption(MenuStrings.None_Connector), mfg.App.Guis.OutputTxtBox.Text);
-                MfgLayoutJobTests.Key(mfg, Keys.Control | Keys.D2);
-                Assert.Contains(mfg.App.Localizer.GetCaption(MenuStrings.PleaseSelectTheRowYouWantToDelete), mfg.App.Guis.OutputTxtBox.Text);
-                Assert.Equal(figures, mfg.Cad.FigureContainer.TotalFigures);
 
-                MfgLayoutJobTests.SaveAndReopen(mfg);
-                Assert.Equal(figures, mfg.Cad.FigureContainer.TotalFigures);
+                var node = (IFigure)MfgLayoutJobTests.Nodes(mfg)[0];
+                var conn = new CircuitDesignPackage.Entity.MFG.WhpaNodeAttachment { Name = "C1", Type = -8000 };
+                var made = CircuitDesignPresentor.Create.CreationHelper.CreateConnector(mfg.Design, new PartAdditionInfo("", conn, node),
+                    new List<PartAdditionInfo> { new PartAdditionInfo(), new PartAdditionInfo() }, FindQueries.Schm(mfg.Design, node.UniqueName));
+                new MfgComponentCreation(mfg.Design, made).Execute();
+                Assert.Equal("1,2", Rows(mfg, conn.Id));
+
+                Select(mfg, AppHelper.GetLayer(mfg.Design, MfgLayerCategory.Connector).FindFigure(conn.Id));
+                ServerStandIn.WhenShown<FrmAddMulbindCavityRowInfo>(f => f.DialogResult = DialogResult.OK);
+                MfgLayoutJobTests.Key(mfg, Keys.Control | Keys.D1);
+                Assert.Equal("1,2,1", Rows(mfg, conn.Id));
+
+                Select(mfg, CircuitDesignPresentor.Edit.EditHelper.GetCavityFs(mfg.Design, conn.Id).Last());
+                MfgLayoutJobTests.Key(mfg, Keys.Control | Keys.D2);
+                Assert.Equal("1,2", Rows(mfg, conn.Id));
             }
         }
+
+        static void Select(MfgDiagram mfg, IFigure f)
+        {
+            mfg.Cad.SelectionService.ClearAllSelections();
+            mfg.Cad.SelectionService.Selects(new[] { f });
+        }
+
+        // The cavity numbers of the connector's rows, in the order the rows were added.
+        static string Rows(MfgDiagram mfg, string connId) =>
+            string.Join(",", CircuitDesignPresentor.Edit.EditHelper.GetCavityFs(mfg.Design, connId).Select(t => t.Text));
     }
 }

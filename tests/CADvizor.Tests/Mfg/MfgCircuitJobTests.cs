@@ -25,7 +25,7 @@ namespace CADvizor.Tests.Mfg
         // message. (No save: the drawing's exporter writes category -8000 as a block, and this
         // connector's outline is a rectangle.)
         [Fact]
-        public void CavityRowInsertedWithCtrl1IsStoredAndRemovedWithCtrl2()
+        public void CavityRowInsertedWithCtrl1IsRemovedWithCtrl2()
         {
             using (var mfg = new MfgDiagram("Harness J81"))
             {

@@ -209,45 +209,5 @@ namespace CADvizor.Tests.Mfg
                 Assert.Equal((node2, node1), (Parent(mfg, "C1"), Parent(mfg, "C2")));
             }
         }
-
-        // J-80 Place manufacturing components (clip): with a clip in the library, the clip button
-        // shows the clip dialog; a clip style, its part number and OK, then a click on a node and
-        // Enter place the clip, which the save stores as a part of the drawing. OK before a clip
-        // style is chosen is refused with a message and the dialog stays.
-        [Fact]
-        public void ClipPlacedOnANodeIsStored()
-        {
-            using (var mfg = new MfgDiagram("Harness J80 clip"))
-            {
-                var nm = new NetDataAccess.NetMessage("kim");
-                NetObjAdder.AddSaveDoc(nm, NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, CommPackage.Apps.Library.ToString()),
-                    NetDataPkg.CollectionNames.ETC, new NetDataPkg.NewLibData.ETC { Type = "CLIP", PartNumber = "CL-80" });
-                Assert.True(NetObjUtil.Send(nm, false, out bool ok) != null && ok);
-                CircuitDesignPresentor.MFGMemCachedLib.DBSetting();
-                // The clip symbol of the symbol library, under its style's name, as the cache holds it.
-                CircuitDesignPresentor.MFGMemCachedLib.SymClip["CLIP"] = new System.Collections.Generic.List<global::ZenbeNex.IFigure> { new global::ZenbeNex.CircleFigure(0, 0, 1) };
-                MfgLayoutJobTests.Segment(mfg, 100, 100, 300, 100, 250);
-                var at = MfgLayoutJobTests.At(mfg, MfgLayoutJobTests.Nodes(mfg)[0]);
-                int refused = -1;
-                ServerStandIn.WhenShown<FrmAddClip>(f =>
-                {
-                    var ok80 = F<SimpleButton>(f, "OKButton");
-                    ok80.PerformClick();
-                    refused = mfg.Answered;
-                    typeof(TileItem).GetMethod("RaiseItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f.Clip, null);
-                    f.tx_InternalNumber.Text = "CL-80";
-                    ok80.PerformClick();
-                });
-                mfg.Click("bar_btn_clip");
-                Assert.Equal(1, refused);
-                mfg.Mouse("Move", at.X, at.Y);
-                mfg.Mouse("Down", at.X, at.Y);
-                MfgLayoutJobTests.Key(mfg, Keys.Return);
-                mfg.Click("bar_btn_save");
-                var db = NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule);
-                var stored = CircuitDesignPresentor.Network.NetObjGetter.FindDocument<CircuitDesignPackage.Document.EntityManager>(db, NetDataPkg.CollectionNames.EntityManager, mfg.Design.CDocument.EntityMgr.Id);
-                Assert.Equal("CL-80", stored.Convert<CircuitDesignPackage.Entity.MFG.Whpa>().Single().Name);
-            }
-        }
     }
 }

@@ -1510,6 +1510,8 @@ namespace ProjectSystem.Controller
                     }
                 }
 
+                // The plug outline (the built GeometryHelper) puts its pin edge on the side opposite the one this code names.
+                fDir = CircuitDesignPresentor.Util.DirectionUtil.ReverseDirection(fDir);
                 if (ur.Shared)
                 {
                     SharedConnectorCreator connectorCreator = new SharedConnectorCreator(design, fDir, rf, ep);
@@ -1763,7 +1765,7 @@ namespace ProjectSystem.Controller
         }
 
         /// <summary>
-        /// Recolors the figures against the view background. A symbol with pins in Symbol mode goes
+        /// Recolors the figures against the view background. A symbol with pins in Logic mode goes
         /// through SymbolDeviceCreator, and the pins it returns are registered in
         /// rdl.pinCollection. All other symbols are pasted as they are and return null.
         /// </summary>
@@ -1793,7 +1795,7 @@ namespace ProjectSystem.Controller
                 }
             }
 
-            if (AccessConfigService.AccessConfiguration.ActiveModule.Equals(Apps.Symbol.ToString()))
+            if (AccessConfigService.AccessConfiguration.ActiveModule.Equals(Apps.Logic.ToString()))
             {
                 if (_symdoc != null && isConnInCluster)
                 {

@@ -113,7 +113,7 @@ namespace CADvizor.Tests.Schematic
         // request's module gets a symbol picked in the symbol selector, a connector under it gets
         // a library connector (the tree's Library button), and the symbol's pin is mapped to the
         // connector's pin 1 (pin grid, pin window). Execute draws the module as a device and
-        // places the connector with its library part.
+        // places the connector with its library part and the mapped pin.
         [Fact]
         public void SchematicIsGeneratedFromRequests()
         {
@@ -192,6 +192,7 @@ namespace CADvizor.Tests.Schematic
                     var entities = open.Design.CDocument.EntityMgr.Entities.Values;
                     Assert.Single(entities.OfType<DeviceEntity>());
                     Assert.Equal(part, entities.OfType<ConnectorEntity>().Single(c => c.Name == conn.Name).LibraryId);
+                    Assert.Equal("1", entities.OfType<PinEntity>().Single().Name); // the connector pin the map names
                 }
                 finally
                 {

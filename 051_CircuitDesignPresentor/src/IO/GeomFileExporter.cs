@@ -57,7 +57,7 @@ namespace CircuitDesignPresentor.IO
 
             // Which extra categories are exported depends on the active module; for any other app
             // id only the default set applies.
-            if (appId == Apps.Logic.ToString())
+            if (appId == Apps.Logic.ToString() || appId == Apps.SymbolEditor.ToString())
             {
                 #region CircuitApp Exporter
 

@@ -113,7 +113,8 @@ namespace CADvizor.Tests.Schematic
         // request's module gets a symbol picked in the symbol selector, a connector under it gets
         // a library connector (the tree's Library button), and the symbol's pin is mapped to the
         // connector's pin 1 (pin grid, pin window). Execute draws the module as a device and
-        // places the connector with its library part and the mapped pin.
+        // places the connector with its library part and the mapped pin, and the symbol as a
+        // device with its pin.
         [Fact]
         public void SchematicIsGeneratedFromRequests()
         {
@@ -190,9 +191,9 @@ namespace CADvizor.Tests.Schematic
                     Application.OpenForms.OfType<FrmRequestComponent>().Single().Close();
                     open.SaveAndReopen();
                     var entities = open.Design.CDocument.EntityMgr.Entities.Values;
-                    Assert.Single(entities.OfType<DeviceEntity>());
+                    Assert.Equal(new[] { "DEV1", "J46-Feed" }, entities.OfType<DeviceEntity>().Select(d => d.Name).OrderBy(n => n));
                     Assert.Equal(part, entities.OfType<ConnectorEntity>().Single(c => c.Name == conn.Name).LibraryId);
-                    Assert.Equal("1", entities.OfType<PinEntity>().Single().Name); // the connector pin the map names
+                    Assert.Equal(new[] { "1", "PIN1" }, entities.OfType<PinEntity>().Select(p => p.Name).OrderBy(n => n)); // the connector pin the map names, the symbol's pin
                 }
                 finally
                 {

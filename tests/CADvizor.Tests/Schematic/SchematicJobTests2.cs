@@ -284,7 +284,7 @@ namespace CADvizor.Tests.Schematic
                     PressNode(tree, node, "Down", "Up", "DoubleClick");
                     Clicks(open, 300, 200);
                     int placed = open.Cad.FigureContainer.TotalFigures;
-                    Assert.Equal(before + 1, placed); // the symbol's pin
+                    Assert.Equal(before + 2, placed); // the symbol drawing's frame and its pin
                     open.SaveAndReopen();
                     Assert.Equal(placed, open.Cad.FigureContainer.TotalFigures);
                 }

@@ -379,7 +379,7 @@ namespace NewLibrary.Panel
             }
             else
             {
-                cavInfo = NetObjGetter.FindDocument<Cavity>(_dbName, CollectionNames.Cavity, connInfo?.CavityId) ?? cavInfo;
+                cavInfo = NetObjGetter.FindDocument<Cavity>(_dbName, CollectionNames.Cavity, connInfo?.CavityId);
                 if (cavInfo != null)
                     _cavityMap.Add(cavInfo?.Id, cavInfo);
             }

@@ -119,12 +119,19 @@ namespace CADvizor.Tests.Mfg
         {
             LibraryConnector("CN-82", 2);
             var mfg = new MfgDiagram(project);
+            PlaceConnectors(mfg, count);
+            return mfg;
+        }
+
+        // One segment, and connectors C1 (and C2) of library part CN-82 entered in the ECD table
+        // and placed on its nodes.
+        internal static void PlaceConnectors(MfgDiagram mfg, int count)
+        {
             MfgLayoutJobTests.Segment(mfg, 100, 100, 300, 100, 250);
             var at = MfgLayoutJobTests.Nodes(mfg).Select(n => MfgLayoutJobTests.At(mfg, n)).ToArray();
             var names = new[] { "C1", "C2" }.Take(count).ToArray();
             Ecd(mfg, names.Select(n => (n, "CN-82")).ToArray());
             for (int i = 0; i < count; i++) Place(mfg, names[i], at[i]);
-            return mfg;
         }
 
         // The figure of connector `name` on the connector layer.

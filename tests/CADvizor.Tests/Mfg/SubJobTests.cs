@@ -189,10 +189,7 @@ namespace CADvizor.Tests.Mfg
             string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".txt");
             using (var mfg = WorkDrawing("Harness J94 G", "PN-94G", m =>
             {
-                MfgLayoutJobTests.Segment(m, 100, 100, 300, 100, 250);
-                var at = MfgLayoutJobTests.Nodes(m).Select(n => MfgLayoutJobTests.At(m, n)).ToArray();
-                MfgConnectorJobTests.Ecd(m, ("C1", "CN-82"), ("C2", "CN-82"));
-                for (int i = 0; i < 2; i++) MfgConnectorJobTests.Place(m, "C" + (i + 1), at[i]);
+                MfgConnectorJobTests.PlaceConnectors(m, 2);
                 m.Click("bar_btn_save");
             }))
             {

@@ -19,6 +19,10 @@ namespace CircuitDesignPresentor.IO
         /// </summary>
         public override void Write(List<byte> bs, IFigure f)
         {
+            // The connector category a block takes (-8000) also marks the cavity-table connector,
+            // whose outline is a rectangle (CreationHelper.CreateConnectorByRow, resized as one by
+            // the cavity-row commands): it is written as the rectangle it is.
+            if (f is RectangleFigure) { _gfe.GetExporter((int)DefaultLayerFigureCatg.RECT).Write(bs, f); return; }
             PlugFigure pf = f as PlugFigure;
             bool normal = pf == null;
             WriteInternal(bs, f, normal);

@@ -18,12 +18,12 @@ namespace CADvizor.Tests.Mfg
 
         // J-81 Add or edit circuits (wires) and cavity rows in an MFG drawing: the MFG command pool
         // binds Ctrl+1 (insert a cavity row) and Ctrl+2 (remove one). A connector with cavity rows 1
-        // and 2 on a node, made as the object manager's connector add makes it (CreationHelper;
-        // no built command reaches that manager, and a connector placed from the connector list
-        // has no cavity rows). Ctrl+1 on it asks for the cavity number (1) and adds a second row
-        // 1; Ctrl+2 on that row removes it. Ctrl+1 with a bundle segment selected only writes its
-        // message. (No save: the drawing's exporter writes category -8000 as a block, and this
-        // connector's outline is a rectangle.)
+        // and 2 on a node, made as the object manager's connector add makes it (CreationHelper is
+        // the only writer of cavity rows; no built command reaches that manager, and a connector
+        // placed from the connector list has none). Ctrl+1 on it asks for the cavity number (1)
+        // and adds a second row 1, which the save stores with the connector's outline; Ctrl+2 on
+        // that row after the reopen removes it. Ctrl+1 with a bundle segment selected only writes
+        // its message.
         [Fact]
         public void CavityRowInsertedWithCtrl1IsRemovedWithCtrl2()
         {
@@ -43,10 +43,15 @@ namespace CADvizor.Tests.Mfg
                 new MfgComponentCreation(mfg.Design, made).Execute();
                 Assert.Equal("1,2", Rows(mfg, conn.Id));
 
-                Select(mfg, AppHelper.GetLayer(mfg.Design, MfgLayerCategory.Connector).FindFigure(conn.Id));
+                IFigure Outline() => AppHelper.GetLayer(mfg.Design, MfgLayerCategory.Connector).FindFigure(conn.Id);
+                Select(mfg, Outline());
                 ServerStandIn.WhenShown<FrmAddMulbindCavityRowInfo>(f => f.DialogResult = DialogResult.OK);
                 MfgLayoutJobTests.Key(mfg, Keys.Control | Keys.D1);
                 Assert.Equal("1,2,1", Rows(mfg, conn.Id));
+                Assert.Equal(18.9, Outline().FitBox.Height, 6);   // the header and 3 rows of 4.5, 0.45 margins
+                MfgLayoutJobTests.SaveAndReopen(mfg);
+                Assert.Equal("1,2,1", Rows(mfg, conn.Id));
+                Assert.Equal(18.9, Assert.IsType<RectangleFigure>(Outline()).FitBox.Height, 6);
 
                 Select(mfg, CircuitDesignPresentor.Edit.EditHelper.GetCavityFs(mfg.Design, conn.Id).Last());
                 MfgLayoutJobTests.Key(mfg, Keys.Control | Keys.D2);

@@ -628,7 +628,7 @@ namespace ProjectSystem
                 //프로젝트 선택으로 되어있어서 생성할 수 없으므로 Open시에는 생성가능하도록 Enable 시킴.
                 if (module.Equals(Apps.Logic.ToString()))
                     ProjectTreeController.UpdateProjectPanelToolbarMenus(0, true);
-                else if (module.Equals(Apps.CSD.ToString()))
+                else if (module.Equals(Apps.Sub.ToString()))
                     SubProjectTreeController.UpdateProjectPanelToolbarMenus(0, true);
                 else
                     MfgProjectTreeController.UpdateProjectPanelToolbarMenus(0, true);
@@ -1617,7 +1617,7 @@ namespace ProjectSystem
                 DiagramEditor editor = new DiagramEditor(this, designId);
                 return editor.Do();
             }
-            else if (activeModule == Apps.CSD.ToString())
+            else if (activeModule == Apps.Symbol.ToString())
             {
                 SymbolDiagramEditor editor = new SymbolDiagramEditor(this, designId);
                 return editor.Do();
@@ -2096,7 +2096,7 @@ namespace ProjectSystem
         /// <summary>
         /// This shows the property panel only when there is an active diagram and a populated
         /// panel. It returns false without re-showing the content when the Logic selection is empty,
-        /// or when a CSD diagram has no symbol document or library ids.
+        /// or when a Symbol diagram has no symbol document or library ids.
         /// </summary>
         public bool ActivateProperty(bool refreshOnly = false)
         {
@@ -2124,7 +2124,7 @@ namespace ProjectSystem
                 pp.Do(ActiveDesign, check);                
                 if (selfigs.Count == 0) return false;
             }
-            else if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.CSD.ToString())
+            else if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Symbol.ToString())
             {              
                 if (ActiveDesign.SymDocument == null || ActiveDesign.SymDocument.LibraryIds == null) return false;                
                 pp.Do(ActiveDesign);                

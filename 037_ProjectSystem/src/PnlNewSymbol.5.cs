@@ -129,7 +129,7 @@ namespace ProjectSystem
             bool flag = true;
             // In the MFG module a separate mirror rule applies. When the check fails the warning
             // goes to the output text, not to a message box.
-            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.MFG_Mode.ToString())
+            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Mfg.ToString())
             {
                 if (!EditHelper.CanMfgMirror(figs))
                     flag = false;

@@ -129,7 +129,7 @@ namespace CircuitDesignPresentor
 
         private void Run(CadControl cadcontrol)
         {
-            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.MANUFACTURING.ToString())
+            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Mfg.ToString())
                 SetMfgFixColorMap(cadcontrol);
 
             DxfModel dxfModel = null;

@@ -63,9 +63,9 @@ namespace CircuitDesignPresentor.Etc
             if (_design.CDocument == null)
                 return;
 
-            // Candidate figures come only from these layers, and only in the schematic module. In
+            // Candidate figures come only from these layers, and only in the Logic module. In
             // other modules the list stays empty and no guides are produced.
-            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Schematic.ToString())
+            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Logic.ToString())
             {
                 _circuitFigures.AddRange(AppHelper.GetLayer(design, CircuitLayerCategory.CircuitGraph.ToString()).Figures);
                 _circuitFigures.AddRange(AppHelper.GetLayer(design, CircuitLayerCategory.Circuit.ToString()).Figures);

@@ -75,9 +75,9 @@ namespace ProjectSystem.ContextMenuController
             LocMenu locMenu = null;
 
             // The active module is matched by its enum name as a string. Any module other than the
-            // system diagram designer and MFG falls through to the generic menu at the
+            // Logic module and MFG falls through to the generic menu at the
             // end.
-            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.SystemDiagramDesigner.ToString())
+            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Logic.ToString())
             {
                 //Hide/Show Symbol
                 locMenu = menuLoc.GetMenu(MenuStrings.Delete);

@@ -39,7 +39,7 @@ namespace ProjectSystem.Util
             // Both database names come from the configured domain, so one instance always reads
             // the manufacturing database and writes the logic one for the same domain.
             _dbNameMfg = DatabaseNames.GetName( AccessConfigService.AccessConfiguration.Domain,
-                CommPackage.Apps.ManufacturingApp.ToString() );
+                CommPackage.Apps.Mfg.ToString() );
             _dbNameLogic = DatabaseNames.GetName( AccessConfigService.AccessConfiguration.Domain,
                 CommPackage.Apps.Logic.ToString() );
         }

@@ -51,11 +51,11 @@ namespace ProjectSystem.Util
                 guis.ObjectTreeContainer.Controls.Clear();
 
                 // 공유트리 또는 request tree가 있다면 삭제 
-                if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.WIRE_HARNESS_DESIGN_APP.ToString())
+                if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Logic.ToString())
                 {
                     // 공유트리가 있다면 삭제 
                     guis.ShareTreeContainer.Controls.Clear();
-                    // Only the wire harness module clears the share tree and hides the request
+                    // Only the Logic module clears the share tree and hides the request
                     // panel. Other modules keep them as they are.
                     guis.RequestPanel.Visible = false;
                 }

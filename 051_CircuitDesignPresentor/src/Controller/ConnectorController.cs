@@ -34,7 +34,7 @@ using Lemonade;
 namespace CircuitDesignPresentor.Controller
 {
     /// <summary>
-    /// Moves and resizes connectors. In the Schematic module plugs and jacks are resized by corner
+    /// Moves and resizes connectors. In the Logic module plugs and jacks are resized by corner
     /// grips; in the MFG module the connector moves with its children and annotations.
     /// </summary>
     public partial class ConnectorController : BaseCircuitController
@@ -66,7 +66,7 @@ namespace CircuitDesignPresentor.Controller
 
         public override void SetRelationControllers()
         {
-            if (AccessConfiguration.ActiveModule == Apps.Schematic.ToString())
+            if (AccessConfiguration.ActiveModule == Apps.Logic.ToString())
             {
                 CircuitControlAgent.SetPinOwnerToPinController(_design, this, Figure);
                 CircuitControlAgent.SetInlineToConnectorController(_design, this, Figure);
@@ -91,7 +91,7 @@ namespace CircuitDesignPresentor.Controller
         {
             // Key and mouse-up operations exist only for schematic plugs and jacks; other types
             // return null and are ignored.
-            if (AccessConfiguration.ActiveModule != Apps.Schematic.ToString()) return null;
+            if (AccessConfiguration.ActiveModule != Apps.Logic.ToString()) return null;
             var entType = FigureSchmType();
 
             if (entType == EntityType.TERMINAL_PLUG)
@@ -122,7 +122,7 @@ namespace CircuitDesignPresentor.Controller
 
             if (IsNotSizeControlling)
             {
-                if (AccessConfiguration.ActiveModule == Apps.Schematic.ToString())
+                if (AccessConfiguration.ActiveModule == Apps.Logic.ToString())
                 {
                     SetSizeControlCategory(e.Location);
                     // The pivot depends on the grip found by SetSizeControlCategory, so these two
@@ -167,12 +167,12 @@ namespace CircuitDesignPresentor.Controller
                 _ghostFigure.Move(_selService.FigureMoveOffset.OneTickGridLogicalMovement);
                 _ghostFigure.SetBoundBoxes();
 
-                if (AccessConfiguration.ActiveModule == Apps.Schematic.ToString())
+                if (AccessConfiguration.ActiveModule == Apps.Logic.ToString())
                 {   if (ControlKeys.IsShiftKeyPressed) CreateGhostWireAtConnector(); }
             }
             else
             {
-                if (AccessConfiguration.ActiveModule == Apps.Schematic.ToString())
+                if (AccessConfiguration.ActiveModule == Apps.Logic.ToString())
                 {
                     // A fresh rectangle is built each move. Only the dragged corner is snapped,
                     // and the swaps keep X1<=X2 and Y1<=Y2 when the drag crosses the pivot.
@@ -237,7 +237,7 @@ namespace CircuitDesignPresentor.Controller
 
             pocChecker.ContactConnectorEdge(Figure);
 
-            if (AccessConfiguration.ActiveModule == Apps.Schematic.ToString())
+            if (AccessConfiguration.ActiveModule == Apps.Logic.ToString())
             {
                 IControllerOperation c = Operator();
                 if (c == null) return;

@@ -62,7 +62,7 @@ namespace CircuitDesignPresentor.Create.Text
 
             // Labels go on the annotation layer of whichever module is active, so the same creator
             // serves both layer sets.
-            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Circuit.ToString())
+            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Logic.ToString())
                 _annolyr = AppHelper.GetLayer(_design, CircuitLayerCategory.Anno.ToString());
             else
                 _annolyr = AppHelper.GetLayer(_design, MfgLayerCategory.Anno.ToString());

@@ -325,9 +325,9 @@ namespace CircuitDesignPresentor.Gui.PropertyM
         {
             List<AbstractAction> actions = new List<AbstractAction>();
 
-            // Label visibility actions are built only in the wiring-harness module. Any other
+            // Label visibility actions are built only in the Logic module. Any other
             // module gets an empty list.
-            if (AccessConfiguration.ActiveModule != Apps.WiringHarness.ToString()) return actions;
+            if (AccessConfiguration.ActiveModule != Apps.Logic.ToString()) return actions;
 
             #region visible on schm
             // One entity can be used by several live designs. Each one's schematics get their own

@@ -144,7 +144,7 @@ namespace CircuitDesignPresentor.Gui.Report.Etc
 			// colour layers are added.
 			if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.CircuitDesign.ToString())
 				layerNames = Enum.GetNames(typeof(CircuitLayerCategory));
-			else if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.MfgDocument.ToString())
+			else if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Mfg.ToString())
 				layerNames = Enum.GetNames(typeof(MfgLayerCategory));
 
 			int namesLength = layerNames.Length;

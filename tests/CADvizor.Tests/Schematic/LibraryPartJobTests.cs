@@ -74,8 +74,8 @@ namespace CADvizor.Tests.Schematic
         }
 
         // J-41 Edit object properties, additional properties and sub-parts: the property panel
-        // (Ctrl+Shift+Y) shows the selected device; its name changed there is stored with Enter.
-        // An empty name is not saved.
+        // (Ctrl+Shift+Y) shows the selected device; its name changed there, and its label hidden,
+        // is stored with Enter. An empty name is not saved.
         [Fact]
         public void DeviceNameIsEditedInThePropertyPanel()
         {
@@ -94,11 +94,13 @@ namespace CADvizor.Tests.Schematic
                 Enter(tab);
                 Assert.False(save.Enabled);
                 grid.SetRowCellValue(name, "Value", "D-41");
+                grid.SetRowCellValue(name, "Visible", false);
                 Assert.True(save.Enabled);
                 Enter(tab);
 
                 open.SaveAndReopen();
                 Assert.Equal("D-41", FindQueries.EntityBySchmId<EntityPack>(open.Design, device.Id).Name);
+                Assert.Equal(0, FindQueries.Schm(open.Design, device.Id).VisibleAttributes["Name"]);
             }
         }
 

@@ -128,6 +128,40 @@ namespace CADvizor.Tests.Mfg
             }
         }
 
+        // J-79 Edit the layout (merge): the layout-merge button sets the merge tool; a click picks a
+        // node with its branch, a click on a node of another segment merges it there: after a save
+        // and a reopen three nodes are left, the one merged onto holding both segments. A drop on a
+        // node of the picked node's own branch merges nothing.
+        [Fact]
+        public void NodeMergedOntoAnotherSegmentsNodeJoinsTheSegments()
+        {
+            using (var mfg = new MfgDiagram("Harness J79 merge"))
+            {
+                Segment(mfg, 100, 100, 300, 100, 150);
+                var ab = Nodes(mfg);
+                Segment(mfg, 100, 300, 300, 300, 150);
+                var target = Nodes(mfg).Except(ab).OrderBy(c => c.CenterX).First();
+                mfg.Click("bar_btn_edit_layout_merge");
+                foreach (var n in new[] { ab[1], ab[0] })
+                {
+                    var p = At(mfg, n);
+                    mfg.Mouse("Move", p.X, p.Y);
+                    mfg.Mouse("Down", p.X, p.Y);
+                }
+                Assert.Equal(4, Nodes(mfg).Length);
+
+                var at = At(mfg, target);
+                mfg.Mouse("Move", at.X, at.Y);
+                mfg.Mouse("Down", at.X, at.Y);
+                var merged = Nodes(mfg).Select(c => (c.CenterX, c.CenterY)).ToArray();
+                Assert.Equal(3, merged.Length);
+                SaveAndReopen(mfg);
+                Assert.Equal(merged, Nodes(mfg).Select(c => (c.CenterX, c.CenterY)));
+                var glued = FindQueries.Schm(mfg.Design, ((global::ZenbeNex.IFigure)Nodes(mfg).Single(n => (n.CenterX, n.CenterY) == (target.CenterX, target.CenterY))).UniqueName);
+                Assert.Equal(2, glued.GluePoints.SelectMany(g => g.Glueiers).Select(g => g.SchemSegmentId).Distinct().Count());
+            }
+        }
+
         // J-83 Analyse paths (find path): with no node selected the find-path button sets the node
         // picking tool; two nodes picked and Enter find the path between them, highlight it and
         // show its length in a message box. Enter with no node picked finds nothing.

@@ -106,7 +106,7 @@ namespace CircuitDesignPresentor.Edit.MFG
                     if (dic.ContainsKey(_hitNodes[0].UniqueName))                                            // 가지 자체에 merge 하는 것을 방지
                         return;
 
-                    var layer = AppHelper.GetLayer(_design, MfgLayerCategory.Pseudo_Point.ToString());
+                    var layer = AppHelper.GetLayer(_design, MfgLayerCategory.Node.ToString());
                     var collidedNodeF = layer.FindFigure(_hitNodes[0].UniqueName);
                     if (collidedNodeF == null)
                         return;
@@ -214,7 +214,7 @@ namespace CircuitDesignPresentor.Edit.MFG
             }
 
             _movePivotNodeSchm = vMfgNode;  
-            var layer = AppHelper.GetLayer(_design, MfgLayerCategory.Pseudo_Point.ToString());
+            var layer = AppHelper.GetLayer(_design, MfgLayerCategory.Node.ToString());
             _movePivotNodeF = layer.FindFigure(hitNode.UniqueName);  
             var findBranch = FindQueries.Branch(_design, _movePivotNodeSchm, "");
             _branchNodes = findBranch.FirstItem;     
@@ -255,7 +255,8 @@ namespace CircuitDesignPresentor.Edit.MFG
         {
             _smo.SaveCurrentLocation(up.X, up.Y);
             var mos = _smo.GetMoveOffsetVector;
-            foreach (var ci in _lcis.Values)
+            // The layer copy table names one layer under several keys (EditHelper), so each is taken once.
+            foreach (var ci in _lcis.Values.Distinct())
             {
                 foreach (var f in ci.Cpys)
                 {
@@ -302,7 +303,8 @@ namespace CircuitDesignPresentor.Edit.MFG
                 }
             }
 
-            foreach (var t in _lcis.Values)
+            // The layer copy table names one layer under several keys (EditHelper), so each is taken once.
+            foreach (var t in _lcis.Values.Distinct())
             {
                 var s1 = t.Orgs.Count;
                 for (int j = 0; j < s1; j++)

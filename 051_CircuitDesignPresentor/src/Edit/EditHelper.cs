@@ -340,11 +340,11 @@ namespace CircuitDesignPresentor.Edit
 
             // Keyed as the readers key it: 0, 3, 5 and 8 as this class and the topology tools
             // index it, the nodes and segments under the layers the node creators draw them on,
-            // the texts (8) on the annotation layer MFGTextCreator writes to.
+            // the texts (8) on the annotation layer the building TextCreator (010) writes MFG texts to.
             layerCatgUids.Add(new Pair<int, string>(0, MfgLayerCategory.DesignHistory.ToString()));
             layerCatgUids.Add(new Pair<int, string>((int)MfgLayerCategory.Node, MfgLayerCategory.Node.ToString()));
             layerCatgUids.Add(new Pair<int, string>((int)MfgLayerCategory.Segment, MfgLayerCategory.Segment.ToString()));
-            layerCatgUids.Add(new Pair<int, string>(8, MfgLayerCategory.ANNOTATION.ToString()));
+            layerCatgUids.Add(new Pair<int, string>(8, MfgLayerCategory.Anno.ToString()));
             layerCatgUids.Add(new Pair<int, string>(5, MfgLayerCategory.Lead.ToString()));
             layerCatgUids.Add(new Pair<int, string>(3, MfgLayerCategory.Cavity.ToString()));
 

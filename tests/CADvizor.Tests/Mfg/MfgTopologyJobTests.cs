@@ -57,5 +57,33 @@ namespace CADvizor.Tests.Mfg
                 Assert.Single(mfg.Design.CDocument.EntityMgr.Convert<WhtBundle>());
             }
         }
+
+        // J-78 Build the harness topology (redraw segment lengths): a segment drawn not to scale
+        // (fake segment) keeps the dragged length on the sheet, its entered length in the model; the
+        // lengthen button moves its end node so the segment is drawn at the entered length, kept
+        // after a save and a reopen. A second press finds the segment at its length and moves nothing.
+        [Fact]
+        public void LengthenRedrawsASegmentAtItsEnteredLength()
+        {
+            using (var mfg = new MfgDiagram("Harness J78 lengthen"))
+            {
+                mfg.Click("bar_btn_fakeSegment");
+                mfg.Mouse("Down", 100, 100);
+                mfg.Mouse("Move", 300, 100);
+                Length(40);
+                mfg.Mouse("Down", 300, 100);
+                double Drawn() { var n = MfgLayoutJobTests.Nodes(mfg); return System.Math.Sqrt(System.Math.Pow(n[1].CenterX - n[0].CenterX, 2) + System.Math.Pow(n[1].CenterY - n[0].CenterY, 2)); }
+                Assert.NotEqual(40, Drawn(), 1);
+
+                mfg.Click("bar_btn_Lengthen");
+                Assert.Equal(40, Drawn(), 1);
+                var redrawn = MfgLayoutJobTests.Nodes(mfg).Select(c => (c.CenterX, c.CenterY)).ToArray();
+                mfg.Click("bar_btn_Lengthen");
+                Assert.Equal(redrawn, MfgLayoutJobTests.Nodes(mfg).Select(c => (c.CenterX, c.CenterY)));
+                MfgLayoutJobTests.SaveAndReopen(mfg);
+                Assert.Equal(redrawn, MfgLayoutJobTests.Nodes(mfg).Select(c => (c.CenterX, c.CenterY)));
+                Assert.Equal(new[] { 40.0 }, mfg.Design.CDocument.EntityMgr.Convert<WhtBundle>().Select(b => b.Length));
+            }
+        }
     }
 }

@@ -60,8 +60,8 @@ namespace CircuitDesignPresentor.Edit.MFG
 
         public ChangeSegmentLength(ICircuitDesign design, SegmentFigure segFigure)
         {
-            _segLayer = AppHelper.GetLayer(design, MfgLayerCategory.HarnessSchm);
-            _nodeLayer = AppHelper.GetLayer(design, MfgLayerCategory.NodeSchm);
+            _segLayer = AppHelper.GetLayer(design, MfgLayerCategory.Segment);
+            _nodeLayer = AppHelper.GetLayer(design, MfgLayerCategory.Node);
             _design = design;
             _segmentId = segFigure.UniqueName;
             _segmentSchm = FindQueries.Schm(_design, segFigure);
@@ -123,8 +123,8 @@ namespace CircuitDesignPresentor.Edit.MFG
 
 
         /// <summary>
-        /// The from-node is the one whose glue element for this segment is the Start point, and the
-        /// to-node the Finish point. The order of nodeList does not matter. If neither node has a
+        /// The from-node is the one whose glue element for this segment is the Tail point, and the
+        /// to-node the Head point (as NodeWithSegmentCreator glues them). The order of nodeList does not matter. If neither node has a
         /// matching glue, the id stays empty.
         /// </summary>
         private Pair<string, string> GetFromToNodeIdPair(List<string> nodeList)
@@ -144,8 +144,8 @@ namespace CircuitDesignPresentor.Edit.MFG
                 {
                     if (_segmentId != ge.SchemSegmentId) continue;
 
-                    if (ge.GluePointType == PointType.Start) fromNodeId = firstNodeSchm .Id;
-                    else if (ge.GluePointType == PointType.Finish) toNodeId = firstNodeSchm.Id;
+                    if (ge.GluePointType == PointType.Tail) fromNodeId = firstNodeSchm .Id;
+                    else if (ge.GluePointType == PointType.Head) toNodeId = firstNodeSchm.Id;
                    
                 }
             }
@@ -157,8 +157,8 @@ namespace CircuitDesignPresentor.Edit.MFG
                 {
                     if (_segmentId != ge.SchemSegmentId) continue;
 
-                    if (ge.GluePointType == PointType.Start) fromNodeId = secNodeSchm.Id;
-                    else if (ge.GluePointType == PointType.Finish) toNodeId = secNodeSchm.Id;
+                    if (ge.GluePointType == PointType.Tail) fromNodeId = secNodeSchm.Id;
+                    else if (ge.GluePointType == PointType.Head) toNodeId = secNodeSchm.Id;
                 }
             }
 
@@ -271,7 +271,8 @@ namespace CircuitDesignPresentor.Edit.MFG
 
             // One vector moves the copies on every layer, so the branch keeps its shape and only
             // shifts.
-            foreach (LayerCopyInfo lci in _lcis.Values)
+            // The layer copy table names one layer under several keys (EditHelper), so each is taken once.
+            foreach (LayerCopyInfo lci in _lcis.Values.Distinct())
             {
                 foreach (IFigure cpy in lci.Cpys)
                 {
@@ -427,7 +428,8 @@ namespace CircuitDesignPresentor.Edit.MFG
 
             // Orgs and Cpys must stay index-aligned and the same size. AddOrgNCpy and
             // AddJointPosition always add them in pairs.
-            foreach (LayerCopyInfo lc in _lcis.Values)
+            // The layer copy table names one layer under several keys (EditHelper), so each is taken once.
+            foreach (LayerCopyInfo lc in _lcis.Values.Distinct())
             {
                 int size = lc.Orgs.Count;
                 for (int i = 0; i < size; i++)

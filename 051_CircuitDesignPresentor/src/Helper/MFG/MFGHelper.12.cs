@@ -73,9 +73,9 @@ namespace CircuitDesignPresentor.Helper.MFG
         public static bool RedrawSegmentLength(IApp app)
         {
             var design = app.ActiveDesign;
-            var layer = AppHelper.GetLayer(design, MfgLayerCategory.Harness);
+            var layer = AppHelper.GetLayer(design, MfgLayerCategory.Segment);
 
-            // Each figure on the harness layer is handed over as a segment; a figure that is not a
+            // Each figure on the segment layer is handed over as a segment; a figure that is not a
             // SegmentFigure arrives as null.
             foreach (var figure in layer.Figures)
             {

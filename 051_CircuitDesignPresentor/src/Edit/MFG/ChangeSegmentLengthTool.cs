@@ -217,7 +217,8 @@ namespace CircuitDesignPresentor.Edit.MFG
             UpdateMovePoint();
             _smo.SaveCurrentLocation(_mp.X, _mp.Y);
             var mv = _smo.GetMoveOffsetVector;
-            foreach (var lci in _lcis.Values) foreach (var cpy in lci.Cpys) cpy.Move(mv);
+            // The layer copy table names one layer under several keys (EditHelper), so each is taken once.
+            foreach (var lci in _lcis.Values.Distinct()) foreach (var cpy in lci.Cpys) cpy.Move(mv);
             // Old and current are both reset to this point, so the next move produces only the new
             // difference and offsets do not pile up.
             _smo.SaveCurrentLocation(_mp.X, _mp.Y); _smo.SaveOldLocation(_mp.X, _mp.Y);
@@ -372,8 +373,8 @@ namespace CircuitDesignPresentor.Edit.MFG
             actions.Add(new ChangeGeometryAction(sgmFigure, sgmFigure_New));
 
             // Orgs and Cpys are filled in pairs, so the same index gives a figure and its moved
-            // copy.
-            foreach (var oneOfLcis in _lcis.Values)
+            // copy. The layer copy table names one layer under several keys (EditHelper), so each is taken once.
+            foreach (var oneOfLcis in _lcis.Values.Distinct())
             {
                 int orgCnt = oneOfLcis.Orgs.Count;
                 for (int i = 0; i < orgCnt; i++) actions.Add(new ChangeGeometryAction(oneOfLcis.Orgs[i], oneOfLcis.Cpys[i]));

@@ -419,7 +419,7 @@ namespace ProjectSystem.Controller
                                     {
                                         SchmConn shareDevChildSchm = FindQueries.Schm(design, shareChildId);
                                         string shareDevChildTextId = shareDevChildSchm.FollowTexts.Last().Value;
-                                        IFigure pinTxtFigure = FindFigure(CircuitLayerCategory.PinText.ToString(), shareDevChildTextId);
+                                        IFigure pinTxtFigure = FindFigure(CircuitLayerCategory.Annotation.ToString(), shareDevChildTextId);
                                         // On a shared connector that already has a pin with this
                                         // name, the map reuses that pin's id and no new pin is
                                         // created. The pinExist flag is reset for every map.
@@ -1009,9 +1009,9 @@ namespace ProjectSystem.Controller
                 {
                     SchmConn childSchmConn = FindQueries.Schm(design, id);
                     string txtId = childSchmConn.FollowTexts.Last().Value;
-                    IFigure fTxt = FindFigure(CircuitLayerCategory.PinText.ToString(), txtId);
+                    IFigure fTxt = FindFigure(CircuitLayerCategory.Annotation.ToString(), txtId);
 
-                    IFigure pinFigure = FindFigure(CircuitLayerCategory.PinSchm.ToString(), childSchmConn.Id);
+                    IFigure pinFigure = FindFigure(CircuitLayerCategory.Pin.ToString(), childSchmConn.Id);
 
                     bool checkPin1 = _pinMap.FromName.ToString() == (fTxt as BackFillTextFigure).Text;
                     bool checkPin2 = _pinMap.ToName.ToString() == (fTxt as BackFillTextFigure).Text;
@@ -1022,7 +1022,7 @@ namespace ProjectSystem.Controller
                         if (parentSchmConn == null) return;
                         foreach (string parentId in parentSchmConn.ChildIds.Values)
                         {
-                            IFigure parentPinFigure = FindFigure(CircuitLayerCategory.PinSchm.ToString(), parentId);
+                            IFigure parentPinFigure = FindFigure(CircuitLayerCategory.Pin.ToString(), parentId);
                             if (parentPinFigure == null)
                                 continue;
                             // An existing connector pin counts as linked to a parent pin when the
@@ -1084,7 +1084,7 @@ namespace ProjectSystem.Controller
                 {
                     return;
                 }
-                IFigure pinFig = FindFigure(CircuitLayerCategory.PinSchm.ToString(), schmChildConn.Id);
+                IFigure pinFig = FindFigure(CircuitLayerCategory.Pin.ToString(), schmChildConn.Id);
 
                 // find parent schm(connector)
                 SchmConn parentConn = FindQueries.Schm(design, sc.ParentId);
@@ -1095,7 +1095,7 @@ namespace ProjectSystem.Controller
                 {
                     GroupRequest par = groups.FirstOrDefault(x => x.Id == request.ParentId);
                     if (par.Type == (int)PartType.Power && toRequest) break;
-                    IFigure tpF = FindFigure(CircuitLayerCategory.PinSchm.ToString(), parentCid);
+                    IFigure tpF = FindFigure(CircuitLayerCategory.Pin.ToString(), parentCid);
                     if (tpF == null) continue;
                     int tpInt = !toRequest && requestType == 0 ? ConnWidth : ConnWidth * -1;
                     PointD tpPoint = new PointD(tmpPoint.X + tpInt, tmpPoint.Y);

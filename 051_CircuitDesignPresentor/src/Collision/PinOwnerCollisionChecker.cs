@@ -279,7 +279,7 @@ namespace CircuitDesignPresentor.Collision
 
             var schm = FindQueries.Schm(this._design, plugFig.UniqueName);
 
-            var devices = this.FindFigures(CircuitLayerCategory.DeviceSymbol, (int)EntityType.Devc);
+            var devices = this.FindFigures(CircuitLayerCategory.Device, (int)EntityType.Devc);
             var conds = this.FindFigures(CircuitLayerCategory.ConductorSymbol);
             var plugsFigs = this.FindFigures(CircuitLayerCategory.PlugSymbol, (int)EntityType.Plug);
             var sortedDevices = this.SortDeviceByPlug(schm, devices);

@@ -114,7 +114,7 @@ namespace CADvizor.Tests.Schematic
         // a library connector (the tree's Library button), and the symbol's pin is mapped to the
         // connector's pin 1 (pin grid, pin window). Execute draws the module as a device and
         // places the connector with its library part and the mapped pin, and the symbol as a
-        // device with its pin.
+        // device with its pin, and draws the net from the symbol's pin to the connector's pin.
         [Fact]
         public void SchematicIsGeneratedFromRequests()
         {
@@ -194,6 +194,9 @@ namespace CADvizor.Tests.Schematic
                     Assert.Equal(new[] { "DEV1", "J46-Feed" }, entities.OfType<DeviceEntity>().Select(d => d.Name).OrderBy(n => n));
                     Assert.Equal(part, entities.OfType<ConnectorEntity>().Single(c => c.Name == conn.Name).LibraryId);
                     Assert.Equal(new[] { "1", "PIN1" }, entities.OfType<PinEntity>().Select(p => p.Name).OrderBy(n => n)); // the connector pin the map names, the symbol's pin
+                    // The net the generation draws joins the two pins (a segment of it ends on each).
+                    var net = entities.OfType<NetEntity>().Single();
+                    Assert.All(entities.OfType<PinEntity>(), p => Assert.Contains(FindQueries.Schms(open.Design, p.Id).SelectMany(s => s.AttachSegmentSchmIds), g => FindQueries.EntityBySchmId<EntityPack>(open.Design, FindQueries.Schm(open.Design, g).ParentId)?.Id == net.Id));
                 }
                 finally
                 {

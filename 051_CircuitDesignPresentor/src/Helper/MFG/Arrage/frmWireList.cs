@@ -707,6 +707,7 @@ namespace CircuitDesignPresentor.Helper.MFG.Arrage
             else
                 return;
 
+            Gui.PropertyM.PropertyUpdateFactory.ClearAll(); // only this update's actions are recorded below, as the property panel clears before each load
             EntityPack u0Enty = Gui.PropertyM.PropertyUpdateFactory.UptEnty(App.ActiveDesign, entity);
             u0Enty.LibraryId = libId;
             DupType dupType;

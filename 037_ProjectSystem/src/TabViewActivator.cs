@@ -105,9 +105,9 @@ namespace ProjectSystem
 
             var doc2 = _icd.CDocument;
             var moudle = AccessConfigService.AccessConfiguration.ActiveModule;
-            // The share tree and request panels are activated only in the import module and only
+            // The share tree and request panels are activated only in the Logic module and only
             // when the design has a document.
-            if (doc2 != null && moudle.Equals(Apps.ImportApp.ToString()))
+            if (doc2 != null && moudle.Equals(Apps.Logic.ToString()))
             {
                 (_app as AboveApp).ActivateShareTree(_icd, null);
                 (_app as AboveApp).ActivateRequest(_icd); 

@@ -50,9 +50,9 @@ namespace ProjectSystem
     /// <returns>If success, true. Else false.</returns>
     public bool Build()
     {
-      // The active module picks the view: only the Signal module gets the logic tree, every other
+      // The active module picks the view: only the Logic module gets the logic tree, every other
       // module gets the manufacturing tree.
-      if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Signal.ToString())
+      if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Logic.ToString())
       {
         BuildLogicTree();
       }
@@ -288,10 +288,10 @@ namespace ProjectSystem
     public void Refresh(Apps apps)
     {
       // Any other Apps value leaves the tree unchanged.
-      if (apps == Apps.Signal)
+      if (apps == Apps.Logic)
         UpdateLogicTree();
 
-      if (apps == Apps.Manufacturing)
+      if (apps == Apps.Mfg)
         UpdateMfgTree();
     }
 

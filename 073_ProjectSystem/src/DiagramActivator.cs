@@ -87,7 +87,7 @@ namespace ProjectSystem
                 }
             }
 
-            if (_am == Apps.HarnessApp.ToString())
+            if (_am == Apps.Logic.ToString())
             {
                 ((AboveApp) _app).ActivateShareTree(nextActiveDesign, null);
                 ((AboveApp) _app).ActivateRequest(nextActiveDesign);
@@ -140,7 +140,7 @@ namespace ProjectSystem
             {
                 targetSheet = design.Sheet;
             }
-            if (_am == Apps.SymApp.ToString())
+            if (_am == Apps.Symbol.ToString())
             {
                 if (design.SymDocument != null && design.SymDocument.Sheet != null)
                 {

@@ -68,23 +68,23 @@ namespace CircuitDesignPresentor.Action
                 return;
 
             #region **Model TreeView - Top Corner, Common Info-TreeView
-            // Which object tree is refreshed depends on the active module. In Routing, the refresh
+            // Which object tree is refreshed depends on the active module. In Mfg, the refresh
             // is skipped here when the share tree is also regenerated, because that step below
             // refreshes the same tree.
-            if (AccessConfigService.AccessConfiguration.ActiveModule == CommPackage.Apps.EquipLayout.ToString())
+            if (AccessConfigService.AccessConfiguration.ActiveModule == CommPackage.Apps.Logic.ToString())
             {
                 if (_design != null && _regenDesignTree)
                 {
                     if (_design.ObjectTree != null)
-                        _design.ObjectTree.Refresh(CommPackage.Apps.EquipLayout);
+                        _design.ObjectTree.Refresh(CommPackage.Apps.Logic);
                 }
             }
-            else if (AccessConfigService.AccessConfiguration.ActiveModule == CommPackage.Apps.Routing.ToString())
+            else if (AccessConfigService.AccessConfiguration.ActiveModule == CommPackage.Apps.Mfg.ToString())
             {
                 if (_design != null && _regenDesignTree && !_regenShareTree)
                 {
                     if (_design.ObjectTree != null)
-                        _design.ObjectTree.Refresh(CommPackage.Apps.Routing);
+                        _design.ObjectTree.Refresh(CommPackage.Apps.Mfg);
                 }
             }
             #endregion
@@ -96,11 +96,11 @@ namespace CircuitDesignPresentor.Action
             if (_regenShareTree)
             {
                 #region **Update the model tree in the part of Routing module operation. (Model TreeView - Bottom Corner, TreeView-Routing).
-                // Regenerating the share tree also refreshes the design's Routing object tree.
+                // Regenerating the share tree also refreshes the design's Mfg object tree.
                 if (_design != null)
                 {
                     if (_design.ObjectTree != null)
-                        _design.ObjectTree.Refresh(CommPackage.Apps.Routing);
+                        _design.ObjectTree.Refresh(CommPackage.Apps.Mfg);
                 }
                 #endregion
                 #region **Update the share tree.

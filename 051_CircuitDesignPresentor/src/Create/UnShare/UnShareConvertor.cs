@@ -156,7 +156,7 @@ namespace CircuitDesignPresentor.Create.UnShare
                     if (_cpm.ProjectDB == null)
                     {
                         var prjDbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain,
-                            Apps.Circuit.ToString());
+                            Apps.Logic.ToString());
                         _cpm.ProjectDB = NetObjGetter.FindDocument<ProjectDB>(prjDbName, CollectionNames.Projects, _design.Project.Id);
                     }
 

@@ -175,7 +175,7 @@ namespace ReportResult.Gui
             {
                 // The two module checks are independent ifs. If the active module matches neither,
                 // the designer defaults remain in place.
-                if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.WIRE.ToString())
+                if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Logic.ToString())
                 {
                     barBtn_WireListExcel.Visibility = BarItemVisibility.Always;
                     barBtn_NetListExcel.Visibility = BarItemVisibility.Always;
@@ -197,7 +197,7 @@ namespace ReportResult.Gui
                         barLinkContainerItem_Drawing.Visibility = BarItemVisibility.Always;
                 }
                 // The harnessing module shows only the BOM and wiring table buttons.
-                // ExportReportToExcel selects nothing outside the wire branch, so these buttons
+                // ExportReportToExcel selects nothing outside the Logic branch, so these buttons
                 // end at the "no report data" warning.
                 if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.HARNESSING.ToString())
                 {
@@ -781,9 +781,9 @@ namespace ReportResult.Gui
 
             #region Logic
 
-            // Only the wire module, or a viewer opened without a document, selects any panels.
+            // Only the Logic module, or a viewer opened without a document, selects any panels.
             // Otherwise the list stays empty and the warning is shown.
-            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.WIRE.ToString() || _callFromAnotherPlace)
+            if (AccessConfigService.AccessConfiguration.ActiveModule == Apps.Logic.ToString() || _callFromAnotherPlace)
             {
                 #region Wire
 

@@ -53,7 +53,7 @@ namespace ProjectSystem
 
             //  item names depend on the active module
             var captions = app.Localizer;
-            if (AccessConfigService.AccessConfiguration.ActiveModule == CommPackage.Apps.A3P.ToString())
+            if (AccessConfigService.AccessConfiguration.ActiveModule == CommPackage.Apps.Logic.ToString())
             {
                 // folder name
                 string devicesFolderName = captions.GetCaption(global::LocalizationPackage.MenuStrings.DevicesFolder);

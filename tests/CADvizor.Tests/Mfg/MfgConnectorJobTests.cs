@@ -115,7 +115,7 @@ namespace CADvizor.Tests.Mfg
         }
 
         // A drawing with one segment and connectors C1 (and C2) of library part CN-82 placed on its nodes.
-        static MfgDiagram WithConnectors(string project, int count)
+        internal static MfgDiagram WithConnectors(string project, int count)
         {
             LibraryConnector("CN-82", 2);
             var mfg = new MfgDiagram(project);
@@ -135,7 +135,7 @@ namespace CADvizor.Tests.Mfg
         }
 
         // The figure of connector `name` on the connector layer.
-        static IFigure Connector(MfgDiagram mfg, string name)
+        internal static IFigure Connector(MfgDiagram mfg, string name)
         {
             var id = mfg.Design.CDocument.EntityMgr.Convert<CircuitDesignPackage.Entity.MFG.Whpa>().Single(w => w.Name == name).Id;
             return AppHelper.GetLayer(mfg.Design, MfgLayerCategory.Assembly).FindFigure(id);
@@ -143,7 +143,7 @@ namespace CADvizor.Tests.Mfg
 
         // The item at `path` (captions: MenuStrings or text) of the context menu the canvas shows
         // for the selected MFG figure.
-        static DXMenuItem Menu(MfgDiagram mfg, params object[] path)
+        internal static DXMenuItem Menu(MfgDiagram mfg, params object[] path)
         {
             var helper = typeof(ProjectSystem.AboveApp).Assembly.GetType("ProjectSystem.Util.ContextMenuHelper");
             object info = helper.GetMethod("FilteredResult").Invoke(null, new object[] { mfg.Design, mfg.Cad.SelectionService.SelectionFigures });
@@ -180,7 +180,7 @@ namespace CADvizor.Tests.Mfg
         }
 
         // A click on the middle of a figure, as the user makes it.
-        static void ClickOn(MfgDiagram mfg, IFigure f)
+        internal static void ClickOn(MfgDiagram mfg, IFigure f)
         {
             var p = new System.Drawing.Point();
             ViewUtil.ConvertToPixelCoord(mfg.Cad, new global::Lemonade.Mathmatics.PointD(f.FitBox.CenterX, f.FitBox.CenterY), ref p);

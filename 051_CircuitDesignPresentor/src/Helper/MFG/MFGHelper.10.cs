@@ -531,7 +531,7 @@ namespace CircuitDesignPresentor.Helper.MFG
                 }
             }
 
-            var layer = AppHelper.GetLayer(design, MfgLayerCategory.MFG_Node);
+            var layer = AppHelper.GetLayer(design, MfgLayerCategory.Node);   // the node layer MFGHelper.GetStartEndNodeBySegment finds the nodes on
             var fCount = layer.Figures.Count();
 
             List<IFigure> newFs = new List<IFigure>();

@@ -268,7 +268,7 @@ namespace CircuitDesignPresentor.Helper.MFG
 
         public static Lemonade.Triple<List<IFigure>, List<IFigure>, List<IFigure>> GetConnectorPathFigures(ICircuitDesign design, string connName, string opt = "")
         {
-            ILayer layer = AppHelper.GetLayer(design, MfgLayerCategory.Schematic);
+            ILayer layer = AppHelper.GetLayer(design, MfgLayerCategory.Assembly);   // the connector layer 051 ConnectorTool places a connector on
             ILayer connLayer = AppHelper.GetLayer(design, MfgLayerCategory.Connector);
 
             IFigure connF;

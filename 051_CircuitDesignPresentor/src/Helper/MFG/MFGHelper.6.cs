@@ -204,7 +204,7 @@ namespace CircuitDesignPresentor.Helper.MFG
         public static List<IFigure> GetSegmentFiguresByNodeSchms(ICircuitDesign design, List<SchmConn> nodeSchms)
         {
             List<IFigure> result = new List<IFigure>();
-            ILayer segments = AppHelper.GetLayer(design, MfgLayerCategory.MfgWire);
+            ILayer segments = AppHelper.GetLayer(design, MfgLayerCategory.Segment);   // the layer NodeWithSegmentCreator draws a segment on
             if (segments == null)
                 return result;
 

@@ -115,7 +115,7 @@ namespace CADvizor.Tests.Mfg
         }
 
         // A drawing with one segment and connectors C1 (and C2) of library part CN-82 placed on its nodes.
-        internal static MfgDiagram WithConnectors(string project, int count)
+        static MfgDiagram WithConnectors(string project, int count)
         {
             LibraryConnector("CN-82", 2);
             var mfg = new MfgDiagram(project);
@@ -180,7 +180,7 @@ namespace CADvizor.Tests.Mfg
         }
 
         // A click on the middle of a figure, as the user makes it.
-        internal static void ClickOn(MfgDiagram mfg, IFigure f)
+        static void ClickOn(MfgDiagram mfg, IFigure f)
         {
             var p = new System.Drawing.Point();
             ViewUtil.ConvertToPixelCoord(mfg.Cad, new global::Lemonade.Mathmatics.PointD(f.FitBox.CenterX, f.FitBox.CenterY), ref p);

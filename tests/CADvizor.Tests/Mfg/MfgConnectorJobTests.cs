@@ -135,7 +135,7 @@ namespace CADvizor.Tests.Mfg
         }
 
         // The figure of connector `name` on the connector layer.
-        static IFigure Connector(MfgDiagram mfg, string name)
+        internal static IFigure Connector(MfgDiagram mfg, string name)
         {
             var id = mfg.Design.CDocument.EntityMgr.Convert<CircuitDesignPackage.Entity.MFG.Whpa>().Single(w => w.Name == name).Id;
             return AppHelper.GetLayer(mfg.Design, MfgLayerCategory.Assembly).FindFigure(id);
@@ -143,7 +143,7 @@ namespace CADvizor.Tests.Mfg
 
         // The item at `path` (captions: MenuStrings or text) of the context menu the canvas shows
         // for the selected MFG figure.
-        static DXMenuItem Menu(MfgDiagram mfg, params object[] path)
+        internal static DXMenuItem Menu(MfgDiagram mfg, params object[] path)
         {
             var helper = typeof(ProjectSystem.AboveApp).Assembly.GetType("ProjectSystem.Util.ContextMenuHelper");
             object info = helper.GetMethod("FilteredResult").Invoke(null, new object[] { mfg.Design, mfg.Cad.SelectionService.SelectionFigures });

@@ -134,8 +134,8 @@ namespace CircuitDesignPresentor.Collision
             var edges = this.Edges(deviceFig, true, true, true, true);
             var schm = FindQueries.Schm(this._design, deviceFig.UniqueName);
 
-            var plugs = this.FindFigures(CircuitLayerCategory.PlugSymbol, (int)EntityType.Plug);
-            var conds = this.FindFigures(CircuitLayerCategory.ConductorSymbol);
+            var plugs = this.FindFigures(CircuitLayerCategory.Component, (int)EntityType.Plug);
+            var conds = this.FindFigures(CircuitLayerCategory.Wire);
 
             var childPlugs = this.SortPlugByDevice(schm, plugs);
             var condsMap = this.SortConductorMap(conds);
@@ -181,7 +181,7 @@ namespace CircuitDesignPresentor.Collision
 
             var schm = FindQueries.Schm(this._design, plugFig.UniqueName);
 
-            var plugs = this.FindFigures(CircuitLayerCategory.PlugSymbol, (int)EntityType.Plug);
+            var plugs = this.FindFigures(CircuitLayerCategory.Component, (int)EntityType.Plug);
             var sortedPlugs = this.SortDeviceByPlug(schm, plugs);
 
             var plugSideEdges = this.ContactPlugEdges(edgeReverse, sortedPlugs, plugFig);
@@ -280,8 +280,8 @@ namespace CircuitDesignPresentor.Collision
             var schm = FindQueries.Schm(this._design, plugFig.UniqueName);
 
             var devices = this.FindFigures(CircuitLayerCategory.Device, (int)EntityType.Devc);
-            var conds = this.FindFigures(CircuitLayerCategory.ConductorSymbol);
-            var plugsFigs = this.FindFigures(CircuitLayerCategory.PlugSymbol, (int)EntityType.Plug);
+            var conds = this.FindFigures(CircuitLayerCategory.Wire);
+            var plugsFigs = this.FindFigures(CircuitLayerCategory.Component, (int)EntityType.Plug);
             var sortedDevices = this.SortDeviceByPlug(schm, devices);
             var condsMap = this.SortConductorMap(conds);
             var childPin = this.ChildPins(schm);
@@ -391,7 +391,7 @@ namespace CircuitDesignPresentor.Collision
             var _plugSchm = FindQueries.Schm(this._design, schm.MatchIds.Keys.First());
             if (_plugSchm == null) return;
             // 기준기 FigureID
-            var condFig = CircuitFindHelper.FindFigure(this._design, _plugSchm.Id, CircuitLayerCategory.PlugSymbol);
+            var condFig = CircuitFindHelper.FindFigure(this._design, _plugSchm.Id, CircuitLayerCategory.Component);
             // 피매칭 기준 연결기 진행방향
             var _direction = DirectionUtil.GetPlugDirection(condFig);
             // 피매칭 기준 연결기 반대방향
@@ -404,7 +404,7 @@ namespace CircuitDesignPresentor.Collision
             var _lineSeg = _segment.First() as ILineSegment;
             // 기준기 선로 정보
             EdgeInfo bridgeEdge = new EdgeInfo(jackFig.UniqueName, _lineSeg, _reverse);
-            var conds = this.FindFigures(CircuitLayerCategory.ConductorSymbol);
+            var conds = this.FindFigures(CircuitLayerCategory.Wire);
             var condsMap = this.SortConductorMap(conds);
             var childPin = this.ChildPins(schm);
             foreach (var cond in condsMap)
@@ -451,7 +451,7 @@ namespace CircuitDesignPresentor.Collision
                 }
             }
 
-            var conds = this.FindFigures(CircuitLayerCategory.ConductorSymbol);            
+            var conds = this.FindFigures(CircuitLayerCategory.Wire);            
             foreach (var pair in PinOwnerEndPoints)
             {
                 var edgepoint = pair.Value;
@@ -514,7 +514,7 @@ namespace CircuitDesignPresentor.Collision
                     // Pin Join                    
                     if (!schm.Inline) return null;
                     // Jack -> Plugs
-                    var pinLayer = AppHelper.GetLayer(_design, CircuitLayerCategory.PlugSymbol.ToString());
+                    var pinLayer = AppHelper.GetLayer(_design, CircuitLayerCategory.Component.ToString());
                     var plugFig = CircuitFindHelper.FindFigure(_design, schm.MatchIds.First().Key, pinLayer);
                     var jackFig = pinOwnerFig;
                     if (plugFig == null || jackFig == null) return null;

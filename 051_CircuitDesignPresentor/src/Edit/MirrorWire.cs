@@ -191,7 +191,7 @@ namespace CircuitDesignPresentor.Edit
                     case EntityType.DeviceGroup:
                     {
                         IFigure deviceSymbolFigure = CircuitFindHelper.FindFigure(
-                            this._mds.Diagram, schemComponent.Id, CircuitLayerCategory.DeviceSymbol);
+                            this._mds.Diagram, schemComponent.Id, CircuitLayerCategory.Device);
                         MirrorDevice mirrorer = new MirrorDevice(this._mds, deviceSymbolFigure);
                     }
                     break;

@@ -19,11 +19,16 @@ namespace CADvizor.Tests.Schematic
 
         // J-29 Place an electrical device: the device command (bar_btn_add_device, D) sets the
         // device tool; two clicks span the device's box. A box under two grid steps is no device.
+        // A device drawn against the back of a connector takes the connector as its child.
         [Fact]
         public void DeviceIsPlacedWithTwoClicks()
         {
             using (var open = new OpenDiagram("Schematic J29"))
             {
+                open.Click("bar_btn_add_plug");
+                open.Mouse("Down", 200, 100);
+                open.Mouse("Move", 260, 160);
+                open.Mouse("Down", 260, 160);
                 open.Click("bar_btn_add_device");
                 open.Mouse("Down", 100, 100);
                 open.Mouse("Down", 102, 101);
@@ -39,6 +44,7 @@ namespace CADvizor.Tests.Schematic
                 var device = Schms(reopened, MfgConstant.CT_D).Single();
                 Assert.IsType<DeviceEntity>(FindQueries.EntityBySchmId<EntityPack>(reopened, device.Id));
                 Assert.NotNull(reopened.Presentor.FigureContainer.FindFigure(device.Id));
+                Assert.Equal(device.Id, Schms(reopened, MfgConstant.CT_PLUG).Single().ParentId);
             }
         }
 

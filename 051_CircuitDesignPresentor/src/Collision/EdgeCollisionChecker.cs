@@ -794,7 +794,7 @@ namespace CircuitDesignPresentor.Collision
         {
             var list = new List<EdgeInfo>();
             if (schm == null) return list;
-            var plugLyr = AppHelper.GetLayer(_design, CircuitLayerCategory.Plug);
+            var plugLyr = AppHelper.GetLayer(_design, CircuitLayerCategory.Component);
             foreach (var id in schm.ChildIds.Keys)
             {
                 var fig = CircuitFindHelper.FindFigure(_design, id, plugLyr);
@@ -813,7 +813,7 @@ namespace CircuitDesignPresentor.Collision
         {
             var list = new List<IFigure>();
             if (schm == null) return list;
-            var plyr = AppHelper.GetLayer(_design, CircuitLayerCategory.Plug);
+            var plyr = AppHelper.GetLayer(_design, CircuitLayerCategory.Component);
             foreach (var id in schm.ChildIds.Keys)
             {
                 // In disconnect mode the given plug itself is left out of the child list.

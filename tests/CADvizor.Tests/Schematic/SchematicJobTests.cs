@@ -50,24 +50,33 @@ namespace CADvizor.Tests.Schematic
 
         // J-30 Place a connector: the connector item (bar_btn_add_plug, C) sets the connector tool
         // in the Logic module; two clicks span the connector's box. A box under two grid steps is
-        // no connector.
+        // no connector. A connector over one the device already holds is not linked to it.
         [Fact]
         public void ConnectorIsPlacedWithTwoClicks()
         {
             using (var open = new OpenDiagram("Schematic J30"))
             {
+                open.Click("bar_btn_add_device");
+                open.Mouse("Down", 0, 100);
+                open.Mouse("Move", 100, 200);
+                open.Mouse("Down", 100, 200);
                 open.Click("bar_btn_add_plug");
                 open.Mouse("Down", 100, 100);
-                open.Mouse("Move", 102, 101);
-                open.Mouse("Down", 102, 101);
-                Assert.Empty(Schms(open.Design, MfgConstant.CT_PLUG));
-                open.Mouse("Move", 200, 160);
-                open.Mouse("Down", 200, 160);
+                open.Mouse("Move", 160, 160);
+                open.Mouse("Down", 160, 160);
+                open.Click("bar_btn_add_plug");
+                open.Mouse("Down", 100, 130);
+                open.Mouse("Move", 102, 131);
+                open.Mouse("Down", 102, 131);
                 Assert.Single(Schms(open.Design, MfgConstant.CT_PLUG));
+                open.Mouse("Move", 200, 190);
+                open.Mouse("Down", 200, 190);
+                Assert.Equal(2, Schms(open.Design, MfgConstant.CT_PLUG).Length);
 
                 open.SaveAndReopen();
                 var reopened = open.Design;
-                var plug = Schms(reopened, MfgConstant.CT_PLUG).Single();
+                var plug = Schms(reopened, MfgConstant.CT_PLUG).Single(p => string.IsNullOrEmpty(p.ParentId));
+                Assert.Equal(Schms(reopened, MfgConstant.CT_D).Single().Id, Schms(reopened, MfgConstant.CT_PLUG).Single(p => p != plug).ParentId);
                 Assert.IsType<ConnectorEntity>(FindQueries.EntityBySchmId<EntityPack>(reopened, plug.Id));
                 Assert.NotNull(reopened.Presentor.FigureContainer.FindFigure(plug.Id));
             }

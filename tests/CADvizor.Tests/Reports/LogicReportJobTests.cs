@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
+using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity;
@@ -9,15 +10,59 @@ using CircuitDesignPackage.Manager;
 using CircuitDesignPackage.Report;
 using AboveReport = CircuitDesignPresentor.Gui.Report.AboveReport;
 using CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport;
+using CADvizor.Tests.Drawing;
+using CADvizor.Tests.Network;
 using Xunit;
 
 namespace CADvizor.Tests.Reports
 {
+    [Collection(ServerStandIn.Collection)]
     // J-62: the connector list as the standard report runs it: the report window's choice goes
     // through ReportFilter, the progress form runs Do, and Create gives the result panel.
     public class LogicReportJobTests
     {
-        public LogicReportJobTests() => EnglishCaptions.Install();
+        public LogicReportJobTests(ServerStandIn servers) => EnglishCaptions.Install();
+
+        // J-62 Generate logic reports: the main window's report item opens the report window; with a
+        // build list of the diagram chosen and only the connector list checked, Report (No to the rule
+        // check) docks the result view, whose All grid lists the diagram's placed connectors.
+        // Report with no report type checked only warns.
+        [Fact]
+        public void ConnectorListOfPlacedConnectorsFromTheRibbon()
+        {
+            using (var open = new OpenDiagram("Report J62"))
+            {
+                foreach (int x in new[] { 100, 400 })
+                {
+                    open.Click("bar_btn_add_plug");
+                    open.Mouse("Down", x, 100);
+                    open.Mouse("Move", x + 100, 160);
+                    open.Mouse("Down", x + 100, 160);
+                }
+                open.Click("bar_btn_save");
+                var names = Schematic.SchematicJobTests.Schms(open.Design, MfgConstant.CT_PLUG)
+                    .Select(p => ((ConnectorEntity)FindQueries.EntityBySchmId<EntityPack>(open.Design, p.Id)).Name).OrderBy(n => n).ToList();
+                Assert.Equal(2, names.Count);
+                open.CloseDiagram();
+
+                var panel = Output.BuildListJobTests.ReportPanel(open);
+                var window = panel.FindForm();
+                panel.btn_BuildList.PerformClick();
+                panel.Lsb_BuildList.SelectedIndex = 0;
+                foreach (var c in new[] { panel.ChkE_ConnectorList, panel.ChkE_NetList, panel.ChkE_ElectricDevice, panel.ChkE_OptionList,
+                    panel.ChkE_SymbolDrawing, panel.ChkE_WireList, panel.ChkE_WireListWithDevice }) c.Checked = false;
+                Projects.ProjectJobTests.Answer(DialogResult.OK);
+                panel.btn_Report.PerformClick();
+                Assert.Empty(window.Controls.Find("FrmReportResult", true));
+
+                panel.ChkE_ConnectorList.Checked = true;
+                Projects.ProjectJobTests.Answer(DialogResult.No);
+                panel.btn_Report.PerformClick();
+                var result = window.Controls.Find("FrmReportResult", true).Single();
+                var grid = All(result).OfType<DevExpress.XtraGrid.GridControl>().Single(g => g.Name == "AllGc");
+                Assert.Equal(names, ((IEnumerable<ConnectorData>)grid.DataSource).Select(r => r.Name));
+            }
+        }
 
         [Fact]
         public void ConnectorListGroupsConnectorsByTheirHarnessCodes()

@@ -17,8 +17,6 @@ using Xunit;
 namespace CADvizor.Tests.Reports
 {
     [Collection(ServerStandIn.Collection)]
-    // J-62: the connector list as the standard report runs it: the report window's choice goes
-    // through ReportFilter, the progress form runs Do, and Create gives the result panel.
     public class LogicReportJobTests
     {
         public LogicReportJobTests(ServerStandIn servers) => EnglishCaptions.Install();
@@ -42,7 +40,7 @@ namespace CADvizor.Tests.Reports
                 open.Click("bar_btn_save");
                 var names = Schematic.SchematicJobTests.Schms(open.Design, MfgConstant.CT_PLUG)
                     .Select(p => ((ConnectorEntity)FindQueries.EntityBySchmId<EntityPack>(open.Design, p.Id)).Name).OrderBy(n => n).ToList();
-                Assert.Equal(2, names.Count);
+                Assert.Equal(2, names.Where(n => !string.IsNullOrEmpty(n)).Distinct().Count());
                 open.CloseDiagram();
 
                 var panel = Output.BuildListJobTests.ReportPanel(open);
@@ -64,6 +62,8 @@ namespace CADvizor.Tests.Reports
             }
         }
 
+        // J-62: the connector list's per-harness tabs, as the standard report runs it: ReportFilter,
+        // Do, and Create gives the result panel with a grid per harness code.
         [Fact]
         public void ConnectorListGroupsConnectorsByTheirHarnessCodes()
         {

@@ -18,10 +18,10 @@ namespace CADvizor.Tests.Mfg
 
         // Connector `name` selected, its context menu's Connector Path > Connector Path clicked:
         // the figures the highlight tool then draws in red (`_fs`) and as end-node marks (`_ts`).
-        static List<IFigure> ViewPath(MfgDiagram mfg, string name, string list = "_fs")
+        static List<IFigure> ViewPath(MfgDiagram mfg, string name, string list = "_fs", params object[] item)
         {
             Select(mfg, name);
-            MfgConnectorJobTests.Menu(mfg, MenuStrings.ConnectorPath, MenuStrings.ConnectorPath).GenerateClickEvent();
+            MfgConnectorJobTests.Menu(mfg, item.Length > 0 ? item : new object[] { MenuStrings.ConnectorPath, MenuStrings.ConnectorPath }).GenerateClickEvent();
             return (List<IFigure>)typeof(HilightTool).GetField(list, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Assert.IsType<HilightTool>(mfg.Cad.Controller));
         }
 
@@ -58,6 +58,8 @@ namespace CADvizor.Tests.Mfg
                 Select(mfg, "C1");
                 MfgConnectorJobTests.Menu(mfg, MenuStrings.MConnViewWireList).GenerateClickEvent();
                 Assert.Equal(new[] { "W1" }, rows.Select(w => w.WIRE));
+                foreach (var item in new[] { new object[] { MenuStrings.WirePath, "W1", MenuStrings.WirePath }, new object[] { MenuStrings.WirePath, "W1", MenuStrings.LinkedWirePath }, new object[] { MenuStrings.ConnectorPath, MenuStrings.LinkedConnectorPath } })
+                    Assert.Equal(path.ToHashSet(), ViewPath(mfg, "C1", "_fs", item).ToHashSet());   // W1's wire paths and C1's linked path
             }
         }
     }

@@ -39,7 +39,7 @@ namespace CircuitDesignPresentor.Helper.MFG
         public static Lemonade.Triple<List<IFigure>, List<IFigure>, List<IFigure>> GetWirePath(ICircuitDesign design, string wireName)
         {
 
-            ILayer layer = AppHelper.GetLayer(design, MfgLayerCategory.Schematic);
+            ILayer layer = AppHelper.GetLayer(design, MfgLayerCategory.Assembly);   // the connector layer 051 ConnectorTool places a connector on
 
             // FirstItem holds segments, SecondItem holds texts, ThirdItem holds the joint main
             // wire's segments and texts. Each list is created here so callers can append to it.
@@ -134,7 +134,7 @@ namespace CircuitDesignPresentor.Helper.MFG
         {
             List<IFigure> connFs = new List<IFigure>();
 
-            ILayer layer = AppHelper.GetLayer(design, MfgLayerCategory.Schematic);
+            ILayer layer = AppHelper.GetLayer(design, MfgLayerCategory.Assembly);   // the connector layer 051 ConnectorTool places a connector on
 
             List<string> entIds = new List<string>();
             List<SchmConn> schmConns = GetNodeSchmByWireName(design, wireName, ref entIds);

@@ -122,7 +122,7 @@ namespace CircuitDesignPresentor.Helper.MFG
             }
             else
             {
-                ILayer mfgConnLayer = AppHelper.GetLayer(design, MfgLayerCategory.MfgConnForTable);
+                ILayer mfgConnLayer = AppHelper.GetLayer(design, MfgLayerCategory.Assembly);   // the connector layer 051 ConnectorTool places a connector on (a table connector holds the CircuitReference texts)
                 foreach (var wireName in wireNames)
                 {
                     //Wire에 연결된 모든 커넥터

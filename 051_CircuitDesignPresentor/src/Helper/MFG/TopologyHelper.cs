@@ -70,7 +70,7 @@ namespace CircuitDesignPresentor.Helper.MFG
         /// </summary>
         public static void ViewAllConnPath_Topology(ICircuitDesign design, string connName, bool showMsg = false)
         {
-            var sketchLayer = AppHelper.GetLayer(design, MfgLayerCategory.MfgConn);
+            var sketchLayer = AppHelper.GetLayer(design, MfgLayerCategory.Assembly);   // the connector layer 051 ConnectorTool places a connector on
             IFigure baseConn;   // 기준삼을 커넥터
             List<string> nodeIds = new List<string>();
 
@@ -136,7 +136,7 @@ namespace CircuitDesignPresentor.Helper.MFG
             }
 
             // 경로상 Inline Node or End Node 강조 / 가공대상 심볼은 강조표시를 더 크게
-            var sketch = AppHelper.GetLayer(design, MfgLayerCategory.Sketch);
+            var sketch = AppHelper.GetLayer(design, MfgLayerCategory.Node);   // the node layer NodeWithSegmentCreator draws the nodes on
             var totalSketchCnt = sketch.Figures.Count();
 
             List<IFigure> nodeHilights = new List<IFigure>();
@@ -177,7 +177,7 @@ namespace CircuitDesignPresentor.Helper.MFG
         /// </summary>
         public static void ViewAllConnPath_Topology(ICircuitDesign design, EntityPack ep, bool showMsg = false)
         {
-            var sketchLayer = AppHelper.GetLayer(design, MfgLayerCategory.MfgConn);
+            var sketchLayer = AppHelper.GetLayer(design, MfgLayerCategory.Assembly);   // the connector layer 051 ConnectorTool places a connector on
             IFigure baseConn;   // 기준삼을 커넥터
             List<string> nodeIds = new List<string>();
             
@@ -242,7 +242,7 @@ namespace CircuitDesignPresentor.Helper.MFG
             }
 
             // 경로상 Inline Node or End Node 강조 / 가공대상 심볼은 강조표시를 더 크게
-            var sketch = AppHelper.GetLayer(design, MfgLayerCategory.Sketch);
+            var sketch = AppHelper.GetLayer(design, MfgLayerCategory.Node);   // the node layer NodeWithSegmentCreator draws the nodes on
             var totalSketchCnt = sketch.Figures.Count();
 
             List<IFigure> nodeHilights = new List<IFigure>();
@@ -320,7 +320,7 @@ namespace CircuitDesignPresentor.Helper.MFG
             }
 
             // 경로상 Inline Node or End Node 강조 / 가공대상 심볼은 강조표시를 더 크게
-            var sketch = AppHelper.GetLayer(design, MfgLayerCategory.Sketch);
+            var sketch = AppHelper.GetLayer(design, MfgLayerCategory.Node);   // the node layer NodeWithSegmentCreator draws the nodes on
             var totalSketchCnt = sketch.Figures.Count();
 
             List<IFigure> nodeHilights = new List<IFigure>();

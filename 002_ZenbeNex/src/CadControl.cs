@@ -722,8 +722,9 @@ namespace ZenbeNex {
             // Converts the pointer to client coordinates; the cursor is shown again only when the
             // pointer really is outside the client area, so it is not left hidden over other
             // windows.
-            POINT screen = new POINT(Cursor.Position.X, Cursor.Position.Y);
-            WinAPI.ScreenToClient(this.Handle, ref screen);
+            // (PointToClient: user32's ScreenToClient has no entry point under Mono, where every
+            // pointer leaving the canvas threw.)
+            var screen = PointToClient(Cursor.Position);
 
             if (!this.ClientRectangle.Contains(screen))
                 CursorShown = true;

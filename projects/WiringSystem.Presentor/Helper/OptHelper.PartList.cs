@@ -2,14 +2,15 @@
 // Bom/BOMHelper.2.cs) and LocBOMResultForm (053 Gui/LocBOMResultForm.cs, "the deny list from the
 // master BOM's PartList") pass its result to PartListOfCases, which reads each entry as a group of
 // option codes joined by ',' of which exactly one is on in every valid combination (PartListOfCases
-// adds the TA8,TD2,TA9,TD3 group itself the same way).
+// adds the TA8,TD2,TA9,TD3 group itself the same way). The option rules that 053 names through
+// Helper.OptHelper are CircuitDesignPackage.Misc.OptHelper's, which this class derives from.
 using System.Collections.Generic;
 using System.Linq;
 using WiringSystem.Presentor.Management;
 
 namespace WiringSystem.Presentor.Helper
 {
-    public static partial class OptHelper
+    public class OptHelper : CircuitDesignPackage.Misc.OptHelper
     {
         /// <summary>
         /// The mutually exclusive option groups of a master BOM: options that occur together in the

@@ -1,11 +1,12 @@
-// The harness module windows of the tray (FBD and Cost): the screens of WiringSystem.Presentor that
-// compile and that no other screen or design-program command opens. The screens that work on an open
-// harness design (an IHarnessDesign argument) or on the harness program's part database
-// (HarnessAppSettings.PartDB, as the layout dialog does) stay with the design program; the README
-// lists them.
+// The harness module windows of the tray (FBD and Cost): each connects the harness stores for the
+// logged-in user, shows the project tree of its design category and opens the design picked in it
+// (FrmModuleScreens); its buttons open the screens of WiringSystem.Presentor that compile and that
+// no other screen or design-program command opens, created from the window (its user, tree and
+// open design).
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using WiringSystem.Model;
 using WiringSystem.Presentor.Gui;
 using WiringSystem.Presentor.Gui.Cost_UI;
 using WiringSystem.Presentor.Gui.FBD_UI;
@@ -16,27 +17,27 @@ namespace CADVizorMain
     {
         partial void OpenFBD()
         {
-            new FrmModuleScreens(ModuleNames.FBD, new[]
+            new FrmModuleScreens(ModuleNames.FBD, DesignCategory.FBD.ToString(), new[]
             {
-                Screen("Circuit check", () => new CircuitCheckInputForm()),
-                Screen("Connector extraction", () => new ConnectorExtractionFom()),
-                Screen("Insert clip", () => new InsertClipForm()),
+                Screen("Circuit check", w => new CircuitCheckInputForm()),
+                Screen("Connector extraction", w => new ConnectorExtractionFom()),
+                Screen("Insert clip", w => new InsertClipForm()),
             }).Show();
         }
 
         partial void OpenCost()
         {
-            new FrmModuleScreens(ModuleNames.Cost, new[]
+            new FrmModuleScreens(ModuleNames.Cost, DesignCategory.COST.ToString(), new[]
             {
-                Screen("BOM download", () => new BOMDownloadForm()),
-                Screen("Compare BOM", () => new CompareBom_Form()),
-                Screen("MFG data download", () => new MFGDataDownloadForm()),
+                Screen("BOM download", w => new BOMDownloadForm()),
+                Screen("Compare BOM", w => new CompareBom_Form()),
+                Screen("MFG data download", w => new MFGDataDownloadForm()),
             }).Show();
         }
 
-        private static KeyValuePair<string, Func<Form>> Screen(string caption, Func<Form> create)
+        private static KeyValuePair<string, Func<FrmModuleScreens, Form>> Screen(string caption, Func<FrmModuleScreens, Form> create)
         {
-            return new KeyValuePair<string, Func<Form>>(caption, create);
+            return new KeyValuePair<string, Func<FrmModuleScreens, Form>>(caption, create);
         }
     }
 }

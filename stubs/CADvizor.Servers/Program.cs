@@ -3,6 +3,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Net.Sockets;
 using System.Threading;
 using LiteNetLib;
 
@@ -23,6 +24,7 @@ namespace CADvizor.Servers
         {
             int port = 0;
             int licensePort = 0;
+            int databasePort = 0;
             string data = null;
             string[] newUser = null;
 
@@ -37,6 +39,9 @@ namespace CADvizor.Servers
                             break;
                         case "--license-port":
                             licensePort = ParsePort(args, ++i);
+                            break;
+                        case "--db-port":
+                            databasePort = ParsePort(args, ++i);
                             break;
                         case "--data":
                             data = Value(args, ++i);
@@ -89,13 +94,23 @@ namespace CADvizor.Servers
                     return 0;
             }
 
-            return Serve(store, port, licensePort);
+            return Serve(store, port, licensePort, databasePort);
         }
 
-        private static int Serve(DocumentStore store, int port, int licensePort)
+        private static int Serve(DocumentStore store, int port, int licensePort, int databasePort)
         {
             NetManager middleware = new NetManager(new MiddlewareServer(store), "CVA");
             NetManager license = new NetManager(new LicenseServer(), "CVL");
+            // The MongoDB port of access.ini's [Database]: a plain listener that takes connections
+            // and closes them, so that a client's check for a server there passes. The documents
+            // stay in the data folder, which the client's legacy-driver stand-in reads itself.
+            // Several stand-ins (test runs side by side) may share the port.
+            TcpListener database = databasePort == 0 ? null : new TcpListener(System.Net.IPAddress.Loopback, databasePort);
+            if (database != null)
+            {
+                database.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+                database.Start();
+            }
 
             if (!middleware.Start(System.Net.IPAddress.Loopback, port))
             {
@@ -122,12 +137,16 @@ namespace CADvizor.Servers
             {
                 middleware.PollEvents();
                 license.PollEvents();
+                while (database != null && database.Pending())
+                    database.AcceptTcpClient().Close();
                 Thread.Sleep(PollInterval);
             }
 
             Log.Info("stopping");
             middleware.Stop();
             license.Stop();
+            if (database != null)
+                database.Stop();
             return 0;
         }
 
@@ -149,10 +168,11 @@ namespace CADvizor.Servers
 
         private static void Usage(TextWriter writer)
         {
-            writer.WriteLine("CADvizor.Servers --port <n> --license-port <n> [--data <folder>]");
+            writer.WriteLine("CADvizor.Servers --port <n> --license-port <n> [--db-port <n>] [--data <folder>]");
             writer.WriteLine("CADvizor.Servers [--data <folder>] --add-user <domain> <id> <encryptedPassword> <role> [<name>]");
             writer.WriteLine("  --port          Auth + Middleware port (connect key CVA)");
             writer.WriteLine("  --license-port  CVL licence server port (connect key CVL); it refuses every request");
+            writer.WriteLine("  --db-port       also listen on the MongoDB port of access.ini's [Database] (no protocol)");
             writer.WriteLine("  --data          data folder (default: $" + DataVariable + ")");
             writer.WriteLine("  --add-user      write the user to auth/SzUser and auth/User, then exit (or serve, with the ports)");
         }

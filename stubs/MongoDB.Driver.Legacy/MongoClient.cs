@@ -2,8 +2,12 @@
 // MongoDatabase, which map a server and database onto a data folder, written from the calls this
 // project makes.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using MongoDB.Bson;
+using MongoDB.Bson.Serialization;
+using MongoDB.Bson.Serialization.Options;
+using MongoDB.Bson.Serialization.Serializers;
 using MongoDB.Driver.GridFS;
 
 namespace MongoDB.Driver
@@ -11,6 +15,11 @@ namespace MongoDB.Driver
     public class MongoClient
     {
         private readonly MongoUrl _url;
+
+        static MongoClient()
+        {
+            BsonSerializer.RegisterSerializationProvider(new KeyedDictionaryProvider());
+        }
 
         public MongoClient(string connectionString)
             : this(new MongoUrl(connectionString))
@@ -83,6 +92,24 @@ namespace MongoDB.Driver
         internal CollectionStore GetStore(string collectionName)
         {
             return new CollectionStore(Path.Combine(_directory, CollectionStore.EscapeName(collectionName)));
+        }
+    }
+
+    /// <summary>
+    /// The legacy driver stores a dictionary whose keys are not strings as an array of [key,
+    /// value] arrays; the BSON library of this build would refuse it as a document.
+    /// </summary>
+    internal sealed class KeyedDictionaryProvider : IBsonSerializationProvider
+    {
+        public IBsonSerializer GetSerializer(Type type)
+        {
+            if (!type.IsGenericType || type.GetGenericTypeDefinition() != typeof(Dictionary<,>))
+                return null;
+            Type[] args = type.GetGenericArguments();
+            if (args[0] == typeof(string))
+                return null;
+            Type serializer = typeof(DictionaryInterfaceImplementerSerializer<,,>).MakeGenericType(type, args[0], args[1]);
+            return (IBsonSerializer)Activator.CreateInstance(serializer, DictionaryRepresentation.ArrayOfArrays);
         }
     }
 }

@@ -1,5 +1,6 @@
-// Stand-in for MongoRepository (not the real library): IEntity, IEntity<TKey> and the Entity
-// base class, written from the calls this project makes.
+// Stand-in for MongoRepository (not the real library): IEntity, IEntity<TKey>, the Entity
+// base class and the CollectionName attribute, written from the calls this project makes.
+using System;
 using MongoDB.Bson.Serialization.Attributes;
 using MongoDB.Bson.Serialization.IdGenerators;
 
@@ -29,5 +30,19 @@ namespace MongoRepository
     {
         [BsonId(IdGenerator = typeof(StringObjectIdGenerator))]
         public virtual string Id { get; set; }
+    }
+
+    /// <summary>
+    /// Names the collection of an entity class in place of the class's name.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class, Inherited = true)]
+    public class CollectionName : Attribute
+    {
+        public CollectionName(string value)
+        {
+            Name = value;
+        }
+
+        public virtual string Name { get; private set; }
     }
 }

@@ -12,9 +12,10 @@ using MongoDB.Driver.Linq;
 namespace MongoRepository
 {
     /// <summary>
-    /// Entities of type T kept in the collection named after the class (typeof(T).Name) of the
-    /// database named in the connection string. The repository is itself queryable with LINQ;
-    /// each query reads the current contents of the collection.
+    /// Entities of type T kept in the collection named after the class (typeof(T).Name), or the
+    /// name its CollectionName attribute gives, of the database named in the connection string.
+    /// The repository is itself queryable with LINQ; each query reads the current contents of the
+    /// collection.
     /// </summary>
     public class MongoRepository<T> : IQueryable<T>
         where T : IEntity<string>
@@ -26,7 +27,8 @@ namespace MongoRepository
         {
             var url = new MongoUrl(connectionString);
             MongoDatabase database = new MongoClient(url).GetServer().GetDatabase(url.DatabaseName);
-            _collection = database.GetCollection<T>(typeof(T).Name);
+            var named = (CollectionName)Attribute.GetCustomAttribute(typeof(T), typeof(CollectionName));
+            _collection = database.GetCollection<T>(named != null ? named.Name : typeof(T).Name);
             _queryable = _collection.AsQueryable();
         }
 

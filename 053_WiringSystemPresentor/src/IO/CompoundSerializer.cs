@@ -22,8 +22,9 @@ namespace WiringSystem.Presentor.IO
             _serializers = new Dictionary<string, IMessagePackSerializer>();
             _allowMap = allowMap;
 
-            string assemblyPath = Application.StartupPath + @"\CadControl.dll";
-            System.Reflection.Assembly dynamicAssembly = System.Reflection.Assembly.LoadFrom(assemblyPath);
+            // The figure types stand in the CAD control's assembly (CadControl.dll beside the
+            // program, ZenbeNex.dll in this build), which is loaded already.
+            System.Reflection.Assembly dynamicAssembly = typeof(CadControl).Assembly;
             IEnumerable<Type> types = from t in dynamicAssembly.GetTypes()
                                       where t.IsAbstract == false && t.GetInterfaces().Contains(typeof(T))
                                       select t;

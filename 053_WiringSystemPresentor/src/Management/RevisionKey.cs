@@ -4,6 +4,9 @@ using MongoDB.Bson.Serialization.Attributes;
 
 namespace WiringSystem.Presentor.Management
 {
+    // The key fields of the stored revisions: the project tree and the man-hour tools read them
+    // from the Revision collection, where the revisions are written.
+    [CollectionName("Revision")]
     public class RevisionKey : Entity
     {
         /// <summary>

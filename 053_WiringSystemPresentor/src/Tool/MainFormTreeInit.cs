@@ -93,9 +93,10 @@ namespace WiringSystem.Presentor.Tool
             var sectionItemStr = picks.IsValidIndex(3) ? picks[3] : string.Empty;
             var revisionStr = picks.IsValidIndex(4) ? picks[4] : string.Empty;
 
-            // Any category other than BRANCH is treated as MAIN. Revisions and designs are then
-            // filtered by that single value.
-            string tlCategory = formCategory.Equals(DesignCategory.BRANCH.ToString()) ? DesignCategory.BRANCH.ToString() : DesignCategory.MAIN.ToString();
+            // Any category other than BRANCH is treated as MFG, the category pnlConfigRevision
+            // stores for a harness revision. Revisions and designs are then filtered by that
+            // single value.
+            string tlCategory = formCategory.Equals(DesignCategory.BRANCH.ToString()) ? DesignCategory.BRANCH.ToString() : DesignCategory.MFG.ToString();
             ProjectTreeLists projectTreeLists = new ProjectTreeLists();
             var projectIdQuery = MongoDB.Driver.Builders.Query.EQ("ParentProjectId", projectId);
             var modelyearQuery = MongoDB.Driver.Builders.Query.EQ("Name", modelYearStr);
@@ -328,7 +329,7 @@ namespace WiringSystem.Presentor.Tool
             SplashScreenManager.Default.SetWaitFormCaption("Project Tree");
             SplashScreenManager.Default.SetWaitFormDescription("Configuring the project tree(" + selProject + ")");
 
-            string tlCategory = formCategory.Equals(DesignCategory.BRANCH.ToString()) ? DesignCategory.BRANCH.ToString() : DesignCategory.MAIN.ToString();
+            string tlCategory = formCategory.Equals(DesignCategory.BRANCH.ToString()) ? DesignCategory.BRANCH.ToString() : DesignCategory.MFG.ToString();
             ProjectTreeLists projectTreeLists = new ProjectTreeLists();
             var selPrj =
                 new MongoRepository<Project>(HarnessAppSettings.ProjectAddress).FirstOrDefault(
@@ -432,7 +433,7 @@ namespace WiringSystem.Presentor.Tool
         {
             if (!HarnessAppSettings.IsServerActivated) return;
 
-            string tlCategory = formCategory.Equals(DesignCategory.BRANCH.ToString()) ? DesignCategory.BRANCH.ToString() : DesignCategory.MAIN.ToString();
+            string tlCategory = formCategory.Equals(DesignCategory.BRANCH.ToString()) ? DesignCategory.BRANCH.ToString() : DesignCategory.MFG.ToString();
 
             ProjectTreeLists projectTreeLists = new ProjectTreeLists();
 
@@ -473,7 +474,7 @@ namespace WiringSystem.Presentor.Tool
                 string ds_category = design.Category;
                 string ds_team = "";
                 bool isVisible = true;
-                // Team filtering applies only to the BRANCH category. MAIN designs are always
+                // Team filtering applies only to the BRANCH category. MFG designs are always
                 // listed, with an empty team.
                 if (!string.IsNullOrEmpty(design.SheetInformation.Creator.UserId) && tlCategory.Equals(DesignCategory.BRANCH.ToString()))
                 {

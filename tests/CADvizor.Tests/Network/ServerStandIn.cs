@@ -16,7 +16,9 @@ namespace CADvizor.Tests.Network
 {
     /// <summary>
     /// The server stand-in (stubs/CADvizor.Servers) on this machine with the users kim and lee of
-    /// domain acme, and an access.ini in a temporary settings folder pointing at it. The client's
+    /// domain acme, and an access.ini in a temporary settings folder pointing at it. The stand-in
+    /// also listens on the [Database] port (that of the shipped config.ini too), and the client's
+    /// legacy-driver stand-in reads its data folder (CADVIZOR_MONGO_DATA). The client's
     /// AccessConfiguration reads that file once a process, so the tests that talk to the servers
     /// share one stand-in.
     /// </summary>
@@ -26,6 +28,7 @@ namespace CADvizor.Tests.Network
         public const string Collection = "Server stand-in";
         public const string KimPassword = "Secret#12";
         public const string LeePassword = "Hello#345";
+        public const int DatabasePort = 27017;
 
         public readonly string Root;
         public readonly string IniFile;
@@ -33,6 +36,7 @@ namespace CADvizor.Tests.Network
         public readonly int LicensePort;
         private readonly Process _server;
         private readonly string _oldConfig;
+        private readonly string _oldData;
 
         public ServerStandIn()
         {
@@ -44,7 +48,7 @@ namespace CADvizor.Tests.Network
             LicensePort = FreePort();
             IniFile = Path.Combine(config, "access.ini");
             File.WriteAllText(IniFile,
-                $"[AServer]\nIP=127.0.0.1\nPort={Port}\n[MServer]\nIP=127.0.0.1\nPort={Port}\n[License]\nIP=127.0.0.1\nPort={LicensePort}\n[PatchFile]\nIP=127.0.0.1\nPort=8080\n");
+                $"[AServer]\nIP=127.0.0.1\nPort={Port}\n[MServer]\nIP=127.0.0.1\nPort={Port}\n[License]\nIP=127.0.0.1\nPort={LicensePort}\n[PatchFile]\nIP=127.0.0.1\nPort=8080\n[Database]\nIP=127.0.0.1\nPort={DatabasePort}\n");
             // AccessConfiguration reads the user's copy of access.ini from the application data
             // folder, which Mono takes from XDG_CONFIG_HOME.
             _oldConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
@@ -55,12 +59,14 @@ namespace CADvizor.Tests.Network
             typeof(AccessConfiguration).GetField("_ini", flags).SetValue(null, null);
             ((IDictionary)typeof(AccessConfiguration).GetField("_accs", flags).GetValue(null)).Clear();
             AccessConfiguration.Set();
+            _oldData = Environment.GetEnvironmentVariable("CADVIZOR_MONGO_DATA");
+            Environment.SetEnvironmentVariable("CADVIZOR_MONGO_DATA", data);
 
             var exe = ServerExe();
             Assert.Equal(0, Run(exe, $"--data \"{data}\" --add-user acme kim {NetObjUtil.EncryptPassword(KimPassword)} SuperAdmin"));
             Assert.Equal(0, Run(exe, $"--data \"{data}\" --add-user acme lee {NetObjUtil.EncryptPassword(LeePassword)} SuperAdmin"));
 
-            var psi = new ProcessStartInfo("mono", $"\"{exe}\" --port {Port} --license-port {LicensePort} --data \"{data}\"")
+            var psi = new ProcessStartInfo("mono", $"\"{exe}\" --port {Port} --license-port {LicensePort} --db-port {DatabasePort} --data \"{data}\"")
             { UseShellExecute = false, RedirectStandardOutput = true };
             var listening = new ManualResetEventSlim();
             _server = Process.Start(psi);
@@ -94,6 +100,7 @@ namespace CADvizor.Tests.Network
         public void Dispose()
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _oldConfig);
+            Environment.SetEnvironmentVariable("CADVIZOR_MONGO_DATA", _oldData);
             try { _server.Kill(); } catch (InvalidOperationException) { }
             _server.WaitForExit(10000);
             _server.Dispose();

@@ -19,7 +19,7 @@ using static CADvizor.Tests.Tray.SettingJobTests;
 namespace CADvizor.Tests.Tray
 {
     // J-113, J-116, J-117: the harness screens as the tray's FBD and Cost windows open them after kim's
-    // login, run on small files made here.
+    // login, run on small files made here; the windows' project tree and canvas.
     [Collection(ServerStandIn.Collection)]
     public class HarnessScreenJobTests
     {
@@ -84,21 +84,9 @@ namespace CADvizor.Tests.Tray
         public void MfgDataListShowsWhichPartsHaveData()
         {
             string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            string data = Environment.GetEnvironmentVariable("CADVIZOR_MONGO_DATA");
-            var db = HarnessAppSettings.ProjectDB;
             Directory.CreateDirectory(dir);
             try
             {
-                // The project store as HarnessAppSettings.ConnectDB connects it, with one revision
-                // whose BOM was made for P-100 at manufacturing revision 01.
-                Environment.SetEnvironmentVariable("CADVIZOR_MONGO_DATA", dir);
-                var store = new MongoTableContainer("mongodb://127.0.0.1:27017/Project");
-                store.AddRepository<Revision>();
-                var rev = new Revision { ManufacturingRevision = "01" };
-                rev.CreatedBomList.Add("P-100");
-                store.Create(rev);
-                HarnessAppSettings.ProjectDB = store;
-
                 var book = new XSSFWorkbook();
                 var sheet = book.CreateSheet("List");
                 string[] cells = { "PartNumber", "P-100-01", "P-200-1", "P-300-01" };
@@ -108,6 +96,12 @@ namespace CADvizor.Tests.Tray
 
                 InScreen<MFGDataDownloadForm>(ModuleNames.Cost, "btnMFGdatadownload", form =>
                 {
+                    // The project store the window connected holds a revision whose BOM was made
+                    // for P-100 at manufacturing revision 01.
+                    var rev = new Revision { ManufacturingRevision = "01" };
+                    rev.CreatedBomList.Add("P-100");
+                    HarnessAppSettings.ProjectDB.Create(rev);
+
                     var notes = new List<string>();
                     var timer = new Timer { Interval = 100 };
                     timer.Tick += (s, e) =>
@@ -129,10 +123,34 @@ namespace CADvizor.Tests.Tray
             }
             finally
             {
-                HarnessAppSettings.ProjectDB = db;
-                Environment.SetEnvironmentVariable("CADVIZOR_MONGO_DATA", data);
                 Directory.Delete(dir, true);
             }
+        }
+
+        // The harness window, after kim's login: the project tree holds the design made through the
+        // harness panels under its project, model year, step, section item and revision; a double
+        // click on a revision opens nothing, on the design opens it on the canvas.
+        [Fact]
+        public void WindowShowsTheStoredDesignAndOpensIt()
+        {
+            Design made = null;
+            HarnessStore.InWindow(ModuleNames.Cost, window => made = HarnessStore.MakeDesign(window, "P-1"));
+            HarnessStore.InWindow(ModuleNames.FBD, window =>
+            {
+                var node = window.Tree.FindNodeByKeyID(made.Id);
+                var path = new List<string>();
+                for (var n = node; n != null; n = n.ParentNode) path.Insert(0, ((ProjectTreeItem)window.Tree.GetDataRecordByNode(n)).Name);
+                Assert.Equal(new[] { "Project P-1", "MY24", "Proto", "Main", "01", "P-1" }, path);
+
+                window.Tree.FocusedNode = node.ParentNode;
+                DoubleClick(window.Tree);
+                Assert.Null(window.Design);
+                window.Tree.FocusedNode = node;
+                DoubleClick(window.Tree);
+                Assert.Equal(made.Id, window.Design.Id);
+                Assert.Same(window.Canvas, window.Design.Presentor);
+                Assert.Equal(made.Id, window.Canvas.Name);
+            });
         }
 
         /// <summary>A BOM sheet: the header row (number, Dim, Qty, Unit, five more, Type) and one
@@ -155,30 +173,27 @@ namespace CADvizor.Tests.Tray
             return path;
         }
 
-        /// <summary>Logs kim in, opens the module window from the tray's menu, clicks the screen's
-        /// button and runs the job on the screen shown.</summary>
+        /// <summary>Opens the module window after kim's login, clicks the screen's button and runs
+        /// the job on the screen shown.</summary>
         private static void InScreen<T>(string module, string button, Action<T> job) where T : Form
         {
-            string domain = AccessConfigService.AccessConfiguration.Domain;
-            Assert.Equal(NetDataAccess.Handshakes.Success, CircuitDesignPresentor.Network.NetObjUtil.UserLogin("kim", ServerStandIn.KimPassword, false));
-            Form window = null;
-            try
+            HarnessStore.InWindow(module, window =>
             {
-                using (var tray = new FrmTray())
+                try
                 {
-                    var menu = (ContextMenuStrip)typeof(FrmTray).GetField("trayMenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tray);
-                    menu.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == module).PerformClick();
-                    window = Application.OpenForms.OfType<FrmModuleScreens>().Single(f => f.Visible && f.Text == module);
                     ((SimpleButton)window.Controls.Find(button, true).Single()).PerformClick();
                     job(Application.OpenForms.OfType<T>().Single(f => f.Visible));
                 }
-            }
-            finally
-            {
-                foreach (var f in Application.OpenForms.OfType<T>().ToList()) f.Dispose();
-                window?.Close();
-                AccessConfigService.AccessConfiguration.Domain = domain;
-            }
+                finally
+                {
+                    foreach (var f in Application.OpenForms.OfType<T>().ToList()) f.Dispose();
+                }
+            });
+        }
+
+        private static void DoubleClick(Control control)
+        {
+            typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
         }
     }
 }

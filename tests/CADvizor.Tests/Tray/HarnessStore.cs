@@ -68,10 +68,11 @@ namespace CADvizor.Tests.Tray
 
         /// <summary>
         /// Makes, in the stores the window connected, a project with a section item of the part
-        /// number, its revision 01 and a design, through the panels and classes that make them
-        /// (pnlProject, pnlSectionItem, pnlConfigRevision, DesignCreator, DesignSaver), and stores
-        /// each as the harness program's project form (not in the tree) does; the model year and
-        /// step, which no screen of the tree makes, are written directly.
+        /// number, its MFG revision 01 and a design made by kim, through the panels and classes
+        /// that make them (pnlProject, pnlSectionItem, pnlConfigRevision, DesignCreator,
+        /// DesignSaver); the harness program's project form that stores what the panels give is
+        /// not in the tree, so the test stores it, and writes the model year and step, which no
+        /// screen of the tree makes.
         /// </summary>
         internal static Design MakeDesign(FrmModuleScreens window, string partNumber)
         {

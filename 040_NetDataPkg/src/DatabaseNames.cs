@@ -25,8 +25,8 @@ namespace NetDataPkg
             if (DefaultDBNames.ContainsKey(domainName))
                 return domainName;
 
-            if (appId.Equals("sub"))
-                appId = "mfg";
+            if (appId.Equals("Sub"))
+                appId = "Mfg";
 
             string dbName = domainName + "_" + appId;
             return dbName;

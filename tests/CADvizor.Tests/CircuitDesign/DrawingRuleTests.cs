@@ -269,27 +269,22 @@ namespace CADvizor.Tests.CircuitDesign
         private readonly SmallDesign _design = new SmallProject().AddDesign("d");
         private readonly CadControl _cad = new CadControl();
         private readonly string _oldConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-        private readonly string _oldModule;
 
         public CopySelectionRuleTests()
         {
             _design.Presentor = _cad;
             _design.Sheet.GridStepX = 1;
             // The copy asks AccessConfiguration for the active module, which reads access.ini from
-            // the user's settings folder: give it one pointing at this machine; the circuit editor
-            // is the module that copies.
+            // the user's settings folder: give it one pointing at this machine.
             var config = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(Path.Combine(config, "CADVizor"));
             File.WriteAllText(Path.Combine(config, "CADVizor", "access.ini"),
                 "[AServer]\nIP=127.0.0.1\nPort=9050\n[MServer]\nIP=127.0.0.1\nPort=9050\n[License]\nIP=127.0.0.1\nPort=9051\n");
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
-            _oldModule = AccessConfiguration.ActiveModule;
-            AccessConfiguration.ActiveModule = CommPackage.Apps.Logic.ToString();
         }
 
         public void Dispose()
         {
-            AccessConfiguration.ActiveModule = _oldModule;
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _oldConfig);
         }
 

@@ -1,41 +1,41 @@
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using CADvizor.Tests.Network;
 using DevExpress.XtraBars;
-using ProjectSystem;
-using PythonScriptSupport;
+using Gui.Editor;
 using Xunit;
 
 namespace CADvizor.Tests.DesignProgram
 {
+    [Collection(ServerStandIn.Collection)]
     public class ScriptJobTests
     {
-        // J-72: each file of <exe>\PythonScripts becomes an item of the script menu; clicking it
-        // runs the file in the script console, where the script reaches the app as _app.
+        // J-72: each file of <exe>\PythonScripts becomes an item of the main window's script menu;
+        // clicking it runs the file in the script console, where the script reaches the app as _app.
         [Fact]
         public void ScriptMenuItemRunsTheFileAgainstTheApp()
         {
-            string exeDir = Path.Combine(Path.GetTempPath(), "j72-" + System.Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(exeDir, "PythonScripts"));
-            File.WriteAllText(Path.Combine(exeDir, "PythonScripts", "clear_localizer.py"), "_app.Localizer = None\n");
+            string scripts = Path.Combine(Application.StartupPath, "PythonScripts");
+            bool made = !Directory.Exists(scripts);
+            Directory.CreateDirectory(scripts);
+            string file = Path.Combine(scripts, "j72_output.py");
+            File.WriteAllText(file, "_app.AppendOutputTxt('J-72 ran')\n");
+            string domain = AccessConfigService.AccessConfiguration.Domain;
+            Form main = null;
             try
             {
-                var app = (AboveApp)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(AboveApp));
-                app.Localizer = Localization.LocalizerUtil.GetMenuLocalizer();
-                var python = new PythonService();
-                python.SetVariable("_app", app);
-                var barMgr = new BarManager();
-                var scripts = new BarSubItem();
-                var adder = System.Activator.CreateInstance(typeof(CircuitDesignMain.CircuitEditorApp).Assembly.GetType("CircuitDesignMain.ScriptMenuAdder"),
-                    scripts, barMgr, python.Control as IConsoleTextBox, exeDir);
-                adder.GetType().GetMethod("Register").Invoke(adder, null);
-
-                var item = barMgr.Items.OfType<BarButtonItem>().Single(i => i.Caption == "clear_localizer.py");
+                main = DesignSession.LogInAndOpen();
+                var package = main.Controls.OfType<PackageEditor>().Single();
+                var item = package.Controls.OfType<DevExpress.XtraBars.Ribbon.RibbonControl>().Single().Manager.Items.OfType<BarButtonItem>().Single(i => i.Caption == "j72_output.py");
                 item.PerformClick();
-                Assert.Null(app.Localizer);
+                Assert.Contains("J-72 ran", package.App.Guis.OutputTxtBox.Text);
             }
             finally
             {
-                Directory.Delete(exeDir, true);
+                DesignSession.End(main, domain);
+                File.Delete(file);
+                if (made) Directory.Delete(scripts, true);
             }
         }
     }

@@ -18,13 +18,12 @@ using Xunit;
 namespace CADvizor.Tests.Drawing
 {
     // A logic diagram opened in the main window: kim logs in against the server stand-in and the
-    // main window opens behind the licence check (DesignSession); its Logic module is switched on
-    // (the module name, the ribbon and project tree, the Logic command pool), a project is created
+    // main window opens behind the licence check (DesignSession) with kim's rights; the Logic
+    // module is chosen on the backstage's Start tab, a project is created
     // with the project panel's create button and a diagram with its new-diagram button (each
     // dialog answered with OK), which puts the diagram's CadControl in the window's tab view.
     public sealed class OpenDiagram : IDisposable
     {
-        private readonly string _module = AccessConfiguration.ActiveModule;
         private readonly string _domain = AccessConfiguration.Domain;
         private readonly string[] _copied;
         public Form Main { get; }
@@ -41,15 +40,7 @@ namespace CADvizor.Tests.Drawing
             foreach (var n in _copied) File.Copy(Path.Combine(here, n), Path.Combine(Application.StartupPath, n));
             Main = DesignSession.LogInAndOpen();
             Package = Main.Controls.OfType<PackageEditor>().Single();
-            AccessConfiguration.ActiveModule = Apps.Logic.ToString();
-            Package.CustomizeVisibility(Apps.Logic);
-            Package.ActivateCmdPool((int)Apps.Logic);
-            // The "Edit Project"/"Edit Drawing" rights the window reads from the user's detail
-            // document, which the server stand-in does not hold (as in the J-08 test).
-            var edit = new Permission { AppId = Apps.Logic.ToString() };
-            edit.Value.Add("Edit Project", "");
-            edit.Value.Add("Edit Drawing", "");
-            App.AuthMgr.SetAuthManager(new System.Collections.Generic.List<Permission> { edit });
+            DesignSession.Choose(Package, "Logic");
 
             var panel = (PnlLogicProjectMain)App.Guis.ProjectPanel;
             ServerStandIn.WhenShown<FrmLogicProject>(f => Ok(f, project));
@@ -140,7 +131,6 @@ namespace CADvizor.Tests.Drawing
 
         public void Dispose()
         {
-            AccessConfiguration.ActiveModule = _module;
             DesignSession.End(Main, _domain);
             foreach (var n in _copied) File.Delete(Path.Combine(Application.StartupPath, n));
             AccessConfiguration.User = null;

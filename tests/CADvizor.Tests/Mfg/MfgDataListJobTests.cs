@@ -28,7 +28,6 @@ namespace CADvizor.Tests.Mfg
     // program reads beside itself (the package DLL, the module's default project setting).
     internal sealed class MfgModule : IDisposable
     {
-        private readonly string _module = AccessConfiguration.ActiveModule;
         private readonly string[] _copied;
 
         public MfgModule()
@@ -45,15 +44,14 @@ namespace CADvizor.Tests.Mfg
 
         public void Dispose()
         {
-            AccessConfiguration.ActiveModule = _module;
             foreach (var n in _copied) File.Delete(Path.Combine(Application.StartupPath, n));
             AccessConfiguration.User = null;
             AccessConfiguration.Domain = null;
         }
     }
 
-    // The MFG module's data lists (J-93), through the MFG project tree's own create button and the
-    // part-number panel's refresh, against the server stand-in.
+    // The MFG module's data lists (J-93) in the main window's MFG module, through the MFG project
+    // tree's own create button and the part-number panel's refresh, against the server stand-in.
     [Collection(ServerStandIn.Collection)]
     public class MfgDataListJobTests : IDisposable
     {
@@ -63,58 +61,24 @@ namespace CADvizor.Tests.Mfg
 
         public void Dispose() => _mfg.Dispose();
 
-        static T Bare<T>() { return (T)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(T)); }
-
-        // The MFG module's app with a project made with the MFG tree's create button. The app
-        // object and the data panels the creation points at the new project are made without
-        // their constructors, as in the project tree tests (their layouts' resources are not in
-        // the tree); the panels' Set only reads the project.
-        internal static AboveApp MfgProjectFromTree(string name)
-        {
-            AccessConfiguration.ActiveModule = Apps.Mfg.ToString();
-            var panel = new PnlMfgProjectMain();
-            var app = (AboveApp)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(AboveApp));
-            app.Guis = new AppGuis
-            {
-                MfgProjectPanel = panel, OutputTxtBox = new MemoEdit(),
-                ConnectorDataPanel = Bare<PnlConnectorData>(), WireDataPanel = Bare<PnlWireData>(),
-                PartNumberDataPanel = Bare<PnlPartNumberData>(), GroupDataPanel = Bare<PnlGroupData>()
-            };
-            app.Localizer = Localization.LocalizerUtil.GetMenuLocalizer();
-            app.Settings = new CircuitDesignPackage.Misc.Settings();
-            app.ProjectTree = panel.MfgProjectMainTree;
-            panel.App = app;
-            var edit = new Permission { AppId = Apps.Mfg.ToString() };
-            edit.Value.Add("Edit Project", "");
-            edit.Value.Add("Edit Drawing", "");
-            app.AuthMgr = new AuthManager(AccessConfiguration.Domain, AccessConfiguration.User, null, null, new System.Collections.Generic.List<Permission> { edit });
-
-            ServerStandIn.WhenShown<FrmMfgProject>(f =>
-            {
-                ((TextBox)typeof(FrmLogicProject).GetField("_txtName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = name;
-                typeof(FrmLogicProject).GetMethod("BtnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
-            });
-            typeof(PnlMfgProjectMain).GetMethod("bar_btn_project_create_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(panel, new object[] { null, null });
-            Assert.NotNull(app.Project);
-            return app;
-        }
-
         // J-93: an MFG project made with the MFG tree's create button is stored, and the MFG data
         // lists (connector, wire, part-number and group panels) are pointed at it and load it.
         [Fact]
         public void MfgProjectCreatedFromTheTreeIsLoadedByTheDataLists()
         {
-            var app = MfgProjectFromTree("Harness J93");
-            string id = app.Project.Id;
+            using (var window = new Projects.MainWindowProject("Harness J93", "MFG"))
+            {
+                var app = window.App;
+                string id = app.Project.Id;
 
-            var db = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
-            var project = NetObjGetter.FindDocument<ProjectDB>(db, CollectionNames.Project, id);
-            Assert.Equal("Harness J93", project.Name);
-            Assert.Null(NetObjGetter.FindDocument<EntityManager>(db, CollectionNames.EntityManager, project.PartNumberMgrId));
-            Assert.Equal(id, app.Guis.PartNumberDataPanel._projectId);
-            Assert.Equal(id, app.Guis.ConnectorDataPanel._projectId);
-            Assert.Equal("Harness J93", ((ProjectDB)typeof(PnlGroupData).GetField("_project", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(app.Guis.GroupDataPanel)).Name);
+                var db = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
+                var project = NetObjGetter.FindDocument<ProjectDB>(db, CollectionNames.Project, id);
+                Assert.Equal("Harness J93", project.Name);
+                Assert.Null(NetObjGetter.FindDocument<EntityManager>(db, CollectionNames.EntityManager, project.PartNumberMgrId));
+                Assert.Equal(id, app.Guis.PartNumberDataPanel._projectId);
+                Assert.Equal(id, app.Guis.ConnectorDataPanel._projectId);
+                Assert.Equal("Harness J93", ((ProjectDB)typeof(PnlGroupData).GetField("_project", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(app.Guis.GroupDataPanel)).Name);
+            }
         }
 
         // J-93, the part-number list: its Refresh finds no list under the id the project stores,
@@ -123,28 +87,31 @@ namespace CADvizor.Tests.Mfg
         [Fact]
         public void PartNumberListOfANewMfgProjectIsStoredOnItsFirstRefresh()
         {
-            var app = MfgProjectFromTree("Harness J93 parts");
-            string id = app.Project.Id;
+            using (var window = new Projects.MainWindowProject("Harness J93 parts", "MFG"))
+            {
+                var app = window.App;
+                string id = app.Project.Id;
 
-            var db = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
-            var project = NetObjGetter.FindDocument<ProjectDB>(db, CollectionNames.Project, id);
-            Assert.Equal("Harness J93 parts", project.Name);
-            Assert.Null(NetObjGetter.FindDocument<EntityManager>(db, CollectionNames.EntityManager, project.PartNumberMgrId));
+                var db = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
+                var project = NetObjGetter.FindDocument<ProjectDB>(db, CollectionNames.Project, id);
+                Assert.Equal("Harness J93 parts", project.Name);
+                Assert.Null(NetObjGetter.FindDocument<EntityManager>(db, CollectionNames.EntityManager, project.PartNumberMgrId));
 
-            var parts = new PnlPartNumber();
-            new PartNumberController(app, parts);
-            var refresh = typeof(PnlPartNumber).GetMethod("RefreshPartNumber", BindingFlags.NonPublic | BindingFlags.Instance);
-            refresh.Invoke(parts, null);
-            Assert.Null(NetObjGetter.FindDocument<EntityManager>(db, CollectionNames.EntityManager, project.PartNumberMgrId));
+                var parts = new PnlPartNumber();
+                new PartNumberController(app, parts);
+                var refresh = typeof(PnlPartNumber).GetMethod("RefreshPartNumber", BindingFlags.NonPublic | BindingFlags.Instance);
+                refresh.Invoke(parts, null);
+                Assert.Null(NetObjGetter.FindDocument<EntityManager>(db, CollectionNames.EntityManager, project.PartNumberMgrId));
 
-            parts._projectId = id;
-            parts.Set();
-            refresh.Invoke(parts, null);
-            var stored = NetObjGetter.FindDocument<EntityManager>(db, CollectionNames.EntityManager, project.PartNumberMgrId);
-            Assert.NotNull(stored);
-            Assert.Empty(stored.Convert<PartNumber>());
-            refresh.Invoke(parts, null);
-            Assert.Equal(0, ((System.Data.DataTable)((DevExpress.XtraGrid.GridControl)typeof(PnlPartNumber).GetField("Gc", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(parts)).DataSource).Rows.Count);
+                parts._projectId = id;
+                parts.Set();
+                refresh.Invoke(parts, null);
+                var stored = NetObjGetter.FindDocument<EntityManager>(db, CollectionNames.EntityManager, project.PartNumberMgrId);
+                Assert.NotNull(stored);
+                Assert.Empty(stored.Convert<PartNumber>());
+                refresh.Invoke(parts, null);
+                Assert.Equal(0, ((System.Data.DataTable)((DevExpress.XtraGrid.GridControl)typeof(PnlPartNumber).GetField("Gc", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(parts)).DataSource).Rows.Count);
+            }
         }
     }
 }

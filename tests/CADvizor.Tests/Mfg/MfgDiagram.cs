@@ -18,11 +18,10 @@ using Xunit;
 namespace CADvizor.Tests.Mfg
 {
     // An MFG drawing open in the design program's main window: kim logs in behind the licence
-    // check (DesignSession), the window switches to the MFG module (its project tree, the MFG
-    // command pool on the ribbon), a project is made with the MFG tree's create button and a
-    // drawing with its add-diagram button on the project node, each dialog answered with OK; the
-    // new drawing opens in a tab as the active design. The "Edit Project"/"Edit Drawing" rights
-    // are given as in MfgDataListJobTests (the server stand-in holds no user detail document).
+    // check (DesignSession) with kim's rights, the MFG module is chosen on the backstage's Start
+    // tab, a project is made with the MFG tree's create button and a drawing with its
+    // add-diagram button on the project node, each dialog answered with OK; the new drawing opens
+    // in a tab as the active design.
     public sealed class MfgDiagram : IDisposable
     {
         private readonly MfgModule _mfg = new MfgModule();
@@ -52,13 +51,7 @@ namespace CADvizor.Tests.Mfg
             _boxes.Start();
             Main = DesignSession.LogInAndOpen();
             Package = Main.Controls.OfType<PackageEditor>().Single();
-            AccessConfiguration.ActiveModule = Apps.Mfg.ToString();
-            Package.CustomizeVisibility(Apps.Mfg);
-            Package.ActivateCmdPool((int)Apps.Mfg);
-            var edit = new Permission { AppId = Apps.Mfg.ToString() };
-            edit.Value.Add("Edit Project", "");
-            edit.Value.Add("Edit Drawing", "");
-            App.AuthMgr = new AuthManager(AccessConfiguration.Domain, AccessConfiguration.User, null, null, new System.Collections.Generic.List<Permission> { edit });
+            DesignSession.Choose(Package, "MFG");
 
             var panel = App.Guis.MfgProjectPanel;
             Answer<FrmMfgProject>(project);
@@ -69,6 +62,31 @@ namespace CADvizor.Tests.Mfg
             Answer<FrmMfgDesign>("Sheet 1");
             typeof(PnlMfgProjectMain).GetMethod("bar_btn_add_diagram_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, new object[] { null, null });
             Assert.True(Design != null, "diagram " + App.Guis.OutputTxtBox.Text);
+            Application.DoEvents();
+        }
+
+        /// <summary>Takes the drawing into the Work module as a user does: saves it with the ribbon's
+        /// save and closes its tab, chooses Work on the backstage's Start tab, opens the project with
+        /// the backstage's Open Project tab (picked in its dialog) and the drawing with a double-click
+        /// on its node in the Work project tree.</summary>
+        public void OpenInWork()
+        {
+            string project = App.Project.Id, id = Design.Id;
+            Click("bar_btn_save");
+            var tabs = App.Guis.TabView;
+            Assert.True(tabs.Controller.Close(tabs.Documents.Single(d => d.Control == Cad)));
+            DesignSession.Choose(Package, "Work");
+            ServerStandIn.WhenShown<DialogUI.DlgSelectOpeningProject>(f =>
+            {
+                var rows = ((System.Data.DataTable)f.gcProject.DataSource).Rows.Cast<System.Data.DataRow>().ToList();
+                f.gvProject.FocusedRowHandle = rows.FindIndex(r => (string)r["ID"] == project);
+                ((Button)typeof(DialogUI.DlgSelectOpeningProject).GetField("btnOk", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).PerformClick();
+            });
+            Package.App.Guis.Ribbon.ShowApplicationButtonContentControl();
+            Package.BackStageCtrl.SelectedTab = Package.BackStageCtrl.Items.OfType<DevExpress.XtraBars.Ribbon.BackstageViewTabItem>().Single(t => t.Name == CircuitDesignMain.Gui.BackStage.BackStageTabNames.OpenProject);
+            Assert.Equal(project, App.Project?.Id);
+            CADvizor.Tests.Drawing.OpenDiagram.PressNode((DevExpress.XtraTreeList.TreeList)App.ProjectTree, id, DevExpress.XtraTreeList.HitInfoType.RowIndent, "Down", "Up", "DoubleClick");
+            Assert.Equal(id, Design?.Id);
             Application.DoEvents();
         }
 

@@ -59,8 +59,7 @@ namespace CADvizor.Tests.Mfg
         {
             using (var mfg = new MfgDiagram("Harness J97"))
             {
-                mfg.Package.CustomizeVisibility(CommPackage.Apps.Sub);
-                mfg.Package.ActivateCmdPool((int)CommPackage.Apps.Sub);
+                mfg.OpenInWork();
                 mfg.Click("bar_btn_subECD");
                 var ecd = Shown();
                 Assert.Equal("ECD Reference", ecd.Text);

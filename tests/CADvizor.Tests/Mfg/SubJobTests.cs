@@ -14,8 +14,8 @@ using Xunit;
 
 namespace CADvizor.Tests.Mfg
 {
-    // The Work (sub-assembly) module (J-94..J-96) on an MFG drawing: the ribbon switched to the
-    // Work pool as in J-97, the part number entered through the drawing's ECD table (J-87).
+    // The Work (sub-assembly) module (J-94..J-96) on an MFG drawing, the part number entered
+    // through the drawing's ECD table (J-87), then opened in the Work module as in J-97.
     [Collection(ServerStandIn.Collection)]
     public class SubJobTests
     {
@@ -34,14 +34,13 @@ namespace CADvizor.Tests.Mfg
             return null;
         }
 
-        // An MFG drawing with the part number typed into its ECD table and stored, then the Work pool.
+        // An MFG drawing with the part number typed into its ECD table and stored, then opened in the Work module.
         static MfgDiagram WorkDrawing(string project, string partNumber, Action<MfgDiagram> draw = null)
         {
             var mfg = new MfgDiagram(project);
             draw?.Invoke(mfg);
             MfgPartReportJobTests.EcdPartNumber(mfg, partNumber);
-            mfg.Package.CustomizeVisibility(CommPackage.Apps.Sub);
-            mfg.Package.ActivateCmdPool((int)CommPackage.Apps.Sub);
+            mfg.OpenInWork();
             return mfg;
         }
 
@@ -160,7 +159,7 @@ namespace CADvizor.Tests.Mfg
         }
 
         // Closes the drawing's tab without saving (No to the question) and opens it again from the
-        // MFG project tree, then goes back to the Work pool.
+        // Work project tree.
         static void ReopenUnsaved(MfgDiagram mfg)
         {
             string id = mfg.Design.Id;
@@ -168,12 +167,8 @@ namespace CADvizor.Tests.Mfg
             var tabs = mfg.App.Guis.TabView;
             Assert.True(tabs.Controller.Close(tabs.Documents.Single(d => d.Control == mfg.Cad)));
             mfg.BoxAnswer = DialogResult.Yes;
-            mfg.Package.CustomizeVisibility(CommPackage.Apps.Mfg);
-            mfg.Package.ActivateCmdPool((int)CommPackage.Apps.Mfg);
             CADvizor.Tests.Drawing.OpenDiagram.PressNode((DevExpress.XtraTreeList.TreeList)mfg.App.ProjectTree, id, DevExpress.XtraTreeList.HitInfoType.RowIndent, "Down", "Up", "DoubleClick");
             Assert.Equal(id, mfg.Design?.Id);
-            mfg.Package.CustomizeVisibility(CommPackage.Apps.Sub);
-            mfg.Package.ActivateCmdPool((int)CommPackage.Apps.Sub);
         }
 
         // J-94 Group a sub-assembly (G): connectors C1, C2 placed and the drawing saved in the MFG

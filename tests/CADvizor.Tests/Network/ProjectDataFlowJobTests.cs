@@ -31,7 +31,7 @@ namespace CADvizor.Tests.Network
     [Collection(ServerStandIn.Collection)]
     public class ProjectDataFlowJobTests : IDisposable
     {
-        private readonly string _module;
+        private readonly Form _main;
         private readonly string _db;
         private readonly string _packageCopy;
 
@@ -39,16 +39,15 @@ namespace CADvizor.Tests.Network
         {
             string package = Path.Combine(Application.StartupPath, "CircuitDesignPackage.dll");
             if (!File.Exists(package)) File.Copy(typeof(ProjectDB).Assembly.Location, _packageCopy = package);
-            Assert.Equal(Handshakes.Success, NetObjUtil.UserLogin("kim", ServerStandIn.KimPassword, false));
-            _module = AccessConfiguration.ActiveModule;
-            AccessConfiguration.ActiveModule = Apps.Logic.ToString();
+            _main = DesignProgram.DesignSession.LogInAndOpen();
+            DesignProgram.DesignSession.Choose(_main.Controls.OfType<Gui.Editor.PackageEditor>().Single(), "Logic");
             _db = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
         }
 
         public void Dispose()
         {
             if (_packageCopy != null) File.Delete(_packageCopy);
-            AccessConfiguration.ActiveModule = _module;
+            DesignProgram.DesignSession.End(_main, null);
             AccessConfiguration.User = null;
             AccessConfiguration.Domain = null;
         }

@@ -21,7 +21,8 @@ namespace CADvizor.Tests.Network
         [Fact]
         public void StoredProjectNameIsTakenExceptForTheProjectItself()
         {
-            string user = AccessConfiguration.User, domain = AccessConfiguration.Domain, module = AccessConfiguration.ActiveModule;
+            string user = AccessConfiguration.User, domain = AccessConfiguration.Domain;
+            Form main = null;
             // The entity managers are packed with the model types of CircuitDesignPackage.dll beside
             // the running exe (here the test runner's).
             string beside = Path.Combine(Application.StartupPath, "CircuitDesignPackage.dll");
@@ -29,8 +30,8 @@ namespace CADvizor.Tests.Network
             if (copied) File.Copy(typeof(ProjectDB).Assembly.Location, beside);
             try
             {
-                Assert.Equal(Handshakes.Success, NetObjUtil.UserLogin("kim", ServerStandIn.KimPassword, false));
-                AccessConfiguration.ActiveModule = Apps.Logic.ToString();
+                main = DesignProgram.DesignSession.LogInAndOpen();
+                DesignProgram.DesignSession.Choose(main.Controls.OfType<Gui.Editor.PackageEditor>().Single(), "Logic");
 
                 var stored = new ProjectDB();
                 ((CircuitDocument)stored).Name = "Alpha";
@@ -58,9 +59,8 @@ namespace CADvizor.Tests.Network
             }
             finally
             {
+                DesignProgram.DesignSession.End(main, domain);
                 AccessConfiguration.User = user;
-                AccessConfiguration.Domain = domain;
-                AccessConfiguration.ActiveModule = module;
                 if (copied) File.Delete(beside);
             }
         }

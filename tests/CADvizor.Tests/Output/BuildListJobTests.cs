@@ -22,9 +22,6 @@ namespace CADvizor.Tests.Output
         /// "Logic Report" right besides the edit rights), and its logic report panel.</summary>
         internal static PnlLogicReport ReportPanel(OpenDiagram open, string item = "bar_btn_report")
         {
-            var rights = new Permission { AppId = Apps.Logic.ToString() };
-            foreach (var r in new[] { "Edit Project", "Edit Drawing", "Logic Report" }) rights.Value.Add(r, "");
-            open.App.AuthMgr.SetAuthManager(new List<Permission> { rights });
             open.Click(item);
             var window = Application.OpenForms.OfType<FrmReportMain>().Last(f => f.Visible);
             return window.Controls.Find("PnlLogicReport", true).OfType<PnlLogicReport>().Last();

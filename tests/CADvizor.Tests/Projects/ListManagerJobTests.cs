@@ -43,23 +43,26 @@ namespace CADvizor.Tests.Projects
         [Fact]
         public void ListManagerSaveStoresTheConnectorListUnderTheProject()
         {
-            var app = ProjectJobTests.ProjectFromTree("List J93");
-            var db = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
-            var project = NetObjGetter.FindDocument<ProjectDB>(db, CollectionNames.Project, app.Project.Id);
-            using (var frm = new FrmListMgr(project.Id, new PnlConnectorData { _app = app }, null))
+            using (var window = new MainWindowProject("List J93"))
             {
-                frm.Show();
-                Application.DoEvents();
-                var save = Controls(frm).OfType<Button>().Single(b => b.Text == "Save");
-                save.PerformClick();
-                Assert.Null(NetObjGetter.FindDocument<EntityManager>(db, CollectionNames.EntityManager, project.ConnListMgrId));
+                var app = window.App;
+                var db = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
+                var project = NetObjGetter.FindDocument<ProjectDB>(db, CollectionNames.Project, app.Project.Id);
+                using (var frm = new FrmListMgr(project.Id, new PnlConnectorData { _app = app }, null))
+                {
+                    frm.Show();
+                    Application.DoEvents();
+                    var save = Controls(frm).OfType<Button>().Single(b => b.Text == "Save");
+                    save.PerformClick();
+                    Assert.Null(NetObjGetter.FindDocument<EntityManager>(db, CollectionNames.EntityManager, project.ConnListMgrId));
 
-                var conn = Controls(frm).OfType<PnlConnectorData>().Single();
-                conn.UpdateConnectorListToGrid(new ConnectorData { Harness = "H1", Name = "X1", Series = "S-100", VendorPartNumber = "V-7" }, -1, true);
-                save.PerformClick();
-                var stored = NetObjGetter.FindDocument<EntityManager>(db, CollectionNames.EntityManager, project.ConnListMgrId);
-                var cd = Assert.Single(stored.Convert<ConnectorData>());
-                Assert.Equal(new[] { "H1", "X1", "S-100", "V-7" }, new[] { cd.Harness, cd.Name, cd.Series, cd.VendorPartNumber });
+                    var conn = Controls(frm).OfType<PnlConnectorData>().Single();
+                    conn.UpdateConnectorListToGrid(new ConnectorData { Harness = "H1", Name = "X1", Series = "S-100", VendorPartNumber = "V-7" }, -1, true);
+                    save.PerformClick();
+                    var stored = NetObjGetter.FindDocument<EntityManager>(db, CollectionNames.EntityManager, project.ConnListMgrId);
+                    var cd = Assert.Single(stored.Convert<ConnectorData>());
+                    Assert.Equal(new[] { "H1", "X1", "S-100", "V-7" }, new[] { cd.Harness, cd.Name, cd.Series, cd.VendorPartNumber });
+                }
             }
         }
 

@@ -77,36 +77,43 @@ namespace CADvizor.Tests.Projects
             Assert.Equal(names.Concat(new[] { "Relays" }).OrderBy(n => n), after.Nodes.Values.Select(n => n.Name).OrderBy(n => n));
             Assert.Equal(tree.Nodes.Keys.OrderBy(k => k), after.Nodes.Keys.OrderBy(k => k));
 
-            // The tree's New Project menu (the user has "Edit Symbol Library") adds a project the
-            // dialog names to that stored tree and shows it in the symbol tree with its symbol count.
-            var app = (AboveApp)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(AboveApp));
-            app.Localizer = Localization.LocalizerUtil.GetMenuLocalizer();
-            app.SymbolProjectTree = new DevxSymbolMainTree();
-            var edit = new Permission { AppId = Apps.Symbol.ToString() };
-            edit.Value.Add("Edit Symbol Library", "");
-            app.AuthMgr = new AuthManager(AccessConfiguration.Domain, AccessConfiguration.User, null, null, new System.Collections.Generic.List<Permission> { edit });
-            var menu = Activator.CreateInstance(typeof(AboveApp).Assembly.GetType("ProjectSystem.ContextMenuController.SymbolProjectTreeNodeCxtMenuController"), app);
-            ServerStandIn.WhenShown<FrmSymbolProject>(f =>
+            // In the main window's Symbol module the tree's New Project menu (the user has "Edit
+            // Symbol Library") adds a project the dialog names to that stored tree and shows it in
+            // the symbol tree with its symbol count.
+            string domain = AccessConfiguration.Domain;
+            Form main = DesignProgram.DesignSession.LogInAndOpen();
+            try
             {
-                ((TextBox)typeof(FrmSymbolProject).GetField("_txtName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = "Sensors";
-                typeof(FrmSymbolProject).GetMethod("BtnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
-            });
-            menu.GetType().GetMethod("NewProject_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu, new object[] { null, EventArgs.Empty });
+                var package = main.Controls.OfType<Gui.Editor.PackageEditor>().Single();
+                DesignProgram.DesignSession.Choose(package, "Symbol");
+                var app = package.App;
+                var menu = Activator.CreateInstance(typeof(AboveApp).Assembly.GetType("ProjectSystem.ContextMenuController.SymbolProjectTreeNodeCxtMenuController"), app);
+                ServerStandIn.WhenShown<FrmSymbolProject>(f =>
+                {
+                    ((TextBox)typeof(FrmSymbolProject).GetField("_txtName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = "Sensors";
+                    typeof(FrmSymbolProject).GetMethod("BtnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
+                });
+                menu.GetType().GetMethod("NewProject_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu, new object[] { null, EventArgs.Empty });
 
-            var stored = NetObjGetter.FindDocument<CVTreeStructure>(db, CollectionNames.CVTreeStructure, "SymbolTree");
-            var sensors = stored.Nodes.Values.Single(n => n.Name == "Sensors");
-            Assert.Equal(0, sensors.Level);
-            Assert.Equal("Sensors (0)", ((DevxSymbolMainTree)app.SymbolProjectTree).GetName(((DevxSymbolMainTree)app.SymbolProjectTree).GetNodeById(sensors.Id)));
+                var stored = NetObjGetter.FindDocument<CVTreeStructure>(db, CollectionNames.CVTreeStructure, "SymbolTree");
+                var sensors = stored.Nodes.Values.Single(n => n.Name == "Sensors");
+                Assert.Equal(0, sensors.Level);
+                Assert.Equal("Sensors (0)", ((DevxSymbolMainTree)app.SymbolProjectTree).GetName(((DevxSymbolMainTree)app.SymbolProjectTree).GetNodeById(sensors.Id)));
 
-            // Its Edit menu renames the selected project in the stored tree and in the symbol tree.
-            ServerStandIn.WhenShown<FrmSymbolProject>(f =>
+                // Its Edit menu renames the selected project in the stored tree and in the symbol tree.
+                ServerStandIn.WhenShown<FrmSymbolProject>(f =>
+                {
+                    ((TextBox)typeof(FrmSymbolProject).GetField("_txtName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = "Sensor heads";
+                    typeof(FrmSymbolProject).GetMethod("BtnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
+                });
+                menu.GetType().GetMethod("EditProject_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu, new object[] { null, EventArgs.Empty });
+                Assert.Equal("Sensor heads", NetObjGetter.FindDocument<CVTreeStructure>(db, CollectionNames.CVTreeStructure, "SymbolTree").Nodes[sensors.Id].Name);
+                Assert.Equal("Sensor heads (0)", ((DevxSymbolMainTree)app.SymbolProjectTree).GetName(((DevxSymbolMainTree)app.SymbolProjectTree).GetNodeById(sensors.Id)));
+            }
+            finally
             {
-                ((TextBox)typeof(FrmSymbolProject).GetField("_txtName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = "Sensor heads";
-                typeof(FrmSymbolProject).GetMethod("BtnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
-            });
-            menu.GetType().GetMethod("EditProject_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu, new object[] { null, EventArgs.Empty });
-            Assert.Equal("Sensor heads", NetObjGetter.FindDocument<CVTreeStructure>(db, CollectionNames.CVTreeStructure, "SymbolTree").Nodes[sensors.Id].Name);
-            Assert.Equal("Sensor heads (0)", ((DevxSymbolMainTree)app.SymbolProjectTree).GetName(((DevxSymbolMainTree)app.SymbolProjectTree).GetNodeById(sensors.Id)));
+                DesignProgram.DesignSession.End(main, domain);
+            }
         }
 
         // J-21/J-24 (new diagram, diagram information): a new diagram's sheet follows the project's
@@ -153,10 +160,9 @@ namespace CADvizor.Tests.Projects
         [Fact]
         public void LogicProjectCreatedFromTheTreeIsStoredAndShownInTheTree()
         {
-            string module = AccessConfiguration.ActiveModule;
-            try
+            using (var window = new MainWindowProject("Harness J08"))
             {
-                var app = ProjectFromTree("Harness J08");
+                var app = window.App;
                 string id = app.Project.Id;
                 Assert.Same(app.Project, app.ProjectTree.FindProject(id));
                 Assert.Equal("Harness J08", app.ProjectTree.ProjectName(id));
@@ -167,10 +173,6 @@ namespace CADvizor.Tests.Projects
                 Assert.Equal(id, NetObjGetter.GetUserConstraint(id, out error, true).Id);
                 Assert.Equal(id, NetObjGetter.GetProjectSetting(id, out error, false, Apps.Logic.ToString(), false).Id);
             }
-            finally
-            {
-                AccessConfiguration.ActiveModule = module;
-            }
         }
 
         // J-10 and J-26: a diagram another session stored in the project (the program's own create
@@ -180,10 +182,9 @@ namespace CADvizor.Tests.Projects
         [Fact]
         public void DiagramShownByRefreshIsDeletedFromItsContextMenu()
         {
-            string module = AccessConfiguration.ActiveModule;
-            try
+            using (var window = new MainWindowProject("Harness J26"))
             {
-                var app = ProjectFromTree("Harness J26");
+                var app = window.App;
                 string id = app.Project.Id;
                 var db = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.Logic.ToString());
                 string dgnId = StoreDiagram(app, "Sheet 1", 1);
@@ -202,10 +203,6 @@ namespace CADvizor.Tests.Projects
                 Assert.True(app.RefreshProject(id));
                 Assert.Null(((DevxLogicMainTree)app.ProjectTree).GetNodeById(dgnId));
             }
-            finally
-            {
-                AccessConfiguration.ActiveModule = module;
-            }
         }
 
         // J-17: two sheets stored with the numbers 7 and 3 are renumbered 1 and 2 in the same order
@@ -214,10 +211,9 @@ namespace CADvizor.Tests.Projects
         [Fact]
         public void SheetsAreRenumberedFromTheProjectPanel()
         {
-            string module = AccessConfiguration.ActiveModule;
-            try
+            using (var window = new MainWindowProject("Harness J17"))
             {
-                var app = ProjectFromTree("Harness J17");
+                var app = window.App;
                 string id = app.Project.Id;
                 string seven = StoreDiagram(app, "Sheet A", 7), three = StoreDiagram(app, "Sheet B", 3);
                 Assert.True(app.RefreshProject(id));
@@ -231,10 +227,6 @@ namespace CADvizor.Tests.Projects
                 Assert.Equal(1, stored[three].SequenceNumber);
                 Assert.Equal(2, stored[seven].SequenceNumber);
                 Assert.Equal(2, Convert.ToInt32(tree.GetNodeById(seven).GetValue(tree.Columns[DevxLogicMainTree.IDX_SEQ])));
-            }
-            finally
-            {
-                AccessConfiguration.ActiveModule = module;
             }
         }
 
@@ -251,46 +243,6 @@ namespace CADvizor.Tests.Projects
             var msg = new NMCDiagramCreate(app.Project.PDB, diagram, app.Project.Id, false, null).Create();
             Assert.True(new MessageSender(msg).Send(true).Handshake > 0);
             return diagram.CDocument.FromDB.Id;
-        }
-
-        // The logic module's app with a project made with the project tree's create button.
-        internal static AboveApp ProjectFromTree(string name)
-        {
-            AccessConfiguration.ActiveModule = Apps.Logic.ToString();
-            var panel = new PnlLogicProjectMain();
-            // The app object is made without its constructor, which builds the main window's
-            // command managers and property panel (their layouts' resources are not in the tree);
-            // it gets what the project actions read: the panel, the output box, the localizer,
-            // no open diagrams,
-            // the settings, and the "Edit Project"/"Edit Drawing" rights the main window reads from
-            // the user's detail document (which the server stand-in does not hold).
-            var app = (AboveApp)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(AboveApp));
-            app.Guis = new AppGuis { ProjectPanel = panel, OutputTxtBox = new MemoEdit() };
-            app.Localizer = Localization.LocalizerUtil.GetMenuLocalizer();
-            app.Settings = new CircuitDesignPackage.Misc.Settings();
-            app.ProjectTree = panel.ProjectMainTree;
-            app.LiveDesigns = new System.Collections.Generic.Dictionary<string, ICircuitDesign>();
-            panel.App = app;
-            CreateWithPanel(app, panel, name);
-            return app;
-        }
-
-        /// <summary>Gives the app the project rights and creates a project with the panel's create button.</summary>
-        internal static void CreateWithPanel(AboveApp app, PnlLogicProjectMain panel, string name)
-        {
-            var edit = new Permission { AppId = Apps.Logic.ToString() };
-            edit.Value.Add("Edit Project", "");
-            edit.Value.Add("Edit Drawing", "");
-            app.AuthMgr = new AuthManager(AccessConfiguration.Domain, AccessConfiguration.User, null, null, new System.Collections.Generic.List<Permission> { edit });
-
-            ServerStandIn.WhenShown<FrmLogicProject>(f =>
-            {
-                ((TextBox)typeof(FrmLogicProject).GetField("_txtName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = name;
-                typeof(FrmLogicProject).GetMethod("BtnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
-            });
-            typeof(PnlLogicProjectMain).GetMethod("bar_btn_project_create_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(panel, new object[] { null, null });
-            Assert.NotNull(app.Project);
         }
 
         // Answers the next message box with Yes, as a user confirming.

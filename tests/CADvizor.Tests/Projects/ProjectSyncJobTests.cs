@@ -103,13 +103,8 @@ namespace CADvizor.Tests.Projects
             Store(db, codes);
         }
 
-        // The main window's working module switched as its backstage does.
-        static void Module(OpenDiagram open, Apps module)
-        {
-            AccessConfiguration.ActiveModule = module.ToString();
-            open.Package.CustomizeVisibility(module);
-            open.Package.ActivateCmdPool((int)module);
-        }
+        // The main window's working module chosen on the backstage's Start tab.
+        static void Module(OpenDiagram open, string module) => DesignProgram.DesignSession.Choose(open.Package, module);
 
         static string[] Codes(string db, string mgrId) =>
             NetObjGetter.FindDocument<EntityManager>(db, CollectionNames.EntityManager, mgrId).Entities.Keys.OrderBy(k => k).ToArray();
@@ -159,7 +154,7 @@ namespace CADvizor.Tests.Projects
                 Application.Idle -= look;
                 Assert.Contains(app.Localizer.GetCaption(MenuStrings.CheckMFGProject), boxes.Single());
 
-                Module(open, Apps.Mfg);
+                Module(open, "MFG");
                 ServerStandIn.WhenShown<FrmMfgProject>(f =>
                 {
                     var combo = (ComboBox)f.Controls.Find("CboLogicProject", true).Single();
@@ -181,7 +176,7 @@ namespace CADvizor.Tests.Projects
                 Store(mfgDb, wireList, CollectionNames.Report);
                 StoreCode(mfgDb, mfg.HarnessCodeMgrId, "H2");
 
-                Module(open, Apps.Logic);
+                Module(open, "Logic");
                 ((DevxLogicMainTree)app.ProjectTree).FocusedNode = ((DevxLogicMainTree)app.ProjectTree).GetNodeById(logic.Id);
                 panel.bar_btn_Sync.PerformClick();
 
@@ -194,7 +189,7 @@ namespace CADvizor.Tests.Projects
 
                 // The MFG panel's sync (the refresh direction) takes the Logic project's harness codes.
                 StoreCode(logicDb, logic.HarnessCodeMgrId, "H3");
-                Module(open, Apps.Mfg);
+                Module(open, "MFG");
                 open.PressNode(mfg.Id, HitInfoType.Cell, "Down", "Up");
                 app.Guis.MfgProjectPanel.bar_btn_Sync.PerformClick();
                 Assert.Equal(new[] { "H3" }, Codes(mfgDb, mfg.HarnessCodeMgrId));

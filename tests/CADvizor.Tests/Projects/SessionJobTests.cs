@@ -14,6 +14,7 @@ using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using Gui.Editor;
 using ProjectSystem;
+using ProjectSystem.UI;
 using UglyToad.PdfPig.Content;
 using UglyToad.PdfPig.Writer;
 using Xunit;
@@ -21,20 +22,20 @@ using Xunit;
 namespace CADvizor.Tests.Projects
 {
     /// <summary>
-    /// The main window behind its licence check (DesignSession) in the Logic module, with a project
-    /// made with its project panel's create button; the rights the window reads from the user's
-    /// detail document (not in the server stand-in) are given as in ProjectFromTree.
+    /// The main window behind its licence check (DesignSession) in the module chosen on the
+    /// backstage's Start tab (Logic, or MFG), with a project made with that module's project panel's
+    /// create button, its dialog answered with OK.
     /// </summary>
     internal sealed class MainWindowProject : IDisposable
     {
-        private readonly string _domain = AccessConfiguration.Domain, _module = AccessConfiguration.ActiveModule;
+        private readonly string _domain = AccessConfiguration.Domain;
         private readonly string[] _copied;
         public readonly Form Main;
         public readonly PackageEditor Package;
         public AboveApp App => Package.App;
         public DevxLogicMainTree Tree => (DevxLogicMainTree)App.ProjectTree;
 
-        public MainWindowProject(string project)
+        public MainWindowProject(string project, string module = "Logic")
         {
             string here = Path.GetDirectoryName(typeof(MainWindowProject).Assembly.Location);
             _copied = new[] { "CircuitDesignPackage.dll", "default_logic.psf" }
@@ -42,9 +43,28 @@ namespace CADvizor.Tests.Projects
             foreach (var n in _copied) File.Copy(Path.Combine(here, n), Path.Combine(Application.StartupPath, n));
             Main = DesignSession.LogInAndOpen();
             Package = Main.Controls.OfType<PackageEditor>().Single();
-            Package.CustomizeVisibility(Apps.Logic);
-            AccessConfiguration.ActiveModule = Apps.Logic.ToString();
-            ProjectJobTests.CreateWithPanel(App, App.Guis.ProjectPanel, project);
+            DesignSession.Choose(Package, module);
+            if (module == "MFG")
+            {
+                Name<FrmMfgProject>(project);
+                App.Guis.MfgProjectPanel.bar_btn_project_create.PerformClick();
+            }
+            else
+            {
+                Name<FrmLogicProject>(project);
+                ((PnlLogicProjectMain)App.Guis.ProjectPanel).bar_btn_project_create.PerformClick();
+            }
+            Assert.NotNull(App.Project);
+        }
+
+        // Types the name into the project dialog (an FrmLogicProject kind) and presses its OK.
+        private static void Name<T>(string name) where T : FrmLogicProject
+        {
+            ServerStandIn.WhenShown<T>(f =>
+            {
+                ((TextBox)typeof(FrmLogicProject).GetField("_txtName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = name;
+                typeof(FrmLogicProject).GetMethod("BtnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
+            });
         }
 
         /// <summary>Runs the handler of a control's item (a ribbon or panel button) as its click does.</summary>
@@ -57,7 +77,6 @@ namespace CADvizor.Tests.Projects
         {
             foreach (var n in _copied) File.Delete(Path.Combine(Application.StartupPath, n));
             DesignSession.End(Main, _domain);
-            AccessConfiguration.ActiveModule = _module;
             AccessConfiguration.User = null;
         }
     }

@@ -24,24 +24,19 @@ namespace CADvizor.Tests.Schematic
         [Fact]
         public void OpenButtonListsTheStoredProjects()
         {
-            string module = AccessConfiguration.ActiveModule;
-            using (new ProjectJobTests(_servers))
+            using (var window = new MainWindowProject("Fault J09"))
             {
-                try
-                {
-                    var app = ProjectJobTests.ProjectFromTree("Fault J09");
-                    var other = new CircuitDesignPackage.Document.ProjectDB { Name = "Fault J09 other" }; // stored by another session
-                    bool ok;
-                    CircuitDesignPresentor.Network.NetObjUtil.Send(new CircuitDesignPresentor.Network.NMCProjectCreate(other, null), true, out ok);
-                    System.Data.DataTable listed = null;
-                    ServerStandIn.WhenShown<DialogUI.DlgSelectOpeningProject>(f => { listed = (System.Data.DataTable)f.gcProject.DataSource; f.Close(); });
-                    typeof(ProjectSystem.PnlLogicProjectMain).GetMethod("bar_btn_project_open_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(app.Guis.ProjectPanel, new object[] { null, null });
-                    var ids = listed.Rows.Cast<System.Data.DataRow>().Select(r => (string)r["ID"]).ToList();
-                    Assert.Contains(other.Id, ids);
-                    Assert.DoesNotContain(app.Project.Id, ids); // already open in the tree
-                }
-                finally { AccessConfiguration.ActiveModule = module; }
+                var app = window.App;
+                var other = new CircuitDesignPackage.Document.ProjectDB { Name = "Fault J09 other" }; // stored by another session
+                bool ok;
+                CircuitDesignPresentor.Network.NetObjUtil.Send(new CircuitDesignPresentor.Network.NMCProjectCreate(other, null), true, out ok);
+                System.Data.DataTable listed = null;
+                ServerStandIn.WhenShown<DialogUI.DlgSelectOpeningProject>(f => { listed = (System.Data.DataTable)f.gcProject.DataSource; f.Close(); });
+                typeof(ProjectSystem.PnlLogicProjectMain).GetMethod("bar_btn_project_open_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(app.Guis.ProjectPanel, new object[] { null, null });
+                var ids = listed.Rows.Cast<System.Data.DataRow>().Select(r => (string)r["ID"]).ToList();
+                Assert.Contains(other.Id, ids);
+                Assert.DoesNotContain(app.Project.Id, ids); // already open in the tree
             }
         }
 

@@ -273,7 +273,7 @@ namespace CADvizor.Tests.Schematic
                     var tree = (ProjectSystem.DevxSymbolMainTree)open.App.SymbolTree;
                     var node = tree.GetNodeById(symbol);
                     int before = open.Cad.FigureContainer.TotalFigures;
-                    var edit = open.App.AuthMgr.Permissions.Single();
+                    var edit = open.App.AuthMgr.Permissions.Single(p => p.Value.ContainsKey("Edit Drawing"));
                     edit.Value.Remove("Edit Drawing");
                     open.App.AuthMgr.SetAuthManager();
                     PressNode(tree, node, "Down", "Up", "DoubleClick");

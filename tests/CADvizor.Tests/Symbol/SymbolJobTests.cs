@@ -18,9 +18,8 @@ using Xunit;
 
 namespace CADvizor.Tests.Symbol
 {
-    // The Symbol module of the main window (J-75..J-77): kim logs in, the main window switches to
-    // the Symbol module, and the user gets the "Edit Symbol Library" right (read from the user's
-    // detail document, which the server stand-in does not hold).
+    // The Symbol module of the main window (J-75..J-77): kim logs in with the "Edit Symbol Library"
+    // right (DesignSession) and chooses the Symbol module on the backstage's Start tab.
     [Collection(ServerStandIn.Collection)]
     public class SymbolJobTests : IDisposable
     {
@@ -52,12 +51,7 @@ namespace CADvizor.Tests.Symbol
         {
             newTree = NetObjGetter.FindDocument<CVTreeStructure>(Db, CollectionNames.CVTreeStructure, "SymbolTree") == null;
             var package = main.Controls.OfType<PackageEditor>().Single();
-            package.CustomizeVisibility(Apps.Symbol);
-            package.ActivateCmdPool((int)Apps.Symbol);
-            var edit = new Permission { AppId = Apps.Symbol.ToString() };
-            edit.Value.Add("Edit Symbol Library", "");
-            edit.Value.Add("Edit Drawing", "");
-            package.App.AuthMgr = new AuthManager(AccessConfiguration.Domain, AccessConfiguration.User, null, null, new System.Collections.Generic.List<Permission> { edit });
+            DesignSession.Choose(package, "Symbol");
             ServerStandIn.WhenShown<FrmSymbolProject>(f =>
             {
                 Field<TextBox>(f, "_txtName").Text = project;

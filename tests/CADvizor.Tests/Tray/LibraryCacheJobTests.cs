@@ -45,10 +45,8 @@ namespace CADvizor.Tests.Tray
             {
                 main = DesignSession.LogInAndOpen();
                 var package = main.Controls.OfType<PackageEditor>().Single();
-                // The module is chosen and its commands join the ribbon (the backstage code that
-                // does both is not in the tree, so the test does it as it would).
-                package.CustomizeVisibility(CommPackage.Apps.Logic);
-                package.ActivateCmdPool((int)CommPackage.Apps.Logic);
+                // The module is chosen on the backstage's Start tab, which puts its commands on the ribbon.
+                DesignSession.Choose(package, "Logic");
                 LocalDBQueryUtil.Create(LocalCacheDB.GetDatabase(), new List<SWire> { new SWire { Id = "stale", Material = "AVSS" } });
                 // The ribbon's copy of the command wants an open project: with none it does nothing.
                 Field<BarButtonItem>(package, "bar_btn_update_library").PerformClick();

@@ -64,7 +64,7 @@ namespace ProjectSystem
             }
             else
             {
-                // The tree data is null unless the active module is WD.
+                // The tree data is null unless the active module is MFG.
                 cvTreeData = GetCVTreeStructure();
                 //-----【四】2018/3/22新增「表訊資料」格式
                 var ufrmDesign = new FrmMfgDesign(_app, _projectId, project.Setting);
@@ -201,11 +201,11 @@ namespace ProjectSystem
         /// <returns></returns>
         private CVTreeStructure GetCVTreeStructure()
         {
-            if (AccessConfigService.AccessConfiguration.ActiveModule != Apps.WD.ToString())
+            if (AccessConfigService.AccessConfiguration.ActiveModule != Apps.Mfg.ToString())
                 return null;
 
             var isNotExist = false;
-            var cvDBName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.WD.ToString());
+            var cvDBName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Mfg.ToString());
             var cvTreeData = NetObjGetter.FindDocument<CVTreeStructure>(cvDBName, CollectionNames.CVTreeStructure, "MfgTree", out isNotExist);
 
             if (cvTreeData == null || isNotExist)

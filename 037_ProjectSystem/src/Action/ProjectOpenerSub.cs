@@ -43,8 +43,8 @@ namespace ProjectSystem.Action
         {
             DataTable dt = CreateDataTable();            
 
-            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, CommPackage.Apps.CVDesign.ToString());
-            OpenProjectList opl = NetObjGetter.FindDocument<OpenProjectList>(dbName, CollectionNames.Meta, AccessConfigService.AccessConfiguration.User);
+            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, CommPackage.Apps.Mfg.ToString());
+            OpenProjectList opl = NetObjGetter.FindDocument<OpenProjectList>(dbName, CollectionNames.WireSys, AccessConfigService.AccessConfiguration.User);
             // A user with no saved open-project list gets an empty one, so no project is marked as
             // recently opened.
             if (opl == null) opl = new OpenProjectList();
@@ -59,8 +59,8 @@ namespace ProjectSystem.Action
                 return false;
             }
 
-            // All ProjectDB entries in Meta, keyed by project ID.
-            Dictionary<string, ProjectDB> projects = NetObjGetter.FindDocuments<ProjectDB>(dbName, CollectionNames.Meta, string.Empty, "ProjectDB");
+            // All ProjectDB entries in Project, keyed by project ID.
+            Dictionary<string, ProjectDB> projects = NetObjGetter.FindDocuments<ProjectDB>(dbName, CollectionNames.Project, string.Empty, "ProjectDB");
             if (projects.Count == 0)
             {
                 _app.AppendOutputTxt(MenuStrings.NoProject);
@@ -94,14 +94,14 @@ namespace ProjectSystem.Action
             if (tl == null) return false;
 
             bool noDoc = false;
-            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, CommPackage.Apps.CVDesign.ToString());
-            ProjectDB projectDoc = NetObjGetter.FindDocument<ProjectDB>(dbName, CollectionNames.Meta, selectedProjectId, out noDoc);
+            string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, CommPackage.Apps.Mfg.ToString());
+            ProjectDB projectDoc = NetObjGetter.FindDocument<ProjectDB>(dbName, CollectionNames.Project, selectedProjectId, out noDoc);
             if (noDoc || projectDoc == null) return false;
 
 
             bool noSetting = true;
             // The result of the noSetting flag is not checked; only a null setting stops the open.
-            ProjectSetting projectSetting = NetObjGetter.GetProjectSetting(selectedProjectId, out noSetting, true, CommPackage.Apps.CVDesign.ToString(), true);
+            ProjectSetting projectSetting = NetObjGetter.GetProjectSetting(selectedProjectId, out noSetting, true, CommPackage.Apps.Mfg.ToString(), true);
             if (projectSetting == null) return false;
 
             // Any splash screen still showing is closed first so the loading form can be shown in

@@ -78,12 +78,12 @@ namespace CircuitDesignPresentor.Network
             NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.EntityManager, _dgn.DesignUsageMgrId);
             NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.Project, _dgn.SheetInfoId);
             // The unit request manager exists only for the HarnessDesignEditor; the report lists
-            // are read only by PhysicalRouting and ReportViewer.
+            // are read only by the MFG and Work modules.
             if (actMod == Apps.HarnessDesignEditor.ToString())
             {
                 NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.EntityManager, _dgn.UnitRequestMgrId);
             }
-            if (actMod == Apps.PhysicalRouting.ToString() || actMod == Apps.ReportViewer.ToString())
+            if (actMod == Apps.Mfg.ToString() || actMod == Apps.Sub.ToString())
             {
                 NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.Report, _dgn.WireListMgrId);
                 NetObjAdder.AddReadDoc(nm, dbName, CollectionNames.Report, _dgn.ConnectorListMgrId);

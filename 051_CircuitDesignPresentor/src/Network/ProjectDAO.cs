@@ -263,7 +263,7 @@ namespace CircuitDesignPresentor.Network
             NetDataAccess.NetMessage nm = new NetDataAccess.NetMessage(AccessConfigService.AccessConfiguration.User);
 
             // The tree entry is queued before the records. This only happens for the
-            // wiring-harness module when a tree is given.
+            // MFG module when a tree is given.
             AddCVTreeStructure(nm);
 
             string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, _appId);
@@ -299,7 +299,7 @@ namespace CircuitDesignPresentor.Network
         }
         private void AddCVTreeStructure(NetDataAccess.NetMessage nm)
         {
-            if (_appId != CommPackage.Apps.WiringHarness.ToString()) return;
+            if (_appId != CommPackage.Apps.Mfg.ToString()) return;
             if (_cvt == null) return;
 
             string id = _projectMeta.Id;

@@ -66,7 +66,7 @@ namespace CircuitDesignPresentor.Sub
             // cicruit figure - circuit original : CircuitGridLayer
             ILayer circuitMatLayer = app.ActiveCAD.FigureContainer.GetLayer("CircuitGridLayer");
             if (circuitMatLayer != null) circuitMatLayer.CanVisible = false;
-            ILayer connSymbolLayer = AppHelper.GetLayer(design, MfgLayerCategory.ConnSymbol);
+            ILayer connSymbolLayer = AppHelper.GetLayer(design, MfgLayerCategory.Assembly);
             ILayer annoLyr = AppHelper.GetLayer(design, MfgLayerCategory.Annotation);
 
             // connector mirror

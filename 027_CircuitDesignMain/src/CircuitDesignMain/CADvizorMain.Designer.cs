@@ -98,7 +98,7 @@ namespace CircuitDesignMain
 			auth.Domain = AccessConfiguration.Domain;
 			auth.User = userId;
 
-			SzUserDtl userDtl = NetObjGetter.FindDocument<SzUserDtl>("auth", CollectionNames.SzUserDtl, userId);
+			SzUserDtl userDtl = NetObjGetter.FindDocument<SzUserDtl>("auth", CollectionNames.UserDtl, userId);
 			if (userDtl == null) return auth;
 
 			auth.SetAuthManager(userDtl.Permissions);

@@ -310,7 +310,7 @@ namespace CircuitDesignPresentor.Network
     {
       var nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
       NetObjAdder.AddSaveDoc(nm, "auth", CollectionNames.SzUser, u);
-      NetObjAdder.AddSaveDoc(nm, "auth", CollectionNames.SzUserDtl, ud);
+      NetObjAdder.AddSaveDoc(nm, "auth", CollectionNames.UserDtl, ud);
       var sender = new MessageSender(nm);
       const bool stopImmediately = true;
       var mesg = sender.Send(stopImmediately);

@@ -76,7 +76,7 @@ namespace CADvizor.Tests.Tray
             Assert.Equal("ENG", NetObjGetter.FindDocuments<SzUserGroup>(db, CollectionNames.UserGroup).Values.Single().Code);
             var park = NetObjGetter.FindDocument<SzUser>("auth", CollectionNames.User, "park");
             Assert.Equal(("Park", "acme", "ENG"), (park.Name, park.Domain, park.UserGroupCd));
-            Assert.Equal(new[] { role.Id }, NetObjGetter.FindDocument<SzUserDtl>("auth", CollectionNames.UserDetail, "park").Roles.Keys);
+            Assert.Equal(new[] { role.Id }, NetObjGetter.FindDocument<SzUserDtl>("auth", CollectionNames.UserDtl, "park").Roles.Keys);
             string domain = AccessConfiguration.Domain;
             try
             {

@@ -200,7 +200,7 @@ namespace CADVizorSetting.Module
             // Detail records are fetched by the same ids as the users, so a user and its detail
             // share one Id; SaveMouseClick keeps this by copying the user Id onto the detail
             // before saving.
-            var fuds = NetObjGetter.FindDocuments<SzUserDtl>(_authDbName, CollectionNames.UserDetail, sub_ids);
+            var fuds = NetObjGetter.FindDocuments<SzUserDtl>(_authDbName, CollectionNames.UserDtl, sub_ids);
             _uds = new List<SzUserDtl>(fuds.Values);
 
             // The sort runs after the ids are collected and changes order in place, so the grid
@@ -419,7 +419,7 @@ namespace CADVizorSetting.Module
                 // User and detail go in one message, so a single send stores both documents and a
                 // failure reports one error for the pair.
                 NetObjAdder.AddSaveDoc(nm, _authDbName, CollectionNames.User, _pu.User);
-                NetObjAdder.AddSaveDoc(nm, _authDbName, CollectionNames.UserDetail, _pa.UserDtl);
+                NetObjAdder.AddSaveDoc(nm, _authDbName, CollectionNames.UserDtl, _pa.UserDtl);
 
                 NetObjUtil.Send(nm, false, out b);
 
@@ -579,7 +579,7 @@ namespace CADVizorSetting.Module
                 // Users and their details are deleted under the same id list, which relies on both
                 // sharing Ids.
                 NetObjAdder.AddDeleteDoc(nm, _authDbName, CollectionNames.User, ids);
-                NetObjAdder.AddDeleteDoc(nm, _authDbName, CollectionNames.UserDetail, ids);
+                NetObjAdder.AddDeleteDoc(nm, _authDbName, CollectionNames.UserDtl, ids);
 
                 // The message is built before asking, but nothing is sent unless the user confirms
                 // with OK.

@@ -22,7 +22,7 @@ namespace CircuitDesignPresentor.Helper.Authority
         public void RefreshPermission()
         {
             var user = AccessConfiguration.User;
-            SzUserDtl detail = NetObjGetter.FindDocument<SzUserDtl>("auth", CollectionNames.SzUserDetails, user);
+            SzUserDtl detail = NetObjGetter.FindDocument<SzUserDtl>("auth", CollectionNames.UserDtl, user);
             // If no detail document is found, the current permissions are left unchanged.
             if (detail == null)
                 return;

@@ -7,9 +7,11 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using WiringSystem.Model;
+using WiringSystem.Presentor;
 using WiringSystem.Presentor.Gui;
 using WiringSystem.Presentor.Gui.Cost_UI;
 using WiringSystem.Presentor.Gui.FBD_UI;
+using WiringSystem.Presentor.Helper;
 
 namespace CADVizorMain
 {
@@ -32,6 +34,14 @@ namespace CADVizorMain
                 Screen("BOM download", w => new BOMDownloadForm()),
                 Screen("Compare BOM", w => new CompareBom_Form()),
                 Screen("MFG data download", w => new MFGDataDownloadForm()),
+                Screen("Man-hour results", w => new Mh_MainForm(w.User)),
+                Screen("Man-hour calculation", w => new ManHour_MainForm(w.Tree.DataSource, w.User)),
+                Screen("Crimp man-hours from sublists", w => new ManHourForTalrimexCAD()),
+                Screen("Man-hour libraries", w => new ManHourLibraries()),
+                Screen("Man-hour automation library", w => new mh_Automation_Library()),
+                Screen("Supply full BOM", w => new SupplyFullBOM(w.Design?.Id)),
+                Screen("Assembly part report", w => new AssyPartReport(w.Design, new WiringSystem.Presentor.Helper.CacheDB().etcMap)),
+                Screen("Location BOM", w => new LocBOMResultForm(HarnessProjectHelper.GetSectionItemByDesignId(w.Design.Id).PartNumber, w.Design.ParentRevisionId, w.Design, true, w.User)),
             }).Show();
         }
 

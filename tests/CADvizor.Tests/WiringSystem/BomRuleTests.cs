@@ -24,10 +24,10 @@ namespace CADvizor.Tests.WiringSystem
         [Fact]
         public void APartNumberTakesTheItemsItsOptionsPass()
         {
+            // A single option and an empty expression: the supply BOM job test
+            // (Tray/ManHourBomJobTests).
             var pn = PartNumber(("LHD", true), ("RHD", false), ("AT", true), ("MT", false));
 
-            Assert.True(pn.Pass("LHD"));
-            Assert.False(pn.Pass("RHD"));
             Assert.True(pn.Pass("LHD*AT"));
             Assert.False(pn.Pass("LHD*MT"));
             Assert.True(pn.Pass("RHD+AT"));
@@ -37,10 +37,9 @@ namespace CADvizor.Tests.WiringSystem
             Assert.True(pn.Pass("LHD*-MT"));
             Assert.False(pn.Pass("LHD*-AT"));
 
-            // Standard items and items without an expression go into every part number; an
-            // option the part number doesn't know counts as off.
+            // Standard items go into every part number; an option the part number doesn't know
+            // counts as off.
             Assert.True(pn.Pass("STD"));
-            Assert.True(pn.Pass(""));
             Assert.False(pn.Pass("STD", false));
             Assert.False(pn.Pass("SUNROOF"));
             Assert.True(pn.Pass("SUNROOF+AT"));

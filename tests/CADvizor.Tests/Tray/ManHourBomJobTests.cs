@@ -117,9 +117,9 @@ namespace CADvizor.Tests.Tray
                     HarnessAppSettings.PartDB.CreatePart(new GeneralWire { MaterialCode = "AVSS", CrossSectionArea = 0.5 });
                     var url = new MongoUrl(HarnessAppSettings.LibraryAddress);
                     var codes = new MongoClient(url).GetServer().GetDatabase(url.DatabaseName).GetCollection(PartTables.CustomCode);
-                    codes.Insert(new BsonDocument { { "_id", "AVSS" }, { "Type", "MatToWireCode" }, { "Value", "AV" } });
+                    codes.Save(new BsonDocument { { "_id", "AVSS" }, { "Type", "MatToWireCode" }, { "Value", "AV" } });
                     foreach (string color in new[] { "B", "R", "W" })
-                        codes.Insert(new BsonDocument { { "_id", color }, { "Type", "ColorCodeToGenCode" }, { "Value", "0" + color } });
+                        codes.Save(new BsonDocument { { "_id", color }, { "Type", "ColorCodeToGenCode" }, { "Value", "0" + color } });
 
                     var supply = Open<SupplyFullBOM>(window, "btnSupplyfullBOM");
                     try

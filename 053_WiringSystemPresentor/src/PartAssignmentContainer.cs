@@ -53,6 +53,11 @@ namespace WiringSystem.Presentor
             m_itemCtnerProxy.AddItemItemContainer(-9969);
             m_itemCtnerProxy.AddItemItemContainer(-9963);
             m_itemCtnerProxy.AddItemItemContainer((int)ItemCategory.ETCScrap);
+            // The assignments the design's tools and actions create (connectors, jigs, clips,
+            // tubes ...) are stored here too, under the assignment kinds of the model.
+            foreach (int category in Enum.GetValues(typeof(ItemCategory)))
+                if (category >= (int)ItemCategory.ComponentAssignment && category <= (int)ItemCategory.UserMemoAssignment)
+                    m_itemCtnerProxy.AddItemItemContainer(category);
         }
         /// <summary>
         /// add item to the container of its category

@@ -5,11 +5,16 @@
 // open design).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using WiringSystem.Model;
+using WiringSystem.Model.PartAssignments;
+using WiringSystem.Presentor;
 using WiringSystem.Presentor.Gui;
 using WiringSystem.Presentor.Gui.Cost_UI;
 using WiringSystem.Presentor.Gui.FBD_UI;
+using WiringSystem.Presentor.Helper;
+using PartCache = WiringSystem.Presentor.Helper.CacheDB;
 
 namespace CADVizorMain
 {
@@ -22,6 +27,21 @@ namespace CADVizorMain
                 Screen("Circuit check", w => new CircuitCheckInputForm()),
                 Screen("Connector extraction", w => new ConnectorExtractionFom()),
                 Screen("Insert clip", w => new InsertClipForm()),
+                // J-115, J-116: screens of the open design, with the part maps of the library
+                // (CacheDB, keyed by part id) and the logged-in user.
+                Screen("Circuit check data", w => new CircuitCheckDataGenForm(w.Tree.DataSource, w.Design, new PartCache())),
+                Screen("Tooling list", w => { var cache = new PartCache(); return new ToolingListForm(w.Design, HarnessProjectHelper.GetDesignByDesignId(w.Design.Id).Name, w.User.UserNm, cache.connMap, cache.etcMap); }),
+                Screen("CCJ tooling list", w => { var cache = new PartCache(); return new CCJToolingListForm(w.Design, cache.connMap, cache.etcMap, w.User.UserNm); }),
+                // The specification of the connector selected on the canvas; the form looks the
+                // connectors up by internal number.
+                Screen("Specification", w => new SpecificationManagementForm(
+                    w.Design.Presentor.SelectionService.SelectionFigures.Keys.Select(id => w.Design.Document.PartAssignments.FindItem<ConnectorAssignment>(id)).First(c => c != null).InternalNumber,
+                    w.User, new PartCache().connMap.Values.Where(c => !string.IsNullOrEmpty(c.InternalNumber)).GroupBy(c => c.InternalNumber).ToDictionary(g => g.Key, g => g.First()))),
+                Screen("Connector convert", w => new ConnectorConvertForm(w.Design)),
+                Screen("Insert template", w => new InsertTemplateForm(w.Design)),
+                Screen("Share design", w => { var form = new UserListForm(w.Design.Id, w.User); form.SetUserTree(); return form; }),
+                Screen("Clip of design", w => new Insert_Clip(w.Design)),
+                Screen("Joint circuit name", w => new Insert_GeneralJoint_CircuitName(w.Design, new PartCache().etcMap)),
             }).Show();
         }
 

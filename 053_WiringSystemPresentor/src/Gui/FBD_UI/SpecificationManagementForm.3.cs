@@ -159,7 +159,7 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
                         if (string.IsNullOrEmpty(fileName)) fileName = _currentConnDB.ManufacturerNumber;
                         // An existing file with the same name in _savePath is overwritten. Two
                         // connectors that build the same name leave only the later image.
-                        cropImage.Save(_savePath + "\\" + fileName + ".png", ImageFormat.Png);
+                        cropImage.Save(Path.Combine(_savePath, fileName + ".png"), ImageFormat.Png);
                     }
                     frm.Update();
                     progresscounter++;
@@ -251,7 +251,7 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
                             // ManufacturerNumber is used only when the part number, internal
                             // number and suffix are all empty.
                             if (string.IsNullOrEmpty(fileName)) fileName = _currentConnDB.ManufacturerNumber;
-                            cropImage.Save(_savePath + "\\" + fileName + ".png", ImageFormat.Png);
+                            cropImage.Save(Path.Combine(_savePath, fileName + ".png"), ImageFormat.Png);
                         }
                         frm.Update();
                         progresscounter++;

@@ -28,7 +28,9 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
 
         public MultiScreenshotForm(Dictionary<string, ConnectorHousing> allConnDBMap, List<ToolingList> toolingList)
         {
-            m_allConnDBMap = allConnDBMap ?? new Dictionary<string, ConnectorHousing>();
+            // The caller's map holds the library housings by part id; the rows go by internal number.
+            m_allConnDBMap = (allConnDBMap ?? new Dictionary<string, ConnectorHousing>()).Values.Where(h => !string.IsNullOrEmpty(h.InternalNumber))
+                .GroupBy(h => h.InternalNumber).ToDictionary(g => g.Key, g => g.First());
             InitializeComponent();
             var seen = new HashSet<string>();
             foreach (var t in toolingList ?? new List<ToolingList>())

@@ -1,7 +1,8 @@
 // Written from their callers because no file of the tree held them: the tooling list sheets of the
 // formboard (FBD) tooling dialogs. Each is a window with a spreadsheet that it fills when it opens;
-// Save writes the sheet as an .xlsx file to the path the dialog chose (the caller's path, with
-// ".xlsx" added when it has no extension), and the workbook can be edited before. Layout in code;
+// Save writes the sheet as an .xlsx file to the path the dialog chose (into the folder chosen,
+// named by the window's title; else the caller's path, with ".xlsx" added when it has no
+// extension), and the workbook can be edited before. Layout in code;
 // captions and headings plain English.
 //   ToolingListSpreadsheet   CCJToolingListForm: the circuit-check jig list of the connectors
 //                            (location, internal and manufacturer number, part name, colour,
@@ -38,7 +39,8 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
 
         protected ToolingSpreadsheetFormBase(string savePath, string title)
         {
-            m_savePath = string.IsNullOrEmpty(Path.GetExtension(savePath ?? "")) ? (savePath ?? "ToolingList") + ".xlsx" : savePath;
+            m_savePath = Directory.Exists(savePath ?? "") ? Path.Combine(savePath, title + ".xlsx")
+                : string.IsNullOrEmpty(Path.GetExtension(savePath ?? "")) ? (savePath ?? "ToolingList") + ".xlsx" : savePath;
             spreadsheetControl = new SpreadsheetControl { Dock = DockStyle.Fill };
             m_save = new SimpleButton { Text = "Save", Width = 90 };
             m_save.Click += (s, e) => Save();
@@ -149,8 +151,8 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
             var rows = m_toolingList.Concat(m_clipToolingList).Select(t =>
             {
                 string partName = t.PartName;
-                if (string.IsNullOrEmpty(partName) && t.InternalNumber != null && m_connDBMap.ContainsKey(t.InternalNumber))
-                    partName = m_connDBMap[t.InternalNumber].Description;
+                if (string.IsNullOrEmpty(partName))
+                    partName = m_connDBMap.Values.FirstOrDefault(h => h.InternalNumber == t.InternalNumber)?.Description;
                 return new object[] { ++no, t.Type, t.LocationNmae, t.InternalNumber, t.ManufacturerNumber, partName, t.Color, t.SeriesName, t.OrderQuantity, t.Remark };
             }).ToList();
             int next = WriteTable(heading, columns, rows);

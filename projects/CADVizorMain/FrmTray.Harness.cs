@@ -5,11 +5,20 @@
 // open design).
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using Lemonade;
+using MongoDB.Driver.Builders;
 using WiringSystem.Model;
+using WiringSystem.Presentor;
+using WiringSystem.Presentor.Bom;
 using WiringSystem.Presentor.Gui;
 using WiringSystem.Presentor.Gui.Cost_UI;
 using WiringSystem.Presentor.Gui.FBD_UI;
+using WiringSystem.Presentor.Gui.ProjectUI;
+using WiringSystem.Presentor.Helper;
+using WiringSystem.Presentor.Management;
 
 namespace CADVizorMain
 {
@@ -32,12 +41,61 @@ namespace CADVizorMain
                 Screen("BOM download", w => new BOMDownloadForm()),
                 Screen("Compare BOM", w => new CompareBom_Form()),
                 Screen("MFG data download", w => new MFGDataDownloadForm()),
+                // J-113 compare revisions and MFG data, J-114 cost rates and cost data, J-117 data utilities;
+                // those of the open design take its revision's first part number, which the BOM tree focuses (HarnessProjectHelper.InitBomTree).
+                Screen("Compare revisions", w => new SelectRevCompareForm(w.Tree.DataSource, "Rev")),
+                Screen("Compare full BOMs", w => new SelectRevCompareForm(w.Tree.DataSource, "FullBOM")),
+                Screen("Compare MFG data", w => new EditCompareListForm(w.Tree.DataSource)),
+                Hosted("Cost rates", w => new CostRateSettingPanel()),
+                Screen("Cost data", w => CostView(w.Design)),
+                Screen("MFG data viewer", w => new MFGDataViewer(HarnessProjectHelper.GetRevision(w.Design).PartList[0].PartNumber, w.Design.ParentRevisionId, w.Design)),
+                Screen("Custom codes", w => new CustomCodeManagerForm()),
+                Screen("Virtual part number", w => new VirtualPartNumberForm(HarnessProjectHelper.GetProjectByDesignId(w.Design.Id), HarnessProjectHelper.GetSectionItemByDesignId(w.Design.Id), HarnessProjectHelper.GetRevision(w.Design))),
+                Screen("Tape families", w => new FrmTapeFamilysManager("")),
+                Screen("Wire table", w => new UI_addWireTable()),
+                Screen("Part number select", w => PartNumberSelect(w.Design)),
             }).Show();
         }
 
         private static KeyValuePair<string, Func<FrmModuleScreens, Form>> Screen(string caption, Func<FrmModuleScreens, Form> create)
         {
             return new KeyValuePair<string, Func<FrmModuleScreens, Form>>(caption, create);
+        }
+
+        /// <summary>A screen that is a UserControl, shown filling a form of its caption.</summary>
+        private static KeyValuePair<string, Func<FrmModuleScreens, Form>> Hosted(string caption, Func<FrmModuleScreens, Control> create)
+        {
+            return Screen(caption, w =>
+            {
+                var form = new XtraForm { Text = caption, ClientSize = new Size(1000, 640), StartPosition = FormStartPosition.CenterScreen };
+                Control screen = create(w);
+                screen.Dock = DockStyle.Fill;
+                form.Controls.Add(screen);
+                return form;
+            });
+        }
+
+        /// <summary>The usage, sub and cost data of the part number, read as the MFG data viewer reads them.</summary>
+        private static Form CostView(IHarnessDesign design)
+        {
+            Revision revision = HarnessProjectHelper.GetRevision(design);
+            string partNumber = revision.PartList[0].PartNumber;
+            var key = Query.EQ("ManufacturingPartNumber", partNumber + "-" + revision.ManufacturingRevision);
+            var store = HarnessAppSettings.BomManagerDB;
+            return new cstView(partNumber,
+                store.FindQuery<MFGBomDataPool>(key).Find(m => m.RevisionId == revision.Id),
+                store.FindQuery<MFGSubDataPool>(key).Find(m => m.RevisionId == revision.Id),
+                store.FindQuery<MFGCstDataPool>(key).Find(m => m.RevisionId == revision.Id),
+                store.FindQuery<MFGCst2DataPool>(key).Find(m => m.RevisionId == revision.Id), revision.WireList);
+        }
+
+        /// <summary>The part number choice of the open design, listing its revision's part numbers.</summary>
+        private static Form PartNumberSelect(IHarnessDesign design)
+        {
+            Revision revision = HarnessProjectHelper.GetRevision(design);
+            var form = new DefaultPartNumberSelectForm(design, revision, new Dictionary<string, Pair<RemoveFigureContainer, PartNumberDesingOutput>>(), false, null, null);
+            foreach (PartList part in revision.PartList) form.AddSelectItem(part);
+            return form;
         }
     }
 }

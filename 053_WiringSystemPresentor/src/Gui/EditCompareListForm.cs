@@ -202,7 +202,9 @@ namespace WiringSystem.Presentor.Gui
                 ptnNoList.Add(new ProjectTreeItem(item.Id, item.PartNumber, "", "", cRevision.Id, cRevision.Category, ""));
             }
 
-            tl_partnumber.DataSource = ptnNoList;
+            // Bound as an array, as the project trees are: bound as ProjectTreeLists the tree
+            // takes the list's virtual-tree interface, which gives no nodes.
+            tl_partnumber.DataSource = ptnNoList.ToArray();
             tl_partnumber.BestFitColumns();
         }
 

@@ -12,6 +12,7 @@ using WiringSystem.Model.PartAssignments;
 using WiringSystem.Presentor;
 using WiringSystem.Presentor.Gui;
 using WiringSystem.Presentor.Gui.Cost_UI;
+using WiringSystem.Presentor.Gui.CostReal_UI;
 using WiringSystem.Presentor.Gui.FBD_UI;
 using WiringSystem.Presentor.Helper;
 using PartCache = WiringSystem.Presentor.Helper.CacheDB;
@@ -60,6 +61,7 @@ namespace CADVizorMain
                 Screen("Supply full BOM", w => new SupplyFullBOM(w.Design?.Id)),
                 Screen("Assembly part report", w => new AssyPartReport(w.Design, new PartCache().etcMap)),
                 Screen("Location BOM", w => new LocBOMResultForm(HarnessProjectHelper.GetSectionItemByDesignId(w.Design.Id).PartNumber, w.Design.ParentRevisionId, w.Design, true, w.User)),
+                Screen("Real cost", w => new RealCostEmptyForm(new RealCostMainPanel(), "Real Cost", false)),
             }).Show();
         }
 

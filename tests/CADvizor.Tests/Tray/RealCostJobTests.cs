@@ -71,23 +71,17 @@ namespace CADvizor.Tests.Tray
                     Answer<InputPlanPanel>(p => { for (int r = 0; r < p.gridView1.RowCount; r++) p.gridView1.SetRowCellValue(r, "1안", 2.0); });
                     button("Ok").PerformClick();
 
-                    var report = Application.OpenForms.OfType<RealCostEmptyForm>().Single(f => f.Visible && f.Text == "Real Cost Estimation Report");
-                    try
-                    {
-                        var result = report.Controls.OfType<RealCostResultPanel>().Single();
-                        RealMaterialReport material = Field<Report_Matrial>(result, "Report_Matrial").m_matCostReportList.Single();
-                        Assert.Equal(("P-114", "280", "104.78"), (material.PNO, material.인정재료비, material.구매재료비));
-                        DataTable income = ((Report_Income)Field<List<UserControl>>(result, "Report_ImcomeList")[0]).m_dt;
-                        Assert.Equal(("매출액", 550436.6), (income.Rows[0]["항목"], (double)income.Rows[0][1]));
-                    }
-                    finally
-                    {
-                        report.Close();
-                    }
+                    var result = Application.OpenForms.OfType<RealCostEmptyForm>().Single(f => f.Visible && f.Text == "Real Cost Estimation Report").Controls.OfType<RealCostResultPanel>().Single();
+                    RealMaterialReport material = Field<Report_Matrial>(result, "Report_Matrial").m_matCostReportList.Single();
+                    Assert.Equal(("P-114", "280", "104.78"), (material.PNO, material.인정재료비, material.구매재료비));
+                    DataTable income = ((Report_Income)Field<List<UserControl>>(result, "Report_ImcomeList")[0]).m_dt;
+                    Assert.Equal(("매출액", 550436.6), (income.Rows[0]["항목"], (double)income.Rows[0][1]));
                 });
             }
             finally
             {
+                // The panel and the report stay open after the window closes.
+                foreach (Form form in Application.OpenForms.OfType<RealCostEmptyForm>().ToList()) form.Close();
                 Environment.SetEnvironmentVariable("CADVIZOR_SAP_DATA", old);
                 File.Delete(sap);
                 File.Delete(sap + ".calls");

@@ -17,6 +17,7 @@ using WiringSystem.Presentor;
 using WiringSystem.Presentor.Bom;
 using WiringSystem.Presentor.Gui;
 using WiringSystem.Presentor.Gui.Cost_UI;
+using WiringSystem.Presentor.Gui.CostReal_UI;
 using WiringSystem.Presentor.Gui.FBD_UI;
 using WiringSystem.Presentor.Gui.ProjectUI;
 using WiringSystem.Presentor.Helper;
@@ -80,6 +81,7 @@ namespace CADVizorMain
                 Screen("Tape families", w => new FrmTapeFamilysManager("")),
                 Screen("Wire table", w => new UI_addWireTable()),
                 Screen("Part number select", w => PartNumberSelect(w.Design)),
+                Screen("Real cost", w => new RealCostEmptyForm(new RealCostMainPanel(), "Real Cost", false)),
             }).Show();
         }
 

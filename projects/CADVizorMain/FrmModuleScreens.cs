@@ -49,10 +49,12 @@ namespace CADVizorMain
             Canvas = new CadControl();
             SuspendLayout();
             screensPanel.Dock = DockStyle.Right;
+            screensPanel.AutoScroll = true;
             screensPanel.FlowDirection = FlowDirection.TopDown;
             screensPanel.Name = "screensPanel";
             screensPanel.Padding = new Padding(8);
-            screensPanel.Width = 244;
+            screensPanel.Width = 264;
+            screensPanel.WrapContents = false;
             foreach (KeyValuePair<string, Func<FrmModuleScreens, Form>> screen in screens)
             {
                 Func<FrmModuleScreens, Form> create = screen.Value;

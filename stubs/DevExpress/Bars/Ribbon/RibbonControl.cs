@@ -799,13 +799,15 @@ namespace DevExpress.XtraBars.Ribbon
             if (view == null)
             {
                 view = new GroupBox { Text = text, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Enabled = enabled, Padding = new Padding(2) };
+                // Not docked: the group box grows to the strip's width, so every item shows beside its caption.
                 strip = new ToolStrip
                 {
-                    Dock = DockStyle.Fill,
+                    Dock = DockStyle.None,
+                    Location = new Point(3, 16),
                     GripStyle = ToolStripGripStyle.Hidden,
                     LayoutStyle = ToolStripLayoutStyle.HorizontalStackWithOverflow,
                     AutoSize = true,
-                    CanOverflow = true,
+                    CanOverflow = false,
                     BackColor = Color.Transparent
                 };
                 view.Controls.Add(strip);

@@ -85,8 +85,6 @@ namespace CADvizor.Tests.Mfg
             Package.App.Guis.Ribbon.ShowApplicationButtonContentControl();
             Package.BackStageCtrl.SelectedTab = Package.BackStageCtrl.Items.OfType<DevExpress.XtraBars.Ribbon.BackstageViewTabItem>().Single(t => t.Name == CircuitDesignMain.Gui.BackStage.BackStageTabNames.OpenProject);
             Assert.True(App.ProjectTree.FindProject(project) != null, App.Guis.OutputTxtBox.Text);
-            // The stand-in nav bar keeps its designer height: room for the tree's rows below its header.
-            ((Control)typeof(PackageEditor).GetField("navbar_project", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Package)).Height = 500;
             CADvizor.Tests.Drawing.OpenDiagram.PressNode((DevExpress.XtraTreeList.TreeList)App.ProjectTree, id, DevExpress.XtraTreeList.HitInfoType.RowIndent, "Down", "Up", "DoubleClick");
             Assert.Equal(id, Design?.Id);
             Application.DoEvents();

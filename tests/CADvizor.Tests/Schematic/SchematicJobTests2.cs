@@ -268,7 +268,6 @@ namespace CADvizor.Tests.Schematic
                 {
                     var group = (DevExpress.XtraNavBar.NavBarGroup)Field(open.Package, "nbg_symbollist");
                     group.Expanded = true;
-                    group.NavBar.Height = 500; // the stand-in nav bar keeps its designer height: room for the list's rows
                     Application.DoEvents();
                     var tree = (ProjectSystem.DevxSymbolMainTree)open.App.SymbolTree;
                     var node = tree.GetNodeById(symbol);

@@ -104,8 +104,10 @@ namespace CADvizor.Tests.Mfg
                 });
                 mfg.Mouse("Move", 450, 250);
                 mfg.Mouse("Down", 450, 250);
-                var mid = Nodes(mfg)[1];
                 var segs = AppHelper.GetLayer(mfg.Design, MfgLayerCategory.Segment).Figures.Cast<global::ZenbeNex.IFigure>().ToArray();
+                // The node both segments end on (where it lies depends on the canvas's scale).
+                var mid = Nodes(mfg).Single(n => segs.Cast<global::ZenbeNex.Kernel.ILineSegment>().Count(l =>
+                    (Math.Abs(l.X1 - n.CenterX) < 1e-6 && Math.Abs(l.Y1 - n.CenterY) < 1e-6) || (Math.Abs(l.X2 - n.CenterX) < 1e-6 && Math.Abs(l.Y2 - n.CenterY) < 1e-6)) == 2);
                 var down = segs.OrderBy(s => Math.Abs(((global::ZenbeNex.Kernel.ILineSegment)s).Y1 - ((global::ZenbeNex.Kernel.ILineSegment)s).Y2)).Last();
                 mfg.Cad.SelectionService.Selects(segs.Append((global::ZenbeNex.IFigure)mid).ToArray());
                 mfg.Click("bar_btn_edit_layout_split");

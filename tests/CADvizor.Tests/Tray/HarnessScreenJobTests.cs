@@ -129,12 +129,21 @@ namespace CADvizor.Tests.Tray
 
         // The harness window, after kim's login: the project tree holds the design made through the
         // harness panels under its project, model year, step, section item and revision; a double
-        // click on a revision opens nothing, on the design opens it on the canvas.
+        // click on a revision opens nothing, on the design opens it on the canvas. Every screen
+        // button of the Cost window can be reached at its size: one column in the panel, scrolling.
         [Fact]
         public void WindowShowsTheStoredDesignAndOpensIt()
         {
             Design made = null;
-            HarnessStore.InWindow(ModuleNames.Cost, window => made = HarnessStore.MakeDesign(window, "P-1"));
+            HarnessStore.InWindow(ModuleNames.Cost, window =>
+            {
+                made = HarnessStore.MakeDesign(window, "P-1");
+                var panel = (FlowLayoutPanel)window.Controls["screensPanel"];
+                var buttons = panel.Controls.Cast<Control>().ToList();
+                Assert.All(buttons, b => Assert.InRange(b.Right, 1, panel.ClientSize.Width));
+                panel.ScrollControlIntoView(buttons.Last());
+                Assert.InRange(buttons.Last().Bottom, 1, panel.ClientSize.Height);
+            });
             HarnessStore.InWindow(ModuleNames.FBD, window =>
             {
                 var node = window.Tree.FindNodeByKeyID(made.Id);

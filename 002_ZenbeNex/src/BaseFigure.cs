@@ -279,7 +279,7 @@ namespace ZenbeNex
 			// the two copies below.
 			dstFigure.Save(srcFigure);
 			dstFigure.FitBox.Set(srcFigure.FitBox);
-			dstFigure.VisibleBox.Set(srcFigure.FitBox);
+			dstFigure.VisibleBox.Set(srcFigure.VisibleBox);
 		}
 	}
 }

@@ -386,16 +386,14 @@ namespace ZenbeNex
 
                 foreach (List<IFigure> figures in allFigureList)
                 {
-                    if (figures.Count > 0)
-                    {
-                        documentFigure = figures[0];
+                    documentFigure = figures.FirstOrDefault(fig => !this.UnvisibleFigureIds.ContainsKey(fig.UniqueName));
+                    if (documentFigure != null)
                         break;
-                    }
                 }
                 if (documentFigure == null)
                     return null;
 
-                // The first figure found seeds the bounds. Only when every list holds at most one
+                // The first figure not in UnvisibleFigureIds seeds the bounds. Only when every list holds at most one
                 // figure does an empty fit box fall back to the visible box.
                 IRectangle2D documentArea = documentFigure.FitBox;
                 bool useVisiblebox = true;
@@ -605,6 +603,8 @@ namespace ZenbeNex
                 List<IFigure> figures = GetFiguresInCompoundFigureByRecursive(compoundFig as IFigure);
                 foreach (IFigure f in figures)
                 {
+                    if (m_currentPenStyleMap.ContainsKey(f.UniqueName))
+                        continue;
                     PenStyle ps = m_orgPenStyleMap[f.UniqueName];
                     f.SetStrokeStyle(ps);
                     this.m_orgPenStyleMap.Remove(f.UniqueName);

@@ -195,9 +195,8 @@ namespace ZenbeNex
 				m_controlPoints[i].Y += delta.Y;
 			}
 
-			// The bound box is rebuilt from the moved points and then shifted by delta again.
+			// The bound box is rebuilt from the moved points.
 			SetBoundBoxes();
-			VisibleBox.Move( delta );
 		}
 
 		public PointD PointAt( int idx )
@@ -323,8 +322,10 @@ namespace ZenbeNex
                  Px = w * m_controlPoints[0].X + x * m_controlPoints[1].X + y * m_controlPoints[2].X + z * m_controlPoints[3].X;
                  Py = w * m_controlPoints[0].Y + x * m_controlPoints[1].Y + y * m_controlPoints[2].Y + z * m_controlPoints[3].Y;
                  // h is zero where the derivative vanishes, for example when handles coincide with
-                 // endpoints, and then the division gives NaN.
+                 // endpoints, and then the sample is skipped.
                  h = Math.Sqrt(HX * HX + FY * FY);
+                 if (h == 0)
+                     continue;
                  item1 = HX / h;
                  item2 = FY / h;
                  // The unit normal is scaled to 0.1 in world units, so the mark grows or shrinks

@@ -661,7 +661,7 @@ namespace ZenbeNex {
 
             RenderingHint hint = m_buffGraphics.Hint;
             bool applySkip = ApplySkipBlocksWhileCameraControlled;
-            if (applySkip && hint == RenderingHint.Zoomming || hint == RenderingHint.Panning)
+            if (applySkip && (hint == RenderingHint.Zoomming || hint == RenderingHint.Panning))
                 skipBlocks = true;
  
             ICompoundFigure cf = f as ICompoundFigure;

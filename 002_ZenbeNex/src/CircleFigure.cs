@@ -337,6 +337,13 @@ namespace ZenbeNex
                 Category = Category
             };
             newFig.SetStrokeStyle(this);
+
+            string tag = Tag as string;
+            if (!string.IsNullOrEmpty(tag))
+            {
+                newFig.Tag = tag;
+            }
+
             return newFig;
         }
 

@@ -23,17 +23,19 @@ namespace ZenbeNex.Command
         }
 
         /// <summary>
-        /// Execute and undo both write FillColor on the figure cast as TextFigure, so the figure
-        /// must be one.
+        /// Execute and undo both write FillColor on the figure cast as TextFigure, and do nothing
+        /// for any other figure.
         /// </summary>
         protected override void ExecuteCore()
         {
-            m_figure.FillColor = m_newFontColor;            
+            if (m_figure != null)
+                m_figure.FillColor = m_newFontColor;            
         }
 
         protected override void UnExecuteCore()
         {
-            m_figure.FillColor = m_oldFontColor;
+            if (m_figure != null)
+                m_figure.FillColor = m_oldFontColor;
         }
     }
 }

@@ -11,6 +11,7 @@ namespace ZenbeNex.Command
     {
         private readonly TableFigure m_tblF;
         private readonly string m_linkTextId;
+        private int m_cellIdx;
         /// <summary>
         /// Removes one text id from the table's cell-to-text map.
         /// </summary>
@@ -21,13 +22,14 @@ namespace ZenbeNex.Command
         }
         protected override void ExecuteCore()
         {
+            m_tblF.CellTextIds.TryGetValue(m_linkTextId, out m_cellIdx);
             m_tblF.CellTextIds.Remove(m_linkTextId);
         }
 
         protected override void UnExecuteCore()
         {
-            // Undo re-adds the id with value 0 rather than the value it had before removal.
-            m_tblF.CellTextIds.Add(m_linkTextId, 0);
+            // Undo re-adds the id with the value it had before removal.
+            m_tblF.CellTextIds.Add(m_linkTextId, m_cellIdx);
         }
     }
 }

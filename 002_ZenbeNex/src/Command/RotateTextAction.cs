@@ -80,10 +80,10 @@ namespace ZenbeNex.Command
         private void SetNewTextBoundaries(IViewHandler vh)
         {
             Rectangle2D visibleRect = FigureItemUtil.GetTextBoundBox(m_txtFigure,vh);
-            // Only a positive angle gets a rotated hit-test outline; zero or negative leaves
+            // Only a nonzero angle gets a rotated hit-test outline; zero leaves
             // HitTestPath null, so Execute clears PathPoints and hit testing falls back to the
             // axis-aligned box.
-            if (m_newRotTxtInfo.RotateAngle > 0)
+            if (m_newRotTxtInfo.RotateAngle != 0)
             {
                 PointD[] newHitTestPath = GeometryUtil.GetHitTestBoundary(m_txtFigure.X, m_txtFigure.Y, visibleRect, m_newRotTxtInfo.RotateAngle);
                 m_newRotTxtInfo.HitTestPath = newHitTestPath;

@@ -2,7 +2,7 @@ using GuiLabs.Undo;
 namespace ZenbeNex.Command
 {
   /// <summary>
-  /// Undoable change of the active cell's boundary in the table controller with the given id.
+  /// Undoable change of a cell's boundary in the table controller with the given id.
   /// Nothing happens if that controller is gone or is not a table.
   /// </summary>
   public class UpdateCellBoundaryAction : AbstractAction
@@ -10,11 +10,13 @@ namespace ZenbeNex.Command
     private Kernel.Rectangle2D _oldR;
     private Kernel.Rectangle2D _newR;
     private string _id;
+    private Controller.Cell _cell;
     private Controller.ISelectionService _svc;
     public UpdateCellBoundaryAction(string id, Controller.ISelectionService svc, Controller.Cell cell, Kernel.Rectangle2D boundary)
     {
       _id = id;
       _svc = svc;
+      _cell = cell;
       // The old bounds are copied when the action is built, so later changes to the cell do not
       // alter what undo restores.
       _oldR = new Kernel.Rectangle2D(cell.Boundary.Left, cell.Boundary.Bottom, cell.Boundary.Width, cell.Boundary.Height);
@@ -38,9 +40,9 @@ namespace ZenbeNex.Command
       Controller.TableFigureController tableController = _svc.FigureControllers[_id] as Controller.TableFigureController;
       if (tableController != null)
       {
-        // The action acts on whichever cell is active when it runs, not on the cell passed to the
-        // constructor.
-        Controller.Cell cell = tableController.ActivateCell;
+        // The action acts on the cell passed to the constructor, not on whichever cell is active
+        // when it runs.
+        Controller.Cell cell = _cell;
         return cell;
       }
       return null;

@@ -62,7 +62,7 @@ namespace ZenbeNex.Controller
       IGripCreator gripCreator = new ArcRectGripCreator(12);
       m_rectGrips = gripCreator.ControlGrips;
 
-      var surfaceColor = DrawUtil.ReverseColor(view.SurfaceColor);
+      var surfaceColor = DrawUtil.ReverseColor(view != null ? view.SurfaceColor : Color.Empty);
 
       gripCreator = new ArcCircleGripCreator(12, surfaceColor, GraphicsStyle.CircleGripColor);
       m_circleGrips = gripCreator.ControlGrips;

@@ -117,6 +117,7 @@ namespace ZenbeNex.Controller
                     return;
 
                 this.MakeFigure(e.Location, true);
+                this.UpdateArcParameters();
                 IFigure figure = this.m_arc.Copy();
                 this.CreateFigureAction(figure);
 

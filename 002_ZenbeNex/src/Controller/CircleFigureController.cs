@@ -32,7 +32,7 @@ namespace ZenbeNex.Controller
             m_radiusGrip = new RectGripPoint(12f, 1);
 
             /* Draw the center circle grip */
-            Color reverseColor = view.SurfaceColor.ReverseColor();
+            Color reverseColor = (view != null ? view.SurfaceColor : SystemColors.Window).ReverseColor();
 
             m_centerGrip = new CircleGripPoint(12f, 2, reverseColor, GraphicsStyle.CircleGripColor);
         }

@@ -64,7 +64,7 @@ namespace ZenbeNex.Controller
 		{
 			// Acts only on the release that ends a drag begun by a left press. The last snap is
 			// made with endAction false.
-			if (m_clickCounter == 1)
+			if (m_clickCounter == 0)
 			{
 				InitClickCounter();
 				MakeFigure(e.Location, false);

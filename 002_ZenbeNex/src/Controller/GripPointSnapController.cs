@@ -116,20 +116,24 @@ namespace ZenbeNex.Controller
             if (cad.HitTester.CanHitTest == false)
                 return false;
 
-            List<IFigure> lstHitFigures = cad.HitTester.ForSnapHits(m_hitInfo, GravityBoxHalfSize);
-            if (lstHitFigures == null || lstHitFigures.Count == 0)
-                return false;
-
             // Snap state is saved here and restored below, so this query returns a point without
             // changing what Draw, ExistSnapPoint or the snap properties report.
             bool bSnapLast = m_isSnapExist;
             double xlast = m_snapPointX;
             double ylast = m_snapPointY;
+            SnapPointCategory catgLast = m_snapCatg;
+            IFigure figureLast = m_snapFigure;
+            var boxXLast = m_gravityBox.X;
+            var boxYLast = m_gravityBox.Y;
+            var boxWLast = m_gravityBox.Width;
+            var boxHLast = m_gravityBox.Height;
 
-            // m_hitInfo still holds the previous mouse location when ForSnapHits runs above. Only
-            // DoSnap sees the collision rectangle and world point of this mouse location.
+            // ForSnapHits and DoSnap both see the collision rectangle and world point of this
+            // mouse location.
             InitCollision(mouseLocation);
-            DoSnap(lstHitFigures, m_hitInfo.WorldPointX, m_hitInfo.WorldPointY);
+            List<IFigure> lstHitFigures = cad.HitTester.ForSnapHits(m_hitInfo, GravityBoxHalfSize);
+            if (lstHitFigures != null && lstHitFigures.Count > 0)
+                DoSnap(lstHitFigures, m_hitInfo.WorldPointX, m_hitInfo.WorldPointY);
 
             bool bSnapExists = m_isSnapExist;
 
@@ -139,11 +143,16 @@ namespace ZenbeNex.Controller
                 snapPoint.Y = m_snapPointY;
             }
 
-                // The saved values are put back whether or not a snap was found. m_snapCatg and
-                // m_snapFigure are not saved, so DoSnap can still change them.
+                // The saved values are put back whether or not a snap was found.
                 m_isSnapExist = bSnapLast;
                 m_snapPointX = xlast;
                 m_snapPointY = ylast;
+                m_snapCatg = catgLast;
+                m_snapFigure = figureLast;
+                m_gravityBox.X = boxXLast;
+                m_gravityBox.Y = boxYLast;
+                m_gravityBox.Width = boxWLast;
+                m_gravityBox.Height = boxHLast;
 
             return bSnapExists;
         }

@@ -43,7 +43,7 @@ namespace ZenbeNex.Controller
             m_activeCadcontrol = cp as CadControl;
         }
 
-        public PolylineDrawTool(ICadPresentor cp) : this(cp.SelectionService, cp.FigureContainer, cp.View, DrawUtil.ReverseColor(cp.View)) { }//table가 주어지지 않으면 자동 설정
+        public PolylineDrawTool(ICadPresentor cp) : this(cp, DrawUtil.ReverseColor(cp.View)) { }//table가 주어지지 않으면 자동 설정
 
         private PointD _prevPoint = new PointD(0.0, 0.0);
         private PointD _currPoint = new PointD(0.0, 0.0);
@@ -116,7 +116,8 @@ namespace ZenbeNex.Controller
                 // Escape here only closes the text box and leaves selection mode. Unlike Escape in
                 // the text box, it does not call EndDraw, so a polyline still being drawn is not
                 // kept.
-                m_textBox.Dispose();
+                if (m_textBox != null)
+                    m_textBox.Dispose();
                 m_view.RestoreSelectionMode();
             }
         }

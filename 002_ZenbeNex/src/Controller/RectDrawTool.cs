@@ -277,7 +277,7 @@ namespace ZenbeNex.Controller
 		}
 
 		/// <summary>
-		/// Enter in the box: the typed size is applied from the first corner (X1,Y1), so the
+		/// Enter in the box: the typed size is applied from the first clicked corner, so the
 		/// rectangle always extends toward +X and +Y regardless of mouse position.
 		/// </summary>
 		private void CreateFigureByParameters()
@@ -287,9 +287,11 @@ namespace ZenbeNex.Controller
 
 			IFigure fig = null;
 
-			double x = m_rectFig.X1;
-			double y = m_rectFig.Y1;
+			double x = m_startPoint.X;
+			double y = m_startPoint.Y;
 
+			m_rectFig.X1 = x;
+			m_rectFig.Y1 = y;
 			m_rectFig.X2 = x + m_width;
 			m_rectFig.Y2 = y + m_height;
 

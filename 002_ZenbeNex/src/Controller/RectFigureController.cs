@@ -289,8 +289,8 @@ namespace ZenbeNex.Controller
       ang = ang - 90.0;
       if (ang < 0.0)
       {
-        // Negative results wrap by way of the previous m_rotAngle rather than the new angle.
-        ang = 270.0 + Math.Abs(m_rotAngle + 90.0);
+        // Negative results wrap by 360 into the 0..360 range.
+        ang = ang + 360.0;
       }
       // NaN can come back, for example when the distance is zero; the frame is then skipped and
       // the last angle is kept.

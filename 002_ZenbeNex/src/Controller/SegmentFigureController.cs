@@ -34,7 +34,7 @@ namespace ZenbeNex.Controller
             m_startGrip = new RectGripPoint(12f, (int)(SegmentControlCategory.StartPoint));
             m_endGrip = new RectGripPoint(12f, (int)(SegmentControlCategory.EndPoint));
 
-            var fillColor = view.SurfaceColor;
+            var fillColor = view != null ? view.SurfaceColor : SystemColors.Window;
             // The centre grip uses the reverse of the surface colour so it stays visible on any
             // background.
             var centralColor = DrawUtil.ReverseColor(fillColor);

@@ -106,7 +106,7 @@ namespace ZenbeNex.Controller
                     // enumerating a collection that changed under it.
                     if (this.m_svc.FigureControllers.Values.Count == 0)
                     {
-                        return;
+                        break;
                     }
                 }
             }

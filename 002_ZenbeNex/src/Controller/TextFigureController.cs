@@ -50,7 +50,7 @@ namespace ZenbeNex.Controller
             text.FillColor = Color.White;
 
             m_baseGrip = new RectGripPoint(12, (int)TextControlCategory.PivotMove);
-            var color = DrawUtil.ReverseColor(view.SurfaceColor);
+            var color = view != null ? DrawUtil.ReverseColor(view.SurfaceColor) : GraphicsStyle.CircleGripColor;
             m_rotateGrip = new CircleGripPoint(12, 
                 (int)TextControlCategory.Rotate,
                 color, GraphicsStyle.CircleGripColor);

@@ -258,7 +258,7 @@ namespace ZenbeNex
             double radian = RotationAngle + angle;
             radian = GeometryUtil.GetAdjustAngle(radian);
 
-            var newEllipse = new EllipseFigure(cx, cy, Major, Minor);
+            var newEllipse = new EllipseFigure(cx, cy, Major, Minor, radian);
             newEllipse.RotationAngle = radian;
             newEllipse.Category = Category;
             newEllipse.SetStrokeStyle(this);

@@ -74,6 +74,8 @@ namespace ZenbeNex
 			// The fill is drawn first so the outline lands on top, and the outline reuses the same
 			// screen points.
 			PointF[] pts = DrawFill(viewInfo, vh);
+			if (pts == null)
+				return;
 			if (CanDrawOutline)
 			{
 				// Saves the stroke state before SetPenProperties and the miter settings change it,
@@ -297,6 +299,8 @@ namespace ZenbeNex
 		{
 			PolygonDrawer pdrawer = DrawingConverter.GetPolygonDrawer((IPolyPoint)this, vh);
 			PointF[] pts = pdrawer.Points;
+			if (pts == null)
+				return null;
 
 			m_fillBrush.Color = FillColor;
 			vi.RenderGraphics.FillPolygon(m_fillBrush, pts);

@@ -131,14 +131,14 @@ namespace ZenbeNex.Helper
             offsetCode = offsetCode + " }";
 
 
-            string closeLeftSide = "False";
-            if (r_segment.CloseLeftSide) closeLeftSide = "True";
+            string closeLeftSide = "false";
+            if (r_segment.CloseLeftSide) closeLeftSide = "true";
 
-            string closeRightSide = "False";
-            if (r_segment.CloseRightSide) closeRightSide = "True";
+            string closeRightSide = "false";
+            if (r_segment.CloseRightSide) closeRightSide = "true";
 
-            string showBaseLine = "False";
-            if (r_segment.ShowBaseLine) showBaseLine = "True";
+            string showBaseLine = "false";
+            if (r_segment.ShowBaseLine) showBaseLine = "true";
 
             string code = "new RichSegmentFigure(" + x1 + ", " + y1 + ", " + x2 + ", " + y2 + ", " + offsetCode + ", " + closeLeftSide + ", " + closeRightSide + ", " + showBaseLine + "),";
 

@@ -204,9 +204,9 @@ namespace ZenbeNex.IO
                 }
                 else if (pathCount > 1)
                 {
-                    // Only the second path is checked; when it is marked external the hatch is
+                    // Only the second path is checked; when it is not marked external the hatch is
                     // treated as an outer shape with a hole.
-                    if (hatch.BoundaryPaths[1].IsExternal)
+                    if (!hatch.BoundaryPaths[1].IsExternal)
                     {
                         return HatchType.WithHoleFillPolygon;
                     }
@@ -293,7 +293,7 @@ namespace ZenbeNex.IO
                                      from p in polylineList[1]
                                      select new PolygonPoint(p.X * sx, p.Y * sy)).ToArray());
                 // Whichever of the first two outlines has the bounding box holding the other
-                // becomes the outer shape; any further outlines are not used as holes.
+                // becomes the outer shape; any further outlines are added to it as holes.
                 bool isP2Rect = p2.BoundingBox.Contains(p1.BoundingBox);
                 if (isP2Rect)
                 {
@@ -304,6 +304,12 @@ namespace ZenbeNex.IO
                 {
                     p1.AddHole(p2);
                     polygonSet.Add(p1);
+                }
+                for (int i = 2; i < polylineList.Count; i++)
+                {
+                    (isP2Rect ? p2 : p1).AddHole(new Polygon((
+                                    from p in polylineList[i]
+                                    select new PolygonPoint(p.X * sx, p.Y * sy)).ToArray()));
                 }
                    
                 try

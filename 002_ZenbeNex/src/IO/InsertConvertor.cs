@@ -111,13 +111,13 @@ namespace ZenbeNex.IO
             }
 
             var r = MathUtil.RadianToDegree(insert.Rotation);
-            // The child transform adds the insertion point to the parent offset and replaces the
-            // parent scale with the combined scale. For example, parent scale 2 times insert scale
+            // The child transform adds the insertion point, scaled by the parent scale, to the parent
+            // offset and replaces the parent scale with the combined scale. For example, parent scale 2 times insert scale
             // 3 gives 6.
             InsertTransformInfo cti = new InsertTransformInfo(iti);
             cti.Apply = true;
-            cti.PX = cti.PX + pntInsert.X;
-            cti.PY = cti.PY + pntInsert.Y;
+            cti.PX = cti.PX + pntInsert.X * scaleX;
+            cti.PY = cti.PY + pntInsert.Y * scaleY;
             cti.R = r;
             cti.SX = insScaleX;
             cti.SY = insScaleY;

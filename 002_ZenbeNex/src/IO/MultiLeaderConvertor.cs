@@ -135,7 +135,7 @@ namespace ZenbeNex.IO
                             continue;
                         }
 
-                        if (backslash) break;
+                        if (backslash) continue;
 
                         t += l;
                     }

@@ -38,11 +38,11 @@ namespace ZenbeNex.IO
                 }
                 else
                 {
-                    // These polyline points are taken unscaled, unlike the two-vertex segment.
+                    // These polyline points are scaled by the insert scale, like the two-vertex segment.
                     List<PointD> lpd = new List<PointD>();
                     for (var i = 0; i < count; i++)
                     {
-                        lpd.Add(new PointD(mline.Segments[i].Position.X, mline.Segments[i].Position.Y));
+                        lpd.Add(new PointD(mline.Segments[i].Position.X * scaleX, mline.Segments[i].Position.Y * scaleY));
                     }
                     return new PolylineFigure(lpd.ToArray());
                 }

@@ -86,7 +86,7 @@ namespace ZenbeNex.IO
                 // Only a positive angle rotates, so a negative angle from GetAngle would be left
                 // unrotated.
                 if (angle > 0) {
-                    var ptPivot = PivotPoint(aligns, textFigure.FitBox);
+                    var ptPivot = PivotPoint(aligns, textFigures[0].FitBox);
                     // RotateAt returns a new figure, so the unique name is copied to keep it
                     // identifiable.
                     var figure = textFigure.RotateAt(angle, ptPivot);
@@ -210,11 +210,10 @@ namespace ZenbeNex.IO
         private string FontFamilyName(DxfMText dxfMText)
         {
             string strText = dxfMText.Text;
-            // Assumes the font code opens the text, skipping three characters before the name,
-            // which ends at the first '|'.
+            // The name follows the first font code and ends at the first '|'.
             if (strText.Contains("\\f"))
             {
-                strText = strText.Remove(0, 3);
+                strText = strText.Substring(strText.IndexOf("\\f") + 2);
                 string[] words = strText.Split('|');
                 // Split always returns at least one element, so this check always passes.
                 if (words.Length > 0)

@@ -147,7 +147,7 @@ namespace ZenbeNex.IO
 				
 				if (txt.VerticalAlignment == TextVerticalAlignment.Middle)
 				{
-					height = Math.Abs(y - dbp1_y);
+					height = y - dbp1_y;
 					return new PointD(x, dbp1_y + height * 0.5); 
 				}
 				else

@@ -86,7 +86,7 @@ namespace ZenbeNex.Kernel
         }
 
         /// <summary>
-        /// Starts one slope step before the box corner and sweeps x over about twice the box width.
+        /// Starts one slope step before the box corner and sweeps x far enough for the lines to pass the whole box.
         /// Each probe joins (start.X+px, start.Y) to (start.X, start.Y+py), so every line keeps the
         /// same slant while its intercepts grow by one slope step per pass.
         /// </summary>
@@ -94,7 +94,7 @@ namespace ZenbeNex.Kernel
         {
             var start = new PointD(m_polyBoundary.X - m_slope.X,
                                    m_polyBoundary.Y - m_slope.Y);
-            var end = start.X + m_polyBoundary.Width * 2 + m_slope.X;
+            var end = start.X + (m_polyBoundary.Width / m_slope.X + m_polyBoundary.Height / m_slope.Y + 2) * m_slope.X;
             double px = 0;
             double py = 0;
             double boundaryRight = m_polyBoundary.X + m_polyBoundary.Width;
@@ -114,9 +114,9 @@ namespace ZenbeNex.Kernel
                 }
                 else
                 {
-                    // Once a probe misses the circle and x is already past the right edge, no
-                    // later line can hit, so the sweep stops early.
-                    if (x > boundaryRight ) return;
+                    // Once a probe misses the circle, x is already past the right edge and the
+                    // centre lies inside the swept triangle, no later line can hit, so the sweep stops early.
+                    if (x > boundaryRight && (m_circleFig.CenterX - start.X) / px + (m_circleFig.CenterY - start.Y) / py < 1) return;
                 }
             }
         }

@@ -310,7 +310,7 @@ namespace ZenbeNex.Kernel
 
             List<PointD> tmp = IntersectionAlgorithm.EllipseEllipse(
                 c0.CenterX, c0.CenterY, c0.Radius, c0.Radius, 0,
-                ellipse.CenterX, ellipse.CenterY, ellipse.Major, ellipse.Minor, ellipse.RotationAngle);
+                ellipse.CenterX, ellipse.CenterY, ellipse.Major, ellipse.Minor, MathUtil.DegreeToRadian(ellipse.RotationAngle));
 
             ips.AddRange(tmp);
         }

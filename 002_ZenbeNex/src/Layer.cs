@@ -182,12 +182,14 @@ namespace ZenbeNex
 
         public  void     Load()
         {
+            var figures = new List<IFigure>(m_figures);
             m_figures.Clear();
             m_dicFigures.Clear();
             m_colorHashToFigureMap.Clear();
             
-            foreach(var f in m_figures)
+            foreach(var f in figures)
             {
+                m_figures.Add(f);
                 m_dicFigures.Add(f.UniqueName, f);
             }
         }

@@ -34,10 +34,16 @@ namespace ZenbeNex.Model.Figure
 		{
 			Category = (int)FigureCategory.Polyline;
 			m_isClosed = isClosed;
+			m_points = points;
 			MinMaxBox bound = GeometryUtil.GetFitBoundBox(points);
 			this.FitBox = new Rectangle2D(bound);
 			this.VisibleBox = GeometryUtil.GetAdjustViewBoundBox(bound);
 			this.VisibleBox.Scale(GeomDefine.BoundBoxScale);
+			m_subFitBoxes = GeometryUtil.GetSubViewBoundBoxes(points, isClosed);
+			foreach (IRectangle2D r in m_subFitBoxes)
+			{
+				r.Scale(GeomDefine.BoundBoxScale);
+			}
 		}
 
 		public PolylineEditFigure(List<DotInfo> dotInfos, PointD[] pts)
@@ -46,7 +52,12 @@ namespace ZenbeNex.Model.Figure
 			PointD[] points = null;
 			points = pts;
 			m_points = new PointD[points.Length];
+			Array.Copy(points, m_points, points.Length);
 			bool isClosed = false;
+			MinMaxBox fit = GeometryUtil.GetFitBoundBox(points);
+			this.FitBox = new Rectangle2D(fit);
+			this.VisibleBox = GeometryUtil.GetAdjustViewBoundBox(fit);
+			this.VisibleBox.Scale(GeomDefine.BoundBoxScale);
 
 			m_subFitBoxes = GeometryUtil.GetSubViewBoundBoxes(points, isClosed);
 		}
@@ -207,7 +218,7 @@ namespace ZenbeNex.Model.Figure
 		public override bool IsSameGeometry(IFigure other)
 		{
 			int num;
-			BezierSplineFigure f = other as BezierSplineFigure;
+			PolylineEditFigure f = other as PolylineEditFigure;
 			if (f == null)
 				return false;
 			if (this.NumOfPoints != (num = f.NumOfPoints))

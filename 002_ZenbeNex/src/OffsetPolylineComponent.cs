@@ -68,7 +68,12 @@ namespace ZenbeNex
             if (closed && lines.Count >= 2)
             {
                 int end = n - 1;
-                lines.Add(new LineSegment(points[end], points[0]));
+                var closingSegment = new LineSegment(points[end], points[0]);
+                if (closingSegment.Length < tor)
+                {
+                    shortLines.Add(lines.Count, closingSegment);
+                }
+                lines.Add(closingSegment);
             }
 
             var newLines = new List<ILineSegment>();

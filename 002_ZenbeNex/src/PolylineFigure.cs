@@ -466,7 +466,7 @@ namespace ZenbeNex
 
         public override bool IsSameGeometry(IFigure other)
         {
-            BezierSplineFigure polyOther = other as BezierSplineFigure;
+            PolylineFigure polyOther = other as PolylineFigure;
             if (polyOther == null) return false;
 
             if (!(NumOfPoints == polyOther.NumOfPoints)) return false;

@@ -188,9 +188,9 @@ namespace ZenbeNex
             }
             else
             {
-                if (elem.VisibleBox.X <= CenterPosition.X)
+                if (elem.VisibleBox.CenterX <= CenterPosition.X)
                 {
-                    if (elem.VisibleBox.Y <= CenterPosition.Y)
+                    if (elem.VisibleBox.CenterY <= CenterPosition.Y)
                     {
                         return LowerLeftNode.GetCenterPositionInNode(elem);
                     }
@@ -201,7 +201,7 @@ namespace ZenbeNex
                 }
                 else
                 {
-                    if (elem.VisibleBox.Y <= CenterPosition.Y)
+                    if (elem.VisibleBox.CenterY <= CenterPosition.Y)
                     {
                         return LowerRightNode.GetCenterPositionInNode(elem);
                     }

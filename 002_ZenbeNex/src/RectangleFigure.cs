@@ -293,9 +293,9 @@ namespace ZenbeNex
             }
 
             bool isAlter = false;
-            // The offset point is tested against the unflipped outline. If it falls outside, the
+            // The offset point is tested against the flipped outline. If it falls outside, the
             // edge direction is reversed so the rebuilt rectangle lies on the correct side.
-            if (!GeometryUtil.IsPointInPolygon(cx, cy, cps))
+            if (!GeometryUtil.IsPointInPolygon(cx, cy, flip))
                 isAlter = true;
 
             if (isAlter)
@@ -433,6 +433,7 @@ namespace ZenbeNex
                 {
                     m_boundaryPolygon = null;
                 }
+                SetBoundBoxes();
             }            
         }
 

@@ -276,6 +276,7 @@ namespace ZenbeNex
 		{
 			var opl = BasePolyline.RotateAt(angle, at) as PolylineFigure;
 			var fig = new RichPolylineFigure(opl.Points, BasePolyline.IsClosed, OffsetValues, CloseLeftSide, CloseRightSide, ShowBaseLine);
+			fig.SetStrokeStyle(this);
 			return fig;
 		}
 
@@ -284,9 +285,16 @@ namespace ZenbeNex
 			var rl = other as RichPolylineFigure;
 			if(rl == null)
 				return false;
-			if(BasePolyline.IsSameGeometry(rl))
-				return true;
-			return false;
+			if(!BasePolyline.IsSameGeometry(rl.BasePolyline))
+				return false;
+			if(OffsetPolylines.Count != rl.OffsetPolylines.Count)
+				return false;
+			for(int i = 0; i < OffsetPolylines.Count; ++i)
+			{
+				if(!OffsetPolylines[i].Polyline.IsSameGeometry(rl.OffsetPolylines[i].Polyline))
+					return false;
+			}
+			return true;
 		}
 
 		/// <summary>
@@ -341,8 +349,8 @@ namespace ZenbeNex
 				Save(fig.RightSideSegment, RightSideSegment);
 			}
 			
-			fig.FitBox.Set(fig.FitBox);
-			fig.VisibleBox.Set(fig.VisibleBox);
+			FitBox.Set(fig.FitBox);
+			VisibleBox.Set(fig.VisibleBox);
 		}
 
 		/// <summary>
@@ -448,6 +456,9 @@ namespace ZenbeNex
 			var leftRightSegment = GetSideLineSegment(offPolylines, CloseLeftSide, CloseRightSide);
 			m_leftSideSegment = leftRightSegment.FirstItem;
 			m_rightSideSegment = leftRightSegment.SecondItem;
+			
+			SetStrokeStyle(this);
+			SetBoundBoxes();
 		}
 
 		public override int GeomType

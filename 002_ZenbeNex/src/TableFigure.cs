@@ -285,10 +285,11 @@ namespace ZenbeNex
                 TableInfos[i].Index = table.TableInfos[i].Index;
                 TableInfos[i].TableCatg = table.TableInfos[i].TableCatg;
                 TableInfos[i].Figure.Save((IFigure)table.TableInfos[i].Figure);
-                // Each segment's boxes are rebuilt after its coordinates are copied, but the
-                // table's own FitBox and VisibleBox are not updated here.
+                // Each segment's boxes are rebuilt after its coordinates are copied; the
+                // table's own FitBox and VisibleBox are rebuilt after the loop.
                 TableInfos[i].Figure.SetBoundBoxes();
             }
+            SetBoundBoxes();
         }
 
         /// <summary>

@@ -72,8 +72,8 @@ namespace ZenbeNex.View
 
                 // create byte array to copy pixel values
                 int step = Depth / 8;
-                // Width*Height*bytes per pixel. For example, 100x50 at 24 bpp gives 15000 bytes.
-                int PixelsLength = PixelCount * step;
+                // Stride*Height, so each row includes its padding bytes.
+                int PixelsLength = m_bitmapData.Stride * Height;
                 
                 if(Pixels == null)
                 {
@@ -142,7 +142,7 @@ namespace ZenbeNex.View
             int cCount = Depth / 8;
             
             // Get start index of the specified pixel
-            int i = (y * Width + x) * cCount;
+            int i = y * m_bitmapData.Stride + x * cCount;
             
             // Only the array end is checked, so an x past Width reads from the next row.
             if (i > Pixels.Length  - cCount)
@@ -186,7 +186,7 @@ namespace ZenbeNex.View
             int cCount = Depth / 8;
 
             // Get start index of the specified pixel
-            int i = ((y * Width) + x) * cCount;
+            int i = (y * m_bitmapData.Stride) + x * cCount;
 
             // No bounds check here; an index past the array throws from the array access.
             if (Depth == 32) // For 32 bpp set Red, Green, Blue and Alpha

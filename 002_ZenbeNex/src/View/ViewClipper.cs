@@ -202,7 +202,8 @@ namespace ZenbeNex.View
                 //all edges are inside. no clipping done.
                 if (edge == 0 && insideCount == npoly - 1)
                 {
-                    break;
+                    result.Clear();
+                    continue;
                 }
                 if(result.Count > 0) result.Add(new PointD(result[0]));
                 cpoly = new List<PointD>(result);

@@ -134,9 +134,10 @@ namespace CADVizorLibrary.Gui.Form
                         ColorMgrGridView.RefreshData();
                     }
                 }
-                // The change flag is cleared whichever answer was given, so the same edit is never
-                // prompted for twice.
-                _changeColorChk = false;
+                // On discard the change flag is cleared here. On save it is cleared only when the
+                // middleware accepts the change, so a failed save is prompted for again.
+                if (Check.DialogResult != DialogResult.OK)
+                    _changeColorChk = false;
             }
         }
 
@@ -171,12 +172,15 @@ namespace CADVizorLibrary.Gui.Form
                 _currentColorRow.Id = cce.Id;
             }
             NetMessage result = PersistentNetwork.SendToMiddleware(nm);
-            // The confirmation appears only for a proper reply. The flag below is cleared either
-            // way.
+            // The confirmation appears and the flag is cleared only for a proper reply. Otherwise
+            // the user is told and the edit stays pending.
             if (NetObjBool.ProperMsg(result))
+            {
                 XtraMessageBox.Show(_app.Localizer.GetCaption(MenuStrings.CircuitModule_EquipDesign_ColorMaterialMgr_UpdateCompleteMessage));
-    
-            _changeColorChk = false;
+                _changeColorChk = false;
+            }
+            else
+                XtraMessageBox.Show(_app.Localizer.GetCaption(MenuStrings.MsgFailedProcessingRequest));
         }
         
         private void ColorDataDelete()

@@ -92,20 +92,20 @@ namespace CADVizorLibrary.Gui.Panel
         internal static int HIWORD(IntPtr ptr)
         {
 
-            // ToInt32 throws OverflowException on a 64-bit process when the pointer value does not
-            // fit in 32 bits.
-            int val32 = ptr.ToInt32();
+            // The value is read as 64 bits so a pointer value outside the Int32 range on a 64-bit
+            // process is handled.
+            long val = ptr.ToInt64();
 
-            return ((val32 >> 0x10) & 0xffff);
+            return (int)((val >> 0x10) & 0xffff);
 
         }
 
         internal static int LOWORD(IntPtr ptr)
         {
 
-            int val32 = ptr.ToInt32();
+            long val = ptr.ToInt64();
 
-            return (val32 & 0xffff);
+            return (int)(val & 0xffff);
 
         }
 

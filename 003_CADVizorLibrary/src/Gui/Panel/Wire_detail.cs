@@ -1000,12 +1000,13 @@ namespace CADVizorLibrary.Gui.Panel
         {
             if (e.Button == MouseButtons.Right)
             {
-                // A right-click before any row has been focused finds _currentWireRow null.
-                if (_currentWireRow.Status)
+                // A right-click before any row has been focused finds _currentWireRow null and
+                // shows the wire menu, so a first wire can still be added.
+                if (_currentWireRow != null && _currentWireRow.Status)
                 {
                     ContextMenuControls("DeleteWire");
                 }
-                else if (!_currentWireRow.Status)
+                else
                 {
                     ContextMenuControls("Wire");
                 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using NetDataPkg;
 
@@ -56,9 +57,9 @@ namespace CADVizorLibrary.Helper
                     obj.cavityqt = ct;
 
                 double weight;
-                // double.TryParse uses the current culture, so "1.5" parses differently where the
-                // decimal separator is a comma.
-                bool res5 = double.TryParse(reader.GetAttribute("weight"), out weight);
+                // The weight is parsed with the invariant culture, so "1.5" parses the same
+                // whatever the local decimal separator is.
+                bool res5 = double.TryParse(reader.GetAttribute("weight"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out weight);
                 if (res5)
                     obj.weight = weight;
                 
@@ -94,12 +95,12 @@ namespace CADVizorLibrary.Helper
                     obj.partnumber = att3;
  
                 double weight;
-                bool res5 = double.TryParse(reader.GetAttribute("weight"), out weight);
+                bool res5 = double.TryParse(reader.GetAttribute("weight"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out weight);
                 if (res5)
                     obj.weight = weight;
 
                 if (!string.IsNullOrEmpty(reader.GetAttribute("outsidediameter")))
-                    obj.outsidediameter = Convert.ToDouble(reader.GetAttribute("outsidediameter"));
+                    obj.outsidediameter = Convert.ToDouble(reader.GetAttribute("outsidediameter"), CultureInfo.InvariantCulture);
                 return obj;
             }
 
@@ -178,7 +179,7 @@ namespace CADVizorLibrary.Helper
 
                 // A csa that does not parse leaves the field at its default.
                 double csa;
-                bool res5 = double.TryParse(reader.GetAttribute("csa"), out csa);
+                bool res5 = double.TryParse(reader.GetAttribute("csa"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out csa);
                 if (res5)
                     obj.csa = csa;
 

@@ -32,6 +32,7 @@ namespace CADVizorSetting.Module
     public partial class PnlSettingMgr : BaseControl
     {
         private LeftTreeCxtMenuController _ltc;
+        private LeftTreeCxtMenuController _ltcMfg;
         private SettingController _stcLogic;
         private SettingController _stcMfg;
 
@@ -202,6 +203,7 @@ namespace CADVizorSetting.Module
             if (app == Apps.Sett)
             {
                 tl = this._pmsLogic.tlMain;
+                tl.MouseDown -= tl_MouseDown;
                 tl.MouseDown += tl_MouseDown;
 
                 this._pmsLogic._projectId = this._logicProjectId;
@@ -221,12 +223,13 @@ namespace CADVizorSetting.Module
             if (app == Apps.EVO_Mfg)
             {
                 tl = this._pmsMfg.tlMain;
+                tl.MouseDown -= tl_MouseDown;
                 tl.MouseDown += tl_MouseDown;
 
                 this._pmsMfg._projectId = this._mfgProjectId;
 
                 this._stcMfg = new SettingController(null, this._pmsMfg);
-                this._ltc = new LeftTreeCxtMenuController(tl, this._stcMfg, false);
+                this._ltcMfg = new LeftTreeCxtMenuController(tl, this._stcMfg, false);
 
                 if (!string.IsNullOrEmpty(pn))
                     Utility.SetProjectNode(tl, pn, app);
@@ -247,8 +250,11 @@ namespace CADVizorSetting.Module
             if (e.Button == MouseButtons.Right)
             {
                 DevxTreeUtil.ReSelectionOnCxtMenu(tl, e.Location);
-                // _ltc is the context-menu controller created by the most recent Run call.
-                this._ltc.Do(e.Location);
+                // _ltc serves the logic tree and _ltcMfg serves the manufacturing tree.
+                if (tl == this._pmsMfg.tlMain)
+                    this._ltcMfg.Do(e.Location);
+                else
+                    this._ltc.Do(e.Location);
             }
             if (e.Button == MouseButtons.Left)
             {
@@ -303,32 +309,36 @@ namespace CADVizorSetting.Module
                 capOpen = this._loc.GetCaption(MenuStrings.OPEN);
                 var pair = OpenUtil.OpenProject(this._logicProjectId, capOpen, Apps.Sett);
                 if (pair == null) return;
-                this._logicProjectId = pair.FirstItem;
+                var projectId = pair.FirstItem;
                 // A null document means the user picked a new project, and the localized "new"
                 // caption becomes the node name.
                 var projName = pair.SecondItem != null ? ((CircuitDocument)pair.SecondItem).Name : this._loc.GetCaption(MenuStrings.NEW);
 
-                // An empty project name stops the load, so the tab keeps its current tree, but the
-                // id assigned above stays changed.
+                // An empty project name stops the load, so the tab keeps its current tree and id.
                 if (string.IsNullOrEmpty(projName)) return;
-                ProjectSetting ps = NetObjGetter.GetProjectSetting(this._logicProjectId, out isNotLogin, true, Apps.Sett.ToString());
-                // If the server returns no setting, the tab keeps its tree while the id points at
-                // the opened project.
+                ProjectSetting ps = NetObjGetter.GetProjectSetting(projectId, out isNotLogin, true, Apps.Sett.ToString());
+                // If the server returns no setting, the tab keeps its tree and id.
                 if (ps != null)
+                {
+                    this._logicProjectId = projectId;
                     this.SetProjectSetting(ps, Apps.Sett, false, projName);
+                }
             }
             if (this.Tab.SelectedTabPageIndex == 1)
             {
                 capOpen = this._loc.GetCaption(MenuStrings.OPEN);
                 var pair = OpenUtil.OpenProject(this._mfgProjectId, capOpen, Apps.EVO_Mfg);
                 if (pair == null) return;
-                this._mfgProjectId = pair.FirstItem;
+                var projectId = pair.FirstItem;
                 var projName = pair.SecondItem != null ? ((CircuitDocument)pair.SecondItem).Name : this._loc.GetCaption(MenuStrings.NEW);
 
                 if (string.IsNullOrEmpty(projName)) return;
-                ProjectSetting ps = NetObjGetter.GetProjectSetting(this._mfgProjectId, out isNotLogin, true, Apps.EVO_Mfg.ToString());
+                ProjectSetting ps = NetObjGetter.GetProjectSetting(projectId, out isNotLogin, true, Apps.EVO_Mfg.ToString());
                 if (ps != null)
+                {
+                    this._mfgProjectId = projectId;
                     this.SetProjectSetting(ps, Apps.EVO_Mfg, false, projName);
+                }
             }
 
         }

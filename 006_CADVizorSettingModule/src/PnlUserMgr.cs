@@ -70,7 +70,7 @@ namespace CADVizorSetting.Module
         private string _ft = Filters.Role;
         /// <summary>
         /// Row handle of the row last clicked or focused in the active grid. It is reset to 0 on
-        /// every tab change, so Del and Escape then target the first row until another row is
+        /// every tab change, so Escape then targets the first row until another row is
         /// picked.
         /// </summary>
         private int _rowIdx;
@@ -121,9 +121,9 @@ namespace CADVizorSetting.Module
         {
             if (keyData == Keys.Delete)
             {
-                // Delete is ignored on the registration page so that a Delete key pressed while
+                // Delete acts only when a grid has focus, so that a Delete key pressed while
                 // editing fields does not remove a row.
-                if (Tab.SelectedTabPageIndex != 3)
+                if (Tab.SelectedTabPageIndex != 3 && (gridRole.ContainsFocus || gridUserGroup.ContainsFocus || gridUser.ContainsFocus))
                 {
                     DelEvt delEvt = DelMouseClick;
                     Invoke(delEvt, new object[] { null, null });
@@ -682,12 +682,12 @@ namespace CADVizorSetting.Module
             if (gv == null)
                 return false;
 
-            var id = gv.GetRowCellValue(_rowIdx, "Id");
+            var id = gv.GetRowCellValue(gv.FocusedRowHandle, "Id");
 
             if (id == null)
                 return false;
             
-            // This checks the row at _rowIdx. Selected rows are filtered for the same rule in the
+            // This checks the focused row. Selected rows are filtered for the same rule in the
             // loop below.
             if (id.ToString() == AccessConfigService.AccessConfiguration.User)
             {
@@ -704,8 +704,8 @@ namespace CADVizorSetting.Module
             var sub3 = _loc.GetCaption(MenuStrings.RoleNameAreYouSureYouWantToDelete);
             var sub4 = _loc.GetCaption(MenuStrings.ItemsAreYouSureYouWantToDelete);
 
-            // Only the user grid allows multi-select. In the group and role branches, only the row
-            // at _rowIdx is deleted.
+            // Only the user grid allows multi-select. In the group and role branches, only the
+            // focused row is deleted.
             var idxs = gv.GetSelectedRows();
 
             List<string> ids = new List<string>();
@@ -717,6 +717,7 @@ namespace CADVizorSetting.Module
 
                 if (userId.ToString() == AccessConfigService.AccessConfiguration.User)
                 {
+                    gv.UnselectRow(idx);
                     continue;
                 }
 

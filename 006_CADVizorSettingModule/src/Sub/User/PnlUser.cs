@@ -665,8 +665,8 @@ namespace CADVizorSetting.Module.Sub.User
         private void SetUserInfoMySelf()
         {
             this.teId.Enabled = false;
-            // The admin box is always cleared here, whatever the user's role.
-            this.ceAdmin.Checked = false;
+            // The admin box follows the user's role, and is cleared when there is no user.
+            this.ceAdmin.Checked = _u != null && _u.Role == CircuitDesignPackage.Data.AuthUserCol.Admin;
 
             if (_u == null)
             {

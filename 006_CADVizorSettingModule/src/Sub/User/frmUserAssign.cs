@@ -139,9 +139,9 @@ namespace CADVizorSetting.Module.Sub.User
         {
             List<UserViewManager> users = new List<UserViewManager>();
             _us = NetObjGetter.GetSzInfosAsUserAuth<SzUser>(Tables.User, "", null);
-            // When the server returns null the grid keeps no data source and the "Selection"
-            // lookups in SetGridAttr depend on columns already defined in the view.
-            if (_us == null) return;
+            // When the server returns null an empty list is bound, so the "Selection" lookups in
+            // SetGridAttr still find their columns.
+            if (_us == null) _us = new List<SzUser>();
             UserViewManager user;
             foreach (SzUser item in _us)
             {
@@ -250,9 +250,9 @@ namespace CADVizorSetting.Module.Sub.User
                 if (view != null)
                 {
                     info = view.CalcHitInfo(e.Location);
-                    // A click on a column header (outside any row) toggles every row: all become
+                    // A click on the Selection column header (outside any row) toggles every row: all become
                     // unchecked if all were checked, otherwise all become checked.
-                    if (!info.InRow && info.InColumn)
+                    if (!info.InRow && info.InColumn && info.Column != null && info.Column.FieldName == "Selection")
                     {
                         SetAllCheckBox(!IsAllSelected());
                     }

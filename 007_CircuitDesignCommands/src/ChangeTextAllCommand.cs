@@ -122,7 +122,7 @@ namespace CircuitDesignCommands
 
             // A name change records EditNameAction and clears the undo history. The figure change
             // is not recorded here.
-            if (_ai._attriName == "Name")
+            if (uptFlag && _ai._attriName == "Name")
             {
                 EditNameAction enAc = new EditNameAction(_design,parent,entity, _changedFigure);
                 acts.Add(enAc);
@@ -172,9 +172,17 @@ namespace CircuitDesignCommands
                 PinEntity pen = pp as PinEntity;
                 if (pen == null)
                     return null;
-                // Convert.ToInt32 throws on text that is not a number; this path does not catch
-                // it.
-                int rs = Convert.ToInt32( _tp.Content);
+                // Text that is not a number shows a message and leaves the pin as it was.
+                int rs;
+                try
+                {
+                    rs = Convert.ToInt32( _tp.Content);
+                }
+                catch (FormatException)
+                {
+                    XtraMessageBox.Show(string.Format(LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.NumberTypeError), _tp.Content));
+                    return null;
+                }
                 if (rs < 0)
                 {
                     String negative = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.RunCheckNegative);

@@ -61,6 +61,7 @@ namespace CircuitDesignCommands
             if(_changeTxtDele == null) throw new ArgumentNullException("_changeTxtDele");
             
             List<AbstractAction> actions = new List<AbstractAction>();
+            List<AbstractAction> defaultActions = new List<AbstractAction>();
             List<ZenbeNex.Controller.TextFigureController> textFCs = new List<ZenbeNex.Controller.TextFigureController>();
 
             ISelectionService ss = _design.Presentor.SelectionService;
@@ -110,22 +111,19 @@ namespace CircuitDesignCommands
                 // Only text controllers are kept, so they can be refreshed after recording.
                 if (newFc != null) textFCs.Add(newFc);
 
-                // Annotation 모델에서 Annocahnge 처리.
-                List<AbstractAction> annoActions = _AnnoActionDele == null ? null : _AnnoActionDele();
-                if (annoActions != null)
-                {
-                    actions.AddRange(annoActions);
-                }
-                else
                 {
                     // The controller maintain action carries the original controller over to the
                     // new figure.
-                    actions.Add(new ChangeFigureAction(orgTf, newTf, layer, ss, fc)
+                    defaultActions.Add(new ChangeFigureAction(orgTf, newTf, layer, ss, fc)
                     {
                         ControllerMaintainAction = new ControllerMaintainAction(ss, orgFc, orgTf, newTf)
                     });
                 }
             }
+
+            // Annotation 모델에서 Annocahnge 처리.
+            List<AbstractAction> annoActions = _AnnoActionDele == null ? null : _AnnoActionDele();
+            actions.AddRange(annoActions ?? defaultActions);
 
             // 아래 Do 구문에서 TextFigures의 Bound 그릴 기준 Image 가 만들어 진다고 본다.
             using (Transaction transaction = Transaction.Create(_design.ActionManager))

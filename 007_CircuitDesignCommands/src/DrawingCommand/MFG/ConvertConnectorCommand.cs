@@ -26,6 +26,7 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
     public class ConvertConnectorCommand : CircuitCommand
     {
         private List<IFigure> _figs;
+        private Dictionary<string, string> _parentIds = new Dictionary<string, string>();
 
         public ConvertConnectorCommand(ICircuitDesign design)
             : base(design)
@@ -89,9 +90,10 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
                     continue;
                 }
 
-                // ParentSchm and Location are overwritten on each pass, so the last accepted
-                // figure decides them for every connector.
+                // ParentSchm and Location are overwritten on each pass; each figure's own parent
+                // id is kept in _parentIds.
                 conn.ParentSchm = parentSchm;
+                _parentIds[fig.UniqueName] = parentSchm.Id;
                 // Dictionary.Add throws if two selected figures share a LibraryId.
                 conn.Infos.Add(connEnty.LibraryId, fig);
                 conn.Location = new PointD(fig.FitBox.CenterX, fig.FitBox.CenterY);
@@ -184,7 +186,7 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
 
                 var whpa = FindQueries.EntityById<Whpa>(_design, connId);
                 var schmConn = new SchmConn(connFig.UniqueName) { Type = -8000 };
-                schmConn.ParentId = conn.ParentSchm.Id;
+                schmConn.ParentId = _parentIds[connFig.UniqueName];
                 Whpa wpa = new Whpa(whpa) { Type = -8000 };
                 var symbolFig = symbolNew;
                 actions.Add(new CircuitDesignPresentor.Action.CreateEntityAction(_design.CDocument.SchematicConnMgr, schmConn));

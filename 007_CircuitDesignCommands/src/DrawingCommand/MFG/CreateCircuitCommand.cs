@@ -214,6 +214,12 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
         {
             List<WireData> wds = new List<WireData>();
             EntityPack conn = FindQueries.EntityById<EntityPack>(_design, connectorId);
+            // A selected figure that is no connector is reported as in the dialog branch.
+            if (conn == null)
+            {
+                _design.App.AppendOutputTxt(MenuStrings.MFG_ONLY_CONNECTOR);
+                return wds;
+            }
             foreach (ICircuitEntity ce in _wireMgr.Entities.Values)
             {
                 WireData wd = ce as WireData;

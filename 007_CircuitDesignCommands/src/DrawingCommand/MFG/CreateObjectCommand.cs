@@ -73,7 +73,10 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
             {
                 FrmAddClip frm = new FrmAddClip(this._app.ActiveDesign);
                 if (frm.ShowDialog() != DialogResult.OK)
+                {
+                    this._pickingChk = false;
                     return;
+                }
 
                 this._cpi.SymbolType = frm.clipInfo.ClipType;
                 this._cpi.EntityType = EntityType.MfgClip;
@@ -165,6 +168,8 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
                     this._cei.Qty = frm._subPart.Qty;
                     this._cei.Opt = frm._subPart.Opt;
                 }
+                else
+                    this._pickingChk = false;
             }
             else if (this._type.Equals(EntityType.MfgSeperateTape))
             {

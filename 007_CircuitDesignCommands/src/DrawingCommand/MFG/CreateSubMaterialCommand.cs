@@ -46,6 +46,8 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
             IFigure check = CheckSelection(dic);
             if (check != null)
             {
+                _design.Presentor.SelectionService.ClearAllSelections();
+                _design.Presentor.SelectionService.Selects(new List<IFigure> { check });
                 _design.Presentor.View.RestoreSelectionMode();
                 AddSubPart(_design);
             }

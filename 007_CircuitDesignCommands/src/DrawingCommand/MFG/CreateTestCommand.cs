@@ -47,7 +47,9 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
                 var hnms = NetObjGetter.FindOneDocument<EntityManager>(Tables.ENTITYMANAGER,
                     _project.HarnessCodeMgrId, AccessConfigService.AccessConfiguration.ActiveModule);
 
-                _hncs = hnms.Convert<CircuitDesignPackage.Foundation.HarnessCode>();
+                _hncs = hnms != null
+                    ? hnms.Convert<CircuitDesignPackage.Foundation.HarnessCode>()
+                    : new List<CircuitDesignPackage.Foundation.HarnessCode>();
 
             }
         }

@@ -112,8 +112,8 @@ namespace CircuitDesignCommands.LibraryCommand
                                     item.Manufacturer = data[2];
                                     item.SerialNo = data[3];
                                     item.CustomerNo = data[4];
-                                    if (data[5] != null) itemphys.Weight = Convert.ToDouble(data[5]);
-                                    if (data[6] != null) itemetc.CavityNum = Convert.ToInt32(data[6]);
+                                    if (data[5] != null && data[5] != "") itemphys.Weight = Convert.ToDouble(data[5]);
+                                    if (data[6] != null && data[6] != "") itemetc.CavityNum = Convert.ToInt32(data[6]);
                                     // With a cavity count of 0, the housing is added with no
                                     // cavities and no CavityIds.
                                     if (itemetc.CavityNum != 0)
@@ -554,8 +554,8 @@ namespace CircuitDesignCommands.LibraryCommand
                                     item.Manufacturer = data[2];
                                     item.SerialNo = data[3];
                                     item.CustomerNo = data[4];
-                                    if (data[5] != null) itemphys.Weight = Convert.ToDouble(data[5]);
-                                    if (data[5] != null) itemetc.PinNum = Convert.ToInt32(data[6]);
+                                    if (data[5] != null && data[5] != "") itemphys.Weight = Convert.ToDouble(data[5]);
+                                    if (data[6] != null && data[6] != "") itemetc.PinNum = Convert.ToInt32(data[6]);
 
                                     inserted.Add(item.PARTNo, item);
 

@@ -161,7 +161,7 @@ namespace CircuitDesignCommands.SharedCommand
                 {
                     string matchSchmId = schm.MatchIds.First().Key;
 
-                    if (_selFigures.ContainsKey(matchSchmId)) return true;
+                    if (_selFigures.ContainsKey(matchSchmId) && string.CompareOrdinal(schm.Id, matchSchmId) > 0) return true;
                 }
             }
             return false;

@@ -81,7 +81,7 @@ namespace CircuitDesignMain
 
         private void SetAuth()
         {
-            SzUserDtl dtl = NetObjGetter.GetSzInfoAsUserAuth<SzUserDtl>(NetDataPkg.Tables.DT_USER_DTL_VIEW, AccessConfiguration.User, CommPackage.Apps.PADvizor.ToString());
+            SzUserDtl dtl = NetObjGetter.GetSzInfoAsUserAuth<SzUserDtl>(NetDataPkg.Tables.DT_USER_DTL_VIEW, AccessConfiguration.User, CommPackage.Apps.CADvizor.ToString());
             if (dtl == null) return;
 
             _auth = new AuthManager()

@@ -39,7 +39,7 @@ namespace CircuitDesignMain
             var nameList = new List<string>();
             try
             {
-                while (reader.Read())
+                while (!reader.EOF)
                 {
                     // ReadOuterXml advances the reader past the node, so each Node is copied into
                     // its own document.
@@ -57,6 +57,10 @@ namespace CircuitDesignMain
                         if (attribute.Value == "-1") continue;
 
                         xmlList.Add(doc);
+                    }
+                    else
+                    {
+                        reader.Read();
                     }
                 }
             }

@@ -344,8 +344,11 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC.CommunalUC
             SplashScreenManager.Default.SetWaitFormDescription(_loc.GetCaption(LocalizationPackage.MenuStrings.SEARCHING));
 
             List<string> resData = DBCommand.GetLibraryDataBySpecialTag(condition, "FindLibraryDataUsingWorklog");
-            if (resData == null) return;
-            if (resData.Count == 0) return;
+            if (resData == null || resData.Count == 0)
+            {
+                if (SplashScreenManager.Default != null) SplashScreenManager.CloseForm();
+                return;
+            }
 
             // The last entry of the reply is read as the total page count. Page state is kept as
             // text, so "3" == "3" on the last page turns Next off.
@@ -730,6 +733,12 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC.CommunalUC
         {
             int preNum = 0;
             int.TryParse(_page, out preNum);
+
+            if (preNum <= 1)
+            {
+                btnPrev.Enabled = false;
+                return;
+            }
 
             _page = (preNum - 1).ToString();
             te_page.Text = _page;

@@ -40,10 +40,12 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC.CommunalUC
             #region ImagePic
             var pic_url = @"https:" + partUrl;
             _capture.Navigate(pic_url);
-            while (_capture.ReadyState != WebBrowserReadyState.Complete)
-            {
-                Application.DoEvents();
-            }
+            #endregion
+        }
+
+        private void CaptureImage()
+        {
+            #region ImagePic
             var size = _capture.Document.ActiveElement.ScrollRectangle.Height;
             _capture.Width = size;
             _capture.Height = size;
@@ -66,6 +68,8 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC.CommunalUC
             var w = (sender as WebBrowser);
             if (w != null)
                 w.Document.Body.Style = @"overflow:hidden";
+            if (w != null && w.ReadyState == WebBrowserReadyState.Complete)
+                CaptureImage();
         }
         #endregion
     }

@@ -1008,7 +1008,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
         {
             if (!chk_shape.Checked)
             {
-                _userInterface.ClearShapeData();
+                if (_userInterface != null) _userInterface.ClearShapeData();
                 return;
             }
 

@@ -334,6 +334,9 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
         /// <param name="e"></param>
         private void be_Image_ButtonClick(object sender, ButtonPressedEventArgs e)
         {
+            if (_udg == null) return;
+            if (_udg.NewLibrary == null) return;
+
             System.Windows.Forms.OpenFileDialog ofd = new System.Windows.Forms.OpenFileDialog();
             ofd.Filter = "Image Files (*.bmp;*.png;*.jpg;*.gif)|*.bmp;*.png;*.jpg;*.gif";
 
@@ -349,7 +352,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UC
                 System.Drawing.Image img = System.Drawing.Image.FromFile(ofd.FileName);
                 imgList.Add(img);
 
-                // This handler does not check _udg or NewLibrary for null, unlike the field
+                // _udg and NewLibrary were checked for null at the start, as in the field
                 // handlers.
                 _udg._baseDataView.pictureEdit1.Image = img;
                 _udg._baseDataView.pictureEdit1.Properties.SizeMode = PictureSizeMode.Zoom;

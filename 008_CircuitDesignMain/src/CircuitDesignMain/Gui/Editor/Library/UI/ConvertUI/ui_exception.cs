@@ -86,6 +86,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI.ConvertUI
             // Only the PartNo column may merge; every other column stays one cell per row even
             // when values repeat.
             e.Merge = false;
+            e.Handled = true;
             if (e.Column.FieldName == "PartNo")
             {
                 DataRow row1 = gv_ExceptionData.GetDataRow(e.RowHandle1);

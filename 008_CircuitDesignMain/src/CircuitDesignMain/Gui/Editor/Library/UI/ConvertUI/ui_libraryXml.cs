@@ -446,9 +446,9 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI.ConvertUI
                 // Update to DB
                 if (this.lis != null)
                 {
-                    // Only the new-part list is passed for saving. Whether it is written at all
-                    // depends on the add checkbox inside SaveDataToDB.
-                    this.SaveDataToDB(this.lis, null);
+                    // Both the new-part and update lists are passed for saving. Whether each is
+                    // written depends on its checkbox inside SaveDataToDB.
+                    this.SaveDataToDB(this.lis, this.uptLis);
                     // To make view
                     this.SetXmlDataToTable();
                 }
@@ -477,7 +477,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI.ConvertUI
                 // Library가 존재할 시 DB에 저장
                 if (this.lis != null)
                 {
-                    this.SaveDataToDB(this.lis, null);
+                    this.SaveDataToDB(this.lis, this.uptLis);
                     // To make view
                     this.SetExcelDataToTable();
                 }
@@ -488,7 +488,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI.ConvertUI
                 // Library가 존재할 시 DB에 저장
                 if (this.lis != null)
                 {
-                    this.SaveDataToDB(this.lis, null);
+                    this.SaveDataToDB(this.lis, this.uptLis);
                     // To make view
                     this.SetExcelDataToTable();
                 }

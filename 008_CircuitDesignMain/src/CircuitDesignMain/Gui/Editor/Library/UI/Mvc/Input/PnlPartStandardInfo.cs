@@ -217,7 +217,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI.Mvc.Input
                 return false;
             }
 
-            int count = _app.LibraryManager.Data.CavityDatas.Count;
+            int count = _app.LibraryManager.Data.CavityDatas == null ? 0 : _app.LibraryManager.Data.CavityDatas.Count;
 
 
             // The declared cavity count may not be smaller than the number of cavity rows. For
@@ -451,7 +451,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI.Mvc.Input
                 gridView1.SelectRow(row);
                 gridView1.FocusedRowHandle = row;
 
-                ((grid.MainView as GridView)).FocusedRowHandle = dt.Rows.Count - 1;
+                ((grid.MainView as GridView)).FocusedRowHandle = row;
 
             }
             else //Save

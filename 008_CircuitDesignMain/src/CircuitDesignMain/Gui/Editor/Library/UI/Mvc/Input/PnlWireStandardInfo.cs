@@ -263,7 +263,8 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI.Mvc.Input
 			// All four numeric fields are parsed before anything is written, so a bad value leaves
 			// Data unchanged. Only the first failing field is marked.
 			double csa = 0d;
-			bool csaResult = double.TryParse(this.te_CSA.Text, out csa);
+			bool csaResult = double.TryParse(this.te_CSA.Text, out csa) ||
+				(string.IsNullOrEmpty(this.te_CSA.Text) && !string.IsNullOrEmpty(this.te_AWG.Text));
 			if (!csaResult)
 			{
 				this.errProvider.SetError(this.te_CSA, _loc.GetCaption((int)MenuStrings.NullData));
@@ -747,10 +748,17 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI.Mvc.Input
                 // The flag becomes true when the stored image ids and the current ones differ in
                 // count or content. The save is refused only when the data are equal and this flag
                 // stays false.
-                if (!(imageIds.Count == this._app.LibraryManager.Data.Shape.ImageIds.Count)) imagesEqual = true;
-                foreach (string imageId in this._app.LibraryManager.Data.Shape.ImageIds)
+                if (this._app.LibraryManager.Data.Shape == null || this._app.LibraryManager.Data.Shape.ImageIds == null)
                 {
-                    if(!imageIds.Contains(imageId)) imagesEqual = true;
+                    if (imageIds.Count > 0) imagesEqual = true;
+                }
+                else
+                {
+                    if (!(imageIds.Count == this._app.LibraryManager.Data.Shape.ImageIds.Count)) imagesEqual = true;
+                    foreach (string imageId in this._app.LibraryManager.Data.Shape.ImageIds)
+                    {
+                        if(!imageIds.Contains(imageId)) imagesEqual = true;
+                    }
                 }
             }
 

@@ -72,6 +72,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI.Util
                 // If the grid is bound to something other than a DataTable, the handler receives
                 // null.
                 SaveWireCodeListEvent(Gc.DataSource as DataTable, _isCreate);
+                _isCreate = false;
             }
         }
 

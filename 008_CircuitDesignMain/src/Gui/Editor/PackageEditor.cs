@@ -487,6 +487,8 @@ namespace Gui.Editor
                     // The app's project tree follows the module's panel, so commands act on the
                     // tree that is visible.
                     _app.ProjectTree = (IProjectTree)_projectPnl.ProjectMainTree;
+                    bar_btn_connector.Visibility = BarItemVisibility.Always;
+                    bar_btn_jig.Visibility = BarItemVisibility.Always;
                 }
                 if (am == Apps.MANUFACTURE)
                 {
@@ -503,7 +505,7 @@ namespace Gui.Editor
 
                     project_tree_container.Controls.Add(_mfgProjectPnl);
                     _app.ProjectTree = (IProjectTree)_mfgProjectPnl.MfgProjectMainTree;
-                    // These buttons are hidden on switching to manufacturing and nothing here
+                    // These buttons are hidden on switching to manufacturing; the logic branch
                     // shows them again on a later switch.
                     bar_btn_connector.Visibility = BarItemVisibility.Never;
                     bar_btn_jig.Visibility = BarItemVisibility.Never;

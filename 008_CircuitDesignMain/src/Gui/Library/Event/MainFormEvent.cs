@@ -270,10 +270,10 @@ namespace Gui.Library.Event
             {
                 if (view.ShowDialog() == DialogResult.OK)
                 {
-                    // The map is seeded with the chosen revision's "SerialNo / PARTNo" key. If a
-                    // grid row has the same key, the replacement counts as a duplicate.
+                    // The map is seeded with the chosen revision's key, built the same way as the
+                    // row keys below. If a grid row has the same key, the replacement counts as a duplicate.
                     var idMap = new Dictionary<string, string>();
-                    idMap.Add(view.SelectedLi.LibBase.SerialNo + " / " + view.SelectedLi.LibBase.PARTNo, view.SelectedLi.LibBase.Id);
+                    idMap.Add((type == "Wire" || type == "Cable") ? view.SelectedLi.LibBase.PARTNo : view.SelectedLi.LibBase.SerialNo + " / " + view.SelectedLi.LibBase.PARTNo, view.SelectedLi.LibBase.Id);
 
                     string idcompose = string.Empty;
                     bool isDuplicate = false;
@@ -453,10 +453,9 @@ namespace Gui.Library.Event
                 else
                 {
                     string type = dataview.cb_Type.Text;
-                    // New mode reads CopyId from the current LibraryManager, so a manager must
-                    // already exist here, as RowPaste leaves it. The null check further down comes
-                    // after this read.
-                    string CopyId = dataview.App.LibraryManager.Data.CopyId;
+                    // New mode reads CopyId from the current LibraryManager when one exists, as
+                    // RowPaste leaves it. Without a manager or data, no CopyId is used.
+                    string CopyId = (dataview.App.LibraryManager != null && dataview.App.LibraryManager.Data != null) ? dataview.App.LibraryManager.Data.CopyId : null;
                     data = new LibraryInfo(CopyId);
                     // A new part gets a fresh Id and the type chosen in the combo box. The type
                     // check below then compares that type with the view's Type.
@@ -564,10 +563,10 @@ namespace Gui.Library.Event
 
                     if (!result)
                     {
-                        // A failed batch stops the loop without resetting the lists. The final
-                        // call below then sends that same batch again, and its result is what the
-                        // method returns.
-                        break;
+                        // A failed batch is sent once more. If that also fails, the method
+                        // returns false; otherwise the loop goes on with the next batch.
+                        result = DBCommand.UpdataBaseDatas(liteDataAry, etcAry, phyDataAry, electDataAry, relationDataAry, cavityMapAry, pinMapAry);
+                        if (!result) return false;
                     }
                     updateColumn = 0;
                     liteDataAry = new List<LibraryBasis>();
@@ -812,13 +811,14 @@ namespace Gui.Library.Event
                     if (data.Properties == PropertyPin.PinName)
                     {
                         if (data.Value == null) data.Value = string.Empty;
-                        // A pin is created on the first PinName row for its id. Later rows with
-                        // the same id do not replace its name.
-                        if (!pinMap.ContainsKey(data.ID))
-                            pinMap.Add(data.ID, new PinData() { Id = data.ID, PinName = data.Value.ToString() });
+                        // A PinName row hangs under its pin (ParentID is the pin's Id). A pin is
+                        // created on the first PinName row for its id. Later rows with the same id
+                        // do not replace its name.
+                        if (!pinMap.ContainsKey(data.ParentID))
+                            pinMap.Add(data.ParentID, new PinData() { Id = data.ParentID, PinName = data.Value.ToString() });
                         pinMap[data.ParentID].ParentId = mainId;
                     }
-                    if (data.Properties == PropertyPin.ConnectionPin)
+                    if (data.Properties == PropertyPin.ConnectionPin && pinMap.ContainsKey(data.ParentID))
                     {
                         if (data.Value == null) data.Value = string.Empty;
                         string txt = data.Value.ToString().Replace(" ", "");
@@ -827,7 +827,7 @@ namespace Gui.Library.Event
                         {
                             string str2 = str;
                             if (str2 != string.Empty)
-                                cavityMap[data.ParentID].ConnectionCavity.Add(str2);
+                                pinMap[data.ParentID].ConnectionPin.Add(str2);
                         }
                     }
 

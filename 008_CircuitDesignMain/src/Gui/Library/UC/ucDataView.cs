@@ -430,6 +430,7 @@ namespace Gui.Library.UC
                                 // Choosing No resets both OrgLibrary and NewLibrary to the
                                 // original record and rewrites the grid row. The discarded edits
                                 // therefore do not trigger the prompt again.
+                                dg._baseDataView._baseDataGrid = dg;
                                 dg._baseDataView.InitData(dg.OrgLibrary);
                                 dg._baseDataView.RefreshData(dg.RowHandle, dg.OrgLibrary);
                             }

@@ -419,9 +419,9 @@ namespace Gui.Library.UI
 
         private void ColorListGridView_MouseDown(object sender, MouseEventArgs e)
         {
-            // A double-click on a data row returns that row's abbreviation as the selection.
-            // Setting DialogResult closes a modally shown dialog.
-            if (e.Clicks > 1)
+            // Outside editing mode, a double-click on a data row returns that row's abbreviation
+            // as the selection. Setting DialogResult closes a modally shown dialog.
+            if (e.Clicks > 1 && !(_authorized && !_useConfirm))
             {
                 GridHitInfo hitInfo = this.ColorListGridView.CalcHitInfo(e.X, e.Y);
 

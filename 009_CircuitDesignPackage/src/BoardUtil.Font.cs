@@ -120,11 +120,11 @@ namespace CircuitDesignPackage
             }
             else
             {
-                // For example "Arial" looks for "Arial Unicode" among the keys of
+                // For example "Arial" looks for "Arial Unicode (TrueType)" among the keys of
                 // _fontNameToFileName.
                 string newFontName = fontFamilyName + " Unicode";
 
-                if (_fontNameToFileName.ContainsKey(newFontName))
+                if (_fontNameToFileName.ContainsKey(newFontName + " (TrueType)"))
                 {
                     if (!_reFontFamilyNames.ContainsKey(fontFamilyName))
                     {

@@ -1208,7 +1208,7 @@ namespace CircuitDesignPackage
 			SchmConn parentParentCtr = FindQueries.Schm (cd, parentCtr.ParentId);
 			if (parentParentCtr == null)
 				return false;
-			if (cd.Presentor.SelectionService.FigureControllers.ContainsKey (parentParentCtr.ParentId))
+			if (cd.Presentor.SelectionService.FigureControllers.ContainsKey (parentCtr.ParentId))
 				return true;
 			return false;
         }

@@ -417,6 +417,10 @@ namespace CircuitDesignPackage.Data
                 if (navIdMap.ContainsKey(cvNode.ParentId)) cvNode.ParentId = navIdMap[cvNode.ParentId];
             }
 
+            List<ICircuitEntity> entities = new List<ICircuitEntity>(FolderMgr.Entities.Values);
+            FolderMgr.Entities.Clear();
+            FolderMgr.Adds(entities);
+
 
         }
         /// <summary>

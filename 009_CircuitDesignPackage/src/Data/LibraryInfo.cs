@@ -162,6 +162,7 @@ namespace CircuitDesignPackage.Data
 
             // Images and symbols are not copied, so the pasted record starts without shape data.
             Shape = new ShapeInfo();
+            Logs = new List<WorkLog>();
         }
 
         /// <summary>

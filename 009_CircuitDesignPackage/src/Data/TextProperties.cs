@@ -97,7 +97,18 @@ namespace CircuitDesignPackage.Data
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            // Height is left out because Equals compares it with a tolerance.
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 31 + (Content == null ? 0 : Content.GetHashCode());
+                hash = hash * 31 + (FontFamily == null ? 0 : FontFamily.GetHashCode());
+                hash = hash * 31 + Color.GetHashCode();
+                hash = hash * 31 + Style.GetHashCode();
+                hash = hash * 31 + (Tag == null ? 0 : Tag.GetHashCode());
+                hash = hash * 31 + AlignCatg;
+                return hash;
+            }
         }
 
         public override bool Equals(object obj)

@@ -303,7 +303,22 @@ namespace CircuitDesignPackage.Document
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            // Only members that Equals compares exactly are hashed; sizes use a tolerance and are left out.
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 31 + (this.Unit == null ? 0 : this.Unit.GetHashCode());
+                hash = hash * 31 + (this.SizeChar == null ? 0 : this.SizeChar.GetHashCode());
+                hash = hash * 31 + (this.HoriStartChar == null ? 0 : this.HoriStartChar.GetHashCode());
+                hash = hash * 31 + (this.VertStartChar == null ? 0 : this.VertStartChar.GetHashCode());
+                hash = hash * 31 + this.HoriSectionNums;
+                hash = hash * 31 + this.VertSectionNums;
+                hash = hash * 31 + (this.HorizontalLong ? 1 : 0);
+                hash = hash * 31 + (this.ShowSectionFrameSeparatorLine ? 1 : 0);
+                hash = hash * 31 + (this.TemplateId == null ? 0 : this.TemplateId.GetHashCode());
+                hash = hash * 31 + this.TemplateRevision;
+                return hash;
+            }
         }
     }
 }

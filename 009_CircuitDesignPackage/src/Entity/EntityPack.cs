@@ -211,7 +211,7 @@ namespace CircuitDesignPackage.Entity
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Id != null ? Id.GetHashCode() : 0;
         }
 
         /// <summary>

@@ -86,8 +86,9 @@ namespace CircuitDesignPackage.Entity.MFG
             if (this.Color != other.Color) return false;
             if (this.AdjLen != other.AdjLen) return false;
             if (this.Direction != other.Direction) return false;
-            // Only keys of the other contact are checked, so extra keys on this side still compare
-            // equal.
+            // Key counts must match, and every key of the other contact must map to the same value
+            // here.
+            if (this.InsertInfo.Count != other.InsertInfo.Count) return false;
             foreach (string key in other.InsertInfo.Keys)
             {
                 if (!this.InsertInfo.ContainsKey(key)) return false;

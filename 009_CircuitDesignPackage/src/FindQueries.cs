@@ -919,9 +919,9 @@ namespace CircuitDesignPackage
             {
                 var usg = Usage(icd, ownerEntityId);
                 var cvty = Cvty(icd, usg);
-                // projShrCvtyMgr is passed as the entity hint, so shared children are looked up in
-                // the share connectivity manager.
-                return InDesignChildPinEntities<T>(icd, projShrCvtyMgr, cvty);
+                // hintPrjEntityMgr is passed as the entity hint, so shared children are looked up in
+                // the project entity manager.
+                return InDesignChildPinEntities<T>(icd, hintPrjEntityMgr, cvty);
             }
 
             // Designs that are open are read live. Closed designs that were opened before are read
@@ -1757,6 +1757,7 @@ namespace CircuitDesignPackage
             if (schms.Count == 1) return new List<SchmConn>(schms.Values);
 
             var ret = Path(schms, pivot, p1);
+            if (pivot == null) return ret;
             return new List<SchmConn>() { pivot }.Concat(ret).ToList();
         }
 

@@ -105,7 +105,14 @@ namespace CircuitDesignPackage.Foundation
         #region 메서드
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = (id == null) ? 0 : id.GetHashCode();
+                hash = hash * 31 + ((description == null) ? 0 : description.GetHashCode());
+                hash = hash * 31 + obsolute.GetHashCode();
+                hash = hash * 31 + variant.GetHashCode();
+                return hash;
+            }
         }
 
         public override bool Equals(object obj)

@@ -63,9 +63,8 @@ namespace CircuitDesignPackage.Library
             // always present, even when empty.
             Dictionary<string, DataTable> source = new Dictionary<string, DataTable>();
             // Sorting by CavityNo makes rows come out in increasing cavity order. OrderBy reads
-            // CavityNo on each item, so a null entry in cavities throws here before the null check
-            // inside the loop is reached.
-            List<CavityData> orderedCavities = cavities.OrderBy(cavity => cavity.CavityNo).ToList();
+            // CavityNo on each item, so null entries in cavities are left out before sorting.
+            List<CavityData> orderedCavities = cavities.Where(cavity => cavity != null).OrderBy(cavity => cavity.CavityNo).ToList();
 
             DataTable terminalTable = TerminalTable();
             DataTable wireSealTable = WiresealTable();

@@ -508,9 +508,14 @@ namespace CircuitDesignPackage.Manager.List
                 bool flag = false;
                 foreach (var c in list)
                 {
-                    if (c.GetType() == typeof(NumberElement_BitArray))
+                    if (c.GetType() == typeof(NumberElement))
                     {
                         stack.Push(c);
+                    }
+
+                    if (c.GetType() == typeof(NumberElement_BitArray))
+                    {
+                        stack.Push(new NumberElement(Convert.ToInt64(c.ToString(), 2).ToString()));
                     }
 
                     if (c.GetType() == typeof(OperatorElement))
@@ -638,7 +643,7 @@ namespace CircuitDesignPackage.Manager.List
                 }
             }
 
-            foreach (var e in Options)
+            foreach (var e in Options.OrderByDescending(x => x.Key.Length))
             {
                 string optValue = e.Value ? "1" : "0";
                 // Each option name is replaced in place by "1" or "0". With Options {A: true, B:
@@ -796,7 +801,7 @@ namespace CircuitDesignPackage.Manager.List
             string optExpression = optExp1;
 
             var p = new Parser();
-            List<IElement> converted = p.Parse(optExpression);
+            List<IElement> converted = p.Parse2(optExpression);
             var i = new InfixToPostfix();
             converted = i.ConvertFromInfixToPostFix(converted);
             var o = new PostFixEvaluator();
@@ -829,7 +834,7 @@ namespace CircuitDesignPackage.Manager.List
             string optExpression2 = optExp2;
 
             var p2 = new Parser();
-            List<IElement> converted2 = p2.Parse(optExpression2);
+            List<IElement> converted2 = p2.Parse2(optExpression2);
             var i2 = new InfixToPostfix();
             converted2 = i2.ConvertFromInfixToPostFix(converted2);
             string Result2 = o.EvaluateBitArray(converted2);
@@ -923,14 +928,14 @@ namespace CircuitDesignPackage.Manager.List
             var o = new PostFixEvaluator();
             string Result = o.EvaluateBitArray(converted);
 
-            System.Collections.BitArray msg2 = new System.Collections.BitArray(200, true);
-            // Evaluation goes on only when the result equals BitArrayToString of a 200-bit
-            // all-ones array, which is a string of 200 '1' characters.
+            System.Collections.BitArray msg2 = new System.Collections.BitArray(100, true);
+            // Evaluation goes on only when the result equals BitArrayToString of a 100-bit
+            // all-ones array, which is a string of 100 '1' characters.
             if (Result.Equals(BitArrayToString(msg2))) // Result값이 On 이여야만 계산 시작
             {
                 foreach (IElement e in converted)
                 {
-                    if (e.GetType().Name.Equals("NumberElement"))
+                    if (e.GetType() == typeof(NumberElement_BitArray))
                     {
                         string tmp1 = e.ToString();
                         // Three replacements swap every 0 and 1 by way of the temporary '2':

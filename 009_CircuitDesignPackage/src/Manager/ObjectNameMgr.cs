@@ -38,7 +38,7 @@ namespace CircuitDesignPackage.Manager
         public void AddName(ObjectName objName)
         {
             _objNameHistory.Add(objName);
-            _currentIdx++;
+            _currentIdx = _objNameHistory.Count - 1;
         }
 
         public void IncIdx()

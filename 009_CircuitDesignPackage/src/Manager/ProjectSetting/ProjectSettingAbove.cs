@@ -26,7 +26,7 @@ namespace CircuitDesignPackage.Manager.ProjectSetting
         public virtual void Add() { }
         public virtual void Do() { }
         /// <summary>
-        /// Requires all three dictionaries to be set, because enumerating a null one throws. The
+        /// A dictionary that is not set stays unset in the copy. The
         /// copy keeps this Id.
         /// </summary>
         public ProjectSettingAbove Copy()
@@ -37,33 +37,33 @@ namespace CircuitDesignPackage.Manager.ProjectSetting
             Dictionary<EntityType, NameAttr> cNameInfos = new Dictionary<EntityType, NameAttr>();
             // Each copy gets new dictionaries, so adding or removing keys in one never changes the
             // other. The values are placed into them as they are, not cloned here.
-            foreach(KeyValuePair<EntityType, NameAttr> values in this.NameInfos)
+            foreach(KeyValuePair<EntityType, NameAttr> values in this.NameInfos ?? cNameInfos)
             {
                 EntityType eType = values.Key;
                 NameAttr attr = values.Value;
                 cNameInfos.Add(eType, attr);
             }
-            psa.NameInfos = cNameInfos;
+            psa.NameInfos = this.NameInfos == null ? null : cNameInfos;
 
             //  GraphicAttr 복제
             Dictionary<EntityType, GraphicAttr> cGrpInfos = new Dictionary<EntityType, GraphicAttr>();
-            foreach (KeyValuePair<EntityType, GraphicAttr> values in this.GrpInfos)
+            foreach (KeyValuePair<EntityType, GraphicAttr> values in this.GrpInfos ?? cGrpInfos)
             {
                 EntityType eType = values.Key;
                 GraphicAttr attr = values.Value;
                 cGrpInfos.Add(eType, attr);
             }
-            psa.GrpInfos = cGrpInfos;
+            psa.GrpInfos = this.GrpInfos == null ? null : cGrpInfos;
 
             //  AnnotationAttr
             Dictionary<EntityType, AnnoAttr> cAnnoInfos = new Dictionary<EntityType, AnnoAttr>();
-            foreach (KeyValuePair<EntityType, AnnoAttr> values in this.AnnoInfos)
+            foreach (KeyValuePair<EntityType, AnnoAttr> values in this.AnnoInfos ?? cAnnoInfos)
             {
                 EntityType eType = values.Key;
                 AnnoAttr attr = values.Value;
                 cAnnoInfos.Add(eType, attr);
             }
-            psa.AnnoInfos = cAnnoInfos;
+            psa.AnnoInfos = this.AnnoInfos == null ? null : cAnnoInfos;
             return psa;
         }
     }

@@ -159,7 +159,7 @@ namespace CircuitDesignPackage.Manager
             List<SymbolViewType> keys = new List<SymbolViewType>();
             foreach (var item in this.ViewTypeToMainSymbolId)
             {
-                if (item.Value.Equals(symbolId))
+                if (string.Equals(item.Value, symbolId))
                 {
                     keys.Add(item.Key); 
                 }
@@ -201,7 +201,7 @@ namespace CircuitDesignPackage.Manager
 
             foreach (var item in this.ViewTypeToMainSymbolId)
             {
-                if (item.Value.Equals(symbolId))
+                if (string.Equals(item.Value, symbolId))
                 {
                     return true;
                 }

@@ -659,7 +659,7 @@ namespace CircuitDesignPackage.Misc
         {
             // Matches each ')' with the most recent '(' that is still unmatched, and returns a map
             // from the opening index to the closing index. Only round brackets count. A ')' with
-            // no open partner sends ll = -1 to the map, which throws on the second such ')'.
+            // no open partner is skipped.
             // Brackets left open are simply left out of the result.
             Dictionary<int, int> lInd = new Dictionary<int, int>();
             Dictionary<int, int> rInd = new Dictionary<int, int>();
@@ -684,6 +684,8 @@ namespace CircuitDesignPackage.Misc
                             ll = i;
                     }
 
+                    if (ll == -1)
+                        continue;
                     lInd.Remove(ll);
                     rInd.Add(ll, index);
                 }
@@ -824,6 +826,12 @@ namespace CircuitDesignPackage.Misc
             return tmpOptStr;
         }
 
+        private static bool IsOptNameChar(char c)
+        {
+            return c != '*' && c != '+' && c != '^' && c != '-' && c != '(' && c != ')' &&
+                c != '[' && c != ']' && c != '{' && c != '}' && c != ' ';
+        }
+
         public static List<int> IndexOfOpt(string opt, string expression)
         {
             List<int> indexArray = new List<int>();
@@ -958,7 +966,7 @@ namespace CircuitDesignPackage.Misc
                 bool findEnd = false;
                 while (!findEnd)
                 {
-                    if (cursor2 >= tb.Text.Length - 1)
+                    if (cursor2 >= tb.Text.Length)
                         break;
                     char tmpChar = tb.Text[cursor2];
                     if (tmpChar.Equals(']') ||
@@ -971,10 +979,11 @@ namespace CircuitDesignPackage.Misc
                     }
                     cursor2++;
                 }
-                // The length assumes the right scan stopped on a delimiter and then moved one step
-                // past it. When the scan instead reaches the end of the text, the last character
-                // is left out.
-                string startOpt = tb.Text.Substring(cursor + 1, cursor2 - cursor - 2);
+                // The right scan moves one step past the delimiter it stops on, so the end is
+                // taken one step back in that case.
+                int startIndex = findStart ? cursor + 1 : cursor;
+                int endIndex = findEnd ? cursor2 - 1 : cursor2;
+                string startOpt = tb.Text.Substring(startIndex, endIndex - startIndex);
                 TextBoxHightText(tb, startOpt);
 
                 return startOpt;
@@ -1218,6 +1227,13 @@ namespace CircuitDesignPackage.Misc
                             int rightIndex = int.MaxValue;
                             leftIndex = matchIndexList[matchCounter];
                             rightIndex = leftIndex + s2.Length;
+
+                            if ((leftIndex > 0 && IsOptNameChar(andOpts[i][leftIndex - 1])) ||
+                                (rightIndex < andOpts[i].Length && IsOptNameChar(andOpts[i][rightIndex])))
+                            {
+                                matchCounter++;
+                                continue;
+                            }
 
                             if (leftIndex != 0)
                             {
@@ -1717,6 +1733,12 @@ namespace CircuitDesignPackage.Misc
                         bool removeOpt = true;
                         int leftIndex = int.MaxValue;
                         leftIndex = right.IndexOf(left);
+                        while (leftIndex >= 0 && leftIndex < right.Length &&
+                            ((leftIndex > 0 && IsOptNameChar(right[leftIndex - 1])) ||
+                            (leftIndex + left.Length < right.Length && IsOptNameChar(right[leftIndex + left.Length]))))
+                            leftIndex = right.IndexOf(left, leftIndex + 1);
+                        if (leftIndex < 0)
+                            continue;
                         if (leftIndex != 0)
                         {
                             char leftStr = right[leftIndex - 1];

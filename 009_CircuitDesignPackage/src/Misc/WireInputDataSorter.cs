@@ -79,7 +79,7 @@ namespace CircuitDesignPackage.Misc
                 IRect d = f.Figures[0] as IRect;
                 if (d == null) continue;
 
-                y = d.Y1;
+                y = Math.Min(y, d.Y1);
             }
 
             return y;

@@ -412,7 +412,7 @@ namespace CircuitDesignPackage.Report
             if (recentData) return _doc._libMap[libId];
 
             // Original
-            if (usedRev.ToString() != orgLib.Rev)
+            if (orgLib != null && usedRev.ToString() != orgLib.Rev)
             {
                 // Rev Data가 존재하지 않음
                 if (_doc._revLibMap != null)

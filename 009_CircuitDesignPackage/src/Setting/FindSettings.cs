@@ -191,9 +191,10 @@ namespace CircuitDesignPackage.Setting
         public static TextSizeSet TextSizeSet(ICircuitDesign design)
         {
             if (design == null) return new TextSizeSet();
-            // design.Project and its Setting are used without null checks here, unlike
-            // OffpageOrderNumber.
+            // A missing project or setting gives an empty set, as in OffpageOrderNumber.
+            if (design.Project == null) return new TextSizeSet();
             ProjectSetting setting = design.Project.Setting;
+            if (setting == null) return new TextSizeSet();
             if (setting.TxtSizeSets.ContainsKey(design.Sheet.SizeChar))
                 return setting.TxtSizeSets[design.Sheet.SizeChar];
             if (setting.TxtSizeSets.ContainsKey("Default"))

@@ -17,6 +17,7 @@ namespace CircuitDesignPresentor.Action
 		private ICircuitDesign _diagram;
 		private string _pinId;
 		private SymbolPin _pin;
+		private bool _added;
 
 		public AddPinNumberAction(ICircuitDesign diagram, string pinId, SymbolPin pin)
 		{
@@ -30,16 +31,17 @@ namespace CircuitDesignPresentor.Action
         /// </summary>
         protected override void ExecuteCore()
         {
-            if (!_diagram.SymDocument.Pins.ContainsKey(_pinId))
+            _added = !_diagram.SymDocument.Pins.ContainsKey(_pinId);
+            if (_added)
                 _diagram.SymDocument.Pins.Add(_pinId, _pin);
         }
 
         /// <summary>
-        /// Removes by id, even an entry this action did not add.
+        /// Removes by id, only an entry this action added.
         /// </summary>
         protected override void UnExecuteCore()
         {
-            if (_diagram.SymDocument.Pins.ContainsKey(_pinId))
+            if (_added && _diagram.SymDocument.Pins.ContainsKey(_pinId))
                 _diagram.SymDocument.Pins.Remove(_pinId);
         }
 	}

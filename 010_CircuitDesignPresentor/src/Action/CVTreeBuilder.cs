@@ -89,14 +89,18 @@ namespace CircuitDesignPresentor.Action
         #region methods
 
         /// <summary>
-        /// Returns false when no roots are found; in that case EndUpdate is never called after
-        /// BeginUpdate.
+        /// Returns false when no roots are found; in that case EndUpdate is called before
+        /// returning.
         /// </summary>
         public bool Build()
         {
             _tl.BeginUpdate();
             Init();
-            if (_roots.Count == 0) return false;
+            if (_roots.Count == 0)
+            {
+                _tl.EndUpdate();
+                return false;
+            }
             foreach (var root in _roots)
             {
                 // The cache is rebuilt per root, so ReWork only sees the descendants of the

@@ -80,8 +80,10 @@ namespace CircuitDesignPresentor.Action {
                 }
             } else {
                 ExecuteChangingFillColor(_newStyle, _newTxtColor);
-                _figure.SetLinePattern(_newStyle.DashStyle);
-                _figure.SetLineThickness(_newStyle.Width);
+                if (_newA == null) {
+                    _figure.SetLinePattern(_newStyle.DashStyle);
+                    _figure.SetLineThickness(_newStyle.Width);
+                }
             }
         }
 
@@ -199,6 +201,8 @@ namespace CircuitDesignPresentor.Action {
                 // newFig stays null unless a replacement was built, so _newA stays null for plain
                 // recolours and undo takes the in-place path.
                 if (newFig != null) {
+                    newFig.SetLinePattern(style.DashStyle);
+                    newFig.SetLineThickness(style.Width);
                     _newA = new BaseFigureAction(newFig, figContainer, selService,
                                                  false);
                     _newA.AddFigure();

@@ -35,8 +35,8 @@ namespace CircuitDesignPresentor.Action.DragDrop
 		{
 			if (!_enable) return;
 
-			foreach (DataRow dr in _selDrs)
-				dr[OrderFieldName] = _oldBeginOrder;
+			for (int i = 0; i < _selDrs.Count; i++)
+				_selDrs[i][OrderFieldName] = _oldSelOrders[i];
 			_downDr[OrderFieldName] = _oldDownOrder;
 		}
 
@@ -59,6 +59,9 @@ namespace CircuitDesignPresentor.Action.DragDrop
 			if (_view.RowCount == endSelIdx + 1) return false;
 			_downDr = _view.GetDataRow(endSelIdx + 1);
 			_selDrs = GetDataRows(selIdxs);
+			_oldSelOrders = new List<int>();
+			foreach (DataRow dr in _selDrs)
+				_oldSelOrders.Add(Convert.ToInt32(dr[OrderFieldName]));
 		
 			// Example: selected order 3 and row below 5 gives selected rows 5 and the row below 3;
 			// undo writes back 3 and 5.
@@ -79,6 +82,7 @@ namespace CircuitDesignPresentor.Action.DragDrop
 		int _oldBeginOrder;
 		int _newBeginOrder;
 		List<DataRow> _selDrs;
+		List<int> _oldSelOrders;
 		DataRow _downDr;
 		bool _enable = true;
 

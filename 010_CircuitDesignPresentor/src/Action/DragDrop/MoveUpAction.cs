@@ -9,7 +9,7 @@ namespace CircuitDesignPresentor.Action.DragDrop
 {
     /// <summary>
     /// Swaps the selected block with the row just above it by exchanging order values, so undo only
-    /// needs the four saved orders.
+    /// needs the saved orders.
     /// </summary>
     class MoveUpAction : RowMoveAction
     {
@@ -18,6 +18,7 @@ namespace CircuitDesignPresentor.Action.DragDrop
         private int _oldBeginOrder;
         private int _newBeginOrder;
         List<DataRow> _selDrs;
+        List<int> _oldSelOrders;
         DataRow _upperDr;
   
         private bool _enable = true;
@@ -37,11 +38,11 @@ namespace CircuitDesignPresentor.Action.DragDrop
         {
             if (!_enable) return;
 
-            // Every selected row takes the upper row's old order, and the upper row takes the
-            // first selected row's order. Example: upper 4, first selected 5 gives selected 4 and
-            // upper 5.
-            foreach (var dr in _selDrs)
-                dr[OrderFieldName] = _newBeginOrder;
+            // Each selected row takes the old order of the row above it, and the upper row takes the
+            // last selected row's order. Example: upper 4, selected 5 and 6 gives selected 4 and 5,
+            // upper 6.
+            for (int i = 0; i < _selDrs.Count; i++)
+                _selDrs[i][OrderFieldName] = i == 0 ? _newBeginOrder : _oldSelOrders[i - 1];
 
             _upperDr[OrderFieldName] = _newUpperOrder;
         }
@@ -50,8 +51,8 @@ namespace CircuitDesignPresentor.Action.DragDrop
         {
             if (!_enable) return;
             
-            foreach (var dr in _selDrs)
-                dr[OrderFieldName] = _oldBeginOrder;
+            for (int i = 0; i < _selDrs.Count; i++)
+                _selDrs[i][OrderFieldName] = _oldSelOrders[i];
 
             _upperDr[OrderFieldName] = _oldUpperOrder;
 
@@ -74,12 +75,13 @@ namespace CircuitDesignPresentor.Action.DragDrop
 
             _upperDr = _view.GetDataRow(index[0] - 1);
             _oldUpperOrder = Convert.ToInt32(_upperDr[OrderFieldName]);
-            _newUpperOrder = Convert.ToInt32(_view.GetDataRow(index[0])[OrderFieldName]);
+            _newUpperOrder = Convert.ToInt32(_view.GetDataRow(index[count - 1])[OrderFieldName]);
      
             _oldBeginOrder = Convert.ToInt32(_view.GetDataRow(index[0])[OrderFieldName]);
             _newBeginOrder = _oldUpperOrder;
 
             _selDrs = GetDataRows(index);
+            _oldSelOrders = _selDrs.ConvertAll(dr => Convert.ToInt32(dr[OrderFieldName]));
             return true;
         }
     }

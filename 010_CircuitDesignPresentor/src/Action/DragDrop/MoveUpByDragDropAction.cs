@@ -63,9 +63,8 @@ namespace CircuitDesignPresentor.Action.DragDrop {
             // The selection is treated as one contiguous range from the first handle to the last,
             // sorted ascending.
             _sourceDrs = GetDataRows(selRowHandles[0], selRowHandles[n - 1]);
-            // The target order minus one is used as a row handle, which assumes order values and
-            // handles line up; an empty range would make the [0] below throw.
-            _targetDrs = GetDataRows(targetOrder - 1, selRowHandles[0] - 1);
+            // The displaced rows run from the target row handle up to just before the selection.
+            _targetDrs = GetDataRows(targetRow, selRowHandles[0] - 1);
 
             _oldSourceBeginOrder = (int)_sourceDrs[0][OrderFieldName];
             _oldTargetBeginOrder = (int)_targetDrs[0][OrderFieldName];

@@ -174,6 +174,7 @@ namespace CircuitDesignPresentor.Action
                     {
                         foreach (INameRequires enr in _enrss)
                         {
+                            if (enr != _propertyEnr || !enr.NameChanged) continue;
                             // The lookup uses RepObjName.Id, which matches OldObjName.Id because
                             // both are built from the same entity id.
                             var onm         = design.ObjectEditNameMgr.Find<ObjectNameMgr>(enr.RepObjName.Id);
@@ -208,6 +209,7 @@ namespace CircuitDesignPresentor.Action
                 {
                     foreach (INameRequires enr in _enrss)
                     {
+                        if (enr != _propertyEnr || !enr.NameChanged) continue;
                         var onm         = design.ObjectEditNameMgr.Find<ObjectNameMgr>(enr.RepObjName.Id);
                         if (onm == null) continue;
                         onm.DscIdx();
@@ -361,7 +363,12 @@ namespace CircuitDesignPresentor.Action
                                               select er)
                 {
                     var rn              = enr.RepObjName;
-                    // Unlike the forward pass, ObjectTree is not checked for null here.
+                    // As in the forward pass, ObjectTree is checked for null here.
+                    if (design.ObjectTree == null)
+                    {
+                        design.App.AppendOutputTxt(MenuStrings.EditNameAction_UpdateTree_Fail);
+                        continue;
+                    }
                     var nodes           = design.ObjectTree.FindNodes(rn.Id);
                     if (nodes == null)
                     {
@@ -508,6 +515,7 @@ namespace CircuitDesignPresentor.Action
             foreach (string sid                     in schm.MatchIds.Keys)
             {
                 var msch    = design.CDocument.SchematicConnMgr.Find<SchmConn>(sid);
+                if (msch == null) continue;
                 var mres    = GetCommonNameActions(design, msch, inr);
                 res.AddRange(mres);
             }
@@ -793,12 +801,10 @@ namespace CircuitDesignPresentor.Action
                 var updated                     = false;
                 foreach (Pair<string, string> wireConnInfoStringPair in wireConnInfoStringPairs)
                 {
-                    updated                     = newEntShareConn.UpdateConductorConnUsageItem(wireConnInfoStringPair);
+                    updated                     |= newEntShareConn.UpdateConductorConnUsageItem(wireConnInfoStringPair);
                 }
                 
-                // Only the result of the last pair counts, because each loop pass overwrites
-                // updated; if the last pair changes nothing, the share record is skipped even when
-                // earlier pairs changed it.
+                // The share record is updated when any pair changed it.
                 if (!updated) 
                     continue;
 

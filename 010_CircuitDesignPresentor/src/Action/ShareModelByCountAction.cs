@@ -75,16 +75,17 @@ namespace CircuitDesignPresentor.Action
                     // Moving an entity from the document manager to the shared one must happen
                     // before the pin manager is written back for it.
                     mgr.Rmv(entity.Id);
-                    sm.Add(entity);
+                    if (!sm.Contains(entity.Id))
+                        sm.Add(entity);
 
                     // pin manager
                     IPinContainer pc = entity as IPinContainer;
                     if (pc != null)
                     {
                         PinManager pinMgr = _design.Project.FindPinManager(entity.Id, true); // 寫回此資料
-						// Returns from the whole loop, so later entities in the list are not
-						// shared.
-						if (pinMgr == null) return;
+						// Without a pin manager only the pin step is skipped for this entity.
+						if (pinMgr != null)
+						{
                         if (_rmvPinMgrs.ContainsKey(entity.Id)) // orinigal pin manager info
                         {
                             pinMgr = _rmvPinMgrs[entity.Id];
@@ -94,6 +95,7 @@ namespace CircuitDesignPresentor.Action
                             pinMgr.NumOfPinCreated = pc.NumOfPinCreated;
                         }
                         _design.Project.UpdatePinManagers(new List<PinManager>() { pinMgr });
+						}
                     }
                 }
 

@@ -64,13 +64,13 @@ namespace CircuitDesignPresentor.Action
         }
 
         /// <summary>
-        /// Children are undone in the same order they were executed, not in reverse.
+        /// Children are undone in the reverse of the order they were executed.
         /// </summary>
         protected override void UnExecuteCore()
         {
-            foreach (var a in _actions)
+            for (var i = _actions.Count - 1; i >= 0; i--)
             {
-                a.UnExecute();
+                _actions[i].UnExecute();
             }
         }
 

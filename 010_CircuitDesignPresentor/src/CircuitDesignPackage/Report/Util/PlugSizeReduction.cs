@@ -70,10 +70,11 @@ namespace CircuitDesignPackage.Report.Util {
             double width = tempWidth;
             double height = tempHeight;
             // Sizes are rounded before the check, so an overflow under half a unit counts as
-            // fitting. The same factor is applied on each pass until both sides fit. A factor of 1
-            // or more never shrinks the symbol, so the recursion would not end.
-            if(height > (SymbolDrawingSize.PageHeight - SymbolDrawingSize.PageBorderInterval * 4.0) ||
-                width > (SymbolDrawingSize.PageWidth - SymbolDrawingSize.PageBorderInterval * 4.0)
+            // fitting. The same factor is applied on each pass until both sides fit. A factor
+            // outside 0 to 1 never shrinks the symbol, so no further pass is made with it.
+            if(ratio > 0.0 && ratio < 1.0 &&
+                (height > (SymbolDrawingSize.PageHeight - SymbolDrawingSize.PageBorderInterval * 4.0) ||
+                width > (SymbolDrawingSize.PageWidth - SymbolDrawingSize.PageBorderInterval * 4.0))
                 ) {
                 RecursiveChangeSize(ratio, copyPlug, ref newPlug);
             }

@@ -102,6 +102,7 @@ namespace CircuitDesignPresentor.Collision
                 var commponPins = EdgeSidePins(devEdge, chdiPins);
 
                 comparerDevice.Initialize();
+                revEdge.Overlap = false;
                 comparerDevice.Compare(commponEdges);
                 comparerDevice.Compare(revEdge);
 

@@ -46,12 +46,17 @@ namespace CircuitDesignPresentor.CompositeAction
                 
             // All execution items are recorded inside one transaction, so one undo reverts the
             // whole batch.
+            try
+            {
             using (Transaction.Create(_design.ActionManager))
             {
                 AddRecordActions(ExecutionItems);
             }
             
-            // Not in a finally block: if recording throws, the trees stay in unbound-load and
+            }
+            finally
+            {
+            // In a finally block: if recording throws, the trees still leave unbound-load and
             // caching mode.
             TriggerNodeCache(_design.ObjectTree, false);
             TriggerTreeListUnboundLoad(_design.ObjectTree, false);
@@ -61,6 +66,7 @@ namespace CircuitDesignPresentor.CompositeAction
                 TriggerNodeCache(_design.Project.ShareTree, false);
                 TriggerTreeListUnboundLoad(_design.Project.ShareTree, false);
             }  
+            }
         }
 
         protected void AddRecordActions(IEnumerable<AbstractAction> items)

@@ -487,6 +487,7 @@ namespace CircuitDesignPresentor.Connection
             // The ray is shot opposite to the plug direction, towards the device side.
             Direction oppDirect = DirectionUtil.ReverseDirection(direct);
 
+            if (fs.Count == 0) return null;
             PointD lp = GeometryHelper.ShootingRayToSegment(p, fs.First(), oppDirect);
 
             // No hit means no match pin, and null is returned.

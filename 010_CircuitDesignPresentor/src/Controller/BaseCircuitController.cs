@@ -521,7 +521,7 @@ namespace CircuitDesignPresentor.Controller
 							// A parent's text moves only with the segment nearest to it, so moving
 							// several segments does not move the text more than once.
 							string minSchmId = FindMinDistWireSegmentSchmId(txtFigure, schm);							
-							if (minSchmId.Equals(Figure.UniqueName))
+							if (minSchmId.Equals(figure.UniqueName))
 								AddGridMoveAction(txtFigure);
 						}
 						else
@@ -643,6 +643,10 @@ namespace CircuitDesignPresentor.Controller
 				}
 				else
 				{
+					_hitInfo.ScreenPointX = x;
+					_hitInfo.ScreenPointY = y;
+					_hitInfo.WorldPointX = _view.ViewHandler.XPixelToPosition(x);
+					_hitInfo.WorldPointY = _view.ViewHandler.YPixelToPosition(y);
 					if (Figure.HitTest(_hitInfo, _view.ViewHandler))
 					{
 						return true;

@@ -212,17 +212,17 @@ namespace CircuitDesignPresentor.Controller
                     _refBndF.X2 = GeometryUtil.SnapToGrid(currPt.X, Grid);
                     _refBndF.Y2 = GeometryUtil.SnapToGrid(currPt.Y, Grid);
 
-                    // When the cursor is left of or above the pivot, the unsnapped cursor value
+                    // When the cursor is left of or above the pivot, the snapped cursor value
                     // becomes the low edge.
                     if (_startPoint.X > currPt.X)
                     {
-                        _refBndF.X1 = currPt.X;
+                        _refBndF.X1 = GeometryUtil.SnapToGrid(currPt.X, Grid);
                         _refBndF.X2 = _startPoint.X;
                     }
 
                     if (_startPoint.Y > currPt.Y)
                     {
-                        _refBndF.Y1 = currPt.Y;
+                        _refBndF.Y1 = GeometryUtil.SnapToGrid(currPt.Y, Grid);
                         _refBndF.Y2 = _startPoint.Y;
                     }
 

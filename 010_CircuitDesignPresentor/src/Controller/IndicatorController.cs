@@ -161,6 +161,7 @@ namespace CircuitDesignPresentor.Controller
         {
             string fid = Figure.UniqueName;
             SchmConn schm = FindQueries.Schm(_design, fid);
+            if (!schm.ExistMatchs) return;
             // Uses the value of the first match entry, whereas Initialize uses the first key.
             string matchId = schm.MatchIds.First().Value;
 

@@ -217,7 +217,7 @@ namespace CircuitDesignPresentor.Controller.MFG
                 {
                     // The move vector is the ghost centre minus the original centre, for example
                     // ghost (12,8) and original (10,5) give (2,3).
-                    ICircle ghostCircle = GhostFigure as ICircle;
+                    ICircle ghostCircle = m_ghostFigure as ICircle;
                     ICircle oriCircle = Figure as ICircle;
                     double tmpDeltaX = ghostCircle.CenterX - oriCircle.CenterX;
                     double tmpDeltaY = ghostCircle.CenterY - oriCircle.CenterY;

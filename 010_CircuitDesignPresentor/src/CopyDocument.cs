@@ -109,7 +109,7 @@ namespace CircuitDesignPresentor
 			EntityPack entity = design.CDocument.EntityMgr.Entities[ figureId] as EntityPack;
 			if(entity == null) return;
 
-			EntyMgr.Add(entity);
+			EntyMgr.Add(EntityFactory.Copy(entity));
 		}
 
 		/// <summary>

@@ -177,9 +177,9 @@ namespace CircuitDesignPresentor.Create
             connFig.StrokeColor = sysVarColor;
             connFig.StrokeThickness = pencDeco.LineThickness;
             connFig.StrokeDashStyle = sysVarDash;
-            // The figure's existing name is kept here. CreateSimpleConnector overwrites it with
-            // the model id before any action is queued.
-            connFig.UniqueName = connFig.UniqueName;
+            // The outline takes the model id here, the same name CreateSimpleConnector gives it
+            // before any action is queued.
+            connFig.UniqueName = mainEnty.Id;
             connFig.Tag = "TableExpression";
             // The manager keeps the newly drawn outline and its name, so later calls that read
             // cm.ConnectorFig see this figure.
@@ -344,8 +344,8 @@ namespace CircuitDesignPresentor.Create
                 connS.ParentId = newParentS.Id;
             }
 
-            // The outline is moved only when both components of mv are non-zero.
-            if (mv.X != 0 && mv.Y != 0)
+            // The outline is moved when either component of mv is non-zero.
+            if (mv.X != 0 || mv.Y != 0)
             {
                 connF.Move(mv);
                 connF.SetBoundBoxes();
@@ -892,6 +892,12 @@ namespace CircuitDesignPresentor.Create
                 insertY -= oneRowHeight;
             }
 
+            // Every figure below the insert point moves down to make room for the new rows.
+            foreach (IFigure f in ici.Moves)
+            {
+                aas.Add(new MoveAction(f, new Vector2D(0, -oneRowHeight * newCavityNums.Count)));
+            }
+
             IFigure nc = layer.FindFigure(connectorId);
             IFigureController ctr = AppHelper.Controller(design, connectorId);
             IFigure ef = nc;
@@ -1336,7 +1342,7 @@ namespace CircuitDesignPresentor.Create
 
         /// <summary>
         /// Same layout as the eoi overload, but everything is queued directly as actions and every
-        /// row and wire text is shifted by mv. The header row is queued without the shift.
+        /// row and wire text is shifted by mv, as is the header row.
         /// </summary>
         public static void CreateCavitySpecTable(ICircuitDesign design,
             SchmConn connSchm, List<AbstractAction> actions,
@@ -1366,6 +1372,11 @@ namespace CircuitDesignPresentor.Create
             SchmConn cvtyTblTopSbjRowConnSchm = new SchmConn
                 { Type = (int) EntityType.CavityInfomationTable_TopSubjectRow, ParentId = connSchm.Id };
             SetTypes(cvtyTblTopSbjRowConnSchm, cvtyTblTopSbjRowF);
+            if (mv != null)
+            {
+                cvtyTblTopSbjRowF.Move(mv);
+                cvtyTblTopSbjRowF.SetBoundBoxes();
+            }
             actions.Add(new CreateFigureOnLayerAction(cvtyTblTopSbjRowF, layer, ss));
             actions.Add(new CreateEntityAction(eMgr, cvtyTblTopSbjRowConnSchm));
             connSchm.ChildIds.Add(cvtyTblTopSbjRowConnSchm.Id, "cit_subject_row");
@@ -1378,6 +1389,11 @@ namespace CircuitDesignPresentor.Create
                     ParentId = cvtyTblTopSbjRowConnSchm.Id
                 };
                 SetTypes(cntSchm, rf);
+                if (mv != null)
+                {
+                    rf.Move(mv);
+                    rf.SetBoundBoxes();
+                }
                 actions.Add(new CreateFigureOnLayerAction(rf, layer, ss));
                 actions.Add(new CreateEntityAction(eMgr, cntSchm));
                 cvtyTblTopSbjRowConnSchm.ChildIds.Add(cntSchm.Id, "cit_subject_row_txt");

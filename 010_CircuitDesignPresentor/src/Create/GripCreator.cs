@@ -431,7 +431,7 @@ namespace CircuitDesignPresentor.Create
                     {
                         var another = _wui.EtcSchmUpdator(glueSchm);
                         another.RmvGlueElement(oldSchm.Id, true);
-                        another.AddGlueElement(new GlueElement(newSchm, pointType), 0);
+                        another.AddGlueElement(new GlueElement(newSchm.Id, pointType), 0);
                         return true;
                     }
                 }

@@ -131,6 +131,7 @@ namespace CircuitDesignPresentor.Create
             //첫번째 값이 두번째 값보다 먼 거리에 있을 경우
             var frth = indicators.FirstItem;
             var snd = indicators.SecondItem;
+            if (_indicator == null) return frth;
             var my = new PointD(_indicator.FitBox.CenterX, _indicator.FitBox.CenterY);
             var frst = new PointD(frth.FitBox.CenterX, frth.FitBox.CenterY);
             var scnd = new PointD(snd.FitBox.CenterX, snd.FitBox.CenterY);

@@ -360,6 +360,9 @@ public CompoundFigure GetTableFigure(int colCnt = 1)
                     else
                     {
                         if (curGrid.Len != _list2[r][i - 1].Len) dics.Add("Len_" + curGrid.Wire, curGrid.Len);
+                        // A row that was drawn on its own but now equals the row above has to be
+                        // merged, so the table is rebuilt.
+                        else if (GetTextFigureByList(lenTexts, "Len_" + curGrid.Wire) != null) return GetTableFigure(colCnt);
                     }
 
                 }

@@ -137,6 +137,7 @@ namespace CircuitDesignPresentor.Create.MFG
             CompoundFigure whpaText = new CompoundFigure(new List<IFigure>() { subTypeText, partNumText, QtyTextFigure});
             whpaText.UniqueName = whpa.Id;
             whpaText.Category = (int)EntityType.UNKNOWN;
+            MFGHelper.SetBoundbox_Recusive(_design.Presentor.View.ViewHandler as ViewHandler, whpaText);
             // The whole label is moved so its top-left corner lands at the given point. Because
             // the caller passes the figure's bottom edge as "top", the label sits directly under
             // the shape.

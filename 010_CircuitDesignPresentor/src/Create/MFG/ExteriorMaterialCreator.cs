@@ -56,9 +56,9 @@ namespace CircuitDesignPresentor.Create.MFG
             SchmConn segmentSchm = FindQueries.Schm(_design, _segmentId);
             SchmConn newSegmentSchm = UpdateSegmentSchm(segmentSchm);
 
-            // This scheme carries only the id, with no ParentId. The link to the segment comes
-            // from the child entry in the updated segment scheme.
-            SchmConn wbaSchm = new SchmConn() { Id = _wba.Id };
+            // This scheme carries the id and the segment as ParentId. The segment also lists it
+            // as a child entry in the updated segment scheme.
+            SchmConn wbaSchm = CreateExteriorSchm();
             IFigure wbaItem = CreateExteriorViewItem();
 
             UpdateTreeAction uta = new UpdateTreeAction(_design, true, false, false);

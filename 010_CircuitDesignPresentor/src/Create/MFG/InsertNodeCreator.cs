@@ -84,10 +84,10 @@ namespace CircuitDesignPresentor.Create.MFG
             var pLeftRightSchem = FindLeftRightNodes(ils, selectedSchm);
             var leftSchem = pLeftRightSchem.FirstItem;
             var rightSchem = pLeftRightSchem.SecondItem;
-            // The existing end nodes are copied, not edited, and kept as waypoint nodes; the
+            // The existing end nodes are copied, not edited, and keep their own category; the
             // original and copy are paired as an update below.
-            var newLeftSchem = new SchmConn(leftSchem) { Type = (int)Category.WaypointNode };
-            var newRightSchem = new SchmConn(rightSchem) { Type = (int)Category.WaypointNode };
+            var newLeftSchem = new SchmConn(leftSchem);
+            var newRightSchem = new SchmConn(rightSchem);
             // Glue to the deleted segment is dropped from both copies before the new segments are
             // glued on.
             newLeftSchem.RmvGlueElement(selectedSchm.Id, true);

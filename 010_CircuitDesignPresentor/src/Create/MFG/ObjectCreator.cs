@@ -109,6 +109,7 @@ namespace CircuitDesignPresentor.Create.MFG
             SchmConn newObjSchm = new SchmConn(objSchm);
 
             MFGTextCreator textCreator = new MFGTextCreator(_design);
+            bool leaderAdded = false;
             foreach (string skey in _paiMap.Keys)
             {
                 PartAdditionInfo pai = _paiMap[skey];
@@ -118,15 +119,16 @@ namespace CircuitDesignPresentor.Create.MFG
 
                 string ln = "";
                 // For a free-line owner every object records the same leader figure, and it is
-                // added to the create list on each pass.
+                // added to the create list on the first pass only.
                 if (objSchm.Type == (int)EntityCategory.FREE_LN)
                 {
                     IFigure leadF = _leaderF;
                     ln = leadF.UniqueName;
 
                     // Add Leader line.
-                    info.CreateFigures.Add(
-                        new Pair<IFigure, string>(leadF, MfgLayerCategory.Temp.ToString()));
+                    if (!leaderAdded)
+                        info.CreateFigures.Add(
+                            new Pair<IFigure, string>(leadF, MfgLayerCategory.Temp.ToString()));
                 }
 
                 if (objSchm.Type != (int)EntityCategory.FREE_LN)
@@ -167,7 +169,9 @@ namespace CircuitDesignPresentor.Create.MFG
                     else
                         esc.FollowSchms["LeaderLine"] = ln;
 
-                    info.CreateSchemCvties.Add(new SchmConn() { Id = ln, ParentId = esc.Id });
+                    if (!leaderAdded)
+                        info.CreateSchemCvties.Add(new SchmConn() { Id = ln, ParentId = esc.Id });
+                    leaderAdded = true;
                 }
                 
                 info.CreateModels.Add(ep);
@@ -226,7 +230,7 @@ namespace CircuitDesignPresentor.Create.MFG
 
             // A second segment is optional. When it is absent, the end of the first segment is the
             // target.
-            ILineSegment segF2 = cpf.Figures[1] as ILineSegment;
+            ILineSegment segF2 = cpf.Figures.ElementAtOrDefault(1) as ILineSegment;
 
             double x = 0, y = 0;
             double angle = GeometryUtil.GetAngle(segF1.X1, segF1.Y1, segF1.X2, segF1.Y2);

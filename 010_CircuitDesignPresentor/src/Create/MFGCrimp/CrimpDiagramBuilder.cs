@@ -52,15 +52,15 @@ namespace CircuitDesignPresentor.Create.MFGCrimp
                 sldNames.Add(sldWIre.cir_no);
                 var fTerm = new List<string>();
                 var fPc = new List<string>();
-                if (!string.IsNullOrEmpty(sldWIre.ttml)) fTerm.Add(sldWIre.ftml);
-                if (!string.IsNullOrEmpty(sldWIre.ttml2)) fTerm.Add(sldWIre.ftml2);
-                if (!string.IsNullOrEmpty(sldWIre.ttml3)) fTerm.Add(sldWIre.ftml3);
-                if (!string.IsNullOrEmpty(sldWIre.tpc)) fPc.Add(sldWIre.fpc);
-                if (!string.IsNullOrEmpty(sldWIre.tpc1)) fPc.Add(sldWIre.fpc1);
-                if (!string.IsNullOrEmpty(sldWIre.tpc2)) fPc.Add(sldWIre.fpc2);
-                if (!string.IsNullOrEmpty(sldWIre.tpc3)) fPc.Add(sldWIre.fpc3);
-                if (!string.IsNullOrEmpty(sldWIre.tpc4)) fPc.Add(sldWIre.fpc4);
-                if (!string.IsNullOrEmpty(sldWIre.tpc5)) fPc.Add(sldWIre.fpc5);
+                if (!string.IsNullOrEmpty(sldWIre.ttml)) fTerm.Add(sldWIre.ttml);
+                if (!string.IsNullOrEmpty(sldWIre.ttml2)) fTerm.Add(sldWIre.ttml2);
+                if (!string.IsNullOrEmpty(sldWIre.ttml3)) fTerm.Add(sldWIre.ttml3);
+                if (!string.IsNullOrEmpty(sldWIre.tpc)) fPc.Add(sldWIre.tpc);
+                if (!string.IsNullOrEmpty(sldWIre.tpc1)) fPc.Add(sldWIre.tpc1);
+                if (!string.IsNullOrEmpty(sldWIre.tpc2)) fPc.Add(sldWIre.tpc2);
+                if (!string.IsNullOrEmpty(sldWIre.tpc3)) fPc.Add(sldWIre.tpc3);
+                if (!string.IsNullOrEmpty(sldWIre.tpc4)) fPc.Add(sldWIre.tpc4);
+                if (!string.IsNullOrEmpty(sldWIre.tpc5)) fPc.Add(sldWIre.tpc5);
                 foreach (string t in fTerm)
                 {
                     string setT = t;

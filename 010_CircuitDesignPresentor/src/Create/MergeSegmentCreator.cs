@@ -86,9 +86,14 @@ namespace CircuitDesignPresentor.Create
             if (targetPointType.Equals(PointType.startPoint)) gpTargetIdx = 0;
             if (targetPointType.Equals(PointType.EndPoint)) gpTargetIdx = 1;
             if (gpTargetIdx.Equals(-1)) return;
-            // With nothing glued at that end the method returns before the target and the link are
-            // glued to each other.
-            if (!targetSchm.ExistGluierAt(gpTargetIdx)) return;
+            int gpLinkIdx = linkPointType.Equals(PointType.EndPoint) ? 1 : 0;
+            // With nothing glued at that end only the target and the link are glued to each other.
+            if (!targetSchm.ExistGluierAt(gpTargetIdx))
+            {
+                targetSchm.AddGlueElement(new GlueElement(linkSchm.Id, linkPointType), gpTargetIdx);
+                linkSchm.AddGlueElement(new GlueElement(targetSchm.Id, targetPointType), gpLinkIdx);
+                return;
+            }
 
             GluePoint gpTarget = targetSchm.GluePoints[gpTargetIdx];
             foreach (GlueElement glueElem in gpTarget.Glueiers)
@@ -119,13 +124,12 @@ namespace CircuitDesignPresentor.Create
 
                 int glueIdx = gmI2PTresult.FirstItem;
                 crtOther.AddGlueElement(new GlueElement(linkSchm.Id, linkPointType), glueIdx);
-                // The link side is always glue point 0, so the link segment's start is taken to be
-                // the end that meets the target.
-                linkSchm.AddGlueElement(new GlueElement(crtOther.Id, glueElem.GluePointType), 0);                            
+                // The link side uses the glue point of the link end that meets the target.
+                linkSchm.AddGlueElement(new GlueElement(crtOther.Id, glueElem.GluePointType), gpLinkIdx);                            
             }
 
             targetSchm.AddGlueElement(new GlueElement(linkSchm.Id, linkPointType), gpTargetIdx);
-            linkSchm.AddGlueElement(new GlueElement(targetSchm.Id, targetPointType), 0);        
+            linkSchm.AddGlueElement(new GlueElement(targetSchm.Id, targetPointType), gpLinkIdx);        
         }
 
         /// <summary>

@@ -70,18 +70,18 @@ namespace CircuitDesignPresentor.Create
             else if (angle > 45 && angle <= 135)
             {
                 // Up
-                var r = BottomOffPageSymbol(fixedPoint, -pointSignifier);
-                // BottomOffPageSymbol labels its result Down, so the direction is relabelled here.
-                // The arrow shapes themselves still point down.
+                var r = TopOffPageSymbol(fixedPoint, pointSignifier);
+                // TopOffPageSymbol already labels its result Top; the direction is set here as well.
+                // The arrow shapes point up.
                 r.FirstItem.SecondItem = Direction.Top;
                 return r;
             }
             else if (angle > 135 && angle <= 225)
             {
                 // Left
-                var r = RightOffPageSymbol(fixedPoint, -pointSignifier);
-                // RightOffPageSymbol labels its result Right, so the direction is relabelled to
-                // Left. The arrow shapes themselves still point right.
+                var r = LeftOffPageSymbol(fixedPoint, pointSignifier);
+                // LeftOffPageSymbol already labels its result Left; the direction is set here as
+                // well. The arrow shapes point left.
                 r.FirstItem.SecondItem = Direction.Left;
                 return r;
             }
@@ -252,8 +252,8 @@ namespace CircuitDesignPresentor.Create
         public Pair<Pair<PointD, Direction>, CompoundFigure> BottomOffPageSymbol(PointD p, double dir = 1)
         {
             List<IFigure> figures = new List<IFigure>();
-            // A positive dir shifts the second arrow toward smaller Y. CreateOffPageSymbol passes
-            // a negated dir for the Up case, which places the second arrow above the first.
+            // A positive dir shifts the second arrow toward smaller Y. CreateOffPageSymbol uses
+            // this builder for the Down case.
             PointD np = new PointD(p.X, p.Y - _arrowDist * dir);
 
             List<IFigure> bottomArrow = BottomArrow(p);

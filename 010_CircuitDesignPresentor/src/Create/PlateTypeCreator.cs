@@ -92,9 +92,11 @@ namespace CircuitDesignPresentor.Create
                     continue;
 
                 // Create text actions.
-                List<AbstractAction> plateTextActions = PlateTextActions(uptSchm, fig, plate, out notFoundParent);
-                // The flag is overwritten on every pass, so only the last processed pin decides
-                // whether the missing-parent abort below happens.
+                bool pinNotFoundParent;
+                List<AbstractAction> plateTextActions = PlateTextActions(uptSchm, fig, plate, out pinNotFoundParent);
+                notFoundParent |= pinNotFoundParent;
+                // The flag accumulates over all pins, so any pin without a usable parent triggers
+                // the missing-parent abort below.
                 compOpInfo.EtcActions.AddRange(plateTextActions);
 
                 // Create entity model actions.

@@ -55,10 +55,12 @@ namespace CircuitDesignPresentor.Create
 
             // The multicore entity is added to the caller's shared list before the children are
             // converted.
+            int sharedCount = _scMgrInfo.SecondItem.Count;
             _scMgrInfo.SecondItem.Add(me);
 
             var childSchmIds = new List<string>(matchSchm.ChildIds.Keys);
             var childMes = new List<EntityPack>();
+            var childShares = new List<ShareConn>();
             foreach (var childSchmId in childSchmIds)
             {
                 //자식 회로들
@@ -71,6 +73,8 @@ namespace CircuitDesignPresentor.Create
                 if (actions.Count == 0)
                 {
                     _actions.Clear();
+                    // The multicore and the wires its earlier children added leave the shared list.
+                    _scMgrInfo.SecondItem.RemoveRange(sharedCount, _scMgrInfo.SecondItem.Count - sharedCount);
                     return _actions;
                 }
 
@@ -85,9 +89,14 @@ namespace CircuitDesignPresentor.Create
                 if (_scMgrInfo != null && _scMgrInfo.FirstItem.Contains(childMe.Id))
                 {
                     var childShare = _scMgrInfo.FirstItem.Find<ShareConn>(childMe.Id);
-                    // This reparents the share entry directly, outside the undo action list.
-                    childShare.ParentId = me.Id;
+                    childShares.Add(childShare);
                 }
+            }
+
+            foreach (var childShare in childShares)
+            {
+                // This reparents the share entry directly, outside the undo action list.
+                childShare.ParentId = me.Id;
             }
 
             return _actions;

@@ -57,8 +57,8 @@ namespace CircuitDesignPresentor.Create.Text.MFG
             if (fi != null && fi.Height < 3)
                 fi.Height = 3;
             
-            // This assumes GetFontStyle returned a font; a null font is not checked on this path.
-            if (_attr == "TapeMatMet")
+            // A null font from GetFontStyle is left as it is on this path.
+            if (_attr == "TapeMatMet" && fi != null)
                 fi.Height = 2.5;
             
             IFigure figure = NewTextFigure(_vh, txt, _attr, fi);
@@ -158,7 +158,7 @@ namespace CircuitDesignPresentor.Create.Text.MFG
             {
                 // For a rotated option label, the label is first placed to the right of the
                 // boundary, and that anchor is then rotated about the boundary centre by the
-                // angle. The final offset moves the re-rotated text onto the rotated anchor.
+                // angle. The final offset moves the text onto the rotated anchor.
                 if (_angle != 0)
                 {
                     v.X = boundary.Right - text.FitBox.Left;
@@ -168,7 +168,14 @@ namespace CircuitDesignPresentor.Create.Text.MFG
                     text.SetBoundBoxes();
                     
                     PointD newP = GeometryUtil.GetRotatePointByAngle(boundary.CenterX, boundary.CenterY, text.FitBox.X, text.FitBox.Y, _angle);
-                    text = text.RotateAt(_angle, new PointD(text.FitBox.CenterX, text.FitBox.CenterY));
+                    if (!GeometryUtil.AreEqual(text.RotationAngle, _angle, 0.0001))
+                    {
+                        int optCat = text.Category;
+                        string optId = text.UniqueName;
+                        text = text.RotateAt(_angle, new PointD(text.FitBox.CenterX, text.FitBox.CenterY));
+                        text.Category = optCat;
+                        text.UniqueName = optId;
+                    }
                     text.SetBoundBoxes();
                     v.X = newP.X - text.FitBox.X;
                     v.Y = newP.Y - text.FitBox.Y;

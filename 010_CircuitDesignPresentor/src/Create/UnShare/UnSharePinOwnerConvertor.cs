@@ -220,10 +220,10 @@ namespace CircuitDesignPresentor.Create.UnShare
                     if (uptCvty != null)
                     {
                         int totalChildCount = ParentCvtyToChildSchmCount(uptCvty, usage);
-                        // When the child is used under this parent more than twice it keeps its
-                        // link in the original copy; only with a count of 2 or less is it removed
+                        // When the child is used under this parent more than once it keeps its
+                        // link in the original copy; only with a count of 1 or less is it removed
                         // there.
-                        if (totalChildCount > 2) continue;
+                        if (totalChildCount > 1) continue;
                         uptCvty.RmvChildId(childCvty.Id);
                     }
                 }
@@ -269,9 +269,9 @@ namespace CircuitDesignPresentor.Create.UnShare
 
             //자식 개체가 1개 인 체로 실행 되지 않음.
             var totalChildCount = ParentCvtyToChildSchmCount(parentCvty, orgModel.Usage);
-            // The parent keeps the original child id when more than two usages hang under it; for
-            // example 3 placements under one parent leave the original in place.
-            if (totalChildCount > 2) return false;
+            // The parent keeps the original child id when more than one usage hangs under it; for
+            // example 2 placements under one parent leave the original in place.
+            if (totalChildCount > 1) return false;
 
             //Parent CVTY에서 지우기.
             parentCvty_Copy.RmvChildId(orgModel.Cvty.Id);

@@ -181,12 +181,12 @@ namespace CircuitDesignPresentor.CreationTool
             }
             set
             {
-                // The new figures are copied into a private list. InitSetup runs before the field
-                // is replaced, so the pivot is computed from the previous figures.
+                // The new figures are copied into a private list. The field is replaced before
+                // InitSetup runs, so the pivot is computed from the new figures.
                 IEnumerable<IFigure> paste = value;
                 var newList = new List<IFigure>(paste);
-                InitSetup(newList);
                 _figures = newList;
+                InitSetup(newList);
             }
         }
 
@@ -231,8 +231,8 @@ namespace CircuitDesignPresentor.CreationTool
             {
                 // Starts at the far left and the lowest Y so the loop can only move it left and
                 // up; the Y axis grows upward here, so the top-left pivot is the minimum X and
-                // maximum Y. If every figure is skipped, these extremes reach SnapToGrid
-                // unchanged.
+                // maximum Y. If every figure is skipped, the bounds of the pasted figures are
+                // used instead.
                 PointD pivot = new PointD(double.MaxValue, double.MinValue);
 
                 foreach (IFigure f in _ci.Figures.Values)
@@ -306,6 +306,12 @@ namespace CircuitDesignPresentor.CreationTool
                         if (y > pivot.Y)
                             pivot.Y = y;
                     }
+                }
+
+                if (pivot.X == double.MaxValue)
+                {
+                    var fallbackRect = ViewUtil.GetDocumentArea(_figures).ToRectangle2D;
+                    pivot = new PointD(fallbackRect.Left, fallbackRect.Top);
                 }
 
                 // Snapping the pivot makes the pivot-relative offset grid aligned too. For

@@ -156,9 +156,8 @@ namespace CircuitDesignPresentor.CreationTool
             ZenbeNex.IFigure table = creator.GetTableFigure(_cci.TableColumnCnt);
             if (table == null)
                 ErrorMessage();
-            // Gated on _sybmolChk rather than on table being null, so after one failure later
-            // rebuilds keep the previous ghost.
-            if (_sybmolChk)
+            // Gated on table being null, so a failed rebuild keeps the previous ghost.
+            if (table != null)
             {
                 _locationTxt = _cci.connData.LocationName;
                 _partNameTxt = _cci.connData.PartName;
@@ -294,6 +293,8 @@ namespace CircuitDesignPresentor.CreationTool
             {
                 _createFigure = _ghostFigure;
             }
+            if (_createFigure == null)
+                return;
             _createFigure.SetBoundBoxes();
             _createFigure.UniqueName = attrs.Id;
             _createFigure.Category = (int)MfgNodeConstant.Location;
@@ -314,6 +315,8 @@ namespace CircuitDesignPresentor.CreationTool
         #region symbol connector 생성 
         private void CreateSymbolConnector()
         {
+            if (_ghostFigure == null)
+                return;
             string mfgLayer = MfgLayerCategory.Routing.ToString();
 
             EntityOperationInfo eoi = new EntityOperationInfo();
@@ -411,7 +414,10 @@ namespace CircuitDesignPresentor.CreationTool
             }
 
             if (_ghostFigure == null || _createFigure == null)
+            {
                 _design.Presentor.View.RestoreSelectionMode();
+                return;
+            }
             Lemonade.Mathmatics.Vector2D matrix = new Lemonade.Mathmatics.Vector2D((_ghostFigure.FitBox.CenterX - _createFigure.FitBox.CenterX), (_ghostFigure.FitBox.CenterY - (_createFigure.FitBox.CenterY)));
             _createFigure.Move(matrix);
             _createFigure.SetBoundBoxes();
@@ -486,7 +492,7 @@ namespace CircuitDesignPresentor.CreationTool
             
             if (e.KeyCode == Keys.Space)
             {
-                if( _cci.CreateConnType == "Symbol")
+                if( _cci.CreateConnType == "Symbol" && _ghostFigure != null)
                 {
                     // Space rotates the symbol by 90 degrees about its own centre; RotateAt
                     // returns the figure that replaces the ghost.
@@ -512,6 +518,8 @@ namespace CircuitDesignPresentor.CreationTool
                         _cci.TableColumnCnt = 4;
 
                     CreateConnectorTableFigure();
+                    if (_ghostFigure == null)
+                        return;
                     Lemonade.Mathmatics.Vector2D matrix = new Lemonade.Mathmatics.Vector2D((_movePoint.X - _ghostFigure.FitBox.CenterX), (_movePoint.Y - _ghostFigure.FitBox.CenterY));
                     _ghostFigure.Move(matrix);
                     _design.Presentor.View.UpdateDynamicView();

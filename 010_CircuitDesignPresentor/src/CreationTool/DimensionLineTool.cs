@@ -109,7 +109,7 @@ namespace CircuitDesignPresentor.CreationTool
             if (_guideLine != null) _guideLine.HighlightDraw(graphics, _design.Presentor.View.ViewHandler, _defaultPen, null);
             if(_text != null)
             {
-                if (_brush != null) _brush = new SolidBrush(System.Drawing.Color.White);
+                if (_brush == null || _brush.Color.ToArgb() != System.Drawing.Color.White.ToArgb()) _brush = new SolidBrush(System.Drawing.Color.White);
                 _text.HighlightDraw(graphics, _design.Presentor.View.ViewHandler, _ghostPen, _brush);
             }
             if (_dimension != null) _dimension.HighlightDraw(graphics, _design.Presentor.View.ViewHandler, _drawPen, null);

@@ -155,7 +155,7 @@ namespace CircuitDesignPresentor.CreationTool
         {
             // Every mouse move recomputes the split preview, and that result decides whether the
             // ghost node and lengths are drawn.
-            _canInsertNode = SplitText(e.Location);
+            _canInsertNode = _jointTableF == null && SplitText(e.Location);
             CanMove(e);
         }
 
@@ -608,7 +608,7 @@ namespace CircuitDesignPresentor.CreationTool
             // The first valid click inserts the node and, in the same step, builds the joint table
             // and sets up the guide line; later clicks either build the table if it is still
             // missing or commit it through JointCreator.
-            if (SplitText(e.Location) && _divideNodeF == null)
+            if (_jointTableF == null && SplitText(e.Location) && _divideNodeF == null)
             {
                 //添加图面图形 & 改变模型
                 opInfo = null;

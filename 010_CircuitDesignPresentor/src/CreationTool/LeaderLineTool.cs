@@ -93,6 +93,7 @@ namespace CircuitDesignPresentor.CreationTool
                     if (System.Windows.Forms.Control.ModifierKeys == Keys.Shift)
                     {
                         EditHelper.MakeOrthogonal(_secSeg, true);
+                        _endPoint = new PointD(_secSeg.X2, _secSeg.Y2);
                     }
 
                     //3. Command Register

@@ -85,12 +85,12 @@ namespace CircuitDesignPresentor.CreationTool
             _mltf.edit_color.Color = tf.FillColor;
             _mltf.te_height.EditValue = Convert.ToInt32(tf.Height).ToString();
             _mltf.edit_font.EditValue = tf.FontFamilyName;
-            // Only one check button is set, and only when the stored style equals exactly one
-            // flag. A combined style such as Bold plus Italic checks none of them.
-            if (tf.FontStyle.Equals(System.Drawing.FontStyle.Bold)) _mltf.chb_bold.Checked = true;
-            else if (tf.FontStyle.Equals(System.Drawing.FontStyle.Italic)) _mltf.chb_italic.Checked = true;
-            else if (tf.FontStyle.Equals(System.Drawing.FontStyle.Strikeout)) _mltf.chb_strikeout.Checked = true;
-            else if (tf.FontStyle.Equals(System.Drawing.FontStyle.Underline)) _mltf.chb_underline.Checked = true;
+            // Each flag of the stored style checks its button, so a combined style such as Bold
+            // plus Italic checks both.
+            if ((tf.FontStyle & System.Drawing.FontStyle.Bold) != 0) { _mltf.chb_bold.Checked = true; _currentTxtInfo.bold = true; }
+            if ((tf.FontStyle & System.Drawing.FontStyle.Italic) != 0) { _mltf.chb_italic.Checked = true; _currentTxtInfo.italic = true; }
+            if ((tf.FontStyle & System.Drawing.FontStyle.Strikeout) != 0) { _mltf.chb_strikeout.Checked = true; _currentTxtInfo.strikeout = true; }
+            if ((tf.FontStyle & System.Drawing.FontStyle.Underline) != 0) { _mltf.chb_underline.Checked = true; _currentTxtInfo.underline = true; }
 
 
             // event setting
@@ -355,12 +355,11 @@ namespace CircuitDesignPresentor.CreationTool
         private void ApplyTextFigure()
         {
             FontStyle fstype = FontStyle.Regular;
-            // Each flag overwrites the one before, so only one style applies. The order of
-            // priority is strikeout, then underline, then italic, then bold.
-            if (_currentTxtInfo.bold) fstype = FontStyle.Bold;
-            if (_currentTxtInfo.italic) fstype = FontStyle.Italic;
-            if (_currentTxtInfo.underline) fstype = FontStyle.Underline;
-            if (_currentTxtInfo.strikeout) fstype = FontStyle.Strikeout;
+            // Each checked flag adds its style, so the styles combine.
+            if (_currentTxtInfo.bold) fstype |= FontStyle.Bold;
+            if (_currentTxtInfo.italic) fstype |= FontStyle.Italic;
+            if (_currentTxtInfo.underline) fstype |= FontStyle.Underline;
+            if (_currentTxtInfo.strikeout) fstype |= FontStyle.Strikeout;
 
 
             if (!string.IsNullOrEmpty(_currentTxtInfo.memo))
@@ -388,6 +387,7 @@ namespace CircuitDesignPresentor.CreationTool
                 _design.Presentor.View.UpdateDynamicView();
 
             }
+            else _redrawTextFigure.Text = "";
             // This runs even when the memo is empty, and each call rotates the current preview
             // again about its bottom-left corner.
             if (_angle != 0) _redrawTextFigure = _redrawTextFigure.RotateAt(_angle, new PointD(_redrawTextFigure.FitBox.Left, _redrawTextFigure.FitBox.Bottom)) as TextFigure;

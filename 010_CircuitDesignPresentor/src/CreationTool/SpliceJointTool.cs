@@ -126,9 +126,10 @@ namespace CircuitDesignPresentor.CreationTool
 
         public void OnMouseMove(MouseEventArgs e)
         {
-            // The hover result is recomputed on every move, so _canInsertNode always reflects the
-            // segment currently under the cursor.
-            _canInsertNode = this.SplitText(e.Location);
+            // Until a joint table exists, the hover result is recomputed on every move, so
+            // _canInsertNode reflects the segment currently under the cursor.
+            if (this._jointTableF == null)
+                _canInsertNode = this.SplitText(e.Location);
             this.CanMove(e);
         }
 
@@ -504,7 +505,7 @@ namespace CircuitDesignPresentor.CreationTool
             // The first click on a valid mid-segment point inserts a node. A click at a segment
             // end leaves _divideNodeF set, so it falls to the else branch and reuses the existing
             // node.
-            if (this.SplitText(e.Location) && this._divideNodeF == null)
+            if (this._jointTableF == null && this.SplitText(e.Location) && this._divideNodeF == null)
             {
                 EntityOperationInfo info = null;
                 InsertNodeCreator creator = new InsertNodeCreator(_design, this._hitSegments[0].UniqueName, this._lLen, this._rLen, this._intervalPoint);

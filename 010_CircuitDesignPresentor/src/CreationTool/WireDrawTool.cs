@@ -121,9 +121,10 @@ namespace CircuitDesignPresentor.CreationTool
         public void OnMouseDoubleDown(MouseEventArgs e)
         {
             // The EndPoint result is ignored here. CreateWire still runs with whatever points
-            // exist and returns only when fewer than two are present.
+            // exist, unless start and end coincide, and returns when fewer than two are present.
             EndPoint();
-            CreateWire();
+            if (_points.Count < 2 || !EqualPoint(_points[0], _points[_points.Count - 1]))
+                CreateWire();
             _design.Presentor.View.RenderAll(true);
             _design.Presentor.View.RestoreSelectionMode();
         }
@@ -160,7 +161,8 @@ namespace CircuitDesignPresentor.CreationTool
             if (e.KeyCode == Keys.Return)
             {
                 EndPoint();
-                CreateWire();
+                if (_points.Count < 2 || !EqualPoint(_points[0], _points[_points.Count - 1]))
+                    CreateWire();
                 _design.Presentor.View.RenderAll(true);
                 _design.Presentor.View.RestoreSelectionMode();
             }

@@ -80,6 +80,9 @@ namespace CircuitDesignPresentor.Delete
                 System.Collections.Generic.List<Pair<SchmConn, SchmConn>> conns = CircuitDesignPackage.FindQueries.CenterStripSplicesOnWire(_design, wireSchmId);
                 foreach (Pair<SchmConn, SchmConn> pair in conns) {
                     SchmConn pin = pair.FirstItem;
+                    if (pin == null)
+                        continue;
+
                     SchmConn splice = pair.SecondItem;
                     if (this.ExistDelSchmList(pin))
                         continue;

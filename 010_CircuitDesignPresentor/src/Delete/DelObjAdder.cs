@@ -149,12 +149,13 @@ namespace CircuitDesignPresentor.Delete
         /// <param name="childLayerCatg"></param>
         protected void AddDelSchmWithParentChilds(IFigure f, string parentSchmId, CircuitLayerCategory childLayerCatg)
         {
-            // With no SchmConn only the figure is queued under its UniqueName; if that key is
-            // already taken, control falls through to AddDelInline with a null schm.
+            // With no SchmConn only the figure is queued under its UniqueName, and the method
+            // returns whether or not that key was already taken.
             SchmConn schm = _design.CDocument.SchematicConnMgr.Find<SchmConn>(parentSchmId);
             if (schm == null)
             {
-                if (AddDelSchm(schm, f)) return;
+                AddDelSchm(schm, f);
+                return;
             }
             // Matched inline items and children are queued before the parent, so nothing below
             // rests on the parent entry existing.
@@ -168,7 +169,8 @@ namespace CircuitDesignPresentor.Delete
             SchmConn schm = _design.CDocument.SchematicConnMgr.Find<SchmConn>(f.UniqueName);
             if (schm == null)
             {
-                if (AddDelSchm(schm, f)) return;
+                AddDelSchm(schm, f);
+                return;
             }
 
             // A pin whose parent is drawn on the VirtualConnectPin layer is left out of the map

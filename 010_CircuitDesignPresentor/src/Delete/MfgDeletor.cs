@@ -500,9 +500,9 @@ namespace CircuitDesignPresentor.Delete
                 //1.2. 연결정보 삭제.
                 SchmConn childIndS = FindQueries.Schm(_design, childid);
                 if (childIndS == null) { continue; }
-                // The figure and its connection are queued without going through _dels. The same
-                // child can therefore be queued again from another path.
-                AddDelFigure(childid); AddDelSchm(childIndS);
+                // The child is queued through _dels, so it is queued once even when it is
+                // reached from another path.
+                AddDelItem(childIndS);
             }
         }
         //2. 자식스키매틱의 해당되는 Parent항목을 제거

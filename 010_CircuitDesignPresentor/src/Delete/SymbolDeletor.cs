@@ -251,7 +251,7 @@ namespace CircuitDesignPresentor.Delete
             {
                 SchmConn conn = symDoc.FindSchm(deid);
                 // Only entities of type -5000 are cleared from the device's pin table.
-                if (conn.Type != -5000) continue;
+                if (conn == null || conn.Type != -5000) continue;
 
                 for (int i = 0; i < copyDevice.OnPinTable.Count ; i++)
                 {

@@ -164,7 +164,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Check
             if (_checkList.Contains(DrcList.UnConnPlug)) CheckPlugConnectivity(dr.ResultMap[DrcResultType.Connectivity], dr.DetailResultMap, ois.Where(c => (int)c.RealType == 3002 || (int)c.RealType == 3003).ToList());
             if (_checkList.Contains(DrcList.UnConnWire)) CheckWireConnectivity(dr.ResultMap[DrcResultType.Connectivity], dr.DetailResultMap, ois.Where(c => (int)c.RealType == 5003).ToList());
             // Splices are selected by schematic type 4002 together with real type 4000.
-            if (_checkList.Contains(DrcList.UnConnSplice)) CheckSpliceConnectivity(dr.ResultMap[DrcResultType.Connectivity], ois.Where(c => c.Schm.Type == 4002 && (int)c.RealType == 4000).ToList());
+            if (_checkList.Contains(DrcList.UnConnSplice)) CheckSpliceConnectivity(dr.ResultMap[DrcResultType.Connectivity], ois.Where(c => c.Schm != null && c.Schm.Type == 4002 && (int)c.RealType == 4000).ToList());
             return;
             #endregion
         }

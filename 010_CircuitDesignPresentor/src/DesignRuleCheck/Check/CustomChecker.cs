@@ -645,8 +645,8 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Check
                         // parent may carry extra codes. For example, parent "A,B" and child "B"
                         // passes, parent "A,B" and child "C" fails, and parent "A,B,C" with child
                         // "A,B" passes.
-                        string[] str1 = parentEnty.HarnessCode.Split(this.splitChar);
-                        string[] str2 = childEnty.HarnessCode.Split(this.splitChar);
+                        string[] str1 = (parentEnty.HarnessCode ?? string.Empty).Split(this.splitChar);
+                        string[] str2 = (childEnty.HarnessCode ?? string.Empty).Split(this.splitChar);
 
                         // _flag is a field shared with CheckHarnessCode, so it is reset here
                         // before every comparison. It must stay set to true right before the

@@ -142,8 +142,14 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Check
                 // A label whose connectivity has no matched ids is not tied to any pin.
                 if (info.Cvty.MatchIds.Count == 0)
                 {
-                    info.Msg = _doc.Drm.DisconnNetPin;
-                    dr.ResultMap[DrcResultType.NetList].Add(info);
+                    var pinInfo = new DrcResultInfo();
+                    pinInfo.KeyID = info.KeyID;
+                    pinInfo.DgnId = info.DgnId;
+                    pinInfo.Schm = info.Schm;
+                    pinInfo.Cvty = info.Cvty;
+                    pinInfo.Enty = info.Enty;
+                    pinInfo.Msg = _doc.Drm.DisconnNetPin;
+                    dr.ResultMap[DrcResultType.NetList].Add(pinInfo);
                 }
             }
         }

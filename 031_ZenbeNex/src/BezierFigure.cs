@@ -179,8 +179,7 @@ namespace ZenbeNex
         }
         /// <summary>
         /// Moves only the points idxStart to idxEnd inclusive, which must be within 0 to 3. The
-        /// visible box is rebuilt from the points and then shifted by delta again, so it ends up
-        /// offset from the points.
+        /// visible box is rebuilt from the moved points.
         /// </summary>
         public void Move(Vector2D delta,int idxStart,int idxEnd)
         {
@@ -190,7 +189,6 @@ namespace ZenbeNex
                 m_controlPoints[i].Y += delta.Y;
             }
             SetBoundBoxes();
-            this.VisibleBox.Move(delta);
         }
 
       
@@ -294,8 +292,10 @@ namespace ZenbeNex
                 cx1 = b1 * m_controlPoints[0].X + b2 * m_controlPoints[1].X + b3 * m_controlPoints[2].X + b0 * m_controlPoints[3].X;
                 cy1 = b1 * m_controlPoints[0].Y + b2 * m_controlPoints[1].Y + b3 * m_controlPoints[2].Y + b0 * m_controlPoints[3].Y;
                 // The normal is scaled to length 0.1 in model units. When the derivative is zero,
-                // dist is zero and the division gives NaN.
+                // dist is zero and the sample is skipped.
                 dist = Math.Sqrt(tunx * tunx + tuny * tuny);
+                if (dist == 0)
+                    continue;
                 dy = tunx / dist;
                 dx = tuny / dist;
                 dy *= 0.1f;

@@ -5,14 +5,15 @@ using ZenbeNex.Kernel;
 namespace ZenbeNex.Command
 {
     /// <summary>
-    /// Undoable change of a table cell's bounds. The cell is looked up again on every execute and
-    /// undo, through the selection service.
+    /// Undoable change of a table cell's bounds. Execute and undo act on the cell passed to the
+    /// constructor while its table controller is still registered in the selection service.
     /// </summary>
     public class UpdateCellBoundaryAction : AbstractAction
     {
         private Rectangle2D _oldR;
         private Rectangle2D _newR;
         private string _id;
+        private Cell _cell;
         private ISelectionService _svc;
 
         public UpdateCellBoundaryAction(string id,
@@ -21,6 +22,7 @@ namespace ZenbeNex.Command
         {
             _id = id;
             _svc = svc;
+            _cell = cell;
             // A new rectangle is built from the cell's values, so later changes to the cell's own
             // boundary object do not alter the undo state.
             _oldR = new Rectangle2D(
@@ -44,8 +46,8 @@ namespace ZenbeNex.Command
         }
 
         /// <summary>
-        /// Returns the controller's active cell, or null when the id is not registered or is not a
-        /// table. In that case execute and undo do nothing.
+        /// Returns the cell passed to the constructor, or null when the id is not registered or is
+        /// not a table. In that case execute and undo do nothing.
         /// </summary>
         private Cell GetCurrentCell()
         {
@@ -54,9 +56,9 @@ namespace ZenbeNex.Command
             var tableController = _svc.FigureControllers[_id] as TableFigureController;
             if (tableController != null)
             {
-                // Whichever cell is active at undo time is changed, which may not be the cell that
-                // was passed to the constructor.
-                var cell = tableController.ActivateCell;
+                // The cell passed to the constructor is changed, not whichever cell is active at
+                // undo time.
+                var cell = _cell;
                 return cell;
             }
 

@@ -408,10 +408,8 @@ namespace ZenbeNex
 
             newAngle = GeometryUtil.GetAdjustAngle(newAngle);
 
-            // The four-argument constructor builds the bound boxes with rotation 0 before the
-            // angle is assigned below, so FitBox and VisibleBox still match the unrotated ellipse
-            // here.
-            EllipseFigure rotatedEllipse = new EllipseFigure(cx, cy, Major, Minor);
+            // The constructor builds the bound boxes with the new angle.
+            EllipseFigure rotatedEllipse = new EllipseFigure(cx, cy, Major, Minor, newAngle);
 
             rotatedEllipse.RotationAngle = newAngle;
             rotatedEllipse.Category = Category;

@@ -229,7 +229,7 @@ namespace ZenbeNex
             double rotateAngle = RotationAngle + angle;
             rotateAngle = GeometryUtil.GetAdjustAngle(rotateAngle);
 
-            FillEllipseFigure newFigure = new FillEllipseFigure(cx, cy, Major, Minor,FillColor);
+            FillEllipseFigure newFigure = new FillEllipseFigure(cx, cy, Major, Minor, rotateAngle,FillColor);
             newFigure.RotationAngle = rotateAngle;
             newFigure.Category = Category;
             newFigure.SetStrokeStyle(this);

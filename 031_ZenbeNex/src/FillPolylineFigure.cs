@@ -77,6 +77,7 @@ namespace ZenbeNex
         public override void Draw(ViewInfo viewInfo, IViewHandler vh)
         {
             PointF[] pf = DrawFill(viewInfo, vh);
+            if (pf == null) return;
 
             //描边
             if (CanDrawOutline)
@@ -309,6 +310,7 @@ namespace ZenbeNex
         {
             PolygonDrawer pd = DrawingConverter.GetPolygonDrawer(this, vh);
             PointF[] points = pd.Points;
+            if (points == null) return null;
 
             m_fillBrush.Color = FillColor;
             vi.RenderGraphics.FillPolygon(m_fillBrush, points);

@@ -143,18 +143,18 @@ namespace ZenbeNex.Helper
             }
             offset += " }";
 
-            // Literal text "True" or "False" is written, not bool.ToString().
-            string closeLeft = "False";
+            // C# literals "true" or "false" are written, not bool.ToString().
+            string closeLeft = "false";
             if (rf.CloseLeftSide)
-                closeLeft = "True";
+                closeLeft = "true";
 
-            string closeRight = "False";
+            string closeRight = "false";
             if (rf.CloseRightSide)
-                closeRight = "True";
+                closeRight = "true";
 
-            string showBaseLine = "False";
+            string showBaseLine = "false";
             if (rf.ShowBaseLine)
-                showBaseLine = "True";
+                showBaseLine = "true";
 
             string result = "new RichSegmentFigure(" + sfx1 + ", " + sfy1 + ", " + sfx2 + ", " + sfy2 + ", " + offset + ", "
                 + closeLeft + ", " + closeRight + ", " + showBaseLine + "),";

@@ -45,15 +45,14 @@ namespace ZenbeNex.Kernel
             // The start point is one slope step left of the box and one step above its top, so the
             // first line can still cross the corner of the circle.
             PointD start = new PointD(m_polyBoundary.X - m_slope.X, m_polyBoundary.Y + m_polyBoundary.Height + m_slope.Y);
-            double xLimit = start.X + m_polyBoundary.Width * 2 + m_slope.X;
+            double xLimit = start.X + (m_polyBoundary.Width / m_slope.X + m_polyBoundary.Height / m_slope.Y + 2) * m_slope.X;
             double xOffset = 0;
             double yOffset = 0;
             double rectRight = m_polyBoundary.X + m_polyBoundary.Width;
             PointD intersect1 = PointD.Empty;
             PointD intersect2 = PointD.Empty;
-            // Each step moves the segment one slope step further. With a box width of 10 and slope
-            // X of 2, xLimit is about 20 plus 2 past the start, which leaves room for diagonals
-            // that enter the circle late.
+            // Each step moves the segment one slope step further. xLimit lets the segments pass
+            // the whole box, whatever the ratio of the slope's X and Y.
             for (double tempX = start.X; tempX < xLimit; tempX += m_slope.X)
             {
                 xOffset += m_slope.X;
@@ -68,9 +67,10 @@ namespace ZenbeNex.Kernel
                 }
                 else
                 {
-                    // Once the sweep is past the right edge of the box and a segment misses the
-                    // circle, no later segment can hit it, so the loop ends early.
-                    if (tempX > rectRight) return;
+                    // Once the sweep is past the right edge of the box, the centre lies inside the
+                    // swept triangle and a segment misses the circle, no later segment can hit it,
+                    // so the loop ends early.
+                    if (tempX > rectRight && (m_circleFig.CenterX - start.X) / xOffset + (start.Y - m_circleFig.CenterY) / yOffset < 1) return;
                 }
             }
         }

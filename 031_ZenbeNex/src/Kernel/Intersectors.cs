@@ -279,7 +279,7 @@ namespace ZenbeNex.Kernel
             // The circle is passed as an ellipse whose two axes both equal the radius, with no
             // rotation, so the general ellipse solver covers this pair.
             var isecPts = IntersectionAlgorithm.EllipseEllipse(circle.CenterX, circle.CenterY, circle.Radius, circle.Radius, 0.0,
-                ellipse.CenterX, ellipse.CenterY, ellipse.Major, ellipse.Minor, ellipse.RotationAngle);
+                ellipse.CenterX, ellipse.CenterY, ellipse.Major, ellipse.Minor, MathUtil.DegreeToRadian(ellipse.RotationAngle));
             ips.AddRange(isecPts);
         }
 

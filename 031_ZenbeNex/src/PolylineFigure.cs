@@ -365,7 +365,7 @@ namespace ZenbeNex {
 		public override bool IsSameGeometry(IFigure other) {
 			//ポリラインの場合にはそれぞれのfigures内の総数と座標が一緒かどうかをもって
 			//同形であるとする
-			BezierSplineFigure obj = other as BezierSplineFigure;
+			PolylineFigure obj = other as PolylineFigure;
 			if (obj == null) { return false; }
 			//頂点数が一緒かどうか
 			int numOfpt = obj.NumOfPoints;

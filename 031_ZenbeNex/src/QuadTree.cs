@@ -198,7 +198,7 @@ namespace ZenbeNex
         }
 
         /// <summary>
-        /// Descends by VisibleBox.X and Y, not by the box center that PlaceObject(BaseFigure) uses.
+        /// Descends by the box center, as PlaceObject(BaseFigure) does.
         /// </summary>
         public Vector2D GetCenterPositionInNode( BaseFigure elem )
         {
@@ -210,9 +210,9 @@ namespace ZenbeNex
             else
             {
                 // 対象オブジェクトの位置を調べる
-                if (elem.VisibleBox.X <= CenterPosition.X)
+                if (elem.VisibleBox.CenterX <= CenterPosition.X)
                 {
-                    if (elem.VisibleBox.Y <= CenterPosition.Y)
+                    if (elem.VisibleBox.CenterY <= CenterPosition.Y)
                     {
                         // 左下を再帰検索する
                         return LowerLeftNode.GetCenterPositionInNode(  elem );
@@ -225,7 +225,7 @@ namespace ZenbeNex
                 }
                 else
                 {
-                    if (elem.VisibleBox.Y <= CenterPosition.Y)
+                    if (elem.VisibleBox.CenterY <= CenterPosition.Y)
                     {
                         // 右下を再帰検索する
                         return LowerRightNode.GetCenterPositionInNode(  elem );

@@ -238,10 +238,10 @@ namespace ZenbeNex {
 
             var internalCheck = false;
 
-            // The probe is tested against the unmirrored outline. If it lands outside, the edge
+            // The probe is tested against the mirrored outline. If it lands outside, the edge
             // direction is reversed by swapping its ends, so the new rectangle grows to the
             // correct side of the anchor.
-            if (GeometryUtil.IsPointInPolygon(tx, ty, pList) == false) internalCheck = true;
+            if (GeometryUtil.IsPointInPolygon(tx, ty, flipLeft) == false) internalCheck = true;
 
             if (internalCheck) {
                 GeometryUtil.Swap(ref tempX1, ref tempX2);
@@ -440,6 +440,7 @@ namespace ZenbeNex {
                 } else {
                     m_boundaryPolygon = null;
                 }
+                SetBoundBoxes();
             }
         }
 

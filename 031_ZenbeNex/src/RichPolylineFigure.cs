@@ -237,19 +237,23 @@ namespace ZenbeNex
 		public override IFigure RotateAt(double angle, PointD at )
 		{
 			PolylineFigure pl = BasePolyline.RotateAt(angle, at) as PolylineFigure;
-			// Stroke style is not copied here, unlike in Copy, Mirror and ScaleAt.
 			RichPolylineFigure fig = new RichPolylineFigure(pl.Points, BasePolyline.IsClosed, OffsetValues, CloseLeftSide, CloseRightSide, ShowBaseLine);
+			fig.SetStrokeStyle(this);
 			return fig;
 		}
 		public override bool IsSameGeometry( IFigure other )
 		{
 			RichPolylineFigure rpfig = other as RichPolylineFigure;
 			if(rpfig == null) return false;
-			// Only the base polyline is compared, so figures with different offsets or caps can
-			// count as the same.
-			if(BasePolyline.IsSameGeometry(rpfig)) return true;
+			// The base polyline and each offset polyline are compared.
+			if(!BasePolyline.IsSameGeometry(rpfig.BasePolyline)) return false;
+			if(OffsetPolylines.Count != rpfig.OffsetPolylines.Count) return false;
+			for(int i=0; i<OffsetPolylines.Count; i++)
+			{
+				if(!OffsetPolylines[i].Polyline.IsSameGeometry(rpfig.OffsetPolylines[i].Polyline)) return false;
+			}
 
-			return false;
+			return true;
 		}
 		public override void Move(Vector2D delta)
 		{
@@ -288,8 +292,8 @@ namespace ZenbeNex
 			{
 				Save(rpf.RightSideSegment, this.RightSideSegment);
 			}
-			rpf.FitBox.Set(rpf.FitBox);
-			rpf.VisibleBox.Set(rpf.VisibleBox);
+			FitBox.Set(rpf.FitBox);
+			VisibleBox.Set(rpf.VisibleBox);
 		}
         #endregion
 		#region IFigure 속성
@@ -411,7 +415,7 @@ namespace ZenbeNex
 		#region properties & methods
 		/// <summary>
 		/// Rebuilds offsets and caps from a copy of the base points with vertex idx replaced; idx
-		/// must be a valid vertex index. Bound boxes are not refreshed here.
+		/// must be a valid vertex index. Stroke style and bound boxes are refreshed afterwards.
 		/// </summary>
 		public void UpdatePointAt( double x, double y, int idx )
 		{
@@ -432,6 +436,8 @@ namespace ZenbeNex
 			var lineSegs = GetSideLineSegment(leftCens, CloseLeftSide, CloseRightSide);
 			m_leftSideSegment = lineSegs.FirstItem;
 			m_rightSideSegment = lineSegs.SecondItem;
+			SetStrokeStyle(this);
+			SetBoundBoxes();
 		}
 
 		/// <summary>

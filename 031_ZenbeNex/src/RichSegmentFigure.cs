@@ -339,8 +339,8 @@ namespace ZenbeNex
             {
                 Save(r.RightSideSegmentFigure,rightSeg);
             }
-            r.FitBox.Set(r.FitBox);
-            r.VisibleBox.Set(r.VisibleBox);
+            FitBox.Set(r.FitBox);
+            VisibleBox.Set(r.VisibleBox);
         }
         public override void SetBoundBoxes()
         {

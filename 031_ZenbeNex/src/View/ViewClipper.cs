@@ -194,11 +194,12 @@ namespace ZenbeNex.View
                             break;
                     }
                 }
-                // On the first pass, when every segment was In to In, the polygon is returned
-                // unchanged and the other edges are skipped.
+                // On the first pass, when every segment was In to In, the polygon is kept
+                // unchanged for this edge and the other edges still clip it.
                 if (windowEdgeType == 0 && numPointOutOfRange == npoints - 1)
                 {
-                    break;
+                    clippingedPolygon.Clear();
+                    continue;
                 }
                 // Each pass closes its output by repeating the first point, which gives the next
                 // pass a closing segment. An empty output stays empty.

@@ -83,6 +83,20 @@ namespace CADvizor.Tests.ZenbeNex
         }
 
         [Fact]
+        public void CircleMeetsARotatedEllipseWhereItLies()
+        {
+            // Turned by 90 degrees the ellipse's 10-long axis stands upright; the circle crosses
+            // it in four points, each on both outlines.
+            var pts = Intersect(new CircleFigure(0, 0, 7), new EllipseFigure(1, 1, 10, 5, 90));
+            Assert.Equal(4, pts.Count);
+            foreach (var p in pts)
+            {
+                Assert.Equal(49, p.X * p.X + p.Y * p.Y, 4);
+                Assert.Equal(1, (p.X - 1) * (p.X - 1) / 25 + (p.Y - 1) * (p.Y - 1) / 100, 4);
+            }
+        }
+
+        [Fact]
         public void ArcKeepsOnlyCrossingsOnItsSpan()
         {
             // Quarter arc from 0 to 90 degrees: of the circle's crossings (-4,3) and (4,3) only (4,3) lies on it.
@@ -239,6 +253,17 @@ namespace CADvizor.Tests.ZenbeNex
             Assert.Equal(4, scaled.Radius, 9);
             Assert.Equal(1, scaled.FitBox.Left, 9);
             Assert.Equal(9, scaled.FitBox.Right, 9);
+        }
+
+        [Fact]
+        public void RectangleMirroredAboutItsOwnEdgeLandsOnTheOtherSide()
+        {
+            // The axis y = 0 runs along the bottom edge, so the mirror image spans y -2..0.
+            var mirrored = new RectangleFigure(0, 0, 4, 2).MirrorX(0);
+            Assert.Equal(0, mirrored.FitBox.Left, 6);
+            Assert.Equal(4, mirrored.FitBox.Right, 6);
+            Assert.Equal(-2, mirrored.FitBox.Bottom, 6);
+            Assert.Equal(0, mirrored.FitBox.Top, 6);
         }
 
         [Fact]

@@ -54,7 +54,7 @@ namespace ZenbeNex.Controller
             m_rectGrips = gc.ControlGrips;
             // Circle grips are filled with the inverse of the surface colour so they stay visible
             // against the canvas.
-            var fillColor = DrawUtil.ReverseColor(view.SurfaceColor);     
+            var fillColor = DrawUtil.ReverseColor(view != null ? view.SurfaceColor : Color.Empty);     
             gc = new ArcCircleGripCreator(ControllerDefine.GRIP_SIZE,fillColor,GraphicsStyle.CircleGripColor);
             m_circleGrips = gc.ControlGrips;
 

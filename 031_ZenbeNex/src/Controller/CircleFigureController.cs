@@ -32,7 +32,7 @@ namespace ZenbeNex.Controller
             m_ghostCircle = m_ghostFigure as CircleFigure;
 
             m_radiusGrip = new RectGripPoint(12.0f, (int)CircleControlCategory.CenterRight);
-            Color color = DrawUtil.ReverseColor(view.SurfaceColor);
+            Color color = DrawUtil.ReverseColor(view != null ? view.SurfaceColor : SystemColors.Window);
             m_centerGrip = new CircleGripPoint(12.0f, (int)CircleControlCategory.Center, color, GraphicsStyle.CircleGripColor);
         }
 

@@ -36,7 +36,7 @@ namespace ZenbeNex.Controller
       m_ghostEllipse = m_ghostFigure as ZenbeNex.EllipseFigure;
       var gripCreator = new EllipseGripCreator(12f);
       m_grips = gripCreator.ControlGrips;
-      var color = ZenbeNex.View.DrawUtil.ReverseColor(view.SurfaceColor);
+      var color = ZenbeNex.View.DrawUtil.ReverseColor(view != null ? view.SurfaceColor : System.Drawing.SystemColors.Window);
       m_rotateGrip = new CircleGripPoint(12f, (int)(EllipseControlCategory.Rotate), color, ZenbeNex.View.GraphicsStyle.CircleGripColor);
       m_centerGrip = new CircleGripPoint(12f, (int)(EllipseControlCategory.Center), color, ZenbeNex.View.GraphicsStyle.CircleGripColor);
       m_crossPen = ZenbeNex.View.GraphicsFactory.GetPen("CrossPenID");

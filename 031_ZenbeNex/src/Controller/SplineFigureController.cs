@@ -42,7 +42,7 @@ namespace ZenbeNex.Controller
 			// grip lists.
 			this.m_pointChecker = new CurveSharePointChecker(this.m_spline.NumOfPoints);
 
-			var viewReverseColor = DrawUtil.ReverseColor(view.SurfaceColor);
+			var viewReverseColor = DrawUtil.ReverseColor(view != null ? view.SurfaceColor : SystemColors.Window);
 			var curveGripCreator = new CurveGripCreator(this.m_spline, this.m_pointChecker, 12, viewReverseColor, GraphicsStyle.CircleGripColor);
 			this.m_controlGrips = curveGripCreator.ControlGrips;
 			this.m_subControlGrips = curveGripCreator.SubControlGrips;

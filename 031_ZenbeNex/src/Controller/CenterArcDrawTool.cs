@@ -176,6 +176,7 @@ namespace ZenbeNex.Controller
                 // The end point is recomputed with decision true so the committed end uses the
                 // final snap instead of the last preview position.
                 MakeFigure(e.Location, true);
+                UpdateArcParameters();
 
                 // A copy is added because m_arc keeps being edited by the preview.
                 var tempArc = m_arc.Copy();

@@ -61,9 +61,9 @@ namespace ZenbeNex.Controller
         }
         public void OnMouseUp(MouseEventArgs e)
         {
-            // The zoom runs only once the counter has reached 1. The final mouse position is
-            // snapped before the zoom.
-            if (m_clickCounter==1)
+            // The zoom runs on the release that ends the drag begun by the press (counter 0). The
+            // final mouse position is snapped before the zoom.
+            if (m_clickCounter==0)
             {
                 InitClickCounter();
                 MakeFigure(e.Location, false);

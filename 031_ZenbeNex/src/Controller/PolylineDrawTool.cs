@@ -89,7 +89,7 @@ namespace ZenbeNex.Controller
         }
 
         public PolylineDrawTool(ICadPresentor cp)
-            : this(cp.SelectionService, cp.FigureContainer, cp.View, DrawUtil.ReverseColor(cp.View))
+            : this(cp, DrawUtil.ReverseColor(cp.View))
         { }
         #endregion
 

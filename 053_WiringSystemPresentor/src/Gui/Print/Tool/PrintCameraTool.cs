@@ -116,7 +116,7 @@ namespace WiringSystem.Presentor.Gui.Print.Tool {
             }
         }
         private void TextBox_KeyDown(object sender, KeyEventArgs e) {
-            // Enter builds the rectangle from the typed sizes, anchored at the current X1/Y1
+            // Enter builds the rectangle from the typed sizes, anchored at the first clicked
             // corner.
             if ( e.KeyCode.Equals(Keys.Return) ) {
                 InitClickCounter();
@@ -192,8 +192,10 @@ namespace WiringSystem.Presentor.Gui.Print.Tool {
             // Zero or negative sizes leave the rectangle unchanged.
             if ( SetParameters() == false ) return;
 
-            double x1 = _rectFig.X1;
-            double y1 = _rectFig.Y1;
+            double x1 = m_startPoint.X;
+            double y1 = m_startPoint.Y;
+            _rectFig.X1 = x1;
+            _rectFig.Y1 = y1;
             _rectFig.X2 = x1 + _width;
             _rectFig.Y2 = y1 + _height;
         }

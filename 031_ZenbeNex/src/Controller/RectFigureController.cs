@@ -410,9 +410,8 @@ namespace ZenbeNex.Controller
 
             if (geomtryRot < 0.0)
             {
-                // Below zero, the angle is rebuilt from the previous m_rotAngle rather than from
-                // the pointer. For example, a previous angle of 10 gives 270 + 100 = 370.
-                geomtryRot = 270.0 + Math.Abs( m_rotAngle + 90);
+                // Below zero, the angle wraps by 360 into the 0..360 range.
+                geomtryRot += 360.0;
             }
 
             if (double.IsNaN(geomtryRot)) return;

@@ -118,7 +118,7 @@ namespace ZenbeNex.Controller
                     // 도형 컨트롤 중 선택이 리셋되어 컨트롤러가 모두 제거될 수 있으므로
                     // 이렇게 방어코드가 반드시 필요함.
                     if (m_svc.FigureControllers.Values.Count == 0)
-                        return;
+                        break;
                 }
             }
             catch

@@ -206,7 +206,7 @@ namespace ZenbeNex.IO
 
         /// <summary>
         /// Classification order matters: pattern lines win first, then edge-only hatches. Only the
-        /// second path's IsExternal flag is checked to decide whether the hatch has a hole;
+        /// second path's IsExternal flag is checked: a second path not marked external is a hole;
         /// otherwise the hatch is drawn as a boundary.
         /// </summary>
         private HatchType GetHatchType(DxfHatch hatch)
@@ -229,7 +229,7 @@ namespace ZenbeNex.IO
                 if (num > 1)
                 {
                     DxfHatch.BoundaryPath path = hatch.BoundaryPaths[1];
-                    if (path.IsExternal)
+                    if (!path.IsExternal)
                     {
                         return HatchType.WithHoleFillPolygon;
                     }
@@ -293,9 +293,9 @@ namespace ZenbeNex.IO
         }
 
         /// <summary>
-        /// Fills a hatch made of two loops, where one is a hole. With a single loop it is filled
-        /// directly. Only the first two loops are triangulated, and at least one polyline is
-        /// assumed.
+        /// Fills a hatch made of an outer loop and holes. With a single loop it is filled
+        /// directly. Loops after the first two are added as further holes of the outer one, and
+        /// at least one polyline is assumed.
         /// </summary>
         private IFigure GetTriangulizedWithHoleFillPolygons(DxfHatch hatch, InsertTransformInfo iti)
         {
@@ -333,6 +333,11 @@ namespace ZenbeNex.IO
             {
                 polygon.AddHole(polygon2);
                 polygonSet.Add(polygon);
+            }
+            for (int i = 2; i < pls.Count; i++)
+            {
+                (flag ? polygon2 : polygon).AddHole(new Polygon((from p in pls[i]
+                                                                  select new PolygonPoint(p.X * sx, p.Y * sy)).ToArray<PolygonPoint>()));
             }
             try
             {

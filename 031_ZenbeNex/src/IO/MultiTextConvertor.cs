@@ -110,11 +110,11 @@ namespace ZenbeNex.IO
                     Vector2D moveVector = this.MoveVector(aligns, figure.FitBox);
                     figure.Move(moveVector);
                 }
-                // Only positive angles rotate, and each line is turned about its own pivot and not
-                // about a shared one.
+                // Only positive angles rotate, and every line is turned about the pivot of the
+                // first line, so the lines keep their places relative to each other.
                 if (angle > 0)
                 {
-                    PointD pivot = this.PivotPoint(aligns, figure.FitBox);
+                    PointD pivot = this.PivotPoint(aligns, figures[0].FitBox);
                     IFigure tmpFigure = figure.RotateAt(angle, pivot);    // 글자 그대로 회전(텍스트 회전과 다소 다름)
                     // The rotated copy keeps the original's name, so it can still be identified as
                     // the same item.
@@ -244,17 +244,15 @@ namespace ZenbeNex.IO
         }
 
         /// <summary>
-        /// Reads the font name from a leading \f code. The first three characters are removed and
-        /// the text up to the first '|' is taken.
+        /// Reads the font name from the first \f code: the text after the code up to the first '|'
+        /// is taken.
         /// </summary>
         private string FontFamilyName(DxfMText dxfMText)
         {
             string str = dxfMText.Text;
             if (str.Contains("\\f"))
             {
-                // Remove(0,3) assumes the code is at the start of the text. A string with fewer
-                // than three characters throws an exception here.
-                str = str.Remove(0, 3);
+                str = str.Substring(str.IndexOf("\\f") + 2);
                 string[] textStyle = str.Split('|');
                 if (textStyle.Length >= 1)
                 {

@@ -125,7 +125,7 @@ namespace ZenbeNex.IO
                 double y2 = txt.AlignmentPoint2.Value.Y * sy;
                 if (txt.VerticalAlignment == TextVerticalAlignment.Middle)
                 {
-                    double h = Math.Abs(y2 - y);
+                    double h = y2 - y;
                     return new PointD(x2, y + h * 0.5);
                 }
                 else

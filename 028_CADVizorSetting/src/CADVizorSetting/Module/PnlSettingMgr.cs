@@ -41,6 +41,7 @@ namespace CADVizorSetting.Module
         #region Members
 
         private LeftTreeCxtMenuController _ltc;
+        private LeftTreeCxtMenuController _ltcMfg;
         private SettingController _stcLogic;
         private SettingController _stcMfg;
 
@@ -215,13 +216,14 @@ namespace CADVizorSetting.Module
             if (app == Apps.LOGIC)
             {
                 tl = _pmsLogic.tlMain;
-                // A handler is added each time Run is called for this tab.
+                // The handler is removed before it is added, so a later Run for this tab does not
+                // add it twice.
+                tl.MouseDown -= tl_MouseDown;
                 tl.MouseDown += tl_MouseDown;
 
                 _pmsLogic._projectId = _logicProjectId;
                 _stcLogic = new SettingController(null, _pmsLogic);
-                // _ltc holds only the most recently built tab's context menu controller, so after
-                // startup it belongs to MFG.
+                // _ltc serves the LOGIC tree and _ltcMfg the MFG tree.
                 this._ltc = new LeftTreeCxtMenuController(tl, _stcLogic, false);
 
                 // A named project gets its own root node. Otherwise a new project node is created.
@@ -236,11 +238,12 @@ namespace CADVizorSetting.Module
             if (app == Apps.MFG)
             {
                 tl = _pmsMfg.tlMain;
+                tl.MouseDown -= tl_MouseDown;
                 tl.MouseDown += tl_MouseDown;
 
                 _pmsMfg._projectId = _mfgProjectId;
                 _stcMfg = new SettingController(null, _pmsMfg);
-                this._ltc = new LeftTreeCxtMenuController(tl, _stcMfg, false);
+                this._ltcMfg = new LeftTreeCxtMenuController(tl, _stcMfg, false);
 
                 if (!string.IsNullOrEmpty(pn)) Utility.SetProjectNode(tl, pn, app);
                 else Utility.NewProjectNode(tl, app);
@@ -264,7 +267,8 @@ namespace CADVizorSetting.Module
             if (e.Button == MouseButtons.Right)
             {
                 DevxTreeUtil.ReSelectionOnCxtMenu(tl, e.Location);
-                _ltc.Do(e.Location);
+                if (tl == _pmsMfg.tlMain) _ltcMfg.Do(e.Location);
+                else _ltc.Do(e.Location);
             }
 
             // 좌클릭하면 해당 노드의 초기 셋팅과 일치하는 UI를 보여준다
@@ -331,19 +335,22 @@ namespace CADVizorSetting.Module
                 // A cancelled dialog returns null and leaves the current project in place.
                 if (project == null) return;
 
-                // The id is taken before the name and load checks, so it changes even if the load
-                // below is skipped.
-                _logicProjectId = project.FirstItem;
+                // The id changes only once the project's settings are loaded below.
+                var projectId = project.FirstItem;
                 // With no project record, the localized "new project" caption is used as the node
                 // name.
                 var projectNm = project.SecondItem != null ? project.SecondItem.Name : _loc.GetCaption(MenuStrings.NewProject);
 
                 if (string.IsNullOrEmpty(projectNm)) return;
 
-                var ps = NetObjGetter.GetProjectSetting(_logicProjectId, out result, true, Apps.LOGIC.ToString(), false);           
+                var ps = NetObjGetter.GetProjectSetting(projectId, out result, true, Apps.LOGIC.ToString(), false);           
 
-                // A null result keeps the previous tree, even though the id has already changed.
-                if (ps != null) SetProjectSetting(ps, Apps.LOGIC, false, projectNm);
+                // A null result keeps the previous tree and id.
+                if (ps != null)
+                {
+                    _logicProjectId = projectId;
+                    SetProjectSetting(ps, Apps.LOGIC, false, projectNm);
+                }
             }
                         
             if (this.Tab.SelectedTabPageIndex == 1)
@@ -353,14 +360,18 @@ namespace CADVizorSetting.Module
 
                 if (project == null) return;
 
-                _mfgProjectId = project.FirstItem;
+                var projectId = project.FirstItem;
                 var projectNm = project.SecondItem != null ? project.SecondItem.Name : _loc.GetCaption(MenuStrings.NewProject);
 
                 if (string.IsNullOrEmpty(projectNm)) return;
 
-                var ps = NetObjGetter.GetProjectSetting(_mfgProjectId, out result, true, Apps.MFG.ToString(), false);
+                var ps = NetObjGetter.GetProjectSetting(projectId, out result, true, Apps.MFG.ToString(), false);
 
-                if (ps != null) SetProjectSetting(ps, Apps.MFG, false, projectNm);
+                if (ps != null)
+                {
+                    _mfgProjectId = projectId;
+                    SetProjectSetting(ps, Apps.MFG, false, projectNm);
+                }
             }
         }
         

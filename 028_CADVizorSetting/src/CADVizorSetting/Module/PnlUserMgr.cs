@@ -110,8 +110,9 @@ namespace CADVizorSetting.Module
             if (keyData == Keys.Delete)
             {
                 // Page 3 is excluded because it edits a single account, so Delete is ignored
-                // there; pages 0 to 2 act on the row held in _rowIdx and the filter in _ft.
-                if (Tab.SelectedTabPageIndex != 3)
+                // there; pages 0 to 2 act on the focused row and the filter in _ft, and only when a
+                // grid has focus, so a Delete pressed while editing a field does not remove a row.
+                if (Tab.SelectedTabPageIndex != 3 && (gridRole.ContainsFocus || gridUserGroup.ContainsFocus || gridUser.ContainsFocus))
                     this.Invoke(new DelEvt(DelMouseClick), new object[2]);
             }
             else if (keyData == Keys.Escape)
@@ -533,10 +534,10 @@ namespace CADVizorSetting.Module
 
             if (gv == null) return false;
 
-            // _rowIdx only decides whether there is a current row and protects the signed-in
+            // The focused row decides whether there is a current row and protects the signed-in
             // account; users are deleted by the multi-selection, roles and groups by this single
             // Id.
-            var id = gv.GetRowCellValue(_rowIdx, "Id");
+            var id = gv.GetRowCellValue(gv.FocusedRowHandle, "Id");
             if (id == null) return false;
             else if (id.ToString() == AccessConfiguration.User)
             {
@@ -561,11 +562,13 @@ namespace CADVizorSetting.Module
                 var rid = gv.GetRowCellValue(n, "Id");
                 if (rid == null) continue;
 
-                // The signed-in account is silently left out of a multi-selection, so deleting
-                // yourself is never sent, although the grid still removes the selected rows
-                // afterwards.
+                // The signed-in account is left out of a multi-selection and unselected, so
+                // deleting yourself is never sent and the grid keeps its row.
                 if (rid.ToString() == AccessConfiguration.User)
+                {
+                    gv.UnselectRow(n);
                     continue;
+                }
 
                 ids.Add(rid.ToString());
             }
@@ -671,8 +674,8 @@ namespace CADVizorSetting.Module
                 _pa.Set(fud);
             }
 
-            // Changing pages resets the row index to 0, so Delete or Escape right after a switch
-            // act on the first row until another row is focused.
+            // Changing pages resets the row index to 0, so Escape right after a switch acts on
+            // the first row until another row is focused.
             _rowIdx = 0;
             SetButton();
         }

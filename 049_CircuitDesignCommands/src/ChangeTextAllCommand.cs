@@ -87,7 +87,8 @@ namespace CircuitDesignCommands
 			EntityPack entity2 = EntityFactory.Copy(entity1);
 
 			// The entity is edited on a copy; the original and the copy form the undo pair.
-			if (UpdatedEntity(entity2))
+			bool updated = UpdatedEntity(entity2);
+			if (updated)
 			{
 				List<Pair<EntityPack, EntityPack>> entityChanges = new List<Pair<EntityPack, EntityPack>>();
 				entityChanges.Add(new Pair<EntityPack, EntityPack>() { FirstItem = entity1, SecondItem = entity2 });
@@ -105,7 +106,7 @@ namespace CircuitDesignCommands
 				if (_ai._attriName == "Option" || _ai._attriName == "Length") return actions;
 			}
 
-			if (_ai._attriName == "Name")
+			if (updated && _ai._attriName == "Name")
 			{
 				// A name edit goes through EditNameAction instead of a figure change, so the label
 				// follows the entity name.
@@ -149,9 +150,18 @@ namespace CircuitDesignCommands
 			{
 				PinEntity pinEnt = uptEntity as PinEntity;
 				if (pinEnt == null) return null;
-				// A non-numeric or out-of-range pin number makes Convert.ToInt32 throw; this
-				// branch catches nothing.
-				int newNO = System.Convert.ToInt32(_tp.Content);
+				// A non-numeric pin number shows a message and leaves the pin as it was.
+				int newNO;
+				try
+				{
+					newNO = System.Convert.ToInt32(_tp.Content);
+				}
+				catch (FormatException)
+				{
+					string message = string.Format(LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings._0은숫자가아니라서할수없습니다), _tp.Content);
+					XtraMessageBox.Show(message);
+					return null;
+				}
 				if (newNO < 0)
 				{
 					string message = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.창크기를늘려주세요);

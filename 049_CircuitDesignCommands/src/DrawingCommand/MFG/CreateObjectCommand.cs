@@ -213,7 +213,7 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
                     }
                     _cei.selectFigures.AddRange(selFigures.Values);
                     FrmAddETC frmAdd = new FrmAddETC();
-                    // If the dialog is cancelled, picking still starts, but with empty part data.
+                    // If the dialog is cancelled, picking does not start.
                     if (frmAdd.ShowDialog() == DialogResult.OK)
                     {
                         _cei.Type = frmAdd.cb_type.Text;
@@ -224,6 +224,8 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
                         _cei.Qty = frmAdd._subPart.Qty;
                         _cei.Opt = frmAdd._subPart.Opt; 
                     }
+                    else
+                        _pickingChk = false;
                 }
             }
             else if (_type.Equals(EntityType.OverlapTape))

@@ -55,6 +55,40 @@ namespace CADvizor.Tests.Tray
         }
 
 
+        // J-101 on a machine whose culture writes a decimal comma: the file's dot decimals keep
+        // their size.
+        [Fact]
+        public void UploadedXmlWireKeepsItsDecimalsUnderACommaCulture()
+        {
+            string xml = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xml");
+            File.WriteAllText(xml, "<library><wirepart libraryobject_id=\"x-w2\" partnumber=\"AVS 0.5\" outsidediameter=\"1.2\"/>" +
+                "<librarywire librarywire_id=\"x-w2\" librarywirespec_id=\"s05\" wirecolor=\"-/RD\"/><librarywirespec librarywirespec_id=\"s05\" csa=\"0.5\"/></library>");
+            string domain = AccessConfiguration.Domain;
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            Assert.Equal(NetDataAccess.Handshakes.Success, NetObjUtil.UserLogin("kim", ServerStandIn.KimPassword, false));
+            try
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                using (var app = new CADVizorLibraryApp())
+                {
+                    app.Show();
+                    Library.LibraryTool.WhenFileAsked(xml);
+                    var uploaded = WhenNoticed();
+                    Field<BarButtonItem>(app, "btn_xmlUploader").PerformClick();
+                    Assert.NotNull(uploaded());
+                }
+                var db = DatabaseNames.GetName("acme", CommPackage.Apps.LibraryTool.ToString());
+                var wire = NetObjGetter.FindDocument<DWire>(db, CollectionNames.DWire, "x-w2");
+                Assert.Equal((0.5, 1.2), (wire.CrossSectionArea, wire.OutsideDiameter));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+                AccessConfiguration.Domain = domain;
+                File.Delete(xml);
+            }
+        }
+
         // J-100: a colour code added in the code manager (ribbon's Codes) and saved is stored
         // where the library's colour list is read.
         [Fact]

@@ -90,6 +90,44 @@ namespace CADvizor.Tests.Tray
             }
         }
 
+        // J-107: a role focused before a switch to another tab and back is the one deleted.
+        [Fact]
+        public void RoleFocusedBeforeATabSwitchIsTheOneDeleted()
+        {
+            InSetting(setting =>
+            {
+                var mgr = (PnlUserMgr)Module(setting);
+                var tab = Field<XtraTabControl>(mgr, "Tab");
+                foreach (string name in new[] { "Checker", "Drafter" })
+                {
+                    Click(setting, "New");
+                    Field<TextEdit>(Field<PnlPermission>(mgr, "_ppm"), "teRole").Text = name;
+                    Save(setting);
+                }
+                var roles = Field<DevExpress.XtraGrid.Views.Grid.GridView>(mgr, "gvRole");
+                roles.FocusedRowHandle = Enumerable.Range(0, roles.RowCount).Single(i => "Drafter".Equals(roles.GetRowCellValue(i, "Value")));
+                tab.SelectedTabPageIndex = 1;
+                tab.SelectedTabPageIndex = 0;
+
+                // The user confirms the deletion and closes the notice.
+                Form answered = null;
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                    if (box == null || box == answered) return;
+                    if (answered != null) timer.Dispose();
+                    answered = box;
+                    box.DialogResult = DialogResult.OK;
+                };
+                timer.Start();
+                Click(setting, "Del");
+            });
+            var db = DatabaseNames.GetName("acme", CommPackage.Apps.CADvizor.ToString());
+            var left = NetObjGetter.FindDocuments<SzRole>(db, CollectionNames.Role).Values.Select(r => r.Value).ToList();
+            Assert.Equal((true, false), (left.Contains("Checker"), left.Contains("Drafter")));
+        }
+
         // J-108: three Logic licences for a period are stored for the domain on the licence
         // database (a period without its dates is refused first); the licence server still
         // refuses a seat.

@@ -193,7 +193,8 @@ namespace PelmeBex.Module.Sub.User {
         /// </summary>
         private void SetUserInfoMySelf() {
             teId.Enabled = false;
-            ceAdmin.Checked = false;
+            // The admin box follows the user's role, as in SetUserInfo, so a save keeps it.
+            ceAdmin.Checked = _u != null && (_u.Role == "Admin" || _u.Role == "SuperAdmin");
             if (_u == null) {
                 teDomain.Text = string.Empty;
                 teId.Text = string.Empty;

@@ -351,6 +351,8 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI.RevisionUI
 
                 e.Merge = row1[e.Column.FieldName].ToString().Equals(row2[e.Column.FieldName].ToString());
             }
+
+            e.Handled = true;
         }
 
         /// <summary>
@@ -371,7 +373,6 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI.RevisionUI
             }
 
             // Handled tells the grid to use this Merge result instead of its own value comparison.
-            // The terminal handler never sets Handled.
             e.Handled = true;
         }
 

@@ -905,11 +905,18 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI.Mvc.Input
 
             // The images count as changed if the number of ids differs or any current id is
             // missing from the stored ones.
-            if (ids.Count != this._app.LibraryManager.Data.Shape.ImageIds.Count) imageIdIsChange = true;
-
-            foreach(var imageId in this._app.LibraryManager.Data.Shape.ImageIds)
+            if (this._app.LibraryManager.Data.Shape == null || this._app.LibraryManager.Data.Shape.ImageIds == null)
             {
-                if(!ids.Contains(imageId)) imageIdIsChange = true;
+                if (ids.Count > 0) imageIdIsChange = true;
+            }
+            else
+            {
+                if (ids.Count != this._app.LibraryManager.Data.Shape.ImageIds.Count) imageIdIsChange = true;
+
+                foreach(var imageId in this._app.LibraryManager.Data.Shape.ImageIds)
+                {
+                    if(!ids.Contains(imageId)) imageIdIsChange = true;
+                }
             }
         
             if (libData.Equal(_app.LibraryManager.Data) && !imageIdIsChange)

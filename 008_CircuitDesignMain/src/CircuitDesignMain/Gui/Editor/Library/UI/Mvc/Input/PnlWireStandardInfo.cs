@@ -221,7 +221,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI.Mvc.Input
 			// ######################################################
 			{
 				// Cavity 설계 수량이 Cavity 유효 값의 수보다 작을 경우 메시지 출력.
-				int cavityDataCount = _app.LibraryManager.Data.CavityDatas.Count;
+				int cavityDataCount = _app.LibraryManager.Data.CavityDatas == null ? 0 : _app.LibraryManager.Data.CavityDatas.Count;
 				// The declared cavity count must be at least the number of cavity records. For
 				// example, CavityNum 2 with 3 records is rejected.
 				if (_app.LibraryManager.Data.EtcData.CavityNum < cavityDataCount)

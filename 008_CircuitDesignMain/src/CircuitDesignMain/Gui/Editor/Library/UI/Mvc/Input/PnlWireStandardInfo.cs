@@ -455,7 +455,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI.Mvc.Input
 				gView.SelectRow(handle);
 				gView.FocusedRowHandle = handle;
 
-				(gridControl.MainView as DevExpress.XtraGrid.Views.Grid.GridView).FocusedRowHandle = gridTable.Rows.Count - 1;
+				(gridControl.MainView as DevExpress.XtraGrid.Views.Grid.GridView).FocusedRowHandle = handle;
 			}
 			else
 			{

@@ -75,6 +75,31 @@ namespace CADvizor.Tests.Library
             }
         }
 
+        // On save the part form reads its property tree back into the part (GetTreeData), whose
+        // rows are told apart by their captions (the shipped English ones here). A Terminal's pin
+        // rows, as the form lays them out, come back as the same pin, with its name, connected
+        // pins and the part as its parent.
+        [Fact]
+        public void PinOfAPartIsReadBackFromThePropertyTree()
+        {
+            CADvizor.Tests.Reports.EnglishCaptions.Install();
+            var part = new CircuitDesignPackage.Data.LibraryInfo();
+            part.SetId("T-pin");
+            part.SetType("Terminal");
+            var pin = new NetDataPkg.LibBaseData.PinData { ParentId = "T-pin", PinNo = 1, PinName = "A" };
+            pin.ConnectionPin.Add("2");
+            part.PinDatas.Add(pin);
+            part.RelationData.PinIds.Add(pin.Id);
+            var tree = new DevExpress.XtraTreeList.TreeList { DataSource = PropertyTreeData.GetTreeListData(part, "Terminal") };
+
+            var read = new CircuitDesignPackage.Data.LibraryInfo();
+            global::Gui.Library.Event.MainFormEvent.GetTreeData(tree, read, "Terminal");
+
+            var back = Assert.Single(read.PinDatas);
+            Assert.Equal((pin.Id, "A", "T-pin"), (back.Id, back.PinName, back.ParentId));
+            Assert.Equal(new[] { "2" }, back.ConnectionPin);
+        }
+
         /// <summary>A shortcut key as the control's window receives it.</summary>
         private static void Key(Control target, Keys keys)
         {

@@ -365,6 +365,9 @@ namespace CircuitDesignPackage.Data
                         cvTreeNode.ParentId = concernDiagramIdsMap[cvTreeNode.ParentId];
                 }
             }
+            var folderList = new List<ICircuitEntity>(FolderMgr.Entities.Values);
+            FolderMgr.Entities.Clear();
+            FolderMgr.Adds(folderList);
         }
         /// <summary>
         /// Only references that point outside the folder set, which are design ids, are remapped. A

@@ -185,9 +185,8 @@ namespace CircuitDesignPackage.Entity
 
         public override int GetHashCode()
         {
-            // This is still the reference hash, so two entities that Equals calls equal hash
-            // differently, and HashSet or Dictionary keys treat them as distinct.
-            return base.GetHashCode();
+            // Equals requires the same Id, so equal entities share this hash.
+            return Id != null ? Id.GetHashCode() : 0;
         }
 
         /// <summary>

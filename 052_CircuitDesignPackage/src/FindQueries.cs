@@ -853,7 +853,7 @@ namespace CircuitDesignPackage
 
                 Connectivity.EntityConn parentCvty = Cvty(icd, ecCvty);
 
-                return InDesignChildPinEntities<T>(icd, cacheShareConnMgr, parentCvty);
+                return InDesignChildPinEntities<T>(icd, hintPrjEntityMgr, parentCvty);
             }
             else
             {
@@ -1534,7 +1534,7 @@ namespace CircuitDesignPackage
                 return new List<Connectivity.SchmConn>(allSchms.Values);
 
             List<Connectivity.SchmConn> route = Path(allSchms, startEndSchm, end1);
-            route.Insert(0, startEndSchm);
+            if (startEndSchm != null) route.Insert(0, startEndSchm);
 
             return route;
         }

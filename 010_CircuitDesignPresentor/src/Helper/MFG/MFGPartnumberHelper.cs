@@ -44,7 +44,7 @@ namespace CircuitDesignPresentor.Helper.MFG
 
             // Each known option becomes 1 when enabled and 0 when disabled. After this loop the
             // expression should hold only digits, operators and brackets.
-            foreach (var item in partnumber.OptionFair)
+            foreach (var item in partnumber.OptionFair.OrderByDescending(x => x.Key.Length))
             {
                 string replaceValue = "";
                 if (item.Value == true)

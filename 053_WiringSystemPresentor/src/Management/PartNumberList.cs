@@ -58,9 +58,9 @@ namespace WiringSystem.Presentor.Management
                     expression =quaryResult.Aggregate(expression, (current, option) => current.Replace(option.ToString(), "0"));
             }
 
-            // Only "O" becomes 1, and every other value, "X" included, becomes 0. Replace works on
-            // substrings, so a key that is contained in another key also changes that longer name.
-            foreach (var keyValue in this.OptionFair.First())
+            // Only "O" becomes 1, and every other value, "X" included, becomes 0. Longer keys are
+            // replaced first, so a key contained in another key does not change that longer name.
+            foreach (var keyValue in this.OptionFair.First().OrderByDescending(x => x.Key.Length))
             {
                 string replaceString = "";
                 if (keyValue.Value.Equals("O"))

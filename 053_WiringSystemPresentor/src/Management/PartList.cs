@@ -557,7 +557,7 @@ namespace WiringSystem.Presentor.Management
                 tempStr = resultExcept.Aggregate(tempStr, (current, option) => current.Replace(option.ToString(), "0"));
             }
 
-            foreach (var option in OptionFair.First())
+            foreach (var option in OptionFair.First().OrderByDescending(x => x.Key.Length))
             {
                 string val = "";
 
@@ -976,7 +976,7 @@ namespace WiringSystem.Presentor.Management
             var expression1 = tempExpr1;
 
             var parser1 = new Parser();
-            var e1 = parser1.Parse(expression1);
+            var e1 = parser1.Parse2(expression1);
 
             var inifix1 = new InfixToPostfix();
             e1 = inifix1.ConvertFromInfixToPostFix(e1);
@@ -1004,7 +1004,7 @@ namespace WiringSystem.Presentor.Management
             var expression2 = tempExpr2;
 
             var parser2 = new Parser();
-            var e2 = parser2.Parse(expression2);
+            var e2 = parser2.Parse2(expression2);
 
             var inifix2 = new InfixToPostfix();
             e2 = inifix2.ConvertFromInfixToPostFix(e2);

@@ -357,9 +357,8 @@ namespace CircuitDesignPackage.Misc
         }
 
         /// <summary>
-        /// Returns Y1 of the first child rectangle of a matched compound figure. With several
-        /// matches, the last usable one in MatchIds key order wins. With none, the result is
-        /// double.MaxValue.
+        /// Returns the lowest Y1 of the first child rectangles of the matched compound figures.
+        /// With none, the result is double.MaxValue.
         /// </summary>
         private double RowBottomY(CircuitDesignPackage.Connectivity.SchmConn cavityS)
         {
@@ -379,7 +378,7 @@ namespace CircuitDesignPackage.Misc
                 if(parentRect == null)
                     continue;
 
-                rowBottomY = parentRect.Y1;
+                rowBottomY = Math.Min(rowBottomY, parentRect.Y1);
             }
 
             return rowBottomY;

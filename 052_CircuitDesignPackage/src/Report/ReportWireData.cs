@@ -197,11 +197,13 @@ namespace CircuitDesignPackage.Report
             COL = wd.COL;
             MAT = wd.MAT;
             FROM_CONNECTOR = wd.FROM_CONNECTOR;
+            FROM_TYPE = wd.FROM_TYPE;
             FROM_DEVICE = wd.FROM_DEVICE;
             PIN_ID1 = wd.PIN_ID1;
             T1 = wd.T1;
             DEV_PIN_ID1 = wd.DEV_PIN_ID1;
             TO_CONNECTOR = wd.TO_CONNECTOR;
+            TO_TYPE = wd.TO_TYPE;
             TO_DEVICE = wd.TO_DEVICE;
             PIN_ID2 = wd.PIN_ID2;
             T2 = wd.T2;

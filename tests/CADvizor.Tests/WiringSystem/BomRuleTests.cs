@@ -50,6 +50,28 @@ namespace CADvizor.Tests.WiringSystem
             Assert.True(bare.Pass("STD"));
         }
 
+        [Fact]
+        public void AnOptionWhoseNameStartsAnotherOptionLeavesTheLongerNameAlone()
+        {
+            // AT is on and ATX off: ATX must not be read as AT followed by stray letters.
+            var pn = PartNumber(("AT", true), ("ATX", false));
+
+            Assert.False(pn.Pass("ATX"));
+            Assert.True(pn.Pass("AT*-ATX"));
+        }
+
+        [Fact]
+        public void MergingOptionRulesTellsApartRulesOverMoreThanTenOptions()
+        {
+            // The HSG BOM merges items whose option rules are the same (PartList.Pass2). With
+            // eleven and more options, (K+A)*L and (L+A)*K differ (K off, L and A on).
+            var pl = new PartList();
+            const string common = "A*B*C*D*E*F*G*H*I*J*";
+
+            Assert.True(pl.Pass2(common + "(K+A)*L", common + "L*(A+K)"));
+            Assert.False(pl.Pass2(common + "(K+A)*L", common + "(L+A)*K"));
+        }
+
         private static WireList Wire(double dia, string type = "", string pair = "")
         {
             return new WireList { OutsideDiaMeter = dia, Wiretype = type, PairId = pair };

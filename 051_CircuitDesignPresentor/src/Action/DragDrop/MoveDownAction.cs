@@ -17,6 +17,7 @@ namespace CircuitDesignPresentor.Action.DragDrop
 		private int _newBeginOrder;
 
 		private List<DataRow> _selDrs;
+		private List<int> _oldSelOrders;
 		private DataRow _downDr;
 
         private bool _enable = true;
@@ -39,10 +40,11 @@ namespace CircuitDesignPresentor.Action.DragDrop
 		{
             if (!_enable) return;
 
-			// Every selected row gets the same value, the old order of the row below. For example,
-			// if the first selected row is 2 and the row below is 5, the selection becomes 5 and
-			// the row below becomes 2.
-			foreach (DataRow dr in _selDrs) dr[OrderFieldName] = _newBeginOrder;
+			// Each selected row takes the old order of the row below it, and the row below takes the
+			// first selected row's order. For example, selected 2 and 3 with the row below 4 gives
+			// selected 3 and 4, the row below 2.
+			for (int i = 0; i < _selDrs.Count; i++)
+				_selDrs[i][OrderFieldName] = i == _selDrs.Count - 1 ? _newBeginOrder : _oldSelOrders[i + 1];
 			_downDr[OrderFieldName] = _newDownOrder;	
 		}
 
@@ -53,9 +55,9 @@ namespace CircuitDesignPresentor.Action.DragDrop
 		{
             if (!_enable) return;
 
-			// Undo gives every selected row the first selected row's old order, not each row's own
-			// earlier value.
-			foreach (DataRow dr in _selDrs) dr[OrderFieldName] = _oldBeginOrder;
+			// Undo gives every selected row its own earlier value.
+			for (int i = 0; i < _selDrs.Count; i++)
+				_selDrs[i][OrderFieldName] = _oldSelOrders[i];
 			_downDr[OrderFieldName] = _oldDownOrder;	
 		}
 
@@ -85,6 +87,7 @@ namespace CircuitDesignPresentor.Action.DragDrop
 
 			_downDr = _view.GetDataRow(lastSelRow + 1);
 			_selDrs = GetDataRows(selRows);
+			_oldSelOrders = _selDrs.ConvertAll(dr => Convert.ToInt32(dr[OrderFieldName]));
 
 			_oldBeginOrder = Convert.ToInt32(_view.GetDataRow(selRows[0])[OrderFieldName]);
 			_newBeginOrder = Convert.ToInt32(_downDr[OrderFieldName]);

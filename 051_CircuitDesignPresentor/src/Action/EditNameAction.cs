@@ -185,6 +185,7 @@ namespace CircuitDesignPresentor.Action
                     foreach(var design in _designs)
                         foreach (var enr in _enrss)
                         {
+                            if (enr != _propertyEnr || !enr.NameChanged) continue;
                             var mgr = design.ObjectEditNameMgr.Find<ObjectNameMgr>(enr.RepObjName.Id);
                             if (mgr == null) continue;
                             // The index moves only where a manager exists for the new id; designs
@@ -211,6 +212,7 @@ namespace CircuitDesignPresentor.Action
                 foreach (var design in _designs)
                     foreach (var enr in _enrss)
                     {
+                        if (enr != _propertyEnr || !enr.NameChanged) continue;
                         var mgr = design.ObjectEditNameMgr.Find<ObjectNameMgr>(enr.RepObjName.Id);
                         if (mgr == null) continue;
 
@@ -578,8 +580,9 @@ namespace CircuitDesignPresentor.Action
             foreach(var schId in schm.MatchIds.Keys)
             {
                 // Find may return null here, and GetCommonNameActions reads schm.Type straight
-                // away.
+                // away, so a missing connection is skipped.
                 var osch = design.CDocument.SchematicConnMgr.Find<SchmConn>(schId);
+                if (osch == null) continue;
                 var acts = GetCommonNameActions(design,osch, inr);
                 actions.AddRange(acts);
             }
@@ -896,9 +899,8 @@ namespace CircuitDesignPresentor.Action
                 var uptConnFlg = false;
                 foreach (var connItem in connUsageItem)
                 {
-                    // The flag keeps only the last item's result. Earlier items may have updated
-                    // while the last did not, and then no action is added.
-                    uptConnFlg = upd.UpdateConductorConnUsageItem(connItem);
+                    // The flag is set when any item updated.
+                    uptConnFlg |= upd.UpdateConductorConnUsageItem(connItem);
                 }
                 if (!uptConnFlg) continue;
 

@@ -672,29 +672,30 @@ namespace CircuitDesignPresentor.Action
                 if (sharedFromNormal)
                 {
                     normalMgr.Rmv(ent.Id);
-                    shareMgr.Add(ent);
+                    if (!shareMgr.Contains(ent.Id))
+                        shareMgr.Add(ent);
 
                     var pc = ent as IPinContainer;
                     if (pc != null)
                     {
                         var pm = _design.Project.FindPinManager(ent.Id, true);
-                        // This returns from the whole method, not just this entity. Entities later
-                        // in the list get no share connection update.
-                        if (pm == null) return;
+                        // Without a pin manager only the pin step is skipped for this entity.
+                        if (pm != null)
+                        {
+                            // On a repeat Share after UnShare, the pin manager that UnShare saved is
+                            // restored, so its created pin count comes back too. On a first share the
+                            // count is copied from the entity.
+                            if (_rmvPinMgrs.ContainsKey(ent.Id))
+                            {
+                                pm = _rmvPinMgrs[ent.Id];
+                            }
+                            else
+                            {
+                                pm.NumOfPinCreated = pc.NumOfPinCreated;
+                            }
 
-                        // On a repeat Share after UnShare, the pin manager that UnShare saved is
-                        // restored, so its created pin count comes back too. On a first share the
-                        // count is copied from the entity.
-                        if (_rmvPinMgrs.ContainsKey(ent.Id))
-                        {
-                            pm = _rmvPinMgrs[ent.Id];
+                            _design.Project.UpdatePinManagers(new List<PinManager>() { pm });
                         }
-                        else
-                        {
-                            pm.NumOfPinCreated = pc.NumOfPinCreated;
-                        }
-                             
-                        _design.Project.UpdatePinManagers(new List<PinManager>() { pm });
                     }
                 }
 

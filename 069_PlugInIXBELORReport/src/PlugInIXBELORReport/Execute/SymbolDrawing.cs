@@ -890,8 +890,10 @@ namespace PlugInIXBELORReport.Execute
             double plugOrigHeight = Math.Round(cpf.FitBox.Height);
             double plugWidth = BorderCalc.CSTemplateWidth(SymbolDrawingSize.MinWidth, plugOrigWidth);
             double plugHeight = BorderCalc.CSTemplateHeight(SymbolDrawingSize.MinHeight, plugOrigHeight);
-            if (plugHeight > SymbolDrawingSize.PageHeight - SymbolDrawingSize.PageBorderInterval * 4 ||
-                plugWidth > SymbolDrawingSize.PageWidth - SymbolDrawingSize.PageBorderInterval * 4)
+            // A factor outside 0 to 1 never shrinks the symbol, so no further pass is made with it.
+            if (ratio > 0 && ratio < 1 &&
+                (plugHeight > SymbolDrawingSize.PageHeight - SymbolDrawingSize.PageBorderInterval * 4 ||
+                plugWidth > SymbolDrawingSize.PageWidth - SymbolDrawingSize.PageBorderInterval * 4))
             {
                 RecursiveChangeSize(ratio, cpf, ref psf);
             }

@@ -341,6 +341,7 @@ namespace CircuitDesignPresentor.Collision
 
                 // check overlap & remove
                 comparer.Initialize();
+                edgeReverse.Overlap = false;
                 comparer.Compare(deviceSideEdges);
                 comparer.Compare(edgeReverse);
                 this.EdgeVertexPointInPins(edgeReverse, deviceSidePins);

@@ -42,8 +42,8 @@ namespace CircuitDesignPresentor.CompositeAction
 
         /// <summary>
         /// Suspends tree refresh and node-cache removal while the actions run, then resumes them in
-        /// reverse order. Nothing here is in a try/finally, so an exception inside the transaction
-        /// leaves the trees in their suspended state.
+        /// reverse order. The resume runs in a finally block, so an exception inside the transaction
+        /// does not leave the trees suspended.
         /// </summary>
         public virtual void Execute()  
         {
@@ -62,20 +62,25 @@ namespace CircuitDesignPresentor.CompositeAction
 
             // Everything recorded inside this using block is grouped by the action manager, so one
             // undo reverts the whole set.
-            using (Transaction.Create(_design.ActionManager))
+            try
             {
-                AddRecordActions(ExecutionItems);
+                using (Transaction.Create(_design.ActionManager))
+                {
+                    AddRecordActions(ExecutionItems);
+                }
             }
-
-            // Resume order mirrors the suspend order: the node cache is switched off before the
-            // unbound load ends.
-            TriggerNodeCache(_design.ObjectTree, false);
-            TriggerTreeListUnboundLoad(_design.ObjectTree, false);
-
-            if (_curModule.Equals(Apps.TraceDesigner.ToString())) 
+            finally
             {
-                TriggerNodeCache(_design.Project.ShareTree, false);
-                TriggerTreeListUnboundLoad(_design.Project.ShareTree, false);
+                // Resume order mirrors the suspend order: the node cache is switched off before the
+                // unbound load ends.
+                TriggerNodeCache(_design.ObjectTree, false);
+                TriggerTreeListUnboundLoad(_design.ObjectTree, false);
+
+                if (_curModule.Equals(Apps.TraceDesigner.ToString())) 
+                {
+                    TriggerNodeCache(_design.Project.ShareTree, false);
+                    TriggerTreeListUnboundLoad(_design.Project.ShareTree, false);
+                }
             }
 
         }

@@ -184,13 +184,13 @@ namespace CircuitDesignPresentor.Controller
 
                     if (_startPoint.X > movePnt.X)
                     {
-                        _refBndF.X1 = movePnt.X;
+                        _refBndF.X1 = GeometryUtil.SnapToGrid(movePnt.X, Grid);
                         _refBndF.X2 = _startPoint.X;
                     }
 
                     if (_startPoint.Y > movePnt.Y)
                     {
-                        _refBndF.Y1 = movePnt.Y;
+                        _refBndF.Y1 = GeometryUtil.SnapToGrid(movePnt.Y, Grid);
                         _refBndF.Y2 = _startPoint.Y;
                     }
 

@@ -157,7 +157,7 @@ namespace CircuitDesignPresentor.Controller.MFG
             {
                 if (CanBodyMove)
                 {
-                    ICircle gfe = GhostFigure as ICircle;
+                    ICircle gfe = m_ghostFigure as ICircle;
                     ICircle orf = Figure as ICircle;
                     // The move vector is the ghost center minus the figure center. For example,
                     // (12,5) − (10,5) gives (2,0).

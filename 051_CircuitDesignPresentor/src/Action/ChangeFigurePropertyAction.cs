@@ -98,8 +98,11 @@ namespace CircuitDesignPresentor.Action
             else
             {
                 ExecuteChangingFillColor(_newStyle, _newTxtColor);
-                GraphicsUtil.SetLinePattern(_figure, _newStyle.DashStyle);
-                GraphicsUtil.SetLineThickness(_figure, _newStyle.Width);
+                if (_newA == null)
+                {
+                    GraphicsUtil.SetLinePattern(_figure, _newStyle.DashStyle);
+                    GraphicsUtil.SetLineThickness(_figure, _newStyle.Width);
+                }
             }
         }
 
@@ -252,6 +255,8 @@ namespace CircuitDesignPresentor.Action
                 // branch above, so the drawing never holds both at once.
                 if (fig != null)
                 {
+                    GraphicsUtil.SetLinePattern(fig, style.DashStyle);
+                    GraphicsUtil.SetLineThickness(fig, style.Width);
                     _newA = new BaseFigureAction(fig, container, selService, false);
                     _newA.AddFigure();
                 }

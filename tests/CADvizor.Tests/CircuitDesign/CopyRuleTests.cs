@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
+using CircuitDesignPackage.Entity;
 using CircuitDesignPresentor;
 using Xunit;
 
@@ -38,6 +39,22 @@ namespace CADvizor.Tests.CircuitDesign
             // A parent reached again through its own selection is taken once.
             var again = new CopyDocument(d, new Dictionary<string, int> { { "sym", 0 }, { "dev", 0 } }, false);
             Assert.Equal(2, again.SchmMgr.Count);
+        }
+
+        [Fact]
+        public void AFiguresOwnEntityIsCopiedSoLaterEditsDoNotReachTheCopy()
+        {
+            var d = new SmallProject().AddDesign("d");
+            Add(d, "dev", EntityType.Device);
+            var entity = new DeviceEntity { Id = "dev", Name = "K1" };
+            d.CDocument.EntityMgr.Add(entity);
+
+            var copy = new CopyDocument(d, new Dictionary<string, int> { { "dev", 0 } }, false);
+            entity.Name = "K2";
+
+            var copied = copy.EntyMgr.Find<EntityPack>("dev");
+            Assert.NotSame(entity, copied);
+            Assert.Equal("K1", copied.Name);
         }
     }
 }

@@ -130,6 +130,7 @@ namespace CircuitDesignPresentor.Create
             {
                 var firInd = indicators.FirstItem;
                 var sndInd = indicators.SecondItem;
+                if (_indicator == null) return firInd;
 
                 // When both candidates exist, the one farther from the clicked indicator is
                 // chosen. This path reads _indicator, so it needs the constructor that supplies

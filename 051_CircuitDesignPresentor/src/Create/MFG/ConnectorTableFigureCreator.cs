@@ -407,6 +407,10 @@ namespace CircuitDesignPresentor.Create.MFG
                         {
                             dic.Add("Len_" + item.Wire, item.Len);
                         }
+                        else if (this.GetTextFigureByList(textFigures, "Len_" + item.Wire) != null)
+                        {
+                            return this.GetTableFigure(colCnt);
+                        }
                     }
                 }
 

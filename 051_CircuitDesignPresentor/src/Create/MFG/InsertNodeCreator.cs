@@ -131,8 +131,8 @@ namespace CircuitDesignPresentor.Create.MFG {
 			var leftSchmNode = p.FirstItem;
 			var rightSchmNode = p.SecondItem;
 
-			var updateLeftConn = new SchmConn(leftSchmNode) {Type = -7000};
-			var updateRightConn = new SchmConn(rightSchmNode) {Type = -7000};
+			var updateLeftConn = new SchmConn(leftSchmNode);
+			var updateRightConn = new SchmConn(rightSchmNode);
 
 			// The old segment is unglued from both end nodes before the new segments are glued on,
 			// so neither node still refers to a deleted id.

@@ -101,6 +101,7 @@ namespace CircuitDesignPresentor.Create.MFG
 
             
             MFGTextCreator tc = new MFGTextCreator(this._design);
+            bool leaderAdded = false;
             foreach (string paiKey in _paiMap.Keys)
             {
                 PartAdditionInfo newPai = this._paiMap[paiKey];
@@ -111,13 +112,13 @@ namespace CircuitDesignPresentor.Create.MFG
                 string followSchmId = "";
 
                 // For owner type -6999 the leader line is added as a figure and linked to each
-                // part; _leaderF must then be non-null. The same figure is added once per part in
-                // the map.
+                // part; _leaderF must then be non-null. The figure is added on the first part only,
+                // not once per part.
                 if(ownerSchm.Type == -6999)
                 {
                     IFigure leaderF = this._leaderF;
                     followSchmId = leaderF.UniqueName;
-                    eoi.CreateFigures.Add(new Pair<IFigure, string>(leaderF , MfgLayerCategory.Connection.ToString() ));
+                    if (!leaderAdded) eoi.CreateFigures.Add(new Pair<IFigure, string>(leaderF , MfgLayerCategory.Connection.ToString() ));
                 }
 
                 if (ownerSchm.Type != -6999)
@@ -158,11 +159,13 @@ namespace CircuitDesignPresentor.Create.MFG
                    List<ICircuitEntity> leaderLines = eoi.CreateSchemCvties;
                     // The leader line gets its own record, parented to the part, so it is tracked
                     // with the part.
-                    leaderLines.Add(new SchmConn()
-                    {
-                        Id = followSchmId,
-                        ParentId = newSchmConn.Id,
-                    });
+                    if (!leaderAdded)
+                        leaderLines.Add(new SchmConn()
+                        {
+                            Id = followSchmId,
+                            ParentId = newSchmConn.Id,
+                        });
+                    leaderAdded = true;
                 }
                 eoi.CreateModels.Add(entity);
                 eoi.CreateSchemCvties.Add(newSchmConn);
@@ -211,7 +214,7 @@ namespace CircuitDesignPresentor.Create.MFG
             if (cpLine == null) return new Vector2D(0, 0);
             ILineSegment lineSeg1 = cpLine.Figures[0] as ILineSegment;
             if (lineSeg1 == null) return new Vector2D(0, 0);
-            ILineSegment lineSeg2 = cpLine.Figures[1] as ILineSegment;
+            ILineSegment lineSeg2 = cpLine.Figures.ElementAtOrDefault(1) as ILineSegment;
 
             double sx = 0, sy = 0;
             double angle = GeometryUtil.GetAngle(lineSeg1.X1, lineSeg1.Y1, lineSeg1.X2, lineSeg1.Y2);

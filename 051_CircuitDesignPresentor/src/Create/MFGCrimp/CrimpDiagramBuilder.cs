@@ -52,21 +52,21 @@ namespace CircuitDesignPresentor.Create.MFGCrimp
 
                 List<string> ftmlList = new List<string>();
                 List<string> ftpcList = new List<string>();
-                if (!string.IsNullOrEmpty(dSubList.ttml)) ftmlList.Add(dSubList.ftml);
-                if (!string.IsNullOrEmpty(dSubList.ttml2)) ftmlList.Add(dSubList.ftml2);
-                if (!string.IsNullOrEmpty(dSubList.ttml3)) ftmlList.Add(dSubList.ftml3);
-                if (!string.IsNullOrEmpty(dSubList.tpc)) ftpcList.Add(dSubList.fpc);
-                if (!string.IsNullOrEmpty(dSubList.tpc1)) ftpcList.Add(dSubList.fpc1);
-                if (!string.IsNullOrEmpty(dSubList.tpc2)) ftpcList.Add(dSubList.fpc2);
-                if (!string.IsNullOrEmpty(dSubList.tpc3)) ftpcList.Add(dSubList.fpc3);
-                if (!string.IsNullOrEmpty(dSubList.tpc4)) ftpcList.Add(dSubList.fpc4);
-                if (!string.IsNullOrEmpty(dSubList.tpc5)) ftpcList.Add(dSubList.fpc5);
+                if (!string.IsNullOrEmpty(dSubList.ttml)) ftmlList.Add(dSubList.ttml);
+                if (!string.IsNullOrEmpty(dSubList.ttml2)) ftmlList.Add(dSubList.ttml2);
+                if (!string.IsNullOrEmpty(dSubList.ttml3)) ftmlList.Add(dSubList.ttml3);
+                if (!string.IsNullOrEmpty(dSubList.tpc)) ftpcList.Add(dSubList.tpc);
+                if (!string.IsNullOrEmpty(dSubList.tpc1)) ftpcList.Add(dSubList.tpc1);
+                if (!string.IsNullOrEmpty(dSubList.tpc2)) ftpcList.Add(dSubList.tpc2);
+                if (!string.IsNullOrEmpty(dSubList.tpc3)) ftpcList.Add(dSubList.tpc3);
+                if (!string.IsNullOrEmpty(dSubList.tpc4)) ftpcList.Add(dSubList.tpc4);
+                if (!string.IsNullOrEmpty(dSubList.tpc5)) ftpcList.Add(dSubList.tpc5);
 
                 // Values fill the first empty slot in order. When every slot is taken, the extra
                 // value is dropped without notice.
                 foreach (var s in ftmlList)
                 {
-                    if (string.IsNullOrEmpty(JmSubList.ttml)) JmSubList.tpc = s;
+                    if (string.IsNullOrEmpty(JmSubList.ttml)) JmSubList.ttml = s;
                     else if (string.IsNullOrEmpty(JmSubList.ttml2)) JmSubList.ttml2 = s;
                     else if (string.IsNullOrEmpty(JmSubList.ttml3)) JmSubList.ttml3 = s;
                 }

@@ -59,7 +59,9 @@ namespace CircuitDesignPresentor.Create.UnShare
 
             _orgModel.Cvty =
                     _design.CDocument.EntityConnMgr.Find<EntityConn>(_orgModel.FirstSchm.EntityConnId);
+            if (_orgModel.Cvty == null) return;
             _orgModel.Entity = FindQueries.EntityByCvty<T>(_design, _cpm.EntityMgr, _orgModel.Cvty);
+            if (_orgModel.Entity == null) return;
 
             _orgModel.Usage =
                 _design.CDocument.UsageMgr.Find<Usage>(_orgModel.Entity.Id);

@@ -190,9 +190,9 @@ namespace CircuitDesignPresentor.Create.UnShare
                     if (uptCvty != null)
                     {
                         var cnt = ParentCvtyToChildSchmCount(uptCvty, childUsage);
-                        // Above 2, other schematics under this parent still use the child, so the
+                        // Above 1, other schematics under this parent still use the child, so the
                         // child link on the original connectivity stays.
-                        if (cnt > 2) continue;
+                        if (cnt > 1) continue;
                         uptCvty.RmvChildId(childCvty.Id);
                     }
                 }
@@ -227,10 +227,10 @@ namespace CircuitDesignPresentor.Create.UnShare
             prvParCvty.AddChildId(newModel.Cvty.Id);
             newModel.Cvty.ParentId = prvParCvty.Id;
 
-            // Above 2, the original child link stays, because other schematics under this parent
+            // Above 1, the original child link stays, because other schematics under this parent
             // still use the original entity.
             var cnt = ParentCvtyToChildSchmCount(parCvty, orgModel.Usage);
-            if (cnt > 2) return false;
+            if (cnt > 1) return false;
             prvParCvty.RmvChildId(orgModel.Cvty.Id);
 
             return true;

@@ -59,6 +59,48 @@ namespace CADvizor.Tests.Mfg
             }
         }
 
+        // J-81, the connector table redrawn at a set location, as the connector conversion redraws
+        // it: with the location off the outline's centre in X only, the redrawn outline is centred
+        // on the location and the header row moves with it, inside the outline. (A redrawn outline
+        // starts one 0.45 margin up and left of the old one, so its centre is 0.45 higher.)
+        [Fact]
+        public void ConnectorTableRedrawnAtLocationKeepsOutlineAndHeaderTogether()
+        {
+            using (var mfg = new MfgDiagram("Harness J81 location"))
+            {
+                MfgLayoutJobTests.Segment(mfg, 100, 100, 300, 100, 250);
+                MfgLayoutJobTests.Key(mfg, Keys.Escape);
+                var node = (IFigure)MfgLayoutJobTests.Nodes(mfg)[0];
+                var conn = new CircuitDesignPackage.Entity.MFG.WhpaNodeAttachment { Name = "C1", Type = -8000 };
+                var made = CircuitDesignPresentor.Create.CreationHelper.CreateConnector(mfg.Design, new PartAdditionInfo("", conn, node),
+                    new List<PartAdditionInfo> { new PartAdditionInfo(), new PartAdditionInfo() }, FindQueries.Schm(mfg.Design, node.UniqueName));
+                new MfgComponentCreation(mfg.Design, made).Execute();
+                IFigure outline = AppHelper.GetLayer(mfg.Design, MfgLayerCategory.Connector).FindFigure(conn.Id);
+
+                var cm = new CircuitDesignPackage.Document.ConnectorManager
+                {
+                    ConnectorId = conn.Id,
+                    ConnectorFig = outline,
+                    ConnectorM = new CircuitDesignPackage.Entity.MFG.Whpa { Name = "C1", Type = -8000 },
+                    NodeSchm = FindQueries.Schm(mfg.Design, node.UniqueName),
+                    Location = new global::Lemonade.Mathmatics.PointD(outline.FitBox.CenterX + 40, outline.FitBox.CenterY + 0.45)
+                };
+                cm.Cavities.Add("1", new List<CircuitDesignPackage.Report.WireData>());
+                cm.Cavities.Add("2", new List<CircuitDesignPackage.Report.WireData>());
+                var actions = new List<GuiLabs.Undo.AbstractAction>();
+                CircuitDesignPresentor.Create.CreationHelper.CreateConnectorCircuit(mfg.Design, cm, actions);
+
+                var figs = actions.OfType<global::ZenbeNex.Command.CreateFigureOnLayerAction>().Select(a => a.Figure).ToList();
+                var redrawn = figs[0].FitBox;
+                Assert.Equal(cm.Location.X, redrawn.CenterX, 6);
+                Assert.Equal(cm.Location.Y, redrawn.CenterY, 6);
+                var header = figs.Single(f => f.Category == (int)EntityType.CavityInfomationTable_TopSubjectRow).FitBox;
+                Assert.InRange(header.Left, redrawn.Left, redrawn.Right);
+                Assert.InRange(header.Right, redrawn.Left, redrawn.Right);
+                Assert.InRange(header.Top, redrawn.Bottom, redrawn.Top);
+            }
+        }
+
         static void Select(MfgDiagram mfg, IFigure f)
         {
             mfg.Cad.SelectionService.ClearAllSelections();

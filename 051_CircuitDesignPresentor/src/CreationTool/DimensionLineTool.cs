@@ -92,7 +92,7 @@ namespace CircuitDesignPresentor.CreationTool
 
             if (_text != null)
             {
-                if (_brush != null) _brush = new SolidBrush(Color.White);
+                if (_brush == null || _brush.Color.ToArgb() != Color.White.ToArgb()) _brush = new SolidBrush(Color.White);
                 _text.HighlightDraw(graphics, _design.Presentor.View.ViewHandler, _ghostPen, _brush);
             }
             if (_dimension != null) _dimension.HighlightDraw(graphics, _design.Presentor.View.ViewHandler, _drawPen, null);

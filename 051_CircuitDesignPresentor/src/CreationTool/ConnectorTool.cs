@@ -135,8 +135,9 @@ namespace CircuitDesignPresentor.CreationTool
             IFigure tableFigure = creator.GetTableFigure(_cci.TableColumnCnt);
 
             if (tableFigure == null) ErrorMessage();
-            // The ghost is replaced only while no earlier creation has reported a missing symbol.
-            if (this._sybmolChk)
+            // The ghost is replaced only by a table that was built, so a failed rebuild keeps the
+            // previous ghost.
+            if (tableFigure != null)
             {
                 this._locationTxt = _cci.connData.LocationName;
                 this._partNameTxt = _cci.connData.PartName;
@@ -261,6 +262,7 @@ namespace CircuitDesignPresentor.CreationTool
             {
                 this._createFigure = this._ghostFigure;
             }
+            if (this._createFigure == null) return;
             this._createFigure.SetBoundBoxes();
             this._createFigure.UniqueName = whpa.Id;
             this._createFigure.Category = (int)MFGObjectType.Location;
@@ -280,6 +282,7 @@ namespace CircuitDesignPresentor.CreationTool
 
         private void CreateSymbolConnector()
         {
+            if (_ghostFigure == null) return;
             string mfgLayerName = MfgLayerCategory.Assembly.ToString();
             EntityOperationInfo entityInfo = new EntityOperationInfo();
 
@@ -341,8 +344,6 @@ namespace CircuitDesignPresentor.CreationTool
         {
             string message = "심볼이 없습니다.";
             DevExpress.XtraEditors.XtraMessageBox.Show(message);
-            // Once this flag is cleared, later calls to CreateConnectorTableFigure no longer
-            // replace the ghost. Column key presses then keep the last table that was built.
             this._sybmolChk = false;
         }
 
@@ -365,7 +366,11 @@ namespace CircuitDesignPresentor.CreationTool
                 CreateTableConnector();
             }
 
-            if (_ghostFigure == null || _createFigure == null) _design.Presentor.View.RestoreSelectionMode();
+            if (_ghostFigure == null || _createFigure == null)
+            {
+                _design.Presentor.View.RestoreSelectionMode();
+                return;
+            }
             // This vector moves the created figure onto the spot where the ghost was shown. On the
             // Symbol path, and on the Table path when a ghost exists, the two are the same object,
             // so the vector is (0,0). On the Text path the new figure is built apart from the
@@ -441,7 +446,7 @@ namespace CircuitDesignPresentor.CreationTool
             if (e.KeyCode == Keys.Space)
             {
                 #region Rotate
-                if (_cci.CreateConnType == "Symbol")
+                if (_cci.CreateConnType == "Symbol" && _ghostFigure != null)
                 {
                     // RotateAt returns a figure, and the field is reassigned to it. Turning 90
                     // degrees about the ghost's own center keeps it under the cursor. Each Space
@@ -467,6 +472,7 @@ namespace CircuitDesignPresentor.CreationTool
                     // does not keep the old position, so it is re-centered on the last mouse
                     // point. If no mouse move has happened yet, that point is (0,0).
                     this.CreateConnectorTableFigure();
+                    if (_ghostFigure == null) return;
                     Vector2D moveVector = new Vector2D(_movePoint.X - _ghostFigure.FitBox.CenterX, _movePoint.Y - _ghostFigure.FitBox.CenterY);
                     _ghostFigure.Move(moveVector);
                     this._design.Presentor.View.UpdateDynamicView();

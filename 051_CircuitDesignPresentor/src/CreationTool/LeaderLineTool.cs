@@ -106,6 +106,7 @@ namespace CircuitDesignPresentor.CreationTool
                     if (Control.ModifierKeys == Keys.Shift)
                     {
                         EditHelper.MakeOrthogonal(_secSeg, true);
+                        _endPoint = new PointD(_secSeg.X2, _secSeg.Y2);
                     }
 
                     // The arrow is built only while moving before the second click, so a leader is

@@ -213,6 +213,11 @@ namespace CircuitDesignPresentor.CreationTool
             _parallelLs = new LineSegment(0, 0, 0, 0);
             _tempLs = new LineSegment(0, 0, 0, 0);
             _ngs = NoteCreator.Create(_design.Project.Setting, LocalizationPackage.MenuStrings.CREATE_NODESEGMENT_TOOL, false);
+            _dcc = new MFGNodeCollisionChecker(design);
+            SetPen();
+            CreateGhostNodeFigures();
+            _dcc_segment = new DefaultCollisionChecker(design, -6999);
+            _ghostNf = new CircleFigure(0, 0, AppHelper.GetNodeRadius(design)*6);
             _ghostSegment.X1 = colNodeF.FitBox.CenterX; _ghostSegment.Y1 = colNodeF.FitBox.CenterY;
             _ghostSegment.X2 = colNodeF.FitBox.CenterX; _ghostSegment.Y2 = colNodeF.FitBox.CenterY;
             IncreaseClickCounter();

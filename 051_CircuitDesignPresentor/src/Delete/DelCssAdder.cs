@@ -75,10 +75,9 @@ namespace CircuitDesignPresentor.Delete
                 foreach (var two in twoCvties)
                 {
                     var centerStripSchm = two.FirstItem;
+                    if (centerStripSchm == null) continue;
                     var wireSchm = two.SecondItem;
 
-                    // Unlike the wire pass, a null splice is not skipped here; ExistDelSchmList
-                    // returns false for null, and AddDelSchm would then read schm.Id.
                     if (ExistDelSchmList(centerStripSchm)) continue;
 
                     int found = 0;

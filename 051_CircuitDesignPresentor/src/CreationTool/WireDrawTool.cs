@@ -111,7 +111,8 @@ namespace CircuitDesignPresentor.CreationTool
         public void OnMouseDoubleDown(MouseEventArgs e)
         {
             EndPoint();
-            CreateWire();
+            if (_points.Count < 2 || !EqualPoint(_points[0], _points[_points.Count - 1]))
+                CreateWire();
             _design.Presentor.View.RenderAll(true);
             _design.Presentor.View.RestoreSelectionMode();
         }
@@ -161,7 +162,8 @@ namespace CircuitDesignPresentor.CreationTool
             if (e.KeyCode == Keys.Return)
             {
                 EndPoint();
-                CreateWire();
+                if (_points.Count < 2 || !EqualPoint(_points[0], _points[_points.Count - 1]))
+                    CreateWire();
                 _design.Presentor.View.RenderAll(true);
                 _design.Presentor.View.RestoreSelectionMode();
             }

@@ -567,8 +567,7 @@ namespace CircuitDesignPresentor.Delete
                     continue;
                 }
                 
-                AddDelFigure(lbId);
-                AddDelSchm(lbSchm);
+                AddDelItem(lbSchm);
             }
         }
 

@@ -135,9 +135,8 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Check
             if (_checkList.Contains(CircuitDesignPackage.Report.DrcList.UnConnWire))
                 CheckWireConnectivity(dr.ResultMap[CircuitDesignPackage.Report.DrcResultType.Connectivity], dr.DetailResultMap, ois.Where(c => c.RealType == CircuitDesignPackage.EntityType.Wire).ToList());
 
-            // Reads c.Schm before any null check, so an entry with a null Schm throws here.
             if (_checkList.Contains(CircuitDesignPackage.Report.DrcList.UnConnSplice))
-                CheckSpliceConnectivity(dr.ResultMap[CircuitDesignPackage.Report.DrcResultType.Connectivity], ois.Where(c => c.Schm.Type == CircuitDesignPackage.Connectivity.ConnectionType.PseudoSchmCrsSect && c.RealType == CircuitDesignPackage.EntityType.Splice).ToList());
+                CheckSpliceConnectivity(dr.ResultMap[CircuitDesignPackage.Report.DrcResultType.Connectivity], ois.Where(c => c.Schm != null && c.Schm.Type == CircuitDesignPackage.Connectivity.ConnectionType.PseudoSchmCrsSect && c.RealType == CircuitDesignPackage.EntityType.Splice).ToList());
         }
 
         private void CheckPlugConnectivity(List<CircuitDesignPackage.Report.DrcResultInfo> ris, Dictionary<string, List<CircuitDesignPackage.Report.DrcDetailInfo>> detailResultMap, List<CircuitDesignPackage.Report.ObjectInfo> ois)

@@ -463,8 +463,8 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Check
             // The branch passes only when every one of its codes is also present on the main wire.
             // A single-letter code also counts as its doubled form, so "A" covers "AA". For
             // example, main "A,BC" against branch "AA" passes, but against branch "D" it fails.
-            string[] jwHarnessCode = jwEnty.HarnessCode.Split(splitChar);
-            string[] wHarnessCode = wireEnty.HarnessCode.Split(splitChar);
+            string[] jwHarnessCode = (jwEnty.HarnessCode ?? string.Empty).Split(splitChar);
+            string[] wHarnessCode = (wireEnty.HarnessCode ?? string.Empty).Split(splitChar);
 
             _flag = true;
             Dictionary<string, string> jwDic = new Dictionary<string, string>();

@@ -104,8 +104,14 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Check
                 if (resInfo.Cvty.MatchIds.Count == 0)
                 {
                     //결과 추가
-                    resInfo.Msg = _doc.Drm.DisconnNetPin;
-                    dr.ResultMap[DrcResultType.Net].Add(resInfo);
+                    var pinInfo = new DrcResultInfo();
+                    pinInfo.KeyID = resInfo.KeyID;
+                    pinInfo.DgnId = resInfo.DgnId;
+                    pinInfo.Schm = resInfo.Schm;
+                    pinInfo.Cvty = resInfo.Cvty;
+                    pinInfo.Enty = resInfo.Enty;
+                    pinInfo.Msg = _doc.Drm.DisconnNetPin;
+                    dr.ResultMap[DrcResultType.Net].Add(pinInfo);
                 }
             }
         }

@@ -121,12 +121,12 @@ namespace WiringSystem.Presentor.CreationTool
                 _mltf.edit_font.EditValue = tf.FontFamilyName;
                 _mltf.te_ratio.EditValue = Convert.ToDouble(tf.FontWidthRatio).ToString("0.0");
 
-                // Only an exact single-style match checks a box; combined styles such as
-                // Bold|Italic leave every box unchecked.
-                if (tf.FontStyle.Equals(FontStyle.Bold)) _mltf.chb_bold.Checked = true;
-                else if (tf.FontStyle.Equals(FontStyle.Italic)) _mltf.chb_italic.Checked = true;
-                else if (tf.FontStyle.Equals(FontStyle.Strikeout)) _mltf.chb_strikeout.Checked = true;
-                else if (tf.FontStyle.Equals(FontStyle.Underline)) _mltf.chb_underline.Checked = true;
+                // Each flag of the stored style checks its box, so a combined style such as
+                // Bold|Italic checks both.
+                if ((tf.FontStyle & FontStyle.Bold) != 0) { _mltf.chb_bold.Checked = true; _currentTxtInfo.bold = true; }
+                if ((tf.FontStyle & FontStyle.Italic) != 0) { _mltf.chb_italic.Checked = true; _currentTxtInfo.italic = true; }
+                if ((tf.FontStyle & FontStyle.Strikeout) != 0) { _mltf.chb_strikeout.Checked = true; _currentTxtInfo.strikeout = true; }
+                if ((tf.FontStyle & FontStyle.Underline) != 0) { _mltf.chb_underline.Checked = true; _currentTxtInfo.underline = true; }
             }
             #endregion
 
@@ -357,18 +357,17 @@ namespace WiringSystem.Presentor.CreationTool
         #region Methods
 
         /// <summary>
-        /// Rebuilds the preview from _currentTxtInfo. Empty text leaves the last preview unchanged.
+        /// Rebuilds the preview from _currentTxtInfo. Empty text clears the preview text.
         /// </summary>
         private void ApplyTextFigure()
         {
             FontStyle fs = FontStyle.Regular;
 
-            // Styles overwrite one another rather than combine, so only the last checked style in
-            // the order bold, italic, underline, strikeout takes effect.
-            if (_currentTxtInfo.bold) fs = FontStyle.Bold;
-            if (_currentTxtInfo.italic) fs = FontStyle.Italic;
-            if (_currentTxtInfo.underline) fs = FontStyle.Underline;
-            if (_currentTxtInfo.strikeout) fs = FontStyle.Strikeout;
+            // Each checked flag adds its style, so the styles combine.
+            if (_currentTxtInfo.bold) fs |= FontStyle.Bold;
+            if (_currentTxtInfo.italic) fs |= FontStyle.Italic;
+            if (_currentTxtInfo.underline) fs |= FontStyle.Underline;
+            if (_currentTxtInfo.strikeout) fs |= FontStyle.Strikeout;
 
             if (!string.IsNullOrEmpty(_currentTxtInfo.memo))
             {
@@ -392,6 +391,7 @@ namespace WiringSystem.Presentor.CreationTool
                 FigureItemUtil.SetTextBoundBoxes(_newTxtFigure, Design.Presentor.View.ViewHandler);
                 Design.Presentor.View.UpdateDynamicView();
             }
+            else _newTxtFigure.Text = "";
             // Runs on every call, even when the text is empty and the figure was not rebuilt, so
             // repeated calls can rotate the same figure again.
             if (_angle != 0) _newTxtFigure = _newTxtFigure.RotateAt(_angle, new PointD(_newTxtFigure.FitBox.Left, _newTxtFigure.FitBox.Bottom)) as TextFigure;

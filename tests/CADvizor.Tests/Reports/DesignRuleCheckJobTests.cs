@@ -46,9 +46,9 @@ namespace CADvizor.Tests.Reports
             _doc.ObjectMap.Add(id, objects);
         }
 
-        private List<DrcResultInfo> Run(DrcResultType category, string rule)
+        private List<DrcResultInfo> Run(DrcResultType category, params string[] rules)
         {
-            var checkMap = new Dictionary<DrcResultType, List<string>> { { category, new List<string> { rule } } };
+            var checkMap = new Dictionary<DrcResultType, List<string>> { { category, new List<string>(rules) } };
             DrcResult result = new DrcFilter(_doc).Filter(checkMap);
             int progress = 0;
             var worker = new BackgroundWorker { WorkerReportsProgress = true };
@@ -74,6 +74,25 @@ namespace CADvizor.Tests.Reports
             var across = rows.Where(r => r.Msg == _doc.Drm.DupNamesDesigns).Select(r => r.DgnId + ":" + r.Enty.Name).OrderBy(x => x);
             Assert.Equal(new[] { "d1:F2", "d2:F2" }, across);
             Assert.Equal(3, rows.Count);
+        }
+
+        [Fact]
+        public void NetWithDuplicateNameAndNoPinGetsBothFindings()
+        {
+            Design("d1");
+            foreach (var id in new[] { "n1", "n2" })
+            {
+                _doc.ModelMgr["d1-scm"].Add(new SchmConn(id, "ec-" + id) { Type = 5001 });
+                _doc.ModelMgr["d1-ecm"].Add(new EntityConn("e-" + id) { Id = "ec-" + id });
+                _doc.ModelMgr["d1-em"].Add(new EntityPack { Id = "e-" + id, Name = "N1", Type = 5001 });
+                _doc.ModelMgr["d1-um"].Add(new CircuitDesignPackage.Manager.Usage("e-" + id, "ec-" + id, new CircuitDesignPackage.Manager.SchemUsageItem(id)));
+            }
+
+            var rows = Run(DrcResultType.Net, DrcList.DuplicateNetName, DrcList.NetToPinConnection);
+
+            // The second N1 is a duplicate, and neither net is tied to a pin.
+            Assert.Single(rows, r => r.Msg == _doc.Drm.DupNetName);
+            Assert.Equal(2, rows.Count(r => r.Msg == _doc.Drm.DisconnNetPin));
         }
     }
 }

@@ -208,22 +208,8 @@ namespace CircuitDesignPresentor.CreationTool
         /// Split And NodeWithSegmentTool
         /// </summary>
         public NodeWithSegmentTool(ICircuitDesign design, bool isActual, bool isInputLength, IFigure colNodeF)
-            : base(design)
+            : this(design, isActual, isInputLength)
         {
-            _movePoint = new PointD(0, 0);
-            _ghostSegment = new SegmentFigure(new PointD(0, 0), new PointD(0, 0));
-            _checkNodeRadius = AppHelper.GetNodeRadius(design) * 1.2f;
-            _isActual = isActual;
-            _isInputLength = isInputLength;
-            _parallelLs = new LineSegment(0, 0, 0, 0);
-            _tempLs = new LineSegment(0, 0, 0, 0);
-            _ngs = NoteCreator.Create(_design.Project.Setting, MenuStrings.COMMAND_CreateHarness, false);
-
-            _dcc = new MFGNodeCollisionChecker(design);
-            SetPen();
-            CreateGhostNodeFigures();
-            _dcc_segment = new DefaultCollisionChecker(design, -6999);
-            _ghostNf = new CircleFigure(0, 0, AppHelper.GetNodeRadius(design) * 6);
             _ghostSegment.X1 = colNodeF.FitBox.CenterX;
             _ghostSegment.Y1 = colNodeF.FitBox.CenterY;
             _ghostSegment.X2 = colNodeF.FitBox.CenterX;

@@ -205,19 +205,8 @@ namespace CircuitDesignPresentor.CreationTool
         /// <param name="isActual"></param>
         /// <param name="isInputLength"></param>
         /// <param name="colNodeF"></param>
-        public NodeWithSegmentTool(ICircuitDesign design, bool isActual, bool isInputLength, IFigure colNodeF) : base(design)
+        public NodeWithSegmentTool(ICircuitDesign design, bool isActual, bool isInputLength, IFigure colNodeF) : this(design, isActual, isInputLength)
         {
-            _checkNodeRadius = AppHelper.GetNodeRadius(design) * 1.2f;
-            _isActual = isActual;
-            _isInputLength = isInputLength;
-            _parallelLs = new LineSegment(0, 0, 0, 0);
-            _tempLs = new LineSegment(0, 0, 0, 0);
-            _ngs = NoteCreator.Create(_design.Project.Setting, LocalizationPackage.MenuStrings.CREATE_NODESEGMENT_TOOL, false);
-            _dcc = new MFGNodeCollisionChecker(design);
-            SetPen();
-            CreateGhostNodeFigures();
-            _dcc_segment = new DefaultCollisionChecker(design, -6999);
-            _ghostNf = new CircleFigure(0, 0, AppHelper.GetNodeRadius(design)*6);
             _ghostSegment.X1 = colNodeF.FitBox.CenterX; _ghostSegment.Y1 = colNodeF.FitBox.CenterY;
             _ghostSegment.X2 = colNodeF.FitBox.CenterX; _ghostSegment.Y2 = colNodeF.FitBox.CenterY;
             IncreaseClickCounter();

@@ -142,13 +142,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Check
                 // A label whose connectivity has no matched ids is not tied to any pin.
                 if (info.Cvty.MatchIds.Count == 0)
                 {
-                    var pinInfo = new DrcResultInfo();
-                    pinInfo.KeyID = info.KeyID;
-                    pinInfo.DgnId = info.DgnId;
-                    pinInfo.Schm = info.Schm;
-                    pinInfo.Cvty = info.Cvty;
-                    pinInfo.Enty = info.Enty;
-                    pinInfo.Msg = _doc.Drm.DisconnNetPin;
+                    var pinInfo = new DrcResultInfo(info.DgnId, info.Schm, info.Cvty, info.Enty, _doc.Drm.DisconnNetPin) { KeyID = info.KeyID };
                     dr.ResultMap[DrcResultType.NetList].Add(pinInfo);
                 }
             }

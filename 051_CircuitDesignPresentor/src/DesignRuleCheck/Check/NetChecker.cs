@@ -82,9 +82,8 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Check
                 if (netNames.ContainsKey(resInfo.Enty.Name) == false) netNames.Add(resInfo.Enty.Name, resInfo.Enty.Name);
                 else
                 {
-                    // Sets the message on the shared DrcResultInfo, so if another check also
-                    // reports this net, the last message set wins for every entry that refers to
-                    // it.
+                    // Sets the message on the shared DrcResultInfo; the pin check reports the same
+                    // net with an entry of its own, so neither message replaces the other.
                     resInfo.Msg = _doc.Drm.DupNetName;
                     dr.ResultMap[DrcResultType.Net].Add(resInfo);
                 }
@@ -104,13 +103,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Check
                 if (resInfo.Cvty.MatchIds.Count == 0)
                 {
                     //결과 추가
-                    var pinInfo = new DrcResultInfo();
-                    pinInfo.KeyID = resInfo.KeyID;
-                    pinInfo.DgnId = resInfo.DgnId;
-                    pinInfo.Schm = resInfo.Schm;
-                    pinInfo.Cvty = resInfo.Cvty;
-                    pinInfo.Enty = resInfo.Enty;
-                    pinInfo.Msg = _doc.Drm.DisconnNetPin;
+                    var pinInfo = new DrcResultInfo(resInfo.DgnId, resInfo.Schm, resInfo.Cvty, resInfo.Enty, _doc.Drm.DisconnNetPin) { KeyID = resInfo.KeyID };
                     dr.ResultMap[DrcResultType.Net].Add(pinInfo);
                 }
             }

@@ -191,20 +191,21 @@ namespace CircuitDesignPresentor.DesignRuleCheck
         /// </summary>
         private void InitDBDatas(ref int progress, string prjId, List<string> dgnIds)
         {
-            // Both maps are created before the early returns below, so they are never null even
+            // The maps are created before the early returns below, so they are never null even
             // when the project or designs are not found.
             _objectMap = new Dictionary<string, List<ObjectInfo>>();
             _modelMgr = new Dictionary<string, EntityManager>();
+            _designMap = new Dictionary<string, DesignDB>();
 
             ProjectDB prjDb = NetObjGetter.FindOneDocument<ProjectDB>(Tables.PROJECT, prjId, Apps.COBASEDS.ToString());
 
-            // An unknown project leaves the design map unset; SetObject then reads its Count and
-            // fails, so callers only get a usable document when the project exists.
+            // An unknown project leaves the design map empty, so SetObject finds no designs to
+            // check.
             if (prjDb == null) return;
 
             _designMap = NetObjGetter.FindDocuments<DesignDB>(Tables.PROJECT, dgnIds, Apps.COBASEDS.ToString());
 
-            if (_designMap == null) return;
+            if (_designMap == null) { _designMap = new Dictionary<string, DesignDB>(); return; }
 
             NetMessage msg = new NetMessage(AccessConfigService.AccessConfiguration.User, Apps.COBASEDS.ToString());
 

@@ -283,6 +283,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Request
                 if (!errPinPairMap.ContainsKey(number)) errPinPairMap.Add(number, pair);
 
                 var dPin = pair.SecondItem;
+                if (dPin == null) continue;
 
                 if (!dPin.Name.Equals(pinRequest.Name))
                 {

@@ -203,6 +203,7 @@ namespace CircuitDesignPresentor.Edit
             IFigure segment = _selSegment.FirstItem;
             PointD point = _selSegment.SecondItem;
             int lineType = LineType(segment);
+            if (lineType == -1) return actions;
             // Only segments parallel to the reference segment are aligned; the reference segment
             // itself is skipped below.
             List<IFigure> segs = SortSegment(lineType);

@@ -139,7 +139,6 @@ namespace CircuitDesignPresentor.Edit
                 ghost.SetBoundBoxes();
 
                 {
-                    actions.AddRange(GetFollowSymbolMoveActions(movingWireSchm));
                     if (!_amds.MoveCompleteSchmIds.ContainsKey(movingWireSchm.Id))
                     {
                         string neareastTextSchmid = FindQueries.NearestAnnotationConductorSchmId(_amds.Diagram, movingWireSchm);
@@ -148,9 +147,9 @@ namespace CircuitDesignPresentor.Edit
                         if (neareastTextSchmid.Equals(_amds.Geom.UniqueName))
                         {
                             actions.AddRange(GetSegmentFollowTxtMoveActions(movingWireSchm, ils));
+                            actions.AddRange(GetFollowSymbolMoveActions(movingWireSchm));
                             _amds.MoveCompleteSchmIds.Add(movingWireSchm.Id, 0);
                         }
-                        actions.AddRange(GetFollowSymbolMoveActions(movingWireSchm));
                     }
                 }
 
@@ -171,7 +170,8 @@ namespace CircuitDesignPresentor.Edit
             // construction.
             SchmConn movingSegmentSchm = FindQueries.Schm(_amds.Diagram, _amds.Geom);
             SchmConn movingWireSchm = FindQueries.Schm(_amds.Diagram, movingSegmentSchm.ParentId);
-            RegisterUnselectedNeighborSegment(movingSegmentSchm);
+            if (_amds.Selected(movingSegmentSchm.Id))
+                RegisterUnselectedNeighborSegment(movingSegmentSchm);
             RegisterIndicators(movingWireSchm);
         }
 
@@ -197,7 +197,7 @@ namespace CircuitDesignPresentor.Edit
                     {
                         IFigure fc = CircuitFindHelper.FindFigure(_amds.Diagram, neighborSegmentId, CircuitLayerCategory.Wire);
                         // A copy of the data with a new Geom creates the neighbour mover, which
-                        // registers itself and may cascade further.
+                        // registers itself; being unselected, it registers no neighbours of its own.
                         AlignMoverWire neighborMover = new AlignMoverWire(new AlignMoverDatas(_amds) { Geom = fc });
                         neighborMover.PointMovers.Add(ge.GluePointType, _amds.Offset);
                     }

@@ -49,7 +49,7 @@ namespace CircuitDesignPresentor.Edit
                 if (!_amds.ContainsAlignMover(myConn.ParentId))
                 {
                     var geom = CircuitFindHelper.FindFigure(_amds.Diagram, myConn.ParentId, CircuitLayerCategory.Device);
-                    new AlignMoverDevice(new AlignMoverDatas(_amds) { Geom = geom });
+                    if (geom != null) new AlignMoverDevice(new AlignMoverDatas(_amds) { Geom = geom });
                 }
             }
 

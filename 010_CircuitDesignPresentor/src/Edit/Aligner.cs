@@ -267,6 +267,8 @@ namespace CircuitDesignPresentor.Edit
             {
 
                 var schmChild = FindQueries.Schm(_design, id);
+                if (schmChild == null)
+                    continue;
 
                 foreach (var gp in schmChild.GluePoints)
                 {

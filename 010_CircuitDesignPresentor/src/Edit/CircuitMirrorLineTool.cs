@@ -23,6 +23,7 @@ namespace CircuitDesignPresentor.Edit
         private SelectionType _selType;
         private List<NoteGraphics> _ngs;
         private PnlMirrorLinePopup _popup;
+        private bool _popupDismissed;
 
         public CircuitMirrorLineTool(ICircuitDesign design)
             : base(design)
@@ -44,6 +45,7 @@ namespace CircuitDesignPresentor.Edit
                 if (_popup == null) return;
                 _popup.DestroyPopup();
                 _popup = null;
+                _popupDismissed = true;
             }
         }
         
@@ -127,8 +129,8 @@ namespace CircuitDesignPresentor.Edit
 
         private void ShowMirrorPopup()
         {
-            // No popup once the line is finished, or when nothing is selected.
-            if (_clickCounter != 0 || _selType == SelectionType.None)
+            // No popup once the line is finished, when nothing is selected, or after Escape closed it.
+            if (_clickCounter != 0 || _selType == SelectionType.None || _popupDismissed)
                 return;
 
             CadControl cad = _design.Presentor as CadControl;

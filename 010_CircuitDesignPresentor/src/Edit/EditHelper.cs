@@ -367,10 +367,11 @@ namespace CircuitDesignPresentor.Edit
             AddOrgNCpys(lcis, (int)MfgLayerCategory.DIMENSION_RULE, new List<string>(schm.FollowSchms.Values), ci);
             SchmConn child;
             // Only bundle and magic instance schms are followed from MatchIds. Every ChildIds
-            // entry is followed. A key that resolves to nothing fails on child.Type.
+            // entry is followed. A key that resolves to nothing is skipped.
             foreach (string key in schm.MatchIds.Keys)
             {
                 child = FindQueries.Schm(design, key);
+                if (child == null) continue;
                 if (child.Type == (int)EntityType.bundle_inst_schm || child.Type == (int)EntityType.magic_inst_schm)
                     AddChildOrgNCpys(design, lcis, child, ci);
             }

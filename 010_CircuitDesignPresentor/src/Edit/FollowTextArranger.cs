@@ -293,7 +293,7 @@ namespace CircuitDesignPresentor.Edit
         {
             SchmConn schm = FindQueries.Schm(_design, f);
             if (schm == null)
-                new NullAction();
+                return new List<IAction>();
             // Places the name text of an indicator at its fit box.
             IndicatorTextCreator creator0 = new IndicatorTextCreator(_design, schm, f.FitBox);
             return new List<IAction>(creator0.UpdateRepositionActions("Name"));

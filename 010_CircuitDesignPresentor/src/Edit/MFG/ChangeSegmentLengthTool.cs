@@ -53,11 +53,12 @@ namespace CircuitDesignPresentor.Edit.MFG
       _segmentId = segmentId;
       // Resolved before the node lookup, which reads this segment's match ids.
       _segmentSchm = FindQueries.Schm(_design, segmentId);
-      // Can be null when no matched item glues to the segment at the chosen end; the branch query
-      // then receives null.
+      // Can be null when no matched item glues to the segment at the chosen end; the branch is
+      // then empty.
       _nodeSchm = FindNodeSchm(_segmentSchm, lengthenDirection);
       _lengthenDirection = lengthenDirection;
-      var branch = FindQueries.Branch(design, _nodeSchm, segmentId);
+      var branch = _nodeSchm == null ? new Lemonade.Pair<List<string>, List<string>>(new List<string>(), new List<string>())
+        : FindQueries.Branch(design, _nodeSchm, segmentId);
       _branchNodes = branch.FirstItem;
       _branchSegments = branch.SecondItem;
 
@@ -170,7 +171,7 @@ namespace CircuitDesignPresentor.Edit.MFG
       }
 
       // The dragged node's centre seeds the move offset so the first move measures from it.
-      ICircle nodeCi = nodeInfo.Layer.FindFigure(_nodeSchm.Id) as ICircle;
+      ICircle nodeCi = _nodeSchm == null ? null : nodeInfo.Layer.FindFigure(_nodeSchm.Id) as ICircle;
       if (nodeCi != null)
       {
         _smo.SaveOldLocation(nodeCi.CenterX, nodeCi.CenterY);

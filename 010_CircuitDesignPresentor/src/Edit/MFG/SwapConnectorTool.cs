@@ -49,6 +49,7 @@ namespace CircuitDesignPresentor.Edit.MFG
         private PointD _movePt = new PointD();
 
         private List<NoteGraphics> _ngs;//防誤觸說明圖表
+        private bool _actionsRecorded = false;
 
         #endregion 欄位
 
@@ -108,6 +109,11 @@ namespace CircuitDesignPresentor.Edit.MFG
                     // Re-parenting, layer update and both moves are recorded as one transaction,
                     // so the single Undo on cancel below reverts the whole swap.
                     ExecutActions1();
+                    if (!_actionsRecorded)
+                    {
+                        Cursor.Current = Cursors.Default;
+                        return;
+                    }
 
                     MFGHelper.UpdateMfgMapAndGrid(_design, 1, true, false);
                     var data2 = GetConnData(oriConnId, targetConnId);
@@ -147,6 +153,11 @@ namespace CircuitDesignPresentor.Edit.MFG
                     // ExecutActions2 runs the creation action directly, not inside a Transaction;
                     // the Undo on cancel relies on that Execute being recorded as the last action.
                     ExecutActions2();
+                    if (!_actionsRecorded)
+                    {
+                        Cursor.Current = Cursors.Default;
+                        return;
+                    }
 
                     MFGHelper.UpdateMfgMapAndGrid(_design, 1, true, false);
                     var data2 = GetConnData(oriConnId, null);
@@ -406,11 +417,12 @@ namespace CircuitDesignPresentor.Edit.MFG
         //元件 <-> 元件
         private void ExecutActions1()
         {
+            _actionsRecorded = false;
             EntityOperationInfo eoInfo = new EntityOperationInfo();
 
             SchmConn oriConnSchm = FindQueries.Schm(_design, _oriConnF.UniqueName);
             // Any missing schematic or empty parent ends the method with nothing recorded, and the
-            // caller still shows the dialog.
+            // caller then returns without showing the dialog.
             if (oriConnSchm == null)
                 return;
             // The schematics are edited as copies; each (old, new) pair is handed to the creation
@@ -479,6 +491,7 @@ namespace CircuitDesignPresentor.Edit.MFG
                 foreach (AbstractAction actionI in actions)
                     _design.ActionManager.RecordAction(actionI);
             }
+            _actionsRecorded = true;
 
             //finish close
             newFO.SetBoundBoxes();
@@ -489,6 +502,7 @@ namespace CircuitDesignPresentor.Edit.MFG
         //元件 <-> 線材
         private void ExecutActions2()
         {
+            _actionsRecorded = false;
             EntityOperationInfo eoInfo = new EntityOperationInfo();
             //線換元件 (original:連接器;target:線段)
 
@@ -523,6 +537,7 @@ namespace CircuitDesignPresentor.Edit.MFG
 
             MfgComponentCreation action = new MfgComponentCreation(_design, eoInfo);
             action.Execute();
+            _actionsRecorded = true;
         }
 
         #endregion private method

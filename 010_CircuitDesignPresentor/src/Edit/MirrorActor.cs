@@ -222,6 +222,7 @@ namespace CircuitDesignPresentor.Edit
                     BackOrgLinePattern(follow);
 
                     IFigure chgGeom = follow.Mirror(_mds.Axis, _mds.AxisPosition);
+                    if (chgGeom == null) continue;
                     // Category and Tag are copied onto the mirrored figure, which otherwise lacks
                     // them here.
                     chgGeom.Category = follow.Category;
@@ -263,6 +264,7 @@ namespace CircuitDesignPresentor.Edit
                     BackOrgLinePattern(follow);
 
                     IFigure chgGeom = follow.Mirror(_mds.Axis, _mds.AxisPosition);
+                    if (chgGeom == null) continue;
                     chgGeom.Category = follow.Category;
                     chgGeom.Tag = follow.Tag;
 

@@ -200,6 +200,12 @@ namespace CircuitDesignPresentor.Etc
                 }
             }
 
+            // No lower neighbour means the start cannot be reached, so no route is returned.
+            if (newGp.Direction == (Direction) (-1))
+            {
+                gridPoints.Clear();
+                return;
+            }
             if (newGp.Direction != gridPoints.Last().Direction) gridPoints.Add(gp);
             var w = new
             {
@@ -352,7 +358,7 @@ namespace CircuitDesignPresentor.Etc
         /// <summary>
         /// Sets the ROI from the two reference points, with the top-left corner at the higher Y,
         /// then widens it to hold every padded collision block. For example, a span of 95 with grid
-        /// 10 gives (int)9.5 + 1 = 10 cells.
+        /// 10 gives Convert.ToInt32(9.5) + 1 = 11 cells.
         /// </summary>
         void GetRoiSize(ref int rowCount, ref int columnCount)
         {
@@ -376,8 +382,8 @@ namespace CircuitDesignPresentor.Etc
                 _roiLT.Y = _refPoints.Value.Y;
                 _roiRB.Y = _refPoints.Key.Y;
             }
-            rowCount = (int)((_roiLT.Y-_roiRB.Y)/_grid) + 1;
-            columnCount = (int) ((_roiRB.X-_roiLT.X)/_grid) + 1;
+            rowCount = System.Convert.ToInt32((_roiLT.Y-_roiRB.Y)/_grid) + 1;
+            columnCount = System.Convert.ToInt32((_roiRB.X-_roiLT.X)/_grid) + 1;
 
             // With no blocks in the way, the ROI is just the bounding box of the two points.
             if (_collisionBlocks.Count == 0) return;
@@ -395,8 +401,8 @@ namespace CircuitDesignPresentor.Etc
             if (mrect.Y1 < _roiRB.Y) _roiRB.Y = mrect.Y1;
             if (mrect.Y2 > _roiLT.Y) _roiLT.Y = mrect.Y2;
 
-            rowCount = (int)((_roiLT.Y - _roiRB.Y) / _grid) + 1;
-            columnCount = (int)((_roiRB.X - _roiLT.X) / _grid) + 1;
+            rowCount = System.Convert.ToInt32((_roiLT.Y - _roiRB.Y) / _grid) + 1;
+            columnCount = System.Convert.ToInt32((_roiRB.X - _roiLT.X) / _grid) + 1;
         }
 
         /// <summary>

@@ -222,6 +222,8 @@ namespace CircuitDesignPresentor.Etc
             // Only points where two or more segments meet along the axis are candidates.
             List<double> collisionAxisPoints = SetupPoints(segmentGroups, !horiIndicatorAxis);
             List<double> multicollisions = ExtractMultiCollisions(collisionAxisPoints);
+            if (multicollisions.Count == 0)
+                return;
 
             List<double> usedPoints = new List<double>();
             foreach (IFigure orgF in orgIndicators)
@@ -494,6 +496,10 @@ namespace CircuitDesignPresentor.Etc
 
                     start = start + gridSize;
                     end = end - gridSize;
+
+                    // A segment shorter than two grid steps gives no point.
+                    if (start > end + tor)
+                        continue;
 
                     // A segment two grid steps long gives a single point.
                     if (GeometryUtil.AreEqual(start, end, tor))

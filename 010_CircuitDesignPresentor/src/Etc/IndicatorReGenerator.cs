@@ -1044,23 +1044,23 @@ namespace CircuitDesignPresentor.Etc
         }
         
         /// <summary>
-        /// Union starts the Y range from r1.Top and r1.Bottom but widens it with r2.Bottom and
-        /// r2.Top. The result depends on which edge Rectangle2D treats as the minimum Y.
+        /// Union takes the Y range from the smaller and larger of Top and Bottom of each box, so
+        /// the result does not depend on which edge Rectangle2D treats as the minimum Y.
         /// </summary>
         Rectangle2D Union(Rectangle2D r1, Rectangle2D r2)
         {
             var minX = r1.Left;
             var maxX = r1.Right;
-            var minY = r1.Top;
-            var maxY = r1.Bottom;
+            var minY = Math.Min(r1.Top, r1.Bottom);
+            var maxY = Math.Max(r1.Top, r1.Bottom);
             if (r2.Left < minX)
                 minX = r2.Left;
             if (r2.Right > maxX)
                 maxX = r2.Right;
-            if (r2.Bottom < minY)
-                minY = r2.Bottom;
-            if (r2.Top > maxY)
-                maxY = r2.Top;
+            if (Math.Min(r2.Top, r2.Bottom) < minY)
+                minY = Math.Min(r2.Top, r2.Bottom);
+            if (Math.Max(r2.Top, r2.Bottom) > maxY)
+                maxY = Math.Max(r2.Top, r2.Bottom);
 
 
             return new Rectangle2D(minX, minY, maxX - minX, maxY - minY);

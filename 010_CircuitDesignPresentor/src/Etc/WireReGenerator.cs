@@ -40,17 +40,17 @@ namespace CircuitDesignPresentor.Etc
         }
 
         /// <summary>
-        /// A two-point path only reshapes the first existing segment. A longer path deletes every
-        /// segment and creates new ones.
+        /// A two-point path on a one-segment wire only reshapes that segment. Otherwise every
+        /// segment is deleted and new ones are created.
         /// </summary>
         public List<AbstractAction> Do()
         {
             var schms = FindQueries.Schms(_design, _wireSchm.ChildIds.Keys);
             var figs = OrgSegments(_wireLyr, schms);
 
-            // Two points make exactly one segment, so figs[0] is reshaped in place and keeps its
-            // ids and links.
-            if (_ri.ResultPath.Count == 2)
+            // Two points make exactly one segment, so a one-segment wire has figs[0] reshaped in
+            // place and keeps its ids and links.
+            if (_ri.ResultPath.Count == 2 && figs.Count == 1)
                 return ChangeSegment(figs[0], _ri.Src.Self);
 
             var srcPinSchm = _ri.Src.Self;
@@ -101,8 +101,9 @@ namespace CircuitDesignPresentor.Etc
                 actions.Add(new CreateFigureOnLayerAction(fig, _wireLyr, selectionService));
             }
 
-            // The pins are replaced by copies that hold one glue point each, pointing at the new
-            // end segments; any earlier glue points on the pins are dropped.
+            // The pins are replaced by copies that hold one glue element each for this wire,
+            // pointing at the new end segments; earlier glue elements of this wire's segments are
+            // dropped.
             actions.Add(new UpdateEntityAction(ts, srcPinSchm, UpdatePinSchm(srcPinSchm, newSchms[0].Id, PointType.Start)));
             actions.Add(new UpdateEntityAction(ts, dstPinSchm, UpdatePinSchm(dstPinSchm, newSchms[newSchms.Count - 1].Id, PointType.End)));
             actions.Add(new UpdateEntityAction(ts, _wireSchm, UpdateWireSchm(_wireSchm, newSchms)));
@@ -118,17 +119,17 @@ namespace CircuitDesignPresentor.Etc
         #region update schm functions
         
         /// <summary>
-        /// Returns a copy of the pin whose only glue point names the segment attached at end pt.
+        /// Returns a copy of the pin whose only glue element for this wire names the segment
+        /// attached at end pt; glue elements of other wires are kept.
         /// The stored pin is changed only through the update action.
         /// </summary>
         private SchmConn UpdatePinSchm(SchmConn schm, string connSegmentSchmId, PointType pt)
         {
             var newSchm = new SchmConn(schm);
-            newSchm.GluePoints = new List<GluePoint>();
+            foreach (GluePoint oldGp in newSchm.GluePoints)
+                oldGp.Glueiers.RemoveAll(ge => ge.SchemSegmentId != null && _wireSchm.ChildIds.ContainsKey(ge.SchemSegmentId));
 
-            var gp = new GluePoint();
-            gp.Glueiers.Add(new GlueElement { GluePointType = pt, SchemSegmentId = connSegmentSchmId });
-            newSchm.GluePoints.Add(gp);
+            newSchm.AddGlueElement(new GlueElement { GluePointType = pt, SchemSegmentId = connSegmentSchmId }, 0);
 
             return newSchm;
         }

@@ -21,6 +21,8 @@ namespace CircuitDesignPresentor.GraphicsConfig
             string resId = GraphicsHelper.GetResourceId(controlHandleId, penStyleId);
             if (m_objPool.ContainsKey(resId))
                 return m_objPool[resId];
+            if (penStyleId != null && m_objPool.ContainsKey(penStyleId))
+                return m_objPool[penStyleId];
 
             IPenStyleCreator psc;
 
@@ -63,8 +65,8 @@ namespace CircuitDesignPresentor.GraphicsConfig
         /// <param name="psc">畫筆樣式的Creator</param>
         public static bool Register(string penStyleId, IPenStyleCreator psc)
         {
-            // Registered styles are stored under the raw id, not the handle-combined id
-            // GetPenStyle looks up.
+            // Registered styles are stored under the raw id, which GetPenStyle checks when the
+            // handle-combined id is not found.
             if (penStyleId == null)
                 throw new ArgumentException("objectStyleId is don't be null.");
 

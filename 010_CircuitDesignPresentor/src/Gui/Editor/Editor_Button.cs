@@ -26,9 +26,11 @@ namespace CircuitDesignPresentor.Gui.Editor
         }
         protected override EditorButtonObjectInfoArgs CreateButtonInfo(EditorButton button, int index)
         {
-            // Each button is replaced with a fresh MyEditorButton, so the original button's
-            // settings are not carried over.
-            EditorButton newButton = new MyEditorButton();
+            // Each button is replaced with a MyEditorButton that copies the original button's
+            // settings and caption, drawn as a glyph button.
+            EditorButton newButton = new MyEditorButton(button.Caption);
+            newButton.Assign(button);
+            newButton.Kind = ButtonPredefines.Glyph;
             return base.CreateButtonInfo(newButton, index);
         }
     }

@@ -180,7 +180,7 @@ namespace CircuitDesignPresentor.Gui.Editor
                 // A 5003 figure is edited through its parent schematic; without a parent it is
                 // skipped.
                 if (fig.Category == 5003)
-                    schm = !string.IsNullOrEmpty(schm.ParentId) ? CircuitDesignPackage.FindQueries.Schm(_design, schm.ParentId) : null;
+                    schm = schm != null && !string.IsNullOrEmpty(schm.ParentId) ? CircuitDesignPackage.FindQueries.Schm(_design, schm.ParentId) : null;
                 if (schm == null) continue;
 
                 ce = GetEnty(fig, out shared);
@@ -352,7 +352,7 @@ namespace CircuitDesignPresentor.Gui.Editor
                 if (newCvty == null) return null;
 
                 char sep = '/';
-                var tokens = newCvty.Dummy.Split(sep);
+                var tokens = string.IsNullOrEmpty(newCvty.Dummy) ? null : newCvty.Dummy.Split(sep);
                 if (!string.IsNullOrEmpty(newCvty.Dummy))
                 {                   
                     var tempTokens = hnc;

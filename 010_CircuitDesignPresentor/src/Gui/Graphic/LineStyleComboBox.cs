@@ -68,6 +68,9 @@ namespace CircuitDesignPresentor.Gui.Graphic
             if (ao == null)
                 return;
 
+            if (this.EditValue == null)
+                return;
+
             using (var pen = new Pen(Color.Black, 2))
             {
                 int x1 = bounds.Left + 5;
@@ -75,8 +78,8 @@ namespace CircuitDesignPresentor.Gui.Graphic
                 int x2 = bounds.Right - 5;
                 int y2 = bounds.Y + bounds.Height / 2;
 
-                // Each comparison calls EditValue.ToString(), so a null EditValue throws here. Any
-                // style not matched keeps the pen's default solid line.
+                // Each comparison calls EditValue.ToString(); a null EditValue has already returned
+                // above. Any style not matched keeps the pen's default solid line.
                 if (this.EditValue.ToString() == DashStyle.Solid.ToString())
                     pen.DashStyle = DashStyle.Solid;
 

@@ -137,9 +137,10 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
             object customerNo = this.gridSubView.GetRowCellValue(rowHandle, this.gridSubView.Columns[CommonCol.CustomerNo]) != null ?
                 this.gridSubView.GetRowCellValue(rowHandle, this.gridSubView.Columns[CommonCol.CustomerNo]) : string.Empty;
 
-            // Both Id and SymbolId take the picked row's Id.
+            // Id and SymbolId take the picked row's Id and SymbolId.
+            object symbolId = this.gridSubView.GetRowCellValue(rowHandle, this.gridSubView.Columns["SymbolId"]);
             _row["Id"] = id.ToString();
-            _row["SymbolId"] = id.ToString();
+            _row["SymbolId"] = symbolId != null ? symbolId.ToString() : string.Empty;
 
             _row[CommonCol.SerialName] = serialName;
             _row[CommonCol.SerialNo] = serialNo;

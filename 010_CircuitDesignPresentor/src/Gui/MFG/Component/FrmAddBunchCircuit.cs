@@ -698,9 +698,9 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
             // Only changes to the wire-number column are handled. Spec edits made through the
             // popup do not come back through here.
             if (!e.Column.FieldName.Equals("Name")) return;
-            var name = e.Value.ToString();
+            var name = Convert.ToString(e.Value);
             if (string.IsNullOrEmpty(name)) return;
-            var row = e.RowHandle;
+            var row = gridView1.GetDataSourceRowIndex(e.RowHandle);
 
 
 
@@ -860,9 +860,10 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
             this.SetWireSpecInputData(row, 5, col);
 
             gridView1.RefreshData();
-            this.gridView1.SetRowCellValue(row, gridView1.Columns[3], mat);
-            this.gridView1.SetRowCellValue(row, gridView1.Columns[4], csa);
-            this.gridView1.SetRowCellValue(row, gridView1.Columns[5], col);
+            var handle = gridView1.GetRowHandle(row);
+            this.gridView1.SetRowCellValue(handle, gridView1.Columns[3], mat);
+            this.gridView1.SetRowCellValue(handle, gridView1.Columns[4], csa);
+            this.gridView1.SetRowCellValue(handle, gridView1.Columns[5], col);
         }
 
         /// <summary>

@@ -132,6 +132,11 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
                     //若有線材, 取得線材Texts
                     foreach (string connKey in cavitySchm.ChildIds.Keys)
                     {
+                        childInfo = new CavityInfo();
+                        childInfo.CavityFig = cavityFigure as IFigure;
+                        childInfo.Pin = cavityText.Text;
+                        childInfo.Id = cavityFigure.UniqueName;
+
                         SchmConn wire = FindQueries.Schm(_design, connKey);
 
                         if (wire.ExistChilds)
@@ -161,9 +166,8 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
                         IFigure baseFig = _lyr.FindFigure(connKey);
                         childInfo.Wire = (baseFig as IText).Text;
 
-                        // The same childInfo instance is added once per wire, so every entry in
-                        // the list is one object and its Wire and WireSpec end up holding the last
-                        // wire's values.
+                        // A separate childInfo instance is added per wire, so each entry keeps
+                        // its own wire's Wire and WireSpec values.
                         cavityInfoList.Add(childInfo);
                     }
 

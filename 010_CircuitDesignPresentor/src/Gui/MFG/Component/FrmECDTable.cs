@@ -47,6 +47,8 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
         private GridControl _libConnGridControl;
 
         private MFGConnectorData _currentConnRow = null;
+        private MFGWireData _wireEditRow = null;
+        private MFGWireData _wireBeforeEdit = null;
 
         public FrmECDTable(IApp app)
         {
@@ -164,6 +166,7 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
             gridView_wirelist.Columns["T_submat"].Visible = false;
             gridView_wirelist.Columns["Used"].Visible = false;
             gridView_wirelist.RowUpdated += gridView_wirelist_RowUpdated;
+            gridView_wirelist.CellValueChanging += gridView_wirelist_CellValueChanging;
             gridView_wirelist.CustomDrawRowIndicator += gridView_wirelist_CustomDrawRowIndicator;
             // WireType is picked from a fixed list of three values.
             RepositoryItemLookUpEdit repositoryOK = new RepositoryItemLookUpEdit();
@@ -345,6 +348,16 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
             e.NewObject = new MFGWireData();
         }
 
+        private void gridView_wirelist_CellValueChanging(object sender, CellValueChangedEventArgs e)
+        {
+            MFGWireData row = gridView_wirelist.GetRow(e.RowHandle) as MFGWireData;
+            if (row != null && row != _wireEditRow)
+            {
+                _wireEditRow = row;
+                _wireBeforeEdit = new MFGWireData(row);
+            }
+        }
+
 
         private void _bindingConnector_AddingNew(object sender, AddingNewEventArgs e)
         {
@@ -353,8 +366,9 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
 
         /// <summary>
         /// A change to a wire's end connector can be spread to every wire on the same connector.
-        /// The edited row is compared with the first row in the list whose WIRE equals it. Only
-        /// that first match is looked at.
+        /// The edited row is compared with the first row in the list whose WIRE equals it, using
+        /// that row's values from before the edit when it is the edited row. Only that first
+        /// match is looked at.
         /// </summary>
         private void gridView_wirelist_RowUpdated(object sender, RowObjectEventArgs e)
         {
@@ -370,7 +384,7 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
             // Pinid Issue
             foreach (MFGWireData mwd in _bindingWire)
             {
-                MFGWireData wlDataEach = mwd as MFGWireData;
+                MFGWireData wlDataEach = (mwd == _wireEditRow && _wireBeforeEdit != null) ? _wireBeforeEdit : mwd;
                 if (wlDataEach.WIRE.Equals(data.WIRE))
                 {
                     if (wlDataEach.FROM_CONNECTOR != data.FROM_CONNECTOR)
@@ -389,6 +403,9 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
                 }
             }
 
+
+            _wireEditRow = null;
+            _wireBeforeEdit = null;
 
             if (!string.IsNullOrEmpty(newFrom) || !string.IsNullOrEmpty(newTo))
             {
@@ -429,6 +446,7 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
             // This is the view that currently has focus, which is used below to delete a rejected
             // new row.
             GridView currView = (GridView)gridControl_connectorlist.FocusedView;
+            bool wasChanged = isChanged;
 
             // Update Flag SET
             isChanged = true;
@@ -461,10 +479,10 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
                             currView.DeleteRow(hasCheck);
                         }
                         gridControl_connectorlist.RefreshDataSource();
-                        // After the undo, the dirty flag is cleared and Save is disabled, whatever
-                        // edits came before in the session.
-                        isChanged = false;
-                        barButtonItem_designUpdate.Enabled = false;
+                        // After the undo, the dirty flag and Save go back to their state before
+                        // this edit, so earlier edits in the session stay unsaved-marked.
+                        isChanged = wasChanged;
+                        barButtonItem_designUpdate.Enabled = wasChanged;
                         break;
                     }
                 }
@@ -1069,7 +1087,7 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
             if (XtraMessageBox.Show(str + "\r\n(" + data.WIRE + ")", "Yes or No", MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
                 int[] rowSel = currView.GetSelectedRows();
-                foreach (int i in rowSel)
+                foreach (int i in rowSel.OrderByDescending(r => r))
                 {
                     currView.DeleteRow(i);
                 }
@@ -1092,7 +1110,7 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
             if (XtraMessageBox.Show(str + "\r\n(" + data.Name + ")", "Yes or No", MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
                 int[] rowSel = currView.GetSelectedRows();
-                foreach (int i in rowSel)
+                foreach (int i in rowSel.OrderByDescending(r => r))
                 {
                     currView.DeleteRow(i);
                 }
@@ -1115,6 +1133,8 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
             bool isDelete = target.Equals("") || XtraMessageBox.Show(str + "\r\n(" + target + ")", "Delete PartNumber", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
             if (!isDelete) return;
             gridView_partlist.DeleteRow(gridView_partlist.FocusedRowHandle);
+            isChanged = true;
+            barButtonItem_designUpdate.Enabled = true;
         }
         private void CxtMenu_EditOption_Click(object sender, EventArgs e)
         {

@@ -66,7 +66,7 @@ namespace CircuitDesignPresentor.Gui.Manager
             string proId = _app.ActiveDesign.Project.Id;
 
             ProjectDB proDb = NetObjGetter.FindOneDocument<ProjectDB>(NetDataPkg.Tables.ProjectDB, proId, AccessConfiguration.ActiveModule);
-            Dictionary<string, DesignDB> designDbs = NetObjGetter.FindDocuments<DesignDB>(NetDataPkg.Tables.ProjectDB, proDb.DesignIds.Keys, AccessConfiguration.ActiveModule);
+            Dictionary<string, DesignDB> designDbs = NetObjGetter.FindDocuments<DesignDB>(NetDataPkg.Tables.DesignDB, proDb.DesignIds.Keys, AccessConfiguration.ActiveModule);
 
             // The counter runs across all designs, so numbers continue from one design to the
             // next: the 12th segment gets "0012". PadLeft never truncates, so the 10000th segment

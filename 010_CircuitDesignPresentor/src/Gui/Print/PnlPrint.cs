@@ -340,7 +340,7 @@ namespace CircuitDesignPresentor.Gui.Print
         private void spinEdit_pageCopies_EditValueChanged(object sender, EventArgs e)
         {
             DevExpress.XtraEditors.SpinEdit spinEdit = sender as DevExpress.XtraEditors.SpinEdit;
-            short copy = (short)spinEdit.Value;
+            short copy = (short)Math.Min(spinEdit.Value, short.MaxValue);
             // A copies value of zero or less becomes one copy.
             if (copy > 0)
                 _printApp.Copies = copy;

@@ -285,6 +285,10 @@ namespace CircuitDesignPresentor.Gui.Property
 			}
 			if (this.TabPage_Graphic.Controls.Count != 0)
 				this.TabPage_Graphic.Controls[0].Enabled = true;
+
+			var count = Tab_Prop.CustomHeaderButtons.Count;
+			for (int i = 0; i < count; i++)
+				Tab_Prop.CustomHeaderButtons[i].Visible = true;
 		}
 
 		public void InvokeEnterEventWhenOutSideFocused(bool IsController)

@@ -62,14 +62,14 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                 UpdateModel();
             }
 
-            foreach (AbstractAction a in _actions) a.Execute();
+            if (_actions != null) foreach (AbstractAction a in _actions) a.Execute();
         }
         #endregion
 
         #region UnExecuteCore
         protected override void UnExecuteCore()
         {
-            foreach (AbstractAction a in _actions) a.UnExecute();
+            if (_actions != null) foreach (AbstractAction a in _actions) a.UnExecute();
         }
         #endregion
 
@@ -106,7 +106,7 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                 PinManager pm = _design.Project.FindPinManager(ep.Id, true);
                 if (pm == null) continue;
 
-                foreach (Pair<EntityPack, EntityPack> sPair in _pinPairs)
+                foreach (Pair<EntityPack, EntityPack> sPair in _pinPairs ?? new List<Pair<EntityPack, EntityPack>>())
                 {
                     if (sPair.FirstItem == null) continue;
                     if (sPair.SecondItem == null) continue;

@@ -618,6 +618,7 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
             if (_cpm.EntityMgr == null) return type;
 
             SchmConn schm = FindQueries.Schm(Design, fig.UniqueName);
+            if (schm == null) return type;
 
             SchmConn pschm = FindQueries.Schm(Design,schm.ParentId);
             if (pschm == null) return type;
@@ -720,7 +721,7 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                 {
                     EntityPack epp = FindQueries.EntityByCvty<EntityPack>(Design, pCvty);
 
-                    ParentTypes.Add((EntityType)epp.Type);
+                    if (epp != null) ParentTypes.Add((EntityType)epp.Type);
                 }
             }
 

@@ -440,10 +440,9 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                 return;
 
             var firstKey = overFlowWireMap.Keys.First();
-            // Only the first key decides the sort: if it holds a digit, every key is sorted as an
-            // integer, so Convert.ToInt32 throws when a later key is not a pure number, such as
-            // "A1".
-            var containNumber = System.Text.RegularExpressions.Regex.IsMatch(firstKey, @"\d");
+            // Keys are sorted as integers only when every key parses as one; otherwise they are
+            // sorted as text.
+            var containNumber = overFlowWireMap.Keys.All(key => { int n; return int.TryParse(key, out n); });
             Dictionary<string, List<string>> overBorderMap = new Dictionary<string, List<string>>();
             if (containNumber)
                 overBorderMap =
@@ -613,9 +612,10 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                     t.SetBoundBoxes();
                     figs.Add(t);
 
-                    // Once the rows reach the drawing's height, the current pair is closed with a
-                    // bottom line and filling restarts under a new header in the next pair.
-                    if (totHeigth >= bi.BorderLoc.Height)
+                    // Once the rows reach the drawing's height and a next pair exists, the current
+                    // pair is closed with a bottom line and filling restarts under a new header in
+                    // the next pair.
+                    if (totHeigth >= bi.BorderLoc.Height && verticalSegs.IsValidIndex(idx + 3))
                     {
                         SegmentFigure arg3 = new SegmentFigure(new PointD(verticalSegs[idx - 1].X1, loc.Bottom), new PointD(verticalSegs[idx + 1].X1, loc.Bottom));
                         arg3.StrokeColor = Color.White;

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.ComponentModel;
 using DevExpress.Data.Filtering;
 using DevExpress.Data.Filtering.Helpers;
@@ -22,8 +23,8 @@ namespace CircuitDesignPresentor.Gui.Property.Helper
         {
 
 
-            // Without find-panel text the handler returns early and leaves the column's current
-            // filter as it is.
+            // Without find-panel text the handler returns early and leaves the row to the grid's
+            // own filtering.
             if (string.IsNullOrEmpty(_view.FindFilterText)) return;
 
             string findText = _view.FindFilterText;
@@ -38,7 +39,9 @@ namespace CircuitDesignPresentor.Gui.Property.Helper
     
 
 
-            _view.Columns["검색"].FilterInfo = colEscopo;
+            ExpressionEvaluator evaluator = GetExpressionEvaluator(colEscopo.FilterCriteria);
+            e.Visible = evaluator.Fit(((IList)_view.DataSource)[e.ListSourceRow]);
+            e.Handled = true;
 
 
             

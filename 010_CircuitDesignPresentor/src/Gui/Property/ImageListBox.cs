@@ -21,9 +21,10 @@ namespace CircuitDesignPresentor.Gui.Property
         private List<Rectangle> _bnds = new List<Rectangle>();
         private List<Image> _imgs = new List<Image>();
         /// <summary>
-        /// A value of -1 means nothing is hovered or selected.
+        /// The hovered image; -1 means nothing is hovered.
         /// </summary>
         private int _currBndIdx = -1;
+        private int _selIdx = -1;
         private PopupControlContainer _popupContainer;
 
         public event SelectedIndexChangedHander SelectedIndexChanged;
@@ -82,6 +83,7 @@ namespace CircuitDesignPresentor.Gui.Property
             // The click point sets the selection, so SelectedIndex is the image clicked, or -1 for
             // empty space.
             this._currBndIdx = this.CollisionIdx(e.Location);
+            this._selIdx = this._currBndIdx;
             if (this._currBndIdx >= 0)
             {
                 if (this.SelectedIndexChanged != null)
@@ -97,7 +99,7 @@ namespace CircuitDesignPresentor.Gui.Property
 
         private void ImageListBox_MouseMove(object sender, MouseEventArgs e)
         {
-            // Hovering changes SelectedIndex as well, so the value read after a popup closes is
+            // Hovering changes only the highlight, so the value read after a popup closes is
             // the last image clicked.
             this._currBndIdx = this.CollisionIdx(e.Location);
             if (this._currBndIdx >= 0)
@@ -201,7 +203,7 @@ namespace CircuitDesignPresentor.Gui.Property
         {
             get
             {
-                return this._currBndIdx;
+                return this._selIdx;
             }
         }
 

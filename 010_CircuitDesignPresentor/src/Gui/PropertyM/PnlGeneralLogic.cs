@@ -815,6 +815,8 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                     arrDummy = new string[5];
                 else
                     arrDummy = uptEnty.Dummy.Split(new char[] { c });
+                if (arrDummy.Length < 5)
+                    Array.Resize(ref arrDummy, 5);
 
                 if (valueMap["HarnessCode"] != unknown)
                     arrDummy[0] = valueMap["HarnessCode"];
@@ -1536,7 +1538,8 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                         if (dr == null) continue;
 
                         var columnValue = MemCachedPartLib.CellValue<string>(cachedDt, dr, CommonCol.PartNo);
-                        // Add throws if two library ids share the same part number.
+                        // A null part number, or one already in the map, is skipped.
+                        if (columnValue == null || _cbDevLibraryMap.ContainsKey(columnValue)) continue;
                         _cbDevLibraryMap.Add(columnValue, libId);
                     }
 

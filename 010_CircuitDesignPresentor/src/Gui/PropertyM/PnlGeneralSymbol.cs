@@ -502,7 +502,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
             {
                 // The combo box shows reference numbers, and this dictionary maps each one back to
                 // its library id for the selection handler.
-                _selectedLibIds.Add(libId, GetReferenceNumber(libId));
+                _selectedLibIds[GetReferenceNumber(libId)] = libId;
                 libraryIdsRepoItemComboBox.Items.Add(GetReferenceNumber(libId));
             }
 
@@ -880,7 +880,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                     actions.AddRange(AddAttributeTextUpdateActions(attributeFig, cachePinNumber));
                     // The number comes from text, and the KeyPress limiter allows only digits and
                     // backspace in this editor.
-                    cacheEnt.Number = Convert.ToInt32(cachePinNumber);
+                    if (!string.IsNullOrEmpty(cachePinNumber)) cacheEnt.Number = Convert.ToInt32(cachePinNumber);
 
                     if (visibleData.ContainsKey("PinNumber"))
                     {

@@ -316,7 +316,8 @@ namespace CircuitDesignPresentor.Gui.PropertyM
             DataTable dt = Gc_Option.DataSource as DataTable;
             dt.Clear();
 
-            this.txt_option.Text = string.Empty;
+            this.txt_option.Text = _inputOption + _inputTxt;
+            this.txt_option.Select(this.txt_option.Text.Length, 0);
             DataRow dr;
             foreach(var option in _options)
             {

@@ -53,6 +53,8 @@ namespace CircuitDesignPresentor.Gui.PropertyM
         {
             _design = dgn;
             _project = _design.Project;
+            if (_design.Project != null)
+                _cpm = CacheProjectManager.FromMemory(_project);
             _eh = new EtcHelper(colorMap);
         }
 
@@ -372,7 +374,8 @@ namespace CircuitDesignPresentor.Gui.PropertyM
             }
             else
             {
-                phNumbBaMapping = figAndMfgBlocks.SecondItem;
+                if (figAndMfgBlocks.SecondItem != null)
+                    phNumbBaMapping = figAndMfgBlocks.SecondItem;
             }
 
             // Pin ids are matched against hole label text, so a wire only shows when its PIN_ID
@@ -651,7 +654,8 @@ namespace CircuitDesignPresentor.Gui.PropertyM
             }
             else
             {
-                phNumbBaMapping = figAndMfgBlocks.SecondItem;
+                if (figAndMfgBlocks.SecondItem != null)
+                    phNumbBaMapping = figAndMfgBlocks.SecondItem;
             }
 
             foreach (string key in pinDatasMapping.Keys)
@@ -798,6 +802,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                                     , string libraryId)
         {
             if (sbm == null) return;
+            if (_cpm == null) return;
             if (ent.Type != EntityType.TERMINALBLOCK && ent.Type != EntityType.INTERCONNECTIONPOINT) return;
             char[] delims = new[] { ' ', ',', '/' };
             Dictionary<string, Pair<string, EntityType>> pohaId_baId_ety = new Dictionary<string, Pair<string, EntityType>>();

@@ -76,7 +76,7 @@ namespace CircuitDesignPresentor.Gui.Report
                         // empty column-1 row, are read as wires.
                         if (!wire_header_found && BoolQueries.ExactMatch(WIRE_COL_NAME, chk, false))/*값이 WIRE 면 wire_header_found 값이 true 가 된다 */
                             wire_header_found = true;
-                        else
+                        else if (wire_header_found)
                         {
                             string wireName     = row.GetCell(ColIdxName).StringCellValue;       //WIRE
                             string harnString   = row.GetCell(ColIdxHarn).StringCellValue;       //DEST_HARN
@@ -110,7 +110,7 @@ namespace CircuitDesignPresentor.Gui.Report
                                 string toConn       = row.GetCell(ColIdxToConn).StringCellValue;    //TO_CONNECTOR
                                 double toPinId      = NumericVal(row.GetCell(ColIdxToPin));         //PIN_ID2
                                 string toT1           = row.GetCell(ColIdxToT1).StringCellValue;    //T2
-                                string appCode      = row.GetCell(ColIdxAppCode).StringCellValue;   //APPCODE
+                                string appCode      = row.GetCell(ColIdxAppCode) == null ? "" : row.GetCell(ColIdxAppCode).StringCellValue;   //APPCODE
                                 
                                 if (!string.IsNullOrEmpty(appCode))
                                 {
@@ -289,6 +289,10 @@ namespace CircuitDesignPresentor.Gui.Report
         private double NumericVal(ICell cell)
         {
             // Non-numeric cells are read as text; text that cannot be parsed yields 0.
+            if (cell == null)
+            {
+                return 0;
+            }
             if (cell.CellType == CellType.Numeric)
             {
                 return cell.NumericCellValue;

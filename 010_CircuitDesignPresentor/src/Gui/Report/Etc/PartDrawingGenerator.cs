@@ -170,13 +170,13 @@ namespace CircuitDesignPresentor.Gui.Report.Etc
 
                         if (canDelNode)
                         {
-                            cntNodes++;
+                            if (childSchm.Type == (int)ConnHelper.SchmConnType.Node) cntNodes++;
 
                             // Reached on the last deletable node. For example, with 3 node
                             // children the path is pruned only when cntNodes reaches 3; if any
                             // node fails canDelNode, cntNodes never reaches caseNodes and the path
                             // stays.
-                            if (caseNodes == cntNodes)
+                            if (childSchm.Type == (int)ConnHelper.SchmConnType.Node && caseNodes == cntNodes)
                             {
                                 var pathCtner = this._pathFind.FindOneLevelBranchPath(sConn);
 

@@ -108,8 +108,8 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
                 {
                     progress = tempProgress - (int)tempProgress;
                     this._totalProgress += (int)tempProgress;
-                    // Unlike the calls in CreateMap, this one is not guarded for a null Worker.
-                    this.Worker.ReportProgress(_totalProgress);
+                    // Like the calls in CreateMap, this one is guarded for a null Worker.
+                    if (this.Worker != null) this.Worker.ReportProgress(_totalProgress);
                     tempProgress = 0;
                 }
 

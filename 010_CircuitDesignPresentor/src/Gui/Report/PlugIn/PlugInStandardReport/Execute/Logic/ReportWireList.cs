@@ -161,9 +161,11 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
 
                 var enty = pair.Value.enty;
                 // A harness code can list several codes separated by space, comma or slash.
-                // String.Split without options keeps empty entries, so "A, B" yields "A", "" and
-                // "B", and each becomes its own row.
-                var hcs = enty.HarnessCode.Split(separators);
+                // Empty entries are dropped, so "A, B" yields "A" and "B", and each becomes its
+                // own row. A code with no entries still gives one blank row.
+                var hcs = enty.HarnessCode.Split(separators, StringSplitOptions.RemoveEmptyEntries);
+                if (hcs.Length == 0)
+                    hcs = new[] { string.Empty };
                 foreach (var hc in hcs)
                 {
                     // Each harness code gets its own copy of the wire data. The copies are later
@@ -204,6 +206,7 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
                 // reported. With 0.4 per wire, the third wire brings the total to 1.2: progress
                 // advances by 1 and 0.2 is kept in additionalGap.
                 rptGap += wireQty + additionalGap;
+                additionalGap = 0;
                 if (rptGap > 1)
                 {
                     // The fractional remainder is carried into later steps so that the small
@@ -237,7 +240,7 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
 
                 var wireDatas = wiresMap[wireId];
                 var wireContactInfos = _wireContactMap[wireId];
-                wireContactInfos.OrderBy(c => c.NameForSorted).ToList();
+                wireContactInfos = wireContactInfos.OrderBy(c => string.IsNullOrEmpty(c.NameForSorted)).ThenBy(c => c.NameForSorted).ToList();
                 // Only contacts whose parent resolved to a named entity count here. Contacts that
                 // failed validation in SetWireMatchInfo stay in the list with an empty sort name.
                 var validContactCount = 0;

@@ -209,9 +209,10 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
                 List<MatchWireInfo> mwis = GetMatchWireInfo(dgnDb, ps, schmMgr, cvtyMgr, entyMgr);
 
                 // A plug listing several harness codes separated by space, comma or slash is
-                // entered once under each code. Empty tokens from adjacent delimiters become their
-                // own key.
-                string[] harcodes = pe.HarnessCode.Split(sdelims);
+                // entered once under each code. Empty tokens from adjacent delimiters are dropped.
+                string[] harcodes = pe.HarnessCode.Split(sdelims, StringSplitOptions.RemoveEmptyEntries);
+                if (harcodes.Length == 0)
+                    harcodes = new[] { string.Empty };
 
                 if (!_libIds.ContainsKey(designIdSchmDocMapPerDesign.Value.enty.LibraryId))
                     _libIds.Add(designIdSchmDocMapPerDesign.Value.enty.LibraryId, 0);
@@ -978,11 +979,10 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
             // The overflow table width is reserved beside the plug when deciding whether the row
             // still fits on the page.
             sumWidth += pw + overLocAttribute;
-            if (sumWidth >= CircuitDesignPackage.Report.SymbolDrawingSize.PageWidth)
+            if (sumWidth >= CircuitDesignPackage.Report.SymbolDrawingSize.PageWidth && pcs.ContainsKey(_pageRow))
             {
-                // This reads the row being closed, so _pageRow must already be a key of pcs. The
-                // first plug of a harness code can only reach this line if its own width overflows
-                // the page, and then there is no entry yet.
+                // This reads the row being closed, so _pageRow must already be a key of pcs. A
+                // row that holds no plug yet is not closed.
                 double maxHeight = pcs[_pageRow].Max(c => c.BorderHeight);
                 sumHeight += maxHeight + 5;
                 // Rows advance by 0.1, so 1.1 becomes 1.2 and then 1.3. Double addition can leave
@@ -1401,8 +1401,9 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
 
                         CompoundFigure symbol = new CompoundFigure(rowFigures);
                         symbol.StrokeColor = System.Drawing.Color.White;
-                        // This throws if two plugs in the report share a UniqueName.
-                        SymMap.Add(pluginfo.UniqueName, symbol);
+                        // Only the first plug per UniqueName is stored.
+                        if (!SymMap.ContainsKey(pluginfo.UniqueName))
+                            SymMap.Add(pluginfo.UniqueName, symbol);
                     }
                 }
 

@@ -174,7 +174,7 @@ namespace CircuitDesignPresentor.Gui.Report
             SetDrcTreeList();
 
             //빌드리스트 SET.
-            SetBuildList(idx);
+            SetBuildList(0);
         }
         private int SortProject(ProjectDB p1, ProjectDB p2)
         {
@@ -516,8 +516,9 @@ namespace CircuitDesignPresentor.Gui.Report
         //삭제처리(쿼리)
         private void DeleteNameWithBuildList(int index, string selName)
         {
-            //n번째 인덱스에 해당하는 빌드리스트의 아이디.
-            string id = _project.FindIdInBuildListMap(index);
+            //선택된 이름에 해당하는 빌드리스트의 아이디.
+            int mapIdx = FindBuildListMapIndex(selName);
+            string id = mapIdx == -1 ? null : _project.FindIdInBuildListMap(mapIdx);
 
             if (string.IsNullOrEmpty(id))
                 return;
@@ -526,7 +527,7 @@ namespace CircuitDesignPresentor.Gui.Report
             _designsPerBuildList.Remove(selName);
 
             //프로젝트 맵에서 빌드리스트 ID제거.
-            _project.RemoveBuildListMap(index);
+            _project.RemoveBuildListMap(mapIdx);
 
             //빌드리스트 삭제 쿼리.
             NetDeleteInfo delInfo = new NetDeleteInfo();
@@ -562,6 +563,15 @@ namespace CircuitDesignPresentor.Gui.Report
                 //빌드리스트 셋팅.
                 SetBuildList(index);
             }
+        }
+
+        //표시된 빌드리스트명에 해당하는 프로젝트 맵 인덱스.
+        private int FindBuildListMapIndex(string selName)
+        {
+            BuildListDB db = _buildListDbs.FirstOrDefault(b => b.Name == selName);
+            if (db == null || _project.BuildListMap == null)
+                return -1;
+            return _project.BuildListMap.IndexOf(db.Id);
         }
 
         //빌드리스트 디비 설정 및 재설정.
@@ -611,8 +621,9 @@ namespace CircuitDesignPresentor.Gui.Report
         //이름 변경 처리(쿼리).
         private void ChangeNameWithBuildList(int index, string selName)
         {
-            //n번째 인덱스에 해당하는 빌드리스트의 아이디.
-            string id = _project.FindIdInBuildListMap(index);
+            //선택된 이름에 해당하는 빌드리스트의 아이디.
+            int mapIdx = FindBuildListMapIndex(selName);
+            string id = mapIdx == -1 ? null : _project.FindIdInBuildListMap(mapIdx);
 
             if (string.IsNullOrEmpty(id))
                 return;

@@ -366,9 +366,9 @@ namespace CircuitDesignPresentor.Gui.Report
             {
                 var ce = item.FirstItem;
 
-                if ((ReportType)ce.Tag == ReportType.PartNumberLabel) drawingChecked = ce.Checked;
+                if ((ReportType)ce.Tag == ReportType.PartNumberLabel) labelChecked = ce.Checked;
                 if ((ReportType)ce.Tag == ReportType.PartNumberBOM) bomChecked = ce.Checked;
-                if ((ReportType)ce.Tag == ReportType.PartNumberDrawing) labelChecked = ce.Checked;
+                if ((ReportType)ce.Tag == ReportType.PartNumberDrawing) drawingChecked = ce.Checked;
             }
 
             List<string> designIds = new List<string>();

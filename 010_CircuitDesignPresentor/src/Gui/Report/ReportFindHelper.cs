@@ -333,6 +333,7 @@ namespace CircuitDesignPresentor.Gui.Report
         static ObjectInfo GetPlugs(string dgnId, EntityManager sm, EntityManager cm, EntityManager em, EntityManager sem, CircuitDesignPackage.Connectivity.SchmConn schm)
         {
 
+            if (string.IsNullOrEmpty(schm.EntityConnId)) return null;
             if (!cm.Entities.ContainsKey(schm.EntityConnId)) return null;
 
             CircuitDesignPackage.Connectivity.EntityConn ec = cm.Find<CircuitDesignPackage.Connectivity.EntityConn>(schm.EntityConnId);
@@ -514,10 +515,10 @@ namespace CircuitDesignPresentor.Gui.Report
 
 
                     // A second entry is stored under the name doubled, with " AIR BAG" added to
-                    // the description. Add throws if that doubled key already exists, for example
-                    // after a repeated name.
+                    // the description. A later entry under the same doubled key overwrites the
+                    // earlier one, for example after a repeated name.
                     if(!string.IsNullOrEmpty(hc.Description))
-                       rDoc.HncMap.Add(hc.Name + hc.Name, hc.Description + " AIR BAG");
+                       rDoc.HncMap[hc.Name + hc.Name] = hc.Description + " AIR BAG";
 
                 }
             }

@@ -178,9 +178,11 @@ namespace CircuitDesignPresentor.Gui.Symbol
                 if (ch.Length == 0) return -1;
                 if (ch[0].IsDigit())
                 {
-                    // This parses the whole text, so it throws if a letter follows a leading digit
-                    // or if the value overflows Int32.
-                    holeNumber = Convert.ToInt32(txt_holeNum.Text);
+                    // Only the leading digits are parsed, so "1A" gives 1. This throws if the value
+                    // overflows Int32.
+                    int digitCount = 0;
+                    while (digitCount < ch.Length && ch[digitCount].IsDigit()) digitCount++;
+                    holeNumber = Convert.ToInt32(alphanumeric.Substring(0, digitCount));
                 }
                 if (ch[0].IsUpperEnglish())
                 {

@@ -715,8 +715,7 @@ namespace CircuitDesignPresentor.Helper.Circuit
 
                     if (childEl.HasAttribute("supplierpartnumber"))
                     {
-                        if (childEl.Attributes["preferred"] != null)
-                            supplierCompanyPreferred = Convert.ToInt32(childEl.Attributes["preferred"].Value);
+                        supplierCompanyPreferred = preferred;
 
                         value = childEl.Attributes["supplierpartnumber"].Value;
                         li.LibBase.SerialNo = value;
@@ -745,8 +744,7 @@ namespace CircuitDesignPresentor.Helper.Circuit
 
                     if (childEl.HasAttribute("customerpartnumber"))
                     {
-                        if (childEl.Attributes["preferred"] != null)
-                            customerPartNumberPreferred = Convert.ToInt32(childEl.Attributes["preferred"].Value);
+                        customerPartNumberPreferred = preferred;
 
                         value = childEl.Attributes["customerpartnumber"].Value;
                         li.LibBase.CustomerNo = value;

@@ -267,6 +267,7 @@ namespace CircuitDesignPresentor.Helper
             var schms = new List<SchmConn>();
             var segId_schm = new Dictionary<string, SchmConn>();
             var pivot = FindPivotSegmentSchm(design, wireSchm, segId_schm, null);
+            if (pivot == null) return schms;
 
             var path = FindQueries.Path(segId_schm, pivot);
             var pathCnt = path.Count;

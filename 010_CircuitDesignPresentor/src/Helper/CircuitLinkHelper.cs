@@ -140,20 +140,24 @@ namespace CircuitDesignPresentor.Helper {
                     // The owner lookup throws KeyNotFoundException when the end point's
                     // OwnerFigureId is not in ownerFigMap. Every figure whose edges were hit must
                     // be in the map.
-                    if(pinOwner1 == null && endPoint1 != null && endPoint1.IsExist){
+                    if(pinOwner1 == null && spli.LinkPinPair.FirstItem == null && endPoint1 != null && endPoint1.IsExist){
                         var owner = ownerFigMap[endPoint1.EdgeInfo.OwnerFigureId];
                         spli.CreatePinOwnerPinOne = new Pair<IFigure, PointD>(owner, endPoint1.Point);
                     }
-                    if(pinOwner2 == null && endPoint2 != null && endPoint2.IsExist) {
+                    if(pinOwner2 == null && spli.LinkPinPair.SecondItem == null && endPoint2 != null && endPoint2.IsExist) {
                         var owner = ownerFigMap[endPoint2.EdgeInfo.OwnerFigureId];
                         spli.CreatePinOwnerPinTwo = new Pair<IFigure, PointD>(owner, endPoint2.Point);
                     }
                     // Non-null pins overwrite earlier values. A null pin never clears a pin
                     // recorded by an earlier pass.
-                    if(pinOwner1 != null)
+                    if(pinOwner1 != null) {
                         spli.LinkPinPair.FirstItem = pinOwner1;
-                    if(pinOwner2 != null)
+                        spli.CreatePinOwnerPinOne = null;
+                    }
+                    if(pinOwner2 != null) {
                         spli.LinkPinPair.SecondItem = pinOwner2;
+                        spli.CreatePinOwnerPinTwo = null;
+                    }
                 }
                 else {
                     Pair<IFigure, IFigure> linkPinPair = new Pair<IFigure, IFigure>();

@@ -154,7 +154,7 @@ namespace CircuitDesignPresentor.Helper
                 int temp = (int)System.Math.Sqrt(recalcNum);
 
                 numHoriz = temp;
-                numVert = recalcNum / numHoriz;
+                numVert = (recalcNum + numHoriz - 1) / numHoriz;
 
                 // After the swap there are never more rows than columns.
                 if (numVert > numHoriz)

@@ -63,9 +63,11 @@ namespace CircuitDesignPresentor.Helper
             }
             catch (Exception e)
             {
-                // Export failures are only written to debug output, so the caller is never told
-                // the file may be missing.
+                // Export failures are written to debug output and then passed on to the caller.
                 Debug.WriteLine("CreatePageForEachLink():" + e.Message);
+                link.Dispose();
+                ps.Dispose();
+                throw;
             }
 
             //free all resources occupied by the composite link

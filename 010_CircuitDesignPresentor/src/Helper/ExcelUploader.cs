@@ -622,10 +622,11 @@ namespace CircuitDesignPresentor.Helper
                     pn.PartNo = dataRow.GetCell(PartNumberCol.ColIdxPartNo) != null ? dataRow.GetCell(PartNumberCol.ColIdxPartNo).ToString() : string.Empty;
                     pn.Description = dataRow.GetCell(PartNumberCol.ColIdxDesc) != null ? dataRow.GetCell(PartNumberCol.ColIdxDesc).ToString() : string.Empty;
 
-                    for (int iy = 2; iy < dataRow.Cells.Count; iy++)
+                    for (int iy = 2; iy < rowTitle.LastCellNum; iy++)
                     {
-                        string key = rowTitle.Cells[iy].StringCellValue;
-                        string value = dataRow.Cells[iy].StringCellValue;
+                        string key = rowTitle.GetCell(iy) != null ? rowTitle.GetCell(iy).ToString() : string.Empty;
+                        if (string.IsNullOrEmpty(key)) continue;
+                        string value = dataRow.GetCell(iy) != null ? dataRow.GetCell(iy).ToString() : string.Empty;
                         // A cell holding "○" marks the option as set. Any other text clears it.
                         if (value == "○")
                             pn.Options.Add(key, true);

@@ -189,7 +189,7 @@ namespace CircuitDesignPresentor.Helper
                 case Direction.Left:
                     figs = new BaseFigure[]
                     {
-                        new SegmentFigure(x2, y2, x1+cornerRadius, bndFig.Y2),
+                        new SegmentFigure(x2, y2, x1+cornerRadius, y2),
                         new ArcFigure(x1+cornerRadius, y2-cornerRadius, cornerRadius, 90, 180){CanCenterPointHitTestDraw = false},
                         new SegmentFigure(x1, y2-cornerRadius, x1, y1+cornerRadius),
                         new ArcFigure(x1+cornerRadius, y1+cornerRadius, cornerRadius, 180, 270){CanCenterPointHitTestDraw = false},

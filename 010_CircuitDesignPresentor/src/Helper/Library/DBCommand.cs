@@ -2485,12 +2485,14 @@ namespace CircuitDesignPresentor.Helper.Library
         /// <summary>
         /// Sends each batch as its own update message. If a batch fails, it tries to reconnect and
         /// later re-queues that batch's images one per new key, then calls itself again with the
-        /// whole map. Only the index of the last failing batch in a pass is kept in errorIndex.
+        /// batches not yet sent. Only the index of the last failing batch with more than one image
+        /// in a pass is kept in errorIndex.
         /// </summary>
         private static Boolean RecursiveSendImage(Dictionary<int, List<SzImageFile>> szImageMap)
         {
             Boolean retVal = false;
             int errorIndex = -1;
+            List<int> sentIndexes = new List<int>();
             foreach (int index in szImageMap.Keys)
             {
                 List<SzImageFile> imgFile = szImageMap[index];
@@ -2507,22 +2509,30 @@ namespace CircuitDesignPresentor.Helper.Library
                 if (NetObjBool.ProperMsg(msg) == false)
                 {
                     retVal = true;
-                    errorIndex = index;
+                    if (imgFile.Count > 1) errorIndex = index;
                     // Reconnects only when the network layer has flagged the connection as delayed
                     // or disconnected. A plain failed reply with a live connection does not reset
                     // anything.
                     Reconnect();
                 }
+                else
+                {
+                    sentIndexes.Add(index);
+                }
             }
 
-
-            if (retVal)
+            foreach (int sentIndex in sentIndexes)
             {
-                // New keys continue after the last key in enumeration order. Each image from the
+                szImageMap.Remove(sentIndex);
+            }
+
+            if (retVal && errorIndex != -1)
+            {
+                // New keys continue after the highest key. Each image from the
                 // failed batch gets its own key, so on the next pass it is sent alone. For
-                // example, with keys 0..3 and a failed batch 2 holding two images, keys 4 and 5
-                // are added and key 2 is removed.
-                int newIndex = szImageMap.Keys.Last() + 1;
+                // example, with keys 0..3 where only batch 2 (two images) fails, the sent keys 0, 1
+                // and 3 are removed, keys 3 and 4 are added and key 2 is removed.
+                int newIndex = szImageMap.Keys.Max() + 1;
                 List<SzImageFile> errorImage = new List<SzImageFile>();
                 foreach (SzImageFile szImg in szImageMap[errorIndex])
                 {

@@ -281,8 +281,8 @@ namespace CircuitDesignPresentor.Helper.Library
                     continue;
 
                 // In latest mode only pins whose Id is listed in RelationData.PinIds are shown.
-                // This dereferences RelationData, so latest mode needs it to be non-null.
-                if (isLastest == true && lib.RelationData.PinIds.Contains(item.Id) == false)
+                // Without RelationData no pin is listed, so none is shown in latest mode.
+                if (isLastest == true && (lib.RelationData == null || lib.RelationData.PinIds.Contains(item.Id) == false))
                     continue;
 
                 // The pin row uses the pin's own Id as its tree ID, and its name and connection
@@ -379,8 +379,8 @@ namespace CircuitDesignPresentor.Helper.Library
                     continue;
 
                 // Latest mode keeps only cavities whose Id is listed in RelationData.CavityIds,
-                // which needs RelationData to be non-null.
-                if (isLatest == true && lib.RelationData.CavityIds.Contains(item.Id) == false)
+                // so none is kept when RelationData is null.
+                if (isLatest == true && (lib.RelationData == null || lib.RelationData.CavityIds.Contains(item.Id) == false))
                     continue;
 
                 // Cavity numbers must be unique in the tree because the row IDs below embed

@@ -49,7 +49,7 @@ namespace CircuitDesignPresentor.Helper.MFG
             string readMode = "";
 
             string line;
-            System.IO.StreamReader file = new System.IO.StreamReader(dsiFile);
+            using (System.IO.StreamReader file = new System.IO.StreamReader(dsiFile))
             while ((line = file.ReadLine()) != null)
             {
                 if (line == "% Harness branch configuration")
@@ -85,6 +85,10 @@ namespace CircuitDesignPresentor.Helper.MFG
                 else if(readMode.Length > 3 && readMode.Substring(0,4) == "main" && line == "! clips")
                 {
                     readMode = "main_Clip";
+                    continue;
+                }
+                else if (line.Length == 0)
+                {
                     continue;
                 }
                 else if (line.Substring(0, 1) == "!" || line.Substring(0, 1) == "%")

@@ -259,10 +259,9 @@ namespace CircuitDesignPresentor.Helper.MFG
                         CP = mif.PartNumber;
                     if (!string.IsNullOrEmpty(modelInfo.LibraryId))
                     {
-                        // The lookup by LibraryId throws if the id is absent, even though the
-                        // following check tests a different key.
+                        // The lookup by LibraryId throws if the id is absent.
                         LibraryBasis lib = _dbs_Clip[modelInfo.LibraryId];
-                        if (_dbs_Clip.ContainsKey(CP))
+                        if (_dbs_Clip.ContainsKey(modelInfo.LibraryId))
                         {
                             CPS = lib.Manufacturer;
                             CPD = lib.CustomerNo;

@@ -110,9 +110,8 @@ namespace CircuitDesignPresentor.Helper.MFG
 
             _design.CDocument.WireListMgr.Update(wireListData);
             _design.CDocument.ConnectorListMgr.Update(connListData);
-            // The part number list is filled from the connector rows, not from the part list read
-            // above.
-            _design.CDocument.PartnumberListMgr.Update(connListData);
+            // The part number list is filled from the part list read above.
+            _design.CDocument.PartnumberListMgr.Update(m_ListPartNumberData);
             MFGHelper.UpdateMFGDesignAndGrid(_app, 1);
 
             foreach (Dsi_Segment item in dsiPack.segmentList)

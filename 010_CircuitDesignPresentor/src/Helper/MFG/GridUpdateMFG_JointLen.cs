@@ -73,6 +73,7 @@ namespace CircuitDesignPresentor.Helper.MFG
                         if (!wireLenMap.ContainsKey(ds[i].Name))
                         {
                             ds.Remove(ds[i]);
+                            ShiftRowKeys(_rowhandles_wire, i);
                             i--;
                         }
                     }
@@ -199,8 +200,8 @@ namespace CircuitDesignPresentor.Helper.MFG
                             ds_wire[i].Len = wireLenMap[ds_wire[i].Name];
 
                             // true means the row got longer and is painted green; false means it
-                            // got shorter and is painted red. Keys are list indexes, which match
-                            // row handles only while the grid is not sorted, grouped or filtered.
+                            // got shorter and is painted red. Keys are list indexes; the style
+                            // handler maps each row handle back to its list index.
                             if (oldLen < newLen)
                             {
                                 if (_rowhandles_wire.ContainsKey(i))
@@ -397,6 +398,21 @@ namespace CircuitDesignPresentor.Helper.MFG
             }
         }		
 
+        private static void ShiftRowKeys(Dictionary<int, bool> map, int removedIndex)
+        {
+            Dictionary<int, bool> shifted = new Dictionary<int, bool>();
+            foreach (var pair in map)
+            {
+                if (pair.Key < removedIndex)
+                    shifted.Add(pair.Key, pair.Value);
+                else if (pair.Key > removedIndex)
+                    shifted.Add(pair.Key - 1, pair.Value);
+            }
+            map.Clear();
+            foreach (var pair in shifted)
+                map.Add(pair.Key, pair.Value);
+        }
+
         #region Change Background Color
 
         private static int _topRowIndex = 0;
@@ -412,11 +428,13 @@ namespace CircuitDesignPresentor.Helper.MFG
             if (e.RowHandle < 0)
                 return;
 
-            if (_rowhandles_wire.ContainsKey(e.RowHandle) && GV_wire.GridControl.IsLoaded)
+            int dataIndex = GV_wire.GetDataSourceRowIndex(e.RowHandle);
+
+            if (_rowhandles_wire.ContainsKey(dataIndex) && GV_wire.GridControl.IsLoaded)
             {
                 Color itemColor = Color.Red;
 
-                if (_rowhandles_wire[e.RowHandle])
+                if (_rowhandles_wire[dataIndex])
                     itemColor = Color.Green;
 
                 if (e.Column.FieldName == "Len")

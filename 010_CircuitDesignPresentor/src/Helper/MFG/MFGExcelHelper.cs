@@ -25,7 +25,7 @@ namespace CircuitDesignPresentor.Helper.MFG
             foreach (DevExpress.XtraGrid.Columns.GridColumn column in view.Columns)
             {
                 if (column.Visible == true)
-                    dt.Columns.Add(column.FieldName, column.ColumnType);
+                    dt.Columns.Add(column.FieldName, Nullable.GetUnderlyingType(column.ColumnType) ?? column.ColumnType);
             }
             for (int i = 0; i < view.RowCount; i++)
             {
@@ -687,14 +687,16 @@ namespace CircuitDesignPresentor.Helper.MFG
 
                     // Each row is cut or padded to the header's cell count. Cells to the right of
                     // the header are dropped, and missing cells become "".
-                    string[] rowStr = new string[headerRow.LastCellNum];
-                    for (int j = 0; j < headerRow.LastCellNum; j++)
+                    string[] rowStr = new string[table.Columns.Count];
+                    int k = 0;
+                    foreach (NPOI.SS.UserModel.ICell headerCell in headerRow)
                     {
-                        var cell = row.GetCell(j, NPOI.SS.UserModel.MissingCellPolicy.RETURN_NULL_AND_BLANK);
+                        var cell = row.GetCell(headerCell.ColumnIndex, NPOI.SS.UserModel.MissingCellPolicy.RETURN_NULL_AND_BLANK);
                         if (cell != null)
-                            rowStr[j] = cell.ToString();
+                            rowStr[k] = cell.ToString();
                         else
-                            rowStr[j] = "";
+                            rowStr[k] = "";
+                        k++;
                     }
                     dataRow.ItemArray = rowStr;
                     table.Rows.Add(dataRow);
@@ -727,12 +729,14 @@ namespace CircuitDesignPresentor.Helper.MFG
                     {
                         foreach (string column in columns)
                         {
-                            // Header names lose spaces and '\r'. Repeated names are added once, so
-                            // later columns shift left against the header, and any extra values
-                            // are dropped by the check below.
+                            // Header names lose spaces and '\r'. Repeated names get "|column index"
+                            // added, and any extra values beyond the header are dropped by the
+                            // check below.
                             string columnName = column.Replace("\r", "").Replace(" ", "");
                             if (!dt.Columns.Contains(columnName))
                                 dt.Columns.Add(columnName);
+                            else
+                                dt.Columns.Add(columnName + "|" + dt.Columns.Count.ToString());
                         }
                     }
                     else
@@ -782,8 +786,8 @@ namespace CircuitDesignPresentor.Helper.MFG
                 DataTable table = new DataTable(sheet.SheetName);
 
                 NPOI.SS.UserModel.IRow headerRow = sheet.GetRow(0);
-                // This assumes a header row appears within the first 1000 rows. There is no null
-                // check before the loop below.
+                // The header row is looked for within the first 1000 rows. A sheet without one is
+                // left out of the map.
                 if (headerRow == null)
                 {
                     for (int i = 1; i < 1000; i++)
@@ -793,6 +797,7 @@ namespace CircuitDesignPresentor.Helper.MFG
                             break;
                     }
                 }
+                if (headerRow == null) continue;
 
                 foreach (NPOI.SS.UserModel.ICell headerCell in headerRow)
                 {
@@ -817,14 +822,16 @@ namespace CircuitDesignPresentor.Helper.MFG
 
                     DataRow dataRow = table.NewRow();
 
-                    string[] rowStr = new string[headerRow.LastCellNum];
-                    for (int j = 0; j < headerRow.LastCellNum; j++)
+                    string[] rowStr = new string[table.Columns.Count];
+                    int k = 0;
+                    foreach (NPOI.SS.UserModel.ICell headerCell in headerRow)
                     {
-                        var cell = row.GetCell(j, NPOI.SS.UserModel.MissingCellPolicy.RETURN_NULL_AND_BLANK);
+                        var cell = row.GetCell(headerCell.ColumnIndex, NPOI.SS.UserModel.MissingCellPolicy.RETURN_NULL_AND_BLANK);
                         if (cell != null)
-                            rowStr[j] = cell.ToString();
+                            rowStr[k] = cell.ToString();
                         else
-                            rowStr[j] = "";
+                            rowStr[k] = "";
+                        k++;
                     }
                     dataRow.ItemArray = rowStr;
                     table.Rows.Add(dataRow);

@@ -66,9 +66,9 @@ namespace CircuitDesignPresentor.Helper.MFG
 
                 // Only the matching end's pin and plating are shown: PIN_ID1/T1 for the FROM side,
                 // PIN_ID2/T2 for the TO side. A wire whose both ends sit on this connector yields
-                // a single row from the FROM side. FROM_CONNECTOR or TO_CONNECTOR being null here
-                // throws.
-                if (wireReportData.FROM_CONNECTOR.Equals(connName))
+                // a single row from the FROM side. A null FROM_CONNECTOR or TO_CONNECTOR simply
+                // does not match.
+                if (connName.Equals(wireReportData.FROM_CONNECTOR))
                 {
                     ConnectorDetailGrid grid = new ConnectorDetailGrid();
 
@@ -95,7 +95,7 @@ namespace CircuitDesignPresentor.Helper.MFG
 
                     lstGrid.Add(grid);
                 }
-                else if (wireReportData.TO_CONNECTOR.Equals(connName))
+                else if (connName.Equals(wireReportData.TO_CONNECTOR))
                 {
                     ConnectorDetailGrid grid = new ConnectorDetailGrid();
 

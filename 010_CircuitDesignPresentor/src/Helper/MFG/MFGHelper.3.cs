@@ -514,7 +514,6 @@ namespace CircuitDesignPresentor.Helper.MFG
             for (int i = 0; i < list1.Count; i++)
                 for (int j = 0; j < list2.Count; j++)
                 {
-                    if (i > j) continue;
                     double routeLength = 0.0;
                     string routeKey = list1[i].Id + "/" + list2[j].Id;
                     if (!NodeLengthMap.ContainsKey(design.Id))

@@ -218,7 +218,7 @@ namespace CircuitDesignPresentor.Helper.MFG
 
         /// <summary>
         /// Returns the cost and weight of the first ETC entry, in dictionary order, whose material
-        /// and color match, but only when its cross-section equals csa exactly. Any missing map or
+        /// and color match and whose cross-section equals csa exactly. Any missing map or
         /// entry yields null.
         /// </summary>
         public static Pair<double, double> GetLibWirePhysicalataByWireInfo(string type, string mat, string color, double csa)
@@ -234,7 +234,7 @@ namespace CircuitDesignPresentor.Helper.MFG
                 {
                     resId = etcMap.Values.ToList()[i].Id;
                     if (string.IsNullOrEmpty(resId)) return null;
-                    break;
+                    if (phyMap.ContainsKey(resId) && phyMap[resId].CSA.Equals(csa)) break;
                 }
             }
             // When no entry matched, resId stays empty and the lookup returns null here.

@@ -36,17 +36,17 @@ namespace CircuitDesignPresentor.Helper.MFG
             if (mfgwd.Count == 0) return null;
             int ShieldPair = 0;
             Dictionary<string, string> SheildPairs = new Dictionary<string, string>();
-            // Max compares Pair as strings, so "9" ranks above "10". A Pair that doesn't parse as
-            // an integer leaves numbering at 0. A null Pair passes the filter, since only
-            // string.Empty is excluded.
-            string WirePairLastestNum = mfgwd.Where(a => a.Pair != string.Empty).Max(a => a.Pair);
+            // Pairs are compared as integers, so "10" ranks above "9". A Pair that doesn't parse as
+            // an integer is skipped. A null Pair passes the filter, since only string.Empty is
+            // excluded, and is then skipped too.
+            string WirePairLastestNum = mfgwd.Where(a => a.Pair != string.Empty).Select(a => { int n; return int.TryParse(a.Pair, out n) ? (int?)n : null; }).Max()?.ToString();
             if (WirePairLastestNum != null)
             {
-                // Shield numbering starts at the highest existing Pair, not one past it. With a
-                // top Pair of "7", the first shield gets "7" and the next "8".
+                // Shield numbering starts one past the highest existing Pair. With a top Pair of
+                // "7", the first shield gets "8" and the next "9".
                 int i = 0;
                 bool b = int.TryParse(WirePairLastestNum, out i);
-                if (b) ShieldPair = i;
+                if (b) ShieldPair = i + 1;
             }
 
             List<CircuitDesignPackage.Report.MFGWireData> tmpMFGWireData = new List<CircuitDesignPackage.Report.MFGWireData>();
@@ -84,10 +84,8 @@ namespace CircuitDesignPresentor.Helper.MFG
                     // on for the next MAT.
                     shield.Pair = (ShieldPair++).ToString();
                     if (!SheildPairs.ContainsKey(shield.MAT)) SheildPairs.Add(shield.MAT, shield.Pair);
-                    // The insert index is the snapshot position. Each earlier insert grows mfgwd
-                    // by one, so after the first shield this index is behind the matching row's
-                    // real position in mfgwd.
-                    mfgwd.Insert(i, shield);
+                    // The shield goes just before the matching row's current position in mfgwd.
+                    mfgwd.Insert(mfgwd.IndexOf(tmpMFGWireData[i]), shield);
                 }
             }
 
@@ -291,10 +289,12 @@ namespace CircuitDesignPresentor.Helper.MFG
                     CircuitDesignPackage.Connectivity.SchmConn schm = CircuitDesignPackage.FindQueries.Schm(design, tapeF.UniqueName);
                     eInfo.DeleteSchemCvties.Add(schm);
 
-                    // The removal keys on the figure's UniqueName, while creation stores under the
-                    // key "TapeMatMet".
+                    // Entries are removed under the figure's UniqueName and under the key
+                    // "TapeMatMet", which creation uses.
                     if (schmconn.ChildIds.ContainsKey(tapeF.UniqueName)) schmconn.ChildIds.Remove(tapeF.UniqueName);
                     if (schmconn.FollowTexts.ContainsKey(tapeF.UniqueName)) schmconn.FollowTexts.Remove(tapeF.UniqueName);
+                    if (schmconn.ChildIds.ContainsKey("TapeMatMet")) schmconn.ChildIds.Remove("TapeMatMet");
+                    if (schmconn.FollowTexts.ContainsKey("TapeMatMet")) schmconn.FollowTexts.Remove("TapeMatMet");
                 }
 
                 ewire.Dummy = tapeTxt;

@@ -123,7 +123,6 @@ namespace CircuitDesignPresentor.Helper.MFG
                 var figure2 = design.Presentor.FigureContainer.FindFigure(schm2.Id);
                 if (figure2 != null && !list.Contains(figure2))
                 {
-                    list.Add(figure2);
                     GetChildFigures_Reculsive(design, ref list, schm2.Id);
                     foreach (string id2 in schm2.FollowTexts.Values)
                     {
@@ -155,6 +154,7 @@ namespace CircuitDesignPresentor.Helper.MFG
                     item.Qty += b.Qty;
                     item.WireName += ", " + b.WireName;
                     isExist = true;
+                    break;
                 }
             }
             if (!isExist)
@@ -426,6 +426,7 @@ namespace CircuitDesignPresentor.Helper.MFG
 
                 // The type name from the enum is used unless empty; only then does the library
                 // type apply.
+                basis.Type = type;
                 if (string.IsNullOrEmpty(type))
                     basis.Type = tmp.Type.ToUpper();
                 basis.SubType = tmp.SubType.ToUpper();
@@ -596,17 +597,17 @@ namespace CircuitDesignPresentor.Helper.MFG
             }
             #endregion
 
-            // Ordering is type, subtype, tag, part number, then quantity; null string keys that
-            // differ would throw in CompareTo.
+            // Ordering is type, subtype, tag, part number, then quantity; null string keys sort
+            // before other values.
             result.Sort((MFGBom p1, MFGBom p2) => {
                 if (p1.Type != p2.Type)
-                    return p1.Type.CompareTo(p2.Type);
+                    return string.Compare(p1.Type, p2.Type);
                 if (p1.SubType != p2.SubType)
-                    return p1.SubType.CompareTo(p2.SubType);
+                    return string.Compare(p1.SubType, p2.SubType);
                 if (p1.Tag != p2.Tag)
-                    return p1.Tag.CompareTo(p2.Tag);
+                    return string.Compare(p1.Tag, p2.Tag);
                 if (p1.PartNumber != p2.PartNumber)
-                    return p1.PartNumber.CompareTo(p2.PartNumber);
+                    return string.Compare(p1.PartNumber, p2.PartNumber);
                 return p1.Qty.CompareTo(p2.Qty); });
 
             return result;

@@ -228,9 +228,9 @@ namespace CircuitDesignPresentor.Helper.MFG
                 List<string> list = pack.Name.Split('|').ToList();
                 foreach (var item in list)
                 {
-                    // This is a substring match, so a short name can match longer wire names as
-                    // well.
-                    if (item.Contains(wireListConnName))
+                    // Only an exact wire name matches, so a short name does not match longer wire
+                    // names.
+                    if (item == wireListConnName)
                     {
                         SchmConn c = FindQueries.Schm(design, pack.Id);
                         if (c != null)

@@ -29,17 +29,15 @@ namespace CircuitDesignPresentor.Helper.MFG
             // further down can tell whether any substitution happened.
             string optionExpressionTmp = string.Copy(optionExpression.Trim());
             // Splitting on the operator and bracket characters leaves only the option names.
-            // Spaces are not separators, so a name written with surrounding spaces stays a
-            // distinct token.
-            List<string> elements = optionExpressionTmp.Split(new char[] { '(', ')', '+', '*', '^', '-', '[', ']' }, StringSplitOptions.RemoveEmptyEntries).ToList().ToList();
+            // Surrounding spaces are trimmed from each name.
+            List<string> elements = optionExpressionTmp.Split(new char[] { '(', ')', '+', '*', '^', '-', '[', ']' }, StringSplitOptions.RemoveEmptyEntries).Select(s => s.Trim()).Where(s => s.Length > 0).ToList();
             // Tokens that are not keys of OptionFair are options this part number does not have,
             // so each is forced to 0.
             IEnumerable<string> reploaceList = elements.Except(partnumber.OptionFair.Keys);
             if (reploaceList.Count() != 0)
             {
-                // Substitution is plain substring replacement on the whole expression text, not
-                // token-by-token.
-                optionExpressionTmp = reploaceList.Aggregate(optionExpressionTmp, (string current, string option) => current.Replace(option.ToString(), "0"));
+                // Substitution replaces whole option names only, never part of a longer name.
+                optionExpressionTmp = reploaceList.Aggregate(optionExpressionTmp, (string current, string option) => ReplaceToken(current, option.ToString(), "0"));
             }
 
             // Each known option becomes 1 when enabled and 0 when disabled. After this loop the
@@ -51,7 +49,7 @@ namespace CircuitDesignPresentor.Helper.MFG
                     replaceValue = "1";
                 else
                     replaceValue = "0";
-                optionExpressionTmp = optionExpressionTmp.Replace(item.Key, replaceValue);
+                optionExpressionTmp = ReplaceToken(optionExpressionTmp, item.Key, replaceValue);
             }
 
             // An expression that comes through substitution unchanged contained no recognisable
@@ -73,6 +71,12 @@ namespace CircuitDesignPresentor.Helper.MFG
             bool evaluateResult = postFixEvaluator.Evaluate(elementsresult);
 
             return evaluateResult;
+        }
+
+        private static string ReplaceToken(string text, string token, string value)
+        {
+            string pattern = @"(?<=^|[\s()+*^\-\[\]])" + Regex.Escape(token) + @"(?=$|[\s()+*^\-\[\]])";
+            return Regex.Replace(text, pattern, value);
         }
 
 

@@ -75,6 +75,13 @@ namespace CircuitDesignPresentor.Helper.MFG
             nodeRoute.Push(nodeSchm.Id);
             segmentRoute.Push(segSchm.Id);
 
+            if (lastAddSegSchm == null)
+            {
+                result.Add(segmentRoute.ToArray());
+                result.Add(nodeRoute.ToArray());
+                return result;
+            }
+
             nodeRoute.Push(lastAddSegSchm.Id);
             curNodeSchm = lastAddSegSchm;
 

@@ -226,7 +226,7 @@ namespace CircuitDesignPresentor.Helper
 
                     pos = parser.Position;
                     // A token may hold inner spaces, e.g. "OPT A", and its trailing whitespace is
-                    // kept in the name.
+                    // dropped from the name.
                     s = ParseOptionToken(parser);
                     parser.MovePastWhitespace();
 
@@ -321,12 +321,12 @@ namespace CircuitDesignPresentor.Helper
         {
             int pos = parser.Position;
 
-            // Letters, digits, underscores and whitespace are all taken as part of one option
-            // name.
+            // Letters, digits, underscores and whitespace are all read for one option name; the
+            // trailing whitespace is dropped.
             while (Char.IsLetterOrDigit(parser.Peek()) || Char.IsWhiteSpace(parser.Peek()) || parser.Peek() == '_')
                 parser.MoveAhead();
 
-            return parser.Extract(pos, parser.Position);
+            return parser.Extract(pos, parser.Position).TrimEnd();
         }
 
         private int GetPrecedence(string s)

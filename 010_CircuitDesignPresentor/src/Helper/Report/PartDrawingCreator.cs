@@ -277,9 +277,9 @@ namespace CircuitDesignPresentor.Helper.Report
                             //- 와이어 정보들.
                             CircuitDesignPresentor.Gui.PropertyM.WireColorViewer wireView = new Gui.PropertyM.WireColorViewer(partDesign, MFGMemCachedLib.LibColor);
                             CompoundFigure symbol = wireView.CreatePartConnectorSymbol(con, partDesign.Presentor.View.ViewHandler, part);
-                            // A null symbol ends the whole method, so later connectors are not
+                            // A null symbol skips only this connector; later connectors are still
                             // processed.
-                            if (symbol == null) return;
+                            if (symbol == null) continue;
 
                             //- 위치 조정
                             Vector2D move = new Vector2D(f.FitBox.CenterX - symbol.FitBox.CenterX, f.FitBox.CenterY - symbol.FitBox.CenterY);

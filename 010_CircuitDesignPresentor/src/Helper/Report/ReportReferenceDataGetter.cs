@@ -309,9 +309,9 @@ namespace CircuitDesignPresentor.Helper.Report
             {
                 var pinNo = item.Key;
                 var csa = item.Value.CSA;
-                // Here the pin plating is used as given, while the terminal plating still defaults
-                // to "T".
-                var plate = item.Value.Plate;
+                // An empty pin plating counts as "T", the same default applied to the terminal
+                // plating below.
+                var plate = string.IsNullOrEmpty(item.Value.Plate) ? "T" : item.Value.Plate;
                 var wireCount = item.Value.WireCount;
                 LibraryInfo terminalInfo = null;
                 // The pin is added before matching, so unmatched pins stay in the result with
@@ -333,7 +333,7 @@ namespace CircuitDesignPresentor.Helper.Report
                     if (tplate != plate) continue;
                     // Uses the same wire-count rule as the single-cavity lookup, where 0 means no
                     // limit.
-                    if (Convert.ToInt32(t.EtcData.WireNum) > 0 && Convert.ToInt32(t.EtcData.WireNum) < wireCount) continue;
+                    if (!string.IsNullOrEmpty(t.EtcData.WireNum) && Convert.ToInt32(t.EtcData.WireNum) > 0 && Convert.ToInt32(t.EtcData.WireNum) < wireCount) continue;
                     
                     if (t.PhysicalData.MinCSA <= csa && t.PhysicalData.MaxCSA >= csa)
                     {
@@ -412,6 +412,7 @@ namespace CircuitDesignPresentor.Helper.Report
                     // Add is used instead of an overwrite. This relies on pinInfos keys being
                     // unique, which the dictionary guarantees.
                     wiresealInfos.Add(pinNo, wire_seal);
+                    if (!pinIdInfo.ContainsKey(pinNo)) continue;
 
                     foreach (var id in pinIdInfo[pinNo])
                     {

@@ -562,7 +562,7 @@ namespace CircuitDesignPresentor.Helper.Report
                 // first contact drawn on this row.
                 for (int i = symAlign; i < lastVal; i++)
                 {
-                    if (string.IsNullOrEmpty(discons[i]))
+                    if (discons.ContainsKey(i) && string.IsNullOrEmpty(discons[i]))
                         discons[i] = jChars["HOR"];
                 }
 
@@ -882,7 +882,7 @@ namespace CircuitDesignPresentor.Helper.Report
         {
             if (string.IsNullOrEmpty(sr.pair))
                 return;
-            foreach (var subRoute in srList.Where(s => s.pair.Equals(sr.pair)))
+            foreach (var subRoute in srList.Where(s => s.pair == sr.pair))
             {
                 if (sr.wireName == subRoute.wireName)
                     continue;

@@ -83,14 +83,13 @@ namespace CircuitDesignPresentor.Helper
         /// <param name="actions"></param>
         public void ExcuteActions(ICircuitDesign design, List<AbstractAction> actions)
         {
-            // The design and actions parameters are not used to choose what is recorded: the
-            // Actions property is recorded on the given design's manager.
+            // The given actions are recorded on the given design's manager.
             ActionManager am = design.ActionManager;
 
             // The transaction groups all recorded actions into a single undo step.
             using (Transaction.Create(am))
             {
-                foreach (AbstractAction action in Actions)
+                foreach (AbstractAction action in actions)
                 {
                     am.RecordAction(action);
                 }

@@ -33,7 +33,8 @@ namespace CircuitDesignPresentor.IO
                 return null;
 
             int twiceNumCount = 0;
-            int totalCharCnt = szJson.Length;
+            byte[] jsonBytes = Encoding.UTF8.GetBytes(szJson);
+            int totalCharCnt = jsonBytes.Length;
             int largerBuffSize = totalCharCnt % buffSize;
             totalCharCnt -= largerBuffSize;
 
@@ -46,14 +47,12 @@ namespace CircuitDesignPresentor.IO
 
                     while (twiceNumCount < totalCharCnt)
                     {
-                        int byteCnt = Encoding.UTF8.GetBytes(szJson, twiceNumCount, buffSize, buff, 0);
-                        zOutputStream.Write(buff, 0, byteCnt);
+                        zOutputStream.Write(jsonBytes, twiceNumCount, buffSize);
                         twiceNumCount += buffSize;
                     }
                     if (largerBuffSize > 0)
                     {
-                        int bytecnt = Encoding.UTF8.GetBytes(szJson, twiceNumCount, largerBuffSize, buff, 0);
-                        zOutputStream.Write(buff, 0, bytecnt);
+                        zOutputStream.Write(jsonBytes, twiceNumCount, largerBuffSize);
                     }
 
                     zOutputStream.Flush();

@@ -246,6 +246,10 @@ namespace CircuitDesignPresentor
             foreach (var targetFig in targetFigs.Values)
             {
                 var schm = FindQueries.Schm(_design, targetFig.UniqueName);
+
+                if (schm == null)
+                    continue;
+
                 var copySchm = new SchmConn(schm);//targetFig와 분리
 
                 var entity = FindQueries.EntityBySchmId<ConnectorEntity>(_design, schm.Id, (EntityType)schm.Type);

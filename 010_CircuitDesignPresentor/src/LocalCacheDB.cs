@@ -48,7 +48,7 @@ namespace CircuitDesignPresentor
             var m = FindDiagramMgrsMap(p, unOpenedDiagramIds);
             if (m == null) return null;
             var pairs = new Dictionary<string, Pair<EntityManager, EntityManager>>();
-            foreach (var kv in m) { pairs.Add(kv.Key, new Pair<EntityManager, EntityManager>(kv.Value.Cvtys, kv.Value.Usages)); }
+            foreach (var kv in m) { if (kv.Value == null) continue; pairs.Add(kv.Key, new Pair<EntityManager, EntityManager>(kv.Value.Cvtys, kv.Value.Usages)); }
             return pairs;
         }
         /// <summary>
@@ -76,8 +76,8 @@ namespace CircuitDesignPresentor
         }
 
         /// <summary>
-        /// Every drawing not open in the project gets a key up front with a null value. Since that
-        /// key already exists, the server's revision is never added by the later check. Values that
+        /// Every drawing not open in the project gets a key up front with a null value. The
+        /// server's revision later replaces that null value. Values that
         /// were not preset end up under new ids.
         /// </summary>
         private static Dictionary<string, DrawingRevision> FindDrawingRevMap(IProject p, IEnumerable<string> diagramIds)
@@ -99,7 +99,7 @@ namespace CircuitDesignPresentor
             {
                 foreach (var rev in query.DrawingRevs)
                 {
-                    if (!map.ContainsKey(rev.Id)) map.Add(rev.Id, rev);
+                    map[rev.Id] = rev;
                 }
             }
             return map;
@@ -136,7 +136,7 @@ namespace CircuitDesignPresentor
         }
 
         /// <summary>
-        /// Returns the cached managers when the revision number still matches. Otherwise it reloads
+        /// Returns the cached managers when they are loaded and the revision number still matches. Otherwise it reloads
         /// all four managers from the server. A null drev is treated as revision 0.
         /// </summary>
         private static CacheDiagramManagers FindDiagramMgrs(IProject p, DrawingRevision drev, DesignDB dmeta)
@@ -149,7 +149,7 @@ namespace CircuitDesignPresentor
             string diagramId = dmeta.Id;
             if (_cacheDiagramMgrsMap.ContainsKey(diagramId))
             {
-                if (_cacheDiagramMgrsMap[diagramId].RevisionNumber == lastNumber) return _cacheDiagramMgrsMap[diagramId];
+                if (_cacheDiagramMgrsMap[diagramId].RevisionNumber == lastNumber && _cacheDiagramMgrsMap[diagramId].Cvtys != null) return _cacheDiagramMgrsMap[diagramId];
                 _cacheDiagramMgrsMap[diagramId].RevisionNumber = lastNumber;
             }
             var mgrs = FindDiagramMgrsFromDB(dmeta, lastNumber);
@@ -264,8 +264,8 @@ namespace CircuitDesignPresentor
             return rev.Deleted;
         }
         /// <summary>
-        /// Refreshes a single wire, connector or drawing. It needs both a CRefresh and a
-        /// CDrawingRefresh row for the id, and returns None if either is missing. It returns Same
+        /// Refreshes a single wire, connector or drawing. It needs a CRefresh row for a wire or
+        /// connector, or a CDrawingRefresh row for a drawing, and returns None if it is missing. It returns Same
         /// if either stored revision number equals the server's. prev is set from the local row
         /// only for wires and connectors, and before that row is overwritten.
         /// </summary>
@@ -279,9 +279,9 @@ namespace CircuitDesignPresentor
             var _session = GetDatabase();
             if (_session == null) return RefreshCatg.Error;
             var lst1 = LocalDBQueryUtil.Find<CRefresh>(_session, "Id", id);
-            if (lst1.Count == 0) return RefreshCatg.None;
+            if (lst1.Count == 0 && t != Tables._DRAWING) return RefreshCatg.None;
             var lst2 = LocalDBQueryUtil.Find<CDrawingRefresh>(_session, "Id", id);
-            if (lst2.Count == 0) return RefreshCatg.None;
+            if (lst2.Count == 0 && t == Tables._DRAWING) return RefreshCatg.None;
 
             var app = Apps.App1.ToString(); int rev = tableRev;
             if (t == Tables._DRAWING) { app = Apps.App3.ToString(); rev = tableDwgRev; }
@@ -303,9 +303,9 @@ namespace CircuitDesignPresentor
                 if (query.SConnectors.Count > 0) cons = query.SConnectors.ToDictionary(sc => sc.Id);
                 if (query.DrawingDocs.Count > 0) dwgs = query.DrawingDocs.ToDictionary(dd => dd.Id);
             }
-            // The request has one revision query and one data query. Both revision kinds must be
-            // present in the reply, or the result is None.
-            if (rev1 == null || rev2 == null) return RefreshCatg.None;
+            // The request has one revision query and one data query. If no revision is
+            // present in the reply, the result is None.
+            if (rev1 == null && rev2 == null) return RefreshCatg.None;
             if (rev1 != null && lst1.Count > 0)
             {
                 if (rev1.LastNumber == lst1[0].RevNumber) return RefreshCatg.Same;
@@ -688,6 +688,7 @@ namespace CircuitDesignPresentor
 
                 var crx = cr[kb.Key];
                 UpdateCRefresh(r, crx);
+                updateCrefs.Add(crx);
             }
             foreach (var kb in xupdateRevs)
             {

@@ -707,10 +707,13 @@ namespace CircuitDesignPresentor
             }
             else
             {
-                // Other types land in an object table, whose columns include SubType, but
-                // AddGeneralTblRow supplies seven values without it. The Description and Rev
-                // values therefore fill the SubType and Description columns, and Rev stays null.
-                AddGeneralTblRow(dt, lbi.LibBase);
+                // Other types land in an object table, so the row follows the column order of
+                // AddObjectTblColumns, SubType included.
+                LibraryBasis lib = lbi.LibBase;
+                if (lib != null)
+                    dt.Rows.Add(
+                        lib.Id, lib.SerialNo, lib.PARTNo, lib.CustomerNo,
+                        lib.Manufacturer, lib.SubType, lib.Description, lib.Rev);
             }
         }
 

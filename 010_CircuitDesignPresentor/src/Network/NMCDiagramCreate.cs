@@ -36,6 +36,7 @@ namespace CircuitDesignPresentor.Network
         public NetMessage Create()
         {
             NetMessage nm = new NetMessage(AccessConfiguration.User, AccessConfiguration.ActiveModule);
+            if (_requestLock && NetObjGetter.FindOpenDiagramList(_project.Id, AccessConfiguration.ActiveModule) == null) return null;
 
             // These run before the design documents are added. The folder update's false result is
             // ignored, so a missing folder or node just leaves the folder unchanged.
@@ -82,8 +83,8 @@ namespace CircuitDesignPresentor.Network
             nm.Queries.Add(diagQuery);
 
             // When a lock is requested but no open-diagram list exists, the whole message is
-            // dropped by returning null. The project and folder objects were already changed in
-            // memory.
+            // dropped by returning null. The list is first checked before the project and folder
+            // objects are changed in memory.
             if (!UpdateOpenDiagramList(nm)) return null;
             
             if (_requestLock)

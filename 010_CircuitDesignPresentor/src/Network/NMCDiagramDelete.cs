@@ -440,9 +440,10 @@ namespace CircuitDesignPresentor.Network
                 seq++;
             }
 
-            // seqQuery is filled here but is not added to nm.
+            // seqQuery is filled here and added to nm.
             NetQuery seqQuery = new NetQuery(Operations.UPDATE);
             NetObjAdder.AddUpdates<DesignDB>(designs, Tables.ProjectMeta, seqQuery);
+            nm.Queries.Add(seqQuery);
             return true;
         }
     }

@@ -101,7 +101,7 @@ namespace CircuitDesignPresentor.Network
             // figure list goes through its own adder.
             ReportManager manager = _uptReportFac.FindManager(_uptReportFac.WireList, _uptDdb.ItemCode);
             ReportManager manager2 = _uptReportFac.FindManager(_uptReportFac.ConnectorList, _uptDdb.ItemCode);
-            ReportManager manager3 = _uptReportFac.FindManager(_uptReportFac.ConnectorList, _uptDdb.ItemCode);
+            ReportManager manager3 = _uptReportFac.FindManager(_uptReportFac.PartNumberList, _uptDdb.ItemCode);
             ReportManager manager4 = _uptReportFac.FindManager(_uptReportFac.OptionList, _uptDdb.ItemCode);
             ReportFigureManager manager5 = _uptReportFac.FindFigureManager(_uptReportFac.SymbolList, _uptDdb.ItemCode);
 

@@ -33,7 +33,16 @@ namespace CircuitDesignPresentor.Network
             var ntpData = new byte[48];
             // 0x1B sets leap indicator 0, version 3, mode 3 (client) in the first NTP header byte.
             ntpData[0] = 0x1B;
-            var addresses = Dns.GetHostEntry(ntpServer).AddressList;
+            IPAddress[] addresses;
+            try
+            {
+                addresses = Dns.GetHostEntry(ntpServer).AddressList;
+            }
+            catch (SocketException)
+            {
+                // Name resolution failed; the local clock is returned instead of network time.
+                return DateTime.Now;
+            }
             var ipEndPoint = new IPEndPoint(addresses[0], 123);
             using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp))
             {

@@ -67,11 +67,14 @@ namespace ReportResult
             }
             catch (Exception ex)
             {
-                // Failures are only written to debug output. The caller gets no signal, and the
+                // Failures are written to debug output and passed on to the caller, since the
                 // file may be missing or partial.
                 Debug.WriteLine(ex.Message);
+                compositeLink.Dispose();
+                ps.Dispose();
+                throw;
             }
-            // Disposal runs after the catch, so it happens on both success and failure.
+            // Disposal on success runs here; on failure it runs in the catch before rethrowing.
             compositeLink.Dispose();
             ps.Dispose();          
         }

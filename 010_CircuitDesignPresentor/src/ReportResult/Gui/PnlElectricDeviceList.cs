@@ -269,8 +269,8 @@ namespace ReportResult.Gui
                 gv.CustomDrawRowIndicator += gv_CustomDrawRowIndicator;
                 gv.MouseDown += gv_MouseDown;
 
-                // AddDeviceCount reads the first element, so an empty list for any harness code
-                // throws here.
+                // AddDeviceCount returns an empty copy for an empty list, so that harness code
+                // shows an empty grid.
                 newActList = AddDeviceCount(_eDevListByHnc[hnc]);
                 grid.DataSource = newActList;
                 gv.BestFitColumns();
@@ -391,11 +391,13 @@ namespace ReportResult.Gui
         /// <summary>
         /// Returns a copy with a count row inserted before each new DEVICE run, a count row for the
         /// last run, and a total row; the input list is not changed. For devices A, A, B the result
-        /// is A, A, count 2, B, count 1, total 3. The list must not be empty.
+        /// is A, A, count 2, B, count 1, total 3. An empty list gives an empty copy.
         /// </summary>
         public List<ElectricDeviceData> AddDeviceCount(List<ElectricDeviceData> list)
         {
             List<ElectricDeviceData> newList = new List<ElectricDeviceData>(list);
+            if (list.Count == 0)
+                return newList;
             string temType = list.First().DEVICE;
             int count = 0;
 

@@ -579,7 +579,7 @@ namespace ReportResult.Gui
 
                 foreach (XtraTabPage page in _TabControl.TabPages)
                 {
-                    if (page.Name == _focusHnc) page.Show();
+                    if (page.Name == _focusHnc) _TabControl.SelectedTabPage = page;
                 }
             }
 
@@ -676,7 +676,8 @@ namespace ReportResult.Gui
         private void Ricpe_CustomDisplayText(object sender, DevExpress.XtraEditors.Controls.CustomDisplayTextEventArgs e)
         {
 
-            _color = (Color)e.Value;
+            if (e.Value is Color)
+                _color = (Color)e.Value;
         }
         /// <summary>
         /// Recolours the symbols of all selected rows. It does nothing until a colour has been

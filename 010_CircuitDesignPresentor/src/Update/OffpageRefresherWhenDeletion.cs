@@ -218,7 +218,7 @@ namespace CircuitDesignPresentor.Update
                     var attrId = uptSchm.OneUnusedOffPageTextAttrId;
                     System.Diagnostics.Debug.Assert(!String.IsNullOrEmpty(attrId));
                     
-                    if (rect == null) return;
+                    if (rect == null) continue;
                     var crtc = new CrossRefTextCreator(_design, uptSchm, rect);
                     _actions.AddRange(crtc.CreateActions(crossTxt, attrId, null));
                 }

@@ -160,8 +160,8 @@ namespace CircuitDesignPresentor.Update
             List<IFigure> innerMatchedPinFigures = GetInnerMatchedPinFigures(pinSchm);
 
             ICircle ghostCircle = ghostPinF as ICircle;
-            // A single point is reused across the loop, so it can carry one axis over from the
-            // previous matched pin.
+            // The point is reset to the ghost center for each matched pin, so no axis carries
+            // over from the previous matched pin.
             PointD ghostPoint = new PointD(ghostCircle.CenterX, ghostCircle.CenterY);
 
             foreach (IFigure innerMatchedPin in innerMatchedPinFigures)
@@ -180,6 +180,7 @@ namespace CircuitDesignPresentor.Update
                 if (pinDir == Direction.Unknown) continue;
 
                 ICircle innerMatchCircle = innerMatchedPin as ICircle;
+                ghostPoint = new PointD(ghostCircle.CenterX, ghostCircle.CenterY);
                 // Left and right pins keep their own X, so only Y follows the ghost. Top and
                 // bottom pins keep their own Y, so only X follows.
                 if (pinDir == Direction.Left || pinDir == Direction.Right)

@@ -270,7 +270,7 @@ namespace CircuitDesignPresentor.Update
 
             if (innerPins.Count == 1)
             {
-                string innerId = schms[0].InnerMatchIds.Keys.First();
+                string innerId = innerPins[0].UniqueName;
                 SchmConn innerSchm = FindQueries.Schm(m_design, innerId);
                 IFigure innerPin = CircuitFindHelper.FindFigure(m_design, innerId, CircuitLayerCategory.DEVICE_CON);
                 SchmConn parentSchm = FindQueries.Schm(m_design, innerSchm.ParentId);

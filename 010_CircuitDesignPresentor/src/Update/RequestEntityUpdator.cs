@@ -103,6 +103,7 @@ namespace CircuitDesignPresentor.Update
 
             // Remove Request.
             var actions = new List<AbstractAction>();
+            var updatedParents = new List<UnitRequest>();
             foreach (var entity in entities)
             {
                 // Every entity is treated as a UnitRequest; any other type gives null here.
@@ -128,11 +129,13 @@ namespace CircuitDesignPresentor.Update
                 }
                 else if(urq.Type == 3000) // Terminal Request.
                 {
-                    var pUnitRequest = urm.Find<UnitRequest>(urq.ParentId);
+                    var pUnitRequest = updatedParents.Find(p => Equals(p.Id, urq.ParentId)) ?? urm.Find<UnitRequest>(urq.ParentId);
                     // The parent is copied and the copy edited, so the update action keeps the old
                     // parent as its before-state.
                     var updatedPUnitRequest = new UnitRequest(pUnitRequest);
                     updatedPUnitRequest.RemoveChildId(urq.Id);
+                    updatedParents.Remove(pUnitRequest);
+                    updatedParents.Add(updatedPUnitRequest);
 
                     actions.Add(new UpdateEntityAction(urm, pUnitRequest, updatedPUnitRequest));
 
@@ -164,6 +167,7 @@ namespace CircuitDesignPresentor.Update
 
             // Remove Request.
             var actions = new List<AbstractAction>();
+            var updatedParents = new List<UnitRequest>();
             foreach (var entity in entities)
             {
                 // Each pin request is removed and its id is taken out of its parent unit request's
@@ -172,9 +176,11 @@ namespace CircuitDesignPresentor.Update
                 actions.Add(new DeleteEntityAction(urm, urq));
 
                 // 연결여부 수정.
-                var pUnitRequest = urm.Find<UnitRequest>(urq.ParentId);
+                var pUnitRequest = updatedParents.Find(p => Equals(p.Id, urq.ParentId)) ?? urm.Find<UnitRequest>(urq.ParentId);
                 var updatedPUnitRequest = new UnitRequest(pUnitRequest);
                 updatedPUnitRequest.RemoveChildId(urq.Id);
+                updatedParents.Remove(pUnitRequest);
+                updatedParents.Add(updatedPUnitRequest);
 
                 actions.Add(new UpdateEntityAction(urm, pUnitRequest, updatedPUnitRequest));
             }

@@ -735,10 +735,10 @@ namespace CircuitDesignPresentor.Update.SizeChange
 
             Pair<PointD, PointD> retVal = new Pair<PointD, PointD>(PointD.Empty, PointD.Empty);
 
-            // Zero serves as the "not yet found" marker, so a neighbour at distance exactly 0 is
-            // replaced by the next candidate.
-            double lDis = 0.0;
-            double tDis = 0.0;
+            // double.MaxValue serves as the "not yet found" marker, so any candidate, including one
+            // at distance 0, is taken first and only a strictly nearer one replaces it.
+            double lDis = double.MaxValue;
+            double tDis = double.MaxValue;
 
             foreach (KeyValuePair<string, string> kv in devSchm.ChildIds)
             {
@@ -789,12 +789,6 @@ namespace CircuitDesignPresentor.Update.SizeChange
                     {
                         double dis = GeometryUtil.GetDistance(b2, p1);
 
-                        if (GeometryUtil.AreEqual(lDis, 0.0, 0.0001))
-                        {
-                            lDis = dis;
-                            retVal.FirstItem = p1;
-                        }
-
                         if (lDis > dis)
                         {
                             lDis = dis;
@@ -807,12 +801,6 @@ namespace CircuitDesignPresentor.Update.SizeChange
                     if (p2.Y < b1.Y || GeometryUtil.AreEqual(p2, b1, _minTor))
                     {
                         double dis = GeometryUtil.GetDistance(b1, p2);
-
-                        if (GeometryUtil.AreEqual(tDis, 0.0, 0.0001))
-                        {
-                            tDis = dis;
-                            retVal.SecondItem = p2;
-                        }
 
                         if (tDis > dis)
                         {
@@ -837,12 +825,6 @@ namespace CircuitDesignPresentor.Update.SizeChange
                     {
                         double dis = GeometryUtil.GetDistance(b2, p1);
 
-                        if (GeometryUtil.AreEqual(lDis, 0.0, 0.0001))
-                        {
-                            lDis = dis;
-                            retVal.FirstItem = p1;
-                        }
-
                         if (lDis > dis)
                         {
                             lDis = dis;
@@ -853,12 +835,6 @@ namespace CircuitDesignPresentor.Update.SizeChange
                     if (p2.X < b1.X || GeometryUtil.AreEqual(p2, b1, _minTor))
                     {
                         double dis = GeometryUtil.GetDistance(b1, p2);
-
-                        if (GeometryUtil.AreEqual(tDis, 0.0, 0.0001))
-                        {
-                            tDis = dis;
-                            retVal.SecondItem = p2;
-                        }
 
                         if (tDis > dis)
                         {

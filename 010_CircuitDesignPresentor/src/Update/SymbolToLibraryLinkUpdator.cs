@@ -97,7 +97,7 @@ namespace CircuitDesignPresentor.Update
             }
 
             Dictionary<string, SymbolDocument> othSyms = NetObjGetter.FindDocuments<SymbolDocument>(Network.Tables.Symbols, othLibIds.Keys, Apps.App_ManageElectricCommand.ToString());
-            foreach (KeyValuePair<string, SymbolDocument> kv in othSyms)
+            foreach (KeyValuePair<string, SymbolDocument> kv in othSyms ?? new Dictionary<string, SymbolDocument>())
             {
                 SymbolDocument symDoc = kv.Value;
                 // The symbol being saved is never trimmed here, even if it was the previous

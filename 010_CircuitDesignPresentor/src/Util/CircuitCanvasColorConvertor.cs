@@ -174,6 +174,7 @@ namespace CircuitDesignPresentor.Util
                         if (sc != null) break;
                     }
                 }
+                if (sc == null) return (SystemVariables)(-1);
                 if (sc.Type == (int)SchmType.CircuitSegment)
                 {
                     foreach (string id in sc.AttachSegmentSchmIds)

@@ -272,7 +272,7 @@ namespace CircuitDesignPresentor.Util
                 var diagram = NetObjGetter.FindOneDocument<DesignDB>(Tables.IEC_Drawing, sls[0].Id, cModule);
                 
                 // The project name is taken from the first lock only.
-                var prj = app.ProjectTree.FindProject(diagram.ProjectId);
+                var prj = diagram != null ? app.ProjectTree.FindProject(diagram.ProjectId) : null;
                 var prjName = "";
                 if (prj != null)
                     prjName = prj.PDB.Name;

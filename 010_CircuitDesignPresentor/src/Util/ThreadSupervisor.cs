@@ -85,6 +85,7 @@ namespace CircuitDesignPresentor.Util
 
                         th.Abort();
                         if (th.IsAlive) th.Join();
+                        _runningThreads.Remove(th.ManagedThreadId);
 
                     }
                 }

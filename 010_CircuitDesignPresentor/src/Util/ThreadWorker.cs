@@ -21,9 +21,16 @@ namespace CircuitDesignPresentor.Util
         {
             // Passes this so the start handler gets the worker itself.
             _startCallback(System.Threading.Thread.CurrentThread.ManagedThreadId, this);
-            _result = _executer.Execute();
+            try
+            {
+                _result = _executer.Execute();
+            }
+            catch (System.Exception)
+            {
+                _result = default(T);
+            }
             // Runs only after _result is set, so a done handler can already read Result(). If
-            // Execute throws, this line is skipped.
+            // Execute throws, Result() stays default(T) and this line still runs.
             _doneCallback(System.Threading.Thread.CurrentThread.ManagedThreadId);
         }
 

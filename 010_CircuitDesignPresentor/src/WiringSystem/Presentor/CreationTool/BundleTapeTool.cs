@@ -102,11 +102,11 @@ namespace WiringSystem.Presentor.CreationTool
         {           
             // Nothing is created until a preview exists, which takes at least one click plus a
             // mouse move to a different point.
-            if (_ghostPolyF != null)
+            if (_ghostPolyF != null && CanMakePolyline(_clickPoints.Count))
             {
                 // Rebuilds the polygon from the clicks alone, without the trailing cursor point of
-                // the preview. A single click still passes the ghost check, so offsetting one
-                // point is left to CreateOffsettedPolygon.
+                // the preview. At least two clicks are required, so a single point is never
+                // offset into a polygon.
                 PointD[] pointDary = new PointD[_clickPoints.Count];
 
                 for (int i = 0; i < _clickPoints.Count; i++)

@@ -149,7 +149,7 @@ namespace WiringSystem.Presentor.Tool
         {
             // Arrow-key cycling only applies when several alternative routes were given; the other
             // constructor leaves _multiFs null.
-            if (_multiFs == null) return;
+            if (_multiFs == null || _multiFs.Count == 0) return;
 
             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 
@@ -246,7 +246,7 @@ namespace WiringSystem.Presentor.Tool
                 }
             }
 
-            if (_multiFs != null)
+            if (_multiFs != null && _multiFs.Count > 0)
             {
                 // Only the currently selected alternative route is drawn.
                 foreach (IFigure fig in _multiFs[_selectIndex])

@@ -69,6 +69,9 @@ namespace ReportResult
             catch (Exception ex)
             {
                 System.Diagnostics.Debug.WriteLine("CreatePageForEachLink():" + ex.Message);
+                compositeLink.Dispose();
+                ps.Dispose();
+                throw;
             }
             
             

@@ -393,10 +393,7 @@ namespace ReportResult.Gui
                     }
                     else
                     {
-                        if (r.FromManual == "V")
-                        {
-                            cmd.Parameters.AddWithValue("@LM", "1");
-                        }
+                        cmd.Parameters.AddWithValue("@LM", r.FromManual == "V" ? "1" : "0");
                     }
                     cmd.Parameters.AddWithValue("@LTML", r.FromTerminal);
                     cmd.Parameters.AddWithValue("@LSEAL", r.FromSeal);
@@ -406,10 +403,7 @@ namespace ReportResult.Gui
                     }
                     else
                     {
-                        if (r.ToManual == "V")
-                        {
-                            cmd.Parameters.AddWithValue("@RM", "1");
-                        }
+                        cmd.Parameters.AddWithValue("@RM", r.ToManual == "V" ? "1" : "0");
                     }
                     cmd.Parameters.AddWithValue("@RTML", r.ToTerminal);
                     cmd.Parameters.AddWithValue("@RSEAL", r.ToSeal);
@@ -771,9 +765,9 @@ namespace ReportResult.Gui
                         if (refCtrl is PnlWireList)
                         {
                             PnlWireList wireCtrl = refCtrl as PnlWireList;
-                            if (wireCtrl.Tag == this._lcz.GetCaption(MenuStrings.Wires))
+                            if (Equals(wireCtrl.Tag, this._lcz.GetCaption(MenuStrings.Wires)))
                                 fname = dlg.FileName + "_WireList.xlsx";
-                            else if (wireCtrl.Tag == this._lcz.GetCaption(MenuStrings.RefWires))
+                            else if (Equals(wireCtrl.Tag, this._lcz.GetCaption(MenuStrings.RefWires)))
                                 fname = dlg.FileName + "_WireList_Reference.xlsx";
                             (refCtrl as PnlWireList).ExportToExcel(fname);         
                         }
@@ -853,7 +847,7 @@ namespace ReportResult.Gui
                 {
                     refCtrl = ctrl as PnlReportList;
                     if (refCtrl == null)
-                        return null;
+                        continue;
 
                     if (refCtrl.Tag != null)
                     {
@@ -863,7 +857,7 @@ namespace ReportResult.Gui
                     }
                 }
             }
-            return refCtrl;
+            return null;
         }
 
         /// <summary>

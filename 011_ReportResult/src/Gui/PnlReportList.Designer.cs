@@ -15,7 +15,7 @@ namespace ReportResult.Gui
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PnlConnectorList));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PnlReportList));
             this.TabControl = new DevExpress.XtraTab.XtraTabControl();
             this.AllTabPg = new DevExpress.XtraTab.XtraTabPage();
             this.AllGc = new DevExpress.XtraGrid.GridControl();

@@ -265,7 +265,8 @@ namespace ReportResult.Gui {
         private void _ricpe_CustomDisplayText(object sender, CustomDisplayTextEventArgs e) {
             // OnColorChanged records whatever colour the picker last displayed, so this handler
             // must run before the menu item fires.
-            _color = (System.Drawing.Color)e.Value;
+            if (e.Value is System.Drawing.Color)
+                _color = (System.Drawing.Color)e.Value;
         }
 
         void OnColorChanged(object sender, EventArgs e) {

@@ -77,9 +77,9 @@ namespace DevExpress.Web.ASPxFileManager.Internal {
 			CreateItem.BeginGroup = true;
 			RefreshItem.BeginGroup = true;
 			CreateItem.Visible = FileManager.IsItemCreatingAvailable();
-			// Edit buttons start disabled; Refresh stays enabled because it needs no selected
-			// item.
-			CreateItem.ClientEnabled = false;
+			// Edit buttons start disabled; Create and Refresh stay enabled because they need no
+			// selected item.
+			CreateItem.ClientEnabled = true;
 			RenameItem.Visible = FileManager.IsItemRenamingAvailable();
 			RenameItem.ClientEnabled = false;
 			MoveItem.Visible = FileManager.IsItemMovingAvailable();

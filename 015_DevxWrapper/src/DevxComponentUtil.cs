@@ -62,7 +62,7 @@ namespace DevxWrapper
 
             // Cancelling keeps the previous text, so an edit that does not parse or falls below
             // the minimum, such as typing 0, is rejected.
-            if (!double.TryParse(e.NewValue.ToString(), out n) || (n < min))
+            if (!double.TryParse(Convert.ToString(e.NewValue), out n) || (n < min))
             {
                 e.Cancel = true;
             }

@@ -41,6 +41,7 @@ namespace Migration.Logic.IO
             PointD parentPointParentMat = chsPropTxt.AppliedMatrix.Transform(chsPropTxt.X, chsPropTxt.Y);
 
             chsPropTxt.Text = chsPropTxt.Text.Replace(CHS_Constants.NewLine, System.Environment.NewLine);
+            chsPropTxt.FontName = CHS_XmlHelper.ReplaceFont(chsPropTxt.FontName);
             TextFigure tf = new TextFigure(chsPropTxt.Text, chsPropTxt.FontName, new PointD(0, 0), chsPropTxt.Height);
             ZenbeNex.Kernel.Rectangle2D bnd = FigureItemUtil.GetTextBoundBox(tf, vh);
             tf.SetBoundBoxes(bnd);

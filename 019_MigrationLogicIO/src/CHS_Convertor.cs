@@ -425,7 +425,7 @@ namespace Migration.Logic.IO
             }
             else if (angle > 225.0 && angle <= 315.0)
             {
-                vLocate.Y = runit;
+                vLocate.Y = -runit;
 
                 int degree = -90;
                 PointD rotationPoint = new PointD(centerPoint.X, centerPoint.Y);

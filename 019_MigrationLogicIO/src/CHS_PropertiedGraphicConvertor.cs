@@ -91,8 +91,9 @@ namespace Migration.Logic.IO
         private IFigure ToCompoundF(XmlNode node)
         {
             // A fresh converter per group keeps the nested transform out of this one's
-            // m_parentMat, but the nested converter starts with IgnoreText false.
+            // m_parentMat, and the nested converter takes this one's IgnoreText.
             var cvt = new CHS_PropertiedGraphicConvertor(m_project, m_design, m_diagram, m_cad);
+            cvt.IgnoreText = IgnoreText;
             var fs = cvt.Convert(node);
             
             CompoundFigure f = new CompoundFigure(fs);

@@ -565,9 +565,8 @@ namespace Migration.Logic.IO.Import
         }
 
         /// <summary>
-        /// Records wire and net occurrences for design designId. The inner loops do not match nn
-        /// against node, so each wire or net occurrence is added once for every shared conductor of
-        /// that type.
+        /// Records wire and net occurrences for design designId. Each wire or net is recorded under
+        /// the shared conductor whose id it names in sharedconductor.
         /// </summary>
         private void AddWireNetShared(List<SharedConductor> shareConductor,Migration.XMLPackage.XmlModel.connectivity cvty,L_Project project,string designId)
         {
@@ -577,6 +576,8 @@ namespace Migration.Logic.IO.Import
                 {
                     foreach (Migration.XMLPackage.XmlModel.xmlwire nn in cvty.dic_wire.Values)
                     {
+                        if (nn.sharedconductor != node.id)
+                            continue;
                         if (!project.ShareMap.ContainsKey(nn.sharedconductor))
                         {
                             var share = new L_Share();
@@ -603,13 +604,15 @@ namespace Migration.Logic.IO.Import
                 {
                     foreach (Migration.XMLPackage.XmlModel.xmlnet nn in cvty.dic_net.Values)
                     {
+                        if (nn.sharedconductor != node.id)
+                            continue;
                         if (!project.ShareMap.ContainsKey(nn.sharedconductor))
                         {
                             var share = new L_Share();
                             var shareOccurence = new L_ShareOccurence();
-                            // A new net share takes the net's id as its BaseId, but the ShareMap
-                            // lookup uses the net's sharedconductor.
-                            share.BaseId = nn.id;
+                            // A new net share takes the net's sharedconductor as its BaseId, the
+                            // same key the ShareMap lookup uses.
+                            share.BaseId = nn.sharedconductor;
                             shareOccurence = new L_ShareOccurence();
                             shareOccurence.DesignId = designId;
                             shareOccurence.ConnectivityId = nn.id;
@@ -631,9 +634,9 @@ namespace Migration.Logic.IO.Import
         }
 
         /// <summary>
-        /// Records multicore occurrences in design Did. As with wires, each multicore occurrence is
-        /// added once for every shared multicore entry. A new share takes the multicore's id while
-        /// lookups use sharedsource.
+        /// Records multicore occurrences in design Did. As with wires, each multicore is recorded
+        /// under the shared multicore entry whose id it names. A new share takes the multicore's
+        /// sharedsource, as lookups do.
         /// </summary>
         private void AddSharedMulticore(List<sharedmulticore> sharedMulticore, Migration.XMLPackage.XmlModel.connectivity Connectivity,L_Project project,string Did)
         {
@@ -641,11 +644,13 @@ namespace Migration.Logic.IO.Import
             {
                 foreach (Migration.XMLPackage.XmlModel.xmlmulticore nn in Connectivity.dic_multicore.Values)
                 {
+                    if (nn.sharedsource != node.id)
+                        continue;
                     if (!project.ShareMap.ContainsKey(nn.sharedsource))
                     {
                         var share = new L_Share();
                         var shareOccurence = new L_ShareOccurence();
-                        share.BaseId = nn.id;
+                        share.BaseId = nn.sharedsource;
                         shareOccurence = new L_ShareOccurence();
                         shareOccurence.DesignId = Did;
                         shareOccurence.ConnectivityId = nn.id;

@@ -68,19 +68,21 @@ namespace WiringSystem.Logic.IO.Import
             XmlTextReader reader = new XmlTextReader(_filePath);
             reader.DtdProcessing = DtdProcessing.Ignore;
             List<CHS_Symbol> symbols = new List<CHS_Symbol>();
-            while (reader.Read())
+            while (!reader.EOF)
             {
                 if (StartSymbolElement(reader))
                 {
                     XmlDocument xmlDoc = new XmlDocument();
-                    // ReadOuterXml already moves the reader past the symbol's end tag, so the next
-                    // Read starts after it and nested symbols are never visited separately.
+                    // ReadOuterXml already moves the reader past the symbol's end tag, so the loop
+                    // does not Read again and nested symbols are never visited separately.
                     xmlDoc.LoadXml(reader.ReadOuterXml());
                     CHS_Symbol s = ConvertSymbol(xmlDoc);
                     if (s != null)
                         symbols.Add(s);
                     xmlDoc = null;
                 }
+                else
+                    reader.Read();
             }
             reader.Close();
             reader = null;

@@ -39,7 +39,7 @@ namespace MongoAccess
             else
             {
                 // The user name is fixed in this string; only the password comes from the caller.
-                return connectionStr.Replace("mongodb://", "mongodb://torroro:" + pass + "@");
+                return connectionStr.Replace("mongodb://", "mongodb://torroro:" + Uri.EscapeDataString(pass) + "@");
             }
         }
 

@@ -134,8 +134,8 @@ namespace MongoAccess
 
         public Boolean Exists<T>(Expression<Func<T, Boolean>> criteria, out QueryResponse qr) where T : IEntity
         {
-            var result = this.Find<T>(criteria, out qr);
-            return result != null;
+            var result = this.Finds<T>(criteria, out qr);
+            return result != null && result.Count > 0;
         }
 
         public Boolean Create<T>(T item, out QueryResponse qr) where T : class, IEntity

@@ -34,6 +34,7 @@ namespace DravoVex
         private List<int> _orders = new List<int>();
         private List<string> _unZipPaths = new List<string>();
         private List<string> _unZipFolders = new List<string>();
+        private bool _updateFailed = false;
 
         private bool _http = true;  //(ftp보내는 방식에 대한 성능이 좋지 않질 않아with server directory quantity possibly(특히 cad100출력자료)) - http로 바꿈
         private List<string> _downloadLabels = new List<string> { "Patch file down load", "Patch file down load.", "Patch file down load..", "Patch file down load...", "Patch file down load....", "Patch file down load....." };
@@ -116,7 +117,7 @@ namespace DravoVex
             {
                 XtraMessageBox.Show("Error while performing background operation!");
             }
-            else
+            else if (!this._updateFailed)
             {
                 //작업완료
                 this.DeleteFoldersAfterExecution();
@@ -139,6 +140,7 @@ namespace DravoVex
 
             if (this._iniVersion == null || this._iniSetting == null)
             {
+                this._updateFailed = true;
                 XtraMessageBox.Show("Update fail : No exist setting file!");
                 return;
             }
@@ -160,12 +162,14 @@ namespace DravoVex
             this._json = this.GetJson();
             if (this._json == null)
             {
+                this._updateFailed = true;
                 XtraMessageBox.Show("Update fail : Network error!");
                 return;
             }
 
             if (!CheckApps())
             {
+                this._updateFailed = true;
                 XtraMessageBox.Show("Update fail : TorroRo is running! Please terminate it.");
                 return;
             }
@@ -184,10 +188,12 @@ namespace DravoVex
             if (result == true)
             {
                 this.UpdatePatchFiles();
-                this.UpdateVersionSettingFile();
+                if (!this._updateFailed)
+                    this.UpdateVersionSettingFile();
             }
             else
             {
+                this._updateFailed = true;
                 XtraMessageBox.Show("Update fail : Fail to downloads!");
             }
         }
@@ -272,6 +278,7 @@ namespace DravoVex
                     }
                     catch (Exception e)
                     {
+                        this._updateFailed = true;
                         Debug.WriteLine(e.Message);
                     }
 

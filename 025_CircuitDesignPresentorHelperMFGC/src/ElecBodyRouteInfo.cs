@@ -1402,10 +1402,10 @@ namespace CircuitDesignPresentor.Helper.MFG.CatiaRoutingV5
                         if (connInfo.isRoutingUsed)
                             break;
                     }
-                    // This break leaves the terminal loop after the first match, so pass 1
-                    // connects at most one terminal per assembly.
+                    // A matched terminal moves on to the next terminal, so pass 1 can connect
+                    // every terminal that sits on a route point.
                     if (connInfo.isRoutingUsed)
-                        break;
+                        continue;
 
 
                 }
@@ -3104,9 +3104,8 @@ namespace CircuitDesignPresentor.Helper.MFG.CatiaRoutingV5
                                 {
                                     for (int cp_idx = 1; cp_idx <= refcnt; cp_idx++)
                                     {
-                                        // The index passed is refcnt, not cp_idx, so every pass
-                                        // reads the last cutting element.
-                                        Reference temp_reference = split.GetCuttingElem(refcnt);
+                                        // Each pass reads the cutting element at cp_idx.
+                                        Reference temp_reference = split.GetCuttingElem(cp_idx);
                                         Console.WriteLine("        " + temp_reference.DisplayName + "--" + hybridShape.get_Name());
 
                                         SPATypeLib.Measurable val_P = o.GetMeasurable(temp_reference);
@@ -3333,7 +3332,8 @@ namespace CircuitDesignPresentor.Helper.MFG.CatiaRoutingV5
                                     }
                                 }
 
-                                branchList.Add(routeInfo);
+                                if (routeInfo.Points.Count > 0)
+                                    branchList.Add(routeInfo);
 
                             }
                         }

@@ -230,7 +230,7 @@ namespace Simulation.Function
             }
             else if (couductordesignmap.ContainsKey(id))
             {
-                var schm = EntityGetFunction.GetSchmConn(nextid, "", designs[couductordesignmap[id]], ems);
+                var schm = EntityGetFunction.GetSchmConn(id, "", designs[couductordesignmap[id]], ems);
 
                 foreach (var match in schm.MatchIds)
                 {
@@ -871,6 +871,7 @@ namespace Simulation.Function
                         {
                             foreach (var checksroutigs in removepaths)
                             {
+                                if (checksroutigs.Key == removepath.Key) continue;
                                 if (checksroutigs.Value.ContainsKey(cell.Key))
                                 {
                                     isremove = true;

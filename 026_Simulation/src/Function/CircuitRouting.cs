@@ -748,7 +748,7 @@ namespace Simulation.Function
                     topdiverging = baseobjectid;
                 }
                 //중간 루트 인 경우1 : 경로의 중간이 아니라 최상단의 시작점 pin과 한단계 아래인 경우 spc단위
-                else if (divergingMap[divergingMap[baseobjectid]] == "")
+                else if (divergingMap.ContainsKey(divergingMap[baseobjectid]) && divergingMap[divergingMap[baseobjectid]] == "")
                 {
                     topdiverging = divergingMap[baseobjectid];
                 }

@@ -225,12 +225,12 @@ namespace Simulation.Function
 				{
 					if (current > 50)
 					{
-						result = 69570 * System.Math.Pow(-2.6358, current);
+						result = 69570 * System.Math.Pow(current, -2.6358);
 					}
 					else if (current <= 50 && current >= 25)
 					{
-						result = 2 * System.Math.Pow(12, 10) * System.Math.Pow(-10.331,
-								current);
+						result = 2 * System.Math.Pow(10, 12) * System.Math.Pow(current,
+								-10.331);
 					}
 					else
 					{
@@ -241,12 +241,12 @@ namespace Simulation.Function
 				{
 					if (current > 65)
 					{
-						result = 879258 * System.Math.Pow(-3.1166, current);
+						result = 879258 * System.Math.Pow(current, -3.1166);
 					}
 					else if (current <= 65 && current >= 35)
 					{
-						result = 1 * System.Math.Pow(19, 10) * System.Math.Pow(-10.331,
-								current);
+						result = 1 * System.Math.Pow(10, 19) * System.Math.Pow(current,
+								-10.331);
 					}
 					else
 					{
@@ -257,13 +257,13 @@ namespace Simulation.Function
 				{
 					if (current > 80)
 					{
-						result = 2 * System.Math.Pow(7, 10) * System.Math.Pow(-3.5788,
-								current);
+						result = 2 * System.Math.Pow(10, 7) * System.Math.Pow(current,
+								-3.5788);
 					}
 					else if (current <= 80 && current >= 46)
 					{
-						result = 2 * System.Math.Pow(19, 10) * System.Math.Pow(-9.912,
-								current);
+						result = 2 * System.Math.Pow(10, 19) * System.Math.Pow(current,
+								-9.912);
 					}
 					else
 					{
@@ -274,13 +274,13 @@ namespace Simulation.Function
 				{
 					if (current > 100)
 					{
-						result = 3 * System.Math.Pow(6, 10) * System.Math.Pow(-2.9355,
-								current);
+						result = 3 * System.Math.Pow(10, 6) * System.Math.Pow(current,
+								-2.9355);
 					}
 					else if (current <= 100 && current >= 55)
 					{
-						result = 5 * System.Math.Pow(18, 10) * System.Math.Pow(-9.0577,
-								current);
+						result = 5 * System.Math.Pow(10, 18) * System.Math.Pow(current,
+								-9.0577);
 					}
 					else
 					{
@@ -291,13 +291,13 @@ namespace Simulation.Function
 				{
 					if (current > 150)
 					{
-						result = 5 * System.Math.Pow(7, 10) * System.Math.Pow(-3.2822,
-								current);
+						result = 5 * System.Math.Pow(10, 7) * System.Math.Pow(current,
+								-3.2822);
 					}
 					else if (current <= 150 && current >= 70)
 					{
-						result = 2 * System.Math.Pow(15, 10) * System.Math.Pow(-6.7551,
-								current);
+						result = 2 * System.Math.Pow(10, 15) * System.Math.Pow(current,
+								-6.7551);
 					}
 					else
 					{
@@ -308,13 +308,13 @@ namespace Simulation.Function
 				{
 					if (current > 150)
 					{
-						result = 6 * System.Math.Pow(8, 10) * System.Math.Pow(-3.6438,
-								current);
+						result = 6 * System.Math.Pow(10, 8) * System.Math.Pow(current,
+								-3.6438);
 					}
 					else if (current <= 150 && current >= 70)
 					{
-						result = 1 * System.Math.Pow(16, 10) * System.Math.Pow(-6.9846,
-								current);
+						result = 1 * System.Math.Pow(10, 16) * System.Math.Pow(current,
+								-6.9846);
 					}
 					else
 					{

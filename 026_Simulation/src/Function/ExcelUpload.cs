@@ -9,13 +9,13 @@ namespace Simulation.Function
     public static class ExcelUpload
     {
         /// <summary>
-        /// Any extension other than ".xls" is treated as xlsx. The comparison is case-sensitive, so
-        /// ".XLS" also goes to XSSF. A parse failure returns null, which the callers below do not
-        /// check.
+        /// Any extension other than ".xls" is treated as xlsx. The comparison ignores case, so
+        /// ".XLS" also goes to HSSF. A parse failure returns null, which the callers below turn
+        /// into a null result.
         /// </summary>
         public static IWorkbook Workbook(FileStream fs, string fileExtension)
         {
-            if (fileExtension.Equals(".xls"))
+            if (fileExtension.Equals(".xls", System.StringComparison.OrdinalIgnoreCase))
             {
                 try
                 {
@@ -54,6 +54,7 @@ namespace Simulation.Function
             using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read))
             {
                 IWorkbook wb = Workbook(fs, extension);
+                if (wb == null) return null;
 
                 // Only the first sheet is read. LastRowNum is zero-based, which is why the loop
                 // runs up to and including it.
@@ -112,6 +113,7 @@ namespace Simulation.Function
             using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read))
             {
                 IWorkbook wb = Workbook(fs, extension);
+                if (wb == null) return null;
 
                 ISheet sheet = wb.GetSheetAt(0);
 

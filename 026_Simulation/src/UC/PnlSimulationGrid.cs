@@ -300,7 +300,7 @@ namespace Simulation.UC
                                 SchmConn poweroutschmconn = EntityGetFunction.GetSchmConn(poweroutpinschmconn.ParentId, "", _designs[_pindesignmap[k.Key]], _ems);
                                 // Without library data for the power source, a fixed 14.5 V is
                                 // assumed. This keeps the voltage nonzero, so the break below
-                                // always fires once the power-out pin is seen.
+                                // fires once the wire after the load pin has also been found.
                                 if (_libInfo.ContainsKey(poweroutschmconn.Id))
                                     poweroutvoltage = _libInfo[poweroutschmconn.Id].RatedVoltage;
                                 else
@@ -332,10 +332,9 @@ namespace Simulation.UC
                                 ispath = true;
                             }
 
-                            // The loop stops as soon as a nonzero voltage is set, which happens on
-                            // the power-out pin entry. Entries after it are not visited for ispath
-                            // or wireshcmid.
-                            if (poweroutvoltage != 0)
+                            // The loop stops once a nonzero voltage is set, which happens on
+                            // the power-out pin entry, and the wire after the load pin is found.
+                            if (poweroutvoltage != 0 && wireshcmid != "")
                                 break;
                         }
                         DataRow row = ResultTable.NewRow();
@@ -800,9 +799,9 @@ namespace Simulation.UC
 
                 // The selected routing id is stored as "port@pin@" plus the first used wire pin,
                 // when there is one.
-                if (hasusewirepin.Count() == 0)
+                if (_info != null && hasusewirepin.Count() == 0)
                     _info._selectroutingid = start_port + "@" + start_pin + "@" ?? "";
-                else
+                else if (_info != null)
                     _info._selectroutingid = start_port + "@" + start_pin + "@" + hasusewirepin.First();
             }
             

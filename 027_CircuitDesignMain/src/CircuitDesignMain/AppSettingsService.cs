@@ -80,7 +80,7 @@ namespace CircuitDesignMain
 			string newIniFile = appDataPath + iniFileName;
 
 			// Copy Original File to AppData Folder
-			if (!File.Exists(newIniFile)) File.Copy(orgIniFile, newIniFile);
+			if (!File.Exists(newIniFile) && !string.IsNullOrEmpty(orgIniFile)) File.Copy(orgIniFile, newIniFile);
 
 			// An existing per-user file is kept, so later edits to the executable's copy are not
 			// picked up.
@@ -94,8 +94,8 @@ namespace CircuitDesignMain
 
             string filePath = appPath + xmlFileName;
             
-            // An empty path here makes the copy in LoadIni throw when the per-user file is
-            // missing.
+            // An empty path here tells LoadIni that there is no file to copy when the per-user
+            // file is missing.
             if (!File.Exists(filePath))
                 return "";
             

@@ -48,7 +48,7 @@ namespace CircuitDesignMain
                 AccessConfiguration.Set();
                 
                 var loginSucceed = false;
-                if(args.Length == 0)
+                if(args.Length < 2)
                 {
                     var frmLogin = new frmLogin();
                     var result = frmLogin.ShowDialog();

@@ -417,6 +417,7 @@ namespace Gui.Editor
             bar_btn_align_vertical_center.Visibility = BarItemVisibility.Never;
             
             bar_btn_viewSymbol.Visibility = BarItemVisibility.Always;
+            bar_btn_connector.Visibility = BarItemVisibility.Always;
 
             bar_btn_new_project.Visibility = BarItemVisibility.Always;
             bar_btn_save.Visibility = BarItemVisibility.Always;
@@ -574,8 +575,8 @@ namespace Gui.Editor
 
                 project_tree_container.Controls.Add(_mfgProjectPnl);
                 _app.ProjectTree = _mfgProjectPnl.MfgProjectMainTree;
-                // The connector button is hidden when switching to MFG and is never shown again by
-                // the code here.
+                // The connector button is hidden when switching to MFG. The ribbon baseline shows
+                // it again for the other modules.
                 bar_btn_connector.Visibility = BarItemVisibility.Never;
             }
             else if (am == Apps.Sub)

@@ -46,6 +46,8 @@ namespace CADVizorSetting.Controller.UI
 
         private void _tree_FocusedNodeChanged(object sender, FocusedNodeChangedEventArgs e)
         {
+            if (e.Node == null)
+                return;
             var _value = e.Node.GetValue("Permission");
             if (_value == null)
                 return;

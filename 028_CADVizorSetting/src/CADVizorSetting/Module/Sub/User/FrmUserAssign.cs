@@ -151,9 +151,9 @@ namespace CADVizorSetting.Module.Sub.User
                 if (view != null)
                 {
                     DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo info = view.CalcHitInfo(e.Location);
-                    // A header click outside any row toggles everything: all ticked becomes all
-                    // clear, otherwise all become ticked.
-                    if (!info.InRow && info.InColumn)
+                    // A click on the Selection column header toggles everything: all ticked becomes
+                    // all clear, otherwise all become ticked.
+                    if (!info.InRow && info.InColumn && info.Column != null && info.Column.FieldName == UserAttrNames.Selection)
                     {
                         SetAllCheckBox(!IsAllSelected());
                     }

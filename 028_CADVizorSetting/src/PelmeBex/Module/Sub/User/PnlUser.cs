@@ -146,7 +146,7 @@ namespace PelmeBex.Module.Sub.User {
             }
 
             items.EndUpdate();
-            cbUserGroup.SelectedText = _u.UserGroupCd;
+            cbUserGroup.Text = _u.UserGroupCd;
         }
 
         /// <summary>

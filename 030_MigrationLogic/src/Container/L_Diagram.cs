@@ -95,7 +95,21 @@ namespace Migration.Logic.Container
             return L_Helper.FindItem<string, L_SchemReference>(SchemReferenceMap, schemId);
         }
 
-        public IEnumerable<L_SchemReference> SchemReferences { get; set; }
+        public IEnumerable<L_SchemReference> SchemReferences
+        {
+            get { return SchemReferenceMap.Values; }
+            set
+            {
+                SchemReferenceMap = new Dictionary<String, L_SchemReference>();
+                if (value != null)
+                {
+                    foreach (L_SchemReference schemRef in value)
+                    {
+                        AddSchemReference(schemRef);
+                    }
+                }
+            }
+        }
         /// <summary>
         /// Tag could be UI.DesignView.. Using Tag, you can reference to design view.. in logical model.
         /// </summary>

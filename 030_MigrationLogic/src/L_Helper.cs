@@ -130,7 +130,7 @@ namespace Migration.Logic
         {
             IEnumerable<String> schemIds = null;
 
-            // A pin or shield that is missing, or not drawn on this diagram, gives an empty list.
+            // A pin, wire or shield that is missing, or not drawn on this diagram, gives an empty list.
             if (LC_Types.IsPin(type))
             {
                 L_ConnectivityDocument cdoc = design.ConnectivityDocument;
@@ -164,6 +164,8 @@ namespace Migration.Logic
 
                     schemIds = occur.SchemIds;
                 }
+                else
+                    return new List<string>();
             }
             else if (LC_Types.IsShield(type))
             {

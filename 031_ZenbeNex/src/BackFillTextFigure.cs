@@ -185,6 +185,7 @@ namespace ZenbeNex
             backFillText.FitBox = tf.FitBox;
             backFillText.VisibleBox = tf.VisibleBox;
             backFillText.FillColor = tf.FillColor;
+            backFillText.FontWidthRatio = tf.FontWidthRatio;
             return backFillText;
         }
 

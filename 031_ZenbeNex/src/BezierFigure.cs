@@ -111,8 +111,8 @@ namespace ZenbeNex
         }
 
         /// <summary>
-        /// Returns false when a start or end handle lands on the same pixel as its endpoint, so
-        /// very short or collapsed segments cannot be picked at the current zoom.
+        /// Returns false when all four control points land on the same pixel, so a collapsed
+        /// curve cannot be picked at the current zoom.
         /// </summary>
         public bool HitTest(Point point, IViewHandler vh)
         {
@@ -124,9 +124,6 @@ namespace ZenbeNex
             point2.X = (int)vh.XPositionToPixel(m_controlPoints[1].X);
             point2.Y = (int)vh.YPositionToPixel(m_controlPoints[1].Y);
 
-            if (point1.Equals(point2))
-                return false;
-
             Point point3 = Point.Empty;
             point3.X = (int)vh.XPositionToPixel(m_controlPoints[2].X);
             point3.Y = (int)vh.YPositionToPixel(m_controlPoints[2].Y);
@@ -135,7 +132,7 @@ namespace ZenbeNex
             point4.X = (int)vh.XPositionToPixel(m_controlPoints[3].X);
             point4.Y = (int)vh.YPositionToPixel(m_controlPoints[3].Y);
 
-            if (point3.Equals(point4))
+            if (point1.Equals(point2) && point2.Equals(point3) && point3.Equals(point4))
                 return false;
 
             // The shared collision path is reused and not reset here; it is widened with the

@@ -126,7 +126,7 @@ namespace ZenbeNex.Command
             if (m_figure == null) return;
             DeleteFigureController();
             InitCollisionStatus();
-            m_selSvc.BackToOriginDashStyle(m_figure);
+            if (m_selSvc != null) m_selSvc.BackToOriginDashStyle(m_figure);
             m_layer.DeleteFigure(m_figure);
         }
 

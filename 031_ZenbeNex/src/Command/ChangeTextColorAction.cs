@@ -15,9 +15,9 @@ namespace ZenbeNex.Command
         public ChangeTextColorAction(IFigure figure, Color fontColor)
         {
 			m_figure = figure as TextFigure;
-            // The colour undo restores is read from StrokeColor, while execute and undo both
-            // change FillColor.
-            m_oldFontColor = figure.StrokeColor;
+            // The colour undo restores is read from FillColor, which execute and undo both
+            // change.
+            m_oldFontColor = m_figure.FillColor;
             m_newFontColor = fontColor;
         }
 

@@ -10,6 +10,7 @@ namespace ZenbeNex.Command
     {
         private readonly TableFigure m_tblF;
         private readonly string m_linkTextId;
+        private System.Action m_restore;
 
         public RmvTableCellTextLinkAction(TableFigure tbl, string linkTxtId)
         {
@@ -19,13 +20,15 @@ namespace ZenbeNex.Command
 
         protected override void ExecuteCore()
         {
+            m_tblF.CellTextIds.TryGetValue(m_linkTextId, out var oldValue);
+            m_restore = () => m_tblF.CellTextIds.Add(m_linkTextId, oldValue);
             m_tblF.CellTextIds.Remove(m_linkTextId);
         }
 
         protected override void UnExecuteCore()
         {
-            // Undo puts the id back with the value 0, not with the value it had before removal.
-            m_tblF.CellTextIds.Add(m_linkTextId, 0);
+            // Undo puts the id back with the value it had before removal.
+            m_restore();
         }
     }
 }

@@ -71,9 +71,9 @@ namespace ZenbeNex.Command
         private void SetNewTextBoundaries(IViewHandler vh)
         {
             Rectangle2D box = FigureItemUtil.GetTextBoundBox(m_txtFigure, vh);
-            // Only a positive angle builds a rotated hit-test path. Zero or negative angles use
+            // Only a non-zero angle builds a rotated hit-test path. A zero angle uses
             // the unrotated text box as both fit and visible box, and the path stays null.
-            if (m_newRotTxtInfo.RotateAngle > 0)
+            if (m_newRotTxtInfo.RotateAngle != 0)
             {
                 PointD[] newPathPts = GeometryUtil.GetHitTestBoundary(m_txtFigure.X, m_txtFigure.Y, box, m_newRotTxtInfo.RotateAngle);
                 m_newRotTxtInfo.HitTestPath = newPathPts;

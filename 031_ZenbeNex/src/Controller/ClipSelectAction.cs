@@ -25,10 +25,11 @@ namespace ZenbeNex.Controller
         }
         public void Do(MouseEventArgs e)
         {
-            // Both values are taken before selection changes so that afterwards we can decide
+            // These values are taken before selection changes so that afterwards we can decide
             // between a full render and a dynamic update.
             var previouslyCanSelect = m_svc.CanClipSelect;
             var previousCnt = m_svc.SelectionFigures.Count;
+            var previousKeys = m_svc.SelectionFigures.Keys.ToList();
 
             if (previouslyCanSelect)
             {
@@ -77,9 +78,9 @@ namespace ZenbeNex.Controller
             m_clipDrawTool.OnMouseUp(e);
             
             var currentCnt = m_svc.SelectionFigures.Count;
-            // The dash style is reapplied and a full render done only when the selected count
+            // The dash style is reapplied and a full render done only when the selection
             // changed.
-            if (previousCnt != currentCnt)
+            if (previousCnt != currentCnt || previousKeys.Except(m_svc.SelectionFigures.Keys).Any())
             {
                 foreach (var sv in m_svc.SelectionFigures.Values)
                 {

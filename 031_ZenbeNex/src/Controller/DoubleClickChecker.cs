@@ -43,6 +43,9 @@ namespace ZenbeNex.Controller
                 // The limit is inclusive and in milliseconds; with the default 500 a second click
                 // 500 ms later still counts.
                 if (timeSpan.TotalMilliseconds <= _allowInterval) return true;
+
+                _count = 1;
+                _startTime = _endTime;
             }
 
             return false;

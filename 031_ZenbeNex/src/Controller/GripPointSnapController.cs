@@ -124,9 +124,9 @@ namespace ZenbeNex.Controller
         }
 
         /// <summary>
-        /// Asks what would snap at a position without changing the shown snap. The existence flag
-        /// and point are saved first and put back afterwards; the found point is returned only
-        /// through the out value.
+        /// Asks what would snap at a position without changing the shown snap. The snap state (flag,
+        /// point, category, figure, gravity box and reference lines) is saved first and put back
+        /// afterwards; the found point is returned only through the out value.
         /// </summary>
         public bool GetSnapPoint(Point mouseLocation, out PointD snapPoint)
         {
@@ -134,23 +134,44 @@ namespace ZenbeNex.Controller
             var cad = m_view as CadControl;
             if (cad == null) return false;
             if (!cad.HitTester.CanHitTest) return false;
-            var hitFigures = cad.HitTester.ForSnapHits(m_hitInfo, GravityBoxHalfSize);
-            if (hitFigures == null || hitFigures.Count == 0) return false;
 
             var snapped = m_isSnapExist;
             var x = m_snapPointX;
             var y = m_snapPointY;
+            var catg = m_snapCatg;
+            var fig = m_snapFigure;
+            var gbX = m_gravityBox.X;
+            var gbY = m_gravityBox.Y;
+            var gbW = m_gravityBox.Width;
+            var gbH = m_gravityBox.Height;
+            var refLines = new Dictionary<string, ILineSegment>(m_parallelRefLines);
+            var refPoints = new Dictionary<string, PointD>(m_parallelRefPoints);
+            var perpLine = m_perpendicularRefLine;
             InitCollision(mouseLocation);
-            DoSnap(hitFigures, m_hitInfo.WorldPointX, m_hitInfo.WorldPointY);
-            var success = m_isSnapExist;
-            if (success)
+            var hitFigures = cad.HitTester.ForSnapHits(m_hitInfo, GravityBoxHalfSize);
+            var success = false;
+            if (hitFigures != null && hitFigures.Count > 0)
             {
-                snapPoint.X = m_snapPointX;
-                snapPoint.Y = m_snapPointY;
+                DoSnap(hitFigures, m_hitInfo.WorldPointX, m_hitInfo.WorldPointY);
+                success = m_isSnapExist;
+                if (success)
+                {
+                    snapPoint.X = m_snapPointX;
+                    snapPoint.Y = m_snapPointY;
+                }
             }
             m_isSnapExist = snapped;
             m_snapPointX = x;
             m_snapPointY = y;
+            m_snapCatg = catg;
+            m_snapFigure = fig;
+            m_gravityBox.X = gbX;
+            m_gravityBox.Y = gbY;
+            m_gravityBox.Width = gbW;
+            m_gravityBox.Height = gbH;
+            m_parallelRefLines = refLines;
+            m_parallelRefPoints = refPoints;
+            m_perpendicularRefLine = perpLine;
             return success;
         }
 

@@ -241,11 +241,17 @@ namespace ZenbeNex.Controller
                     py = x;
                 }
 
-                // The walk stops at the first point that leaves the bitmap, so anything past that
-                // point is never tested, even if the line comes back inside.
+                // Points outside the bitmap are stepped over without testing, so the walk goes on
+                // and tests the line again where it comes back inside.
                 if (!InBmpArea(px, py, bw, bh))
                 {
-                    break;
+                    err -= dy;
+                    if (err < 0)
+                    {
+                        y += ystep;
+                        err += dx;
+                    }
+                    continue;
                 }
 
                 // Each point on the line is widened to a 5x5 box, so a figure up to two pixels

@@ -425,8 +425,11 @@ namespace ZenbeNex.Controller
                 var pixelPoint = new Point();
                 // The cursor moves to the new point so the next segment starts there.
                 ViewUtil.ConvertToPixelCoord(m_view, rotatePoint, ref pixelPoint);
-                var globalPoint = m_activeCadcontrol.PointToScreen(pixelPoint);
-                System.Windows.Forms.Cursor.Position = globalPoint;
+                if (m_activeCadcontrol != null)
+                {
+                    var globalPoint = m_activeCadcontrol.PointToScreen(pixelPoint);
+                    System.Windows.Forms.Cursor.Position = globalPoint;
+                }
 
                 m_textBox.Text = "";
             }

@@ -343,12 +343,16 @@ namespace CircuitDesignPresentor.Gui.Editor
         }
 
         /// <summary>
-        /// The passed button is ignored. Each button info gets a new MyEditorButton, so caption
-        /// changes made while drawing never reach the repository item's own button.
+        /// Each button info gets a new MyEditorButton that copies the passed button's settings
+        /// and caption, so caption changes made while drawing never reach the repository item's
+        /// own button.
         /// </summary>
         protected override EditorButtonObjectInfoArgs CreateButtonInfo(DevExpress.XtraEditors.Controls.EditorButton button, int index)
         {
-            return base.CreateButtonInfo(new MyEditorButton(), index);
+            DevExpress.XtraEditors.Controls.EditorButton newButton = new MyEditorButton(button.Caption);
+            newButton.Assign(button);
+            newButton.Kind = DevExpress.XtraEditors.Controls.ButtonPredefines.Glyph;
+            return base.CreateButtonInfo(newButton, index);
         }
     }
 

@@ -339,13 +339,16 @@ namespace CircuitDesignPresentor.Gui.PropertyM
 
 
         /// <summary>
-        /// Every button this view info builds is swapped for a fresh MyEditorButton, whose Caption
-        /// is a plain field, so per-cell captions can be set without touching the repository item's
-        /// shared button.
+        /// Every button this view info builds is swapped for a MyEditorButton that copies the
+        /// passed button's settings and caption, whose Caption is a plain field, so per-cell
+        /// captions can be set without touching the repository item's shared button.
         /// </summary>
         protected override EditorButtonObjectInfoArgs CreateButtonInfo(EditorButton button, int index)
         {
-            return base.CreateButtonInfo(new MyEditorButton(), index);
+            EditorButton newButton = new MyEditorButton(button.Caption);
+            newButton.Assign(button);
+            newButton.Kind = ButtonPredefines.Glyph;
+            return base.CreateButtonInfo(newButton, index);
         }
     }
     public class MyEditorButton : EditorButton

@@ -116,10 +116,11 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                 return;
 
             DataTable dt = Gc_Option.DataSource as DataTable;
-            // The panel is reused across calls, so the previous option rows and text are cleared
-            // first.
+            // The panel is reused across calls, so the previous option rows are cleared first and
+            // the text shows the existing expression and pending input again.
             dt.Clear();
-            this.txt_option.Text = String.Empty;
+            this.txt_option.Text = _inputOption + _inputTxt;
+            this.txt_option.Select(this.txt_option.Text.Length, 0);
             foreach (string opt in _options)
             {
                 DataRow rw = dt.NewRow();

@@ -247,9 +247,12 @@ namespace WiringSystem.Presentor.Gui {
             : base(item) {
         }
         protected override EditorButtonObjectInfoArgs CreateButtonInfo(EditorButton button, int index) {
-            // The passed button is replaced by a fresh MyEditorButton, so a caption set while
-            // drawing stays with this view info.
-            return base.CreateButtonInfo(new MyEditorButton(), index);
+            // The passed button is copied, settings and caption, into a new MyEditorButton, so a
+            // caption set while drawing stays with this view info.
+            EditorButton newButton = new MyEditorButton(button.Caption);
+            newButton.Assign(button);
+            newButton.Kind = ButtonPredefines.Glyph;
+            return base.CreateButtonInfo(newButton, index);
         }
     }
     public class MyEditorButton : EditorButton {

@@ -518,7 +518,7 @@ namespace CircuitDesignPresentor.Gui.Editor
                 // empty. So "A/0.5" becomes "H1/0.5///", and any fields past the fifth are
                 // dropped.
                 char spliter = '/';
-                string[] stds = newpack.Dummy.Split(spliter);
+                string[] stds = string.IsNullOrEmpty(newpack.Dummy) ? null : newpack.Dummy.Split(spliter);
 
                 if(!string.IsNullOrEmpty(newpack.Dummy))
                 {

@@ -399,6 +399,7 @@ namespace CircuitDesignPresentor.Gui.Graphic
         {
             if (g == null) return;
             if (ao == null) return;
+            if (this.EditValue == null) return;
 
             using (System.Drawing.Pen p = new System.Drawing.Pen(System.Drawing.Color.Black, 2))
             {

@@ -19,10 +19,11 @@ namespace CircuitDesignPresentor.Gui.Graphic
         private List<Rectangle> _bnds = new List<Rectangle>();
         private List<Image> _imgs = new List<Image>();
         /// <summary>
-        /// Set by both hover and click, so SelectedIndex reports the last item the pointer was
-        /// over, not only the last one clicked. -1 means none.
+        /// Set by both hover and click for the highlight; SelectedIndex reports _selIdx, the last
+        /// item clicked. -1 means none.
         /// </summary>
         private int _currBndIdx = -1;
+        private int _selIdx = -1;
         private System.ComponentModel.IContainer components = null;
 
         public delegate void SelectedIndexChangedHander(object sender, EventArgs e);
@@ -44,6 +45,7 @@ namespace CircuitDesignPresentor.Gui.Graphic
             // A click outside every image leaves the index at -1 and raises no event, so the popup
             // stays open.
             _currBndIdx = CollisionIdx(e.Location);
+            _selIdx = _currBndIdx;
             if (_currBndIdx >= 0)
             {
                 if (SelectedIndexChanged != null) SelectedIndexChanged(this, new EventArgs());
@@ -184,7 +186,7 @@ namespace CircuitDesignPresentor.Gui.Graphic
         {
             get
             {
-                return _currBndIdx;
+                return _selIdx;
             }
         }
 
@@ -280,7 +282,7 @@ namespace CircuitDesignPresentor.Gui.Graphic
         public ImageListBox ImageListBox { get { return _imageListBox; } }
 
         /// <summary>
-        /// Falls back to Solid when nothing has been hovered or clicked.
+        /// Falls back to Solid when nothing has been clicked.
         /// </summary>
         public System.Drawing.Drawing2D.DashStyle SelectedLinePattern
         {
@@ -631,7 +633,7 @@ namespace CircuitDesignPresentor.Gui.Graphic
             get
             {
                 int selIndex = _imageListBox.SelectedIndex;
-                // Falls back to 1.0 when nothing has been hovered or clicked.
+                // Falls back to 1.0 when nothing has been clicked.
                 if (selIndex < 0)
                     return (float)1.0;
                 else

@@ -46,6 +46,8 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
 
         private Dictionary<string, MFGConnectorData> _connectorMap = new Dictionary<string, MFGConnectorData>();
         private MFGConnectorData _currentConnRow = null;
+        private MFGWireData _wireEditRow = null;
+        private MFGWireData _wireBeforeEdit = null;
 
         #region init
         public FrmECDTable(IApp app, bool editable = true)
@@ -188,6 +190,7 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
 
             gridView_wirelist.Columns["MULTICORE_LIBID"].Visible = false;
             gridView_wirelist.RowUpdated += gridView_wirelist_RowUpdated;
+            gridView_wirelist.CellValueChanging += gridView_wirelist_CellValueChanging;
             gridView_wirelist.CustomDrawRowIndicator += gridView_wirelist_CustomDrawRowIndicator;
 
             //wire type picklist
@@ -373,6 +376,15 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
         {
             e.NewObject = new MFGWireData();
         }
+        private void gridView_wirelist_CellValueChanging(object sender, CellValueChangedEventArgs e)
+        {
+            MFGWireData row = gridView_wirelist.GetRow(e.RowHandle) as MFGWireData;
+            if (row != null && row != _wireEditRow)
+            {
+                _wireEditRow = row;
+                _wireBeforeEdit = new MFGWireData(row);
+            }
+        }
         private void _bindingConnector_AddingNew(object sender, AddingNewEventArgs e)
         {
             e.NewObject = new MFGConnectorData();
@@ -391,11 +403,11 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
             string punFromConn=string.Empty;
             string sameToConn=string.Empty;
             string punToConn=string.Empty;
-            // Matching is by WIRE text, and the loop stops at the first match. When names are
-            // unique that first match is the edited row itself, because the list holds the same
-            // object the grid just committed.
-            foreach(MFGWireData orgData in _bindingWire)
+            // Matching is by WIRE text, and the loop stops at the first match. When that match is
+            // the edited row itself, its values from before the edit are compared.
+            foreach(MFGWireData mwd in _bindingWire)
             {
+                MFGWireData orgData = (mwd == _wireEditRow && _wireBeforeEdit != null) ? _wireBeforeEdit : mwd;
                 if (orgData.WIRE.Equals(row.WIRE))
                 {
                     if (orgData.FROM_CONNECTOR!=row.FROM_CONNECTOR)
@@ -411,6 +423,8 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
                     break;
                 }
             }
+            _wireEditRow = null;
+            _wireBeforeEdit = null;
             if (!string.IsNullOrEmpty(punFromConn) || !string.IsNullOrEmpty(punToConn))
             {
                 string warning1 = _lcz.GetCaption(MenuStrings.ECD_ChangeFromCon);
@@ -447,6 +461,7 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
             if (row == null) return;
 
             ColumnView connListView = (ColumnView)gridControl_connectorlist.FocusedView;
+            bool wasChanged = isChanged;
             isChanged = true;
             barButtonItem_designUpdate.Enabled = true;
 
@@ -476,10 +491,10 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
                         }
                         gridControl_connectorlist.RefreshDataSource();
 
-                        // After a refused edit the changed flag and the save button are cleared,
-                        // even if earlier edits were pending.
-                        isChanged = false;
-                        barButtonItem_designUpdate.Enabled = false;
+                        // After a refused edit the changed flag and the save button go back to
+                        // their state before this edit, so earlier pending edits stay marked.
+                        isChanged = wasChanged;
+                        barButtonItem_designUpdate.Enabled = wasChanged;
 
                         break;
                     }
@@ -1138,7 +1153,7 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
             {
                 // Deletes every selected row. The prompt names only the focused wire.
                 int[] selRow = oriDatView.GetSelectedRows();
-                foreach (int rowHandle in selRow) { oriDatView.DeleteRow(rowHandle); }
+                foreach (int rowHandle in selRow.OrderByDescending(r => r)) { oriDatView.DeleteRow(rowHandle); }
                 isChanged = true;
                 barButtonItem_designUpdate.Enabled = true;
             }
@@ -1157,7 +1172,7 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
             if (XtraMessageBox.Show(actionProceed + "\r\n(" + connListData.Name + ")", "Yes or No", MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
                 int[] selRow = connListView.GetSelectedRows();
-                foreach (int rowHandle in selRow) { connListView.DeleteRow(rowHandle); }
+                foreach (int rowHandle in selRow.OrderByDescending(r => r)) { connListView.DeleteRow(rowHandle); }
                 isChanged = true;
                 barButtonItem_designUpdate.Enabled = true;
 
@@ -1178,6 +1193,8 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
                           MessageBoxButtons.YesNo,MessageBoxIcon.Question) == DialogResult.Yes;
             if (!ok) return;
             gridView_partlist.DeleteRow(gridView_partlist.FocusedRowHandle);
+            isChanged = true;
+            barButtonItem_designUpdate.Enabled = true;
         }
 
         /// <summary>

@@ -152,7 +152,7 @@ namespace CircuitDesignPresentor.Gui.Print
         private void spinEdit_pageCopies_EditValueChanged(object sender, EventArgs e)
         {
             SpinEdit ss = sender as SpinEdit;
-            short copies = (short)ss.Value;
+            short copies = (short)Math.Min(ss.Value, short.MaxValue);
             // A value of 0 or less falls back to one copy.
             if (copies > 0) _printApp.Copies = copies;
             else _printApp.Copies = 1;

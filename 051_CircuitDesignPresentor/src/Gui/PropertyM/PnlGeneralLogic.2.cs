@@ -584,12 +584,13 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                 }
                 // Dummy holds "/"-separated fields: harness code, CSA, colour, option, material,
                 // then a sixth slot. Example: "H1/0.5/R/O1/AVS/" becomes "H2/0.5/R/O1/AVS/" when
-                // only the harness code changes. A Dummy with fewer than five parts makes the
-                // writes below go out of range.
+                // only the harness code changes. A Dummy with fewer than five parts is padded to
+                // five.
                 char sep = '/'; string[] arrTxt = null;
                 // A new array of six nulls joins as "/////" with any unedited slots left empty.
                 if (String.IsNullOrEmpty(uptEnty.Dummy)) arrTxt = new string[6];
                 else arrTxt = uptEnty.Dummy.Split(sep);
+                if (arrTxt.Length < 5) Array.Resize(ref arrTxt, 5);
 
                 if (valueMap[AttrName.HarnessCode.ToString()] != readOnlyValue) arrTxt[0] = valueMap[AttrName.HarnessCode.ToString()];
                 if (valueMap[AttrName.CSA.ToString()] != readOnlyValue) arrTxt[1] = valueMap[AttrName.CSA.ToString()];

@@ -389,9 +389,9 @@ namespace CircuitDesignPresentor.Gui.PropertyM
             _selectedLibIds.Clear();
             foreach (string key in symbolDoc.LibraryIds.Keys)
             {
-                // Keyed by library id. The combo shows only the reference number, and the
-                // selection handler maps that text back to the id through this dictionary.
-                _selectedLibIds.Add(key, GetReferenceNumber(key));
+                // Keyed by reference number, the text the combo shows; the selection handler maps
+                // that text back to the library id through this dictionary.
+                _selectedLibIds[GetReferenceNumber(key)] = key;
                 libraryIdsRepoItemComboBox.Items.Add(GetReferenceNumber(key));
             }
             // view type dropbox items
@@ -782,7 +782,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                         actions.AddRange(AddAttributeTextUpdateActions(txtUpdateFig, txtNumber));
                         // Convert.ToInt32 throws on non-digit text. The pin number editor limits
                         // key input to digits through TextInputLimiter.
-                        newPin.Number = Convert.ToInt32(txtNumber);
+                        if (!string.IsNullOrEmpty(txtNumber)) newPin.Number = Convert.ToInt32(txtNumber);
 
                         if (cacheDataVisible.ContainsKey("PinNumber"))
                         {

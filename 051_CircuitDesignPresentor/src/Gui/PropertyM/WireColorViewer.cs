@@ -1011,6 +1011,8 @@ namespace CircuitDesignPresentor.Gui.PropertyM
         {
             if (sbm == null)
                 return;
+            if (_cpm == null)
+                return;
 
             if (ent.Type != (int)EntityType.Wire && ent.Type != (int)EntityType.BusWire)
                 return;

@@ -51,6 +51,23 @@ namespace CADvizor.Tests.Mfg
             }
         }
 
+        // J-87 A part-number row deleted with the part list's context menu (answered Yes) marks the
+        // table changed, so the design-update button is on to store the deletion.
+        [Fact]
+        public void EcdPartNumberRowDeletedFromTheTableCanBeSaved()
+        {
+            using (var mfg = new MfgDiagram("Harness J87 delete"))
+            {
+                mfg.Click("bar_btn_ECD");
+                var ecd = Shown();
+                Field<DevExpress.XtraTab.XtraTabControl>(ecd, "xtraTabControl_parent").SelectedTabPage = Field<DevExpress.XtraTab.XtraTabPage>(ecd, "xtraTabPage_partlist");
+                typeof(FrmECDTable).GetMethod("InitCTMenu", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ecd, null);
+                Field<ContextMenu>(ecd, "_cxtMenu").MenuItems[1].PerformClick();
+                Assert.Equal(0, Field<GridView>(ecd, "gridView_partlist").RowCount);
+                Assert.True(Field<DevExpress.XtraBars.BarButtonItem>(ecd, "barButtonItem_designUpdate").Enabled);
+            }
+        }
+
         // J-97 Look up the ECD reference for the work drawing: in the Work module the ECD button
         // opens the same table read-only, always on top; an edit closed with the window is
         // neither asked about nor stored.

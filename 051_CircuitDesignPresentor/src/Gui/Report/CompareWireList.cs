@@ -77,6 +77,8 @@ namespace CircuitDesignPresentor.Gui.Report
                         rowNameStart = true;
                         continue;
                     }        
+                    if (!rowNameStart)
+                        continue;
 
                     string wire = r.GetCell(ColIdxName).StringCellValue;
                     string halrCode = r.GetCell(ColIdxHarn).StringCellValue;
@@ -94,11 +96,6 @@ namespace CircuitDesignPresentor.Gui.Report
                         if (nameMap.ContainsKey(wire + code))
                             continue;
 
-                        if (!rowNameStart)
-                        {
-                            continue;
-                        }
-
                         string col = r.GetCell(ColIdxColor).StringCellValue;
                         string squa = r.GetCell(ColIdxCSA).StringCellValue;
                         string mat = r.GetCell(ColIdxMaterial).StringCellValue;
@@ -110,7 +107,7 @@ namespace CircuitDesignPresentor.Gui.Report
                         string toConn = r.GetCell(ColIdxToConn).StringCellValue;
                         double toPin = NumericVal(r.GetCell(ColIdxToPin));
                         string t2 = r.GetCell(ColIdxToT1).StringCellValue;
-                        string appCode = r.GetCell(ColIdxAppCode).StringCellValue;
+                        string appCode = r.GetCell(ColIdxAppCode) == null ? "" : r.GetCell(ColIdxAppCode).StringCellValue;
                         if (!string.IsNullOrEmpty(appCode))
                         {
                             // Option codes lose their brackets, so "[X1]" is stored as "X1" before
@@ -317,6 +314,10 @@ namespace CircuitDesignPresentor.Gui.Report
         }
         private double NumericVal(ICell cell)
         {
+            if (cell == null)
+            {
+                return 0;
+            }
             if (cell.CellType == CellType.Numeric)
             {
                 return cell.NumericCellValue;

@@ -159,10 +159,10 @@ namespace CircuitDesignPresentor.Gui.Report.Etc {
                     // entity.
                     List<SchmConn> delContactSchms = GetDeleteCircuit(delConnSchm, ref isDelete);
                     if (isDelete) {
-                        checkerIdx++;
+                        if (nodeSchm.Type == (int)EntityType.CAVITY) checkerIdx++;
                         // Only when every cavity child of this node has been deleted is the branch
                         // path toward it collapsed; a partly used node keeps its path.
-                        if (fullCounter == checkerIdx) {
+                        if (nodeSchm.Type == (int)EntityType.CAVITY && fullCounter == checkerIdx) {
                             var delBasedCavSchmInTopoPath = _pathFind.FindOneLevelBranchPath(cavSchm);
                             // A path that runs through a joint node that still has live joints
                             // must not be removed, or the surviving joints would lose their

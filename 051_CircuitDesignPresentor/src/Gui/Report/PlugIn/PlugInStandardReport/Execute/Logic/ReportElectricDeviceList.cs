@@ -115,8 +115,9 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
                     //소숫점만 따로저장, 나중에 더해줌.
                     remainder = subtotalprogress - (int)subtotalprogress;
                     _totalProgress += (int)subtotalprogress;
-                    // Called without the null check used in CreateMap.
-                    Worker.ReportProgress(_totalProgress);
+                    // Guarded for a null Worker, like the calls in CreateMap.
+                    if (Worker != null)
+                        Worker.ReportProgress(_totalProgress);
                     subtotalprogress = .0;
                 }
                 

@@ -164,8 +164,7 @@ namespace PlugInStandardReport.Execute
                 // fires on the third device (1.2), adding 1 and carrying 0.2.
                 each += eachTime + remainTime;
 
-                // ReportProgress is called here without the null check used in CreateMap, so this
-                // path needs _bw to be set.
+                // ReportProgress is guarded for a null _bw, like the calls in CreateMap.
                 if (each > 1.0)
                 {
                     //만약, 1이 넘을 경우   그걸 실수형으로 만들어서 남겨두게 만들고, total 프로그래스에 각 프로그래스의 int 값을 더합니다.
@@ -173,7 +172,8 @@ namespace PlugInStandardReport.Execute
                     _totalProgress += (int)each;
 
                     /*보고 진행률 처리*/
-                    _bw.ReportProgress(_totalProgress);
+                    if (_bw != null)
+                        _bw.ReportProgress(_totalProgress);
                     each = 0;
                 }
             }

@@ -181,8 +181,11 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
 
                 var entyPack = pair.Value.enty;
                 // A harness code of "A,B" gives two rows, one for A and one for B. A string with
-                // no comma gives a single row holding the whole string.
-                var harnessCodes = entyPack.HarnessCode.Split(delimiter);
+                // no comma gives a single row holding the whole string. Empty entries are dropped,
+                // and a code with no entries still gives one blank row.
+                var harnessCodes = entyPack.HarnessCode.Split(delimiter, StringSplitOptions.RemoveEmptyEntries);
+                if (harnessCodes.Length == 0)
+                    harnessCodes = new[] { string.Empty };
                 var multicorePair = "";
                 var multicoreLibId = "";
                 var multicoreWireType = "";
@@ -258,6 +261,7 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
                 // The fractional part kept in percentBuffer is carried forward, so small steps
                 // still add up to whole percent reports.
                 percent += inv + percentBuffer;
+                percentBuffer = 0;
                 if (percent > 1)
                 {
                     percentBuffer = percent - (int)percent;
@@ -286,7 +290,7 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
 
                 var wires = wiresMap[wireKey];
                 var wcis = _wireContactMap[wireKey];
-                wcis.OrderBy(c => c.NameForSorted).ToList();
+                wcis = wcis.OrderBy(c => string.IsNullOrEmpty(c.NameForSorted)).ThenBy(c => c.NameForSorted).ToList();
 
                 var count = 0;
                 // Contacts with an empty NameForSorted are not counted. These are the ones whose

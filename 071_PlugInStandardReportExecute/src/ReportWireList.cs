@@ -127,9 +127,11 @@ namespace PlugInStandardReport.Execute
 				if (wireInfo == null) continue;
 
 				var wire = document.Value.enty;
-				// Splits on space, comma and slash. A code such as "A, B" yields "A", an empty
-				// string and "B", so the empty entry also becomes a row.
-				var codes = wire.HarnessCode.Split(delimiter);
+				// Splits on space, comma and slash. Empty entries are dropped, so "A, B" yields "A"
+				// and "B". A code with no entries still gives one blank row.
+				var codes = wire.HarnessCode.Split(delimiter, StringSplitOptions.RemoveEmptyEntries);
+				if (codes.Length == 0)
+					codes = new[] { string.Empty };
 				foreach (var code in codes)
 				{
 					var wd = new WireData(wireInfo);
@@ -195,7 +197,7 @@ namespace PlugInStandardReport.Execute
 
 				var wiredata = wiresMap[wireId];
 				var contactInfos = _wireContactMap[wireId];
-				contactInfos.OrderBy(c => (c.ParentEnty as EntityPack).Name).ToList();
+				contactInfos = contactInfos.OrderBy(c => (c.ParentEnty as EntityPack).Name).ToList();
 				
 				foreach (var wd in wiredata)
 				{

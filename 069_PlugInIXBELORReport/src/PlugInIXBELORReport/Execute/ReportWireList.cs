@@ -139,9 +139,11 @@ namespace PlugInIXBELORReport.Execute
                     continue;
 
                 EntityPack wire = kvp.Value.enty;
-                // Split keeps empty entries, so "A1, B2" yields "A1", "" and "B2", and a wire is
-                // also grouped under an empty harness key.
-                string[] harnesses = wire.HarnessCode.Split(spDelims);
+                // Empty entries are dropped, so "A1, B2" yields "A1" and "B2". A code with no
+                // entries still gives one blank harness key.
+                string[] harnesses = wire.HarnessCode.Split(spDelims, StringSplitOptions.RemoveEmptyEntries);
+                if (harnesses.Length == 0)
+                    harnesses = new[] { string.Empty };
                 foreach (string harn in harnesses)
                 {
                     WireData wd = new WireData(wi);
@@ -206,10 +208,9 @@ namespace PlugInIXBELORReport.Execute
 
                 wires = wiresMap[key];
                 wireconts = _wireContactMap[key];
-                // OrderBy returns a new sequence that is discarded here, so wireconts keeps the
-                // order in which SetWireMatchInfo added the contacts; entry 0 is always used as
-                // the FROM end and entry 1 as the TO end.
-                wireconts.OrderBy(c => ((c.ParentEnty as EntityPack).Name)).ToList();
+                // Contacts are sorted by parent name; entry 0 is used as the FROM end and entry 1
+                // as the TO end.
+                wireconts = wireconts.OrderBy(c => ((c.ParentEnty as EntityPack).Name)).ToList();
 
                 foreach (WireData wd in wires)
                 {

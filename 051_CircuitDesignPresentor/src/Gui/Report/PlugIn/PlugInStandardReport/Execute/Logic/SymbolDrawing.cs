@@ -956,7 +956,7 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
 			// row is full once the sum reaches PageWidth, and the symbol that overflowed starts
 			// the new row at the margin.
 			nextCol = nextCol + figWith + overFlowBorderWidth;
-			if (nextCol >= SymbolDrawingSize.PageWidth)
+			if (nextCol >= SymbolDrawingSize.PageWidth && pcs.ContainsKey(_pageRow))
 			{
 				// Before moving to a new row, the next row starts below the tallest border already
 				// placed in the current row plus a gap of 5, so rows never overlap.
@@ -1386,9 +1386,10 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
 						foreach (IFigure fig in drawingFigures) fig.StrokeColor = System.Drawing.Color.White;
 						scf = new CompoundFigure(drawingFigures);
 						scf.StrokeColor = System.Drawing.Color.White;
-						// SymMap is keyed by the symbol's unique name, so Add throws if the same
-						// name is placed twice.
-						SymMap.Add(cf.UniqueName, scf);
+						// SymMap is keyed by the symbol's unique name; only the first symbol per
+						// name is stored.
+						if (!SymMap.ContainsKey(cf.UniqueName))
+							SymMap.Add(cf.UniqueName, scf);
 					}
 				}
 

@@ -211,7 +211,9 @@ namespace PlugInIXBELORReport.Execute
 
                 // One plug may belong to several harness regions, listed with space, comma or
                 // slash between them. It is added once to every region it names.
-                string[] regions = pe.HarnessCode.Split(delimiters);
+                string[] regions = pe.HarnessCode.Split(delimiters, StringSplitOptions.RemoveEmptyEntries);
+                if (regions.Length == 0)
+                    regions = new[] { string.Empty };
                 if (!_libIds.ContainsKey(connPair.Value.enty.LibraryId))
                     _libIds.Add(connPair.Value.enty.LibraryId, 0);
 
@@ -822,10 +824,10 @@ namespace PlugInIXBELORReport.Execute
 
             sumWidth += plugWidth + overFlowWireWidth;
 
-            // Row wrap. This expects the current row to already hold a plug, because pcs[_pageRow]
-            // is read. The row height grows by the tallest border in it plus a margin of 5, and
-            // the row digit is raised by 0.1.
-            if (sumWidth >= SymbolDrawingSize.PageWidth)
+            // Row wrap, only once the current row holds a plug, because pcs[_pageRow] is read.
+            // The row height grows by the tallest border in it plus a margin of 5, and the row
+            // digit is raised by 0.1.
+            if (sumWidth >= SymbolDrawingSize.PageWidth && pcs.ContainsKey(_pageRow))
             {
                 double maxHeightInRow = pcs[_pageRow].Max(c => c.BorderHeight);
                 sumHeight += maxHeightInRow + 5;                   // margin..
@@ -1197,9 +1199,9 @@ namespace PlugInIXBELORReport.Execute
                         CompoundFigure symbolFigure = new CompoundFigure(pfigs);
                         symbolFigure.StrokeColor = Color.White;
 
-                        // Keyed by symbol UniqueName. Dictionary.Add throws if two plugs share a
-                        // name.
-                        SymMap.Add(plugFc.UniqueName, symbolFigure);
+                        // Keyed by symbol UniqueName. Only the first plug per name is stored.
+                        if (!SymMap.ContainsKey(plugFc.UniqueName))
+                            SymMap.Add(plugFc.UniqueName, symbolFigure);
                     }
                 }
 

@@ -201,7 +201,7 @@ namespace CircuitDesignPresentor.Gui.Report
 
 			this.SetDesignTreeList();
 			this.SetDrcTreeList();
-			this.SetBuildList(selIdx);
+			this.SetBuildList(0);
 		}
 
 		/// <summary>
@@ -507,17 +507,18 @@ namespace CircuitDesignPresentor.Gui.Report
 		}
 
 		/// <summary>
-		/// index is passed as the position in the project's build list map, and selName is the key
-		/// into _designsPerBuildList. The local project is changed before sending, and the build
+		/// index is the list box position, and selName is the key into _designsPerBuildList and
+		/// names the list whose position in the project's build list map is removed. The local project is changed before sending, and the build
 		/// list delete and project update go out in one message.
 		/// </summary>
 		private void DeleteNameWithBuildList(int index, string selName)
 		{
-			string buildListId = this._project.FindIdInBuildListMap(index);
+			int mapIdx = this.FindBuildListMapIndex(selName);
+			string buildListId = this._project.FindIdInBuildListMap(mapIdx);
 			if (string.IsNullOrEmpty(buildListId)) return;
 
 			this._designsPerBuildList.Remove(selName);
-			this._project.RemoveBuildListMap(index);
+			this._project.RemoveBuildListMap(mapIdx);
 
 			NetMessage msg = new NetMessage(AccessConfiguration.User);
 			string dbName = NetDataPkg.DatabaseNames.GetName(AccessConfiguration.Domain, Apps.CadIntegrationReport.ToString());
@@ -551,6 +552,14 @@ namespace CircuitDesignPresentor.Gui.Report
 			}
 		}
 
+		// Position in the project's build list map of the list shown under selName.
+		private int FindBuildListMapIndex(string selName)
+		{
+			BuildListDB buildListDb = this._buildListDbs.FirstOrDefault(b => b.Name == selName);
+			if (buildListDb == null) return -1;
+			return this._project.BuildListIds.IndexOf(buildListDb.Id);
+		}
+
 		private void BuildListDBRefresh()
 		{
 			if (this._buildListDbs == null) this._buildListDbs = new List<BuildListDB>();
@@ -574,7 +583,7 @@ namespace CircuitDesignPresentor.Gui.Report
 
 		private void ChangeNameWithBuildList(int index, string selName)
 		{
-			string buildListId = this._project.FindIdInBuildListMap(index);
+			string buildListId = this._project.FindIdInBuildListMap(this.FindBuildListMapIndex(selName));
 			if (string.IsNullOrEmpty(buildListId)) return;
 
 			// Other lists' names are passed so the editor can compare the new name against them.

@@ -316,8 +316,8 @@ namespace CircuitDesignPresentor.Gui.Report
         private static ObjectInfo GetPlugs(
             string dgnId, EntityManager sm, EntityManager cm, EntityManager em, EntityManager sem, SchmConn schm)
         {
-            // Unlike wires, there is no empty-id check here, so ContainsKey would throw on a null
-            // EntityConnId.
+            if (string.IsNullOrEmpty(schm.EntityConnId))
+                return null;
             if (!cm.Entities.ContainsKey(schm.EntityConnId))
                 return null;
 
@@ -474,9 +474,9 @@ namespace CircuitDesignPresentor.Gui.Report
                         rDoc.HncMap.Add(hc.Name, hc.Description);
 
                     // A second key, the name written twice, holds the description with " AIR BAG"
-                    // appended; Add throws if that key already exists.
+                    // appended; a later entry under that key overwrites the earlier one.
                     if (!string.IsNullOrEmpty(hc.Description))
-                        rDoc.HncMap.Add(hc.Name + hc.Name, hc.Description + " AIR BAG");
+                        rDoc.HncMap[hc.Name + hc.Name] = hc.Description + " AIR BAG";
                 }
             }
 

@@ -314,9 +314,11 @@ namespace CircuitDesignPresentor.Helper
         {
             var refSchmSegCvties = new List<SchmConn>();
             var segSchmMap = new Dictionary<string, SchmConn>();
-            // No figure map is passed because only the schematic chain is needed. A null pivot is
-            // passed on to the path query unchecked.
+            // No figure map is passed because only the schematic chain is needed. A wire with no
+            // pivot segment gives an empty list.
             var pivotSchm = FindPivotSegmentSchm(design, wireSchm, segSchmMap, null);
+            if (pivotSchm == null)
+                return refSchmSegCvties;
             var arr = FindQueries.Path(segSchmMap, pivotSchm, false);
             var cnt = arr.Count;
             // The pivot comes first, then the path from the pivot in the order the path query

@@ -144,12 +144,12 @@ namespace CircuitDesignPresentor.Helper
                     pinSecond = ecc.SegmentEndPins[segItem.Key].SecondItem;
                 }
 
-                // A segment that is already in splim is updated in place. Earlier links stay
-                // unless this pass found a pin or edge point for the same end.
+                // A segment that is already in splim is updated in place. A found pin always wins,
+                // and a new pin to create at an end is kept only where no pin is linked there.
                 if (splim.ContainsKey(segItem.Key))
                 {
                     SegmentPointLinkerInfo spli = splim[segItem.Key];
-                    if (pinFirst == null && edpFirst != null && edpFirst.IsExist)
+                    if (pinFirst == null && spli.LinkPinPair.FirstItem == null && edpFirst != null && edpFirst.IsExist)
                     {
                         // Throws KeyNotFoundException if the edge's OwnerFigureId is not a key in
                         // ownerFigMap, so the map must hold every owner the checker was run
@@ -158,14 +158,22 @@ namespace CircuitDesignPresentor.Helper
                         spli.CreatePinOwnerPinOne = new Pair<IFigure, PointD>(edpFirstOwnerFig, edpFirst.Point);
                     }
 
-                    if (pinSecond == null && edpSecond != null && edpSecond.IsExist)
+                    if (pinSecond == null && spli.LinkPinPair.SecondItem == null && edpSecond != null && edpSecond.IsExist)
                     {
                         IFigure edpSecondOwnerFig = ownerFigMap[edpSecond.EdgeInfo.OwnerFigureId];
                         spli.CreatePinOwnerPinTwo = new Pair<IFigure, PointD>(edpSecondOwnerFig, edpSecond.Point);
                     }
 
-                    if (pinFirst != null) spli.LinkPinPair.FirstItem = pinFirst;
-                    if (pinSecond != null) spli.LinkPinPair.SecondItem = pinSecond;
+                    if (pinFirst != null)
+                    {
+                        spli.LinkPinPair.FirstItem = pinFirst;
+                        spli.CreatePinOwnerPinOne = null;
+                    }
+                    if (pinSecond != null)
+                    {
+                        spli.LinkPinPair.SecondItem = pinSecond;
+                        spli.CreatePinOwnerPinTwo = null;
+                    }
                 }
                 else
                 {

@@ -113,7 +113,7 @@ namespace CircuitDesignPresentor.Helper
           // are never fewer than rows.
           int iSqrt = (int)Math.Sqrt(tNumOfWires);
           column = iSqrt;
-          row = tNumOfWires / column;
+          row = (tNumOfWires + column - 1) / column;
           if (row > column) Lemonade.UsefulUtil.Swap(ref row, ref column);
         }
 

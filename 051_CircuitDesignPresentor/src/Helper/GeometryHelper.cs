@@ -194,7 +194,7 @@ namespace CircuitDesignPresentor.Helper
                     break;
                 case ZenbeNex.Direction.Right:
                     figs = new BaseFigure[]
-                    { new SegmentFigure(x2, y2, x1 + r, bndFig.Y2),
+                    { new SegmentFigure(x2, y2, x1 + r, y2),
                     new ArcFigure(x1 + r, y2 - r, r, 90, 180) { CanCenterPointHitTestDraw = false, },
                     new SegmentFigure(x1, y2 - r, x1, y1 + r),
                     new ArcFigure(x1 + r, y1 + r, r, 180, 270) { CanCenterPointHitTestDraw = false, },

@@ -24,7 +24,7 @@ namespace CADvizor.Tests.Reports
         public readonly DesignDB Design = new DesignDB { Id = "d1", Name = "MAIN-A", SchematicConnMgrId = "scm", EntityConnMgrId = "ecm", EntityMgrId = "em" };
         private readonly EntityManager _schm = new EntityManager(), _conn = new EntityManager(), _ent = new EntityManager();
 
-        public SmallNetDesign()
+        public SmallNetDesign(string wireHarness = "H1")
         {
             Device("f1", "F1", "a", "A");
             Device("lamp", "LAMP", "l1", "1", "l2", "2");
@@ -33,7 +33,7 @@ namespace CADvizor.Tests.Reports
             Net("n3", "N3", "H2");
             _schm.Add(new SchmConn("w1", "ec-w1") { Type = SchmConn.WIRE });
             _conn.Add(new EntityConn("e-w1") { Id = "ec-w1" });
-            _ent.Add(new WireEntity { Id = "e-w1", Name = "W1", HarnessCode = "H1" });
+            _ent.Add(new WireEntity { Id = "e-w1", Name = "W1", HarnessCode = wireHarness });
         }
 
         // A net whose entity connection names an entity the design doesn't hold.
@@ -138,6 +138,19 @@ namespace CADvizor.Tests.Reports
                 Assert.Equal(new[] { "N2/LAMP/2", "N3//" }, h2.Select(r => r.NET + "/" + r.PARENT + "/" + r.PIN));
             }
             Assert.False(report.ErrResult.ExistError);
+        }
+
+        // The standard plug-in's wire list puts a wire listed under "H1, H2" once under each
+        // harness and under no blank harness.
+        [Fact]
+        public void StandardWireListPutsAWireUnderEachOfItsHarnessCodes()
+        {
+            var asm = Assembly.Load(AssemblyName.GetAssemblyName(Path.Combine(PluginsDir, "PlugInStandardReport.Execute.dll")));
+            var doc = new SmallNetDesign("H1, H2").Document(ReportType.WireList);
+            var report = (AboveReport)System.Activator.CreateInstance(asm.GetType("PlugInStandardReport.Execute.ReportWireList", true), doc);
+
+            Assert.Equal(string.Empty, report.Do(new BackgroundWorker { WorkerReportsProgress = true }, new DoWorkEventArgs(null)));
+            Assert.Equal(new[] { "H2", "MAIN" }, report.WireListMap.Keys.OrderBy(k => k));
         }
 
         // A net that lost its entity is no row: the document records the broken link under the

@@ -139,11 +139,9 @@ namespace CircuitDesignPresentor.Helper.MFG
       /** 객체 생성 */
 
       string type = "";
-      // The reader is not closed if a line throws while parsing, so the file stays open until
-      // collected.
-      System.IO.StreamReader file = new System.IO.StreamReader(dsiFile);
-
+      // The reader is closed even if a line throws while parsing.
       string line;
+      using (System.IO.StreamReader file = new System.IO.StreamReader(dsiFile))
       while ((line = file.ReadLine()) != null)
       {
         if (line == "% Harness branch configuration")
@@ -162,10 +160,11 @@ namespace CircuitDesignPresentor.Helper.MFG
         {
           // Only a "! clips" line inside the main node components section switches to clip
           // parsing. Any other line starting with "!" or "%" ends the current section, and later
-          // lines are ignored until a known header appears. Substring(0, 1) throws on an empty
-          // line.
+          // lines are ignored until a known header appears. Empty lines are skipped.
           if (type.Length > 3 && type.Substring(0, 4) == "main" && line == "! clips")
             type = "main_Clip";
+          else if (line.Length == 0)
+            continue;
           else if (line.Substring(0, 1) == "!" || line.Substring(0, 1) == "%")
             type = "";
           else
@@ -199,7 +198,6 @@ namespace CircuitDesignPresentor.Helper.MFG
           }
         }
       }
-      file.Close();
 
       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<CircuitDesignPackage.Entity.EntityPack>> connDic = new Dictionary<string, System.Collections.Generic.List<CircuitDesignPackage.Entity.EntityPack>>();
       System.Collections.Generic.Dictionary<string, CircuitDesignPackage.Entity.EntityPack> clipDic = new Dictionary<string, CircuitDesignPackage.Entity.EntityPack>();

@@ -68,9 +68,8 @@ namespace WiringSystem.Presentor.Helper
             // Dsi파일을 한 줄씩 읽는다.
             string line;
             string mode = "";    
-            // An exception while parsing skips Close, so the file handle stays open until the
-            // reader is finalized.
-            System.IO.StreamReader file = new System.IO.StreamReader(dsiFile);
+            // The reader is closed even if a line throws while parsing.
+            using (System.IO.StreamReader file = new System.IO.StreamReader(dsiFile))
             while ((line = file.ReadLine()) != null)
             {
                 /*************************************************
@@ -103,6 +102,10 @@ namespace WiringSystem.Presentor.Helper
                 else if (mode.Length > 3 && mode.Substring(0, 4) == "main" && line == "! clips")
                 {
                     mode = "main_Clip";
+                }
+                else if (line.Length == 0)
+                {
+                    continue;
                 }
                 else if(line.Substring(0, 1) == "!" || line.Substring(0, 1) == "%")
                 {
@@ -139,7 +142,6 @@ namespace WiringSystem.Presentor.Helper
                     }
                 }
             }
-            file.Close();
 
             
 

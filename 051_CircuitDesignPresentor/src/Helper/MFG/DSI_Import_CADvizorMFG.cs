@@ -102,8 +102,8 @@ namespace CircuitDesignPresentor.Helper.MFG {
             }
             _design.CDocument.WireListMgr.Update(wireList);
             _design.CDocument.ConnectorListMgr.Update(connList);
-            // The part-number manager receives the connector list, not dsiPack.partList.
-            _design.CDocument.PartnumberListMgr.Update(connList);
+            // The part-number manager receives the part list read from the file.
+            _design.CDocument.PartnumberListMgr.Update(partList);
 
             MFGHelper.UpdateMFGDesignAndGrid(_app, (int)MfgLayerCategory.Schematic);
 

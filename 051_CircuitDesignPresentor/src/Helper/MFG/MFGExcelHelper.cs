@@ -40,7 +40,7 @@ namespace CircuitDesignPresentor.Helper.MFG
 
             foreach (GridColumn c in view.Columns)
                 if (c.Visible)
-                    dt.Columns.Add(c.FieldName, c.ColumnType);
+                    dt.Columns.Add(c.FieldName, Nullable.GetUnderlyingType(c.ColumnType) ?? c.ColumnType);
 
             for (var ri = 0; ri < view.RowCount; ri++)
             {
@@ -890,14 +890,16 @@ namespace CircuitDesignPresentor.Helper.MFG
                         if (iHeader++ == 0)
                             continue;
                         DataRow dr = dt.NewRow();
-                        // Each row is read only across the header's cell span. Cells to the right
+                        // Each row is read only under the header's cells. Cells to the right
                         // of the last header cell are ignored, and missing cells become "".
-                        string[] cells = new string[headerRow.LastCellNum];
-                        for (int i = 0; i < headerRow.LastCellNum; i++)
+                        string[] cells = new string[dt.Columns.Count];
+                        int i = 0;
+                        foreach (ICell headerCell in headerRow)
                         {
-                            ICell cell = curRow.GetCell(i, MissingCellPolicy.RETURN_NULL_AND_BLANK);
+                            ICell cell = curRow.GetCell(headerCell.ColumnIndex, MissingCellPolicy.RETURN_NULL_AND_BLANK);
                             if (cell != null) cells[i] = cell.ToString();
                             else cells[i] = "";
+                            i++;
                         }
 
                         dr.ItemArray = cells;
@@ -937,10 +939,12 @@ namespace CircuitDesignPresentor.Helper.MFG
                         foreach (var s in splitData)
                         {
                             // Headers have carriage returns and spaces removed. Repeated headers
-                            // are added only once.
+                            // get "|column index" added.
                             var scaped = s.Replace("\r", "").Replace(" ", "");
                             if (!dt.Columns.Contains(scaped))
                                 dt.Columns.Add(scaped);
+                            else
+                                dt.Columns.Add(scaped + "|" + dt.Columns.Count.ToString());
                         }
                     else
                     {
@@ -948,8 +952,7 @@ namespace CircuitDesignPresentor.Helper.MFG
                         for (var j = 0; j < jLength; j++)
                         {
                             // Values are assigned by position. Cells past the column count are
-                            // dropped, so a repeated header shifts all later values one column
-                            // left.
+                            // dropped.
                             if (dt.Columns.Count - 1 < j)
                                 continue;
                             newDr[j] = splitData[j].Replace("\r", "");
@@ -1033,12 +1036,14 @@ namespace CircuitDesignPresentor.Helper.MFG
                     if (iHeader++ == 0)
                         continue;
                     DataRow dr = dt.NewRow();
-                    string[] cells = new string[headerRow.LastCellNum];
-                    for (int i = 0; i < headerRow.LastCellNum; i++)
+                    string[] cells = new string[dt.Columns.Count];
+                    int i = 0;
+                    foreach (ICell headerCell in headerRow)
                     {
-                        ICell cell = curRow.GetCell(i, MissingCellPolicy.RETURN_NULL_AND_BLANK);
+                        ICell cell = curRow.GetCell(headerCell.ColumnIndex, MissingCellPolicy.RETURN_NULL_AND_BLANK);
                         if (cell != null) cells[i] = cell.ToString();
                         else cells[i] = "";
+                        i++;
                     }
 
                     dr.ItemArray = cells;

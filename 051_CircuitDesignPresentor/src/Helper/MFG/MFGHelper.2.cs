@@ -71,8 +71,9 @@ namespace CircuitDesignPresentor.Helper.MFG
             foreach (MFGWireData wire in wireList)
             {
                 // A wire whose FROM and TO both name this connector yields a single row with the
-                // FROM-side pin and terminal, because of the else-if.
-                if (wire.FROM_CONNECTOR.Equals(connName))
+                // FROM-side pin and terminal, because of the else-if. A null FROM_CONNECTOR or
+                // TO_CONNECTOR does not match.
+                if (connName.Equals(wire.FROM_CONNECTOR))
                 {
                     ConnectorDetailGrid d = new ConnectorDetailGrid();
                     if (wire.PIN_ID1 != null)
@@ -92,7 +93,7 @@ namespace CircuitDesignPresentor.Helper.MFG
 
                     connDetailList.Add(d);
                 }
-                else if (wire.TO_CONNECTOR.Equals(connName))
+                else if (connName.Equals(wire.TO_CONNECTOR))
                 {
                     ConnectorDetailGrid d = new ConnectorDetailGrid();
                     if (wire.PIN_ID2 != null)

@@ -538,9 +538,6 @@ namespace CircuitDesignPresentor.Helper.MFG
             { 
                 for (int j = 0; j < list2.Count; j++)
                 {                 
-                    // Only pairs with i <= j are compared, so some cross pairs are never measured
-                    // when the lists differ.
-                    if (i > j) continue;//矩阵，下半三角双向，上半单向
                     double nodeDist = 0;
                     string key2 = list1[i].Id + "/" + list2[j].Id;
                     if (!NodeLengthMap.ContainsKey(design.Id)) NodeLengthMap.Add(design.Id, new Dictionary<string, double>());

@@ -435,10 +435,12 @@ namespace CircuitDesignPresentor.Helper.MFG
                     var oldSchm = FindQueries.Schm(design, tapeF.UniqueName);
                     entityOper.DeleteSchemCvties.Add(oldSchm);
 
-                    // Removal is looked up by the figure's UniqueName, not by the "TapeMatMet" key
-                    // that creation uses.
+                    // Entries are removed under the figure's UniqueName and under the key
+                    // "TapeMatMet", which creation uses.
                     if (parentSchmNew.ChildIds.ContainsKey(tapeF.UniqueName)) parentSchmNew.ChildIds.Remove(tapeF.UniqueName);
                     if (parentSchmNew.FollowTexts.ContainsKey(tapeF.UniqueName)) parentSchmNew.FollowTexts.Remove(tapeF.UniqueName);
+                    if (parentSchmNew.ChildIds.ContainsKey("TapeMatMet")) parentSchmNew.ChildIds.Remove("TapeMatMet");
+                    if (parentSchmNew.FollowTexts.ContainsKey("TapeMatMet")) parentSchmNew.FollowTexts.Remove("TapeMatMet");
                 }
 
                 newModel.Dummy = tapeTxt;

@@ -218,8 +218,8 @@ namespace CircuitDesignPresentor.Helper
                     }
 
                     int start = parser.Position;
-                    // Whitespace is accepted while reading, so spaces inside and after a name
-                    // become part of the token, and the token is looked up exactly as read.
+                    // Whitespace is accepted while reading, so spaces inside a name become part of
+                    // the token; spaces after it are dropped before the lookup.
                     token = ParseOptionToken(parser);
                     //Remove the white space after a token name;
                     parser.MovePastWhitespace();
@@ -295,7 +295,7 @@ namespace CircuitDesignPresentor.Helper
             int pos = parser.Position;
             while (char.IsLetterOrDigit(parser.Peek()) || char.IsWhiteSpace(parser.Peek()) || parser.Peek() == '_')
                 parser.MoveAhead();
-            return parser.Extract(pos, parser.Position);
+            return parser.Extract(pos, parser.Position).TrimEnd();
         }
 
         /// <summary>

@@ -251,10 +251,10 @@ namespace CircuitDesignPresentor.Helper.Report
                             create.WireDatas = wirelist;
                             var wireColorViewer = new WireColorViewer(partDesign, MFGMemCachedLib.LibColor, true, false);
                             var fgnew = wireColorViewer.CreatePartConnectorSymbol(create, partDesign.Presentor.View.ViewHandler, part);
-                            // A null symbol ends the whole method, so connectors later in the loop
-                            // are neither redrawn nor deleted.
+                            // A null symbol skips only this connector; later connectors are still
+                            // processed.
                             if (fgnew == null)
-                                return;
+                                continue;
                             var delta = new Vector2D(fg.FitBox.CenterX - fgnew.FitBox.CenterX, fg.FitBox.CenterY - fgnew.FitBox.CenterY);
                             fgnew.Move(delta);
                             fgnew.SetBoundBoxes();

@@ -703,7 +703,7 @@ namespace CircuitDesignPresentor.Helper.Report
                 //欄位為空的話,直線補齊
                 for (int col = nCol; col < pCol; col++)
                 {
-                    if (string.IsNullOrEmpty(jSyms[col])) jSyms[col] = jChars["HOR"];
+                    if (jSyms.ContainsKey(col) && string.IsNullOrEmpty(jSyms[col])) jSyms[col] = jChars["HOR"];
                 }
 
                 // Only columns 1 to 7 are copied to the record.

@@ -245,6 +245,19 @@ namespace CADvizor.Tests.CircuitDesign
             Assert.Contains(a, all);
             Assert.Contains(b, all);
         }
+
+        [Fact]
+        public void APartNumberTakesTheItemsItsOptionsPassWrittenWithSpaces()
+        {
+            // The MFG BOMs and part drawings keep an item when its option expression passes for
+            // the part number; spaces around operators change nothing.
+            var part = new CircuitDesignPackage.Report.MFGPartNumberData();
+            part.OptionFair.Add("LHD", true);
+            part.OptionFair.Add("ATX", true);
+
+            Assert.True(CircuitDesignPresentor.Helper.MFG.MFGPartnumberHelper.Pass(part, "LHD * ATX"));
+            Assert.True(CircuitDesignPresentor.Helper.MFG.MFGPartnumberHelper.Pass(part, "AT+ATX"));
+        }
     }
 
     // Designs are listed, printed and numbered in their sequence order.

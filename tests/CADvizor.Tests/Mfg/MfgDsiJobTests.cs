@@ -65,6 +65,29 @@ namespace CADvizor.Tests.Mfg
             finally { Directory.Delete(Path.GetDirectoryName(dsi), true); }
         }
 
+        // A DSI file with a blank line before each section, as edited files have, imports the same.
+        [Fact]
+        public void DsiFileWithBlankLinesIsImported()
+        {
+            string dsi = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "CADvizor.dsi");
+            Directory.CreateDirectory(Path.GetDirectoryName(dsi));
+            try
+            {
+                using (var mfg = new MfgDiagram("Harness J92 blank"))
+                {
+                    MfgLayoutJobTests.Segment(mfg, 100, 100, 300, 100, 250);
+                    Menu(mfg, MenuStrings.ExportDSI_MFG, dsi);
+                }
+                File.WriteAllLines(dsi, File.ReadAllLines(dsi).SelectMany(l => l.StartsWith("%") ? new[] { "", l } : new[] { l }));
+                using (var mfg = new MfgDiagram("Harness J92 blank import"))
+                {
+                    Menu(mfg, MenuStrings.ImportDSI_MFG, dsi);
+                    Assert.Single(AppHelper.GetLayer(mfg.Design, MfgLayerCategory.Segment).Figures);
+                }
+            }
+            finally { Directory.Delete(Path.GetDirectoryName(dsi), true); }
+        }
+
         // J-79 relation: with a node selected, the relation button lets a click on another node
         // make that node its parent (EditCmdMgr compared the connector code, so it never started).
         [Fact]

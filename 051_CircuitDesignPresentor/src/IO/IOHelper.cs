@@ -34,7 +34,8 @@ namespace CircuitDesignPresentor.IO
                 return null;
 
             int offset = 0;
-            int bufflen = szData.Length;
+            byte[] dataBytes = Encoding.UTF8.GetBytes(szData);
+            int bufflen = dataBytes.Length;
             int bytesRemainder = bufflen % buffSize;
             bufflen -= bytesRemainder;
 
@@ -48,14 +49,12 @@ namespace CircuitDesignPresentor.IO
                     zos.PutNextEntry("DOC"); //압축 엔트리명
                     while (offset < bufflen)
                     {
-                        int cnt = Encoding.UTF8.GetBytes(szData, offset, buffSize, buff, 0);
-                        zos.Write(buff, 0, cnt);
+                        zos.Write(dataBytes, offset, buffSize);
                         offset += buffSize;
                     }
                     if (bytesRemainder > 0)
                     {
-                        int cnt = Encoding.UTF8.GetBytes(szData, offset, bytesRemainder, buff, 0);
-                        zos.Write(buff, 0, cnt);
+                        zos.Write(dataBytes, offset, bytesRemainder);
                     }
                     zos.Flush();
                     zos.Close();

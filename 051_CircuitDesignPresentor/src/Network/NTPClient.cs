@@ -38,7 +38,16 @@ namespace CircuitDesignPresentor.Network
             //Setting the Leap Indicator, Version Number and Mode values
             ntpData[0] = 0x1B; //LI = 0 (no warning), VN = 3 (IPv4 only), Mode = 3 (Client Mode)
             // Only the first resolved address is tried, with no fallback to the other servers.
-            var addresses = Dns.GetHostEntry(ntpServer).AddressList;
+            IPAddress[] addresses;
+            try
+            {
+                addresses = Dns.GetHostEntry(ntpServer).AddressList;
+            }
+            catch (SocketException)
+            {
+                // Name resolution failed; the local clock is returned instead of network time.
+                return DateTime.Now;
+            }
 
             //The UDP port number assigned to NTP is 123
             var ipEndPoint = new IPEndPoint(addresses[0], 123);

@@ -284,15 +284,16 @@ namespace ReportResult.Gui
         /// <summary>
         /// Consecutive rows with the same DEVICE form one run. After each run a Sum row carries
         /// that run's count, and one SumSum row with the full input count closes the list. For
-        /// example, devices A,A,B give A,A,Sum(2),B,Sum(1),SumSum(3). The list must be non-empty,
-        /// because First() throws on an empty sequence. It should also be grouped by DEVICE, or the
-        /// same device gets several subtotals.
+        /// example, devices A,A,B give A,A,Sum(2),B,Sum(1),SumSum(3). An empty list gives an empty
+        /// copy. The list should be grouped by DEVICE, or the same device gets several subtotals.
         /// </summary>
         public List<ElectricDeviceData> AddDeviceCount(List<ElectricDeviceData> list)
         {
             // Works on a copy so that inserting rows does not disturb the enumeration of the input
             // list.
             List<ElectricDeviceData> newList = new List<ElectricDeviceData>(list);
+            if (list.Count == 0)
+                return newList;
             string cacheDevice = list.First().DEVICE;
             int count = 0;
             foreach (var item in list)

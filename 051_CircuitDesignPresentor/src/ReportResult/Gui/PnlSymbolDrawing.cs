@@ -407,7 +407,7 @@ namespace ReportResult.Gui
                 foreach (DevExpress.XtraTab.XtraTabPage page in _TabControl.TabPages)
                 {
                     if (page.Name == _focusHnc)
-                        page.Show();
+                        _TabControl.SelectedTabPage = page;
                 }
             }
 
@@ -525,7 +525,8 @@ namespace ReportResult.Gui
         {
             // The last value shown by the picker is stored here and later read by OnColorChanged,
             // which does not read the editor's value itself.
-            _color = (System.Drawing.Color)e.Value;
+            if (e.Value is System.Drawing.Color)
+                _color = (System.Drawing.Color)e.Value;
         }
 
         private void OnColorChanged(Object sender, EventArgs e)

@@ -217,7 +217,7 @@ namespace ReportResult.Gui {
                     piigList.Add(new PlugInfoInGrid(ppi.Pi.Location, ppi.Pi.Id));
                 foreach (XtraTabPage page in _TabControl.TabPages) {
                     if (page.Name == _focusHnc)
-                        page.Show();
+                        _TabControl.SelectedTabPage = page;
                 }
             }
             _GridCtrl.DataSource = piigList;

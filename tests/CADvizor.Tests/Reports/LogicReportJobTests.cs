@@ -95,6 +95,28 @@ namespace CADvizor.Tests.Reports
             Assert.False(report.ErrResult.ExistError);
         }
 
+        // J-62: exporting the connector list into a folder that does not exist fails visibly
+        // instead of passing as if the file were written.
+        [Fact]
+        public void ConnectorListExportIntoAMissingFolderFails()
+        {
+            EntityManager schm = new EntityManager(), conn = new EntityManager(), ent = new EntityManager();
+            schm.Add(new SchmConn("s-x1", "ec-x1") { Type = SchmConn.CONNECTOR });
+            conn.Add(new EntityConn("e-x1") { Id = "ec-x1" });
+            ent.Add(new ConnectorEntity { Id = "e-x1", Name = "X1", HarnessCode = "H1" });
+            var doc = new ReportDocument(null, "p1", "BL1", new List<string> { "d1" }, new List<ReportType> { ReportType.ConnectorList });
+            doc.DesignMap.Add("d1", new DesignDB { Id = "d1", Name = "MAIN-A", SchematicConnMgrId = "scm", EntityConnMgrId = "ecm", EntityMgrId = "em" });
+            doc.ModelMap.Add("scm", schm);
+            doc.ModelMap.Add("ecm", conn);
+            doc.ModelMap.Add("em", ent);
+            doc.SharedEntyMgr = new EntityManager();
+            doc.Do();
+            AboveReport report = Assert.Single(new ReportFilter(null, doc).Filter());
+            report.Do(new BackgroundWorker { WorkerReportsProgress = true }, new DoWorkEventArgs(null));
+            using (var panel = (ReportResult.Gui.PnlConnectorList)report.Create())
+                Assert.ThrowsAny<System.IO.IOException>(() => panel.ExportToExcel(System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName(), "list.xlsx")));
+        }
+
         private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
     }
 }

@@ -163,6 +163,7 @@ namespace CircuitDesignPresentor.Update
             if (urm == null) return;
 
             List<GuiLabs.Undo.AbstractAction> actions = new List<GuiLabs.Undo.AbstractAction>();
+            var updatedParents = new List<CircuitDesignPackage.Entity.Request.UnitRequest>();
             foreach (var entity in entities)
             {
                 var unitReq = entity as CircuitDesignPackage.Entity.Request.UnitRequest;
@@ -194,11 +195,13 @@ namespace CircuitDesignPresentor.Update
                 }
                 else if (unitReq.Type == 3000) // terminal request
                 {
-                    var parentReq = urm.Find<CircuitDesignPackage.Entity.Request.UnitRequest>(unitReq.ParentId);
+                    var parentReq = updatedParents.Find(p => Equals(p.Id, unitReq.ParentId)) ?? urm.Find<CircuitDesignPackage.Entity.Request.UnitRequest>(unitReq.ParentId);
                     // The parent is copied and then edited, so UpdateEntityAction receives both
                     // the old state and the new state for undo.
                     var newParentReq = new CircuitDesignPackage.Entity.Request.UnitRequest(parentReq);
                     newParentReq.RemoveChildId(unitReq.Id);
+                    updatedParents.Remove(parentReq);
+                    updatedParents.Add(newParentReq);
                     actions.Add(new Action.UpdateEntityAction(urm, parentReq, newParentReq));
 
                     foreach (var cid in unitReq.ChildIds)
@@ -235,17 +238,20 @@ namespace CircuitDesignPresentor.Update
                 return;
 
             List<GuiLabs.Undo.AbstractAction> actions = new List<GuiLabs.Undo.AbstractAction>();
+            var updatedParents = new List<CircuitDesignPackage.Entity.Request.UnitRequest>();
             foreach (var entity in entities)
             {
                 // Each PinRequest also updates its parent unit so the pin's Id leaves that unit's
-                // ChildIds. When several pins share one parent, each update is built from the same
-                // stored parent copy.
+                // ChildIds. When several pins share one parent, each update is built from the
+                // previous update of that parent.
                 var pinReq = entity as CircuitDesignPackage.Entity.Request.PinRequest;
                 actions.Add(new Action.DeleteEntityAction(urm, pinReq));
 
-                var unitReq = urm.Find<CircuitDesignPackage.Entity.Request.UnitRequest>(pinReq.ParentId);
+                var unitReq = updatedParents.Find(p => Equals(p.Id, pinReq.ParentId)) ?? urm.Find<CircuitDesignPackage.Entity.Request.UnitRequest>(pinReq.ParentId);
                 var unitReqN = new CircuitDesignPackage.Entity.Request.UnitRequest(unitReq);
                 unitReqN.RemoveChildId(pinReq.Id);
+                updatedParents.Remove(unitReq);
+                updatedParents.Add(unitReqN);
                 actions.Add(new Action.UpdateEntityAction(urm, unitReq, unitReqN));
 
             }

@@ -621,9 +621,9 @@ namespace CircuitDesignPresentor.Update.SizeChange
             // 장치와 연결된 피겨중 세로선 피겨 중에서 edgedir방향으로 가장 떨져있는 피겨들로
             // 병렬상태를 확인할 필요가 있음. 이 변수들은 비교값임
             Pair<PointD, PointD> Pair = new Pair<PointD, PointD>(PointD.Empty, PointD.Empty);
-            // A distance of zero counts as not yet found, so a later candidate replaces one that
-            // lay at zero distance.
-            double tdist = 0d, bdist = 0d;
+            // double.MaxValue counts as not yet found, so a neighbour at zero distance is kept
+            // and only a strictly nearer one replaces a candidate.
+            double tdist = double.MaxValue, bdist = double.MaxValue;
 
             // 장치에 연결된 부속도면의 pivot id
             foreach (KeyValuePair<string, string> pair in devSchm.ChildIds)
@@ -670,12 +670,6 @@ namespace CircuitDesignPresentor.Update.SizeChange
                     if (tppt.Y > tip2.Y || GeometryUtil.AreEqual(tppt, tip2, _minTor))
                     {
                         double d = GeometryUtil.GetDistance(tip2, tppt);
-                        if (GeometryUtil.AreEqual(tdist, 0, 0.0001))
-                        {
-                            tdist = d;
-                            Pair.FirstItem = tppt;
-                        }
-
                         // The closest such neighbour wins, giving the first obstacle the outline
                         // would reach.
                         if (tdist > d)
@@ -690,12 +684,6 @@ namespace CircuitDesignPresentor.Update.SizeChange
                     if (bppt.Y < tip1.Y || GeometryUtil.AreEqual(bppt, tip1, _minTor))
                     {
                         double d = GeometryUtil.GetDistance(tip1, bppt);
-                        if (GeometryUtil.AreEqual(bdist, 0, 0.0001))
-                        {
-                            bdist = d;
-                            Pair.SecondItem = bppt;
-                        }
-
                         if (bdist > d)
                         {
                             bdist = d;
@@ -717,12 +705,6 @@ namespace CircuitDesignPresentor.Update.SizeChange
                     if (tppt.X > tip2.X || GeometryUtil.AreEqual(tppt, tip2, _minTor))
                     {
                         double d = GeometryUtil.GetDistance(tip2, tppt);
-                        if (GeometryUtil.AreEqual(tdist, 0, 0.0001))
-                        {
-                            tdist = d;
-                            Pair.FirstItem = tppt;
-                        }
-
                         if (tdist > d)
                         {
                             tdist = d;
@@ -733,12 +715,6 @@ namespace CircuitDesignPresentor.Update.SizeChange
                     if (bppt.X < tip1.X || GeometryUtil.AreEqual(bppt, tip1, _minTor))
                     {
                         double d = GeometryUtil.GetDistance(tip1, bppt);
-                        if (GeometryUtil.AreEqual(bdist, 0, 0.0001))
-                        {
-                            bdist = d;
-                            Pair.SecondItem = bppt;
-                        }
-
                         if (bdist > d)
                         {
                             bdist = d;

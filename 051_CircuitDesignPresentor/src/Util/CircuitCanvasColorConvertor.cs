@@ -209,6 +209,7 @@ namespace CircuitDesignPresentor.Util
                         if (sc != null) break;
                     }
                 }
+                if (sc == null) return unchecked((SystemVariables)(-1));
                 if (sc.Type == CircuitFigureCategory.ConnPortsFigure)
                 {
                     foreach (var kv in sc.AttachSegmentSchmIds)

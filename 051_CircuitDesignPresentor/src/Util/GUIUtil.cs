@@ -270,8 +270,8 @@ namespace CircuitDesignPresentor.Util
 
         /// <summary>
         /// Returns null for a null list. For an empty list, FirstItem stays unset and only the user
-        /// line is built. Only the first lock's diagram decides the project name, and FindDocument
-        /// returning null there would throw on design.ProjectId.
+        /// line is built. Only the first lock's diagram decides the project name, and a diagram
+        /// that is not found leaves it empty.
         /// </summary>
         public static Pair<string,string> LockMsg(IApp app, List<NetDataAccess.SzLock> sls)
         {
@@ -284,7 +284,7 @@ namespace CircuitDesignPresentor.Util
                 string activeModule = AccessConfigService.AccessConfiguration.ActiveModule;
                 string dbName = NetDataPkg.DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, activeModule);
                 DesignDB design = Network.NetObjGetter.FindDocument<CircuitDesignPackage.Document.DesignDB>(dbName, NetDataPkg.CollectionNames.Diagram, sls[0].Id);
-                IProject tp = app.ProjectTree.FindProject(design.ProjectId);
+                IProject tp = design != null ? app.ProjectTree.FindProject(design.ProjectId) : null;
                 string projectName = "";
                 if (tp != null)
                     projectName = tp.PDB.Name;

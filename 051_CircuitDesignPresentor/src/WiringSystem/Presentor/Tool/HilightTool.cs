@@ -118,7 +118,7 @@ namespace WiringSystem.Presentor.Tool
             var baseLayer = AppHelper.GetLayer(design, MfgLayerCategory.Segment);
 
             // An empty multiSegIds falls to the else branch and leaves _multiFs empty. OnKeyDown
-            // and Redraw then fail when they index it.
+            // and Redraw then skip it.
             if (multiSegIds.Count == 1)
             {
                 _fs = new List<IFigure>();
@@ -199,7 +199,7 @@ namespace WiringSystem.Presentor.Tool
         public void OnKeyDown(KeyEventArgs e)
         {
             // In single-selection mode there are no routes to step through, so keys do nothing.
-            if (_multiFs == null) return;
+            if (_multiFs == null || _multiFs.Count == 0) return;
             Cursor.Current = Cursors.WaitCursor;
 
             if (e.KeyCode == Keys.Left)
@@ -314,7 +314,7 @@ namespace WiringSystem.Presentor.Tool
 
 
 
-            if (_multiFs != null)
+            if (_multiFs != null && _multiFs.Count > 0)
             {
                 foreach (IFigure fig in _multiFs[_selectIndex])
                 {

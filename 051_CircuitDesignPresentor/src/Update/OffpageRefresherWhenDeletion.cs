@@ -197,10 +197,9 @@ namespace CircuitDesignPresentor.Update
                     var crossRefString = info.CrossRefString;
                     var attrId = uptSchm.OneUnusedOffPageTextAttrId;
                     Debug.Assert(!String.IsNullOrEmpty(attrId));
-                    // A missing topology stops the whole loop, not just this info, so later infos
-                    // are not handled.
+                    // A missing topology skips just this info, so later infos are still handled.
                     if (crossTopology == null)
-                        return;
+                        continue;
                     var ctc = new CrossRefTextCreator(_design, uptSchm, crossTopology);
                     _actions.AddRange(ctc.CreateActions(crossRefString, attrId));
                 }

@@ -147,8 +147,8 @@ namespace CircuitDesignPresentor.Update
             List<IFigure> innerPinFigures = GetInnerMatchedPinFigures(pinSchm);
 
             ICircle ghostCircle = ghostPinF as ICircle;
-            // ghostCenter is reused across loop iterations, so an axis set for one inner pin
-            // carries over to the next unless that pin's direction overwrites it.
+            // ghostCenter is reset for each inner pin, so no axis carries over from the previous
+            // one.
             PointD ghostCenter = new PointD(ghostCircle.CenterX, ghostCircle.CenterY);
 
             foreach (IFigure innerPinF in innerPinFigures)
@@ -168,6 +168,7 @@ namespace CircuitDesignPresentor.Update
                 if (pinDirect == Direction.None) continue;
 
                 ICircle circle = innerPinF as ICircle;
+                ghostCenter = new PointD(ghostCircle.CenterX, ghostCircle.CenterY);
 
                 if (pinDirect == Direction.Left || pinDirect == Direction.Right) ghostCenter.X = circle.CenterX;
                 if (pinDirect == Direction.Up || pinDirect == Direction.Down) ghostCenter.Y = circle.CenterY;

@@ -38,8 +38,8 @@ namespace CircuitDesignPresentor.Util
             {
                 lock (_syncLocker)
                 {
-                    // Done requires both queues to be empty. Cancel moves queued threads into
-                    // _runningThreads, so after Cancel this stays false.
+                    // Done requires both queues to be empty. Cancel removes each aborted thread from
+                    // _runningThreads again, so a cancelled supervisor can become Done.
                     return _waitingThreads.Count == 0 && _runningThreads.Count == 0;
                 }
             }
@@ -73,6 +73,7 @@ namespace CircuitDesignPresentor.Util
                         _runningThreads.Add(t.ManagedThreadId, null);
                         t.Abort();
                         if (t.IsAlive) t.Join();
+                        _runningThreads.Remove(t.ManagedThreadId);
                     }
                 }
             }

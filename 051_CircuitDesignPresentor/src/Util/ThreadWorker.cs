@@ -26,8 +26,15 @@ namespace CircuitDesignPresentor.Util
     public void Do()
     {
       _startCallback(Thread.CurrentThread.ManagedThreadId, this);
-      // If Execute throws, the done callback is never called and Result keeps its previous value.
-      _result = _executer.Execute();
+      // If Execute throws, Result is default(T) and the done callback is still called.
+      try
+      {
+        _result = _executer.Execute();
+      }
+      catch (Exception)
+      {
+        _result = default(T);
+      }
       _doneCallback(Thread.CurrentThread.ManagedThreadId);
     }
 

@@ -36,7 +36,7 @@ namespace MongoAccess {
                 return connectionStr;
             }
             else {
-                return connectionStr.Replace("mongodb://", "mongodb://appuser:" + pass + "@");
+                return connectionStr.Replace("mongodb://", "mongodb://appuser:" + Uri.EscapeDataString(pass) + "@");
             }
         }
 

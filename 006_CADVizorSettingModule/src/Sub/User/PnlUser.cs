@@ -615,7 +615,7 @@ namespace CADVizorSetting.Module.Sub.User
             }
 
             items.EndUpdate();
-            this.cbUserGroup.SelectedText = _u.UserGroupCd;
+            this.cbUserGroup.Text = _u.UserGroupCd;
         }
 
         //전체 화면의 유저 정보 set

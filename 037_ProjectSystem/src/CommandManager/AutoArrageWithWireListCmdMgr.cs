@@ -97,9 +97,9 @@ namespace ProjectSystem.CommandManager
                         IWorkbook workbook;
                         using (FileStream file = new FileStream(strPath, FileMode.Open, FileAccess.Read))
                         {
-                            // The extension check is exact and case-sensitive. Anything other than
-                            // ".xls" is opened as xlsx.
-                            if (Path.GetExtension(strPath) == ".xls")
+                            // The extension check ignores case. Anything other than ".xls" is
+                            // opened as xlsx.
+                            if (string.Equals(Path.GetExtension(strPath), ".xls", StringComparison.OrdinalIgnoreCase))
                                 workbook = new HSSFWorkbook(file);
                             else
                                 workbook = new XSSFWorkbook(file);

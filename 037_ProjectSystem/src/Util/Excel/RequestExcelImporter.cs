@@ -723,12 +723,12 @@ namespace ProjectSystem.Util.Excel
         }
 
         /// <summary>
-        /// Only an exact lowercase ".xls" opens in the older binary format. Every other extension,
-        /// ".XLS" included, is read as .xlsx.
+        /// ".xls", in any case, opens in the older binary format. Every other extension is read as
+        /// .xlsx.
         /// </summary>
         protected IWorkbook Workbook(FileStream fs, string fileExtension)
         {
-            if (fileExtension.Equals(".xls"))
+            if (fileExtension.Equals(".xls", StringComparison.OrdinalIgnoreCase))
                 return new HSSFWorkbook(fs);
             else
                 return new XSSFWorkbook(fs);

@@ -60,9 +60,8 @@ namespace ProjectSystem.Util
 
         protected IWorkbook Workbook(FileStream fs, string fileExtension)
         {
-            // Only the exact lowercase ".xls" takes the HSSF reader; any other extension,
-            // including ".XLS", is read as XLSX.
-            if (fileExtension.Equals(".xls"))
+            // ".xls", in any case, takes the HSSF reader; any other extension is read as XLSX.
+            if (fileExtension.Equals(".xls", StringComparison.OrdinalIgnoreCase))
                 return new HSSFWorkbook(fs);
             else
                 return new XSSFWorkbook(fs);

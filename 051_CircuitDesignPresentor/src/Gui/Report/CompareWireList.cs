@@ -305,9 +305,9 @@ namespace CircuitDesignPresentor.Gui.Report
         /// </summary>
         private IWorkbook Workbook(System.IO.FileStream fs,string fileExtension)
         {
-            // Only an exact lower-case ".xls" opens as the old binary format. Every other
-            // extension, including ".XLS", is opened as xlsx.
-            if (fileExtension.Equals(".xls"))
+            // ".xls", in any case, opens as the old binary format. Every other extension is
+            // opened as xlsx.
+            if (fileExtension.Equals(".xls", StringComparison.OrdinalIgnoreCase))
                 return new NPOI.HSSF.UserModel.HSSFWorkbook(fs);
             else
                 return new XSSFWorkbook(fs);

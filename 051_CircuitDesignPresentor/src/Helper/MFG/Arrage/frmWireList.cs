@@ -1628,7 +1628,7 @@ namespace CircuitDesignPresentor.Helper.MFG.Arrage
                     IWorkbook workbook;
                     using (FileStream stream = new FileStream(filePath, FileMode.Open, FileAccess.Read))
                     {
-                        if (Path.GetExtension(filePath) == ".xls")
+                        if (string.Equals(Path.GetExtension(filePath), ".xls", StringComparison.OrdinalIgnoreCase))
                             workbook = new HSSFWorkbook(stream);
                         else
                             workbook = new XSSFWorkbook(stream);

@@ -117,9 +117,9 @@ namespace ProjectSystem
 
         private IWorkbook Workbook(FileStream fs, string fileExtension)
         {
-            // Only an exact lowercase ".xls" picks the old binary format; every other extension,
-            // including ".XLS", is opened as .xlsx.
-            if (fileExtension.Equals(".xls")) return new HSSFWorkbook(fs);
+            // ".xls", in any case, picks the old binary format; every other extension is opened as
+            // .xlsx.
+            if (fileExtension.Equals(".xls", System.StringComparison.OrdinalIgnoreCase)) return new HSSFWorkbook(fs);
             return new XSSFWorkbook(fs);
         }
 

@@ -2077,15 +2077,15 @@ namespace ProjectSystem.Util
         }
 
         /// <summary>
-        /// Only .xls (HSSF) and .xlsx (XSSF) can be read. The comparison is case-sensitive, so
-        /// ".XLSX" returns null.
+        /// Only .xls (HSSF) and .xlsx (XSSF) can be read, in any case; other extensions return
+        /// null.
         /// </summary>
         private IWorkbook Workbook(FileStream fs, string fileExtension)
         {
-            if (fileExtension.Equals(".xls"))
+            if (fileExtension.Equals(".xls", StringComparison.OrdinalIgnoreCase))
                 return new HSSFWorkbook(fs);
 
-            else if (fileExtension.Equals(".xlsx"))
+            else if (fileExtension.Equals(".xlsx", StringComparison.OrdinalIgnoreCase))
                 return new XSSFWorkbook(fs);
 
             else

@@ -116,5 +116,13 @@ namespace CADvizor.Tests.Migration
             Assert.Equal(2, schem.LSC_Nodes.Count);
             Assert.Equal(3, sheets[0].SchemConnectivity.LSC_Nodes.Values.Count(n => n.FindComponent("s-w1-1") != null || n.FindComponent("s-w1-2") != null));
         }
+
+        [Fact]
+        public void TheMulticoreIsSharedUnderTheSharedMulticoreItNames()
+        {
+            var share = Import().ShareMap["smc1"];
+            Assert.Equal("smc1", share.BaseId);
+            Assert.Equal(new[] { "m1" }, share.Occurences.Select(o => o.ConnectivityId).ToArray());
+        }
     }
 }

@@ -42,9 +42,7 @@ namespace ZenbeNex.Command
             // the layer.
             DeleteFigureController();
             InitCollisionStatus();
-            // Unlike the two helpers above, this call does not check m_selSvc for null, so
-            // DeleteFigure needs a selection service.
-            m_selSvc.BackToOriginDashStyle(m_figure);
+            if (m_selSvc != null) m_selSvc.BackToOriginDashStyle(m_figure);
             m_layer.DeleteFigure(m_figure);
         }
 

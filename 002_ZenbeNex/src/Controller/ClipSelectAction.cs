@@ -32,6 +32,7 @@ namespace ZenbeNex.Controller
             bool canSelect = m_svc.CanClipSelect;
             // The count before selecting decides whether a full re-render is needed afterwards.
             int previousSelectionFigureNumber = m_svc.SelectionFigures.Count;
+            var previousSelectionFigureIds = new List<string>(m_svc.SelectionFigures.Keys);
             if (canSelect)
             {
                 m_svc.InitCollisionFigure();
@@ -69,9 +70,10 @@ namespace ZenbeNex.Controller
             // rubber band always ends.
             m_clipDrawTool.OnMouseUp(e);
             int currentSelectionFigureNumber = m_svc.SelectionFigures.Count;
-            // Only the count is compared, so a selection that changes members but keeps its size
-            // takes the lighter dynamic-view update.
-            bool same = previousSelectionFigureNumber == currentSelectionFigureNumber;
+            // The count and the members are compared, so a selection that changes members but
+            // keeps its size is also restyled and fully rendered.
+            bool same = previousSelectionFigureNumber == currentSelectionFigureNumber
+                && previousSelectionFigureIds.TrueForAll(m_svc.SelectionFigures.ContainsKey);
             if (!same)
             {
                 foreach (IFigure figure in m_svc.SelectionFigures.Values)

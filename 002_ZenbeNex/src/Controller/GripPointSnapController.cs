@@ -127,6 +127,9 @@ namespace ZenbeNex.Controller
             var boxYLast = m_gravityBox.Y;
             var boxWLast = m_gravityBox.Width;
             var boxHLast = m_gravityBox.Height;
+            var refLinesLast = new Dictionary<string, ILineSegment>(m_parallelRefLines);
+            var refPointsLast = new Dictionary<string, PointD>(m_parallelRefPoints);
+            var perpLineLast = m_perpendicularRefLine;
 
             // ForSnapHits and DoSnap both see the collision rectangle and world point of this
             // mouse location.
@@ -153,6 +156,9 @@ namespace ZenbeNex.Controller
                 m_gravityBox.Y = boxYLast;
                 m_gravityBox.Width = boxWLast;
                 m_gravityBox.Height = boxHLast;
+                m_parallelRefLines = refLinesLast;
+                m_parallelRefPoints = refPointsLast;
+                m_perpendicularRefLine = perpLineLast;
 
             return bSnapExists;
         }

@@ -378,8 +378,10 @@ namespace CADVizorSetting.Module
         private void SaveMouseClick(object sender, EventArgs e)
         {
             // Both ids are set by SetProjectSetting, so this only returns when the tree was never
-            // loaded.
+            // loaded; a tab never loaded has no controller yet.
             if (string.IsNullOrEmpty(this._logicProjectId) || string.IsNullOrEmpty(this._mfgProjectId))
+                return;
+            if (_stcLogic == null || _stcMfg == null)
                 return;
 
             var settings = new List<ProjectSetting>();

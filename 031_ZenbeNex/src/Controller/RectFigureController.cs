@@ -63,7 +63,7 @@ namespace ZenbeNex.Controller
             m_dbgRect = new RectangleFigure(m_rect);
             m_rotSegment = new SegmentFigure(0, 0, 0, 0);
 
-            Color revc = DrawUtil.ReverseColor(view.SurfaceColor);
+            Color revc = DrawUtil.ReverseColor(view != null ? view.SurfaceColor : Color.Empty);
             m_rotGrip = new CircleGripPoint(12f, 1, revc, GraphicsStyle.CircleGripColor );          
             m_dgbOrgRect = new RectangleFigure(m_rect.X1, m_rect.Y1, m_rect.X2, m_rect.Y2 );                       
 
@@ -78,8 +78,8 @@ namespace ZenbeNex.Controller
         { }
 
         /// <summary>
-        /// The view is null here, and the rotation handle geometry uses m_view, so this overload
-        /// only works if the base class supplies a view.
+        /// The view is null here, so the rotation grip colour comes from an empty surface colour and
+        /// the rotation handle keeps its model length.
         /// </summary>
         public RectFigureController(IFigure figure) : this(null, null, null, figure)
         { }
@@ -256,6 +256,7 @@ namespace ZenbeNex.Controller
         /// </summary>
         private void RotSegmentToPixelLenBase()
         {
+            if (m_view == null) return;
             double starX = m_view.ViewHandler.XPositionToPixel(0.0);
             double endX = m_view.ViewHandler.XPositionToPixel(1.0);
 

@@ -281,6 +281,15 @@ namespace CADvizor.Tests.ZenbeNex
         }
 
         [Fact]
+        public void BackFillTextKeepsItsWidthRatioThroughCopyScaleAndRotate()
+        {
+            var text = new BackFillTextFigure("PIN 12", "Arial", new PointD(3, 4), 2.5, Color.Yellow) { FontWidthRatio = 0.8f };
+            Assert.Equal(0.8f, ((TextFigure)text.Copy()).FontWidthRatio);
+            Assert.Equal(0.8f, ((TextFigure)text.ScaleAt(2, new PointD(0, 0))).FontWidthRatio);
+            Assert.Equal(0.8f, ((TextFigure)text.RotateAt(90, new PointD(0, 0))).FontWidthRatio);
+        }
+
+        [Fact]
         public void MoveShiftsGeometryAndBoundsInPlace()
         {
             var seg = new SegmentFigure(0, 0, 4, 2);

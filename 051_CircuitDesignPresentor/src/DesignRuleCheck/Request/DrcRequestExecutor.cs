@@ -283,7 +283,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Request
                         mappedNoPairDic.Add(request_number, matchedPair);
                     }
                     var pin = matchedPair.SecondItem;
-                    if (!pin.Name.Equals(childRequest.Name))
+                    if (pin != null && !pin.Name.Equals(childRequest.Name))
                     {
                         var titleMsg = _lcz.GetCaption(MenuStrings.NAME_MISMATCH);
                         var issueKey = entity.Id + titleMsg;

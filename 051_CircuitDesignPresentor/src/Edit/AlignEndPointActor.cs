@@ -186,6 +186,7 @@ namespace CircuitDesignPresentor.Edit
             IFigure hSeg = _selSegment.FirstItem;
             PointD hPt = _selSegment.SecondItem;
             int lineType = LineType(hSeg);
+            if (lineType == -1) return actions;
             // Only selected segments of the same orientation as the pointed one are candidates, so
             // horizontal ends never align to a vertical reference.
             List<IFigure> sSegs = SortSegment(lineType);

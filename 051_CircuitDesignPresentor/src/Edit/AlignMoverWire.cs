@@ -114,8 +114,6 @@ namespace CircuitDesignPresentor.Edit
                 // rendering use the old extent.
                 ghost.SetBoundBoxes();
 
-                actions.AddRange(GetFollowSymbolMoveActions(schmWire));
-
                 if (!_amds.MoveCompleteSchmIds.ContainsKey(schmWire.Id))
                 {
                     string conductorSchmId = FindQueries.NearestAnnotationConductorSchmId(_amds.Diagram, schmWire);
@@ -126,10 +124,10 @@ namespace CircuitDesignPresentor.Edit
                     if (conductorSchmId.Equals(_amds.Geom.UniqueName))
                     {
                         actions.AddRange(GetSegmentFollowTxtMoveActions(schmWire, changingLS));
+                        actions.AddRange(GetFollowSymbolMoveActions(schmWire));
 
                         _amds.MoveCompleteSchmIds.Add(schmWire.Id, 0);
                     }
-                    actions.AddRange(GetFollowSymbolMoveActions(schmWire));
                 }
 
                 // An endpoint change replaces the geometry through a change action instead of a
@@ -152,7 +150,8 @@ namespace CircuitDesignPresentor.Edit
 
             // Neighbors are registered before indicators. Neighbor registration can create new
             // movers whose own Register call also walks indicators.
-            RegisterUnselectedNeighborSegment(schmSegment);
+            if (_amds.Selected(schmSegment.Id))
+                RegisterUnselectedNeighborSegment(schmSegment);
             RegisterIndicators(schmWire);
         }
 

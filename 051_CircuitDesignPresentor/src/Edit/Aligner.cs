@@ -593,7 +593,8 @@ namespace CircuitDesignPresentor.Edit
                     IFigure f = CircuitFindHelper.FindFigure(_amds.Diagram, schmPin.ParentId, CircuitLayerCategory.Device);
                     // The device mover is built with the connector's offset, so the whole device
                     // moves with the pin.
-                    new AlignMoverDevice(new AlignMoverDatas(_amds) {Geom = f});
+                    if (f != null)
+                        new AlignMoverDevice(new AlignMoverDatas(_amds) {Geom = f});
                 }
             }
             foreach (string childId in schmPin.ChildIds.Keys)

@@ -291,6 +291,8 @@ namespace CircuitDesignPresentor.Edit
             foreach (string pinId in schm.ChildIds.Keys)
             {
                 SchmConn schmPin = FindQueries.Schm(_design,pinId);
+                if (schmPin == null)
+                    continue;
                 foreach (GluePoint gp in schmPin.GluePoints)
                 {
                     foreach (GlueElement ge in gp.Glueiers)

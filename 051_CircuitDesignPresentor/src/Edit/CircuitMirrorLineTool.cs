@@ -21,6 +21,7 @@ namespace CircuitDesignPresentor.Edit
 
         private List<NoteGraphics> _ngs;
         PnlMirrorLinePopup _popup = null;
+        bool _popupDismissed = false;
 
         public CircuitMirrorLineTool(CircuitDesignPackage.Document.ICircuitDesign design)
             : base(design)
@@ -42,6 +43,7 @@ namespace CircuitDesignPresentor.Edit
 
                 _popup.DestroyPopup();
                 _popup = null;
+                _popupDismissed = true;
             }
         }
 
@@ -130,7 +132,7 @@ namespace CircuitDesignPresentor.Edit
         private void ShowMirrorPopup()
         {
             // 거울줄을 입력한 후, 최초 동작 상태 일 때 보인다.
-            if (0 != _clickCounter || SelectionType.None == _selType)
+            if (0 != _clickCounter || SelectionType.None == _selType || _popupDismissed)
                 return;
 
             ZenbeNex.CadControl cad = _design.Presentor as ZenbeNex.CadControl;

@@ -466,6 +466,8 @@ namespace CircuitDesignPresentor.Edit
             foreach (string matchId in schm.MatchIds.Keys)
             {
                 SchmConn matSchm = FindQueries.Schm(design, matchId);
+                if (matSchm == null)
+                    continue;
 
                 // Only matched dimension and leader-line schematics are followed recursively.
                 // Other matches contribute just their own figure.

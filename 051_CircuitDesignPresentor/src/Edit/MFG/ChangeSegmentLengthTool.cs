@@ -67,7 +67,8 @@ namespace CircuitDesignPresentor.Edit.MFG
             // and node point unset.
             _nodeSchm = FindNodeSchm(_segmentSchm, lengthenDirection);
             _lengthenDirection = lengthenDirection;
-            Pair<List<string>, List<string>> nodesNSgms = FindQueries.Branch(design, _nodeSchm, segmentId);
+            Pair<List<string>, List<string>> nodesNSgms = _nodeSchm == null ? new Pair<List<string>, List<string>>(new List<string>(), new List<string>())
+                : FindQueries.Branch(design, _nodeSchm, segmentId);
             _branchNodes = nodesNSgms.FirstItem;
             _branchSegments = nodesNSgms.SecondItem;
             _lcis = EditHelper.GenerateMfgLayerCopyInfos(design);
@@ -164,7 +165,7 @@ namespace CircuitDesignPresentor.Edit.MFG
 
             // The dragged node's center is the starting point of the move offset, so the first
             // mouse move shifts the copies from the node to the cursor.
-            var cir = matLci.Layer.FindFigure(_nodeSchm.Id) as ICircle;
+            var cir = _nodeSchm == null ? null : matLci.Layer.FindFigure(_nodeSchm.Id) as ICircle;
             if (cir != null)
             {
                 _smo.SaveOldLocation(cir.CenterX, cir.CenterY);

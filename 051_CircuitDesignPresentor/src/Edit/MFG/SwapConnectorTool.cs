@@ -61,6 +61,8 @@ namespace CircuitDesignPresentor.Edit.MFG
 
         private List<NoteGraphics> _ngs = null;
 
+        private bool _actionsRecorded = false;
+
         /// <summary>
         /// The target candidates are collected once here, so figures added or removed later are not
         /// offered while the tool is active.
@@ -128,6 +130,11 @@ namespace CircuitDesignPresentor.Edit.MFG
                     var dataBefore = GetConnData(oriConnId, targetConnId);
 
                     ExecutActions1();
+                    if (!_actionsRecorded)
+                    {
+                        Cursor.Current = Cursors.Default;
+                        return;
+                    }
                     MFGHelper.UpdateMfgMapAndGrid(_design, 1);
 
                     var dataAfter = GetConnData(oriConnId, targetConnId);
@@ -169,6 +176,11 @@ namespace CircuitDesignPresentor.Edit.MFG
                     var dataBefore = GetConnData(oriConnId, null);
 
                     ExecutActions2();
+                    if (!_actionsRecorded)
+                    {
+                        Cursor.Current = Cursors.Default;
+                        return;
+                    }
                     MFGHelper.UpdateMfgMapAndGrid(_design, 1);
                     var dataAfter = GetConnData(oriConnId, null);
 
@@ -459,12 +471,12 @@ namespace CircuitDesignPresentor.Edit.MFG
         /// </summary>
         private void ExecutActions1()
         {
+            _actionsRecorded = false;
             EntityOperationInfo info = new EntityOperationInfo();
 
             var oriConn = FindQueries.Schm(_design, _oriConnF.UniqueName);
-            // If either connector is missing or has no parent, nothing is recorded. In that case
-            // the dialog shows unchanged data and a cancel would call Undo on whatever action came
-            // before.
+            // If either connector is missing or has no parent, nothing is recorded, and the caller
+            // then returns without showing the dialog.
             if (oriConn == null) return;
             // The edits go to a SchmConn copy, and the original entity is paired with the copy so
             // the update operation can apply old to new and undo it.
@@ -534,6 +546,7 @@ namespace CircuitDesignPresentor.Edit.MFG
                     _design.ActionManager.RecordAction(item);
                 }
             }
+            _actionsRecorded = true;
 
             connF1.SetBoundBoxes();
             connF2.SetBoundBoxes();
@@ -548,6 +561,7 @@ namespace CircuitDesignPresentor.Edit.MFG
         /// </summary>
         private void ExecutActions2()
         {
+            _actionsRecorded = false;
             EntityOperationInfo info = new EntityOperationInfo();
             
             var oriConn = FindQueries.Schm(_design, _oriConnF.UniqueName);
@@ -578,6 +592,7 @@ namespace CircuitDesignPresentor.Edit.MFG
             MfgComponentCreation op = new MfgComponentCreation(_design, info);
 
             op.Execute();
+            _actionsRecorded = true;
         }
     }
 }

@@ -257,6 +257,12 @@ namespace CircuitDesignPresentor.Etc
             }
             
 
+            // No lower neighbour means the start cannot be reached, so no route is returned.
+            if (gpMin.Direction == Direction.None)
+            {
+                gridPoints.Clear();
+                return;
+            }
             // A corner is recorded only when the chosen step direction differs from the last
             // recorded point's, so straight runs collapse to their end cells and the result holds
             // only turn points.
@@ -469,8 +475,8 @@ namespace CircuitDesignPresentor.Etc
              * 초기 격자 크기 계산
              */
 
-            rowCount = (int) ((_roiLT.Y - _roiRB.Y)/_grid) +1 ;
-            columnCount = (int) ((_roiRB.X - _roiLT.X)/_grid) + 1;
+            rowCount = Convert.ToInt32((_roiLT.Y - _roiRB.Y)/_grid) +1 ;
+            columnCount = Convert.ToInt32((_roiRB.X - _roiLT.X)/_grid) + 1;
 
             // Without collision blocks the ROI stays the start-to-end box.
             if (_collisionBlocks.Count == 0) return;
@@ -505,8 +511,8 @@ namespace CircuitDesignPresentor.Etc
             if (a.Y1 < _roiRB.Y) _roiRB.Y = a.Y1;
             if (a.Y2 > _roiLT.Y) _roiLT.Y = a.Y2;
 
-            rowCount = (int)((_roiLT.Y - _roiRB.Y) / _grid) + 1;
-            columnCount = (int)((_roiRB.X - _roiLT.X) / _grid) + 1;
+            rowCount = Convert.ToInt32((_roiLT.Y - _roiRB.Y) / _grid) + 1;
+            columnCount = Convert.ToInt32((_roiRB.X - _roiLT.X) / _grid) + 1;
         }
 
         private void GetCollisionBlocks()

@@ -25,6 +25,7 @@ namespace WiringSystem.Presentor.GraphicsConfig
             // A cached entry wins over the creator chain below, including one added earlier
             // through Register under the same key.
             if (m_objPool.ContainsKey(rsId)) return m_objPool[rsId];
+            if (penStyleId != null && m_objPool.ContainsKey(penStyleId)) return m_objPool[penStyleId];
 
             IPenStyleCreator psc;
 
@@ -55,8 +56,8 @@ namespace WiringSystem.Presentor.GraphicsConfig
         }
 
         /// <summary>
-        /// Stores under the raw id, not a resource id combined with a control handle, so
-        /// GetPenStyle finds it only when the combined id equals this string.
+        /// Stores under the raw id, not a resource id combined with a control handle; GetPenStyle
+        /// checks the raw id when the combined id is not found.
         /// </summary>
         public static bool Register(string penStyleId, IPenStyleCreator psc)
         {

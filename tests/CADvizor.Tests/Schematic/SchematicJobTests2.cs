@@ -190,6 +190,26 @@ namespace CADvizor.Tests.Schematic
             }
         }
 
+        // J-38 (rearrange): on a net of a twisted pair of straight nets, the wire menu's Re Arrange
+        // Indicator item finds no point where the nets overlap across them and leaves the
+        // indicators where they are.
+        [Fact]
+        public void RearrangingAStraightPairsIndicatorsLeavesThemInPlace()
+        {
+            using (var open = new OpenDiagram("Schematic J38 rearrange"))
+            {
+                TwoNets(open);
+                open.Key(Keys.Control | Keys.A);
+                open.Click("bar_btn_add_twist");
+                open.Key(Keys.Escape);
+                System.Func<(double, double)[]> centres = () => Schms(open.Design, MfgConstant.CT_INDICATOR)
+                    .Select(i => open.Design.Presentor.FigureContainer.FindFigure(i.Id).FitBox).Select(b => (b.CenterX, b.CenterY)).ToArray();
+                var before = centres();
+                Choose(open, RightClick(open, 250, 120), MenuStrings.ReArrangeIndicator);
+                Assert.Equal(before, centres());
+            }
+        }
+
         private static object Field(object o, string name) =>
             o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
 

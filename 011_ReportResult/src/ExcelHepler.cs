@@ -69,16 +69,13 @@ namespace ReportResult
             catch (Exception ex)
             {
                 System.Diagnostics.Debug.WriteLine("CreatePageForEachLink():" + ex.Message);
-                compositeLink.Dispose();
-                ps.Dispose();
                 throw;
             }
-            
-            
-
-            compositeLink.Dispose();
-            ps.Dispose();
-
+            finally
+            {
+                compositeLink.Dispose();
+                ps.Dispose();
+            }
         }
 
         private void PrintingSystem_XlsxDocumentCreated(object sender, XlsxDocumentCreatedEventArgs e)

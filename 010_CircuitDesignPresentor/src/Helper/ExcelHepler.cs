@@ -65,16 +65,16 @@ namespace CircuitDesignPresentor.Helper
             {
                 // Export failures are written to debug output and then passed on to the caller.
                 Debug.WriteLine("CreatePageForEachLink():" + e.Message);
-                link.Dispose();
-                ps.Dispose();
                 throw;
             }
+            finally
+            {
+                //free all resources occupied by the composite link
+                link.Dispose();
 
-            //free all resources occupied by the composite link
-            link.Dispose();
-
-            //free all resources occupied by the printing system
-            ps.Dispose();
+                //free all resources occupied by the printing system
+                ps.Dispose();
+            }
         }
 
         private void PrintingSystem_XlsxDocumentCreated(object sender, XlsxDocumentCreatedEventArgs e)

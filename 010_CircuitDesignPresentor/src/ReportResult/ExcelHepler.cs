@@ -70,13 +70,13 @@ namespace ReportResult
                 // Failures are written to debug output and passed on to the caller, since the
                 // file may be missing or partial.
                 Debug.WriteLine(ex.Message);
-                compositeLink.Dispose();
-                ps.Dispose();
                 throw;
             }
-            // Disposal on success runs here; on failure it runs in the catch before rethrowing.
-            compositeLink.Dispose();
-            ps.Dispose();          
+            finally
+            {
+                compositeLink.Dispose();
+                ps.Dispose();
+            }
         }
 
         private void PrintingSystem_XlsxDocumentCreated(object sender, XlsxDocumentCreatedEventArgs e)

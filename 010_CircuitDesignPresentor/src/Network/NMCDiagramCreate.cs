@@ -36,7 +36,11 @@ namespace CircuitDesignPresentor.Network
         public NetMessage Create()
         {
             NetMessage nm = new NetMessage(AccessConfiguration.User, AccessConfiguration.ActiveModule);
-            if (_requestLock && NetObjGetter.FindOpenDiagramList(_project.Id, AccessConfiguration.ActiveModule) == null) return null;
+            // When a lock is requested but no open-diagram list exists, the whole message is
+            // dropped by returning null, before the project and folder objects are changed in
+            // memory.
+            OpenDiagramList openList = _requestLock ? NetObjGetter.FindOpenDiagramList(_project.Id, AccessConfiguration.ActiveModule) : null;
+            if (_requestLock && openList == null) return null;
 
             // These run before the design documents are added. The folder update's false result is
             // ignored, so a missing folder or node just leaves the folder unchanged.
@@ -82,10 +86,7 @@ namespace CircuitDesignPresentor.Network
             }
             nm.Queries.Add(diagQuery);
 
-            // When a lock is requested but no open-diagram list exists, the whole message is
-            // dropped by returning null. The list is first checked before the project and folder
-            // objects are changed in memory.
-            if (!UpdateOpenDiagramList(nm)) return null;
+            UpdateOpenDiagramList(nm, openList);
             
             if (_requestLock)
             {
@@ -166,12 +167,9 @@ namespace CircuitDesignPresentor.Network
             cvtUpdate.Add();
         }
 
-        private bool UpdateOpenDiagramList(NetMessage nm)
+        private void UpdateOpenDiagramList(NetMessage nm, OpenDiagramList list)
         {
-            if (!_requestLock) return true;
-
-            OpenDiagramList list = NetObjGetter.FindOpenDiagramList(_project.Id, AccessConfiguration.ActiveModule);
-            if (list == null) return false;
+            if (!_requestLock) return;
 
             NetQuery query = NetQuery.UpdateQuery();
 
@@ -195,8 +193,6 @@ namespace CircuitDesignPresentor.Network
             }
             query.OpenDiagramLists.Add(list);
             nm.Queries.Add(query);
-
-            return true;
         }
     }
 }

@@ -124,11 +124,6 @@ namespace CircuitDesignPresentor.Helper.MFG
                 if (figure2 != null && !list.Contains(figure2))
                 {
                     GetChildFigures_Reculsive(design, ref list, schm2.Id);
-                    foreach (string id2 in schm2.FollowTexts.Values)
-                    {
-                        string followId = id2;
-                        GetChildFigures_Reculsive(design, ref list, followId);//연관 텍스트 스키매틱
-                    }
                 }
             }
         }

@@ -1402,10 +1402,6 @@ namespace CircuitDesignPresentor.Helper.MFG.CatiaRoutingV5
                         if (connInfo.isRoutingUsed)
                             break;
                     }
-                    // A matched terminal moves on to the next terminal, so pass 1 can connect
-                    // every terminal that sits on a route point.
-                    if (connInfo.isRoutingUsed)
-                        continue;
 
 
                 }

@@ -160,10 +160,6 @@ namespace CircuitDesignPresentor.Update
             List<IFigure> innerMatchedPinFigures = GetInnerMatchedPinFigures(pinSchm);
 
             ICircle ghostCircle = ghostPinF as ICircle;
-            // The point is reset to the ghost center for each matched pin, so no axis carries
-            // over from the previous matched pin.
-            PointD ghostPoint = new PointD(ghostCircle.CenterX, ghostCircle.CenterY);
-
             foreach (IFigure innerMatchedPin in innerMatchedPinFigures)
             {
                 SchmConn innerMatchedSchm = FindQueries.Schm(_design, innerMatchedPin);
@@ -180,7 +176,9 @@ namespace CircuitDesignPresentor.Update
                 if (pinDir == Direction.Unknown) continue;
 
                 ICircle innerMatchCircle = innerMatchedPin as ICircle;
-                ghostPoint = new PointD(ghostCircle.CenterX, ghostCircle.CenterY);
+                // The point starts at the ghost center for each matched pin, so no axis carries
+                // over from the previous matched pin.
+                PointD ghostPoint = new PointD(ghostCircle.CenterX, ghostCircle.CenterY);
                 // Left and right pins keep their own X, so only Y follows the ghost. Top and
                 // bottom pins keep their own Y, so only X follows.
                 if (pinDir == Direction.Left || pinDir == Direction.Right)

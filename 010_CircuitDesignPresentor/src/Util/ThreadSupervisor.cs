@@ -79,13 +79,9 @@ namespace CircuitDesignPresentor.Util
                     while (_waitingThreads.Count > 0)
                     {
                         Thread th = _waitingThreads.Dequeue();
-                        // The thread was never started, so its ManagedThreadId is used here as the
-                        // key.
-                        _runningThreads.Add(th.ManagedThreadId, null);
 
                         th.Abort();
                         if (th.IsAlive) th.Join();
-                        _runningThreads.Remove(th.ManagedThreadId);
 
                     }
                 }

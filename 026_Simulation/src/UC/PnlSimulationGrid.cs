@@ -799,10 +799,13 @@ namespace Simulation.UC
 
                 // The selected routing id is stored as "port@pin@" plus the first used wire pin,
                 // when there is one.
-                if (_info != null && hasusewirepin.Count() == 0)
-                    _info._selectroutingid = start_port + "@" + start_pin + "@" ?? "";
-                else if (_info != null)
-                    _info._selectroutingid = start_port + "@" + start_pin + "@" + hasusewirepin.First();
+                if (_info != null)
+                {
+                    if (hasusewirepin.Count() == 0)
+                        _info._selectroutingid = start_port + "@" + start_pin + "@" ?? "";
+                    else
+                        _info._selectroutingid = start_port + "@" + start_pin + "@" + hasusewirepin.First();
+                }
             }
             
 

@@ -147,10 +147,6 @@ namespace CircuitDesignPresentor.Update
             List<IFigure> innerPinFigures = GetInnerMatchedPinFigures(pinSchm);
 
             ICircle ghostCircle = ghostPinF as ICircle;
-            // ghostCenter is reset for each inner pin, so no axis carries over from the previous
-            // one.
-            PointD ghostCenter = new PointD(ghostCircle.CenterX, ghostCircle.CenterY);
-
             foreach (IFigure innerPinF in innerPinFigures)
             {
                 SchmConn innerPinSchm = FindQueries.Schm(_design, innerPinF);
@@ -168,7 +164,9 @@ namespace CircuitDesignPresentor.Update
                 if (pinDirect == Direction.None) continue;
 
                 ICircle circle = innerPinF as ICircle;
-                ghostCenter = new PointD(ghostCircle.CenterX, ghostCircle.CenterY);
+                // ghostCenter starts anew for each inner pin, so no axis carries over from the
+                // previous one.
+                PointD ghostCenter = new PointD(ghostCircle.CenterX, ghostCircle.CenterY);
 
                 if (pinDirect == Direction.Left || pinDirect == Direction.Right) ghostCenter.X = circle.CenterX;
                 if (pinDirect == Direction.Up || pinDirect == Direction.Down) ghostCenter.Y = circle.CenterY;

@@ -38,8 +38,8 @@ namespace CircuitDesignPresentor.Util
             {
                 lock (_syncLocker)
                 {
-                    // Done requires both queues to be empty. Cancel removes each aborted thread from
-                    // _runningThreads again, so a cancelled supervisor can become Done.
+                    // Done requires both queues to be empty. Cancel leaves the threads it aborts
+                    // out of _runningThreads, so a cancelled supervisor can become Done.
                     return _waitingThreads.Count == 0 && _runningThreads.Count == 0;
                 }
             }
@@ -70,10 +70,8 @@ namespace CircuitDesignPresentor.Util
                     while (_waitingThreads.Count > 0)
                     {
                         var t = _waitingThreads.Dequeue();
-                        _runningThreads.Add(t.ManagedThreadId, null);
                         t.Abort();
                         if (t.IsAlive) t.Join();
-                        _runningThreads.Remove(t.ManagedThreadId);
                     }
                 }
             }

@@ -48,24 +48,23 @@ namespace CircuitDesignPresentor.CompositeAction
             // whole batch.
             try
             {
-            using (Transaction.Create(_design.ActionManager))
-            {
-                AddRecordActions(ExecutionItems);
-            }
-            
+                using (Transaction.Create(_design.ActionManager))
+                {
+                    AddRecordActions(ExecutionItems);
+                }
             }
             finally
             {
-            // In a finally block: if recording throws, the trees still leave unbound-load and
-            // caching mode.
-            TriggerNodeCache(_design.ObjectTree, false);
-            TriggerTreeListUnboundLoad(_design.ObjectTree, false);
+                // In a finally block: if recording throws, the trees still leave unbound-load and
+                // caching mode.
+                TriggerNodeCache(_design.ObjectTree, false);
+                TriggerTreeListUnboundLoad(_design.ObjectTree, false);
 
-            if (module.Equals(CommPackage.Apps.TD.ToString()))
-            {
-                TriggerNodeCache(_design.Project.ShareTree, false);
-                TriggerTreeListUnboundLoad(_design.Project.ShareTree, false);
-            }  
+                if (module.Equals(CommPackage.Apps.TD.ToString()))
+                {
+                    TriggerNodeCache(_design.Project.ShareTree, false);
+                    TriggerTreeListUnboundLoad(_design.Project.ShareTree, false);
+                }
             }
         }
 

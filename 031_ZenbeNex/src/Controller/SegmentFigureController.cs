@@ -40,7 +40,7 @@ namespace ZenbeNex.Controller
             m_endGrip = new RectGripPoint(12f, (int)SegmentControlCategory.EndPoint);
             // The center grip uses the reverse of the surface color so it stays visible on any
             // background.
-            Color reversedColor = DrawUtil.ReverseColor(view.SurfaceColor);
+            Color reversedColor = view != null ? DrawUtil.ReverseColor(view.SurfaceColor) : Color.Empty;
             m_centerGrip = new CircleGripPoint(12f, (int)SegmentControlCategory.CenterPoint, reversedColor, GraphicsStyle.CircleGripColor);
 
             m_mv = new Vector2D(0, 0);

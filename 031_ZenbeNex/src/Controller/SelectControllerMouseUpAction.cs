@@ -102,8 +102,8 @@ namespace ZenbeNex.Controller
                 WriteLineWrapper.Println("");
             }
 
-            // An exception from any OnMouseUp ends the loop without leaving Update; recording
-            // below still runs when changed.
+            // An exception from any OnMouseUp ends the loop without leaving Update; it is logged
+            // and the move is then not recorded.
             try
             {
                 foreach (IFigureController fc in m_svc.FigureControllers.Values)
@@ -121,8 +121,10 @@ namespace ZenbeNex.Controller
                         break;
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                WriteLineWrapper.Println("OnMouseUp 예외 : " + ex);
+                changed = false;
             }
 
             if (changed)

@@ -890,6 +890,7 @@ namespace ZenbeNex.Controller
             }
 
             m_unEditableFigureIds.Add(figureId, figureId);
+            if (SelectionFigures.ContainsKey(figureId)) BackToOriginDashStyle(SelectionFigures[figureId]);
             DeleteFigureController(figureId);
 
             return true;

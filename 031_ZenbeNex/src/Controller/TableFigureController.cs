@@ -436,10 +436,10 @@ namespace ZenbeNex.Controller
             switch(keyCode)
             {
                 case Keys.Oemcomma:
-                    keyStr = "Comma";
+                    keyStr = ",";
                     break;
                 case Keys.OemPeriod:
-                    keyStr = "Period";
+                    keyStr = ".";
                     break;
                 default:
                     keyStr = new KeysConverter().ConvertToString(keyCode);
@@ -679,7 +679,7 @@ namespace ZenbeNex.Controller
                 foreach (TableInfo tiC in tbl.TableInfos)
                 {
                     if (tiC.TableCatg == TableCatg.Col
-                        && tiC.Index > m_selIdx)
+                        && tiC.Index > idx)
                     {
                         tiC.Figure.X1 += dx;
                         tiC.Figure.X2 += dx;
@@ -1097,8 +1097,8 @@ namespace ZenbeNex.Controller
         }
 
         /// <summary>
-        /// cad must not be null. Text is cleared before the handlers are removed, and the
-        /// TextChanged handler ignores empty text.
+        /// cad may be null, in which case only the text box is hidden. Text is cleared before the
+        /// handlers are removed, and the TextChanged handler ignores empty text.
         /// </summary>
         private void HideTextEdit(CadControl cad)
         {
@@ -1107,8 +1107,11 @@ namespace ZenbeNex.Controller
             m_txBox.KeyDown -= new KeyEventHandler(m_txBox_KeyDown);
             m_txBox.TextChanged -= new EventHandler(m_txBox_TextChanged);
             m_txBox.Hide();
-            cad.Controls.Remove(m_txBox);
-            cad.Focus();
+            if (cad != null)
+            {
+                cad.Controls.Remove(m_txBox);
+                cad.Focus();
+            }
         }
 
         /// <summary>

@@ -42,7 +42,7 @@ namespace ZenbeNex.Controller
 			ghostTextFigure.FillColor = Color.White;
 
 			this.m_baseGrip = new RectGripPoint(12, GripType.Pivot);
-			var viewReverseColor = DrawUtil.ReverseColor(view.SurfaceColor);
+			var viewReverseColor = view != null ? DrawUtil.ReverseColor(view.SurfaceColor) : GraphicsStyle.CircleGripColor;
 			this.m_rotateGrip = new CircleGripPoint(12, GripType.Rotation, viewReverseColor, GraphicsStyle.CircleGripColor);
 			this.m_abBaseGrip = new RectGripPoint(12, GripType.AlignBoxPivot);
 			this.m_abRightTopGrip = new RectGripPoint(12, GripType.AlignBoxRightTopPoint);

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
+using System.Globalization;
 
 namespace ZenbeNex.Controller
 {
@@ -48,16 +49,16 @@ namespace ZenbeNex.Controller
             string wStr = parameters[0].Replace("w=", "");
             string hStr = parameters[1].Replace("h=", "");
 
-            if (double.TryParse(wStr, out w))
+            if (double.TryParse(wStr, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out w))
             {
-                double.TryParse(hStr, out h);
+                double.TryParse(hStr, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out h);
             }
         }
 
         public void RefreshParameters(double w, double h)
         {
             // Width is refit to the text measured in the current font.
-            this.Text = "w=" + w.ToString("0.000") + ",h=" + h.ToString("0.000");
+            this.Text = "w=" + w.ToString("0.000", CultureInfo.InvariantCulture) + ",h=" + h.ToString("0.000", CultureInfo.InvariantCulture);
             using (Graphics g = this.CreateGraphics())
             {
                 this.Width = (int)g.MeasureString(this.Text, this.Font).Width;
@@ -91,9 +92,20 @@ namespace ZenbeNex.Controller
             if (leftIndex >= 0) leftChar = this.Text[leftIndex];
             if (rightIndex < len) rightChar = this.Text[rightIndex];
 
-            // Backspace is blocked only when the character left of the caret is a label character.
+            // Backspace is blocked when the selection holds a label character or, with no selection,
+            // when the character left of the caret is a label character.
             if (e.KeyChar == 8) // backspace
             {
+                if (this.SelectionLength > 0)
+                {
+                    foreach (char c in this.SelectedText)
+                    {
+                        if (_noneDelChars.ContainsKey(c))
+                            e.Handled = true;
+                    }
+                    return;
+                }
+
                 if (leftIndex < 0)
                     return;
 

@@ -140,13 +140,17 @@ namespace ZenbeNex.IO{
 
 			List<Polyline2D> polylines = PolygonWireframeGraphicsFactory.ConvertModelToPolylines( model, new GraphicsConfig( ArgbColor.FromRgb( 0, 0, 0 ) ) );
 			List<IFigure> addedFigures = new List<IFigure>();
+			List<Polyline2D> scaledPolylines = new List<Polyline2D>();
 
 			foreach ( Polyline2D poly in polylines ){
 				int pointCount = poly.Count;
 				List<PointD> points = new List<PointD>();
+				Polyline2D scaledPoly = new Polyline2D();
+				scaledPolylines.Add( scaledPoly );
 				for ( int i = 0; i < pointCount; i++ ){
 					WW.Math.Point2D p = poly[i];
 					points.Add( new PointD( p.X * sx, p.Y * sy ) );
+					scaledPoly.Add( new WW.Math.Point2D( p.X * sx, p.Y * sy ) );
 				}
 
 				if ( pointCount < 2 ){
@@ -159,15 +163,15 @@ namespace ZenbeNex.IO{
 
 			// For multilines with more than one line, end caps are added by joining the first and
 			// last polyline.
-			AddSegmentsByMultiline( addedFigures, polylines, mLine );
+			AddSegmentsByMultiline( addedFigures, scaledPolylines, mLine );
 
 			return new CompoundFigure( addedFigures );
 		}
 
 		/// <summary>
-		/// Adds the two cap segments of a multiline, at the first and last segment index; these are
-		/// not scaled by sx and sy. Does nothing for the "ONE_LINE" style or when there are fewer
-		/// than two polylines.
+		/// Adds the two cap segments of a multiline, at the first and last segment index; these use
+		/// the coordinates of the given polylines as they are. Does nothing for the "ONE_LINE" style
+		/// or when there are fewer than two polylines.
 		/// </summary>
 		private void AddSegmentsByMultiline( List<IFigure> addedFigures, List<Polyline2D> polylines, DxfMLine mLine ){
 			if ( null == mLine ) return;

@@ -344,14 +344,14 @@ namespace ZenbeNex.IO
                 P2T.Triangulate(polygonSet);
                 // The outline figures are added before the triangles. Their indices, 0 to n-1, are
                 // passed to WithHoleCompoundFigure as a separate group. These outlines use
-                // unscaled coordinates, while the triangles are scaled.
+                // scaled coordinates, like the triangles.
                 foreach (var square in pls)
                 {
                     var li = new PolylineFigure(
                         (from p in square select new PointD
                                                         {
-                                                            X = p.X,
-                                                            Y = p.Y
+                                                            X = p.X * sx,
+                                                            Y = p.Y * sy
                                                         }).ToArray());
                     li.StrokeColor = color;
                     list.Add(li);

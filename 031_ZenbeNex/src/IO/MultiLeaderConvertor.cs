@@ -47,18 +47,18 @@ namespace ZenbeNex.IO
             var sy = iti.SY;
 
             // The polylines are walked as one block per leader node, each block holding
-            // polylines.Count - 1 entries.
+            // polylines.Count / leaderCount entries and the last block taking any remainder.
             int leaderCount = mLeader.Content.LeaderNodes.Count;
-            int polylineSum = polylines.Count - 1;
+            int polylineSum = leaderCount > 0 ? polylines.Count / leaderCount : 0;
 
             for (int i = 0; i < leaderCount; i++)
             {
-                // With 2 leaders and 7 polylines, polylineSum is 6 and leader 1 starts at index 6.
-                // The inner loop runs up to and including polylineSum, so each block reads one
-                // index from the next block.
+                // With 2 leaders and 7 polylines, polylineSum is 3 and leader 1 starts at index 3.
+                // The last block runs to the end of the list, so no polyline is read twice.
                 int startIndex = i * polylineSum;
+                int blockSize = (i == leaderCount - 1) ? polylines.Count - startIndex : polylineSum;
 
-                for (int j = 0; j <= polylineSum; j++)
+                for (int j = 0; j < blockSize; j++)
                 {
                     int p = startIndex + j;
 

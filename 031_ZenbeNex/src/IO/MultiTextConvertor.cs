@@ -60,8 +60,8 @@ namespace ZenbeNex.IO
             // 여러줄은 왼쪽 중앙으로 배열됨
             if (!(n < 2))
             {
-                // BoxWidth is not multiplied by SX, even though x already is.
-                x -= mText.BoxWidth / 2;
+                // BoxWidth is multiplied by SX, as x already is.
+                x -= mText.BoxWidth * sx / 2;
             }
 
             Rectangle2D maxBnd = new Rectangle2D();

@@ -33,27 +33,30 @@ namespace ZenbeNex.IO
         }
 
         /// <summary>
-        /// Cells grow right and down from the insertion point, offset by column index times that
-        /// column's width and row index times that row's height. Example: insertion (0,0), row 2,
-        /// column 1, width 10, height 5 spans X 10..20 and Y -15..-10.
+        /// Cells grow right and down from the insertion point, offset by the summed widths of the
+        /// preceding columns and the summed heights of the preceding rows. Example: insertion
+        /// (0,0), row 2, column 1, width 10, height 5 spans X 10..20 and Y -15..-10.
         /// </summary>
         private List<IFigure> CreateTable(DxfTable tableEntity, InsertTransformInfo iti, Color color)
         {
             double insX = (double)tableEntity.InsertionPoint.X;
             double insY = (double)tableEntity.InsertionPoint.Y;
             List<IFigure> tableFigures = new List<IFigure>();
+            double colOffset = 0;
             for (int colNumber = 0; colNumber < tableEntity.ColumnCount; colNumber++)
             {
                 double colwidth = (double)tableEntity.Columns[colNumber].Width;
+                double rowOffset = 0;
                 for (int rowNumber = 0; rowNumber < tableEntity.RowCount; rowNumber++)
                 {
                     double rowheight = (double)tableEntity.Rows[rowNumber].Height;
                     RectangleFigure boxFigure = new RectangleFigure();
                     boxFigure.StrokeColor = color;
-                    boxFigure.X1 = insX + colNumber * colwidth;
+                    boxFigure.X1 = insX + colOffset;
                     boxFigure.X2 = boxFigure.X1 + colwidth;
-                    boxFigure.Y2 = insY - rowNumber * rowheight;
+                    boxFigure.Y2 = insY - rowOffset;
                     boxFigure.Y1 = boxFigure.Y2 - rowheight;
+                    rowOffset += rowheight;
                     // The box bounds must be set here, because the text height clamp and the
                     // centring below read FitBox.
                     boxFigure.SetBoundBoxes();
@@ -114,6 +117,7 @@ namespace ZenbeNex.IO
                         tableFigures.Add(txtFigure);
                     }
                 }
+                colOffset += colwidth;
             }
             return tableFigures;
         }

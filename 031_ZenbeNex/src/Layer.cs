@@ -139,7 +139,6 @@ namespace ZenbeNex
 
         public void Load()
         {
-            m_figures.Clear();
             m_dicFigures.Clear();
             m_colorHashToFigureMap.Clear();
 

@@ -63,6 +63,7 @@ namespace ZenbeNex.Model.Figure
             VisibleBox = GeometryUtil.GetAdjustViewBoundBox(mmb);
             VisibleBox.Scale(GeomDefine.BoundBoxScale);
 
+            m_points = points;
             IsClosed = isClosed;
         }
 
@@ -73,6 +74,15 @@ namespace ZenbeNex.Model.Figure
             Category = -78;
             points = pts;
             m_points = new PointD[points.Length];
+            for (int i = 0; i < points.Length; i++)
+            {
+                m_points[i].X = points[i].X;
+                m_points[i].Y = points[i].Y;
+            }
+            MinMaxBox mmb = GeometryUtil.GetFitBoundBox(points);
+            FitBox = new Rectangle2D(mmb);
+            VisibleBox = GeometryUtil.GetAdjustViewBoundBox(mmb);
+            VisibleBox.Scale(GeomDefine.BoundBoxScale);
       
             bool isClosed = false;
             // Sub boxes are built as for an open polyline.
@@ -259,9 +269,9 @@ namespace ZenbeNex.Model.Figure
 
         public override bool IsSameGeometry(IFigure other)
         {
-            // Only a BezierSplineFigure with the same point count can match; any other type gives
+            // Only a PolylineEditFigure with the same point count can match; any other type gives
             // false.
-            BezierSplineFigure b = other as BezierSplineFigure;
+            PolylineEditFigure b = other as PolylineEditFigure;
             if (b == null) return false;
 
             int np = b.NumOfPoints;

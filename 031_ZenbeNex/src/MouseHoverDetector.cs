@@ -12,11 +12,6 @@ namespace ZenbeNex
     /// </remarks>
     public sealed class MouseHoverDetector : IDisposable
     {
-        /// <summary>
-        /// 최대 타이머값 : 최소타이머 + 21
-        /// </summary>
-        private int m_maxDetectTime = 120;
-
         private int m_mouseMoveX;
         private int m_mouseMoveY;
         private int m_minDetectTime = 99;
@@ -54,11 +49,9 @@ namespace ZenbeNex
 
             #endregion
 
-            //int 최소값보다 최대값이 더 크도록 날짜계산시 조건설정
+            // Detection fires on the first tick after more than minDetectTime ms have elapsed
+            // since the last move.
             m_minDetectTime = minDetectTime;
-            // The detection window is 21 ms wide. For example, 99 accepts 100 to 120 ms exclusive,
-            // which is about two 10 ms ticks.
-            m_maxDetectTime = minDetectTime + 21;//최소값보다 최대값이 더 크도록 날짜계산시 조건설정
             //mouse stop detect
             IsOnMouseMove = false;
             m_parentControl = parent;
@@ -103,10 +96,10 @@ namespace ZenbeNex
 
             DateTime now = DateTime.Now;
             TimeSpan subtraction = now - m_mouseMoveTime;
-            // Only the 0-999 millisecond component of the span is compared, not TotalMilliseconds.
-            int milliSecond = subtraction.Milliseconds;
+            // The whole elapsed span in milliseconds is compared.
+            double milliSecond = subtraction.TotalMilliseconds;
 
-            if (milliSecond > m_minDetectTime && milliSecond < m_maxDetectTime)
+            if (milliSecond > m_minDetectTime)
             {
                 // (-100, -100) marks that the client position could not be read.
                 Point currPoint = new Point(-100, -100);

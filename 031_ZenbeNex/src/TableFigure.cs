@@ -309,7 +309,7 @@ namespace ZenbeNex
                 return;
 
             // When the line counts differ, nothing is restored. Each child's boxes are rebuilt
-            // after its coordinates are copied, and the table's own boxes are not.
+            // after its coordinates are copied, and the table's own boxes are rebuilt at the end.
             int count = TableInfos.Count;
             if (count != savedFigure.TableInfos.Count)
                 return;
@@ -321,6 +321,8 @@ namespace ZenbeNex
                 TableInfos[i].Figure.Save(savedFigure.TableInfos[i].Figure);
                 TableInfos[i].Figure.SetBoundBoxes();
             }
+
+            SetBoundBoxes();
         }
 
         public sealed override void SetBoundBoxes()

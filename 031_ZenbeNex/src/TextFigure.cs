@@ -322,6 +322,10 @@ namespace ZenbeNex
 
                 if (IntersectionWithHitTestPolygon(x0, y0, x1, y1)) return true;
 
+                // With no crossing edges, one shape may still lie wholly inside the other.
+                if (clipRect.Contains(m_hitTestPolygon[0].X, m_hitTestPolygon[0].Y)) return true;
+                if (GeometryUtil.IsPointInPolygon(clipRectPoints[0].X, clipRectPoints[0].Y, m_hitTestPolygon)) return true;
+
                 return false;
             }
         }
@@ -881,7 +885,7 @@ namespace ZenbeNex
             StrokeDashStyle = (DashStyle)Enum.Parse(typeof(DashStyle), strokeDashStyle);
             StrokeThickness = (float)strokeThickness;
             RotationAngle = rotationAngle;
-            Tag = tag;
+            Tag = tag.IsTypeOf<string>() == true ? (object)tag.AsString() : tag;
             Category = category;
             DataId = dataId;
             X = x;

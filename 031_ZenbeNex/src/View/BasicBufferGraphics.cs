@@ -422,6 +422,8 @@ namespace ZenbeNex.View
                                 HitTestDraw(offGraphics, f, pen, brush);
                             }
                         }
+
+                        offGraphics.Dispose();
                     }
                     break;
             }

@@ -146,12 +146,13 @@ namespace ZenbeNex.View
         {
             if (this.m_lockBitmap == null) return false;
 
-            int startX = (sx < 0) ? 0 : sx;
-            int endX = (ex > m_lockBitmap.Width) ? m_lockBitmap.Width : ex;
-            int startY = (sy < 0) ? 0 : sy;
-            int endY = (ey > m_lockBitmap.Height) ? m_lockBitmap.Height : ey;
-
+            // LockBits reads the bitmap's size, so it comes before the bounds are clamped to it.
             m_lockBitmap.LockBits();
+
+            int startX = (sx < 0) ? 0 : sx;
+            int endX = (ex >= m_lockBitmap.Width) ? m_lockBitmap.Width - 1 : ex;
+            int startY = (sy < 0) ? 0 : sy;
+            int endY = (ey >= m_lockBitmap.Height) ? m_lockBitmap.Height - 1 : ey;
 
             for (int x = startX; x <= endX; ++x)
             {

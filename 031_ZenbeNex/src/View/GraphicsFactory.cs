@@ -234,15 +234,19 @@ namespace ZenbeNex.View
         }
 
         /// <summary>
-        /// The path itself is the cache key. If the load fails, the zero handle still reaches the
-        /// Cursor constructor.
+        /// The path itself is the cache key. If the load fails, Cursors.Default is returned and
+        /// nothing is cached.
         /// </summary>
         public static Cursor ActuallyLoadCursor(string path)
         {
             if (m_cursors.ContainsKey(path))
                 return m_cursors[path];
 
-            Cursor cursor = new Cursor(LoadCursorFromFile(path));
+            IntPtr handle = LoadCursorFromFile(path);
+            if (handle == IntPtr.Zero)
+                return Cursors.Default;
+
+            Cursor cursor = new Cursor(handle);
             m_cursors.Add(path, cursor);
             return cursor;
         }

@@ -40,8 +40,6 @@ namespace ZenbeNex.View
                 Width = m_source.Width;
                 Height = m_source.Height;
 
-                int pixelCount = Width * Height;
-
                 // Lock bitmap and return bitmap data
                 System.Drawing.Rectangle rect = new System.Drawing.Rectangle(0, 0, Width, Height);
 
@@ -58,11 +56,9 @@ namespace ZenbeNex.View
                 // fails.
                 m_bitmapData = m_source.LockBits(rect, System.Drawing.Imaging.ImageLockMode.ReadWrite, m_source.PixelFormat);
 
-                int step = Depth / 8;
-
-                // The size assumes rows with no padding, that is Stride equal to Width times step.
-                // For example, 3 pixels at 24 bpp give Stride 12 but 9 bytes per row here.
-                int size = pixelCount * step;
+                // The size covers whole rows including their padding, that is Stride times Height.
+                // For example, 3 pixels at 24 bpp give Stride 12, so 12 bytes per row here.
+                int size = m_bitmapData.Stride * Height;
 
                 // Create byte array to copy pixel values
                 
@@ -101,6 +97,7 @@ namespace ZenbeNex.View
             catch (Exception e)
             {
                 WriteLineWrapper.Println(e.Message);
+                throw;
             }
         }
 
@@ -128,7 +125,7 @@ namespace ZenbeNex.View
             int step = Depth / 8;
 
             // Get start index of the specified pixel
-            int i = (y * Width + x) * step;
+            int i = y * m_bitmapData.Stride + x * step;
             // Checks only the end of the whole buffer: an x past Width wraps into the next row
             // rather than failing.
             if (i > Pixels.Length - step) throw new IndexOutOfRangeException();
@@ -163,7 +160,7 @@ namespace ZenbeNex.View
             int step = Depth / 8;
 
             // Get start index of the specified pixel
-            int i = (y * Width + x) * step;
+            int i = y * m_bitmapData.Stride + x * step;
 
             if (Depth == 32) // For 32 bpp set Red, Green, Blue and Alpha
             {

@@ -372,6 +372,7 @@ namespace Lemonade
         /// </summary>
         public IEnumerator<DoubleLinkNode<T>> GetEnumerator()
         {
+            this.Reset();
             return this;
         }
 

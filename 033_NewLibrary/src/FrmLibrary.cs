@@ -907,403 +907,408 @@ namespace NewLibrary
                     if (fileDialog.ShowDialog() != DialogResult.OK) return; 
                     if (SplashScreenManager.Default != null) SplashScreenManager.CloseForm();
                     SplashScreenManager.ShowForm(typeof(FrmProgressPnlLoading));
-                    var partFile = fileDialog.FileName;
-                    XmlTextReader textReader = new XmlTextReader(partFile);
-                    // DTDs are ignored rather than processed while reading the part file.
-                    textReader.DtdProcessing = DtdProcessing.Ignore;
-                    List<WirePart> wirepart = new List<WirePart>();
-                    List<LibraryWire> librarywire = new List<LibraryWire>();
-                    List<LibraryWireSpec> librarywirespec = new List<LibraryWireSpec>();
-
-                    List<MulticorePart> multicorepart = new List<MulticorePart>();
-                    List<LibraryInnercoreWire> libraryinnercore = new List<LibraryInnercoreWire>();
-
-                    List<LibraryMaterial> librarymaterial = new List<LibraryMaterial>();
-                    List<LibraryColor> librarycolor = new List<LibraryColor>();
-                    List<LibraryComponent> librarycomponent = new List<LibraryComponent>();
-
-                    List<string> librarypinlist = new List<string>();
-                    List<ConnectorPart> connpart = new List<ConnectorPart>();
-                    List<LibraryCavity> librarycavity = new List<LibraryCavity>();
-                    Dictionary<string, int> connectorCntMap = new Dictionary<string, int>();
-
-                    List<TerminalPart> terminalPart = new List<TerminalPart>();
-                    List<SplicePart> splicePart = new List<SplicePart>();
-
-                    // The file is read in one forward pass, and every element is put in its own
-                    // list by tag name; elements are linked afterwards only by the id attributes.
-                    while (textReader.Read())
+                    try
                     {
-                        if (textReader.NodeType.ToString() == "Element" && textReader.Name == "librarymaterial")
-                        {
-                            LibraryMaterial temp = new LibraryMaterial();
-                            temp.libraryMaterial_id = textReader.GetAttribute("librarymaterial_id");
-                            temp.description = textReader.GetAttribute("description");
-                            temp.materialCode = textReader.GetAttribute("materialcode");
-                            librarymaterial.Add(temp);
-                        }
-                        if (textReader.NodeType.ToString() == "Element" && textReader.Name == "librarycolor")
-                        {
-                            LibraryColor temp = new LibraryColor();
-                            temp.libraryColor_id = textReader.GetAttribute("librarycolor_id");
-                            temp.colorcode = textReader.GetAttribute("colorcode");
-                            temp.description = textReader.GetAttribute("description");
-                            temp.colorDefinition = textReader.GetAttribute("colordefinition");
-                            librarycolor.Add(temp);
-                        }
-                        if (textReader.NodeType.ToString() == "Element" && textReader.Name == "librarycomponenttype")
-                        {
-                            LibraryComponent temp = new LibraryComponent();
-                            temp.libraryComponenttype_id = textReader.GetAttribute("librarycomponenttype_id");
-                            temp.description = textReader.GetAttribute("description");
-                            // clipgromident is filled from the description attribute.
-                            temp.clipgromident = textReader.GetAttribute("description");
-                            temp.typeCode = textReader.GetAttribute("typecode");
-                            librarycomponent.Add(temp);
-                        }
-                        if (textReader.NodeType.ToString() == "Element" && textReader.Name == "librarywirespec")
-                        {
-                            LibraryWireSpec temp = new LibraryWireSpec();
-                            temp.libraryWireSpec_id = textReader.GetAttribute("librarywirespec_id");
-                            temp.csa = textReader.GetAttribute("csa");
-                            temp.libraryMaterial_id = textReader.GetAttribute("librarymaterial_id");
-                            librarywirespec.Add(temp);
-                        }
-                        if (textReader.NodeType.ToString() == "Element" && textReader.Name == "wirepart")
-                        {
-                            WirePart temp = new WirePart();
-                            temp.libraryobject_id = textReader.GetAttribute("libraryobject_id");
-                            temp.description = textReader.GetAttribute("description");
-                            temp.groupname = textReader.GetAttribute("groupname");
-                            temp.includeonbom = textReader.GetAttribute("includeonbom");
-                            temp.librarycolor_id = textReader.GetAttribute("librarycolor_id");
-                            temp.librarycomponenttype_id = textReader.GetAttribute("librarycomponenttype_id");
-                            temp.librarymaterial_id = textReader.GetAttribute("librarymaterial_id");
-                            temp.revisiongrp_id = textReader.GetAttribute("revisiongrp_id");
-                            temp.partmodified = textReader.GetAttribute("partmodified");
-                            temp.partnumber = textReader.GetAttribute("partnumber");
-                            temp.unitofmeasure = textReader.GetAttribute("unitofmeasure");
-                            temp.outsidediameter = textReader.GetAttribute("outsidediameter");
-                            wirepart.Add(temp);
-                        }
-                        if (textReader.NodeType.ToString() == "Element" && textReader.Name == "librarywire")
-                        {
-                            LibraryWire temp = new LibraryWire();
-                            temp.librarywire_id = textReader.GetAttribute("librarywire_id");
-                            temp.librarywirespec_id = textReader.GetAttribute("librarywirespec_id");
-                            temp.libraryobject_id = textReader.GetAttribute("libraryobject_id");
-                            temp.wirecolor = textReader.GetAttribute("wirecolor");
-                            librarywire.Add(temp);
-                        }
-                        if (textReader.NodeType.ToString() == "Element" && textReader.Name == "multicorepart")
-                        {
-                            MulticorePart temp = new MulticorePart();
+                        var partFile = fileDialog.FileName;
+                        XmlTextReader textReader = new XmlTextReader(partFile);
+                        // DTDs are ignored rather than processed while reading the part file.
+                        textReader.DtdProcessing = DtdProcessing.Ignore;
+                        List<WirePart> wirepart = new List<WirePart>();
+                        List<LibraryWire> librarywire = new List<LibraryWire>();
+                        List<LibraryWireSpec> librarywirespec = new List<LibraryWireSpec>();
 
-                            temp.libraryObject_id = textReader.GetAttribute("libraryobject_id");
-                            temp.libraryColor_id = textReader.GetAttribute("librarycolor_id");
-                            temp.libraryMaterial_id = textReader.GetAttribute("librarymaterial_id");
-                            temp.libraryComponentType_id = textReader.GetAttribute("librarycomponenttype_id");
-                            temp.outsidediameter = textReader.GetAttribute("outsidediameter");
-                            temp.partNumber = textReader.GetAttribute("partnumber");
-                            temp.groupName = textReader.GetAttribute("groupname");
-                            temp.description = textReader.GetAttribute("description");
-                            multicorepart.Add(temp);
-                        }
-                        if (textReader.NodeType.ToString() == "Element" && textReader.Name == "libraryinnercorewire")
-                        {
-                            LibraryInnercoreWire temp = new LibraryInnercoreWire();
-                            temp.libraryMulticoreWire_id = textReader.GetAttribute("librarymulticorewire_id");
-                            temp.libraryWireSpec_id = textReader.GetAttribute("librarywirespec_id");
-                            libraryinnercore.Add(temp);
-                        }
+                        List<MulticorePart> multicorepart = new List<MulticorePart>();
+                        List<LibraryInnercoreWire> libraryinnercore = new List<LibraryInnercoreWire>();
 
-                        if (textReader.NodeType.ToString() == "Element" && textReader.Name == "connectorpart")
-                        {
-                            ConnectorPart temp = new ConnectorPart();
-                            temp.libraryobject_id = textReader.GetAttribute("libraryobject_id");
-                            temp.librarycomponenttype_id = textReader.GetAttribute("librarycomponenttype_id");
-                            temp.groupname = textReader.GetAttribute("groupname");
-                            temp.cavityqt = textReader.GetAttribute("cavityqt");
-                            temp.description = textReader.GetAttribute("description");
-                            temp.partnumber = textReader.GetAttribute("partnumber");
-                            temp.partmodified = textReader.GetAttribute("partmodified");
-                            connpart.Add(temp);
-                        }
-                        if (textReader.NodeType.ToString() == "Element" && textReader.Name == "librarycavity")
-                        {
-                            LibraryCavity temp = new LibraryCavity();
-                            temp.libraryPinContainer_id = textReader.GetAttribute("librarypincontainer_id");
-                            temp.cavityName = textReader.GetAttribute("cavityname");
-                            temp.ca_attach = textReader.GetAttribute("ca_attach");
-                            temp.ca_mappingType = textReader.GetAttribute("ca_mappingtype");
-                            temp.isBlocked = textReader.GetAttribute("isblocked");
-                            temp.pinGraphic = textReader.GetAttribute("pingraphic");
-                            librarycavity.Add(temp);
-                        }
-                        if (textReader.NodeType.ToString() == "Element" && textReader.Name == "terminalpart")
-                        {
-                            TerminalPart temp = new TerminalPart();
-                            temp.libraryobject_id = textReader.GetAttribute("libraryobject_id");
-                            temp.description = textReader.GetAttribute("description");
-                            temp.groupname = textReader.GetAttribute("groupname");
-                            temp.material_id = textReader.GetAttribute("librarymaterial_id");
-                            temp.partnumber = textReader.GetAttribute("partnumber");
-                            terminalPart.Add(temp);
-                        }
-                        if (textReader.NodeType.ToString() == "Element" && textReader.Name == "splicepart")
-                        {
-                            SplicePart temp = new SplicePart();
-                            temp.libraryobject_id = textReader.GetAttribute("libraryobject_id");
-                            temp.componentType_id = textReader.GetAttribute("librarycomponenttype_id");
-                            temp.partnumber = textReader.GetAttribute("partnumber");
-                            temp.description = textReader.GetAttribute("description");
-                            temp.groupname = textReader.GetAttribute("groupname");
-                            splicePart.Add(temp);
-                        }
-                    }
-                    // Every save in the import is queued on this one message and sent together at
-                    // the end, so nothing is written until the single Send call.
-                    NetMessage netMsg = new NetMessage(AccessConfigService.AccessConfiguration.User);
-                    string userDomain = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Dataportal.ToString());
+                        List<LibraryMaterial> librarymaterial = new List<LibraryMaterial>();
+                        List<LibraryColor> librarycolor = new List<LibraryColor>();
+                        List<LibraryComponent> librarycomponent = new List<LibraryComponent>();
 
-                    Dictionary<string, ColorCodeElement> colorCodeElementMap = new Dictionary<string, ColorCodeElement>();
+                        List<string> librarypinlist = new List<string>();
+                        List<ConnectorPart> connpart = new List<ConnectorPart>();
+                        List<LibraryCavity> librarycavity = new List<LibraryCavity>();
+                        Dictionary<string, int> connectorCntMap = new Dictionary<string, int>();
 
-                    // Existing documents are loaded so that parts already present by part number
-                    // are skipped, keeping the import safe to rerun for connectors, cables,
-                    // terminals and splices.
-                    colorCodeElementMap = NetObjGetter.FindDocuments<ColorCodeElement>(userDomain, CollectionNames.ColorCode);
-                    Dictionary<string, Cable> cableMap = new Dictionary<string, Cable>();
-                    cableMap = NetObjGetter.FindDocuments<Cable>(userDomain, CollectionNames.Cable);
-                    Dictionary<string, Wire> wireMap = new Dictionary<string, Wire>();
-                    wireMap = NetObjGetter.FindDocuments<Wire>(userDomain, CollectionNames.Wire);
+                        List<TerminalPart> terminalPart = new List<TerminalPart>();
+                        List<SplicePart> splicePart = new List<SplicePart>();
 
-                    Dictionary<string, Connector> connectorMap = new Dictionary<string, Connector>();
-                    connectorMap = NetObjGetter.FindDocuments<Connector>(userDomain, CollectionNames.Connector);
-                    Dictionary<string, Terminal> terminalMap = new Dictionary<string, Terminal>();
-                    terminalMap = NetObjGetter.FindDocuments<Terminal>(userDomain, CollectionNames.Terminal);
-                    Dictionary<string, Seal> sealMap = new Dictionary<string, Seal>();
-                    sealMap = NetObjGetter.FindDocuments<Seal>(userDomain, CollectionNames.Seal);
-                    Dictionary<string, ETC> etcMap = new Dictionary<string, ETC>();
-                    etcMap = NetObjGetter.FindDocuments<ETC>(userDomain, CollectionNames.ETCs);
-                    Dictionary<string, Device> deviceMap = new Dictionary<string, Device>();
-                    deviceMap = NetObjGetter.FindDocuments<Device>(userDomain, CollectionNames.Device);
+                        // The file is read in one forward pass, and every element is put in its own
+                        // list by tag name; elements are linked afterwards only by the id attributes.
+                        while (textReader.Read())
+                        {
+                            if (textReader.NodeType.ToString() == "Element" && textReader.Name == "librarymaterial")
+                            {
+                                LibraryMaterial temp = new LibraryMaterial();
+                                temp.libraryMaterial_id = textReader.GetAttribute("librarymaterial_id");
+                                temp.description = textReader.GetAttribute("description");
+                                temp.materialCode = textReader.GetAttribute("materialcode");
+                                librarymaterial.Add(temp);
+                            }
+                            if (textReader.NodeType.ToString() == "Element" && textReader.Name == "librarycolor")
+                            {
+                                LibraryColor temp = new LibraryColor();
+                                temp.libraryColor_id = textReader.GetAttribute("librarycolor_id");
+                                temp.colorcode = textReader.GetAttribute("colorcode");
+                                temp.description = textReader.GetAttribute("description");
+                                temp.colorDefinition = textReader.GetAttribute("colordefinition");
+                                librarycolor.Add(temp);
+                            }
+                            if (textReader.NodeType.ToString() == "Element" && textReader.Name == "librarycomponenttype")
+                            {
+                                LibraryComponent temp = new LibraryComponent();
+                                temp.libraryComponenttype_id = textReader.GetAttribute("librarycomponenttype_id");
+                                temp.description = textReader.GetAttribute("description");
+                                // clipgromident is filled from the description attribute.
+                                temp.clipgromident = textReader.GetAttribute("description");
+                                temp.typeCode = textReader.GetAttribute("typecode");
+                                librarycomponent.Add(temp);
+                            }
+                            if (textReader.NodeType.ToString() == "Element" && textReader.Name == "librarywirespec")
+                            {
+                                LibraryWireSpec temp = new LibraryWireSpec();
+                                temp.libraryWireSpec_id = textReader.GetAttribute("librarywirespec_id");
+                                temp.csa = textReader.GetAttribute("csa");
+                                temp.libraryMaterial_id = textReader.GetAttribute("librarymaterial_id");
+                                librarywirespec.Add(temp);
+                            }
+                            if (textReader.NodeType.ToString() == "Element" && textReader.Name == "wirepart")
+                            {
+                                WirePart temp = new WirePart();
+                                temp.libraryobject_id = textReader.GetAttribute("libraryobject_id");
+                                temp.description = textReader.GetAttribute("description");
+                                temp.groupname = textReader.GetAttribute("groupname");
+                                temp.includeonbom = textReader.GetAttribute("includeonbom");
+                                temp.librarycolor_id = textReader.GetAttribute("librarycolor_id");
+                                temp.librarycomponenttype_id = textReader.GetAttribute("librarycomponenttype_id");
+                                temp.librarymaterial_id = textReader.GetAttribute("librarymaterial_id");
+                                temp.revisiongrp_id = textReader.GetAttribute("revisiongrp_id");
+                                temp.partmodified = textReader.GetAttribute("partmodified");
+                                temp.partnumber = textReader.GetAttribute("partnumber");
+                                temp.unitofmeasure = textReader.GetAttribute("unitofmeasure");
+                                temp.outsidediameter = textReader.GetAttribute("outsidediameter");
+                                wirepart.Add(temp);
+                            }
+                            if (textReader.NodeType.ToString() == "Element" && textReader.Name == "librarywire")
+                            {
+                                LibraryWire temp = new LibraryWire();
+                                temp.librarywire_id = textReader.GetAttribute("librarywire_id");
+                                temp.librarywirespec_id = textReader.GetAttribute("librarywirespec_id");
+                                temp.libraryobject_id = textReader.GetAttribute("libraryobject_id");
+                                temp.wirecolor = textReader.GetAttribute("wirecolor");
+                                librarywire.Add(temp);
+                            }
+                            if (textReader.NodeType.ToString() == "Element" && textReader.Name == "multicorepart")
+                            {
+                                MulticorePart temp = new MulticorePart();
 
-                    foreach (ConnectorPart part in connpart)
-                    {
-                        // Only part numbers already in the database are checked, so a part number
-                        // repeated inside the same file is imported twice.
-                        if (connectorMap.Values.Where(x => x.PartNumber == part.partnumber).Count() != 0) continue;
-                        Connector newConn = new Connector();
-                        string internalNumber = "";
-                        // If several component types match, the last one wins; with no match
-                        // internalNumber stays empty.
-                        foreach (LibraryComponent lc in librarycomponent)
-                        {
-                            if (lc.libraryComponenttype_id != part.librarycomponenttype_id) continue;
-                            internalNumber = lc.typeCode;
-                        }
-                        if (internalNumber.Equals("-")) internalNumber = "NoTypeCode";
-                        newConn.Description = part.description;
-                        // int.Parse throws on a missing or non-numeric cavityqt, which ends the
-                        // whole import before anything is sent.
-                        newConn.NumberOfCavities = int.Parse(part.cavityqt);
-                        newConn.PartNumber = part.partnumber;
-                        newConn.Series = internalNumber;
-                        newConn.Type = part.groupname;
-                        // InternalNumber gets a 1-based counter per series within this run, e.g.
-                        // three connectors of one type code give "T(1)", "T(2)", "T(3)". The
-                        // counter does not look at numbers already in the database.
-                        if (connectorCntMap.ContainsKey(internalNumber))
-                        {
-                            newConn.InternalNumber = internalNumber + "(" + (connectorCntMap[internalNumber] + 1).ToString() + ")";
-                            connectorCntMap[internalNumber] += 1;
-                        }
-                        else
-                        {
-                            newConn.InternalNumber = internalNumber + "(1)";
-                            connectorCntMap.Add(internalNumber, 1);
-                        }
-                        Cavity newCavity = new Cavity();
-                        // The connector and its cavity reference each other by id, so both must be
-                        // saved together.
-                        newCavity.ParentId = newConn.Id;
-                        newConn.CavityId = newCavity.Id;
-                        List<CavityDetail> cavityDetails = new List<CavityDetail>();
-                        // Cavity details are numbered 1 to NumberOfCavities.
-                        for (int i = 0; i < newConn.NumberOfCavities; i++)
-                        {
-                            int num = i + 1;
-                            CavityDetail cavityDetail = new CavityDetail();
+                                temp.libraryObject_id = textReader.GetAttribute("libraryobject_id");
+                                temp.libraryColor_id = textReader.GetAttribute("librarycolor_id");
+                                temp.libraryMaterial_id = textReader.GetAttribute("librarymaterial_id");
+                                temp.libraryComponentType_id = textReader.GetAttribute("librarycomponenttype_id");
+                                temp.outsidediameter = textReader.GetAttribute("outsidediameter");
+                                temp.partNumber = textReader.GetAttribute("partnumber");
+                                temp.groupName = textReader.GetAttribute("groupname");
+                                temp.description = textReader.GetAttribute("description");
+                                multicorepart.Add(temp);
+                            }
+                            if (textReader.NodeType.ToString() == "Element" && textReader.Name == "libraryinnercorewire")
+                            {
+                                LibraryInnercoreWire temp = new LibraryInnercoreWire();
+                                temp.libraryMulticoreWire_id = textReader.GetAttribute("librarymulticorewire_id");
+                                temp.libraryWireSpec_id = textReader.GetAttribute("librarywirespec_id");
+                                libraryinnercore.Add(temp);
+                            }
 
-                            cavityDetail.Number = num;
-                            cavityDetails.Add(cavityDetail);
+                            if (textReader.NodeType.ToString() == "Element" && textReader.Name == "connectorpart")
+                            {
+                                ConnectorPart temp = new ConnectorPart();
+                                temp.libraryobject_id = textReader.GetAttribute("libraryobject_id");
+                                temp.librarycomponenttype_id = textReader.GetAttribute("librarycomponenttype_id");
+                                temp.groupname = textReader.GetAttribute("groupname");
+                                temp.cavityqt = textReader.GetAttribute("cavityqt");
+                                temp.description = textReader.GetAttribute("description");
+                                temp.partnumber = textReader.GetAttribute("partnumber");
+                                temp.partmodified = textReader.GetAttribute("partmodified");
+                                connpart.Add(temp);
+                            }
+                            if (textReader.NodeType.ToString() == "Element" && textReader.Name == "librarycavity")
+                            {
+                                LibraryCavity temp = new LibraryCavity();
+                                temp.libraryPinContainer_id = textReader.GetAttribute("librarypincontainer_id");
+                                temp.cavityName = textReader.GetAttribute("cavityname");
+                                temp.ca_attach = textReader.GetAttribute("ca_attach");
+                                temp.ca_mappingType = textReader.GetAttribute("ca_mappingtype");
+                                temp.isBlocked = textReader.GetAttribute("isblocked");
+                                temp.pinGraphic = textReader.GetAttribute("pingraphic");
+                                librarycavity.Add(temp);
+                            }
+                            if (textReader.NodeType.ToString() == "Element" && textReader.Name == "terminalpart")
+                            {
+                                TerminalPart temp = new TerminalPart();
+                                temp.libraryobject_id = textReader.GetAttribute("libraryobject_id");
+                                temp.description = textReader.GetAttribute("description");
+                                temp.groupname = textReader.GetAttribute("groupname");
+                                temp.material_id = textReader.GetAttribute("librarymaterial_id");
+                                temp.partnumber = textReader.GetAttribute("partnumber");
+                                terminalPart.Add(temp);
+                            }
+                            if (textReader.NodeType.ToString() == "Element" && textReader.Name == "splicepart")
+                            {
+                                SplicePart temp = new SplicePart();
+                                temp.libraryobject_id = textReader.GetAttribute("libraryobject_id");
+                                temp.componentType_id = textReader.GetAttribute("librarycomponenttype_id");
+                                temp.partnumber = textReader.GetAttribute("partnumber");
+                                temp.description = textReader.GetAttribute("description");
+                                temp.groupname = textReader.GetAttribute("groupname");
+                                splicePart.Add(temp);
+                            }
                         }
-                        newCavity.CavityDetails = cavityDetails;
-                        NetObjAdder.AddSaveDoc(netMsg, userDomain, CollectionNames.Connector, newConn);
-                        NetObjAdder.AddSaveDoc(netMsg, userDomain, CollectionNames.Cavity, newCavity);
-                        librarypinlist.Add(newConn.PartNumber);
-                    }
+                        // Every save in the import is queued on this one message and sent together at
+                        // the end, so nothing is written until the single Send call.
+                        NetMessage netMsg = new NetMessage(AccessConfigService.AccessConfiguration.User);
+                        string userDomain = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Dataportal.ToString());
 
-                    foreach (LibraryColor c in librarycolor)
-                    {
-                        // Only colors coded "KK" are imported, each stored with the abbreviation
-                        // "Kk" and keyed by its library color id so reruns skip it.
-                        if (c.colorcode != "KK") continue;
-                        if (colorCodeElementMap.ContainsKey(c.libraryColor_id)) continue;
-                        ColorCodeElement newCce = new ColorCodeElement();
-                        newCce.Abbreviation = "Kk";
-                        newCce.Id = c.libraryColor_id;
-                        newCce.Name = c.description;
-                        // int.Parse throws on a colordefinition that is not an integer.
-                        newCce.Argb = int.Parse(c.colorDefinition);
-                        colorCodeElementMap.Add(newCce.Id, newCce);
-                        NetObjAdder.AddSaveDoc(netMsg, userDomain, CollectionNames.ColorCode, newCce);
-                    }
-                    ColorCodeElement cce = null;
-                    // Every imported wire gets the color whose abbreviation is "W"; if several
-                    // match, the last one is used, and if none match the color is left unset.
-                    foreach (ColorCodeElement c in colorCodeElementMap.Values)
-                    {
-                        if (c.Abbreviation != "W") continue;
-                        cce = c;
-                    }
-                    foreach (LibraryWireSpec spec in librarywirespec)
-                    {
-                        string material = "";
-                        string description = "";
-                        double outsideDiameter = 0.0;
-                        string internalNumber = "";
-                        string partnumber = "";
-                        foreach (LibraryMaterial lm in librarymaterial)
+                        Dictionary<string, ColorCodeElement> colorCodeElementMap = new Dictionary<string, ColorCodeElement>();
+
+                        // Existing documents are loaded so that parts already present by part number
+                        // are skipped, keeping the import safe to rerun for connectors, cables,
+                        // terminals and splices.
+                        colorCodeElementMap = NetObjGetter.FindDocuments<ColorCodeElement>(userDomain, CollectionNames.ColorCode);
+                        Dictionary<string, Cable> cableMap = new Dictionary<string, Cable>();
+                        cableMap = NetObjGetter.FindDocuments<Cable>(userDomain, CollectionNames.Cable);
+                        Dictionary<string, Wire> wireMap = new Dictionary<string, Wire>();
+                        wireMap = NetObjGetter.FindDocuments<Wire>(userDomain, CollectionNames.Wire);
+
+                        Dictionary<string, Connector> connectorMap = new Dictionary<string, Connector>();
+                        connectorMap = NetObjGetter.FindDocuments<Connector>(userDomain, CollectionNames.Connector);
+                        Dictionary<string, Terminal> terminalMap = new Dictionary<string, Terminal>();
+                        terminalMap = NetObjGetter.FindDocuments<Terminal>(userDomain, CollectionNames.Terminal);
+                        Dictionary<string, Seal> sealMap = new Dictionary<string, Seal>();
+                        sealMap = NetObjGetter.FindDocuments<Seal>(userDomain, CollectionNames.Seal);
+                        Dictionary<string, ETC> etcMap = new Dictionary<string, ETC>();
+                        etcMap = NetObjGetter.FindDocuments<ETC>(userDomain, CollectionNames.ETCs);
+                        Dictionary<string, Device> deviceMap = new Dictionary<string, Device>();
+                        deviceMap = NetObjGetter.FindDocuments<Device>(userDomain, CollectionNames.Device);
+
+                        foreach (ConnectorPart part in connpart)
                         {
-                            if (lm.libraryMaterial_id != spec.libraryMaterial_id) continue;
-                            material = lm.materialCode;
-                        }
-                        // wirepart and librarywire are paired by position, which assumes the file
-                        // lists them in the same order and count; an extra wirepart throws an
-                        // index out of range.
-                        for (int i = 0; i < wirepart.Count; i++)
-                        {
-                            WirePart part = wirepart[i];
-                            LibraryWire lw = librarywire[i];
-                            // When several wire parts share a spec, the last one supplies
-                            // description, diameter and part number.
-                            if (lw.librarywirespec_id != spec.libraryWireSpec_id) continue;
-                            description = part.description;
-                            outsideDiameter = double.Parse(part.outsidediameter);
-                            partnumber = part.partnumber;
+                            // Only part numbers already in the database are checked, so a part number
+                            // repeated inside the same file is imported twice.
+                            if (connectorMap.Values.Where(x => x.PartNumber == part.partnumber).Count() != 0) continue;
+                            Connector newConn = new Connector();
+                            string internalNumber = "";
+                            // If several component types match, the last one wins; with no match
+                            // internalNumber stays empty.
                             foreach (LibraryComponent lc in librarycomponent)
                             {
                                 if (lc.libraryComponenttype_id != part.librarycomponenttype_id) continue;
                                 internalNumber = lc.typeCode;
                             }
-                        }
-                        // Wires are keyed by the spec id and are not checked against existing
-                        // wires, so an import is written for every spec, even when a wire with
-                        // that id already exists.
-                        Wire newWire = new Wire
-                        {
-                            Id = spec.libraryWireSpec_id,
-                            Description = description,
-                            Material = material,
-                            OutsideDiameter = outsideDiameter,
-                            CrossSectionArea = double.Parse(spec.csa),
-                            InternalNumber = internalNumber,
-                        };
-                        // Without a part number one is built from material, parsed CSA and "_W";
-                        // e.g. material "FLRY" with csa "0.50" gives "FLRY_0.5_W", because the
-                        // double drops the trailing zero.
-                        if (string.IsNullOrEmpty(partnumber)) newWire.PartNumber = material + "_" + double.Parse(spec.csa) + "_W"; //20220421 PartNumber 앞에 있던 mw_ 제거
-                        else newWire.PartNumber = partnumber;
-                        if (!(cce is null)) newWire.Color = cce;
-                        NetObjAdder.AddSaveDoc(netMsg, userDomain, CollectionNames.Wire, newWire);
-                    }
-                    foreach (MulticorePart part in multicorepart)
-                    {
-                        if (cableMap.Values.Where(x => x.PartNumber == part.partNumber).Count() != 0) continue;
-                        string material = "";
-                        string internalNumber = "";
-                        foreach (LibraryMaterial lm in librarymaterial)
-                        {
-                            if (lm.libraryMaterial_id != part.libraryMaterial_id) continue;
-                            material = lm.materialCode;
-                        }
-                        foreach (LibraryComponent lc in librarycomponent)
-                        {
-                            if (lc.libraryComponenttype_id != part.libraryComponentType_id) continue;
-                            internalNumber = lc.typeCode;
-                        }
-                        Cable newCable = new Cable();
-                        newCable.Material = material;
-                        newCable.Description = part.description;
-                        newCable.InternalNumber = internalNumber;
-                        newCable.GroupName = part.groupName;
-                        newCable.PartNumber = part.partNumber;
-                        newCable.OutsideDiameter = double.Parse(part.outsidediameter);
-                        List<string> innerWireList = new List<string>();
-                        foreach (LibraryInnercoreWire lw in libraryinnercore)
-                        {
-                            if (lw.libraryMulticoreWire_id != part.libraryObject_id) continue;
-                            innerWireList.Add(lw.libraryWireSpec_id);
-                        }
-                        newCable.ChildWireIdList = innerWireList;
-                        // color[0] throws when the cable's color id is not among the file's
-                        // librarycolor elements.
-                        List<LibraryColor> color = librarycolor.Where(x => x.libraryColor_id == part.libraryColor_id).ToList();
-                        // A colordefinition of "0" leaves the cable without a color; otherwise the
-                        // first existing color whose Name equals the description is used.
-                        if (color[0].colorDefinition != "0")
-                        {
-                            if (colorCodeElementMap.Values.Select(x => x.Name).ToList().Contains(color[0].description))
+                            if (internalNumber.Equals("-")) internalNumber = "NoTypeCode";
+                            newConn.Description = part.description;
+                            // int.Parse throws on a missing or non-numeric cavityqt, which ends the
+                            // whole import before anything is sent.
+                            newConn.NumberOfCavities = int.Parse(part.cavityqt);
+                            newConn.PartNumber = part.partnumber;
+                            newConn.Series = internalNumber;
+                            newConn.Type = part.groupname;
+                            // InternalNumber gets a 1-based counter per series within this run, e.g.
+                            // three connectors of one type code give "T(1)", "T(2)", "T(3)". The
+                            // counter does not look at numbers already in the database.
+                            if (connectorCntMap.ContainsKey(internalNumber))
                             {
-                                ColorCodeElement temp = colorCodeElementMap.Values.Where(x => x.Name == color[0].description).ToList()[0];
-                                newCable.Color = temp;
+                                newConn.InternalNumber = internalNumber + "(" + (connectorCntMap[internalNumber] + 1).ToString() + ")";
+                                connectorCntMap[internalNumber] += 1;
                             }
-                        }
-                        NetObjAdder.AddSaveDoc(netMsg, userDomain, CollectionNames.Cable, newCable);
-                    }
-                    foreach (TerminalPart part in terminalPart)
-                    {
-                        if (terminalMap.Values.Where(x => x.PartNumber == part.partnumber).Count() != 0) continue;
-                        string plating = "";
-                        foreach (LibraryMaterial lc in librarymaterial)
-                        {
-                            if (lc.libraryMaterial_id != part.material_id) continue;
-                            plating = lc.materialCode;
-                        }
-                        Terminal newTerminal = new Terminal();
-                        newTerminal.PlatingMaterial = plating;
-                        newTerminal.PartNumber = part.partnumber;
-                        newTerminal.Description = part.description;
-                        newTerminal.Type = part.groupname;
-                        // Imported terminals start with an empty 0–0 cross-section range.
-                        newTerminal.CrossSectionAreaRange = new ValueRange(0,0);
-                        NetObjAdder.AddSaveDoc(netMsg, userDomain, CollectionNames.Terminal, newTerminal);
-                    }
-                    foreach (SplicePart part in splicePart)
-                    {
-                        if (etcMap.Values.Where(x => x.PartNumber == part.partnumber).Count() != 0) continue;
-                        string type = "";
-                        foreach (LibraryComponent lc in librarycomponent)
-                        {
-                            if (lc.libraryComponenttype_id != part.componentType_id) continue;
-                            type = lc.typeCode;
-                        }
-                        // Splice parts are stored as ETC documents, with the type code as the
-                        // internal number.
-                        ETC newSplice = new ETC();
-                        newSplice.PartNumber = part.partnumber;
-                        newSplice.Type = part.groupname;
-                        newSplice.InternalNumber = type;
-                        newSplice.Description = part.description;
-                        NetObjAdder.AddSaveDoc(netMsg, userDomain, CollectionNames.ETCs, newSplice);
-                    }
-                    bool receiveError = false;
-                    // The receive-error result is not checked, and the splash closes the same way
-                    // whether or not the send succeeded.
-                    NetObjUtil.Send(netMsg, false, out receiveError);
+                            else
+                            {
+                                newConn.InternalNumber = internalNumber + "(1)";
+                                connectorCntMap.Add(internalNumber, 1);
+                            }
+                            Cavity newCavity = new Cavity();
+                            // The connector and its cavity reference each other by id, so both must be
+                            // saved together.
+                            newCavity.ParentId = newConn.Id;
+                            newConn.CavityId = newCavity.Id;
+                            List<CavityDetail> cavityDetails = new List<CavityDetail>();
+                            // Cavity details are numbered 1 to NumberOfCavities.
+                            for (int i = 0; i < newConn.NumberOfCavities; i++)
+                            {
+                                int num = i + 1;
+                                CavityDetail cavityDetail = new CavityDetail();
 
-                    if (SplashScreenManager.Default != null) SplashScreenManager.CloseForm(false);
+                                cavityDetail.Number = num;
+                                cavityDetails.Add(cavityDetail);
+                            }
+                            newCavity.CavityDetails = cavityDetails;
+                            NetObjAdder.AddSaveDoc(netMsg, userDomain, CollectionNames.Connector, newConn);
+                            NetObjAdder.AddSaveDoc(netMsg, userDomain, CollectionNames.Cavity, newCavity);
+                            librarypinlist.Add(newConn.PartNumber);
+                        }
+
+                        foreach (LibraryColor c in librarycolor)
+                        {
+                            // Only colors coded "KK" are imported, each stored with the abbreviation
+                            // "Kk" and keyed by its library color id so reruns skip it.
+                            if (c.colorcode != "KK") continue;
+                            if (colorCodeElementMap.ContainsKey(c.libraryColor_id)) continue;
+                            ColorCodeElement newCce = new ColorCodeElement();
+                            newCce.Abbreviation = "Kk";
+                            newCce.Id = c.libraryColor_id;
+                            newCce.Name = c.description;
+                            // int.Parse throws on a colordefinition that is not an integer.
+                            newCce.Argb = int.Parse(c.colorDefinition);
+                            colorCodeElementMap.Add(newCce.Id, newCce);
+                            NetObjAdder.AddSaveDoc(netMsg, userDomain, CollectionNames.ColorCode, newCce);
+                        }
+                        ColorCodeElement cce = null;
+                        // Every imported wire gets the color whose abbreviation is "W"; if several
+                        // match, the last one is used, and if none match the color is left unset.
+                        foreach (ColorCodeElement c in colorCodeElementMap.Values)
+                        {
+                            if (c.Abbreviation != "W") continue;
+                            cce = c;
+                        }
+                        foreach (LibraryWireSpec spec in librarywirespec)
+                        {
+                            string material = "";
+                            string description = "";
+                            double outsideDiameter = 0.0;
+                            string internalNumber = "";
+                            string partnumber = "";
+                            foreach (LibraryMaterial lm in librarymaterial)
+                            {
+                                if (lm.libraryMaterial_id != spec.libraryMaterial_id) continue;
+                                material = lm.materialCode;
+                            }
+                            // wirepart and librarywire are paired by position, which assumes the file
+                            // lists them in the same order and count; an extra wirepart throws an
+                            // index out of range.
+                            for (int i = 0; i < wirepart.Count; i++)
+                            {
+                                WirePart part = wirepart[i];
+                                LibraryWire lw = librarywire[i];
+                                // When several wire parts share a spec, the last one supplies
+                                // description, diameter and part number.
+                                if (lw.librarywirespec_id != spec.libraryWireSpec_id) continue;
+                                description = part.description;
+                                outsideDiameter = double.Parse(part.outsidediameter);
+                                partnumber = part.partnumber;
+                                foreach (LibraryComponent lc in librarycomponent)
+                                {
+                                    if (lc.libraryComponenttype_id != part.librarycomponenttype_id) continue;
+                                    internalNumber = lc.typeCode;
+                                }
+                            }
+                            // Wires are keyed by the spec id and are not checked against existing
+                            // wires, so an import is written for every spec, even when a wire with
+                            // that id already exists.
+                            Wire newWire = new Wire
+                            {
+                                Id = spec.libraryWireSpec_id,
+                                Description = description,
+                                Material = material,
+                                OutsideDiameter = outsideDiameter,
+                                CrossSectionArea = double.Parse(spec.csa),
+                                InternalNumber = internalNumber,
+                            };
+                            // Without a part number one is built from material, parsed CSA and "_W";
+                            // e.g. material "FLRY" with csa "0.50" gives "FLRY_0.5_W", because the
+                            // double drops the trailing zero.
+                            if (string.IsNullOrEmpty(partnumber)) newWire.PartNumber = material + "_" + double.Parse(spec.csa) + "_W"; //20220421 PartNumber 앞에 있던 mw_ 제거
+                            else newWire.PartNumber = partnumber;
+                            if (!(cce is null)) newWire.Color = cce;
+                            NetObjAdder.AddSaveDoc(netMsg, userDomain, CollectionNames.Wire, newWire);
+                        }
+                        foreach (MulticorePart part in multicorepart)
+                        {
+                            if (cableMap.Values.Where(x => x.PartNumber == part.partNumber).Count() != 0) continue;
+                            string material = "";
+                            string internalNumber = "";
+                            foreach (LibraryMaterial lm in librarymaterial)
+                            {
+                                if (lm.libraryMaterial_id != part.libraryMaterial_id) continue;
+                                material = lm.materialCode;
+                            }
+                            foreach (LibraryComponent lc in librarycomponent)
+                            {
+                                if (lc.libraryComponenttype_id != part.libraryComponentType_id) continue;
+                                internalNumber = lc.typeCode;
+                            }
+                            Cable newCable = new Cable();
+                            newCable.Material = material;
+                            newCable.Description = part.description;
+                            newCable.InternalNumber = internalNumber;
+                            newCable.GroupName = part.groupName;
+                            newCable.PartNumber = part.partNumber;
+                            newCable.OutsideDiameter = double.Parse(part.outsidediameter);
+                            List<string> innerWireList = new List<string>();
+                            foreach (LibraryInnercoreWire lw in libraryinnercore)
+                            {
+                                if (lw.libraryMulticoreWire_id != part.libraryObject_id) continue;
+                                innerWireList.Add(lw.libraryWireSpec_id);
+                            }
+                            newCable.ChildWireIdList = innerWireList;
+                            // color[0] throws when the cable's color id is not among the file's
+                            // librarycolor elements.
+                            List<LibraryColor> color = librarycolor.Where(x => x.libraryColor_id == part.libraryColor_id).ToList();
+                            // A colordefinition of "0" leaves the cable without a color; otherwise the
+                            // first existing color whose Name equals the description is used.
+                            if (color[0].colorDefinition != "0")
+                            {
+                                if (colorCodeElementMap.Values.Select(x => x.Name).ToList().Contains(color[0].description))
+                                {
+                                    ColorCodeElement temp = colorCodeElementMap.Values.Where(x => x.Name == color[0].description).ToList()[0];
+                                    newCable.Color = temp;
+                                }
+                            }
+                            NetObjAdder.AddSaveDoc(netMsg, userDomain, CollectionNames.Cable, newCable);
+                        }
+                        foreach (TerminalPart part in terminalPart)
+                        {
+                            if (terminalMap.Values.Where(x => x.PartNumber == part.partnumber).Count() != 0) continue;
+                            string plating = "";
+                            foreach (LibraryMaterial lc in librarymaterial)
+                            {
+                                if (lc.libraryMaterial_id != part.material_id) continue;
+                                plating = lc.materialCode;
+                            }
+                            Terminal newTerminal = new Terminal();
+                            newTerminal.PlatingMaterial = plating;
+                            newTerminal.PartNumber = part.partnumber;
+                            newTerminal.Description = part.description;
+                            newTerminal.Type = part.groupname;
+                            // Imported terminals start with an empty 0–0 cross-section range.
+                            newTerminal.CrossSectionAreaRange = new ValueRange(0,0);
+                            NetObjAdder.AddSaveDoc(netMsg, userDomain, CollectionNames.Terminal, newTerminal);
+                        }
+                        foreach (SplicePart part in splicePart)
+                        {
+                            if (etcMap.Values.Where(x => x.PartNumber == part.partnumber).Count() != 0) continue;
+                            string type = "";
+                            foreach (LibraryComponent lc in librarycomponent)
+                            {
+                                if (lc.libraryComponenttype_id != part.componentType_id) continue;
+                                type = lc.typeCode;
+                            }
+                            // Splice parts are stored as ETC documents, with the type code as the
+                            // internal number.
+                            ETC newSplice = new ETC();
+                            newSplice.PartNumber = part.partnumber;
+                            newSplice.Type = part.groupname;
+                            newSplice.InternalNumber = type;
+                            newSplice.Description = part.description;
+                            NetObjAdder.AddSaveDoc(netMsg, userDomain, CollectionNames.ETCs, newSplice);
+                        }
+                        bool receiveError = false;
+                        // The receive-error result is not checked, and the splash closes the same way
+                        // whether or not the send succeeded.
+                        NetObjUtil.Send(netMsg, false, out receiveError);
+                    }
+                    finally
+                    {
+                        if (SplashScreenManager.Default != null) SplashScreenManager.CloseForm(false);
+                    }
                 }
         }
 

@@ -25,6 +25,8 @@ namespace NewLibrary.Helper
         private Dictionary<TKey, TValue> _map;
         private WireValue _currentWire;
         private Func<TValue, string> _partNumberSelector; // 파트 번호 선택 함수
+        private bool _isPartNumberDuplicate; // 마지막 파트 번호 검사 결과
+        private bool _isWireDuplicate; // 마지막 Wire 검사 결과
 
         /// <summary>
         /// The part's own values, which are never reported as duplicates of themselves.
@@ -122,6 +124,7 @@ namespace NewLibrary.Helper
             // Keeping the original part number is never a duplicate, even though the part itself
             // is in the map.
             bool isDuplicate = newPartNumber != null && newPartNumber != _originPN && IsPartNumberDuplicate(newPartNumber);
+            _isPartNumberDuplicate = isDuplicate;
             UpdateUI(isDuplicate, "PartNumber 중복", _partNumberEdit);
         }
 
@@ -131,6 +134,7 @@ namespace NewLibrary.Helper
         public void CheckForWireDuplicate()
         {
             bool isDuplicate = IsWireDuplicate();
+            _isWireDuplicate = isDuplicate;
             UpdateUI(isDuplicate, "Material, Color, CSA 중복", _csaEdit, _colorEdit, _materialEdit);
         }
 
@@ -202,9 +206,8 @@ namespace NewLibrary.Helper
         /// <param name="edits">업데이트할 입력 필드</param>
         private void UpdateUI(bool isDuplicate, string duplicateMessage, params TextEdit[] edits)
         {
-            // The part number and wire checks share one label and button, so the later check
-            // decides the displayed state and can re-enable the button even when the other check
-            // still finds a duplicate.
+            // The part number and wire checks share one label and button, so the button is only
+            // re-enabled when neither check still finds a duplicate.
             if (isDuplicate)
             {
                 foreach (var edit in edits)
@@ -221,9 +224,9 @@ namespace NewLibrary.Helper
                 {
                     edit.Properties.Appearance.ForeColor = Color.Black;
                 }
-                _duplicateLabel.Text = "";
-                _duplicateLabel.Visible = false;
-                _updateButton.Enabled = true;
+                _duplicateLabel.Text = _isPartNumberDuplicate ? "PartNumber 중복" : _isWireDuplicate ? "Material, Color, CSA 중복" : "";
+                _duplicateLabel.Visible = _isPartNumberDuplicate || _isWireDuplicate;
+                _updateButton.Enabled = !(_isPartNumberDuplicate || _isWireDuplicate);
             }
         }
 
@@ -244,6 +247,7 @@ namespace NewLibrary.Helper
             // Only the part number field is set back to black; the wire fields keep their current
             // colour.
             _partNumberEdit.Properties.Appearance.ForeColor = Color.Black;
+            _isPartNumberDuplicate = _isWireDuplicate = false;
             _duplicateLabel.Visible = false;
             _updateButton.Enabled = true;
         }

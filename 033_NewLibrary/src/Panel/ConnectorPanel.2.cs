@@ -168,6 +168,9 @@ namespace NewLibrary.Panel
             }
         }
 
+        private PopupContainerControl _pairPop;
+        private RepositoryItemPopupContainerEdit _pairRep;
+
         private void Gv_maininfo_CustomRowCellEdit(object sender, CustomRowCellEditEventArgs e) // 20.02.07 Revise
         {
             if (e.Column.FieldName != "Value") return;
@@ -198,6 +201,11 @@ namespace NewLibrary.Panel
             }
             else if (property == "Pair")
             {
+                if (_pairRep != null && gv_maininfo.IsEditing && gv_maininfo.FocusedRowHandle == e.RowHandle)
+                {
+                    e.RepositoryItem = _pairRep;
+                    return;
+                }
                 DataTable dataTable = gc_maininfo.DataSource as DataTable;
                 Dictionary<string, string> map = GetGridViewMap(dataTable);
                 // Gender is read without a key check, so the main grid must contain a Gender row.
@@ -218,6 +226,13 @@ namespace NewLibrary.Panel
                                                         c.Value.Gender != gender &&
                                                         string.IsNullOrEmpty(c.Value.Pair))
                                                .ToDictionary(cn => cn.Key, cn => cn.Value);
+
+                if (_pairRep != null)
+                {
+                    gc_maininfo.RepositoryItems.Remove(_pairRep);
+                    _pairRep.Dispose();
+                    _pairPop.Dispose();
+                }
 
                 PopupContainerControl pop = new PopupContainerControl();
 
@@ -240,8 +255,10 @@ namespace NewLibrary.Panel
                 rep.KeyDown += Conn_Pair_Rep_KeyDown;
 
                 // A new popup editor is built and registered each time the Pair cell asks for its
-                // editor.
+                // editor outside an edit, replacing the previous one.
                 gc_maininfo.RepositoryItems.Add(rep);
+                _pairPop = pop;
+                _pairRep = rep;
 
 
 
@@ -537,24 +554,25 @@ namespace NewLibrary.Panel
 
         /// <summary>
         /// Writes the grid contents back into CavityDetails for the cavity that just lost focus,
-        /// treating the row handle as an index into CavityDetails. Negative handles (no row,
+        /// mapping the row handle to its data source index in CavityDetails. Negative handles (no row,
         /// new-item or group rows) are ignored.
         /// </summary>
         private void SaveTerminalSealCache(int PrevFocusedRowHandle)
         {
             if (PrevFocusedRowHandle < 0) return;
+            int cavityIndex = gv_cavityList.GetDataSourceRowIndex(PrevFocusedRowHandle);
 
             var terminalCache = gc_terminalList.DataSource as BindingList<TerminalDataGrid>;
 
             // A row added through the grid's new-item row carries an empty Id from
             // TerminalList_AddingNew, so that empty string is stored as a terminal id too.
             if (terminalCache != null)
-                _currentCavity.CavityDetails[PrevFocusedRowHandle].TerminalIds = terminalCache.Select(t => t.Id).ToList();
+                _currentCavity.CavityDetails[cavityIndex].TerminalIds = terminalCache.Select(t => t.Id).ToList();
 
             var sealCache = gc_sealList.DataSource as BindingList<SealDataGrid>;
 
             if (sealCache != null)
-                _currentCavity.CavityDetails[PrevFocusedRowHandle].SealIds = sealCache.Select(s => s.Id).ToList();
+                _currentCavity.CavityDetails[cavityIndex].SealIds = sealCache.Select(s => s.Id).ToList();
         }
 
         private void Gv_terminalList_MouseDown(object sender, MouseEventArgs e)

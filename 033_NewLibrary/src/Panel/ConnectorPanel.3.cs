@@ -159,8 +159,7 @@ namespace NewLibrary.Panel
             var deleteItem = gridCtrl[filteredRowIndex];
 
             // The grid row is replaced before the cavity data is checked, so if the duplicate
-            // check below returns early, the grid already shows the new seal even though SealIds
-            // still holds the old one. That early return also skips EndUpdate.
+            // check below returns early, it first puts the old seal back and ends the update.
             gridCtrl[filteredRowIndex] = focusedRow;
             this.gv_sealList.RefreshData();
 
@@ -184,6 +183,9 @@ namespace NewLibrary.Panel
                 {
                     if (currentCavityDetail.SealIds.Contains(focusedRow.Id))
                     {
+                        gridCtrl[filteredRowIndex] = deleteItem;
+                        this.gv_sealList.RefreshData();
+                        this.gc_sealList.EndUpdate();
                         DevExpress.XtraEditors.XtraMessageBox.Show("The selected item exists in the list.");
                         return;
                     }
@@ -230,8 +232,7 @@ namespace NewLibrary.Panel
             var deleteItem = gridCtrl[filteredRowIndex];
 
             // The grid row is replaced before the cavity data is checked, so if the duplicate
-            // check below returns early, the grid already shows the new terminal even though
-            // TerminalIds still holds the old one. That early return also skips EndUpdate.
+            // check below returns early, it first puts the old terminal back and ends the update.
             gridCtrl[filteredRowIndex] = focusedRow;
             this.gv_terminalList.RefreshData();
 
@@ -253,6 +254,9 @@ namespace NewLibrary.Panel
                 {
                     if (currentCavityDetail.TerminalIds.Contains(focusedRow.Id))
                     {
+                        gridCtrl[filteredRowIndex] = deleteItem;
+                        this.gv_terminalList.RefreshData();
+                        this.gc_terminalList.EndUpdate();
                         DevExpress.XtraEditors.XtraMessageBox.Show("The selected item exists in the list.");
                         return;
                     }
@@ -315,13 +319,16 @@ namespace NewLibrary.Panel
                 case DevExpress.Utils.DragDrop.InsertType.Before:
                     // Before: each item is removed and then inserted, so when the drop target lies
                     // below the last dragged row, removing that row shifts every later index down
-                    // by one. Adjusting once here means iterating from the last item to the first
-                    // leaves them in their original order. For example, dragging source row 1
-                    // before index 4 inserts it at index 3, directly above the row that was at 4.
+                    // by one. Adjusting here, and again for each earlier item above the target,
+                    // means iterating from the last item to the first leaves them in their
+                    // original order. For example, dragging source row 1 before index 4 inserts it
+                    // at index 3, directly above the row that was at 4.
                     targetIndex = targetIndex > sourceIndices[sourceIndices.Length - 1] ? targetIndex - 1 : targetIndex;
                     for (int i = oCombinations.Count - 1; i >= 0; i--)
                     {
                         TerminalDataGrid dragElement = oCombinations[i];
+                        if (i < oCombinations.Count - 1 && bindingList.IndexOf(dragElement) < targetIndex)
+                            targetIndex--;
                         bindingList.Remove(dragElement);
                         bindingList.Insert(targetIndex, dragElement);
                         _saveChk = true;
@@ -330,12 +337,14 @@ namespace NewLibrary.Panel
                 case DevExpress.Utils.DragDrop.InsertType.After:
                     // After: when the target lies above the first dragged row, the removals leave
                     // its index unchanged, so the insert point is one past it. Inserting in
-                    // forward order at a fixed index places each later item ahead of the one
-                    // before, so a selection of several rows lands reversed.
+                    // forward order, each later item goes just past the one before, so a
+                    // selection of several rows keeps its order.
                     targetIndex = targetIndex < sourceIndices[0] ? targetIndex + 1 : targetIndex;
                     for (int i = 0; i < oCombinations.Count; i++)
                     {
                         TerminalDataGrid dragElement = oCombinations[i];
+                        if (i > 0 && bindingList.IndexOf(dragElement) > targetIndex)
+                            targetIndex++;
                         bindingList.Remove(dragElement);
                         bindingList.Insert(targetIndex, dragElement);
                         _saveChk = true;
@@ -351,12 +360,11 @@ namespace NewLibrary.Panel
             target.FocusedRowHandle = newRowHandle;
             target.SelectRow(target.FocusedRowHandle);
 
-            int selectCavityRendlerId = this.gv_cavityList.FocusedRowHandle;
+            int selectCavityRendlerId = this.gv_cavityList.GetFocusedDataSourceRowIndex();
             var bindingCavityList = this.gc_terminalList.DataSource as BindingList<TerminalDataGrid>;
             // The cavity's TerminalIds is rebuilt from the grid order because the drop reorders
-            // only the BindingList. The focused cavity row handle is used as a direct index into
-            // CavityDetails, so this holds only while the cavity grid is neither sorted nor
-            // filtered.
+            // only the BindingList. The focused cavity row is mapped to its data source index in
+            // CavityDetails, so this holds whether or not the cavity grid is sorted or filtered.
             this._currentCavity.CavityDetails[selectCavityRendlerId].TerminalIds = bindingCavityList.Select(t => t.Id).ToList();
         }
 
@@ -392,6 +400,8 @@ namespace NewLibrary.Panel
                     for (int i = oCombinations.Count - 1; i >= 0; i--)
                     {
                         SealDataGrid dragElement = oCombinations[i];
+                        if (i < oCombinations.Count - 1 && bindingList.IndexOf(dragElement) < targetIndex)
+                            targetIndex--;
                         bindingList.Remove(dragElement);
                         bindingList.Insert(targetIndex, dragElement);
                         _saveChk = true;
@@ -402,6 +412,8 @@ namespace NewLibrary.Panel
                     for (int i = 0; i < oCombinations.Count; i++)
                     {
                         SealDataGrid dragElement = oCombinations[i];
+                        if (i > 0 && bindingList.IndexOf(dragElement) > targetIndex)
+                            targetIndex++;
                         bindingList.Remove(dragElement);
                         bindingList.Insert(targetIndex, dragElement);
                         _saveChk = true;
@@ -415,12 +427,11 @@ namespace NewLibrary.Panel
             target.FocusedRowHandle = newRowHandle;
             target.SelectRow(target.FocusedRowHandle);
 
-            int selectCavityRendlerId = this.gv_cavityList.FocusedRowHandle;
+            int selectCavityRendlerId = this.gv_cavityList.GetFocusedDataSourceRowIndex();
             var bindingCavityList = this.gc_sealList.DataSource as BindingList<SealDataGrid>;
             // The cavity's SealIds is rebuilt from the grid order because the drop reorders only
-            // the BindingList. The focused cavity row handle is used as a direct index into
-            // CavityDetails, so this holds only while the cavity grid is neither sorted nor
-            // filtered.
+            // the BindingList. The focused cavity row is mapped to its data source index in
+            // CavityDetails, so this holds whether or not the cavity grid is sorted or filtered.
             this._currentCavity.CavityDetails[selectCavityRendlerId].SealIds = bindingCavityList.Select(t => t.Id).ToList();
         }
 

@@ -43,16 +43,16 @@ namespace NewLibrary.Panel
                 DXMenuItem deleteRowItem = new DXMenuItem("&Delete blank", OnDeleteRowClick);
                 DXMenuItem btn_cavityEdit = new DXMenuItem("&Bulk Edit", OnCavityEditRowClick);
 
-                // The row handle stored here is a fixed value rather than the row under the mouse;
-                // the handler acts on the focused row instead.
-                deleteRowItem.Tag = new RowInfo(view, 2);
+                // The row handle stored here is the row under the mouse, and the handler acts on
+                // that row.
+                deleteRowItem.Tag = new RowInfo(view, info.RowHandle);
                 if (gv_cavityList.SelectedRowsCount > 0)
                 {
                     e.Menu.Items.Add(btn_cavityEdit);
                 }
                 // Delete blank is offered only when the click lands on a real data row in the
                 // Blank column.
-                if (info.InRow && info.RowHandle >= 0 && info.Column.FieldName == "Blank")
+                if (info.InRow && info.RowHandle >= 0 && info.Column != null && info.Column.FieldName == "Blank")
                 {
                     e.Menu.Items.Add(deleteRowItem);
                 }
@@ -146,11 +146,13 @@ namespace NewLibrary.Panel
                 if (!row.View.Name.Equals("gv_connectorlist"))
                     if (DevExpress.XtraEditors.XtraMessageBox.Show(str + " ?", "Confirm operation", MessageBoxButtons.YesNo) != DialogResult.Yes) return;
 
-                // The focused cavity row index is read for every grid, including the connector
-                // list, so a cavity row must be focused; deletes from the terminal and seal grids
-                // edit this same CavityDetail entry.
+                // The focused cavity row index is read for the other grids, while the cavity list
+                // uses the clicked row; deletes from the terminal and seal grids edit this same
+                // CavityDetail entry, which is null when no cavity row is focused.
                 int index = gv_cavityList.GetFocusedDataSourceRowIndex();
-                CavityDetail cavityDetail = _currentCavity.CavityDetails[index];
+                if (row.View.Name.Equals("gv_cavityList"))
+                    index = row.View.GetDataSourceRowIndex(row.RowHandle);
+                CavityDetail cavityDetail = (_currentCavity != null && index >= 0 && index < _currentCavity.CavityDetails.Count) ? _currentCavity.CavityDetails[index] : null;
 
                 if (row.View.Name.Equals("gv_connectorlist"))
                 {
@@ -158,8 +160,8 @@ namespace NewLibrary.Panel
                 }
                 if (row.View.Name.Equals("gv_cavityList"))
                 {
-                    CavityDataGrid obj = row.View.GetFocusedRow() as CavityDataGrid;
-                    if (obj == null) return;
+                    CavityDataGrid obj = row.View.GetRow(row.RowHandle) as CavityDataGrid;
+                    if (obj == null || cavityDetail == null) return;
 
                     // The blank is cleared on both the stored CavityDetail and the grid row so the
                     // saved data and the display stay in step.
@@ -175,8 +177,8 @@ namespace NewLibrary.Panel
                 }
                 if (row.View.Name.Equals("gv_terminalList"))
                 {
-                    TerminalDataGrid obj = row.View.GetFocusedRow() as TerminalDataGrid;
-                    if (obj == null) return;
+                    TerminalDataGrid obj = row.View.GetRow(row.RowHandle) as TerminalDataGrid;
+                    if (obj == null || cavityDetail == null) return;
                     // Removes the id from the cavity's terminal list before the grid row goes,
                     // since the row object is needed to read the id.
                     cavityDetail.TerminalIds.Remove(obj.Id);
@@ -185,8 +187,8 @@ namespace NewLibrary.Panel
                 }
                 if (row.View.Name.Equals("gv_sealList"))
                 {
-                    SealDataGrid obj = row.View.GetFocusedRow() as SealDataGrid;
-                    if (obj == null) return;
+                    SealDataGrid obj = row.View.GetRow(row.RowHandle) as SealDataGrid;
+                    if (obj == null || cavityDetail == null) return;
                     cavityDetail.SealIds.Remove(obj.Id);
                     _saveChk = true;
                     row.View.DeleteRow(row.RowHandle);

@@ -197,6 +197,7 @@ namespace NewLibrary.Panel
             if (XtraMessageBox.Show("Save selected Device?", "Confirm operation", MessageBoxButtons.YesNo) != DialogResult.Yes) return;
             int rowHandle = gv_devicemain.FocusedRowHandle;
             LibDeviceDataGrid deviceData = gv_devicemain.GetRow(rowHandle) as LibDeviceDataGrid;
+            if (deviceData == null) return;
             CompareAndSaveDevice(deviceData);
             gv_devicemain.RefreshData();
         }
@@ -229,7 +230,7 @@ namespace NewLibrary.Panel
         //Grid Box customizing
         private void gv_devicemain_CustomRowCellEditForEditing(object sender, CustomRowCellEditEventArgs e)
         {
-            if (e.Column.ToString() == "Manufacturer")
+            if (e.Column.FieldName == "Manufacturer")
             {
                 var comboBox = new RepositoryItemComboBox();
                 foreach (var mfr in _mfrMap)
@@ -242,7 +243,7 @@ namespace NewLibrary.Panel
                 gv_devicemain.Columns["Manufacturer"].ColumnEdit = comboBox;
                 e.RepositoryItem = comboBox;
             }
-            if (e.Column.ToString() == "Status")
+            if (e.Column.FieldName == "Status")
             {
                 var comboBox = new RepositoryItemComboBox();
                 comboBox.Items.AddRange(new string[] { "Live", "Obsolete" });
@@ -250,7 +251,7 @@ namespace NewLibrary.Panel
                 gv_devicemain.Columns["Status"].ColumnEdit = comboBox;
                 e.RepositoryItem = comboBox;
             }
-            if (e.Column.ToString() == "Type")
+            if (e.Column.FieldName == "Type")
             {
                 RepositoryItemComboBox cb = new RepositoryItemComboBox();
                 foreach (var items in _deviceMap)
@@ -457,7 +458,9 @@ namespace NewLibrary.Panel
             NetMessage msg = new NetMessage(AccessConfiguration.User);
             IMongoFields _fieldsRevisionInclude = MongoDB.Driver.Builders.Fields.Include("RevisionId");
             int rowHandle = gv_devicemain.FocusedRowHandle;
-            string _id = (gv_devicemain.GetRow(rowHandle) as LibDeviceDataGrid).Id;
+            LibDeviceDataGrid deviceRow = gv_devicemain.GetRow(rowHandle) as LibDeviceDataGrid;
+            if (deviceRow == null) return;
+            string _id = deviceRow.Id;
             // The revision id is read from the database before the delete, because the device
             // document and its revision are removed in the same message.
             string currentRevisionId = NetObjGetter.FindDocument<Device>(_dbName, CollectionNames.PCDevice, _id, _fieldsRevisionInclude).RevisionId;

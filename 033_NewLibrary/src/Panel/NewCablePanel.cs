@@ -201,7 +201,7 @@ namespace NewLibrary.Panel
 
             // Compared against part numbers from the cable map passed to the constructor. The
             // comparison is exact and case-sensitive.
-            if (_partNumSet.Contains(PartNumberEdit.Text))
+            if (_partNumSet.Contains(e.NewValue.ToString()))
             {
                 partNumCheckLabel.Text = _loc.GetCaption(MenuStrings.DuplicateError) + " : " + _loc.GetCaption(MenuStrings.PartNumber);
                 // This flag is true when the part number is unique, not when it is a duplicate.

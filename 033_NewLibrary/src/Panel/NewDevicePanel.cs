@@ -109,6 +109,11 @@ namespace NewLibrary.Panel
         {
         }
 
+        private static double ToDoubleOrZero(string text)
+        {
+            return string.IsNullOrWhiteSpace(text) ? 0 : Convert.ToDouble(text);
+        }
+
         private void saveSimpleButton_Click(object sender, EventArgs e)
         {
             // A fresh ObjectId string is the new record's Id, created on the client before
@@ -123,14 +128,14 @@ namespace NewLibrary.Panel
                 Manufacturer = ManufacturerEdit.Text,
                 Description = DescriptionEdit.Text,
 
-                CurrentRating = Convert.ToDouble(CurrentRatingEdit.Text),
-                RatedVoltage = Convert.ToDouble(RatedVoltageEdit.Text),
-                AllowableCurrent = Convert.ToDouble(AllowableCurrentEdit.Text),
+                CurrentRating = ToDoubleOrZero(CurrentRatingEdit.Text),
+                RatedVoltage = ToDoubleOrZero(RatedVoltageEdit.Text),
+                AllowableCurrent = ToDoubleOrZero(AllowableCurrentEdit.Text),
                 ContactResistance = ContactResistanceEdit.Text,
                 UnitResistance = UnitResistanceEdit.Text,
-                Watt = Convert.ToDouble(WattEdit.Text),
+                Watt = ToDoubleOrZero(WattEdit.Text),
                 Cost = CostEdit.Text,
-                Weight = Convert.ToDouble(WeightEdit.Text),
+                Weight = ToDoubleOrZero(WeightEdit.Text),
                 Status = StatusComboBoxEdit.Text
             };
             // A null Cost is turned into an empty string so the record never carries null here.
@@ -154,7 +159,7 @@ namespace NewLibrary.Panel
 
             // _dupliPN is true only when the part number is not already in _partNumSet, and
             // CheckExist needs it true before Save can be enabled.
-            if (_partNumSet.Contains(PartNumberEdit.Text)){
+            if (_partNumSet.Contains(Convert.ToString(e.NewValue))){
                 partNumCheckLabel.Text = _loc.GetCaption(MenuStrings.Library_Notify_DuplicatePartNumber) + " : " + _loc.GetCaption(MenuStrings.Library_Device_PartNumber);
                 _dupliPN = false;
             }
@@ -176,7 +181,7 @@ namespace NewLibrary.Panel
                 string tmp = e.NewValue.ToString().Replace(" ", "");
                 e.NewValue = tmp.ToUpper();
             }
-            if (string.IsNullOrEmpty(e.NewValue.ToString())) _existType = false;
+            if (string.IsNullOrEmpty(Convert.ToString(e.NewValue))) _existType = false;
             else _existType = true;
             CheckExist();
         }

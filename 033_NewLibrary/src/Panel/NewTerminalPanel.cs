@@ -224,11 +224,11 @@ namespace NewLibrary.Panel
                 Series = SeriesEdit.Text.Trim(),
                 Manufacturer = ManufacturerEdit.Text.Trim(),
                 CrossSectionAreaRange = new WiringSystem.Model.Foundation.ValueRange(double.Parse(CSAminEdit.Text), double.Parse(CSAmaxEdit.Text)),
-                Strip = double.Parse(StripEdit.Text.Trim()),
+                Strip = string.IsNullOrWhiteSpace(StripEdit.Text) ? 0 : double.Parse(StripEdit.Text.Trim()),
                 Description = DescriptionEdit.Text.Trim(),
                 PlatingMaterial = PlatingMaterialEdit.Text.Trim(),
                 UnitResistance = UnitResistanceEdit.Text,
-                Weight = Convert.ToDouble(WeightEdit?.Text),
+                Weight = string.IsNullOrWhiteSpace(WeightEdit?.Text) ? 0 : Convert.ToDouble(WeightEdit?.Text),
                 Cost = CostEdit?.Text,
                 Status = StatusEdit.Text.Trim()
             };

@@ -313,9 +313,12 @@ namespace NewLibrary.Panel.SubPanel
                     Dock = DockStyle.Top
                 };
                 searchColumn.Properties.NullValuePrompt = "Search...";
+                bool refilling = false;
                 searchColumn.EditValueChanged += (se, ev) =>
                 {
+                    refilling = true;
                     FilterListBox(list, searchColumn.Text);
+                    refilling = false;
                 };
 
                 // The existing children are hidden while the column picker is shown.
@@ -333,6 +336,8 @@ namespace NewLibrary.Panel.SubPanel
                     // The column is recorded before its panel is built, so the Add Filter list and
                     // its search no longer offer it. This also keeps the keys in the FilterInfo
                     // map unique.
+                    if (refilling || list.SelectedItem == null)
+                        return;
                     _selectedColumn.Add(list.SelectedItem.ToString());
                     var group = CreateColumnFilter(list.SelectedItem.ToString());
                     xtraScrollableControl1.Controls.Add(group);

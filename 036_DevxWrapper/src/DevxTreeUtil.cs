@@ -16,7 +16,7 @@ namespace DevxWrapper {
         {
             // The state image index serves as the node type of the single selected node.
             TreeListNode node = SingleSelectionNode(t);
-            return node.StateImageIndex;
+            return node == null ? -1 : node.StateImageIndex;
         }
 
         /// <summary>

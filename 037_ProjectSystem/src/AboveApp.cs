@@ -226,9 +226,12 @@ namespace ProjectSystem
             AutoArrageWithWireListCmdMgr = new AutoArrageWithWireListCmdMgr(this);
 
             /* ToolTip */
-            Guis.ToolTipContent = new ToolTipContent();
-            Guis.ToolTipContent.BackColor = Color.Transparent;
-            Guis.ToolTip = new InteractiveToolTip();
+            if (Guis != null)
+            {
+                Guis.ToolTipContent = new ToolTipContent();
+                Guis.ToolTipContent.BackColor = Color.Transparent;
+                Guis.ToolTip = new InteractiveToolTip();
+            }
 
             ToolTipToggles = new Dictionary<string, bool>();
             SizeEventCountsPerDesign = new Dictionary<string, int>();

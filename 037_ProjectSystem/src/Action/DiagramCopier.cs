@@ -51,10 +51,13 @@ namespace ProjectSystem.Action
             }
             if (success)
             { }
-            else MessageBox.Show("Diagram copy failure.");
+            else
+            {
+                MessageBox.Show("Diagram copy failure.");
+                return false;
+            }
 
-            // The tree node is added and true returned even after a failed copy, so the return
-            // value only reports that the dialog was confirmed.
+            // The tree node is added and true returned only after a successful copy.
             _app.ProjectTree.AppendDesignNode(frmMfgDesignCopy._projectId, frmMfgDesignCopy._designDB);
             return true;
         }

@@ -268,12 +268,12 @@ namespace ProjectSystem.Action
                     cadControl.Dock = DockStyle.Fill;
 
                     // The drawing's metadata comes from a second lookup in the SzDrawing
-                    // collection using the same ID; its result is not checked before Tag is read.
+                    // collection using the same ID; when no record is found the fields stay blank.
                     SzDrawingDoc doc = NetObjGetter.FindDocument<SzDrawingDoc>(_dbName, CollectionNames.SzDrawing, drawId);
                     // Both text boxes dock to the top, so the one added later appears above the
                     // one added first.
-                    pnlDrawResult.Controls.Add(new TextEdit() { Text = "Tag: " + doc.Tag, Dock = DockStyle.Top });
-                    pnlDrawResult.Controls.Add(new TextEdit() { Text = "RelationId: " + doc.RelationId, Dock = DockStyle.Top });
+                    pnlDrawResult.Controls.Add(new TextEdit() { Text = "Tag: " + doc?.Tag, Dock = DockStyle.Top });
+                    pnlDrawResult.Controls.Add(new TextEdit() { Text = "RelationId: " + doc?.RelationId, Dock = DockStyle.Top });
 
                     pnlDrawResult.Controls.Add(cadControl);
                 };

@@ -42,9 +42,9 @@ namespace ProjectSystem.Action
         {
             DataTable dt = CreateDataTable();
 
-            // Unlike the logic opener, this does not set ActiveModule, so the list comes from
-            // whatever module is active; the selected project is then read from the Mfg database.
-            string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
+            // Unlike the logic opener, this does not set ActiveModule; the list is read from the
+            // Mfg database, as is the selected project.
+            string dbName = DatabaseNames.GetName(AccessConfiguration.Domain, CommPackage.Apps.Mfg.ToString());
             OpenProjectList opl = NetObjGetter.FindDocument<OpenProjectList>(dbName, CollectionNames.WireSys, AccessConfiguration.User, null);
             if (opl == null)
                 opl = new OpenProjectList();

@@ -133,9 +133,14 @@ namespace ProjectSystem.Action
 
                 MessageSender sender = new MessageSender(msg);
                 NetMessage nmAdd = sender.Send(true);
-                // This early return happens after the loading form was shown, so it is not closed
-                // on this path.
-                if (nmAdd == null || nmAdd.Handshake < 0) return false;
+                // This early return happens after the loading form was shown, so it is closed
+                // first on this path.
+                if (nmAdd == null || nmAdd.Handshake < 0)
+                {
+                    if (DevExpress.XtraSplashScreen.SplashScreenManager.Default != null)
+                        DevExpress.XtraSplashScreen.SplashScreenManager.CloseForm(false);
+                    return false;
+                }
             }
 
 

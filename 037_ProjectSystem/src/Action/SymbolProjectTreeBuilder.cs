@@ -183,6 +183,11 @@ namespace ProjectSystem.Action
 			{
 				// Append folder node
 				TreeListNode folderNode = this.AppendFolderNode(f, parentProjectNode);
+				if (!_symbolTree.Nodes.ContainsKey(f.Id))
+				{
+					CVTreeNode node = new CVTreeNode(f.Id, dfn.Id, f.Name, (int)CVImageIndex.Folder);
+					_symbolTree.Nodes.Add(f.Id, node);
+				}
 				this.AppendDesignNodes<T>(f, folderNode, this._em, m, addedDesignMap);
 			}
 

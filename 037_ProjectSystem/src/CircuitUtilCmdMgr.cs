@@ -506,6 +506,13 @@ namespace ProjectSystem
             // Update Text할 EntityPack 찾기
             design.ObjectTree.SelectNodeBySchemId(parentfig.UniqueName, false, out message);
             SchmConn conn = FindQueries.Schm(design, parentfig.UniqueName);
+            if (conn == null)
+            {
+                message = _app.Localizer.GetCaption(MenuStrings.Message) + ": ";
+                message += _app.Localizer.GetCaption(MenuStrings.Can_t_rename_text);
+                design.App.AppendOutputTxt(message);
+                return false;
+            }
             // A service loop's ParentId differs from the id held in MatchIds. The first match is
             // followed so the matched element's information is the one updated. Connector and
             // sheet definitions are redirected to their parent instead.
@@ -632,12 +639,19 @@ namespace ProjectSystem
                     if (parentfig == null) return false;
 
                     SchmConn conn = FindQueries.Schm(design, parentfig.UniqueName);
+                    if (conn == null)
+                    {
+                        string message = _app.Localizer.GetCaption(MenuStrings.Message) + ": ";
+                        message += _app.Localizer.GetCaption(MenuStrings.Can_t_rename_text);
+                        design.App.AppendOutputTxt(message);
+                        return false;
+                    }
                     EntityConn eConn = FindQueries.Cvty(design, conn);
                     string entityId = FindQueries.EntityIdBySchm(design, conn);
 
                     if (string.IsNullOrEmpty(entityId)) entityId = ((Connectivity)conn).Id;
                     EntityPack entity = FindQueries.EntityById<EntityPack>(design, entityId);
-                    if (conn == null || entity == null)
+                    if (entity == null)
                     {
                         string message = _app.Localizer.GetCaption(MenuStrings.Message) + ": ";
                         message += _app.Localizer.GetCaption(MenuStrings.Can_t_rename_text);
@@ -720,12 +734,19 @@ namespace ProjectSystem
                 if (parentfig == null) return false;
 
                 SchmConn conn = FindQueries.Schm(design, parentfig.UniqueName);
+                if (conn == null)
+                {
+                    string message = _app.Localizer.GetCaption(MenuStrings.Message) + ": ";
+                    message += _app.Localizer.GetCaption(MenuStrings.Can_t_rename_text);
+                    design.App.AppendOutputTxt(message);
+                    return false;
+                }
                 EntityConn eConn = FindQueries.Cvty(design, conn);
                 string entityId = FindQueries.EntityIdBySchm(design, conn);
 
                 if (string.IsNullOrEmpty(entityId)) entityId = ((Connectivity)conn).Id;
                 EntityPack entity = FindQueries.EntityById<EntityPack>(design, entityId);
-                if (conn == null || entity == null)
+                if (entity == null)
                 {
                     string message = _app.Localizer.GetCaption(MenuStrings.Message) + ": ";
                     message += _app.Localizer.GetCaption(MenuStrings.Can_t_rename_text);

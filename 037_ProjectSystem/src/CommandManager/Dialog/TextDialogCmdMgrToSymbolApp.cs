@@ -219,7 +219,7 @@ namespace ProjectSystem.CommandManager.Dialog
             CircuitDesignPackage.Data.TextProperties tp = new CircuitDesignPackage.Data.TextProperties(figure);
             tp.Content = number;
             AlignBoxTextFigure abFigure = figure as AlignBoxTextFigure;
-            if (abFigure != null) tp.AlignCatg = abFigure.Category;
+            if (abFigure != null) tp.AlignCatg = abFigure.AlignCategory;
             
             // An unchanged number returns null, so the caller records nothing.
             if (orgNumber.Equals(tp.Content))
@@ -237,7 +237,7 @@ namespace ProjectSystem.CommandManager.Dialog
             IText svText = figure as IText;
             tp.Content = svText.Text;
             AlignBoxTextFigure abFigure = figure as AlignBoxTextFigure;
-            if (abFigure != null) tp.AlignCatg = abFigure.Category;
+            if (abFigure != null) tp.AlignCatg = abFigure.AlignCategory;
             
             Color surfaceColor = CurrentDesign.Presentor.View.SurfaceColor;
             bool general = BoolQueries.GeneralText(figure.Category);

@@ -67,10 +67,12 @@ namespace ProjectSystem.ContextMenuController
 
         public DXPopupMenu CreateCxtMenu()
         {
-            // _f keeps the last single selection, so when several figures are selected it can
-            // still refer to an earlier pick.
+            // _f holds the single selection, and is cleared when none or several figures are
+            // selected.
             if (_app.ActiveCAD.SelectionService.SelectionFigures.Count == 1)
                 _f = _app.ActiveCAD.SelectionService.GetSingleSelectedFigure();
+            else
+                _f = null;
 
             var cxtMenu = (DXPopupMenu)null;
             // A figure tagged "Symbol" gets only the fit-to-device menu; table and general menus

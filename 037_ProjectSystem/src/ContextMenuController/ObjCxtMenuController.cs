@@ -254,9 +254,9 @@ namespace ProjectSystem.ContextMenuController
                     #region View Wire Path
                     {
                         // Wires come from the logic report for the connector's entity name.
-                        List<ConnectorDetailGrid> clList = MFGHelper.LogicReportToConnectorDetailGrid(_app.ActiveDesign, ent.Name);
+                        List<ConnectorDetailGrid> clList = ent == null ? new List<ConnectorDetailGrid>() : MFGHelper.LogicReportToConnectorDetailGrid(_app.ActiveDesign, ent.Name);
                         //01JUL2021 For Joint dummy support
-                        if (clList.Count == 0 && currConnectorType.Contains("Joint"))
+                        if (ent != null && clList.Count == 0 && currConnectorType.Contains("Joint"))
                         {
                             clList = MFGHelper.GetWireByJointDummy(_app.ActiveDesign, ent);
                         }
@@ -692,7 +692,7 @@ namespace ProjectSystem.ContextMenuController
                     string csName = string.Empty;
                     // Connectors that pass the center-strip check are resolved through the entity
                     // itself. The others are resolved by entity name.
-                    if (MFGHelper.CheckCenterStripAndReturnCsName(_app.ActiveDesign, _figs[0].Tag.ToString(), ent, out csName))
+                    if (MFGHelper.CheckCenterStripAndReturnCsName(_app.ActiveDesign, _figs[0].Tag?.ToString() ?? string.Empty, ent, out csName))
                         MFGHelper.ViewConnectorPathByEntityPack(_app.ActiveDesign, ent, ent.OptionExpression, "");
                     else
                         MFGHelper.ViewConnectorPath(_app.ActiveDesign, ent.Name, ent.OptionExpression);
@@ -714,7 +714,7 @@ namespace ProjectSystem.ContextMenuController
                 {
                     string csName = string.Empty;
                     // Same branching as the single path view, but every linked connector is shown.
-                    if (MFGHelper.CheckCenterStripAndReturnCsName(_app.ActiveDesign, _figs[0].Tag.ToString(), ent, out csName))
+                    if (MFGHelper.CheckCenterStripAndReturnCsName(_app.ActiveDesign, _figs[0].Tag?.ToString() ?? string.Empty, ent, out csName))
                         MFGHelper.ViewAllConnectorPath(_app.ActiveDesign, ent, ent.OptionExpression);
                     else
                         MFGHelper.ViewAllConnectorPath(_app.ActiveDesign, ent.Name, ent.OptionExpression);

@@ -230,13 +230,15 @@ namespace ProjectSystem.ContextMenuController
             #region 핀 바인딩을 위한 핀 생성
             var oriPin = _ents[0] as PinEntity;
 
-            // Copies the clicked pin, then renames it; Number changes only when the whole selected
-            // name parses as an integer, otherwise the copied number is kept.
+            // Copies the clicked pin, then renames it; Number takes the selected name when the whole
+            // name parses as an integer, otherwise 0, so the pin counts as mapped.
             var newPin = new PinEntity(oriPin);
             newPin.Name = sel._selPins[0];
             int number = 0;
             if (int.TryParse(newPin.Name, out number))
                 newPin.Number = number;
+            else
+                newPin.Number = 0;
 
             List<AbstractAction> actions = new List<AbstractAction>();
             actions.Add(new UpdatePinMappingAction(_app.ActiveDesign, parentSchm, oriPin, newPin));

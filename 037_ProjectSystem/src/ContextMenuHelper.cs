@@ -104,11 +104,12 @@ namespace ProjectSystem
 
                             if (conn != null)
                             {
-                                // No null check is made on the parent connection.
+                                // A missing parent connection skips the off-page check.
                                 SchmConn parent = FindQueries.Schm(design, conn.ParentId);
 
-                                if (parent.FollowSchms.ContainsKey(ConnFollowDirection.OffPage1.ToString())
-                                    || parent.FollowSchms.ContainsKey(ConnFollowDirection.OffPage2.ToString()))
+                                if (parent != null
+                                    && (parent.FollowSchms.ContainsKey(ConnFollowDirection.OffPage1.ToString())
+                                    || parent.FollowSchms.ContainsKey(ConnFollowDirection.OffPage2.ToString())))
                                 {
                                     selInfo.AddOffpageF(findFigure);
                                     continue;

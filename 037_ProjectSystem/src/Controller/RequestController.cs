@@ -250,8 +250,8 @@ namespace ProjectSystem.Controller
         /// <summary>
         /// Returns the group name, or the name with "(1)", "(2)" and so on appended. The first
         /// candidate is chosen that is in none of the plug, connector or jack name maps and that no
-        /// created entity already uses. The suffix is tried only when the plain name clashes with a
-        /// created entity.
+        /// created entity already uses. The suffix is tried when the plain name clashes with a map
+        /// entry or a created entity.
         /// </summary>
         private string ChangeDuplicateConnector(CircuitDesignPackage.Document.ObjectCreationManager _ocm, GroupRequest _gr)
         {
@@ -263,9 +263,8 @@ namespace ProjectSystem.Controller
             ICollection<ICircuitEntity> usageEntities = rch.DicEntity.Values;
 
             int num = 1;
-            bool isUnique = CheckDuplicateConnector(usageEntities, newName);
 
-            if (!isUnique)
+            if (IsNameInUse(newName))
             {
                 while (IsNameInUse(newName))
                 {

@@ -164,6 +164,7 @@ namespace ProjectSystem
             XName xHorizontal = XName.Get("Horizontal", xmlnsStr);
             XName xVertical = XName.Get("Vertical", xmlnsStr);
             XName xStyleID = XName.Get("StyleID", xmlnsStr);
+            XName xIndex = XName.Get("Index", xmlnsStr);
 
             // Uses only the first Worksheet and its Table. The Styles element is read without a
             // null check, so its presence is assumed.
@@ -220,8 +221,12 @@ namespace ProjectSystem
             // = 5.
             foreach (XElement te in tableEles)
             {
-                IEnumerable<XElement> cellEles = te.Descendants(xCell);
-                int count = cellEles.Count();
+                int count = 0;
+                foreach (XElement ce in te.Descendants(xCell))
+                {
+                    XAttribute indexAtt = ce.Attribute(xIndex);
+                    count = indexAtt != null ? int.Parse(indexAtt.Value) : count + 1;
+                }
                 if (count > col) col = count;
             }
 
@@ -239,13 +244,17 @@ namespace ProjectSystem
                 }
             }
 
-            // Cells are placed by their order within the row. Any column index a cell declares is
-            // ignored.
+            // Cells are placed by their order within the row. A column index a cell declares
+            // moves placement to that column.
             for (int r = 0; r < row; r++)
             {
                 IEnumerable<XElement> cellEles = tableEles[r].Descendants(xCell);
                 foreach (XElement cel in cellEles)
                 {
+                    XAttribute indexAtt = cel.Attribute(xIndex);
+                    if (indexAtt != null)
+                        cIndex = int.Parse(indexAtt.Value) - 1;
+
                     XAttribute styleIDAtt = cel.Attribute(xStyleID);
 
                     if (styleIDAtt != null)

@@ -125,6 +125,7 @@ namespace ProjectSystem
 			}
 
 			TreeNode node = nodes[0];
+			_treeView.SelectedNode = node;
 
 			return true;
 		}

@@ -309,7 +309,7 @@ namespace ProjectSystem
                     // Inline connectors are flagged so their container node can be shown
                     // differently from an ordinary connector.
                     bool inline = BoolQueries.InlineConnector(_design, entity.Id);
-                    AddPinContainerNode(entity, pins, expanded, inline);
+                    AddPinContainerNode(entity, pins, inline, expanded);
                     break;
                 case EntityType.Multicore:
                     List<EntityPack> conductors = FindQueries.InDesignChildEntities<EntityPack>(_design, sem, cvty);
@@ -383,6 +383,7 @@ namespace ProjectSystem
                     return AddPinContainerNode(entity, null, inline, expanded: false);
                 case EntityType.Pin:
                     TreeListNode pcn = FindParentTreeNode(entity);
+                    if (pcn == null) return false;
                     TreeListNode pn = CreatePinTreeNode(pcn, entity);
                     return true;
                 case EntityType.Net:
@@ -525,7 +526,8 @@ namespace ProjectSystem
                     string peId = FindQueries.ParentEntityId(_design, ce);
                     // Takes the first tree node of the parent entity when the same parent appears
                     // more than once in the tree.
-                    return FindTreeNodes(peId)[0];
+                    TreeListNode[] pns = FindTreeNodes(peId);
+                    return pns.Length != 0 ? pns[0] : null;
             }
             return null;
         }

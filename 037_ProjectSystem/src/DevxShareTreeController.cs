@@ -127,6 +127,7 @@ namespace ProjectSystem
                 _canExec = false;
 
             if (e.Button != MouseButtons.Left) return;
+            if (_treeList.Selection.Count == 0) return;
             var en = GetEntityId();
             if (en == null) return;
             if (en.SecondItem == EntityType.Pin || en.SecondItem == EntityType.Frame)

@@ -528,6 +528,12 @@ using CircuitDesignPackage.Misc;
             // Only the topmost selected nodes are moved, because a selected child travels with its
             // selected parent; moving both would detach the child from the parent it came with.
             List<TreeListNode> highNodes = ExtractHighNodesInSelection();
+            // A node cannot be moved under itself or under one of its own descendants.
+            foreach (TreeListNode hn in highNodes)
+            {
+                for (TreeListNode anc = targetNode; anc != null; anc = anc.ParentNode)
+                    if (anc == hn) return;
+            }
             // The stored tree is saved before the on-screen nodes move, so a failed save leaves
             // the panel unchanged and in step with the database.
             bool isOk = UpdateHierarchy(highNodes, targetNode);

@@ -47,10 +47,6 @@ namespace ProjectSystem {
                 _designId = FindDesignId();
 
             ICircuitDesign currDesign = _app.ActiveDesign;
-            // With no design active at all, nothing is activated.
-            if (currDesign == null) return false;
-
-            Design doc = _app.ActiveDesign.CDocument;
             double gridX = CircuitAppSettings.Grid;
             if (currDesign != null) {
                 gridX = this.GetSheetGridX(_app.ActiveDesign);

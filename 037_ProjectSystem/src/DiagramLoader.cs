@@ -179,7 +179,7 @@ namespace ProjectSystem
                     // be a CircuitGridLayer.
                     CircuitGridLayer gl = gridLayer as CircuitGridLayer;
                     gl.GridStepX = mem.Sheet.GridStepX;
-                    gl.GridStepY = mem.Sheet.GridStepX;
+                    gl.GridStepY = mem.Sheet.GridStepY;
                 }
 
                 //フロートレイヤにすべてのレイヤを移動。ただし、重要でないレイヤはすべて非表示。

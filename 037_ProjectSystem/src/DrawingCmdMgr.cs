@@ -792,11 +792,11 @@ namespace ProjectSystem
 
 				var ttw = temp.FitBox.CenterX + temp.FitBox.HalfWidth;
 				var tth = temp.FitBox.CenterY + temp.FitBox.HalfHeight;
-				// A second shrink about (x, 0) keeps the figure's right and top edges inside the w
+				// A second shrink about the origin keeps the figure's right and top edges inside the w
 				// by h box after placement.
 				while (ttw > w || tth > h)
 				{
-					temp = temp.ScaleAt(0.8, new PointD(x, 0));
+					temp = temp.ScaleAt(0.8, new PointD(0, 0));
 					ttw = temp.FitBox.CenterX + temp.FitBox.HalfWidth;
 					tth = temp.FitBox.CenterY + temp.FitBox.HalfHeight;
 				}

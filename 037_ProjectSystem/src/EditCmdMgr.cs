@@ -547,13 +547,14 @@ namespace ProjectSystem
                 }
             }
 
-            // Each empty name is removed from all creation infos. Dictionary.Remove on a missing
-            // key just returns false.
+            // Each empty name is removed from every creation info where it has no links left.
             foreach (string item in emptyNamesToBeRemoved)
             {
                 foreach (var objectCreationInfo in objectCreationMgr.CreationInfos)
                 {
-                    objectCreationInfo.Value.NameToEntityInfoMap.Remove(item);
+                    if (objectCreationInfo.Value.NameToEntityInfoMap.ContainsKey(item)
+                        && objectCreationInfo.Value.NameToEntityInfoMap[item].Count() == 0)
+                        objectCreationInfo.Value.NameToEntityInfoMap.Remove(item);
                 }
             }
 

@@ -122,17 +122,18 @@ namespace ProjectSystem
 
             #region Send
             NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
-            // This uses _folderId rather than fId, so a folder chosen from the selection is not
-            // removed here and the method still returns true.
-            if (folderMgr.Entities.ContainsKey(_folderId))
+            // The folder id is taken from the node, so a folder chosen from the selection is
+            // removed as well.
+            string folderId = currProjectTree.GetId(node);
+            if (folderMgr.Entities.ContainsKey(folderId))
             {
-                folderMgr.Entities.Remove(_folderId);
+                folderMgr.Entities.Remove(folderId);
                 NetObjAdder.AddUpdateContent<EntityManager>(nm, dbName, CollectionNames.Structure, folderMgr);
 
                 MessageSender ms = new MessageSender(nm);
                 NetMessage recvMsg = ms.Send(true);
                 // Returns true even if the server rejects the change; the node stays in the tree.
-                if (recvMsg != null && recvMsg.Handshake > 0) _app.ProjectTree.RemoveNode(_folderId);
+                if (recvMsg != null && recvMsg.Handshake > 0) _app.ProjectTree.RemoveNode(folderId);
             }
             #endregion
 

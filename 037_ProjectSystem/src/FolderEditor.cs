@@ -64,9 +64,10 @@ namespace ProjectSystem
             CVTreeNode node = sucTree.Nodes[_folderId];
             node.Name = newName;
 
-            // Column 3 is updated before the send, so a rejected update leaves the new name
+            // The name column is updated before the send, so a rejected update leaves the new name
             // showing locally.
-            _app.ProjectTree.SetColumnValue(_folderId, 3, newName);
+            if (_appId == Apps.SYMBOL.ToString()) _app.SymbolProjectTree.SetName(_folderId, newName);
+            else _app.ProjectTree.SetColumnValue(_folderId, 3, newName);
 
             NetMessage nm = new NetMessage(AccessConfigService.AccessConfiguration.User);
             nm.Queries.Add(NetQueryCreator.Save(dbName, CollectionNames.CVTreeStructure, sucTree, false));

@@ -185,7 +185,10 @@ namespace ProjectSystem.IO
                     Usage u = usageAndSchm.FirstItem;
                     SchmConn s = usageAndSchm.SecondItem;
                     if (u == null || s == null)
+                    {
+                        drawer.Draw(translatedFigure, cb, true);
                         continue;
+                    }
 
 
                     IRectangle2D rect = translatedFigure.FitBox;
@@ -197,11 +200,11 @@ namespace ProjectSystem.IO
                     RefineHitRect(ref left, ref bottom, ref right, ref top);
 
                     // An off-page connector's destination spans the combined box of its child
-                    // schms rather than its own box.
+                    // schms rather than its own box; with no child figure it uses its own box.
                     if (sf.Category == (int)CircuitCategory.OffpageConnector)
                     {
                         PdfZoomFitDestination ff = GetWirePdfZoomFitDestination(s);
-                        fitDestinations.Add(ff);
+                        fitDestinations.Add(ff ?? new PdfZoomFitDestination(_pwdis.PageNumber, s.Id, left, bottom, right, top));
                     }
                     else
                     {
@@ -209,10 +212,11 @@ namespace ProjectSystem.IO
                     }
 
                     // Without share data the destination is still recorded, but no popup link is
-                    // made and the figure is not drawn.
+                    // made and the figure is drawn without one.
                     ShareConn sharedSchm = FindQueries.ShareConnectivity(_diagram, u.Id);
                     if (sharedSchm == null)
                     {
+                        drawer.Draw(translatedFigure, cb, true);
                         continue;
                     }
 
@@ -281,7 +285,7 @@ namespace ProjectSystem.IO
                 ff.Enqueue(f);
             }
             // 2 : update
-            while (ff.Count > 1)
+            while (ff.Count > 0)
             {
                 IFigure f = ff.Dequeue();
                 if ((f as TextFigure) == null)
@@ -434,8 +438,8 @@ namespace ProjectSystem.IO
         }
 
         /// <summary>
-        /// Builds a destination around the union of the child schms' fit boxes; with no child
-        /// figure found the bounds stay at the double extremes.
+        /// Builds a destination around the union of the child schms' fit boxes, scaled and shifted
+        /// to page space; with no child figure found it returns null.
         /// </summary>
         private PdfZoomFitDestination GetWirePdfZoomFitDestination(SchmConn s)
         {
@@ -462,10 +466,13 @@ namespace ProjectSystem.IO
                     top = rect.Top;
             }
 
-            return new PdfZoomFitDestination(_pwdis.PageNumber, s.Id, ((float)left),
-                                                                 ((float)bottom),
-                                                                 ((float)right),
-                                                                 ((float)top));
+            if (left > right)
+                return null;
+
+            return new PdfZoomFitDestination(_pwdis.PageNumber, s.Id, ((float)(left * _pwdis.Scale + _pwdis.MarinX)),
+                                                                 ((float)(bottom * _pwdis.Scale + _pwdis.MarinY)),
+                                                                 ((float)(right * _pwdis.Scale + _pwdis.MarinX)),
+                                                                 ((float)(top * _pwdis.Scale + _pwdis.MarinY)));
         }
 
 
@@ -529,7 +536,7 @@ namespace ProjectSystem.IO
             if (cvty == null) return null;
             if (!cvty.Shared) return null;
 
-            // The usage itself may be null; Write skips the figure in that case.
+            // The usage itself may be null; Write draws the figure without a link in that case.
             Usage u = FindQueries.Usage(_diagram, cvty.EntityId);
             return new Pair<Usage, SchmConn>(u, sc);
         }

@@ -147,9 +147,14 @@ namespace ProjectSystem.IO
 
               errMsgTitle = menuLocalizer.GetCaption(MenuStrings.loadErrWork);
               FileDiagramMem fdm = IOHelper.DszJsonFromBytes<FileDiagramMem>(_app, ref versionBuffur, errMsgTitle);
-              // A diagram that fails to parse ends the import without setting e.Cancel or changing
-              // the status, so the designs already added stay in place.
-              if (fdm == null) return;
+              // A diagram that fails to parse cancels the import with a failed status; the designs
+              // already added stay in place.
+              if (fdm == null)
+              {
+                _status = IOStatus.LoadProjectDiagramFailed;
+                e.Cancel = true;
+                return;
+              }
 
               if (!AddDesign(fdm))
               {

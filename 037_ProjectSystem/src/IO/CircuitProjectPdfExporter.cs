@@ -226,11 +226,11 @@ namespace ProjectSystem.IO
                 Design dgn = pwdis.Documents[dgndb.Id];
                 CircuitSheet shs = dgn.Sheet;
 
-                // Millimetre sheets use 2.8345 points per unit (72/25.4). Any other unit takes the
-                // 0.0393701 branch. For example, a 420 mm wide sheet gives about 1190 pt plus two
-                // margins.
+                // Millimetre sheets use 2.8345 points per unit (72/25.4). Any other unit is taken
+                // as inches, at 72 points per unit. For example, a 420 mm wide sheet gives about
+                // 1190 pt plus two margins.
                 if (shs.Unit.Equals("mm")) pwdis.Scale = 2.8345;
-                else pwdis.Scale = 0.0393701;
+                else pwdis.Scale = 72.0;
 
                 Rectangle rectPage = RealPageSize(icd, shs, (float)pwdis.Scale, (float)pwdis.MarinX, (float)pwdis.MarinY);
 
@@ -259,6 +259,7 @@ namespace ProjectSystem.IO
                     {
                         // A diagram with no match for the text filter keeps its blank page but is
                         // not drawn. Its progress and cancel check are also skipped.
+                        writer.PageEmpty = false;
                         continue;
                     }
                     pwdis.AddUnFilteredSchmIds(dgndb.Id, list);

@@ -63,6 +63,13 @@ namespace iTextSharp.text.pdf
         /// </summary>
         public IList Outlines { get; set; }
 
+        /// <summary>Setting false starts the current page though nothing is drawn on it, so that it is written.</summary>
+        public bool PageEmpty
+        {
+            get { return m_page == null; }
+            set { if (!value) EnsurePage(); }
+        }
+
         /// <summary>Adds the annotation to the current page.</summary>
         public void AddAnnotation(PdfAnnotation annotation)
         {

@@ -539,13 +539,18 @@ namespace ProjectSystem.IO
                 pcb.ShowTextAligned(PdfContentByte.ALIGN_LEFT, txt, x, y, rotation);
                 return;
             }
-            // Each split piece is drawn at the current baseline, and the baseline then drops by
-            // NextNewLineCount times the text height. For example, with h = 10 and a count of 2,
-            // the next piece is drawn 20 units lower.
+            // Each split piece is drawn at the current baseline, and the baseline then moves by
+            // NextNewLineCount times the text height, perpendicular to the rotated baseline. For
+            // example, with h = 10, a count of 2 and no rotation, the next piece is drawn 20 units
+            // lower.
             List<CircuitDesignPackage.Misc.StringSplitInfo> stInfos = CircuitDesignPackage.Generator.SSIs(txt);
             int totalNewLineCnt = stInfos.Sum(s => s.NextNewLineCount);
 
             float basicY = y;
+            float basicX = x;
+            double rad = rotation * Math.PI / 180.0;
+            float stepX = (float)Math.Sin(rad);
+            float stepY = (float)Math.Cos(rad);
             foreach (CircuitDesignPackage.Misc.StringSplitInfo ssInfo in stInfos)
             {                
                 string mainText = ssInfo.SingleText;
@@ -553,15 +558,12 @@ namespace ProjectSystem.IO
                 bool mainTextEmpty = string.IsNullOrEmpty(mainText);
                 if (mainTextEmpty == false)
                 {
-                    pcb.ShowTextAligned(PdfContentByte.ALIGN_LEFT, mainText, x, basicY, rotation);
+                    pcb.ShowTextAligned(PdfContentByte.ALIGN_LEFT, mainText, basicX, basicY, rotation);
                 }
 
                 //nextNew line cnt
-                basicY = basicY - (useNewLineCnt * h);
-                for (int idx = 0; idx < useNewLineCnt; idx++)
-                {
-                    _pwdis.PdfDocument.Add(Chunk.NEWLINE);
-                }
+                basicX = basicX + (useNewLineCnt * h * stepX);
+                basicY = basicY - (useNewLineCnt * h * stepY);
             }
             
         }

@@ -487,9 +487,9 @@ namespace ProjectSystem
             bool isSuccess = true;
             Apps app = Apps.Wire;
             Enum.TryParse( AccessConfiguration.ActiveModule, true, out app );
-            // The setting is fetched with an empty id, so the dialog starts from a setting that is
-            // not tied to this project.
-            ProjectSetting setting = NetObjGetter.GetProjectSetting( "", out isSuccess, true, app.ToString(), true );
+            // The setting is fetched with this project's id, so the dialog starts from the
+            // project's stored setting.
+            ProjectSetting setting = NetObjGetter.GetProjectSetting( _p.Id, out isSuccess, true, app.ToString(), true );
             if (setting == null)
             {
                 return false;
@@ -534,7 +534,7 @@ namespace ProjectSystem
                 {
                     proj.UpdateProjectMeta( project );
                     // The report factory is reset only when the relation id changed in the dialog.
-                    if(!relationId.Equals(project.RelationId))
+                    if(!string.Equals(relationId, project.RelationId))
                         CVReportDBHelper.SetReportFactoryToMFG(proj);
                 }
                 CircuitDesignPresentor.Etc.LogicMFGSync.LogicHarnessCodeMFGIntoUpdate( project );
@@ -562,13 +562,12 @@ namespace ProjectSystem
         public bool Do()
         {
             string module = AccessConfiguration.ActiveModule;
-            string rootId = _app.ProjectTree.SelectedId;
-            // The check is on _projectId, but the project looked up is the tree's selected node.
+            // The check is on _projectId, and the project looked up is the same one.
             if (string.IsNullOrEmpty( _projectId ))
             {
                 return false;
             }
-            IProject pro = _app.ProjectTree.FindProject( rootId );
+            IProject pro = _app.ProjectTree.FindProject( _projectId );
             if (pro == null)
             {
                 return false;

@@ -369,9 +369,8 @@ namespace ProjectSystem
                 var matchSchm = FindQueries.Schm(_design, item.Id);
                 if (matchSchm == null) continue;
 
-                // The guard checks ExistMatchs but then walks ChildIds. So a schm with children
-                // and no matches adds nothing.
-                if (matchSchm.ExistMatchs)
+                // Every using schm with children adds them, whether or not it has matches.
+                if (matchSchm.ExistChilds)
                 {
                     foreach(var id in matchSchm.ChildIds.Keys)
                     {

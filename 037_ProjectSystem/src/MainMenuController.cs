@@ -56,14 +56,15 @@ namespace ProjectSystem
 
         private void FontSizeUpItem_ItemClick(object sender, ItemClickEventArgs e)
         {
-            // Texts() reads CurrentDesign without a null check, so this runs only with an open
-            // design.
+            // The command's Run reads its design, so nothing is done while no design is open.
+            if (CurrentDesign == null) return;
             ChangeFontSizeUpCommand cmd = new ChangeFontSizeUpCommand(CurrentDesign, Texts());
             cmd.Run();
         }
 
         private void FontSizeDownItem_ItemClick(object sender, ItemClickEventArgs e)
         {
+            if (CurrentDesign == null) return;
             ChangeFontSizeDownCommand cmd = new ChangeFontSizeDownCommand(CurrentDesign, Texts());
             cmd.Run();
         }

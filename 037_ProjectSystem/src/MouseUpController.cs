@@ -177,7 +177,7 @@ namespace ProjectSystem
             // the next mouse-up.
             _app.DoubleClicked = false;
             _app.CmdShowPropertyPnl = false;
-            _app.ActiveDesign.Presentor.View.RenderAll(true);
+            _app.ActiveDesign?.Presentor.View.RenderAll(true);
 
             return dialogResult;
         }
@@ -220,6 +220,7 @@ namespace ProjectSystem
                 return false;
 
             ICircuitDesign design = _app.ActiveDesign;
+            if (design == null) return false;
 
             IDictionary<string, IFigure> selectedFigures = design.Presentor.SelectionService.SelectionFigures;
 

@@ -121,7 +121,6 @@ namespace ProjectSystem
             {
                 if (idesign.Project != null)
                 {
-                    idesign.Project.AddLiveDesign(idesign.Id);
                     // In WD, each cached connector has its Used flag reset to an empty string
                     // before the report manager is set.
                     if (_app.Project.CacheReportFactory != null && AccessConfigService.AccessConfiguration.ActiveModule == Apps.WD.ToString())
@@ -167,6 +166,9 @@ namespace ProjectSystem
             {
                 return null;
             }
+
+            if (idesign.Project != null)
+                idesign.Project.AddLiveDesign(idesign.Id);
 
             // The cast assumes the app is an AboveApp. Any other IApp throws at this point.
             var ISys = (_app as AboveApp).Guis;

@@ -209,7 +209,7 @@ namespace ProjectSystem
             if (cet == EntityType.SPLICE_LOOP || cet == EntityType.SPLICE_PACK)
                 keyCet = EntityType.SPLICE;
 
-            // Types with no folder, such as a bare INLINE container, are rejected here.
+            // Types with no folder are rejected here.
             if (!_folderNodes.ContainsKey(keyCet)) return false;
             var folderNode = _folderNodes[keyCet];
 
@@ -219,6 +219,8 @@ namespace ProjectSystem
             Pair<TreeNode, bool> parent =
                 CreateOrFindPinContainerTreeNode(folderNode, parentEntity, cet);
             TreeNode parentNode = parent.FirstItem;
+            // A bare INLINE container has a folder but no node of its own, so it is rejected here.
+            if (parentNode == null) return false;
             bool exists = parent.SecondItem;
 
             // Pins are appended each time, with no check for pins already present under an
@@ -422,8 +424,9 @@ namespace ProjectSystem
 
         protected object[] FindTreeObjNodes(string id)
         {
-            // FindTreeNodes gives null for an unknown id, which makes the Length read throw.
+            // FindTreeNodes gives null for an unknown id, which gives an empty result here.
             TreeNode[] nodes = FindTreeNodes(id);
+            if (nodes == null) return new object[0];
             int len = nodes.Length;
             object[] ns = new object[len];
             for (int i = 0; i < len; i++)

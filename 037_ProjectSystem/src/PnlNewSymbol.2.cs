@@ -179,9 +179,11 @@ namespace ProjectSystem
                 SaveDiagramsEnforceably(new List<string> { design.Id }, true);
 
                 cad.ZoomDocumentArea();
-                // Only the mouse handlers are attached here, with no key handler. If the same
-                // control already has these handlers, it will now call each one twice per event.
+                // Only the mouse handlers are attached here, with no key handler. Any existing
+                // subscription is removed first so each handler runs once per event.
+                cad.MouseDown -= CAD_MouseDown;
                 cad.MouseDown += CAD_MouseDown;
+                cad.MouseUp -= Cad_MouseUp;
                 cad.MouseUp += Cad_MouseUp;
                 cad.View.RenderAll();
             }
@@ -408,9 +410,15 @@ namespace ProjectSystem
                 var doc = _symbolLiveDesigns[libraryId];
                 _pnlProperty.updatePropertyName(updateName);
                 doc.Name = updateName;
-                // This assumes the open diagram is the active tab, as it is when the edit dialog
-                // is launched from it.
-                tabbedView1.ActiveDocument.Caption = updateName;
+                // The caption of the tab that shows this diagram is updated.
+                var tabDocs = new List<BaseDocument>();
+                tabDocs.AddRange(tabbedView1.Documents);
+                tabDocs.AddRange(tabbedView1.FloatDocuments);
+                foreach (var tabDoc in tabDocs)
+                {
+                    if (libraryId.Equals(tabDoc.Tag as string))
+                        tabDoc.Caption = updateName;
+                }
 
                 var cadControl = doc.Presentor as CadControl;
                 var allFig = cadControl.FigureContainer.AllFigures;

@@ -511,6 +511,9 @@ namespace ProjectSystem
                 updatedNode.AttributeAdder(CVTreeAttr.ViewType.ToString(), updatedSymDoc.ViewType.ToString());
                 updatedNode.AttributeAdder(CVTreeAttr.PartId.ToString(), partLibId);
 
+                if (updatedLibNodeDict.ContainsKey(libNodeId))
+                    continue;
+
                 updatedLibNodeDict.Add(libNodeId, updatedNode);
             }
 

@@ -88,7 +88,7 @@ namespace ProjectSystem
             string circuitSchConnText = "";
             string circuitEntCvtyText = "";
             string circuitUsageText = "";
-            if (figure.Category == (int)EntityType.CBLine || figure.Category == (int)EntityType.CBLoc)
+            if (schmConn != null && (figure.Category == (int)EntityType.CBLine || figure.Category == (int)EntityType.CBLoc))
             {
                 // Devide building connector와 cable은 propagation의 주체이므로 differential circuit의 정보를 참조한다.
                 SchmConn circuitSC = FindQueries.Schm(_activeDesign, schmConn.ParentId);

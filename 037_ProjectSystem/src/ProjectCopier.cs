@@ -190,9 +190,9 @@ namespace ProjectSystem
             bool isServerSetting = true;
             Apps a = 0;
             Apps.TryParse(AccessConfiguration.ActiveModule, true, out a);
-            // An empty project id combined with the active module loads default settings, not the
-            // settings of the source project.
-            var projectSetting = NetObjGetter.GetProjectSetting(string.Empty, out isServerSetting, true, a.ToString(), true);            
+            // The source project's id combined with the active module loads the settings of the
+            // source project.
+            var projectSetting = NetObjGetter.GetProjectSetting(_projectId, out isServerSetting, true, a.ToString(), true);            
 
             if (projectSetting == null) return false;
 
@@ -358,8 +358,7 @@ namespace ProjectSystem
 
         /// <summary>
         /// Next revision label. "7" becomes "8", "" becomes "A", "B" becomes "C", "Z" becomes "Z1",
-        /// and "A2" becomes "A23" because the incremented digit is appended rather than replacing
-        /// the last one.
+        /// and "A2" becomes "A3" because the incremented digit replaces the last one.
         /// </summary>
         string RevisionChar(string rev)
         {
@@ -379,7 +378,7 @@ namespace ProjectSystem
             {                                
                 int.TryParse(new string(new char[] { charArr[lastIndex] }), out value);
                 value += 1;                                
-                return rev + value.ToString();
+                return rev.Substring(0, lastIndex) + value.ToString();
             }
             else if (charArr[lastIndex] >= 'A' && charArr[lastIndex] <= 'Z')
             {

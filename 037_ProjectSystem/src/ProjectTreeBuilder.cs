@@ -207,9 +207,8 @@ namespace ProjectSystem
             EntityManager folderMgr
                 = NetObjGetter.FindDocument<EntityManager>(domDBName, CollectionNames.EntityManager, prj.FolderMgrId);
             List<DesignFolderNode> rootFolderNodes = FindRootFolderNodes(folderMgr, prj.Id);
-            // A missing folder manager skips the fallback loop too, so no diagrams are shown for
-            // that project at all.
-            if (rootFolderNodes == null) return;
+            // A missing folder manager adds no folders, so all diagrams go in the fallback loop.
+            if (rootFolderNodes == null) rootFolderNodes = new List<DesignFolderNode>();
 
             //Node登録
             Dictionary<string, int> addedDesignMap = new Dictionary<string, int>();   //重複を防止するため管理

@@ -91,6 +91,7 @@ namespace ProjectSystem
         public static void Repair(DevxObjectTree treeList, TreeListNode parentNode, RepairNode rn)
         {
             var node = treeList.AppendNode(rn.Data, parentNode);
+            node.ImageIndex = rn.TreeNode.ImageIndex;
             node.SelectImageIndex = rn.TreeNode.SelectImageIndex;
             node.StateImageIndex = rn.TreeNode.StateImageIndex;
             node.Tag = rn.TreeNode.Tag;

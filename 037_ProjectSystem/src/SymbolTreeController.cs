@@ -50,6 +50,7 @@ namespace ProjectSystem
                     // Up and Down move the selection among sibling nodes only, never into children
                     // or the parent.
                     NavigateUpOrDown(_tl.FocusedNode, e.KeyCode);
+                    e.Handled = true;
                     break;
                 case Keys.Left:
                 case Keys.Right:
@@ -75,6 +76,7 @@ namespace ProjectSystem
             {
                 _tl.Selection.Clear();
                 _tl.Selection.Add(node);
+                _tl.FocusedNode = node;
             }
         }
 

@@ -54,8 +54,8 @@ namespace ProjectSystem
             }
             //문자열 살펴보기
             if(!_isFromLibrary && _app.LiveDesigns.Count == 0) return false;
-            // The count is taken before an option change rebuilds the list. This works because
-            // Init rebuilds from the same figures and gives the same count.
+            // The count is taken before an option change rebuilds the list, and is taken again
+            // after the rebuild, since the figures may have changed.
             int count = _texts.Count;
             if (count == 0) return false;
 
@@ -64,6 +64,7 @@ namespace ProjectSystem
                 System.Diagnostics.Debug.WriteLine("Option changed...");
                 // After an option change the search starts again from the first text.
                 Init();
+                count = _texts.Count;
             }
 
             // True when an earlier hit exists. If this pass finds nothing more, the user is told

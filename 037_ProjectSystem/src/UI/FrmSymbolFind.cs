@@ -126,6 +126,9 @@ namespace ProjectSystem.UI
 
         private void InitSearchLocations()
         {
+            if (_app == null)
+                return;
+
             MenuLocalizer loc = _app.Localizer;
 
             DevExpress.Utils.Menu.DXPopupMenu searchDropDownMenu = new DevExpress.Utils.Menu.DXPopupMenu();
@@ -241,7 +244,7 @@ namespace ProjectSystem.UI
         private void FrmFind_FormClosed(object sender, FormClosedEventArgs e)
         {
             // Clears the flag so the application may open the form again.
-            _app.SearchFormShowed = false;
+            if (_app != null) _app.SearchFormShowed = false;
         }
 
         private void lueSearch_KeyDown(object sender, KeyEventArgs e)

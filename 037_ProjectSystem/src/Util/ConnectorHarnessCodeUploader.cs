@@ -114,11 +114,11 @@ namespace ProjectSystem.Util
 
                     // Reads cells as strings. Rows with an empty harness code or an empty
                     // connector name are skipped.
-                    string harness = harnessCell != null ? harnessCell.StringCellValue : null;
+                    string harness = harnessCell != null ? (harnessCell.CellType == CellType.Numeric ? new DataFormatter().FormatCellValue(harnessCell) : harnessCell.StringCellValue) : null;
                     if (string.IsNullOrEmpty(harness)) continue;
                     harness = harness.Trim();
 
-                    string conName = connCell != null ? connCell.StringCellValue : null;
+                    string conName = connCell != null ? (connCell.CellType == CellType.Numeric ? new DataFormatter().FormatCellValue(connCell) : connCell.StringCellValue) : null;
                     if (string.IsNullOrEmpty(conName)) continue;
                     // If a connector name repeats, the first row's code is kept.
                     if (codes.ContainsKey(conName)) continue;

@@ -240,7 +240,8 @@ namespace ProjectSystem.Util
 
         /// <summary>
         /// Replaces the stored manufacturing lists of this design with the cached ones for its item
-        /// code, then saves both. It returns false only when there is no cache.
+        /// code, then saves both. It returns false when there is no cache or no cached list for the
+        /// item code.
         /// </summary>
         public bool Update()
         {
@@ -258,10 +259,12 @@ namespace ProjectSystem.Util
             ReportManager mfgManagerConnList = NetObjGetter.FindDocument<ReportManager>( _dbNameMfg,
                                     CollectionNames.Report, designDB.ConnectorListMgrId, null );
 
-            // The indexer throws KeyNotFoundException if the cache has no list for the design's
-            // item code.
-            ReportManager rtmManagerWireList = repFac.WireList[designItemCode];
-            ReportManager rtmManagerConnList = repFac.ConnectorList[designItemCode];
+            // If the cache has no list for the design's item code, nothing is updated.
+            ReportManager rtmManagerWireList;
+            ReportManager rtmManagerConnList;
+            if ( !repFac.WireList.TryGetValue( designItemCode, out rtmManagerWireList ) ||
+                 !repFac.ConnectorList.TryGetValue( designItemCode, out rtmManagerConnList ) )
+                return false;
 
             // Only the Datas collections are swapped in. The stored managers keep their own IDs,
             // so the update targets the existing documents.

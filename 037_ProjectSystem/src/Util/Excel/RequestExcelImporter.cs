@@ -205,6 +205,9 @@ namespace ProjectSystem.Util.Excel
 
                     for (int row = 0; row <= rowMax; row++)
                     {
+                        if (sheet.GetRow(row) == null)
+                            continue;
+
                         // Any row whose column A repeats "Unit Name" is treated as a header and
                         // skipped, not only row 0.
                         if (sheet.GetRow(row).GetCell(0) != null &&
@@ -223,7 +226,7 @@ namespace ProjectSystem.Util.Excel
 
                             if (unitPn != null)
                             {
-                                unitRequest.PartNumber = unitPn.StringCellValue;
+                                unitRequest.PartNumber = unitPn.ToString();
                                
                                 string unitDatabase = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.WiringDesigner.ToString());
                                 // The whole device collection is fetched again for each unit row
@@ -349,7 +352,7 @@ namespace ProjectSystem.Util.Excel
 
                     // Wires come from the second sheet, with "Wire Name" and "Wire PartNumber" in
                     // A1 and B1.
-                    ISheet sheet = workbook.GetSheetAt(1);
+                    ISheet sheet = workbook.NumberOfSheets > 1 ? workbook.GetSheetAt(1) : null;
 
                     if (sheet == null)
                         continue;
@@ -387,6 +390,9 @@ namespace ProjectSystem.Util.Excel
                     // nothing.
                     for (int rowIndex = 0; rowIndex <= rowMax; rowIndex++)
                     {
+                        if (sheet.GetRow(rowIndex) == null)
+                            continue;
+
                         if (sheet.GetRow(rowIndex).GetCell(0) != null &&
                             sheet.GetRow(rowIndex).GetCell(0).StringCellValue.Equals(GetWireRequestHeaderName(0)))
                             continue;
@@ -472,6 +478,9 @@ namespace ProjectSystem.Util.Excel
                     //G3 = WIRING HARNESS 설계의뢰서
                     //A13 = PART Name
                     //A14 = PART Number
+                    if (sheet.GetRow(2) == null || sheet.GetRow(12) == null || sheet.GetRow(13) == null)
+                        continue;
+
                     ICell cell = sheet.GetRow(2).GetCell(6);
 
                     // The title must be in G3 and the labels in A13 and A14, exactly as written,
@@ -611,7 +620,7 @@ namespace ProjectSystem.Util.Excel
                         if (cellSignalNum == null)
                             continue;
 
-                        string stringNum = cellSignalNum.StringCellValue;
+                        string stringNum = cellSignalNum.ToString();
 
                         int signalNum = -1;
 
@@ -639,7 +648,7 @@ namespace ProjectSystem.Util.Excel
                             if (pinName == null)
                                 continue;
 
-                            if (string.IsNullOrEmpty(pinName.StringCellValue))
+                            if (string.IsNullOrEmpty(pinName.ToString()))
                                 continue;
 
                             // A pin is skipped when its number in column C is blank, when column D
@@ -657,7 +666,7 @@ namespace ProjectSystem.Util.Excel
                             // In this form column C holds the pin number and column G the pin
                             // name. Column K holds the description.
                             if (pinName != null)
-                                connectorStuff.Number = pinName.StringCellValue;
+                                connectorStuff.Number = pinName.ToString();
 
                             if (pinDefinition != null)
                                 connectorStuff.Name = pinDefinition.StringCellValue;

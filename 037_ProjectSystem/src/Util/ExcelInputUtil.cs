@@ -152,7 +152,7 @@ namespace ProjectSystem.Util
 
                 var subPartNumbers = GetPartListFromOnePoint(table, point);
 
-                if (subPartNumbers != null)
+                if (subPartNumbers != null && subPartNumbers.Count > 0)
                 {
                     var isAdd = true;
 
@@ -161,8 +161,8 @@ namespace ProjectSystem.Util
                     // both directions, or it is dropped with a message.
                     if (optionNames.Count == 0)
                     {
-                        // subPartNumbers[0] throws when a sheet has a header but no data rows,
-                        // because the list is then empty.
+                        // A sheet with a header but no data rows gives an empty list and is
+                        // skipped above.
                         foreach (var option in subPartNumbers[0].Options)
                             optionNames.Add(option.Key);
                     }
@@ -292,20 +292,13 @@ namespace ProjectSystem.Util
         /// <returns></returns>
         private static bool PartListOptionCheck(string option)
         {
-            // A mark counts as selected when the first byte of its ASCII encoding equals the byte
-            // for "0", "O" or "○". ASCII encoding turns any non-ASCII character into '?', so "○"
-            // and every other non-ASCII first character compare as the same byte.
-            var characterZero = System.Text.Encoding.ASCII.GetBytes("0");
-            var characterO = System.Text.Encoding.ASCII.GetBytes("O");
-            var characterCircle = System.Text.Encoding.ASCII.GetBytes("○");
-
+            // A mark counts as selected when its first character is "0", "O" or "○".
             var target = option.ToUpper().Trim();
-            var asciiTarget = System.Text.Encoding.ASCII.GetBytes(target);
 
             //PartList의 Option는 문자마다 줄바꿈이 포함된 글자가 '○' 또는 '0'인지 체크해야한다.
             if (!string.IsNullOrEmpty(target))
             {
-                if (asciiTarget[0] == characterZero[0] || asciiTarget[0] == characterO[0] || asciiTarget[0] == characterCircle[0])
+                if (target[0] == '0' || target[0] == 'O' || target[0] == '○')
                     return true;
                 else
                     return false;
@@ -371,12 +364,10 @@ namespace ProjectSystem.Util
                         {
                             isExcute = true;
 
-                            // On a field-name hit the variables are stored swapped: the column
-                            // index goes into rowPoint and -1 into columnPoint. GetRecordPartList
-                            // therefore receives the column as the row argument and -1 as the
-                            // column.
-                            columnPoint = -1;
-                            rowPoint = i;
+                            // On a hit in the field-name row, the row is stored as -1 and
+                            // the column as the header index.
+                            columnPoint = i;
+                            rowPoint = -1;
                             break;
                         }
                         else if (string.Compare(cellValue, "P/NO", true) == 0 && string.Compare(nextCellValue, "CIRCUIT", true) == 0)
@@ -384,8 +375,8 @@ namespace ProjectSystem.Util
                             isExcute = true;
                             flag = true;
 
-                            columnPoint = -1;
-                            rowPoint = i;
+                            columnPoint = i;
+                            rowPoint = -1;
                             break;
                         }
                     }

@@ -322,11 +322,17 @@ namespace ProjectSystem.Util
             }
             catch (OleDbException ex)
             {
-                // A failed Open is written to the Windows event log and the console. Execution
-                // then continues.
-                System.Diagnostics.EventLog eventLog1 = new System.Diagnostics.EventLog();
-                eventLog1.Source = "My Application";
-                eventLog1.WriteEntry(ex.Message);
+                // A failed Open is written to the Windows event log when permitted, and to the
+                // console. Execution then continues.
+                try
+                {
+                    System.Diagnostics.EventLog eventLog1 = new System.Diagnostics.EventLog();
+                    eventLog1.Source = "My Application";
+                    eventLog1.WriteEntry(ex.Message);
+                }
+                catch (System.Security.SecurityException)
+                {
+                }
                 System.Console.WriteLine(ex.Message);
             }
 
@@ -416,6 +422,7 @@ namespace ProjectSystem.Util
             string fileName = xlspath;
 
             string connString = GetExcelConnectionString(xlspath);
+            if (connString == null) return null;
             OleDbConnection objConn = new OleDbConnection(connString);
 
             try
@@ -584,6 +591,7 @@ namespace ProjectSystem.Util
             string fileName = xlspath;
 
             string connString = GetExcelConnectionString(fileName);
+            if (connString == null) return null;
             OleDbConnection objConn = new OleDbConnection(connString);
             try
             {
@@ -591,9 +599,15 @@ namespace ProjectSystem.Util
             }
             catch (OleDbException ex)
             {
-                System.Diagnostics.EventLog eventLog1 = new System.Diagnostics.EventLog();
-                eventLog1.Source = "My Application";
-                eventLog1.WriteEntry(ex.Message);
+                try
+                {
+                    System.Diagnostics.EventLog eventLog1 = new System.Diagnostics.EventLog();
+                    eventLog1.Source = "My Application";
+                    eventLog1.WriteEntry(ex.Message);
+                }
+                catch (System.Security.SecurityException)
+                {
+                }
                 System.Console.WriteLine(ex.Message);
             }
 
@@ -622,13 +636,10 @@ namespace ProjectSystem.Util
                 // 시트이름 뒤에 _xlnm#_FilterDatabase가 붙는 경우 방지 
                 int temp2 = tableName.IndexOf('$', 0);
 
-                // 파일에 시트 이름이 없는 경우 
-                if (temp2 == -1)
+                if (temp2 != -1)
                 {
-                    continue;
+                    tableName = tableName.Remove(temp2);
                 }
-
-                tableName = tableName.Remove(temp2);
 
                 // single quote 자르기 
                 tableName = tableName.Replace("'", "");
@@ -689,6 +700,7 @@ namespace ProjectSystem.Util
             string fileName = xlspath;
 
             string connString = GetExcelConnectionString(fileName);
+            if (connString == null) return null;
             OleDbConnection objConn = new OleDbConnection(connString);
             try
             {
@@ -696,9 +708,15 @@ namespace ProjectSystem.Util
             }
             catch (OleDbException ex)
             {
-                System.Diagnostics.EventLog eventLog1 = new System.Diagnostics.EventLog();
-                eventLog1.Source = "My Application";
-                eventLog1.WriteEntry(ex.Message);
+                try
+                {
+                    System.Diagnostics.EventLog eventLog1 = new System.Diagnostics.EventLog();
+                    eventLog1.Source = "My Application";
+                    eventLog1.WriteEntry(ex.Message);
+                }
+                catch (System.Security.SecurityException)
+                {
+                }
                 System.Console.WriteLine(ex.Message);
             }
 

@@ -60,8 +60,8 @@ namespace ProjectSystem.Util
             {
                 string id = sui.Id;
                 SchmConn sConn = d.CDocument.SchematicConnMgr.Find<SchmConn>(id);
-                // Schematic items without a "Name" follow text have no label to change.
-                if (!sConn.FollowTexts.ContainsKey("Name")) continue;
+                // Schematic items without a connection or a "Name" follow text have no label to change.
+                if (null == sConn || !sConn.FollowTexts.ContainsKey("Name")) continue;
                 string txtId = sConn.FollowTexts["Name"];
                 if (string.IsNullOrEmpty(txtId)) 
                     continue;

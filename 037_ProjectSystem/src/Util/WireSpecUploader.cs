@@ -78,7 +78,10 @@ namespace ProjectSystem.Util
             string fileExt = Path.GetExtension(_fileName);
             string failMsg = localizer.GetCaption(MenuStrings.MsgLoadingWireExcelSpecError);
 
-            if (!BuildWireSpecDB(_fileName, fileExt))
+            bool built;
+            try { built = BuildWireSpecDB(_fileName, fileExt); }
+            catch (Exception) { built = false; }
+            if (!built)
             {
                 if (SplashScreenManager.Default != null) SplashScreenManager.CloseForm(false);
                 XtraMessageBox.Show(failMsg,

@@ -191,6 +191,7 @@ namespace CircuitDesignPresentor.Helper.MFG.CatiaRoutingV6
                     bool isNurbsSpline = false;
                     List<PointInfo> externalPointInfos = new List<PointInfo>();
                     List<PointInfo> pointInfos = new List<PointInfo>();
+                    int docRouteStart = RouteInfos.Count;
 
                     // A Rib anywhere in the part marks it as a routed part. Parts without one are
                     // never read for points or routes.
@@ -457,7 +458,7 @@ namespace CircuitDesignPresentor.Helper.MFG.CatiaRoutingV6
                         // Name lookup fills in coordinates, trying internal points first and
                         // external ones second. A point found in neither list stays notSet, with
                         // its coordinates left at their defaults.
-                        foreach (RouteInfo routeInfo in RouteInfos)
+                        foreach (RouteInfo routeInfo in RouteInfos.Skip(docRouteStart))
                         {
                             foreach (PointInfo pointInfo in routeInfo.Points)
                             {
@@ -499,11 +500,11 @@ namespace CircuitDesignPresentor.Helper.MFG.CatiaRoutingV6
                         // same name. Routes are told apart by name, so two routes sharing a name
                         // never link. A route is added once per matching point, so duplicates are
                         // possible.
-                        foreach (RouteInfo routeInfo3 in RouteInfos)
+                        foreach (RouteInfo routeInfo3 in RouteInfos.Skip(docRouteStart))
                         {
                             foreach (PointInfo pointInfo in routeInfo3.Points)
                             {
-                                foreach (RouteInfo routeInfo4 in RouteInfos)
+                                foreach (RouteInfo routeInfo4 in RouteInfos.Skip(docRouteStart))
                                 {
                                     if (routeInfo3.name.Equals(routeInfo4.name))
                                     {
@@ -526,7 +527,7 @@ namespace CircuitDesignPresentor.Helper.MFG.CatiaRoutingV6
                         // object.
                         if (RouteInfos.Count > 0)
                         {
-                            for (int i = 0; i < RouteInfos.Count; i++)
+                            for (int i = docRouteStart; i < RouteInfos.Count; i++)
                             {
                                 RouteInfo splitRouteInfo = RouteInfos.ElementAt(i);
                                 if (splitRouteInfo.Points.Count > 2)
@@ -538,17 +539,21 @@ namespace CircuitDesignPresentor.Helper.MFG.CatiaRoutingV6
                                     {
                                         PointInfo pointInfo = splitRouteInfo.Points.ElementAt(pointLp);
 
-                                        for (int j = 0; j < RouteInfos.Count; j++)
+                                        for (int j = docRouteStart; j < RouteInfos.Count; j++)
                                         {
                                             if (i == j)
                                             {
                                                 continue;
                                             }
                                             RouteInfo RouteInfoOther = RouteInfos.ElementAt(j);
+                                            // A route with no points, which can happen when a
+                                            // wire is not a spline, is skipped.
+                                            if (RouteInfoOther.Points.Count == 0)
+                                            {
+                                                continue;
+                                            }
                                             PointInfo FirstPointInfoTemp = RouteInfoOther.Points.First();
                                             PointInfo LastPointInfoTemp = RouteInfoOther.Points.Last();
-                                            // Points.First() throws on a route with no points,
-                                            // which can happen when a wire is not a spline.
                                             if (pointInfo.name.Equals(FirstPointInfoTemp.name) || pointInfo.name.Equals(LastPointInfoTemp.name))
                                             {
                                                 RouteInfo F_splitRouteInfo = new RouteInfo();
@@ -593,8 +598,9 @@ namespace CircuitDesignPresentor.Helper.MFG.CatiaRoutingV6
                             foreach (RouteInfo routeInfo3 in RouteInfos)
                             {
                                 // Length is computed only once per route. Each call adds a
-                                // dimension and a formula to the part document.
-                                if (routeInfo3.Length == null)
+                                // dimension and a formula to the part document. A route with no
+                                // points has no ends to measure between and is skipped.
+                                if (routeInfo3.Length == null && routeInfo3.Points.Count > 0)
                                     routeInfo3.Length = getLengthPointToPoint(MainBodyDoc, routeInfo3);
                             }
                         }
@@ -798,8 +804,7 @@ namespace CircuitDesignPresentor.Helper.MFG.CatiaRoutingV6
 
             foreach (RouteInfo routeInfo in RouteInfos)
             {
-                // A route with connectors at both ends yields only its From entry, because the To
-                // branch is an else.
+                // A route with connectors at both ends yields both its From and To entries.
                 if (routeInfo.From is ProdPartInfo)
                 {
                     ProdPartInfo prodPart = routeInfo.From as ProdPartInfo;
@@ -810,7 +815,7 @@ namespace CircuitDesignPresentor.Helper.MFG.CatiaRoutingV6
                     type.Add("partNumber", prodPart.PartNumber);
                     ConnectorListJson.Add(type);
                 }
-                else if (routeInfo.To is ProdPartInfo)
+                if (routeInfo.To is ProdPartInfo)
                 {
                     ProdPartInfo prodPart = routeInfo.To as ProdPartInfo;
                     PointInfo lastPointInfo = routeInfo.Points.Last();

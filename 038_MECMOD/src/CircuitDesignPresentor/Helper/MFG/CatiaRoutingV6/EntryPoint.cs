@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 
@@ -11,6 +12,9 @@ namespace CircuitDesignPresentor.Helper.MFG.CatiaRoutingV6
     /// </summary>
     public class EntryPoint
     {
+        // Assemblies already loaded from resources, keyed by resource name, so that repeated
+        // requests return the same instance.
+        private static readonly Dictionary<string, Assembly> LoadedAssemblies = new Dictionary<string, Assembly>();
         /// <summary>
         /// The static constructor runs before any member of this class is first used, so touching
         /// the type is enough to hook resolution.
@@ -51,15 +55,23 @@ namespace CircuitDesignPresentor.Helper.MFG.CatiaRoutingV6
             // When several resources share the suffix, the first one in manifest order wins.
             var res = listAssemblyLibraryNames.First();
 
-            Stream assemblyStream = thisAssembly.GetManifestResourceStream(res);
-            if (assemblyStream == null) return null;
-            
-            byte[] assemblyData = new byte[assemblyStream.Length];
-            // A single Read is assumed to fill the buffer; the return value giving the byte count
-            // is not checked.
-            assemblyStream.Read(assemblyData, 0, assemblyData.Length);
-            // Loading from bytes gives an assembly with no file location on disk.
-            return Assembly.Load(assemblyData);
+            lock (LoadedAssemblies)
+            {
+                Assembly cached;
+                if (LoadedAssemblies.TryGetValue(res, out cached)) return cached;
+
+                Stream assemblyStream = thisAssembly.GetManifestResourceStream(res);
+                if (assemblyStream == null) return null;
+
+                byte[] assemblyData = new byte[assemblyStream.Length];
+                // A single Read is assumed to fill the buffer; the return value giving the byte count
+                // is not checked.
+                assemblyStream.Read(assemblyData, 0, assemblyData.Length);
+                // Loading from bytes gives an assembly with no file location on disk.
+                Assembly loaded = Assembly.Load(assemblyData);
+                LoadedAssemblies[res] = loaded;
+                return loaded;
+            }
         }
     }
 }

@@ -19,7 +19,7 @@ namespace NetDataPkg.NewLibData
             this.GroupName = ca.GroupName;
             this.Material = ca.Material;
             this.OutsideDiameter = ca.OutsideDiameter;
-            this.ChildWireIdList = ca.ChildWireIdList;
+            this.ChildWireIdList = ca.ChildWireIdList == null ? null : new List<string>(ca.ChildWireIdList);
         }
 
         public string GroupName { get; set; }

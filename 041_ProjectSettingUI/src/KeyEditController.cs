@@ -88,9 +88,11 @@ namespace ProjectSettingUI
             DataTable dtSrc = _gc.DataSource as DataTable;
             if (dtSrc != null)
             {
+                row = dtSrc.Rows.IndexOf(_gv.GetDataRow(row));
+                if (row < 0) return;
                 int txtNumber = dtSrc.Columns.Count;
                 // Starts at column 1, so the name is never overwritten. The focused row handle is
-                // used as the table row index.
+                // mapped to its table row index.
                 for (int i = 1; i < txtNumber; i++)
                 {
                     _clipboard.Rows[0][i] = dtSrc.Rows[row][i];
@@ -100,13 +102,15 @@ namespace ProjectSettingUI
         private void Paste()
         {
             // Paste before any copy does nothing, because the clipboard has no row yet.
-            if (_clipboard.Rows.Count == 0) return;
+            if (_clipboard == null || _clipboard.Rows.Count == 0) return;
 
             int row = _gv.FocusedRowHandle;
             if (row < 0) return;
 
             DataTable dtSrc = _gc.DataSource as DataTable;
             if (dtSrc == null) return;
+            row = dtSrc.Rows.IndexOf(_gv.GetDataRow(row));
+            if (row < 0) return;
 
             // The old values are saved so that Undo can restore the row.
             List<object> oldValues = new List<object>();

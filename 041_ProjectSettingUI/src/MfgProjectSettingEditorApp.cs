@@ -58,7 +58,7 @@ namespace ProjectSettingUI
         {
             // Nodes with this exact caption are hidden while drawing, so they never show in this
             // editor.
-            if (e.CellValue.ToString() == "이름 위치")
+            if (e.CellValue != null && e.CellValue.ToString() == "이름 위치")
             {
                 e.Node.Visible = false;
             }

@@ -30,12 +30,13 @@ namespace ProjectSettingUI
         }
 
         /// <summary>
-        /// Runs on every page switch in either direction, so the user panel is rebuilt from the
-        /// database each time.
+        /// Runs on every page switch in either direction; the user panel is built from the
+        /// database only when it does not exist yet or was built for another project.
         /// </summary>
         private void Tab_SelectedPageChanged(object sender, DevExpress.XtraTab.TabPageChangedEventArgs e)
         {
-            SetUserConstraint();
+            if (_puc == null || _uc.Id != _projectId)
+                SetUserConstraint();
         }
 
         private void SetUserConstraint()

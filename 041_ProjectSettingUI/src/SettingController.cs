@@ -110,7 +110,12 @@ namespace ProjectSettingUI
         /// </summary>
         public void InitDictionary()
         {
-            _dts = new Dictionary<string, SettingDataTable>();
+            foreach (string key in _panels.Where(p => p.Value is PnlDrawingBackgroundColor || p.Value is PnlColorSet || p.Value is PnlTextSizeSet).Select(p => p.Key).ToList())
+                _panels.Remove(key);
+            _tzdts.Clear();
+            _pdbPanels.Clear();
+            _dts = _dts.Where(p => p.Value.NodeID == 1 || p.Value.NodeID == 3 || p.Value.NodeID == 4).ToDictionary(p => p.Key, p => p.Value);
+            foreach (SettingDataTable sdt in _dts.Values) sdt.Table.Clear();
             _drawingColors = new Dictionary<string, Color>();
             _checkSameDrawingColors = new Dictionary<string, int>();
             _checkSamePageSizes = new Dictionary<string, int>();

@@ -357,7 +357,7 @@ namespace LayoutAlgorithm
 			{
 				var dl = Math.Abs(p1.X - left);
 				var dr = Math.Abs(p1.X - right);
-				if (dl < dr)
+				if (dl > dr)
 				{
 					dir = Direction.Right;
 				}

@@ -375,7 +375,11 @@ namespace LayoutAlgorithm
         internal static void SetPivotTxtVert4Points(CalibrateGroup cg)
         {
             var routesCount = cg.Routes.Count;
-            cg.Routes.Sort(CompareStaticLeftToRight);
+            cg.Routes.Sort((a, b) =>
+            {
+                var c = a.Dst.Location.X.CompareTo(b.Dst.Location.X);
+                return c != 0 ? c : b.Dst.Location.Y.CompareTo(a.Dst.Location.Y);
+            });
             for (var i = 0; i < routesCount; i++)
             {
                 var r = cg.Routes[i];

@@ -52,10 +52,10 @@ namespace ZenbeNex.Kernel
         /// </summary>
         public Bezier[,] Intersect()
         {
-            var subs = new Bezier[2, 9];
+            var subs = new Bezier[2, 10];
 
             for (var j = 0; j < 2; j++)
-                for (var i = 0; i < 9; i++)
+                for (var i = 0; i < 10; i++)
                     subs[j, i] = new Bezier();
 
             var param = FindIntersections(m_bezier0, m_bezier1);
@@ -72,7 +72,7 @@ namespace ZenbeNex.Kernel
 
                 ii++;
 
-                while ((param[0, ii] > -.5) && (ii < 9))
+                while ((ii < 9) && (param[0, ii] > -.5))
                 {
                     // Konvertiere Parameter
                     var t = (param[0, ii] - param[0, ii - 1]) / (1.0 - param[0, ii - 1]);

@@ -240,8 +240,8 @@ namespace ZenbeNex.Kernel
             var v3 = v2 * eigenvector;
             var lambda0 = diagonal[0, 0];
             var lambda1 = diagonal[1, 1];
-            var x0Sqr = v2.X * v2.X;
-            var x1Sqr = v2.Y * v2.Y;
+            var x0Sqr = v3.X * v3.X;
+            var x1Sqr = v3.Y * v3.Y;
 
             var numRoots = 0;
             var roots = new double[4];

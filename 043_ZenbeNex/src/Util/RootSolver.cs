@@ -40,13 +40,13 @@ namespace ZenbeNex.Util
             var B = b /( 4*a);
             var C = 2*c/(3*a);
             var D = c*c + -3*b*d + 12*a*e;
-            var F = 2*c*c + -9*b*c*d + 27*e*b*b + -72*a*c*e;
-            var G = -(b*b*b/a*a*a) + 4*b*c/a*a - 8*d/a;
+            var F = 2*c*c*c + -9*b*c*d + 27*e*b*b + 27*a*d*d + -72*a*c*e;
+            var G = -(b*b*b/(a*a*a)) + 4*b*c/(a*a) - 8*d/a;
 
-            const double tweak = 0;
+            const double tweak = 2.0 / 3.0;
 
             var s = Math.Pow(Math.Sqrt(F + Math.Sqrt(-4 * D * D * D + F * F)), tweak);
-            var m = (Math.Pow(Math.Sqrt(2), tweak))/( 3*a*s) + s/(3*(Math.Pow(Math.Sqrt(2), tweak))*a); //m^2
+            var m = (Math.Pow(Math.Sqrt(2), tweak) * D)/( 3*a*s) + s/(3*(Math.Pow(Math.Sqrt(2), tweak))*a); //m^2
             var p1 = Math.Sqrt(4*B*B - C + m);
             var ht1 = 0.5*p1;
             var ht2 = 0.5*Math.Sqrt(8*B*B - 2*C- m - G/( 4*p1));

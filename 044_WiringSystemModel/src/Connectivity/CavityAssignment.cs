@@ -27,7 +27,8 @@ namespace WiringSystem.Model.Connectivity
             this.ContactPoint = ca.ContactPoint;
             this.ParentSlotAssignment = ca.ParentSlotAssignment;
             this.CavityPlugAssignment = ca.CavityPlugAssignment;
-            // CavitySealAssignment is not copied here, so in a copy it keeps its default value.
+            // CavitySealAssignment is copied here, so a copy keeps the source's seal assignment.
+            this.CavitySealAssignment = ca.CavitySealAssignment;
             this.TerminalAssignment = ca.TerminalAssignment;
 
             this.Category = (int)ItemCategory.CavityAssignment;

@@ -58,9 +58,9 @@ namespace WiringSystem.Model.Facilities
                     return false;
                 }
 
-                // Values are compared with Equals first, so List<string> values only pass here
-                // when Equals holds for them.
-                if (!this.EtcMap[k].Equals(fd.EtcMap[k]))
+                // Values are compared with Equals first, except when both are List<string>,
+                // which are compared item by item below.
+                if (!(this.EtcMap[k] is List<string> && fd.EtcMap[k] is List<string>) && !this.EtcMap[k].Equals(fd.EtcMap[k]))
                 {
                     return false;
                 }

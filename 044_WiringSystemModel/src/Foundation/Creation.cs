@@ -22,7 +22,7 @@ namespace WiringSystem.Model.Foundation
             ModelCopyHelper.SetBaseProperty(c, this);
             Department = c.Department;
             Category = Categories.Creation;
-            UserId = "";
+            UserId = c.UserId;
         }
     }
 }

@@ -16,6 +16,7 @@ namespace WiringSystem.Model.PartAssignments
     {
       ModelCopyHelper.SetPartAssignmentProperty(cta, this);
       InternalNumber = cta.InternalNumber;
+      MktapeMaterialCode = cta.MktapeMaterialCode;
       Category = -9978;
     }
 

@@ -14,7 +14,7 @@ namespace WiringSystem.Model.PartAssignments
     }
 
     /// <summary>
-    /// Slot, numbers and IntARGB come from the source, and Category is pinned to -9971.
+    /// Slot, numbers, IntARGB and Ampere come from the source, and Category is pinned to -9971.
     /// </summary>
     public FuseAssignment(FuseAssignment ca)
       : base()
@@ -24,6 +24,7 @@ namespace WiringSystem.Model.PartAssignments
       InternalNumber = ca.InternalNumber;
       ManufactureNumber = ca.ManufactureNumber;
       IntARGB = ca.IntARGB;
+      Ampere = ca.Ampere;
       Category = -9971;
     }
 

@@ -17,11 +17,11 @@ namespace WiringSystem.Model.PartAssignments
     }
 
     /// <summary>
-    /// With no explicit base call, the base constructor still runs implicitly. The base fields
-    /// therefore hold their defaults here, not the source values.
+    /// The base fields are copied from the source, as in ClipAssignment.
     /// </summary>
     public JigAssignment(JigAssignment ja)
     {
+      ModelCopyHelper.SetPartAssignmentProperty(ja, this);
       JigSeries = ja.JigSeries;
       JigName = ja.JigName;
       ParentNodeid = ja.ParentNodeid;

@@ -21,6 +21,8 @@ namespace WiringSystem.Model.PartAssignments
     {
       ModelCopyHelper.SetPartAssignmentProperty(mt, this);
       Type = mt.Type;
+      MktapeMaterialCode = mt.MktapeMaterialCode;
+      MktapeColorCode = mt.MktapeColorCode;
       Category = -9983;
     }
 

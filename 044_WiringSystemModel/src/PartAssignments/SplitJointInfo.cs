@@ -25,9 +25,8 @@ namespace WiringSystem.Model.PartAssignments
       {
         Circuits.Add(new CircuitInfo(ci));
       }
-      // In a copy, BoxedBranchCircuitLengths always starts empty. The source's entries are not
-      // carried over.
-      BoxedBranchCircuitLengths = new Dictionary<string, double>();
+      // In a copy, BoxedBranchCircuitLengths starts with a copy of the source's entries.
+      BoxedBranchCircuitLengths = new Dictionary<string, double>(sji.BoxedBranchCircuitLengths);
       CircuitNames = new List<string>();
       foreach (var cn in sji.CircuitNames)
       {

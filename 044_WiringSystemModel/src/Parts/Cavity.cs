@@ -102,9 +102,9 @@ namespace WiringSystem.Model.Parts
 
             copy.HvJointLength = HvJointLength;
             copy.AdjLength = AdjLength;
-            // The copy shares the same CavityInfos list with the source. The Supplementary fields
-            // are not copied and keep the defaults from the constructor.
-            copy.CavityInfos = CavityInfos;
+            // The copy gets its own CavityInfos list holding the same elements as the source. The
+            // Supplementary fields are not copied and keep the defaults from the constructor.
+            copy.CavityInfos = new List<CavityInfo>(CavityInfos);
 
             return copy;
         }

@@ -79,8 +79,10 @@ namespace WiringSystem.Model.Parts
 			NumberOfCavities = ch.NumberOfCavities;
 			DiagonalLength = ch.DiagonalLength;
 
-            // JointPartIds is never assigned in this constructor and stays null on the copy.
+            // JointPartIds is copied along with the other id lists; a null list (as older copies
+            // were saved) stays null.
             SubPartIds = new List<string>(ch.SubPartIds);
+			JointPartIds = ch.JointPartIds == null ? null : new List<string>(ch.JointPartIds);
 			RetainerIds = new List<string>(ch.RetainerIds);
             // The force and sound holders are rebuilt field by field, so editing the copy's
             // measurements leaves the source unchanged.
@@ -131,8 +133,9 @@ namespace WiringSystem.Model.Parts
             HsgDirectionImage.Frontimageid = ch.HsgDirectionImage.Frontimageid;
             HsgDirectionImage.Backimageid = ch.HsgDirectionImage.Backimageid;
             // Only the eight SizeValue references are copied, so both housings point at the same
-            // SizeValue objects. WireInsDepth is not copied and stays 0.0.
+            // SizeValue objects. WireInsDepth is copied by value.
             ConnectorSize = new ConnectorSize();
+            ConnectorSize.WireInsDepth = ch.ConnectorSize.WireInsDepth;
             ConnectorSize.BaseConnector = ch.ConnectorSize.BaseConnector;
             ConnectorSize.BackHoldSlide = ch.ConnectorSize.BackHoldSlide;
             ConnectorSize.FrontHoldNCY = ch.ConnectorSize.FrontHoldNCY;

@@ -24,11 +24,11 @@ namespace WiringSystem.Model.Parts
 		}
 
 		/// <summary>
-		/// This overload leaves CrossSectionArea and the lists null, so the copy constructor throws
-		/// on such an instance.
+		/// This overload starts from the default values, so CrossSectionArea and the lists are set.
 		/// </summary>
 		public GeneralTerminal(string inNum, string manufactId, string maunfactNo,
 			string oemNo, string desc, string type, double weight)
+			: this()
 		{
 			InternalNumber = inNum;
 			ManufacturerInfoId = manufactId;

@@ -24,8 +24,7 @@ namespace WiringSystem.Model.Parts
 		}
 
 		/// <summary>
-		/// This overload leaves ColorCodes null. The copy constructor iterates ColorCodes, so
-		/// copying such a wire throws.
+		/// This overload starts ColorCodes as an empty list, which the copy constructor iterates.
 		/// </summary>
 		public GeneralWire(string mc, double csa, string mfId, double od, double jcsa,
 			string smc, string abb, double weight)
@@ -38,6 +37,7 @@ namespace WiringSystem.Model.Parts
 			SpotMaterialCode = smc;
 			Abbrevation = abb;
 			Weight = weight;
+			ColorCodes = new List<string>();
 		}
 
 		/// <summary>

@@ -44,6 +44,7 @@ namespace WiringSystem.Model.Topology
             StartLocationRatio = pa.StartLocationRatio;
             EndLocationRatio = pa.EndLocationRatio;
             TappingDirection = pa.TappingDirection;
+            Gradient = pa.Gradient;
 
             ProcessingInstructions = new List<ProcessingInstruction>();
             foreach (ProcessingInstruction instruction in pa.ProcessingInstructions)

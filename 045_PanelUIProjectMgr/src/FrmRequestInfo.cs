@@ -181,6 +181,7 @@ namespace PanelUI.ProjectMgr
 
             // Only the Use checkbox is meant to be edited.
             Gv.Columns["Name"].OptionsColumn.ReadOnly = true;
+            Gv.Columns["Pin Number"].OptionsColumn.ReadOnly = true;
 
 
             var selectedReq = blRequest.FirstOrDefault(x => x.Id == id);
@@ -234,7 +235,7 @@ namespace PanelUI.ProjectMgr
                                         // isBinding above, so only other requests count here.
                                         if (pr == selectedReq) continue;
 
-                                        var _result1 = pr.PinRequest.FirstOrDefault(x => (x.ToName == pin.Key));
+                                        var _result1 = pr.PinRequest.FirstOrDefault(x => (x.ToName == pin.Key && (x.ToRequestId == childUr.Id || blRequest.Any(y => y.Id == x.ToRequestId && y.SharedEntityId == childUr.SharedEntityId))));
                                         if (_result1 == null) continue;
                                         else
                                         {

@@ -126,7 +126,7 @@ namespace PanelUI
                 Gv.UpdateCurrentRow();
                 editableRowHandle = -999;
 
-                string requestName = Gv.GetRowCellValue(Gv.FocusedRowHandle, "Name").ToString();
+                string requestName = Convert.ToString(Gv.GetRowCellValue(Gv.FocusedRowHandle, "Name"));
                 GroupRequest gr = Gv.GetRowCellValue(Gv.FocusedRowHandle, "Request") as GroupRequest;
 
                 // PostEditor pushes any text still in the active editor into the cell, and the

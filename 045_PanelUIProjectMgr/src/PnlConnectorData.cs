@@ -346,6 +346,7 @@ namespace PanelUI.ProjectMgr
                                     // in the text of HARN. For example, "A,B" and "B,C" give
                                     // "A,B,C". Descriptions are merged the same way, by matching
                                     // each code's harness entity.
+                                    wire.HARN = "";
                                     wire.Item = "";
                                     List<string> stringHarnacodeFrom = from_connector_Diff.Harness.Split(',').ToList();
                                     List<string> stringHarnacodeTo = to_connector_Diff.Harness.Split(',').ToList();

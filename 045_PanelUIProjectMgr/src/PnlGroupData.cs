@@ -327,6 +327,7 @@ namespace PanelUI.ProjectMgr
 
         private void MenuClick_Select(object sender, EventArgs e)
         {
+            if (_app.ActiveDesign == null) return;
             // Only a row that was clicked earlier can be selected. A double-click before any click
             // does nothing.
             if (_currentGroupRow == null) return;

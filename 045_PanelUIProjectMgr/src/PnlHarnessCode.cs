@@ -213,11 +213,20 @@ namespace PanelUI.ProjectMgr
             }
             else
             {
-                // Here rowId is used as the row handle, and the old-name column is set to the new
-                // code, so the next edit starts from it.
-                GridViewHnc.SetRowCellValue(rowId, GridViewHnc.Columns[0], hnc);
-                GridViewHnc.SetRowCellValue(rowId, GridViewHnc.Columns[1], desc);
-                GridViewHnc.SetRowCellValue(rowId, GridViewHnc.Columns[3], hnc);
+                // The row whose row id matches rowId is updated, and the old-name column is set to
+                // the new code, so the next edit starts from it.
+                DataTable dt = GridCtlHnc.DataSource as DataTable;
+                if (dt == null)
+                    return;
+                foreach (DataRow r in dt.Rows)
+                {
+                    if (r.RowState == DataRowState.Deleted || !rowId.Equals(r[2]))
+                        continue;
+                    r[0] = hnc;
+                    r[1] = desc;
+                    r[3] = hnc;
+                    break;
+                }
             }
         }
 
@@ -599,9 +608,10 @@ namespace PanelUI.ProjectMgr
                     int rowId = RowId(rh);
                     drow[0] = addHnc.Code;
                     drow[1] = addHnc.Desc;
-                    // The row id column is set to the row count in both add and edit mode; the
-                    // handler receives the earlier rowId separately.
-                    drow[2] = GridViewHnc.RowCount;
+                    // The row id column is set to the row count in add mode; in edit mode the row
+                    // keeps its row id, and the handler receives rowId separately.
+                    if (IsAdd)
+                        drow[2] = GridViewHnc.RowCount;
 
                     // The grid itself is not changed here; the handler is expected to update it,
                     // for example through UpdateHncToGrid.
@@ -752,7 +762,7 @@ namespace PanelUI.ProjectMgr
             {
                 // Existing names are collected once so pasted codes already in the project can be
                 // skipped.
-                string hnc = GridViewHnc.GetRowCellValue(i, "Name") as string;
+                string hnc = GridViewHnc.GetRowCellValue(i, GridViewHnc.Columns[0]) as string;
                 if (!string.IsNullOrEmpty(hnc))
                 {
                     // if do not exist, add to the list
@@ -764,6 +774,11 @@ namespace PanelUI.ProjectMgr
             }
             // b) paste - added, current hncs
             DataTable curCat = GridCtlHnc.DataSource as DataTable;
+            if (curCat == null)
+            {
+                InitGridColumns();
+                curCat = GridCtlHnc.DataSource as DataTable;
+            }
             int cnt2 = _copyDataTable.Rows.Count;
             for (i = 0; i < cnt2; i++)
             {

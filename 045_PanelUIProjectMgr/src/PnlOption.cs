@@ -597,7 +597,7 @@ namespace PanelUI.ProjectMgr
                     dr[3] = lfrm.Variant;
                     // For a new row, the id equals the current row count, which is the next index
                     // after the existing rows.
-                    dr[4] = GridViewOption.RowCount;
+                    if (IsAdd) dr[4] = GridViewOption.RowCount;
 
                     UpdateOptionEvent(currProjectId, rowId, dr, IsAdd);
                 }
@@ -739,7 +739,7 @@ namespace PanelUI.ProjectMgr
                 // New row ids continue from the last visible row. For example, with 5 rows in the
                 // grid, maxRow starts at 4, and two pasted rows get ids 5 and 6.
                 int maxRow = rowCnt - 1;
-                string colName = "Name";
+                string colName = GridViewOption.Columns[0].FieldName;
 
                 // Builds the set of names already in the grid before pasting, so duplicates are
                 // checked against the grid's state before any new row is added.

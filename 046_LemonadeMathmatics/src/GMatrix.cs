@@ -146,13 +146,12 @@ namespace Lemonade.Mathmatics
 
         public void GetColumnMajor(double[] columnMajor)
         {
-            for (int row = 0, index = 0; row < m_rows; ++row)
+            for (int col = 0, index = 0; col < m_columns; ++col)
             {
-                for (int col = 0; col < m_columns; ++col, ++index)
+                for (int row = 0; row < m_rows; ++row, ++index)
                 {
-                    // Reads m_entry[col, row], so the result is correct only for square matrices;
-                    // other shapes go out of range.
-                    columnMajor[index] = m_entry[col, row];
+                    // Walks each column top to bottom, so any shape is laid out column by column.
+                    columnMajor[index] = m_entry[row, col];
                 }
             }
         }
@@ -254,11 +253,13 @@ namespace Lemonade.Mathmatics
                 tmp1[col] = m_entry[row1, col];
             }
 
-            // Only m_entry is written here, so the flat indexer keeps the old rows after a swap.
+            // Both m_entry and m_data are written here, so the flat indexer sees the swap.
             for (int col = 0; col < m_columns; ++col)
             {
                 m_entry[row0, col] = tmp1[col];
                 m_entry[row1, col] = tmp0[col];
+                m_data[row0 * m_columns + col] = tmp1[col];
+                m_data[row1 * m_columns + col] = tmp0[col];
             }
         }
 
@@ -274,8 +275,9 @@ namespace Lemonade.Mathmatics
 
             for (int col = 0; col < m_columns; ++col)
             {
-                // Writes m_entry only; m_data and the flat indexer are left unchanged.
+                // Writes both m_entry and m_data so the flat indexer stays in step.
                 m_entry[row, col] = vec[col];
+                m_data[row * m_columns + col] = vec[col];
             }
         }
 
@@ -291,8 +293,9 @@ namespace Lemonade.Mathmatics
 
             for (int row = 0; row < m_rows; ++row)
             {
-                // Writes m_entry only; m_data and the flat indexer are left unchanged.
+                // Writes both m_entry and m_data so the flat indexer stays in step.
                 m_entry[row, column] = vec[row];
+                m_data[row * m_columns + column] = vec[row];
             }
         }
 
@@ -411,8 +414,9 @@ namespace Lemonade.Mathmatics
             }
 
             int size = GetRows();
-            // Assigning the parameter replaces only the local reference, so the caller's matrix
-            // never receives the result.
+            // The work is done on a copy, which is written into the caller's matrix only on
+            // success.
+            GMatrix target = inverse;
             inverse = new GMatrix(GetRows(), GetColumns(), Entry);
 
             int[] temp0 = new int[size];
@@ -513,6 +517,7 @@ namespace Lemonade.Mathmatics
                 }
             }
 
+            target.SetMatrix(inverse.GetRows(), inverse.GetColumns(), inverse.Entry);
             return true;
         }
 

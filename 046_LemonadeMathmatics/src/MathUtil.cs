@@ -155,9 +155,9 @@ namespace Lemonade.Mathmatics
         public static double Truncate(double val, int numOfDecimalPoints)
         { 
             double shifter = Math.Pow(10, numOfDecimalPoints);
-            // Casting to int truncates toward zero; for example 2.567 with 2 decimals gives
+            // Math.Truncate rounds toward zero; for example 2.567 with 2 decimals gives
             // 256/100 = 2.56, and -2.567 gives -2.56.
-            int truc = (int)(val * shifter);
+            double truc = Math.Truncate(val * shifter);
 
             return truc / shifter;
         }

@@ -101,7 +101,8 @@ namespace Lemonade.Mathmatics
 
         public override int GetHashCode()
         {
-            return X.GetHashCode() ^ Y.GetHashCode();
+            // Equality uses a tolerance, so points that compare equal must share one hash value.
+            return 0;
         }
 
         public PointD Add(PointD p)

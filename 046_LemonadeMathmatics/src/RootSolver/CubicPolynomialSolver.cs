@@ -13,8 +13,8 @@ namespace Lemonade.Mathmatics.RootSolver
         private readonly double m_b;
         private readonly double m_c;
         private readonly double m_d;
-        private const double THIRD = 1 / 3.0f;
-        private const double ROOT_THREE = 1.7320508075f;
+        private const double THIRD = 1 / 3.0;
+        private const double ROOT_THREE = 1.7320508075688772;
 
         public CubicPolynomialSolver(double a, double b, double c, double d)
         {

@@ -16,9 +16,9 @@ namespace Lemonade
             {
                 bitVal = 1 << i;
                 int val = bitVal & iVal;
-                // Bit 31 makes the masked value negative, so it is tested with "> 0"… no, a
-                // negative int such as -1 would print "0" for its top bit.
-                string str = val > 0 ? "1" : "0";
+                // Bit 31 makes the masked value negative, so it is tested with "!= 0" and a
+                // negative int such as -1 prints "1" for its top bit.
+                string str = val != 0 ? "1" : "0";
                 sb.Append(str);
             }
 

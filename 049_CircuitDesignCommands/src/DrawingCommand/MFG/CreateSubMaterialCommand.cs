@@ -240,8 +240,6 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
                     // next.
                     top = fig1.FitBox.Bottom;
 
-                    fCv.AddChildId(schmComp.Id);
-
                     orContent.UpdateSchemCvties.Add(new Pair<ICircuitEntity, ICircuitEntity>(tCCh, fCv));
                     orContent.CreateFigures.Add(new Pair<IFigure, string>(fig1, layerCat));
                     UpdateTreeAction updteTreeAction = new UpdateTreeAction(_design, true, false, false);

@@ -36,6 +36,11 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
                 text = (selectedFigures[0] as IText).Text;
 
             var schm = FindQueries.Schm(_design, selectedFigures[0].UniqueName);
+            if (schm == null)
+            {
+                _design.App.AppendOutputTxt(MenuStrings.PleaseSelectTheRowYouWantToDelete);
+                return false;
+            }
             string circuitId = schm.ParentId;
             var cavityFs = EditHelper.GetCavityFs(_design, circuitId);
             // A row is deletable only when another cavity row of the same circuit carries

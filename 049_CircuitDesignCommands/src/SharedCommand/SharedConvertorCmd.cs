@@ -157,7 +157,10 @@ namespace CircuitDesignCommands.SharedCommand
                 {
                     string key = schm.MatchIds.First().Key;
                     if (_selFigures.ContainsKey(key))
+                    {
+                        _selFigures.Remove(schm.Id);
                         return true;
+                    }
                 }
             }
             return false;

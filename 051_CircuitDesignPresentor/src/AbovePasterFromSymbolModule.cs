@@ -205,12 +205,13 @@ namespace CircuitDesignPresentor
 
                     IFigure oldTextFigure = _copyInfo.FindFigure(oldId);
                     if (oldTextFigure == null) continue;
+                    // Texts of other types are not marked used, so they are left to the general loop.
+                    if (type != "Name" && type != "Number") continue;
                     if (!RegisterUsedIdMap(oldId)) continue;
 
                     IFigure newTextFigure = null;
                     if (type == "Name") newTextFigure = _tu.ChangeName(viewHanlder, oldTextFigure, newPin.Name, true);
                     if (type == "Number") newTextFigure = _tu.ChangeName(viewHanlder, oldTextFigure, newPin.Number.ToString(), true);
-                    // Texts of other types yield no figure and are left to the general loop.
                     if (newTextFigure == null) continue;
 
                     newTextFigure.UniqueName = OldToNewGuid(oldId);

@@ -46,12 +46,11 @@ namespace CircuitDesignPresentor.Action
             {
                 _controller.Update();
 
-                // Entries are added only when missing; an existing entry under this id keeps its
-                // old figure.
+                // The controller entry is added only when missing; the figure entry under this id
+                // is set to the new figure.
                 if (!_svc.FigureControllers.ContainsKey(_id))
                     _svc.FigureControllers.Add(_id, _controller);
-                if (!_svc.SelectionFigures.ContainsKey(_id))
-                    _svc.SelectionFigures.Add(_id, _newF);
+                _svc.SelectionFigures[_id] = _newF;
             }
         }
 
@@ -66,8 +65,7 @@ namespace CircuitDesignPresentor.Action
 
                 if (!_svc.FigureControllers.ContainsKey(_id))
                     _svc.FigureControllers.Add(_id, _controller);
-                if (!_svc.SelectionFigures.ContainsKey(_id))
-                    _svc.SelectionFigures.Add(_id, _oldF);
+                _svc.SelectionFigures[_id] = _oldF;
             }
         }
 

@@ -13,10 +13,10 @@ namespace CircuitDesignPresentor.Action.DragDrop
 	{
 		private int _oldUpperOrder;
 		private int _newUpperOrder;
-		private int _oldBeginOrder;
 		private int _newBeginOrder;
 
 		private List<DataRow> _selDrs;
+		private List<int> _oldSelOrders;
 		private DataRow _upperDr;
 
         private bool _enable = true;
@@ -38,9 +38,9 @@ namespace CircuitDesignPresentor.Action.DragDrop
 		{
             if (!_enable) return;
 
-			// All selected rows take the upper row's old order, and the upper row takes the first
-			// selected row's old order.
-			foreach (DataRow dr in _selDrs) dr[OrderFieldName] = _newBeginOrder;
+			// Each selected row takes the old order of the row before it, and the upper row takes
+			// the last selected row's old order.
+			for (int i = 0; i < _selDrs.Count; i++) _selDrs[i][OrderFieldName] = i == 0 ? _newBeginOrder : _oldSelOrders[i - 1];
 			_upperDr[OrderFieldName] = _newUpperOrder;
 		}
 
@@ -51,7 +51,7 @@ namespace CircuitDesignPresentor.Action.DragDrop
 		{
             if (!_enable) return;
 
-			foreach (DataRow dr in _selDrs) dr[OrderFieldName] = _oldBeginOrder;
+			for (int i = 0; i < _selDrs.Count; i++) _selDrs[i][OrderFieldName] = _oldSelOrders[i];
 			_upperDr[OrderFieldName] = _oldUpperOrder;
         }
 
@@ -75,12 +75,12 @@ namespace CircuitDesignPresentor.Action.DragDrop
 
 			_upperDr = _view.GetDataRow(selRows[0] - 1);
 			_oldUpperOrder = Convert.ToInt32(_upperDr[OrderFieldName]);
-			_newUpperOrder = Convert.ToInt32(_view.GetDataRow(selRows[0])[OrderFieldName]);
+			_newUpperOrder = Convert.ToInt32(_view.GetDataRow(selRows[selLength - 1])[OrderFieldName]);
 
-			_oldBeginOrder = Convert.ToInt32(_view.GetDataRow(selRows[0])[OrderFieldName]);
 			_newBeginOrder = _oldUpperOrder;
 
 			_selDrs = GetDataRows(selRows);
+			_oldSelOrders = _selDrs.ConvertAll(dr => Convert.ToInt32(dr[OrderFieldName]));
             return true;
 		}
 

@@ -82,7 +82,7 @@ namespace CircuitDesignPresentor.Action.DragDrop
 			int selRowCount = selRowHandles.Length;
 
 			_sourceDrs = GetDataRows(selRowHandles[0], selRowHandles[selRowCount - 1]);
-			_targetDrs = GetDataRows(targetOrder - 1, selRowHandles[0] - 1);
+			_targetDrs = GetDataRows(targetRow, selRowHandles[0] - 1);
 
 			_oldSourceBeginOrder = (int)_sourceDrs[0][OrderFieldName];
 			_oldTargetBeginOrder = (int)_targetDrs[0][OrderFieldName];

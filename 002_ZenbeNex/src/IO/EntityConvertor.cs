@@ -65,14 +65,18 @@ namespace ZenbeNex.IO
                 new GraphicsConfig(ArgbColor.FromRgb(0, 0, 0)));
 
             List<IFigure> addedFigures = new List<IFigure>();
+            List<Polyline2D> scaledPolylines = new List<Polyline2D>();
             foreach (Polyline2D poly in polylines)
             {
                 int ptCnt = poly.Count;
                 List<PointD> vts = new List<PointD>();
+                Polyline2D scaledPoly = new Polyline2D();
+                scaledPolylines.Add(scaledPoly);
                 for (int i = 0; i < ptCnt; i++)
                 {
                     Point2D p = poly[i];
                     vts.Add(new PointD(p.X * sx, p.Y * sy));
+                    scaledPoly.Add(new Point2D(p.X * sx, p.Y * sy));
                 }
 
                 // A polyline with one point becomes a dot. An empty polyline would make vts[0]
@@ -88,7 +92,7 @@ namespace ZenbeNex.IO
             }
 
             // The cap segments are appended after the polyline figures.
-            AddSegmentsByMultiline(addedFigures, polylines, mLine);
+            AddSegmentsByMultiline(addedFigures, scaledPolylines, mLine);
 
             return new CompoundFigure(addedFigures);
         }

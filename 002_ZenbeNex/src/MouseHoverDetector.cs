@@ -26,7 +26,6 @@ namespace ZenbeNex {
         private int m_mouseMoveX;
         private int m_mouseMoveY;
         private int m_minDetectTime = 99;
-        private int m_maxDetectTime = 120;
         private Timer m_timer = null;
         private readonly Control m_parentControl;
         private DateTime m_mouseMoveTime;
@@ -44,10 +43,9 @@ namespace ZenbeNex {
             if (2 > minDetectTime)
                 throw new ArgumentOutOfRangeException("minDetectTime more than zero!");
 
+            // Detection fires on the first tick after more than minDetectTime ms have elapsed
+            // since the last move.
             m_minDetectTime = minDetectTime;
-            // With the default 99, the window ends at 99 + 10 + 11 = 120 ms, wide enough for at
-            // least one 10 ms tick to fall inside it.
-            m_maxDetectTime = minDetectTime + TIMER_INTERVAL + 11;
 
             IsOnMouseMove = false;
             m_parentControl = parent;
@@ -84,13 +82,9 @@ namespace ZenbeNex {
             //check time
             var now = DateTime.Now;
             TimeSpan ts = now - m_mouseMoveTime;
-            // Milliseconds is only the sub-second part of the span (0 to 999), not the total
-            // elapsed time.
-            var interval = ts.Milliseconds;
-            if (m_minDetectTime >= interval) {
-                return;
-            }
-            if (interval < m_maxDetectTime) {
+            // The whole elapsed span in milliseconds is compared.
+            var interval = ts.TotalMilliseconds;
+            if (interval > m_minDetectTime) {
                 // (-100, -100) marks that the cursor position could not be read.
                 Point point = new Point(-100, -100);
                 try {

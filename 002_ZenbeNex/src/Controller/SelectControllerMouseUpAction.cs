@@ -92,8 +92,8 @@ namespace ZenbeNex.Controller
                 WriteLineWrapper.Println(string.Empty);
             }
 
-            // Exceptions thrown by a controller's OnMouseUp are swallowed, so the remaining
-            // cleanup and view reset still run.
+            // An exception from a controller's OnMouseUp is logged and the move is then not
+            // recorded; the remaining cleanup and view reset still run.
             try
             {
                 foreach (var figureController in this.m_svc.FigureControllers.Values)
@@ -110,8 +110,10 @@ namespace ZenbeNex.Controller
                     }
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                WriteLineWrapper.Println("OnMouseUp 예외 : " + ex);
+                isValidMove = false;
             }
 
             if (isValidMove)

@@ -65,7 +65,7 @@ namespace ZenbeNex.Controller
             // for debug
             m_dbgRect = new RectangleFigure(m_rect);
             m_rotationHandleSegment = new SegmentFigure(0, 0, 0, 0);
-            Color rotGripColor = ZenbeNex.View.DrawUtil.ReverseColor(view.SurfaceColor);
+            Color rotGripColor = ZenbeNex.View.DrawUtil.ReverseColor(view != null ? view.SurfaceColor : SystemColors.Window);
 
             // rotation grip center
             m_rotGrip = new CircleGripPoint(12F, 1, rotGripColor, ZenbeNex.View.GraphicsStyle.CircleGripColor);

@@ -42,7 +42,7 @@ namespace ZenbeNex.Controller
       m_revRad = Mathmatics.MathUtil.DegreeToRadian(-m_figure.RotationAngle);
       m_dbgRect = new RectangleFigure(m_rect);
       m_rotSegment = new SegmentFigure(0.0, 0.0, 0.0, 0.0);
-      var rotColor = View.DrawUtil.ReverseColor(view.SurfaceColor);
+      var rotColor = View.DrawUtil.ReverseColor(view != null ? view.SurfaceColor : System.Drawing.SystemColors.Window);
       m_rotGrip = new CircleGripPoint(12f, 1, rotColor, View.GraphicsStyle.CircleGripColor);
       m_dgbOrgRect = new RectangleFigure(m_rect.X1, m_rect.Y1, m_rect.X2, m_rect.Y2);
       // The handle must be built before SetRotGrip, which reads the handle's far end to place the

@@ -37,6 +37,34 @@ namespace CADvizor.Tests.Drawing
             }
         }
 
+        // J-48 Draw graphic primitives: after the ribbon's rectangle item (R) and a first click,
+        // the box beside the cursor shows the width and height, and Enter there draws the
+        // rectangle of that size, also where the decimal separator is a comma.
+        [Fact]
+        public void RectangleIsDrawnFromItsSizeBoxUnderACommaCulture()
+        {
+            using (var open = new OpenDiagram("Drawing J48 size"))
+            {
+                var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                try
+                {
+                    int before = open.Cad.FigureContainer.TotalFigures;
+                    open.Click("bar_btn_add_rectangle");
+                    open.Mouse("Down", 100, 100);
+                    open.Mouse("Move", 300, 200);
+                    var box = open.Cad.Controls.OfType<global::ZenbeNex.Controller.WidthHeightParamTextBox>().Single();
+                    typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(box, new object[] { new KeyEventArgs(Keys.Return) });
+                    Assert.Equal(before + 1, open.Cad.FigureContainer.TotalFigures);
+                }
+                finally
+                {
+                    System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+                }
+            }
+        }
+
         // J-52 Undo / redo: the ribbon's undo item takes the drawn line away, redo puts it back;
         // an undo with nothing left to undo changes nothing.
         [Fact]

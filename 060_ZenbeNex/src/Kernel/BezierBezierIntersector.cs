@@ -37,12 +37,11 @@ namespace ZenbeNex.Kernel
         public Bezier[,] Intersect()
         {
             // Row 0 holds pieces of the first curve and row 1 pieces of the second. With at most 9
-            // crossings there are 10 pieces, but only 9 columns exist, so the final remainder
-            // overwrites a slot.
-            Bezier[,] ret = new Bezier[2, 9];
+            // crossings there are 10 pieces, so there are 10 columns.
+            Bezier[,] ret = new Bezier[2, 10];
             for(int i = 0; i < 2; ++i)
             {
-                for(int k = 0; k < 9; ++k)
+                for(int k = 0; k < 10; ++k)
                 {
                     ret[i, k] = new Bezier();
                 }
@@ -61,9 +60,9 @@ namespace ZenbeNex.Kernel
 
                 numberOfIntersections++;
 
-                // The index is read before the bound check, so at 9 crossings
-                // intersectionParameters[0, 9] is read first and throws.
-                while(intersectionParameters[0, numberOfIntersections] > -0.5f && numberOfIntersections < 9)
+                // The bound is checked before the index is read, so at 9 crossings (no -1
+                // marker) the loop stops without reading intersectionParameters[0, 9].
+                while(numberOfIntersections < 9 && intersectionParameters[0, numberOfIntersections] > -0.5f)
                 {
                     // Each split leaves the right remainder in m_bezier0, so the global parameter
                     // is remapped into that remainder. For example, crossings at 0.2 then 0.6 give

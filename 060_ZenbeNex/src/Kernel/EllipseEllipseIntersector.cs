@@ -201,8 +201,8 @@ namespace ZenbeNex.Kernel
             Vector2D vector2d2 = vector2d * matrix2;
             double num1 = matrix3[0, 0];
             double num2 = matrix3[1, 1];
-            double num3 = vector2d.X * vector2d.X;
-            double num4 = vector2d.Y * vector2d.Y;
+            double num3 = vector2d2.X * vector2d2.X;
+            double num4 = vector2d2.Y * vector2d2.Y;
             int numRoots = 0;
             double[] roots = new double[4];
             // GetRoots expects the larger eigenvalue first, so the eigenvalues and squared

@@ -331,7 +331,7 @@ namespace LayoutAlgorithm
       {
         double xdist1 = Math.Abs(p1.X - dy1);
         double xdist2 = Math.Abs(p1.X - dy2);
-        bool xb = xdist1 < xdist2;
+        bool xb = xdist1 > xdist2;
         if (xb)
         {
           dr = Direction.East;

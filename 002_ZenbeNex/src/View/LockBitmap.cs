@@ -62,8 +62,8 @@ namespace ZenbeNex.View
                 // Check if bpp (Bits Per Pixel) is 8, 24, or 32
                 if (Depth != 8 && Depth != 24 && Depth != 32)
                 {
-                    // Caught below and only logged. The caller sees no exception and the bitmap
-                    // stays unlocked.
+                    // Caught below, logged and thrown again, so the caller sees the failure; the
+                    // bitmap stays unlocked.
                     throw new ArgumentException("Only 8, 24 and 32 bpp images are supported.");
                 }
 
@@ -105,6 +105,7 @@ namespace ZenbeNex.View
             catch (Exception ex)
             {
                 WriteLineWrapper.Println(ex.Message);
+                throw;
             }
         }
 

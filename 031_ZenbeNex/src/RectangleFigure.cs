@@ -312,11 +312,13 @@ namespace ZenbeNex {
             if (m_boundaryPolygon != null) pList = m_boundaryPolygon.Points;
             else pList = GeometryUtil.RectToPointArray(this);
 
+            var flipList = GeometryUtil.GetReflectionPointAtLine(pList, s, e);
+
             var internalCheck = false;
 
-            // A probe outside the original outline means the reflected edge runs the wrong way, so
+            // A probe outside the reflected outline means the reflected edge runs the wrong way, so
             // its ends are swapped.
-            if (GeometryUtil.IsPointInPolygon(tx, ty, pList) == false) internalCheck = true;
+            if (GeometryUtil.IsPointInPolygon(tx, ty, flipList) == false) internalCheck = true;
 
             if (internalCheck) {
                 GeometryUtil.Swap(ref tempX1, ref tempX2);

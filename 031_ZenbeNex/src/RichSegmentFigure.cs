@@ -238,6 +238,7 @@ namespace ZenbeNex
             if (fig == null) return null;
             ILineSegment mirrBaseLine = fig as ILineSegment;
             RichSegmentFigure r = new RichSegmentFigure(mirrBaseLine, OffsetValues, CloseLeftSide, CloseRightSide, ShowBaseLine);
+            r.SetStrokeStyle(this);
             return r;
         }
         public override IFigure Mirror(PointD s, PointD e)
@@ -246,11 +247,11 @@ namespace ZenbeNex
             if (fig == null) return null;
             ILineSegment mirrBaseLine = fig as ILineSegment;
             RichSegmentFigure r = new RichSegmentFigure(mirrBaseLine, OffsetValues, CloseLeftSide, CloseRightSide, ShowBaseLine);
+            r.SetStrokeStyle(this);
             return r;
         }
         /// <summary>
-        /// The result's stroke style is copied, but Mirror does not copy it, so mirrored figures
-        /// keep the constructor defaults.
+        /// The result's stroke style is copied, as it is in Copy, RotateAt and Mirror.
         /// </summary>
         public override IFigure ScaleAt(double factor, PointD at)
         {
@@ -307,8 +308,8 @@ namespace ZenbeNex
                 rightSeg.Move(delta);
         }
         /// <summary>
-        /// Data is copied from this figure into the given one. The loop count comes from the
-        /// target's offset lines, so this figure must have at least as many, or the indexing
+        /// Data is copied from the given figure into this one. The loop count comes from the
+        /// given figure's offset lines, so this figure must have at least as many, or the indexing
         /// throws.
         /// </summary>
         public override void Save(IFigure figure)
@@ -322,16 +323,16 @@ namespace ZenbeNex
             {
                 SegmentFigure thisLine = OffsetLines[i].Line;
                 SegmentFigure figLine = r.OffsetLines[i].Line;
-                // The offset value is written onto this figure's own component, not the target's,
-                // while the line geometry is copied into the target.
+                // The offset value and the line geometry are both copied from the given figure into
+                // this one.
                 OffsetLines[i].Offset = r.OffsetLines[i].Offset;
                 Save(figLine,thisLine);
             }
             IFigure leftSeg = LeftSideSegmentFigure;
             if (leftSeg != null)
             {
-                // A cap is copied only when this figure has one; the target must then have one
-                // too, because its cap is passed as the destination.
+                // A cap is copied only when this figure has one; the given figure must then have one
+                // too, because its cap is passed as the source.
                 Save(r.LeftSideSegmentFigure,leftSeg);
             }
             IFigure rightSeg = RightSideSegmentFigure;

@@ -225,9 +225,10 @@ namespace ZenbeNex
         {
             var retLine = BaseLineSegment.Mirror(axis, baseValue) as ILineSegment;
             // Offset values are reused unchanged: mirroring swaps which side each offset lies on
-            // relative to the new direction. No stroke style is copied here, unlike ScaleAt and
+            // relative to the new direction. The stroke style is copied, as in ScaleAt and
             // RotateAt.
             var retObj = new RichSegmentFigure(retLine, OffsetValues, CloseLeftSide, CloseRightSide, ShowBaseLine);
+            retObj.SetStrokeStyle(this);
             return retObj;
         }
 

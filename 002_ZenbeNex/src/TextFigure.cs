@@ -277,6 +277,10 @@ namespace ZenbeNex
             endy = clipRectPoints[0].Y;
             if (this.IntersectionWithHitTestPolygon(startx, starty, endx, endy)) return true;
 
+            // With no crossing edges, one shape may still lie wholly inside the other.
+            if (clipRect.Contains(m_hitTestPolygon[0].X, m_hitTestPolygon[0].Y)) return true;
+            if (GeometryUtil.IsPointInPolygon(clipRectPoints[0].X, clipRectPoints[0].Y, m_hitTestPolygon)) return true;
+
             return false;
         }
 
@@ -794,9 +798,9 @@ namespace ZenbeNex
             this.StrokeDashStyle = (DashStyle)System.Enum.Parse(typeof(DashStyle), strokeDashStyle);
             this.StrokeThickness = (float)strokeThickness;
             this.RotationAngle = rotationAngle;
-            // The tag keeps the raw MessagePackObject, and Copy, ScaleAt and RotateAt carry only
-            // string tags over.
-            this.Tag = tagObject;
+            // A string tag is stored as a string, so Copy, ScaleAt and RotateAt, which carry only
+            // string tags over, keep it.
+            this.Tag = tagObject.IsTypeOf<string>() == true ? (object)tagObject.AsString() : tagObject;
             Category = category;
             DataId = dataId;
             this.X = x;

@@ -113,7 +113,15 @@ namespace MsgPack
             throw TypeMismatch("boolean");
         }
 
-        internal string AsString()
+        /// <summary>Null for nil; otherwise whether the value is of type T (as TextFigure asks of its tag).</summary>
+        public bool? IsTypeOf<T>()
+        {
+            if (_value == null)
+                return null;
+            return _value is T;
+        }
+
+        public string AsString()
         {
             if (_value == null)
                 return null;

@@ -267,6 +267,17 @@ namespace CADvizor.Tests.ZenbeNex
         }
 
         [Fact]
+        public void RectangleMirroredAcrossALineThroughItLandsOnTheOtherSide()
+        {
+            // The line y = 1 crosses the 4x6 rectangle, so the mirror image spans y -4..2.
+            var mirrored = new RectangleFigure(0, 0, 4, 6).Mirror(new PointD(0, 1), new PointD(1, 1));
+            Assert.Equal(0, mirrored.FitBox.Left, 6);
+            Assert.Equal(4, mirrored.FitBox.Right, 6);
+            Assert.Equal(-4, mirrored.FitBox.Bottom, 6);
+            Assert.Equal(2, mirrored.FitBox.Top, 6);
+        }
+
+        [Fact]
         public void PolylineTransformsEveryVertexAndKeepsClosure()
         {
             var poly = new PolylineFigure(new[] { new PointD(1, 0), new PointD(3, 0), new PointD(3, 1) }, true);

@@ -424,6 +424,13 @@ namespace CADvizor.Tests.ZenbeNex
         }
 
         [Fact]
+        public void TextTagLoadedBackIsKeptByACopy()
+        {
+            var back = RoundTrip(new TextFigure("PIN 12", new PointD(3, 4), 2.5) { Tag = "PinLabel" });
+            Assert.Equal("PinLabel", back.Copy().Tag);
+        }
+
+        [Fact]
         public void PolylineRoundTripKeepsPointsAndClosure()
         {
             var poly = new PolylineFigure(new[] { new PointD(0, 0), new PointD(4, 0), new PointD(4, 3) }, true);

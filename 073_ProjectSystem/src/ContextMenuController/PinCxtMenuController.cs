@@ -189,14 +189,16 @@ namespace ProjectSystem.ContextMenuController
             #region Make Action
             var oldPin = _ents[0] as PinEntity;
 
-            // The new pin copies the old one; the number changes only if the chosen name parses as
-            // an integer, e.g. "12" sets Number to 12 while "A3" keeps the old number.
+            // The new pin copies the old one; the number is the chosen name if it parses as an
+            // integer, else 0, e.g. "12" sets Number to 12 while "A3" sets it to 0 (mapped).
             var newPin = new PinEntity(oldPin);
             newPin.Name = frm._selPins[0];
             int num = 0;
 
             if (int.TryParse(newPin.Name, out num))
                 newPin.Number = num;
+            else
+                newPin.Number = 0;
 
             var actions = new List<AbstractAction>();
             actions.Add(new UpdatePinMappingAction(_app.ActiveDesign, parentSchm, oldPin, newPin));

@@ -250,9 +250,12 @@ namespace ProjectSystem
 
             SimuationCmd = new SimuationCmdMgr(this);
 
-            Guis.ToolTipContent = new ProjectSystem.UI.ToolTipContent();
-            Guis.ToolTipContent.BackColor = Color.Transparent;
-            Guis.ToolTip = new InteractiveToolTip();
+            if (Guis != null)
+            {
+                Guis.ToolTipContent = new ProjectSystem.UI.ToolTipContent();
+                Guis.ToolTipContent.BackColor = Color.Transparent;
+                Guis.ToolTip = new InteractiveToolTip();
+            }
             ToolTipToggles = new Dictionary<string, bool>();
 
             SizeEventCountsPerDesign = new Dictionary<string, int>();

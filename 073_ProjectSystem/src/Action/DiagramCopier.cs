@@ -26,8 +26,8 @@ namespace ProjectSystem.Action
         {
             var activeModule = AccessConfiguration.ActiveModule;
             var form = new FrmMfgDesignCopy(_app, _designId);
-            // A cancelled dialog sends nothing and returns false; every other path returns true,
-            // whatever the server answers.
+            // A cancelled dialog sends nothing and returns false; a failed copy returns false
+            // too.
             if (form.ShowDialog() != DialogResult.OK) return false;
 
             var _ncdc = new NMCDiagramCopy(form._designDB, form._projectId, form._designId, form._designName, form._revsion, form._description);
@@ -44,10 +44,14 @@ namespace ProjectSystem.Action
             }
 
             if (result) MessageBox.Show("Diagram copy completed");
-            else MessageBox.Show("Diagram copy failure.");
+            else
+            {
+                MessageBox.Show("Diagram copy failure.");
+                return false;
+            }
 
 
-            // The tree node is appended after both the success and the failure message.
+            // The tree node is appended only after a successful copy.
             _app.ProjectTree.AppendDesignNode(form._projectId, form._designDB);
 
 

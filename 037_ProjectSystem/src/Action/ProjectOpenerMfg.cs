@@ -171,10 +171,13 @@ namespace ProjectSystem.Action
 
                 CircuitDesignPresentor.Network.MessageSender ms = new CircuitDesignPresentor.Network.MessageSender(nm);
                 NetDataAccess.NetMessage rnm = ms.Send(true);
-                // A failed send leaves the loading splash open, since it is closed only further
-                // below.
+                // A failed send closes the loading splash before returning.
                 if (rnm == null || rnm.Handshake < 0)
+                {
+                    if (SplashScreenManager.Default != null)
+                        SplashScreenManager.CloseForm(false);
                     return false;
+                }
             }
 
             _app.Settings.AtLeastOnceOpenProject = true;

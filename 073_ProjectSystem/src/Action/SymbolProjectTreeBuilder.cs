@@ -184,6 +184,12 @@ namespace ProjectSystem.Action
             foreach (DesignFolderNode ef in rootFolders)
             {
                 TreeListNode fTn = AppendFolderNode(ef, parentProjectNode);
+                if (!_symbolTree.Nodes.ContainsKey(ef.Id))
+                {
+                    // Level 1 marks a folder; its parent is the project folder id.
+                    CVTreeNode node = new CVTreeNode(ef.Id, dfn.Id, ef.Name, 1);
+                    _symbolTree.Nodes.Add(ef.Id, node);
+                }
                 AppendDesignNodes<T>(ef, fTn, _em, projectDesigns, assignedData);
 
             }

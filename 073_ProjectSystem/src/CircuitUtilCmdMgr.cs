@@ -512,6 +512,14 @@ namespace ProjectSystem
             schmSheetDocument.ObjectTree.SelectNodeBySchemId(tree.UniqueName, false, out logicId);
 
             SchmConn schm = FindQueries.Schm(schmSheetDocument, tree.UniqueName);
+            if (schm == null)
+            {
+                string msg = this._app.Localizer.GetCaption(MenuStrings.PROJECT_ERROR) + ": ";
+                msg += this._app.Localizer.GetCaption(MenuStrings.MFG_WARNING_INCOMPLETEDATA);
+
+                schmSheetDocument.App.AppendOutputTxt(msg);
+                return false;
+            }
 
             // The entity to edit is not always the parent itself. An instance uses its first
             // match, and compound layers and systems use their own parent. The first match taken
@@ -661,6 +669,13 @@ namespace ProjectSystem
                     if (parentFig == null) return false;
 
                     SchmConn schm = FindQueries.Schm(ckt, parentFig.UniqueName);
+                    if (schm == null)
+                    {
+                        string msg = this._app.Localizer.GetCaption(MenuStrings.PROJECT_ERROR) + ": ";
+                        msg += this._app.Localizer.GetCaption(MenuStrings.MFG_WARNING_INCOMPLETEDATA);
+                        ckt.App.AppendOutputTxt(msg);
+                        return false;
+                    }
                     EntityConn cvty = FindQueries.Cvty(ckt, schm);
 
                     string stringEntityId = FindQueries.EntityIdBySchm(ckt, schm);
@@ -668,7 +683,7 @@ namespace ProjectSystem
 
                     EntityPack entity = FindQueries.EntityById<EntityPack>(ckt, stringEntityId);
 
-                    if (schm == null || entity == null)
+                    if (entity == null)
                     {
                         string msg = this._app.Localizer.GetCaption(MenuStrings.PROJECT_ERROR) + ": ";
                         msg += this._app.Localizer.GetCaption(MenuStrings.MFG_WARNING_INCOMPLETEDATA);
@@ -763,6 +778,13 @@ namespace ProjectSystem
                 if (parentFig == null) return false;
 
                 SchmConn schm = FindQueries.Schm(ckt, parentFig.UniqueName);
+                if (schm == null)
+                {
+                    string msg = this._app.Localizer.GetCaption(MenuStrings.PROJECT_ERROR) + ": ";
+                    msg += this._app.Localizer.GetCaption(MenuStrings.MFG_WARNING_INCOMPLETEDATA);
+                    ckt.App.AppendOutputTxt(msg);
+                    return false;
+                }
                 EntityConn cvty = FindQueries.Cvty(ckt, schm);
 
                 string stringEntityId = FindQueries.EntityIdBySchm(ckt, schm);
@@ -770,7 +792,7 @@ namespace ProjectSystem
 
                 EntityPack entity = FindQueries.EntityById<EntityPack>(ckt, stringEntityId);
 
-                if (schm == null || entity == null)
+                if (entity == null)
                 {
                     string msg = this._app.Localizer.GetCaption(MenuStrings.PROJECT_ERROR) + ": ";
                     msg += this._app.Localizer.GetCaption(MenuStrings.MFG_WARNING_INCOMPLETEDATA);

@@ -270,7 +270,7 @@ namespace ProjectSystem.CommandManager.Dialog
             tp.Content = newContent;
 
             AlignBoxTextFigure aligner = figure as AlignBoxTextFigure;
-            if (aligner != null) tp.AlignCatg = aligner.Category;
+            if (aligner != null) tp.AlignCatg = aligner.AlignCategory;
 
             // Compared after the conversion, so "012" typed earlier and 12 entered now count as a
             // change.
@@ -293,7 +293,7 @@ namespace ProjectSystem.CommandManager.Dialog
             tp.Content = text.Text;
 
             AlignBoxTextFigure aligner = figure as AlignBoxTextFigure;
-            if (aligner != null) tp.AlignCatg = aligner.Category;
+            if (aligner != null) tp.AlignCatg = aligner.AlignCategory;
 
             //
             // show dialog

@@ -799,7 +799,7 @@ namespace ProjectSystem
             TextProperties dOriginTp = new TextProperties(t);
             AlignBoxTextFigure abTextFigure = t as AlignBoxTextFigure;
             if (abTextFigure != null)
-                dOriginTp.AlignCatg = abTextFigure.Category;
+                dOriginTp.AlignCatg = abTextFigure.AlignCategory;
 
         // default settings
         Color dSurfaceColor = CurrentDesign.Presentor.View.SurfaceColor;

@@ -883,7 +883,7 @@ namespace ProjectSystem
             AlignBoxTextFigure abtf = t as AlignBoxTextFigure;
             if (abtf != null)
             {
-                oldText.AlignCatg = abtf.Category;
+                oldText.AlignCatg = abtf.AlignCategory;
             }
 
             System.Drawing.Color viewBackColor = CurrentDesign.Presentor.View.SurfaceColor;

@@ -275,7 +275,7 @@ namespace ProjectSystem.Controller
                 // Alignment category is only carried for aligned text boxes; other text keeps the
                 // default from TextProperties.
                 if (t is AlignBoxTextFigure)
-                    tp.AlignCatg = ((AlignBoxTextFigure)t).Category;
+                    tp.AlignCatg = ((AlignBoxTextFigure)t).AlignCategory;
                 Color surfaceColor = _activeDesign.Presentor.View.SurfaceColor;
                 bool isGeneralText = BoolQueries.GeneralText(t.Category);
                 DlgSinglelineText dlg = new DlgSinglelineText(t.Tag as string, isGeneralText, surfaceColor, null);

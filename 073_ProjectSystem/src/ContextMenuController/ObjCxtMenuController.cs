@@ -256,7 +256,7 @@ namespace ProjectSystem.ContextMenuController
                     // One report row per wire of this connector. Each row gets a submenu whose Tag
                     // carries the wire name, and the path handlers read that name back from the
                     // sender's Tag.
-                    var report = MFGHelper.LogicReportToConnectorDetailGrid(_app.ActiveDesign, entityPack.Name);
+                    var report = entityPack == null ? new List<ConnectorDetailGrid>() : MFGHelper.LogicReportToConnectorDetailGrid(_app.ActiveDesign, entityPack.Name);
 
                     loc = locService.GetMenu(MenuStrings.ViewWirePath);
                     var subMenu4 = new DXSubMenuItem(loc.Caption);

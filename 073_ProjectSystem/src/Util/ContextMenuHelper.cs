@@ -126,7 +126,7 @@ namespace ProjectSystem.Util
                                 // A bus connector whose parent element carries an OffPage1 or
                                 // OffPage2 follower is recorded as an off-page figure and skips
                                 // the circuit map entirely.
-                                if (busConnSchmElem.FollowSchms.ContainsKey("OffPage1") || busConnSchmElem.FollowSchms.ContainsKey("OffPage2"))
+                                if (busConnSchmElem != null && (busConnSchmElem.FollowSchms.ContainsKey("OffPage1") || busConnSchmElem.FollowSchms.ContainsKey("OffPage2")))
                                 {
                                     selInfo.AddOffpageF(figure);
                                     continue;

@@ -130,6 +130,7 @@ namespace ProjectSystem
             if (ns.Length > 1) return false;
             if (ns.Length == 0) return false;
             TreeNode n = ns[0];
+            _treeView.SelectedNode = n;
             return true;
         }
 

@@ -897,6 +897,7 @@ namespace ProjectSystem
 			XName Horizontal = XName.Get( "Horizontal", xmlns );
 			XName Vertical = XName.Get( "Vertical", xmlns );
 			XName StyleID = XName.Get( "StyleID", xmlns );
+			XName Index = XName.Get( "Index", xmlns );
 
 			// This assumes a Worksheet containing a Table and a top-level Styles element. If
 			// either is absent, Element returns null and the next access throws.
@@ -943,8 +944,12 @@ namespace ProjectSystem
 
 			foreach( var oneRow in rows )
 			{
-				var cells = oneRow.Descendants( Cell );
-				int cnt = cells.Count();
+				int cnt = 0;
+				foreach( var cell in oneRow.Descendants( Cell ) )
+				{
+					XAttribute attrIndex = cell.Attribute( Index );
+					cnt = ( attrIndex != null ) ? int.Parse( attrIndex.Value ) : cnt + 1;
+				}
 				if( cnt > colCnt )
 					colCnt = cnt;
 			}
@@ -964,13 +969,17 @@ namespace ProjectSystem
 				}
 			}
 			// The column index is reset only after a row is finished, so cells fill left to right
-			// in document order. Any column offset carried by a cell's own attributes is not
-			// applied here.
+			// in document order. A column index a cell declares (ss:Index) moves placement to
+			// that column.
 			for( r = 0; r < rowCnt; ++r )
 			{
 				var cells = rows[ r ].Descendants( Cell );
 				foreach( var cell in cells )
 				{
+					var attrIndex = cell.Attribute( Index );
+					if( attrIndex != null )
+						c = int.Parse( attrIndex.Value ) - 1;
+
 					var attrStyle = cell.Attribute( StyleID );
 					if( attrStyle != null )
 						ecc[ r, c ].StyleID = attrStyle.Value;

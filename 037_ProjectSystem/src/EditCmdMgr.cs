@@ -1156,6 +1156,7 @@ namespace ProjectSystem
             XName xHorizontal = XName.Get("Horizontal", ns);
             XName xVertical  = XName.Get("Vertical", ns);
             XName xStyleID   = XName.Get("StyleID", ns);
+            XName xIndex     = XName.Get("Index", ns);
 
             // Assumes the first Worksheet holds a Table and that the root has a Styles element. A
             // fragment without either throws a NullReferenceException here or at the Styles
@@ -1221,9 +1222,12 @@ namespace ProjectSystem
             // empty strings.
             foreach (XElement element in xRowList)
             {
-                var xCellList = element.Descendants(xCell);
-
-                int cellCount = xCellList.Count();
+                int cellCount = 0;
+                foreach (XElement cell in element.Descendants(xCell))
+                {
+                    XAttribute index = cell.Attribute(xIndex);
+                    cellCount = index != null ? int.Parse(index.Value) : cellCount + 1;
+                }
 
                 if (cellCount > columnCount)
                     columnCount = cellCount;
@@ -1231,7 +1235,7 @@ namespace ProjectSystem
 
             #region 2015.10.14 - xcel paste 할 때 기존 -1인 부분 제대로 표현 가능하도록 빈칸 true값 string으로 대신 입력
             // Cells are placed by their order within the row. An ss:Index attribute that skips
-            // columns is not honoured, so cells after a gap move left.
+            // columns moves placement to that column.
             int currentCellIndex = 0x0;
             string[,] table = new string[rowCount,columnCount];
             ExcelClipboardCell[,] excelClipboardCells = new ExcelClipboardCell[rowCount, columnCount];
@@ -1251,6 +1255,10 @@ namespace ProjectSystem
                 IEnumerable<XElement> xCellList = xRowList[rowIndex].Descendants(xCell);
                 foreach (XElement element in xCellList)
                 {
+                    XAttribute index = element.Attribute(xIndex);
+                    if (index != null)
+                        currentCellIndex = int.Parse(index.Value) - 1;
+
                     XAttribute styleID = element.Attribute(xStyleID);
                     if (styleID != null)
                         excelClipboardCells[rowIndex, currentCellIndex].StyleID = styleID.Value;

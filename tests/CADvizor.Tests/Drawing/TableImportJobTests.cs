@@ -48,6 +48,35 @@ namespace CADvizor.Tests.Drawing
             }
         }
 
+        // J-50, a table from Excel: a copied row whose empty middle cell the clipboard's XML
+        // Spreadsheet format leaves out (the cell after it names its column, ss:Index) is pasted
+        // with the ribbon's paste item and placed with two clicks; each value keeps its column.
+        [Fact]
+        public void ExcelRowWithAnEmptyCellKeepsItsColumns()
+        {
+            string xml = "<?xml version=\"1.0\"?><Workbook xmlns=\"urn:schemas-microsoft-com:office:spreadsheet\""
+                + " xmlns:ss=\"urn:schemas-microsoft-com:office:spreadsheet\"><Styles><Style ss:ID=\"Default\"/></Styles>"
+                + "<Worksheet ss:Name=\"Sheet1\"><Table><Row><Cell><Data ss:Type=\"String\">A</Data></Cell>"
+                + "<Cell ss:Index=\"3\"><Data ss:Type=\"String\">C</Data></Cell></Row></Table></Worksheet></Workbook>\0";
+            using (var open = new OpenDiagram("Drawing J50 Excel"))
+            {
+                var data = new DataObject();
+                data.SetData("XML Spreadsheet", new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes(xml)));
+                Clipboard.SetDataObject(data);
+                open.Click("bar_btn_paste");
+                open.Mouse("Down", 100, 100);
+                open.Mouse("Move", 300, 200);
+                open.Mouse("Down", 300, 200);
+                var table = Assert.Single(open.Cad.FigureContainer.AllFigures.OfType<global::ZenbeNex.TableFigure>());
+                Assert.Equal(4, table.TableInfos.Count(i => i.TableCatg == global::ZenbeNex.TableCatg.Col));
+                // Each cell text is tagged TABLE;table;row;column.
+                var cells = open.Cad.FigureContainer.AllFigures.Where(f => (f.Tag as string)?.StartsWith("TABLE;") == true)
+                    .ToDictionary(f => ((global::ZenbeNex.Kernel.IText)f).Text, f => (string)f.Tag);
+                Assert.EndsWith(";0;0", cells["A"]);
+                Assert.EndsWith(";0;2", cells["C"]);
+            }
+        }
+
         // J-51 Import DXF/DWG geometry into the current drawing: the ribbon's DWG/DXF import item
         // asks for the file; the line read from the DXF file hangs on the cursor until a click
         // places it, and it is there after a save and a reopen; a DWG file is refused.

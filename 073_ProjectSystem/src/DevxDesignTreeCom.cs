@@ -503,9 +503,10 @@ namespace ProjectSystem
       {
         case EntityType.Pin:
           {
-            // FindParentTreeNode throws when the parent pin container is not yet in the tree, so a
-            // pin must be added after its owner.
+            // FindParentTreeNode gives null when the parent pin container is not yet in the tree;
+            // the pin is then not added.
             var pn = FindParentTreeNode(entity);
+            if (pn == null) return false;
             var pin = CreatePinTreeNode(pn, entity);
             return true;
           }
@@ -655,8 +656,9 @@ namespace ProjectSystem
         case EntityType.Pin:
           {
             var parentId = FindQueries.ParentEntityId(_design, ce);
-            // Only the first tree node of the parent is returned, and an empty result throws.
-            return FindTreeNodes(parentId)[0];
+            // Only the first tree node of the parent is returned, and null when there is none.
+            var nodes = FindTreeNodes(parentId);
+            return nodes.Length != 0 ? nodes[0] : null;
           }
       }
 

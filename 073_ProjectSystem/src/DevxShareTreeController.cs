@@ -130,6 +130,7 @@ namespace ProjectSystem
 
             if (e.Button == MouseButtons.Left)
             {
+                if (_treeList.Selection.Count == 0) return;
                 Pair<string, EntityType> ep = GetEntityId();
                 if (ep == null) return;
                 if (ep.SecondItem == EntityType.DiagramFolder) return;

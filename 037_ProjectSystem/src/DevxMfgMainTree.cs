@@ -606,6 +606,12 @@ namespace ProjectSystem
             // Moving only the topmost selected nodes lets descendants travel with their parents
             // instead of being reparented separately.
             List<TreeListNode> moveNodeList = ExtractHighNodesInSelection();
+            // A node cannot be moved under itself or under one of its own descendants.
+            foreach (TreeListNode moveItem in moveNodeList)
+            {
+                for (TreeListNode anc = targetNode; anc != null; anc = anc.ParentNode)
+                    if (anc == moveItem) return;
+            }
 
             bool updated = UpdateHierarchy(moveNodeList, targetNode);
             if (!updated)

@@ -36,12 +36,6 @@ namespace ProjectSystem
             
             ICircuitDesign activeDesign = _app.ActiveDesign;
 
-            // With no current active design, nothing is switched, even when the target is live.
-            if (activeDesign == null)
-                return false;
-
-            CircuitDesignPackage.Document.Design doc = _app.ActiveDesign.CDocument;
-
             double gridStepX = CircuitAppSettings.Grid;
 
             if (activeDesign != null)

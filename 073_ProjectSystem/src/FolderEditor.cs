@@ -79,7 +79,8 @@ namespace ProjectSystem
 
             // The displayed column is updated before the server call, so a failed send returns
             // false but leaves the new name on screen.
-            _app.ProjectTree.SetColumnValue(_folderId, 3, newName);
+            if (_appId == Apps.SymbolService.ToString()) _app.SymbolProjectTree.SetName(_folderId, newName);
+            else _app.ProjectTree.SetColumnValue(_folderId, 3, newName);
 
             //Prepare command excute
             NetMessage msg = new NetMessage(User: AccessConfiguration.User, ActiveModule: _appId);

@@ -108,8 +108,8 @@ namespace ProjectSystem.IO
                 if (schmAndUsage == null) { fd.Draw(toDraw, cb, true); continue; }
                 Usage usage = schmAndUsage.FirstItem;
                 SchmConn schmConn = schmAndUsage.SecondItem;
-                // A shared pair with no usage or no connection is skipped here and is never drawn.
-                if (usage == null || schmConn == null) continue;
+                // A shared pair with no usage or no connection is drawn with no link or zoom target.
+                if (usage == null || schmConn == null) { fd.Draw(toDraw, cb, true); continue; }
                 IRectangle2D r = toDraw.FitBox;
                 float left = (float)r.Left, bottom = (float)r.Bottom, right = (float)r.Right, top = (float)r.Top;
                 // A box thinner than one unit in either direction is widened by _adjustGap on both
@@ -119,16 +119,15 @@ namespace ProjectSystem.IO
                 if (f.Category == 5003)
                 {
                     PdfZoomFitDestination dest = GetWirePdfZoomFitDestination(schmConn);
-                    zoomFitDestinations.Add(dest);
+                    zoomFitDestinations.Add(dest ?? new PdfZoomFitDestination(_pwdis.PageNumber, schmConn.Id, left, bottom, right, top));
                 }
                 else
                     zoomFitDestinations.Add(new PdfZoomFitDestination(_pwdis.PageNumber, schmConn.Id, left, bottom, right, top));
 
                 ShareConn shared = FindQueries.ShareConnectivity(_diagram, usage.Id);
-                // Without a share entry the zoom target has already been added, but the figure
-                // gets no link and is not drawn.
-                if (shared == null)
-                    continue;
+                // Without a share entry the zoom target has already been added, and the figure is
+                // drawn without a link.
+                if (shared == null) { fd.Draw(toDraw, cb, true); continue; }
                 var goTo = new PdfGoToLink(usage, schmConn, shared);
                 var regionRect = new Rectangle(left, bottom, right, top);
 
@@ -193,8 +192,7 @@ namespace ProjectSystem.IO
         {
             var children = FindQueries.ChildSchmsBySchmId(_diagram, s.Id);
             double l, b, r, t;
-            // Seeds for the bounding box. When no child figure is found, these seed values are
-            // passed on unchanged.
+            // Seeds for the bounding box. When no child figure is found, null is returned.
             l = double.MaxValue; r = double.MinValue; b = double.MaxValue; t = double.MinValue;
             foreach (var child in children)
             {
@@ -207,7 +205,10 @@ namespace ProjectSystem.IO
                 if (rect.Bottom < b) b = rect.Bottom;
                 if (rect.Top > t) t = rect.Top;
             }
-            return new PdfZoomFitDestination(_pwdis.PageNumber, s.Id, (float)l, (float)b, (float)r, (float)t);
+            if (l > r) return null;
+            // The box is scaled and shifted to page space as the drawn figures are.
+            return new PdfZoomFitDestination(_pwdis.PageNumber, s.Id, (float)(l * _pwdis.Scale + _pwdis.MarinX), (float)(b * _pwdis.Scale + _pwdis.MarinY),
+                (float)(r * _pwdis.Scale + _pwdis.MarinX), (float)(t * _pwdis.Scale + _pwdis.MarinY));
         }
 
         private void AddSectionName(SchmConn s, IRectangle2D rect)

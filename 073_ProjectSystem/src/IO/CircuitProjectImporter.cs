@@ -134,10 +134,14 @@ namespace ProjectSystem.IO
                             var fdm =
                                 IOHelper.DszJsonFromBytes<CircuitDesignPackage.Data.FileDiagramMem>(_app, ref xmlString, caption);
 
-                            // A diagram that cannot be read ends the import without setting
-                            // e.Cancel or an error status. The project and any earlier diagrams
-                            // stay uploaded.
-                            if (null == fdm) return;
+                            // A diagram that cannot be read cancels the import with an error
+                            // status. The project and any earlier diagrams stay uploaded.
+                            if (null == fdm)
+                            {
+                                this._status = IOStatus.Error_Data;
+                                e.Cancel = true;
+                                return;
+                            }
 
                             if (!AddDesign(fdm))
                             {

@@ -533,7 +533,7 @@ namespace ProjectSystem.IO
 
             String newLine = Environment.NewLine;
             // Single-line text is written in one call. Multi-line text is written piece by piece,
-            // moving down one text height for each line break.
+            // moving one text height below the baseline for each line break.
             if (!txt.Contains(newLine)) {
                 pcb.ShowTextAligned(PdfContentByte.ALIGN_LEFT, txt,
                     x, y, rotation);
@@ -542,22 +542,20 @@ namespace ProjectSystem.IO
             List<StringSplitInfo> infos = Generator.SSIs(txt);
             int totalNewLineCnt = infos.Sum(s => s.NextNewLineCount);
             float firstY = y;
+            float firstX = x;
+            double rad = rotation * Math.PI / 180.0;
             foreach (StringSplitInfo info in infos) {
                 string single = info.SingleText;
                 int cnt = info.NextNewLineCount;
                 bool hasText = !String.IsNullOrEmpty(single);
                 if (hasText) {
                     pcb.ShowTextAligned(PdfContentByte.ALIGN_LEFT, single,
-                        x, firstY, rotation);
+                        firstX, firstY, rotation);
                 }
-                // Each following piece is placed cnt × h lower, for example two line breaks with
-                // height 3 move it down by 6.
-                firstY -= cnt * h;
-                for (int i = 0; i < cnt; i++) {
-                    // NEWLINE chunks are also added to the document itself, outside this content
-                    // byte.
-                    _pwdis.PdfDocument.Add(Chunk.NEWLINE);
-                }
+                // Each following piece is placed cnt × h below the rotated baseline, for example
+                // two line breaks with height 3 and no rotation move it down by 6.
+                firstX += (float)(cnt * h * Math.Sin(rad));
+                firstY -= (float)(cnt * h * Math.Cos(rad));
             }
              
         }

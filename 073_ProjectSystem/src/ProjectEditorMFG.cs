@@ -42,7 +42,7 @@ namespace ProjectSystem
             // If ActiveModule does not parse, TryParse sets tempApp to the enum default, not MFG.
             Enum.TryParse<Apps>(AccessConfiguration.ActiveModule, true, out tempApp);
 
-            var projectSetting = NetObjGetter.GetProjectSetting(string.Empty, out netErr, true, tempApp.ToString(), true);
+            var projectSetting = NetObjGetter.GetProjectSetting(_p.Id, out netErr, true, tempApp.ToString(), true);
             if (projectSetting == null) return false;
 
             var dbId = _p.Id;
@@ -81,7 +81,7 @@ namespace ProjectSystem
                 {
                     oldProject.UpdateProjectMeta(p);
                     // The report factory is reset only when the relation changed in the dialog.
-                    if (!relationId.Equals(p.RelationId)) CircuitDesignPresentor.Helper.CVReportDBHelper.SetReportFactoryToMFG(oldProject);
+                    if (!string.Equals(relationId, p.RelationId)) CircuitDesignPresentor.Helper.CVReportDBHelper.SetReportFactoryToMFG(oldProject);
                 }
 
                 _app.ProjectTree.SetColumnValue(p.Id, 3, p.Name); 

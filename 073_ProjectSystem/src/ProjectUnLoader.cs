@@ -36,12 +36,10 @@ namespace ProjectSystem
         public bool Do()
         {
             string access = AccessConfigService.AccessConfiguration.ActiveModule;
-            // The project is found through the tree's selected id, but the node removed is
-            // _projectId. The two are expected to name the same project.
-            string id = _app.ProjectTree.SelectedId;
 
             if (string.IsNullOrEmpty(_projectId)) return false;
-            IProject prj = _app.ProjectTree.FindProject(id);
+            // The project is found through _projectId, the same id as the node removed.
+            IProject prj = _app.ProjectTree.FindProject(_projectId);
 
 
             if (prj == null) return false;

@@ -149,7 +149,7 @@ namespace ProjectSystem
             // treated as double clicks.
             _app.DoubleClicked = false;
             _app.CmdShowPropertyPnl = false;
-            _app.ActiveDesign.Presentor.View.RenderAll(true);
+            _app.ActiveDesign?.Presentor.View.RenderAll(true);
 
             return result;
 		}
@@ -196,6 +196,7 @@ namespace ProjectSystem
             if (!isMfg) return false;
 
             var target = _app.ActiveDesign;
+            if (target == null) return false;
 
             var selFigs = target.Presentor.SelectionService.SelectionFigures;
 

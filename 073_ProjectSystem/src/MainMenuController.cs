@@ -77,12 +77,14 @@ namespace ProjectSystem
 
         private void FontSizeUpItem_ItemClick(object sender, ItemClickEventArgs e)
         {
+            if (CurrentDesign == null) return;
             var cmd = new ChangeFontSizeUpCommand(CurrentDesign, Texts());
             cmd.Run();
         }
 
         private void FontSizeDownItem_ItemClick(object sender, ItemClickEventArgs e)
         {
+            if (CurrentDesign == null) return;
             var cmd = new ChangeFontSizeDownCommand(CurrentDesign, Texts());
             cmd.Run();
         }

@@ -54,6 +54,29 @@ namespace CADvizor.Tests.Schematic
             }
         }
 
+        // J-39: a double-click on the empty area of the project's share tree, below its nodes
+        // and with none of them selected, places nothing.
+        [Fact]
+        public void DoubleClickOnTheShareTreesEmptyAreaPlacesNothing()
+        {
+            using (var open = new OpenDiagram("Object J39 tree"))
+            {
+                var tree = (DevExpress.XtraTreeList.TreeList)open.App.Project.ShareTree.TreeGui;
+                tree.CollapseAll();
+                Application.DoEvents();
+                Assert.Empty(tree.Selection);
+                var at = (from y in Enumerable.Range(0, tree.Height) from x in Enumerable.Range(0, tree.Width)
+                          let hit = tree.CalcHitInfo(new System.Drawing.Point(x, y))
+                          where hit.Node == null && hit.HitInfoType == DevExpress.XtraTreeList.HitInfoType.Empty
+                          select new System.Drawing.Point(x, y)).Last();
+                var rows = tree.GetChildAtPoint(at);
+                at = rows.PointToClient(tree.PointToScreen(at));
+                int figures = open.Cad.FigureContainer.AllFigures.Count();
+                foreach (var e in new[] { "Down", "Up", "DoubleClick" }) OpenDiagram.Mouse(rows, e, at.X, at.Y);
+                Assert.Equal(figures, open.Cad.FigureContainer.AllFigures.Count());
+            }
+        }
+
         // J-43 Assign harness codes: the nav-bar harness-code panel's add button stores a code in
         // the project's list (after its refresh button picked the open project); with the wire
         // between two devices among the selection, Ctrl+H asks for the code and gives it to the

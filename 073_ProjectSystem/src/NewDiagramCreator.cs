@@ -102,9 +102,6 @@ namespace ProjectSystem
 			{
 				if (rsltDesign.Project != null)
 				{
-					// This runs after the EmptyLiveDesign check above, so that check sees the
-					// project as it was before this design was added.
-					rsltDesign.Project.AddLiveDesign(rsltDesign.Id);
 					rsltDesign.SetDiagramReportManager(designDb.ItemCode, activeModule);
 				}
 
@@ -119,12 +116,14 @@ namespace ProjectSystem
 			if (msg == null) return null;
 			var creator_ = new MessageSender(msg);
 			var rsltMsg = creator_.Send(true);
-			// A negative handshake counts as refusal. By then the design has been built and listed
-			// as live, but it is not added to the project tree or opened.
+			// A negative handshake counts as refusal. By then the design has been built, but it is
+			// not listed as live, added to the project tree or opened.
 			if (rsltMsg == null || rsltMsg.Handshake < 0)
 			{
 				return null;
 			}
+			if (rsltDesign.Project != null)
+				rsltDesign.Project.AddLiveDesign(rsltDesign.Id);
 			var imgList = (_app as AboveApp).Guis.ObjectTreeImgList;
 			rsltDesign.ObjectTree = TreeFactory.CreateDesignTree(rsltDesign, imgList, cacheMgrs);
 			// The share tree and request activation apply only to the Product module.

@@ -190,9 +190,8 @@ namespace ProjectSystem
 
             Apps back = new Apps();
             Enum.TryParse<Apps>(AccessConfigService.AccessConfiguration.ActiveModule, true, out back);
-            // Settings are loaded with an empty project id here, not taken from the source
-            // project.
-            var projSett = NetObjGetter.GetProjectSetting(String.Empty, out ok, true, back.ToString(), true);
+            // The settings are taken from the source project.
+            var projSett = NetObjGetter.GetProjectSetting(_projectId, out ok, true, back.ToString(), true);
             if (projSett == null)
                 return false;
 
@@ -338,8 +337,8 @@ namespace ProjectSystem
         }
 
         /// <summary>
-        /// Examples: "3" gives "4", "" gives "A", "B" gives "C", "Z" gives "Z1", "A1" gives "A12"
-        /// (the last digit plus one is appended, not replaced), and "a" gives "a1".
+        /// Examples: "3" gives "4", "" gives "A", "B" gives "C", "Z" gives "Z1", "A1" gives "A2"
+        /// (the last digit plus one replaces it), and "a" gives "a1".
         /// </summary>
         private string RevisionChar(string rev)
         {
@@ -361,7 +360,7 @@ namespace ProjectSystem
                 // Cast index
                 Int32.TryParse("" + revChars[idx], out num);
                 num++;
-                return rev + "" + num;
+                return rev.Substring(0, idx) + num;
             }
 
             // 마지막 글자가 대문자이면

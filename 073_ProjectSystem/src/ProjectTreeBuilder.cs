@@ -235,9 +235,8 @@ namespace ProjectSystem
 
             var rootFolders = FindRootFolderNodes(folderMgr, prj.Id);
 
-            // With no folder manager, no design nodes at all are added for this project, not even
-            // unfiled ones.
-            if (rootFolders == null) return;
+            // With no folder manager no folders are added, so all designs go in the loop below.
+            if (rootFolders == null) rootFolders = new List<DesignFolderNode>();
 
             var addedDesigns = new Dictionary<string, int>(); // 폴더에 넣은 DesignDB 확인용
 

@@ -81,6 +81,7 @@ namespace ProjectSystem
             // Image indexes and Tag come from the original node, so that node must still be
             // readable at repair time.
             TreeListNode newNode = treeList.AppendNode(rn.Data, parentNode);
+            newNode.ImageIndex = rn.TreeNode.ImageIndex;
             newNode.SelectImageIndex = rn.TreeNode.SelectImageIndex;
             newNode.StateImageIndex = rn.TreeNode.StateImageIndex;
             newNode.Tag = rn.TreeNode.Tag;

@@ -53,6 +53,7 @@ namespace ProjectSystem {
             if (optionChanged) {
                 System.Diagnostics.Debug.WriteLine("Option changed...");
                 Init();
+                count = _texts.Count;
             }
 
             // 判斷前次搜尋，是否已指到最後的文字。若已指到最後文字，則本次搜尋結果討論完成，需顯示訊息，告知訊息已搜尋完畢。

@@ -123,8 +123,7 @@ namespace ProjectSystem.UI
             InitLookupEdit();
             InitSearchLocations();
 
-            // InitSearchLocations has already read _app.Localizer without a check, so this guard
-            // only protects the steps below.
+            // Without an AboveApp the stored search location, options and keywords are not restored.
             if (_app == null) return;
 
             DevExpress.Utils.Menu.DXPopupMenu menu = ddbSearchLocation.DropDownControl as DevExpress.Utils.Menu.DXPopupMenu;
@@ -189,6 +188,8 @@ namespace ProjectSystem.UI
 
         void InitSearchLocations()
         {
+            if (_app == null) return;
+
             Localization.MenuLocalizer localizer = _app.Localizer;
 
             DevExpress.Utils.Menu.DXPopupMenu menu = new DevExpress.Utils.Menu.DXPopupMenu();
@@ -241,7 +242,7 @@ namespace ProjectSystem.UI
         private void FrmFind_FormClosed(object sender, FormClosedEventArgs e)
         {
             // Clears the application flag that records the dialog as shown.
-            _app.SearchFormShowed = false;
+            if (_app != null) _app.SearchFormShowed = false;
         }
 
         private void lueSearch_KeyDown(object sender, KeyEventArgs e)

@@ -99,9 +99,8 @@ namespace ProjectSystem.Util
                     ICell harCodeCell = row.GetCell(0);
                     ICell connCodeCell = row.GetCell(1);
 
-                    // StringCellValue expects text cells. Codes typed as numbers are not converted
-                    // here.
-                    string harCode = harCodeCell == null ? null : harCodeCell.StringCellValue;
+                    // Text cells are read as text; codes typed as numbers are read as they are shown.
+                    string harCode = harCodeCell == null ? null : (harCodeCell.CellType == CellType.Numeric ? new DataFormatter().FormatCellValue(harCodeCell) : harCodeCell.StringCellValue);
                     if (string.IsNullOrEmpty(harCode)) 
                         continue;
 
@@ -109,7 +108,7 @@ namespace ProjectSystem.Util
                     // name exactly.
                     harCode = harCode.Trim();
 
-                    string connCode = connCodeCell == null ? null : connCodeCell.StringCellValue;
+                    string connCode = connCodeCell == null ? null : (connCodeCell.CellType == CellType.Numeric ? new DataFormatter().FormatCellValue(connCodeCell) : connCodeCell.StringCellValue);
                     if (string.IsNullOrEmpty(connCode))
                         continue;
 

@@ -98,13 +98,12 @@ namespace ProjectSystem
 
                     var cellCode = row.GetCell(0);
                     var cellConnectorName = row.GetCell(1);
-                    // StringCellValue is read directly, so a cell holding a number or formula
-                    // result may throw instead of being skipped.
-                    var harnessCode = cellCode == null ? null : cellCode.StringCellValue;
+                    // A cell holding a number is read as it is shown.
+                    var harnessCode = cellCode == null ? null : (cellCode.CellType == CellType.Numeric ? new DataFormatter().FormatCellValue(cellCode) : cellCode.StringCellValue);
                     if (string.IsNullOrEmpty(harnessCode)) continue;
                     harnessCode = harnessCode.Trim();
 
-                    var connectorName = cellConnectorName == null ? null : cellConnectorName.StringCellValue;
+                    var connectorName = cellConnectorName == null ? null : (cellConnectorName.CellType == CellType.Numeric ? new DataFormatter().FormatCellValue(cellConnectorName) : cellConnectorName.StringCellValue);
                     if (string.IsNullOrEmpty(connectorName)) continue;
                     // When a connector name repeats, the first row wins. The name is not trimmed,
                     // unlike the code.

@@ -267,13 +267,15 @@ namespace ProjectSystem.Util.Excel
                     }
 
                     // Spans the rows from the unit row to the last row used, e.g. firstRow 0 with
-                    // connectors using rows 1 to 4 gives rows 1 to 4. If every connector is
-                    // skipped, cCurrentRow - 1 equals firstRow, which is above the first row of
-                    // the range.
+                    // connectors using rows 1 to 4 gives rows 1 to 4. A span of a single row is
+                    // not merged.
                     CellRangeAddress unitRange = new CellRangeAddress(firstRow + 1, cCurrentRow - 1, 0, 0);
                     CellRangeAddress cRange = new CellRangeAddress(firstRow + 1, cCurrentRow - 1, 1, 1);
-                    sheet.AddMergedRegion(unitRange);
-                    sheet.AddMergedRegion(cRange);
+                    if (cCurrentRow - 1 > firstRow + 1)
+                    {
+                        sheet.AddMergedRegion(unitRange);
+                        sheet.AddMergedRegion(cRange);
+                    }
                     // The next unit's header goes directly after the last row used, with no blank
                     // row between.
                     firstRow = cCurrentRow;

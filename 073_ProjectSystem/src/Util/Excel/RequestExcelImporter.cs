@@ -189,8 +189,8 @@ namespace ProjectSystem.Util.Excel
                         ICell cell = row.GetCell(i);
                         if (cell == null) continue;
 
-                        // StringCellValue throws on numeric cells, so every header and data cell
-                        // must be text.
+                        // StringCellValue throws on numeric cells, so every header cell must be
+                        // text.
                         if (!(cell.StringCellValue.Equals(GetDefaultRequestHeaderName(i))))
                             isIllegal = true;
                     }
@@ -218,7 +218,7 @@ namespace ProjectSystem.Util.Excel
                             unitRequest.Name = unit_name.StringCellValue;
 
                             var unit_serialno = sheet.GetRow(i).GetCell(1);
-                            if (unit_serialno != null) unitRequest.PartNumber = unit_serialno.StringCellValue;
+                            if (unit_serialno != null) unitRequest.PartNumber = unit_serialno.ToString();
 
                             addEntities.Add(unitRequest);
                         }
@@ -345,6 +345,7 @@ namespace ProjectSystem.Util.Excel
                     if (sheet == null) continue;
 
                     // 4. 헤더 판별
+                    if (sheet.GetRow(2) == null || sheet.GetRow(12) == null || sheet.GetRow(13) == null) continue;
                     // 포맷1
                     ICell title = sheet.GetRow(2).GetCell(6);
                     if (title == null) continue;
@@ -462,7 +463,7 @@ namespace ProjectSystem.Util.Excel
                             continue;
                         }
 
-                        var toothNumber = ccitooth.StringCellValue;
+                        var toothNumber = ccitooth.ToString();
                         // A failed TryParse sets the value to 0, not -1, so the -1 check never
                         // fires. A bad count then just loops zero times.
                         int.TryParse(toothNumber, out ccitooth_int);
@@ -484,7 +485,7 @@ namespace ProjectSystem.Util.Excel
 
                             // Pin 명 참조방식 변경(원본 커넥터 Pin Serial No)
                             ICell devicePinSerialCell = interRow.GetCell(2);
-                            if (devicePinSerialCell == null || string.IsNullOrEmpty(devicePinSerialCell.StringCellValue))
+                            if (devicePinSerialCell == null || string.IsNullOrEmpty(devicePinSerialCell.ToString()))
                             {
                                 continue;
                             }
@@ -508,7 +509,7 @@ namespace ProjectSystem.Util.Excel
                             }
 
                             if (devicePinSerialCell != null)
-                                pinRequest.Number = devicePinSerialCell.StringCellValue;
+                                pinRequest.Number = devicePinSerialCell.ToString();
 
                             if (deviceColumn != null)
                                 pinRequest.Name = deviceColumn.StringCellValue;

@@ -372,16 +372,22 @@ namespace ProjectSystem.Util
             OleDbConnection objConn = new OleDbConnection(strCon);
             try
             {
-                // An open failure is written to the event log and the console, and execution then
-                // continues past this block.
+                // An open failure is written to the event log when permitted and to the console, and
+                // execution then continues past this block.
                 objConn.Open();
             }
             catch (OleDbException ex)
             {
 
-                System.Diagnostics.EventLog eventLog = new System.Diagnostics.EventLog();
-                eventLog.Source = "My Application";
-                eventLog.WriteEntry(ex.Message);
+                try
+                {
+                    System.Diagnostics.EventLog eventLog = new System.Diagnostics.EventLog();
+                    eventLog.Source = "My Application";
+                    eventLog.WriteEntry(ex.Message);
+                }
+                catch (System.Security.SecurityException)
+                {
+                }
 
                 System.Console.WriteLine(ex.Message);
             }
@@ -662,9 +668,15 @@ namespace ProjectSystem.Util
             catch (OleDbException ex)
             {
 
-                System.Diagnostics.EventLog eventLog = new System.Diagnostics.EventLog();
-                eventLog.Source = "My Application";
-                eventLog.WriteEntry(ex.Message);
+                try
+                {
+                    System.Diagnostics.EventLog eventLog = new System.Diagnostics.EventLog();
+                    eventLog.Source = "My Application";
+                    eventLog.WriteEntry(ex.Message);
+                }
+                catch (System.Security.SecurityException)
+                {
+                }
 
                 System.Console.WriteLine(ex.Message);
             }
@@ -695,17 +707,8 @@ namespace ProjectSystem.Util
                 //해당 쉬트명의 위치를 ($)표로 구분함.... 
                 int dollarIndex = shtName.IndexOf('$', 0);
 
-                //없을경우
+                //없을경우 (GetExcelSheetNames gives the names without it)
                 if (dollarIndex == -1)
-                {
-                    // "$"표가 붙지 않은것은 Sheet가 아님
-                    continue;
-                }
-
-                //붙어있는 "$"표 제거
-                shtName = shtName.Remove(dollarIndex);
-
-                if (dollarIndex != -1)
                 {
                     //Sheet 이름에 '이 들어있을 경우 제거 2011.12.01 추가
                     shtName = shtName.Replace("'", "");
@@ -776,9 +779,15 @@ namespace ProjectSystem.Util
             catch (OleDbException ex)
             {
 
-                System.Diagnostics.EventLog eventLog = new System.Diagnostics.EventLog();
-                eventLog.Source = "My Application";
-                eventLog.WriteEntry(ex.Message);
+                try
+                {
+                    System.Diagnostics.EventLog eventLog = new System.Diagnostics.EventLog();
+                    eventLog.Source = "My Application";
+                    eventLog.WriteEntry(ex.Message);
+                }
+                catch (System.Security.SecurityException)
+                {
+                }
 
                 System.Console.WriteLine(ex.Message);
             }

@@ -54,9 +54,9 @@ namespace ProjectSystem.Util
             {
                 string connId = uitem.Id;
                 SchmConn conn = d.CDocument.SchematicConnMgr.Find<SchmConn>(connId);
-                // Connections without a "Name" follow-text, or with an empty id, have no label to
-                // change and are skipped.
-                if (conn.FollowTexts.ContainsKey("Name") == false)
+                // Items without a connection, connections without a "Name" follow-text, or with an
+                // empty id, have no label to change and are skipped.
+                if (conn == null || conn.FollowTexts.ContainsKey("Name") == false)
                     continue;
 
                 string id = conn.FollowTexts["Name"];

@@ -80,7 +80,7 @@ namespace ProjectSystem.Util
             {
                 var schid = item.Id;
                 var schConn = d.CDocument.SchematicConnMgr.Find<SchmConn>(schid);
-                if (!schConn.FollowTexts.ContainsKey("Name"))
+                if (schConn == null || !schConn.FollowTexts.ContainsKey("Name"))
                 {
                     continue;
                 }

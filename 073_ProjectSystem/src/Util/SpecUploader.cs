@@ -76,7 +76,7 @@ namespace ProjectSystem.Util
             {
                 string schemId = sui.Id;
                 var sc = d.CDocument.SchematicConnMgr.Find<SchmConn>(schemId);
-                if (!sc.FollowTexts.ContainsKey("Name"))
+                if (sc == null || !sc.FollowTexts.ContainsKey("Name"))
                     continue;
 
                 string figureId = sc.FollowTexts["Name"];

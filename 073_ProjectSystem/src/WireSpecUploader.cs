@@ -584,8 +584,8 @@ namespace ProjectSystem
       {
         string    schconid  = scui.Id;
         SchmConn  conn      = d.CDocument.SchematicConnMgr.Find<SchmConn>(schconid);
-        // Assumes every schematic usage item id resolves to a connection.
-        if (!conn.FollowTexts.ContainsKey("Name"))
+        // Items without a connection have no label to change.
+        if (conn == null || !conn.FollowTexts.ContainsKey("Name"))
           continue;
         string    ftnamecidark  = conn.FollowTexts["Name"];
         if (string.IsNullOrEmpty(ftnamecidark))

@@ -64,7 +64,10 @@ namespace ProjectSystem.Util
                         
             string ext = Path.GetExtension(_fileName);
             string errmsg = localizer.GetCaption(MenuStrings.Not_WireSpec_Format);
-            if (!BuildWireSpecDB(_fileName, ext))
+            bool built;
+            try { built = BuildWireSpecDB(_fileName, ext); }
+            catch (Exception) { built = false; }
+            if (!built)
             {
                 if (DevExpress.XtraSplashScreen.SplashScreenManager.Default != null) DevExpress.XtraSplashScreen.SplashScreenManager.CloseForm(false);                
                 DevExpress.XtraEditors.XtraMessageBox.Show(errmsg, msg1, MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -175,6 +175,30 @@ namespace CADvizor.Tests.Projects
             }
         }
 
+        // J-13: a new revision of a project whose revision is "A2", made as the project tree's
+        // revision item makes it (its dialog answered with OK), is stored as revision "A3".
+        [Fact]
+        public void NewRevisionReplacesTheLastDigitOfTheRevision()
+        {
+            using (var window = new MainWindowProject("Harness J13"))
+            {
+                var app = window.App;
+                string id = app.Project.Id;
+                var db = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.Logic.ToString());
+                var pdb = NetObjGetter.FindDocument<ProjectDB>(db, CollectionNames.Project, id);
+                pdb.Revision = "A2";
+                bool ok;
+                NetObjUtil.Send(new NMCProjectUpdate(pdb, null), true, out ok);
+                Assert.True(ok);
+                ServerStandIn.WhenShown<FrmLogicProject>(f => typeof(FrmLogicProject)
+                    .GetMethod("BtnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty }));
+
+                Assert.True(app.RevisionProject(id));
+                var stored = NetObjGetter.FindDocuments<ProjectDB>(db, CollectionNames.Project, "", "ProjectDB");
+                Assert.Equal("A3", stored.Values.Single(p => p.DerivedId == id).Revision);
+            }
+        }
+
         // J-10 and J-26: a diagram another session stored in the project (the program's own create
         // message) shows in the tree once the project is refreshed; deleted from its node's context
         // menu (the user confirms) it is gone from the store and, after another refresh, from the

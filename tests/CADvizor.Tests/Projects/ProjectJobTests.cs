@@ -229,6 +229,30 @@ namespace CADvizor.Tests.Projects
             }
         }
 
+        // J-10: a project whose folder manager is not stored still shows its diagrams once it is
+        // refreshed, at the project node.
+        [Fact]
+        public void DiagramsOfAProjectWithoutFolderManagerShowAfterRefresh()
+        {
+            using (var window = new MainWindowProject("Harness J10 folders"))
+            {
+                var app = window.App;
+                string id = app.Project.Id;
+                string dgnId = StoreDiagram(app, "Sheet 1", 1);
+                var db = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.Logic.ToString());
+                var pdb = NetObjGetter.FindDocument<ProjectDB>(db, CollectionNames.Project, id);
+                pdb.FolderMgrId = Generator.NewId();
+                bool ok;
+                NetObjUtil.Send(new NMCProjectUpdate(pdb, null), true, out ok);
+                Assert.True(ok);
+
+                Assert.True(app.RefreshProject(id));
+                var node = window.Tree.GetNodeById(dgnId);
+                Assert.NotNull(node);
+                Assert.Same(window.Tree.GetNodeById(id), node.ParentNode);
+            }
+        }
+
         // J-17: two sheets stored with the numbers 7 and 3 are renumbered 1 and 2 in the same order
         // with the project panel's renumber button on the selected project, on the server and in
         // the tree.

@@ -169,7 +169,7 @@ namespace NewLibrary.Panel
                 PartNumber = PartNumberEdit.Text.Trim(),
                 InternalNumber = InternalNumberEdit.Text.Trim(),
                 Material = MaterialEdit.Text.Trim(),
-                OutsideDiameter = Convert.ToDouble(ODEdit?.Text.Trim()),
+                OutsideDiameter = string.IsNullOrEmpty(ODEdit?.Text.Trim()) ? 0 : Convert.ToDouble(ODEdit?.Text.Trim()),
                 Manufacturer = ManufacturerEdit.Text.Trim(),
                 Description = DescriptionEdit.Text.Trim(),
                 GroupName = groupNameEdit.Text.Trim(),

@@ -9,14 +9,14 @@ namespace DevxWrapper
     public static class DevxTreeUtil
     {
         /// <summary>
-        /// Callers must ensure exactly one node is selected, because SingleSelectionNode returns
-        /// null otherwise.
+        /// With no single selected node (none, or several), SingleSelectionNode returns null and
+        /// -1 is returned.
         /// </summary>
         public static int SelectionNodeType(TreeList t)
         {
             TreeListNode n = SingleSelectionNode(t);
 
-            return n.StateImageIndex;
+            return n == null ? -1 : n.StateImageIndex;
         }
 
         /// <summary>

@@ -87,11 +87,16 @@ namespace ProjectSettingUI {
       this.AddOffpageAnnotationStyle();
     }
     /// <summary>
-    /// Resets the tables, colors and duplicate checks only. Panels, _tzdts and _pdbPanels keep
-    /// their entries.
+    /// Resets the scheme and text size panels and tables, colors and duplicate checks; the fixed
+    /// tables 1, 3 and 4 stay with their panels, emptied for the next read.
     /// </summary>
     public void InitDictionary() {
-      this._dts = new Dictionary<string, SettingDataTable>();
+      foreach (string key in this._panels.Where(p => p.Value is PnlDrawingBackgroundColor || p.Value is PnlColorSet || p.Value is PnlTextSizeSet).Select(p => p.Key).ToList())
+        this._panels.Remove(key);
+      this._tzdts.Clear();
+      this._pdbPanels.Clear();
+      this._dts = this._dts.Where(p => p.Value.NodeID == 1 || p.Value.NodeID == 3 || p.Value.NodeID == 4).ToDictionary(p => p.Key, p => p.Value);
+      foreach (SettingDataTable sdt in this._dts.Values) sdt.Table.Clear();
       this._drawingColors = new Dictionary<string, Color>();
       this._checkSameDrawingColors = new Dictionary<string, int>();
       this._checkSamePageSizes = new Dictionary<string, int>();

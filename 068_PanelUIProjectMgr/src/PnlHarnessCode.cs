@@ -183,9 +183,9 @@ namespace PanelUI.ProjectMgr
         }
 
         /// <summary>
-        /// With IsAdd, appends a new-item row whose ID is RowCount - 1. Otherwise rowId is used as
-        /// a row handle and the ID column is left unchanged. Both paths set the old name to the new
-        /// code.
+        /// With IsAdd, appends a new-item row whose ID is RowCount - 1. Otherwise the row whose ID
+        /// is rowId is updated and its ID column is left unchanged. Both paths set the old name to
+        /// the new code.
         /// </summary>
         public void UpdateHncToGrid(string hnc, string desc, int rowId, bool IsAdd)
         {
@@ -200,9 +200,16 @@ namespace PanelUI.ProjectMgr
                     GridViewHnc.SetRowCellValue(rowHandle, GridViewHnc.Columns[3], hnc);
                 }
             } else {
-                GridViewHnc.SetRowCellValue(rowId, GridViewHnc.Columns[0], hnc);
-                GridViewHnc.SetRowCellValue(rowId, GridViewHnc.Columns[1], desc);
-                GridViewHnc.SetRowCellValue(rowId, GridViewHnc.Columns[3], hnc);
+                DataTable dt = GridCtlHnc.DataSource as DataTable;
+                if (dt == null) return;
+                foreach (DataRow r in dt.Rows)
+                {
+                    if (r.RowState == DataRowState.Deleted || !rowId.Equals(r[2])) continue;
+                    r[0] = hnc;
+                    r[1] = desc;
+                    r[3] = hnc;
+                    break;
+                }
             }
 
         }
@@ -519,9 +526,9 @@ namespace PanelUI.ProjectMgr
 
                     dr[0] = frm.Code;
                     dr[1] = frm.Desc;
-                    // The ID column is overwritten with RowCount even when editing. The rowId
-                    // passed on is the one read before this change.
-                    dr[2] = GridViewHnc.RowCount;
+                    // The ID column is set to RowCount when adding; an edited row keeps its ID. The
+                    // rowId passed on is the one read before this change.
+                    if (IsAdd) dr[2] = GridViewHnc.RowCount;
 
                     UpdateHarnessCodeEvent(prjId, rowId, dr, IsAdd);
                 }
@@ -660,6 +667,11 @@ namespace PanelUI.ProjectMgr
                 }
 
                 DataTable allTable = GridCtlHnc.DataSource as DataTable;
+                if (allTable == null)
+                {
+                    InitGridColumns();
+                    allTable = GridCtlHnc.DataSource as DataTable;
+                }
                 int copyRowCount = _copyDataTable.Rows.Count;
                 for (int i = 0; i < copyRowCount; i++)
                 {

@@ -238,11 +238,21 @@ namespace PanelUI.ProjectMgr
             }
             else
             {
-                GridViewOption.SetRowCellValue(row, GridViewOption.Columns[0], opt);
-                GridViewOption.SetRowCellValue(row, GridViewOption.Columns[1], desc);
-                GridViewOption.SetRowCellValue(row, GridViewOption.Columns[2], obsolete);
-                GridViewOption.SetRowCellValue(row, GridViewOption.Columns[3], variant);
-                GridViewOption.SetRowCellValue(row, GridViewOption.Columns[5], opt);
+                // The row whose row id matches row is updated.
+                DataTable dt = GridCtlOption.DataSource as DataTable;
+                if (dt == null)
+                    return;
+                foreach (DataRow r in dt.Rows)
+                {
+                    if (r.RowState == DataRowState.Deleted || !row.Equals(r[4]))
+                        continue;
+                    r[0] = opt;
+                    r[1] = desc;
+                    r[2] = obsolete;
+                    r[3] = variant;
+                    r[5] = opt;
+                    break;
+                }
             }
         }
         
@@ -756,6 +766,11 @@ namespace PanelUI.ProjectMgr
                 }
 
                 var dataSource = GridCtlOption.DataSource as DataTable;
+                if (dataSource == null)
+                {
+                    InitGridColumns();
+                    dataSource = GridCtlOption.DataSource as DataTable;
+                }
                 int count = _copyDataTable.Rows.Count;
 
                 for (int i = 0; i < count; i++)

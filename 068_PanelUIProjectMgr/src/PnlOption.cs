@@ -240,13 +240,20 @@ namespace PanelUI.ProjectMgr
             }
             else
             {
-                // Here row is a grid row handle. The row id in column 4 is left unchanged and only
-                // the old-name column is refreshed.
-                GridViewOption.SetRowCellValue(row, GridViewOption.Columns[0], opt);
-                GridViewOption.SetRowCellValue(row, GridViewOption.Columns[1], desc);
-                GridViewOption.SetRowCellValue(row, GridViewOption.Columns[2], obsolete);
-                GridViewOption.SetRowCellValue(row, GridViewOption.Columns[3], variant);
-                GridViewOption.SetRowCellValue(row, GridViewOption.Columns[5], opt);
+                // Here row is the row id in column 4, which is left unchanged; the row holding it
+                // is updated and its old-name column is refreshed.
+                DataTable table = GridCtlOption.DataSource as DataTable;
+                if (table == null) return;
+                foreach (DataRow r in table.Rows)
+                {
+                    if (r.RowState == DataRowState.Deleted || !row.Equals(r[4])) continue;
+                    r[0] = opt;
+                    r[1] = desc;
+                    r[2] = obsolete;
+                    r[3] = variant;
+                    r[5] = opt;
+                    break;
+                }
             }
 
         }
@@ -602,15 +609,15 @@ namespace PanelUI.ProjectMgr
 
                     if (dr == null) return;
 
-                    // The id is read before dr[4] is overwritten, so UpdateOptionEvent receives
-                    // the row's existing id. When adding, the handle points past the last row and
-                    // RowId may give -1.
+                    // The id is read before dr[4] is set for a new row, so UpdateOptionEvent
+                    // receives the row's existing id. When adding, the handle points past the last
+                    // row and RowId may give -1.
                     int currentId = RowId(handler);
                     dr[0] = fo.Option;
                     dr[1] = fo.Desc;
                     dr[2] = fo.Obsolete;
                     dr[3] = fo.Variant;
-                    dr[4] = GridViewOption.RowCount;    //Invisible column to identify this row number...
+                    if (IsAdd) dr[4] = GridViewOption.RowCount;    //Invisible column to identify this row number...
                   
                    
 
@@ -783,6 +790,11 @@ namespace PanelUI.ProjectMgr
             }
 
             DataTable table = GridCtlOption.DataSource as DataTable;
+            if (table == null)
+            {
+                InitGridColumns();
+                table = GridCtlOption.DataSource as DataTable;
+            }
 
             int rowCount = _copyDataTable.Rows.Count;
             for (int i = 0; i < rowCount; i++)

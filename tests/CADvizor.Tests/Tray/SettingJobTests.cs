@@ -210,6 +210,26 @@ namespace CADvizor.Tests.Tray
             });
         }
 
+        // An edit on the LOGIC template's user tab is still what Save takes after the user went
+        // back to the setting tab.
+        [Fact]
+        public void UserTabEditOutlivesASwitchBackToTheSettingTab()
+        {
+            InSetting(setting =>
+            {
+                var mgr = Module(setting, "btnSettingMgr");
+                var logic = Field<ProjectSettingUI.PnlMainBySetting>(mgr, "_pmsLogic");
+                var tab = Field<XtraTabControl>(logic, "Tab");
+                tab.SelectedTabPage = Field<XtraTabPage>(logic, "UserTabpage");
+                var allowAll = Field<CheckEdit>(Field<ProjectSettingUI.PnlUserConstraint>(logic, "_puc"), "ceAllowAllUser");
+                bool edited = !(bool)allowAll.EditValue;
+                allowAll.EditValue = edited;
+                tab.SelectedTabPage = Field<XtraTabPage>(logic, "SettingTabpage");
+
+                Assert.Equal(edited, logic.GetUserConstraint().NoLimitUserAccess);
+            });
+        }
+
         /// <summary>Logs kim in, opens Setting from the tray's menu and runs the job in it.</summary>
         internal static void InSetting(Action<PnlSetting> job)
         {

@@ -1,10 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 namespace CircuitDesignPresentor.Helper.MFG.CatiaRoutingV5
 {
     public class EntryPoint
     {
+        // Assemblies already loaded from resources, keyed by resource name, so that repeated
+        // requests return the same instance.
+        private static readonly Dictionary<string, Assembly> LoadedAssemblies = new Dictionary<string, Assembly>();
         static string[] dlls = new string[]
         {
             "Interop.HybridShapeTypeLib",
@@ -51,11 +55,18 @@ namespace CircuitDesignPresentor.Helper.MFG.CatiaRoutingV5
             // Returning null lets the runtime report the load failure.
             if (!matchList.Any()) return null;
             var matchString = matchList.First();
-            var stream = current.GetManifestResourceStream(matchString);
-            if (stream == null) return null;
-            var data = new byte[stream.Length];
-            stream.Read(data, 0, data.Length);
-            return Assembly.Load(data);
+            lock (LoadedAssemblies)
+            {
+                Assembly cached;
+                if (LoadedAssemblies.TryGetValue(matchString, out cached)) return cached;
+                var stream = current.GetManifestResourceStream(matchString);
+                if (stream == null) return null;
+                var data = new byte[stream.Length];
+                stream.Read(data, 0, data.Length);
+                var loaded = Assembly.Load(data);
+                LoadedAssemblies[matchString] = loaded;
+                return loaded;
+            }
         }
     }
 }

@@ -147,6 +147,18 @@ namespace CADvizor.Tests.WiringSystem
             Assert.Equal("red", copy.GetAttribute(attr.Key).Value);
             Assert.NotSame(attr, copy.GetAttribute(attr.Key));
         }
+
+        [Fact]
+        public void CopiedJigKeepsIdAndPartNumber()
+        {
+            var jig = new JigAssignment { PartNumber = "J-100", Description = "Board jig", JigName = "JB1" };
+
+            var copy = (JigAssignment)jig.Copy();
+            Assert.Equal(jig.Id, copy.Id);
+            Assert.Equal("J-100", copy.PartNumber);
+            Assert.Equal("Board jig", copy.Description);
+            Assert.Equal("JB1", copy.JigName);
+        }
     }
 
     // Which circuits a splice joins and where they leave it, used when circuits are routed

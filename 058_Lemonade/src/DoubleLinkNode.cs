@@ -395,7 +395,7 @@ namespace Lemonade
         {
             // A null cursor starts the walk at this node, not at FirstNode, so nodes in front are
             // never enumerated. Since the cursor is null again after the last node, a new foreach
-            // restarts without Reset.
+            // restarts; GetEnumerator also resets it after an early exit.
             if(m_current == null )
             {
                 this.Reset();
@@ -419,6 +419,7 @@ namespace Lemonade
         }
         public IEnumerator<DoubleLinkNode<T>> GetEnumerator( )
         {
+            this.Reset();
             return this;
         }
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()

@@ -193,6 +193,8 @@ namespace Lemonade.Mathmatics
             {
                 m_entry[row0, i] = temp1[i];
                 m_entry[row1, i] = temp0[i];
+                m_data[row0 * m_columns + i] = temp1[i];
+                m_data[row1 * m_columns + i] = temp0[i];
             }
         }
 
@@ -203,6 +205,7 @@ namespace Lemonade.Mathmatics
             for (int i = 0; i < m_columns; i++)
             {
                 m_entry[row, i] = vec[i];
+                m_data[row * m_columns + i] = vec[i];
             }
         }
 
@@ -213,6 +216,7 @@ namespace Lemonade.Mathmatics
             for (int i = 0; i < m_rows; i++)
             {
                 m_entry[i, column] = vec[i];
+                m_data[i * m_columns + column] = vec[i];
             }
         }
 
@@ -316,6 +320,7 @@ namespace Lemonade.Mathmatics
                 return false;
 
             int size = GetRows();
+            GMatrix target = inverse;
             inverse = new GMatrix(GetRows(), GetColumns(), Entry);
             
             int[] colsave = new int[size];
@@ -404,6 +409,7 @@ namespace Lemonade.Mathmatics
                 }
             }
 
+            target.SetMatrix(inverse.GetRows(), inverse.GetColumns(), inverse.Entry);
             return true;
         }
 

@@ -115,13 +115,12 @@ namespace Lemonade.Mathmatics
         }
 
         /// <summary>
-        /// The cast truncates toward zero: Truncate(-2.567, 2) = -256 / 100 = -2.56. Scaled values
-        /// must fit in an int.
+        /// Math.Truncate rounds toward zero: Truncate(-2.567, 2) = -256 / 100 = -2.56.
         /// </summary>
         public static double Truncate(double val, int numOfDecimalPoints)
         {
             var delta = Math.Pow(10, numOfDecimalPoints);
-            var newVal = (int)(val * delta);
+            var newVal = Math.Truncate(val * delta);
             return newVal / delta;
         }
     }

@@ -166,12 +166,12 @@ namespace Lemonade.Mathmatics
         }
 
         /// <summary>
-        /// Retrieve the Hash code from X and Y coordinates.
+        /// Equality uses a tolerance, so points that compare equal must share one hash value.
         /// </summary>
         /// <returns>The Hash code of the point.</returns>
         public override int GetHashCode()
         {
-            return X.GetHashCode() ^ Y.GetHashCode();
+            return 0;
         }
 
         /// <summary>

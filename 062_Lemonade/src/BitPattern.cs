@@ -143,7 +143,13 @@ namespace Lemonade
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = m_numOfIntegers * 31 + m_numOfRemainders;
+                for (int i = 0; i < m_numOfIntegers; i++)
+                    hash = hash * 31 + m_integers[i];
+                return hash;
+            }
         }
         public string GenerateKey()
         {

@@ -164,7 +164,10 @@ namespace CircuitDesignCommands.SharedCommand
                 {
                     string id = schm.MatchIds.First().Key;
                     if (_selFigures.ContainsKey(id))
+                    {
+                        _selFigures.Remove(schm.Id);
                         return true;
+                    }
                 }
             }
 

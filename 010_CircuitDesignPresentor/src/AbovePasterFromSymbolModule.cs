@@ -242,11 +242,13 @@ namespace CircuitDesignPresentor
                     var oldTextId = followText.Value;
 
                     IFigure textFigure = _copyInfo.FindFigure(oldTextId);
-                    if (textFigure == null || !RegisterUsedIdMap(oldTextId)) continue;
+                    // Only Name and Number texts are marked used here; texts of other kinds are
+                    // left to the plain-figure loop in Paste.
+                    if (textFigure == null || (attrType != "Name" && attrType != "Number") || !RegisterUsedIdMap(oldTextId)) continue;
                     IFigure newTextFigure = null;
 
                     // Pin name and number texts are regenerated from the new pin so they show
-                    // renumbered values; other text kinds give no figure and are skipped.
+                    // renumbered values.
                     if (attrType == "Name")
                         newTextFigure = _tu.ChangeName(viewHandler, textFigure, newPin.Name, true);
                     if (attrType == "Number")

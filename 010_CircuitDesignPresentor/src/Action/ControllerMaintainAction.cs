@@ -58,13 +58,12 @@ namespace CircuitDesignPresentor.Action
             {
                 _controller.Update();
 
-                // The key checks keep an existing entry in place instead of letting Add throw on a
-                // duplicate.
+                // The key check keeps an existing controller entry in place instead of letting Add
+                // throw on a duplicate; the figure entry under this id is set to the new figure.
                 if (!_svc.FigureControllers.ContainsKey(_id))
                     _svc.FigureControllers.Add(_id, _controller);
 
-                if (!_svc.SelectionFigures.ContainsKey(_id))
-                    _svc.SelectionFigures.Add(_id, _newF);
+                _svc.SelectionFigures[_id] = _newF;
             }
         }
 
@@ -83,8 +82,7 @@ namespace CircuitDesignPresentor.Action
                 if (!_svc.FigureControllers.ContainsKey(_id))
                     _svc.FigureControllers.Add(_id, _controller);
 
-                if (!_svc.SelectionFigures.ContainsKey(_id))
-                    _svc.SelectionFigures.Add(_id, _oldF);
+                _svc.SelectionFigures[_id] = _oldF;
             }
         }
 

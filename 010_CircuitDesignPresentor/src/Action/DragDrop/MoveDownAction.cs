@@ -20,15 +20,15 @@ namespace CircuitDesignPresentor.Action.DragDrop
 			_enable = Init();
 		}
 		/// <summary>
-		/// Every selected row gets the same order value, the one from the row below; that row takes
-		/// the first selected row's value.
+		/// Each selected row takes the old order of the next selected row, and the last one takes the
+		/// order of the row below; that row takes the first selected row's value.
 		/// </summary>
 		protected override void ExecuteCore()
 		{
 			if (!_enable) return;
 
-			foreach (DataRow dr in _selDrs)
-				dr[OrderFieldName] = _newBeginOrder;
+			for (int i = 0; i < _selDrs.Count; i++)
+				_selDrs[i][OrderFieldName] = i == _selDrs.Count - 1 ? _newBeginOrder : _oldSelOrders[i + 1];
 			_downDr[OrderFieldName] = _newDownOrder;
 		}
 		protected override void UnExecuteCore()

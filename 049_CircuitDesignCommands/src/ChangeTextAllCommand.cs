@@ -150,11 +150,17 @@ namespace CircuitDesignCommands
 			{
 				PinEntity pinEnt = uptEntity as PinEntity;
 				if (pinEnt == null) return null;
-				// A non-numeric pin number shows a message and leaves the pin as it was.
+				// A non-numeric or too large pin number shows a message and leaves the pin as it was.
 				int newNO;
 				try
 				{
 					newNO = System.Convert.ToInt32(_tp.Content);
+				}
+				catch (OverflowException)
+				{
+					string message = LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.숫자가너무커서할수없습니다);
+					XtraMessageBox.Show(message);
+					return null;
 				}
 				catch (FormatException)
 				{

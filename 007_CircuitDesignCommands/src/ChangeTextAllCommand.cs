@@ -172,11 +172,17 @@ namespace CircuitDesignCommands
                 PinEntity pen = pp as PinEntity;
                 if (pen == null)
                     return null;
-                // Text that is not a number shows a message and leaves the pin as it was.
+                // Text that is not a number or is too large shows a message and leaves the pin as
+                // it was.
                 int rs;
                 try
                 {
                     rs = Convert.ToInt32( _tp.Content);
+                }
+                catch (OverflowException)
+                {
+                    XtraMessageBox.Show(LocalizerUtil.GetMenuLocalizer().GetCaption(MenuStrings.CheckOverflow));
+                    return null;
                 }
                 catch (FormatException)
                 {

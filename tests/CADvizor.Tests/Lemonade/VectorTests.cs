@@ -37,6 +37,8 @@ namespace CADvizor.Tests.Lemonade
             Assert.True(MathUtil.IsSame(1.0, 1.00005));
             Assert.False(MathUtil.IsSame(1.0, 1.001));
             Assert.Equal(1.23, MathUtil.Truncate(1.2399, 2), 12);
+            // 30000000.129 scaled by 100 no longer fits in an int.
+            Assert.Equal(30000000.12, MathUtil.Truncate(30000000.129, 2), 6);
             Assert.Equal(2, MathUtil.GetMinValue(new[] { 5, 2, 9 }));
         }
     }

@@ -237,18 +237,10 @@ namespace PanelUI.ProjectMgr
 
                                         var _result1 = pr.PinRequest.FirstOrDefault(x => (x.ToName == pin.Key && (x.ToRequestId == childUr.Id || blRequest.Any(y => y.Id == x.ToRequestId && y.SharedEntityId == childUr.SharedEntityId))));
                                         if (_result1 == null) continue;
-                                        else
-                                        {
-                                            // 버스바와 연결된 pr
-
-                                            var selectedPr = blRequest.FirstOrDefault(x => x.Id == _result1.ToRequestId);
-                                            // selectedPr.Id는 자기 자신이 될 수 도 있지만, 다른 복제된 버스바(유닛)가 될 수 도 있음
-                                            if (childUr.Id == _result1.ToRequestId || childUr.SharedEntityId == selectedPr.SharedEntityId)
-                                            {
-                                                fromCheck = true;
-                                                break;
-                                            }
-                                        }
+                                        // 버스바와 연결된 pr: the filter above takes links to this bus bar
+                                        // itself or to another copied bus bar (unit) with its entity.
+                                        fromCheck = true;
+                                        break;
                                     }
                                     // Skips the row entirely, so the pin never appears in the
                                     // grid.

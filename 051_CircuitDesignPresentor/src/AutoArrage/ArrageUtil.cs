@@ -1133,7 +1133,7 @@ namespace CircuitDesignPresentor.AutoArrage
                             int y1 = conn.Y;
                             Rectangle rect = new Rectangle(x1, y1, conn.OffsetLeft, conn.Height);
 
-                            int x2 = conn2.X + conn2.Width + conn2.OffsetRight;
+                            int x2 = conn2.X + conn2.Width;
                             int y2 = conn2.Y;
                             Rectangle rect2 = new Rectangle(x2, y2, conn2.OffsetRight, conn2.Height);
 
@@ -1239,10 +1239,10 @@ namespace CircuitDesignPresentor.AutoArrage
         }
         private static bool ConnMoveUpOneStep(Connector conn, ArrageRect arrRect)
         {
-            // Only the cell directly above the start column is checked, and a connector in column
+            // The cells directly above every spanned column are checked, and a connector in column
             // 0 never moves. Targets in rows 0 and 1 are refused, so this step never lifts a
             // connector into the top two rows.
-            for (int i = conn.startColPos; i <= conn.startColPos; i++)
+            for (int i = conn.startColPos; i <= conn.endColPos; i++)
             {
                 if (i < 1) return false;
                 for (int j = conn.startRowPos - 1; j <= conn.startRowPos-1; j++)
@@ -1465,7 +1465,7 @@ namespace CircuitDesignPresentor.AutoArrage
                 int chkCnt = 0;
                 for (int i = conn.startColPos + 1; i <= arrRect.EndCol; i++)
                 {
-                    startCol = i;
+                    if (startCol == -1) startCol = i;
                     for (int j = conn.startRowPos; j <= conn.endRowPos; j++)
                     {
                         if (arrRect.Rows[j].Cells[i].occufied)
@@ -1474,12 +1474,11 @@ namespace CircuitDesignPresentor.AutoArrage
                             chkCnt = 0;
                             break;
                         }
-
-                        chkCnt++;
                     }
-                    // The loop ends at the first column where the connector's rows are free.
-                    // chkCnt must also exceed the connector's column span, counted over the
-                    // checked rows.
+                    if (startCol != -1) chkCnt++;
+                    // The loop ends once a run of free columns in the connector's rows is found,
+                    // and startCol is the first column of that run. chkCnt must exceed the
+                    // connector's column span, counted in free columns.
                     if (startCol != -1 && chkCnt > comLen)
                     {
                         break;

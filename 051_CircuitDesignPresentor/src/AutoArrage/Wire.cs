@@ -939,7 +939,7 @@ namespace CircuitDesignPresentor.AutoArrage
             num32 = ((num32 <= num36 || num36 <= 0) ? num32 : num36);
             num33 = ((num33 < num37) ? num37 : num33);
             num34 = ((num34 <= num38 || num38 <= 0) ? num34 : num38);
-            num35 = ((num35 < num37) ? num37 : num35);
+            num35 = ((num35 < num39) ? num39 : num35);
             int num40 = toPin.ParentConnector.X - toPin.ParentConnector.OffsetLeft;
             int num41 = toPin.ParentConnector.X + toPin.ParentConnector.Width + fromPin.ParentConnector.OffsetRight;
             int num42 = toPin.ParentConnector.Y - toPin.ParentConnector.OffsetTop;
@@ -947,7 +947,7 @@ namespace CircuitDesignPresentor.AutoArrage
             num32 = ((num32 <= num40 || num40 <= 0) ? num32 : num40);
             num33 = ((num33 < num41) ? num41 : num33);
             num34 = ((num34 <= num42 || num42 <= 0) ? num34 : num42);
-            num35 = ((num35 < num41) ? num41 : num35);
+            num35 = ((num35 < num43) ? num43 : num35);
             // The box is padded by one grid step on every side.
             System.Drawing.Point leftTopLimit = new System.Drawing.Point(num32 - FromPinIndex, num34 - FromPinIndex);
             System.Drawing.Point rightBottomLimit = new System.Drawing.Point(num33 + FromPinIndex, num35 + FromPinIndex);
@@ -1121,6 +1121,7 @@ namespace CircuitDesignPresentor.AutoArrage
                     {
                         PointList.RemoveRange(i + 1, j - i - 1);
                         i = -1;
+                        break;
                     }
                     else
                     {
@@ -1442,7 +1443,7 @@ namespace CircuitDesignPresentor.AutoArrage
                                 }
                                 if (num15 > num4 + 1)
                                 {
-                                    PointList.RemoveRange(num4 + 1, num15 - (num4 + 1 - 1));
+                                    PointList.RemoveRange(num4 + 1, num15 - (num4 + 1));
                                 }
                             }
                             else if ((flag2 || flag3)

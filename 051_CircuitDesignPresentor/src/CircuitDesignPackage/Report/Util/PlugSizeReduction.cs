@@ -73,10 +73,14 @@ namespace CircuitDesignPackage.Report.Util
             double height = Math.Round(copyPlug.FitBox.Height);
             double w = width;
             double h = height;
-            // Repeats the same ratio until the rounded box fits the usable page. If the ratio is 1
-            // or more the box never shrinks and the recursion does not end.
+            // Repeats the same ratio until the rounded box fits the usable page. A ratio of 1
+            // or more is replaced by the ratio that fits the box to the usable page.
             if (h > (SymbolDrawingSize.PageHeight - SymbolDrawingSize.PageBorderInterval * 4) || w > (SymbolDrawingSize.PageWidth - SymbolDrawingSize.PageBorderInterval * 4))
             {
+                if (ratio >= 1)
+                {
+                    ratio = Math.Min((SymbolDrawingSize.PageHeight - SymbolDrawingSize.PageBorderInterval * 4) / h, (SymbolDrawingSize.PageWidth - SymbolDrawingSize.PageBorderInterval * 4) / w);
+                }
                 RecursiveChangeSize(ratio, copyPlug, ref newPlug);
             }
         }

@@ -37,13 +37,15 @@ namespace CircuitDesignPresentor.Collision
 
             //mfg Ten 노드를 찾는다.
             ILayer ten = AppHelper.GetLayer(_design, MfgLayerCategory.TEN);
-            // The POST layer is looked up but is not searched below; only TEN figures are checked.
+            // The POST layer is looked up as well; both TEN and POST figures are checked below.
             ILayer post = AppHelper.GetLayer(_design, MfgLayerCategory.POST);
             List<IFigure> nodes = new List<IFigure>(); //포스트/10노드 의 노드들
             IFigure result = null;
 
             if (ten != null)
                 nodes = ten.Figures.ToList();
+            if (post != null)
+                nodes.AddRange(post.Figures);
 
             //4개 이상인 경우는 없고 항상 2개이거나 2개 미만이다.
             if (nodes.Count == 0) return null;

@@ -706,8 +706,9 @@ namespace CircuitDesignPresentor.Connection
           PinEntity pin = pcr.Enty as PinEntity;
 
           //add to managers
-          ShareConn usc = ManagerFactory.FindUpdatedShareConn(_cpm.UpdatedShareConnMgr, pin.Id);
-          usc.ParentId = owner.Id;
+          ShareConn usc = pin == null ? null : ManagerFactory.FindUpdatedShareConn(_cpm.UpdatedShareConnMgr, pin.Id);
+          if (usc != null)
+            usc.ParentId = owner.Id;
 
           if (pin != null)
           {

@@ -534,7 +534,7 @@ namespace CircuitDesignPresentor.Connection
         /// Casts a ray from p, against the connector's direction, onto the device's first pin
         /// segment on that side. An existing pin containing the hit point is reused. Otherwise a
         /// pin is created there, named from the request when it has a name. If the device has no
-        /// pin segments on that side, First() throws.
+        /// pin segments on that side, null is returned.
         /// </summary>
         private object DeviceMatchPinInfo(IFigure devFig, PointD p, Direction direct, PinRequest pinRequest)
         {
@@ -543,6 +543,7 @@ namespace CircuitDesignPresentor.Connection
             IFigure fig = GetRealFig(devFig);
             SchmConn devSchm = FindQueries.Schm(_design, fig.UniqueName);
             List<IFigure> segmentsOfDevies = GeometryHelper.ExtractPinPlacementSegmentFromCompoundFig(fig, direct);
+            if (segmentsOfDevies.Count == 0) return null;
             Direction reverseCurrDirection = DirectionUtil.ReverseDirection(direct);
             PointD cp = GeometryHelper.ShootingRayToSegment(p, segmentsOfDevies.First(), reverseCurrDirection);
             if (cp.IsEmpty) return null;

@@ -122,6 +122,8 @@ namespace CircuitDesignPresentor.Connection
                     }
                 }
 
+                if (!memoryCountMap.ContainsKey(wireCvty.EntityId)) continue;
+
                 if (spli.LinkOne) memoryCountMap[wireCvty.EntityId] += 1;
                 if (spli.LinkTwo) memoryCountMap[wireCvty.EntityId] += 1;
 

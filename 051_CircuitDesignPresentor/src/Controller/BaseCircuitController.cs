@@ -622,6 +622,10 @@ namespace CircuitDesignPresentor.Controller {
                         return true;
                     }
                 } else {
+                    _hitInfo.ScreenPointX = x;
+                    _hitInfo.ScreenPointY = y;
+                    _hitInfo.WorldPointX = _view.ViewHandler.XPixelToPosition(x);
+                    _hitInfo.WorldPointY = _view.ViewHandler.YPixelToPosition(y);
                     if (Figure.HitTest(_hitInfo, _view.ViewHandler)) {
                         return true;
                     }
@@ -734,9 +738,8 @@ namespace CircuitDesignPresentor.Controller {
         }
         
         private string FindMinDistWireSegmentSchmId(IFigure txtF, SchmConn wireSchm) {
-            // The nearest segment is cached per wire on the first lookup, so later texts on the
-            // same wire reuse the first text's result.
-            if (_design.MinDistSegmentIdPerWireSchm.ContainsKey(wireSchm.Id)) return _design.MinDistSegmentIdPerWireSchm[wireSchm.Id];
+            // The nearest segment is measured for each text and recorded per wire after every
+            // lookup.
 
             var lyr = AppHelper.GetLayer(_design, CircuitLayerCategory.WireLyr);
             double minDist = Double.MaxValue;
@@ -747,7 +750,7 @@ namespace CircuitDesignPresentor.Controller {
             if (wireSchm.ChildIds.Count == 1) {
                 // A wire with one segment returns it without measuring any distance.
                 minDistId = new List<string>(wireSchm.ChildIds.Keys)[0];
-                _design.MinDistSegmentIdPerWireSchm.Add(wireSchm.Id, minDistId);
+                _design.MinDistSegmentIdPerWireSchm[wireSchm.Id] = minDistId;
                 return minDistId;
             } else {
                 foreach (var sId in wireSchm.ChildIds.Keys) {
@@ -766,7 +769,7 @@ namespace CircuitDesignPresentor.Controller {
                 }
 
                 // With no segments the empty id is cached and returned.
-                _design.MinDistSegmentIdPerWireSchm.Add(wireSchm.Id, minDistId);
+                _design.MinDistSegmentIdPerWireSchm[wireSchm.Id] = minDistId;
                 return minDistId;
             }
 

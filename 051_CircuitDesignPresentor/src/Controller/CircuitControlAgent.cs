@@ -389,14 +389,14 @@ namespace CircuitDesignPresentor.Controller
         }
 
         /// <summary>
-        /// Mirrors AddOtherNetSegmentController for wires. The figure is still looked up on the
-        /// SchematicNet layer, and a controller that is not a WireController leaves otherWc null,
-        /// so nothing is flagged.
+        /// Mirrors AddOtherNetSegmentController for wires. The figure is looked up by its id
+        /// without a layer filter, and a controller that is not a WireController leaves otherWc
+        /// null, so nothing is flagged.
         /// </summary>
         public static void AddOtherWireSegmentController(ICircuitDesign design, BaseCircuitController cc, GlueElement ge)
         {
             string otherId = ge.SchemSegmentId;
-            IFigure other = CircuitFindHelper.FindFigure(design, otherId, CircuitLayerCategory.SchematicNet);
+            IFigure other = CircuitFindHelper.FindFigure(design, otherId);
             WireController otherWc = null;
             if (AppHelper.NotSelected(design.Presentor.SelectionService, otherId))
             {

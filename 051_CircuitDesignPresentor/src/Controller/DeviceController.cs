@@ -126,8 +126,8 @@ namespace CircuitDesignPresentor.Controller
             else
             {
                 // This checks the current type again on every move rather than using the cached
-                // _subType; only EEDevice figures rebuild the ghost from the dragged rectangle.
-                if (SubType() == EntityType.EEDevice)
+                // _subType; only plain Device figures rebuild the ghost from the dragged rectangle.
+                if (SubType() == EntityType.Device)
                 {
                     _refBndF = new RectangleFigure(0, 0, 0, 0);
                     _refBndF.X1 = _startPoint.X;

@@ -133,9 +133,9 @@ namespace CircuitDesignPresentor.Controller
             string key = Figure.UniqueName;
             Connectivity.SchmConn SchmConnectivity = FindQueries.Schm(_design, key);
 
-            // Takes the first match's value, whereas Initialize takes the first key; with no
-            // matches First throws.
-            string detectorId = SchmConnectivity.MatchIds.First().Value;
+            // Takes the first match's key, as Initialize does; with no matches nothing is done.
+            if (!SchmConnectivity.ExistMatchs) return;
+            string detectorId = SchmConnectivity.MatchIds.Keys.First();
 
             _design.BatchActionPool.AddIndicatorReGenGhostSegment(detectorId);
         }

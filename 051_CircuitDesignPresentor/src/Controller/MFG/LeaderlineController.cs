@@ -182,7 +182,7 @@ namespace CircuitDesignPresentor.Controller.MFG
 					_cls1.Y2 = m_snapMovePoint.Y;
 					if (isShiftModifierExist)
 					{
-						if (CanHorizontalOthogonal(cls0))
+						if (CanHorizontalOthogonal(_cls1))
 							_cls1.Y2 = _cls1.Y1;
 						else
 							_cls1.X2 = _cls1.X1;
@@ -203,7 +203,7 @@ namespace CircuitDesignPresentor.Controller.MFG
 						_cls2.Y2 = m_snapMovePoint.Y;
 						if (isShiftModifierExist)
 						{
-							if (CanHorizontalOthogonal(cls2))
+							if (CanHorizontalOthogonal(_cls2))
 								_cls2.Y2 = _cls2.Y1;
 							else
 								_cls2.X2 = _cls2.X1;

@@ -49,7 +49,7 @@ namespace CircuitDesignPresentor.Controller.MFG
                 var schm = FindQueries.Schm(design, Figure.UniqueName);
                 // When the parent segment is not found, the guide start stays at its default
                 // coordinates while the guide line is still enabled.
-                var segment = wireLayerHandler.FindFigure(schm.ParentId);
+                var segment = (wireLayerHandler != null && schm != null) ? wireLayerHandler.FindFigure(schm.ParentId) : null;
                 if (segment != null)
                 {
                     //设置GuideSegment属性

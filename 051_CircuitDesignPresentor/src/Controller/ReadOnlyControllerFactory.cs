@@ -64,9 +64,10 @@ namespace CircuitDesignPresentor.Controller
       if (m_dicFigureController.ContainsKey(figureId))
       {
         // A cached controller is re-initialized on every request, which drops its earlier state.
-        // Pen styles are not applied again.
+        // Pen styles are applied again after Initialize.
         var existcontroller = m_dicFigureController[figureId];
         existcontroller.Initialize();
+        SetControllerPenStyles(existcontroller);
 
         return m_dicFigureController[figureId];
       }

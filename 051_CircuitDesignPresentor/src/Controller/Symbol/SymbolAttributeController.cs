@@ -120,7 +120,7 @@ namespace CircuitDesignPresentor.Controller.Symbol
 				return false;
 			string catg = SymbolLayerCategory.AddOn.ToString();
 			var layout = AppHelper.GetLayer(_design, catg);
-			var addOn = layout.FindFigure(conn.ParentId);
+			var addOn = layout != null ? layout.FindFigure(conn.ParentId) : null;
 			if (addOn == null)
 				addOn = _design.Presentor.FigureContainer.FindFigure(conn.ParentId);
 			if (addOn == null)

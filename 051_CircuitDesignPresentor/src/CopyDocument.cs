@@ -93,12 +93,12 @@ namespace CircuitDesignPresentor
             // Ondy entities is add but connectivity.
             string entyId = schm.Id;
             // Adds the design entity with the same id as the figure, if one exists. It is added
-            // without copying, unlike the entity found through connectivity.
+            // as a copy, like the entity found through connectivity.
             if (!design.CDocument.EntityMgr.Entities.ContainsKey(entyId)) return;
             EntityPack entyCopy = design.CDocument.EntityMgr.Entities[entyId] as EntityPack;
             if (entyCopy == null) return;
 
-            EntyMgr.Add(entyCopy);
+            EntyMgr.Add(EntityFactory.Copy(entyCopy));
         }
 
         private void SetLogicMgr(

@@ -145,16 +145,17 @@ namespace CircuitDesignPresentor
             SchmConn schm = schmMgr.Entities[figureId] as SchmConn;
             if (schm == null) return;
             IFigureContainer figContainer = _diagram.Presentor.FigureContainer;
-            // Follow ids are not checked against Figures; an id that is already registered makes
-            // Add throw.
+            // Follow ids already registered in Figures are skipped.
             foreach (string followTextId in schm.FollowTexts.Values)
             {
+                if (IsRegisteredFigure(followTextId)) continue;
                 IFigure foFig = figContainer.FindFigure(followTextId);
                 if (foFig == null) continue;
                 Figures.Add(followTextId, CopyPasteUtil.DeepCopy(foFig, _diagram.Presentor.SelectionService));
             }
             foreach (string followSchmId in schm.FollowSchms.Values)
             {
+                if (IsRegisteredFigure(followSchmId)) continue;
                 IFigure foSchmFig = figContainer.FindFigure(followSchmId);
                 if (foSchmFig == null) continue;
                 Figures.Add(followSchmId, CopyPasteUtil.DeepCopy(foSchmFig, _diagram.Presentor.SelectionService));

@@ -118,9 +118,8 @@ namespace CircuitDesignPresentor.Create
                 connS.ParentId = newp.Id;
             }
 
-            // The move runs only when both components are non-zero, so a purely horizontal or
-            // purely vertical offset is ignored.
-            if (mv.X != 0 && mv.Y != 0)
+            // The move runs when either component is non-zero, so a zero offset is skipped.
+            if (mv.X != 0 || mv.Y != 0)
             {
                 connF.Move(mv);
                 connF.SetBoundBoxes();

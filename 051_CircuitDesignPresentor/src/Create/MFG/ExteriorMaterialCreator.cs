@@ -38,12 +38,9 @@ namespace CircuitDesignPresentor.Create.MFG
 
             SchmConn oldSchm = FindQueries.Schm(_design, _segmentId);
             SchmConn segmentSchm = UpdateSegmentSchm(oldSchm);
-            // This connection sets only Id, with no ParentId; the segment's child list still
-            // records the link.
-            SchmConn exteriorConn = new SchmConn
-            {
-                Id = _wba.Id
-            };
+            // This connection sets Id and ParentId; the segment's child list also records the
+            // link.
+            SchmConn exteriorConn = CreateExteriorSchm();
 
             IFigure exteriorF = CreateExteriorViewItem();
 

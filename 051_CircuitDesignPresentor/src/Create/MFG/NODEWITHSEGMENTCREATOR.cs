@@ -122,7 +122,7 @@ namespace CircuitDesignPresentor.Create.MFG
             _length = length;
 
             // When the project setting is absent, _ps stays null and NodeCreationInfo falls back
-            // to gray. The lines below still read _design.Project.Setting directly.
+            // to gray. The lines below read the setting through _ps.
             if (_design.Project != null)
             {
                 if (_design.Project.Setting != null)
@@ -131,8 +131,8 @@ namespace CircuitDesignPresentor.Create.MFG
 
             // 시스템 변수 설정
             var variable = FindSettings.SystemVariableConvertor((int)CatgType.MfgWhtBundle);
-            _color = FindSettings.LineColor(_design.Project.Setting, variable.ToString());
-            _penStyle = FindSettings.LineStyle(_design.Project.Setting, variable.ToString());
+            _color = FindSettings.LineColor(_ps, variable.ToString());
+            _penStyle = FindSettings.LineStyle(_ps, variable.ToString());
             // The cast assumes LinePattern fits in a short for GetDashStyle.
             _penPattern = SettingUtility.GetDashStyle((short)_penStyle.LinePattern);
         }

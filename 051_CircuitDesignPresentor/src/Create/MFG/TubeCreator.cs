@@ -93,6 +93,7 @@ namespace CircuitDesignPresentor.Create.MFG
                     break;
                 }
             }
+            if (cpf == null) return;
             foreach (var v in _selectSegFs)
             {
                 // Each segment gets its own copy of the template, so the moves and rotations on

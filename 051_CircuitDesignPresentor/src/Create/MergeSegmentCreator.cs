@@ -61,9 +61,14 @@ namespace CircuitDesignPresentor.Create
             if (targetPointType == PointType.P1) point = 0;
             if (targetPointType == PointType.P2) point = 1;
             if (point == -1) return;
-            // Only an end that already has something glued to it is relinked; a bare end gets no
-            // glue to the new piece.
-            if (!targetSchm.ExistGluierAt(point)) return;
+            int linkPoint = linkPointType == PointType.P1 ? 0 : 1;
+            // An end with nothing glued to it yet is linked to the new piece directly.
+            if (!targetSchm.ExistGluierAt(point))
+            {
+                targetSchm.AddGlueElement(new GlueElement(linkSchm.Id, linkPointType), point);
+                linkSchm.AddGlueElement(new GlueElement(targetSchm.Id, targetPointType), linkPoint);
+                return;
+            }
 
             // 原本已經接線的連接器關連要改成連到新的tSchm
             GluePoint gluePoint = targetSchm.GluePoints[point];
@@ -92,13 +97,12 @@ namespace CircuitDesignPresentor.Create
                 // The glued wire takes the new piece at the same glue point index it used for the
                 // target, so every wire already meeting at this end also meets the new piece.
                 updatedOtherSchm.AddGlueElement(new GlueElement(linkSchm.Id, linkPointType), index); // 替換串接線
-                // The new piece gathers everything at its index 0 glue point, whichever end
-                // segPointType named.
-                linkSchm.AddGlueElement(new GlueElement(updatedOtherSchm.Id, ge.GluePointType), 0);
+                // The new piece gathers everything at the glue point of the end segPointType named.
+                linkSchm.AddGlueElement(new GlueElement(updatedOtherSchm.Id, ge.GluePointType), linkPoint);
             }
 
             targetSchm.AddGlueElement(new GlueElement(linkSchm.Id, linkPointType), point);
-            linkSchm.AddGlueElement(new GlueElement(targetSchm.Id, targetPointType), 0);
+            linkSchm.AddGlueElement(new GlueElement(targetSchm.Id, targetPointType), linkPoint);
         }
 
 
@@ -158,7 +162,17 @@ namespace CircuitDesignPresentor.Create
 
                     // 背包被動機制
                     SchmConn otherSchm = FindQueries.Schm(_design, glueSchmId);
-                    SchmConn updatedOtherSchm = _wui.SegmentSchmUpdator(otherSchm);
+                    SchmConn updatedOtherSchm = null;
+                    if (otherSchm == null)
+                    {
+                        if (_wui.CrtSegmentSchmMap.ContainsKey(glueSchmId))
+                            updatedOtherSchm = _wui.CrtSegmentSchmMap[glueSchmId];
+                    }
+                    else
+                    {
+                        updatedOtherSchm = _wui.SegmentSchmUpdator(otherSchm);
+                    }
+                    if (updatedOtherSchm == null) continue;
                     Pair<int, PointType> pair = updatedOtherSchm.GetGluePointIndexToPointType(firstSchm.Id);
                     // A wire with no entry for the first half has nothing to swap.
                     if (pair == null) continue;
@@ -275,6 +289,7 @@ namespace CircuitDesignPresentor.Create
             if (segment == null) return PointType.None;
             if (p.IsEmpty) return PointType.None;
             ILineSegment seg = segment as ILineSegment;
+            if (seg == null) return PointType.None;
             if (GeometryUtil.AreEqual(p, new PointD(seg.X1, seg.Y1), _tor)) return PointType.P1;
             if (GeometryUtil.AreEqual(p, new PointD(seg.X2, seg.Y2), _tor)) return PointType.P2;
             return PointType.None;

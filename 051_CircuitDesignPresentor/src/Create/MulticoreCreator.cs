@@ -540,8 +540,8 @@ namespace CircuitDesignPresentor.Create
                 IFigure figB = group[cntLast];
                 for (int i = 0; i < cnt; i++)
                 {
-                    ILineSegment line1 = figT as ILineSegment;
-                    ILineSegment line2 = figB as ILineSegment;
+                    ILineSegment line1 = figB as ILineSegment;
+                    ILineSegment line2 = figT as ILineSegment;
                     ILineSegment line = group[i] as ILineSegment;
 
                     if ((line.Y1 < line1.Y1 || line.Y1 < line1.Y2 || line.Y2 < line1.Y1)

@@ -62,9 +62,10 @@ namespace CircuitDesignPresentor.Create
                 if (uptSchm == null)
                     continue;
 
-                // The flag is overwritten on every pass, so only the last pin's result decides the
-                // abort below.
-                var pla = PlateTextActions(uptSchm, pinF, plate, out tryToUpdatePinTxtFromLib);
+                // Any pin whose owner cannot be found sets the flag that decides the abort below.
+                bool notFoundParent;
+                var pla = PlateTextActions(uptSchm, pinF, plate, out notFoundParent);
+                tryToUpdatePinTxtFromLib |= notFoundParent;
                 eoi.EtcActions.AddRange(pla);
 
                 var pea = PinEntityActions(uptSchm, plate);

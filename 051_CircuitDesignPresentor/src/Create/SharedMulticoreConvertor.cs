@@ -59,21 +59,26 @@ namespace CircuitDesignPresentor.Create
             EntityConn ec2 = new EntityConn(ec) { EntityChar = EntityCharacter.SelfContainedEntity };
             _actions.Add(new UpdateEntityAction(_design.CDocument.EntityConnMgr, ec, ec2));
 
-            // The cable entity is added to the shared list passed in, so the caller sees it even
-            // if the conversion is later abandoned.
+            // The cable entity is added to the shared list passed in; an abandoned conversion
+            // takes it and the wires added after it out again.
+            int sharedCount = _scMgrInfo.SecondItem.Count;
             _scMgrInfo.SecondItem.Add(entity);
 
             // multicore
             List<string> children = new List<string>(scVty.ChildIds.Keys);
+            List<System.Action> parentRestores = new List<System.Action>();
             foreach (string childId in children)
             {
                 SharedWireConvertor sharedWireConvertor = new SharedWireConvertor(_design, _scMgrInfo, null, childId);
                 List<AbstractAction> actions = sharedWireConvertor.Convert();
                 // If any wire fails to convert, every gathered action is dropped and an empty list
                 // is returned, so the cable is never half converted.
-                if (actions.Count == 0)
+                if (actions == null || actions.Count == 0)
                 {
+                    for (int i = parentRestores.Count - 1; i >= 0; i--)
+                        parentRestores[i]();
                     _actions.Clear();
+                    _scMgrInfo.SecondItem.RemoveRange(sharedCount, _scMgrInfo.SecondItem.Count - sharedCount);
                     return _actions;
                 }
                 _actions.AddRange(actions);
@@ -86,6 +91,8 @@ namespace CircuitDesignPresentor.Create
                 if (_scMgrInfo != null && _scMgrInfo.FirstItem.Contains(ePack.Id))
                 {
                     ShareConn oldShareCvty = _scMgrInfo.FirstItem.Find<ShareConn>(ePack.Id);
+                    var oldParentId = oldShareCvty.ParentId;
+                    parentRestores.Add(() => oldShareCvty.ParentId = oldParentId);
                     oldShareCvty.ParentId = entity.Id;
                 }
             }

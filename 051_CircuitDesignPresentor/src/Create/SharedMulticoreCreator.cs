@@ -198,6 +198,7 @@ namespace CircuitDesignPresentor.Create
             foreach (var iid in indiSchmIds)
             {
                 var fsndiFigure = CircuitFindHelper.FindFigure(_design, iid, CircuitLayerCategory.Company);
+                if (fsndiFigure == null) continue;
                 Vector2D dirOrig = new Vector2D(fsndiFigure.FitBox.CenterX, fsndiFigure.FitBox.CenterY);
                 foreach (var sg in _wireSegments)
                 {

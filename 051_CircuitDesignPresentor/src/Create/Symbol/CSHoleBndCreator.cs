@@ -189,6 +189,7 @@ namespace CircuitDesignPresentor.Create.Symbol
             double left_11 = Math.Abs(_rectF.X1 - _rectF.X2);
             double right_11 = Math.Abs(_rectF.Y1 - _rectF.Y2);
             double smaller = Math.Min(left_11, right_11);
+            if (smaller <= 0) return;
             bili = 20 / smaller;
 
             if (showMessageBox)

@@ -60,7 +60,7 @@ namespace CircuitDesignPresentor.Create.Text.MFG
             fi = GetFontStyle(_schm, fi);
             // Heights under 3 are raised to 3, but tape material text is always forced to 2.5.
             if (fi != null && fi.Height < 3) fi.Height = 3;
-            if (_attr =="TapeMatMet") fi.Height = 2.5;
+            if (fi != null && _attr =="TapeMatMet") fi.Height = 2.5;
             IFigure text = NewTextFigure(_vh, txt, _attr, fi);
             if (_attr != null && _attr == "Length") text.Tag = "SegmentLength";
             if (_attr != null && _attr == "TapeMatMet") text.Tag = "TapeMatMet";
@@ -157,7 +157,6 @@ namespace CircuitDesignPresentor.Create.Text.MFG
                     // current.
                     text.SetBoundBoxes();
                     PointD pt = GeometryUtil.GetRotatePointByAngle(boundary.CenterX, boundary.CenterY, text.FitBox.X, text.FitBox.Y, _angle);
-                    text = text.RotateAt(_angle, new PointD(text.FitBox.CenterX, text.FitBox.CenterY));
 
                     text.SetBoundBoxes();
                     vec.X = pt.X - text.FitBox.X;

@@ -194,7 +194,8 @@ namespace CircuitDesignPresentor.Create.Text
 
                 // On a clash the counter starts at 1 and stops at the first name found in neither
                 // the database nor memory, e.g. "ABC_BS_1" taken gives "ABC_BS_2" if free.
-                if (ciDB.NameToEntityInfoMap.ContainsKey(mcName))
+                if (ciDB.NameToEntityInfoMap.ContainsKey(mcName) ||
+                    ciMemory.NameToEntityInfoMap.ContainsKey(mcName))
                 {
                     int idx = 0;
                     if (!string.IsNullOrEmpty(head))

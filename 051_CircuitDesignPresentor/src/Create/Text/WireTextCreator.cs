@@ -173,7 +173,7 @@ namespace CircuitDesignPresentor.Create.Text
             }
             else
             {
-                if (_segments.Count == 0) return null;
+                if (_segments == null || _segments.Count == 0) return null;
                 int idx = FindQueries.MostLongSegmentIdx(_segments);
                 IFigure fig = _segments[idx];
                 return fig as ILineSegment;

@@ -536,7 +536,7 @@ namespace CircuitDesignPresentor.Create
                 // Shifts the numeric part of the name by PinCounter. For example, "W3" with
                 // PinCounter 2 becomes "W5". Letters are kept in order, digits are joined
                 // together, and any other character is dropped.
-                if (PinCounter > 0)
+                if (PinCounter > 0 && wName != WIRE_NAME_ERROR)
                 {
                     string onlyChar = new string(wName.Where(c => Char.IsLetter(c)).ToArray());
                     string onlyDigit = new string(wName.Where(c => Char.IsDigit(c)).ToArray());

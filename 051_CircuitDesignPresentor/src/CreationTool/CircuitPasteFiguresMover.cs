@@ -94,10 +94,10 @@ namespace CircuitDesignPresentor.CreationTool
 		
         public PointD MovePoint { get { return _movePoint; } }
 		/// <summary>
-		/// Assigning Figures copies the sequence and moves the new figures to the initial position
-		/// before storing them.
+		/// Assigning Figures copies the sequence, stores it, then moves the new figures to the initial
+		/// position, so the pivot is taken from the new figures.
 		/// </summary>
-		public IEnumerable<IFigure> Figures { get { return _figures; }	set { var set = value; var fs = new List<IFigure>(set); InitSetup(fs); _figures = fs; } }
+		public IEnumerable<IFigure> Figures { get { return _figures; }	set { var set = value; var fs = new List<IFigure>(set); _figures = fs; InitSetup(fs); } }
 		private void InitSetup(IList<IFigure> figures)
 		{
 			

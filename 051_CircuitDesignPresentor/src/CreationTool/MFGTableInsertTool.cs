@@ -66,10 +66,13 @@ namespace CircuitDesignPresentor.CreationTool
         /// </summary>
         public void OnMouseMove(MouseEventArgs e)
         {
-            // This only switches the view mode; execution continues, so a null table still reaches
-            // the FitBox access below.
+            // With no table there is nothing to move, so the view returns to selection mode and
+            // the FitBox access below is skipped.
             if (_tableF == null)
+            {
                 _design.Presentor.View.RestoreSelectionMode();
+                return;
+            }
 
             AppHelper.SetPoint(_design, e.Location, ref _movePoint);
             Vector2D v = new Vector2D(_movePoint.X - _tableF.FitBox.CenterX, _movePoint.Y - _tableF.FitBox.CenterY);

@@ -90,6 +90,10 @@ namespace CircuitDesignPresentor.CreationTool
             _currentTxtInfo.height = Convert.ToInt32(tf.Height);
             _currentTxtInfo.fontname = tf.FontFamilyName;
             _currentTxtInfo.fontstyle = tf.FontStyle;
+            _currentTxtInfo.bold = (tf.FontStyle & FontStyle.Bold) != 0;
+            _currentTxtInfo.italic = (tf.FontStyle & FontStyle.Italic) != 0;
+            _currentTxtInfo.underline = (tf.FontStyle & FontStyle.Underline) != 0;
+            _currentTxtInfo.strikeout = (tf.FontStyle & FontStyle.Strikeout) != 0;
 
             _mltf = new FrmMultiLineText();
             _mltf.te_content.EditValue = tf.Text;
@@ -148,10 +152,9 @@ namespace CircuitDesignPresentor.CreationTool
         /// </summary>
         void CreateTextFigureAction()
         {
-            _mltf.ShowDialog();
-            if (_mltf.btn_ok.DialogResult == DialogResult.OK)
+            if (_mltf.ShowDialog() == DialogResult.OK)
             {
-                if (!String.IsNullOrEmpty(_redrawTextFigure.Text))
+                if (!String.IsNullOrEmpty(_currentTxtInfo.memo) && !String.IsNullOrEmpty(_redrawTextFigure.Text))
                 {
                     // A copy is recorded, so later preview rebuilds do not change the figure
                     // already placed on the sheet.
@@ -321,17 +324,16 @@ namespace CircuitDesignPresentor.CreationTool
         }
         void ApplyTextFigure()
         {
-            // The style flags overwrite each other rather than combining, so the last checked flag
-            // in the order bold, italic, underline, strikeout wins.
+            // The style flags are combined, so every checked flag is applied.
             FontStyle fs = FontStyle.Regular;
             if (_currentTxtInfo.bold)
-                fs = FontStyle.Bold;
+                fs |= FontStyle.Bold;
             if (_currentTxtInfo.italic)
-                fs = FontStyle.Italic;
+                fs |= FontStyle.Italic;
             if (_currentTxtInfo.underline)
-                fs = FontStyle.Underline;
+                fs |= FontStyle.Underline;
             if (_currentTxtInfo.strikeout)
-                fs = FontStyle.Strikeout;
+                fs |= FontStyle.Strikeout;
 
             if (!string.IsNullOrEmpty(_currentTxtInfo.memo))
             {

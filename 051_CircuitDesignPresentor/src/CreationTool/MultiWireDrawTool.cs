@@ -103,9 +103,9 @@ namespace CircuitDesignPresentor.CreationTool
                     int bottom = item.Y + item.Height + (LogicGridStep * 2);
                     // The walk uses half-steps but keeps only points on whole 20-unit multiples. A
                     // span of x 40..120 yields grid nodes 2..6.
-                    for (int x = left; x <= right; x += LogicGridStep/2)
+                    for (int x = left + (LogicGridStep - left % LogicGridStep) % LogicGridStep; x <= right; x += LogicGridStep/2)
                     {
-                        for (int y = top; y <= bottom; y += LogicGridStep/2)
+                        for (int y = top + (LogicGridStep - top % LogicGridStep) % LogicGridStep; y <= bottom; y += LogicGridStep/2)
                         {
                             if (x % LogicGridStep == 0 && y % LogicGridStep == 0)
                             {
@@ -155,10 +155,10 @@ namespace CircuitDesignPresentor.CreationTool
                             SegmentFigure sg = fg as SegmentFigure;
                             // Coordinates are rounded before the int casts so that shared
                             // endpoints compare equal.
-                            double x1 = Math.Round(sg.X1);
-                            double y1 = Math.Round(sg.Y1);
-                            double x2 = Math.Round(sg.X2);
-                            double y2 = Math.Round(sg.Y2);
+                            double x1 = Math.Round(sg.X1) * LoginAreaZoom;
+                            double y1 = Math.Round(sg.Y1) * LoginAreaZoom;
+                            double x2 = Math.Round(sg.X2) * LoginAreaZoom;
+                            double y2 = Math.Round(sg.Y2) * LoginAreaZoom;
                             if (points.Count == 0)
                             {
                                 points.Add(new System.Drawing.Point((int)x1, (int)y1));
@@ -255,10 +255,12 @@ namespace CircuitDesignPresentor.CreationTool
 
             PointD startSnapPoint = new PointD();
             DrawToolNKey drawToolNKey = wireDrawTools.First();
-            drawToolNKey.WireDrawTool.OnMouseDown(e);
+            bool firstClick = drawToolNKey.WireDrawTool.getPoints().Count == 0;
+            if (firstClick)
+                drawToolNKey.WireDrawTool.OnMouseDown(e);
             
             // Exactly one point means this was the first click of the wire.
-            if (drawToolNKey.WireDrawTool.getPoints().Count == 1)
+            if (firstClick && drawToolNKey.WireDrawTool.getPoints().Count == 1)
             {
                 startSnapPoint = drawToolNKey.WireDrawTool.getPoints().First();
                 String parentKey = null;
@@ -293,10 +295,10 @@ namespace CircuitDesignPresentor.CreationTool
                             DrawToolNKey drawToolNKeyOther = wireDrawTools[index++];
                             drawToolNKeyOther.StartFigureKey = item[1];
                             drawToolNKeyOther.StartFigure = _design.Presentor.FigureContainer.FindFigure(item[1]);
-                            // X is lead minus sibling and Y is sibling minus lead. With lead
-                            // center (100,200) and sibling (80,240), DiffPoint is (20,40).
+                            // X and Y are sibling minus lead. With lead
+                            // center (100,200) and sibling (80,240), DiffPoint is (-20,40).
                             drawToolNKeyOther.DiffPoint =
-                            new PointD(drawToolNKey.StartFigure.FitBox.CenterX - drawToolNKeyOther.StartFigure.FitBox.CenterX,
+                            new PointD(drawToolNKeyOther.StartFigure.FitBox.CenterX - drawToolNKey.StartFigure.FitBox.CenterX,
                             drawToolNKeyOther.StartFigure.FitBox.CenterY - drawToolNKey.StartFigure.FitBox.CenterY);
                             drawToolNKeyOther.StartFigureParentKey = item[0];
                             drawToolNKeyOther.StartFigureParent = _design.Presentor.FigureContainer.FindFigure(item[0]);
@@ -317,7 +319,7 @@ namespace CircuitDesignPresentor.CreationTool
                     }
                 }
             }
-            else
+            else if (!firstClick)
             {
                 // Follow-up clicks leave ghost mode so every tool commits its points.
                 foreach (var item in wireDrawTools)
@@ -530,6 +532,11 @@ namespace CircuitDesignPresentor.CreationTool
                     item.workWire.ToPin = toPin;
                     wIndex++;
                 }
+                else
+                {
+                    item.workWire = null;
+                    item.NeedDeleteOriginFigure = false;
+                }
             }
 
             foreach (var item in wireDrawTools)
@@ -563,7 +570,7 @@ namespace CircuitDesignPresentor.CreationTool
                 item.workWire.FromPin.toConnector = item.workWire.ToPin.ParentConnector;
                 item.workWire.FromPin.toPin = item.workWire.ToPin;
                 item.workWire.ToPin.toConnector = item.workWire.FromPin.ParentConnector;
-                item.workWire.ToPin.toPin = item.workWire.ToPin;
+                item.workWire.ToPin.toPin = item.workWire.FromPin;
                 item.workWire.SetPinDirection2();
 
             }
@@ -616,6 +623,10 @@ namespace CircuitDesignPresentor.CreationTool
                 {
                     item.WireDrawTool.needGhostOnly = false;
                     item.WireDrawTool.CreateWire(drawPoints);
+                }
+                else
+                {
+                    item.NeedDeleteOriginFigure = false;
                 }
             }
             SplashScreenManager.CloseForm();

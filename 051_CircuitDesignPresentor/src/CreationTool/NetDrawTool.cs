@@ -86,8 +86,10 @@ namespace CircuitDesignPresentor.CreationTool
 			FixPoints();
 			if (EndPoint())
 			{
+				netSchmConn = null;
 				CreateNet();
-				InvisibleFollowText();
+				if (netSchmConn != null)
+					InvisibleFollowText();
 			}
 		}
 		private void InvisibleFollowText()

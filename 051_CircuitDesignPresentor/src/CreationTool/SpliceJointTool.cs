@@ -68,11 +68,11 @@ namespace CircuitDesignPresentor.CreationTool
         private bool _segmentClick = false;
 
         // 右邊的導線氣泡
-        private List<string> _rightTxts;
+        private List<string> _rightTxts = new List<string>();
         // 左邊的導線氣泡
-        private List<string> _leftTxts;
+        private List<string> _leftTxts = new List<string>();
 
-        private List<string> _unknownTxts;
+        private List<string> _unknownTxts = new List<string>();
 
         private Dictionary<string, string> _rtLenMap = new Dictionary<string, string>();
 
@@ -622,7 +622,8 @@ namespace CircuitDesignPresentor.CreationTool
             }
             // The connector used most often names the splice. On equal counts the earliest-counted
             // connector wins, because the comparison is strict.
-            mainConnctor = connectors.Aggregate((l, r) => l.Value > r.Value ? l : r).Key;
+            if (connectors.Count > 0)
+                mainConnctor = connectors.Aggregate((l, r) => l.Value > r.Value ? l : r).Key;
 
 
             // SplitText is run again at the click point so the insert uses that exact position,

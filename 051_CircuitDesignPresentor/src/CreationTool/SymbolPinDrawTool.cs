@@ -143,8 +143,8 @@ namespace CircuitDesignPresentor.CreationTool
                 if (_popup == null)
                     return;
 
-                // After Escape the popup is null, but Redraw and CreatorSymbolPin still call it
-                // without checking for null.
+                // After Escape the popup is null; Redraw and CreatorSymbolPin check for that
+                // before calling it.
                 _popup.DestroyPopup();
                 _popup = null;
             }
@@ -167,7 +167,11 @@ namespace CircuitDesignPresentor.CreationTool
 
             // The document is fetched again on each redraw so that the ghost pin names count up
             // from the popup's current state.
-            _cacheSymDoc = _popup.UpdatedSymDoc();
+            // After Escape there is no popup to fetch it from, so the counter is put back after
+            // drawing.
+            if (_popup != null)
+                _cacheSymDoc = _popup.UpdatedSymDoc();
+            int pinsBefore = _cacheSymDoc.NumOfPinCreated;
 
             foreach (var ghostPinFig in _ghostPinFigs) {
                 // The pin counter is increased once per ghost pin, so the preview names follow the
@@ -190,6 +194,7 @@ namespace CircuitDesignPresentor.CreationTool
                 if (numText != null)
                     numText.HighlightDraw(graphics, CadView, _drawPen, _brush);
             }
+            _cacheSymDoc.NumOfPinCreated = pinsBefore;
 
             DrawSnapPoint(graphics, _point);
             DrawCrossHair(graphics, _point);
@@ -267,7 +272,7 @@ namespace CircuitDesignPresentor.CreationTool
         /// </summary>
         private void CreatorSymbolPin()
         {
-            if (_ghostPinFigs == null || _ghostPinFigs.Count == 0)
+            if (_ghostPinFigs == null || _ghostPinFigs.Count == 0 || _popup == null)
                 return;
 
             _cacheSymDoc = _popup.UpdatedSymDoc();

@@ -252,6 +252,10 @@ namespace CircuitDesignPresentor.Delete
             }
             foreach (Pair<SchmConn, SchmConn> pair in _uptSchms.Values)
             {
+                if (_dels.ContainsKey(pair.FirstItem.Id))
+                {
+                    continue;
+                }
                 _ats.Add(new UpdateEntityAction(_design.CDocument.SchematicConnMgr, pair.FirstItem, pair.SecondItem));
             }
             foreach (Pair<SchmConn, SchmConn> pair in _uptSegmentSchms.Values)
@@ -615,8 +619,8 @@ namespace CircuitDesignPresentor.Delete
         }
 
         /// <summary>
-        /// Follow texts are deleted without being added to _dels. Follow schematics are added with
-        /// Add, which throws if an id is already in _dels.
+        /// Follow texts are deleted without being added to _dels. Follow schematics are added to
+        /// _dels, and those already in _dels are skipped.
         /// </summary>
         public void AddDelItem(SchmConn schm)
         {
@@ -639,6 +643,8 @@ namespace CircuitDesignPresentor.Delete
 
             foreach (string fid in schm.FollowSchms.Values)
             {
+                if (_dels.ContainsKey(fid))
+                    continue;
                 _dels.Add(fid, 0);
                 AddDelFigure(fid);
                 AddDelSchm(fid);

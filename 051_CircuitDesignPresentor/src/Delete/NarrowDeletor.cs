@@ -438,9 +438,9 @@ namespace CircuitDesignPresentor.Delete
                 if (tGlue)
                 {
                     // For wire segments the parent's match links are cleaned as well. This step
-                    // reads the parent by id and needs it to exist.
+                    // reads the parent by id and is skipped when there is none.
                     tParentPair = FindQueries.Schm(_design, _schm.ParentId);
-                    tLiveP = LiveSchm(tParentPair.Id);
+                    tLiveP = tParentPair != null && LiveSchm(tParentPair.Id);
                 }
                 //移除MatchId关联
                 var tPairCvty = _upti.CvtyInfo(tPairSchm.FirstItem.EntityConnId);
@@ -463,7 +463,7 @@ namespace CircuitDesignPresentor.Delete
                 }
 
 
-                if (tGlue)
+                if (tGlue && tParentPair != null)
                 {
                     //种种情况,从分支的_parentId关联有多重可能，这里暂时选择 先移除父元素关联
                     if (tLiveP)

@@ -205,9 +205,9 @@ namespace CircuitDesignPresentor.Delete
             foreach (var pId in followIds.Keys)
             {
                 SchmConn pinSchm = sd.FindSchm(pId);
-                // sd.FindSchm is expected to resolve every follow id here, since pinSchm is
-                // dereferenced without a null check.
-                if (pinSchm.Type != (int)ConnCategory.Pin) continue;
+                // Follow ids that sd.FindSchm does not resolve, such as follow texts, are
+                // skipped here.
+                if (pinSchm == null || pinSchm.Type != (int)ConnCategory.Pin) continue;
 
                 for (int i = 0; i < devEntityNew.OnPinTable.Count; i++)
                 {

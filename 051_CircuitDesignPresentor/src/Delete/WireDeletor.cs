@@ -25,6 +25,8 @@ namespace CircuitDesignPresentor.Delete
         readonly ISelectionService _selSvc;
         readonly CacheProjectManager _cpm;
         readonly List<string> _wireIds;
+        readonly Dictionary<string, SchmConn> _pendingSchm = new Dictionary<string, SchmConn>();
+        readonly Dictionary<object, EntityConn> _pendingCvty = new Dictionary<object, EntityConn>();
 
         /// <summary>
         /// Both flags default to true, so a plain delete removes the shared entity and also
@@ -52,6 +54,8 @@ namespace CircuitDesignPresentor.Delete
         public List<GuiLabs.Undo.AbstractAction> Do()
         {
             List<GuiLabs.Undo.AbstractAction> actions = new List<GuiLabs.Undo.AbstractAction>();
+            _pendingSchm.Clear();
+            _pendingCvty.Clear();
             
             //删除 - Model
             foreach (string wireId in _wireIds)
@@ -195,7 +199,11 @@ namespace CircuitDesignPresentor.Delete
                 SchmConn pinSchm = FindQueries.Schm(_design, pinItem.UniqueName);
                 if (pinSchm == null) continue;
 
+                SchmConn pinSchmP;
+                if (_pendingSchm.TryGetValue(pinItem.UniqueName, out pinSchmP)) pinSchm = pinSchmP;
+
                 SchmConn pinSchmU = new SchmConn(pinSchm);
+                _pendingSchm[pinItem.UniqueName] = pinSchmU;
                 // The copy is edited and the original pinSchm is left alone, because the update
                 // action needs both the before and after states.
                 pinSchmU.RmvGlueElement(childSchm.Id, true);
@@ -227,9 +235,13 @@ namespace CircuitDesignPresentor.Delete
                 EntityConn cvtyM = FindQueries.Cvty(_design, matchItem.Key);
                 if (cvtyM == null) continue;
 
+                EntityConn cvtyP;
+                if (_pendingCvty.TryGetValue(matchItem.Key, out cvtyP)) cvtyM = cvtyP;
+
                 // The match is edited on a copy so the update action keeps the original record for
                 // undo.
                 EntityConn cvtyU = new EntityConn(cvtyM);
+                _pendingCvty[matchItem.Key] = cvtyU;
                 cvtyU.RmvMatchId(cvty.Id);
                 actions.Add(new UpdateEntityAction(cvtyMgr, cvtyM, cvtyU));
             }

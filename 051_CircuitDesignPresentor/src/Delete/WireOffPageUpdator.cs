@@ -116,8 +116,8 @@ namespace CircuitDesignPresentor.Delete
             #region 跨层电线(Wire)列表, dlt, textid for offpage
             List<Pair<SchmConn, string>> wireCrossSchmNText = FindQueries.CrossRefTxtAttachedSegments(_design, wireSchm);
             #endregion
-            // An empty path makes segmentPath[0] throw. A one-segment path puts the same segment
-            // in both entries, so it is checked twice.
+            // An empty path makes segmentPath[0] throw. A one-segment path keeps a single entry,
+            // so its segment is checked once.
             var segmentPath = FindQueries.AlignPath(_design, wireSchm);
             int segSize = segmentPath.Count;
             int lastIdx = segmentPath.Count - 1;
@@ -126,6 +126,7 @@ namespace CircuitDesignPresentor.Delete
                 new Pair<SchmConn, int>(segmentPath[0], 0),
                 new Pair<SchmConn, int>(segmentPath[lastIdx], lastIdx),
             };
+            if (lastIdx == 0) grabSegIndexMap.RemoveAt(1);
 
             foreach (Pair<SchmConn, int> item in grabSegIndexMap)
             {

@@ -209,9 +209,9 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Check
                 if (oi.Enty == null)
                     continue;
 
-                // This is evaluated before the null checks on other items, so every element must
-                // have a non-null Schm or it throws.
-                var ois = totalOis.FindAll(o => o.Schm.Type == oi.Schm.Type);
+                // Elements that are null or have no Schm or Enty are left out of the filter, since
+                // the name checks below read o.Enty.
+                var ois = totalOis.FindAll(o => o != null && o.Schm != null && o.Enty != null && o.Schm.Type == oi.Schm.Type);
                 if (ois == null)
                     continue;
 

@@ -227,8 +227,9 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Check
                     if (string.IsNullOrEmpty(devEnty.LibraryId) == false) continue;
                     Usage devUsage = om.UsageMgr.Find<Usage>(devEnty.Id);
                     if (devUsage == null) continue;
-                    // First() throws InvalidOperationException if the usage lists no schematic
-                    // ids; only the first schematic placement is reported.
+                    // A usage that lists no schematic ids is skipped; only the first schematic
+                    // placement is reported.
+                    if (devUsage.SchmIds.Any() == false) continue;
                     SchmConn devSchm = om.SchmMgr.Find<SchmConn>(devUsage.SchmIds.First());
                     if (devSchm == null) continue;
                     EntityConn devCvty = om.CvtyMgr.Find<EntityConn>(devUsage.EntityConnectivityId);

@@ -208,7 +208,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Check
                     EntityPack netEnty = new EntityPack();
                     if (om.EntyMgr.Entities.ContainsKey(netUsage.Id)) netEnty = om.EntyMgr.Entities[netUsage.Id] as EntityPack;
                     EntityConn netCvty = new EntityConn();
-                    if (om.CvtyMgr.Entities.ContainsKey(netUsage.Id)) netCvty = om.CvtyMgr.Entities[netUsage.EntityConnectivityId] as EntityConn;
+                    if (netUsage.EntityConnectivityId != null && om.CvtyMgr.Entities.ContainsKey(netUsage.EntityConnectivityId)) netCvty = om.CvtyMgr.Entities[netUsage.EntityConnectivityId] as EntityConn;
                     string keyId = om.DesignId + netSchm.Id;
                     resInfo.KeyID = keyId;
                     resInfo.DgnId = om.DesignId;

@@ -86,7 +86,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck
 
             // RowId is a running index across all categories. It gives each master row the stable
             // key that LinkItem matches on.
-            int ddRowIndex = 0;
+            int ddRowIndex = _drcResultRowDatas.Count;
 
             foreach (var ff in resultMap)
             {
@@ -249,6 +249,8 @@ namespace CircuitDesignPresentor.DesignRuleCheck
         {
             int rowIndex = 0;
 
+            string msgKey = _detailResultMap.FirstOrDefault(p => p.Value != null && p.Value.Any(dd => ddis.Contains(dd))).Key;
+
             foreach (var vv in ddis)
             {
                 if (vv == null)
@@ -259,7 +261,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck
                 string objId = vv.EntityId;
                 string objName = vv.ObjectName;
                 string objType = vv.Type;
-                string key = vv.IDCategory;
+                string key = msgKey + "|" + vv.IDCategory;
 
                 AddGridDetailLinkRecord(key, "ObjectName", objName,
                                         new List<GridLinkItem>() { new GridLinkItem() { DesignId = designId, SchmId = schmId,
@@ -456,18 +458,24 @@ namespace CircuitDesignPresentor.DesignRuleCheck
 
             bool hasRowId = false;
 
-            // The detail table is keyed by IDCategory, and a master row's children all share the
-            // master's KeyID as IDCategory. Rows of different masters therefore land in the same
-            // table only when those masters share a KeyID.
+            // The detail table is keyed by the master's Msg and IDCategory, and a master row's
+            // children all share the master's KeyID as IDCategory. Rows of different masters
+            // therefore land in the same table only when those masters share a KeyID and Msg.
             object gltVal = view.GetRowCellValue(rH, view.Columns["IDCategory"]);
 
             if (gltVal == null)
                 return null;
 
-            if (!_gltDetails.ContainsKey(gltVal.ToString()))
+            GridView parentView = view.ParentView as GridView;
+            DrcResultRowData master = parentView == null ? null : parentView.GetRow(view.SourceRowHandle) as DrcResultRowData;
+
+            if (master == null)
                 return null;
 
-            string key = gltVal.ToString();
+            string key = master.Msg + "|" + gltVal.ToString();
+
+            if (!_gltDetails.ContainsKey(key))
+                return null;
             GridLinkTable glt = _gltDetails[key];
 
             foreach (var vv in glt.RecordsPerColumn["ObjectName"])

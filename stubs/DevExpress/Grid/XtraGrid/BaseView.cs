@@ -40,6 +40,8 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public BaseView ParentView => null;
 
+        public int SourceRowHandle => GridControl.InvalidRowHandle;
+
         public bool IsFocusedView => gridControl != null && gridControl.MainView == this;
 
         internal bool IsShownInGrid => gridControl != null && gridControl.MainView == this;

@@ -650,15 +650,15 @@ namespace CircuitDesignPresentor.Edit
                 if (_amds.ContainsAlignMover(childId))
                     continue;
 
-                IFigure fLegend = CircuitFindHelper.FindFigure(_amds.Diagram, childId, CircuitLayerCategory.Legend);
-                if (fLegend != null)
-                    new AlignMoverPin(new AlignMoverDatas(_amds) { Geom = fLegend });
-                
-                // A child id may have a figure on the Legend layer, the Connector layer, or both,
-                // and each one found gets its own mover.
+                // A child id may have a figure on the Legend layer, the Connector layer, or both.
+                // Both share one id, so the connector registers first and its matches move with it.
                 IFigure fPin = CircuitFindHelper.FindFigure(_amds.Diagram, childId, CircuitLayerCategory.Connector);
                 if (fPin != null)
                     new AlignMoverConnector(new AlignMoverDatas(_amds) { Geom = fPin });
+
+                IFigure fLegend = CircuitFindHelper.FindFigure(_amds.Diagram, childId, CircuitLayerCategory.Legend);
+                if (fLegend != null && !_amds.ContainsAlignMover(childId))
+                    new AlignMoverPin(new AlignMoverDatas(_amds) { Geom = fLegend });
             }
         }
     }

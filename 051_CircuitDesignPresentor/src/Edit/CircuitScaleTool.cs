@@ -336,6 +336,7 @@ namespace CircuitDesignPresentor.Edit
 
                 // Scale
                 IFigure newScaledFig = fig.ScaleAt(_scaleFactor, GetFigureBasePoint(fig));
+                if (newScaledFig == null) continue;
                 // A compound figure accumulates its scale. A stored 0 is treated as unscaled, so 0
                 // becomes the new factor, and 1.5 followed by 2 becomes 3.
                 if (fig is CompoundFigure)
@@ -361,11 +362,8 @@ namespace CircuitDesignPresentor.Edit
                 newScaledFig.Tag = fig.Tag;
                 newScaledFig.Category = fig.Category;
 
-                if (newScaledFig != null)
-                {
-                    IAction anAction = EditHelper.GetChangeGeomAction(_diagram, oldLayer, fig, newScaledFig);
-                    actions.Add(anAction);
-                }
+                IAction anAction = EditHelper.GetChangeGeomAction(_diagram, oldLayer, fig, newScaledFig);
+                actions.Add(anAction);
             }
             #endregion
 

@@ -113,7 +113,8 @@ namespace CircuitDesignPresentor.Edit {
 			if(schmConn == null) return acts;
 			// Segment labels are rebuilt for the "Length" attribute only.
 			var creator = new MFGTextCreator(_design, schmConn, f.FitBox, "Length");
-			acts.AddRange(creator.UpdateActions());
+			var updates = creator.UpdateActions();
+			if(updates != null) acts.AddRange(updates);
 			return acts;
 		}
 

@@ -332,22 +332,25 @@ namespace CircuitDesignPresentor.Edit.MFG
             List<AbstractAction> actions = new List<AbstractAction>();
 
             WhtBundle segmentPack = _design.CDocument.EntityMgr.Find<WhtBundle>(_segmentId);
-
-            CircuitDesignPackage.Entity.EntityPack copiedSegmentPack = segmentPack.Copy();
-            // Keeps the original id, so the update action replaces the same entity instead of
-            // adding a new one.
-            copiedSegmentPack.Id = segmentPack.Id;
-            WhtBundle copiedSegment = copiedSegmentPack as WhtBundle;
             bool isLengthChanged = false;
 
-            // Compares the stored length with the snapped drawn length before the stored value is
-            // overwritten with the text value.
-            if (copiedSegment.Length != _length) isLengthChanged = true;
+            if (segmentPack != null)
+            {
+                CircuitDesignPackage.Entity.EntityPack copiedSegmentPack = segmentPack.Copy();
+                // Keeps the original id, so the update action replaces the same entity instead of
+                // adding a new one.
+                copiedSegmentPack.Id = segmentPack.Id;
+                WhtBundle copiedSegment = copiedSegmentPack as WhtBundle;
 
-            copiedSegment.Length = Convert.ToDouble(_baseLength);
-            UpdateEntityAction ea = new UpdateEntityAction(_design.CDocument.EntityMgr, segmentPack, copiedSegmentPack);
+                // Compares the stored length with the snapped drawn length before the stored value is
+                // overwritten with the text value.
+                if (copiedSegment.Length != _length) isLengthChanged = true;
 
-            actions.Add(ea);
+                copiedSegment.Length = Convert.ToDouble(_baseLength);
+                UpdateEntityAction ea = new UpdateEntityAction(_design.CDocument.EntityMgr, segmentPack, copiedSegmentPack);
+
+                actions.Add(ea);
+            }
 
             string lengthVarId = _segmentSchm.FollowTexts["Length"];
             LayerCopyInfo lci = _lcis[(int)MfgLayerCategory.DimText];

@@ -64,7 +64,8 @@ namespace CircuitDesignPresentor.Edit.MFG
             // The counter is raised before Init so a preselected node puts the tool straight into
             // the dragging state without a first pick click.
             IncreaseClickCounter();
-            Init(nodeF);
+            if (!Init(nodeF))
+                DecreaseClickCounter();
         }
 
         public void OnKeyDown(KeyEventArgs e)

@@ -78,7 +78,7 @@ namespace CircuitDesignPresentor.Edit.MFG
             // If the node figure is not a circle, the pivot falls back to (0,0).
             _rp = NodeCenter(nlci.Layer.FindFigure(nodeSchm.Id));
             ILineSegment ls = slci.Layer.FindFigure(segmentSchm.Id) as ILineSegment;
-            PointD mp = new PointD(ls.X2, ls.Y2);
+            PointD mp = ls != null ? new PointD(ls.X2, ls.Y2) : new PointD();
             if (ls != null)
             {
                 // The segment end farther from the pivot becomes the reference point. A segment

@@ -492,27 +492,29 @@ namespace CircuitDesignPresentor.Edit.MFG
             if (string.IsNullOrEmpty(colliConnSchm.ParentId)) return;
 
             var colliUpHarn = FindQueries.Schm(_design, colliConnSchm.ParentId);
-            var colliUpHarnSchm = new SchmConn(colliUpHarn);
+            var colliUpHarnSchm = colliConnSchm.ParentId == oriUpHarnSchm.Id ? oriUpHarnSchm : new SchmConn(colliUpHarn);
 
             oriConnSchm.ParentId = colliUpHarnSchm.Id;
             colliConnSchm.ParentId = oriUpHarnSchm.Id;
 
             // Each child entry is only replaced when the old child is present, so a parent with an
-            // inconsistent child list is left unchanged instead of gaining an extra child.
-            if (oriUpHarnSchm.ChildIds.ContainsKey(oriConnSchm.Id))
+            // inconsistent child list is left unchanged instead of gaining an extra child. A shared
+            // parent keeps both children as they are.
+            if (colliUpHarnSchm != oriUpHarnSchm && oriUpHarnSchm.ChildIds.ContainsKey(oriConnSchm.Id))
             {
                 oriUpHarnSchm.ChildIds.Remove(oriConnSchm.Id);
                 oriUpHarnSchm.AddChildId(colliConnSchm.Id);
             }
 
-            if (colliUpHarnSchm.ChildIds.ContainsKey(colliConnSchm.Id))
+            if (colliUpHarnSchm != oriUpHarnSchm && colliUpHarnSchm.ChildIds.ContainsKey(colliConnSchm.Id))
             {
                 colliUpHarnSchm.ChildIds.Remove(colliConnSchm.Id);
                 colliUpHarnSchm.AddChildId(oriConnSchm.Id);
             }
 
             info.UpdateSchemCvties.Add(new Lemonade.Pair<ICircuitEntity, ICircuitEntity>(oriUpHarn, oriUpHarnSchm));
-            info.UpdateSchemCvties.Add(new Lemonade.Pair<ICircuitEntity, ICircuitEntity>(colliUpHarn, colliUpHarnSchm));
+            if (colliUpHarnSchm != oriUpHarnSchm)
+                info.UpdateSchemCvties.Add(new Lemonade.Pair<ICircuitEntity, ICircuitEntity>(colliUpHarn, colliUpHarnSchm));
             info.UpdateSchemCvties.Add(new Lemonade.Pair<ICircuitEntity, ICircuitEntity>(oriConn, oriConnSchm));
             info.UpdateSchemCvties.Add(new Lemonade.Pair<ICircuitEntity, ICircuitEntity>(colliConn, colliConnSchm));
 

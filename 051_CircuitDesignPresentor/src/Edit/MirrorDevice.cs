@@ -58,6 +58,7 @@ namespace CircuitDesignPresentor.Edit
             SetTextPosiotion();
 
             SchmConn sc = FindQueries.Schm(_mds.Diagram, _f);
+            if (sc == null) return;
 
             foreach (string matchId in sc.ChildIds.Keys)
             {

@@ -47,7 +47,8 @@ namespace CircuitDesignPresentor.Edit
                 if (_rds.Selected(splId)) continue;
 
                 IFigure f = Helper.CircuitFindHelper.FindFigure(_rds.Diagram, splId, CircuitLayerCategory.SchmSplice);
-                // The result of FindFigure is passed on without a null check.
+                // Only splices whose figure is found are passed on.
+                if (f == null) continue;
                 new RotatorSplice(_rds, f);
             }
         }

@@ -54,9 +54,9 @@ namespace CircuitDesignPresentor.Edit
                 if (pinF != null)
                 {
                     var dir = Util.DirectionUtil.GetPinDirectionFromPinOwner(_rds.Diagram, _f, pinF);
-                    // Pins of a splice always get their texts repositioned with an unknown edge
-                    // direction; the direction found above is not passed on.
-                    new RotatorPin(_rds, pinF, Direction.Unknown, true);
+                    // Pins of a splice get their texts repositioned using the edge
+                    // direction found above, turned by the rotation as for device pins.
+                    new RotatorPin(_rds, pinF, GetDirectionUpdateInfo(dir).FirstItem, true);
                 }
             }
 

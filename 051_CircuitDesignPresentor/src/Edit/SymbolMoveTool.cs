@@ -72,7 +72,7 @@ namespace CircuitDesignPresentor.Edit
         {
             // Once two left clicks are counted, each later mouse move clears the selection and
             // restores selection mode instead of moving.
-            if (_clicks == 2)
+            if (_clicks >= 2)
             {
                 design.Presentor.SelectionService.SelectionFigures.Clear();
                 design.Presentor.View.RestoreSelectionMode();

@@ -258,8 +258,9 @@ namespace CircuitDesignPresentor.Etc
                     return d;
             }
 
-            // just return a point in the middle 
-            double cc = candidatePoints[cnt / 2];
+            // just return a point in the middle, or the indicator's own point when there are no
+            // candidates
+            double cc = cnt == 0 ? v : candidatePoints[cnt / 2];
             return cc;
         }
 

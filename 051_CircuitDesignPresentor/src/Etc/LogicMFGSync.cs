@@ -379,7 +379,7 @@ namespace CircuitDesignPresentor.Etc
         {
             foreach (var design in Designs)
             {
-                if (!mfgReportManagers.ContainsKey(design.Value.Id)) continue;
+                if (!mfgReportManagers.ContainsKey(design.Value.Id) || mfgReportManagers[design.Value.Id] == null) continue;
                 if (!mfgReportManagers[design.Value.Id].ContainsKey(design.Value.WireListMgrId)) continue;
                 // The id-to-manager map does not change between designs, but it is rebuilt for
                 // each one.
@@ -464,7 +464,7 @@ namespace CircuitDesignPresentor.Etc
         {
             foreach (var design in Designs)
             {
-                if (!mfgReportManagers.ContainsKey(design.Value.Id)) continue;
+                if (!mfgReportManagers.ContainsKey(design.Value.Id) || mfgReportManagers[design.Value.Id] == null) continue;
                 if (!mfgReportManagers[design.Value.Id].ContainsKey(design.Value.ConnectorListMgrId)) continue;
                 Dictionary<String, String> EntityMaps = new Dictionary<string, string>();
 
@@ -578,7 +578,7 @@ namespace CircuitDesignPresentor.Etc
             {
                 Dictionary<String, String> EntityMaps = new Dictionary<string, string>();
                 Dictionary<String, WireEntity> LogicWireMap = new Dictionary<string, WireEntity>();
-                if (!mfgReportManagers.ContainsKey(design.Value.Id)) continue;
+                if (!mfgReportManagers.ContainsKey(design.Value.Id) || mfgReportManagers[design.Value.Id] == null) continue;
                 if (!mfgReportManagers[design.Value.Id].ContainsKey(design.Value.WireListMgrId)) continue;
                 ReportManager wireReportManager = mfgReportManagers[design.Value.Id][design.Value.WireListMgrId];
                 if (wireReportManager == null || wireReportManager.Datas.Count() == 0) continue;

@@ -51,6 +51,7 @@ namespace CircuitDesignPresentor.Etc
         private List<PointGroup> PointGroups(string wireSchmId)
         {
             var points = Points(wireSchmId);
+            if (points.Count == 0) return new List<PointGroup>();
             var pointProps = PointProperties(points);
             var groups = new List<PointGroup>();
             var selGroups = new List<PointGroup>();
@@ -184,6 +185,7 @@ namespace CircuitDesignPresentor.Etc
 
             // (1)선분 각각 존재하는 좌표 추출
             var points = new List<PointD>();
+            if (headComp == null) return points;
             //연결성
             var lineConns = FindQueries.Path(wireConnMap, headComp, false);
             var lineN = lineConns.Count;

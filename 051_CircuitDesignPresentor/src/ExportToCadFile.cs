@@ -38,6 +38,7 @@ namespace CircuitDesignPresentor
         private string m_path = null;
         private string m_cadFileName = null;
         private int m_filterIdx = 2;
+        private readonly Random m_generator = new Random();
 
         private Dictionary <string, string> _fixColorFigureIdMap = new Dictionary <string, string>();
 
@@ -405,11 +406,13 @@ namespace CircuitDesignPresentor
                     DxfBlock dxb = CompoundToBlock(convert, dxfModel, imageMap, imageDefMap, imagesByResouceId);
 
                     //ItemID에 정의된 이름으로 Block을 생성할 때 같은 세그먼트를 다른 아이템에 사용하면서 중복되는 것은 체크해서 추가함. 
-                    Random generator = new Random();
                     // Random suffix in the range 0 to 89 keeps block names apart when the same
-                    // segments are used by several items; two segment figures with the same base
-                    // name can still draw the same suffix. A new Random is made per figure.
-                    dxb.Name = dxb.Name + generator.Next(0, 90);
+                    // segments are used by several items; a suffix whose name is already taken is
+                    // counted up until the name is free. One Random is shared by all figures.
+                    string blockName = dxb.Name;
+                    int suffix = m_generator.Next(0, 90);
+                    while (dxfModel.Blocks.Contains(blockName + suffix)) suffix++;
+                    dxb.Name = blockName + suffix;
 
                     // Inserted at the fit box centre, which matches the centre base point set in
                     // CompoundToBlock, so the geometry stays where it was drawn. The insert
@@ -594,14 +597,15 @@ namespace CircuitDesignPresentor
                             else
                             {
                                 using (MemoryStream ms = new MemoryStream(image.ImgBlob))
+                                using (Image src = Image.FromStream(ms))
                                 {
-                                    Image img2 = Image.FromStream(ms);
+                                    Image img2 = new Bitmap(src);
                                     imageMap.Add(name, img2);
                                 }
                             }
                         }
                     }
-                    else if (imagesByResouceId.ContainsKey(name))
+                    else if (imagesByResouceId.ContainsKey(name) && !imageMap.ContainsKey(name))
                     {
                         imageMap.Add(name, imagesByResouceId[name]);
                     }
@@ -961,14 +965,15 @@ namespace CircuitDesignPresentor
                             else
                             {
                                 using (MemoryStream ms = new MemoryStream(image.ImgBlob))
+                                using (Image src = Image.FromStream(ms))
                                 {
-                                    Image img2 = Image.FromStream(ms);
+                                    Image img2 = new Bitmap(src);
                                     imageMap.Add(name, img2);
                                 }
                             }
                         }
                     }
-                    else if (imagesByResouceId.ContainsKey(name))
+                    else if (imagesByResouceId.ContainsKey(name) && !imageMap.ContainsKey(name))
                     {
                         imageMap.Add(name, imagesByResouceId[name]);
                     }

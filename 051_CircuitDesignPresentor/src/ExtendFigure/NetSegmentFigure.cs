@@ -304,6 +304,10 @@ namespace CircuitDesignPresentor.ExtendFigure
             {
                 return this._arcF;
             }
+            private set
+            {
+                ConvertArcLine(value);
+            }
         }
 
         public List<IFigure> Figures

@@ -139,6 +139,11 @@ namespace CircuitDesignPresentor.ExtendLayer
              gfxInfo.RenderGraphics.SmoothingMode = SmoothingMode.HighSpeed;
             double gx = this.ViewGridX;
             double gy = this.ViewGridY;
+            if (gx <= 0 || gy <= 0)
+            {
+                gfxInfo.RenderGraphics.SmoothingMode = prevMode;
+                return;
+            }
 
             if (_app != null) _app.SetViewGridGuiStatus(gx);
 
@@ -276,7 +281,7 @@ namespace CircuitDesignPresentor.ExtendLayer
             double viewGrid = 0;
             double retStep = 0;
             if (diffV > ValidPixelBound) retStep = step;
-            else
+            else if (step > 0)
             {
                 viewGrid = step;
                 for (;;)

@@ -145,7 +145,7 @@ namespace CircuitDesignPresentor.GraphicsConfig
             else if (externalId.Equals(GraphicsHelper.GetResourceId(controlHandleId, "CircuitCollisionPenID"))) psc = new CollisionPenStyleCreator();
             else if (externalId.Equals(GraphicsHelper.GetResourceId(controlHandleId, "CircuitBlockPenID"))) psc = new BlockPenStyleCreator();
             else if (externalId.Equals(GraphicsHelper.GetResourceId(controlHandleId, "CircuitArrowPenID"))) psc = new ArrowPenStyleCreator();
-            else if (externalId.Equals(GraphicsHelper.GetResourceId(controlHandleId, "CircuitDashPenID"))) psc = new CollisionPenStyleCreator();
+            else if (externalId.Equals(GraphicsHelper.GetResourceId(controlHandleId, "CircuitDashPenID"))) psc = new DashPenStyleCreator();
             else psc = new DefaultPenStyleCreator();
             PenStyle ps = psc.Make();
 

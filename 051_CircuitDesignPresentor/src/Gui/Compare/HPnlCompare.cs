@@ -153,7 +153,7 @@ namespace CircuitDesignPresentor.Gui.Compare {
                     if (Fieldname == "Harness") return;
                     e.Appearance.BackColor = Color.Yellow;
                 }
-                if (gv_excel1.GetRowCellValue(e.RowHandle, Fieldname).ToString().Trim() != gv_excel2.GetRowCellValue(e.RowHandle, Fieldname).ToString().Trim())
+                if (Convert.ToString(gv_excel1.GetRowCellValue(e.RowHandle, Fieldname)).Trim() != Convert.ToString(gv_excel2.GetRowCellValue(e.RowHandle, Fieldname)).Trim())
                     if (_bExcelKey.Contains(key) && _rExcelKey.Contains(key))
                         e.Appearance.BackColor = Color.Yellow;
             }
@@ -183,7 +183,7 @@ namespace CircuitDesignPresentor.Gui.Compare {
                     if (Fieldname == "Harness") return;
                     e.Appearance.BackColor = Color.Aqua;
                 }
-                if (gv_excel1.GetRowCellValue(e.RowHandle, Fieldname).ToString().Trim() != gv_excel2.GetRowCellValue(e.RowHandle, Fieldname).ToString().Trim())
+                if (Convert.ToString(gv_excel1.GetRowCellValue(e.RowHandle, Fieldname)).Trim() != Convert.ToString(gv_excel2.GetRowCellValue(e.RowHandle, Fieldname)).Trim())
                     if (_rExcelKey.Contains(key) && _bExcelKey.Contains(key)) e.Appearance.BackColor = Color.Aqua;
             }
         }
@@ -209,11 +209,11 @@ namespace CircuitDesignPresentor.Gui.Compare {
                     col_key = "Wire";
                 }
                 if (_Type == "Connector") {
-                    key = view.GetRowCellValue(e.RowHandle, "Name").ToString().Trim();
+                    key = view.GetRowCellValue(e.RowHandle, "Name").ToString();
                     col_key = "Name";
                 }
                 if (_Type == "PartNumber") {
-                    key = view.GetRowCellValue(e.RowHandle, "P/NO").ToString().Trim();
+                    key = view.GetRowCellValue(e.RowHandle, "P/NO").ToString();
                     col_key = "P/NO";
                 }
                 string Fieldname = e.Column.FieldName;
@@ -225,10 +225,10 @@ namespace CircuitDesignPresentor.Gui.Compare {
                         }
                         e.Appearance.Font = new Font("Tahoma", 9, System.Drawing.FontStyle.Bold);
                     }
-                    // An even row reads the next handle and an odd row reads the previous one, so
-                    // the last even row of an odd-length grid would read past the end.
+                    // An even row reads the next handle and an odd row reads the previous one; the
+                    // last even row of an odd-length grid reads past the end and gets an empty key.
                     current = gv_result.GetRowCellValue(e.RowHandle, col_key).ToString().Trim();
-                    next = gv_result.GetRowCellValue(e.RowHandle + 1, col_key).ToString().Trim();
+                    next = Convert.ToString(gv_result.GetRowCellValue(e.RowHandle + 1, col_key)).Trim();
                 }
                 if (e.RowHandle % 2 == 1) {
                     if (Fieldname == "Division" || Fieldname == "Remarks") {
@@ -309,11 +309,11 @@ namespace CircuitDesignPresentor.Gui.Compare {
                     col_key = "Wire";
                 }
                 if (_Type == "Connector") {
-                    key = view.GetRowCellValue(e.RowHandle, "Name").ToString().Trim();
+                    key = view.GetRowCellValue(e.RowHandle, "Name").ToString();
                     col_key = "Name";
                 }
                 if (_Type == "PartNumber") {
-                    key = view.GetRowCellValue(e.RowHandle, "P/NO").ToString().Trim();
+                    key = view.GetRowCellValue(e.RowHandle, "P/NO").ToString();
                     col_key = "P/NO";
                 }
                 string Fieldname = e.Column.FieldName;
@@ -326,7 +326,7 @@ namespace CircuitDesignPresentor.Gui.Compare {
                         e.Appearance.Font = new Font("Tahoma", 9, System.Drawing.FontStyle.Bold);
                     }
                     current = gv_result_Part.GetRowCellValue(e.RowHandle, col_key).ToString().Trim();
-                    next = gv_result_Part.GetRowCellValue(e.RowHandle + 1, col_key).ToString().Trim();
+                    next = Convert.ToString(gv_result_Part.GetRowCellValue(e.RowHandle + 1, col_key)).Trim();
                 }
                 if (e.RowHandle % 2 == 1) {
                     if (Fieldname == "Division" || Fieldname == "Remarks") {
@@ -416,14 +416,14 @@ namespace CircuitDesignPresentor.Gui.Compare {
                     gv_excel2.SelectCell(e.FocusedRowHandle / 2, gv_excel2.Columns[1]);
                 }
                 if (_Type == "Connector") {
-                    key = view.GetRowCellValue(e.FocusedRowHandle, "Name").ToString().Trim();
+                    key = view.GetRowCellValue(e.FocusedRowHandle, "Name").ToString();
                     col_key = "Name";
                     start_col = 2;
                     gv_excel1.SelectCell(e.FocusedRowHandle / 2, gv_excel1.Columns[1]);
                     gv_excel2.SelectCell(e.FocusedRowHandle / 2, gv_excel2.Columns[1]);
                 }
                 if (_Type == "PartNumber") {
-                    key = view.GetRowCellValue(e.FocusedRowHandle, "P/NO").ToString().Trim();
+                    key = view.GetRowCellValue(e.FocusedRowHandle, "P/NO").ToString();
                     col_key = "P/NO";
                     start_col = 1;
                     gv_excel1.SelectCell(e.FocusedRowHandle / 2, gv_excel1.Columns[0]);
@@ -432,7 +432,7 @@ namespace CircuitDesignPresentor.Gui.Compare {
 
                 if (e.FocusedRowHandle % 2 == 0) {
                     current = gv_result.GetRowCellValue(e.FocusedRowHandle, col_key).ToString().Trim();
-                    next = gv_result.GetRowCellValue(e.FocusedRowHandle + 1, col_key).ToString().Trim();
+                    next = Convert.ToString(gv_result.GetRowCellValue(e.FocusedRowHandle + 1, col_key)).Trim();
                 }
                 if (e.FocusedRowHandle % 2 == 1) {
                     before = gv_result.GetRowCellValue(e.FocusedRowHandle - 1, col_key).ToString().Trim();
@@ -514,7 +514,7 @@ namespace CircuitDesignPresentor.Gui.Compare {
                     gv_excel2.SelectCell(position, gv_excel2.Columns[1]);
                 }
                 if (_Type == "Connector") {
-                    key = view.GetRowCellValue(e.FocusedRowHandle, "Name").ToString().Trim();
+                    key = view.GetRowCellValue(e.FocusedRowHandle, "Name").ToString();
                     col_key = "Name";
                     start_col = 2;
                     position = gv_excel1.LocateByValue(col_key, key);
@@ -522,7 +522,7 @@ namespace CircuitDesignPresentor.Gui.Compare {
                     gv_excel2.SelectCell(position, gv_excel2.Columns[1]);
                 }
                 if (_Type == "PartNumber") {
-                    key = view.GetRowCellValue(e.FocusedRowHandle, "P/NO").ToString().Trim();
+                    key = view.GetRowCellValue(e.FocusedRowHandle, "P/NO").ToString();
                     col_key = "P/NO";
                     start_col = 1;
                     position = gv_excel1.LocateByValue(col_key, key);
@@ -532,7 +532,7 @@ namespace CircuitDesignPresentor.Gui.Compare {
 
                 if (e.FocusedRowHandle % 2 == 0) {
                     current = gv_result_Part.GetRowCellValue(e.FocusedRowHandle, col_key).ToString().Trim();
-                    next = gv_result_Part.GetRowCellValue(e.FocusedRowHandle + 1, col_key).ToString().Trim();
+                    next = Convert.ToString(gv_result_Part.GetRowCellValue(e.FocusedRowHandle + 1, col_key)).Trim();
                 }
                 if (e.FocusedRowHandle % 2 == 1) {
                     before = gv_result_Part.GetRowCellValue(e.FocusedRowHandle - 1, col_key).ToString().Trim();
@@ -762,8 +762,7 @@ namespace CircuitDesignPresentor.Gui.Compare {
         /// other side. Afterwards both tables hold the same keys, and sorting on the key lines them
         /// up row for row. A padded row keeps the columns before start_col (Harness and key for
         /// Wire/Connector, key only for PartNumber) and blanks the rest. Wire keys are trimmed but
-        /// Connector and PartNumber keys are not, so surrounding spaces make keys differ for those
-        /// types.
+        /// Connector and PartNumber keys are not, so the paint handlers read those keys untrimmed.
         /// </summary>
         private void KeySupplement(DataTable dt1, DataTable dt2) {
             _bExcelKey = new List<string>();

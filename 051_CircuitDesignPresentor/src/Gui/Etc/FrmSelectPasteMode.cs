@@ -9,6 +9,8 @@ namespace CircuitDesignPresentor.Gui.Etc
 		public FrmSelectPasteMode()
 		{
 			InitializeComponent();
+			btnOk.Enabled = rgCopyMode.SelectedIndex >= 0;
+			rgCopyMode.SelectedIndexChanged += (s, e) => btnOk.Enabled = rgCopyMode.SelectedIndex >= 0;
 			rgCopyMode.KeyDown += rgCopyMode_KeyDown;
 		}
 

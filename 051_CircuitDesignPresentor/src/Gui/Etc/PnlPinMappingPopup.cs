@@ -100,7 +100,12 @@ namespace CircuitDesignPresentor.Gui.Etc
         protected override bool ProcessCmdKey(ref Message nm, Keys keyData)
         {
             if (keyData == Keys.Escape) DestroyPopup();
-            if (keyData == Keys.Return) btnOk.PerformClick();
+            if (keyData == Keys.Return)
+            {
+                gridView_PinMap.CloseEditor();
+                gridView_PinMap.UpdateCurrentRow();
+                btnOk.PerformClick();
+            }
 
             return base.ProcessCmdKey(ref nm, keyData);
         }

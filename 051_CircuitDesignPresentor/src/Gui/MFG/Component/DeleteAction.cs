@@ -64,12 +64,13 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
             // The grid is refreshed from the list first, then each cell is written so the view
             // shows the model values.
             _gv.RefreshData();
-            _gv.SetRowCellValue(_row, _gv.Columns[Indices.Name], wid.Name);
-            _gv.SetRowCellValue(_row, _gv.Columns[Indices.Mat], wid.Material);
-            _gv.SetRowCellValue(_row, _gv.Columns[Indices.CSA], wid.Csa);
-            _gv.SetRowCellValue(_row, _gv.Columns[Indices.Col], wid.Color);
-            _gv.SetRowCellValue(_row, _gv.Columns[Indices.OptionExp], wid.OptionExpression);
-            _gv.SetRowCellValue(_row, _gv.Columns[Indices.AdjLen], wid.AdjLen);
+            int handle = _gv.GetRowHandle(_row);
+            _gv.SetRowCellValue(handle, _gv.Columns[Indices.Name], wid.Name);
+            _gv.SetRowCellValue(handle, _gv.Columns[Indices.Mat], wid.Material);
+            _gv.SetRowCellValue(handle, _gv.Columns[Indices.CSA], wid.Csa);
+            _gv.SetRowCellValue(handle, _gv.Columns[Indices.Col], wid.Color);
+            _gv.SetRowCellValue(handle, _gv.Columns[Indices.OptionExp], wid.OptionExpression);
+            _gv.SetRowCellValue(handle, _gv.Columns[Indices.AdjLen], wid.AdjLen);
         }
     }
 }

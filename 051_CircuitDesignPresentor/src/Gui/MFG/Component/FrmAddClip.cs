@@ -274,7 +274,10 @@ namespace CircuitDesignPresentor.Gui.MFG.Component {
                 if (etc == null)
                     return;
                 getClipImage(etc.Id);
-                this.tx_InternalNumber.Text = etc.InternalNumber;
+                if (string.IsNullOrEmpty(etc.PartNumber))
+                    this.tx_InternalNumber.Text = etc.CustomerNumber;
+                else
+                    this.tx_InternalNumber.Text = etc.PartNumber;
                 clipInfo.ManufacturerNumber = etc.PartNumber;
                 textBox_ClipCode.Text = etc.Description;
                 tx_InternalNumber.ClosePopup();
@@ -283,8 +286,7 @@ namespace CircuitDesignPresentor.Gui.MFG.Component {
 
         /// <summary>
         /// A mouse click fills the part number from PartNumber, or from CustomerNumber when
-        /// PartNumber is empty. The Enter key path in gridETCView_KeyDown fills it from
-        /// InternalNumber instead, so the two ways of picking a row can give different text.
+        /// PartNumber is empty. The Enter key path in gridETCView_KeyDown fills it the same way.
         /// </summary>
         private void gridETCView_MouseDown(object sender, MouseEventArgs e) {
 

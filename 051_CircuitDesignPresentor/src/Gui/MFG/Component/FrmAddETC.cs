@@ -128,12 +128,12 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
             // description.
             if (string.IsNullOrEmpty(tx_InternalNumber.Text) == false)
             {
-                // A library part counts only if the box still holds its exact part number; if the
-                // user edited the text after picking, the typed number is saved without maker or
-                // library id.
-                if(_selData != null && _selData.PartNumber == tx_InternalNumber.Text)
+                // A library part counts only if the box still holds its part number (ignoring case);
+                // if the user edited the text after picking, the typed number is saved without maker
+                // or library id.
+                if(_selData != null && string.Equals(_selData.PartNumber, tx_InternalNumber.Text, StringComparison.CurrentCultureIgnoreCase))
                 {
-                    _subPart.PartNo = tx_InternalNumber.Text;
+                    _subPart.PartNo = _selData.PartNumber;
                     _subPart.SubType = cb_type.Text;
                     _subPart.Manufacturer = _selData.Manufacturer;
                     _subPart.Description = textEdit_description.Text;
@@ -179,8 +179,8 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
                 // Kept so btn_ok_Click can copy Manufacturer and Id from the chosen library row.
                 _selData = selData;
 
-                // The box forces upper case, so a library number with lower-case letters will not
-                // match _selData.PartNumber in btn_ok_Click.
+                // The box forces upper case, so btn_ok_Click matches _selData.PartNumber ignoring
+                // case.
                 this.tx_InternalNumber.Text = selData.PartNumber;
                 
                 this.tx_InternalNumber.ClosePopup();

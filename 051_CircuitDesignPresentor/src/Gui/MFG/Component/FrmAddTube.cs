@@ -137,7 +137,7 @@ namespace CircuitDesignPresentor.Gui.MFG.Component {
         /// Tubes are created later, in mt_Completed.
         /// </summary>
         private void simpleButton_ok_Click(object sender, EventArgs e) {
-            if (!string.IsNullOrEmpty(_cti.PartNumber)) {
+            if (_optionChk && !string.IsNullOrEmpty(_cti.PartNumber)) {
                 _cti.PartNumber = _activeViewr.Tag.ToString();
                 _cti.Size = textEdit_size.Text;
                 _cti.Length = textEdit_length.Text;
@@ -151,7 +151,7 @@ namespace CircuitDesignPresentor.Gui.MFG.Component {
                 (_app.ActiveDesign.Presentor as ZenbeNex.CadControl).Select();
 
                 DialogResult = DialogResult.OK;
-            } else {
+            } else if (string.IsNullOrEmpty(_cti.PartNumber)) {
                 DialogResult = DialogResult.Retry;
                 XtraMessageBox.Show("Please select tube.");
                 textEdit_size.Focus();

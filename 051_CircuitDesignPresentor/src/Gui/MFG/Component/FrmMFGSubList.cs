@@ -494,7 +494,10 @@ namespace CircuitDesignPresentor.Gui.MFG.Component {
             }
 
             //배선 목록표 이름
-            worksheet.Name = design.Name.ToString();
+            string sheetName = new string(design.Name.ToString().Select(ch => "\\/?*[]:".IndexOf(ch) >= 0 ? '_' : ch).ToArray());
+            if (sheetName.Length > 31) sheetName = sheetName.Substring(0, 31);
+            sheetName = sheetName.Trim('\'');
+            if (sheetName.Length > 0) worksheet.Name = sheetName;
             //기존 폰트 변경
             worksheet.Range["B2:D2"].Font.Bold = false;
             worksheet.Range["J2:L2"].Font.Bold = false;

@@ -19,8 +19,8 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
         private TextEdit te_optionName;
         private Label label4;       
         /// <summary>
-        /// Callers read this after the dialog returns; it may also be filled beforehand, but the
-        /// list box shows it only after the first add or delete.
+        /// Callers read this after the dialog returns; it may also be filled beforehand, and the
+        /// list box shows it when the dialog loads.
         /// </summary>
         public List<string> _optonList = new List<string>();
         /// <summary>
@@ -30,6 +30,7 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
         public FrmOptionEdit()
         {
             InitializeComponent();
+            this.Load += (s, e) => SetOptionList();
         }    
 
         private void sb_add_Click(object sender, EventArgs e)

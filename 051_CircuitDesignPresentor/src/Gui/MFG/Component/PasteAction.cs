@@ -59,9 +59,10 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
         void RefreshRowData(WireInputData wid)
         {
             _gv.RefreshData();
-            _gv.SetRowCellValue(_row, _gv.Columns[Indices.Mat], wid.Material);
-            _gv.SetRowCellValue(_row, _gv.Columns[Indices.CSA], wid.Csa);
-            _gv.SetRowCellValue(_row, _gv.Columns[Indices.Col], wid.Color);
+            int rowHandle = _gv.GetRowHandle(_row);
+            _gv.SetRowCellValue(rowHandle, _gv.Columns[Indices.Mat], wid.Material);
+            _gv.SetRowCellValue(rowHandle, _gv.Columns[Indices.CSA], wid.Csa);
+            _gv.SetRowCellValue(rowHandle, _gv.Columns[Indices.Col], wid.Color);
         }
     }
 }

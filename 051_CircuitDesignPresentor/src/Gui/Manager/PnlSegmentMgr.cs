@@ -190,7 +190,7 @@ namespace CircuitDesignPresentor.Gui.Manager
                 object idObj = v.GetFocusedRowCellValue("Id");
                 object lengthObj = v.GetFocusedRowCellValue(Col.Length);
 
-                if (idObj == null) return;
+                if (idObj == null || lengthObj == null || lengthObj == DBNull.Value) return;
 
                 string id = idObj.ToString();
                 int length = Convert.ToInt32(lengthObj);
@@ -256,7 +256,7 @@ namespace CircuitDesignPresentor.Gui.Manager
             this.tableLayoutPanel1.ColumnCount = 2;
             this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
             this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 100F));
-            this.tableLayoutPanel1.Controls.Add(this.rightPanel, 0, 0);
+            this.tableLayoutPanel1.Controls.Add(this.rightPanel, 1, 0);
             this.tableLayoutPanel1.Controls.Add(this.gcSegment, 0, 0);
             this.tableLayoutPanel1.Dock = DockStyle.Fill;
             this.tableLayoutPanel1.Location = new Point(0, 0);

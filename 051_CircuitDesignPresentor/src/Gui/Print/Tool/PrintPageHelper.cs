@@ -41,7 +41,7 @@ namespace CircuitDesignPresentor.Gui.Print.Tool
 
         /// <summary>
         /// For a real printer the margin bounds are shifted left and up by the hard margins,
-        /// converted with the same *100/dpi formula.
+        /// which are already in hundredths of an inch.
         /// </summary>
         public static RectangleF GetHardMarginBounds(PrintPageEventArgs e, bool preview)
         {
@@ -50,11 +50,9 @@ namespace CircuitDesignPresentor.Gui.Print.Tool
             float HardMarginX = e.PageSettings.HardMarginX;
             float HardMarginY = e.PageSettings.HardMarginY;
             Rectangle r = e.MarginBounds;
-            float dpix = e.Graphics.DpiX;
-            float dpiy = e.Graphics.DpiY;
             r.Offset(
-                (int)(-HardMarginX * 100 / dpix),
-                (int)(-HardMarginY * 100 / dpiy));
+                (int)(-HardMarginX),
+                (int)(-HardMarginY));
             return r;
         }
 

@@ -32,14 +32,14 @@ namespace CircuitDesignPresentor.Gui.PropertyM
             _dataList = new List<string>();
         }
         /// <summary>
-        /// Init clears state before the new arguments are stored; passing a null dataList makes
-        /// FillDataTable throw, because _dataList is replaced by the argument.
+        /// Init clears state before the new arguments are stored; a null dataList is treated as
+        /// an empty list.
         /// </summary>
         public void Do(List<string> dataList = null, string dataStr = null,string caption = null)
         {
             Init();
             DataStr = dataStr;
-            _dataList = dataList;
+            _dataList = dataList ?? new List<string>();
             _caption = caption;
             DataStrEditor();
             FillDataTable();
@@ -124,11 +124,11 @@ namespace CircuitDesignPresentor.Gui.PropertyM
         protected override bool ProcessCmdKey(ref Message nm, Keys keyData)
         {
 
-            // Setting DialogResult on a modal form closes it; Return accepts without calling
-            // SetData, so the grid selection is not appended.
+            // Setting DialogResult on a modal form closes it; Return appends the grid selection
+            // and accepts.
             if (keyData == Keys.Escape) DialogResult = DialogResult.Cancel;
 
-            if (keyData == Keys.Return) DialogResult = DialogResult.OK;
+            if (keyData == Keys.Return) { SetData(); DialogResult = DialogResult.OK; }
 
             return base.ProcessCmdKey(ref nm, keyData);
         }

@@ -249,6 +249,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
 
                                     if (dummyMtr != "SH")
                                     {
+                                        if (idx >= children.Count()) break;
                                         // Copy() may not keep the id, so it is set again. The copy
                                         // can then be looked up by the core's id.
                                         EntityPack dummyCore = children[idx].Copy();
@@ -256,8 +257,8 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                                         if (!reverseMcore.ContainsKey(children[idx].Id))
                                             reverseMcore.Add(children[idx].Id, dummyCore);
 
-                                        // idx is not compared with children.Count, so the cable
-                                        // must list no more non-"SH" wires than there are cores.
+                                        // Non-"SH" wires beyond the number of cores are not
+                                        // applied.
                                         children[idx].LibraryId = wireId;
                                         idx++;
                                     }
@@ -360,9 +361,9 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                     }
                     else if (sc.Type == (int)EntityType.MulticoreEntity)
                     {
-                        // This uses _design, not the design being looped over. The same is true of
-                        // the hide and show actions below.
-                        SchmConn uptCSchm = PropertyUpdateFactory.UptSchm(_design, sc);
+                        // This uses the design being looped over. The same is true of the hide and
+                        // show actions below.
+                        SchmConn uptCSchm = PropertyUpdateFactory.UptSchm(design, sc);
                         SetEntyVisibleAttributes(uptEnty, visibleMap);
                         foreach (var childSchm in uptCSchm.ChildIds)
                         {
@@ -381,13 +382,13 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                                     {
                                         if (uptCSchm.VisibleAttributes[followKey] == 1)
                                         {
-                                            actions.Add(new HideFigureAction(_design, followTextId));
+                                            actions.Add(new HideFigureAction(design, followTextId));
                                             uptEnty.VisibleAttributes[followKey] = 0;
                                             uptCSchm.VisibleAttributes[followKey] = 0;
                                         }
                                         else
                                         {
-                                            actions.Add(new ShowFigureAction(_design, followTextId));
+                                            actions.Add(new ShowFigureAction(design, followTextId));
                                             uptEnty.VisibleAttributes[followKey] = 1;
                                             uptCSchm.VisibleAttributes[followKey] = 1;
                                         }
@@ -422,12 +423,12 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                         // Rat lines are searched for in the follow line and text layer. If no
                         // figure is drawn there, the schematic is skipped.
                         ZenbeNex.ILayer lr = AppHelper.GetLayer(design, CircuitLayerCategory.FollowLineAndText);
-                        IFigure figure = CircuitFindHelper.FindFigure(_design, sc.Id, lr);
+                        IFigure figure = CircuitFindHelper.FindFigure(design, sc.Id, lr);
                         if (figure == null) continue;
-                        SchmConn uptCSchm2 = PropertyUpdateFactory.UptSchm(_design, sc);
+                        SchmConn uptCSchm2 = PropertyUpdateFactory.UptSchm(design, sc);
                         if (_figures.ContainsKey(uptCSchm2.Id)) SetSchmVisibleAttributes(uptCSchm2, visibleMap);
                         AttributesUtil.AddFollowTextVisibleActions(actions, design, uptCSchm2, AttrName.Name.ToString());
-                        PlateTypeCreator pc = new PlateTypeCreator(_design);
+                        PlateTypeCreator pc = new PlateTypeCreator(design);
                         actions.AddRange(pc.UpdateActions(uptCSchm2, uptEnty));
                     }
                     else

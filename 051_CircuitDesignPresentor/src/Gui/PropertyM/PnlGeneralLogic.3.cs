@@ -128,7 +128,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
         private void SetMultiCoreWireVisible(WireEntity childWire, Dictionary<string, bool> wireVisibleMap)
         {
             //WireName
-            if (childWire.VisibleAttributes["Name"] == 1) wireVisibleMap.Add("Name", true);
+            if (!childWire.VisibleAttributes.ContainsKey("Name") || childWire.VisibleAttributes["Name"] == 1) wireVisibleMap.Add("Name", true);
             else wireVisibleMap.Add("Name", false);
             //Csa
             if (childWire.VisibleAttributes.ContainsKey("CSA"))

@@ -268,11 +268,10 @@ namespace CircuitDesignPresentor.Gui.PropertyM
 			if (noSymbolDocument) value = string.Empty;
 
 			bool adjustEnable = devEntities.All(e => e.LibraryId == devEntities.First().LibraryId);
-			// This branch runs when either the first device has a library id or all devices share
-			// one, and both sides are always evaluated. The part number comes from the first
-			// device's row in the cached symbol table, and an id missing from that table shows as
-			// empty.
-			if (!string.IsNullOrEmpty(devEntities.First().LibraryId) | adjustEnable)
+			// This branch runs only when all devices share one library id. The part number comes
+			// from the first device's row in the cached symbol table, and an id missing from that
+			// table, or no id at all, shows as empty.
+			if (adjustEnable)
 			{
 				DataRow selectRow = t.Rows.Find(devEntities.First().LibraryId);
 				if (selectRow == null)

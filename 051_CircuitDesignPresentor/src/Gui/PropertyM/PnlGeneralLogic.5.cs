@@ -189,7 +189,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                     map.Add(s, pgi);
                 }
             }
-            else if (entityType == EntityType.CABLE)
+            else if (entityType == EntityType.CABLE || entityType == EntityType.WIRE)
             {
                 // Visibility is overwritten on each pass, so the last entity in the list decides
                 // it. An attribute missing from VisibleAttributes counts as visible, and a stored
@@ -198,7 +198,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                 {
                     bool visible = false;
 
-                    if (CheckLibrarayData(pair.Key, "", entityType))
+                    if (CheckLibrarayData(pair.Key, "", EntityType.CABLE))
                     {
                         foreach (EntityPack enty in entities)
                         {

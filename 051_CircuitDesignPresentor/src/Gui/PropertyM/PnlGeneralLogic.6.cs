@@ -79,7 +79,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                         // Follows wire tube, then its first inner terminal, then that terminal's
                         // first match, to reach the multicore that runs through the tube.
                         var mulTermiSchm = CircuitDesignPackage.FindQueries.Schm(_design, mPairSchmParent.InnerMatchIds.First().Key);
-                        if (mulTermiSchm == null)
+                        if (mulTermiSchm == null || mulTermiSchm.MatchIds.Count() == 0)
                             continue;
 
                         var mulSchm = CircuitDesignPackage.FindQueries.Schm(_design, mulTermiSchm.MatchIds.First().Key);
@@ -193,6 +193,12 @@ namespace CircuitDesignPresentor.Gui.PropertyM
             DataTable dtWire = MemCachedPartLib.LstDt((int)PartType.Wire);
             // An empty wire cache fails the check without writing any message.
             if (dtWire == null || dtWire.Rows.Count == 0) return false;
+
+            if (selectedCable.ChildWireIdList == null)
+            {
+                _design.App.AppendOutputTxt($"{MenuStrings.Msg_Fail_NoLibrary}: {multicoreEntity.Name}");
+                return false;
+            }
 
             foreach (var wireId in selectedCable.ChildWireIdList)
             {

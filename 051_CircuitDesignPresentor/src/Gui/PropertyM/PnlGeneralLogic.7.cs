@@ -238,7 +238,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
         private void cb_wireColor_EditValueChanged(object sender, EventArgs e)
         {
             ComboBoxEdit cb = (ComboBoxEdit)sender;
-            string key = cb.EditValue.ToString();
+            string key = Convert.ToString(cb.EditValue);
             string dbId = string.Empty;
             // This can fire before the popup has ever built the map. In that case nothing is
             // changed.
@@ -290,7 +290,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
         private void cb_wireCSA_EditValueChanged(object sender, EventArgs e)
         {
             ComboBoxEdit cb = (ComboBoxEdit)sender;
-            string key = cb.EditValue.ToString();
+            string key = Convert.ToString(cb.EditValue);
             string dbId = string.Empty;
             if (_cbCsaMap == null) return;
             if (_cbCsaMap.ContainsKey(key)) dbId = _cbCsaMap[key];

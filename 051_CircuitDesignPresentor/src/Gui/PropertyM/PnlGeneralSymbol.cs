@@ -256,6 +256,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
             CacheDataUpdate(cacheDataRows);
 
             actions.AddRange(DeviceEntityAction());
+            if (_figures.Count == 0 && cacheDataVisible.ContainsKey("Name")) actions.AddRange(DeviceSchmActions(cacheDataVisible));
             if (_figures.Count != 0)
             {
                 foreach (IFigure fig in _figures)
@@ -429,6 +430,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
 
             // name properties
             _evm.Clear();
+            if (pin == null) return;
             string pk = "PinName";
             string vk = _lz.GetCaption(MenuStrings.PinName);
             _evm.Add(new EntityViewManager(pk, vk, pin.Name, false));
@@ -834,6 +836,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
             List<LinkedPinData> nameUpdateOnPin = new List<LinkedPinData>();
             List<LinkedPinData> nameUpdateOffPin = new List<LinkedPinData>();
             List<IFigure> pinFigs = FindPinFigures();
+            if (pinFigs == null) pinFigs = new List<IFigure>();
             Dictionary<string, string> allPins = new Dictionary<string, string>();
             foreach (IFigure fig in pinFigs)
             {
@@ -915,7 +918,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                 if (valueData.ContainsKey("PinStartNumber")) _cacheDevEnt.NumOfPinCreated = Convert.ToInt32(valueData["PinStartNumber"]);
             }
             bool updatePin = IsChangedPinTable();
-            if(updatePin) UpdatePinTable();
+            if(updatePin && !UpdatePinTable()) XtraMessageBox.Show(_lz.GetCaption(MenuStrings.NoPinExist));
         }
         /// <summary>
         /// Font height is one grid step times the font scale. 2.2 is kept only when there is no
@@ -1018,6 +1021,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                     conn = doc.SchematicConnMgr.Find<SchmConn>(figure.UniqueName);
                 }
 
+                if (conn == null) return null;
                 ent = symbolDoc.EntityMgr.Find<PinEntity>(conn.ParentId);
             }
 

@@ -92,9 +92,8 @@ namespace CircuitDesignPresentor.Gui.PropertyM
         public bool CheckFillPolyLineFigure()
         {
             bool bResult = false;
-            // The result reflects only the last compound figure examined: a later compound figure
-            // without a fill polyline resets it to false, and non-compound figures leave it
-            // unchanged. An empty dictionary gives false.
+            // The result is true as soon as any compound figure contains a fill polyline;
+            // otherwise it is false. An empty dictionary gives false.
             Dictionary<string, IFigure> figureList = _parent.GetFigures();
             foreach (KeyValuePair<string, IFigure> entry in figureList)
             {
@@ -106,14 +105,10 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                     {
                         if(fig is ZenbeNex.FillPolylineFigure)
                         {
-                            // Break exits only the inner loop over this compound's children; the
-                            // outer loop keeps scanning remaining entries.
+                            // The first fill polyline found decides the result; no further entries
+                            // are scanned.
                             bResult = true;
-                            break;
-                        }
-                        else
-                        {
-                            bResult = false;
+                            return bResult;
                         }
                     }
                 }

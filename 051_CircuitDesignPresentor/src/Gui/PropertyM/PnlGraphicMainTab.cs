@@ -204,6 +204,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
         {
             var overlapOffpages = new List<IFigure>();
             var currConn = FindQueries.Schm(design, wireSegment);
+            if (currConn == null) return overlapOffpages;
 
             foreach (var follow in currConn.FollowSchms)
             {
@@ -221,6 +222,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
         {
             List<IFigure> overlapWires = new List<IFigure>();
             var currConn = FindQueries.Schm(design, wireSegment);
+            if (currConn == null) return overlapWires;
             var parentConn = FindQueries.Schm(design, currConn.ParentId);
 
             // A missing parent, or a parent without children, yields an empty list rather than
@@ -265,8 +267,10 @@ namespace CircuitDesignPresentor.Gui.PropertyM
             if (fig is TableFigure)
             {
                 TableFigure tFig = fig as TableFigure;
-                tFig.StrokeStyle.Color = _graphicEditor.ColorEdit.Color;
-                tFig.StrokeColor = _graphicEditor.ColorEdit.Color;
+                // An unset editor color (Color.Name "0") keeps the table's own colors.
+                bool setColor = _graphicEditor.ColorEdit.Color.Name != "0";
+                if (setColor) tFig.StrokeStyle.Color = _graphicEditor.ColorEdit.Color;
+                if (setColor) tFig.StrokeColor = _graphicEditor.ColorEdit.Color;
                 tFig.StrokeThickness = float.Parse(_graphicEditor.ThicknessEdit.Text);
                 tFig.StrokeDashStyle = (DashStyle)_graphicEditor.DashStyleCombo.EditValue;
                 // Only SegmentFigure children of the table get the stroke values; its other
@@ -275,8 +279,8 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                 {
                     if (f is SegmentFigure)
                     {
-                        f.StrokeStyle.Color = _graphicEditor.ColorEdit.Color;
-                        f.StrokeColor = _graphicEditor.ColorEdit.Color;
+                        if (setColor) f.StrokeStyle.Color = _graphicEditor.ColorEdit.Color;
+                        if (setColor) f.StrokeColor = _graphicEditor.ColorEdit.Color;
                         f.StrokeThickness = float.Parse(_graphicEditor.ThicknessEdit.Text);
                         f.StrokeDashStyle = (DashStyle)_graphicEditor.DashStyleCombo.EditValue;
                     }
@@ -391,7 +395,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                     }
                     else if (f is TextFigure)
                     {
-                        (f as TextFigure).FillColor = _graphicEditor.ColorEdit.Color;
+                        if (_graphicEditor.ColorEdit.Color.Name != "0") (f as TextFigure).FillColor = _graphicEditor.ColorEdit.Color;
                     }
                 }
             }
@@ -403,24 +407,33 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                 if (figObj is FillCircleFigure)
                 {
                     // circle의 stroketype change
-                    figObj.StrokeStyle.Color = _graphicEditor.ColorEdit.Color;
-                    figObj.StrokeColor = _graphicEditor.ColorEdit.Color;
-                    (figObj as FillCircleFigure).FillColor = _graphicEditor.ColorEdit.Color;
+                    if (_graphicEditor.ColorEdit.Color.Name != "0")
+                    {
+                        figObj.StrokeStyle.Color = _graphicEditor.ColorEdit.Color;
+                        figObj.StrokeColor = _graphicEditor.ColorEdit.Color;
+                        (figObj as FillCircleFigure).FillColor = _graphicEditor.ColorEdit.Color;
+                    }
                     figObj.StrokeThickness = float.Parse(_graphicEditor.ThicknessEdit.Text);
                     figObj.StrokeDashStyle = (DashStyle)_graphicEditor.DashStyleCombo.EditValue;
                 }
                 else if (figObj is FillPolylineFigure)
                 {
-                    figObj.StrokeStyle.Color = _graphicEditor.ColorEdit.Color;
-                    figObj.StrokeColor = _graphicEditor.ColorEdit.Color;
-                    (figObj as FillPolylineFigure).FillColor = _graphicEditor.ColorEdit.Color;
+                    if (_graphicEditor.ColorEdit.Color.Name != "0")
+                    {
+                        figObj.StrokeStyle.Color = _graphicEditor.ColorEdit.Color;
+                        figObj.StrokeColor = _graphicEditor.ColorEdit.Color;
+                        (figObj as FillPolylineFigure).FillColor = _graphicEditor.ColorEdit.Color;
+                    }
                     figObj.StrokeThickness = float.Parse(_graphicEditor.ThicknessEdit.Text);
                     figObj.StrokeDashStyle = (DashStyle)_graphicEditor.DashStyleCombo.EditValue;
                 }
                 else
                 {
-                    figObj.StrokeStyle.Color = _graphicEditor.ColorEdit.Color;
-                    figObj.StrokeColor = _graphicEditor.ColorEdit.Color;
+                    if (_graphicEditor.ColorEdit.Color.Name != "0")
+                    {
+                        figObj.StrokeStyle.Color = _graphicEditor.ColorEdit.Color;
+                        figObj.StrokeColor = _graphicEditor.ColorEdit.Color;
+                    }
                     figObj.StrokeThickness = float.Parse(_graphicEditor.ThicknessEdit.Text);
                     figObj.StrokeDashStyle = (DashStyle)_graphicEditor.DashStyleCombo.EditValue;
                 }
@@ -570,6 +583,8 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                     continue;
                 }
             }
+
+            if (gInfos.Count == 0) gInfos = copyInfo;
 
             // Colors are compared by R, G and B only, so two colors that differ only in alpha
             // count as the same.

@@ -436,15 +436,12 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                         }
 
                         //Adjustment
-                        if (!string.IsNullOrEmpty(adjustment))
+                        // A zero adjustment gets no end-length label. Spec, sub-material and
+                        // colour text are still added for this figure.
+                        if (!string.IsNullOrEmpty(adjustment) && MFGHelper.StringToDouble(adjustment) != 0)
                         {
                             double adjustTemp = MFGHelper.StringToDouble(adjustment);
                             
-                            // A zero adjustment continues the loop over block figures. Spec,
-                            // sub-material and colour text are then also left out for this figure.
-                            if ((adjustTemp) == 0)
-                                continue;
-
                             if ((adjustTemp) > 0)
                             {
                                 // Positive values get an explicit sign, so 2.5 becomes "+2.5".
@@ -890,13 +887,10 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                         }
 
                         //Adjustment
-                        if (!string.IsNullOrEmpty(adjustment))
+                        if (!string.IsNullOrEmpty(adjustment) && MFGHelper.StringToDouble(adjustment) != 0)
                         {
                             double adjustTemp = MFGHelper.StringToDouble(adjustment);
 
-
-                            if ((adjustTemp) == 0)
-                                continue;
 
                             if ((adjustTemp) > 0)
                             {

@@ -52,7 +52,9 @@ namespace CircuitDesignPresentor.Gui.Report
             if (this.tableLayoutPanel1 == null) return;
             // Removes every control except the back button and the report panel, matched by Name,
             // so controls sharing either name also survive.
-            foreach (Control c in this.tableLayoutPanel1.Controls)
+            Control[] controls = new Control[this.tableLayoutPanel1.Controls.Count];
+            this.tableLayoutPanel1.Controls.CopyTo(controls, 0);
+            foreach (Control c in controls)
             {
                 if (c == null) continue;
 

@@ -683,7 +683,7 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
                     if (parentSchm.InnerMatchIds.Count() != 0)
                     {
                         var shieldSchm1 = schmMgr.Find<SchmConn>(parentSchm.InnerMatchIds.First().Key);
-                        if (shieldSchm1 is null)
+                        if (shieldSchm1 is null || shieldSchm1.MatchIds.Count() == 0)
                             continue;
 
                         var shieldSchm2 = schmMgr.Find<SchmConn>(shieldSchm1.MatchIds.First().Key);

@@ -97,6 +97,7 @@ namespace CircuitDesignPresentor.Gui.Symbol
             if (this.CanWork() == false) return;
 
             this.PinName_Edit.Text = _cacheSymdoc.PrefixPinName;
+            this.PinNumber_Edit.Properties.MaxValue = Math.Max(this.PinNumber_Edit.Properties.MaxValue, _cacheSymdoc.NumOfPinCreated + 1);
             this.PinNumber_Edit.Value = _cacheSymdoc.NumOfPinCreated + 1;
             this.GridStep_Edit.Text = _cacheSymdoc.Sheet.GridStepX.ToString();
             this.Direction_Edit.SelectedIndex = 0;
@@ -209,6 +210,8 @@ namespace CircuitDesignPresentor.Gui.Symbol
         {
             this.SetCopySymbolDocument();
             if (this.CanWork() == false) return;
+
+            this.PinNumber_Edit.Properties.MaxValue = Math.Max(this.PinNumber_Edit.Properties.MaxValue, _cacheSymdoc.NumOfPinCreated + 1);
 
             this.PinName_Edit.Text = _cacheSymdoc.PrefixPinName;
             this.PinNumber_Edit.Value = _cacheSymdoc.NumOfPinCreated + 1;

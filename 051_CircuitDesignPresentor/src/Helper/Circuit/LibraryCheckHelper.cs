@@ -106,6 +106,9 @@ namespace CircuitDesignPresentor.Helper.Circuit
 
 
             var enty = FindQueries.EntityByCvty<EntityPack>(design, cvty);
+            if (enty == null)
+                return isConnect;
+
             if (!string.IsNullOrEmpty(enty.LibraryId))
                 isConnect = true;
 

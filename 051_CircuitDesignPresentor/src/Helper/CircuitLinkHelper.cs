@@ -371,7 +371,7 @@ namespace CircuitDesignPresentor.Helper
                             if (second) spli.CreatePinOwnerPinTwo = null;
                             str = str + "(" + entPack.Name + ")";
                             design.App.AppendOutputTxt(str);
-                            return;
+                            continue;
                         }
                     }
                 }

@@ -103,7 +103,7 @@ namespace CircuitDesignPresentor.Helper.MFG.Arrage
                 foreach (var schematic in SchematicEntity)
                 {
                     var schmConn = schematic.Value as SchmConn;
-                    if (schmConn.ParentId.Equals(parentObj.SchematicEntityKey))
+                    if (schmConn.ParentId != null && schmConn.ParentId.Equals(parentObj.SchematicEntityKey))
                     {
                         Console.WriteLine("exists parent");
                         var obj = GetOjectInList(schmConn.Id);
@@ -164,6 +164,7 @@ namespace CircuitDesignPresentor.Helper.MFG.Arrage
                 if (designObj.SchematicEntityKey.Equals(schID)) return designObj;
             }
 
+            if (!SchematicEntity.ContainsKey(schID)) return null;
             var schmConn = SchematicEntity[schID] as SchmConn;
             var obj = GenObject(schmConn);
             return null;

@@ -49,17 +49,17 @@ namespace CircuitDesignPresentor.Helper.MFG.Arrage
             btnValidationChk.Enabled = false;
 
             WireListGrid.DataSource = wireTableData;
-            // Both divisions are integer-based. ZoomRate divides a double by the int
-            // LogicGridStep, so it stays fractional; with GridStepX = 2 it is 2 / 20 = 0.1.
-            // LogicAreaZoom truncates instead, so GridStepX = 2 gives 20 / 2 = 10, but GridStepX =
-            // 3 gives 6, not 6.67. A GridStepX above 20 makes LogicAreaZoom 0 and collapses every
-            // scaled coordinate to zero. A GridStepX below 1 casts to 0 and throws
-            // DivideByZeroException.
-            ZoomRate = App.ActiveDesign.Sheet.GridStepX / LogicGridStep;
+            // LogicAreaZoom uses integer division. ZoomRate is the inverse of that truncated
+            // value, so it stays fractional; with GridStepX = 2 it is 1 / 10 = 0.1.
+            // GridStepX = 2 gives LogicAreaZoom 20 / 2 = 10, and GridStepX = 3 gives 6, not 6.67,
+            // with ZoomRate 1 / 6. A GridStepX above 20 makes LogicAreaZoom 0 and collapses every
+            // scaled coordinate to zero, with ZoomRate 0. A GridStepX below 1 casts to 0 and
+            // throws DivideByZeroException.
             // LogicAreaZoom scales sheet units up into the integer grid that the AutoArrage router
             // works in. Every FitBox value read later is multiplied by it, and every value written
             // back is divided by it.
             LogicAreaZoom = LogicGridStep / (int)App.ActiveDesign.Sheet.GridStepX;
+            ZoomRate = LogicAreaZoom > 0 ? 1.0d / LogicAreaZoom : 0d;
         }
         /// <summary>
         /// This rebuilds the router's view of the sheet from the live document. Wires with at least
@@ -541,7 +541,7 @@ namespace CircuitDesignPresentor.Helper.MFG.Arrage
             newWire.GeneratePoints(arrageRect, arr_wires, arr_connectors, 10, true);
 
             // ZoomRate is used when converting the routed points back to sheet coordinates. It is
-            // the inverse scale of LogicAreaZoom when GridStepX divides 20 evenly.
+            // the inverse scale of LogicAreaZoom.
             string name = CreateWireInDesign(newWire.FromPin.figureID, newWire.ToPin.figureID, newWire.ConvertPointListToPointDList(App.ActiveDesign, ZoomRate));
             if (name != null)
             {
@@ -810,7 +810,7 @@ namespace CircuitDesignPresentor.Helper.MFG.Arrage
             EntityPack u0Enty = Gui.PropertyM.PropertyUpdateFactory.UptEnty(App.ActiveDesign, entity);
 
             // The library id is set only when the part number resolves fully. dumps["PartNumber"]
-            // below reads PartNo[1] unconditionally, so an unresolved part number throws there.
+            // below is left blank when the part number does not resolve.
             string[] PartNo = SearchPartNO(rowdata["PartNo"].ToString());
             if (PartNo != null && PartNo.Length > 1 && PartNo[0]!=null && PartNo[1]!=null)
                 u0Enty.LibraryId = PartNo[0];
@@ -844,7 +844,7 @@ namespace CircuitDesignPresentor.Helper.MFG.Arrage
             Gui.PropertyM.PropertyUpdateFactory.AddEtcAction(editor);
 
             var dumps = new Dictionary<string, string>();
-            dumps["PartNumber"] = PartNo[1];
+            dumps["PartNumber"] = PartNo != null ? PartNo[1] : "";
             dumps["Name"] = u0Enty.Name;
             dumps["CSA"] = rowdata["SQUA"].ToString();
             dumps["Color"] = rowdata["COL"].ToString();

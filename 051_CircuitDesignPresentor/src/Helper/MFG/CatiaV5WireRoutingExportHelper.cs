@@ -126,14 +126,14 @@ namespace CircuitDesignPresentor.Helper.MFG
                             foreach (KeyValuePair<string, Connector> kvp in MFGMemCachedLib.LibConn)
                             {
                                 Connector connector = kvp.Value;
-                                if (!conn.QUARIRENPartNumber.Equals("") && connector.PartNumber.Equals(conn.QUARIRENPartNumber))
+                                if (!string.IsNullOrEmpty(conn.QUARIRENPartNumber) && conn.QUARIRENPartNumber.Equals(connector.PartNumber))
                                 {
                                     pinNum = connector.NumberOfCavities;
                                     break;
                                 }
                                 else
                                 {
-                                    if (!conn.VendorPartNumber.Equals("") && connector.PartNumber.Equals(conn.VendorPartNumber))
+                                    if (!string.IsNullOrEmpty(conn.VendorPartNumber) && conn.VendorPartNumber.Equals(connector.PartNumber))
                                     {
                                         pinNum = connector.NumberOfCavities;
                                         break;
@@ -157,16 +157,16 @@ namespace CircuitDesignPresentor.Helper.MFG
                         String fromConnector = wire.FROM_CONNECTOR;
                         String toConnector = wire.TO_CONNECTOR;
 
-                        if (name.Equals(fromConnector))
+                        if (name.Equals(fromConnector) && !string.IsNullOrEmpty(wire.PIN_ID1))
                         {
-                            // Pin ids must parse as integers here. A non-numeric or empty PIN_ID1
-                            // on a matching row throws.
+                            // Pin ids must parse as integers here. A non-numeric PIN_ID1 on a
+                            // matching row throws; an empty one is skipped.
                             int temp = int.Parse(wire.PIN_ID1);
                             if (maxNum < temp)
                                 maxNum = int.Parse(wire.PIN_ID1);
                         }
 
-                        if (name.Equals(toConnector))
+                        if (name.Equals(toConnector) && !string.IsNullOrEmpty(wire.PIN_ID2))
                         {
                             if (maxNum < int.Parse(wire.PIN_ID2))
                                 maxNum = int.Parse(wire.PIN_ID2);

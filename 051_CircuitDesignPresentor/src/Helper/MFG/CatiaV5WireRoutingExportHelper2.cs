@@ -37,368 +37,146 @@ namespace CircuitDesignPresentor.Helper.MFG
             if (SplashScreenManager.Default != null)
                 SplashScreenManager.CloseForm();
             SplashScreenManager.ShowForm(typeof(CircuitDesignPresentor.Gui.FrmProgressPnlLoading));
-            SplashScreenManager.Default.SetWaitFormDescription("Please wait...");
-            #endregion
-
-            // One entry per connector or splice, holding its pins in sorted order. Find later uses
-            // this sort order to derive pin numbers.
-            List<CircuitEntryAndPin> circuitEntryAndPins = new List<CircuitEntryAndPin>();
-            List<string> errors = new List<string>();
-            CatiaObjToIXF.Harness circuitHarness = new CatiaObjToIXF.Harness((_app.Project.PDB as CircuitDocument).Name);
-            CatiaObjToIXF circuitHarnessIxf = new CatiaObjToIXF(circuitHarness);
-
-            #region get wire buildlist
-            // An empty or missing project map ends the export before any database read.
-            Dictionary<string, ProjectDB> prjectMap = _app.ProjectTree.OpenProjectMap();
-            if (prjectMap == null || prjectMap.Count == 0)
+            try
             {
-                return;
-            }
+                SplashScreenManager.Default.SetWaitFormDescription("Please wait...");
+                #endregion
 
-            string prjName = "";
-            if (String.IsNullOrEmpty(prjName))
-            {
-                prjName = prjectMap.Keys.Last<string>();
-            }
+                // One entry per connector or splice, holding its pins in sorted order. Find later uses
+                // this sort order to derive pin numbers.
+                List<CircuitEntryAndPin> circuitEntryAndPins = new List<CircuitEntryAndPin>();
+                List<string> errors = new List<string>();
+                CatiaObjToIXF.Harness circuitHarness = new CatiaObjToIXF.Harness((_app.Project.PDB as CircuitDocument).Name);
+                CatiaObjToIXF circuitHarnessIxf = new CatiaObjToIXF(circuitHarness);
 
-            if (!prjectMap.ContainsKey(prjName))
-            {
-                return;
-            }
-
-            // The project is looked up by the active design's project id, so that id must be a key
-            // of the map.
-            ProjectDB curProject = prjectMap[_app.ActiveDesign.Project.Id];
-            String wireDbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, CommPackage.Apps.Wire.ToString());
-            Dictionary<string, BuildListDB> buildListMap = NetObjGetter.FindDocuments<BuildListDB>(wireDbName, CollectionNames.Design, curProject.BuildListIds);
-            bool isModified = false;
-            Dictionary<string, DesignDB> designMap = NetObjGetter.FindDocuments<DesignDB>(wireDbName, CollectionNames.Design, curProject.Id, "DesignDB", out isModified);
-            String buildName = "";
-            // When there are several build lists, the name of the one enumerated last is the one
-            // used.
-            foreach (KeyValuePair<String, BuildListDB> pair in buildListMap)
-            {
-                BuildListDB buildListDB = pair.Value;
-                buildName = buildListDB.Name;
-            }
-
-            List<String> designIds = new List<String>();
-            // Collects design ids from every build list that has the chosen name, so lists sharing
-            // a name are merged.
-            foreach (KeyValuePair<String, BuildListDB> pair in buildListMap)
-            {
-                BuildListDB buildListDB = pair.Value;
-                if (buildListDB.Name.Equals(buildName))
+                #region get wire buildlist
+                // An empty or missing project map ends the export before any database read.
+                Dictionary<string, ProjectDB> prjectMap = _app.ProjectTree.OpenProjectMap();
+                if (prjectMap == null || prjectMap.Count == 0)
                 {
-                    foreach (String elem in buildListDB.DesignIds)
+                    return;
+                }
+
+                string prjName = "";
+                if (String.IsNullOrEmpty(prjName))
+                {
+                    prjName = prjectMap.Keys.Last<string>();
+                }
+
+                if (!prjectMap.ContainsKey(prjName))
+                {
+                    return;
+                }
+
+                // The project is looked up by the active design's project id, so that id must be a key
+                // of the map.
+                ProjectDB curProject = prjectMap[_app.ActiveDesign.Project.Id];
+                String wireDbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, CommPackage.Apps.Wire.ToString());
+                Dictionary<string, BuildListDB> buildListMap = NetObjGetter.FindDocuments<BuildListDB>(wireDbName, CollectionNames.Design, curProject.BuildListIds);
+                bool isModified = false;
+                Dictionary<string, DesignDB> designMap = NetObjGetter.FindDocuments<DesignDB>(wireDbName, CollectionNames.Design, curProject.Id, "DesignDB", out isModified);
+                String buildName = "";
+                // When there are several build lists, the name of the one enumerated last is the one
+                // used.
+                foreach (KeyValuePair<String, BuildListDB> pair in buildListMap)
+                {
+                    BuildListDB buildListDB = pair.Value;
+                    buildName = buildListDB.Name;
+                }
+
+                List<String> designIds = new List<String>();
+                // Collects design ids from every build list that has the chosen name, so lists sharing
+                // a name are merged.
+                foreach (KeyValuePair<String, BuildListDB> pair in buildListMap)
+                {
+                    BuildListDB buildListDB = pair.Value;
+                    if (buildListDB.Name.Equals(buildName))
                     {
-                        designIds.Add(elem);
+                        foreach (String elem in buildListDB.DesignIds)
+                        {
+                            designIds.Add(elem);
+                        }
                     }
                 }
-            }
             
-            // These four report types fill the schematic maps and library maps read below.
-            List<ReportType> reportTypes = new List<ReportType>();
-            reportTypes.Add(ReportType.WireSchematic);
-            reportTypes.Add(ReportType.ConnectorSchematic);
-            reportTypes.Add(ReportType.ConnectorBOM);
-            reportTypes.Add(ReportType.WireBOM);
+                // These four report types fill the schematic maps and library maps read below.
+                List<ReportType> reportTypes = new List<ReportType>();
+                reportTypes.Add(ReportType.WireSchematic);
+                reportTypes.Add(ReportType.ConnectorSchematic);
+                reportTypes.Add(ReportType.ConnectorBOM);
+                reportTypes.Add(ReportType.WireBOM);
 
-            // With no build list name or no design ids there is nothing to export, and no file is
-            // written.
-            if (buildName.Equals("")) return;
-            if (designIds.Count == 0) return;
-            ReportDocument rptDoc = new ReportDocument(_app, curProject.Id, buildName, designIds, reportTypes);
-            // Fills rptDoc, including ModelMap, the shared entities and the connector and wire
-            // libraries used below.
-            ReportFindHelper.GetReportDocument(rptDoc);
-            #endregion
+                // With no build list name or no design ids there is nothing to export, and no file is
+                // written.
+                if (buildName.Equals("")) return;
+                if (designIds.Count == 0) return;
+                ReportDocument rptDoc = new ReportDocument(_app, curProject.Id, buildName, designIds, reportTypes);
+                // Fills rptDoc, including ModelMap, the shared entities and the connector and wire
+                // libraries used below.
+                ReportFindHelper.GetReportDocument(rptDoc);
+                #endregion
 
-            #region get project entities
+                #region get project entities
 
-            Dictionary<string, ObjectDocument> connSchmMap = rptDoc.ConnSchmMap;
-            Dictionary<string, Connector> connectorLibs = rptDoc.ConnectorLibs;
+                Dictionary<string, ObjectDocument> connSchmMap = rptDoc.ConnSchmMap;
+                Dictionary<string, Connector> connectorLibs = rptDoc.ConnectorLibs;
 
-            Dictionary<string, ObjectDocument> wireSchmMap = rptDoc.WireSchmMap;
-            Dictionary<string, Wire> wireLibs = rptDoc.WireLibs;
+                Dictionary<string, ObjectDocument> wireSchmMap = rptDoc.WireSchmMap;
+                Dictionary<string, Wire> wireLibs = rptDoc.WireLibs;
 
-            Dictionary<string, ICircuitEntity> sharedEntity = rptDoc.SharedEntyMgr.Entities;
+                Dictionary<string, ICircuitEntity> sharedEntity = rptDoc.SharedEntyMgr.Entities;
 
-            List<ICircuitEntity> pinEntities = new List<ICircuitEntity>();
-            List<ICircuitEntity> spliceEntities = new List<ICircuitEntity>();
-            List<ICircuitEntity> connectorEntities = new List<ICircuitEntity>();
-            List<ICircuitEntity> wireEntities = new List<ICircuitEntity>();
-            List<ICircuitEntity> connectivityEntities = new List<ICircuitEntity>();
+                List<ICircuitEntity> pinEntities = new List<ICircuitEntity>();
+                List<ICircuitEntity> spliceEntities = new List<ICircuitEntity>();
+                List<ICircuitEntity> connectorEntities = new List<ICircuitEntity>();
+                List<ICircuitEntity> wireEntities = new List<ICircuitEntity>();
+                List<ICircuitEntity> connectivityEntities = new List<ICircuitEntity>();
 
-            List<CircuitEntryWire> circuitEntryWire = new List<CircuitEntryWire>();
+                List<CircuitEntryWire> circuitEntryWire = new List<CircuitEntryWire>();
 
-            // Sorts model entities by type. Device entities are ignored. Connectivity records come
-            // only from the models, never from the shared entities.
-            foreach (String modelID in rptDoc.ModelMap.Keys)
-            {
-                EntityManager eMgr = rptDoc.ModelMap[modelID];
-
-                foreach (String entityID in eMgr.Entities.Keys)
+                // Sorts model entities by type. Device entities are ignored. Connectivity records come
+                // only from the models, never from the shared entities.
+                foreach (String modelID in rptDoc.ModelMap.Keys)
                 {
-                    ICircuitEntity entity = eMgr.Entities[entityID];
-                    // The checks run in this order and the first match wins, so each entity is
-                    // placed in one list only.
-                    if (entity is ConnectorEntity)
-                    {
-                        connectorEntities.Add(entity as ConnectorEntity);
-                        circuitEntryAndPins.Add(new CircuitEntryAndPin(entity));    
-                    }
-                    else if (entity is WireEntity)
-                    {
-                        wireEntities.Add(entity as WireEntity);
-                        circuitEntryWire.Add(new CircuitEntryWire(entity)); 
-                    }
-                    else if (entity is PinEntity)
-                    {
-                        pinEntities.Add(entity as PinEntity);
-                    }
-                    else if (entity is SpliceEntity)
-                    {
-                        spliceEntities.Add(entity as SpliceEntity);
-                        circuitEntryAndPins.Add(new CircuitEntryAndPin(entity));
-                    }
-                    else if (entity is DeviceEntity)
-                    {
-                    }
-                    else if (entity is CircuitDesignPackage.Connectivity.EntityConn)
-                    {
-                        connectivityEntities.Add(entity);
-                    }
-                }
-            }
-            //share
-            foreach (String entityID in sharedEntity.Keys)
-            {
-                ICircuitEntity entity = sharedEntity[entityID];
-                if (entity is ConnectorEntity)
-                {
-                    connectorEntities.Add(entity as ConnectorEntity);
-                    circuitEntryAndPins.Add(new CircuitEntryAndPin(entity));
-                }
-                else if (entity is WireEntity)
-                {
-                    wireEntities.Add(entity as WireEntity);
-                    circuitEntryWire.Add(new CircuitEntryWire(entity));
-                }
-                else if (entity is PinEntity)
-                {
-                    pinEntities.Add(entity as PinEntity);
-                }
-                else if (entity is SpliceEntity)
-                {
-                    spliceEntities.Add(entity as SpliceEntity);
-                    circuitEntryAndPins.Add(new CircuitEntryAndPin(entity));
-                }
-            }
+                    EntityManager eMgr = rptDoc.ModelMap[modelID];
 
-            // Attaches each connector's or splice's child pins, found through the connectivity
-            // records, and keeps them sorted.
-            foreach(CircuitEntryAndPin item in circuitEntryAndPins)
-            {
-                List<ICircuitEntity> childIds = SearchObjectChild(connectivityEntities, pinEntities, (item.ConnectorEntity as ICircuitEntity).Id);
-                foreach (ICircuitEntity spliceEntity in childIds)
-                {
-                    if(spliceEntity is PinEntity)
+                    foreach (String entityID in eMgr.Entities.Keys)
                     {
-                        item.PinEntity.Add((spliceEntity as PinEntity));
-                        item.SortPin();
+                        ICircuitEntity entity = eMgr.Entities[entityID];
+                        // The checks run in this order and the first match wins, so each entity is
+                        // placed in one list only.
+                        if (entity is ConnectorEntity)
+                        {
+                            connectorEntities.Add(entity as ConnectorEntity);
+                            circuitEntryAndPins.Add(new CircuitEntryAndPin(entity));    
+                        }
+                        else if (entity is WireEntity)
+                        {
+                            wireEntities.Add(entity as WireEntity);
+                            circuitEntryWire.Add(new CircuitEntryWire(entity)); 
+                        }
+                        else if (entity is PinEntity)
+                        {
+                            pinEntities.Add(entity as PinEntity);
+                        }
+                        else if (entity is SpliceEntity)
+                        {
+                            spliceEntities.Add(entity as SpliceEntity);
+                            circuitEntryAndPins.Add(new CircuitEntryAndPin(entity));
+                        }
+                        else if (entity is DeviceEntity)
+                        {
+                        }
+                        else if (entity is CircuitDesignPackage.Connectivity.EntityConn)
+                        {
+                            connectivityEntities.Add(entity);
+                        }
                     }
                 }
-            }
-
-            // Attaches to each wire the pins its connectivity record matches. The list order
-            // follows the record's match keys.
-            foreach (CircuitEntryWire item in circuitEntryWire)
-            {
-                List<ICircuitEntity> child = SearchObjectMathch(connectivityEntities, pinEntities, (item.WireEntity as ICircuitEntity).Id);
-                if (child == null) continue;
-                foreach (ICircuitEntity spliceEntity in child)
+                //share
+                foreach (String entityID in sharedEntity.Keys)
                 {
-                    item.PinEntity.Add(spliceEntity);
-                }
-            }
-            
-            #endregion
-
-            #region export
-
-            // Splices are added with an empty part number and no pin count; pinCount is set only
-            // for connectors.
-            foreach(CircuitEntryAndPin cAp in circuitEntryAndPins)
-            {
-                string connectorName = "";
-                string partNumber = "";
-                int pinCount = 0;
-                if(cAp.ConnectorEntity is ConnectorEntity)
-                {
-                    ConnectorEntity connectorEntity = (cAp.ConnectorEntity as ConnectorEntity);
-                    connectorName = connectorEntity.Name;
-                    // With a library entry, the cavity count and part number come from the
-                    // library. Without one, the count is the number of pins found and the part
-                    // number stays empty.
-                    if (connectorLibs.ContainsKey(connectorEntity.LibraryId))
-                    {
-                        Connector conObj = connectorLibs[connectorEntity.LibraryId];
-                        pinCount = conObj.NumberOfCavities;
-                        partNumber = conObj.PartNumber;
-                    }
-                    else
-                    {
-                        pinCount = cAp.PinEntity.Count;
-                    }
-                    circuitHarnessIxf.AddConnector(connectorName, partNumber, pinCount);
-                }
-                else if (cAp.ConnectorEntity is SpliceEntity)
-                {
-                    SpliceEntity spliceEntity = (cAp.ConnectorEntity as SpliceEntity);
-                    connectorName = spliceEntity.Name;
-                    pinCount = cAp.PinEntity.Count;
-                    circuitHarnessIxf.AddSplice(connectorName, partNumber);
-                }
-            }
-            foreach (CircuitEntryWire cAp in circuitEntryWire)
-            {
-                string WireName = "";
-                string colorName = "";
-                string length = "";
-                string wireFunction = "";
-                WireEntity wireEntity = (cAp.WireEntity as WireEntity);
-                colorName = wireEntity.Color;
-                WireName = wireEntity.Name;
-                length = wireEntity.Length + "";
-
-                // The entity's own colour wins. The library colour is used only when the entity
-                // colour is empty and the library id is known.
-                if (colorName.Equals(""))
-                {
-                    if (wireLibs.ContainsKey(wireEntity.LibraryId))
-                    {
-                        Wire wireObj = wireLibs[wireEntity.LibraryId];
-                        colorName = wireObj.Color.Name;
-                    }
-                }
-                // The wire function is always sent as an empty string.
-                circuitHarnessIxf.AddWire(WireName, length, colorName, wireFunction);
-            }
-            
-            // Called once every connector, splice and wire has been added, and before any relation
-            // is made.
-            circuitHarnessIxf.SyncCataiaID();
-
-            // Only the first two pins of a wire are related. Wires with fewer than two pins are
-            // skipped and report no error.
-            foreach (CircuitEntryWire cAp in circuitEntryWire)
-            {
-                WireEntity repWireEntity = cAp.WireEntity as WireEntity;
-                List<ICircuitEntity> circuitEntities = cAp.PinEntity;
-                if(circuitEntities.Count > 1)
-                {
-                    ICircuitEntity pinEntity1 = circuitEntities[0];
-                    ICircuitEntity pinEntity2 = circuitEntities[1];
-                    string connName1 = "";
-                    string connName2 = "";
-                    int pin1 = -1;
-                    int pin2 = -1;
-
-                    Find(pinEntity1.Id, ref connName1, ref pin1, ref circuitEntryAndPins);
-                    Find(pinEntity2.Id, ref connName2, ref pin2, ref circuitEntryAndPins);
-
-                    bool resRel = false;
-                    // A relation is tried only when both ends resolve to a name and a pin number
-                    // above zero. Otherwise it is counted as an error, as is a failed
-                    // RelationWire.
-                    if (connName1 != "" && connName2 != "" && pin1 > 0 && pin2 > 0)
-                    {
-                        resRel = circuitHarnessIxf.RelationWire(repWireEntity.Name, connName1, connName2, pin1, pin2);
-                    }
-                    if(resRel == false)
-                    {
-                        errors.Add(GetRelationError(circuitHarnessIxf, repWireEntity.Name, connName1, connName2));
-                    }
-                }
-            }
-            #endregion
-
-            #region waipform close
-            // The wait form is closed before ShowResult, so the question and the save dialogs are
-            // not hidden behind it.
-            SplashScreenManager.CloseForm();
-            #endregion
-
-            ShowResult(circuitHarnessIxf, errors, (_app.Project.PDB as CircuitDocument).Name);
-        }
-
-        //This is a function for all routing export
-        public CatiaV5WireRoutingExportHelper2(CircuitDesignPackage.Document.IApp app, ProjectDB project, string buildName, List<string> designIds)
-        {
-            // Runs before the wait form and before any database access in this constructor.
-            EntryPoint.Initialize();
-
-            #region waitform show
-            if (SplashScreenManager.Default != null)
-                SplashScreenManager.CloseForm();
-            SplashScreenManager.ShowForm(typeof(CircuitDesignPresentor.Gui.FrmProgressPnlLoading));
-            SplashScreenManager.Default.SetWaitFormDescription("Please wait...");
-            #endregion
-            List<CircuitEntryAndPin> circuitEntryAndPins = new List<CircuitEntryAndPin>();
-            List<string> errors = new List<string>();
-            #region Init value
-
-            CatiaObjToIXF.Harness circuitHarness = new CatiaObjToIXF.Harness((app.Project.PDB as CircuitDocument).Name);
-            CatiaObjToIXF circuitHarnessIxf = new CatiaObjToIXF(circuitHarness);
-
-            #endregion
-            
-            #region get wire buildlist
-            String wireDbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, CommPackage.Apps.Wire.ToString());
-            
-            bool isModified = false;
-            Dictionary<string, DesignDB> designMap = NetObjGetter.FindDocuments<DesignDB>(wireDbName, CollectionNames.Design, project.Id, "DesignDB", out isModified);
-            
-
-            List<ReportType> reportTypes = new List<ReportType>();
-            reportTypes.Add(ReportType.WireSchematic);
-            reportTypes.Add(ReportType.ConnectorSchematic);
-            reportTypes.Add(ReportType.ConnectorBOM);
-            reportTypes.Add(ReportType.WireBOM);
-
-            // buildName and designIds are passed through unchecked, unlike in the interactive
-            // constructor.
-            ReportDocument rptDoc = new ReportDocument(app, project.Id, buildName, designIds, reportTypes);
-            ReportFindHelper.GetReportDocument(rptDoc);
-            #endregion
-
-            #region get project entities
-
-            Dictionary<string, ObjectDocument> connSchmMap = rptDoc.ConnSchmMap;
-            Dictionary<string, Connector> connectorLibs = rptDoc.ConnectorLibs;
-
-            Dictionary<string, ObjectDocument> wireSchmMap = rptDoc.WireSchmMap;
-            Dictionary<string, Wire> wireLibs = rptDoc.WireLibs;
-
-            // A project without shared entities (a Logic project reads none) has no manager for them.
-            Dictionary<string, ICircuitEntity> sharedEntity = rptDoc.SharedEntyMgr == null ? new Dictionary<string, ICircuitEntity>() : rptDoc.SharedEntyMgr.Entities;
-
-            List<ICircuitEntity> pinEntities = new List<ICircuitEntity>();
-            List<ICircuitEntity> spliceEntities = new List<ICircuitEntity>();
-            List<ICircuitEntity> connectorEntities = new List<ICircuitEntity>();
-            List<ICircuitEntity> wireEntities = new List<ICircuitEntity>();
-            List<ICircuitEntity> connectivityEntities = new List<ICircuitEntity>();
-
-            List<CircuitEntryWire> circuitEntryWire = new List<CircuitEntryWire>();
-
-            foreach (String modelID in rptDoc.ModelMap.Keys)
-            {
-                EntityManager eMgr = rptDoc.ModelMap[modelID];
-
-                foreach (String entityID in eMgr.Entities.Keys)
-                {
-                    ICircuitEntity entity = eMgr.Entities[entityID];
+                    ICircuitEntity entity = sharedEntity[entityID];
                     if (entity is ConnectorEntity)
                     {
                         connectorEntities.Add(entity as ConnectorEntity);
@@ -418,158 +196,396 @@ namespace CircuitDesignPresentor.Helper.MFG
                         spliceEntities.Add(entity as SpliceEntity);
                         circuitEntryAndPins.Add(new CircuitEntryAndPin(entity));
                     }
-                    else if (entity is DeviceEntity)
-                    {
-                    }
-                    else if (entity is CircuitDesignPackage.Connectivity.EntityConn)
-                    {
-                        connectivityEntities.Add(entity);
-                    }
                 }
-            }
-            //share
-            foreach (String entityID in sharedEntity.Keys)
-            {
-                ICircuitEntity entity = sharedEntity[entityID];
-                if (entity is ConnectorEntity)
-                {
-                    connectorEntities.Add(entity as ConnectorEntity);
-                    circuitEntryAndPins.Add(new CircuitEntryAndPin(entity));
-                }
-                else if (entity is WireEntity)
-                {
-                    wireEntities.Add(entity as WireEntity);
-                    circuitEntryWire.Add(new CircuitEntryWire(entity));
-                }
-                else if (entity is PinEntity)
-                {
-                    pinEntities.Add(entity as PinEntity);
-                }
-                else if (entity is SpliceEntity)
-                {
-                    spliceEntities.Add(entity as SpliceEntity);
-                    circuitEntryAndPins.Add(new CircuitEntryAndPin(entity));
-                }
-            }
 
-            foreach (CircuitEntryAndPin item in circuitEntryAndPins)
-            {
-                List<ICircuitEntity> childIds = SearchObjectChild(connectivityEntities, pinEntities, (item.ConnectorEntity as ICircuitEntity).Id);
-                foreach (ICircuitEntity spliceEntity in childIds)
+                // Attaches each connector's or splice's child pins, found through the connectivity
+                // records, and keeps them sorted.
+                foreach(CircuitEntryAndPin item in circuitEntryAndPins)
                 {
-                    if (spliceEntity is PinEntity)
+                    List<ICircuitEntity> childIds = SearchObjectChild(connectivityEntities, pinEntities, (item.ConnectorEntity as ICircuitEntity).Id);
+                    foreach (ICircuitEntity spliceEntity in childIds)
                     {
-                        item.PinEntity.Add((spliceEntity as PinEntity));
-                        item.SortPin();
+                        if(spliceEntity is PinEntity)
+                        {
+                            item.PinEntity.Add((spliceEntity as PinEntity));
+                            item.SortPin();
+                        }
                     }
                 }
-            }
 
-            foreach (CircuitEntryWire item in circuitEntryWire)
-            {
-                List<ICircuitEntity> child = SearchObjectMathch(connectivityEntities, pinEntities, (item.WireEntity as ICircuitEntity).Id);
-                if (child == null) continue;
-                foreach (ICircuitEntity spliceEntity in child)
+                // Attaches to each wire the pins its connectivity record matches. The list order
+                // follows the record's match keys.
+                foreach (CircuitEntryWire item in circuitEntryWire)
                 {
-                    item.PinEntity.Add(spliceEntity);
-                }
-            }
-
-            #endregion
-            #region export
-
-            foreach (CircuitEntryAndPin cAp in circuitEntryAndPins)
-            {
-                string connectorName = "";
-                string partNumber = "";
-                int pinCount = 0;
-                if (cAp.ConnectorEntity is ConnectorEntity)
-                {
-                    ConnectorEntity connectorEntity = (cAp.ConnectorEntity as ConnectorEntity);
-                    connectorName = connectorEntity.Name;
-                    if (connectorLibs.ContainsKey(connectorEntity.LibraryId))
+                    List<ICircuitEntity> child = SearchObjectMathch(connectivityEntities, pinEntities, (item.WireEntity as ICircuitEntity).Id);
+                    if (child == null) continue;
+                    foreach (ICircuitEntity spliceEntity in child)
                     {
-                        Connector conObj = connectorLibs[connectorEntity.LibraryId];
-                        pinCount = conObj.NumberOfCavities;
-                        partNumber = conObj.PartNumber;
+                        item.PinEntity.Add(spliceEntity);
                     }
-                    else
+                }
+            
+                #endregion
+
+                #region export
+
+                // Splices are added with an empty part number and no pin count; pinCount is set only
+                // for connectors.
+                foreach(CircuitEntryAndPin cAp in circuitEntryAndPins)
+                {
+                    string connectorName = "";
+                    string partNumber = "";
+                    int pinCount = 0;
+                    if(cAp.ConnectorEntity is ConnectorEntity)
                     {
+                        ConnectorEntity connectorEntity = (cAp.ConnectorEntity as ConnectorEntity);
+                        connectorName = connectorEntity.Name;
+                        // With a library entry, the cavity count and part number come from the
+                        // library. Without one, the count is the number of pins found and the part
+                        // number stays empty.
+                        if (connectorLibs.ContainsKey(connectorEntity.LibraryId))
+                        {
+                            Connector conObj = connectorLibs[connectorEntity.LibraryId];
+                            pinCount = conObj.NumberOfCavities;
+                            partNumber = conObj.PartNumber;
+                        }
+                        else
+                        {
+                            pinCount = cAp.PinEntity.Count;
+                        }
+                        circuitHarnessIxf.AddConnector(connectorName, partNumber, pinCount);
+                    }
+                    else if (cAp.ConnectorEntity is SpliceEntity)
+                    {
+                        SpliceEntity spliceEntity = (cAp.ConnectorEntity as SpliceEntity);
+                        connectorName = spliceEntity.Name;
                         pinCount = cAp.PinEntity.Count;
+                        circuitHarnessIxf.AddSplice(connectorName, partNumber);
                     }
-
-                    circuitHarnessIxf.AddConnector(connectorName, partNumber, pinCount);
                 }
-                else if (cAp.ConnectorEntity is SpliceEntity)
+                foreach (CircuitEntryWire cAp in circuitEntryWire)
                 {
-                    SpliceEntity spliceEntity = (cAp.ConnectorEntity as SpliceEntity);
-                    connectorName = spliceEntity.Name;
-                    pinCount = cAp.PinEntity.Count;
-                    circuitHarnessIxf.AddSplice(connectorName, partNumber);
+                    string WireName = "";
+                    string colorName = "";
+                    string length = "";
+                    string wireFunction = "";
+                    WireEntity wireEntity = (cAp.WireEntity as WireEntity);
+                    colorName = wireEntity.Color;
+                    WireName = wireEntity.Name;
+                    length = wireEntity.Length + "";
+
+                    // The entity's own colour wins. The library colour is used only when the entity
+                    // colour is empty and the library id is known.
+                    if (colorName.Equals(""))
+                    {
+                        if (wireLibs.ContainsKey(wireEntity.LibraryId))
+                        {
+                            Wire wireObj = wireLibs[wireEntity.LibraryId];
+                            colorName = wireObj.Color.Name;
+                        }
+                    }
+                    // The wire function is always sent as an empty string.
+                    circuitHarnessIxf.AddWire(WireName, length, colorName, wireFunction);
                 }
+            
+                // Called once every connector, splice and wire has been added, and before any relation
+                // is made.
+                circuitHarnessIxf.SyncCataiaID();
+
+                // Only the first two pins of a wire are related. Wires with fewer than two pins are
+                // skipped and report no error.
+                foreach (CircuitEntryWire cAp in circuitEntryWire)
+                {
+                    WireEntity repWireEntity = cAp.WireEntity as WireEntity;
+                    List<ICircuitEntity> circuitEntities = cAp.PinEntity;
+                    if(circuitEntities.Count > 1)
+                    {
+                        ICircuitEntity pinEntity1 = circuitEntities[0];
+                        ICircuitEntity pinEntity2 = circuitEntities[1];
+                        string connName1 = "";
+                        string connName2 = "";
+                        int pin1 = -1;
+                        int pin2 = -1;
+
+                        Find(pinEntity1.Id, ref connName1, ref pin1, ref circuitEntryAndPins);
+                        Find(pinEntity2.Id, ref connName2, ref pin2, ref circuitEntryAndPins);
+
+                        bool resRel = false;
+                        // A relation is tried only when both ends resolve to a name and a pin number
+                        // above zero. Otherwise it is counted as an error, as is a failed
+                        // RelationWire.
+                        if (connName1 != "" && connName2 != "" && pin1 > 0 && pin2 > 0)
+                        {
+                            resRel = circuitHarnessIxf.RelationWire(repWireEntity.Name, connName1, connName2, pin1, pin2);
+                        }
+                        if(resRel == false)
+                        {
+                            errors.Add(GetRelationError(circuitHarnessIxf, repWireEntity.Name, connName1, connName2));
+                        }
+                    }
+                }
+                #endregion
+
+                #region waipform close
+                // The wait form is closed before ShowResult, so the question and the save dialogs are
+                // not hidden behind it.
+                SplashScreenManager.CloseForm();
+                #endregion
+
+                ShowResult(circuitHarnessIxf, errors, (_app.Project.PDB as CircuitDocument).Name);
             }
-            foreach (CircuitEntryWire cAp in circuitEntryWire)
+            finally
             {
-                string WireName = "";
-                string colorName = "";
-                string length = "";
-                string wireFunction = "";
-                WireEntity wireEntity = (cAp.WireEntity as WireEntity);
-                colorName = wireEntity.Color;
-                WireName = wireEntity.Name;
-                length = wireEntity.Length + "";
-
-                if (colorName.Equals(""))
-                {
-                    if (wireLibs.ContainsKey(wireEntity.LibraryId))
-                    {
-                        Wire wireObj = wireLibs[wireEntity.LibraryId];
-                        colorName = wireObj.Color.Name;
-                    }
-                }
-                circuitHarnessIxf.AddWire(WireName, length, colorName, wireFunction);
+                if (SplashScreenManager.Default != null)
+                    SplashScreenManager.CloseForm();
             }
+        }
 
-            circuitHarnessIxf.SyncCataiaID();
+        //This is a function for all routing export
+        public CatiaV5WireRoutingExportHelper2(CircuitDesignPackage.Document.IApp app, ProjectDB project, string buildName, List<string> designIds)
+        {
+            // Runs before the wait form and before any database access in this constructor.
+            EntryPoint.Initialize();
 
-            // Same relation rules as the interactive export: first two pins only, and both ends
-            // need a name and a pin above zero.
-            foreach (CircuitEntryWire cAp in circuitEntryWire)
+            #region waitform show
+            if (SplashScreenManager.Default != null)
+                SplashScreenManager.CloseForm();
+            SplashScreenManager.ShowForm(typeof(CircuitDesignPresentor.Gui.FrmProgressPnlLoading));
+            try
             {
-                WireEntity repWireEntity = cAp.WireEntity as WireEntity;
-                List<ICircuitEntity> circuitEntities = cAp.PinEntity;
-                if (circuitEntities.Count > 1)
+                SplashScreenManager.Default.SetWaitFormDescription("Please wait...");
+                #endregion
+                List<CircuitEntryAndPin> circuitEntryAndPins = new List<CircuitEntryAndPin>();
+                List<string> errors = new List<string>();
+                #region Init value
+
+                CatiaObjToIXF.Harness circuitHarness = new CatiaObjToIXF.Harness((app.Project.PDB as CircuitDocument).Name);
+                CatiaObjToIXF circuitHarnessIxf = new CatiaObjToIXF(circuitHarness);
+
+                #endregion
+            
+                #region get wire buildlist
+                String wireDbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, CommPackage.Apps.Wire.ToString());
+            
+                bool isModified = false;
+                Dictionary<string, DesignDB> designMap = NetObjGetter.FindDocuments<DesignDB>(wireDbName, CollectionNames.Design, project.Id, "DesignDB", out isModified);
+            
+
+                List<ReportType> reportTypes = new List<ReportType>();
+                reportTypes.Add(ReportType.WireSchematic);
+                reportTypes.Add(ReportType.ConnectorSchematic);
+                reportTypes.Add(ReportType.ConnectorBOM);
+                reportTypes.Add(ReportType.WireBOM);
+
+                // buildName and designIds are passed through unchecked, unlike in the interactive
+                // constructor.
+                ReportDocument rptDoc = new ReportDocument(app, project.Id, buildName, designIds, reportTypes);
+                ReportFindHelper.GetReportDocument(rptDoc);
+                #endregion
+
+                #region get project entities
+
+                Dictionary<string, ObjectDocument> connSchmMap = rptDoc.ConnSchmMap;
+                Dictionary<string, Connector> connectorLibs = rptDoc.ConnectorLibs;
+
+                Dictionary<string, ObjectDocument> wireSchmMap = rptDoc.WireSchmMap;
+                Dictionary<string, Wire> wireLibs = rptDoc.WireLibs;
+
+                // A project without shared entities (a Logic project reads none) has no manager for them.
+                Dictionary<string, ICircuitEntity> sharedEntity = rptDoc.SharedEntyMgr == null ? new Dictionary<string, ICircuitEntity>() : rptDoc.SharedEntyMgr.Entities;
+
+                List<ICircuitEntity> pinEntities = new List<ICircuitEntity>();
+                List<ICircuitEntity> spliceEntities = new List<ICircuitEntity>();
+                List<ICircuitEntity> connectorEntities = new List<ICircuitEntity>();
+                List<ICircuitEntity> wireEntities = new List<ICircuitEntity>();
+                List<ICircuitEntity> connectivityEntities = new List<ICircuitEntity>();
+
+                List<CircuitEntryWire> circuitEntryWire = new List<CircuitEntryWire>();
+
+                foreach (String modelID in rptDoc.ModelMap.Keys)
                 {
-                    ICircuitEntity pinEntity1 = circuitEntities[0];
-                    ICircuitEntity pinEntity2 = circuitEntities[1];
-                    string connName1 = "";
-                    string connName2 = "";
-                    int pin1 = -1;
-                    int pin2 = -1;
+                    EntityManager eMgr = rptDoc.ModelMap[modelID];
 
-                    Find(pinEntity1.Id, ref connName1, ref pin1, ref circuitEntryAndPins);
-                    Find(pinEntity2.Id, ref connName2, ref pin2, ref circuitEntryAndPins);
-
-                    bool resRel = false;
-                    if (connName1 != "" && connName2 != "" && pin1 > 0 && pin2 > 0)
+                    foreach (String entityID in eMgr.Entities.Keys)
                     {
-                        resRel = circuitHarnessIxf.RelationWire(repWireEntity.Name, connName1, connName2, pin1, pin2);
-                    }
-                    if (resRel == false)
-                    {
-                        errors.Add(GetRelationError(circuitHarnessIxf, repWireEntity.Name, connName1, connName2));
+                        ICircuitEntity entity = eMgr.Entities[entityID];
+                        if (entity is ConnectorEntity)
+                        {
+                            connectorEntities.Add(entity as ConnectorEntity);
+                            circuitEntryAndPins.Add(new CircuitEntryAndPin(entity));
+                        }
+                        else if (entity is WireEntity)
+                        {
+                            wireEntities.Add(entity as WireEntity);
+                            circuitEntryWire.Add(new CircuitEntryWire(entity));
+                        }
+                        else if (entity is PinEntity)
+                        {
+                            pinEntities.Add(entity as PinEntity);
+                        }
+                        else if (entity is SpliceEntity)
+                        {
+                            spliceEntities.Add(entity as SpliceEntity);
+                            circuitEntryAndPins.Add(new CircuitEntryAndPin(entity));
+                        }
+                        else if (entity is DeviceEntity)
+                        {
+                        }
+                        else if (entity is CircuitDesignPackage.Connectivity.EntityConn)
+                        {
+                            connectivityEntities.Add(entity);
+                        }
                     }
                 }
+                //share
+                foreach (String entityID in sharedEntity.Keys)
+                {
+                    ICircuitEntity entity = sharedEntity[entityID];
+                    if (entity is ConnectorEntity)
+                    {
+                        connectorEntities.Add(entity as ConnectorEntity);
+                        circuitEntryAndPins.Add(new CircuitEntryAndPin(entity));
+                    }
+                    else if (entity is WireEntity)
+                    {
+                        wireEntities.Add(entity as WireEntity);
+                        circuitEntryWire.Add(new CircuitEntryWire(entity));
+                    }
+                    else if (entity is PinEntity)
+                    {
+                        pinEntities.Add(entity as PinEntity);
+                    }
+                    else if (entity is SpliceEntity)
+                    {
+                        spliceEntities.Add(entity as SpliceEntity);
+                        circuitEntryAndPins.Add(new CircuitEntryAndPin(entity));
+                    }
+                }
+
+                foreach (CircuitEntryAndPin item in circuitEntryAndPins)
+                {
+                    List<ICircuitEntity> childIds = SearchObjectChild(connectivityEntities, pinEntities, (item.ConnectorEntity as ICircuitEntity).Id);
+                    foreach (ICircuitEntity spliceEntity in childIds)
+                    {
+                        if (spliceEntity is PinEntity)
+                        {
+                            item.PinEntity.Add((spliceEntity as PinEntity));
+                            item.SortPin();
+                        }
+                    }
+                }
+
+                foreach (CircuitEntryWire item in circuitEntryWire)
+                {
+                    List<ICircuitEntity> child = SearchObjectMathch(connectivityEntities, pinEntities, (item.WireEntity as ICircuitEntity).Id);
+                    if (child == null) continue;
+                    foreach (ICircuitEntity spliceEntity in child)
+                    {
+                        item.PinEntity.Add(spliceEntity);
+                    }
+                }
+
+                #endregion
+                #region export
+
+                foreach (CircuitEntryAndPin cAp in circuitEntryAndPins)
+                {
+                    string connectorName = "";
+                    string partNumber = "";
+                    int pinCount = 0;
+                    if (cAp.ConnectorEntity is ConnectorEntity)
+                    {
+                        ConnectorEntity connectorEntity = (cAp.ConnectorEntity as ConnectorEntity);
+                        connectorName = connectorEntity.Name;
+                        if (connectorLibs.ContainsKey(connectorEntity.LibraryId))
+                        {
+                            Connector conObj = connectorLibs[connectorEntity.LibraryId];
+                            pinCount = conObj.NumberOfCavities;
+                            partNumber = conObj.PartNumber;
+                        }
+                        else
+                        {
+                            pinCount = cAp.PinEntity.Count;
+                        }
+
+                        circuitHarnessIxf.AddConnector(connectorName, partNumber, pinCount);
+                    }
+                    else if (cAp.ConnectorEntity is SpliceEntity)
+                    {
+                        SpliceEntity spliceEntity = (cAp.ConnectorEntity as SpliceEntity);
+                        connectorName = spliceEntity.Name;
+                        pinCount = cAp.PinEntity.Count;
+                        circuitHarnessIxf.AddSplice(connectorName, partNumber);
+                    }
+                }
+                foreach (CircuitEntryWire cAp in circuitEntryWire)
+                {
+                    string WireName = "";
+                    string colorName = "";
+                    string length = "";
+                    string wireFunction = "";
+                    WireEntity wireEntity = (cAp.WireEntity as WireEntity);
+                    colorName = wireEntity.Color;
+                    WireName = wireEntity.Name;
+                    length = wireEntity.Length + "";
+
+                    if (colorName.Equals(""))
+                    {
+                        if (wireLibs.ContainsKey(wireEntity.LibraryId))
+                        {
+                            Wire wireObj = wireLibs[wireEntity.LibraryId];
+                            colorName = wireObj.Color.Name;
+                        }
+                    }
+                    circuitHarnessIxf.AddWire(WireName, length, colorName, wireFunction);
+                }
+
+                circuitHarnessIxf.SyncCataiaID();
+
+                // Same relation rules as the interactive export: first two pins only, and both ends
+                // need a name and a pin above zero.
+                foreach (CircuitEntryWire cAp in circuitEntryWire)
+                {
+                    WireEntity repWireEntity = cAp.WireEntity as WireEntity;
+                    List<ICircuitEntity> circuitEntities = cAp.PinEntity;
+                    if (circuitEntities.Count > 1)
+                    {
+                        ICircuitEntity pinEntity1 = circuitEntities[0];
+                        ICircuitEntity pinEntity2 = circuitEntities[1];
+                        string connName1 = "";
+                        string connName2 = "";
+                        int pin1 = -1;
+                        int pin2 = -1;
+
+                        Find(pinEntity1.Id, ref connName1, ref pin1, ref circuitEntryAndPins);
+                        Find(pinEntity2.Id, ref connName2, ref pin2, ref circuitEntryAndPins);
+
+                        bool resRel = false;
+                        if (connName1 != "" && connName2 != "" && pin1 > 0 && pin2 > 0)
+                        {
+                            resRel = circuitHarnessIxf.RelationWire(repWireEntity.Name, connName1, connName2, pin1, pin2);
+                        }
+                        if (resRel == false)
+                        {
+                            errors.Add(GetRelationError(circuitHarnessIxf, repWireEntity.Name, connName1, connName2));
+                        }
+                    }
+                }
+                #endregion
+
+
+
+                #region waipform close
+                SplashScreenManager.CloseForm();
+                #endregion
+
+                ShowResult(circuitHarnessIxf, errors, (app.Project.PDB as CircuitDocument).Name);
             }
-            #endregion
-
-
-
-            #region waipform close
-            SplashScreenManager.CloseForm();
-            #endregion
-
-            ShowResult(circuitHarnessIxf, errors, (app.Project.PDB as CircuitDocument).Name);
+            finally
+            {
+                if (SplashScreenManager.Default != null)
+                    SplashScreenManager.CloseForm();
+            }
         }
 
         /// <summary>

@@ -29,8 +29,7 @@ namespace CircuitDesignPresentor.Helper.MFG {
             _rowhandles = rowhandles;
             _fieldNames = fieldNames;
             _intColor = intColor;
-            // The style handler stays attached after the flash; once the lists are empty it
-            // matches no cells.
+            // The style handler is detached when the flash ends.
             _view.RowCellStyle += new DevExpress.XtraGrid.Views.Grid.RowCellStyleEventHandler(_view_RowCellStyle);
             timer1.Interval = 200;
             timer1.Tick -= new System.EventHandler(timer1_Tick);
@@ -49,6 +48,7 @@ namespace CircuitDesignPresentor.Helper.MFG {
                 timer1.Tick -= new System.EventHandler(timer1_Tick);
                 timer1.Dispose();
                 timer1 = null;
+                _view.RowCellStyle -= new DevExpress.XtraGrid.Views.Grid.RowCellStyleEventHandler(_view_RowCellStyle);
                 _view.RefreshData();
             }
         }

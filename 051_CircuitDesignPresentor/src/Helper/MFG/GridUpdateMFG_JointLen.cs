@@ -353,6 +353,7 @@ namespace CircuitDesignPresentor.Helper.MFG
             if (Label_WireCost != null)
             {
                 var wireLenList_Dev = GC_wireCost.DataSource as IList<WireLenDataGrid>;
+                if (wireLenList_Dev == null) return;
                 double tmp = 0;
                 // The total is summed again over every wire-cost row, not only the changed ones,
                 // so the label always shows the full wire cost.

@@ -41,12 +41,10 @@ namespace CircuitDesignPresentor.Helper.MFG
             List<WireData> filteredWire = new List<WireData>();
             foreach (var w in mfgWireList)
             {
-                // An empty key matches every Item through Contains, so the next line narrows an
-                // empty key to wires whose Item is also empty.
-                if (!w.Item.Contains(item.Key)) continue;
-                // With a non-empty key, any wire whose Item contains the key as a substring is
-                // taken, so a key such as "A1" also matches "A10".
-                if (string.IsNullOrEmpty(item.Key) && !string.IsNullOrEmpty(w.Item)) continue;
+                // Only wires whose Item equals the key are taken; an empty key takes only wires
+                // whose Item is also empty.
+                // A key such as "A1" does not match "A10".
+                if (!string.Equals(w.Item, item.Key)) continue;
                 WireData wd = new WireData
                 {
                     DesignId = w.DesignId,
@@ -130,10 +128,8 @@ namespace CircuitDesignPresentor.Helper.MFG
             List<ConnectorData> filteredConn = new List<ConnectorData>();
             foreach (var p in mfgConnList)
             {
-                // The same matching rule as for wires applies here: substring match, with an empty
-                // key taking only connectors whose Item is empty.
-                if (!p.Item.Contains(item.Key)) continue;
-                if (string.IsNullOrEmpty(item.Key) && !string.IsNullOrEmpty(p.Item)) continue;
+                // The same matching rule as for wires applies here: the Item must equal the key.
+                if (!string.Equals(p.Item, item.Key)) continue;
                 ConnectorData cd = new ConnectorData
                 {
                     DesignId = p.DesignId,

@@ -162,8 +162,8 @@ namespace CircuitDesignPresentor.Helper.MFG
                 arc.CenterY = center.Y;
                 arc.Radius = GeometryUtil.GetDistance(pt1, center);
                 var radiusSt = GeometryUtil.CircularRotateAngle(arc.CenterX, arc.CenterY, arc.Radius, pt1.X, pt1.Y);
-                // Both angles are taken at pt1, so the start and end angles are equal.
-                var radiusEd = GeometryUtil.CircularRotateAngle(arc.CenterX, arc.CenterY, arc.Radius, pt1.X, pt1.Y);
+                // The start angle is taken at pt1 and the end angle at pt2.
+                var radiusEd = GeometryUtil.CircularRotateAngle(arc.CenterX, arc.CenterY, arc.Radius, pt2.X, pt2.Y);
                 arc.StartAngle = radiusSt;
                 arc.EndAngle = radiusEd;
 

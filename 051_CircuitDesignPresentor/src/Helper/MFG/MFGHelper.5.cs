@@ -82,7 +82,7 @@ namespace CircuitDesignPresentor.Helper.MFG
                             continue;
 
                         IFigure f = layer.FindFigure(ep.Id);
-                        if (f == null && f.Tag.Equals("Joint"))
+                        if (f == null || "Joint".Equals(f.Tag))
                             continue;
                         if (ep.Name.Equals(reJointMainWire))
                         {

@@ -548,7 +548,7 @@ namespace CircuitDesignPresentor.Helper.MFG
                 {
                     // A connector with no Dummy is listed with an empty harness unless an earlier
                     // step has already handled it.
-                    if (!connectorLibs.ContainsKey(c.Name)) aaa.Add(c.Name, "");
+                    if (!connectorLibs.ContainsKey(c.Name) && !aaa.ContainsKey(c.Name)) aaa.Add(c.Name, "");
                 }
             }
 

@@ -267,11 +267,10 @@ namespace CircuitDesignPresentor.Helper.MFG
                 // Wires whose summed length is exactly zero are left out of this list.
                 if (total_Len == 0)
                     continue;
-                if(!string.IsNullOrEmpty(item.MULTICORE_LIBID))
+                if(!string.IsNullOrEmpty(item.MULTICORE_LIBID) && MFGMemCachedLib.LibCable.ContainsKey(item.MULTICORE_LIBID))
                 {
-                    // Each wire that carries a multicore library id is costed as its cable. The
-                    // indexer is used without a key check, so the id must exist in LibCable or the
-                    // lookup throws. GetMfgBom checks with ContainsKey instead.
+                    // Each wire that carries a multicore library id is costed as its cable. As in
+                    // GetMfgBom, an id missing from LibCable falls through to the wire branch.
                     var cable = MFGMemCachedLib.LibCable[item.MULTICORE_LIBID];
                     var bom = new MFGWireBOM();
                     bom.WireMat = cable.Material;

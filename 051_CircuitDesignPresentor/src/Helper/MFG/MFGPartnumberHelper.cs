@@ -24,19 +24,18 @@ namespace CircuitDesignPresentor.Helper.MFG
 
 			// The operands are the tokens between these delimiters; "&", "|" and "~" are not
 			// delimiters.
-			char[] delimiterChars = { '(', ')', '+', '*', '^', '-', '[', ']' };
+			char[] delimiterChars = { '(', ')', '+', '*', '^', '-', '[', ']', ' ' };
 			List<string> oplist = opt.Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries).ToList();
 
 			var result = oplist.Except(partnumber.OptionFair.Keys);
 			if (result.Count() != 0)
 			{
-				// Unknown option names are replaced with 0 by plain substring Replace, so a name
-				// that sits inside a longer name is also replaced.
-				opt = result.Aggregate(opt, (current, option) => current.Replace(option.ToString(), "0"));
+				// Unknown option names are replaced with 0 only where they stand as a whole operand.
+				opt = result.Aggregate(opt, (current, option) => ReplaceOperand(current, option.ToString(), "0"));
 			}
 
 			#region 替换1，0(CSS_BI4这种没有前后缀的搜索条件被替换)
-			// Known options become 1 when set and 0 otherwise, again by substring replacement in
+			// Known options become 1 when set and 0 otherwise, again by whole-operand replacement in
 			// dictionary order.
 			foreach (var rec in partnumber.OptionFair)
 			{
@@ -46,7 +45,7 @@ namespace CircuitDesignPresentor.Helper.MFG
 				else
 					str = "0";
 
-				opt = opt.Replace(rec.Key, str);
+				opt = ReplaceOperand(opt, rec.Key, str);
 			}
 			#endregion
 			// If no replacement changed the text, no operand was found, and the result is false.
@@ -197,6 +196,12 @@ namespace CircuitDesignPresentor.Helper.MFG
 				result = false;
 
 			return result;
+		}
+
+		private static string ReplaceOperand(string text, string operand, string value)
+		{
+			string pattern = @"(?<![^()+*^\-\[\] ])" + Regex.Escape(operand) + @"(?![^()+*^\-\[\] ])";
+			return Regex.Replace(text, pattern, value);
 		}
 		#endregion
 

@@ -80,8 +80,8 @@ namespace CircuitDesignPresentor.Gui.Report
                     if (!rowNameStart)
                         continue;
 
-                    string wire = r.GetCell(ColIdxName).StringCellValue;
-                    string halrCode = r.GetCell(ColIdxHarn).StringCellValue;
+                    string wire = CellText(r.GetCell(ColIdxName));
+                    string halrCode = CellText(r.GetCell(ColIdxHarn));
                     // A harness cell may list several codes separated by commas, and each code
                     // gets its own copy of the wire. Codes are not trimmed, so "A, B" gives "A"
                     // and " B".
@@ -96,18 +96,18 @@ namespace CircuitDesignPresentor.Gui.Report
                         if (nameMap.ContainsKey(wire + code))
                             continue;
 
-                        string col = r.GetCell(ColIdxColor).StringCellValue;
-                        string squa = r.GetCell(ColIdxCSA).StringCellValue;
-                        string mat = r.GetCell(ColIdxMaterial).StringCellValue;
-                        string fromConn = r.GetCell(ColIdxFromConn).StringCellValue;
+                        string col = CellText(r.GetCell(ColIdxColor));
+                        string squa = CellText(r.GetCell(ColIdxCSA));
+                        string mat = CellText(r.GetCell(ColIdxMaterial));
+                        string fromConn = CellText(r.GetCell(ColIdxFromConn));
                         // Pins are read as numbers and written back as text, so 12 becomes "12".
                         // Text that is not a number becomes "0".
                         double fromPin = NumericVal(r.GetCell(ColIdxFromPin));
-                        string t1 = r.GetCell(ColIdxFromT1).StringCellValue;
-                        string toConn = r.GetCell(ColIdxToConn).StringCellValue;
+                        string t1 = CellText(r.GetCell(ColIdxFromT1));
+                        string toConn = CellText(r.GetCell(ColIdxToConn));
                         double toPin = NumericVal(r.GetCell(ColIdxToPin));
-                        string t2 = r.GetCell(ColIdxToT1).StringCellValue;
-                        string appCode = r.GetCell(ColIdxAppCode) == null ? "" : r.GetCell(ColIdxAppCode).StringCellValue;
+                        string t2 = CellText(r.GetCell(ColIdxToT1));
+                        string appCode = CellText(r.GetCell(ColIdxAppCode));
                         if (!string.IsNullOrEmpty(appCode))
                         {
                             // Option codes lose their brackets, so "[X1]" is stored as "X1" before
@@ -273,6 +273,11 @@ namespace CircuitDesignPresentor.Gui.Report
                 else if (chsWd.T1 != cadvisorWd.T2)
                     comment = Msg.DIFF_PLATE;
             }
+            if (chsWd.FROM_CONNECTOR == cadvisorWd.FROM_CONNECTOR &&
+                chsWd.FROM_CONNECTOR == cadvisorWd.TO_CONNECTOR)
+            {
+                // A loop-back wire had both pins checked above.
+            }
             else if (chsWd.FROM_CONNECTOR != cadvisorWd.FROM_CONNECTOR &&
                        chsWd.FROM_CONNECTOR != cadvisorWd.TO_CONNECTOR)
                 comment = Msg.DIFF_CONN_NAME;
@@ -311,6 +316,14 @@ namespace CircuitDesignPresentor.Gui.Report
                 return new NPOI.HSSF.UserModel.HSSFWorkbook(fs);
             else
                 return new XSSFWorkbook(fs);
+        }
+        private string CellText(ICell cell)
+        {
+            if (cell == null)
+                return "";
+            if (cell.CellType == CellType.Numeric)
+                return cell.NumericCellValue.ToString();
+            return cell.StringCellValue;
         }
         private double NumericVal(ICell cell)
         {

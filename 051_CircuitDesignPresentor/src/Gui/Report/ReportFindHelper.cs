@@ -159,32 +159,26 @@ namespace CircuitDesignPresentor.Gui.Report
 
         /// <summary>
         /// Returns the next batch of the four manager ids of designs not yet seen, recording them
-        /// in memoryMgrIds. A design is skipped when any one of its ids is already known, so
-        /// designs sharing a manager are not fetched again. The batch stops after reaching 20 ids,
-        /// that is five designs of four ids each.
+        /// in memoryMgrIds. A design is skipped only when all of its ids are already known, so
+        /// designs sharing a manager still get their own managers fetched. The batch stops after
+        /// reaching 20 ids, that is five designs of four ids each.
         /// </summary>
         private static List<string> GetIds(Dictionary<string, string> memoryMgrIds, Dictionary<string, DesignDB> designs)
         {
             List<string> list = new List<string>();
             foreach (DesignDB dDoc in designs.Values)
             {
-                if (memoryMgrIds.ContainsKey(dDoc.DesignUsageMgrId))
+                if (memoryMgrIds.ContainsKey(dDoc.DesignUsageMgrId) &&
+                    memoryMgrIds.ContainsKey(dDoc.EntityConnMgrId) &&
+                    memoryMgrIds.ContainsKey(dDoc.SchematicConnMgrId) &&
+                    memoryMgrIds.ContainsKey(dDoc.EntityMgrId))
                     continue;
 
-                if (memoryMgrIds.ContainsKey(dDoc.EntityConnMgrId))
-                    continue;
-
-                if (memoryMgrIds.ContainsKey(dDoc.SchematicConnMgrId))
-                    continue;
-
-                if (memoryMgrIds.ContainsKey(dDoc.EntityMgrId))
-                    continue;
-
-                // Add throws if two of a design's own ids are equal.
-                memoryMgrIds.Add(dDoc.DesignUsageMgrId, dDoc.DesignUsageMgrId);
-                memoryMgrIds.Add(dDoc.EntityConnMgrId, dDoc.EntityConnMgrId);
-                memoryMgrIds.Add(dDoc.SchematicConnMgrId, dDoc.SchematicConnMgrId);
-                memoryMgrIds.Add(dDoc.EntityMgrId, dDoc.EntityMgrId);
+                // Ids already known are simply marked again.
+                memoryMgrIds[dDoc.DesignUsageMgrId] = dDoc.DesignUsageMgrId;
+                memoryMgrIds[dDoc.EntityConnMgrId] = dDoc.EntityConnMgrId;
+                memoryMgrIds[dDoc.SchematicConnMgrId] = dDoc.SchematicConnMgrId;
+                memoryMgrIds[dDoc.EntityMgrId] = dDoc.EntityMgrId;
 
                 list.Add(dDoc.DesignUsageMgrId);
                 list.Add(dDoc.EntityConnMgrId);

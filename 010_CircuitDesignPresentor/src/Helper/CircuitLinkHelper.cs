@@ -341,8 +341,8 @@ namespace CircuitDesignPresentor.Helper {
                     return;
 
                 // Entries with no library id get no dialog. The warning path drops the pending
-                // pins only when the inline-connector and library checks both pass, and it returns
-                // without looking at the other entries.
+                // pins only when the inline-connector and library checks both pass, and then goes
+                // on to the other entries.
                 if(string.IsNullOrEmpty(ent.LibraryId)) {
                     if(BoolQueries.InlineConnector(ent, cvty)){
                         string caption = design.App.Localizer.GetCaption(MenuStrings.mapping_box_warn);
@@ -354,7 +354,7 @@ namespace CircuitDesignPresentor.Helper {
                                 spli.CreatePinOwnerPinTwo = null;
                             caption = caption + "(" + ent.Name + ")";
                             design.App.AppendOutputTxt(caption);
-                            return;
+                            continue;
                         }
                     }
                 }

@@ -95,6 +95,7 @@ namespace CircuitDesignPresentor.Gui.Symbol
             this.PinName_Edit.Text = this._cacheSymdoc.PrefixPinName;
             // NumOfPinCreated counts pins already made, so the next pin number is one above it;
             // UpdatedSymDoc subtracts the one back.
+            this.PinNumber_Edit.Properties.MaxValue = Math.Max(this.PinNumber_Edit.Properties.MaxValue, this._cacheSymdoc.NumOfPinCreated + 1);
             this.PinNumber_Edit.Value = this._cacheSymdoc.NumOfPinCreated + 1;
             this.GridStep_Edit.Text = this._cacheSymdoc.Sheet.GridStepX.ToString();
             this.Direction_Edit.SelectedIndex = 0;
@@ -238,6 +239,7 @@ namespace CircuitDesignPresentor.Gui.Symbol
                 return;
 
             this.PinName_Edit.Text = this._cacheSymdoc.PrefixPinName;
+            this.PinNumber_Edit.Properties.MaxValue = Math.Max(this.PinNumber_Edit.Properties.MaxValue, this._cacheSymdoc.NumOfPinCreated + 1);
             this.PinNumber_Edit.Value = this._cacheSymdoc.NumOfPinCreated + 1;
             return;
         }

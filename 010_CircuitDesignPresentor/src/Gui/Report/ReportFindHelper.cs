@@ -102,8 +102,8 @@ namespace CircuitDesignPresentor.Gui.Report
 
 
             // Fetches design managers in batches until GetIds has nothing left to request. Each
-            // pass marks its ids in MemoryMgrIds, so a later pass never asks for them again and
-            // the loop ends.
+            // pass marks its ids in MemoryMgrIds, so a later pass skips every design whose ids are
+            // all known and the loop ends.
             do
             {
                 ids = GetIds(rd.MemoryMgrIds, des);
@@ -182,7 +182,7 @@ namespace CircuitDesignPresentor.Gui.Report
 
         /// <summary>
         /// Picks the next batch of manager ids, four per design, and records them in memoryMgrIds
-        /// as it goes. A design is skipped when any one of its four ids is already recorded.
+        /// as it goes. A design is skipped only when all four of its ids are already recorded.
         /// </summary>
         static List<string> GetIds(Dictionary<string, string> memoryMgrIds, Dictionary<string, DesignDB> designs)
         {
@@ -190,15 +190,13 @@ namespace CircuitDesignPresentor.Gui.Report
 
             foreach (DesignDB d in designs.Values)
             {
-                if (memoryMgrIds.ContainsKey(d.DesignUsageMgrId)) continue;
-                if (memoryMgrIds.ContainsKey(d.EntityConnMgrId)) continue;
-                if (memoryMgrIds.ContainsKey(d.SchematicConnMgrId)) continue;
-                if (memoryMgrIds.ContainsKey(d.EntityMgrId)) continue;
+                if (memoryMgrIds.ContainsKey(d.DesignUsageMgrId) && memoryMgrIds.ContainsKey(d.EntityConnMgrId) &&
+                    memoryMgrIds.ContainsKey(d.SchematicConnMgrId) && memoryMgrIds.ContainsKey(d.EntityMgrId)) continue;
 
-                memoryMgrIds.Add(d.DesignUsageMgrId, d.DesignUsageMgrId);
-                memoryMgrIds.Add(d.EntityConnMgrId, d.EntityConnMgrId);
-                memoryMgrIds.Add(d.SchematicConnMgrId, d.SchematicConnMgrId);
-                memoryMgrIds.Add(d.EntityMgrId, d.EntityMgrId);
+                memoryMgrIds[d.DesignUsageMgrId] = d.DesignUsageMgrId;
+                memoryMgrIds[d.EntityConnMgrId] = d.EntityConnMgrId;
+                memoryMgrIds[d.SchematicConnMgrId] = d.SchematicConnMgrId;
+                memoryMgrIds[d.EntityMgrId] = d.EntityMgrId;
 
                 r.Add(d.DesignUsageMgrId);
                 r.Add(d.EntityConnMgrId);

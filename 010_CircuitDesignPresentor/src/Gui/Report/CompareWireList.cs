@@ -78,8 +78,8 @@ namespace CircuitDesignPresentor.Gui.Report
                             wire_header_found = true;
                         else if (wire_header_found)
                         {
-                            string wireName     = row.GetCell(ColIdxName).StringCellValue;       //WIRE
-                            string harnString   = row.GetCell(ColIdxHarn).StringCellValue;       //DEST_HARN
+                            string wireName     = CellText(row.GetCell(ColIdxName));       //WIRE
+                            string harnString   = CellText(row.GetCell(ColIdxHarn));       //DEST_HARN
 
                             // One row can list several harnesses separated by commas, for example
                             // "H1,H2", which gives one entry under each harness.
@@ -99,18 +99,18 @@ namespace CircuitDesignPresentor.Gui.Report
                                 if (!wire_header_found)
                                     continue;
                             
-                                string color        = row.GetCell(ColIdxColor).StringCellValue;     //COL
-                                string csa          = row.GetCell(ColIdxCSA).StringCellValue;       //SQUA
-                                string material     = row.GetCell(ColIdxMaterial).StringCellValue;  //MAT
-                                string fromConn     = row.GetCell(ColIdxFromConn).StringCellValue;  //FROM_CONNECTOR
+                                string color        = CellText(row.GetCell(ColIdxColor));     //COL
+                                string csa          = CellText(row.GetCell(ColIdxCSA));       //SQUA
+                                string material     = CellText(row.GetCell(ColIdxMaterial));  //MAT
+                                string fromConn     = CellText(row.GetCell(ColIdxFromConn));  //FROM_CONNECTOR
                                 // Pin numbers are read as numbers and stored as text, so "3" and 3
                                 // both become "3", and unparsable text becomes "0".
                                 double fromPinId    = NumericVal(row.GetCell(ColIdxFromPin));       //PIN_ID1
-                                string fromT1       = row.GetCell(ColIdxFromT1).StringCellValue;    //T1
-                                string toConn       = row.GetCell(ColIdxToConn).StringCellValue;    //TO_CONNECTOR
+                                string fromT1       = CellText(row.GetCell(ColIdxFromT1));    //T1
+                                string toConn       = CellText(row.GetCell(ColIdxToConn));    //TO_CONNECTOR
                                 double toPinId      = NumericVal(row.GetCell(ColIdxToPin));         //PIN_ID2
-                                string toT1           = row.GetCell(ColIdxToT1).StringCellValue;    //T2
-                                string appCode      = row.GetCell(ColIdxAppCode) == null ? "" : row.GetCell(ColIdxAppCode).StringCellValue;   //APPCODE
+                                string toT1           = CellText(row.GetCell(ColIdxToT1));    //T2
+                                string appCode      = CellText(row.GetCell(ColIdxAppCode));   //APPCODE
                                 
                                 if (!string.IsNullOrEmpty(appCode))
                                 {
@@ -284,6 +284,14 @@ namespace CircuitDesignPresentor.Gui.Report
                 return new HSSFWorkbook(fs);
             else
                 return new XSSFWorkbook(fs);
+        }
+
+        private string CellText(ICell cell)
+        {
+            // An absent cell reads as empty text and a numeric cell as its number's text.
+            if (cell == null) return "";
+            if (cell.CellType == CellType.Numeric) return cell.NumericCellValue.ToString();
+            return cell.StringCellValue;
         }
 
         private double NumericVal(ICell cell)

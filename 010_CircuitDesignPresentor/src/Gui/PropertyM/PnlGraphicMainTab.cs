@@ -195,8 +195,11 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                 foreach (IFigure f in table.Figures)
                 {
                     IFigure figure = f;
-                    figure.StrokeStyle.Color = _graphicEditor.ColorEdit.Color;
-                    figure.StrokeColor = _graphicEditor.ColorEdit.Color;
+                    if (_graphicEditor.ColorEdit.Color != Color.Empty)
+                    {
+                        figure.StrokeStyle.Color = _graphicEditor.ColorEdit.Color;
+                        figure.StrokeColor = _graphicEditor.ColorEdit.Color;
+                    }
                     // ThicknessEdit must hold text that float.Parse accepts, or a FormatException
                     // is thrown here.
                     figure.StrokeThickness = float.Parse(_graphicEditor.ThicknessEdit.Text);
@@ -236,8 +239,11 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                 foreach (IFigure f in comFig.Figures)
                 {
                     IFigure cFigure = f;
-                    cFigure.StrokeStyle.Color = _graphicEditor.ColorEdit.Color;
-                    cFigure.StrokeColor = _graphicEditor.ColorEdit.Color;
+                    if (_graphicEditor.ColorEdit.Color != Color.Empty)
+                    {
+                        cFigure.StrokeStyle.Color = _graphicEditor.ColorEdit.Color;
+                        cFigure.StrokeColor = _graphicEditor.ColorEdit.Color;
+                    }
                     cFigure.StrokeThickness = float.Parse(_graphicEditor.ThicknessEdit.Text);
                     cFigure.StrokeDashStyle = (System.Drawing.Drawing2D.DashStyle)_graphicEditor.DashStyleCombo.EditValue;
                 }
@@ -245,8 +251,12 @@ namespace CircuitDesignPresentor.Gui.PropertyM
             else
             {                
                 IFigure figure = fig;
-                figure.StrokeStyle.Color = _graphicEditor.ColorEdit.Color;
-                figure.StrokeColor = _graphicEditor.ColorEdit.Color;
+                // Color.Empty means the selection's colours differ, so each keeps its own.
+                if (_graphicEditor.ColorEdit.Color != Color.Empty)
+                {
+                    figure.StrokeStyle.Color = _graphicEditor.ColorEdit.Color;
+                    figure.StrokeColor = _graphicEditor.ColorEdit.Color;
+                }
                 figure.StrokeThickness = float.Parse(_graphicEditor.ThicknessEdit.Text);
                 figure.StrokeDashStyle = (System.Drawing.Drawing2D.DashStyle)_graphicEditor.DashStyleCombo.EditValue;
             }

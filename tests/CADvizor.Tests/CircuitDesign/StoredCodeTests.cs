@@ -102,6 +102,31 @@ namespace CADvizor.Tests.CircuitDesign
         }
 
         [Fact]
+        public void ADesignSharingAManagerWithAnotherStillHasItsOwnManagersRead()
+        {
+            // Two designs of one project share the usage manager; each has its own others.
+            var designs = new Dictionary<string, DesignDB>
+            {
+                { "d1", new DesignDB { Id = "d1", DesignUsageMgrId = "um", EntityConnMgrId = "ecm1", SchematicConnMgrId = "scm1", EntityMgrId = "em1" } },
+                { "d2", new DesignDB { Id = "d2", DesignUsageMgrId = "um", EntityConnMgrId = "ecm2", SchematicConnMgrId = "scm2", EntityMgrId = "em2" } },
+            };
+            var known = new Dictionary<string, string>();
+            var asked = new List<string>();
+
+            // The managers are asked for in batches, as GetDrcDocument and GetReportDocument ask.
+            var getIds = typeof(ReportFindHelper).GetMethod("GetIds", BindingFlags.NonPublic | BindingFlags.Static);
+            List<string> batch;
+            do
+            {
+                batch = (List<string>)getIds.Invoke(null, new object[] { known, designs });
+                asked.AddRange(batch);
+            } while (batch.Count != 0);
+
+            Assert.Contains("em2", asked);
+            Assert.Contains("scm2", asked);
+        }
+
+        [Fact]
         public void AStoredMulticoreKindIsAMulticoreAndAWireIsNot()
         {
             // A new multicore entity is shielded; the shield command creates the same kind.

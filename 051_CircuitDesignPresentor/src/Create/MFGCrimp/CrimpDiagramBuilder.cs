@@ -441,7 +441,7 @@ namespace CircuitDesignPresentor.Create.MFGCrimp
                     // Restarts the scan after each record is absorbed, so records earlier in the
                     // list that connect through the newly added numbers are checked again. The
                     // cost is quadratic in the list size.
-                    i = 0;
+                    i = -1;
                 }
                 if (circuitCount == 0) continue;
                 // Takes the matching records from the full list, not only the newly checked ones,

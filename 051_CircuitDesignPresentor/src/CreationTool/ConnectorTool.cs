@@ -480,7 +480,7 @@ namespace CircuitDesignPresentor.CreationTool
                 #endregion
 
                 #region Scale
-                if (e.KeyCode == Keys.Add || e.KeyCode == Keys.Subtract)
+                if ((e.KeyCode == Keys.Add || e.KeyCode == Keys.Subtract) && _ghostFigure != null)
                 {
                     double scaleP = 1;
 

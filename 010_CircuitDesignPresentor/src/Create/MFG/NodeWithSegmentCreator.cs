@@ -102,11 +102,11 @@ namespace CircuitDesignPresentor.Create.MFG
                     _ps = _design.Project.Setting;
             }
 
-            // Reads the harness segment line colour and style from the project setting without the
-            // null check above, so a missing Project or Setting fails here.
+            // Reads the harness segment line colour and style from the setting found above; a
+            // missing one gives the defaults.
             SystemVariables cat = FindSettings.SystemVariableConvertor((int)EntityType.HarnessSegment);
-            _color = FindSettings.LineColor(_design.Project.Setting, cat.ToString());
-            _penStyle = FindSettings.LineStyle(_design.Project.Setting, cat.ToString());
+            _color = FindSettings.LineColor(_ps, cat.ToString());
+            _penStyle = FindSettings.LineStyle(_ps, cat.ToString());
             _penPattern = SettingUtility.GetDashStyle((short)_penStyle.LinePattern);
         }
 

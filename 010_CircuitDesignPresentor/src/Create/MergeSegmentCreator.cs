@@ -194,7 +194,19 @@ namespace CircuitDesignPresentor.Create
 
                     nextSchm.AddGlueElement(new GlueElement(otherSchmId, otherPT), 1);
                     SchmConn otherSchm = CircuitDesignPackage.FindQueries.Schm(_design, otherSchmId);
-                    SchmConn crtOther = _wui.SegmentSchmUpdator(otherSchm);
+                    SchmConn crtOther = null;
+                    // A segment created earlier in this update is not in the design yet, so it is
+                    // looked up among the created connections instead.
+                    if (otherSchm == null)
+                    {
+                        if (_wui.CrtSegmentSchmMap.ContainsKey(otherSchmId))
+                            crtOther = _wui.CrtSegmentSchmMap[otherSchmId];
+                    }
+                    else
+                    {
+                        crtOther = _wui.SegmentSchmUpdator(otherSchm);
+                    }
+                    if (crtOther == null) continue;
 
                     Pair<int, PointType> gpIdxPointTypePair = crtOther.GetGluePointIndexToPointType(firstSchm.Id);
                     if (gpIdxPointTypePair == null)
@@ -357,6 +369,7 @@ namespace CircuitDesignPresentor.Create
             if (segment == null || p.IsEmpty) return PointType.nonePoint;
 
             ILineSegment lineSeg = segment as ILineSegment;
+            if (lineSeg == null) return PointType.nonePoint;
 
             if (GeometryUtil.AreEqual(p, new PointD(lineSeg.X1, lineSeg.Y1), _tor)) return PointType.startPoint;
             else if (GeometryUtil.AreEqual(p, new PointD(lineSeg.X2, lineSeg.Y2), _tor)) return PointType.EndPoint;

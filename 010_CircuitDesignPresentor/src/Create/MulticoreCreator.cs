@@ -626,8 +626,8 @@ namespace CircuitDesignPresentor.Create
                         ILineSegment seg = temp[i] as ILineSegment;
                         // On the vertical axis the low Y side becomes the second end and the high
                         // Y side the first.
-                        if (seg.Y1 < fSeg.Y1 || seg.Y1 < fSeg.Y2 || seg.Y2 < fSeg.Y1 || seg.Y2 < fSeg.Y2) l = temp[i];
-                        if (seg.Y1 > lSeg.Y1 || seg.Y1 > lSeg.Y2 || seg.Y2 > lSeg.Y1 || seg.Y2 > lSeg.Y2) f = temp[i];
+                        if (seg.Y1 < lSeg.Y1 || seg.Y1 < lSeg.Y2 || seg.Y2 < lSeg.Y1 || seg.Y2 < lSeg.Y2) l = temp[i];
+                        if (seg.Y1 > fSeg.Y1 || seg.Y1 > fSeg.Y2 || seg.Y2 > fSeg.Y1 || seg.Y2 > fSeg.Y2) f = temp[i];
                     }
                     splitGroup1.Add(f);
                     splitGroup2.Add(l);

@@ -157,9 +157,8 @@ namespace CircuitDesignPresentor.Create.Text
             }
             else 
             {
-                // Without a given long segment, _segments must not be null; an empty list means no
-                // anchor.
-                if (_segments.Count == 0) return null;
+                // Without a given long segment, a null or empty list means no anchor.
+                if (_segments == null || _segments.Count == 0) return null;
                 var idx = FindQueries.MostLongSegmentIdx(_segments);
                 var mid = _segments[idx];
                 return mid as ILineSegment;

@@ -524,7 +524,7 @@ namespace CircuitDesignPresentor.CreationTool
                     _ghostFigure.Move(matrix);
                     _design.Presentor.View.UpdateDynamicView();
                 }
-                if( e.KeyCode == Keys.Add || e.KeyCode == Keys.Subtract)
+                if( (e.KeyCode == Keys.Add || e.KeyCode == Keys.Subtract) && _ghostFigure != null)
                 {
                     double scale = 1;
 

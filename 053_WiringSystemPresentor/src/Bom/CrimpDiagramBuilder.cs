@@ -533,7 +533,7 @@ namespace WiringSystem.Presentor.Bom
                     p2A++;
                     // After each absorption the scan restarts, because the new tokens may connect
                     // wires that were already passed.
-                    i = 0;
+                    i = -1;
                 }
 
                 if (p2A == 0)

@@ -105,6 +105,21 @@ namespace CADvizor.Tests.Reports
             }
         }
 
+        // A design without a project draws its bundle with the default line colour and style.
+        [Fact]
+        public void NodesAndBundleAreDrawnOnADesignWithoutAProject()
+        {
+            _design.Sheet.GridStepX = 2.5;
+            _design.Presentor = new CadControl();
+            _design.Project = null;
+            var creator = new NodeWithSegmentCreator(_design, new SegmentFigure(new PointD(0, 0), new PointD(100, 0)),
+                new Pair<PointD, IFigure>(new PointD(0, 0), null), new Pair<PointD, IFigure>(new PointD(100, 0), null),
+                false, true, true, 2350);
+            Apply(creator.Operate());
+            Assert.Equal(2, _design.CDocument.SchematicConnMgr.Entities.Values.Cast<SchmConn>().Count(s => s.Type == (int)EntityType.MfgNode));
+            Assert.Single(_design.CDocument.EntityMgr.Entities.Values.OfType<WhtBundle>());
+        }
+
         private void Run(WhtBundle bundle)
         {
 

@@ -758,6 +758,8 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
         }
         private void bti_downPartnumberlist_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
+            DataTable gridTable = gridControl_partlist.DataSource as DataTable;
+            if (gridTable != null) _bindingPartNumber = GetGrid(gridTable);
             DataTable dt2 = GetPartnumberDataTable(_bindingPartNumber, true);
             ExportDataTableToExcel(dt2, "PartnumberList");
         }
@@ -1448,8 +1450,11 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
             }
             else if (xtraTabControl_parent.SelectedTabPageIndex == 2)
             {
-                // The part list is passed in export mode, so the flags are text marks rather than
+                // The part list is first read back from the grid's table, so unsaved edits go
+                // along, and is passed in export mode, so the flags are text marks rather than
                 // bools.
+                DataTable gridTable = gridControl_partlist.DataSource as DataTable;
+                if (gridTable != null) _bindingPartNumber = GetGrid(gridTable);
                 DataTable dt = GetPartnumberDataTable(_bindingPartNumber, true);
                 FrmSpreadSheet form = new FrmSpreadSheet(_app, dt);
                 form.Size = Size;

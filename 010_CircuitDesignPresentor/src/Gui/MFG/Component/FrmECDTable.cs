@@ -1149,10 +1149,6 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
             FrmOptionEdit optEditFrm = new FrmOptionEdit();
             optEditFrm._optonList = OptionList;
             optEditFrm.TopMost = true;
-            foreach (string opt in OptionList)
-            {
-                optEditFrm.OptionlistBox.Items.Add(opt);
-            }
 
             // Only OK rebuilds the table. Cancel leaves the columns as they are.
             if (optEditFrm.ShowDialog() == DialogResult.OK)

@@ -16,6 +16,7 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
         public FrmOptionEdit()
         {
             InitializeComponent();
+            this.Load += (s, e) => SetOptionList();
         }
 
         protected override void Dispose(bool disposing)

@@ -1214,10 +1214,6 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
             FrmOptionEdit frm = new FrmOptionEdit();
             frm._optonList = currentOptions;
             frm.TopMost = true;
-            foreach (string s in currentOptions)
-            {
-                frm.OptionlistBox.Items.Add(s);
-            }
             if (frm.ShowDialog() == DialogResult.OK)
             {
                resetOptList(frm._optonList);

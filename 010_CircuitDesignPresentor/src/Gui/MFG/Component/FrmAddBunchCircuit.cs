@@ -566,7 +566,7 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
                     wid.Name = wireName;
 
                     gridView1.RefreshData();
-                    gridView1.SetRowCellValue(row, gridView1.Columns[2], wireName);
+                    gridView1.SetRowCellValue(gridView1.GetRowHandle(row), gridView1.Columns[2], wireName);
                     // Setting Handled accepts the typed text as a value of the look-up.
                     e.Handled = true;
                 }

@@ -171,10 +171,9 @@ namespace CircuitDesignPresentor.Gui.Manager
                 object id = view.GetFocusedRowCellValue("Id");
                 object length = view.GetFocusedRowCellValue(Col.Length);
 
-                if (id == null) return;
+                if (id == null || length == null || length == DBNull.Value) return;
 
                 string sID = id.ToString();
-                // A null length converts to 0.
                 int iLength= Convert.ToInt32(length);
 
 

@@ -32,7 +32,7 @@ namespace CircuitDesignPresentor.Gui.Manager
             this.tableLayoutPanel1.ColumnCount = 2;
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 100F));
-            this.tableLayoutPanel1.Controls.Add(this.rightPanel, 0, 0);
+            this.tableLayoutPanel1.Controls.Add(this.rightPanel, 1, 0);
             this.tableLayoutPanel1.Controls.Add(this.gcSegment, 0, 0);
             this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanel1.Location = new System.Drawing.Point(0, 0);

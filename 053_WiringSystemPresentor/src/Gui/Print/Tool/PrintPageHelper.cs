@@ -44,11 +44,8 @@ namespace WiringSystem.Presentor.Gui.Print.Tool {
 
             Rectangle margnbounds = e.MarginBounds;
 
-            float dpiX = e.Graphics.DpiX;
-            float dpiY = e.Graphics.DpiY;
-
             // Round(X) 함수를 사용하지 않고 int형변환 시키면 0.999의 오차가 발생할 수 있다.
-            margnbounds.Offset((int)(-HardMarginX * 100 / dpiX), (int)(-HardMarginY * 100 / dpiY));
+            margnbounds.Offset((int)(-HardMarginX), (int)(-HardMarginY));
             return margnbounds;
         }
 

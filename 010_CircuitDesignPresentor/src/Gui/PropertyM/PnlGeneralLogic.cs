@@ -601,12 +601,10 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                     else if (orgS.Type == (int)CircuitDesignPackage.EntityType.Node)
                     {
                         var layer = d.GetLayer(CircuitDesignPackage.CircuitLayerCategory.Node);
-                        var fig = CircuitFindHelper.FindFigure(_design, orgS.Id, layer);
+                        var fig = CircuitFindHelper.FindFigure(d, orgS.Id, layer);
                         if (fig == null) continue;
 
-                        // Node schematics are looked up and staged against the current design
-                        // rather than the loop's design d.
-                        var uptS = PropertyUpdateFactory.UptSchm(_design, orgS);
+                        var uptS = PropertyUpdateFactory.UptSchm(d, orgS);
                         if (_figures.ContainsKey(uptS.Id))                            
                             SetSchmVisibleAttributes(uptS, visibleMap);
 
@@ -614,7 +612,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
 
                         // Plate changes on a node also regenerate the plate figures through
                         // PlateTypeCreator.
-                        var plateCreator = new PlateTypeCreator(_design);
+                        var plateCreator = new PlateTypeCreator(d);
                         actions.AddRange(plateCreator.UpdateActions(uptS, uptEnty));
                     }
                     else

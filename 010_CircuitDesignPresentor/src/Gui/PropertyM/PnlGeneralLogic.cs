@@ -2566,7 +2566,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
         private void cb_wireColor_EditValueChanged(object sender, EventArgs e)
         {
             ComboBoxEdit cb = (ComboBoxEdit)sender;
-            string color = cb.EditValue.ToString();
+            string color = Convert.ToString(cb.EditValue);
             string libId = string.Empty;
 
             if (_cbColorMap == null) return;
@@ -2616,7 +2616,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
         private void cb_wireCSA_EditValueChanged(object sender, EventArgs e)
         {
             ComboBoxEdit cb = (ComboBoxEdit)sender;
-            string csa = cb.EditValue.ToString();
+            string csa = Convert.ToString(cb.EditValue);
             string libId = string.Empty;
 
             if (_cbCsaMap == null) return;

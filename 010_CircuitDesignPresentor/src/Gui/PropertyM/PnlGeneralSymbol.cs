@@ -933,6 +933,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
             List<LinkedPinData> newOnPinTable = new List<LinkedPinData>();
             List<LinkedPinData> newOffPinTable = new List<LinkedPinData>();
             List<IFigure> pinFigs = FindPinFigures();
+            if (pinFigs == null) pinFigs = new List<IFigure>();
             Dictionary<string, string> pinNames = new Dictionary<string, string>();
 
             foreach (IFigure fig in pinFigs)
@@ -1018,9 +1019,9 @@ namespace CircuitDesignPresentor.Gui.PropertyM
             }
 
             // The pin tables are re-parsed only when the grid differs from the cache. A parse
-            // failure leaves the cache unchanged.
+            // failure leaves the cache unchanged and is reported.
             bool updateChanged = IsChangedPinTable();
-            if (updateChanged) UpdatePinTable();
+            if (updateChanged && !UpdatePinTable()) XtraMessageBox.Show(_lz.GetCaption(MenuStrings.NoPinExist));
         }
 
         /// <summary>

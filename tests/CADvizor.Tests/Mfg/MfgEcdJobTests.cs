@@ -68,6 +68,27 @@ namespace CADvizor.Tests.Mfg
             }
         }
 
+        // J-87 The part list opened in the spreadsheet form before it is saved carries the part
+        // number just typed into the table.
+        [Fact]
+        public void EcdPartListOpenedAsASheetCarriesTheUnsavedEdit()
+        {
+            using (var mfg = new MfgDiagram("Harness J87 sheet"))
+            {
+                mfg.Click("bar_btn_ECD");
+                var ecd = Shown();
+                var view = Field<GridView>(ecd, "gridView_partlist");
+                typeof(DevExpress.XtraGrid.Views.Base.ColumnView).GetMethod("EditCell", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(view, new object[] { 0, view.Columns["P/NO"], "PN-300" });
+                Field<DevExpress.XtraTab.XtraTabControl>(ecd, "xtraTabControl_parent").SelectedTabPage = Field<DevExpress.XtraTab.XtraTabPage>(ecd, "xtraTabPage_partlist");
+                mfg.BoxAnswer = DialogResult.No;
+                Field<DevExpress.XtraBars.BarButtonItem>(ecd, "bti_excelFigureInsert").PerformClick();
+
+                var sheet = Application.OpenForms.OfType<FrmSpreadSheet>().Single();
+                Assert.Equal("PN-300", Field<DataTable>(sheet, "_table").Rows[0]["P/NO"]);
+            }
+        }
+
         // J-97 Look up the ECD reference for the work drawing: in the Work module the ECD button
         // opens the same table read-only, always on top; an edit closed with the window is
         // neither asked about nor stored.

@@ -53,6 +53,7 @@ namespace CircuitDesignPresentor.Etc
         private List<PointGroup> PointGroups(string wireSchmId)
         {
             var ps = Points(wireSchmId);
+            if (ps.Count == 0) return new List<PointGroup>();
             var eps = PointProperties(ps);
             var groups = new List<PointGroup>();
             var betweenPtGroups = new List<PointGroup>();
@@ -193,6 +194,7 @@ namespace CircuitDesignPresentor.Etc
             }
 
             var points = new List<PointD>();
+            if (sp is null) return points;
 
             var path = FindQueries.Path(ssSchms, sp, false);
             int end = path.Count;

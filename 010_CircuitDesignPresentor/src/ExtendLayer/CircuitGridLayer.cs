@@ -197,6 +197,11 @@ namespace CircuitDesignPresentor.ExtendLayer
             gfxInfo.RenderGraphics.SmoothingMode = SmoothingMode.HighSpeed;
             var gx = ViewGridX;
             var gy = ViewGridY;
+            if (gx <= 0 || gy <= 0)
+            {
+                gfxInfo.RenderGraphics.SmoothingMode = prevSmoothingMode;
+                return;
+            }
             
             if (_app != null)
                 _app.SetViewGridGuiStatus(gx);
@@ -358,8 +363,8 @@ namespace CircuitDesignPresentor.ExtendLayer
         }
         
         /// <summary>
-        /// Doubling gives 1, 2, 4... times the step; if the step is zero or the view never grows
-        /// it, this loop never returns.
+        /// Doubling gives 1, 2, 4... times the step; a step of zero or less gives 0. If the view
+        /// never grows the step, this loop never returns.
         /// </summary>
         private double GetViewGrid(double step, Diff diffFunc)
         {
@@ -367,6 +372,8 @@ namespace CircuitDesignPresentor.ExtendLayer
 
             if (diff > ValidPixelBound)
                 return step;
+            if (step <= 0)
+                return 0;
 
             while (true)
             {

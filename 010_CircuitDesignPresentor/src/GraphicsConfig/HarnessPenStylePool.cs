@@ -26,8 +26,8 @@ namespace CircuitDesignPresentor.GraphicsConfig
 
             IPenStyleCreator psc;
 
-            // Error, collision and dash ids all share the collision creator; unknown ids fall back
-            // to the default creator.
+            // Error and collision ids share the collision creator; unknown ids fall back to the
+            // default creator.
             if (resId.Equals(GraphicsHelper.GetResourceId(controlHandleId, "CircuitDefalutPenID")))
                 psc = new DefaultPenStyleCreator();
             else if (resId.Equals(GraphicsHelper.GetResourceId(controlHandleId, "CircuitDrawPenID")))
@@ -49,7 +49,7 @@ namespace CircuitDesignPresentor.GraphicsConfig
             else if (resId.Equals(GraphicsHelper.GetResourceId(controlHandleId, "CircuitArrowPenID")))
                 psc = new ArrowPenStyleCreator();
             else if (resId.Equals(GraphicsHelper.GetResourceId(controlHandleId, "CircuitDashPenID")))
-                psc = new CollisionPenStyleCreator();
+                psc = new DashPenStyleCreator();
             else psc = new DefaultPenStyleCreator();
 
             // Not thread-safe: two callers missing the cache together can both add the same key

@@ -117,7 +117,11 @@ namespace CircuitDesignPresentor.Gui.Etc
 				this.DestroyPopup();
 
 			if (keyData == Keys.Return)
+			{
+				gridView_PinMap.CloseEditor();
+				gridView_PinMap.UpdateCurrentRow();
 				btnOk.PerformClick();
+			}
 
 			return base.ProcessCmdKey(ref msg, keyData);
 		}

@@ -79,10 +79,10 @@ namespace CircuitDesignPresentor.Gui.MFG.Component
             {
                 // The library data is used only if the box still holds the picked row's part
                 // number; a typed or edited number gets no manufacturer or library id. PARTNo is
-                // compared exactly, and the box forces upper case.
-                if (_selData != null && _selData.PARTNo == this.tx_InternalNumber.Text)
+                // compared ignoring case, because the box forces upper case.
+                if (_selData != null && string.Equals(_selData.PARTNo, this.tx_InternalNumber.Text, StringComparison.CurrentCultureIgnoreCase))
                 {
-                    this._subPart.PartNo = this.tx_InternalNumber.Text;
+                    this._subPart.PartNo = this._selData.PARTNo;
                     this._subPart.SubType = this.cb_type.Text;
                     this._subPart.Manufacturer = this._selData.Manufacturer;
                     this._subPart.Description = this.textEdit_description.Text;

@@ -55,6 +55,7 @@ namespace WiringSystem.Presentor
         public string m_path = null;
         private string m_cadFileName = null;
         private int m_filterIdx = 0;
+        private readonly Random m_generator = new Random();
 
         /// <summary>
         /// Uses the given folder without asking the user, and creates the folder if it does not
@@ -430,11 +431,13 @@ namespace WiringSystem.Presentor
                       // through CompoundToBlock.
                       CompoundFigure richCompound = new CompoundFigure(richSegFigure.AllSegments);
                       DxfBlock richBlk = CompoundToBlock(richCompound, model2007, imageMap, imageDefMap);
-                      Random ran = new Random();
                       // Appends a random number from 0 to 89 to the block name, so repeated rich
-                      // segments with the same UniqueName usually get different block names. Two
-                      // equal draws still give the same name.
-                      richBlk.Name = richBlk.Name + ran.Next(0,90);
+                      // segments with the same UniqueName get different block names; a number
+                      // whose name is already taken is counted up until the name is free.
+                      string richName = richBlk.Name;
+                      int suffix = m_generator.Next(0,90);
+                      while (model2007.Blocks.Contains(richName + suffix)) suffix++;
+                      richBlk.Name = richName + suffix;
                       DxfInsert richInsert = new DxfInsert(richBlk, new Point3D(f.FitBox.CenterX, f.FitBox.CenterY, 0));
                       if (richInsert != null)
                       {
@@ -566,12 +569,12 @@ namespace WiringSystem.Presentor
                               }
                               else
                               {
-                                  // Image.FromStream normally expects the stream to stay open for
-                                  // the image's lifetime. Here the stream is closed straight away,
-                                  // while the image is saved only later in Run.
+                                  // The decoded image is copied to a bitmap, because an image from
+                                  // Image.FromStream needs its stream, which is closed here.
                                   using (MemoryStream ms = new MemoryStream(imageF.ImgBlob))
+                                  using (Image src = Image.FromStream(ms))
                                   {
-                                      Image _img = Image.FromStream(ms);
+                                      Image _img = new Bitmap(src);
                                       imageMap.Add(imgKey, _img);
                                   }
                               }
@@ -907,8 +910,9 @@ namespace WiringSystem.Presentor
                             else
                             {
                                 using (MemoryStream ms = new MemoryStream(imageF.ImgBlob))
+                                using (Image src = Image.FromStream(ms))
                                 {
-                                    Image _img = Image.FromStream(ms);
+                                    Image _img = new Bitmap(src);
                                     imageMap.Add(imgKey, _img);
                                 }
                             }

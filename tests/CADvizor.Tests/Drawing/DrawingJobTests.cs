@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using CADvizor.Tests.Network;
 using Xunit;
@@ -218,6 +219,22 @@ namespace CADvizor.Tests.Drawing
                 open.Mouse("Down", 200, 200);
                 open.SaveAndReopen();
                 Assert.Single(open.Cad.FigureContainer.AllFigures.OfType<global::ZenbeNex.TextFigure>().Where(t => t.Text == "PUMP 1"));
+            }
+        }
+
+        // The sheet's dot grid with a step of 0 (a grid layer read without its step values) is
+        // left undrawn instead of doubling the step forever and hanging the canvas.
+        [Fact]
+        public void GridWithAZeroStepIsNotDrawn()
+        {
+            using (var open = new OpenDiagram("Drawing grid"))
+            {
+                var grid = (CircuitDesignPresentor.ExtendLayer.CircuitGridLayer)open.Cad.FigureContainer.GetLayer("CircuitGridLayer");
+                grid.GridStepX = 0;
+                grid.GridStepY = 0;
+                Assert.True(Task.Run(() => grid.ViewGridX + grid.ViewGridY).Wait(10000), "the view grid of a zero step was never found");
+                open.Cad.View.RenderAll(true);
+                Application.DoEvents();
             }
         }
     }

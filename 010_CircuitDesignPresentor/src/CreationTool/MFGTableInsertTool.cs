@@ -62,9 +62,8 @@ namespace CircuitDesignPresentor.CreationTool
 
         public void OnMouseMove(MouseEventArgs e)
         {
-            // If _tableF is null, the line after this throws even though selection mode is
-            // restored first.
-            if (_tableF == null) _design.Presentor.View.RestoreSelectionMode();
+            // With no table there is nothing to move: selection mode is restored and the move ends.
+            if (_tableF == null) { _design.Presentor.View.RestoreSelectionMode(); return; }
             AppHelper.SetPoint(_design, e.Location, ref _movePoint);
             
             //move

@@ -209,6 +209,8 @@ namespace CircuitDesignPresentor.CreationTool
         {
             _ghostSegment.X1 = colNodeF.FitBox.CenterX; _ghostSegment.Y1 = colNodeF.FitBox.CenterY;
             _ghostSegment.X2 = colNodeF.FitBox.CenterX; _ghostSegment.Y2 = colNodeF.FitBox.CenterY;
+            _startPoint.X = colNodeF.FitBox.CenterX; _startPoint.Y = colNodeF.FitBox.CenterY;
+            _fromNodeFigure = colNodeF;
             IncreaseClickCounter();
         }
 

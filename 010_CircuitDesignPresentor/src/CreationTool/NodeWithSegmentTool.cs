@@ -214,6 +214,9 @@ namespace CircuitDesignPresentor.CreationTool
             _ghostSegment.Y1 = colNodeF.FitBox.CenterY;
             _ghostSegment.X2 = colNodeF.FitBox.CenterX;
             _ghostSegment.Y2 = colNodeF.FitBox.CenterY;
+            _startPoint.X = colNodeF.FitBox.CenterX;
+            _startPoint.Y = colNodeF.FitBox.CenterY;
+            _fromNodeFigure = colNodeF;
 
             //이전 Node Insert 작업 이후 스타트 점 세팅
             IncreaseClickCounter();

@@ -399,10 +399,9 @@ namespace CircuitDesignPresentor.Delete
                 bool live = false;
                 if (wire)
                 {
-                    // A wire is assumed to have a parent here. A missing parent would throw on the
-                    // next line.
+                    // A wire without a parent skips the parent's match cleanup.
                     parent = FindQueries.Schm(_design, _schm.ParentId);
-                    live = LiveSchm(parent.Id);
+                    live = parent != null && LiveSchm(parent.Id);
                 }
 
                 var cvty = _upti.CvtyInfo(old.FirstItem.EntityConnId);
@@ -428,7 +427,7 @@ namespace CircuitDesignPresentor.Delete
 
                 // Clears the reverse match between the wire's parent and the matched element, on
                 // both records and connectivities.
-                if (wire)
+                if (wire && parent != null)
                 {
                     if (live)
                     {

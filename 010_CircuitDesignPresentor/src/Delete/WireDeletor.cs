@@ -24,6 +24,9 @@ namespace CircuitDesignPresentor.Delete
         private readonly CacheProjectManager _cpm;
 
         private readonly List<string> _wireIds;
+        // Records already updated in this Do, so a second update of the same record builds on the first.
+        private readonly Dictionary<string, SchmConn> _pendingSchm = new Dictionary<string, SchmConn>();
+        private readonly Dictionary<string, EntityConn> _pendingCvty = new Dictionary<string, EntityConn>();
 
         public WireDeletor(ICircuitDesign design, CacheProjectManager cpm, List<string> wireIds)
         {
@@ -53,6 +56,8 @@ namespace CircuitDesignPresentor.Delete
         public List<AbstractAction> Do()
         {
             var actions = new List<AbstractAction>();
+            _pendingSchm.Clear();
+            _pendingCvty.Clear();
             foreach (var schmId in _wireIds)
             {
                 actions.AddRange(DeleteModel(schmId));
@@ -155,10 +160,13 @@ namespace CircuitDesignPresentor.Delete
 
                 var schm = FindQueries.Schm(_design, terminalFigure.UniqueName) as SchmConn;
                 if (schm == null) continue;
+                SchmConn pending;
+                if (_pendingSchm.TryGetValue(terminalFigure.UniqueName, out pending)) schm = pending;
 
                 // The update works on a copy, so the action holds both the old and the new state
                 // for undo.
                 var dst = new SchmConn(schm);
+                _pendingSchm[terminalFigure.UniqueName] = dst;
                 dst.RmvGlueElement(childSchm.Id, true);
 
                 actions.Add(new UpdateEntityAction(ecMgr, schm, dst));
@@ -182,8 +190,11 @@ namespace CircuitDesignPresentor.Delete
                 //db
                 var src = FindQueries.Cvty(_design, matchCvty.Key) as EntityConn;
                 if (src == null) continue;
+                EntityConn pending;
+                if (_pendingCvty.TryGetValue(matchCvty.Key, out pending)) src = pending;
                 // The copy keeps the stored record unchanged until the action runs.
                 var dst = new EntityConn(src);
+                _pendingCvty[matchCvty.Key] = dst;
                 dst.RmvMatchId(cvty.Id);
 
                 actions.Add(new UpdateEntityAction(ecMgr, src, dst));

@@ -109,7 +109,7 @@ namespace CircuitDesignPresentor.Delete
             var attachedSegmentRefPairs = FindQueries.CrossRefTxtAttachedSegments(_design, wireSchm);
 
             var alignPath = FindQueries.AlignPath(_design, wireSchm);
-            // Assumes a non-empty path; with one segment both check pairs refer to index 0.
+            // Assumes a non-empty path; with one segment a single check pair is kept.
             var totalSegment = alignPath.Count;
             var delIndex = alignPath.Count - 1;
 
@@ -118,6 +118,7 @@ namespace CircuitDesignPresentor.Delete
                 new Pair<SchmConn, int>(alignPath[0], 0),
                 new Pair<SchmConn, int>(alignPath[delIndex], delIndex)
             };
+            if (delIndex == 0) checkPairs.RemoveAt(1);
 
             // An end segment that was not deleted needs no off-page symbol.
             foreach (var pair in checkPairs)

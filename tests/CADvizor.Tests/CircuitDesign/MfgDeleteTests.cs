@@ -109,5 +109,29 @@ namespace CADvizor.Tests.CircuitDesign
 
             Assert.Equal(new[] { "A", "B", "C", "S1", "S2" }, DeletedFigures(DeleteSelected("S1", "S2")));
         }
+
+        [Fact]
+        public void ATwistedWireSelectedBeforeItsShieldBodyGoesWithIt()
+        {
+            // The shield body B holds its twisted wire T as a child and as its ObjSymbol follow
+            // schematic; T is picked first.
+            var body = new SchmConn("B", null, EntityType.Shield);
+            var twist = new SchmConn("T", null, EntityType.IsMfgTwistedWire) { ParentId = "B" };
+            body.AddChildId("T");
+            body.FollowSchms["ObjSymbol"] = "T";
+            foreach (var schm in new[] { body, twist })
+            {
+                var f = new SegmentFigure(0, 0, 1, 0) { UniqueName = schm.Id };
+                _container.GetLayer(MfgLayerCategory.Segment.ToString()).AddFigure(f);
+                _figures.Add(schm.Id, f);
+                _design.CDocument.SchematicConnMgr.Add(schm);
+            }
+
+            var actions = DeleteSelected("T", "B");
+
+            Assert.Equal(new[] { "B", "T" }, DeletedFigures(actions));
+            // The deleted body gets no update besides its delete.
+            Assert.DoesNotContain(actions.OfType<UpdateEntityAction>(), a => a.OrgEntity.Id == "B");
+        }
     }
 }

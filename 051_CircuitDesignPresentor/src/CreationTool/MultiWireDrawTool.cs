@@ -69,11 +69,10 @@ namespace CircuitDesignPresentor.CreationTool
             : base(design)
         {
             // LogicGridStep is the routing grid step in utility units. With GridStepX at 10,
-            // ZoomRate is 10/20 = 0.5 and LoginAreaZoom is 20/10 = 2 by integer division, so
-            // doc→utility (×2) and utility→doc (×0.5) undo each other only when GridStepX divides
-            // 20 evenly.
-            ZoomRate = design.Sheet.GridStepX / LogicGridStep;
+            // LoginAreaZoom is 20/10 = 2 by integer division and ZoomRate is its inverse, 0.5, so
+            // doc→utility (×2) and utility→doc (×0.5) undo each other.
             LoginAreaZoom = LogicGridStep / (int)design.Sheet.GridStepX;
+            ZoomRate = LoginAreaZoom > 0 ? 1.0d / LoginAreaZoom : 0d;
 
             // Must run before the loop below, which reads arr_connectors to build each tool's
             // obstacles.

@@ -215,10 +215,10 @@ namespace CircuitDesignPresentor.Helper.MFG
           var conLen = connData.Name.Length;
           var connName = connData.Name.Substring(0, conLen - seqLen);
           // A connector name not found directly is matched by its prefix before the last "_" part
-          // against a key of the same total length. First() throws if no such key exists, so every
-          // connector must share a prefix with some node seen earlier in a segment or tape/tube
-          // line.
-          var preKey = _UniqNameDic.Keys.Where(k => k.Length == conLen && k.Substring(0, conLen - seqLen) == connName).First();
+          // against a key of the same total length. A name without "_" has no prefix and matches
+          // no key. First() throws if no such key exists, so every connector must share a prefix
+          // with some node seen earlier in a segment or tape/tube line.
+          var preKey = _UniqNameDic.Keys.Where(k => connName.Length > 0 && k.Length == conLen && k.Substring(0, conLen - seqLen) == connName).First();
           uniqueName = _UniqNameDic[preKey];
         }
         else

@@ -130,13 +130,13 @@ namespace CircuitDesignPresentor.Helper.MFG
                 {
                     // A connector name with no exact node match is resolved by its text before the
                     // last underscore. With "C12_3" the prefix is "C12_", and the first node key
-                    // of the same total length with that prefix is used. First() throws if no such
-                    // key exists.
+                    // of the same total length with that prefix is used. A name without "_" has no
+                    // prefix and matches no key. First() throws if no such key exists.
                     string seqName = itemPack.Name.Split('_').Last();
                     int seqLen = seqName.Length;
                     int conLen = itemPack.Name.Length;
                     string conName = itemPack.Name.Substring(0, conLen - seqLen);
-                    string findKey = _UniqNameDic.Keys.Where(k => k.Length == conLen && k.Substring(0, conLen - seqLen) == conName).First();
+                    string findKey = _UniqNameDic.Keys.Where(k => conName.Length > 0 && k.Length == conLen && k.Substring(0, conLen - seqLen) == conName).First();
 
                     segID = _UniqNameDic[findKey];
                 }

@@ -163,7 +163,8 @@ namespace WiringSystem.Presentor.Helper
             {
                 string connName = "";
                 // Falls back to a key of the same length and the same prefix before the last "_"
-                // part. First throws when no key matches.
+                // part. A name without "_" has no prefix and matches no key. First throws when no
+                // key matches.
                 if (!_UniqNameDic.ContainsKey(cp.Name)) // 키가 없는 경우...
                 {
                     string seqPart = cp.Name.Split('_').Last(); //커넥션 이름 마지막이 시퀀스 파트임...
@@ -171,7 +172,7 @@ namespace WiringSystem.Presentor.Helper
                     int conLen = cp.Name.Length; // 커넥션 문자열의 자리수
                     string connNameOnly = cp.Name.Substring(0, conLen - seqLen); // 커넥션 이름만 가지고 리스트 검색
                     string targetKey = _UniqNameDic.Keys // 길이가 같은애들, 이름이 같은애들만 검색..
-                        .Where(k => k.Length == conLen && k.Substring(0, conLen - seqLen) == connNameOnly)
+                        .Where(k => connNameOnly.Length > 0 && k.Length == conLen && k.Substring(0, conLen - seqLen) == connNameOnly)
                         .First();
                     
                     connName = _UniqNameDic[targetKey];

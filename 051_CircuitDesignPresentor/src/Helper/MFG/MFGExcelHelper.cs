@@ -709,12 +709,10 @@ namespace CircuitDesignPresentor.Helper.MFG
             var wirelistName = wirelist.Select(w => w.WIRE).ToList();
             foreach (var wire in wirelist)
             {
-                // These continue statements end the whole iteration. If the FROM side is shorter
-                // than three characters or matches a wire name, the TO side is not examined for
-                // that wire.
-                if(wire.FROM_CONNECTOR.Length < 3)continue;
-                if(wirelistName.Contains(wire.FROM_CONNECTOR))continue;
-                if (wire.FROM_CONNECTOR[0].ToString() + wire.FROM_CONNECTOR[1].ToString() == "SP")
+                // A FROM side shorter than three characters or matching a wire name is skipped,
+                // and the TO side is still examined for that wire.
+                if (wire.FROM_CONNECTOR.Length >= 3 && !wirelistName.Contains(wire.FROM_CONNECTOR) &&
+                    wire.FROM_CONNECTOR[0].ToString() + wire.FROM_CONNECTOR[1].ToString() == "SP")
                 {
                     var isParse = int.TryParse(wire.FROM_CONNECTOR[2].ToString(), out var num);
 
@@ -1166,6 +1164,13 @@ namespace CircuitDesignPresentor.Helper.MFG
                 OleDbCommand cmd = new OleDbCommand(strSQL, oledbConn);
                 OleDbDataAdapter adapter = new OleDbDataAdapter(cmd);
                 adapter.Fill(data);
+                // An empty sheet is left out of the map, as in the NPOI reader.
+                if (data.Rows.Count == 0)
+                {
+                    adapter.Dispose();
+                    cmd.Dispose();
+                    continue;
+                }
                 var headerCount = 0;
                 foreach (DataColumn dc in data.Columns)
                 {

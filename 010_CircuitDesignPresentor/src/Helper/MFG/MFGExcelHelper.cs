@@ -939,6 +939,13 @@ namespace CircuitDesignPresentor.Helper.MFG
                 OleDbCommand cmd = new OleDbCommand(ExecStrCombSel, conn);
                 OleDbDataAdapter adapter = new OleDbDataAdapter(cmd);
                 adapter.Fill(dataTable);
+                // An empty sheet is left out of the map, as in the NPOI reader.
+                if (dataTable.Rows.Count == 0)
+                {
+                    adapter.Dispose();
+                    cmd.Dispose();
+                    continue;
+                }
 
                 int i = 0;
                 foreach (DataColumn column in dataTable.Columns)

@@ -111,8 +111,8 @@ namespace CircuitDesignPresentor.Helper.MFG
 
                 // The symbol is linked to the path's connectivity copy as the follow entry
                 // "ObjSymbol" and made visible. Deletion looks for exactly this key and the value
-                // 1.
-                schmConnCvty.FollowSchms.Add("ObjSymbol", connectorSymbol.UniqueName);
+                // 1. A path that already has a symbol gets the new one as its entry.
+                schmConnCvty.FollowSchms["ObjSymbol"] = connectorSymbol.UniqueName;
 
                 // A hidden (0) entry is switched back on. Any other existing value is kept.
                 if (!schmConnCvty.VisibleAttributes.ContainsKey("ObjSymbol"))

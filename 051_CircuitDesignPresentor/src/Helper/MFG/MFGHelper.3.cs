@@ -552,9 +552,9 @@ namespace CircuitDesignPresentor.Helper.MFG
                         if (nodeDist != 0) NodeLengthMap[design.Id].Add(key2, nodeDist);
                     }
 
-                    // A route length of zero counts as the nearest distance, so an unroutable pair
-                    // can win the comparison.
-                    if (diff > nodeDist)
+                    // A route length of zero counts only when both nodes are the same node; an
+                    // unroutable pair also gives zero and is passed over.
+                    if ((nodeDist != 0 || list1[i].Id == list2[j].Id) && diff > nodeDist)
                     {
                         diff = nodeDist;
                         ret.FirstItem = list1[i];
@@ -590,7 +590,7 @@ namespace CircuitDesignPresentor.Helper.MFG
                     if (nodeDist != 0) NodeLengthMap[design.Id].Add(key2, nodeDist);
                 }
 
-                if (diff > nodeDist)
+                if ((nodeDist != 0 || item.Id == node.Id) && diff > nodeDist)
                 {
                     ret = item;
                     diff = nodeDist;

@@ -530,7 +530,8 @@ namespace CircuitDesignPresentor.Helper.MFG
                         if (routeLength != 0)
                             NodeLengthMap[design.Id].Add(routeKey, routeLength);
                     }
-                    if (routeMinLength > routeLength)
+                    // A zero length counts only for the same node; an unroutable pair also gives zero.
+                    if ((routeLength != 0 || list1[i].Id == list2[j].Id) && routeMinLength > routeLength)
                     {
                         routeMinLength = routeLength;
                         returnPair.FirstItem = list1[i];
@@ -568,7 +569,7 @@ namespace CircuitDesignPresentor.Helper.MFG
                     if (routeLength != 0)
                         NodeLengthMap[design.Id].Add(routeKey, routeLength);
                 }
-                if (routeMinLength > routeLength)
+                if ((routeLength != 0 || n.Id == node.Id) && routeMinLength > routeLength)
                 {
                     returnNode = n;
                     routeMinLength = routeLength;

@@ -332,9 +332,9 @@ namespace CircuitDesignPresentor.Helper.MFG
 
             if (Label_WireCost != null)
             {
-                // This assumes the cost grid is bound to a WireLenDataGrid list. If it is not, the
-                // foreach throws.
+                // A cost grid that is not bound to a WireLenDataGrid list leaves the label as it is.
                 IList<WireLenDataGrid> ds_wireCost = GC_wireCost.DataSource as IList<WireLenDataGrid>;
+                if (ds_wireCost == null) return;
 
                 double totalCost = 0.0;
                 foreach (var item in ds_wireCost)

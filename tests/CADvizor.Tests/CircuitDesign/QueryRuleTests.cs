@@ -258,6 +258,30 @@ namespace CADvizor.Tests.CircuitDesign
             Assert.True(CircuitDesignPresentor.Helper.MFG.MFGPartnumberHelper.Pass(part, "LHD * ATX"));
             Assert.True(CircuitDesignPresentor.Helper.MFG.MFGPartnumberHelper.Pass(part, "AT+ATX"));
         }
+
+        [Fact]
+        public void AnItemCodeTakesOnlyTheWiresAndConnectorsOfThatItem()
+        {
+            // The design item update copies an item's wires and connectors under its harness; the
+            // code "A1" takes nothing of the item "A10".
+            var item = new KeyValuePair<string, string>("A1", "H1");
+            var wireIds = new List<string>();
+            var connIds = new List<string>();
+            var wires = CircuitDesignPresentor.Helper.MFG.MFGHelper.MFGtoLogicWireData(item, new List<CircuitDesignPackage.Report.MFGWireData>
+            {
+                new CircuitDesignPackage.Report.MFGWireData { Id = "W1", Item = "A1" },
+                new CircuitDesignPackage.Report.MFGWireData { Id = "W2", Item = "A10" },
+            }, ref wireIds);
+            var conns = CircuitDesignPresentor.Helper.MFG.MFGHelper.MFGtoLogicConnectorData(item, new List<CircuitDesignPackage.Report.MFGConnectorData>
+            {
+                new CircuitDesignPackage.Report.MFGConnectorData { Id = "C1", Item = "A1" },
+                new CircuitDesignPackage.Report.MFGConnectorData { Id = "C2", Item = "A10" },
+            }, ref connIds);
+
+            Assert.Equal(new[] { "W1" }, wires.Select(w => w.Id));
+            Assert.Equal(new[] { "W1" }, wireIds);
+            Assert.Equal(new[] { "C1" }, conns.Select(c => c.Id));
+        }
     }
 
     // Designs are listed, printed and numbered in their sequence order.

@@ -282,6 +282,16 @@ namespace CADvizor.Tests.CircuitDesign
             Assert.Equal(new[] { "W1" }, wireIds);
             Assert.Equal(new[] { "C1" }, conns.Select(c => c.Id));
         }
+
+        [Fact]
+        public void AnUploadedWireMarksItsSpliceEndWhateverItsOtherEndIsCalled()
+        {
+            // A wire list upload marks "SP" + digit ends as splices; a short name on the FROM side
+            // still lets the TO side be marked.
+            var wire = new CircuitDesignPackage.Report.MFGWireData { WIRE = "W1", FROM_CONNECTOR = "J1", TO_CONNECTOR = "SP1", TO_TYPE = "CONN" };
+            CircuitDesignPresentor.Helper.MFG.MFGExcelHelper.SplicCheckWireList(new List<CircuitDesignPackage.Report.MFGWireData> { wire });
+            Assert.Equal("Splice", wire.TO_TYPE);
+        }
     }
 
     // Designs are listed, printed and numbered in their sequence order.

@@ -121,7 +121,9 @@ namespace CircuitDesignPresentor.Edit
             if (schm == null)
                 return acts;
             Create.Text.MFG.MFGTextCreator creator = new Create.Text.MFG.MFGTextCreator(_design, schm, f.FitBox, "Length", 0.0);
-            acts.AddRange(creator.UpdateActions());
+            List<AbstractAction> aas = creator.UpdateActions();
+            if (aas != null)
+                acts.AddRange(aas);
             return acts;
         }
 

@@ -71,7 +71,8 @@ namespace CircuitDesignPresentor.Edit.MFG
 
             IncreaseClickCounter();
 
-            Init(nodeF);
+            if (!Init(nodeF))
+                DecreaseClickCounter();
         }
         #endregion
 

@@ -132,7 +132,7 @@ namespace CircuitDesignPresentor.Edit.MFG
             var sf   = slci.Layer.FindFigure(segmentSchm.Id) as ILineSegment;
             // The reference point starts as the segment's far end; if end 1 is farther from the
             // pivot it is used instead. The chosen end fixes the zero angle.
-            var mp   = new PointD(sf.X2, sf.Y2);
+            var mp   = sf != null ? new PointD(sf.X2, sf.Y2) : new PointD();
             if (sf != null)
             {
                 Double x2diff = Math.Abs(sf.X1 - _rp.X);

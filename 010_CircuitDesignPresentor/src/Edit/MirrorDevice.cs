@@ -71,6 +71,7 @@ namespace CircuitDesignPresentor.Edit
             // Must run before the pin loop, which hands this flag to every MirrorPin.
             SetTextPosiotion();
             var schm = FindQueries.Schm(_mds.Diagram, _f);
+            if (schm == null) return;
             foreach (string pinId in schm.ChildIds.Keys)
             {
                 if (_mds.ContainsActor(pinId))

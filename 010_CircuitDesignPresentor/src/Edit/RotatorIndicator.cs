@@ -47,6 +47,7 @@ namespace CircuitDesignPresentor.Edit
                 if (_rds.Selected(matchId)) continue;
                 var matchInfo =
                     CircuitFindHelper.FindFigure(_rds.Diagram, matchId, CircuitLayerCategory.Circuit);
+                if (matchInfo == null) continue;
                 new RotatorSplice(_rds, matchInfo);
             }
         }

@@ -175,7 +175,7 @@ namespace CircuitDesignPresentor.Edit
                         AlignMoverWire wire = _amds.AlignMovers[schmSegmentId] as AlignMoverWire;
 
                         if (wire != null)
-                            wire.PointMovers.Add(go.GluePointType, _amds.Offset);
+                            wire.PointMovers[go.GluePointType] = _amds.Offset;
                     }
                     else
                     {

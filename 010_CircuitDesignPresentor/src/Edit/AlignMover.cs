@@ -188,10 +188,10 @@ namespace CircuitDesignPresentor.Edit
                     else if (_amds.AlignMovers.ContainsKey(neighborSegmentId))
                     {
                         AlignMoverWire neighborMover = _amds.AlignMovers[neighborSegmentId] as AlignMoverWire;
-                        // A second glue on the same end of the same neighbour would throw, as
-                        // Dictionary.Add rejects duplicate keys.
+                        // A second glue on the same end of the same neighbour sets the same offset
+                        // again.
                         if (neighborMover != null)
-                            neighborMover.PointMovers.Add(ge.GluePointType, _amds.Offset);
+                            neighborMover.PointMovers[ge.GluePointType] = _amds.Offset;
                     }
                     else
                     {

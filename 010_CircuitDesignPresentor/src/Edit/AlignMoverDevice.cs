@@ -49,18 +49,20 @@ namespace CircuitDesignPresentor.Edit
             {
                 if (_amds.ContainsAlignMover(child))
                     continue;
-                IFigure pinFigure = CircuitFindHelper
-                    .FindFigure(_amds.Diagram, child,
-                    CircuitDesignPackage.CircuitLayerCategory.Pin);
-                if (pinFigure != null)
-                    new AlignMoverPin(new AlignMoverDatas(_amds)
-                                      { Geom = pinFigure });
+                // A pin and a connector of one child share its id, so the connector registers
+                // first and its matches move with it.
                 IFigure conFigure = CircuitFindHelper
                     .FindFigure(_amds.Diagram, child, 
                     CircuitDesignPackage.CircuitLayerCategory.Connector);
                 if (conFigure != null)
                     new AlignMoverConnector(new AlignMoverDatas(_amds)
                     { Geom = conFigure });
+                IFigure pinFigure = CircuitFindHelper
+                    .FindFigure(_amds.Diagram, child,
+                    CircuitDesignPackage.CircuitLayerCategory.Pin);
+                if (pinFigure != null && !_amds.ContainsAlignMover(child))
+                    new AlignMoverPin(new AlignMoverDatas(_amds)
+                                      { Geom = pinFigure });
             }
         }
     }

@@ -82,6 +82,12 @@ namespace CircuitDesignPresentor.Edit
                 _mirrorLineFigure.Y2 = point.Y;
 
                 // The second click fixes the end point and hands control back to selection mode.
+                if (null != _popup)
+                {
+                    _popup.DestroyPopup();
+                    _popup = null;
+                }
+
                 _design.Presentor.View.RenderAll(true);
                 _design.Presentor.View.RestoreSelectionMode();
             }

@@ -84,6 +84,12 @@ namespace CircuitDesignPresentor.Edit
                 _mirrorLineFigure.X2 = snapPoint.X;
                 _mirrorLineFigure.Y2 = snapPoint.Y;
 
+                if (_popup != null)
+                {
+                    _popup.DestroyPopup();
+                    _popup = null;
+                }
+
                 _design.Presentor.View.RenderAll(true);
                 _design.Presentor.View.RestoreSelectionMode();
             }

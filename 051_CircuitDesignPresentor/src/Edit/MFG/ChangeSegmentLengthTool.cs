@@ -42,7 +42,6 @@ namespace CircuitDesignPresentor.Edit.MFG
         private LineSegment _orgLs;
         private LineSegment _cmpLs;
         private double _length = 0;
-        private string _baseLength = String.Empty;
         private Dictionary<int, LayerCopyInfo> _lcis;
 
         private BackFillTextFigure _lenBFF;
@@ -141,12 +140,6 @@ namespace CircuitDesignPresentor.Edit.MFG
         {
             var matLci = _lcis[(int)MfgLayerCategory.SchmSymbol];//Material도형
             var wblLci = _lcis[(int)MfgLayerCategory.HarnessSchm];
-            var eppLci = _lcis[(int)MfgLayerCategory.DimText];//글씨
-            var lenTextId = _segmentSchm.FollowTexts["Length"];
-            var baseLenText = eppLci.Layer.FindFigure(lenTextId) as TextFigure;
-            // The length text shown while dragging and committed comes from this text as it was on
-            // open, not from the dragged length.
-            _baseLength = baseLenText.Text;
 
             foreach (var nodeId in _branchNodes)
             {
@@ -255,7 +248,7 @@ namespace CircuitDesignPresentor.Edit.MFG
             _length = _lengthenSegment.Length; _length = GeometryUtil.SnapToGrid(_length, OneStepLength);
             // The label is rebuilt on every accepted move so its bound box fits the current text
             // before it is centered.
-            _lenBFF = new BackFillTextFigure(_baseLength, new PointD(), 2, _design.Presentor.View.SurfaceColor);
+            _lenBFF = new BackFillTextFigure(_length.ToString(), new PointD(), 2, _design.Presentor.View.SurfaceColor);
             var bBox = FigureItemUtil.GetTextBoundBox(_lenBFF, _design.Presentor.View.ViewHandler);
             _lenBFF.SetBoundBoxes(bBox);
             _lenBFF.Tag = "SegmentLength";
@@ -301,6 +294,8 @@ namespace CircuitDesignPresentor.Edit.MFG
         /// </summary>
         private bool ExecuteActions()
         {
+            // A click before any accepted move has no dragged length to commit.
+            if (_lenBFF == null) return false;
             List<AbstractAction> actions = new List<AbstractAction>();
             var cSegment = _design.CDocument.EntityMgr.Find<WhtBundle>(_segmentId);
             var cSegment_New = cSegment.Copy();
@@ -311,7 +306,7 @@ namespace CircuitDesignPresentor.Edit.MFG
             var isPropertyChanged = false;
             // Reports a change when the stored length differs from the snapped length.
             if (cSegment_Cpy.Length != _length) isPropertyChanged = true;
-            cSegment_Cpy.Length = Convert.ToDouble(_baseLength);
+            cSegment_Cpy.Length = _length;
             var ea = new UpdateEntityAction(_design.CDocument.EntityMgr, cSegment, cSegment_Cpy); actions.Add(ea);
 
             var lenTextId = _segmentSchm.FollowTexts["Length"];
@@ -321,7 +316,7 @@ namespace CircuitDesignPresentor.Edit.MFG
             var textNew = eppText_New as IText;
             eppText_New.UniqueName = eppText.UniqueName;
             eppText_New.Category = eppText.Category;
-            textNew.Text = _baseLength;
+            textNew.Text = _length.ToString();
             textNew.X = _lenBFF.X; textNew.Y = _lenBFF.Y;
             var bBox = FigureItemUtil.GetTextBoundBox(textNew, _design.Presentor.View.ViewHandler);
             eppText_New.SetBoundBoxes(bBox);

@@ -41,7 +41,6 @@ namespace CircuitDesignPresentor.Edit.MFG
     private LineSegment _orgLs;
     private LineSegment _cmpLs;
     private double _length = 0;
-    private string _baseLength = string.Empty;
     private Dictionary<int, LayerCopyInfo> _lcis;
     private BackFillTextFigure _lenBFF;
     private PointType _lengthenDirection;
@@ -147,15 +146,6 @@ namespace CircuitDesignPresentor.Edit.MFG
     {
       LayerCopyInfo nodeInfo = _lcis[(int)CircuitDesignPackage.CircuitLayerCategory.MFGNode];
       LayerCopyInfo segmentInfo = _lcis[(int)CircuitDesignPackage.CircuitLayerCategory.MFGWhtBundle];
-      LayerCopyInfo txtInfo = _lcis[(int)CircuitDesignPackage.CircuitLayerCategory.Text];
-
-      // Throws if the segment has no "Length" follow text.
-      string lenId = _segmentSchm.FollowTexts["Length"];
-      TextFigure lenFigure = txtInfo.Layer.FindFigure(lenId) as TextFigure;
-
-      // Captured once, so the preview label and the committed text show the length from when the
-      // tool opened.
-      _baseLength = lenFigure.Text;
 
       foreach (string nodeId in _branchNodes)
       {
@@ -265,7 +255,7 @@ namespace CircuitDesignPresentor.Edit.MFG
       // becomes 25.0 when rounding to the nearest step.
       _length = ZenbeNex.Util.GeometryUtil.SnapToGrid(_length, OneStepLength);
       // The label is rebuilt at the origin on every move and then shifted to the segment centre.
-      _lenBFF = new BackFillTextFigure(_baseLength, new PointD(0, 0), 2,
+      _lenBFF = new BackFillTextFigure(_length.ToString(), new PointD(0, 0), 2,
         _design.Presentor.View.SurfaceColor);
       ZenbeNex.Kernel.Rectangle2D fitBox = FigureItemUtil.GetTextBoundBox(_lenBFF, _design.Presentor.View.ViewHandler);
       _lenBFF.SetBoundBoxes(fitBox);
@@ -323,6 +313,10 @@ namespace CircuitDesignPresentor.Edit.MFG
 
     private bool ExecuteActions()
     {
+      // A click before any accepted move has no dragged length to commit.
+      if (_lenBFF == null)
+        return false;
+
       List<AbstractAction> actions = new List<AbstractAction>();
 
       WhtBundle orgSEntity = _design.CDocument.EntityMgr.Find<WhtBundle>(_segmentId);
@@ -336,8 +330,7 @@ namespace CircuitDesignPresentor.Edit.MFG
       if (segmentEntity.Length != _length)
         isDirty = true;
 
-      // Throws if the base length text is not numeric in the current culture.
-      segmentEntity.Length = Convert.ToDouble(_baseLength);
+      segmentEntity.Length = _length;
       UpdateEntityAction updateSEA = new UpdateEntityAction(
         _design.CDocument.EntityMgr, orgSEntity, segmentEntity);
 
@@ -351,7 +344,7 @@ namespace CircuitDesignPresentor.Edit.MFG
       IText cpLenT = cpLenF as IText;
       cpLenF.UniqueName = orgLenF.UniqueName;
       cpLenF.Category = (int)orgLenF.Category;
-      cpLenT.Text = _baseLength;
+      cpLenT.Text = _length.ToString();
       // Starts at the preview label position, then is recentred with the bound box built from the
       // new text.
       cpLenT.X = _lenBFF.X;

@@ -353,6 +353,8 @@ namespace CircuitDesignPresentor.Etc
                     }
                 }
             }
+            // A start on a block (a pin on its edge) keeps its cell free, so the flood starts there.
+            _gridMap[_startGridPoint.Row, _startGridPoint.Column] = 0;
         }
 
         /// <summary>

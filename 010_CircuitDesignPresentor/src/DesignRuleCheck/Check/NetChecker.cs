@@ -266,7 +266,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Check
                     if (objectMgr.EntyMgr.Entities.ContainsKey(u.Id))
                         ep = objectMgr.EntyMgr.Entities[u.Id] as EntityPack;
                     EntityConn e = new EntityConn();
-                    if (objectMgr.CvtyMgr.Entities.ContainsKey(u.Id))
+                    if (u.EntityConnectivityId != null && objectMgr.CvtyMgr.Entities.ContainsKey(u.EntityConnectivityId))
                         e = objectMgr.CvtyMgr.Entities[u.EntityConnectivityId] as EntityConn;
                     string keyId;
                     keyId = objectMgr.DesignId + schm.Id;

@@ -327,8 +327,9 @@ namespace CircuitDesignPresentor.DesignRuleCheck.Check
                     if (usage == null)
                         continue;
 
-                    // First() needs at least one id in SchmIds, or it throws
-                    // InvalidOperationException.
+                    // A usage that lists no schematic ids is skipped.
+                    if (!usage.SchmIds.Any())
+                        continue;
                     var devSchm = om.SchmMgr.Find<SchmConn>(usage.SchmIds.First());
                     if (devSchm == null)
                         continue;

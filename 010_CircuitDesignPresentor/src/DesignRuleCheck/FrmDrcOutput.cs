@@ -291,7 +291,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck
             string pms = lcer.GetCaption(MenuStrings.CtxMenu_Property_Overstep);
             string diffr = lcer.GetCaption(MenuStrings.CtxMenu_Property_Difference_Reference_Value);
             string[] icons = { "Error", "Warning" };
-            int rowId = 0;
+            int rowId = _drcResultRowDatas.Count;
             foreach (KeyValuePair<DrcResultType, List<DrcResultInfo>> item in resultMap)
             {
                 string category = item.Key.ToString();
@@ -465,6 +465,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck
             // rowIndex advances only for non-null entries, so it matches the detail view row
             // positions only when null entries are skipped the same way the view skips them.
             int rowIndex = 0;
+            string msgKey = _detailResultMap.FirstOrDefault(p => p.Value != null && p.Value.Any(dd => ddis.Contains(dd))).Key;
             foreach (DrcDetailInfo ddi in ddis)
             {
                 if (ddi == null)
@@ -476,7 +477,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck
                 string objId    = ddi.EntityId;
                 string objName  = ddi.ObjectName;
                 string type     = ddi.Type;
-                string key      = ddi.IDCategory;
+                string key      = msgKey + "|" + ddi.IDCategory;
                 AddGridDetailLinkRecord(key, "ObjectName", objName,
                     new List<GridLinkItem>(){
                         new GridLinkItem(){
@@ -681,9 +682,12 @@ namespace CircuitDesignPresentor.DesignRuleCheck
             object key = view.GetRowCellValue(rowHandle,
                                 view.Columns["IDCategory"]);
             if(key == null) return null;
-            if (!_gltDetails.ContainsKey(key.ToString()))
+            GridView parentView = view.ParentView as GridView;
+            DrcResultRowData master = parentView == null ? null : parentView.GetRow(view.SourceRowHandle) as DrcResultRowData;
+            if (master == null) return null;
+            string elementName = master.Msg + "|" + key.ToString();
+            if (!_gltDetails.ContainsKey(elementName))
                 return null;
-            string elementName = key.ToString();
             GridLinkTable glt = _gltDetails[elementName];
 
             foreach (GridLinkRecord pi in glt.RecordsPerColumn["ObjectName"])
@@ -830,8 +834,8 @@ namespace CircuitDesignPresentor.DesignRuleCheck
                 if (rs != null)
                 {
                     e.ChildList = rs.ToList();
-                    // This fills _gltDetails under the same IDCategory key that LinkDetailItem
-                    // reads back from the clicked detail row.
+                    // This fills _gltDetails under the same Msg and IDCategory key that
+                    // LinkDetailItem reads back from the clicked detail row and its master.
                     AddGridDetailLink(rs.ToList());
                 }
             }

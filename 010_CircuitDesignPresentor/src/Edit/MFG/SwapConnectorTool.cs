@@ -440,21 +440,21 @@ namespace CircuitDesignPresentor.Edit.MFG
             if (string.IsNullOrEmpty(targetConnNewSchm.ParentId))
                 return;
             SchmConn targetConnParentSchm = FindQueries.Schm(_design, targetConnNewSchm.ParentId);
-            SchmConn targetConnParentNewSchm = new SchmConn(targetConnParentSchm);
+            SchmConn targetConnParentNewSchm = targetConnNewSchm.ParentId == oriConnParentNewSchm.Id ? oriConnParentNewSchm : new SchmConn(targetConnParentSchm);
 
             // The two connectors exchange parents: each takes the other's parent id.
             oriConnNewSchm.ParentId = targetConnParentNewSchm.Id;
             targetConnNewSchm.ParentId = oriConnParentNewSchm.Id;
 
             // Each parent's child list swaps the same ids, keeping ParentId and ChildIds
-            // consistent in both directions.
-            if (oriConnParentNewSchm.ChildIds.ContainsKey(oriConnNewSchm.Id))
+            // consistent in both directions. A shared parent keeps both children as they are.
+            if (targetConnParentNewSchm != oriConnParentNewSchm && oriConnParentNewSchm.ChildIds.ContainsKey(oriConnNewSchm.Id))
             {
                 oriConnParentNewSchm.ChildIds.Remove(oriConnNewSchm.Id);
                 oriConnParentNewSchm.AddChildId(targetConnNewSchm.Id);
             }
 
-            if (targetConnParentNewSchm.ChildIds.ContainsKey(targetConnNewSchm.Id))
+            if (targetConnParentNewSchm != oriConnParentNewSchm && targetConnParentNewSchm.ChildIds.ContainsKey(targetConnNewSchm.Id))
             {
                 targetConnParentNewSchm.ChildIds.Remove(targetConnNewSchm.Id);
                 targetConnParentNewSchm.AddChildId(oriConnNewSchm.Id);
@@ -462,7 +462,8 @@ namespace CircuitDesignPresentor.Edit.MFG
 
             //更新entity pack entity
             eoInfo.UpdateSchemCvties.Add(new Lemonade.Pair<ICircuitEntity, ICircuitEntity>(oriConnParentSchm, oriConnParentNewSchm));
-            eoInfo.UpdateSchemCvties.Add(new Lemonade.Pair<ICircuitEntity, ICircuitEntity>(targetConnParentSchm, targetConnParentNewSchm));
+            if (targetConnParentNewSchm != oriConnParentNewSchm)
+                eoInfo.UpdateSchemCvties.Add(new Lemonade.Pair<ICircuitEntity, ICircuitEntity>(targetConnParentSchm, targetConnParentNewSchm));
             eoInfo.UpdateSchemCvties.Add(new Lemonade.Pair<ICircuitEntity, ICircuitEntity>(oriConnSchm, oriConnNewSchm));
             eoInfo.UpdateSchemCvties.Add(new Lemonade.Pair<ICircuitEntity, ICircuitEntity>(targetConnSchm, targetConnNewSchm));
 

@@ -94,5 +94,24 @@ namespace CADvizor.Tests.Reports
             Assert.Single(rows, r => r.Msg == _doc.Drm.DupNetName);
             Assert.Equal(2, rows.Count(r => r.Msg == _doc.Drm.DisconnNetPin));
         }
+
+        [Fact]
+        public void DeviceWithoutLibraryIsReportedPastOneWithoutPlacement()
+        {
+            Design("d1");
+            foreach (var id in new[] { "x", "y" })
+            {
+                _doc.ModelMgr["d1-scm"].Add(new SchmConn(id, "ec-" + id) { Type = (int)EntityType.Device });
+                _doc.ModelMgr["d1-ecm"].Add(new EntityConn("e-" + id) { Id = "ec-" + id });
+                _doc.ModelMgr["d1-em"].Add(new DeviceEntity { Id = "e-" + id, Name = id.ToUpperInvariant(), Type = 2001 });
+            }
+            // x is placed once; the usage of y lists no schematic placement.
+            _doc.ModelMgr["d1-um"].Add(new CircuitDesignPackage.Manager.Usage("e-x", "ec-x", new CircuitDesignPackage.Manager.SchemUsageItem("x")));
+            _doc.ModelMgr["d1-um"].Add(new CircuitDesignPackage.Manager.Usage { Id = "e-y", EntityConnectivityId = "ec-y" });
+
+            var rows = Run(DrcResultType.ElectricDevice, DrcList.ElectricDevToLibraryConnection);
+
+            Assert.Equal("X", Assert.Single(rows).Enty.Name);
+        }
     }
 }

@@ -715,13 +715,11 @@ namespace CircuitDesignPresentor.Connection
 
                 var peg = pcr.Pci.ParentEnty;
                 PinEntity npe = pcr.Enty as PinEntity;
-
-                // npe is used here before its null check below, so a non-PinEntity result fails at
-                // this line rather than being skipped.
-                ShareConn usc = ManagerFactory.FindUpdatedShareConn(_cpm.UpdatedShareConnMgr, npe.Id);
-                usc.ParentId = peg.Id;
                 if (npe == null)
                     continue;
+
+                ShareConn usc = ManagerFactory.FindUpdatedShareConn(_cpm.UpdatedShareConnMgr, npe.Id);
+                usc.ParentId = peg.Id;
 
                 if (!_cpm.ExistPinMgr(pcr.Pci.ParentEnty.Id))
                     continue;

@@ -777,10 +777,8 @@ namespace CircuitDesignPresentor.Controller
 
 		private string FindMinDistWireSegmentSchmId(IFigure txtF, SchmConn wireSchm)
 		{
-			// The nearest segment is cached per parent on the design, so the first text asked
-			// about fixes the answer for later texts of that parent until the cache is cleared.
-			if (_design.MinDistSegmentIdPerWireSchm.ContainsKey(wireSchm.Id))
-				return _design.MinDistSegmentIdPerWireSchm[wireSchm.Id];
+			// The nearest segment is measured for each text and recorded per parent after every
+			// lookup.
 
 			ILayer lyr = AppHelper.GetLayer(_design, CircuitLayerCategory.Scm);
 
@@ -792,7 +790,7 @@ namespace CircuitDesignPresentor.Controller
 			if (wireSchm.ChildIds.Count == 1)
 			{
 				minSchmId = new List<string>(wireSchm.ChildIds.Keys)[0];				
-				_design.MinDistSegmentIdPerWireSchm.Add(wireSchm.Id, minSchmId);
+				_design.MinDistSegmentIdPerWireSchm[wireSchm.Id] = minSchmId;
 				return minSchmId;
 			}
 
@@ -812,7 +810,7 @@ namespace CircuitDesignPresentor.Controller
 				}
 			}
 			
-			_design.MinDistSegmentIdPerWireSchm.Add(wireSchm.Id, minSchmId);				
+			_design.MinDistSegmentIdPerWireSchm[wireSchm.Id] = minSchmId;				
 			return minSchmId;
 		}
 	}

@@ -207,7 +207,7 @@ namespace CircuitDesignPresentor.Controller
         private void CreateGhostWireAtConnector()
         {
             // Pairs the ghost's child pins with the pins of the figure it touches, by index, to
-            // preview wires. This assumes both lists line up one to one.
+            // preview wires, up to the shorter of the two lists.
             var constraint = pocChecker.ChildPins(FindQueries.Schm(_design, _ghostFigure));
             var ifConnectConstraint = new List<IFigure>();
             var keep = pocChecker.CheckContactConnectorEdge(Figure);
@@ -216,7 +216,7 @@ namespace CircuitDesignPresentor.Controller
 
             if (constraint != null && ifConnectConstraint != null)
             {
-                for (int i = 0; i < ifConnectConstraint.Count; i++)
+                for (int i = 0; i < ifConnectConstraint.Count && i < constraint.Count; i++)
                 {
                     var innerPinBnd = new PointD(constraint[i].FitBox.CenterX, constraint[i].FitBox.CenterY);
                     var outerPinBnd = new PointD(ifConnectConstraint[i].FitBox.CenterX, ifConnectConstraint[i].FitBox.CenterY);

@@ -138,16 +138,15 @@ namespace CircuitDesignPresentor.Controller
                     _refBndF.Y2 = GeometryUtil.SnapToGrid(mousePointInCadCoord.Y, Grid);
                     // Normalises the rectangle so X1<=X2 and Y1<=Y2 when the drag crosses the
                     // pivot. With pivot (10,10) and mouse (4,7) the rectangle becomes
-                    // (4,7)-(10,10). The swapped corner takes the raw mouse value, not the snapped
-                    // one.
+                    // (4,7)-(10,10). The swapped corner is snapped to the grid as well.
                     if (_startPoint.X > mousePointInCadCoord.X)
                     {
-                        _refBndF.X1 = mousePointInCadCoord.X;
+                        _refBndF.X1 = GeometryUtil.SnapToGrid(mousePointInCadCoord.X, Grid);
                         _refBndF.X2 = _startPoint.X;
                     }
                     if (_startPoint.Y > mousePointInCadCoord.Y)
                     {
-                        _refBndF.Y1 = mousePointInCadCoord.Y;
+                        _refBndF.Y1 = GeometryUtil.SnapToGrid(mousePointInCadCoord.Y, Grid);
                         _refBndF.Y2 = _startPoint.Y;
                     }
                     Direction dir = DirectionUtil.GetDirectionFromAngle(_figure.RotationAngle);

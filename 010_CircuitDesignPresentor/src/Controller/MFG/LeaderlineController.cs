@@ -181,10 +181,7 @@ namespace CircuitDesignPresentor.Controller.MFG
 
                 if (isShift)
                 {
-                    // The axis is chosen from the segment before this move (l1), not from the
-                    // dragged copy, so the snap direction does not flip mid-drag. Grip 0 above
-                    // decides from _cls1 instead.
-                    if (CanHorizontalOthogonal(l1)) _cls1.Y2 = _cls1.Y1;
+                    if (CanHorizontalOthogonal(_cls1)) _cls1.Y2 = _cls1.Y1;
                     else _cls1.X2 = _cls1.X1;
                 }
 
@@ -206,7 +203,7 @@ namespace CircuitDesignPresentor.Controller.MFG
 
                     if (isShift)
                     {
-                        if (CanHorizontalOthogonal(l2)) _cls2.Y2 = _cls2.Y1;
+                        if (CanHorizontalOthogonal(_cls2)) _cls2.Y2 = _cls2.Y1;
                         else _cls2.X2 = _cls2.X1;
                     }
                 }

@@ -125,7 +125,7 @@ namespace CircuitDesignPresentor.Controller.Symbol
 				return false;
 			
 			ILayer lyr = AppHelper.GetLayer(_design, SymbolLayerCategory.Scm.ToString());
-			IFigure parentFig = lyr.FindFigure(textSchm.ParentId);
+			IFigure parentFig = lyr != null ? lyr.FindFigure(textSchm.ParentId) : null;
 			// The parent is looked up in the symbol scheme layer first, then in the whole figure
 			// container.
 			if (parentFig == null)

@@ -189,9 +189,10 @@ namespace CircuitDesignPresentor
             IFigureContainer fc = _diagram.Presentor.FigureContainer;
 
             // Follow texts and follow schematics of an entity come along even when they are not
-            // selected.
+            // selected; those already registered are skipped.
             foreach (string offPageId in schm.FollowTexts.Values)
             {
+                if (IsRegisteredFigure(offPageId)) continue;
                 IFigure subTextF = fc.FindFigure(offPageId);
                 if (subTextF == null) continue;
 
@@ -200,6 +201,7 @@ namespace CircuitDesignPresentor
 
             foreach (string followId in schm.FollowSchms.Values)
             {
+                if (IsRegisteredFigure(followId)) continue;
                 IFigure subF = fc.FindFigure(followId);
                 if (subF == null) continue;
 

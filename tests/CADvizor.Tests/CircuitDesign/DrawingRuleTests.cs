@@ -373,5 +373,24 @@ namespace CADvizor.Tests.CircuitDesign
             Assert.Null(pfr.PastedSchmId("a"));
             Assert.Null(pfr.PastedCvtyId(A));
         }
+
+        [Fact]
+        public void ASymbolConnectionsFollowTextSelectedBeforeItIsTakenOnce()
+        {
+            _design.SymDocument = new CircuitDesignPackage.Document.SymbolDocument();
+            var text = new SegmentFigure(0, 5, 10, 5) { UniqueName = "text" };
+            var conn = new SegmentFigure(0, 0, 10, 0) { UniqueName = "conn" };
+            _cad.FigureContainer.AddFigure(text);
+            _cad.FigureContainer.AddFigure(conn);
+            var schm = new SchmConn("conn");
+            schm.FollowTexts.Add("Name", "text");
+            _design.SymDocument.EntityMgr.Add(new CircuitDesignPackage.Entity.DeviceEntity { Id = "conn" });
+            _design.SymDocument.SchematicConnMgr.Add(schm);
+
+            _cad.SelectionService.Selects(new IFigure[] { text, conn });
+            var ci = new CopyInfoFromSymbolModule(_design);
+
+            Assert.Equal(new[] { "conn", "text" }, ci.Figures.Keys.OrderBy(k => k));
+        }
     }
 }

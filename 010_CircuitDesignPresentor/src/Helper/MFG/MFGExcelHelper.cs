@@ -939,13 +939,11 @@ namespace CircuitDesignPresentor.Helper.MFG
                 OleDbCommand cmd = new OleDbCommand(ExecStrCombSel, conn);
                 OleDbDataAdapter adapter = new OleDbDataAdapter(cmd);
                 adapter.Fill(dataTable);
+                adapter.Dispose();
+                cmd.Dispose();
                 // An empty sheet is left out of the map, as in the NPOI reader.
                 if (dataTable.Rows.Count == 0)
-                {
-                    adapter.Dispose();
-                    cmd.Dispose();
                     continue;
-                }
 
                 int i = 0;
                 foreach (DataColumn column in dataTable.Columns)
@@ -959,9 +957,6 @@ namespace CircuitDesignPresentor.Helper.MFG
                     i++;
                 }
                 dataTable.Rows.Remove(dataTable.Rows[0]);
-
-                adapter.Dispose();
-                cmd.Dispose();
 
                 // Add throws if the provider lists the same table name twice.
                 sheetMap.Add(sheetName, dataTable);

@@ -1164,13 +1164,11 @@ namespace CircuitDesignPresentor.Helper.MFG
                 OleDbCommand cmd = new OleDbCommand(strSQL, oledbConn);
                 OleDbDataAdapter adapter = new OleDbDataAdapter(cmd);
                 adapter.Fill(data);
+                adapter.Dispose();
+                cmd.Dispose();
                 // An empty sheet is left out of the map, as in the NPOI reader.
                 if (data.Rows.Count == 0)
-                {
-                    adapter.Dispose();
-                    cmd.Dispose();
                     continue;
-                }
                 var headerCount = 0;
                 foreach (DataColumn dc in data.Columns)
                 {
@@ -1190,8 +1188,6 @@ namespace CircuitDesignPresentor.Helper.MFG
                 data.Rows.Remove(data.Rows[0]);
 
 
-                adapter.Dispose();
-                cmd.Dispose();
                 dtMap.Add(sheetName, data);
             }
 

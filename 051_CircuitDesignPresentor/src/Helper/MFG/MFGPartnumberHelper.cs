@@ -200,6 +200,9 @@ namespace CircuitDesignPresentor.Helper.MFG
 
 		private static string ReplaceOperand(string text, string operand, string value)
 		{
+			// Most keys are absent from a given expression; those need no regex.
+			if (text.IndexOf(operand, StringComparison.Ordinal) < 0)
+				return text;
 			string pattern = @"(?<![^()+*^\-\[\] ])" + Regex.Escape(operand) + @"(?![^()+*^\-\[\] ])";
 			return Regex.Replace(text, pattern, value);
 		}

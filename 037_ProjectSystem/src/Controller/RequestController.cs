@@ -264,12 +264,9 @@ namespace ProjectSystem.Controller
 
             int num = 1;
 
-            if (IsNameInUse(newName))
+            while (IsNameInUse(newName))
             {
-                while (IsNameInUse(newName))
-                {
-                    newName = string.Format("{0}({1})", _gr.Name, num++);
-                }
+                newName = string.Format("{0}({1})", _gr.Name, num++);
             }
             return newName;
 

@@ -234,11 +234,9 @@ namespace ProjectSystem.ContextMenuController
             // name parses as an integer, otherwise 0, so the pin counts as mapped.
             var newPin = new PinEntity(oriPin);
             newPin.Name = sel._selPins[0];
-            int number = 0;
-            if (int.TryParse(newPin.Name, out number))
-                newPin.Number = number;
-            else
-                newPin.Number = 0;
+            int number;
+            int.TryParse(newPin.Name, out number);
+            newPin.Number = number;
 
             List<AbstractAction> actions = new List<AbstractAction>();
             actions.Add(new UpdatePinMappingAction(_app.ActiveDesign, parentSchm, oriPin, newPin));

@@ -49,9 +49,7 @@ namespace ProjectSystem.Action
                     }
                 }
             }
-            if (success)
-            { }
-            else
+            if (!success)
             {
                 MessageBox.Show("Diagram copy failure.");
                 return false;

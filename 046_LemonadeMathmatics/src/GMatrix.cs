@@ -253,13 +253,11 @@ namespace Lemonade.Mathmatics
                 tmp1[col] = m_entry[row1, col];
             }
 
-            // Both m_entry and m_data are written here, so the flat indexer sees the swap.
+            // The indexer writes both m_entry and m_data, so the flat indexer sees the swap.
             for (int col = 0; col < m_columns; ++col)
             {
-                m_entry[row0, col] = tmp1[col];
-                m_entry[row1, col] = tmp0[col];
-                m_data[row0 * m_columns + col] = tmp1[col];
-                m_data[row1 * m_columns + col] = tmp0[col];
+                this[row0, col] = tmp1[col];
+                this[row1, col] = tmp0[col];
             }
         }
 
@@ -275,9 +273,8 @@ namespace Lemonade.Mathmatics
 
             for (int col = 0; col < m_columns; ++col)
             {
-                // Writes both m_entry and m_data so the flat indexer stays in step.
-                m_entry[row, col] = vec[col];
-                m_data[row * m_columns + col] = vec[col];
+                // The indexer writes both m_entry and m_data so the flat indexer stays in step.
+                this[row, col] = vec[col];
             }
         }
 
@@ -293,9 +290,8 @@ namespace Lemonade.Mathmatics
 
             for (int row = 0; row < m_rows; ++row)
             {
-                // Writes both m_entry and m_data so the flat indexer stays in step.
-                m_entry[row, column] = vec[row];
-                m_data[row * m_columns + column] = vec[row];
+                // The indexer writes both m_entry and m_data so the flat indexer stays in step.
+                this[row, column] = vec[row];
             }
         }
 

@@ -191,10 +191,8 @@ namespace Lemonade.Mathmatics
 
             for (int i = 0; i < m_columns; i++)
             {
-                m_entry[row0, i] = temp1[i];
-                m_entry[row1, i] = temp0[i];
-                m_data[row0 * m_columns + i] = temp1[i];
-                m_data[row1 * m_columns + i] = temp0[i];
+                this[row0, i] = temp1[i];
+                this[row1, i] = temp0[i];
             }
         }
 
@@ -204,8 +202,7 @@ namespace Lemonade.Mathmatics
                 throw new System.InvalidOperationException("Invalid index in SetRow()");
             for (int i = 0; i < m_columns; i++)
             {
-                m_entry[row, i] = vec[i];
-                m_data[row * m_columns + i] = vec[i];
+                this[row, i] = vec[i];
             }
         }
 
@@ -215,8 +212,7 @@ namespace Lemonade.Mathmatics
                 throw new System.InvalidOperationException("Invalid index in SetColumn()");
             for (int i = 0; i < m_rows; i++)
             {
-                m_entry[i, column] = vec[i];
-                m_data[i * m_columns + column] = vec[i];
+                this[i, column] = vec[i];
             }
         }
 

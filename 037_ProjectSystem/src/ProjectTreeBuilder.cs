@@ -207,8 +207,6 @@ namespace ProjectSystem
             EntityManager folderMgr
                 = NetObjGetter.FindDocument<EntityManager>(domDBName, CollectionNames.EntityManager, prj.FolderMgrId);
             List<DesignFolderNode> rootFolderNodes = FindRootFolderNodes(folderMgr, prj.Id);
-            // A missing folder manager adds no folders, so all diagrams go in the fallback loop.
-            if (rootFolderNodes == null) rootFolderNodes = new List<DesignFolderNode>();
 
             //Node登録
             Dictionary<string, int> addedDesignMap = new Dictionary<string, int>();   //重複を防止するため管理
@@ -303,7 +301,8 @@ namespace ProjectSystem
 
         private List<DesignFolderNode> FindRootFolderNodes(EntityManager folderMgr, string projectId)
         {
-            if (folderMgr == null) return null;
+            // A missing folder manager adds no folders, so all diagrams go in the fallback loop.
+            if (folderMgr == null) return new List<DesignFolderNode>();
 
             List<DesignFolderNode> folderNodes = folderMgr.Convert<DesignFolderNode>();
             // Roots are folders whose parent is the project itself. ParentNodeId must be non-null

@@ -235,9 +235,6 @@ namespace ProjectSystem
 
             var rootFolders = FindRootFolderNodes(folderMgr, prj.Id);
 
-            // With no folder manager no folders are added, so all designs go in the loop below.
-            if (rootFolders == null) rootFolders = new List<DesignFolderNode>();
-
             var addedDesigns = new Dictionary<string, int>(); // 폴더에 넣은 DesignDB 확인용
 
             foreach (var rootFolder in rootFolders)
@@ -341,7 +338,8 @@ namespace ProjectSystem
 
         private List<DesignFolderNode> FindRootFolderNodes(EntityManager folderMgr, string projectId)
         {
-            if (folderMgr == null) return null;
+            // With no folder manager no folders are added, so all designs go in the loop below.
+            if (folderMgr == null) return new List<DesignFolderNode>();
 
             var dfns = folderMgr.Convert<DesignFolderNode>();
             // Root folders are those whose parent id is the project id itself.

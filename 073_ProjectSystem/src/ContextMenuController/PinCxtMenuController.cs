@@ -193,12 +193,10 @@ namespace ProjectSystem.ContextMenuController
             // integer, else 0, e.g. "12" sets Number to 12 while "A3" sets it to 0 (mapped).
             var newPin = new PinEntity(oldPin);
             newPin.Name = frm._selPins[0];
-            int num = 0;
+            int num;
 
-            if (int.TryParse(newPin.Name, out num))
-                newPin.Number = num;
-            else
-                newPin.Number = 0;
+            int.TryParse(newPin.Name, out num);
+            newPin.Number = num;
 
             var actions = new List<AbstractAction>();
             actions.Add(new UpdatePinMappingAction(_app.ActiveDesign, parentSchm, oldPin, newPin));

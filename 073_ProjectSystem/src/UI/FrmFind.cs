@@ -121,10 +121,11 @@ namespace ProjectSystem.UI
         void InitControls()
         {
             InitLookupEdit();
-            InitSearchLocations();
 
-            // Without an AboveApp the stored search location, options and keywords are not restored.
+            // Without an AboveApp the search locations, options and keywords are not restored.
             if (_app == null) return;
+
+            InitSearchLocations();
 
             DevExpress.Utils.Menu.DXPopupMenu menu = ddbSearchLocation.DropDownControl as DevExpress.Utils.Menu.DXPopupMenu;
             int idx;
@@ -188,8 +189,6 @@ namespace ProjectSystem.UI
 
         void InitSearchLocations()
         {
-            if (_app == null) return;
-
             Localization.MenuLocalizer localizer = _app.Localizer;
 
             DevExpress.Utils.Menu.DXPopupMenu menu = new DevExpress.Utils.Menu.DXPopupMenu();

@@ -141,12 +141,12 @@ namespace CircuitDesignPresentor.Controller
                     // (4,7)-(10,10). The swapped corner is snapped to the grid as well.
                     if (_startPoint.X > mousePointInCadCoord.X)
                     {
-                        _refBndF.X1 = GeometryUtil.SnapToGrid(mousePointInCadCoord.X, Grid);
+                        _refBndF.X1 = _refBndF.X2;
                         _refBndF.X2 = _startPoint.X;
                     }
                     if (_startPoint.Y > mousePointInCadCoord.Y)
                     {
-                        _refBndF.Y1 = GeometryUtil.SnapToGrid(mousePointInCadCoord.Y, Grid);
+                        _refBndF.Y1 = _refBndF.Y2;
                         _refBndF.Y2 = _startPoint.Y;
                     }
                     Direction dir = DirectionUtil.GetDirectionFromAngle(_figure.RotationAngle);

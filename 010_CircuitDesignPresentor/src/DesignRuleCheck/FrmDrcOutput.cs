@@ -460,12 +460,11 @@ namespace CircuitDesignPresentor.DesignRuleCheck
         /// <summary>
         /// AddGridDetailLink
         /// </summary>
-        private void AddGridDetailLink(List<DrcDetailInfo> ddis)
+        private void AddGridDetailLink(string msgKey, List<DrcDetailInfo> ddis)
         {
             // rowIndex advances only for non-null entries, so it matches the detail view row
             // positions only when null entries are skipped the same way the view skips them.
             int rowIndex = 0;
-            string msgKey = _detailResultMap.FirstOrDefault(p => p.Value != null && p.Value.Any(dd => ddis.Contains(dd))).Key;
             foreach (DrcDetailInfo ddi in ddis)
             {
                 if (ddi == null)
@@ -836,7 +835,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck
                     e.ChildList = rs.ToList();
                     // This fills _gltDetails under the same Msg and IDCategory key that
                     // LinkDetailItem reads back from the clicked detail row and its master.
-                    AddGridDetailLink(rs.ToList());
+                    AddGridDetailLink(msg, rs.ToList());
                 }
             }
         }

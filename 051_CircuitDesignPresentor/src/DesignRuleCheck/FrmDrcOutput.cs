@@ -245,11 +245,9 @@ namespace CircuitDesignPresentor.DesignRuleCheck
         }
 
         #region Detail
-        private void AddGridDetailLink(List<DrcDetailInfo> ddis)
+        private void AddGridDetailLink(string msgKey, List<DrcDetailInfo> ddis)
         {
             int rowIndex = 0;
-
-            string msgKey = _detailResultMap.FirstOrDefault(p => p.Value != null && p.Value.Any(dd => ddis.Contains(dd))).Key;
 
             foreach (var vv in ddis)
             {
@@ -615,7 +613,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck
                 // Each expand appends another record set under the same key. LinkDetailItem stops
                 // at the first record whose RowId matches, so repeated expands repeat the same
                 // items and return the earliest one.
-                AddGridDetailLink(result.ToList());
+                AddGridDetailLink(key, result.ToList());
             }
         }
 

@@ -191,17 +191,15 @@ namespace CircuitDesignPresentor.ExtendLayer
             if (CanDrawOriginMarker)
                 _originMarker.Draw(gfxInfo, vh);
 
+            var gx = ViewGridX;
+            var gy = ViewGridY;
+            if (gx <= 0 || gy <= 0)
+                return;
+
             var prevSmoothingMode = gfxInfo.RenderGraphics.SmoothingMode;
             // HighSpeed smoothing keeps the many tiny rectangles fast and sharp; the previous mode
             // is put back at the end.
             gfxInfo.RenderGraphics.SmoothingMode = SmoothingMode.HighSpeed;
-            var gx = ViewGridX;
-            var gy = ViewGridY;
-            if (gx <= 0 || gy <= 0)
-            {
-                gfxInfo.RenderGraphics.SmoothingMode = prevSmoothingMode;
-                return;
-            }
             
             if (_app != null)
                 _app.SetViewGridGuiStatus(gx);

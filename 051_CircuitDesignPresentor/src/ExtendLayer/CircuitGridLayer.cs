@@ -135,15 +135,11 @@ namespace CircuitDesignPresentor.ExtendLayer
             if (_app != null) _app.SetViewGridGuiStatus(-1.0);
             if (!CanVisible) return;
             if (CanDrawOriginMarker) _originMarker.Draw(gfxInfo, vh);
-             SmoothingMode prevMode = gfxInfo.RenderGraphics.SmoothingMode;
-             gfxInfo.RenderGraphics.SmoothingMode = SmoothingMode.HighSpeed;
             double gx = this.ViewGridX;
             double gy = this.ViewGridY;
-            if (gx <= 0 || gy <= 0)
-            {
-                gfxInfo.RenderGraphics.SmoothingMode = prevMode;
-                return;
-            }
+            if (gx <= 0 || gy <= 0) return;
+             SmoothingMode prevMode = gfxInfo.RenderGraphics.SmoothingMode;
+             gfxInfo.RenderGraphics.SmoothingMode = SmoothingMode.HighSpeed;
 
             if (_app != null) _app.SetViewGridGuiStatus(gx);
 

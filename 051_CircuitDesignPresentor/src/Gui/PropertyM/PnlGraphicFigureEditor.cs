@@ -91,7 +91,6 @@ namespace CircuitDesignPresentor.Gui.PropertyM
 
         public bool CheckFillPolyLineFigure()
         {
-            bool bResult = false;
             // The result is true as soon as any compound figure contains a fill polyline;
             // otherwise it is false. An empty dictionary gives false.
             Dictionary<string, IFigure> figureList = _parent.GetFigures();
@@ -107,14 +106,13 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                         {
                             // The first fill polyline found decides the result; no further entries
                             // are scanned.
-                            bResult = true;
-                            return bResult;
+                            return true;
                         }
                     }
                 }
             }
 
-            return bResult;
+            return false;
         }
 
         public bool IsChanged()

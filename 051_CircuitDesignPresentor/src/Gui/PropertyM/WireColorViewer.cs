@@ -438,9 +438,9 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                         //Adjustment
                         // A zero adjustment gets no end-length label. Spec, sub-material and
                         // colour text are still added for this figure.
-                        if (!string.IsNullOrEmpty(adjustment) && MFGHelper.StringToDouble(adjustment) != 0)
+                        double adjustTemp = MFGHelper.StringToDouble(adjustment);
+                        if (adjustTemp != 0)
                         {
-                            double adjustTemp = MFGHelper.StringToDouble(adjustment);
                             
                             if ((adjustTemp) > 0)
                             {
@@ -887,9 +887,9 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                         }
 
                         //Adjustment
-                        if (!string.IsNullOrEmpty(adjustment) && MFGHelper.StringToDouble(adjustment) != 0)
+                        double adjustTemp = MFGHelper.StringToDouble(adjustment);
+                        if (adjustTemp != 0)
                         {
-                            double adjustTemp = MFGHelper.StringToDouble(adjustment);
 
 
                             if ((adjustTemp) > 0)

@@ -463,7 +463,7 @@ namespace CircuitDesignPresentor.Delete
                 }
 
 
-                if (tGlue && tParentPair != null)
+                if (tParentPair != null)
                 {
                     //种种情况,从分支的_parentId关联有多重可能，这里暂时选择 先移除父元素关联
                     if (tLiveP)

@@ -485,6 +485,18 @@ namespace ProjectSystem
             return true;
         }
 
+        /// <summary>
+        /// Writes the "can't rename text" message to the design's output window and returns
+        /// false, for the text dialogs to return.
+        /// </summary>
+        private bool CantRenameText(ICircuitDesign design)
+        {
+            string message = _app.Localizer.GetCaption(MenuStrings.Message) + ": ";
+            message += _app.Localizer.GetCaption(MenuStrings.Can_t_rename_text);
+            design.App.AppendOutputTxt(message);
+            return false;
+        }
+
         public bool UpdateEntityNameDialog()
         {
             ICircuitDesign design = _app.ActiveDesign;
@@ -506,13 +518,7 @@ namespace ProjectSystem
             // Update Text할 EntityPack 찾기
             design.ObjectTree.SelectNodeBySchemId(parentfig.UniqueName, false, out message);
             SchmConn conn = FindQueries.Schm(design, parentfig.UniqueName);
-            if (conn == null)
-            {
-                message = _app.Localizer.GetCaption(MenuStrings.Message) + ": ";
-                message += _app.Localizer.GetCaption(MenuStrings.Can_t_rename_text);
-                design.App.AppendOutputTxt(message);
-                return false;
-            }
+            if (conn == null) return CantRenameText(design);
             // A service loop's ParentId differs from the id held in MatchIds. The first match is
             // followed so the matched element's information is the one updated. Connector and
             // sheet definitions are redirected to their parent instead.
@@ -532,13 +538,7 @@ namespace ProjectSystem
                 entityId = ((Connectivity)conn).Id;
             EntityPack entity = FindQueries.EntityById<EntityPack>(design, entityId);
 
-            if (conn == null || entity == null)
-            {
-                message = _app.Localizer.GetCaption(MenuStrings.Message) + ": ";
-                message += _app.Localizer.GetCaption(MenuStrings.Can_t_rename_text);
-                design.App.AppendOutputTxt(message);
-                return false;
-            }
+            if (conn == null || entity == null) return CantRenameText(design);
 
             // The edited attribute defaults to "Name", or to "Length" for a hard line. A
             // follow-text key registered for this exact text figure overrides both defaults.
@@ -639,25 +639,13 @@ namespace ProjectSystem
                     if (parentfig == null) return false;
 
                     SchmConn conn = FindQueries.Schm(design, parentfig.UniqueName);
-                    if (conn == null)
-                    {
-                        string message = _app.Localizer.GetCaption(MenuStrings.Message) + ": ";
-                        message += _app.Localizer.GetCaption(MenuStrings.Can_t_rename_text);
-                        design.App.AppendOutputTxt(message);
-                        return false;
-                    }
+                    if (conn == null) return CantRenameText(design);
                     EntityConn eConn = FindQueries.Cvty(design, conn);
                     string entityId = FindQueries.EntityIdBySchm(design, conn);
 
                     if (string.IsNullOrEmpty(entityId)) entityId = ((Connectivity)conn).Id;
                     EntityPack entity = FindQueries.EntityById<EntityPack>(design, entityId);
-                    if (entity == null)
-                    {
-                        string message = _app.Localizer.GetCaption(MenuStrings.Message) + ": ";
-                        message += _app.Localizer.GetCaption(MenuStrings.Can_t_rename_text);
-                        design.App.AppendOutputTxt(message);
-                        return false;
-                    }
+                    if (entity == null) return CantRenameText(design);
 
                     WhtBundle wire = entity as WhtBundle;
                     if (wire == null) return false;
@@ -734,25 +722,13 @@ namespace ProjectSystem
                 if (parentfig == null) return false;
 
                 SchmConn conn = FindQueries.Schm(design, parentfig.UniqueName);
-                if (conn == null)
-                {
-                    string message = _app.Localizer.GetCaption(MenuStrings.Message) + ": ";
-                    message += _app.Localizer.GetCaption(MenuStrings.Can_t_rename_text);
-                    design.App.AppendOutputTxt(message);
-                    return false;
-                }
+                if (conn == null) return CantRenameText(design);
                 EntityConn eConn = FindQueries.Cvty(design, conn);
                 string entityId = FindQueries.EntityIdBySchm(design, conn);
 
                 if (string.IsNullOrEmpty(entityId)) entityId = ((Connectivity)conn).Id;
                 EntityPack entity = FindQueries.EntityById<EntityPack>(design, entityId);
-                if (entity == null)
-                {
-                    string message = _app.Localizer.GetCaption(MenuStrings.Message) + ": ";
-                    message += _app.Localizer.GetCaption(MenuStrings.Can_t_rename_text);
-                    design.App.AppendOutputTxt(message);
-                    return false;
-                }
+                if (entity == null) return CantRenameText(design);
 
                 string page = "Name";
                 if (conn.Type == (int)EntityType.Wire) page = "Length";

@@ -488,6 +488,18 @@ namespace ProjectSystem
         #region MFGUtilCmdMgr
 
         /// <summary>
+        /// Writes the incomplete-data project error to the design's output window and returns
+        /// false, for the label editors to return.
+        /// </summary>
+        private bool IncompleteDataError(ICircuitDesign ckt)
+        {
+            string msg = this._app.Localizer.GetCaption(MenuStrings.PROJECT_ERROR) + ": ";
+            msg += this._app.Localizer.GetCaption(MenuStrings.MFG_WARNING_INCOMPLETEDATA);
+            ckt.App.AppendOutputTxt(msg);
+            return false;
+        }
+
+        /// <summary>
         /// Edits the annotation text of the single selected annotation figure. An option-expression
         /// label goes through its own dialog. Any other label is edited as an attribute of the
         /// entity resolved from the figure's parent.
@@ -512,14 +524,7 @@ namespace ProjectSystem
             schmSheetDocument.ObjectTree.SelectNodeBySchemId(tree.UniqueName, false, out logicId);
 
             SchmConn schm = FindQueries.Schm(schmSheetDocument, tree.UniqueName);
-            if (schm == null)
-            {
-                string msg = this._app.Localizer.GetCaption(MenuStrings.PROJECT_ERROR) + ": ";
-                msg += this._app.Localizer.GetCaption(MenuStrings.MFG_WARNING_INCOMPLETEDATA);
-
-                schmSheetDocument.App.AppendOutputTxt(msg);
-                return false;
-            }
+            if (schm == null) return IncompleteDataError(schmSheetDocument);
 
             // The entity to edit is not always the parent itself. An instance uses its first
             // match, and compound layers and systems use their own parent. The first match taken
@@ -542,14 +547,7 @@ namespace ProjectSystem
 
             EntityPack entity = FindQueries.EntityById<EntityPack>(schmSheetDocument, stringEntityId);
 
-            if (schm == null || entity == null)
-            {
-                string msg = this._app.Localizer.GetCaption(MenuStrings.PROJECT_ERROR) + ": ";
-                msg += this._app.Localizer.GetCaption(MenuStrings.MFG_WARNING_INCOMPLETEDATA);
-
-                schmSheetDocument.App.AppendOutputTxt(msg);
-                return false;
-            }
+            if (schm == null || entity == null) return IncompleteDataError(schmSheetDocument);
 
             // The label edits the entity Name by default, and a compound layer's Length. An
             // attribute key recorded for this exact text figure overrides both.
@@ -669,13 +667,7 @@ namespace ProjectSystem
                     if (parentFig == null) return false;
 
                     SchmConn schm = FindQueries.Schm(ckt, parentFig.UniqueName);
-                    if (schm == null)
-                    {
-                        string msg = this._app.Localizer.GetCaption(MenuStrings.PROJECT_ERROR) + ": ";
-                        msg += this._app.Localizer.GetCaption(MenuStrings.MFG_WARNING_INCOMPLETEDATA);
-                        ckt.App.AppendOutputTxt(msg);
-                        return false;
-                    }
+                    if (schm == null) return IncompleteDataError(ckt);
                     EntityConn cvty = FindQueries.Cvty(ckt, schm);
 
                     string stringEntityId = FindQueries.EntityIdBySchm(ckt, schm);
@@ -683,13 +675,7 @@ namespace ProjectSystem
 
                     EntityPack entity = FindQueries.EntityById<EntityPack>(ckt, stringEntityId);
 
-                    if (entity == null)
-                    {
-                        string msg = this._app.Localizer.GetCaption(MenuStrings.PROJECT_ERROR) + ": ";
-                        msg += this._app.Localizer.GetCaption(MenuStrings.MFG_WARNING_INCOMPLETEDATA);
-                        ckt.App.AppendOutputTxt(msg);
-                        return false;
-                    }
+                    if (entity == null) return IncompleteDataError(ckt);
 
                     WhtBundle bundleEntity = entity as WhtBundle;
                     if (bundleEntity == null) return false;
@@ -778,13 +764,7 @@ namespace ProjectSystem
                 if (parentFig == null) return false;
 
                 SchmConn schm = FindQueries.Schm(ckt, parentFig.UniqueName);
-                if (schm == null)
-                {
-                    string msg = this._app.Localizer.GetCaption(MenuStrings.PROJECT_ERROR) + ": ";
-                    msg += this._app.Localizer.GetCaption(MenuStrings.MFG_WARNING_INCOMPLETEDATA);
-                    ckt.App.AppendOutputTxt(msg);
-                    return false;
-                }
+                if (schm == null) return IncompleteDataError(ckt);
                 EntityConn cvty = FindQueries.Cvty(ckt, schm);
 
                 string stringEntityId = FindQueries.EntityIdBySchm(ckt, schm);
@@ -792,13 +772,7 @@ namespace ProjectSystem
 
                 EntityPack entity = FindQueries.EntityById<EntityPack>(ckt, stringEntityId);
 
-                if (entity == null)
-                {
-                    string msg = this._app.Localizer.GetCaption(MenuStrings.PROJECT_ERROR) + ": ";
-                    msg += this._app.Localizer.GetCaption(MenuStrings.MFG_WARNING_INCOMPLETEDATA);
-                    ckt.App.AppendOutputTxt(msg);
-                    return false;
-                }
+                if (entity == null) return IncompleteDataError(ckt);
 
                 string attrName = "Name";
                 if (schm.Type == (int)MfgConnCategory.CompoundLayer_MFG) attrName = "Length";

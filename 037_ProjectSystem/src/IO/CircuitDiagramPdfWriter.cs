@@ -171,24 +171,21 @@ namespace ProjectSystem.IO
                 translatedFigure.UniqueName = sf.UniqueName;
                 translatedFigure.Category = sf.Category;
                 translatedFigure.Tag = sf.Tag;
+                // Every figure is drawn here; the rest of the loop only records its destination
+                // and link.
+                drawer.Draw(translatedFigure, cb, true);
 
                 // A null result means the figure is not a shared part and is drawn with no link or
                 // destination.
                 Pair<Usage, SchmConn> usageAndSchm = EnableSharedUsageAndSchm(sf);
                 if (usageAndSchm == null)
-                {
-                    drawer.Draw(translatedFigure, cb, true);
                     continue;
-                }
                 else
                 {
                     Usage u = usageAndSchm.FirstItem;
                     SchmConn s = usageAndSchm.SecondItem;
                     if (u == null || s == null)
-                    {
-                        drawer.Draw(translatedFigure, cb, true);
                         continue;
-                    }
 
 
                     IRectangle2D rect = translatedFigure.FitBox;
@@ -201,22 +198,16 @@ namespace ProjectSystem.IO
 
                     // An off-page connector's destination spans the combined box of its child
                     // schms rather than its own box; with no child figure it uses its own box.
+                    PdfZoomFitDestination ff = null;
                     if (sf.Category == (int)CircuitCategory.OffpageConnector)
-                    {
-                        PdfZoomFitDestination ff = GetWirePdfZoomFitDestination(s);
-                        fitDestinations.Add(ff ?? new PdfZoomFitDestination(_pwdis.PageNumber, s.Id, left, bottom, right, top));
-                    }
-                    else
-                    {
-                        fitDestinations.Add(new PdfZoomFitDestination(_pwdis.PageNumber, s.Id, left, bottom, right, top));
-                    }
+                        ff = GetWirePdfZoomFitDestination(s);
+                    fitDestinations.Add(ff ?? new PdfZoomFitDestination(_pwdis.PageNumber, s.Id, left, bottom, right, top));
 
                     // Without share data the destination is still recorded, but no popup link is
                     // made and the figure is drawn without one.
                     ShareConn sharedSchm = FindQueries.ShareConnectivity(_diagram, u.Id);
                     if (sharedSchm == null)
                     {
-                        drawer.Draw(translatedFigure, cb, true);
                         continue;
                     }
 
@@ -259,7 +250,6 @@ namespace ProjectSystem.IO
                     // The link is kept for later; annotations are created only after all figures
                     // are drawn.
                     goLinks.Add(goLink);
-                    drawer.Draw(translatedFigure, cb, true);
                 }
 
             } // foreach (IFigure sf in presentor.FigureContainer.AllFigures)

@@ -102,32 +102,34 @@ namespace ProjectSystem.IO
                 toDraw.UniqueName = f.UniqueName;
                 toDraw.Category = f.Category;
                 toDraw.Tag = f.Tag;
+                // Every figure is drawn here; the rest of the loop only adds its zoom target and
+                // link.
+                fd.Draw(toDraw, cb, true);
 
                 Pair<Usage, SchmConn> schmAndUsage = EnableSharedUsageAndSchm(f);
                 // Figures without a shared connection are drawn with no link or zoom target.
-                if (schmAndUsage == null) { fd.Draw(toDraw, cb, true); continue; }
+                if (schmAndUsage == null) continue;
                 Usage usage = schmAndUsage.FirstItem;
                 SchmConn schmConn = schmAndUsage.SecondItem;
                 // A shared pair with no usage or no connection is drawn with no link or zoom target.
-                if (usage == null || schmConn == null) { fd.Draw(toDraw, cb, true); continue; }
+                if (usage == null || schmConn == null) continue;
                 IRectangle2D r = toDraw.FitBox;
                 float left = (float)r.Left, bottom = (float)r.Bottom, right = (float)r.Right, top = (float)r.Top;
                 // A box thinner than one unit in either direction is widened by _adjustGap on both
                 // sides, so a point or line stays clickable.
                 RefineHitRect(ref left, ref bottom, ref right, ref top);
 
+                // A wire's zoom target spans its child figures; with none, as for any other figure,
+                // it is the hit box.
+                PdfZoomFitDestination dest = null;
                 if (f.Category == 5003)
-                {
-                    PdfZoomFitDestination dest = GetWirePdfZoomFitDestination(schmConn);
-                    zoomFitDestinations.Add(dest ?? new PdfZoomFitDestination(_pwdis.PageNumber, schmConn.Id, left, bottom, right, top));
-                }
-                else
-                    zoomFitDestinations.Add(new PdfZoomFitDestination(_pwdis.PageNumber, schmConn.Id, left, bottom, right, top));
+                    dest = GetWirePdfZoomFitDestination(schmConn);
+                zoomFitDestinations.Add(dest ?? new PdfZoomFitDestination(_pwdis.PageNumber, schmConn.Id, left, bottom, right, top));
 
                 ShareConn shared = FindQueries.ShareConnectivity(_diagram, usage.Id);
                 // Without a share entry the zoom target has already been added, and the figure is
                 // drawn without a link.
-                if (shared == null) { fd.Draw(toDraw, cb, true); continue; }
+                if (shared == null) continue;
                 var goTo = new PdfGoToLink(usage, schmConn, shared);
                 var regionRect = new Rectangle(left, bottom, right, top);
 
@@ -163,7 +165,6 @@ namespace ProjectSystem.IO
                 }
 
                 goLinks.Add(goTo);
-                fd.Draw(toDraw, cb, true);
             }
 
             // Strips the markers added before drawing, so the source figures keep their own tags

@@ -54,17 +54,15 @@ namespace ProjectSystem
             }
             //문자열 살펴보기
             if(!_isFromLibrary && _app.LiveDesigns.Count == 0) return false;
-            // The count is taken before an option change rebuilds the list, and is taken again
-            // after the rebuild, since the figures may have changed.
-            int count = _texts.Count;
-            if (count == 0) return false;
+            // An empty list is checked before an option change rebuilds it; the search below uses
+            // the rebuilt list's count, since the figures may have changed.
+            if (_texts.Count == 0) return false;
 
             if (optionChanged)
             {
                 System.Diagnostics.Debug.WriteLine("Option changed...");
                 // After an option change the search starts again from the first text.
                 Init();
-                count = _texts.Count;
             }
 
             // True when an earlier hit exists. If this pass finds nothing more, the user is told
@@ -73,7 +71,7 @@ namespace ProjectSystem
                 _currSearchIdx < _texts.Count);
             // Moves past the last hit so the same text is not returned again.
             _currSearchIdx++;
-            for (; _currSearchIdx < count; _currSearchIdx++)
+            for (; _currSearchIdx < _texts.Count; _currSearchIdx++)
             {
                 string name = _texts[_currSearchIdx].Text; //Tag, Component 확인
                 if (Match(name, exactMatch, upperLowerSeparation)) //비교 
@@ -85,14 +83,14 @@ namespace ProjectSystem
             }
 
             //검색 결과 없으면
-            if (_currSearchIdx >= count)
+            if (_currSearchIdx >= _texts.Count)
             {
                 Localization.MenuLocalizer localizer = _design.App.Localizer;
 
                 if (researchFromStart)
                 {
                     // Resets the index so the next Find wraps to index 0; in the no-hit branch the
-                    // index is left at count.
+                    // index is left at the text count.
                     _currSearchIdx = -1;
                     string msg = localizer.GetCaption(MenuStrings.TEXT_SELECT_TEXT_FROM_BEGIN);
                     XtraMessageBox.Show(msg, "", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);

@@ -44,8 +44,7 @@ namespace ProjectSystem {
             // Nothing is searched while no design is open.
             if (_app.LiveDesigns.Count == 0) return false;
 
-            int count = _texts.Count;
-            if (count == 0) return false;
+            if (_texts.Count == 0) return false;
 
 
             // Changing a search option rebuilds the list and resets the index to -1, so the search
@@ -53,7 +52,6 @@ namespace ProjectSystem {
             if (optionChanged) {
                 System.Diagnostics.Debug.WriteLine("Option changed...");
                 Init();
-                count = _texts.Count;
             }
 
             // 判斷前次搜尋，是否已指到最後的文字。若已指到最後文字，則本次搜尋結果討論完成，需顯示訊息，告知訊息已搜尋完畢。
@@ -63,8 +61,8 @@ namespace ProjectSystem {
             // 搜尋
             _currSearchIdx++;
             // The search continues from the index after the previous match; it stops at the next
-            // match or runs off the end with the index equal to count.
-            while (_currSearchIdx < count) {
+            // match or runs off the end with the index equal to the text count.
+            while (_currSearchIdx < _texts.Count) {
 
                 string itemName = _texts[_currSearchIdx].Text;
                 if (Match(itemName, exactMatch, upperLowerSeparation)) {
@@ -79,7 +77,7 @@ namespace ProjectSystem {
 
 
             // 搜尋結束
-            if (_currSearchIdx == count) {
+            if (_currSearchIdx == _texts.Count) {
                 MenuLocalizer localizer = _design.App.Localizer;
                 string content;
                 // A match earlier in this round reports that the search finished and resets the

@@ -498,6 +498,9 @@ namespace ProjectSystem
             foreach (string partLibId in updatedSymDoc.LibraryIds.Keys)
             {
                 string libNodeId = updatedSymDoc.GetLibraryNodeId(partLibId);
+                if (updatedLibNodeDict.ContainsKey(libNodeId))
+                    continue;
+
                 // Rows.Find needs a primary key on the cached part table, and it matches on the
                 // part library id.
                 DataRow dr = partDt.Rows.Find(partLibId);
@@ -510,9 +513,6 @@ namespace ProjectSystem
 
                 updatedNode.AttributeAdder(CVTreeAttr.ViewType.ToString(), updatedSymDoc.ViewType.ToString());
                 updatedNode.AttributeAdder(CVTreeAttr.PartId.ToString(), partLibId);
-
-                if (updatedLibNodeDict.ContainsKey(libNodeId))
-                    continue;
 
                 updatedLibNodeDict.Add(libNodeId, updatedNode);
             }

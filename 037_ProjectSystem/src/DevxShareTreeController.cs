@@ -127,7 +127,6 @@ namespace ProjectSystem
                 _canExec = false;
 
             if (e.Button != MouseButtons.Left) return;
-            if (_treeList.Selection.Count == 0) return;
             var en = GetEntityId();
             if (en == null) return;
             if (en.SecondItem == EntityType.Pin || en.SecondItem == EntityType.Frame)
@@ -219,12 +218,11 @@ namespace ProjectSystem
             }
         }
         /// <summary>
-        /// Reads Selection[0] without checking the count, so callers must make sure something is
-        /// selected; root nodes return null.
+        /// Reads Selection[0]; an empty selection and root nodes return null.
         /// </summary>
         private Pair<string, EntityType> GetEntityId()
         {
-            if (_treeList == null) return null;
+            if (_treeList == null || _treeList.Selection.Count == 0) return null;
             var n = _treeList.Selection[0];
             if (n == null) return null;
             if (n.Level == 0) return null;

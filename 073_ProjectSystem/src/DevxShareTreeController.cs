@@ -130,7 +130,6 @@ namespace ProjectSystem
 
             if (e.Button == MouseButtons.Left)
             {
-                if (_treeList.Selection.Count == 0) return;
                 Pair<string, EntityType> ep = GetEntityId();
                 if (ep == null) return;
                 if (ep.SecondItem == EntityType.DiagramFolder) return;
@@ -235,9 +234,9 @@ namespace ProjectSystem
 
         Pair<string, EntityType> GetEntityId()
         {
-            if (_treeList == null) return null;
-            // Reads only the first selected node; callers check SingleSelection or accept that the
-            // first node is used.
+            // An empty selection gives null. Reads only the first selected node; callers check
+            // SingleSelection or accept that the first node is used.
+            if (_treeList == null || _treeList.Selection.Count == 0) return null;
             TreeListNode tNode = _treeList.Selection[0];
             if (tNode == null) return null;
 

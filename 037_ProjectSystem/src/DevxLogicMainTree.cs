@@ -550,8 +550,7 @@ namespace ProjectSystem
                 // A node cannot be moved under itself or under one of its own descendants.
                 foreach (var hn in highNodesInSelection)
                 {
-                    for (var anc = targetNode; anc != null; anc = anc.ParentNode)
-                        if (anc == hn) return;
+                    if (targetNode == hn || targetNode.HasAsParent(hn)) return;
                 }
                 // The folder manager is saved before the nodes move in the tree; the tree still
                 // moves when the save returns false.

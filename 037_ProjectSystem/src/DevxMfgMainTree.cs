@@ -609,8 +609,7 @@ namespace ProjectSystem
             // A node cannot be moved under itself or under one of its own descendants.
             foreach (TreeListNode moveItem in moveNodeList)
             {
-                for (TreeListNode anc = targetNode; anc != null; anc = anc.ParentNode)
-                    if (anc == moveItem) return;
+                if (targetNode == moveItem || targetNode.HasAsParent(moveItem)) return;
             }
 
             bool updated = UpdateHierarchy(moveNodeList, targetNode);

@@ -531,8 +531,7 @@ using CircuitDesignPackage.Misc;
             // A node cannot be moved under itself or under one of its own descendants.
             foreach (TreeListNode hn in highNodes)
             {
-                for (TreeListNode anc = targetNode; anc != null; anc = anc.ParentNode)
-                    if (anc == hn) return;
+                if (targetNode == hn || targetNode.HasAsParent(hn)) return;
             }
             // The stored tree is saved before the on-screen nodes move, so a failed save leaves
             // the panel unchanged and in step with the database.

@@ -704,47 +704,41 @@ namespace ProjectSystem.Util
                 //Sheet 이름
                 string shtName = sheetNames[shtIndex];
 
-                //해당 쉬트명의 위치를 ($)표로 구분함.... 
-                int dollarIndex = shtName.IndexOf('$', 0);
+                // GetExcelSheetNames gives the names without '$'; the query appends it again.
+                //Sheet 이름에 '이 들어있을 경우 제거 2011.12.01 추가
+                shtName = shtName.Replace("'", "");
+                //데이터 가져오기 SQL문 준비
+                string sqlCommand = "Select * From" + '[' + shtName + "$]";
 
-                //없을경우 (GetExcelSheetNames gives the names without it)
-                if (dollarIndex == -1)
+                //SQL문 실행
+                OleDbCommand objCmd = new OleDbCommand(sqlCommand, objConn);
+                OleDbDataReader objDR = objCmd.ExecuteReader();
+                if (objDR == null)
                 {
-                    //Sheet 이름에 '이 들어있을 경우 제거 2011.12.01 추가
-                    shtName = shtName.Replace("'", "");
-                    //데이터 가져오기 SQL문 준비
-                    string sqlCommand = "Select * From" + '[' + shtName + "$]";
-
-                    //SQL문 실행
-                    OleDbCommand objCmd = new OleDbCommand(sqlCommand, objConn);
-                    OleDbDataReader objDR = objCmd.ExecuteReader();
-                    if (objDR == null)
-                    {
-                        continue;
-                    }
-
-                    //DataReader에서 Field의 개수 획득
-                    int fieldCnt = objDR.FieldCount;
-
-                    //Sheet 데이터를 담아 사용할 ExcelTable 인스턴스 생성
-                    ExcelTable et = new ExcelTable(shtName, fieldCnt);
-
-                    int readResult = 0;
-                    //DataReader에서 한줄씩 읽어 Sheet내용 로드
-                    while (objDR.Read())
-                    {
-                        string[] record = new string[fieldCnt];
-
-                        for (int fieldIndex = 0; fieldIndex < fieldCnt; fieldIndex++)
-                        {
-                            record[fieldIndex] = objDR[fieldIndex].ToString();
-                        }
-                        et.AddRecord(record);
-                        readResult++;
-                    }
-
-                    ets[shtIndex] = et;
+                    continue;
                 }
+
+                //DataReader에서 Field의 개수 획득
+                int fieldCnt = objDR.FieldCount;
+
+                //Sheet 데이터를 담아 사용할 ExcelTable 인스턴스 생성
+                ExcelTable et = new ExcelTable(shtName, fieldCnt);
+
+                int readResult = 0;
+                //DataReader에서 한줄씩 읽어 Sheet내용 로드
+                while (objDR.Read())
+                {
+                    string[] record = new string[fieldCnt];
+
+                    for (int fieldIndex = 0; fieldIndex < fieldCnt; fieldIndex++)
+                    {
+                        record[fieldIndex] = objDR[fieldIndex].ToString();
+                    }
+                    et.AddRecord(record);
+                    readResult++;
+                }
+
+                ets[shtIndex] = et;
             }
 
             //연결 해제

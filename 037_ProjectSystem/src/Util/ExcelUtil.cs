@@ -300,6 +300,23 @@ namespace ProjectSystem.Util
         }
 
         /// <summary>
+        /// Writes a failed Open to the Windows event log when permitted, and to the console.
+        /// </summary>
+        private static void LogOpenFailure(OleDbException ex)
+        {
+            try
+            {
+                System.Diagnostics.EventLog eventLog1 = new System.Diagnostics.EventLog();
+                eventLog1.Source = "My Application";
+                eventLog1.WriteEntry(ex.Message);
+            }
+            catch (System.Security.SecurityException)
+            {
+            }
+            System.Console.WriteLine(ex.Message);
+        }
+
+        /// <summary>
         /// 엑셀 파일의 모든 Sheet 테이블을 가져온다. 
         /// </summary>
         /// <param name="xlspath"></param>
@@ -324,16 +341,7 @@ namespace ProjectSystem.Util
             {
                 // A failed Open is written to the Windows event log when permitted, and to the
                 // console. Execution then continues.
-                try
-                {
-                    System.Diagnostics.EventLog eventLog1 = new System.Diagnostics.EventLog();
-                    eventLog1.Source = "My Application";
-                    eventLog1.WriteEntry(ex.Message);
-                }
-                catch (System.Security.SecurityException)
-                {
-                }
-                System.Console.WriteLine(ex.Message);
+                LogOpenFailure(ex);
             }
 
             if (objConn == null)
@@ -599,16 +607,7 @@ namespace ProjectSystem.Util
             }
             catch (OleDbException ex)
             {
-                try
-                {
-                    System.Diagnostics.EventLog eventLog1 = new System.Diagnostics.EventLog();
-                    eventLog1.Source = "My Application";
-                    eventLog1.WriteEntry(ex.Message);
-                }
-                catch (System.Security.SecurityException)
-                {
-                }
-                System.Console.WriteLine(ex.Message);
+                LogOpenFailure(ex);
             }
 
             // A failed Open is only logged here, as in GetExcelTables(string).
@@ -708,16 +707,7 @@ namespace ProjectSystem.Util
             }
             catch (OleDbException ex)
             {
-                try
-                {
-                    System.Diagnostics.EventLog eventLog1 = new System.Diagnostics.EventLog();
-                    eventLog1.Source = "My Application";
-                    eventLog1.WriteEntry(ex.Message);
-                }
-                catch (System.Security.SecurityException)
-                {
-                }
-                System.Console.WriteLine(ex.Message);
+                LogOpenFailure(ex);
             }
 
             if (objConn == null)

@@ -344,6 +344,24 @@ namespace ProjectSystem.Util
         }
 
         /// <summary>
+        /// Writes a failed Open to the event log when permitted, and to the console.
+        /// </summary>
+        private static void LogOpenFailure(OleDbException ex)
+        {
+            try
+            {
+                System.Diagnostics.EventLog eventLog = new System.Diagnostics.EventLog();
+                eventLog.Source = "My Application";
+                eventLog.WriteEntry(ex.Message);
+            }
+            catch (System.Security.SecurityException)
+            {
+            }
+
+            System.Console.WriteLine(ex.Message);
+        }
+
+        /// <summary>
         /// 엑셀 테이블 가져오기
         /// </summary>
         /// <param name="xlspath">엑셀 경로</param>
@@ -378,18 +396,7 @@ namespace ProjectSystem.Util
             }
             catch (OleDbException ex)
             {
-
-                try
-                {
-                    System.Diagnostics.EventLog eventLog = new System.Diagnostics.EventLog();
-                    eventLog.Source = "My Application";
-                    eventLog.WriteEntry(ex.Message);
-                }
-                catch (System.Security.SecurityException)
-                {
-                }
-
-                System.Console.WriteLine(ex.Message);
+                LogOpenFailure(ex);
             }
             
             if (objConn == null)
@@ -667,18 +674,7 @@ namespace ProjectSystem.Util
             }
             catch (OleDbException ex)
             {
-
-                try
-                {
-                    System.Diagnostics.EventLog eventLog = new System.Diagnostics.EventLog();
-                    eventLog.Source = "My Application";
-                    eventLog.WriteEntry(ex.Message);
-                }
-                catch (System.Security.SecurityException)
-                {
-                }
-
-                System.Console.WriteLine(ex.Message);
+                LogOpenFailure(ex);
             }
 
             if (objConn == null)
@@ -772,18 +768,7 @@ namespace ProjectSystem.Util
             }
             catch (OleDbException ex)
             {
-
-                try
-                {
-                    System.Diagnostics.EventLog eventLog = new System.Diagnostics.EventLog();
-                    eventLog.Source = "My Application";
-                    eventLog.WriteEntry(ex.Message);
-                }
-                catch (System.Security.SecurityException)
-                {
-                }
-
-                System.Console.WriteLine(ex.Message);
+                LogOpenFailure(ex);
             }
 
             if (objConn == null)

@@ -99,11 +99,11 @@ namespace ProjectSystem
                     var cellCode = row.GetCell(0);
                     var cellConnectorName = row.GetCell(1);
                     // A cell holding a number is read as it is shown.
-                    var harnessCode = cellCode == null ? null : (cellCode.CellType == CellType.Numeric ? new DataFormatter().FormatCellValue(cellCode) : cellCode.StringCellValue);
+                    var harnessCode = CellText(cellCode);
                     if (string.IsNullOrEmpty(harnessCode)) continue;
                     harnessCode = harnessCode.Trim();
 
-                    var connectorName = cellConnectorName == null ? null : (cellConnectorName.CellType == CellType.Numeric ? new DataFormatter().FormatCellValue(cellConnectorName) : cellConnectorName.StringCellValue);
+                    var connectorName = CellText(cellConnectorName);
                     if (string.IsNullOrEmpty(connectorName)) continue;
                     // When a connector name repeats, the first row wins. The name is not trimmed,
                     // unlike the code.
@@ -112,6 +112,14 @@ namespace ProjectSystem
                 }
             }
             return codes;
+        }
+
+        /// <summary>
+        /// Text of a cell, or null for a missing cell; a number is read as it is shown.
+        /// </summary>
+        private static string CellText(ICell c)
+        {
+            return c == null ? null : (c.CellType == CellType.Numeric ? new DataFormatter().FormatCellValue(c) : c.StringCellValue);
         }
 
         private IWorkbook Workbook(FileStream fs, string fileExtension)

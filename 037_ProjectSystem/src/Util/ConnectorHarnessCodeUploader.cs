@@ -114,11 +114,11 @@ namespace ProjectSystem.Util
 
                     // Reads cells as strings. Rows with an empty harness code or an empty
                     // connector name are skipped.
-                    string harness = harnessCell != null ? (harnessCell.CellType == CellType.Numeric ? new DataFormatter().FormatCellValue(harnessCell) : harnessCell.StringCellValue) : null;
+                    string harness = CellText(harnessCell);
                     if (string.IsNullOrEmpty(harness)) continue;
                     harness = harness.Trim();
 
-                    string conName = connCell != null ? (connCell.CellType == CellType.Numeric ? new DataFormatter().FormatCellValue(connCell) : connCell.StringCellValue) : null;
+                    string conName = CellText(connCell);
                     if (string.IsNullOrEmpty(conName)) continue;
                     // If a connector name repeats, the first row's code is kept.
                     if (codes.ContainsKey(conName)) continue;
@@ -128,6 +128,14 @@ namespace ProjectSystem.Util
             }
 
             return codes;
+        }
+
+        /// <summary>
+        /// Text of a cell, or null for a missing cell; a number is read as it is shown.
+        /// </summary>
+        static string CellText(ICell c)
+        {
+            return c == null ? null : (c.CellType == CellType.Numeric ? new DataFormatter().FormatCellValue(c) : c.StringCellValue);
         }
 
         IWorkbook Workbook(FileStream fs, string fileExtension)

@@ -100,7 +100,7 @@ namespace ProjectSystem.Util
                     ICell connCodeCell = row.GetCell(1);
 
                     // Text cells are read as text; codes typed as numbers are read as they are shown.
-                    string harCode = harCodeCell == null ? null : (harCodeCell.CellType == CellType.Numeric ? new DataFormatter().FormatCellValue(harCodeCell) : harCodeCell.StringCellValue);
+                    string harCode = CellText(harCodeCell);
                     if (string.IsNullOrEmpty(harCode)) 
                         continue;
 
@@ -108,7 +108,7 @@ namespace ProjectSystem.Util
                     // name exactly.
                     harCode = harCode.Trim();
 
-                    string connCode = connCodeCell == null ? null : (connCodeCell.CellType == CellType.Numeric ? new DataFormatter().FormatCellValue(connCodeCell) : connCodeCell.StringCellValue);
+                    string connCode = CellText(connCodeCell);
                     if (string.IsNullOrEmpty(connCode))
                         continue;
 
@@ -121,6 +121,14 @@ namespace ProjectSystem.Util
             }
 
             return result;
+        }
+
+        /// <summary>
+        /// Text of a cell, or null for a missing cell; a number is read as it is shown.
+        /// </summary>
+        private static string CellText(ICell c)
+        {
+            return c == null ? null : (c.CellType == CellType.Numeric ? new DataFormatter().FormatCellValue(c) : c.StringCellValue);
         }
 
         private IWorkbook Workbook(FileStream fs, string fileExtension)

@@ -18,6 +18,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using CircuitDesignPresentor.Network;
+using NewLibrary.Helper;
 
 namespace NewLibrary.Panel
 {
@@ -169,7 +170,7 @@ namespace NewLibrary.Panel
                 PartNumber = PartNumberEdit.Text.Trim(),
                 InternalNumber = InternalNumberEdit.Text.Trim(),
                 Material = MaterialEdit.Text.Trim(),
-                OutsideDiameter = string.IsNullOrEmpty(ODEdit?.Text.Trim()) ? 0 : Convert.ToDouble(ODEdit?.Text.Trim()),
+                OutsideDiameter = TextConvert.ToDoubleOrZero(ODEdit?.Text.Trim()),
                 Manufacturer = ManufacturerEdit.Text.Trim(),
                 Description = DescriptionEdit.Text.Trim(),
                 GroupName = groupNameEdit.Text.Trim(),

@@ -17,6 +17,7 @@ using ProjectSystem;
 using Localization;
 using MongoDB.Bson;
 using LocalizationPackage;
+using NewLibrary.Helper;
 
 namespace NewLibrary.Panel
 {
@@ -109,11 +110,6 @@ namespace NewLibrary.Panel
         {
         }
 
-        private static double ToDoubleOrZero(string text)
-        {
-            return string.IsNullOrWhiteSpace(text) ? 0 : Convert.ToDouble(text);
-        }
-
         private void saveSimpleButton_Click(object sender, EventArgs e)
         {
             // A fresh ObjectId string is the new record's Id, created on the client before
@@ -128,14 +124,14 @@ namespace NewLibrary.Panel
                 Manufacturer = ManufacturerEdit.Text,
                 Description = DescriptionEdit.Text,
 
-                CurrentRating = ToDoubleOrZero(CurrentRatingEdit.Text),
-                RatedVoltage = ToDoubleOrZero(RatedVoltageEdit.Text),
-                AllowableCurrent = ToDoubleOrZero(AllowableCurrentEdit.Text),
+                CurrentRating = TextConvert.ToDoubleOrZero(CurrentRatingEdit.Text),
+                RatedVoltage = TextConvert.ToDoubleOrZero(RatedVoltageEdit.Text),
+                AllowableCurrent = TextConvert.ToDoubleOrZero(AllowableCurrentEdit.Text),
                 ContactResistance = ContactResistanceEdit.Text,
                 UnitResistance = UnitResistanceEdit.Text,
-                Watt = ToDoubleOrZero(WattEdit.Text),
+                Watt = TextConvert.ToDoubleOrZero(WattEdit.Text),
                 Cost = CostEdit.Text,
-                Weight = ToDoubleOrZero(WeightEdit.Text),
+                Weight = TextConvert.ToDoubleOrZero(WeightEdit.Text),
                 Status = StatusComboBoxEdit.Text
             };
             // A null Cost is turned into an empty string so the record never carries null here.

@@ -17,6 +17,7 @@ using MongoDB.Bson;
 using NetDataPkg;
 using NetDataPkg.NewLibData;
 using ProjectSystem;
+using NewLibrary.Helper;
 
 namespace NewLibrary.Panel
 {
@@ -224,11 +225,11 @@ namespace NewLibrary.Panel
                 Series = SeriesEdit.Text.Trim(),
                 Manufacturer = ManufacturerEdit.Text.Trim(),
                 CrossSectionAreaRange = new WiringSystem.Model.Foundation.ValueRange(double.Parse(CSAminEdit.Text), double.Parse(CSAmaxEdit.Text)),
-                Strip = string.IsNullOrWhiteSpace(StripEdit.Text) ? 0 : double.Parse(StripEdit.Text.Trim()),
+                Strip = TextConvert.ToDoubleOrZero(StripEdit.Text?.Trim()),
                 Description = DescriptionEdit.Text.Trim(),
                 PlatingMaterial = PlatingMaterialEdit.Text.Trim(),
                 UnitResistance = UnitResistanceEdit.Text,
-                Weight = string.IsNullOrWhiteSpace(WeightEdit?.Text) ? 0 : Convert.ToDouble(WeightEdit?.Text),
+                Weight = TextConvert.ToDoubleOrZero(WeightEdit?.Text),
                 Cost = CostEdit?.Text,
                 Status = StatusEdit.Text.Trim()
             };

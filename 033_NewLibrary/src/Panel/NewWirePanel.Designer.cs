@@ -19,6 +19,7 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
+using NewLibrary.Helper;
 
 namespace NewLibrary.Panel
 {
@@ -291,12 +292,12 @@ namespace NewLibrary.Panel
                 Status = StatusEdit.Text.Trim(),
                 Manufacturer = ManufacturerEdit.Text.Trim(),
                 Cost = CostEdit.Text.ToString().Trim(),
-                Weight = string.IsNullOrEmpty(WeightEdit?.Text.Trim()) ? 0 : Convert.ToDouble(WeightEdit?.Text.Trim()),
+                Weight = TextConvert.ToDoubleOrZero(WeightEdit?.Text.Trim()),
                 CrossSectionArea = Convert.ToDouble(CSAEdit?.Text.Trim()),
                 AmericanWireGage = AWGEdit.Text.Trim(),
-                OutsideDiameter = string.IsNullOrEmpty(ODEdit?.Text.Trim()) ? 0 : Convert.ToDouble(ODEdit?.Text.Trim()),
+                OutsideDiameter = TextConvert.ToDoubleOrZero(ODEdit?.Text.Trim()),
                 UnitResistance = UnitResistanceEdit.Text.Trim(),
-                AllowableCurrent = string.IsNullOrEmpty(AllowableCurrentEdit?.Text.Trim()) ? 0 : Convert.ToDouble(AllowableCurrentEdit?.Text.Trim()),
+                AllowableCurrent = TextConvert.ToDoubleOrZero(AllowableCurrentEdit?.Text.Trim()),
                 ContactResistance = ContactResistanceEdit.Text.Trim(),
                 Description = DescriptionEdit.Text.Trim(),
                 InternalNumber = InternalNumberEdit.Text.Trim(),

@@ -18,6 +18,9 @@ namespace NewLibrary.Helper
     /// <typeparam name="TValue">맵의 값 타입</typeparam>
     public class UpdateFormDuplicateManager<TKey, TValue>
     {
+        private const string PartNumberDuplicateMessage = "PartNumber 중복";
+        private const string WireDuplicateMessage = "Material, Color, CSA 중복";
+
         /// <summary>
         /// Holds the values being edited; _currentWire is changed one field at a time by the
         /// CheckFor...Duplicate methods.
@@ -125,7 +128,7 @@ namespace NewLibrary.Helper
             // is in the map.
             bool isDuplicate = newPartNumber != null && newPartNumber != _originPN && IsPartNumberDuplicate(newPartNumber);
             _isPartNumberDuplicate = isDuplicate;
-            UpdateUI(isDuplicate, "PartNumber 중복", _partNumberEdit);
+            UpdateUI(isDuplicate, PartNumberDuplicateMessage, _partNumberEdit);
         }
 
         /// <summary>
@@ -135,7 +138,7 @@ namespace NewLibrary.Helper
         {
             bool isDuplicate = IsWireDuplicate();
             _isWireDuplicate = isDuplicate;
-            UpdateUI(isDuplicate, "Material, Color, CSA 중복", _csaEdit, _colorEdit, _materialEdit);
+            UpdateUI(isDuplicate, WireDuplicateMessage, _csaEdit, _colorEdit, _materialEdit);
         }
 
 
@@ -207,27 +210,17 @@ namespace NewLibrary.Helper
         private void UpdateUI(bool isDuplicate, string duplicateMessage, params TextEdit[] edits)
         {
             // The part number and wire checks share one label and button, so the button is only
-            // re-enabled when neither check still finds a duplicate.
-            if (isDuplicate)
+            // re-enabled when neither check still finds a duplicate. isDuplicate is one of the two
+            // stored flags (the caller has just set it), so the label shows this check's message
+            // when it finds a duplicate and otherwise the other check's while that still finds one.
+            foreach (var edit in edits)
             {
-                foreach (var edit in edits)
-                {
-                    edit.Properties.Appearance.ForeColor = Color.Red;
-                }
-                _duplicateLabel.Text = duplicateMessage;
-                _duplicateLabel.Visible = true;
-                _updateButton.Enabled = false;
+                edit.Properties.Appearance.ForeColor = isDuplicate ? Color.Red : Color.Black;
             }
-            else
-            {
-                foreach (var edit in edits)
-                {
-                    edit.Properties.Appearance.ForeColor = Color.Black;
-                }
-                _duplicateLabel.Text = _isPartNumberDuplicate ? "PartNumber 중복" : _isWireDuplicate ? "Material, Color, CSA 중복" : "";
-                _duplicateLabel.Visible = _isPartNumberDuplicate || _isWireDuplicate;
-                _updateButton.Enabled = !(_isPartNumberDuplicate || _isWireDuplicate);
-            }
+            bool anyDuplicate = _isPartNumberDuplicate || _isWireDuplicate;
+            _duplicateLabel.Text = isDuplicate ? duplicateMessage : _isPartNumberDuplicate ? PartNumberDuplicateMessage : _isWireDuplicate ? WireDuplicateMessage : "";
+            _duplicateLabel.Visible = anyDuplicate;
+            _updateButton.Enabled = !anyDuplicate;
         }
 
         private void UpdateLabelPosition()

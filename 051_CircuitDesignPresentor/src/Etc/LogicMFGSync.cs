@@ -315,7 +315,7 @@ namespace CircuitDesignPresentor.Etc
         }
         /// <summary>
         /// The result is keyed by design id, and each value maps report manager id to manager. A
-        /// design with no report managers still gets an entry, which may be null.
+        /// null lookup result is not added, so a design that has an entry always has a map.
         /// </summary>
         public static Dictionary<String, Dictionary<String, ReportManager>> GetReportManagers(Dictionary<String,DesignDB> Designs, string dbName)
         {
@@ -324,7 +324,7 @@ namespace CircuitDesignPresentor.Etc
             foreach (KeyValuePair<String,DesignDB> Design in Designs)
             {
                 Dictionary<string, ReportManager> mfgReportManager = NetObjGetter.FindDocuments<ReportManager>(dbName, CollectionNames.Report, Query.And(Query.EQ("RelationId", Design.Value.Id), Query.In("CategoryName", ReportManagerCategories)), out s);
-                mfgReportManagers.Add(Design.Value.Id, mfgReportManager);
+                if (mfgReportManager != null) mfgReportManagers.Add(Design.Value.Id, mfgReportManager);
             }
             return mfgReportManagers;
         }
@@ -379,7 +379,7 @@ namespace CircuitDesignPresentor.Etc
         {
             foreach (var design in Designs)
             {
-                if (!mfgReportManagers.ContainsKey(design.Value.Id) || mfgReportManagers[design.Value.Id] == null) continue;
+                if (!mfgReportManagers.ContainsKey(design.Value.Id)) continue;
                 if (!mfgReportManagers[design.Value.Id].ContainsKey(design.Value.WireListMgrId)) continue;
                 // The id-to-manager map does not change between designs, but it is rebuilt for
                 // each one.
@@ -464,7 +464,7 @@ namespace CircuitDesignPresentor.Etc
         {
             foreach (var design in Designs)
             {
-                if (!mfgReportManagers.ContainsKey(design.Value.Id) || mfgReportManagers[design.Value.Id] == null) continue;
+                if (!mfgReportManagers.ContainsKey(design.Value.Id)) continue;
                 if (!mfgReportManagers[design.Value.Id].ContainsKey(design.Value.ConnectorListMgrId)) continue;
                 Dictionary<String, String> EntityMaps = new Dictionary<string, string>();
 
@@ -578,7 +578,7 @@ namespace CircuitDesignPresentor.Etc
             {
                 Dictionary<String, String> EntityMaps = new Dictionary<string, string>();
                 Dictionary<String, WireEntity> LogicWireMap = new Dictionary<string, WireEntity>();
-                if (!mfgReportManagers.ContainsKey(design.Value.Id) || mfgReportManagers[design.Value.Id] == null) continue;
+                if (!mfgReportManagers.ContainsKey(design.Value.Id)) continue;
                 if (!mfgReportManagers[design.Value.Id].ContainsKey(design.Value.WireListMgrId)) continue;
                 ReportManager wireReportManager = mfgReportManagers[design.Value.Id][design.Value.WireListMgrId];
                 if (wireReportManager == null || wireReportManager.Datas.Count() == 0) continue;

@@ -98,20 +98,7 @@ namespace CircuitDesignPresentor.Create
             GluePoint gpTarget = targetSchm.GluePoints[gpTargetIdx];
             foreach (GlueElement glueElem in gpTarget.Glueiers)
             {
-                SchmConn other = CircuitDesignPackage.FindQueries.Schm(_design, glueElem.SchemSegmentId);
-                SchmConn crtOther = null;
-                // A segment not yet in the design may have been created earlier in this update, so
-                // it is looked up among the created connections instead.
-                if (other == null)
-                {
-                    if (_wui.CrtSegmentSchmMap.ContainsKey(glueElem.SchemSegmentId))
-                        crtOther = _wui.CrtSegmentSchmMap[glueElem.SchemSegmentId]; 
-                }
-                else
-                {
-                    crtOther = _wui.SegmentSchmUpdator(other);
-                }
-                    
+                SchmConn crtOther = CrtGluedSchm(glueElem.SchemSegmentId);
                 if (crtOther == null) continue;
 
                 // Skip neighbours that do not record a glue back to the target, because there is
@@ -130,6 +117,19 @@ namespace CircuitDesignPresentor.Create
 
             targetSchm.AddGlueElement(new GlueElement(linkSchm.Id, linkPointType), gpTargetIdx);
             linkSchm.AddGlueElement(new GlueElement(targetSchm.Id, targetPointType), gpLinkIdx);        
+        }
+
+        /// <summary>
+        /// The update copy of a glued segment. A segment not yet in the design may have been
+        /// created earlier in this update, so it is looked up among the created connections
+        /// instead; null when it is in neither.
+        /// </summary>
+        private SchmConn CrtGluedSchm(string schmId)
+        {
+            SchmConn schm = CircuitDesignPackage.FindQueries.Schm(_design, schmId);
+            if (schm != null) return _wui.SegmentSchmUpdator(schm);
+            if (_wui.CrtSegmentSchmMap.ContainsKey(schmId)) return _wui.CrtSegmentSchmMap[schmId];
+            return null;
         }
 
         /// <summary>
@@ -193,19 +193,7 @@ namespace CircuitDesignPresentor.Create
                     PointType otherPT = elem.GluePointType;
 
                     nextSchm.AddGlueElement(new GlueElement(otherSchmId, otherPT), 1);
-                    SchmConn otherSchm = CircuitDesignPackage.FindQueries.Schm(_design, otherSchmId);
-                    SchmConn crtOther = null;
-                    // A segment created earlier in this update is not in the design yet, so it is
-                    // looked up among the created connections instead.
-                    if (otherSchm == null)
-                    {
-                        if (_wui.CrtSegmentSchmMap.ContainsKey(otherSchmId))
-                            crtOther = _wui.CrtSegmentSchmMap[otherSchmId];
-                    }
-                    else
-                    {
-                        crtOther = _wui.SegmentSchmUpdator(otherSchm);
-                    }
+                    SchmConn crtOther = CrtGluedSchm(otherSchmId);
                     if (crtOther == null) continue;
 
                     Pair<int, PointType> gpIdxPointTypePair = crtOther.GetGluePointIndexToPointType(firstSchm.Id);

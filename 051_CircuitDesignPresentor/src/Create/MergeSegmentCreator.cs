@@ -74,21 +74,7 @@ namespace CircuitDesignPresentor.Create
             GluePoint gluePoint = targetSchm.GluePoints[point];
             foreach (GlueElement ge in gluePoint.Glueiers)
             {
-                // A glued wire may exist only among this update's created wires, so it is looked
-                // up there when the design does not have it.
-                SchmConn otherSchm = FindQueries.Schm(_design, ge.SchemSegmentId);
-
-                SchmConn updatedOtherSchm = null;
-                if (otherSchm == null)
-                {
-                    if (_wui.CrtSegmentSchmMap.ContainsKey(ge.SchemSegmentId))
-                        updatedOtherSchm = _wui.CrtSegmentSchmMap[ge.SchemSegmentId];
-                }
-                else
-                {
-                    updatedOtherSchm = _wui.SegmentSchmUpdator(otherSchm);
-                }
-
+                SchmConn updatedOtherSchm = UpdatedGluedSchm(ge.SchemSegmentId);
                 if (updatedOtherSchm == null) continue;
                 Pair<int, PointType> pair = updatedOtherSchm.GetGluePointIndexToPointType(targetSchm.Id);
                 if (pair == null) continue;
@@ -103,6 +89,19 @@ namespace CircuitDesignPresentor.Create
 
             targetSchm.AddGlueElement(new GlueElement(linkSchm.Id, linkPointType), point);
             linkSchm.AddGlueElement(new GlueElement(targetSchm.Id, targetPointType), linkPoint);
+        }
+
+        /// <summary>
+        /// The updated copy of a glued wire. A glued wire may exist only among this update's
+        /// created wires, so it is looked up there when the design does not have it; null when
+        /// it is in neither.
+        /// </summary>
+        private SchmConn UpdatedGluedSchm(string schmId)
+        {
+            SchmConn schm = FindQueries.Schm(_design, schmId);
+            if (schm != null) return _wui.SegmentSchmUpdator(schm);
+            if (_wui.CrtSegmentSchmMap.ContainsKey(schmId)) return _wui.CrtSegmentSchmMap[schmId];
+            return null;
         }
 
 
@@ -161,17 +160,7 @@ namespace CircuitDesignPresentor.Create
                     nextSchm.AddGlueElement(new GlueElement(glueSchmId, myPointType), 1);
 
                     // 背包被動機制
-                    SchmConn otherSchm = FindQueries.Schm(_design, glueSchmId);
-                    SchmConn updatedOtherSchm = null;
-                    if (otherSchm == null)
-                    {
-                        if (_wui.CrtSegmentSchmMap.ContainsKey(glueSchmId))
-                            updatedOtherSchm = _wui.CrtSegmentSchmMap[glueSchmId];
-                    }
-                    else
-                    {
-                        updatedOtherSchm = _wui.SegmentSchmUpdator(otherSchm);
-                    }
+                    SchmConn updatedOtherSchm = UpdatedGluedSchm(glueSchmId);
                     if (updatedOtherSchm == null) continue;
                     Pair<int, PointType> pair = updatedOtherSchm.GetGluePointIndexToPointType(firstSchm.Id);
                     // A wire with no entry for the first half has nothing to swap.

@@ -62,29 +62,26 @@ namespace CircuitDesignPresentor.Create
             if (targetPointType == PointType.P2) point = 1;
             if (point == -1) return;
             int linkPoint = linkPointType == PointType.P1 ? 0 : 1;
-            // An end with nothing glued to it yet is linked to the new piece directly.
-            if (!targetSchm.ExistGluierAt(point))
-            {
-                targetSchm.AddGlueElement(new GlueElement(linkSchm.Id, linkPointType), point);
-                linkSchm.AddGlueElement(new GlueElement(targetSchm.Id, targetPointType), linkPoint);
-                return;
-            }
-
             // 原本已經接線的連接器關連要改成連到新的tSchm
-            GluePoint gluePoint = targetSchm.GluePoints[point];
-            foreach (GlueElement ge in gluePoint.Glueiers)
+            // An end with nothing glued to it yet is only linked to the new piece directly, below.
+            if (targetSchm.ExistGluierAt(point))
             {
-                SchmConn updatedOtherSchm = UpdatedGluedSchm(ge.SchemSegmentId);
-                if (updatedOtherSchm == null) continue;
-                Pair<int, PointType> pair = updatedOtherSchm.GetGluePointIndexToPointType(targetSchm.Id);
-                if (pair == null) continue;
+                GluePoint gluePoint = targetSchm.GluePoints[point];
+                foreach (GlueElement ge in gluePoint.Glueiers)
+                {
+                    SchmConn updatedOtherSchm = UpdatedGluedSchm(ge.SchemSegmentId);
+                    if (updatedOtherSchm == null) continue;
+                    Pair<int, PointType> pair = updatedOtherSchm.GetGluePointIndexToPointType(targetSchm.Id);
+                    if (pair == null) continue;
 
-                int index = pair.FirstItem;
-                // The glued wire takes the new piece at the same glue point index it used for the
-                // target, so every wire already meeting at this end also meets the new piece.
-                updatedOtherSchm.AddGlueElement(new GlueElement(linkSchm.Id, linkPointType), index); // 替換串接線
-                // The new piece gathers everything at the glue point of the end segPointType named.
-                linkSchm.AddGlueElement(new GlueElement(updatedOtherSchm.Id, ge.GluePointType), linkPoint);
+                    int index = pair.FirstItem;
+                    // The glued wire takes the new piece at the same glue point index it used for
+                    // the target, so every wire already meeting at this end also meets the new piece.
+                    updatedOtherSchm.AddGlueElement(new GlueElement(linkSchm.Id, linkPointType), index); // 替換串接線
+                    // The new piece gathers everything at the glue point of the end segPointType
+                    // named.
+                    linkSchm.AddGlueElement(new GlueElement(updatedOtherSchm.Id, ge.GluePointType), linkPoint);
+                }
             }
 
             targetSchm.AddGlueElement(new GlueElement(linkSchm.Id, linkPointType), point);

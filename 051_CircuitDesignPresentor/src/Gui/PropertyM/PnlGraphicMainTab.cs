@@ -264,11 +264,12 @@ namespace CircuitDesignPresentor.Gui.PropertyM
 
         private void ChangeNewFigure(IFigure fig)
         {
+            // An unset editor color (Color.Name is "0" for Color.Empty) keeps each figure's own
+            // colors.
+            bool setColor = _graphicEditor.ColorEdit.Color.Name != "0";
             if (fig is TableFigure)
             {
                 TableFigure tFig = fig as TableFigure;
-                // An unset editor color (Color.Name "0") keeps the table's own colors.
-                bool setColor = _graphicEditor.ColorEdit.Color.Name != "0";
                 if (setColor) tFig.StrokeStyle.Color = _graphicEditor.ColorEdit.Color;
                 if (setColor) tFig.StrokeColor = _graphicEditor.ColorEdit.Color;
                 tFig.StrokeThickness = float.Parse(_graphicEditor.ThicknessEdit.Text);
@@ -342,9 +343,8 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                         figSize = f.StrokeThickness;
                     }
 
-                    // Color.Name is "0" for Color.Empty, so an unset editor color keeps each
-                    // child's own stroke color.
-                    if (_graphicEditor.ColorEdit.Color.Name == "0")
+                    // An unset editor color keeps each child's own stroke color.
+                    if (!setColor)
                     {
                         figColor = f.StrokeColor;
                     }
@@ -395,7 +395,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                     }
                     else if (f is TextFigure)
                     {
-                        if (_graphicEditor.ColorEdit.Color.Name != "0") (f as TextFigure).FillColor = _graphicEditor.ColorEdit.Color;
+                        if (setColor) (f as TextFigure).FillColor = _graphicEditor.ColorEdit.Color;
                     }
                 }
             }
@@ -407,7 +407,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                 if (figObj is FillCircleFigure)
                 {
                     // circle의 stroketype change
-                    if (_graphicEditor.ColorEdit.Color.Name != "0")
+                    if (setColor)
                     {
                         figObj.StrokeStyle.Color = _graphicEditor.ColorEdit.Color;
                         figObj.StrokeColor = _graphicEditor.ColorEdit.Color;
@@ -418,7 +418,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                 }
                 else if (figObj is FillPolylineFigure)
                 {
-                    if (_graphicEditor.ColorEdit.Color.Name != "0")
+                    if (setColor)
                     {
                         figObj.StrokeStyle.Color = _graphicEditor.ColorEdit.Color;
                         figObj.StrokeColor = _graphicEditor.ColorEdit.Color;
@@ -429,7 +429,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                 }
                 else
                 {
-                    if (_graphicEditor.ColorEdit.Color.Name != "0")
+                    if (setColor)
                     {
                         figObj.StrokeStyle.Color = _graphicEditor.ColorEdit.Color;
                         figObj.StrokeColor = _graphicEditor.ColorEdit.Color;

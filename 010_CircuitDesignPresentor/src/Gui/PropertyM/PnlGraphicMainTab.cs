@@ -193,18 +193,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
             {
                 TableFigure table = fig as TableFigure;
                 foreach (IFigure f in table.Figures)
-                {
-                    IFigure figure = f;
-                    if (_graphicEditor.ColorEdit.Color != Color.Empty)
-                    {
-                        figure.StrokeStyle.Color = _graphicEditor.ColorEdit.Color;
-                        figure.StrokeColor = _graphicEditor.ColorEdit.Color;
-                    }
-                    // ThicknessEdit must hold text that float.Parse accepts, or a FormatException
-                    // is thrown here.
-                    figure.StrokeThickness = float.Parse(_graphicEditor.ThicknessEdit.Text);
-                    figure.StrokeDashStyle = (System.Drawing.Drawing2D.DashStyle)_graphicEditor.DashStyleCombo.EditValue;
-                }
+                    ApplyStroke(f);
             }
             else if (fig is BackFillTextFigure || fig is TextFigure)
             {
@@ -237,29 +226,29 @@ namespace CircuitDesignPresentor.Gui.PropertyM
             {
                 CompoundFigure comFig = fig as CompoundFigure;
                 foreach (IFigure f in comFig.Figures)
-                {
-                    IFigure cFigure = f;
-                    if (_graphicEditor.ColorEdit.Color != Color.Empty)
-                    {
-                        cFigure.StrokeStyle.Color = _graphicEditor.ColorEdit.Color;
-                        cFigure.StrokeColor = _graphicEditor.ColorEdit.Color;
-                    }
-                    cFigure.StrokeThickness = float.Parse(_graphicEditor.ThicknessEdit.Text);
-                    cFigure.StrokeDashStyle = (System.Drawing.Drawing2D.DashStyle)_graphicEditor.DashStyleCombo.EditValue;
-                }
+                    ApplyStroke(f);
             }
             else
             {                
-                IFigure figure = fig;
-                // Color.Empty means the selection's colours differ, so each keeps its own.
-                if (_graphicEditor.ColorEdit.Color != Color.Empty)
-                {
-                    figure.StrokeStyle.Color = _graphicEditor.ColorEdit.Color;
-                    figure.StrokeColor = _graphicEditor.ColorEdit.Color;
-                }
-                figure.StrokeThickness = float.Parse(_graphicEditor.ThicknessEdit.Text);
-                figure.StrokeDashStyle = (System.Drawing.Drawing2D.DashStyle)_graphicEditor.DashStyleCombo.EditValue;
+                ApplyStroke(fig);
             }
+        }
+
+        /// <summary>
+        /// Gives the figure the editor's stroke colour, thickness and dash style.
+        /// </summary>
+        private void ApplyStroke(IFigure figure)
+        {
+            // Color.Empty means the selection's colours differ, so each keeps its own.
+            if (_graphicEditor.ColorEdit.Color != Color.Empty)
+            {
+                figure.StrokeStyle.Color = _graphicEditor.ColorEdit.Color;
+                figure.StrokeColor = _graphicEditor.ColorEdit.Color;
+            }
+            // ThicknessEdit must hold text that float.Parse accepts, or a FormatException is
+            // thrown here.
+            figure.StrokeThickness = float.Parse(_graphicEditor.ThicknessEdit.Text);
+            figure.StrokeDashStyle = (System.Drawing.Drawing2D.DashStyle)_graphicEditor.DashStyleCombo.EditValue;
         }
 
         /// <summary>

@@ -273,20 +273,13 @@ namespace CircuitDesignPresentor.Gui.MFG.Component {
                 // in.
                 if (etc == null)
                     return;
-                getClipImage(etc.Id);
-                if (string.IsNullOrEmpty(etc.PartNumber))
-                    this.tx_InternalNumber.Text = etc.CustomerNumber;
-                else
-                    this.tx_InternalNumber.Text = etc.PartNumber;
-                clipInfo.ManufacturerNumber = etc.PartNumber;
-                textBox_ClipCode.Text = etc.Description;
-                tx_InternalNumber.ClosePopup();
+                PickEtc(etc);
             }
         }
 
         /// <summary>
-        /// A mouse click fills the part number from PartNumber, or from CustomerNumber when
-        /// PartNumber is empty. The Enter key path in gridETCView_KeyDown fills it the same way.
+        /// A mouse click on a row picks it through PickEtc, the same way as the Enter key path in
+        /// gridETCView_KeyDown.
         /// </summary>
         private void gridETCView_MouseDown(object sender, MouseEventArgs e) {
 
@@ -298,18 +291,26 @@ namespace CircuitDesignPresentor.Gui.MFG.Component {
                 ETC etc = this.gridETCView.GetRow(hi.RowHandle) as ETC;
 
                 if (etc != null) {
-                    getClipImage(etc.Id);
-                    if (string.IsNullOrEmpty(etc.PartNumber))
-                        this.tx_InternalNumber.Text = etc.CustomerNumber;
-                    else
-                        this.tx_InternalNumber.Text = etc.PartNumber;
-                    // ManufacturerNumber always takes PartNumber, even when it is empty and the
-                    // editor showed CustomerNumber.
-                    clipInfo.ManufacturerNumber = etc.PartNumber;
-                    textBox_ClipCode.Text = etc.Description;
-                    tx_InternalNumber.ClosePopup();
+                    PickEtc(etc);
                 }
             }
+        }
+
+        /// <summary>
+        /// Fills the form from the picked row: the part number from PartNumber, or from
+        /// CustomerNumber when PartNumber is empty.
+        /// </summary>
+        private void PickEtc(ETC etc) {
+            getClipImage(etc.Id);
+            if (string.IsNullOrEmpty(etc.PartNumber))
+                this.tx_InternalNumber.Text = etc.CustomerNumber;
+            else
+                this.tx_InternalNumber.Text = etc.PartNumber;
+            // ManufacturerNumber always takes PartNumber, even when it is empty and the
+            // editor showed CustomerNumber.
+            clipInfo.ManufacturerNumber = etc.PartNumber;
+            textBox_ClipCode.Text = etc.Description;
+            tx_InternalNumber.ClosePopup();
         }
 
         /// <summary>

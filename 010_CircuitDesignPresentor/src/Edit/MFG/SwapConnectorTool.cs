@@ -440,7 +440,8 @@ namespace CircuitDesignPresentor.Edit.MFG
             if (string.IsNullOrEmpty(targetConnNewSchm.ParentId))
                 return;
             SchmConn targetConnParentSchm = FindQueries.Schm(_design, targetConnNewSchm.ParentId);
-            SchmConn targetConnParentNewSchm = targetConnNewSchm.ParentId == oriConnParentNewSchm.Id ? oriConnParentNewSchm : new SchmConn(targetConnParentSchm);
+            bool sharedParent = targetConnNewSchm.ParentId == oriConnParentNewSchm.Id;
+            SchmConn targetConnParentNewSchm = sharedParent ? oriConnParentNewSchm : new SchmConn(targetConnParentSchm);
 
             // The two connectors exchange parents: each takes the other's parent id.
             oriConnNewSchm.ParentId = targetConnParentNewSchm.Id;
@@ -448,13 +449,13 @@ namespace CircuitDesignPresentor.Edit.MFG
 
             // Each parent's child list swaps the same ids, keeping ParentId and ChildIds
             // consistent in both directions. A shared parent keeps both children as they are.
-            if (targetConnParentNewSchm != oriConnParentNewSchm && oriConnParentNewSchm.ChildIds.ContainsKey(oriConnNewSchm.Id))
+            if (!sharedParent && oriConnParentNewSchm.ChildIds.ContainsKey(oriConnNewSchm.Id))
             {
                 oriConnParentNewSchm.ChildIds.Remove(oriConnNewSchm.Id);
                 oriConnParentNewSchm.AddChildId(targetConnNewSchm.Id);
             }
 
-            if (targetConnParentNewSchm != oriConnParentNewSchm && targetConnParentNewSchm.ChildIds.ContainsKey(targetConnNewSchm.Id))
+            if (!sharedParent && targetConnParentNewSchm.ChildIds.ContainsKey(targetConnNewSchm.Id))
             {
                 targetConnParentNewSchm.ChildIds.Remove(targetConnNewSchm.Id);
                 targetConnParentNewSchm.AddChildId(oriConnNewSchm.Id);
@@ -462,7 +463,7 @@ namespace CircuitDesignPresentor.Edit.MFG
 
             //更新entity pack entity
             eoInfo.UpdateSchemCvties.Add(new Lemonade.Pair<ICircuitEntity, ICircuitEntity>(oriConnParentSchm, oriConnParentNewSchm));
-            if (targetConnParentNewSchm != oriConnParentNewSchm)
+            if (!sharedParent)
                 eoInfo.UpdateSchemCvties.Add(new Lemonade.Pair<ICircuitEntity, ICircuitEntity>(targetConnParentSchm, targetConnParentNewSchm));
             eoInfo.UpdateSchemCvties.Add(new Lemonade.Pair<ICircuitEntity, ICircuitEntity>(oriConnSchm, oriConnNewSchm));
             eoInfo.UpdateSchemCvties.Add(new Lemonade.Pair<ICircuitEntity, ICircuitEntity>(targetConnSchm, targetConnNewSchm));

@@ -492,7 +492,8 @@ namespace CircuitDesignPresentor.Edit.MFG
             if (string.IsNullOrEmpty(colliConnSchm.ParentId)) return;
 
             var colliUpHarn = FindQueries.Schm(_design, colliConnSchm.ParentId);
-            var colliUpHarnSchm = colliConnSchm.ParentId == oriUpHarnSchm.Id ? oriUpHarnSchm : new SchmConn(colliUpHarn);
+            bool sharedParent = colliConnSchm.ParentId == oriUpHarnSchm.Id;
+            var colliUpHarnSchm = sharedParent ? oriUpHarnSchm : new SchmConn(colliUpHarn);
 
             oriConnSchm.ParentId = colliUpHarnSchm.Id;
             colliConnSchm.ParentId = oriUpHarnSchm.Id;
@@ -500,20 +501,20 @@ namespace CircuitDesignPresentor.Edit.MFG
             // Each child entry is only replaced when the old child is present, so a parent with an
             // inconsistent child list is left unchanged instead of gaining an extra child. A shared
             // parent keeps both children as they are.
-            if (colliUpHarnSchm != oriUpHarnSchm && oriUpHarnSchm.ChildIds.ContainsKey(oriConnSchm.Id))
+            if (!sharedParent && oriUpHarnSchm.ChildIds.ContainsKey(oriConnSchm.Id))
             {
                 oriUpHarnSchm.ChildIds.Remove(oriConnSchm.Id);
                 oriUpHarnSchm.AddChildId(colliConnSchm.Id);
             }
 
-            if (colliUpHarnSchm != oriUpHarnSchm && colliUpHarnSchm.ChildIds.ContainsKey(colliConnSchm.Id))
+            if (!sharedParent && colliUpHarnSchm.ChildIds.ContainsKey(colliConnSchm.Id))
             {
                 colliUpHarnSchm.ChildIds.Remove(colliConnSchm.Id);
                 colliUpHarnSchm.AddChildId(oriConnSchm.Id);
             }
 
             info.UpdateSchemCvties.Add(new Lemonade.Pair<ICircuitEntity, ICircuitEntity>(oriUpHarn, oriUpHarnSchm));
-            if (colliUpHarnSchm != oriUpHarnSchm)
+            if (!sharedParent)
                 info.UpdateSchemCvties.Add(new Lemonade.Pair<ICircuitEntity, ICircuitEntity>(colliUpHarn, colliUpHarnSchm));
             info.UpdateSchemCvties.Add(new Lemonade.Pair<ICircuitEntity, ICircuitEntity>(oriConn, oriConnSchm));
             info.UpdateSchemCvties.Add(new Lemonade.Pair<ICircuitEntity, ICircuitEntity>(colliConn, colliConnSchm));

@@ -100,19 +100,16 @@ namespace CircuitDesignPresentor.CreationTool
                         right += (LogicGridStep * 2);
                     int top = item.Y - (LogicGridStep * 2);
                     int bottom = item.Y + item.Height + (LogicGridStep * 2);
-                    // The walk uses half-steps but keeps only points on whole 20-unit multiples. A
-                    // span of x 40..120 yields grid nodes 2..6.
-                    for (int x = left + (LogicGridStep - left % LogicGridStep) % LogicGridStep; x <= right; x += LogicGridStep/2)
+                    // The walk starts at the first whole 20-unit multiple and steps by whole
+                    // 20-unit steps. A span of x 40..120 yields grid nodes 2..6.
+                    for (int x = left + (LogicGridStep - left % LogicGridStep) % LogicGridStep; x <= right; x += LogicGridStep)
                     {
-                        for (int y = top + (LogicGridStep - top % LogicGridStep) % LogicGridStep; y <= bottom; y += LogicGridStep/2)
+                        for (int y = top + (LogicGridStep - top % LogicGridStep) % LogicGridStep; y <= bottom; y += LogicGridStep)
                         {
-                            if (x % LogicGridStep == 0 && y % LogicGridStep == 0)
-                            {
-                                // Obstacle nodes are in grid cells, that is utility units divided
-                                // by LogicGridStep.
-                                Helper.MFG.Arrage.Node node = new Helper.MFG.Arrage.Node(x / LogicGridStep, y / LogicGridStep);
-                                dtk.WireDrawTool.WireRouting.Obstacles.Add(node);
-                            }
+                            // Obstacle nodes are in grid cells, that is utility units divided
+                            // by LogicGridStep.
+                            Helper.MFG.Arrage.Node node = new Helper.MFG.Arrage.Node(x / LogicGridStep, y / LogicGridStep);
+                            dtk.WireDrawTool.WireRouting.Obstacles.Add(node);
                         }
                     }
                 }
@@ -533,7 +530,6 @@ namespace CircuitDesignPresentor.CreationTool
                 }
                 else
                 {
-                    item.workWire = null;
                     item.NeedDeleteOriginFigure = false;
                 }
             }

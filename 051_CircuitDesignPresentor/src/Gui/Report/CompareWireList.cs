@@ -233,8 +233,9 @@ namespace CircuitDesignPresentor.Gui.Report
             // A wire whose design-side ends both sit on the CHS from-connector loops back on
             // itself. Its pins are then matched in either order, and a pin message is raised only
             // when neither CHS pin appears at either design end.
-            if (chsWd.FROM_CONNECTOR == cadvisorWd.FROM_CONNECTOR &&
-                chsWd.FROM_CONNECTOR == cadvisorWd.TO_CONNECTOR)
+            bool loopBack = chsWd.FROM_CONNECTOR == cadvisorWd.FROM_CONNECTOR &&
+                chsWd.FROM_CONNECTOR == cadvisorWd.TO_CONNECTOR;
+            if (loopBack)
             {
                 if (chsWd.PIN_ID1 == cadvisorWd.PIN_ID1 ||
                     chsWd.PIN_ID1 == cadvisorWd.PIN_ID2)
@@ -273,8 +274,7 @@ namespace CircuitDesignPresentor.Gui.Report
                 else if (chsWd.T1 != cadvisorWd.T2)
                     comment = Msg.DIFF_PLATE;
             }
-            if (chsWd.FROM_CONNECTOR == cadvisorWd.FROM_CONNECTOR &&
-                chsWd.FROM_CONNECTOR == cadvisorWd.TO_CONNECTOR)
+            if (loopBack)
             {
                 // A loop-back wire had both pins checked above.
             }

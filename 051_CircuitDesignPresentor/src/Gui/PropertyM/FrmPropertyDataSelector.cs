@@ -128,7 +128,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
             // and accepts.
             if (keyData == Keys.Escape) DialogResult = DialogResult.Cancel;
 
-            if (keyData == Keys.Return) { SetData(); DialogResult = DialogResult.OK; }
+            if (keyData == Keys.Return) btn_OK_Click(this, EventArgs.Empty);
 
             return base.ProcessCmdKey(ref nm, keyData);
         }

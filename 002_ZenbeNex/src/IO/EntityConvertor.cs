@@ -65,18 +65,14 @@ namespace ZenbeNex.IO
                 new GraphicsConfig(ArgbColor.FromRgb(0, 0, 0)));
 
             List<IFigure> addedFigures = new List<IFigure>();
-            List<Polyline2D> scaledPolylines = new List<Polyline2D>();
             foreach (Polyline2D poly in polylines)
             {
                 int ptCnt = poly.Count;
                 List<PointD> vts = new List<PointD>();
-                Polyline2D scaledPoly = new Polyline2D();
-                scaledPolylines.Add(scaledPoly);
                 for (int i = 0; i < ptCnt; i++)
                 {
                     Point2D p = poly[i];
                     vts.Add(new PointD(p.X * sx, p.Y * sy));
-                    scaledPoly.Add(new Point2D(p.X * sx, p.Y * sy));
                 }
 
                 // A polyline with one point becomes a dot. An empty polyline would make vts[0]
@@ -91,13 +87,13 @@ namespace ZenbeNex.IO
                 }
             }
 
-            // The cap segments are appended after the polyline figures.
-            AddSegmentsByMultiline(addedFigures, scaledPolylines, mLine);
+            // The cap segments are appended after the polyline figures, scaled like them.
+            AddSegmentsByMultiline(addedFigures, polylines, mLine, sx, sy);
 
             return new CompoundFigure(addedFigures);
         }
 
-        private void AddSegmentsByMultiline(List<IFigure> addedFigures, List<Polyline2D> polylines, DxfMLine mLine)
+        private void AddSegmentsByMultiline(List<IFigure> addedFigures, List<Polyline2D> polylines, DxfMLine mLine, double sx, double sy)
         {
             if (mLine != null)
             {
@@ -117,21 +113,21 @@ namespace ZenbeNex.IO
                         Polyline2D innerPoly = polylines[0];
                         Polyline2D outerPoly = polylines[cntOfPolylines - 1];
 
-                        SegmentFigure startSeg = GetSegmentOnMultiLine(innerPoly, outerPoly, start);
+                        SegmentFigure startSeg = GetSegmentOnMultiLine(innerPoly, outerPoly, start, sx, sy);
                         if (startSeg != null) addedFigures.Add(startSeg);
 
-                        SegmentFigure endSeg = GetSegmentOnMultiLine(innerPoly, outerPoly, end);
+                        SegmentFigure endSeg = GetSegmentOnMultiLine(innerPoly, outerPoly, end, sx, sy);
                         if (endSeg != null) addedFigures.Add(endSeg);
                     }
                 }
             }
         }
 
-        private SegmentFigure GetSegmentOnMultiLine(Polyline2D poly1, Polyline2D poly2, int pointIdx)
+        private SegmentFigure GetSegmentOnMultiLine(Polyline2D poly1, Polyline2D poly2, int pointIdx, double sx, double sy)
         {
             if (poly1.Count > pointIdx && poly2.Count > pointIdx)
             {
-                return new SegmentFigure(poly1[pointIdx].X, poly1[pointIdx].Y, poly2[pointIdx].X, poly2[pointIdx].Y);
+                return new SegmentFigure(poly1[pointIdx].X * sx, poly1[pointIdx].Y * sy, poly2[pointIdx].X * sx, poly2[pointIdx].Y * sy);
             }
 
             return null;

@@ -140,17 +140,13 @@ namespace ZenbeNex.IO{
 
 			List<Polyline2D> polylines = PolygonWireframeGraphicsFactory.ConvertModelToPolylines( model, new GraphicsConfig( ArgbColor.FromRgb( 0, 0, 0 ) ) );
 			List<IFigure> addedFigures = new List<IFigure>();
-			List<Polyline2D> scaledPolylines = new List<Polyline2D>();
 
 			foreach ( Polyline2D poly in polylines ){
 				int pointCount = poly.Count;
 				List<PointD> points = new List<PointD>();
-				Polyline2D scaledPoly = new Polyline2D();
-				scaledPolylines.Add( scaledPoly );
 				for ( int i = 0; i < pointCount; i++ ){
 					WW.Math.Point2D p = poly[i];
 					points.Add( new PointD( p.X * sx, p.Y * sy ) );
-					scaledPoly.Add( new WW.Math.Point2D( p.X * sx, p.Y * sy ) );
 				}
 
 				if ( pointCount < 2 ){
@@ -163,17 +159,17 @@ namespace ZenbeNex.IO{
 
 			// For multilines with more than one line, end caps are added by joining the first and
 			// last polyline.
-			AddSegmentsByMultiline( addedFigures, scaledPolylines, mLine );
+			AddSegmentsByMultiline( addedFigures, polylines, mLine, sx, sy );
 
 			return new CompoundFigure( addedFigures );
 		}
 
 		/// <summary>
-		/// Adds the two cap segments of a multiline, at the first and last segment index; these use
-		/// the coordinates of the given polylines as they are. Does nothing for the "ONE_LINE" style
+		/// Adds the two cap segments of a multiline, at the first and last segment index; their end
+		/// points are scaled by sx and sy like the polylines. Does nothing for the "ONE_LINE" style
 		/// or when there are fewer than two polylines.
 		/// </summary>
-		private void AddSegmentsByMultiline( List<IFigure> addedFigures, List<Polyline2D> polylines, DxfMLine mLine ){
+		private void AddSegmentsByMultiline( List<IFigure> addedFigures, List<Polyline2D> polylines, DxfMLine mLine, double sx, double sy ){
 			if ( null == mLine ) return;
 			if ( mLine.Style.Name.Equals( "ONE_LINE" ) ) return;
 
@@ -184,21 +180,22 @@ namespace ZenbeNex.IO{
 			int firstPointIdx = 0, secondPointIdx = segCount - 1;
 
 			Polyline2D firstPoly = polylines[0], secondPoly = polylines[polylineCount - 1];
-			SegmentFigure fig = GetSegmentOnMultiLine( firstPoly, secondPoly, firstPointIdx );
+			SegmentFigure fig = GetSegmentOnMultiLine( firstPoly, secondPoly, firstPointIdx, sx, sy );
 			if ( null != fig ) addedFigures.Add( fig );
 
-			fig = GetSegmentOnMultiLine( firstPoly, secondPoly, secondPointIdx );
+			fig = GetSegmentOnMultiLine( firstPoly, secondPoly, secondPointIdx, sx, sy );
 			if ( null != fig ) addedFigures.Add( fig );
 		}
 
 		/// <summary>
-		/// Returns null when either polyline has no point at pointIdx.
+		/// Returns null when either polyline has no point at pointIdx. The end points are scaled by
+		/// sx and sy.
 		/// </summary>
-		private SegmentFigure GetSegmentOnMultiLine( Polyline2D poly1, Polyline2D poly2, int pointIdx ){
+		private SegmentFigure GetSegmentOnMultiLine( Polyline2D poly1, Polyline2D poly2, int pointIdx, double sx, double sy ){
 			if ( poly1.Count > pointIdx && poly2.Count > pointIdx )
 				return new SegmentFigure(
-					poly1[pointIdx].X, poly1[pointIdx].Y,
-					poly2[pointIdx].X, poly2[pointIdx].Y );
+					poly1[pointIdx].X * sx, poly1[pointIdx].Y * sy,
+					poly2[pointIdx].X * sx, poly2[pointIdx].Y * sy );
 			else return null;
 		}
 

@@ -455,10 +455,14 @@ namespace CircuitDesignPresentor.Helper.MFG.CatiaRoutingV6
                             }
                         }
 
+                        // This document's routes. RouteInfos is not changed by the two loops that
+                        // use this copy; the split further down inserts and so walks by index.
+                        List<RouteInfo> docRoutes = RouteInfos.Skip(docRouteStart).ToList();
+
                         // Name lookup fills in coordinates, trying internal points first and
                         // external ones second. A point found in neither list stays notSet, with
                         // its coordinates left at their defaults.
-                        foreach (RouteInfo routeInfo in RouteInfos.Skip(docRouteStart))
+                        foreach (RouteInfo routeInfo in docRoutes)
                         {
                             foreach (PointInfo pointInfo in routeInfo.Points)
                             {
@@ -500,11 +504,11 @@ namespace CircuitDesignPresentor.Helper.MFG.CatiaRoutingV6
                         // same name. Routes are told apart by name, so two routes sharing a name
                         // never link. A route is added once per matching point, so duplicates are
                         // possible.
-                        foreach (RouteInfo routeInfo3 in RouteInfos.Skip(docRouteStart))
+                        foreach (RouteInfo routeInfo3 in docRoutes)
                         {
                             foreach (PointInfo pointInfo in routeInfo3.Points)
                             {
-                                foreach (RouteInfo routeInfo4 in RouteInfos.Skip(docRouteStart))
+                                foreach (RouteInfo routeInfo4 in docRoutes)
                                 {
                                     if (routeInfo3.name.Equals(routeInfo4.name))
                                     {

@@ -328,9 +328,8 @@ namespace CircuitDesignPresentor.Helper
                             // An empty point means the two rays do not meet.
                             if (!intersectionPoint.IsEmpty)
                             {
-                                // A segment counts only when the click itself lies on it; this is
-                                // checked with the click, not the hit point.
-                                if (IntersectionAlgorithm.IsPointOnLineSegment(point.X, point.Y, segment.X1, segment.Y1, segment.X2, segment.Y2))
+                                // A segment counts only when the ray's hit point lies on it.
+                                if (IntersectionAlgorithm.IsPointOnLineSegment(intersectionPoint.X, intersectionPoint.Y, segment.X1, segment.Y1, segment.X2, segment.Y2))
                                 {
                                     double distanceLeft = Math.Abs(GeometryUtil.GetDistance(intersectionPoint, point));
                                     if (distanceLeft < minLeftDistance)
@@ -345,7 +344,7 @@ namespace CircuitDesignPresentor.Helper
                             PointD intersectionPoint2 = IntersectionAlgorithm.RayRay(clickPoint, vectorLeft, segment1Vector, segmentVector,1e-08);
                             if (!intersectionPoint2.IsEmpty)
                             {
-                                if (IntersectionAlgorithm.IsPointOnLineSegment(point.X, point.Y, segment.X1, segment.Y1, segment.X2, segment.Y2))
+                                if (IntersectionAlgorithm.IsPointOnLineSegment(intersectionPoint2.X, intersectionPoint2.Y, segment.X1, segment.Y1, segment.X2, segment.Y2))
                                 {
                                     double distanceLeft = Math.Abs(GeometryUtil.GetDistance(intersectionPoint2, point));
                                     if (distanceLeft< minRightDistance)
@@ -363,7 +362,7 @@ namespace CircuitDesignPresentor.Helper
                             PointD intersectionPoint = IntersectionAlgorithm.RayRay(clickPoint, vectorDown, segment1Vector, segmentVector,1e-08);
                             if (!intersectionPoint.IsEmpty)
                             {
-                                if (IntersectionAlgorithm.IsPointOnLineSegment(point.X, point.Y, segment.X1, segment.Y1, segment.X2, segment.Y2))
+                                if (IntersectionAlgorithm.IsPointOnLineSegment(intersectionPoint.X, intersectionPoint.Y, segment.X1, segment.Y1, segment.X2, segment.Y2))
                                 {
                                     double distanceLeft = Math.Abs(GeometryUtil.GetDistance(intersectionPoint, point));
                                     if (distanceLeft < minLeftDistance)
@@ -378,7 +377,7 @@ namespace CircuitDesignPresentor.Helper
                             PointD intersectionPoint2 = IntersectionAlgorithm.RayRay(clickPoint, vectorRight, segment1Vector, segmentVector,1e-08);
                             if (!intersectionPoint2.IsEmpty)
                             {
-                                if (IntersectionAlgorithm.IsPointOnLineSegment(point.X, point.Y, segment.X1, segment.Y1, segment.X2, segment.Y2))
+                                if (IntersectionAlgorithm.IsPointOnLineSegment(intersectionPoint2.X, intersectionPoint2.Y, segment.X1, segment.Y1, segment.X2, segment.Y2))
                                 {
                                     double distanceLeft = Math.Abs(GeometryUtil.GetDistance(intersectionPoint2, point));
                                     if (distanceLeft < minRightDistance)

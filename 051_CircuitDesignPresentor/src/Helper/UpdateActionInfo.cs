@@ -58,8 +58,8 @@ namespace CircuitDesignPresentor.Helper
 
             using (Transaction.Create(am))
             {
-                // Records the stored Actions list; the actions argument is not read.
-                foreach (var a in Actions)
+                // Records the actions passed in.
+                foreach (var a in actions)
                 {
                     am.RecordAction(a);
                 }

@@ -166,6 +166,7 @@ namespace CircuitDesignPresentor
             foreach (IFigure fig in targetFigs.Values)
             {
                 SchmConn connSchm = FindQueries.Schm(_design, fig.UniqueName);
+                if (connSchm == null) { continue; }
                 // A copy of the schematic is kept as the state before the update for the
                 // follow-text and follow-schematic actions.
                 SchmConn orgConnSchm = new SchmConn(connSchm);

@@ -54,7 +54,10 @@ namespace CircuitDesignPresentor.Network
             // The returned Design is not used here. Only the diagram in memory is copied.
             FileDiagramMem diagram = NetObjGetter.GetDiagramMem(_designDB, false, true, out dd);
             if (diagram == null)
+            {
+                SplashScreenManager.CloseForm();
                 return nm;
+            }
 
             //=================================  Diagram 리매핑 및 리네임 작업 (아이디 연관성을 깨주고 새로운 아이디를 부여)
             var pMap = new Dictionary<string, string> { { _designDB.ProjectId, _projectId } };
@@ -113,6 +116,7 @@ namespace CircuitDesignPresentor.Network
                     // If the tree read fails, all queries gathered so far are dropped, so nothing
                     // of the copy is sent.
                     nm.Clear();
+                    SplashScreenManager.CloseForm();
                     return nm;
                 }
                 // The new node is a diagram-level entry under _projectId, named and coded after

@@ -53,14 +53,18 @@ namespace ReportResult
             }
             catch (Exception ex)
             {
-                // Export errors are only written to debug output; the caller is not told.
+                // Export errors are written to debug output and passed on to the caller.
                 System.Diagnostics.Debug.WriteLine(ex.Message);
+                throw;
             }
 
           
 
-            compositeLink.Dispose();
-            bs.Dispose();
+            finally
+            {
+                compositeLink.Dispose();
+                bs.Dispose();
+            }
       
         }
 

@@ -618,7 +618,7 @@ namespace ReportResult.Gui
         private void InsertMesDB()
         {
             // MES DB connection
-            string connetionString = "Server=203.0.113.10;Database=DRARIREL;User Id=sa;Password=YOUR_PASSWORD";
+            string connetionString = Environment.GetEnvironmentVariable("MES_DB_CONNECTION_STRING");
             SqlConnection connection = new SqlConnection(connetionString);
             connection.Open();
 

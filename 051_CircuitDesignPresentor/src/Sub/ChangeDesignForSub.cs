@@ -170,7 +170,7 @@ namespace CircuitDesignPresentor.Sub
 
                 // add Cavity data
                 string cId = "";
-                if (MFGMemCachedLib.LibConn.ContainsKey(mfgConn.LibraryId)) cId = MFGMemCachedLib.LibConn[mfgConn.LibraryId].CavityId;
+                if (mfgConn != null && MFGMemCachedLib.LibConn.ContainsKey(mfgConn.LibraryId)) cId = MFGMemCachedLib.LibConn[mfgConn.LibraryId].CavityId;
                 if (!string.IsNullOrEmpty(cId))
                 {
                     Cavity cavity = null;
@@ -253,6 +253,12 @@ namespace CircuitDesignPresentor.Sub
             });
             thread.ContinueWith(x =>
             {
+                if (x.IsFaulted)
+                {
+                    _app.AppendOutputTxt("Option analysis failed: " + x.Exception.GetBaseException().Message);
+                    sw.Stop();
+                    return;
+                }
                 _app.AppendOutputTxt("Option analysis completed.(" + GetTimeStr(sw.Elapsed) + ")");
                 _app.AppendOutputTxt("Part drawing is available.");
                 _app.AppendOutputTxt("'" + _app.ActiveDesign.Name + "' can start working.");

@@ -359,7 +359,7 @@ namespace CircuitDesignPresentor.Sub
             pro.Close();
             pro.Dispose();
             string sfile = "Save file completed. ( " + i + "EA ) " + GetTimeStr(sw.Elapsed);
-            XtraMessageBox.Show(pro, sfile, "작업 완료", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            XtraMessageBox.Show(sfile, "작업 완료", MessageBoxButtons.OK, MessageBoxIcon.Information);
             this._app.AppendOutputTxt(sfile);
             sw.Stop();
             sw = null;

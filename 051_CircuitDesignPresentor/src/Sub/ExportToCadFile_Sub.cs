@@ -662,6 +662,8 @@ namespace CircuitDesignPresentor.Sub
                         string curLayoutImagePath = this.m_path + key + ".png";
                         imgDef.Filename = curLayoutImagePath;
                         imageDefMap.Add(key, imgDef);
+                        // The definition is added to model.Images once, when it is first created.
+                        model.Images.Add(imgDef);
                     }
 
                     // The shared definition is given this figure's pixel size each time, so the
@@ -669,9 +671,6 @@ namespace CircuitDesignPresentor.Sub
                     imgDef.DefaultPixelSize = new Size2D(1.0 / imgFigure.PixelSizeX, 1.0 / imgFigure.PixelSizeY);
                     imgDef.Size = new Size2D(imgFigure.PixelSizeX, imgFigure.PixelSizeY);
                     imgDef.ImageIsLoaded = true;
-                    // The definition is added to model.Images for every figure, even when it was
-                    // reused from the map.
-                    model.Images.Add(imgDef);
                     DxfImage dxfImg = new DxfImage();
                     dxfImg.ImageDef = imgDef;
                     dxfImg.XAxis = new Vector3D(pX.X, pX.Y, 0);
@@ -764,11 +763,11 @@ namespace CircuitDesignPresentor.Sub
                     }
                     // For these tagged compounds the fill goes straight through GetColorIndex,
                     // bypassing the tag and fixed-map rules. A colour with no palette entry gives
-                    // 999, which is outside the palette range.
+                    // 999, which is outside the palette range, so it falls back to true RGB.
                     if (cf.Tag != null && (cf.Tag.Equals("TappingMaterial") || cf.Tag.Equals("[TerminalDirection]")))
                     {
                         short tempColorIndex = GetColorIndex(fillPolyF.FillColor, false);
-                        hatchColorIndex = EntityColor.CreateFromColorIndex(ColorType.ByColorIndex, tempColorIndex);
+                        hatchColorIndex = tempColorIndex < 256 ? EntityColor.CreateFromColorIndex(ColorType.ByColorIndex, tempColorIndex) : EntityColor.CreateFromRgb(fillPolyF.FillColor.R, fillPolyF.FillColor.G, fillPolyF.FillColor.B);
 
                     }
 
@@ -803,7 +802,7 @@ namespace CircuitDesignPresentor.Sub
                     if (cf.Tag != null && (cf.Tag.Equals("TappingMaterial") || cf.Tag.Equals("[TerminalDirection]")))
                     {
                         short tempColorIndex = GetColorIndex(fillRectF.FillColor, false);
-                        hatchColorIndex = EntityColor.CreateFromColorIndex(ColorType.ByColorIndex, tempColorIndex);
+                        hatchColorIndex = tempColorIndex < 256 ? EntityColor.CreateFromColorIndex(ColorType.ByColorIndex, tempColorIndex) : EntityColor.CreateFromRgb(fillRectF.FillColor.R, fillRectF.FillColor.G, fillRectF.FillColor.B);
 
                     }
 
@@ -1022,12 +1021,12 @@ namespace CircuitDesignPresentor.Sub
                         string curLayoutImagePath = this.m_path + key + ".png";
                         imgDef.Filename = curLayoutImagePath;
                         imageDefMap.Add(key, imgDef);
+                        model.Images.Add(imgDef);
                     }
 
                     imgDef.DefaultPixelSize = new Size2D(1.0 / imgFigure.PixelSizeX, 1.0 / imgFigure.PixelSizeY);
                     imgDef.Size = new Size2D(imgFigure.PixelSizeX, imgFigure.PixelSizeY);
                     imgDef.ImageIsLoaded = true;
-                    model.Images.Add(imgDef);
 
                     DxfImage dxfImg = new DxfImage();
                     dxfImg.ImageDef = imgDef;

@@ -623,6 +623,7 @@ namespace CircuitDesignPresentor.Sub
             }
             catch
             {
+                pdfFont = null;
                 
             }
             
@@ -640,7 +641,8 @@ namespace CircuitDesignPresentor.Sub
                     pdfFont = global::iTextSharp.text.FontFactory.GetFont("Gulim", global::iTextSharp.text.pdf.BaseFont.IDENTITY_H, true);
                 if (pdfFont == null || pdfFont.BaseFont == null)
                     pdfFont = global::iTextSharp.text.FontFactory.GetFont(bFig.Font.Name, global::iTextSharp.text.pdf.BaseFont.IDENTITY_H, true);
-                _cb.SetFontAndSize(pdfFont.BaseFont, cp(bFig.Height));
+                if (pdfFont != null && pdfFont.BaseFont != null)
+                    _cb.SetFontAndSize(pdfFont.BaseFont, cp(bFig.Height));
             }
 
             string tagStr = fig.Tag == null ? "" : fig.Tag.ToString();

@@ -84,8 +84,8 @@ namespace CircuitDesignPresentor.Sub
 
                 var tp3 = MakeCompundFigure(100, _datas.Count);
                 // Table 3 is placed two units left of table 2 the same way. Table 2 has already
-                // been moved, so its stored edges are used as they were before that move.
-                MoveFs(tp3.Item1, new Vector2D(tp2.Item2 - tp3.Item3 - 2, 0));
+                // been moved, so its stored left edge is offset by that same move.
+                MoveFs(tp3.Item1, new Vector2D(tp2.Item2 + (tp1.Item2 - tp2.Item3 - 2) - tp3.Item3 - 2, 0));
                 result.Add(new CompoundFigure(tp3.Item1) { Tag = "GSubList" });
             }
             else
@@ -115,16 +115,16 @@ namespace CircuitDesignPresentor.Sub
                 _scFactor = tHeight / height;
                 if (_scFactor < 1)
                 {
-                    double w1 = (tp1.Item3 - tp1.Item2);
                     double w2 = (tp2.Item3 - tp2.Item2);
                     double w3 = (tp3.Item3 - tp3.Item2);
                     double wg = 2 * _scFactor;
                     // Every table is built from the same origin, so tables 2 and 3 are shifted
-                    // left of table 1 by the widths of the tables before them plus a gap. The
+                    // left of table 1 by their own width and that of any table between them and
+                    // table 1, plus a gap. The
                     // shift happens before scaling about the origin, so the offsets shrink along
                     // with the figures.
-                    MoveFs(tp2.Item1, new Vector2D(-w1 - wg, 0));
-                    MoveFs(tp3.Item1, new Vector2D(-w1 - w2 - wg - wg, 0));
+                    MoveFs(tp2.Item1, new Vector2D(-w2 - wg, 0));
+                    MoveFs(tp3.Item1, new Vector2D(-w2 - w3 - wg - wg, 0));
 
                     var sfs1 = ScaleFs(tp1.Item1, _scFactor, new PointD());
                     var sfs2 = ScaleFs(tp2.Item1, _scFactor, new PointD());
@@ -140,6 +140,8 @@ namespace CircuitDesignPresentor.Sub
                 }
                 else
                 {
+                    MoveFs(tp2.Item1, new Vector2D(tp1.Item2 - tp2.Item3 - 2, 0));
+                    MoveFs(tp3.Item1, new Vector2D(tp2.Item2 + (tp1.Item2 - tp2.Item3 - 2) - tp3.Item3 - 2, 0));
                     List<IFigure> alf = new List<IFigure>();
                     alf.AddRange(tp1.Item1);
                     alf.AddRange(tp2.Item1);

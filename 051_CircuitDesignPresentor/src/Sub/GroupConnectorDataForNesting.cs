@@ -232,14 +232,15 @@ namespace CircuitDesignPresentor.Sub {
                         .Where(x => x.Tag != null ? x.Tag.ToString() == nameof(MFGTag.SymbolHoleArea) : false)
                         .Where(x => x.DataId == pin)
                         .FirstOrDefault();
+                    if (connHole == null) continue;
 
                     // GC의 각 Text를 DataId로 분류한다.
                     var ptWires = texts.Where(x => x.DataId == cirF.DataId).ToList();
 
                     drawedTextNames.AddRange(ptWires.Select(x => x.UniqueName));
 
-                    // connHole may be null when no hole area carries this pin, and
-                    // WireTextAndColorBlock reads its FitBox.
+                    // Pins with no hole area were skipped above, since
+                    // WireTextAndColorBlock reads connHole's FitBox.
                     var newFigures = WireTextAndColorBlock(connHole, gpWiresMap, ptWires, scaleFactor, locationName, pin);
                     foreach (var newF in newFigures) {
                         gpConnData.FigureMapInConnector.Add(newF.UniqueName, newF);

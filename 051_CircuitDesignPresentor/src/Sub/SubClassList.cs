@@ -168,8 +168,8 @@ namespace CircuitDesignPresentor.Sub
                 }
                 else if (item.Type == 6) //오른쪽 아래 작업지시서
                 {
-                    // The grid range is the same in both branches; only the drawing offset changes
-                    // when a type 7 block exists.
+                    // Both the grid range and the drawing offset shift left when a type 7 block
+                    // exists.
                     if (rightLabelXidx == 0)
                     {
                         SetArryRange(item.Type, _arrXCnt - (leftX + rightX), _arrYCnt - rightY, rightX, rightY);
@@ -178,15 +178,15 @@ namespace CircuitDesignPresentor.Sub
                     }
                     else
                     {
-                        SetArryRange(item.Type, _arrXCnt - (leftX + rightX), _arrYCnt - rightY, rightX, rightY);
+                        SetArryRange(item.Type, _arrXCnt - (leftX + rightX + rightLabelX), _arrYCnt - rightY, rightX, rightY);
                         PointD pt2 = new PointD(_form.FitBox.Right - leftXidx - rightXidx - rightLabelXidx - mar - mar, _form.FitBox.Bottom + (item.Figure.FitBox.Top - item.Figure.FitBox.Bottom) + mar);
                         item.Vector = new Vector2D(pt2.X - fixFigStrPt.X, pt2.Y - fixFigStrPt.Y);
                     }
                 }
                 else if (item.Type == 7) //오른쪽 아래 공정라벨
                 {
-                    // Stacked directly above the type 6 block, since its row is reduced by rightY.
-                    SetArryRange(item.Type, _arrXCnt - (leftX + rightX + rightLabelX), _arrYCnt - rightY - rightLabelY, rightLabelX, rightLabelY);
+                    // Reserved where it is drawn: at the bottom, between the type 5 and type 6 blocks.
+                    SetArryRange(item.Type, _arrXCnt - (leftX + rightLabelX), _arrYCnt - rightLabelY, rightLabelX, rightLabelY);
                     PointD pt2 = new PointD(_form.FitBox.Right - leftXidx - rightLabelXidx - mar - mar, _form.FitBox.Bottom + (item.Figure.FitBox.Top - item.Figure.FitBox.Bottom) + mar);
                     item.Vector = new Vector2D(pt2.X - fixFigStrPt.X, pt2.Y - fixFigStrPt.Y);
                 }

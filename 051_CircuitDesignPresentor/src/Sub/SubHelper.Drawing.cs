@@ -72,9 +72,9 @@ namespace CircuitDesignPresentor.Sub
             // sorted by group afterwards.
             groups.AsParallel().ForAll(gp =>
             {
-                // Only rows with a non-empty group reach here, as groups was built from those, so
-                // Equals is not called on an empty value for a matching row.
-                var gs = data.Where(x => x.Group.Equals(gp));
+                // Every row is tested here, including rows without a group, so the comparison is
+                // made on gp, which is never empty.
+                var gs = data.Where(x => gp.Equals(x.Group));
                 var connectors = gs.Where(x => x.Category.Equals("Conn"));
                 var wires = gs.Where(x => x.Category.Equals("Wire"));
                 var detail = SubCheckHelper.GetSubCheckData(design, connectors, wires, CurrentPartnumber, gp);
@@ -336,12 +336,12 @@ namespace CircuitDesignPresentor.Sub
 
         /// <summary>
         /// Each comma-split field goes into its own cell, row by row, so the file reads back
-        /// through ReadExcelData in the same layout. Adding Sheet1 to an existing workbook that
-        /// already has a sheet of that name fails.
+        /// through ReadExcelData in the same layout. An existing file at the path is replaced.
         /// </summary>
         private static void ExportToExcel(List<string> dataList, string filePath)
         {
             FileInfo fileInfo = new FileInfo(filePath);
+            if (fileInfo.Exists) fileInfo.Delete();
             using (OfficeOpenXml.ExcelPackage excelPackage = new OfficeOpenXml.ExcelPackage(fileInfo))
             {
                 OfficeOpenXml.ExcelWorksheet worksheet = excelPackage.Workbook.Worksheets.Add("Sheet1");

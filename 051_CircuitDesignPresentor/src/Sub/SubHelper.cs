@@ -342,11 +342,14 @@ namespace CircuitDesignPresentor.Sub
             string partNumber = part == null ? "" : part.PartNumber;
             string key = design.Id + partNumber + opt;
 
-            // The read outside the lock can race with an add from a parallel caller such as the
-            // segment loop above.
-            if (OptionMap.ContainsKey(key))
+            // The read is taken under the lock because parallel callers such as the segment loop
+            // above may add at the same time.
+            bool cachedValue;
+            bool found;
+            lock (OptionMap) { found = OptionMap.TryGetValue(key, out cachedValue); }
+            if (found)
             {
-                return OptionMap[key];
+                return cachedValue;
             }
             else
             {

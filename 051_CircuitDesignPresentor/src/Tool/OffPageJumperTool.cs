@@ -97,6 +97,9 @@ namespace CircuitDesignPresentor.Tool
                 wireSchm = FindQueries.Schm(_design, ((Connectivity)segSchm).ParentId);
 
             EntityConn wireCnty = FindQueries.Cvty(_design, wireSchm);
+            if (wireCnty == null)
+                return false;
+
             EntityManager shareMgr = _design.Project.ShareConnMgrFromMemory;
 
             ShareConn wireShare = shareMgr.Find<ShareConn>(wireCnty.EntityId);

@@ -26,8 +26,8 @@ namespace CircuitDesignPresentor.Util
       var minus2 = Subtract(cmpDic, pvtDic);
       foreach (var kv in minus2)
       {
-        // Dictionary.Add throws if mergeDic already holds the key.
-        mergeDic.Add(kv.Key, kv.Value);
+        // If mergeDic already holds the key, its value is replaced.
+        mergeDic[kv.Key] = kv.Value;
       }
     }
 

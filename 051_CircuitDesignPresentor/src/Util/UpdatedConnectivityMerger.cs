@@ -152,9 +152,10 @@ namespace CircuitDesignPresentor.Util
         {
             var orgSchmCvty = upts[0].SecondItem.OrgEntity as SchmConn;
             var cnt = upts.Count;
-            // The merge starts from a copy of the first update's original entity. Each later
-            // UptEntity then adds its additions and removals relative to that original.
-            var mergedSchmCvty = new SchmConn(orgSchmCvty);
+            // The merge starts from a copy of the first update's new entity. Each later
+            // UptEntity then adds its additions and removals relative to the first update's
+            // original entity.
+            var mergedSchmCvty = new SchmConn(upts[0].SecondItem.UptEntity as SchmConn);
             //마지막 업데이트 액션가지 순회하면서, 이전 커넥티비티에서 새로 추가되거나 삭제된 요소들을 synthesize
             for (var i = 1; i < cnt; ++i)
             {
@@ -173,7 +174,7 @@ namespace CircuitDesignPresentor.Util
         {
             var orgEntityCvty = upts[0].SecondItem.OrgEntity as EntityConn;
             var cnt = upts.Count;
-            var mergedEntityCvty = new EntityConn(orgEntityCvty);
+            var mergedEntityCvty = new EntityConn(upts[0].SecondItem.UptEntity as EntityConn);
 
             //마지막 업데이트 액션가지 순회하면서, 이전 커넥티비티에서 새로 추가되거나 삭제된 요소들을 synthesize
             for (var i = 1; i < cnt; ++i)

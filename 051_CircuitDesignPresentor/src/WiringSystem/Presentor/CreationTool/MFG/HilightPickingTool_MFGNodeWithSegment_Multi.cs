@@ -83,8 +83,8 @@ namespace WiringSystem.Presentor.CreationTool.MFG
 
             #region Segment
             var mfg2Layer = AppHelper.GetLayer(_design, MfgLayerCategory.MFG2.ToString());
-            // The MFG2 layer is used without a null check, unlike MFG1, so it has to exist.
-            _mfgSegmentFs = mfg2Layer.Figures.ToList();
+            // The MFG2 layer may be missing, as with MFG1; then there are no segments.
+            _mfgSegmentFs = mfg2Layer != null ? mfg2Layer.Figures.ToList() : new List<IFigure>();
             orgFigures.AddRange(_mfgSegmentFs);
             #endregion Segment
 

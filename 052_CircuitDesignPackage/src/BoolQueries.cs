@@ -1310,7 +1310,7 @@ namespace CircuitDesignPackage
                 return false;
 
             // 부모의 부모가 선택되어 있는가
-            if (cd.Presentor.SelectionService.FigureControllers.ContainsKey(tsc.ParentId))
+            if (cd.Presentor.SelectionService.FigureControllers.ContainsKey(gsc.ParentId))
                 return true;
 
             return false;

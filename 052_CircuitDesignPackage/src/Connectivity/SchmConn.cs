@@ -528,6 +528,7 @@ namespace CircuitDesignPackage.Connectivity
             otherSc.FollowTexts.Copy(FollowTexts);
             otherSc.FollowSchms.Copy(FollowSchms);
             otherSc.VisibleAttributes.Copy(VisibleAttributes);
+            otherSc.FollowSymbolRevisions.Copy(FollowSymbolRevisions);
 
         }
 

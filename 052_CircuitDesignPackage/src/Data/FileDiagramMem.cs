@@ -216,6 +216,7 @@ namespace CircuitDesignPackage.Data
                 return;
 
             #region Entity Conn 공유 엔티티 아이디 변경
+            if (EntityConnMgr != null)
             foreach (ICircuitEntity ce in EntityConnMgr.Entities.Values)
             {
                 EntityConn cvty = ce as EntityConn;
@@ -236,6 +237,8 @@ namespace CircuitDesignPackage.Data
             #endregion Entity Conn 공유 엔티티 아이디 변경
 
             #region Design Usage 공유 엔티티 아이디 변경
+            if (UsageMgr == null)
+                return;
             // Usage entries carry the shared entity's id as their own Id.
             foreach(ICircuitEntity usage in UsageMgr.Entities.Values)
             {

@@ -60,11 +60,17 @@ namespace CircuitDesignPackage.Document
 		}
 
 		/// <summary>
-		/// Identity comes from design.FromDB rather than design's own fields, so a design with a
-		/// null FromDB throws here. Managers and sheet are deep-copied.
+		/// Identity comes from design's own fields, and FromDB is shared by reference.
+		/// Managers and sheet are deep-copied.
 		/// </summary>
-		public Design(Design design) : this(design.FromDB)
+		public Design(Design design) : this()
 		{
+			Id = design.Id;
+			ProjectId = design.ProjectId;
+			DeriveId = design.DeriveId;
+			Name = design.Name;
+			FromDB = design.FromDB;
+
 			Sheet = new CircuitSheet(design.Sheet);
 			EntityMgr = new EntityManager(design.EntityMgr);
 			EntityConnMgr = new EntityManager(design.EntityConnMgr);

@@ -80,8 +80,9 @@ namespace CircuitDesignPackage.Entity.MFG
             if (Color != wc.Color) return false;
             if (AdjLen != wc.AdjLen) return false;
             if (Direction != wc.Direction) return false;
-            // Only keys of the other contact are checked, so extra keys held here alone do not
-            // make the two unequal. Equality is therefore not symmetric.
+            // Both contacts must hold the same number of keys, and every key of the other contact
+            // must hold the same value here.
+            if (InsertInfo.Count != wc.InsertInfo.Count) return false;
             foreach (string s in wc.InsertInfo.Keys)
             {
                 if (!InsertInfo.ContainsKey(s)) return false;

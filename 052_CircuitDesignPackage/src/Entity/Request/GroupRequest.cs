@@ -40,6 +40,7 @@ namespace CircuitDesignPackage.Entity.Request
         {
             UnitRequest unitRq = new UnitRequest(this);
             GroupRequest copied = new GroupRequest(unitRq, (PartType)unitRq.Type);
+            copied.GroupId = GroupId;
             // Makes a new list, but it holds the same PinMap objects as the source.
             copied.PinRequest = unitRq.PinRequest.ToList<PinMap>();
             return copied;

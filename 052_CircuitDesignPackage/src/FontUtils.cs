@@ -49,6 +49,7 @@ namespace CircuitDesignPackage
 
 		public static string GetReFontFileName(string fontFileName)
 		{
+			if (_fontNameToFiles == null) return fontFileName;
 			// This map is built only once, so the Arial entry exists only if Arial Unicode MS had
 			// already been scanned at that moment.
 			if (_reFontFileNames == null)
@@ -88,6 +89,7 @@ namespace CircuitDesignPackage
 
 		public static string GetReFontFamilyName(string fontFamilyName)
 		{
+			if (_fontNameToFiles == null) return fontFamilyName;
 			if (_reFontFamilyNames == null)
 			{
 				_reFontFamilyNames = new Dictionary<string, string>();

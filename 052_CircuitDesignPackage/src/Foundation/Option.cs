@@ -56,7 +56,7 @@ namespace CircuitDesignPackage.Foundation
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Id == null ? 0 : Id.GetHashCode();
         }
 
         /// <summary>

@@ -42,7 +42,7 @@ namespace CircuitDesignPackage.Manager
         {
             _objNameHistory.Add(objName);
             // The index moves to the newly added name, so the last added name becomes current.
-            _currentIdx++;
+            _currentIdx = _objNameHistory.Count - 1;
         }
 
         public void IncIdx()

@@ -40,7 +40,7 @@ namespace CircuitDesignPackage.Manager.ProjectSetting
         /// </summary>
         public ProjectSettingAbove Copy()
         {
-            ProjectSettingAbove ps = new ProjectSettingAbove() { Id = Id };
+            ProjectSettingAbove ps = (ProjectSettingAbove)this.MemberwiseClone();
             Dictionary<EntityType, NameAttr> name = new Dictionary<EntityType, NameAttr>();
             Dictionary<EntityType, GraphicAttr> graphic = new Dictionary<EntityType, GraphicAttr>();
             Dictionary<EntityType, AnnoAttr> anno = new Dictionary<EntityType, AnnoAttr>();

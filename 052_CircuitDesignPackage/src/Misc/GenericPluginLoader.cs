@@ -24,9 +24,16 @@ namespace CircuitDesignPackage.Misc
                 {
                     foreach (string dllFile in dllFileNames)
                     {
-                        // Throws for a dll that is not a .NET assembly, so one such file stops the
-                        // whole load.
-                        AssemblyName an = AssemblyName.GetAssemblyName(dllFile);
+                        // Throws for a dll that is not a .NET assembly; such a file is skipped.
+                        AssemblyName an;
+                        try
+                        {
+                            an = AssemblyName.GetAssemblyName(dllFile);
+                        }
+                        catch (BadImageFormatException)
+                        {
+                            continue;
+                        }
                         // Loads by name into the default context, so an assembly already loaded
                         // under that name is used in place of the file.
                         Assembly assembly = Assembly.Load(an);

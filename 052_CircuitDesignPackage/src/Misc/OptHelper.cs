@@ -906,6 +906,7 @@ namespace CircuitDesignPackage.Misc
                     }
                     else
                     {
+                        LeftSearchIndex = -1;
                         break;
                     }
                 }
@@ -913,7 +914,7 @@ namespace CircuitDesignPackage.Misc
                 bool foundedRight = false;
                 while (!foundedRight)
                 {
-                    if (RightSearchIndex < tb.Text.Length-1)
+                    if (RightSearchIndex < tb.Text.Length)
                     {
                         char temp = tb.Text[RightSearchIndex];
                         if (temp.Equals(']') ||
@@ -928,6 +929,7 @@ namespace CircuitDesignPackage.Misc
                     }
                     else
                     {
+                        RightSearchIndex = tb.Text.Length + 1;
                         break;
                     }
                 }

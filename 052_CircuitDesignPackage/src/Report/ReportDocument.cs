@@ -276,14 +276,14 @@ namespace CircuitDesignPackage.Report
         /// </summary>
         public NetDataPkg.NewLibData.Connector FindConnectorLibrary(EntityPack ep)
         {
-            if (ep == null || ConnectorLibs == null) return null;
+            if (ep == null || ConnectorLibs == null || ep.LibraryId == null) return null;
             if (!ConnectorLibs.ContainsKey(ep.LibraryId)) return null;
             else return ConnectorLibs[ep.LibraryId];
         }
 
         public NetDataPkg.NewLibData.Wire FindWireLibrary(EntityPack ep)
         {
-            if (ep == null || WireLibs == null) return null;
+            if (ep == null || WireLibs == null || ep.LibraryId == null) return null;
             if (!WireLibs.ContainsKey(ep.LibraryId)) return null;
             else return WireLibs[ep.LibraryId];
         }

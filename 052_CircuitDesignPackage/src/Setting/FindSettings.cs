@@ -198,8 +198,9 @@ namespace CircuitDesignPackage.Setting
 
     public static TextSizeSet TextSizeSet(ICircuitDesign design)
     {      
-      if (design == null) return new TextSizeSet();
+      if (design == null || design.Project == null) return new TextSizeSet();
       var setting = design.Project.Setting;
+      if (setting == null) return new TextSizeSet();
       // A size set keyed by the sheet's SizeChar wins. After that comes the one keyed "Default",
       // and then an empty set that makes every TextSize call fall back to
       // CircuitAppSettings.TextScale.

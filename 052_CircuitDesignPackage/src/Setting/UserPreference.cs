@@ -206,16 +206,16 @@ namespace CircuitDesignPackage.Setting
             return output;
         }
         /// <summary>
-        /// When the code is absent, idx is -1; the check below then reads the character at
-        /// code.Length - 1, not one after the code.
+        /// Returns the single character just after the first occurrence of code, or empty when the
+        /// code is absent, ends the string, or is followed by a space.
         /// </summary>
         public static string RearChar(string s, string code)
         {
             var idx = s.IndexOf(code);
             var length = code.Length;
 
-            // A code at the very start yields no rear character even if one follows it.
-            if (idx == 0) return string.Empty;
+            // An absent or empty code yields no rear character.
+            if (idx < 0 || length == 0) return string.Empty;
             if (idx + length >= s.Length) return string.Empty;
 
             var c = s[idx + length];

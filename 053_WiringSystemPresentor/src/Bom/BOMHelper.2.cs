@@ -358,9 +358,9 @@ namespace WiringSystem.Presentor.Bom
                     {
                         cInfo.Connector = new UltraSonicAssignment(ua);
                         cInfo.Connector.Id = ua.Id;
-                        // In this branch ca is null, so reading ca.Numbering throws whenever an
-                        // ultrasonic assignment is found.
-                        cInfo.ConnectorNumber = ca.Numbering;
+                        // In this branch ca is null, so the numbering comes from the ultrasonic
+                        // assignment.
+                        cInfo.ConnectorNumber = ua.Numbering;
                         cInfo.StickNode = GetNode(orgDesign, outDesign, ua.Id);
                     }
                 }
@@ -1349,21 +1349,20 @@ namespace WiringSystem.Presentor.Bom
                 {
                     foreach (string cid in sja.LeftJointInfo.CircuitNames)
                     {
-                        // The raw circuit name is looked up without removing '#', so every joined
-                        // circuit name must be a key of wireRecordMap. This lookup runs before the
-                        // null check below.
-                        if (!sci.Value.Circuits.ContainsKey(cid)) sci.Value.Circuits.Add(cid, wireRecordMap[cid]);
+                        // The record is looked up by the circuit name with '#' removed, after the
+                        // null and key checks below.
                         var wireName = cid.Replace("#", "");
                         if (wireRecordMap == null || !wireRecordMap.ContainsKey(wireName)) continue;
+                        if (!sci.Value.Circuits.ContainsKey(cid)) sci.Value.Circuits.Add(cid, wireRecordMap[wireName]);
                         // Any joined wire that is not Ethernet turns on the joint allowance in
                         // GetSegDiameter. A segment with only Ethernet joint wires gets none.
                         if (wireRecordMap[wireName].Wiretype != "Ethernet") isNoJoint = true;
                     }
                     foreach (string cid in sja.RightJointInfo.CircuitNames)
                     {
-                        if (!sci.Value.Circuits.ContainsKey(cid)) sci.Value.Circuits.Add(cid, wireRecordMap[cid]);
                         var wireName = cid.Replace("#", "");
                         if (wireRecordMap == null || !wireRecordMap.ContainsKey(wireName)) continue;
+                        if (!sci.Value.Circuits.ContainsKey(cid)) sci.Value.Circuits.Add(cid, wireRecordMap[wireName]);
                         if (wireRecordMap[wireName].Wiretype != "Ethernet") isNoJoint = true;
                     }
                 }
@@ -2180,7 +2179,7 @@ namespace WiringSystem.Presentor.Bom
                 "┛/42672 ",
                 "┗/42673 ",
                 "┣/42674 ",
-                "┳/42685 ",
+                "┳/42675 ",
                 "┫/42676 ",
                 "┻/42677 ",
                 "╋/42678 ",
@@ -2190,22 +2189,14 @@ namespace WiringSystem.Presentor.Bom
             foreach (WireSubRecordDX wire in _SubDatas)
             {
                 wire.lnk_ind2 = wire.lnk_ind2.Length > 20 ? wire.lnk_ind2.Substring(0, 20) : wire.lnk_ind2;
-                int len = string.IsNullOrEmpty(wire.j_sym1) ? 0 : wire.j_sym1.Length;
-                // The padding width is 7 minus the current length, so a symbol longer than 7
-                // characters makes PadRight throw.
-                _ASC_G[0] = string.IsNullOrEmpty(wire.j_sym1) ? "".PadRight(7 - len, ' ') : wire.j_sym1.PadRight(7 - len, ' ');
-                len = string.IsNullOrEmpty(wire.j_sym2) ? 0 : wire.j_sym2.Length;
-                _ASC_G[1] = string.IsNullOrEmpty(wire.j_sym2) ? "".PadRight(7 - len, ' ') : wire.j_sym2.PadRight(7 - len, ' ');
-                len = string.IsNullOrEmpty(wire.j_sym3) ? 0 : wire.j_sym3.Length;
-                _ASC_G[2] = string.IsNullOrEmpty(wire.j_sym3) ? "".PadRight(7 - len, ' ') : wire.j_sym3.PadRight(7 - len, ' ');
-                len = string.IsNullOrEmpty(wire.j_sym4) ? 0 : wire.j_sym4.Length;
-                _ASC_G[3] = string.IsNullOrEmpty(wire.j_sym4) ? "".PadRight(7 - len, ' ') : wire.j_sym4.PadRight(7 - len, ' ');
-                len = string.IsNullOrEmpty(wire.j_sym5) ? 0 : wire.j_sym5.Length;
-                _ASC_G[4] = string.IsNullOrEmpty(wire.j_sym5) ? "".PadRight(7 - len, ' ') : wire.j_sym5.PadRight(7 - len, ' ');
-                len = string.IsNullOrEmpty(wire.j_sym6) ? 0 : wire.j_sym6.Length;
-                _ASC_G[5] = string.IsNullOrEmpty(wire.j_sym6) ? "".PadRight(7 - len, ' ') : wire.j_sym6.PadRight(7 - len, ' ');
-                len = string.IsNullOrEmpty(wire.j_sym7) ? 0 : wire.j_sym7.Length;
-                _ASC_G[6] = string.IsNullOrEmpty(wire.j_sym7) ? "".PadRight(7 - len, ' ') : wire.j_sym7.PadRight(7 - len, ' ');
+                // Each symbol is padded to a total width of 7, and a longer symbol is kept as it is.
+                _ASC_G[0] = string.IsNullOrEmpty(wire.j_sym1) ? "".PadRight(7, ' ') : wire.j_sym1.PadRight(7, ' ');
+                _ASC_G[1] = string.IsNullOrEmpty(wire.j_sym2) ? "".PadRight(7, ' ') : wire.j_sym2.PadRight(7, ' ');
+                _ASC_G[2] = string.IsNullOrEmpty(wire.j_sym3) ? "".PadRight(7, ' ') : wire.j_sym3.PadRight(7, ' ');
+                _ASC_G[3] = string.IsNullOrEmpty(wire.j_sym4) ? "".PadRight(7, ' ') : wire.j_sym4.PadRight(7, ' ');
+                _ASC_G[4] = string.IsNullOrEmpty(wire.j_sym5) ? "".PadRight(7, ' ') : wire.j_sym5.PadRight(7, ' ');
+                _ASC_G[5] = string.IsNullOrEmpty(wire.j_sym6) ? "".PadRight(7, ' ') : wire.j_sym6.PadRight(7, ' ');
+                _ASC_G[6] = string.IsNullOrEmpty(wire.j_sym7) ? "".PadRight(7, ' ') : wire.j_sym7.PadRight(7, ' ');
                 wire.j_sym1 = _ASC_G[0];
                 wire.j_sym2 = _ASC_G[1];
                 wire.j_sym3 = _ASC_G[2];
@@ -2377,7 +2368,7 @@ namespace WiringSystem.Presentor.Bom
             var wireDic = new Dictionary<string, WireList>();
             Revision rev = HarnessProjectHelper.GetRevisionByRevisionId(m_design.ParentRevisionId);
             List<string> optlist = Helper.OptHelper.GetExclusiveOptList(rev.PartList);
-            foreach (WireList wireL in rev.WireList) wireDic.Add(wireL.WireName, wireL);
+            foreach (WireList wireL in rev.WireList) if (!wireDic.ContainsKey(wireL.WireName)) wireDic.Add(wireL.WireName, wireL);
             if (SplashScreenManager.Default != null) SplashScreenManager.CloseForm();
             SplashScreenManager.ShowForm(typeof(LoadingPanelForm), true, true);
             SplashScreenManager.Default.SetWaitFormCaption("Bill Of Material");
@@ -2524,6 +2515,7 @@ namespace WiringSystem.Presentor.Bom
                     var readyToTmpTermnl_wData = new WireList();
                     CircuitReference crf = crMap.First().Value;
                     if (!crf.CircuitName.Contains("%")) continue;
+                    if (!wireDic.ContainsKey(crf.CircuitName)) continue;
                     var wProp = new WireProp(wireDic[crf.CircuitName]);
                     wirePs.Add(wProp);
                     if (!string.IsNullOrEmpty(crf.PlateMaterial)) plateMtr = crf.PlateMaterial;

@@ -458,6 +458,10 @@ namespace WiringSystem.Presentor.Bom
             for (int partIdx = 0; partIdx < numOfPartNumbers; partIdx++)
             {
                 WireSubListMidOutput midSub = midSubOutputList[partIdx];
+                if (midSub == null)
+                {
+                    continue;
+                }
 
                 //멀티코어 Headnode를 단일 CircuitUnionNode로 합침 
                 RefinementHeadCircuitUnionNodes(midSub);
@@ -586,7 +590,7 @@ namespace WiringSystem.Presentor.Bom
                 }
                 for (int i = 0; i < memSunCount; i++)
                 {
-                    if (indexList.Contains(i))
+                    if (indexList.Contains(i) || memberSuns[i] == rep)
                     {
                         continue;
                     }

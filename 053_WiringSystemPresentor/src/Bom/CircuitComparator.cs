@@ -204,8 +204,8 @@ namespace WiringSystem.Presentor.Bom
             bool yContains = ContainsShield(yNodes);
 
             // A linked group that holds a special wire goes last. When both groups hold one, the
-            // result is 1 either way, so the comparison is not symmetric.
-            if (!xContains && !yContains) return x.CircuitName.CompareTo(y.CircuitName);
+            // order is by name.
+            if (xContains == yContains) return x.CircuitName.CompareTo(y.CircuitName);
             else if (xContains) return 1;
             else return -1;
         }
@@ -243,15 +243,17 @@ namespace WiringSystem.Presentor.Bom
         public static int ShieldFamily(CircuitUnionNode x, CircuitUnionNode y)
         {
             // Within one pair number, a drain or shield circuit goes to the end. When both
-            // circuits are special, x is treated as greater.
+            // circuits are special, the order is by name.
             int res = x.PairNumber.CompareTo(y.PairNumber);
             if (res == 0)    // special word 가 드레인선 혹은 차폐선 인 경우
             {
-                if (HarnessAppSettings.isSpecialWire(x.CircuitName))
+                bool xSpecial = HarnessAppSettings.isSpecialWire(x.CircuitName);
+                bool ySpecial = HarnessAppSettings.isSpecialWire(y.CircuitName);
+                if (xSpecial && !ySpecial)
                 {
                     return 1;
                 }
-                else if (HarnessAppSettings.isSpecialWire(y.CircuitName))
+                else if (ySpecial && !xSpecial)
                 {
                     return -1;
                 }

@@ -717,6 +717,7 @@ namespace WiringSystem.Presentor.Bom
 
                 if (priorIndex < 0)
                 {
+                    if (terminalCount == 0) continue;
                     priorIndex = 0;
                     priorLocation = foundLocation;
                 }

@@ -267,15 +267,17 @@ namespace WiringSystem.Presentor.Bom {
         }
 
         /// <summary>
-        /// Orders only by name when x is multi-bound on both sides, and y is never checked.
-        /// Otherwise x is ranked after y, so non-qualifying circuits drift to the end.
+        /// Circuits multi-bound on both sides come first, and each group is ordered by name,
+        /// so non-qualifying circuits drift to the end.
         /// </summary>
         static int BothSideMultibindCompare(CircuitUnionNode x, CircuitUnionNode y) {
-            if (x.L.IsMultiBindable && x.R.IsMultiBindable) {
+            bool xBoth = x.L.IsMultiBindable && x.R.IsMultiBindable;
+            bool yBoth = y.L.IsMultiBindable && y.R.IsMultiBindable;
+            if (xBoth == yBoth) {
                 return x.CircuitName.CompareTo(y.CircuitName);
             }
             else {
-                return 1;
+                return xBoth ? -1 : 1;
             }
         }
 

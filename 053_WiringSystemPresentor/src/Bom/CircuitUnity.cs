@@ -520,6 +520,10 @@ namespace WiringSystem.Presentor.Bom
 				if (cunMap.ContainsKey(mcsi.CircuitName) == false)
 				{
 					UniteNoneParentJnt(mcsiMap, mcsi);
+					if (fromTo.ContainsKey(mcsi.CircuitName))
+					{
+						mcsi.CircuitName = fromTo[mcsi.CircuitName];
+					}
 					continue;
 				}
 				CircuitUnionNode mainCun = cunMap[mcsi.CircuitName];

@@ -94,14 +94,19 @@ namespace WiringSystem.Presentor.Bom {
             }
 
             Excel.Application app;
+            bool createdApp = false;
             try {
                 // Reuses a running Excel instance when one exists, and starts a new one otherwise.
-                // Quit below is called on whichever instance was obtained.
+                // Quit below is called only on an instance started here; a reused one has its
+                // state restored.
                 app = (Excel.Application)Marshal.GetActiveObject("Excel.Application");
             } catch (Exception) {
                 app = (Excel.Application)Activator.CreateInstance(Type.GetTypeFromCLSID(
                   new Guid("00024500-0000-0000-C000-000000000046")));
+                createdApp = true;
             }
+            bool prevVisible = app.Visible;
+            bool prevDisplayAlerts = app.DisplayAlerts;
             app.Visible = false;
             Excel.Workbooks workbooks = app.Workbooks;
             Excel.Workbook workbook = workbooks.Add(Type.Missing);
@@ -212,7 +217,12 @@ namespace WiringSystem.Presentor.Bom {
             } catch (Exception ex) {
                 XtraMessageBox.Show("Error : " + ex.Message);
             }
-            app.Quit();
+            if (createdApp) {
+                app.Quit();
+            } else {
+                app.DisplayAlerts = prevDisplayAlerts;
+                app.Visible = prevVisible;
+            }
 
             // optimizations...
             foreach (object opt in optimizers) {

@@ -126,9 +126,12 @@ namespace WiringSystem.Presentor.Bom
                         cir += "[" + circuit + "]";
                     }
 
-                    // Every circuit in the sub-records must have been collected into conns above,
-                    // or this throws.
-                    var parsedLRs = conns[circuit];
+                    // A circuit that was not collected into conns above has no option expressions.
+                    Pair<string, string> parsedLRs;
+                    if (string.IsNullOrEmpty(circuit) || !conns.TryGetValue(circuit, out parsedLRs))
+                    {
+                        parsedLRs = new Pair<string, string>(string.Empty, string.Empty);
+                    }
                     // Column 38 is the left connector and pairs with the left option expression
                     // (FirstItem). For example, connector "J1" with expression "X" is written as
                     // "[J1/X]".

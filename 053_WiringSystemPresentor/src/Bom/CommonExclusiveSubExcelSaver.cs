@@ -190,7 +190,7 @@ namespace WiringSystem.Presentor.Bom
                     // a circuit split over several records stays in one group.
                     foreach (WireSubRecordDX wire in wsrs.Where((wire) => wire.cir_no.Equals(grpArry[2])))
                     {
-                        wire.grpno = string.IsNullOrEmpty(grpArry[1].Substring(0, 4)) ? "0101" : grpArry[1].Substring(0, 4);
+                        wire.grpno = string.IsNullOrEmpty(grpArry[1]) ? "0101" : grpArry[1].Substring(0, Math.Min(4, grpArry[1].Length));
                     }
                 }
                 if (grpArry[0].Equals("CON"))
@@ -199,11 +199,11 @@ namespace WiringSystem.Presentor.Bom
                     // connector groups are set separately for one location.
                     foreach (WireSubRecordDX wire in wsrs.Where((wire) => wire.l_c_loc.Equals(grpArry[3])))
                     {
-                        wire.l_c_grp = string.IsNullOrEmpty(grpArry[1].Substring(0, 4)) ? "0101" : grpArry[1].Substring(0, 4);
+                        wire.l_c_grp = string.IsNullOrEmpty(grpArry[1]) ? "0101" : grpArry[1].Substring(0, Math.Min(4, grpArry[1].Length));
                     }
                     foreach (WireSubRecordDX wire in wsrs.Where((wire) => wire.r_c_loc.Equals(grpArry[3])))
                     {
-                        wire.r_c_grp = string.IsNullOrEmpty(grpArry[1].Substring(0, 4)) ? "0101" : grpArry[1].Substring(0, 4);
+                        wire.r_c_grp = string.IsNullOrEmpty(grpArry[1]) ? "0101" : grpArry[1].Substring(0, Math.Min(4, grpArry[1].Length));
                     }
                 }
             }
@@ -407,6 +407,7 @@ namespace WiringSystem.Presentor.Bom
                                 wireDescMap.Add(wsr.w_code, descList);
                                 scWireDisctionary.Add(wsr.w_code + wsr.tw, wsr.w_code);
                             }
+                            continue;
                         }
                     }
                     // Special wires use the colors of their twist-pair partners, from GetColorMap,

@@ -47,10 +47,10 @@ namespace WiringSystem.Presentor.Bom
 
             var dbTemplate = HarnessAppSettings.HarnessSymbolManagerDB.Items<HarnessDesignSymbolManager>(sym => sym.Name.Equals("Template_JNT"));
 
-            if (dbTemplate == null || dbTemplate.Count == 0) return;
+            if (dbTemplate == null || dbTemplate.Count == 0) { SplashScreenManager.CloseForm(); return; }
             var symbols = HarnessAppSettings.SymbolDB.Items<HarnessSymbol>(ch => ch.Id.Equals(dbTemplate[0].SymbolId));
 
-            if (symbols.Count == 0) return;
+            if (symbols.Count == 0) { SplashScreenManager.CloseForm(); return; }
 
             var figureContainer = JsonConvert.DeserializeObject<IFigureContainer>(symbols[0].Content, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Objects });
 

@@ -149,11 +149,8 @@ namespace WiringSystem.Presentor.Bom
                 }
 
                 // 조건에 만족된 색상 코드가 없는 경우 최대값의 정행자재의 코드를 반환해준다.
-                // 3개의 심선전극선일 경우 연선 내경이 1.51로 되게 해주어서 열수축 튜브 사이즈를 최소값(최소 사이즈)보다 한단계 키워서 소분해준다.
-                if (sumOfCSA < 1.51)
-                    return infos[1].InternalNumber;
-                else
-                    return infos[lastIndex].InternalNumber;
+                // The largest entry is returned here whatever the total CSA.
+                return infos[lastIndex].InternalNumber;
             }
 
             foreach (var info in infos)

@@ -471,7 +471,7 @@ namespace WiringSystem.Presentor.Bom
                 IFigure overwriteNotesFigure = annLayer.FindFigure(rel.Key);
                 if (overwriteNotesFigure != null)
                 {
-                    if (overwriteNotesFigure.Tag.Equals("Expression"))
+                    if (overwriteNotesFigure.Tag != null && overwriteNotesFigure.Tag.Equals("Expression"))
                     {
                         overwriteParenFig = overwriteNotesFigure.Copy();
                         overwriteParenFig.UniqueName = overwriteNotesFigure.UniqueName;
@@ -530,8 +530,10 @@ namespace WiringSystem.Presentor.Bom
             tubeAssignment.Length = newNumber;
 
             // The label reuses the "Expression" note hung on the tube figure. If the tube has no
-            // such note, this cast yields null and setting Text throws.
+            // such note, no label is added.
             TextFigure tempTextFig = (overwriteParenFig as TextFigure);
+            if (tempTextFig == null)
+                return;
             tempTextFig.Text = sb.ToString();
             NewLayer.AddFigure(tempTextFig);
             nFc.AddFigure(tempTextFig);

@@ -30,9 +30,9 @@ namespace WiringSystem.Presentor.Bom
                 //四个端口的Union
                 if (y.L.IsJunction && y.R.IsJunction)
                 {
-                    // When both-joint x meets both-joint y with neither special, no branch returns
-                    // here and the check below falls through to the one-joint tests.
-                    if (x_isSpecialNode&&y_isSpecialNode)
+                    // When both-joint x meets both-joint y with the same speciality, they compare
+                    // equal.
+                    if (x_isSpecialNode==y_isSpecialNode)
                     {
                         return 0;
                     }
@@ -70,8 +70,12 @@ namespace WiringSystem.Presentor.Bom
                 }
                 else
                 {
-                    // With one joint each, only x's side picks the order; left-joint unions sort
-                    // by circuit name descending, right-joint ones ascending.
+                    // With one joint each, left-joint unions go before right-joint ones; left-joint
+                    // unions sort by circuit name descending, right-joint ones ascending.
+                    if (x.L.IsJunction && y.R.IsJunction)
+                        return -1;
+                    if (x.R.IsJunction && y.L.IsJunction)
+                        return 1;
                     if (x.L.IsJunction)
                         return this.CompareOnlyLeftJoints(x, y);
                     else

@@ -1912,8 +1912,8 @@ namespace WiringSystem.Presentor.Bom
             }
             else
             {
-                // Without spec data, −999 is added into the adjustment. Line 1701 then
-                // dereferences cun.Data unless the circuit is in the skip map.
+                // Without spec data, −999 is added into the adjustment, and the enforce
+                // adjustment below is skipped.
                 wiresSpecAdditional = NOT_EIXST_WIRESPEC_DECIMAL;
             }
 
@@ -1923,7 +1923,7 @@ namespace WiringSystem.Presentor.Bom
             if (cun.R.IsJunction) jointingAdditional += HarnessAppSettings.JointPerAdditionalLength;
 
             double enforceAdditional = 0;
-            if (!m_wsmo.SkipHolLengthAdjustmentCircuitMap.ContainsKey(cun.CircuitName))
+            if (cun.Data != null && !m_wsmo.SkipHolLengthAdjustmentCircuitMap.ContainsKey(cun.CircuitName))
             {
                 enforceAdditional = GetEnforceLengthAdjustment(cun.Data.CrossSectionAreaVal, length); //LAH-1000-0025
             }

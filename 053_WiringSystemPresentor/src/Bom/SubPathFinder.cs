@@ -208,7 +208,7 @@ namespace WiringSystem.Presentor.Bom
             {
                 _subCatg = SubCategory.LeftJoint;
                 _fn = _cun.R.StickNode;
-                _tn = GetNode(_cun.L.Joint.LeftJointInfo.HeadNodeId);
+                _tn = GetNode(_cun.L.Joint.RightJointInfo.HeadNodeId);
             }
             else // RightJoint-Case (Joint - Node)
             {

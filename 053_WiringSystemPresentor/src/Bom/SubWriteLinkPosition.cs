@@ -52,10 +52,11 @@ namespace WiringSystem.Presentor.Bom
             SetMultibindLinkPosition(boundary, bindNums, linkNumIdxDict);
             ResetJointLinkPosition(subs, numOfUnities, linkNumIdxDict);
 
-            // Each multi-bind number on a side widens that side's extent by one column before
-            // centring. For example, joints in 3..4 with one right bind give a right edge of 5.
-            rMostPos += rBindNums.Count;
-            lMostPos -= lBindNums.Count;
+            // All multi-binds on a side share one column, so any multi-bind on a side widens that
+            // side's extent by one column before centring. For example, joints in 3..4 with one
+            // or more right binds give a right edge of 5.
+            rMostPos += rBindNums.Count > 0 ? 1 : 0;
+            lMostPos -= lBindNums.Count > 0 ? 1 : 0;
 
             // resetting position
             AlignCenter(lMostPos, rMostPos, linkNumIdxDict);
@@ -553,11 +554,10 @@ namespace WiringSystem.Presentor.Bom
                 return pair;
             }
                 
-            // A lone record with strips reads index 1, so the caller must pass more than one
-            // record when the first record has mid strips.
+            // A lone record with strips has no next record to compare, so no pivot is set for it.
             if (maxMidStripsIdx == 0)
             {   
-                if (SubWriteUtil.ContainsJointNumber(subs[maxMidStripsIdx], subs[maxMidStripsIdx + 1])) pair.SecondItem = maxMidStripsIdx;
+                if (maxMidStripsIdx < endIdx && SubWriteUtil.ContainsJointNumber(subs[maxMidStripsIdx], subs[maxMidStripsIdx + 1])) pair.SecondItem = maxMidStripsIdx;
             }
             else if (maxMidStripsIdx > 0 && maxMidStripsIdx < endIdx)
             {

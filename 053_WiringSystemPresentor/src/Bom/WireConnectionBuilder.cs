@@ -61,9 +61,10 @@ namespace WiringSystem.Presentor.Bom
                 foreach (string circuitReferId in cp.CircuitReferencesID)
                 {
                     CircuitReference cir = m_design.Document.Connectivities.FindItem<CircuitReference>(circuitReferId);
-                    // The indexer throws if the circuit name has no entry. That happens for
+                    // A circuit name with no entry is skipped. That happens for
                     // special cores, which GetWireConnectionInfos leaves out.
-                    WireConnectionInfo wci = wireConnInfoMap[cir.CircuitName];
+                    WireConnectionInfo wci;
+                    if (wireConnInfoMap.TryGetValue(cir.CircuitName, out wci) == false) continue;
                     if (bindWires.ContainsKey(wci.WireName) == true) continue;
                     bindWires.Add(wci.WireName, wci);
                 }

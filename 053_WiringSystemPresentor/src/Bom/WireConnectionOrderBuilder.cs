@@ -56,10 +56,11 @@ namespace WiringSystem.Presentor.Bom
 
                 // Multibind를 위한 정보 생성.
                 sb1.Clear();
-                // The key is the connector id and pin id joined with no separator. From ends and
+                // The key is the connector id and pin id joined by a '\0' character. From ends and
                 // to ends go into the same dictionary, so one wire's from end and another wire's
                 // to end at the same pin fall into one group.
                 sb1.Append(wire.FromConnectorId);   // 자주 사용됨으로 Instance로 생성.
+                sb1.Append('\0');
                 sb1.Append(wire.FromPinId);
                 string frompair = sb1.ToString();
                 if (multibind_precheck.ContainsKey(frompair))
@@ -74,6 +75,7 @@ namespace WiringSystem.Presentor.Bom
                 }
                 sb2.Clear();
                 sb2.Append(wire.ToConnectorId);   // 자주 사용됨으로 Instance로 생성.
+                sb2.Append('\0');
                 sb2.Append(wire.ToPinId);
                 string topair = sb2.ToString();
                 if (multibind_precheck.ContainsKey(topair))
@@ -293,21 +295,22 @@ namespace WiringSystem.Presentor.Bom
             Dictionary<string, JointWireInfo> completed_wire_joint_infos = GetCompletedWireJointInfos(joint_infos, bridge_wire_nodes);
             foreach (JointWireInfo wire_joint in joint_infos.Values) // Work : Joint 정보 수집.
             {
-                // Each joint is expected to have exactly two children. A third child is ignored,
-                // and a single child makes the ChildWires[1] lookup throw.
-                System.Diagnostics.Debug.Assert(wire_joint.ChildWires.Count == 2);
+                // Each joint is expected to have one or two children. A third child is ignored
+                // here, and a single child is docked in front with no rear child.
+                System.Diagnostics.Debug.Assert(wire_joint.ChildWires.Count >= 1 && wire_joint.ChildWires.Count <= 2);
 
                 string parent_wire_name = wire_joint.ParentWireName;   // 브릿지인 경우 반드시 도킹시켜야 함.
                 WireLinkNode<WireList> parent_node = wire_nodes[parent_wire_name];
                 WireLinkNode<WireList> child_node1 = wire_nodes[wire_joint.ChildWires[0]];
-                WireLinkNode<WireList> child_node2 = wire_nodes[wire_joint.ChildWires[1]];
+                WireLinkNode<WireList> child_node2 = wire_joint.ChildWires.Count > 1 ? wire_nodes[wire_joint.ChildWires[1]] : null;
                 // A bridge child is always moved to the front side, so the rear side is left for a
                 // plain child.
-                if (bridge_wire_nodes.ContainsKey(child_node2.WireName))
+                if (child_node2 != null && bridge_wire_nodes.ContainsKey(child_node2.WireName))
                     UsefulUtil.Swap<WireLinkNode<WireList>>(ref child_node1, ref child_node2);
 
                 parent_node.InsertFront(child_node1);
-                parent_node.InsertRear(child_node2);
+                if (child_node2 != null)
+                    parent_node.InsertRear(child_node2);
 
                 // These are joints whose children are not bridges. Their front child is recorded
                 // as the start of a separate chain.
@@ -328,27 +331,33 @@ namespace WiringSystem.Presentor.Bom
                 WireLinkNode<WireList> from_bridge_wire_node = brige_node.Front;
                 if (from_bridge_wire_node == null)
                 {
-                    from_bridge_wire_node = wire_nodes[from_parent];
+                    from_bridge_wire_node = GetParentWireNode(from_parent, wire_nodes);
                     if (brige_node.Rear != null)
                     {
-                        if (from_bridge_wire_node.Equals(brige_node.Rear))
+                        if (brige_node.Rear.Equals(from_bridge_wire_node))
                         {
                             UsefulUtil.Swap<string>(ref from_parent, ref to_parent);
-                            from_bridge_wire_node = wire_nodes[from_parent];
+                            from_bridge_wire_node = GetParentWireNode(from_parent, wire_nodes);
                         }
                     }
-                    brige_node.InsertFront(from_bridge_wire_node);
+                    if (from_bridge_wire_node != null)
+                        brige_node.InsertFront(from_bridge_wire_node);
                 }
                 WireLinkNode<WireList> to_bridge_wire_node = brige_node.Rear;
                 if (to_bridge_wire_node == null)
                 {
-                    to_bridge_wire_node = wire_nodes[to_parent];
-                    brige_node.InsertRear(to_bridge_wire_node);
+                    to_bridge_wire_node = GetParentWireNode(to_parent, wire_nodes);
+                    if (to_bridge_wire_node != null)
+                        brige_node.InsertRear(to_bridge_wire_node);
                 }
                 // The chain is then extended outward along each end's parent line. Only the front
                 // walk records where the chain ends, in single_wire_nodes.
-                SetFrontWireConnection(from_bridge_wire_node, wire_nodes, single_wire_nodes);
-                SetRearWireConnection(to_bridge_wire_node, wire_nodes);
+                if (from_bridge_wire_node != null)
+                    SetFrontWireConnection(from_bridge_wire_node, wire_nodes, single_wire_nodes);
+                else if (!brige_node.Isolated && !single_wire_nodes.ContainsKey(brige_node.WireName))
+                    single_wire_nodes.Add(brige_node.WireName, brige_node);
+                if (to_bridge_wire_node != null)
+                    SetRearWireConnection(to_bridge_wire_node, wire_nodes);
             }
 
             //
@@ -455,14 +464,17 @@ namespace WiringSystem.Presentor.Bom
                 {
                     if (root_node.LinkType == WireLinkType.Shield)
                     {
-                        // A shield root gives its first two children separate numbers and needs at
-                        // least two children. For example, a shield root first in order takes 1
-                        // and 2, and the next general root takes 3 for itself and all its
-                        // descendants.
+                        // A shield root gives its first two children separate numbers, or one
+                        // number when it has a single child. For example, a shield root first in
+                        // order takes 1 and 2, and the next general root takes 3 for itself and all
+                        // its descendants.
                         root_node.JointChilds[0].LinkPointNumber = link_point_number;
                         link_point_number++;
-                        root_node.JointChilds[1].LinkPointNumber = link_point_number;
-                        link_point_number++;
+                        if (root_node.JointChilds.Count > 1)
+                        {
+                            root_node.JointChilds[1].LinkPointNumber = link_point_number;
+                            link_point_number++;
+                        }
                     }
                     else
                     {

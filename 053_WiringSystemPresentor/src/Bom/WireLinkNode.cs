@@ -185,20 +185,13 @@ namespace WiringSystem.Presentor.Bom
         /// </summary>
         public void InsertFront(WireLinkNode<T> item)
         {
-            // When the item already has a rear chain, this node's Front is set to that old rear
-            // node, not to the item. oldFront's Rear is never updated.
+            // When the item already has a rear chain, that chain is replaced by this node, and
+            // the old front is linked to the item.
             WireLinkNode<T> oldFront = this.Front; 
-            WireLinkNode<T> itemRear = item.Rear;
             item.Front = oldFront;
             item.Rear = this;
-            if (itemRear == null)
-            {
-                this.Front = item;
-            }
-            else
-            {
-                this.Front = itemRear;
-            }
+            if (oldFront != null) oldFront.Rear = item;
+            this.Front = item;
         }
 
         /// <summary>

@@ -918,9 +918,9 @@ namespace WiringSystem.Presentor.Bom
                     .Select(circuitName => cunMap[circuitName])
                     .ToList();
 
-                // If the first circuit at a multi-bind point has no Data, the whole method returns
-                // and later points get no terminal. An empty cuns list would throw here.
-                if (cuns[0].Data == null) return;
+                // A multi-bind point with no circuits, or whose first circuit has no Data, gets no
+                // terminal, and the later points are still handled.
+                if (cuns.Count == 0 || cuns[0].Data == null) continue;
 
                 ContactInfo ci = cuns[0].FindContactInfo(mbp.Id);
                 BsonDocument cavity = PartLibHelper.Cavity(ci);
@@ -1073,9 +1073,9 @@ namespace WiringSystem.Presentor.Bom
 
             foreach (KeyValuePair<string, List<WireList>> kvp in earthConnMap)
             {
-                // A null first record means the connector collected a wire with no Data, and that
+                // A null record means the connector collected a wire with no Data, and that
                 // connector is skipped.
-                if (kvp.Value[0] == null) continue; //조인트 스트립
+                if (kvp.Value.Contains(null)) continue; //조인트 스트립
 
                 //EARTH를 한곳에 전부 랩핑함
                 List<WireList> recordList = kvp.Value;

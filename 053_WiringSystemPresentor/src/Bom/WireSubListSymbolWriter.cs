@@ -50,10 +50,11 @@ namespace WiringSystem.Presentor.Bom
                 for (int i = 0; i < m_swi.CurrSub.MidStrips.Count(); ++i)
                 {
                     // A lone mid strip goes in position 0; with several, they are numbered from 1
-                    // in list order. Add throws when one joint number shows up twice across the
-                    // unities.
+                    // in list order. A joint number that shows up in several unities keeps the
+                    // position from its first unity.
                     int position = m_swi.CurrSub.MidStrips.Count == 1 ? 0 : i + 1;
-                    stripMap.Add(m_swi.CurrSub.MidStrips[i].JointNumber, position);
+                    if (!stripMap.ContainsKey(m_swi.CurrSub.MidStrips[i].JointNumber))
+                        stripMap.Add(m_swi.CurrSub.MidStrips[i].JointNumber, position);
                 }
             }
             // A second pass is used because every unity's bind positions and the full strip map
@@ -89,6 +90,7 @@ namespace WiringSystem.Presentor.Bom
 
                     var fromKey = 0;
                     var mid1Key = 0;
+                    var midFirstKey = jointMid.FirstOrDefault(m => m > 0);
                     var toKey = 0;
 
                     if (jointFrom > 0)
@@ -118,8 +120,7 @@ namespace WiringSystem.Presentor.Bom
                     if (jointMid[0] > 0)
                     {
                         // mid1Key ends up as the last nonzero mid strip in array order, so the
-                        // from and to checks below compare against the nearest mid strip, not the
-                        // first one.
+                        // check against the right end below uses the nearest mid strip.
                         mid1Key = jointMid[0];
                         if (!cMap.ContainsKey(jointMid[0]))
                         {
@@ -177,11 +178,11 @@ namespace WiringSystem.Presentor.Bom
                     // Rule kept: on one row a left end sits left of its mid strips, mid strips sit
                     // in array order, and they sit left of the right end. A key that is not
                     // strictly to the right gets pushed to one column past its neighbour.
-                    if (fromKey > 0 && mid1Key > 0)
+                    if (fromKey > 0 && midFirstKey > 0)
                     {
-                        if (cMap[fromKey].Col >= cMap[mid1Key].Col)
+                        if (cMap[fromKey].Col >= cMap[midFirstKey].Col)
                         {
-                            cMap[mid1Key].Col = cMap[fromKey].Col + 1;
+                            cMap[midFirstKey].Col = cMap[fromKey].Col + 1;
                             // On the final row there is no later row left to break for, so the
                             // push is kept and this same pass goes on to the remaining checks.
                             if (i < cSubList.Count - 1)
@@ -190,8 +191,8 @@ namespace WiringSystem.Presentor.Bom
                                 break;
                             }
                         }
-                        if (maxCol < cMap[mid1Key].Col)
-                            maxCol = cMap[mid1Key].Col;
+                        if (maxCol < cMap[midFirstKey].Col)
+                            maxCol = cMap[midFirstKey].Col;
                     }
                     if (fromKey > 0 && toKey > 0)
                     {
@@ -333,7 +334,7 @@ namespace WiringSystem.Presentor.Bom
                 int multibindFrom = info.Left.MultibindNumber;
                 int multibindTo = info.Right.MultibindNumber;
                 string[] symbols = info.LongBindSymbols;
-                int fromKey = jointFrom > 0 ? jointFrom : multibindFrom;
+                int fromKey = multibindFrom > 0 ? multibindFrom : jointFrom;
                 int midSum = jointMid[0] + jointMid[1] + jointMid[2] + jointMid[3];
                 int toKey = jointTo > 0 ? jointTo : multibindTo;
 

@@ -248,7 +248,7 @@ namespace WiringSystem.Presentor.Bom
             propertyNames[81] = sub.DRI;
             propertyNames[82] = sub.TEN;
             propertyNames[83] = sub.numOfCores;
-            propertyNames[84] = sub.TwistLengthAfter;
+            propertyNames[84] = sub.TwistLength;
 
             // Slots 85 to 87 and 92 are always empty strings.
             propertyNames[85] = "";

@@ -184,9 +184,10 @@ namespace WiringSystem.Presentor.CompositeAction
 
                                     bool isSplice = false;
                                     // A cavity number above 9 marks the circuit as a splice for
-                                    // label creation. Convert.ToInt32 throws on a non-numeric
-                                    // cavity name, and that exception stops the whole enumeration.
-                                    if (!string.IsNullOrEmpty(cavityM.Name) && Convert.ToInt32(cavityM.Name) > 9) isSplice = true;
+                                    // label creation. A non-numeric cavity name is not treated
+                                    // as a splice.
+                                    int cavityNumber;
+                                    if (!string.IsNullOrEmpty(cavityM.Name) && int.TryParse(cavityM.Name, out cavityNumber) && cavityNumber > 9) isSplice = true;
 
                                     // The plating symbols "*" and "@" are mapped to the letters
                                     // "G" and "V". Only those two letters get a terminal colour
@@ -389,8 +390,9 @@ namespace WiringSystem.Presentor.CompositeAction
                     return null;
             }
 
-            // Cavity names must be numeric here, or Convert.ToInt32 throws.
-            int cvtyNum = Convert.ToInt32(cavityM.Name);
+            // A non-numeric cavity name gets no direction arrow.
+            int cvtyNum = 0;
+            if (cavityM.Name != null && !int.TryParse(cavityM.Name, out cvtyNum)) return null;
             IFigure cavityfigure = m_design.Presentor.FigureContainer.FindFigure(cavityM.Id);
             if (cavityfigure == null) return null;
 

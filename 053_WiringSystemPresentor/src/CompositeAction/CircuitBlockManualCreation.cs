@@ -73,9 +73,10 @@ namespace WiringSystem.Presentor.CompositeAction
                 var layerOthers = AppHelper.GetLayer(m_design, HarnessLayerType.Others);
 
                 bool isShowCavityNumber = false;
-                // Convert.ToInt32 throws on a cavity name that is not a number; names above 9 show
-                // the cavity number in the label.
-                if (!string.IsNullOrEmpty(m_cavityM.Name) && Convert.ToInt32(m_cavityM.Name) > 9)
+                // A cavity name that is not a number never shows the cavity number; numeric names
+                // above 9 show the cavity number in the label.
+                int cavityNumber;
+                if (!string.IsNullOrEmpty(m_cavityM.Name) && int.TryParse(m_cavityM.Name, out cavityNumber) && cavityNumber > 9)
                     isShowCavityNumber = true;
                 //============生成CircuitReference Model
                 if (m_plateMaterial == "*")
@@ -220,9 +221,10 @@ namespace WiringSystem.Presentor.CompositeAction
                 if (f.Tag.ToString() == HarnessTags.TerminalDirection)
                     return null;
             }
-            // Throws on a cavity name that is not a number, so it is only reached for numeric
-            // cavity names.
-            var cavityName = Convert.ToInt32(m_cavityM.Name);
+            // A cavity name that is not a number gives no arrow.
+            int cavityName = 0;
+            if (m_cavityM.Name != null && !int.TryParse(m_cavityM.Name, out cavityName))
+                return null;
             var cavityF = m_design.Presentor.FigureContainer.FindFigure(m_cavityM.Id);
             if (cavityF == null)
                 return null;

@@ -455,11 +455,10 @@ namespace WiringSystem.Presentor.CompositeAction
                                     Pair<IFigure, double> result = FBDHelper.GetCircuitCheckJigSymbol(p.Value.FirstItem, _ccl);
                                     if (result != null)
                                     {
-                                        // Unlike the other steps, this creation runs at once
-                                        // through Execute rather than being queued. It is
-                                        // therefore not part of this composite's undo list.
+                                        // Like the other steps, this creation is queued after
+                                        // the deletions and is part of this composite's undo list.
                                         CCNodeWithSegmentCreation cn = new CCNodeWithSegmentCreation(m_design, result.FirstItem, nodeF, segF, 90, result.SecondItem);
-                                        cn.Execute();
+                                        executionItems.AddRange(cn.ExecutionItems);
 
                                         if (!_nodeUseList.Contains(nodeF.UniqueName))
                                             _nodeUseList.Add(nodeF.UniqueName);

@@ -97,8 +97,8 @@ namespace WiringSystem.Presentor.CompositeAction
                                 newLocationF.UniqueName = locationTxtF.UniqueName;
                             ChangeGeometryAction changeGeometryAction = new ChangeGeometryAction(locationTxtF, newLocationF);
                             executionItems.Add(changeGeometryAction);
-                            // The name is written to the copy only when a text figure already
-                            // existed; in the create branch the copy keeps the old name.
+                            // The name is written to the copy whether the text figure is replaced
+                            // or created.
                             m_copyConnM.Name = m_modConnUiInfo.LocationName;
                         }
                         else
@@ -109,6 +109,7 @@ namespace WiringSystem.Presentor.CompositeAction
                             CreateOneToOneRelation createLocationOTO = new CreateOneToOneRelation(m_design.RelationContainer, otoRelation);
                             executionItems.Add(createLocationOTO);
                             newLocationTxtId = newLocationF.UniqueName;
+                            m_copyConnM.Name = m_modConnUiInfo.LocationName;
                         }
                     }
                 }
@@ -136,8 +137,8 @@ namespace WiringSystem.Presentor.CompositeAction
                                 newSeriesNameF.UniqueName = serisNameTxtF.UniqueName;
                             ChangeGeometryAction changeGeometryAction = new ChangeGeometryAction(serisNameTxtF, newSeriesNameF);
                             executionItems.Add(changeGeometryAction);
-                            // As with the location, the series name reaches the copy only in the
-                            // replace branch, not when a new text is created.
+                            // As with the location, the series name reaches the copy in both the
+                            // replace and the create branch.
                             m_copyConnM.SeriesName = m_modConnUiInfo.SeriesName;
                         }
                         else
@@ -149,6 +150,7 @@ namespace WiringSystem.Presentor.CompositeAction
                             executionItems.Add(createSeriesNameOTO);
 
                             newSeriesNameTxtId = newSeriesNameF.UniqueName;
+                            m_copyConnM.SeriesName = m_modConnUiInfo.SeriesName;
                         }
                     }
                 }
@@ -432,9 +434,9 @@ namespace WiringSystem.Presentor.CompositeAction
                             {
                                 if (f.Tag == null)
                                     continue;
-                                // The image is matched by a Tag containing the connector's
-                                // internal number, and only the first match is removed.
-                                if (f.Tag.ToString().Contains(m_currentConnInfo.ConnectorAssignment.InternalNumber))
+                                // The image is matched by a Tag starting with the connector's
+                                // internal number and "_", and only the first match is removed.
+                                if (f.Tag.ToString().StartsWith(m_currentConnInfo.ConnectorAssignment.InternalNumber + "_"))
                                 {
                                     executionItems.Add(new DeleteFigureAction(f, figureContainer, selectionService, -1));
                                     break;
@@ -447,9 +449,9 @@ namespace WiringSystem.Presentor.CompositeAction
                         {
                             ImageFigure imgF = new ImageFigure(fi, "", fi.Width, fi.Height, m_connF.FitBox.Right + 5, m_connF.FitBox.CenterY - 2, 25, 25);
                             imgF.SetBoundBoxes();
-                            imgF.ImgResourceID = m_currentConnInfo.LRUpDownImageidList.FirstItem;
+                            imgF.ImgResourceID = m_modConnUiInfo.LRUpDownImageidList.FirstItem;
                             // The Tag is built from the internal number and the old direction
-                            // text, which is what the Contains check above looks for on later
+                            // text, which is what the StartsWith check above looks for on later
                             // edits.
                             imgF.Tag = m_currentConnInfo.ConnectorAssignment.InternalNumber + "_" + m_currentConnInfo.LRUpDownImageidList.SecondItem;
                             executionItems.Add(new CreateFigureAction(imgF, m_design.Presentor.FigureContainer, m_design.Presentor.SelectionService, -1));
@@ -493,7 +495,7 @@ namespace WiringSystem.Presentor.CompositeAction
                     {
                         if (f.Tag == null)
                             continue;
-                        if (f.Tag.ToString().Contains(m_currentConnInfo.ConnectorAssignment.InternalNumber))
+                        if (!string.IsNullOrEmpty(m_currentConnInfo.LRUpDownImageidList.SecondItem) && f.Tag.ToString().StartsWith(m_currentConnInfo.ConnectorAssignment.InternalNumber + "_"))
                         {
                             executionItems.Add(new DeleteFigureAction(f, figureContainer, selectionService, -1));
                             break;
@@ -588,8 +590,7 @@ namespace WiringSystem.Presentor.CompositeAction
 
         /// <summary>
         /// Removes the first associated part of the given Type, with its figure on the Others layer
-        /// when present. The cast assumes every associated part is a DefaultAssignment; any other
-        /// kind gives null and throws on .Type.
+        /// when present. Associated parts that are not a DefaultAssignment are skipped.
         /// </summary>
         private void DeleteSubTextFigure(List<AbstractAction> executionItems, string Type)
         {
@@ -598,7 +599,7 @@ namespace WiringSystem.Presentor.CompositeAction
             foreach (KeyValuePair<string, AssignmentInfo> pair in m_currentConnInfo.ConnectorAssignment.AssociatedPartAssignments)
             {
                 //타입에 따른 수정
-                if ((pair.Value.AssignmentItem as DefaultAssignment).Type == Type)
+                if (pair.Value.AssignmentItem is DefaultAssignment && (pair.Value.AssignmentItem as DefaultAssignment).Type == Type)
                 {
                     AssignmentInfo removeAssignmentInfo = pair.Value;
                     BaseItem subPart = pair.Value.AssignmentItem;

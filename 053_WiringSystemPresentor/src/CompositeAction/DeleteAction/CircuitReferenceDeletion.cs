@@ -90,18 +90,21 @@ namespace WiringSystem.Presentor.CompositeAction.DeleteAction
                 executionItems.Add(new DeleteOneToOneRelation(relationContainer, figure.UniqueName));
             }
 
-            // Assumes every circuit reference has a cavity assignment and contact point; either
-            // lookup returning null throws here.
+            // A circuit reference without a cavity assignment or contact point skips the contact
+            // point step.
             CavityAssignment ca = FindHelper.GetCavityModelByCircuitModel(m_design, cr);
             ContactPoint cp = m_design.Document.Connectivities.FindItem<ContactPoint>(ca.ContactPoint);
             // Queues a removal for each matching id, so a duplicated id in the contact point gets
             // one removal per copy.
-            foreach (var item in cp.CircuitReferencesID)
+            if (cp != null)
             {
-                if (item == cr.Id)
+                foreach (var item in cp.CircuitReferencesID)
                 {
-                    RemoveCircuitIdInContactPointAction rc = new RemoveCircuitIdInContactPointAction(cp, item);
-                    executionItems.Add(rc);
+                    if (item == cr.Id)
+                    {
+                        RemoveCircuitIdInContactPointAction rc = new RemoveCircuitIdInContactPointAction(cp, item);
+                        executionItems.Add(rc);
+                    }
                 }
             }
 

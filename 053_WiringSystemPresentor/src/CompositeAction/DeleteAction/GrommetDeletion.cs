@@ -63,9 +63,10 @@ namespace WiringSystem.Presentor.CompositeAction.DeleteAction
 
             executionItems.Add(new DeleteFigureOnLayerAction(figure, othersLayer, selectionService));
 
-            // Indexed before the ContainsKey check, and used again after that block, so the
-            // relation is assumed to exist.
-            var oneToOneRelation = m_design.RelationContainer.OneToOneRelations[figure.UniqueName];
+            // Looked up only when registered, and used again after that block when present.
+            var oneToOneRelation = relationContainer.OneToOneRelations.ContainsKey(figure.UniqueName)
+                ? relationContainer.OneToOneRelations[figure.UniqueName]
+                : null;
             if (relationContainer.OneToOneRelations.ContainsKey(figure.UniqueName))
             {
                 executionItems.Add(new DeleteOneToOneRelation(relationContainer, figure.UniqueName));
@@ -87,9 +88,12 @@ namespace WiringSystem.Presentor.CompositeAction.DeleteAction
                 executionItems.Add(new DeleteOneToOneRelation(relationContainer, optExpText.UniqueName));
             }
 
-            foreach (var relationshipId in oneToOneRelation.AnnotationTextIds)
+            if (oneToOneRelation != null)
             {
-                DeleteChildTextFigures(executionItems, relationshipId);
+                foreach (var relationshipId in oneToOneRelation.AnnotationTextIds)
+                {
+                    DeleteChildTextFigures(executionItems, relationshipId);
+                }
             }
 
             // Each referenced segment is assumed to exist; a null segment throws on AssignmentMap.

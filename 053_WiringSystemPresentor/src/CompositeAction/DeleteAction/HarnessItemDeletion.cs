@@ -115,7 +115,7 @@ namespace WiringSystem.Presentor.CompositeAction.DeleteAction {
             var selSvc = m_design.Presentor.SelectionService;
             var rc = m_design.RelationContainer;
             foreach (var pair in rc.OneToOneRelations) {
-                if (pair.Value.ParentRelationId.Equals(assignmentItem.Id)) {
+                if (object.Equals(pair.Value.ParentRelationId, assignmentItem.Id)) {
                     // Looks the figure up by the relation's Id rather than by the dictionary key.
                     var fig = lyr.FindFigure(pair.Value.Id);
                     if (fig == null) {
@@ -177,8 +177,9 @@ namespace WiringSystem.Presentor.CompositeAction.DeleteAction {
             if (msla == null) return;
             foreach (var segId in msla.ReferenceSegments) {
                 var segmentTopo = m_design.Document.Topologies.FindItem<Segment>(segId);
+                // A segment id no longer in the topology is skipped.
+                if (segmentTopo == null) continue;
                 BaseItem item = null;
-                // The found segment is used without a null check.
                 foreach (var assg in segmentTopo.AssignmentMap) {
                     if (assg.Value.Category == (int)ItemCategory.ChildGrommetAssignment) {
                         item = m_design.Document.PartAssignments.FindItem<ChildGrommetAssignment>(assg.Key);

@@ -66,9 +66,10 @@ namespace WiringSystem.Presentor.CompositeAction.DeleteAction
             executionItems.Add(new DeletePartAssignmentAction(m_design, cr));
             executionItems.Add(new DeleteFigureOnLayerAction(figure, figureLayer, selection));
 
-            // This lookup comes before the key check below, so the relation has to exist when this
-            // code is reached.
-            var childRelation = m_design.RelationContainer.OneToOneRelations[figure.UniqueName];
+            // The relation is looked up only when one is registered for the figure.
+            var childRelation = relationContainer.OneToOneRelations.ContainsKey(figure.UniqueName)
+                ? relationContainer.OneToOneRelations[figure.UniqueName]
+                : null;
           
             if (relationContainer.OneToOneRelations.ContainsKey(figure.UniqueName))
             {
@@ -90,10 +91,11 @@ namespace WiringSystem.Presentor.CompositeAction.DeleteAction
                 executionItems.Add(new DeleteOneToOneRelation(relationContainer, auxFigure.UniqueName));
             }
 
-            foreach (var annotatedTextId in childRelation.AnnotationTextIds)
-            {
-                DeleteChildTextFigures(executionItems, annotatedTextId);
-            }
+            if (childRelation != null)
+                foreach (var annotatedTextId in childRelation.AnnotationTextIds)
+                {
+                    DeleteChildTextFigures(executionItems, annotatedTextId);
+                }
             // Children live in the assignment maps of every segment the protection spans. Each
             // child whose parent id matches this protection is deleted and unfixed from its
             // segment.

@@ -46,13 +46,8 @@ namespace WiringSystem.Presentor.CompositeAction
                 EditText(mAppFigure);
 
 
-                // This database update runs each time ExecutionItems is read and is not one of the
-                // returned actions, so undo does not revert it.
-                var repo = new MongoRepository<Revision>(HarnessAppSettings.ProjectAddress);
-                // If no revision matches ParentRevisionId, the next line dereferences a null.
-                var revision = repo.GetById(m_design.ParentRevisionId);
-                revision.ECONo = mTa.ECONo;
-                repo.Update(revision);
+                // The database update is one of the returned actions, so undo reverts it.
+                actions.Add(new UpdateRevisionEcoAction(m_design, mTa.ECONo));
 
                 IFigureContainer figureContainer = m_design.Presentor.FigureContainer;
                 ZenbeNex.Controller.ISelectionService selectionService = m_design.Presentor.SelectionService;
@@ -61,6 +56,43 @@ namespace WiringSystem.Presentor.CompositeAction
                 actions.Add(new CreateFigureAction(mTempFigure, figureContainer, selectionService));
                 actions.Add(new CreateFigureAction(mAppFigure, figureContainer, selectionService));
                 return actions;
+            }
+        }
+
+        /// <summary>
+        /// Writes an ECO number into the parent revision record and restores the previous one on undo.
+        /// </summary>
+        private class UpdateRevisionEcoAction : AbstractAction
+        {
+            private readonly IHarnessDesign mDesign;
+            private readonly string mNewEco;
+            private string mOldEco;
+
+            public UpdateRevisionEcoAction(IHarnessDesign design, string newEco)
+            {
+                mDesign = design;
+                mNewEco = newEco;
+            }
+
+            protected override void ExecuteCore()
+            {
+                mOldEco = SetEco(mNewEco);
+            }
+
+            protected override void UnExecuteCore()
+            {
+                SetEco(mOldEco);
+            }
+
+            private string SetEco(string eco)
+            {
+                var repo = new MongoRepository<Revision>(HarnessAppSettings.ProjectAddress);
+                // If no revision matches ParentRevisionId, the next line dereferences a null.
+                var revision = repo.GetById(mDesign.ParentRevisionId);
+                var old = revision.ECONo;
+                revision.ECONo = eco;
+                repo.Update(revision);
+                return old;
             }
         }
 

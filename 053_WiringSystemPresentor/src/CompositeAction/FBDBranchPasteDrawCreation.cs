@@ -255,9 +255,9 @@ namespace WiringSystem.Presentor.CompositeAction
                     // A segment is connected to its nodes only when neither end node has been used
                     // by an earlier segment in this batch. So each node takes at most one point
                     // connection here.
-                    if (!m_usingNodeChk.Contains(startNode.Id))//같은 아이디의 노드면 다음 if문 스킵
+                    if (startNode == null || !m_usingNodeChk.Contains(startNode.Id))//같은 아이디의 노드면 다음 if문 스킵
                     {
-                        if (m_usingNodeChk.Contains(endNode.Id))//같은 아이디의 노드면 다음 if문 스킵
+                        if (endNode != null && m_usingNodeChk.Contains(endNode.Id))//같은 아이디의 노드면 다음 if문 스킵
                         {
                             continue;
                         }

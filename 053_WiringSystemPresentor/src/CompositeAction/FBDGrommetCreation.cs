@@ -49,6 +49,11 @@ namespace WiringSystem.Presentor.CompositeAction
 
         private string _type = "Grommet";
 
+        /// <summary>
+        /// 그로밋 Part assignment
+        /// </summary>
+        private GrommetAssignment m_grommetAssign = null;
+
         #endregion member
 
         #region constructor
@@ -87,12 +92,16 @@ namespace WiringSystem.Presentor.CompositeAction
                 Node node = m_design.Document.Topologies.FindItem<Node>(m_nodeF.UniqueName);
 
                 // Part assignment
-                var grommetAssign = new GrommetAssignment()
+                if (m_grommetAssign == null)
                 {
-                    Category = -9985,
-                    ManufactureNumber = m_grommetInfo.ManufacturerNumber,
-                    HoldDirection = m_grommetInfo.HoldDirection
-                };
+                    m_grommetAssign = new GrommetAssignment()
+                    {
+                        Category = -9985,
+                        ManufactureNumber = m_grommetInfo.ManufacturerNumber,
+                        HoldDirection = m_grommetInfo.HoldDirection
+                    };
+                }
+                var grommetAssign = m_grommetAssign;
 
                 // 그로밋 투영도
                 if (m_grommetF == null)

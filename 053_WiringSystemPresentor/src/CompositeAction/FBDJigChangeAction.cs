@@ -46,14 +46,15 @@ namespace WiringSystem.Presentor.CompositeAction
                         IFigure nodeFigure = nodeLayer.FindFigure(relation.ParentRelationId);
                         // Jigs whose parent node is not on the node layer are left unchanged.
                         if (nodeFigure == null) continue;
+                        // A new template figure is fetched for each jig, so replaced jigs share no
+                        // figure instance.
+                        var jigCompoundFigure = FBDHelper.GetJigFigureByJigName(m_design, _changejigName,false);
+                        if (jigCompoundFigure == null) continue;
                         HarnessItemDeletion<JigAssignment, Node> collection =
                             new HarnessItemDeletion<JigAssignment, Node>(m_design, layer, jigAssignment.Id);
                         // The old jig's deletion steps come before the new jig's creation steps,
                         // so the new jig is not placed while the old one still exists.
                         actions.AddRange(collection.ExecutionItems);
-                        // A new template figure is fetched for each jig, so replaced jigs share no
-                        // figure instance.
-                        var jigCompoundFigure = FBDHelper.GetJigFigureByJigName(m_design, _changejigName,false);
                         if (jigCompoundFigure != null)
                         {
                             // Moves the new figure by the old figure's pivot, which assumes the

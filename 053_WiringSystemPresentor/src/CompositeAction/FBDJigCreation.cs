@@ -96,12 +96,12 @@ namespace WiringSystem.Presentor.CompositeAction
                     if (m_rotAngle > 0)
                         m_jigF = m_jigF.RotateAt(m_rotAngle, new PointD(m_nodeF.FitBox.CenterX, m_nodeF.FitBox.CenterY)) as CompoundFigure;
 
-                    // SG jigs are turned a further 180 degrees on top of any earlier rotation, but
-                    // the stored angle is overwritten with 180, not summed.
+                    // SG jigs are turned a further 180 degrees on top of any earlier rotation, and
+                    // the stored angle is increased by the same amount.
                     if (ja.JigName.Contains("SG"))
                     {
                         m_jigF = m_jigF.RotateAt(180, new PointD(m_nodeF.FitBox.CenterX, m_nodeF.FitBox.CenterY)) as CompoundFigure;
-                        m_rotAngle = 180;
+                        m_rotAngle = Math.Max(m_rotAngle, 0) + 180;
                     }
 
                     m_jigF.SetBoundBoxes();

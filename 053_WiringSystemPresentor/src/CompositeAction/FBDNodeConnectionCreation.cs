@@ -78,6 +78,9 @@ namespace WiringSystem.Presentor.CompositeAction
 					}
 					string targetName = m_targetNodeF.UniqueName;
 					Node targetNode = this.m_design.Document.Topologies.FindItem<Node>(targetName);
+					// A target figure with no node model is not merged into; only the moves are kept.
+					if (targetNode == null)
+						return actions;
 					// The target is edited through a copy that keeps the same Id, so the
 					// delete-then-create pair below swaps the old model for the edited one under
 					// the same identity.
@@ -91,10 +94,10 @@ namespace WiringSystem.Presentor.CompositeAction
 						foreach (SegmentAttachInfo sai in segmentConnectedList)
 						{
 							Segment segModel = this.m_design.Document.Topologies.FindItem<Segment>(sai.SegmentId) as Segment;
-							Segment segModelClone = segModel.Copy() as Segment;
-							segModelClone.Id = segModel.Id;
 							if (segModel != null)
 							{
+								Segment segModelClone = segModel.Copy() as Segment;
+								segModelClone.Id = segModel.Id;
 								// Only one end is rewritten; if both ends name the selected node,
 								// only the start moves.
 								if (segModel.StartNodeId == selNodeName)
@@ -105,9 +108,9 @@ namespace WiringSystem.Presentor.CompositeAction
 								{
 									segModelClone.EndNodeId = targetName;
 								}
+								actions.Add(new DeleteTopologyModelAction(this.m_design, segModel));
+								actions.Add(new CreateTopologyModelAction(this.m_design, segModelClone));
 							}
-							actions.Add(new DeleteTopologyModelAction(this.m_design, segModel));
-							actions.Add(new CreateTopologyModelAction(this.m_design, segModelClone));
 							targetNodeModel.ConnectedSegments.Add(sai);
 						}
 						foreach (AssignmentInfo assignItem in assignmentInfoList)
@@ -120,7 +123,7 @@ namespace WiringSystem.Presentor.CompositeAction
 								List<string> relationIdList = new List<string>();
 
 								//to one의 경우 파츠의 id를 알아 두고 remove topology를 해야함.
-								OneToOneRelation oneOneRelation = m_design.RelationContainer.OneToOneRelations[assignItem.Id] as OneToOneRelation;
+								OneToOneRelation oneOneRelation = m_design.RelationContainer.OneToOneRelations.ContainsKey(assignItem.Id) ? m_design.RelationContainer.OneToOneRelations[assignItem.Id] as OneToOneRelation : null;
 								if (oneOneRelation != null)
 								{
 									if (oneOneRelation != null)
@@ -134,8 +137,11 @@ namespace WiringSystem.Presentor.CompositeAction
 
 								// The relation read above is still used here to build the moved
 								// relation with the target as parent.
-								OneToOneRelation relation = oneOneRelation.ChangeParentId(targetNodeModel.Id);
-								actions.Add(new CreateOneToOneRelation(m_design.RelationContainer, relation));
+								if (oneOneRelation != null)
+								{
+									OneToOneRelation relation = oneOneRelation.ChangeParentId(targetNodeModel.Id);
+									actions.Add(new CreateOneToOneRelation(m_design.RelationContainer, relation));
+								}
 
 								// 부모쪽 파츠 서보 업데이트 : add Assoicate Part
 								AddFixingOnTopologyAction asAction1 = new AddFixingOnTopologyAction(targetNodeModel, new AssignmentInfo(assignItem.Id, assignItem.Category));
@@ -144,7 +150,7 @@ namespace WiringSystem.Presentor.CompositeAction
 							else if (assignItem.Category == -9997)
 							{
 								//to one의 경우 파츠의 id를 알아 두고 remove topology를 해야함.
-								OneToOneRelation oneOneRelation = m_design.RelationContainer.OneToOneRelations[assignItem.Id] as OneToOneRelation;
+								OneToOneRelation oneOneRelation = m_design.RelationContainer.OneToOneRelations.ContainsKey(assignItem.Id) ? m_design.RelationContainer.OneToOneRelations[assignItem.Id] as OneToOneRelation : null;
 								if (oneOneRelation != null)
 								{
 									if (oneOneRelation != null)
@@ -156,8 +162,11 @@ namespace WiringSystem.Presentor.CompositeAction
 									}
 								}
 
-								OneToOneRelation relation = oneOneRelation.ChangeParentId(targetNodeModel.Id);
-								actions.Add(new CreateOneToOneRelation(m_design.RelationContainer, relation));
+								if (oneOneRelation != null)
+								{
+									OneToOneRelation relation = oneOneRelation.ChangeParentId(targetNodeModel.Id);
+									actions.Add(new CreateOneToOneRelation(m_design.RelationContainer, relation));
+								}
 
 								// 부모쪽 파츠 서보 업데이트 : add Assoicate Part
 								AddFixingOnTopologyAction asAction1 = new AddFixingOnTopologyAction(targetNodeModel, new AssignmentInfo(assignItem.Id, assignItem.Category));
@@ -166,7 +175,7 @@ namespace WiringSystem.Presentor.CompositeAction
 							else if (assignItem.Category == -9964)
 							{
 								//to one의 경우 파츠의 id를 알아 두고 remove topology를 해야함.
-								OneToOneRelation oneOneRelation = m_design.RelationContainer.OneToOneRelations[assignItem.Id] as OneToOneRelation;
+								OneToOneRelation oneOneRelation = m_design.RelationContainer.OneToOneRelations.ContainsKey(assignItem.Id) ? m_design.RelationContainer.OneToOneRelations[assignItem.Id] as OneToOneRelation : null;
 								if (oneOneRelation != null)
 								{
 									if (oneOneRelation != null)
@@ -178,8 +187,11 @@ namespace WiringSystem.Presentor.CompositeAction
 									}
 								}
 
-								OneToOneRelation relation = oneOneRelation.ChangeParentId(targetNodeModel.Id);
-								actions.Add(new CreateOneToOneRelation(m_design.RelationContainer, relation));
+								if (oneOneRelation != null)
+								{
+									OneToOneRelation relation = oneOneRelation.ChangeParentId(targetNodeModel.Id);
+									actions.Add(new CreateOneToOneRelation(m_design.RelationContainer, relation));
+								}
 
 								// 부모쪽 파츠 서보 업데이트 : add Assoicate Part
 								AddFixingOnTopologyAction asAction1 = new AddFixingOnTopologyAction(targetNodeModel, new AssignmentInfo(assignItem.Id, assignItem.Category));
@@ -189,7 +201,7 @@ namespace WiringSystem.Presentor.CompositeAction
 							else if (assignItem.Category == -9978)
 							{
 								//to one의 경우 파츠의 id를 알아 두고 remove topology를 해야함.
-								OneToOneRelation oneOneRelation = m_design.RelationContainer.OneToOneRelations[assignItem.Id] as OneToOneRelation;
+								OneToOneRelation oneOneRelation = m_design.RelationContainer.OneToOneRelations.ContainsKey(assignItem.Id) ? m_design.RelationContainer.OneToOneRelations[assignItem.Id] as OneToOneRelation : null;
 								if (oneOneRelation != null)
 								{
 									//fixing on topology relation이 항상 있는건 아니다.
@@ -200,8 +212,11 @@ namespace WiringSystem.Presentor.CompositeAction
 									actions.Add(asAction);
 								}
 
-								OneToOneRelation relation = oneOneRelation.ChangeParentId(targetNodeModel.Id);
-								actions.Add(new CreateOneToOneRelation(m_design.RelationContainer, relation));
+								if (oneOneRelation != null)
+								{
+									OneToOneRelation relation = oneOneRelation.ChangeParentId(targetNodeModel.Id);
+									actions.Add(new CreateOneToOneRelation(m_design.RelationContainer, relation));
+								}
 
 								// 부모쪽 파츠 서보 업데이트 : add Assoicate Part
 								AddFixingOnTopologyAction asAction1 = new AddFixingOnTopologyAction(targetNodeModel, new AssignmentInfo(assignItem.Id, assignItem.Category));

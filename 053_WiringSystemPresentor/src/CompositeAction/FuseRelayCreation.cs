@@ -127,7 +127,7 @@ namespace WiringSystem.Presentor.CompositeAction
                 // Looks up the symbol manager by name and then the symbol by that manager's
                 // SymbolId.
                 HarnessDesignSymbolManager referedsymbolmanager = HarnessAppSettings.HarnessSymbolManagerDB.Find<HarnessDesignSymbolManager>(ch => ch.Name.Equals(subName));
-                HarnessSymbol symbol = HarnessAppSettings.SymbolDB.Find<HarnessSymbol>(ch => ch.Id.Equals(referedsymbolmanager.SymbolId));
+                HarnessSymbol symbol = referedsymbolmanager == null ? null : HarnessAppSettings.SymbolDB.Find<HarnessSymbol>(ch => ch.Id.Equals(referedsymbolmanager.SymbolId));
                 if (symbol != null)
                 {
 

@@ -198,18 +198,18 @@ namespace WiringSystem.Presentor.CompositeAction
 
                         if (!string.IsNullOrEmpty(seg.PartProperties[i].TappingMaterial.Name))
                         {
-                            // When the layer has no material name, exMatFig and plaLayStr keep
-                            // their values from the previous layer or from the main bundle.
+                            // A layer with no material name is skipped.
                             exMatFig = GetMaterialFigure(strAnnFigID);
                             plaLayStr = seg.PartProperties[i].TappingMaterial.Name;
                         }
+                        else
+                            continue;
                         if (string.IsNullOrEmpty(plaLayStr) || exMatFig == null)
                             continue;
 
 
-                        // In tapping-material mode, the first layer that yields a figure ends the
-                        // layer loop with break. The shared label and swap code below is not
-                        // reached in this mode.
+                        // In tapping-material mode, each layer that yields a figure goes on to the
+                        // shared label and swap code below.
                         if (_type.Equals(HarnessTags.TappingMaterial))
                         {
                             Layoutinfo lInfo = FBDHelper.GetLayoutInfo(m_design, segId);
@@ -233,7 +233,6 @@ namespace WiringSystem.Presentor.CompositeAction
                             if (i == 3)
                                 if (info1.Diameter3 > 0)
                                     plaLayStr = plaLayStr + "(Φ" + info1.Diameter3 + ")";
-                            break;
                         }
                         else if (_type.Equals(HarnessTags.Image))
                         {

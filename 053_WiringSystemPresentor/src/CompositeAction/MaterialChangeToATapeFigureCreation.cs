@@ -84,6 +84,7 @@ namespace WiringSystem.Presentor.CompositeAction
                     progressLoading.Update();
 
                     IFigure templateMat = null;
+                    IFigure matchedMat = null;
 
                     IFigure materialF = null;
 
@@ -153,13 +154,17 @@ namespace WiringSystem.Presentor.CompositeAction
                                     FBDTubeCreationInfo fbdTubeCreationInfo = new FBDTubeCreationInfo(sn_A1, en_A1, lys);
                                     IFigure extMaterialFigure = FBDHelper.GetLayOutMaterialFigure(extMat, fbdTubeCreationInfo, HarnessTags.BaseTape, 0, bundleSize);
                                     if (extMaterialFigure != null)
+                                    {
                                         templateMat = extMaterialFigure;
+                                        matchedMat = materialF;
+                                    }
                                 }
 
                             }
                         }
 
 
+                    if (matchedMat != null) materialF = matchedMat;
                     // A segment is only redrawn when both a new figure and an existing material
                     // figure were found.
                     if (templateMat == null || materialF == null) continue;

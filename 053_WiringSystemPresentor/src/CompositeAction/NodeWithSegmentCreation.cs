@@ -104,6 +104,7 @@ namespace WiringSystem.Presentor.CompositeAction
                     {
                         // Tape moves the from-node's relations and assignments to the to-node,
                         // replacing the parent id in each matching relation.
+                        bool assignmentsMoved = false;
                         foreach (KeyValuePair<string, IOneToOneRelation> kvp in oorelations)
                         {
                             if (((IRelation)kvp.Value).ParentRelationId == fromNode.Id)
@@ -111,18 +112,17 @@ namespace WiringSystem.Presentor.CompositeAction
                                 UpdateOORParentIdChangeAction updateOorPC = new UpdateOORParentIdChangeAction(kvp.Value, fromNode.Id, toNode.Id);
                                 actions.Add(updateOorPC);
 
-                                // Copy runs before remove; the remove loop walks toNode's
-                                // assignments, including ones already there, and removes those ids
-                                // from fromNode.
-                                foreach (AssignmentInfo ai in fromNode.Assignments)
+                                // The assignments move once, by undoable actions, whatever the
+                                // number of matching relations.
+                                if (!assignmentsMoved)
                                 {
-                                    toNode.AddAssignment(ai);
+                                    foreach (AssignmentInfo ai in fromNode.Assignments)
+                                    {
+                                        actions.Add(new AddFixingOnTopologyAction(toNode, ai));
+                                        actions.Add(new RemoveFixingOnTopologyAction(fromNode, ai.Id));
+                                    }
+                                    assignmentsMoved = true;
                                 }
-
-                                foreach (AssignmentInfo ai in toNode.Assignments)
-                                {
-                                    fromNode.RemoveAssignment(ai.Id);
-                                }                             
                             }
                         }
 

@@ -44,8 +44,8 @@ namespace WiringSystem.Presentor.CompositeAction
                   if (string.IsNullOrEmpty(id)) continue;
                   var text = m_design.Presentor.FigureContainer.FindFigure(id);
                   if (text == null) continue;
-                // partNumFigure is not reset per label, so a label of another category falls back
-                // to the last part-number label found and may scale it again.
+                // partNumFigure is reset per label, so a label of another category is skipped.
+                partNumFigure = null;
                 if( text.Category==-9982)
                     partNumFigure =  text as TextFigure;
                 if (partNumFigure == null) continue;

@@ -114,9 +114,8 @@ namespace WiringSystem.Presentor.Controller {
             m_blockPen = GraphicsConfigHelper.GetPenAndConfig(viewHandleId, "HarnessBlockPenID");
             m_txtSelectionPen = GraphicsConfigHelper.GetPenAndConfig(viewHandleId, "HarnessTextSelectionPenID");
             m_linkPen = GraphicsConfigHelper.GetPenAndConfig(viewHandleId, "HarnessGuidePenID");
-            // ctrl is used here without the null check made above, so the presentor is expected to
-            // be a Control at this point.
-            if (FindHelper.isWhiteColor(ctrl.BackColor)) {
+            // The back colour is only checked when the presentor is a Control, as above.
+            if (ctrl != null && FindHelper.isWhiteColor(ctrl.BackColor)) {
                 m_guideSegment.StrokeColor = Color.Black;
                 m_linkPen = GraphicsConfigHelper.GetPenAndConfig(viewHandleId, "HarnessGuideBlackPenID");
             }

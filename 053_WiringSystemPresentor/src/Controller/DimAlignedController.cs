@@ -107,9 +107,12 @@ namespace WiringSystem.Presentor.Controller
             // a mouse move, so a release with no move in between leaves it null.
             if (!string.IsNullOrEmpty(m_tagValue))
             {
-                m_compoundFigure.Tag = m_tagValue;
-                DimAlignedCreation cmd = new DimAlignedCreation(m_design, m_compoundFigure, m_txtF, Figure);
-                cmd.Execute();
+                if (m_compoundFigure != null)
+                {
+                    m_compoundFigure.Tag = m_tagValue;
+                    DimAlignedCreation cmd = new DimAlignedCreation(m_design, m_compoundFigure, m_txtF, Figure);
+                    cmd.Execute();
+                }
            
                 m_design.Presentor.View.RenderAll(true);
                 m_design.Presentor.View.RestoreSelectionMode();

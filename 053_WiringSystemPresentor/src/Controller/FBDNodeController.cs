@@ -61,7 +61,7 @@ namespace WiringSystem.Presentor.Controller
             m_selNodePen = PenSettingHelper.HilightPen_255GreenYellow1Round();
             m_tarketNodePen = PenSettingHelper.HilightPen_255Red7Round();
 
-            m_otoNodeFigureIdList = null;
+            m_otoNodeFigureIdList = new List<string>();
             m_oriFigureList = null;
             m_oriCopyFigureList = null;
             m_targetNodeFigures = null;
@@ -97,7 +97,7 @@ namespace WiringSystem.Presentor.Controller
                         Pair<List<string>, List<string>> multiPath = FBDHelper.FindMultiPath(m_design, node);
                         // m_otoNodeFigureIdList is only rebuilt here when a topology node is
                         // found; otherwise it keeps the empty list left by the last OnMouseUp, or
-                        // is still null on the first press, and the loop below would throw.
+                        // the empty list set by the constructor on the first press.
                         FindMultiPathFigure(multiPath);
                     }
                     

@@ -59,9 +59,8 @@ namespace WiringSystem.Presentor.Controller
         {
             Initialize();
 
-            // This flag is set only on a single-node press and is never reset here, so a later
-            // multi-select press keeps it true from an earlier one.
-            if (m_design.Presentor.SelectionService.SelectionFigures.Count == 1) m_isOnlySelected = true;
+            // This flag is set on each press and is true only when a single node is selected.
+            m_isOnlySelected = m_design.Presentor.SelectionService.SelectionFigures.Count == 1;
 
             if (IsNotSizeControlling)
             {

@@ -592,10 +592,10 @@ namespace WiringSystem.Presentor.Controller
                 bool isShielding = false;
                 foreach (var refAssId in connAssignment.ReferencedConnectorAssignments)
                 {
-                    // FindFigure returning null for an id not on the Others layer would throw on
-                    // the Category read.
+                    // FindFigure returns null for an id not on the Others layer; such ids are
+                    // skipped.
                     var refFigure = otherLyr.FindFigure(refAssId);
-                    if (refFigure.Category == -20000) isShielding = true;
+                    if (refFigure != null && refFigure.Category == -20000) isShielding = true;
                 }
 
                 if (!isShielding)
@@ -677,9 +677,9 @@ namespace WiringSystem.Presentor.Controller
                                     m_selService.AfterMouseUpActions.Add(new MoveAction(fuFigure, new Vector2D(moveOffset)));
                                 }
                             }
-                            // The relation lookup runs even when no figure was found; a null
-                            // figure or a missing relation key throws here.
-                            var fuAnnoIds = m_design.RelationContainer.OneToOneRelations[fuFigure.UniqueName].AnnotationTextIds;
+                            // The relation lookup runs only when a figure was found and has a
+                            // relation entry; otherwise no texts are moved.
+                            var fuAnnoIds = fuFigure != null && m_design.RelationContainer.OneToOneRelations.ContainsKey(fuFigure.UniqueName) ? m_design.RelationContainer.OneToOneRelations[fuFigure.UniqueName].AnnotationTextIds : null;
                             if (fuAnnoIds != null)
                             {
                                 foreach (var aid in fuAnnoIds)
@@ -724,7 +724,7 @@ namespace WiringSystem.Presentor.Controller
                                     m_selService.AfterMouseUpActions.Add(new MoveAction(reFigure, new Vector2D(moveOffset)));
                                 }
                             }
-                            var reAnnoIds = m_design.RelationContainer.OneToOneRelations[reFigure.UniqueName].AnnotationTextIds;
+                            var reAnnoIds = reFigure != null && m_design.RelationContainer.OneToOneRelations.ContainsKey(reFigure.UniqueName) ? m_design.RelationContainer.OneToOneRelations[reFigure.UniqueName].AnnotationTextIds : null;
                             if (reAnnoIds != null)
                             {
                                 foreach (var aid in reAnnoIds)
@@ -770,7 +770,7 @@ namespace WiringSystem.Presentor.Controller
                                     m_selService.AfterMouseUpActions.Add(new MoveAction(diFigure, new Vector2D(moveOffset)));
                                 }
                             }
-                            var diAnnoIds = m_design.RelationContainer.OneToOneRelations[diFigure.UniqueName].AnnotationTextIds;
+                            var diAnnoIds = diFigure != null && m_design.RelationContainer.OneToOneRelations.ContainsKey(diFigure.UniqueName) ? m_design.RelationContainer.OneToOneRelations[diFigure.UniqueName].AnnotationTextIds : null;
                             if (diAnnoIds != null)
                             {
                                 foreach (var aid in diAnnoIds)
@@ -816,7 +816,7 @@ namespace WiringSystem.Presentor.Controller
                                     m_selService.AfterMouseUpActions.Add(new MoveAction(deFigure, new Vector2D(moveOffset)));
                                 }
                             }
-                            var deAnnoIds = m_design.RelationContainer.OneToOneRelations[deFigure.UniqueName].AnnotationTextIds;
+                            var deAnnoIds = deFigure != null && m_design.RelationContainer.OneToOneRelations.ContainsKey(deFigure.UniqueName) ? m_design.RelationContainer.OneToOneRelations[deFigure.UniqueName].AnnotationTextIds : null;
                             if (deAnnoIds != null)
                             {
                                 foreach (var aid in deAnnoIds)

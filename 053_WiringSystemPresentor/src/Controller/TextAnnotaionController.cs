@@ -238,7 +238,7 @@ namespace WiringSystem.Presentor.Controller
                             // These labels are moved only when their circuit or its connector is
                             // selected; otherwise the move is cancelled.
                             if (AppHelper.NotSelected(m_selService, parentConnectionId)
-                                && AppHelper.NotSelected(m_selService, conn.Id))
+                                && (conn == null || AppHelper.NotSelected(m_selService, conn.Id)))
                             {
                                 m_selService.AfterMouseUpActions.Remove(action);
                             }

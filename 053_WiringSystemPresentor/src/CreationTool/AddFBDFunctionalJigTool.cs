@@ -196,13 +196,13 @@ namespace WiringSystem.Presentor.CreationTool
                 m_enterCount++;
                 if (m_enterCount == 1)
                 {
-                    m_width = Convert.ToDouble(m_textBox.Text);
+                    if (!double.TryParse(m_textBox.Text, out m_width)) { m_enterCount--; return; }
                     m_textBox.Text = "0";
                     
                 }
                 if (m_enterCount == 2)
                 {
-                    m_height = Convert.ToDouble(m_textBox.Text);
+                    if (!double.TryParse(m_textBox.Text, out m_height)) { m_enterCount--; return; }
                     CreateFigure();
                 }
             }
@@ -284,6 +284,13 @@ namespace WiringSystem.Presentor.CreationTool
                 // centres vertically, so the jig sits beside the node.
                 Vector2D dir = new Vector2D((m_nodeF.FitBox.CenterX) - compF.FitBox.Left-bias, m_nodeF.FitBox.CenterY - compF.FitBox.CenterY);
                 compF.Move(dir);
+                compF.Tag = jigForm;
+                compF.SetBoundBoxes();
+            }
+            else
+            {
+                if (jigForm == "끝단지그")
+                    compF.Move(new Vector2D(Math.Min(m_rectFig.X1, m_rectFig.X2), Math.Min(m_rectFig.Y1, m_rectFig.Y2)));
                 compF.Tag = jigForm;
                 compF.SetBoundBoxes();
             }

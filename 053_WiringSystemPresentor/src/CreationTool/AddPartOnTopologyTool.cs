@@ -243,6 +243,14 @@ namespace WiringSystem.Presentor.CreationTool
             double centerY = m_additionInfo.AssignmentFigure.FitBox.CenterY;
             
             IFigure Figure = m_additionInfo.AssignmentFigure.ScaleAt(scaleFactor,new PointD(centerX,centerY));
+            var keys = new List<int>(m_rotateFigureMap.Keys);
+            foreach (int key in keys)
+            {
+                IFigure cached = m_rotateFigureMap[key];
+                m_rotateFigureMap[key] = key == m_rotationAngleCounter
+                    ? Figure
+                    : cached.ScaleAt(scaleFactor, new PointD(cached.FitBox.CenterX, cached.FitBox.CenterY));
+            }
             m_additionInfo.AssignmentFigure = Figure;
             m_figureMover.Figure = Figure;
         }

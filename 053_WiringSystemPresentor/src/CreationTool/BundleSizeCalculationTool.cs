@@ -163,8 +163,7 @@ namespace WiringSystem.Presentor.CreationTool
             }
 
             _jigDBMap = FBDHelper.GetJigDBMap();
-            // When this returns early, _icln stays null, and the first jig pass that calls
-            // _icln.Exists would throw.
+            // When this returns early, _icln stays null, and JigInsert then places no jig.
             if (_jigDBMap.Count == 0) return false;
 
             _icln = new List<string>();
@@ -409,7 +408,7 @@ namespace WiringSystem.Presentor.CreationTool
                             // The '#' is stripped so the joint circuit name matches the wire list
                             // name.
                             WireList circuit = wireListRevison.FirstOrDefault(w => w.WireName.Equals(LeftJointCircuit.Replace("#", "")));
-                            if (circuit.Wiretype != "Ethernet")
+                            if (circuit != null && circuit.Wiretype != "Ethernet")
                             {
                                 stripSplitFlag = true;
                                 break;
@@ -418,7 +417,7 @@ namespace WiringSystem.Presentor.CreationTool
                         foreach (string RightJointCircuit in splitJoint.RightJointInfo.CircuitNames)
                         {
                             WireList circuit = wireListRevison.FirstOrDefault(w => w.WireName.Equals(RightJointCircuit.Replace("#", "")));
-                            if (circuit.Wiretype != "Ethernet")
+                            if (circuit != null && circuit.Wiretype != "Ethernet")
                             {
                                 stripSplitFlag = true;
                                 break;
@@ -466,7 +465,7 @@ namespace WiringSystem.Presentor.CreationTool
                     foreach (string LeftJointCircuit in splitJoint.LeftJointInfo.CircuitNames)
                     {
                         WireList circuit = wireListRevison.FirstOrDefault(w => w.WireName.Equals(LeftJointCircuit.Replace("#", "")));
-                        if (circuit.Wiretype != "Ethernet")
+                        if (circuit != null && circuit.Wiretype != "Ethernet")
                         {
                             stripSplitFlag = true;
                             break;
@@ -475,7 +474,7 @@ namespace WiringSystem.Presentor.CreationTool
                     foreach (string RightJointCircuit in splitJoint.RightJointInfo.CircuitNames)
                     {
                         WireList circuit = wireListRevison.FirstOrDefault(w => w.WireName.Equals(RightJointCircuit.Replace("#", "")));
-                        if (circuit.Wiretype != "Ethernet")
+                        if (circuit != null && circuit.Wiretype != "Ethernet")
                         {
                             stripSplitFlag = true;
                             break;
@@ -656,7 +655,7 @@ namespace WiringSystem.Presentor.CreationTool
         /// </summary>
         private void JigInsert()
         {
-            if(_allNodeMap.Count == 0)
+            if(_allNodeMap.Count == 0 || _icln == null)
                 return;
 
             기능성지그();

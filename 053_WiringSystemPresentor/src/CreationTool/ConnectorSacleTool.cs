@@ -109,10 +109,10 @@ namespace WiringSystem.Presentor.CreationTool
                         var pfigure = AppHelper.GetLayer(m_design, HarnessLayerType.Segment).FindFigure(olist[figure.UniqueName].ParentRelationId);
                         if (pfigure != null) return true;
                         var pfigure1 = AppHelper.GetLayer(m_design, HarnessLayerType.Annotation).FindFigure(olist[figure.UniqueName].ParentRelationId);
-                        if (pfigure1 != null)
+                        if (pfigure1 != null && olist.ContainsKey(pfigure1.UniqueName))
                         {
-                            // The annotation's unique name is used as a relation key without first
-                            // checking that it exists in the relation map.
+                            // The annotation's unique name is used as a relation key once it is
+                            // known to exist in the relation map.
                             var pfigure2 = AppHelper.GetLayer(m_design, HarnessLayerType.Segment).FindFigure(olist[pfigure1.UniqueName].ParentRelationId);
                             if (pfigure2 != null) return true;
                         }
@@ -230,10 +230,10 @@ namespace WiringSystem.Presentor.CreationTool
         {
             if (e.KeyCode == Keys.Enter)
             {
-                if (m_sweepAngle != 0)
+                if (m_sweepAngle != 0 && m_scaledFigureMap.Count == m_copySelectedFigure.Count)
                 {
                     // Every original must have an entry in m_scaledFigureMap, so at least one
-                    // mouse move must come before Enter. Without one, the indexer throws.
+                    // mouse move must come before Enter. Without one, nothing is committed.
                     var actionList = m_copySelectedFigure.Select(oldfigure => new ChangeGeometryAction(oldfigure.Value, m_scaledFigureMap[oldfigure.Key])).Cast<IAction>().ToList();
                     // Recording every change inside one transaction lets a single undo restore all
                     // the figures together.

@@ -164,7 +164,7 @@ namespace WiringSystem.Presentor.CreationTool
         {
 			// The ghost polyline only exists after the mouse has moved to a point different from
 			// the last click. A click followed by Enter, with no move in between, creates nothing.
-			if (m_ghostPoly != null)
+			if (m_ghostPoly != null && CanMakePolyline(m_clickPoints.Count))
             {
                 //OptionTape의 offset계산
                 PointD[] originalOptionTape = new PointD[m_clickPoints.Count];

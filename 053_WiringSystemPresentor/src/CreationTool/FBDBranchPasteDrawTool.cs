@@ -416,7 +416,7 @@ namespace WiringSystem.Presentor.CreationTool
                                         if (relFigure != null)
                                         {
                                             TubeAssignment assignment = _copydesign.Document.PartAssignments.FindItem<TubeAssignment>(oriFigureId);
-                                            if (assignment != null)
+                                            if (assignment != null && !m_tappingMatMList.ContainsKey(assignment.Id))
                                             {
                                                 TubeAssignment tA = assignment.Copy() as TubeAssignment;
                                                 tA.Id = MongoDB.Bson.ObjectId.GenerateNewId().ToString();

@@ -38,6 +38,7 @@ namespace WiringSystem.Presentor.CreationTool
         private Dictionary<string, IFigure> m_copyConnectorFigureMap;
         private ICircle m_ghostCircle;
         private Dictionary<string, Segment> m_segmentCopyModelMap;
+        private List<AbstractAction> m_afterActions = new List<AbstractAction>();
 
         #region Constructor
 
@@ -55,8 +56,8 @@ namespace WiringSystem.Presentor.CreationTool
             CopyNodesAndSegments();
             SetInitialAngleAndPoints(nodeFigures, segmentFigures);
             // SetInitialAngleAndPoints leaves m_angle at zero, so this call moves no node. It only
-            // rebuilds the copied segments, labels and protection marks from the copied node
-            // centers.
+            // rebuilds the copied segments from the copied node centers and prepares the label
+            // and protection mark moves.
             MoveBranch();
 
             m_HilightPen = GraphicsFactory.GetPen("SegmentHilightPen");
@@ -164,6 +165,8 @@ namespace WiringSystem.Presentor.CreationTool
 
                     }
                 }
+
+                actionList.AddRange(m_afterActions);
 
                 // Every RecordAction inside this using block joins the same transaction, and
                 // disposing the block closes it.
@@ -314,8 +317,8 @@ namespace WiringSystem.Presentor.CreationTool
         /// <summary>
         /// Rotates every copied node and connector about the pivot by m_angle, then rebuilds each
         /// copied segment between its copied end nodes. It re-places the segment's on-line labels
-        /// and protection marks as it goes. Only copies and annotation figures change here; no
-        /// action is recorded for undo.
+        /// and protection marks as it goes. Only copies change here; the label and protection
+        /// moves are kept as actions and recorded on commit.
         /// </summary>
         private void MoveBranch()
         {
@@ -383,6 +386,7 @@ namespace WiringSystem.Presentor.CreationTool
             ILayer annotationLayer = AppHelper.GetLayer(Design, HarnessLayerType.Annotation);
 
             List<AbstractAction> afterActions = new List<AbstractAction>();
+            m_afterActions = afterActions;
 
 
             foreach (Segment segment in m_segmentMap.Values)
@@ -400,13 +404,20 @@ namespace WiringSystem.Presentor.CreationTool
                 ICircle startCircled = m_copyNodeFigureMap[targetSegment.StartNodeId] as ICircle;
                 ICircle endCircled = m_copyNodeFigureMap[targetSegment.EndNodeId] as ICircle;
                 // The new ends are taken from the centers of the copied end nodes. If either end
-                // is not a circle, both ends stay at (0, 0) when the segment is rebuilt below.
+                // is not a circle, the fit box centers of the copied end nodes are used.
                 if (startCircled != null && endCircled != null)
                 {
                     startPt.X = startCircled.CenterX;
                     startPt.Y = startCircled.CenterY;
                     endPt.X = endCircled.CenterX;
                     endPt.Y = endCircled.CenterY;
+                }
+                else
+                {
+                    startPt.X = m_copyNodeFigureMap[targetSegment.StartNodeId].FitBox.CenterX;
+                    startPt.Y = m_copyNodeFigureMap[targetSegment.StartNodeId].FitBox.CenterY;
+                    endPt.X = m_copyNodeFigureMap[targetSegment.EndNodeId].FitBox.CenterX;
+                    endPt.Y = m_copyNodeFigureMap[targetSegment.EndNodeId].FitBox.CenterY;
                 }
 
 
@@ -438,10 +449,9 @@ namespace WiringSystem.Presentor.CreationTool
                             Rectangle2D annotationBoundRect = FigureItemUtil.GetTextBoundBox(onLineTextFigure, Design.Presentor.View.ViewHandler);
                             onLineTextFigure.SetBoundBoxes(annotationBoundRect);
                             ChangeGeometryAction act = new ChangeGeometryAction(annotationFigure_, onLineTextFigure);
-                            // This runs straight away instead of being queued for the transaction,
-                            // so label moves during the preview change the real annotation figures
-                            // and are not part of the undo step.
-                            act.Execute();
+                            // This is queued for the transaction instead of running straight away,
+                            // so the label move is part of the undo step.
+                            afterActions.Add(act);
                         }
                     }
 
@@ -460,7 +470,7 @@ namespace WiringSystem.Presentor.CreationTool
                                 Rectangle2D annotationBoundRect = FigureItemUtil.GetTextBoundBox(onLineTextFigure, Design.Presentor.View.ViewHandler);
                                 onLineTextFigure.SetBoundBoxes(annotationBoundRect);
                                 ChangeGeometryAction act = new ChangeGeometryAction(annotationFigure_, onLineTextFigure);
-                                act.Execute();
+                                afterActions.Add(act);
                             }
                         }
                     }
@@ -482,7 +492,7 @@ namespace WiringSystem.Presentor.CreationTool
                                 Rectangle2D annotationBoundRect = FigureItemUtil.GetTextBoundBox(onLineTextFigure, Design.Presentor.View.ViewHandler);
                                 onLineTextFigure.SetBoundBoxes(annotationBoundRect);
                                 ChangeGeometryAction act = new ChangeGeometryAction(annotationFigure_, onLineTextFigure);
-                                act.Execute();
+                                afterActions.Add(act);
                             }
                         }
                     }
@@ -507,7 +517,7 @@ namespace WiringSystem.Presentor.CreationTool
                                 Rectangle2D annotationBoundRect = FigureItemUtil.GetTextBoundBox(onLineTextFigure, Design.Presentor.View.ViewHandler);
                                 onLineTextFigure.SetBoundBoxes(annotationBoundRect);
                                 ChangeGeometryAction act = new ChangeGeometryAction(annotationFigure_, onLineTextFigure);
-                                act.Execute();
+                                afterActions.Add(act);
                             }
                         }
                     }
@@ -540,7 +550,7 @@ namespace WiringSystem.Presentor.CreationTool
                         CompoundFigure newAssignFigure = new CompoundFigure(wireProtectAssignmentFigures);
 
                         ChangeGeometryAction act = new ChangeGeometryAction(assignmentFigure, newAssignFigure);
-                        act.Execute();
+                        afterActions.Add(act);
                     }
                 }
                 #endregion

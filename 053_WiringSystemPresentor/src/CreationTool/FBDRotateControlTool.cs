@@ -82,13 +82,13 @@ namespace WiringSystem.Presentor.CreationTool
             m_highlightCirclePen = PenSettingHelper.HilightPen_255Red5Round();
             this.m_oldMovePoint = new PointD(0, 0);
 
+            if (m_nodeM == null || m_nodeF == null)
+                return;
+
             m_startPoint.X = m_nodeF.FitBox.CenterX;
             m_startPoint.Y = m_nodeF.FitBox.CenterY;
             m_movePoint.X = m_nodeF.FitBox.CenterX;
             m_movePoint.Y = m_nodeF.FitBox.CenterY;
-
-            if (m_nodeM == null || m_nodeF == null)
-                return;
 
             // With no segments, the preview list stays null, and Redraw draws nothing.
             if (_sfs.Count == 0)
@@ -503,6 +503,7 @@ namespace WiringSystem.Presentor.CreationTool
                 var tmpNodeF = tmpNodeLayer.FindFigure(nodeId.ToString());
                 if (tmpNodeF == null)
                     continue;
+                tmpCSet.ConnCenterPoint = new PointD(tmpNodeF.FitBox.CenterX, tmpNodeF.FitBox.CenterY);
 
                 List<IFigure> tmpFs = FindHelper.GetChildFigureListByParentId(Design, tmpNodeF.UniqueName);
 

@@ -305,7 +305,8 @@ namespace WiringSystem.Presentor.CreationTool
             // m_ghostCircle is only set when CreateCircle found exactly one node and one segment.
             IFigure circleFigure = m_ghostCircle as IFigure;
 
-            circleFigure.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_HilightCirclePen, null);
+            if (circleFigure != null)
+                circleFigure.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_HilightCirclePen, null);
 
             foreach (var item in m_segmentMap.Values)
             {

@@ -318,8 +318,8 @@ namespace WiringSystem.Presentor.CreationTool
         {
 
 
-            // The map lookup throws if Return is pressed before any preview exists, because the
-            // map is then empty.
+            // Figures without a preview entry are skipped, so Return before any preview exists
+            // commits nothing.
             if (e.KeyCode == Keys.Return && m_movePoint != null)
             {
 
@@ -327,7 +327,10 @@ namespace WiringSystem.Presentor.CreationTool
                 List<IAction> rotationActionList = new List<IAction>();
                 foreach (var value in m_copySelectedFigure)
                 {
-                    var changeAction = new ChangeGeometryAction(value.Value, m_mirroredFigureMap[value.Key]);
+                    IFigure mirrored;
+                    if (!m_mirroredFigureMap.TryGetValue(value.Key, out mirrored))
+                        continue;
+                    var changeAction = new ChangeGeometryAction(value.Value, mirrored);
 
                     rotationActionList.Add(changeAction);
                 }

@@ -258,7 +258,7 @@ namespace WiringSystem.Presentor.CreationTool
                         return true;
 
                     var annotationFigure = AppHelper.GetLayer(m_design, HarnessLayerType.Annotation).FindFigure(relations[figure.UniqueName].ParentRelationId);
-                    if (annotationFigure != null)
+                    if (annotationFigure != null && relations.ContainsKey(annotationFigure.UniqueName))
                     {
                         var grandFigure = AppHelper.GetLayer(m_design, HarnessLayerType.Segment).FindFigure(relations[annotationFigure.UniqueName].ParentRelationId);
                         if (grandFigure != null)

@@ -422,17 +422,17 @@ namespace WiringSystem.Presentor.CreationTool
             if (routeNum < 0 || routeNum >= m_circuitPairList.Count)
                 return;
 
-            // Unlike SaveTotalRouteModelMap, the pair's two circuit references and their
-            // connectors are used here without a null check. Add on m_routeCircuitModelMap also
+            // Unlike SaveTotalRouteModelMap, the pair's two circuit references are used here
+            // without a null check. Add on m_routeCircuitModelMap also
             // throws if both references share one Id.
             m_routeCircuitModelMap.Add(m_circuitPairList[routeNum].FirstCircuitReference.Id, m_circuitPairList[routeNum].FirstCircuitReference);
             m_routeCircuitModelMap.Add(m_circuitPairList[routeNum].SecondCircuitReference.Id, m_circuitPairList[routeNum].SecondCircuitReference);
 
             var firstConnectorModel = FindHelper.GetConnectorModelByCircuitModel(m_design, m_circuitPairList[routeNum].FirstCircuitReference);
             var secondConnectorModel = FindHelper.GetConnectorModelByCircuitModel(m_design, m_circuitPairList[routeNum].SecondCircuitReference);
-            if (!m_routeConnectorModelMap.ContainsKey(firstConnectorModel.Id))
+            if (firstConnectorModel != null && !m_routeConnectorModelMap.ContainsKey(firstConnectorModel.Id))
                 m_routeConnectorModelMap.Add(firstConnectorModel.Id, firstConnectorModel);
-            if (!m_routeConnectorModelMap.ContainsKey(secondConnectorModel.Id))
+            if (secondConnectorModel != null && !m_routeConnectorModelMap.ContainsKey(secondConnectorModel.Id))
                 m_routeConnectorModelMap.Add(secondConnectorModel.Id, secondConnectorModel);
 
             // 세그먼트 원판을 저장한다.
@@ -503,20 +503,22 @@ namespace WiringSystem.Presentor.CreationTool
             }
 
             // 런 정보가 있는 세그먼트의 경우 기존 폭이 넓은 펜으로 그림
-            foreach (KeyValuePair<string,Segment>segment in m_segmentModelMap)
+            foreach (KeyValuePair<string, IFigure> segment in m_copySegmentFigureMap)
             {
                 // A segment with exactly one property is drawn red, and any other count is drawn
-                // blue.
-                if (segment.Value.Properties.Count == 1)
+                // blue. Joint lines have no segment model and are drawn blue; copies of segments
+                // removed from m_segmentModelMap are not drawn.
+                Segment segmentModel;
+                if (m_segmentModelMap.TryGetValue(segment.Key, out segmentModel))
                 {
-                    // The indexer throws KeyNotFoundException when a segment model has no figure
-                    // on the segment layer, because CopySegmentFigures skips those and
-                    // m_segmentModelMap is iterated instead of m_copySegmentFigureMap.
-                    m_copySegmentFigureMap[segment.Key].HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_penRed7, null);
+                    if (segmentModel.Properties.Count == 1)
+                        segment.Value.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_penRed7, null);
+                    else
+                        segment.Value.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_penBlue7, null);
                 }
-                else
+                else if (m_design.Document.Topologies.FindItem<Segment>(segment.Key) == null)
                 {
-                    m_copySegmentFigureMap[segment.Key].HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_penBlue7, null);
+                    segment.Value.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_penBlue7, null);
                 }
             }
                 
@@ -690,8 +692,8 @@ namespace WiringSystem.Presentor.CreationTool
             
             // This branch runs only when the route holds one segment and exactly two joint models;
             // it draws one line between the two joint pivots and then empties the segment model
-            // map. Redraw walks m_segmentModelMap, so the original segment copies are no longer
-            // drawn once it is cleared.
+            // map. Redraw skips copies whose segment is no longer in m_segmentModelMap, so the
+            // original segment copies are no longer drawn once it is cleared.
             if (m_segmentModelMap.Count == 1 && m_jointModelList.Count == 2)
             {
                 var jointStripFigureFirst = m_otherLyr.FindFigure(m_jointModelList[0].Id);
@@ -712,38 +714,41 @@ namespace WiringSystem.Presentor.CreationTool
             else
             {
                 
-                for (int i = 0; i < m_jointSegmentList.Count; i++)
+                for (int i = 0; i < m_jointModelList.Count; i++)
                 {
+                    var jointSegmentModel = m_design.Document.Topologies.FindItem<Segment>(m_oor[m_jointModelList[i].Id].ParentRelationId);
+                    if (jointSegmentModel == null)
+                        continue;
                     var jointStripFigure = m_otherLyr.FindFigure(m_jointModelList[i].Id);
                     var jointCompoundFigure = jointStripFigure as CompoundFigure;
                     PointD pivotPt = new PointD(jointCompoundFigure.PivotX, jointCompoundFigure.PivotY);
 
                     // 경로 정보 중에서, 현재 조인트의 정보가 하나의 세그먼트만 표시하고 있을 때 Figure 확장
-                    if (JointSegmentConnectionCheck(m_jointSegmentList[i], m_segmentModelMap) == 1)
+                    if (JointSegmentConnectionCheck(jointSegmentModel, m_segmentModelMap) == 1)
                     {
-                        var nodeFigureEnd = m_nodeLyr.FindFigure(m_jointSegmentList[i].StartNodeId);
+                        var nodeFigureEnd = m_nodeLyr.FindFigure(jointSegmentModel.StartNodeId);
                         PointD nodePt = new PointD(nodeFigureEnd.FitBox.CenterX, nodeFigureEnd.FitBox.CenterY);
                         SegmentFigure connFigure = new SegmentFigure(nodePt, pivotPt);
 
                         // The key is the new figure's UniqueName rather than a segment id, so no
-                        // entry in m_segmentModelMap points to it. Redraw loops over
-                        // m_segmentModelMap, so this line is not drawn by that loop.
+                        // entry in m_segmentModelMap points to it. Redraw draws such copies
+                        // without a segment model in blue.
                         m_copySegmentFigureMap.Add(connFigure.UniqueName, connFigure);
 
-                        if (m_segmentModelMap.ContainsKey(m_jointSegmentList[i].Id))
-                            m_segmentModelMap.Remove(m_jointSegmentList[i].Id);
+                        if (m_segmentModelMap.ContainsKey(jointSegmentModel.Id))
+                            m_segmentModelMap.Remove(jointSegmentModel.Id);
                     }
 
-                    else if (JointSegmentConnectionCheck(m_jointSegmentList[i], m_segmentModelMap) == 2)
+                    else if (JointSegmentConnectionCheck(jointSegmentModel, m_segmentModelMap) == 2)
                     {
-                        var nodeFigureStart = m_nodeLyr.FindFigure(m_jointSegmentList[i].EndNodeId);
+                        var nodeFigureStart = m_nodeLyr.FindFigure(jointSegmentModel.EndNodeId);
                         PointD nodePt = new PointD(nodeFigureStart.FitBox.CenterX, nodeFigureStart.FitBox.CenterY);
                         SegmentFigure connFigure = new SegmentFigure(nodePt, pivotPt);
 
                         m_copySegmentFigureMap.Add(connFigure.UniqueName, connFigure);
 
-                        if (m_segmentModelMap.ContainsKey(m_jointSegmentList[i].Id))
-                            m_segmentModelMap.Remove(m_jointSegmentList[i].Id);
+                        if (m_segmentModelMap.ContainsKey(jointSegmentModel.Id))
+                            m_segmentModelMap.Remove(jointSegmentModel.Id);
                     }
                 }
             }

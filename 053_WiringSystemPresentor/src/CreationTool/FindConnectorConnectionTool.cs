@@ -90,6 +90,7 @@ namespace WiringSystem.Presentor.CreationTool
                 }
 
                 var circuitModelMapByConnectorMoel = FindHelper.GetCircuitModelMapByConnectorModel(m_design, connectorModel);
+                bool hasSameCircuit = false;
 
                 foreach (var circuitModel in circuitModelMapByConnectorMoel.Values)
                 {
@@ -129,12 +130,14 @@ namespace WiringSystem.Presentor.CreationTool
                     // A circuit name that occurs more than once on the same connector marks this
                     // circuit as repeated. Redraw paints it blue instead of red.
                     if (circuitList.Count( )> 1)
-                        m_SameCirModelMap.Add(circuitModel.Id, circuitModel.Id);
+                    {
+                        m_SameCirModelMap[circuitModel.Id] = circuitModel.Id;
+                        hasSameCircuit = true;
+                    }
                 }
-                // The check is on the whole repeated-circuit map, which is not reset per
-                // connector. A connector is marked lime as soon as any repeated circuit has been
-                // recorded.
-                if(m_SameCirModelMap.Count >0)
+                // The check is on this connector's own circuits. A connector is marked lime only
+                // when one of its circuits is repeated on it.
+                if(hasSameCircuit)
                     m_SameConnModelMap.Add(figure.UniqueName, figure.UniqueName);
 
                 //Joint(Main, Branch)

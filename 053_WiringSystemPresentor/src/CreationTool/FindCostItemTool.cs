@@ -144,8 +144,8 @@ namespace WiringSystem.Presentor.CreationTool {
 
         /// <summary>
         /// Returns null for no pair; otherwise both circuit annotations followed by the segments
-        /// found. Segment ids that are not on the segment layer are skipped, while the annotation
-        /// lookups are added as returned.
+        /// found. Segment ids that are not on the segment layer are skipped, as are circuit
+        /// annotations that are not on the annotation layer.
         /// </summary>
         private List<IFigure> FindCircuitPairFigures(CircuitPair circuitPair) {
             if (circuitPair == null) return null;
@@ -162,8 +162,8 @@ namespace WiringSystem.Presentor.CreationTool {
                 segmentFigures.Add(f);
             }
 
-            figures.Add(firstCircuitAnno);
-            figures.Add(secondCircuitAnno);
+            if (firstCircuitAnno != null) figures.Add(firstCircuitAnno);
+            if (secondCircuitAnno != null) figures.Add(secondCircuitAnno);
             figures.AddRange(segmentFigures);
             return figures;
         }

@@ -326,10 +326,17 @@ namespace WiringSystem.Presentor.CreationTool
 
             m_design.Presentor.View.RenderAll(true);
 
-            // Each move starts a new selection timer. The earlier one is overwritten, and its
-            // pulse and count continue with the new one.
+            // Each move starts a new selection timer. The earlier one is stopped and released,
+            // and its pulse and count continue with the new one.
             m_selectedAlpha = m_design.Presentor.View.ViewHandler.XPixelToPosition(40) -
                     m_design.Presentor.View.ViewHandler.XPixelToPosition(0);
+
+            if (m_selectedTimer != null)
+            {
+                m_selectedTimer.Stop();
+                m_selectedTimer.Tick -= m_selectedTimer_Tick;
+                m_selectedTimer.Dispose();
+            }
 
             m_selectedTimer = new Timer();
             m_selectedTimer.Tick += m_selectedTimer_Tick;

@@ -257,18 +257,19 @@ namespace WiringSystem.Presentor.CreationTool
                     if (sum == 0) continue;
                     m_routedPathCnt++;
 
-                    // The minimum is kept across all paths, so a path is added only when it set a
-                    // new global minimum. An earlier path can stay listed even though a later path
-                    // is shorter.
+                    // The minimum is kept across all paths; a new minimum drops the paths listed so
+                    // far, and a path matching the current minimum is added as well.
                     if (minLength > sum)
                     {
                         minLength = sum;
                         minSegCnt = route.Count();
                         tergetID = i;
+                        indList.Clear();
                     }
+                    else if (minLength == sum) tergetID = i;
 
                 }
-                // 999 marks "no new minimum in this path"; a path index of 999 itself would be
+                // 999 marks "no route at the current minimum in this path"; a path index of 999 itself would be
                 // dropped.
                 if (tergetID != 999) indList.Add(tergetID);
             }

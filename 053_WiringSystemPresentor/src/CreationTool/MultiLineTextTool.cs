@@ -228,14 +228,16 @@ namespace WiringSystem.Presentor.CreationTool
 
             if (string.IsNullOrEmpty(height)) return;
 
-            // Values at or below zero are clamped to 1. Text that is not a number throws here. A
-            // fractional height such as 2.5 is rounded by Convert.ToInt32.
-            if (Convert.ToDouble(height) <= 0)
+            // Values that round to zero or below are clamped to 1. Text that is not a number is
+            // ignored. A fractional height such as 2.5 is rounded by Convert.ToInt32.
+            double parsedHeight;
+            if (!double.TryParse(height, out parsedHeight)) return;
+            if (Convert.ToInt32(parsedHeight) <= 0)
             {
                 height = "1";
                 te.Text = "1";
             }
-            _currentTxtInfo.height = Convert.ToInt32(height);
+            _currentTxtInfo.height = Convert.ToInt32(Convert.ToDouble(height));
 
             ApplyTextFigure();
         }
@@ -248,7 +250,9 @@ namespace WiringSystem.Presentor.CreationTool
             if (string.IsNullOrEmpty(ratio)) return;
 
             // Values at or below zero are clamped to 0.1, so the width ratio stays positive.
-            if (Convert.ToDouble(ratio) <= 0)
+            double parsedRatio;
+            if (!double.TryParse(ratio, out parsedRatio)) return;
+            if (parsedRatio <= 0)
             {
                 ratio = "0.1";
                 te.Text = "0.1";

@@ -114,8 +114,8 @@ namespace WiringSystem.Presentor.CreationTool
 
                 foreach (var jointModel in jointModelList)
                 {
-                    // Unlike the connector and tube loops, a joint whose figure is missing is not
-                    // skipped here.
+                    // Unlike the connector and tube loops, a joint whose figure is missing is only
+                    // skipped after its parent checks.
                     var jointFigure = otherLyr.FindFigure(jointModel.Id);
                     var oneToOneRelation = relationContainer.OneToOneRelations[jointModel.Id];
                     var parentId = oneToOneRelation.ParentRelationId;
@@ -131,6 +131,8 @@ namespace WiringSystem.Presentor.CreationTool
                         SetErrorFigure(jointModel.Id);
                         continue;
                     }
+
+                    if (jointFigure == null) continue;
 
                     var segFigure = segmentLyr.FindFigure(segment.Id);
                     // Joints and tubes link to the midpoint of the parent segment's line, not to a
@@ -277,11 +279,10 @@ namespace WiringSystem.Presentor.CreationTool
             {
                 // Groups below the pen count use their own pen. Higher indexes use index divided
                 // by the count, truncated; with 6 pens, groups 6 to 11 reuse pen 1 and 12 to 17
-                // reuse pen 2. From group 36 the result is 6 or more, which is past the end of the
-                // list.
+                // reuse pen 2. From group 36 the result wraps around modulo the count.
                 var i = (double)segData.index < penStyleList.Count
                             ? (double)segData.index
-                            : Math.Truncate((double)segData.index / penStyleList.Count());
+                            : Math.Truncate((double)segData.index / penStyleList.Count()) % penStyleList.Count;
                 Pen penStyleConnectedSeg = penStyleList[(int)i];
                 foreach (var segId in segData.value)
                 {
@@ -293,7 +294,7 @@ namespace WiringSystem.Presentor.CreationTool
 
             foreach (var lineSeg in m_lineList)
                 lineSeg.HighlightDraw(graphics, m_design.Presentor.View.ViewHandler, penStyle_Connection, null);
-            foreach (var sltFigure in m_connectionErrorList)
+            foreach (var sltFigure in m_connectionErrorList.Where(f => f != null))
                 sltFigure.HighlightDraw(graphics, m_design.Presentor.View.ViewHandler, penStyle_NG_Figure, null);
             foreach (var figure in m_ngEtcs)
                 figure.HighlightDraw(graphics, m_design.Presentor.View.ViewHandler, penStyle_NG_Figure, null);

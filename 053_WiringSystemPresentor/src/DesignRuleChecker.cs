@@ -1043,9 +1043,9 @@ namespace WiringSystem.Presentor
                     var connCavFigure = FindHelper.GetCavityFigureByCicuitModel(_mDesign, cirModel);
 
                     TextFigure connCavText = connCavFigure as TextFigure;
+                    if (connCavText == null) continue;
                     // The pin text is left padded to width 4 so the ordinal sort of keys puts, for
-                    // example, pin "  9" before pin " 10" within one connector. connCavText is
-                    // null when the cavity figure is not a TextFigure.
+                    // example, pin "  9" before pin " 10" within one connector.
                     string key = connModel.Name + "|" + connModel.ManufactureNumber + "|" + libPart.Description + "|" + connCavText.Text.PadLeft(4, ' ');
                     int closeCnt = 1;
                     var sharedWires = FindHelper.GetCircuitModelMapByCavityID(_mDesign, connCavFigure.UniqueName);

@@ -294,9 +294,9 @@ namespace WiringSystem.Presentor {
             cb.SetColorFill(iTextSharp.text.Color.WHITE);
             bool hasBndWidth = resetBoundWidth > 0;
             var pathPots = btfFig.PathPoints;
-            float x = cp(btfFig.X - mx);
-            float y = cp(btfFig.Y - my);
-            float h = cp(btfFig.Height);
+            double x = btfFig.X;
+            double y = btfFig.Y;
+            double h = btfFig.Height;
             // The box is rebuilt along the text's path direction. The p0 to p1 edge is scaled down
             // to resetBoundWidth, while the p0 to p3 and p1 to p2 edges keep their full length.
             if (pathPots != null) {
@@ -306,15 +306,15 @@ namespace WiringSystem.Presentor {
                     PointD p0 = pathPots[0];
                     PointD p1 = pathPots[1];
                     double dist = GeometryUtil.GetDistance(p0, p1);
-                    double ratio = resetBoundWidth / dist;
+                    double ratio = resetBoundWidth / sc / dist;
                     double dx = (p1.X - p0.X) * ratio;
                     double dy = (p1.Y - p0.Y) * ratio;
                     double ddx = pathPots[3].X - pathPots[0].X;
                     double ddy = pathPots[3].Y - pathPots[0].Y;
                     double ddx1 = pathPots[2].X - pathPots[1].X;
                     double ddy1 = pathPots[2].Y - pathPots[1].Y;
-                    // _resetBndPnts is never assigned in the code shown, so this branch relies on
-                    // it having been set up elsewhere.
+                    // _resetBndPnts is created on first use and reused for later figures.
+                    if (_resetBndPnts == null) { _resetBndPnts = new PointD[4]; }
                     _resetBndPnts[0].X = x;
                     _resetBndPnts[0].Y = y;
                     _resetBndPnts[1].X = x + dx;
@@ -330,11 +330,11 @@ namespace WiringSystem.Presentor {
                 }
             } else {
                 if (hasBndWidth) {
-                    // The width is a text width in page units, but DrawRectangle scales it again,
-                    // in the same way as X and Y.
+                    // The width is a text width in page units, so it is converted back to drawing
+                    // units because DrawRectangle scales it, in the same way as X and Y.
                     _resetBndRect.X = x;
                     _resetBndRect.Y = y;
-                    _resetBndRect.Width = resetBoundWidth;
+                    _resetBndRect.Width = resetBoundWidth / sc;
                     _resetBndRect.Height = h;
                     DrawRectangle(_resetBndRect);
                 }
@@ -473,11 +473,12 @@ namespace WiringSystem.Presentor {
 
         /// <summary>
         /// The path is built twice because Fill consumes it; the second pass adds the closed
-        /// outline on top of the fill. The fill colour is not set here, so whatever colour was set
-        /// last is used.
+        /// outline on top of the fill. The fill colour is taken from the figure's fill colour.
         /// </summary>
         private void drawFillPolylineFig(IFigure fig) {
             var poinFig = fig as IPolyPoint;
+            var fillPolyFig = fig as FillPolylineFigure;
+            cb.SetColorFill(ConvertHelper.GetPDFColor(fillPolyFig.FillColor));
 
             if (poinFig == null) { return; }
             var poins = poinFig.Points;

@@ -421,10 +421,12 @@ namespace ExpressionReducer
                 if (right.node_type == 0 || right.m_operator == m_operator)
                     rStr = right.ToString();
                 else rStr = "(" + right.ToString() + ")";
+                string s;
                 if (m_operator == 0)
-                    return lStr + " " + BExprParser.getStringOp(m_operator) + 
+                    s = lStr + " " + BExprParser.getStringOp(m_operator) + 
                         " " + rStr;
-                else return lStr + BExprParser.getStringOp(m_operator) + rStr;
+                else s = lStr + BExprParser.getStringOp(m_operator) + rStr;
+                return (inverted ? "^(" + s + ")" : s);
             }
 
             return "";

@@ -32,11 +32,16 @@ namespace ExpressionReducer
                 if (isOR(c)) return 0;
                 else if (isXOR(c)) return 1;
                 else if (isAND(c)) return 2;
-                // On '(' the scan jumps to the first ')' after it, and the loop increment then
+                // On '(' the scan jumps to the matching ')', and the loop increment then
                 // steps past that bracket. So nextOp(0, "(A+B)*C") returns 2.
                 if (c == '(')
                 {
-                    i = expression.IndexOf(')', i);
+                    int depth = 1;
+                    while (depth > 0 && ++i < expression.Length)
+                    {
+                        if (expression[i] == '(') depth++;
+                        else if (expression[i] == ')') depth--;
+                    }
                 }
 
                 if (c == ')') return -1;

@@ -56,7 +56,7 @@ namespace ExpressionReducer
             if (expression.Length > 0)
             {
                 // An odd number of leading NOTs leaves expressionInvert true, and "^^A" cancels
-                // out. The check for a leading or trailing operator is only in the else branch.
+                // out. The check for a leading or trailing operator runs after the NOTs are removed.
                 if (BExprParser.isNOT(expression[0]))
                 {
                     while (expression.Length > 0 && BExprParser.isNOT(expression[0]))
@@ -64,8 +64,9 @@ namespace ExpressionReducer
                         expressionInvert = !expressionInvert;
                         expression = expression.Substring(1);
                     }
+                    if (expression.Length == 0) throw new BExprPreParseException("Empty expression");
                 }
-                else if (BExprParser.isOp(expression[0]) || BExprParser.isOp(expression[expression.Length - 1]))
+                if (BExprParser.isOp(expression[0]) || BExprParser.isOp(expression[expression.Length - 1]))
                 {
                     throw new BExprPreParseException("Expression cannot start or end with an operator");
                 }

@@ -215,7 +215,7 @@ namespace ExpressionReducer
         public bool compareTo(BExprTree aTree)
         {
             if (getVarCount() == aTree.getVarCount())
-                return (getVars().Equals(aTree.getVars()) && getTruthTable().Equals(aTree.getTruthTable()));
+                return (sameVars(getVars(), aTree.getVars()) && getTruthTable().Equals(aTree.getTruthTable()));
             else
             {
                 // With different variable counts both truth tables are reduced before comparing.
@@ -224,6 +224,18 @@ namespace ExpressionReducer
                 aTree.getTruthTable().reduceVars();
                 return getTruthTable().Equals(aTree.getTruthTable());
             }
+        }
+
+        private static bool sameVars(ArrayList a, ArrayList b)
+        {
+            if (a.Count != b.Count)
+                return false;
+            for (int i = 0; i < a.Count; i++)
+            {
+                if (!a[i].Equals(b[i]))
+                    return false;
+            }
+            return true;
         }
 
         /// <summary>

@@ -84,7 +84,10 @@ namespace ExpressionReducer
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            int hash = 0;
+            if (this.row != null)
+                foreach (int v in this.row) hash = hash * 31 + v;
+            return hash;
         }
 
         public override bool Equals( object o )
@@ -92,7 +95,15 @@ namespace ExpressionReducer
             QMItem item = o as QMItem;
             if (item == null) 
                 return false;
-            return object.Equals(this.row, item.row);
+            if (this.row == null || item.row == null)
+                return this.row == item.row;
+            if (this.row.Length != item.row.Length)
+                return false;
+            for (int i = 0; i < this.row.Length; i++)
+            {
+                if (this.row[i] != item.row[i]) return false;
+            }
+            return true;
         }
 
         /// <summary>

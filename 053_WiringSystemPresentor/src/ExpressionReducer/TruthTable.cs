@@ -165,7 +165,7 @@ namespace ExpressionReducer
             {
                 tree = new BExprTree(reducer.reduce(varNames));
 
-                if (tree.getVarCount() > 1)
+                if (varNames.Count > 1)
                     tree.invert();
                 return tree.ToString();
             }

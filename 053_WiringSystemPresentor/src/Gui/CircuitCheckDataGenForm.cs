@@ -761,7 +761,7 @@ namespace WiringSystem.Presentor.Gui
                 // The first ALC entry is used. Every ALC listed for the part number is kept so
                 // duplicates can be reported below.
                 ptxt.ALC = alcCode[ptxt.PartNumber][0].ALC;
-                if (alcCode[ptxt.PartNumber].Count() > 1)
+                if (alcCode[ptxt.PartNumber].Count() > 1 && !doubleChkPartNum.ContainsKey(ptxt.PartNumber))
                 {
                     doubleChkPartNum.Add(ptxt.PartNumber, new List<string>());
                     foreach (var alc in alcCode[ptxt.PartNumber])
@@ -2287,7 +2287,7 @@ namespace WiringSystem.Presentor.Gui
 
                     if (!shiledDic.ContainsKey(locName)) shiledDic.Add(locName, new List<string>());
                     shiledDic[locName].Add(row.WireName);
-                    shiledWire.Add(row.WireName, locName);
+                    if (!shiledWire.ContainsKey(row.WireName)) shiledWire.Add(row.WireName, locName);
                 }
                 else
                 {

@@ -103,6 +103,8 @@ namespace WiringSystem.Presentor.Gui
         {
             if (null != SplashScreenManager.Default) SplashScreenManager.CloseForm();
             SplashScreenManager.ShowForm(typeof(LoadingPanelForm), true, true);
+            try
+            {
             SplashScreenManager.Default.SetWaitFormDescription("Loading the data...");
 
             // Both paths are passed as typed, even if empty. The processor reads both spreadsheets
@@ -130,6 +132,12 @@ namespace WiringSystem.Presentor.Gui
             gridView1.CustomDrawRowIndicator += new DevExpress.XtraGrid.Views.Grid.RowIndicatorCustomDrawEventHandler(gridView1_CustomDrawRowIndicator);
             gridView1.RowCellStyle += new DevExpress.XtraGrid.Views.Grid.RowCellStyleEventHandler(gridView1_RowCellStyle);
             SplashScreenManager.CloseForm();
+            }
+            catch (Exception ex)
+            {
+                if (null != SplashScreenManager.Default) SplashScreenManager.CloseForm();
+                XtraMessageBox.Show(ex.Message);
+            }
         }
 
         /// <summary>

@@ -172,7 +172,7 @@ namespace WiringSystem.Presentor.Gui
             delOpts = new List<string>();
             addOpts = new List<string>();
 
-            if (beforeRev.PartList.Count > 0)
+            if (beforeRev.PartList.Count > 0 && beforeRev.PartList[0].OptionFair.Count > 0)
             {
                 // The option set is read only from the first part's first OptionFair entry, so
                 // every part is taken to share that option layout.
@@ -182,13 +182,13 @@ namespace WiringSystem.Presentor.Gui
                     // column. Keys missing from the first after-part, or every key when the after
                     // list is empty, are recorded as deleted options.
                     optAll.Add(opt.Key);
-                    if (afterRev.PartList.Count == 0 || !afterRev.PartList[0].OptionFair[0].ContainsKey(opt.Key))
+                    if (afterRev.PartList.Count == 0 || afterRev.PartList[0].OptionFair.Count == 0 || !afterRev.PartList[0].OptionFair[0].ContainsKey(opt.Key))
                     {
                         delOpts.Add(opt.Key);
                     }
                 }
             }
-            if (afterRev.PartList.Count > 0)
+            if (afterRev.PartList.Count > 0 && afterRev.PartList[0].OptionFair.Count > 0)
             {
                 foreach (var opt in afterRev.PartList[0].OptionFair[0])
                 {

@@ -232,7 +232,7 @@ namespace WiringSystem.Presentor.Gui {
                     bom.InternalNumber = newPart.InternalNumber;
                     // ItCode and Qty are parsed back from the strings that GetNewBOMList
                     // formatted, because only the CompareBOMData copy is available here.
-                    bom.ItCode = Convert.ToInt32(newPart.ItCode);
+                    bom.ItCode = String.IsNullOrEmpty(newPart.ItCode) ? 0 : Convert.ToInt32(newPart.ItCode);
                     bom.Type = newPart.Type;
                     bom.Qty = Convert.ToDouble(newPart.Qty);
                     this.addBom.Add(bom);
@@ -315,6 +315,10 @@ namespace WiringSystem.Presentor.Gui {
             /************************
              * Befor의 SUB 구하기
              */
+            this.DelWirelist = new List<string>();
+            this.AddWirelist = new List<string>();
+            this.ReportSubList = new List<CompareSUBData>();
+
             List<WireSubRecordDX> beforeSUB = new List<WireSubRecordDX>();
 
             Revision tempRev = HarnessProjectHelper.GetRevisionByRevisionId(this.beforeRevID);
@@ -351,10 +355,6 @@ namespace WiringSystem.Presentor.Gui {
                 return;
             }
 
-            this.DelWirelist = new List<string>();
-            this.AddWirelist = new List<string>();
-            this.ReportSubList = new List<CompareSUBData>();
-
             #region SUB(+회로) 비교
 
             List<string> wirnameList = new List<string>();
@@ -379,7 +379,7 @@ namespace WiringSystem.Presentor.Gui {
                 //Qty1이 있으면 qty2에 값을 입력
                 foreach (reportBomList report in this.reportBomLists.Where(report => report.InternalNumber.Equals(wireName))) {
 
-                    if (sub.Result.Equals("추가")) {
+                    if (sub.Result.Equals("삭제")) {
                         report.InternalNumber1 = wireName;
                         report.Qty1 = sub.dim;
                         report.Total1 = sub.dim;
@@ -395,17 +395,21 @@ namespace WiringSystem.Presentor.Gui {
 
                 //Qty1이 없으면 새로만듬.
                 if (isTrue) {
+                    if (sub.Result == "추가")
+                        this.AddWirelist.Add(sub.cir_no);
+                    else
+                        this.DelWirelist.Add(sub.cir_no);
                     continue;
                 }
 
                 reportBomList newReport = new reportBomList() {
                     InternalNumber = wireName,
-                    InternalNumber1 = sub.Result.Equals("추가") ? wireName : "",
-                    InternalNumber2 = sub.Result.Equals("추가") ? "" : wireName,
-                    Qty1 = sub.Result.Equals("추가") ? sub.dim : "",
-                    Qty2 = sub.Result.Equals("추가") ? "" : sub.dim,
-                    Total1 = sub.Result.Equals("추가") ? sub.dim : "",
-                    Total2 = sub.Result.Equals("추가") ? "" : sub.dim,
+                    InternalNumber1 = sub.Result.Equals("삭제") ? wireName : "",
+                    InternalNumber2 = sub.Result.Equals("삭제") ? "" : wireName,
+                    Qty1 = sub.Result.Equals("삭제") ? sub.dim : "",
+                    Qty2 = sub.Result.Equals("삭제") ? "" : sub.dim,
+                    Total1 = sub.Result.Equals("삭제") ? sub.dim : "",
+                    Total2 = sub.Result.Equals("삭제") ? "" : sub.dim,
                     ItCode = 9,
                     Type = "Wire"
                 };

@@ -145,7 +145,7 @@ namespace WiringSystem.Presentor.Gui.CostReal_UI
                 }
             }
 
-            string 지정보 = m_plantList[0].PlantName;
+            string 지정보 = m_plantList.Count > 0 ? m_plantList[0].PlantName : "";
 
             textEdit생산지정보.Text = 지정보;
         }
@@ -194,20 +194,22 @@ namespace WiringSystem.Presentor.Gui.CostReal_UI
             string last = System.DateTime.Now.AddDays(-90).ToString("yyyyMMdd");
             string today = System.DateTime.Now.ToString("yyyyMMdd");
 
-            // SAP_function is published before Invoke runs. A non-null value means the function
-            // object exists, not that the call has finished.
-            SAP_function = repository.CreateFunction("ZMMF_SEND_INFORECORD");
+            // SAP_function is published only after Invoke returns. A non-null value means the
+            // call has finished.
+            IRfcFunction function = repository.CreateFunction("ZMMF_SEND_INFORECORD");
 
-            SAP_function.SetValue("i_werks", "1510");
-            SAP_function.SetValue("i_fdatum", last);
-            SAP_function.SetValue("i_tdatum", today);
+            function.SetValue("i_werks", "1510");
+            function.SetValue("i_fdatum", last);
+            function.SetValue("i_tdatum", today);
 
             // One row is appended to IT_DATA before the call is invoked.
-            IRfcTable inTable = SAP_function.GetTable("IT_DATA");
+            IRfcTable inTable = function.GetTable("IT_DATA");
             inTable.Append();
             inTable.SetValue("MATNR", "111");
 
-            SAP_function.Invoke(destination);
+            function.Invoke(destination);
+
+            SAP_function = function;
         }
 
         /// <summary>
@@ -508,7 +510,7 @@ namespace WiringSystem.Presentor.Gui.CostReal_UI
         private void simpleButton부품구매가_Click(object sender, EventArgs e)
         {
             // SAP_function is assigned on the background worker started in the constructor. It
-            // stays null until that worker reaches CreateFunction, so this button refuses to run
+            // stays null until that worker finishes Invoke, so this button refuses to run
             // until then.
             if (SAP_function == null)
             {

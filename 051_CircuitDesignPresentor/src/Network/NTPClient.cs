@@ -37,7 +37,8 @@ namespace CircuitDesignPresentor.Network
 
             //Setting the Leap Indicator, Version Number and Mode values
             ntpData[0] = 0x1B; //LI = 0 (no warning), VN = 3 (IPv4 only), Mode = 3 (Client Mode)
-            // Only the first resolved address is tried, with no fallback to the other servers.
+            // Only one resolved address is tried, the first IPv4 one if any, with no fallback to
+            // the other servers.
             IPAddress[] addresses;
             try
             {
@@ -50,7 +51,8 @@ namespace CircuitDesignPresentor.Network
             }
 
             //The UDP port number assigned to NTP is 123
-            var ipEndPoint = new IPEndPoint(addresses[0], 123);
+            var address = Array.Find(addresses, a => a.AddressFamily == AddressFamily.InterNetwork) ?? addresses[0];
+            var ipEndPoint = new IPEndPoint(address, 123);
 
             using (var socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp))
             {

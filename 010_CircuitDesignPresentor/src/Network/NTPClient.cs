@@ -43,7 +43,8 @@ namespace CircuitDesignPresentor.Network
                 // Name resolution failed; the local clock is returned instead of network time.
                 return DateTime.Now;
             }
-            var ipEndPoint = new IPEndPoint(addresses[0], 123);
+            var address = Array.Find(addresses, a => a.AddressFamily == AddressFamily.InterNetwork) ?? addresses[0];
+            var ipEndPoint = new IPEndPoint(address, 123);
             using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp))
             {
                 try

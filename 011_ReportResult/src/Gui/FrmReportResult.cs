@@ -316,7 +316,7 @@ namespace ReportResult.Gui
         /// </summary>
         private void InsertMesDB()
         {
-            string connectionString = @"Server=203.0.113.10;Database=DRARIREL;User Id=sa;Password=<password>";
+            string connectionString = Environment.GetEnvironmentVariable("MES_DB_CONNECTION_STRING");
             SqlConnection conn = new SqlConnection(connectionString);
             conn.Open();
 

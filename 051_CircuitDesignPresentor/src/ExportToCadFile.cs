@@ -641,6 +641,7 @@ namespace CircuitDesignPresentor
                         string fileName = m_path + name + ".png";
                         dxfImageDef.Filename = fileName;
                         imageDefMap.Add(name, dxfImageDef);
+                        dxfModel.Images.Add(dxfImageDef);
                     }
 
                     // The definition is updated from every figure that uses it, so with a shared
@@ -648,7 +649,6 @@ namespace CircuitDesignPresentor
                     dxfImageDef.DefaultPixelSize = new Size2D(1 / image.PixelSizeX, 1 / image.PixelSizeY);
                     dxfImageDef.Size = new Size2D(image.PixelSizeX, image.PixelSizeY);
                     dxfImageDef.ImageIsLoaded = true;
-                    dxfModel.Images.Add(dxfImageDef);
 
 
                     var dxfImageEntity = new DxfImage();
@@ -753,7 +753,7 @@ namespace CircuitDesignPresentor
                         if (cf.Tag.Equals("TappingMaterial") || (cf.Tag).Equals("[TerminalDirection]"))
                         {
                             short colorIndex = GetColorIndex(polyline.FillColor, false);
-                            hatchColor = EntityColor.CreateFromColorIndex(ColorType.ByColorIndex, colorIndex);
+                            hatchColor = colorIndex < 256 ? EntityColor.CreateFromColorIndex(ColorType.ByColorIndex, colorIndex) : EntityColor.CreateFromRgb(polyline.FillColor.R, polyline.FillColor.G, polyline.FillColor.B);
                         }
                     }
 
@@ -786,7 +786,7 @@ namespace CircuitDesignPresentor
                         if (cf.Tag.Equals("TappingMaterial") || (cf.Tag).Equals("[TerminalDirection]"))
                         {
                             short colorIndex = GetColorIndex(rect.FillColor, false);
-                            hatchColor = EntityColor.CreateFromColorIndex(ColorType.ByColorIndex, colorIndex);
+                            hatchColor = colorIndex < 256 ? EntityColor.CreateFromColorIndex(ColorType.ByColorIndex, colorIndex) : EntityColor.CreateFromRgb(rect.FillColor.R, rect.FillColor.G, rect.FillColor.B);
                         }
                     }
 
@@ -999,6 +999,7 @@ namespace CircuitDesignPresentor
                         string fileName = m_path + name + ".png";
                         dxfImageDef.Filename = fileName;
                         imageDefMap.Add(name, dxfImageDef);
+                        model.Images.Add(dxfImageDef);
                     }
 
                     dxfImageDef.DefaultPixelSize = new Size2D(1 / image.PixelSizeX, 1 / image.PixelSizeY);
@@ -1006,7 +1007,6 @@ namespace CircuitDesignPresentor
                     dxfImageDef.ImageIsLoaded = true;
                     // Image entities are added to model space, not to the block, so they are not
                     // moved, scaled or repeated by the block insert.
-                    model.Images.Add(dxfImageDef);
 
 
                     var dxfImageEntity = new DxfImage();

@@ -615,6 +615,7 @@ namespace WiringSystem.Presentor
                           string imgPath = m_path + @"\" + imgKey + ".png";
                           dxfImageDef.Filename = imgPath;
                           imageDefMap.Add(imgKey, dxfImageDef);
+                          model2007.Images.Add(dxfImageDef);
                       }
 
                       // The pixel size is the reciprocal of the pixel count, e.g. 500 pixels gives
@@ -623,8 +624,6 @@ namespace WiringSystem.Presentor
                       dxfImageDef.Size = new Size2D(imageF.PixelSizeX, imageF.PixelSizeY);
 
                       dxfImageDef.ImageIsLoaded = true;
-
-                      model2007.Images.Add(dxfImageDef);
 
                       DxfImage dxfImage = new DxfImage();
                       dxfImage.ImageDef = dxfImageDef;
@@ -725,7 +724,7 @@ namespace WiringSystem.Presentor
                     // when the tag would otherwise force true RGB.
                     if (cf.Tag != null && (cf.Tag.Equals("TappingMaterial") || cf.Tag.Equals("[TerminalDirection]"))) {
                         short tmpShort = getColorIndex(rectFigure.FillColor, false);
-                        fillColor = EntityColor.CreateFromColorIndex(ColorType.ByColorIndex, tmpShort);
+                        fillColor = tmpShort < 256 ? EntityColor.CreateFromColorIndex(ColorType.ByColorIndex, tmpShort) : EntityColor.CreateFromRgb(rectFigure.FillColor.R, rectFigure.FillColor.G, rectFigure.FillColor.B);
                     }
 
                     List<Point2D> pList = new List<Point2D>();
@@ -778,7 +777,7 @@ namespace WiringSystem.Presentor
                     EntityColor fillColor = GetColor(polyline.FillColor, f.Tag, true);
                     if (cf.Tag != null && (cf.Tag.Equals("TappingMaterial") || cf.Tag.Equals("[TerminalDirection]"))) {
                         short tmpShort = getColorIndex(polyline.FillColor, false);
-                        fillColor = EntityColor.CreateFromColorIndex(ColorType.ByColorIndex, tmpShort);
+                        fillColor = tmpShort < 256 ? EntityColor.CreateFromColorIndex(ColorType.ByColorIndex, tmpShort) : EntityColor.CreateFromRgb(polyline.FillColor.R, polyline.FillColor.G, polyline.FillColor.B);
                     }
                     List<WW.Cad.Model.Entities.DxfHatch.BoundaryPath.Polyline.Vertex> tmpList = new List<WW.Cad.Model.Entities.DxfHatch.BoundaryPath.Polyline.Vertex>(); List<Point2D> pList = new List<Point2D>();
                     foreach (PointD p in polyline.Points)
@@ -941,13 +940,12 @@ namespace WiringSystem.Presentor
                         string imgPath = m_path + @"\" + imgKey + ".png";
                         dxfImageDef.Filename = imgPath;
                         imageDefMap.Add(imgKey, dxfImageDef);
+                        model.Images.Add(dxfImageDef);
                     }
 
                     dxfImageDef.DefaultPixelSize = new Size2D(1.0 / imageF.PixelSizeX, 1.0 / imageF.PixelSizeY);
                     dxfImageDef.Size = new Size2D(imageF.PixelSizeX, imageF.PixelSizeY);
                     dxfImageDef.ImageIsLoaded = true;
-                    //Add Image 
-                    model.Images.Add(dxfImageDef);
 
                     DxfImage dxfImage = new DxfImage();
                     dxfImage.ImageDef = dxfImageDef;

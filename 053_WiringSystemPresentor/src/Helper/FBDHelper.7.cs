@@ -582,10 +582,8 @@ namespace WiringSystem.Presentor.Helper
                             PointD pt1 = IntersectionAlgorithm.RayRay(p, up, l1, l2);
                             if (!pt1.IsEmpty)
                             {
-                                // The segment is accepted only when the click point itself lies on
-                                // it, not when the ray hit does, so a segment reached only by the
-                                // ray is ignored.
-                                if (IntersectionAlgorithm.IsPointOnLineSegment(point.X, point.Y, sf1.X1, sf1.Y1, sf1.X2, sf1.Y2))
+                                // The segment is accepted only when the ray's hit point lies on it.
+                                if (IntersectionAlgorithm.IsPointOnLineSegment(pt1.X, pt1.Y, sf1.X1, sf1.Y1, sf1.X2, sf1.Y2))
                                 {
                                     double distance = Math.Abs(GeometryUtil.GetDistance(pt1, point));
 
@@ -603,7 +601,7 @@ namespace WiringSystem.Presentor.Helper
                             PointD pt2 = IntersectionAlgorithm.RayRay(p, left, l1, l2);
                             if (!pt2.IsEmpty)
                             {
-                                if (IntersectionAlgorithm.IsPointOnLineSegment(point.X, point.Y, sf1.X1, sf1.Y1, sf1.X2, sf1.Y2))
+                                if (IntersectionAlgorithm.IsPointOnLineSegment(pt2.X, pt2.Y, sf1.X1, sf1.Y1, sf1.X2, sf1.Y2))
                                 {
                                     double distance = Math.Abs(GeometryUtil.GetDistance(pt2, point));
 
@@ -623,7 +621,7 @@ namespace WiringSystem.Presentor.Helper
                             PointD pt3 = IntersectionAlgorithm.RayRay(p, down, l1, l2);
                             if (!pt3.IsEmpty)
                             {
-                                if (IntersectionAlgorithm.IsPointOnLineSegment(point.X, point.Y, sf1.X1, sf1.Y1, sf1.X2, sf1.Y2))
+                                if (IntersectionAlgorithm.IsPointOnLineSegment(pt3.X, pt3.Y, sf1.X1, sf1.Y1, sf1.X2, sf1.Y2))
                                 {
                                     double distance = Math.Abs(GeometryUtil.GetDistance(pt3, point));
 
@@ -640,7 +638,7 @@ namespace WiringSystem.Presentor.Helper
                             PointD pt4 = IntersectionAlgorithm.RayRay(p, right, l1, l2);
                             if (!pt4.IsEmpty)
                             {
-                                if (IntersectionAlgorithm.IsPointOnLineSegment(point.X, point.Y, sf1.X1, sf1.Y1, sf1.X2, sf1.Y2))
+                                if (IntersectionAlgorithm.IsPointOnLineSegment(pt4.X, pt4.Y, sf1.X1, sf1.Y1, sf1.X2, sf1.Y2))
                                 {
                                     double distance = Math.Abs(GeometryUtil.GetDistance(pt4, point));
 

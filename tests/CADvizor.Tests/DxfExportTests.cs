@@ -102,6 +102,34 @@ namespace CADvizor.Tests
             }
         }
 
+        // A tapping-tape compound whose fill colour has no palette entry keeps that colour as
+        // true RGB, not the out-of-range index 999.
+        [Fact]
+        public void TappingFillWithNoPaletteEntryIsWrittenAsTrueColour()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            var config = Path.Combine(dir, "config");
+            Directory.CreateDirectory(Path.Combine(config, "CADVizor"));
+            File.WriteAllText(Path.Combine(config, "CADVizor", "access.ini"), "[AServer]\nIP=127.0.0.1\nPort=9050\n");
+            var oldConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
+            try
+            {
+                var fill = new FillPolylineFigure(new[] { new PointD(0, 0), new PointD(10, 0), new PointD(5, 8) }, Color.FromArgb(10, 200, 100));
+                var tape = new CompoundFigure(new IFigure[] { fill }) { Tag = "TappingMaterial" };
+                new ExportToCadFile_Sub().Excute(new System.Collections.Generic.List<IFigure> { tape }, dir + Path.DirectorySeparatorChar, "tape.dxf");
+
+                var hatch = ((DxfInsert)DxfReader.Read(Path.Combine(dir, "tape.dxf")).Entities.Single()).Block.Entities.OfType<DxfHatch>().Single();
+                Assert.Equal(ColorType.ByColor, hatch.Color.ColorType);
+                Assert.Equal(0x0AC864, hatch.Color.Data);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfig);
+                Directory.Delete(dir, true);
+            }
+        }
+
         private static void AssertPoint(double x, double y, WW.Math.Point3D p)
         {
             Assert.Equal(x, p.X, 4);

@@ -46,6 +46,7 @@ namespace CircuitDesignPackage.Data
 
         public List<EntityManager> EntityManagers(string activeModule)
         {
+            if(FolderMgr == null) FolderMgr = new EntityManager() { Id = MetaData.FolderMgrId };
             var entMgrs = new List<EntityManager>()
             {
                 EntityMgr,
@@ -54,7 +55,6 @@ namespace CircuitDesignPackage.Data
                 HarnessMgr,
                 FolderMgr
             };
-            if(FolderMgr == null) FolderMgr = new EntityManager() { Id = MetaData.FolderMgrId };
 
             return entMgrs;
         }

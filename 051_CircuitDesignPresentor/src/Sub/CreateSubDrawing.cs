@@ -50,7 +50,7 @@ namespace CircuitDesignPresentor.Sub
         private List<IFigure> GetGroupFigures(MFGPartNumberData part, string group)
         {
             var gSrouce =
-              this._gSource.Where(x => x.Group.Equals(group));
+              this._gSource.Where(x => group.Equals(x.Group));
 
             var components = gSrouce.Where(x => x.Category.Equals("Conn"));
             var wires = gSrouce.Where(x => x.Category.Equals("Wire"));

@@ -68,7 +68,7 @@ namespace CircuitDesignPresentor.Sub
             {
                 // These are deferred queries over the grid's list, so they are evaluated later
                 // inside the worker, against the list's contents at that time.
-                var gpSource = test.Where(x => x.Group.Equals(gp));
+                var gpSource = test.Where(x => gp.Equals(x.Group));
                 var gpConns = gpSource.Where(x => x.Category.Equals("Conn"));
                 // Add throws on a repeated key, so each group name may appear only once in _gps.
                 _gpConnMap.Add(gp, gpConns);

@@ -15,7 +15,7 @@ namespace CircuitDesignPresentor.Util
 	{
 		/// <summary>
 		/// Applies the change from pvtDic to cmpDic onto mergeDic: keys dropped are removed, keys
-		/// new are added. Add throws if mergeDic already holds a new key.
+		/// new are added. A new key that mergeDic already holds gets its value replaced.
 		/// </summary>
 		public static void Merge<K, V>(Dictionary<K, V> mergeDic, Dictionary<K, V> pvtDic, Dictionary<K, V> cmpDic)
 		{
@@ -28,7 +28,7 @@ namespace CircuitDesignPresentor.Util
 			List<KeyValuePair<K, V>> l2_1 = Subtract<K, V>(cmpDic, pvtDic);
 			foreach (var kv in l2_1)
 			{
-				mergeDic.Add(kv.Key, kv.Value);
+				mergeDic[kv.Key] = kv.Value;
 			}
 		}
 

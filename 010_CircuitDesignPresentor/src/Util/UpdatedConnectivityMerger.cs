@@ -169,15 +169,15 @@ namespace CircuitDesignPresentor.Util
         }
 
         /// <summary>
-        /// Each later update is three-way merged into a copy of the first action's original, with
-        /// that original as the common base. Follow schematics, follow texts and glue points are
-        /// merged as well as the ids.
+        /// Each later update is three-way merged into a copy of the first action's new entity,
+        /// with the first action's original as the common base. Follow schematics, follow texts
+        /// and glue points are merged as well as the ids.
         /// </summary>
         private UpdateEntityAction MergeSchmCvtyUptAction(List<Pair<int, UpdateEntityAction>> upts)
         {
             var originCvty = upts[0].SecondItem.OrgEntity as SchmConn;
             var Len = upts.Count;
-            var mergeCvty = new SchmConn(originCvty);
+            var mergeCvty = new SchmConn(upts[0].SecondItem.UptEntity as SchmConn);
 
             for (int i = 1; i < Len; i++)
             {
@@ -199,7 +199,7 @@ namespace CircuitDesignPresentor.Util
         {
             var originCvty = upts[0].SecondItem.OrgEntity as EntityConn;
             var Len = upts.Count;
-            var mergeCvty = new EntityConn(originCvty);
+            var mergeCvty = new EntityConn(upts[0].SecondItem.UptEntity as EntityConn);
 
             for (int i = 1; i < Len; i++)
             {

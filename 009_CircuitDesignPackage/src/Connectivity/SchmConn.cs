@@ -774,11 +774,12 @@ namespace CircuitDesignPackage.Connectivity
             List<GluePoint> gluePoints = this.CopyGluePoints(otherSc);
             this.GluePoints.AddRange(gluePoints);
 
-            // Only these three dictionaries are taken from otherSc; Type and FollowSymbolRevisions
-            // keep this connector's values.
+            // Only these four dictionaries are taken from otherSc; Type keeps this connector's
+            // value.
             DictionaryUtil.Copy(otherSc.FollowTexts, this.FollowTexts);
             DictionaryUtil.Copy(otherSc.FollowSchms, this.FollowSchms);
             DictionaryUtil.Copy(otherSc.VisibleAttributes, this.VisibleAttributes);
+            DictionaryUtil.Copy(otherSc.FollowSymbolRevisions, this.FollowSymbolRevisions);
         }
 
         /// <summary>

@@ -206,6 +206,28 @@ namespace CADvizor.Tests.CircuitDesign
             Assert.Empty(devSchm.ChildIds);
             Assert.True(plugSchm.Root);
         }
+
+        // Updates of one record that separate links make on one mouse-up, each from the stored
+        // record, fold into one update that keeps what each adds, a child both add included.
+        [Fact]
+        public void UpdatesOfOneRecordFoldIntoOneKeepingWhatEachAdds()
+        {
+            var org = new EntityConn("dev-entity") { Id = "dev-c" };
+            var first = new EntityConn(org);
+            first.AddChildId("p1-c");
+            first.AddChildId("p3-c");
+            var second = new EntityConn(org);
+            second.AddChildId("p2-c");
+            second.AddChildId("p3-c");
+            var upts = new[] { first, second }.Select((u, i) =>
+                new Pair<int, CircuitDesignPresentor.Action.UpdateEntityAction>(i, new CircuitDesignPresentor.Action.UpdateEntityAction(null, org, u))).ToList();
+
+            var merge = typeof(CircuitDesignPresentor.Util.UpdatedConnectivityMerger).GetMethod("MergeUptAction", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            var merged = (CircuitDesignPresentor.Action.UpdateEntityAction)merge.Invoke(new CircuitDesignPresentor.Util.UpdatedConnectivityMerger(null, null), new object[] { upts });
+
+            Assert.Same(org, merged.OrgEntity);
+            Assert.Equal(new[] { "p1-c", "p2-c", "p3-c" }, ((EntityConn)merged.UptEntity).ChildIds.Keys.OrderBy(k => k));
+        }
     }
 
     // Collision rules of the wire and pin-owner tools: a segment end with something glued to it is

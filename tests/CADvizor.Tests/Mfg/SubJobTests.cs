@@ -219,5 +219,15 @@ namespace CADvizor.Tests.Mfg
             File.Delete(file);
             File.Delete(file + ".xlsx");
         }
+
+        // The wire sub list of a work drawing runs on in tables of 50 rows, each next table two
+        // units left of the one before: of 120 rows, the third table stands left of the second.
+        [Fact]
+        public void AThirdSubListTableStandsLeftOfTheSecond()
+        {
+            var rows = Enumerable.Range(1, 120).Select(i => new GSubData { Wire = "W" + i }).ToList();
+            var tables = new GSubList(rows, 1).CreateFigures();
+            Assert.True(tables[1].FitBox.Right < tables[0].FitBox.Left, tables[1].FitBox.Right + " >= " + tables[0].FitBox.Left);
+        }
     }
 }

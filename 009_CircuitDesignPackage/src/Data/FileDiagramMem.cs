@@ -186,6 +186,7 @@ namespace CircuitDesignPackage.Data
 
             // Only shared connections are redirected. Their EntityId refers to the shared entity,
             // not to the connection's own id.
+            if (EntityConnMgr != null)
             foreach (ICircuitEntity entity in EntityConnMgr.Entities.Values)
             {
                 EntityConn conn = entity as EntityConn;
@@ -197,6 +198,7 @@ namespace CircuitDesignPackage.Data
                 }
             }
 
+            if (UsageMgr == null) return;
             // Usage entities take the new shared id as their own Id.
             foreach (ICircuitEntity entity in UsageMgr.Entities.Values)
             {

@@ -48,12 +48,16 @@ namespace CircuitDesignPackage.Document
         }
 
         /// <summary>
-        /// design.FromDB must not be null, because this(ddb) reads its fields. Id, ProjectId,
-        /// DeriveId and Name come from that record, not from design's own properties. The sheet and
-        /// managers are then rebuilt from design's instances.
+        /// Id, ProjectId, DeriveId and Name come from design's own properties, and FromDB is shared
+        /// by reference. The sheet and managers are then rebuilt from design's instances.
         /// </summary>
-        public Design(Design design) : this(design.FromDB)
+        public Design(Design design) : this()
         {
+            Id = design.Id;
+            ProjectId = design.ProjectId;
+            DeriveId = design.DeriveId;
+            Name = design.Name;
+            FromDB = design.FromDB;
             Sheet = new CircuitSheet(design.Sheet);
             EntityMgr = new EntityManager(design.EntityMgr);
             EntityConnMgr = new EntityManager(design.EntityConnMgr);

@@ -3143,7 +3143,7 @@ namespace CircuitDesignPackage
                 Connectivity.SchmConn pinschm = Schm(design, schm.ParentId);
                 if (pinschm == null) return null;
 
-                Connectivity.SchmConn cableSchm = Schm(design, schm.ParentId);
+                Connectivity.SchmConn cableSchm = Schm(design, pinschm.ParentId);
                 if (cableSchm == null) return null;
                 return cableSchm;
             }

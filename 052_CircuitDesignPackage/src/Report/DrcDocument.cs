@@ -70,14 +70,14 @@ namespace CircuitDesignPackage.Report
         /// </summary>
         public Connector FindConnectorLibrary(CircuitDesignPackage.Entity.EntityPack ep)
         {
-            if (ep == null || ConnectorLibs == null) return null;
+            if (ep == null || ConnectorLibs == null || ep.LibraryId == null) return null;
             if (!ConnectorLibs.ContainsKey(ep.LibraryId)) return null;
             return ConnectorLibs[ep.LibraryId];
         }
 
         public Wire FindWireLibrary(CircuitDesignPackage.Entity.EntityPack ep)
         {
-            if (ep == null || WireLibs == null) return null;
+            if (ep == null || WireLibs == null || ep.LibraryId == null) return null;
             if (!WireLibs.ContainsKey(ep.LibraryId)) return null;
             return WireLibs[ep.LibraryId];
         }

@@ -11,9 +11,9 @@ using Microsoft.Win32;
 namespace CircuitDesignPackage
 {
     /// <summary>
-    /// Static font lookups cached for the whole process. GetFilesForFont must run before
-    /// GetReFontFileName or GetReFontFamilyName. GetReFontFamilyName also needs
-    /// GetSystemFontFileName(Font) to have run first, or its cache is null.
+    /// Static font lookups cached for the whole process. Until GetFilesForFont has run,
+    /// GetReFontFileName and GetReFontFamilyName return their input unchanged. GetReFontFamilyName
+    /// also needs GetSystemFontFileName(Font) to have run first, or its cache is null.
     /// </summary>
     public static class FontUtils
     {
@@ -64,6 +64,7 @@ namespace CircuitDesignPackage
         /// </summary>
         public static string GetReFontFileName(string fontFileName)
         {
+            if (_fontNameToFiles == null) return fontFileName;
             if (_reFontFileNames == null)
             {
                 // The arial.ttf entry is added only if Arial Unicode MS was found at the moment
@@ -107,6 +108,7 @@ namespace CircuitDesignPackage
         /// </summary>
         public static string GetReFontFamilyName(string fontFamilyName)
         {
+            if (_fontNameToFiles == null) return fontFamilyName;
             if (_reFontFamilyNames == null)
             {
                 _reFontFamilyNames = new Dictionary<string, string>();

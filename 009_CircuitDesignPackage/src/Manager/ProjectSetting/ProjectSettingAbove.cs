@@ -31,7 +31,7 @@ namespace CircuitDesignPackage.Manager.ProjectSetting
         /// </summary>
         public ProjectSettingAbove Copy()
         {
-            ProjectSettingAbove psa = new ProjectSettingAbove() { Id = this.Id };
+            ProjectSettingAbove psa = (ProjectSettingAbove)this.MemberwiseClone();
 
             //  NameAttr 복제
             Dictionary<EntityType, NameAttr> cNameInfos = new Dictionary<EntityType, NameAttr>();

@@ -35,7 +35,7 @@ namespace CircuitDesignPackage.Manager.ProjectSetting
         /// <summary>
         /// The copy gets a new Id of its own, and each setting is copied through
         /// ProjectSettingAbove.Copy. The per-entity table entries are shared with the original, and
-        /// each copy is a plain ProjectSettingAbove, not the original subclass.
+        /// each copy keeps the original subclass.
         /// </summary>
         public ProjectSettingManager Copy()
         {

@@ -28,9 +28,17 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn
                 ICollection<Assembly> assemblies = new List<Assembly>(dllFileNames.Length);
                 foreach (string dllFile in dllFileNames)
                 {
-                    // GetAssemblyName throws on a DLL that is not a .NET assembly, which ends the
-                    // whole load.
-                    AssemblyName an = AssemblyName.GetAssemblyName(dllFile);
+                    // GetAssemblyName throws on a DLL that is not a .NET assembly; such a DLL is
+                    // skipped.
+                    AssemblyName an;
+                    try
+                    {
+                        an = AssemblyName.GetAssemblyName(dllFile);
+                    }
+                    catch (BadImageFormatException)
+                    {
+                        continue;
+                    }
                     System.Reflection.Assembly assembly = System.Reflection.Assembly.Load(an);
                     assemblies.Add(assembly);
                 }

@@ -146,5 +146,21 @@ namespace CADvizor.Tests.CircuitDesign
             Node("E");
             Assert.Equal(new[] { "AB", "BC" }, DFSRoute.FindPath_Single(_design, new List<string> { "A", "C", "E" }).SecondItem);
         }
+
+        [Fact]
+        public void RouteLengthOfTwoPinPointsRunsBetweenTheNodesTheirPinsHangOn()
+        {
+            // RA --10-- RB --5-- RC; a pin point's parent is a pin, and the pin's parent the node.
+            var a = Node("RA"); var b = Node("RB"); var c = Node("RC");
+            Segment("RAB", a, b, 10);
+            Segment("RBC", b, c, 5);
+            foreach (var node in new[] { "RA", "RC" })
+            {
+                _design.CDocument.SchematicConnMgr.Add(new SchmConn("pin" + node) { ParentId = node });
+                _design.CDocument.SchematicConnMgr.Add(new SchmConn("pp" + node) { Type = (int)EntityType.PinPoint, ParentId = "pin" + node });
+            }
+
+            Assert.Equal(15.0, FindQueries.RouteLength(_design, "ppRA", "ppRC"));
+        }
     }
 }

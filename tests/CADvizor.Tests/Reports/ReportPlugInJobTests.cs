@@ -113,6 +113,21 @@ namespace CADvizor.Tests.Reports
             Assert.Equal(new[] { "DRARIREL", "IXBELOR", "Standard" }, names);
         }
 
+        [Fact]
+        public void ANativeDllBesideAPlugInIsSkippedAndThePlugInStillLoads()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "plugins-" + System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                File.Copy(Path.Combine(PluginsDir, "PlugInStandardReport.Execute.dll"), Path.Combine(dir, "PlugInStandardReport.Execute.dll"));
+                File.WriteAllBytes(Path.Combine(dir, "native.dll"), new byte[] { 0x4D, 0x5A, 0, 0 });
+
+                Assert.Equal(new[] { "Standard" }, GenericPluginLoader.LoadPlugins(dir).Select(p => p.Name));
+            }
+            finally { Directory.Delete(dir, true); }
+        }
+
         // The standard plug-in's net list, taken from its DLL in the Plugins folder as the loader
         // loads it and run as the progress form runs a report.
         [Fact]

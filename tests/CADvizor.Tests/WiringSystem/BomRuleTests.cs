@@ -101,5 +101,17 @@ namespace CADvizor.Tests.WiringSystem
             var shield = new List<WireList> { Wire(0.8, "ShieldCore", "S1"), Wire(2.0), Wire(0.8, "ShieldCore", "S1"), Wire(1.0) };
             Assert.Equal(3.0, BOMHelper.GetSegDiameter(shield, false), 6);
         }
+
+        [Fact]
+        public void EachJointSymbolIsWrittenSevenWideWithItsCode()
+        {
+            // A tee (U+2533, code 42675) in the first of seven columns; a space is code 32.
+            var sub = new WireSubRecordDX { j_sym1 = "\u2533" };
+            var subs = new List<WireSubRecordDX> { sub };
+            BOMHelper.CreateASC_G(ref subs);
+
+            Assert.Equal("\u2533      ", sub.j_sym1);
+            Assert.Equal("42675 " + string.Concat(System.Linq.Enumerable.Repeat("32 ", 48)), sub.asc_g);
+        }
     }
 }

@@ -2026,6 +2026,7 @@ namespace WiringSystem.Presentor.Bom
             jntELrow = 0;
             jntERrow = 0;
             var fPoint = 99;
+            var mainSet = false;
             for (var i = 0; i < CurrntJoint.Count; i++)
             {
                 var jptml = CurrntJoint[i];
@@ -2056,10 +2057,16 @@ namespace WiringSystem.Presentor.Bom
 
                 if (fPoint > i) fPoint = i;
                 /* 연결 부위가 mdimn 인 것은 주 센트럴(탄소강선)으로 셋팅 */
-                if (MainRow == 0 && (iNumber == jptml.m1 || iNumber == jptml.m2 || iNumber == jptml.m3 || iNumber == jptml.m4))
+                if (!mainSet && (iNumber == jptml.m1 || iNumber == jptml.m2 || iNumber == jptml.m3 || iNumber == jptml.m4))
+                {
                     MainRow = i;
-                if (MainRow == 0 && jptml.cir_no.Contains(HarnessAppSettings.SldChar))
+                    mainSet = true;
+                }
+                if (!mainSet && jptml.cir_no.Contains(HarnessAppSettings.SldChar))
+                {
                     MainRow = i;
+                    mainSet = true;
+                }
 
             }
 

@@ -158,10 +158,10 @@ namespace WiringSystem.Presentor.ManHour
                         // kind. "CIR" uses field 2 as the circuit number and "CON" uses field 3 as
                         // the connector location. Field 1 supplies the group number, and only its
                         // first four characters are kept.
-                        if (grpArry[0].Equals("CIR")) { foreach (WireSubRecordDX wire in subData.SubList.Where(wire => wire.cir_no.Equals(grpArry[2]))) wire.grpno = string.IsNullOrEmpty(grpArry[1].Substring(0, 4)) ? "0101" : grpArry[1].Substring(0, 4); }
+                        if (grpArry[0].Equals("CIR")) { foreach (WireSubRecordDX wire in subData.SubList.Where(wire => wire.cir_no.Equals(grpArry[2]))) wire.grpno = string.IsNullOrEmpty(grpArry[1]) ? "0101" : grpArry[1].Substring(0, Math.Min(4, grpArry[1].Length)); }
                         // Each connector side is regrouped on its own. A wire whose left and right
                         // locations both match gets both group fields set from the same entry.
-                        if (grpArry[0].Equals("CON")) { foreach (WireSubRecordDX wire in subData.SubList.Where(wire => wire.l_c_loc.Equals(grpArry[3]))) wire.l_c_grp = string.IsNullOrEmpty(grpArry[1].Substring(0, 4)) ? "0101" : grpArry[1].Substring(0, 4); foreach (WireSubRecordDX wire in subData.SubList.Where(wire => wire.r_c_loc.Equals(grpArry[3]))) wire.r_c_grp = string.IsNullOrEmpty(grpArry[1].Substring(0, 4)) ? "0101" : grpArry[1].Substring(0, 4); }
+                        if (grpArry[0].Equals("CON")) { foreach (WireSubRecordDX wire in subData.SubList.Where(wire => wire.l_c_loc.Equals(grpArry[3]))) wire.l_c_grp = string.IsNullOrEmpty(grpArry[1]) ? "0101" : grpArry[1].Substring(0, Math.Min(4, grpArry[1].Length)); foreach (WireSubRecordDX wire in subData.SubList.Where(wire => wire.r_c_loc.Equals(grpArry[3]))) wire.r_c_grp = string.IsNullOrEmpty(grpArry[1]) ? "0101" : grpArry[1].Substring(0, Math.Min(4, grpArry[1].Length)); }
                     }
                 }
                 #endregion

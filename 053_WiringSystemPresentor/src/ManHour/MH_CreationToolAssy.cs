@@ -280,25 +280,25 @@ namespace WiringSystem.Presentor.ManHour
                         string[] grpArry = data.Split(',');
 
                         // Row fields are kind, group, key[, extra]. CIR rows match the circuit
-                        // number in field 3. CON rows match the connector location in field 4. The
-                        // first 4 characters of the group are used, so a group must have at least
-                        // 4 characters.
+                        // number in field 3. CON rows match the connector location in field 4. At
+                        // most the first 4 characters of the group are used, and an empty group
+                        // gives "0101".
                         if (grpArry[0].Equals("CIR"))
                         {
                             foreach (WireSubRecordDX wire in dataSubPool.SubList.Where(wire => wire.cir_no.Equals(grpArry[2])))
                             {
-                                wire.grpno = string.IsNullOrEmpty(grpArry[1].Substring(0, 4)) ? "0101" : grpArry[1].Substring(0, 4);
+                                wire.grpno = string.IsNullOrEmpty(grpArry[1]) ? "0101" : grpArry[1].Substring(0, Math.Min(4, grpArry[1].Length));
                             }
                         }
                         if (grpArry[0].Equals("CON"))
                         {
                             foreach (WireSubRecordDX wire in dataSubPool.SubList.Where(wire => wire.l_c_loc.Equals(grpArry[3])))
                             {
-                                wire.l_c_grp = string.IsNullOrEmpty(grpArry[1].Substring(0, 4)) ? "0101" : grpArry[1].Substring(0, 4);
+                                wire.l_c_grp = string.IsNullOrEmpty(grpArry[1]) ? "0101" : grpArry[1].Substring(0, Math.Min(4, grpArry[1].Length));
                             }
                             foreach (WireSubRecordDX wire in dataSubPool.SubList.Where(wire => wire.r_c_loc.Equals(grpArry[3])))
                             {
-                                wire.r_c_grp = string.IsNullOrEmpty(grpArry[1].Substring(0, 4)) ? "0101" : grpArry[1].Substring(0, 4);
+                                wire.r_c_grp = string.IsNullOrEmpty(grpArry[1]) ? "0101" : grpArry[1].Substring(0, Math.Min(4, grpArry[1].Length));
                             }
                         }
                     }

@@ -601,9 +601,8 @@ namespace WiringSystem.Presentor.Bom
 
         /// <summary>
         /// Group entries are comma lines of the form "CIR,group,circuit" or "CON,group,_,location".
-        /// A later entry overwrites an earlier one for the same row. Substring(0, 4) throws if a
-        /// CON group code is shorter than 4 characters, and Split throws IndexOutOfRange if a line
-        /// has too few fields.
+        /// A later entry overwrites an earlier one for the same row. A CON group code keeps at most
+        /// its first 4 characters, and Split throws IndexOutOfRange if a line has too few fields.
         /// </summary>
         private void getSubGroupData(IEnumerable<WireSubRecordDX> wxs) {
             if (m_designID == null) return;
@@ -619,11 +618,11 @@ namespace WiringSystem.Presentor.Bom
                 if (grpArry[0].Equals("CON")) {
                     foreach (WireSubRecordDX wire in wxs.Where(wire => wire.l_c_loc.Equals(grpArry[3])))
                     {
-                        wire.l_c_grp = grpArry[1].Substring(0, 4);
+                        wire.l_c_grp = grpArry[1].Substring(0, Math.Min(4, grpArry[1].Length));
                     }
                     foreach (WireSubRecordDX wire in wxs.Where(wire => wire.r_c_loc.Equals(grpArry[3])))
                     {
-                        wire.r_c_grp = grpArry[1].Substring(0, 4);
+                        wire.r_c_grp = grpArry[1].Substring(0, Math.Min(4, grpArry[1].Length));
                     }
                 }
             }

@@ -84,6 +84,7 @@ namespace WiringSystem.Presentor
             }
 
             Excel.Application objApp = null;
+            bool createdApp = false;
             Excel.Workbooks objBooks = null;
             Excel.Workbook objBook = null;
 
@@ -95,7 +96,7 @@ namespace WiringSystem.Presentor
             try
             {
                 // Uses a running Excel instance first, and starts a new one only if that lookup
-                // throws.
+                // throws. Quit below is called only on an instance started here.
                 objApp = (Excel.Application)Marshal.GetActiveObject("Excel.Application");
             }
             catch
@@ -106,7 +107,10 @@ namespace WiringSystem.Presentor
 
                 // Excel Application Object 생성
                 objApp = (Excel.Application)(Activator.CreateInstance(objClsType));
+                createdApp = true;
             }
+            bool prevVisible = objApp.Visible;
+            bool prevDisplayAlerts = objApp.DisplayAlerts;
 
             // Excel stays hidden while the sheet is filled.
             objApp.Visible = false;
@@ -217,15 +221,23 @@ namespace WiringSystem.Presentor
                 objBook.SaveAs(m_saveFileName, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
                                        Excel.XlSaveAsAccessMode.xlNoChange, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
-                // Close runs only if SaveAs succeeds; on an error a message is shown and Quit
-                // still runs.
+                // Close runs only if SaveAs succeeds; on an error a message is shown and the
+                // instance is still quit or restored.
                 objBook.Close(true, Type.Missing, Type.Missing);
             }
             catch (System.Exception e)
             {                
                 XtraMessageBox.Show("Error : " + e.Message);
             }
-            objApp.Quit();
+            if (createdApp)
+            {
+                objApp.Quit();
+            }
+            else
+            {
+                objApp.DisplayAlerts = prevDisplayAlerts;
+                objApp.Visible = prevVisible;
+            }
 
             // Releases the COM references so the Excel process can exit after Quit.
             foreach (object o in releaseObj)

@@ -113,5 +113,25 @@ namespace CADvizor.Tests.WiringSystem
             Assert.Equal("\u2533      ", sub.j_sym1);
             Assert.Equal("42675 " + string.Concat(System.Linq.Enumerable.Repeat("32 ", 48)), sub.asc_g);
         }
+
+        [Fact]
+        public void AMainCircuitWithoutUnionNodeGetsItsNameBack()
+        {
+            // M1 and M2 share split circuit C; M1 borrows "C" for the join, and no union node has
+            // that name either.
+            var map = new Dictionary<string, MainCircuitSplitInfo>();
+            foreach (var name in new[] { "M1", "M2" })
+            {
+                var csi = new ChildSplitInfo(null);
+                csi.CircuitUnionNodes.Add(new CircuitUnionNode("C", new ContactInfo(), new ContactInfo()));
+                map.Add(name, new MainCircuitSplitInfo(name, CoreType.General));
+                map[name].SplitInfos.Add(csi);
+            }
+
+            CircuitUnity.UniteGeneral(map, new Dictionary<string, CircuitUnionNode>(), null);
+
+            Assert.Equal("M1", map["M1"].CircuitName);
+            Assert.Equal("M2", map["M2"].CircuitName);
+        }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using WiringSystem.Presentor.Bom;
+using WiringSystem.Model.PartAssignments;
 using WiringSystem.Presentor.Management;
 using Xunit;
 
@@ -132,6 +133,20 @@ namespace CADvizor.Tests.WiringSystem
 
             Assert.Equal("M1", map["M1"].CircuitName);
             Assert.Equal("M2", map["M2"].CircuitName);
+        }
+
+        [Fact]
+        public void AnEarthConnectorWithAWireWithoutDataIsSkipped()
+        {
+            // A and B both end on an earth connector with a shrink tube code; B has no wire data.
+            var earth = new ConnectorAssignment { ShrinkTubeCode = "ES" };
+            Func<ConnectorAssignment, ContactInfo> end = c => new ContactInfo { Connector = c };
+            var a = new CircuitUnionNode("A", end(earth), end(new ConnectorAssignment())) { Data = Wire(1.6) };
+            var b = new CircuitUnionNode("B", end(earth), end(new ConnectorAssignment()));
+
+            WireSubListHelper.SetEarthAttachedShrinkLib(new Dictionary<string, CircuitUnionNode> { { "A", a }, { "B", b } });
+
+            Assert.Equal("", a.L.ShrinkTubePartNumber);
         }
     }
 }

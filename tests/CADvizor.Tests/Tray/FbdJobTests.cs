@@ -8,12 +8,15 @@ using CADVizorMain;
 using CADvizor.Tests.Network;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
+using Lemonade.Core;
 using MongoRepository;
 using NPOI.XSSF.UserModel;
+using WiringSystem.Model.PartAssignments;
 using WiringSystem.Model.Parts;
 using WiringSystem.Model.Topology;
 using WiringSystem.Presentor;
 using WiringSystem.Presentor.CompositeAction;
+using WiringSystem.Presentor.CompositeAction.DeleteAction;
 using WiringSystem.Presentor.Gui;
 using WiringSystem.Presentor.Gui.FBD_UI;
 using WiringSystem.Presentor.Helper;
@@ -87,6 +90,20 @@ namespace CADvizor.Tests.Tray
             {
                 Directory.Delete(dir, true);
             }
+        }
+
+        // A jig is deleted from an FBD design that also holds a relation with no parent item.
+        [Fact]
+        public void AJigIsDeletedBesideARelationWithoutParent()
+        {
+            OnDesign("P-117", w =>
+            {
+                w.Design.Category = "FBD";
+                var jig = w.Design.Document.PartAssignments.GetItems<JigAssignment>().Single();
+                w.Design.RelationContainer.AddOneToOneRelation(new OneToOneRelation("note"));
+                new HarnessItemDeletion<JigAssignment, Node>(w.Design, AppHelper.GetLayer(w.Design, HarnessLayerType.Others), jig.Id).Execute();
+                Assert.Empty(w.Design.Document.PartAssignments.GetItems<JigAssignment>());
+            });
         }
 
         /// <summary>Makes a design of the part number through the harness panels, opens it from the

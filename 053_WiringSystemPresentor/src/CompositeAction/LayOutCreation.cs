@@ -94,6 +94,7 @@ namespace WiringSystem.Presentor.CompositeAction
                 {
                     // Every one-to-one relation whose parent is the from node is re-parented to
                     // the to node.
+                    bool assignmentsMoved = false;
                     foreach (var pair in relations)
                     {
                         if (pair.Value.ParentRelationId == fromNode.Id)
@@ -102,14 +103,15 @@ namespace WiringSystem.Presentor.CompositeAction
                             UpdateOORParentIdChangeAction updateOORParentIdChangeAction = new UpdateOORParentIdChangeAction(pair.Value, fromNode.Id, toNode.Id);
                             actions.Add(updateOORParentIdChangeAction);
 
-                            // update assignments
-                            foreach (WiringSystem.Model.PartAssignments.AssignmentInfo assignment in fromNode.Assignments)
+                            // update assignments, once and by undoable actions
+                            if (!assignmentsMoved)
                             {
-                                toNode.AddAssignment(assignment);
-                            }
-                            foreach (WiringSystem.Model.PartAssignments.AssignmentInfo assignment in toNode.Assignments)
-                            {
-                                fromNode.RemoveAssignment(assignment.Id);
+                                foreach (WiringSystem.Model.PartAssignments.AssignmentInfo assignment in fromNode.Assignments)
+                                {
+                                    actions.Add(new AddFixingOnTopologyAction(toNode, assignment));
+                                    actions.Add(new RemoveFixingOnTopologyAction(fromNode, assignment.Id));
+                                }
+                                assignmentsMoved = true;
                             }
                         }
                     }

@@ -159,8 +159,8 @@ namespace WiringSystem.Presentor.CreationTool
             {
                 #region 이더넷연결 체크
                 bool isEther = false;
-                // The segment and every joint circuit are expected to exist in the topology and in
-                // the wire table. A missing one makes FindItem or FirstOrDefault return null here.
+                // The segment is expected to exist in the topology. A joint circuit missing from
+                // the wire table is skipped.
                 Segment segment = Design.Document.Topologies.FindItem<Segment>(item.Key);
 
                 IEnumerable<AssignmentInfo> assignmentInfoList = segment.Assignments.Where(s => s.Category == (int)FigureCategory.StripSplitJointAssignment);
@@ -174,14 +174,14 @@ namespace WiringSystem.Presentor.CreationTool
                         // Joint circuit names may carry '#', which is stripped before matching
                         // WireName.
                         WireList wire = m_circuitTable.FirstOrDefault(w => w.WireName.Equals(LeftJointCircuit.Replace("#", "")));
-                        if (wire.Wiretype != "Ethernet") { isEther = true; break; }
+                        if (wire != null && wire.Wiretype != "Ethernet") { isEther = true; break; }
                     }
                     #endregion
                     #region 오른쪽 조인트
                     foreach (string RightJointCircuit in assignment.RightJointInfo.CircuitNames)
                     {
                         WireList wire = m_circuitTable.FirstOrDefault(w => w.WireName.Equals(RightJointCircuit.Replace("#", "")));
-                        if (wire.Wiretype != "Ethernet") { isEther = true; break; }
+                        if (wire != null && wire.Wiretype != "Ethernet") { isEther = true; break; }
                     }
                     #endregion
 

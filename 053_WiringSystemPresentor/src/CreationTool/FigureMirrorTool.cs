@@ -160,10 +160,8 @@ namespace WiringSystem.Presentor.CreationTool
                         return true;
 
                     var annomationFigure = AppHelper.GetLayer(m_design, HarnessLayerType.Annotation).FindFigure(relations[figure.UniqueName].ParentRelationId);
-                    if (annomationFigure != null)
+                    if (annomationFigure != null && relations.ContainsKey(annomationFigure.UniqueName))
                     {
-                        // This assumes the annotation itself has a one-to-one relation entry; the
-                        // indexer throws if it does not.
                         var grandFigure = AppHelper.GetLayer(m_design, HarnessLayerType.Segment).FindFigure(relations[annomationFigure.UniqueName].ParentRelationId);
                         if (grandFigure != null)
                             return true;

@@ -251,7 +251,8 @@ namespace WiringSystem.Presentor.CreationTool
 
 
             IFigure ghostBranchFigure = (IFigure)m_ghostCircle;
-            ghostBranchFigure.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_HilightCirclePen, null);
+            if (ghostBranchFigure != null)
+                ghostBranchFigure.HighlightDraw(graphics, Design.Presentor.View.ViewHandler, m_HilightCirclePen, null);
 
             // These highlights copy the original segment figure, so they mark where the segment
             // stands now, not where the moved copy is.

@@ -58,6 +58,7 @@ namespace WiringSystem.Presentor.CreationTool
         private ICircle m_ghostCircle;//circle
 
         private Dictionary<string, Model.Topology.Segment> m_segmentCopyModelMap;
+        private List<AbstractAction> m_afterActions = new List<AbstractAction>();
 
         #endregion
 
@@ -81,8 +82,8 @@ namespace WiringSystem.Presentor.CreationTool
             AllOptionSave(m_pivotSegment);
             CopyNodesAndSegments();
             // This leaves m_angle at zero. The MoveBranch call below therefore does not rotate
-            // anything, but it does rebuild the copied segments and annotations from the copied
-            // node centres.
+            // anything, but it does rebuild the copied segments from the copied node centres and
+            // prepare the annotation moves.
             SetInitialAngleAndPoints(nodeFigures, segmentFigures);
             // The pens are created after this call, so nothing here may draw.
             MoveBranch();
@@ -203,6 +204,8 @@ namespace WiringSystem.Presentor.CreationTool
                     }
                 }
                 #endregion
+
+                actionList.AddRange(m_afterActions);
 
                 // A single transaction makes one undo step revert every node, connector and
                 // segment together.
@@ -435,6 +438,7 @@ namespace WiringSystem.Presentor.CreationTool
                ILayer layer = AppHelper.GetLayer(Design, HarnessLayerType.Segment);
                 ILayer layer2 = AppHelper.GetLayer(Design, HarnessLayerType.Annotation);
                 List<AbstractAction> actions = new List<AbstractAction>();
+                m_afterActions = actions;
                 foreach (var item in this.m_segmentMap.Values)
                 {
                     Model.Topology.Segment copySegment = Design.Document.Topologies.FindItem<Model.Topology.Segment>(item.Id);
@@ -451,13 +455,21 @@ namespace WiringSystem.Presentor.CreationTool
                     // must be in the branch, or the indexer throws KeyNotFoundException.
                     ICircle startNodeCopyFigure = this.m_copyNodeFigureMap[copySegment.StartNodeId] as ICircle;
                     ICircle endNodeCopyFigure = this.m_copyNodeFigureMap[copySegment.EndNodeId] as ICircle;
-                    // If either end is not a circle, the segment collapses to (0,0)-(0,0).
+                    // If either end is not a circle, the fit box centres of the copied end nodes
+                    // are used.
                     if (startNodeCopyFigure != null && endNodeCopyFigure != null)
                     {
                         start.X = startNodeCopyFigure.CenterX;
                         start.Y = startNodeCopyFigure.CenterY;
                         end.X = endNodeCopyFigure.CenterX;
                         end.Y = endNodeCopyFigure.CenterY;
+                    }
+                    else
+                    {
+                        start.X = this.m_copyNodeFigureMap[copySegment.StartNodeId].FitBox.CenterX;
+                        start.Y = this.m_copyNodeFigureMap[copySegment.StartNodeId].FitBox.CenterY;
+                        end.X = this.m_copyNodeFigureMap[copySegment.EndNodeId].FitBox.CenterX;
+                        end.Y = this.m_copyNodeFigureMap[copySegment.EndNodeId].FitBox.CenterY;
                     }
                     
                     Model.Topology.Segment s = Design.Document.Topologies.FindItem<Model.Topology.Segment>(item.Id);
@@ -482,9 +494,9 @@ namespace WiringSystem.Presentor.CreationTool
                                 Rectangle2D rectBoundBox = FigureItemUtil.GetTextBoundBox(tc, Design.Presentor.View.ViewHandler);
                                 tc.SetBoundBoxes(rectBoundBox);
                                 ZenbeNex.Command.ChangeGeometryAction comm = new ZenbeNex.Command.ChangeGeometryAction(dataFigure, tc);
-                                // Executed directly rather than recorded, so label moves are not
-                                // part of the undo transaction in OnMouseDown.
-                                comm.Execute();
+                                // Queued rather than executed, so label moves are part of the
+                                // undo transaction in OnMouseDown.
+                                actions.Add(comm);
                             }
                         }
                         if (!string.IsNullOrEmpty(p.TappingMaterial.AnnotationId))
@@ -500,7 +512,7 @@ namespace WiringSystem.Presentor.CreationTool
                                     Rectangle2D rectBoundBox = FigureItemUtil.GetTextBoundBox(tc, Design.Presentor.View.ViewHandler);
                                     tc.SetBoundBoxes(rectBoundBox);
                                     ZenbeNex.Command.ChangeGeometryAction comm = new ZenbeNex.Command.ChangeGeometryAction(dataFigure, tc);
-                                    comm.Execute();
+                                    actions.Add(comm);
                                 }
                             }
                         }
@@ -517,7 +529,7 @@ namespace WiringSystem.Presentor.CreationTool
                                     Rectangle2D rectBoundBox = FigureItemUtil.GetTextBoundBox(tc, Design.Presentor.View.ViewHandler);
                                     tc.SetBoundBoxes(rectBoundBox);
                                     ZenbeNex.Command.ChangeGeometryAction comm = new ZenbeNex.Command.ChangeGeometryAction(dataFigure, tc);
-                                    comm.Execute();
+                                    actions.Add(comm);
                                 }
                             }
                         }
@@ -534,7 +546,7 @@ namespace WiringSystem.Presentor.CreationTool
                                     Rectangle2D rectBoundBox = FigureItemUtil.GetTextBoundBox(tc, Design.Presentor.View.ViewHandler);
                                     tc.SetBoundBoxes(rectBoundBox);
                                     ZenbeNex.Command.ChangeGeometryAction comm = new ZenbeNex.Command.ChangeGeometryAction(dataFigure, tc);
-                                    comm.Execute();
+                                    actions.Add(comm);
                                 }
                             }
                         }
@@ -547,7 +559,7 @@ namespace WiringSystem.Presentor.CreationTool
                         IFigure resultConnectorFigure = layer3.FindFigure(i.Id);
 
                         // Wire protection is redrawn as two lines 0.1 above and below the copied
-                        // segment, also executed without undo.
+                        // segment, also queued for the undo transaction.
                         if (i.Category == (int)ItemCategory.WireProtectionAssignment)
                         {
                             Debug.WriteLine("WireProtectionAssignment");
@@ -558,7 +570,7 @@ namespace WiringSystem.Presentor.CreationTool
                             List<IFigure> fs = new List<IFigure>() { l3, l4 };
                             CompoundFigure c = new CompoundFigure(fs);
                             ZenbeNex.Command.ChangeGeometryAction comm1 = new ZenbeNex.Command.ChangeGeometryAction(resultConnectorFigure, c);
-                            comm1.Execute();
+                            actions.Add(comm1);
                         }
                     }
                     #endregion

@@ -56,6 +56,34 @@ namespace CADvizor.Tests.Tray
             }
         }
 
+        // J-113: a list laid out otherwise than a BOM sheet is reported and the wait form closes.
+        [Fact]
+        public void BomCompareReportsAListItCannotRead()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xlsx");
+            var book = new XSSFWorkbook();
+            var sheet = book.CreateSheet("BOM");
+            sheet.CreateRow(0).CreateCell(0).SetCellValue("idno");
+            sheet.CreateRow(1).CreateCell(0).SetCellValue("P-100");
+            using (var file = File.Create(path)) book.Write(file);
+            try
+            {
+                InScreen<CompareBom_Form>(ModuleNames.Cost, "btnCompareBOM", form =>
+                {
+                    Field<TextEdit>(form, "TX_YuracadFile").Text = path;
+                    Field<TextEdit>(form, "TX_fenviVoFile").Text = path;
+                    var notice = WhenNoticed();
+                    Field<SimpleButton>(form, "BTN_Start").PerformClick();
+                    Assert.NotNull(notice());
+                    Assert.False(DevExpress.XtraSplashScreen.SplashScreenManager.Default.IsSplashFormVisible);
+                });
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
         // J-116: the clip insertion dialog gives back the clip type picked and the numbers typed;
         // OK without an internal number keeps it open.
         [Fact]

@@ -113,7 +113,7 @@ namespace WiringSystem.Presentor.CompositeAction.DeleteAction
             // AnnotationDeletion, markers on the others layer are removed directly.
             foreach (var relation in oneToOneRelations)
             {
-                if (relation.Value.ParentRelationId.Equals(cr.Id))
+                if (object.Equals(relation.Value.ParentRelationId, cr.Id))
                 {
                     IFigure fgText = annotationLayer.FindFigure(relation.Key);
                     if (fgText != null)

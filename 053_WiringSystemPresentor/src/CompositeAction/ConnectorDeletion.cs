@@ -143,7 +143,7 @@ namespace WiringSystem.Presentor.CompositeAction
                     // placed on that slot.
                     foreach (IOneToOneRelation oorSla in rc.OneToOneRelations.Values)
                     {
-                        if (oorSla.ParentRelationId.Equals(slotId))
+                        if (object.Equals(oorSla.ParentRelationId, slotId))
                         {
                             BaseItem paSla = m_design.Document.PartAssignments.FindItem(oorSla.Id, -9974);
                             executionItems.Add(new DeletePartAssignmentAction(m_design, paSla));
@@ -442,7 +442,7 @@ namespace WiringSystem.Presentor.CompositeAction
             IRelationContainer rc = m_design.RelationContainer;
             foreach (KeyValuePair<string, IOneToOneRelation> oneToOneRelationPair in rc.OneToOneRelations)
             {
-                if (oneToOneRelationPair.Value.ParentRelationId.Equals(cta.Id))
+                if (object.Equals(oneToOneRelationPair.Value.ParentRelationId, cta.Id))
                 {
                     IFigure image = annotationLayer.FindFigure(oneToOneRelationPair.Value.Id);
                     if(image == null)
@@ -476,7 +476,7 @@ namespace WiringSystem.Presentor.CompositeAction
 
             foreach (KeyValuePair<string, IOneToOneRelation> oneToOneRelationPair in rc.OneToOneRelations)
             {
-                if (oneToOneRelationPair.Value.ParentRelationId.Equals(cta.Id))
+                if (object.Equals(oneToOneRelationPair.Value.ParentRelationId, cta.Id))
                 {
                     IFigureContainer figureContainer = m_design.Presentor.FigureContainer;
                     IFigure figure = figureContainer.FindFigure(oneToOneRelationPair.Value.Id);

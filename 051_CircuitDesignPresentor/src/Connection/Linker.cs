@@ -705,13 +705,13 @@ namespace CircuitDesignPresentor.Connection
 
           PinEntity pin = pcr.Enty as PinEntity;
 
-          //add to managers
-          ShareConn usc = pin == null ? null : ManagerFactory.FindUpdatedShareConn(_cpm.UpdatedShareConnMgr, pin.Id);
-          if (usc != null)
-            usc.ParentId = owner.Id;
-
           if (pin != null)
           {
+            //add to managers
+            ShareConn usc = ManagerFactory.FindUpdatedShareConn(_cpm.UpdatedShareConnMgr, pin.Id);
+            if (usc != null)
+              usc.ParentId = owner.Id;
+
             // Pins whose owner has no pin manager are left out of pin number tracking; continue
             // moves on to the next pin.
             if (_cpm.ExistPinMgr(pcr.Pci.ParentEnty.Id) == false)

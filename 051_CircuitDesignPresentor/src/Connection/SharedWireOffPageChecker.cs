@@ -116,13 +116,9 @@ namespace CircuitDesignPresentor.Connection
                 if (!memoryCountMap.ContainsKey(wireCvty.EntityId))
                 {
                     var sc = ManagerFactory.FindUpdatedShareConn(_cpm, wireCvty.EntityId);
-                    if (sc != null)
-                    {
-                        memoryCountMap.Add(wireCvty.EntityId, sc.CrossReferenceInfos.Count);
-                    }
+                    if (sc == null) continue;
+                    memoryCountMap.Add(wireCvty.EntityId, sc.CrossReferenceInfos.Count);
                 }
-
-                if (!memoryCountMap.ContainsKey(wireCvty.EntityId)) continue;
 
                 if (spli.LinkOne) memoryCountMap[wireCvty.EntityId] += 1;
                 if (spli.LinkTwo) memoryCountMap[wireCvty.EntityId] += 1;

@@ -157,8 +157,6 @@ namespace CircuitDesignPresentor.Create.Text.MFG
                     // current.
                     text.SetBoundBoxes();
                     PointD pt = GeometryUtil.GetRotatePointByAngle(boundary.CenterX, boundary.CenterY, text.FitBox.X, text.FitBox.Y, _angle);
-
-                    text.SetBoundBoxes();
                     vec.X = pt.X - text.FitBox.X;
                     vec.Y = pt.Y - text.FitBox.Y;
                 }

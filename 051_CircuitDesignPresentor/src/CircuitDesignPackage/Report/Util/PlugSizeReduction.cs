@@ -75,11 +75,13 @@ namespace CircuitDesignPackage.Report.Util
             double h = height;
             // Repeats the same ratio until the rounded box fits the usable page. A ratio of 1
             // or more is replaced by the ratio that fits the box to the usable page.
-            if (h > (SymbolDrawingSize.PageHeight - SymbolDrawingSize.PageBorderInterval * 4) || w > (SymbolDrawingSize.PageWidth - SymbolDrawingSize.PageBorderInterval * 4))
+            double maxH = SymbolDrawingSize.PageHeight - SymbolDrawingSize.PageBorderInterval * 4;
+            double maxW = SymbolDrawingSize.PageWidth - SymbolDrawingSize.PageBorderInterval * 4;
+            if (h > maxH || w > maxW)
             {
                 if (ratio >= 1)
                 {
-                    ratio = Math.Min((SymbolDrawingSize.PageHeight - SymbolDrawingSize.PageBorderInterval * 4) / h, (SymbolDrawingSize.PageWidth - SymbolDrawingSize.PageBorderInterval * 4) / w);
+                    ratio = Math.Min(maxH / h, maxW / w);
                 }
                 RecursiveChangeSize(ratio, copyPlug, ref newPlug);
             }

@@ -2190,13 +2190,13 @@ namespace WiringSystem.Presentor.Bom
             {
                 wire.lnk_ind2 = wire.lnk_ind2.Length > 20 ? wire.lnk_ind2.Substring(0, 20) : wire.lnk_ind2;
                 // Each symbol is padded to a total width of 7, and a longer symbol is kept as it is.
-                _ASC_G[0] = string.IsNullOrEmpty(wire.j_sym1) ? "".PadRight(7, ' ') : wire.j_sym1.PadRight(7, ' ');
-                _ASC_G[1] = string.IsNullOrEmpty(wire.j_sym2) ? "".PadRight(7, ' ') : wire.j_sym2.PadRight(7, ' ');
-                _ASC_G[2] = string.IsNullOrEmpty(wire.j_sym3) ? "".PadRight(7, ' ') : wire.j_sym3.PadRight(7, ' ');
-                _ASC_G[3] = string.IsNullOrEmpty(wire.j_sym4) ? "".PadRight(7, ' ') : wire.j_sym4.PadRight(7, ' ');
-                _ASC_G[4] = string.IsNullOrEmpty(wire.j_sym5) ? "".PadRight(7, ' ') : wire.j_sym5.PadRight(7, ' ');
-                _ASC_G[5] = string.IsNullOrEmpty(wire.j_sym6) ? "".PadRight(7, ' ') : wire.j_sym6.PadRight(7, ' ');
-                _ASC_G[6] = string.IsNullOrEmpty(wire.j_sym7) ? "".PadRight(7, ' ') : wire.j_sym7.PadRight(7, ' ');
+                _ASC_G[0] = (wire.j_sym1 ?? "").PadRight(7, ' ');
+                _ASC_G[1] = (wire.j_sym2 ?? "").PadRight(7, ' ');
+                _ASC_G[2] = (wire.j_sym3 ?? "").PadRight(7, ' ');
+                _ASC_G[3] = (wire.j_sym4 ?? "").PadRight(7, ' ');
+                _ASC_G[4] = (wire.j_sym5 ?? "").PadRight(7, ' ');
+                _ASC_G[5] = (wire.j_sym6 ?? "").PadRight(7, ' ');
+                _ASC_G[6] = (wire.j_sym7 ?? "").PadRight(7, ' ');
                 wire.j_sym1 = _ASC_G[0];
                 wire.j_sym2 = _ASC_G[1];
                 wire.j_sym3 = _ASC_G[2];

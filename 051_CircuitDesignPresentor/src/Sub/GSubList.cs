@@ -140,8 +140,9 @@ namespace CircuitDesignPresentor.Sub
                 }
                 else
                 {
-                    MoveFs(tp2.Item1, new Vector2D(tp1.Item2 - tp2.Item3 - 2, 0));
-                    MoveFs(tp3.Item1, new Vector2D(tp2.Item2 + (tp1.Item2 - tp2.Item3 - 2) - tp3.Item3 - 2, 0));
+                    double shift2 = tp1.Item2 - tp2.Item3 - 2;
+                    MoveFs(tp2.Item1, new Vector2D(shift2, 0));
+                    MoveFs(tp3.Item1, new Vector2D(tp2.Item2 + shift2 - tp3.Item3 - 2, 0));
                     List<IFigure> alf = new List<IFigure>();
                     alf.AddRange(tp1.Item1);
                     alf.AddRange(tp2.Item1);

@@ -723,8 +723,7 @@ namespace WiringSystem.Presentor
                     // white fill then gives index 7 instead of 255, and the index is used even
                     // when the tag would otherwise force true RGB.
                     if (cf.Tag != null && (cf.Tag.Equals("TappingMaterial") || cf.Tag.Equals("[TerminalDirection]"))) {
-                        short tmpShort = getColorIndex(rectFigure.FillColor, false);
-                        fillColor = tmpShort < 256 ? EntityColor.CreateFromColorIndex(ColorType.ByColorIndex, tmpShort) : EntityColor.CreateFromRgb(rectFigure.FillColor.R, rectFigure.FillColor.G, rectFigure.FillColor.B);
+                        fillColor = GetColor(rectFigure.FillColor, null, false);
                     }
 
                     List<Point2D> pList = new List<Point2D>();
@@ -776,8 +775,7 @@ namespace WiringSystem.Presentor
 
                     EntityColor fillColor = GetColor(polyline.FillColor, f.Tag, true);
                     if (cf.Tag != null && (cf.Tag.Equals("TappingMaterial") || cf.Tag.Equals("[TerminalDirection]"))) {
-                        short tmpShort = getColorIndex(polyline.FillColor, false);
-                        fillColor = tmpShort < 256 ? EntityColor.CreateFromColorIndex(ColorType.ByColorIndex, tmpShort) : EntityColor.CreateFromRgb(polyline.FillColor.R, polyline.FillColor.G, polyline.FillColor.B);
+                        fillColor = GetColor(polyline.FillColor, null, false);
                     }
                     List<WW.Cad.Model.Entities.DxfHatch.BoundaryPath.Polyline.Vertex> tmpList = new List<WW.Cad.Model.Entities.DxfHatch.BoundaryPath.Polyline.Vertex>(); List<Point2D> pList = new List<Point2D>();
                     foreach (PointD p in polyline.Points)

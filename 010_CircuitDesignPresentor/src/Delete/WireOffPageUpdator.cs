@@ -113,12 +113,8 @@ namespace CircuitDesignPresentor.Delete
             var totalSegment = alignPath.Count;
             var delIndex = alignPath.Count - 1;
 
-            var checkPairs = new List<Pair<SchmConn, int>>
-            {
-                new Pair<SchmConn, int>(alignPath[0], 0),
-                new Pair<SchmConn, int>(alignPath[delIndex], delIndex)
-            };
-            if (delIndex == 0) checkPairs.RemoveAt(1);
+            var checkPairs = new List<Pair<SchmConn, int>> { new Pair<SchmConn, int>(alignPath[0], 0) };
+            if (delIndex > 0) checkPairs.Add(new Pair<SchmConn, int>(alignPath[delIndex], delIndex));
 
             // An end segment that was not deleted needs no off-page symbol.
             foreach (var pair in checkPairs)

@@ -835,8 +835,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
             // 줄단위로 처리
             List<LinkedPinData> nameUpdateOnPin = new List<LinkedPinData>();
             List<LinkedPinData> nameUpdateOffPin = new List<LinkedPinData>();
-            List<IFigure> pinFigs = FindPinFigures();
-            if (pinFigs == null) pinFigs = new List<IFigure>();
+            List<IFigure> pinFigs = FindPinFigures() ?? new List<IFigure>();
             Dictionary<string, string> allPins = new Dictionary<string, string>();
             foreach (IFigure fig in pinFigs)
             {

@@ -547,7 +547,7 @@ namespace ProjectSystem
 
             EntityPack entity = FindQueries.EntityById<EntityPack>(schmSheetDocument, stringEntityId);
 
-            if (schm == null || entity == null) return IncompleteDataError(schmSheetDocument);
+            if (entity == null) return IncompleteDataError(schmSheetDocument);
 
             // The label edits the entity Name by default, and a compound layer's Length. An
             // attribute key recorded for this exact text figure overrides both.

@@ -150,7 +150,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
 
 		/// <summary>
 		/// Builds the Sort2 lists. Matched Hsg items go first, in _hsgBomList order, each followed
-		/// on the MBom side by the first MBom with the same InternalNumber. That way row N on the
+		/// on the MBom side by the first not yet placed MBom with the same InternalNumber. That way row N on the
 		/// left and row N on the right hold the same part for every match. Unmatched items follow
 		/// on each side in their original sorted order.
 		/// </summary>
@@ -169,7 +169,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
 
 				foreach (MBom mBom in _mBomList)
 				{
-					if (mBom.InternalNumber == hsg.TalrimexCode)
+					if (mBom.InternalNumber == hsg.TalrimexCode && !_mBomList2.Contains(mBom))
 					{
 						_mBomList2.Add(mBom);
 						break;
@@ -187,7 +187,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
 
 			foreach (MBom m in _mBomList)
 			{
-				if (_matchingList.Contains(m.InternalNumber))
+				if (_mBomList2.Contains(m))
 					continue;
 
 				_mBomList2.Add(m);

@@ -18,6 +18,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
         /// colours directly.
         /// </summary>
         public Dictionary<string, int> m_codeColor;
+        private Dictionary<string, int> m_originalCodeColor;
         private System.Windows.Forms.Panel panel1;
         public DevExpress.XtraEditors.SimpleButton simpleButtonCancel;
         public DevExpress.XtraEditors.SimpleButton simpleButtonOK;
@@ -32,6 +33,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
 
             m_tabbedView = tabbedView;
             m_codeColor = codeColor;
+            m_originalCodeColor = new Dictionary<string, int>(codeColor);
 
             var list = new List<CodeColor>();
             foreach (var item in m_codeColor)
@@ -107,6 +109,10 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
 
         private void simpleButtonCancel_Click(object sender, EventArgs e)
         {
+            foreach (var item in m_originalCodeColor)
+            {
+                m_codeColor[item.Key] = item.Value;
+            }
             Close();
         }
 
@@ -115,8 +121,8 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
             foreach (var x in gridControlCostCodeColor.DataSource as List<CodeColor>)
             {
                 x.Color = default(Color);
-                // Initial Setup writes into the shared map at once, so Cancel afterwards does not
-                // restore the old colours. Color.Empty stores as 0, which reloads as transparent
+                // Initial Setup writes into the shared map at once; Cancel afterwards restores the
+                // colours held when the form opened. Color.Empty stores as 0, which reloads as transparent
                 // black.
                 m_codeColor[x.CostCode] = x.Color.ToArgb();
             }

@@ -55,9 +55,8 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                 }
 
 
-                // The new menu is assigned to the grid's ContextMenu property; it is not shown
-                // from here.
-                gridControlTwistSldManagement.ContextMenu = menu;
+                // The new menu is shown at the click point.
+                menu.Show(gridControlTwistSldManagement, e.Location);
             }
         }
         private void TwistSldManagementMItem2_Click(object sender, EventArgs e)
@@ -419,10 +418,13 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                 SplashScreenManager.Default.SetWaitFormDescription("Export to Excel(가공비)..");
 
 
+                Excel.Application excelApp = null;
+                try
+                {
                 Dictionary<string, DataTable> dataTableMap = GetProcessingCostDataTableMap(xtraTabControlProcessingCost);
 
                 //Excel 초기화
-                Excel.Application excelApp = new Excel.Application();
+                excelApp = new Excel.Application();
 
                 Excel.Workbook excelWorkBook = excelApp.Workbooks.Add(Type.Missing);
 
@@ -493,12 +495,18 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                 // this export.
                 excelWorkBook.SaveAs(dialog.FileName, Excel.XlFileFormat.xlOpenXMLWorkbook);
                 excelWorkBook.Close(true);
-                // Quit is reached only when no step above throws; an exception leaves the Excel
-                // process and the splash screen open.
-                excelApp.Quit();
+                }
+                finally
+                {
+                    // Quit and the splash close run whether or not a step above throws.
+                    if (excelApp != null)
+                    {
+                        excelApp.DisplayAlerts = false;
+                        excelApp.Quit();
+                    }
 
-
-                SplashScreenManager.CloseForm();
+                    SplashScreenManager.CloseForm();
+                }
 
                 DialogResult result = new MessBox("Excel File Save Complete.").ShowDialog();
             }

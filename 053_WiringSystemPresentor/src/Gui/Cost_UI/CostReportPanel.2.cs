@@ -206,7 +206,8 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
             {
 
                 SaveFileDialog sfdImage = new SaveFileDialog();
-                sfdImage.Filter = "Bmp files (*.bmp)|*bmp";
+                sfdImage.Filter = "Bmp files (*.bmp)|*.bmp";
+                sfdImage.DefaultExt = "bmp";
                 sfdImage.FileName = "DesignImage_" + DateTime.Now.ToString("yyyyMMdd");
                 if (sfdImage.ShowDialog() == DialogResult.OK)
                 {
@@ -215,7 +216,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                     if (SplashScreenManager.Default != null) SplashScreenManager.CloseForm();
                     SplashScreenManager.ShowForm(typeof(LoadingPanelForm), true, true);
                     SplashScreenManager.Default.SetWaitFormDescription("Image 저장중..");
-                    this.pictureBox1.Image.Save(sfdImage.FileName + ".bmp");
+                    this.pictureBox1.Image.Save(sfdImage.FileName, System.Drawing.Imaging.ImageFormat.Bmp);
                     SplashScreenManager.CloseForm();
 
                     DialogResult dr = new MessBox("Design Image File Save Complete.").ShowDialog();

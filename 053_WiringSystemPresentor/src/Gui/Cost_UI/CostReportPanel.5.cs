@@ -75,11 +75,11 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                 // The search looks back at most four items. If all four are zero, 0 is returned
                 // and the shield wire lands in the smallest size bin.
                 double prevQty = ChangeToDouble(list[index - 1].Qty);
-                if (prevQty == 0)
+                if (prevQty == 0 && index >= 2)
                     prevQty = ChangeToDouble(list[index - 2].Qty);
-                if (prevQty == 0)
+                if (prevQty == 0 && index >= 3)
                     prevQty = ChangeToDouble(list[index - 3].Qty);
-                if (prevQty == 0)
+                if (prevQty == 0 && index >= 4)
                     prevQty = ChangeToDouble(list[index - 4].Qty);
                 return prevQty;
             }
@@ -214,7 +214,10 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                     foreach (var wireBody in m_wireList)
                     {
                         if (string.IsNullOrEmpty(wireBody.Qty))
+                        {
+                            i++;
                             continue;
+                        }
 
                         double value = ChangeToDouble(wireBody.Qty);
 
@@ -290,7 +293,10 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                     foreach (var wireBody in m_wireList)
                     {
                         if (string.IsNullOrEmpty(wireBody.Qty))
+                        {
+                            i++;
                             continue;
+                        }
 
                         double value = ChangeToDouble(wireBody.Qty);
 
@@ -367,7 +373,10 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
             foreach (var wire in m_wireList)
             {
                 if (string.IsNullOrEmpty(wire.Qty))
+                {
+                    i++;
                     continue;
+                }
 
                 double value = ChangeToDouble(wire.Qty);
 
@@ -449,7 +458,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                 if (!data.품명.Contains(wire.CostCode))
                     continue;
 
-                if (code == "A110" && (Convert.ToDouble(wire.Qty) == 0))
+                if (code == "A110" && (ChangeToDouble(wire.Qty) == 0))
                     continue;
 
                 foreach (DataColumn col in dt.Columns)

@@ -30,6 +30,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
 
             // The null checks pair with the nulling further down, so a repeated Dispose call finds
             // these fields empty and skips them.
+            if(disposing) {
             if(OriImage != null) OriImage.Dispose();
             if(gridControlWireList != null) gridControlWireList.Dispose();
             if(gridViewWireList != null) gridViewWireList.Dispose();
@@ -43,6 +44,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
             if(bandedGridViewProCost != null) bandedGridViewProCost.Dispose();
             if(gridControlPNCost != null) gridControlPNCost.Dispose();
             if(bandedGridViewPNCost != null) bandedGridViewPNCost.Dispose();
+            }
             // Clearing the design data, rate lists and cached BOM lists lets them be collected
             // even while something still holds a reference to this panel.
             DesignId = null;
@@ -70,7 +72,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
             m_hsgList = null;
             m_optionList = null;
             OriImage = null;
-            // The grids and views are nulled only after each has been disposed above. A later
+            // The grids and views are nulled last, after the disposing branch above. A later
             // Dispose call then sees null and does not dispose them twice.
             gridControlWireList = null;
             gridViewWireList = null;

@@ -240,6 +240,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
             BandedGridView bdView = bandedGridViewMatCost;
             GridBand parentBand = new GridBand();
             parentBand.Caption = "";
+            bdView.Bands.Add(parentBand);
 
             string[] bands0 = new string[] { "순위1", "순위2", "순위3", "품명1", "품명2", "규격", "MATCHCODE", "단위", "적출국", "FOB단가", "통화", "적용환율", "LDC율", "관세율", "관세", "단가" };
             int count = bands0.Length;
@@ -258,6 +259,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                 {
                     GridBand newBand = new GridBand();
                     newBand.Caption = samplePn.PartNumber;
+                    bdView.Bands.Add(newBand);
 
                     string[] bands1 = new string[] { "소요량", "금액", "비고" };
                     int count1 = bands1.Length;
@@ -279,6 +281,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
             {
                 GridBand newBand = new GridBand();
                 newBand.Caption = opCode;
+                bdView.Bands.Add(newBand);
 
                 string[] bands1 = new string[] { "소요량", "금액", "비고" };
                 int count1 = bands1.Length;

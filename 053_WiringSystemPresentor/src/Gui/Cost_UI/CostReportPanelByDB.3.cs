@@ -218,6 +218,12 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
             DevExpress.XtraGrid.Views.Base.ColumnView gridView = (DevExpress.XtraGrid.Views.Base.ColumnView)this.gridControlProCost.FocusedView;
             DataRow row = gridView.GetDataRow(gridView.FocusedRowHandle);
             string unitName = row["단위"].ToString();
+            if (!proCodeFigureIdListMap.ContainsKey(selectedProCode))
+            {
+                MessBox msg = new MessBox("Figure has not found.");
+                DialogResult dsltRst = msg.ShowDialog();
+                return;
+            }
             List<string> ConnectedFigureIdList = proCodeFigureIdListMap[selectedProCode];
             if (ConnectedFigureIdList == null)
                 return;

@@ -72,11 +72,14 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                             var bufferLen = 0;
                             var totalLen = 0L;
                             byte[] data = new byte[20 * 1024];
+                            var decoder = System.Text.Encoding.UTF8.GetDecoder();
+                            char[] chars = new char[System.Text.Encoding.UTF8.GetMaxCharCount(20 * 1024)];
                             do
                             {
                                 bufferLen = zipStream.Read(data, 0, 20 * 1024);
                                 totalLen += bufferLen;
-                                csv.Append(System.Text.Encoding.UTF8.GetString(data, 0, bufferLen));
+                                var charLen = decoder.GetChars(data, 0, bufferLen, chars, 0);
+                                csv.Append(chars, 0, charLen);
                             }
                             while (totalLen < dataLen);
                         }

@@ -205,7 +205,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
             });
 
 
-            // "STD" goes first in the list, but only when the housing BOM has it. The final loop
+            // "STD" goes first in the list when either BOM has it. The final loop
             // below then appends any housing option not yet present, so the list holds every
             // option from both BOMs.
             foreach (var item in m_hsgBom)
@@ -216,6 +216,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                     break;
                 }
             }
+            if (!m_optionList.Contains("STD") && m_wireBom.Any(w => w.Option == "STD")) m_optionList.Add("STD");
             foreach (var item in pList)
             {
                 if (!m_optionList.Contains(item)) m_optionList.Add(item);
@@ -240,7 +241,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
             {
                 // Indexing by item.Option throws KeyNotFoundException for any option missing from
                 // m_optionList. Wire options are only added there when they are not "STD", so a
-                // wire item tagged "STD" needs "STD" to have come in through the housing BOM.
+                // wire item tagged "STD" relies on "STD" having been added first from either BOM.
                 m_wireMap[item.Option].Add(item);
                 // Each wire row counts as one piece, whatever its length; cost codes containing
                 // "BAG" are tallied apart as WIRE_ABAG.

@@ -52,6 +52,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                 _bw.WorkerReportsProgress = true;
                 _bw.WorkerSupportsCancellation = true;
                 _bw.DoWork += new System.ComponentModel.DoWorkEventHandler(_bw_DoWork);
+                if (!IsHandleCreated) CreateHandle();
                 _bw.RunWorkerAsync();
             }
             else
@@ -66,6 +67,8 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
         public System.ComponentModel.BackgroundWorker _bw;
         void _bw_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
+            this.Invoke((MethodInvoker)delegate
+            {
             Cursor.Current = Cursors.WaitCursor;
             // The tree is filled here rather than from a passed array. The empty string and null
             // arguments load without a filter on this form's side.
@@ -73,6 +76,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
             this.DesignAutoSelect();
             tl_Project.Refresh();
             Cursor.Current = Cursors.Default;
+            });
         }
         void DesignAutoSelect()
         {
@@ -168,6 +172,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
         void listViewFolder_ItemSelectionChanged(object sender, ListViewItemSelectionChangedEventArgs e)
         {
             ListViewItem curSelectItem = listViewFolder.FocusedItem;
+            if (curSelectItem == null) return;
             var wireItemDataSource = gridControl1.DataSource as List<WireOptionDbKeyData>;
             if (wireItemDataSource != null)
             {

@@ -138,9 +138,8 @@ namespace WiringSystem.Presentor.Gui
 
         private void OKButton_Click(object sender, EventArgs e)
         {
-            // The result of the check is discarded, so duplicate names or empty codes only raise a
-            // message and the save below still runs.
-            checkbindingList();
+            // Duplicate names or empty codes raise a message and stop the save below.
+            if (!checkbindingList()) return;
 
             var classList = new List<ProjectCustomCode>();
 
@@ -160,13 +159,13 @@ namespace WiringSystem.Presentor.Gui
             XtraMessageBox.Show("Custom code 저장완료.");
         }
 
-        private void checkbindingList()
+        private bool checkbindingList()
         {
-                if (ListCheck(_clientList, "Client") == false) return;
-                if (ListCheck(_projectList, "Model") == false) return;
-                if (ListCheck(_modelYearList, "ModelYear") == false) return;
-                if (ListCheck(_stepList, "Step") == false) return;
-                ListCheck(_sectionitemList, "SectionItem");
+                if (ListCheck(_clientList, "Client") == false) return false;
+                if (ListCheck(_projectList, "Model") == false) return false;
+                if (ListCheck(_modelYearList, "ModelYear") == false) return false;
+                if (ListCheck(_stepList, "Step") == false) return false;
+                return ListCheck(_sectionitemList, "SectionItem");
         }
 
         private static bool ListCheck(IEnumerable<CodeTable> classList, string category)
@@ -190,9 +189,9 @@ namespace WiringSystem.Presentor.Gui
             foreach (var list in classList.Where(list => !string.IsNullOrEmpty(list.Name)).Where(list => string.IsNullOrEmpty(list.Code)))
             {
                 XtraMessageBox.Show(category + "-" + list.Name + "의 CustomCode를 입력하세요.");
-                // Only the first row missing a code is reported; the method still returns true, so
-                // a missing code never stops the later checks.
-                return true;
+                // Only the first row missing a code is reported; returning false stops the later
+                // categories from being checked.
+                return false;
             }
             return true;
         }

@@ -138,8 +138,8 @@ namespace WiringSystem.Presentor.Gui
 
         private void miniwireSquenceClick(object sender, EventArgs e)
         {
-            // Rebuilds output for every checked part first, so the lookup below finds an entry for
-            // each checked part number.
+            // Rebuilds output for every checked part first; parts whose output could not be built
+            // have no entry and are skipped below.
             GetpnList();
             List<string> items = new List<string>();
             Dictionary<string, List<WireSequenceDATA>> rtn_SDatas = new Dictionary<string, List<WireSequenceDATA>>();
@@ -161,7 +161,8 @@ namespace WiringSystem.Presentor.Gui
                 {
                     foreach (string pnItem in items)
                     {
-                        var result = m_outputDesigns[pnItem];
+                        Pair<RemoveFigureContainer, PartNumberDesingOutput> result;
+                        if (!m_outputDesigns.TryGetValue(pnItem, out result)) continue;
                         var revision = HarnessProjectHelper.GetRevision(m_currDesign);
                         // Returning here leaves outPutArrangeWASData at its previous value.
                         if (revision == null) return;
@@ -200,7 +201,8 @@ namespace WiringSystem.Presentor.Gui
                 {
                     foreach (string pnItem in items)
                     {
-                        var result = m_outputDesigns[pnItem];
+                        Pair<RemoveFigureContainer, PartNumberDesingOutput> result;
+                        if (!m_outputDesigns.TryGetValue(pnItem, out result)) continue;
                         var revision = HarnessProjectHelper.GetRevision(m_currDesign);
                         if (revision == null) return;
                         var wsa = new WiringSequenceInfoArrange(m_currDesign, revision, result, pnItem);
@@ -233,17 +235,16 @@ namespace WiringSystem.Presentor.Gui
             // all parallel iterations, rather than being rebuilt per part.
             var circuitPerCircuitPointsMap = BOMHelper.CircuitPerCircuitContactPointsMap(m_currDesign);
 
+            // checkedParts[i] is the revision part whose number equals the i-th checked item, or
+            // null when none does.
+            var checkedParts = new PartList[checkedItemsCount];
             for (int i = 0; i < checkedItemsCount; i++)
             {
-                for (int j = 0; j < m_currRevision.PartList.Count; j++)
+                var checkedPn = PN_CheckListBox.CheckedItems[i].ToString();
+                checkedParts[i] = m_currRevision.PartList.FirstOrDefault(p => p.PartNumber == checkedPn);
+                if (checkedParts[i] != null)
                 {
-                    // This is a substring match, so every revision part whose number contains the
-                    // checked text is added, and pnList can hold more or fewer entries than there
-                    // are checked items.
-                    if (m_currRevision.PartList[j].PartNumber.Contains(PN_CheckListBox.CheckedItems[i].ToString()))
-                    {
-                        pnList.Add(m_currRevision.PartList[j]);
-                    }
+                    pnList.Add(checkedParts[i]);
                 }
             }
             var parentHangOnAnnoMap = BOMHelper.ParentHangOnAnnotationsMap(m_currDesign);
@@ -256,7 +257,7 @@ namespace WiringSystem.Presentor.Gui
                 // needs no lock, and slot i stays aligned with the i-th checked item when results
                 // are stored below.
                 Parallel.For(0, checkedItemsCount, po,
-                    i => ParallelBody(pnList[i], i, circuitPerCircuitPointsMap, parentHangOnAnnoMap, folderPerSlots, containerResult));
+                    i => { if (checkedParts[i] != null) ParallelBody(checkedParts[i], i, circuitPerCircuitPointsMap, parentHangOnAnnoMap, folderPerSlots, containerResult); });
 
             }
             catch (AggregateException e1)
@@ -272,6 +273,7 @@ namespace WiringSystem.Presentor.Gui
                 {
                     m_outputDesigns.Remove(PN_CheckListBox.CheckedItems[i].ToString());
                 }
+                if (containerResult[i] == null) continue;
                 m_outputDesigns.Add(PN_CheckListBox.CheckedItems[i].ToString(), containerResult[i]);
             }
         }

@@ -101,9 +101,9 @@ namespace WiringSystem.Presentor.Gui
                 {
                     compareSpecific.Result = "삭제";
                 }
-                // Keyed by wire name, so a name that appears twice in the ECD list makes Add
-                // throw; the ECD rows occupy the map first, in ECD order.
-                ecdCompareList.Add(ecd.WireName, compareSpecific);
+                // Keyed by wire name, so a name that appears twice in the ECD list keeps only
+                // its last row; the ECD rows occupy the map first, in ECD order.
+                ecdCompareList[ecd.WireName] = compareSpecific;
             }
             foreach (WireList wire in WireList)
             {
@@ -123,9 +123,9 @@ namespace WiringSystem.Presentor.Gui
                     tpinCAD = wire.ToPinId,
                     optCAD = wire.OptionExpression
                 };
-                // A design wire name that appears twice, and is absent from the ECD list, reaches
-                // Add a second time and throws.
-                ecdCompareList.Add(wire.WireName, compareSpecific);
+                // A design wire name that appears twice, and is absent from the ECD list, is
+                // stored once, with its last row.
+                ecdCompareList[wire.WireName] = compareSpecific;
             }
             ResultSetGrid(ecdCompareList.Values.ToList());
         }

@@ -805,18 +805,18 @@ namespace WiringSystem.Presentor.Gui
                 string bfrPN = item.bfrPartNo + "-" + item.bfrRevNo;
                 try
                 {
-                    // This lookup matches on ManufacturingPartNumber only and takes the first hit,
+                    // This lookup matches on ManufacturingPartNumber only and needs a single hit,
                     // without the revision-id filter used when a part is picked from the tree.
-                    // When there is no match, the exception is swallowed and the id stays empty,
-                    // which the state check below reports.
-                    MFGBomDataPool forBomID = HarnessAppSettings.BomManagerDB.FindQuery<MFGBomDataPool>(Query.EQ("ManufacturingPartNumber", bfrPN)).First();
+                    // When there is no match or more than one, the exception is swallowed and the
+                    // id stays empty, which the state check below reports.
+                    MFGBomDataPool forBomID = HarnessAppSettings.BomManagerDB.FindQuery<MFGBomDataPool>(Query.EQ("ManufacturingPartNumber", bfrPN)).Single();
                     item.bfrBomID = forBomID.Id;
                 }
                 catch { }
 
                 try
                 {
-                    MFGSubDataPool forSubID = HarnessAppSettings.BomManagerDB.FindQuery<MFGSubDataPool>(Query.EQ("ManufacturingPartNumber", bfrPN)).First();
+                    MFGSubDataPool forSubID = HarnessAppSettings.BomManagerDB.FindQuery<MFGSubDataPool>(Query.EQ("ManufacturingPartNumber", bfrPN)).Single();
                     item.bfrSubID = forSubID.Id;
                 }
                 catch { }
@@ -824,14 +824,14 @@ namespace WiringSystem.Presentor.Gui
                 string aftPN = item.aftPartNo + "-" + item.aftRevNo;
                 try
                 {
-                    MFGBomDataPool forBomID = HarnessAppSettings.BomManagerDB.FindQuery<MFGBomDataPool>(Query.EQ("ManufacturingPartNumber", aftPN)).First();
+                    MFGBomDataPool forBomID = HarnessAppSettings.BomManagerDB.FindQuery<MFGBomDataPool>(Query.EQ("ManufacturingPartNumber", aftPN)).Single();
                     item.aftBomID = forBomID.Id;
                 }
                 catch { }
 
                 try
                 {
-                    MFGSubDataPool forSubID = HarnessAppSettings.BomManagerDB.FindQuery<MFGSubDataPool>(Query.EQ("ManufacturingPartNumber", aftPN)).First();
+                    MFGSubDataPool forSubID = HarnessAppSettings.BomManagerDB.FindQuery<MFGSubDataPool>(Query.EQ("ManufacturingPartNumber", aftPN)).Single();
                     item.aftSubID = forSubID.Id;
                 }
                 catch { }

@@ -318,16 +318,17 @@ namespace WiringSystem.Presentor.Gui
                 {
                     Id = model_item.Id
                 };
+                newModelList.Add(newModel);
                 // Each field is written only when its editor is enabled and does not hold the
                 // "various" marker, so a field that differed across the selection keeps each
-                // circuit's own value.
+                // circuit's own value. An emptied length box also keeps each circuit's value.
                 if (isPlate && tx_plt.Text != variousValue) newModel.PlateMaterial = tx_plt.Text;
                 // The material list replaces the circuit's list as a whole; if the box still holds
                 // the "various" marker, every circuit keeps its own materials.
                 if (isMaterial && !materials.Contains(variousValue)) newModel.Materials = materials;
-                if (isAdjust && tx_AdjLength.Text != variousValue) newModel.AdjustmentLength = Convert.ToDouble(tx_AdjLength.Text);
-                if (isSld && tx_SldStrip.Text != variousValue) newModel.ShieldStripLength = Convert.ToDouble(tx_SldStrip.Text);
-                if (isStrip && tx_Strip.Text != variousValue) newModel.StripLength = Convert.ToDouble(tx_Strip.Text);
+                if (isAdjust && tx_AdjLength.Text != variousValue && !string.IsNullOrEmpty(tx_AdjLength.Text)) newModel.AdjustmentLength = Convert.ToDouble(tx_AdjLength.Text);
+                if (isSld && tx_SldStrip.Text != variousValue && !string.IsNullOrEmpty(tx_SldStrip.Text)) newModel.ShieldStripLength = Convert.ToDouble(tx_SldStrip.Text);
+                if (isStrip && tx_Strip.Text != variousValue && !string.IsNullOrEmpty(tx_Strip.Text)) newModel.StripLength = Convert.ToDouble(tx_Strip.Text);
                 
                 
                 // For a strip-split joint, the whole joint is deleted and rebuilt at the same

@@ -108,10 +108,10 @@ namespace WiringSystem.Presentor.Gui {
 
         private Dictionary<string, object> chkProp(Dictionary<string, object> prop , string key, object value) {
             if (prop.ContainsKey(key)) {
-                if (prop[key].ToString() != value.ToString())
+                if (prop[key].ToString() != Convert.ToString(value))
                     prop[key] = variousValue;
             } else {
-                prop.Add(key, value);
+                prop.Add(key, value ?? "");
             }
             return prop;
         }

@@ -223,9 +223,9 @@ namespace WiringSystem.Presentor.Gui
             string txInt = tx_InternalNumber.Text;     //ETC
             string txQty = tx_Qty.Text;     //ETC
             string txUnt = tx_Unit.Text;     //ETC
-            // Converts the combo label back to a code. Any text other than the exact A label
-            // becomes "B".
-            string txPrc = tx_Process.Text == "A : 조립" ? "A" : "B";     //ETC
+            // Converts the combo label back to a code. The placeholder is kept as it is, and any
+            // other text than the exact A label becomes "B".
+            string txPrc = tx_Process.Text == variousValue ? variousValue : (tx_Process.Text == "A : 조립" ? "A" : "B");     //ETC
             List<AbstractAction> actionList = this.reCreateMultiEtcAction(txOpt, txInt, txQty, txUnt, txPrc);
             // All delete and create actions are recorded inside one transaction, so a single undo
             // restores every selected item.

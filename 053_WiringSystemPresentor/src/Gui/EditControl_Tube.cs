@@ -37,6 +37,7 @@ namespace WiringSystem.Presentor.Gui
         private List<TubeAssignment> modelList;
         private readonly IList<PartList> _partList;
         private bool TF_Key;
+        private bool lengthModified;
         private CheckEdit ck_Crimp;
         private CheckEdit ck_Length;
         private CheckEdit ck_NonCombine;
@@ -59,6 +60,7 @@ namespace WiringSystem.Presentor.Gui
         public EditControl_Tube(IHarnessDesign design, List<string> figList)
         {
             this.InitializeComponent();
+            this.tx_Lenght.Modified += (s, e) => this.lengthModified = true;
             this.m_design = design;
             // The model list must be loaded before the libraries, because LoadTubeLibrary reads it
             // to fill the size list.
@@ -258,7 +260,8 @@ namespace WiringSystem.Presentor.Gui
         {
             string txOpt = this.tx_Option.Text;
             string txWid = this.tx_Width.Text;
-            string txLen = this.tx_Lenght.Text;
+            // The numeric mask drops the marker, so differing lengths count as "various" until the user edits the box.
+            string txLen = this.lengthModified || this.modelList.Select(t => t.Length).Distinct().Count() < 2 ? this.tx_Lenght.Text : this.variousValue;
             object ckLen = this.ck_Length.EditValue;
             object ckCrp = this.ck_Crimp.EditValue;
             object ckNon = this.ck_NonCombine.EditValue;
@@ -272,6 +275,10 @@ namespace WiringSystem.Presentor.Gui
                     XtraMessageBox.Show("테이프 재질을 입력하세요");
                 if (string.IsNullOrEmpty(txMet))
                     XtraMessageBox.Show("테이핑 방법을 입력하세요");
+            }
+            else if (!this.IsValidWidth(txWid))
+            {
+                XtraMessageBox.Show("Size must be a number or a range such as 5~8.");
             }
             else
             {
@@ -457,6 +464,13 @@ namespace WiringSystem.Presentor.Gui
             ILayer annotationLayer = AppHelper.GetLayer(this.m_design, HarnessLayerType.Annotation);
             actions.Add(new CreateFigureOnLayerAction(txtFigure, annotationLayer, this.m_design.Presentor.SelectionService));
             this.m_design.Presentor.View.AddVisibleFigure(txtFigure, 5);
+        }
+        private bool IsValidWidth(string txWid)
+        {
+            if (string.IsNullOrEmpty(txWid) || txWid == this.variousValue)
+                return true;
+            string[] parts = txWid.Split('~');
+            return parts.All(p => { double v; return double.TryParse(p, out v); });
         }
         private void propertyForm_KeyDown(object sender, KeyEventArgs e)
         {

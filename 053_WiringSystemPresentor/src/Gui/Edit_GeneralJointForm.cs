@@ -143,7 +143,7 @@ namespace WiringSystem.Presentor.Gui
             // Writing the left text also raises the left handler, which computes the right side
             // from SegLength. The next line then overwrites it using the label total.
             textEditLeftLength.Text = trackBar1.Value.ToString();
-            int aa = Convert.ToInt32(labelTotalLength.Text) - trackBar1.Value;
+            double aa = Convert.ToDouble(labelTotalLength.Text) - trackBar1.Value;
             textEditRightLength.Text = aa.ToString();
         }
 
@@ -240,6 +240,7 @@ namespace WiringSystem.Presentor.Gui
              // Changing the option can change the segment length, and the total label follows it.
              SegLength = GetOptSegLength();
              labelTotalLength.Text = SegLength.ToString();
+             this.trackBar1.Maximum = (int)SegLength;
             
         }
 

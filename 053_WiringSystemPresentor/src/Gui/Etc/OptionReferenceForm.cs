@@ -235,9 +235,14 @@ namespace WiringSystem.Presentor.Gui.Etc
             SaveFileDialog SaveFileDialog = new SaveFileDialog { Filter = "Excel files (*.xlsx)|*.xlsx", FileName = "OptionReference" };
             if (SaveFileDialog.ShowDialog() == DialogResult.OK)
             {
-                gridView_region.ExportToXlsx(SaveFileDialog.FileName);
-
-                SetGridAll(lstOptReference);
+                try
+                {
+                    gridView_region.ExportToXlsx(SaveFileDialog.FileName);
+                }
+                finally
+                {
+                    SetGridAll(lstOptReference);
+                }
 
                 DevExpress.XtraEditors.XtraMessageBox.Show("저장 완료");
             }

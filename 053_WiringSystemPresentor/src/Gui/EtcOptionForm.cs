@@ -231,9 +231,15 @@ namespace WiringSystem.Presentor.Gui {
                     using(MongoGridFSStream blobstream = Mgridblob.OpenRead()) {
                         Byte[] Data;
                         Data = new Byte[blobstream.Length];
-                        // Reads the whole file in a single Read call sized from the stream length.
+                        // Reads until the buffer sized from the stream length is full or the stream ends.
                         // Lengths above Int32.MaxValue do not fit this cast.
-                        blobstream.Read(Data,0,(Int32)blobstream.Length);
+                        Int32 total = 0;
+                        Int32 length = (Int32)blobstream.Length;
+                        while (total < length) {
+                            Int32 read = blobstream.Read(Data, total, length - total);
+                            if (read <= 0) break;
+                            total += read;
+                        }
                         partimage = Lemonade.ImageUtil.ByteArrayToImage(Data);
                     }
                     if(partimage != null) {

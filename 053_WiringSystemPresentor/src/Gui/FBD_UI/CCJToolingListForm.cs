@@ -81,8 +81,8 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
         //커넥터리스트 파일 읽기
         private void CreateConnectorList()
         {
-            // Reads a connector spreadsheet the user picks and appends one tooling row per data
-            // row to _toolingList.
+            // Reads a connector spreadsheet the user picks and replaces _toolingList with one
+            // tooling row per data row.
             ExcelUtil excelUtil = new ExcelUtil();
             ExcelTable[] eTables = excelUtil.GetExcelTables();
 
@@ -136,6 +136,8 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
                         designconnectorMap.Add(kv.Value.InternalNumber, kv.Value);
                 }
             }
+
+            _toolingList = new List<ToolingList>();
 
             //2. 엑셀정합성 확인
             for (int rownum = 1; rownum < excelTable.Rows; rownum++)
@@ -402,6 +404,8 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
             IList<ClipAssignment> clipAssignments = _design.Document.PartAssignments.GetItems<ClipAssignment>();
             IList<ProtectionAssignment> protectionAssignments = _design.Document.PartAssignments.GetItems<ProtectionAssignment>();
             IList<GrommetAssignment> grommetAssignment = _design.Document.PartAssignments.GetItems<GrommetAssignment>();
+
+            _cliptoolingList.Clear();
 
             foreach (ClipAssignment clipAssignment in clipAssignments){
                 // Clips are merged by manufacturer number, while protectors and grommets below

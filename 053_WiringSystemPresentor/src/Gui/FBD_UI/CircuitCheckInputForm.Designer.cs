@@ -56,6 +56,10 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
 
 				checkEdit_manual.Checked = false;
 			}
+			else
+			{
+				_ccl.CreationType.Auto = false;
+			}
 		}
 		/// <summary>
 		/// Manual 체크
@@ -93,6 +97,10 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
 
 				result = true;
 			}
+			else
+			{
+				_ccl.GenerationType.first = false;
+			}
 
 			checkEdit_commonInterface_kimil.Checked = result;
 			checkEdit_multiConnector_kimil_20CH.Checked = result;
@@ -120,6 +128,10 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
 
 				checkEdit_first.Checked = false;
 				result = true;
+			}
+			else
+			{
+				_ccl.GenerationType.second = false;
 			}
 
 			checkEdit_ledcontroller.Checked= result;

@@ -78,7 +78,8 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
         {
             if (e.RowHandle >= 0 && this._currentRow != null)
             {
-                if (_clipInfo[this._currentRow.Id].Angle != null && Convert.ToDouble(_clipInfo[this._currentRow.Id].Angle) > 0)
+                double angle;
+                if (_clipInfo[this._currentRow.Id].Angle != null && double.TryParse(_clipInfo[this._currentRow.Id].Angle, out angle) && angle > 0)
                 {
                 }
             }

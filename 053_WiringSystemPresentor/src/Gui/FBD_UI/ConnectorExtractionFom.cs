@@ -21,6 +21,7 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
             {
                 ConnectorExtractionBox.Text = "√";
                 OnlyLibraryInfoBox.Text = "";
+                m_cebChk.LibraryInfoBox = false;
                 m_cebChk.ConnectorExtractionBox = true;
             }
             else if (ConnectorExtractionBox.Text == "√")
@@ -36,6 +37,7 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
             {
                 OnlyLibraryInfoBox.Text = "√";
                 ConnectorExtractionBox.Text = "";
+                m_cebChk.ConnectorExtractionBox = false;
                 m_cebChk.LibraryInfoBox = true;
             }
             else if (OnlyLibraryInfoBox.Text == "√")

@@ -88,6 +88,8 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
                 var result = int.TryParse(this.LayoutLengthBox.Text, out length);
                 if (false == result)
                     return;
+                if (!DiametersValid())
+                    return;
                 if (string.IsNullOrEmpty(this.LayoutLengthBox.Text))
                     return;
                 else this.DialogResult = DialogResult.OK;
@@ -107,6 +109,8 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
                 var result = int.TryParse(this.LayoutLengthBox.Text, out length);
                 if (false == result)
                     return;
+                if (!DiametersValid())
+                    return;
                 if (string.IsNullOrEmpty(this.LayoutLengthBox.Text))
                     return;
                 else this.DialogResult = DialogResult.OK;
@@ -124,6 +128,8 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
                 int length;
                 var result = int.TryParse(this.LayoutLengthBox.Text, out length);
                 if (false == result)
+                    return;
+                if (!DiametersValid())
                     return;
                 if (string.IsNullOrEmpty(this.LayoutLengthBox.Text))
                     return;
@@ -144,6 +150,8 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
                 var result = int.TryParse(this.LayoutLengthBox.Text, out length);
                 if (false == result)
                     return;
+                if (!DiametersValid())
+                    return;
                 if (string.IsNullOrEmpty(this.LayoutLengthBox.Text))
                     return;
                 else this.DialogResult = DialogResult.OK;
@@ -160,6 +168,14 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
         {
             int length = Convert.ToInt32(this.LayoutLengthBox.Text);
             return length;
+        }
+
+        private bool DiametersValid()
+        {
+            double d;
+            return double.TryParse(this.Diameter1Box.Text, out d)
+                && double.TryParse(this.Diameter2Box.Text, out d)
+                && double.TryParse(this.Diameter3Box.Text, out d);
         }
 
 

@@ -36,8 +36,8 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
             Clip_section_hori.Checked = false;
             Clip_section_hori_B.Checked = false;
 
-            // m_selectClipType stays null until a tile is clicked. The OK handler does not check
-            // for that.
+            // m_selectClipType stays null until a tile is clicked. The OK handler keeps the dialog
+            // open while it is null.
             m_selectClipType = "B_CABLE";
             m_clipInfo.ClipType = m_selectClipType;
 
@@ -172,11 +172,16 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
                 // number is filled in.
                 this.DialogResult = DialogResult.Retry;
             }
+            else if (string.IsNullOrEmpty(m_selectClipType))
+            {
+                DevExpress.XtraEditors.XtraMessageBox.Show("ClipType 선택 하십시오");
+                this.DialogResult = DialogResult.Retry;
+            }
         }
 
         private void FBDClipUI_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Retry is the marker OK_Button_Click sets when the internal number is empty.
+            // Retry is the marker OK_Button_Click sets when the internal number or clip type is missing.
             // Cancelling here keeps the dialog open so the user can correct it.
             if (DialogResult == DialogResult.Retry)
                 e.Cancel = true;

@@ -273,7 +273,8 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
 
 
                 var templateCreateAction = new FBDTemplateCreation(m_design, rectangle);
-                templateCreateAction.Execute();
+                actions.AddRange(templateCreateAction.ExecutionItems);
+                templateCreateAction.Execute(actions);
 
                 Close();
 

@@ -474,7 +474,7 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
 
                     if (harnessSymbol != null)
                     {
-                        var figureContainer = JsonConvert.DeserializeObject<ZenbeNex.IFigureContainer>(harnessSymbol.Content, new Newtonsoft.Json.JsonSerializerSettings { TypeNameHandling = Newtonsoft.Json.TypeNameHandling.Objects });
+                        var figureContainer = JsonConvert.DeserializeObject<ZenbeNex.IFigureContainer>(harnessSymbol.Content, new Newtonsoft.Json.JsonSerializerSettings { TypeNameHandling = Newtonsoft.Json.TypeNameHandling.Objects, SerializationBinder = new FigureTypeBinder() });
                         var newFigure = new ZenbeNex.BasicFigureContainer(_cadcontrol);
                         newFigure.SaveFigures = new List<ZenbeNex.IFigure>(figureContainer.DefaultFigures);
                         newFigure.Layers = figureContainer.Layers;
@@ -495,6 +495,30 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
 
         private void _cadcontrol_SizeChanged(object sender, EventArgs e)
         {
+        }
+
+        // 심볼 내용에서 도면 관련 형식만 생성하도록 제한
+        private sealed class FigureTypeBinder : Newtonsoft.Json.Serialization.DefaultSerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                var type = base.BindToType(assemblyName, typeName);
+                if (!IsAllowed(type))
+                    throw new JsonSerializationException("허용되지 않은 형식: " + typeName);
+                return type;
+            }
+
+            private static bool IsAllowed(Type type)
+            {
+                if (type.IsArray) return IsAllowed(type.GetElementType());
+                if (type.IsGenericType && !type.IsGenericTypeDefinition)
+                    return IsAllowed(type.GetGenericTypeDefinition()) && type.GetGenericArguments().All(IsAllowed);
+                if (type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal)) return true;
+                var asmName = type.Assembly.GetName().Name ?? string.Empty;
+                if (asmName.StartsWith("ZenbeNex") || asmName.StartsWith("Lemonade")) return true;
+                var ns = type.Namespace ?? string.Empty;
+                return ns == "System.Collections.Generic" || ns == "System.Collections.ObjectModel" || ns == "System.Drawing";
+            }
         }
         #endregion
 

@@ -77,6 +77,7 @@ namespace WiringSystem.Presentor.Gui.FBD_UI {
 			var row = treeListUser.GetDataRecordByNode(tl.FocusedNode);
 
 			var r = row as ArrayList;
+			if (r == null) return;
 			// Cells are read by position: index 0 is the node's ID value and index 2 its Team
 			// value, so a team node with an empty Team, or an unaffiliated user, stops the share
 			// here.

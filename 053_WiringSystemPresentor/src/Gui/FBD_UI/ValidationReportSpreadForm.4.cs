@@ -568,7 +568,7 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
 
         /// <summary>
         /// Returns an angle that keeps text on a segment from reading upside down, turning angles
-        /// between 90 and 380 by half a turn.
+        /// between 90 and 270 by half a turn.
         /// </summary>
         private static double GetTextRotationAngleOnSegment(double x1, double y1, double x2, double y2)
         {
@@ -591,7 +591,7 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
                 else
                     return angle + 180;
             }
-            else if (angle > 180.0001 && angle < 380.0001)
+            else if (angle > 180.0001 && angle < 270.0001)
                 return angle - 180;
             else
                 return angle;

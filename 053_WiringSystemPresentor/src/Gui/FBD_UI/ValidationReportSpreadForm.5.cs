@@ -90,15 +90,9 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
 
                 if (file.Exists)
                 {
-                    char ch = '(';
-                    // Splitting on '(' strips the previous "(n)" suffix so names do not grow into
-                    // "name(1)(2)". A '(' already in the folder or project name is cut off too.
-                    string[] pathDivideStr = savePath.Split(ch);
-
-                    if (pathDivideStr.Length > 1)
-                        savePath = pathDivideStr[0];
-
-                    savePath = savePath + "(" + i + ")";
+                    // Each candidate is built from the original path, so names do not grow into
+                    // "name(1)(2)" and a '(' already in the folder or project name is kept.
+                    savePath = orgPath + "(" + i + ")";
                     resultPath = savePath + ".xlsx";
                 }
                 else

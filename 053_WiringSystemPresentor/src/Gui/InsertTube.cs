@@ -97,7 +97,7 @@ namespace WiringSystem.Presentor.Gui
                     }
                 }
 
-                var image = Image.FromFile(imgFilePath);
+                var image = File.Exists(imgFilePath) ? Image.FromFile(imgFilePath) : null;
 
                 if (image != null)
                 {
@@ -204,28 +204,36 @@ namespace WiringSystem.Presentor.Gui
                            };
 
             tubeAssy.OptionExpression.Content = tb_Option.Text;
-            tubeAssy.Length = string.IsNullOrEmpty(tb_Length.Text) ? 0 : Convert.ToDouble(tb_Length.Text);
-            tubeAssy.TappingTypeCode = tp_Material.Text;
-            tubeAssy.TappingMethodCode = tp_Method.Text;
-            tubeAssy.IsBeforeClampping = tb_Crimping.Checked;
-            tubeAssy.NotCombine = tb_nonCombine.Checked;
-            tubeAssy.notRoundDown = tb_sameLength.Checked;
-            Ta = tubeAssy;
-            if (tb_Size.Text.Contains("~"))
+            try
             {
-                string min = tb_Size.Text.Split('~')[0] == "" ? "0" : tb_Size.Text.Split('~')[0];
-                string max = tb_Size.Text.Split('~')[1] == "" ? "99" : tb_Size.Text.Split('~')[1];
-                tb_Size.Text = min + "~" + max;
-                Ta.WidthRange.Minimum = Convert.ToDouble(tb_Size.Text.Split('~')[0]);
-                Ta.WidthRange.Maximum = Convert.ToDouble(tb_Size.Text.Split('~')[1]);
-                Ta.Width = 0d;
-            }
-            else
-            {
-                Ta.Width = string.IsNullOrEmpty(tb_Size.Text) ? 0 : Convert.ToDouble(tb_Size.Text);
-                Ta.WidthRange.Minimum = Double.MinValue;
-                Ta.WidthRange.Maximum = Double.MaxValue;
+                tubeAssy.Length = string.IsNullOrEmpty(tb_Length.Text) ? 0 : Convert.ToDouble(tb_Length.Text);
+                tubeAssy.TappingTypeCode = tp_Material.Text;
+                tubeAssy.TappingMethodCode = tp_Method.Text;
+                tubeAssy.IsBeforeClampping = tb_Crimping.Checked;
+                tubeAssy.NotCombine = tb_nonCombine.Checked;
+                tubeAssy.notRoundDown = tb_sameLength.Checked;
+                Ta = tubeAssy;
+                if (tb_Size.Text.Contains("~"))
+                {
+                    string min = tb_Size.Text.Split('~')[0] == "" ? "0" : tb_Size.Text.Split('~')[0];
+                    string max = tb_Size.Text.Split('~')[1] == "" ? "99" : tb_Size.Text.Split('~')[1];
+                    tb_Size.Text = min + "~" + max;
+                    Ta.WidthRange.Minimum = Convert.ToDouble(tb_Size.Text.Split('~')[0]);
+                    Ta.WidthRange.Maximum = Convert.ToDouble(tb_Size.Text.Split('~')[1]);
+                    Ta.Width = 0d;
+                }
+                else
+                {
+                    Ta.Width = string.IsNullOrEmpty(tb_Size.Text) ? 0 : Convert.ToDouble(tb_Size.Text);
+                    Ta.WidthRange.Minimum = Double.MinValue;
+                    Ta.WidthRange.Maximum = Double.MaxValue;
 
+                }
+            }
+            catch (FormatException)
+            {
+                XtraMessageBox.Show("Length or Size is not a valid number");
+                return;
             }
 
             TextList = new List<string>{
@@ -237,8 +245,7 @@ namespace WiringSystem.Presentor.Gui
                                     tb_nonCombine.Checked ? "★" : ""
                                 };
 
-            double coverSize = 0;
-            double.TryParse(tb_Size.Text, out coverSize);
+            double coverSize = _coverSizeMap == null ? 0 : GetCoverSizeByOption(tb_Option.Text);
             if (coverSize > 0 && tube.Description != "LC/TUBE(B)" && LineType == 3)
             {
                 if (tb_Size.Text != coverSize.ToString())

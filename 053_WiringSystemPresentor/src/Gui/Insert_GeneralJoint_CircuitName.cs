@@ -383,7 +383,7 @@ namespace WiringSystem.Presentor.Gui
 
             // A hybrid branch must be the only branch. For example, one hybrid plus one plain
             // branch gives 109, while a single hybrid alone passes this check.
-            if (cntHighGenWire2 == 1 && branchCircuitList.Count > 1) return new Pair<bool, int>(false, 109);
+            if (cntHighGenWire2 >= 1 && branchCircuitList.Count > 1) return new Pair<bool, int>(false, 109);
 
             if (!usm)
             {

@@ -664,7 +664,7 @@ namespace WiringSystem.Presentor.Gui
                 List<HEATTubeData> heatTubeList = mfTubeDataPool.HeatTubeList;
                 foreach (HEATTubeData heatTubeData in heatTubeList)
                 {
-                    bool find = this.heatTubeList.Any(htb => htb.Type.Equals(heatTubeData.Type) && htb.Terminal.Equals(heatTubeData.Terminal)
+                    bool find = this.heatTubeList.Any(htb => htb.Type.Equals(heatTubeData.Type.Equals("SHEILD") ? "SHIELD" : heatTubeData.Type) && htb.Terminal.Equals(heatTubeData.Terminal)
                                                 && htb.ShirinkTube.Equals(heatTubeData.ShirinkTube) && htb.MainWire.Equals(heatTubeData.MainWire) && htb.Combi.Equals(heatTubeData.Combi));
                     if (!find)
                     {
@@ -674,9 +674,9 @@ namespace WiringSystem.Presentor.Gui
                         heatTubeTXT.Combi = heatTubeData.Combi;
                         heatTubeTXT.ShirinkTube = heatTubeData.ShirinkTube;
                         heatTubeTXT.Terminal = heatTubeData.Terminal;
-                        // The dedup check above compares the raw Type, but the stored Type is
-                        // "SHIELD". A "SHEILD" entry is therefore never found as a duplicate of an
-                        // existing one.
+                        // A "SHEILD" Type is stored as "SHIELD". The dedup check above applies the
+                        // same mapping, so such an entry is found as a duplicate of an existing
+                        // one.
                         string type = heatTubeData.Type.Equals("SHEILD") ? "SHIELD" : heatTubeData.Type;
                         heatTubeTXT.Type = type;
                         this.heatTubeList.Add(heatTubeTXT);

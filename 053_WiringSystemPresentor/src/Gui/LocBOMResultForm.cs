@@ -511,7 +511,7 @@ namespace WiringSystem.Presentor.Gui
                         wl = m_wireList.Where(w => w.WireName.Equals(cirModel.CircuitName)).First();
                         // A circuit passes only if both the wire option and the circuit option
                         // hold, so the two are ANDed before the test.
-                        string opt = string.IsNullOrEmpty(wl.OptionExpression) ? ((BaseItem)cirModel).OptionExpression.Content : wl.OptionExpression + "*" + ((BaseItem)cirModel).OptionExpression.Content;
+                        string opt = string.IsNullOrEmpty(wl.OptionExpression) ? ((BaseItem)cirModel).OptionExpression.Content : (string.IsNullOrEmpty(((BaseItem)cirModel).OptionExpression.Content) ? wl.OptionExpression : "(" + wl.OptionExpression + ")*(" + ((BaseItem)cirModel).OptionExpression.Content + ")");
                         if (m_Part.Pass(opt, true) != true)
                             continue;
 

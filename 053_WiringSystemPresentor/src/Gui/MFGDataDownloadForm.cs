@@ -149,7 +149,7 @@ namespace WiringSystem.Presentor.Gui
                 tx_partNumber.Focus();
                 return;
             }
-            var PTN = mfgPartNumber.Replace("-" + REV, "");
+            var PTN = mfgPartNumber.Contains("-") ? mfgPartNumber.Substring(0, mfgPartNumber.LastIndexOf('-')) : mfgPartNumber;
             findBomInfo findBomInfo = new findBomInfo()
             {
                 Result = true,

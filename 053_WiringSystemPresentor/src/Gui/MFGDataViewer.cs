@@ -578,7 +578,8 @@ namespace WiringSystem.Presentor.Gui
                     r["Circuit"] = C.Circuit;
                     r["Category"] = C.Category;
                     r["InternalNumber"] = C.InternalNumber;
-                    r["QTY"] = Convert.ToDouble(C.QTY.Trim());
+                    double qtyValue;
+                    if (C.QTY != null && double.TryParse(C.QTY.Trim(), out qtyValue)) r["QTY"] = qtyValue;
                     r["Unit"] = C.Unit;
                     DataTable.Rows.Add(r);
                 }
@@ -732,11 +733,15 @@ namespace WiringSystem.Presentor.Gui
 
         /// <summary>
         /// Only two cases are handled: the usage tab prints on portrait A4, and every other tab
-        /// prints the sub-list grid on landscape A3.
+        /// prints its own grid on landscape A3.
         /// </summary>
         private void exportPrint_ItemClick(object sender, ItemClickEventArgs e)
         {
-            var gridControl = this.xtraTabControl.SelectedTabPage == this.BOMTabPage ? this.BOMgridControl : this.SUBgridControl;
+            var gridControl = this.xtraTabControl.SelectedTabPage == this.BOMTabPage ? this.BOMgridControl
+                : this.xtraTabControl.SelectedTabPage == this.CSTTabPage ? this.CSTgridControl
+                : this.xtraTabControl.SelectedTabPage == this.MHTabPage ? this.MHgridControl
+                : this.xtraTabControl.SelectedTabPage == this.CIRTabPage ? this.CIRgridControl
+                : this.SUBgridControl;
             var paperKind = this.xtraTabControl.SelectedTabPage == this.BOMTabPage ? System.Drawing.Printing.PaperKind.A4 : System.Drawing.Printing.PaperKind.A3;
             bool landscape = (this.xtraTabControl.SelectedTabPage != this.BOMTabPage);
             if (gridControl.DataSource == null) return;

@@ -687,6 +687,7 @@ namespace WiringSystem.Presentor.Gui
             if (step.Equals(3)) getMstripMap();
             if (step.Equals(4)) getCutMap();
             if (step.Equals(999)) Close();
+            else if (IsDisposed || DialogResult == DialogResult.Cancel) return;
             DialogResult = DialogResult.OK;
         }
 
@@ -1034,6 +1035,7 @@ namespace WiringSystem.Presentor.Gui
 
                     ftml = row["ftml"].ToString(),
                     fpc = row["fpc"].ToString(),
+                    fjType = row["fjType"].ToString(),
 
                     M1 = row["M1"].ToString().Equals("M/STRIP") ? 1 : 0,
                     M2 = row["M2"].ToString().Equals("M/STRIP") ? 1 : 0,
@@ -1041,6 +1043,7 @@ namespace WiringSystem.Presentor.Gui
                     M4 = row["M4"].ToString().Equals("M/STRIP") ? 1 : 0,
                     ttml = row["ttml"].ToString(),
                     tpc = row["tpc"].ToString(),
+                    tjType = row["tjType"].ToString(),
                 };
 
                 mstirpList.Add(amStrip);
@@ -1176,7 +1179,7 @@ namespace WiringSystem.Presentor.Gui
                     // An item is flushed only when the next item starts. Every item gets two
                     // terminals, so the count check passes for all but the placeholder created at
                     // line 1072.
-                    if (adbl.terminals.Count > 0)
+                    if (adbl.terminals.Count > 1)
                         retList.Add(adbl);
 
                     adbl = new autoDouble()
@@ -1192,9 +1195,9 @@ namespace WiringSystem.Presentor.Gui
                     adbl.terminals.Add(record[7].ToString());
                 }
             }
-            // The last item is flushed after the loop. With fewer than three rows, this adds the
-            // empty placeholder.
-            retList.Add(adbl);
+            // The last item is flushed after the loop. The placeholder is not added.
+            if (adbl.terminals.Count > 1)
+                retList.Add(adbl);
 
             return retList;
         }

@@ -79,9 +79,10 @@ namespace WiringSystem.Presentor.Gui
             {
                 ExcelTable[] sheets = eu.GetExcelTables(od.FileNames[i]);
                 // If a file cannot be read, the method returns at once. Files already read in this
-                // pass stay in selectSubList and selectPartList, but the grid is not rebuilt here.
+                // pass stay in selectSubList and selectPartList, and the grid is rebuilt to show them.
                 if (sheets == null)
                 {
+                    setGridView();
                     SplashScreenManager.CloseForm();
                     return;
                 }
@@ -220,7 +221,7 @@ namespace WiringSystem.Presentor.Gui
             selectSubList.Remove(row.ItemArray[0].ToString());
 
             // selectPartList is first rebuilt from the grid so plan values typed into other rows
-            // survive the rebuild below. Project and Item are not kept by this rebuild.
+            // survive the rebuild below. Project and Item are carried over by part number.
             getGridView();
 
             foreach (ManHourPartList mh in selectPartList)
@@ -245,9 +246,8 @@ namespace WiringSystem.Presentor.Gui
                 return;
             }
 
-            // Project and Item are copied here because getGridView replaces selectPartList with
-            // entries holding only the part number and plans. These copies are applied to the
-            // results later, matched by part number.
+            // Project and Item are copied here before getGridView replaces selectPartList. These
+            // copies are applied to the results later, matched by part number.
             List<ManHourPartList> psclist = new List<ManHourPartList>();
             foreach (ManHourPartList mh in selectPartList)
             {
@@ -384,11 +384,18 @@ namespace WiringSystem.Presentor.Gui
                 return;
             }
 
+            List<ManHourPartList> oldPartList = selectPartList;
             selectPartList = new List<ManHourPartList>();
             foreach (DataRow dr in dt.Rows)
             {
                 ManHourPartList mh = new ManHourPartList();
                 mh.PartNumber = dr["PartNumber"].ToString();
+                ManHourPartList old = oldPartList.FirstOrDefault(o => mh.PartNumber.Equals(o.PartNumber));
+                if (old != null)
+                {
+                    mh.Project = old.Project;
+                    mh.Item = old.Item;
+                }
                 mh.Plan_Y = string.IsNullOrEmpty(dr["planY"].ToString()) ? 0 : Convert.ToInt32(dr["planY"].ToString());
                 mh.Plan_M = string.IsNullOrEmpty(dr["planM"].ToString()) ? 0 : Convert.ToInt32(dr["planM"].ToString());
                 mh.Plan_D = string.IsNullOrEmpty(dr["planD"].ToString()) ? 0 : Convert.ToInt32(dr["planD"].ToString());

@@ -160,9 +160,10 @@ namespace WiringSystem.Presentor.Gui
                 else if (CurrGridControl.Name.Equals("gridControlWorkTable"))
                 {
                     // The work and assembly tables are matched back to their lists by Name and
-                    // Subsidiary, not by row handle. The focused row must be a data row, so
-                    // GetFocusedDataRow must return a row here.
+                    // Subsidiary, not by row handle. When no data row is focused, nothing is
+                    // removed.
                     DataRow dataRow = gridViewWorkTable.GetFocusedDataRow();
+                    if (dataRow == null) return;
                     string _Place = dataRow["Name"].ToString();
                     string _Subsidiary = dataRow["Subsidiary"].ToString();
 
@@ -184,6 +185,7 @@ namespace WiringSystem.Presentor.Gui
                 else if (CurrGridControl.Name.Equals("gridControlAssemblyTable"))
                 {
                     DataRow dataRow = gridViewAssemblyTable.GetFocusedDataRow();
+                    if (dataRow == null) return;
                     string _Place = dataRow["Name"].ToString();
                     string _Subsidiary = dataRow["Subsidiary"].ToString();
 
@@ -266,6 +268,17 @@ namespace WiringSystem.Presentor.Gui
                 else
                 {
                     string mId = dataRow["mId"].ToString();
+
+                    // Blank rate cells read as 0, as on the work table. A detached copy is used so
+                    // the grid itself keeps its blank cells.
+                    DataRow rates = dataTable.NewRow();
+                    rates.ItemArray = dataRow.ItemArray;
+                    for (int c = 2; c <= 118; c++)
+                    {
+                        string key = c.ToString();
+                        if (string.IsNullOrEmpty(rates[key].ToString())) rates[key] = 0;
+                    }
+                    dataRow = rates;
 
                     // A work-table Id can match more than one record. In that case each match gets
                     // the same rates.
@@ -481,14 +494,14 @@ namespace WiringSystem.Presentor.Gui
                     Category = dataRow["Category"].ToString(),
                     ProcName = dataRow["ProcName"].ToString(),
                     EquipName = dataRow["EquipName"].ToString(),
-                    Price = Convert.ToDouble(dataRow["Price"]),
+                    Price = string.IsNullOrEmpty(dataRow["Price"].ToString()) ? 0 : Convert.ToDouble(dataRow["Price"]),
                     Size =
                     {
                         Horizontal = sizeArr[0],
                         Vertical = sizeArr[1],
                         Height = sizeArr[2]
                     },
-                    Space = Convert.ToDouble(dataRow["Space"])
+                    Space = string.IsNullOrEmpty(dataRow["Space"].ToString()) ? 0 : Convert.ToDouble(dataRow["Space"])
                 };
 
                 getData.Add(info_Crimp);
@@ -534,14 +547,14 @@ namespace WiringSystem.Presentor.Gui
                     Category = dataRow["Category"].ToString(),
                     ProcName = dataRow["ProcName"].ToString(),
                     EquipName = dataRow["EquipName"].ToString(),
-                    Price = Convert.ToDouble(dataRow["Price"]),
+                    Price = string.IsNullOrEmpty(dataRow["Price"].ToString()) ? 0 : Convert.ToDouble(dataRow["Price"]),
                     Size =
                     {
                         Horizontal = sizeArr[0],
                         Vertical = sizeArr[1],
                         Height = sizeArr[2]
                     },
-                    Space = Convert.ToDouble(dataRow["Space"])
+                    Space = string.IsNullOrEmpty(dataRow["Space"].ToString()) ? 0 : Convert.ToDouble(dataRow["Space"])
                 };
 
                 getData.Add(equipment_Info);

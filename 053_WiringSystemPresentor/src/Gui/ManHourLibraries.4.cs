@@ -520,11 +520,13 @@ namespace WiringSystem.Presentor.Gui
             // Save Data.
             var repoUPH = new MongoRepository.MongoRepository<ManHourUphDataPool>(
                 HarnessAppSettings.ManHourManagerAddress);
-            // Each table is cleared before its grid data is read and written back, so the database
+            // Each table is cleared and then written back from its grid data, so the database
             // holds only what the grid holds at this moment. If a getter throws after DeleteAll,
             // that collection stays empty until the next save. The tables are cleared one after
             // another with no transaction across them, so an earlier table can already be replaced
             // when a later one fails.
+            // The assembly standard-time grid is read before any table is cleared.
+            List<STInfo_Assy> stInfoAssy = getSTInfoAssy();
             repoUPH.DeleteAll();
             // The member field is refreshed from the grid before it is written, so the in-memory
             // copy matches what was just stored.
@@ -558,7 +560,7 @@ namespace WiringSystem.Presentor.Gui
             var repoSTAssy = new MongoRepository.MongoRepository<STInfo_Assy>(
                 HarnessAppSettings.ManHourManagerAddress);
             repoSTAssy.DeleteAll();
-            m_STinfo_Assy = getSTInfoAssy();
+            m_STinfo_Assy = stInfoAssy;
             repoSTAssy.Update(m_STinfo_Assy);
 
             var repoSTUser = new MongoRepository.MongoRepository<STUserLevel>(

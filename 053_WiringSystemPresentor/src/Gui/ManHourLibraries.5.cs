@@ -398,9 +398,8 @@ namespace WiringSystem.Presentor.Gui
                 };
 
                 // Matching on IDNO keeps the stored Id for records already present. Unmatched
-                // rows, including those with an empty IDNO that no old record shares, get a new
-                // ObjectId.
-                if (temp.Any(od => od.IDNO.Equals(list.IDNO)))
+                // rows, including every row with an empty IDNO, get a new ObjectId.
+                if (!string.IsNullOrEmpty(list.IDNO) && temp.Any(od => od.IDNO.Equals(list.IDNO)))
                 {
                     var prvOd = temp.First(od => od.IDNO.Equals(list.IDNO));
                     list.Id = prvOd.Id;
@@ -462,8 +461,8 @@ namespace WiringSystem.Presentor.Gui
                     UseTime = string.IsNullOrEmpty(excelRecord[9].Replace("\n", "")) ? 0.0 : Convert.ToDouble(excelRecord[9].Replace("\n", "")),
                 };
 
-                // An existing IDNO keeps its Id. Otherwise a new ObjectId is assigned.
-                if (temp.Any(od => od.IDNO.Equals(list.IDNO)))
+                // An existing non-empty IDNO keeps its Id. Otherwise a new ObjectId is assigned.
+                if (!string.IsNullOrEmpty(list.IDNO) && temp.Any(od => od.IDNO.Equals(list.IDNO)))
                 {
                     var prvOd = temp.First(od => od.IDNO.Equals(list.IDNO));
                     list.Id = prvOd.Id;

@@ -252,6 +252,7 @@ namespace WiringSystem.Presentor.Gui
             gbrd_l1_3.Children.Add(gbrd_l2_1_3);
             GridBand gbrd_l2_2_3 = new GridBand() { Caption = "반자동압착기\n(실드)" };
             setGridBandHeader(gbrd_l2_2_3, gridViewUPH);
+            gbrd_l1_3.Children.Add(gbrd_l2_2_3);
             // Fields "43" and "44".
             string[] l2_2_3Headers = new string[] { "씰삽입\n+\n탈피\n+\n압착", "탈피\n+\n압착" };
             int l2_2_3Len = l2_2_3Headers.Length;
@@ -269,6 +270,7 @@ namespace WiringSystem.Presentor.Gui
             // the top-level band.
             GridBand gbrd_l2_3_3 = new GridBand() { Caption = "선취부품 및 탈피공정" };
             setGridBandHeader(gbrd_l2_3_3, gridViewUPH);
+            gbrd_l1_3.Children.Add(gbrd_l2_3_3);
             GridBand gbrd_l3_1_3 = new GridBand() { Caption = "부자재 선삽입(수작업)" };
             setGridBandHeader(gbrd_l3_1_3, gridViewUPH);
             gbrd_l2_3_3.Children.Add(gbrd_l3_1_3);

@@ -159,7 +159,7 @@ namespace WiringSystem.Presentor.Gui
             {
                 // Keys are compared by substring, not by prefix, so any key containing this text
                 // is summed here.
-                if(res.Key.Contains("SUM_MH"))
+                if(res.Key.Contains("SUB_MH"))
                 {
                     SUB_MH += res.Value;
                 }

@@ -731,10 +731,10 @@ namespace WiringSystem.Presentor.Gui
             if (workDay <= 0) workDay = 1;
             foreach (ManHourPartList item in mParList)
             {
-                // Daily plan applies ProducedRatio and OptRatio again to the monthly figure, which
-                // already includes them, then divides by work days and rounds up. Example: Plan_M
-                // 400, ratios 50 and 80, workDay 20 gives 400 × 0.5 × 0.8 / 20 = 8.
-                item.Plan_D = Convert.ToInt32(Math.Ceiling((item.Plan_M * (item.ProducedRatio / 100) * (item.OptRatio / 100)) / workDay));
+                // Daily plan divides the monthly figure, which already includes ProducedRatio and
+                // OptRatio, by work days and rounds up. Example: Plan_M 400, workDay 20 gives
+                // 400 / 20 = 20.
+                item.Plan_D = Convert.ToInt32(Math.Ceiling(item.Plan_M / workDay));
             }
         }
 
@@ -906,7 +906,8 @@ namespace WiringSystem.Presentor.Gui
             int rowHandle = gridViewManHourDataMap.FocusedRowHandle;
 
             System.Data.DataRow selectedRow = gridViewManHourDataMap.GetDataRow(rowHandle);
-            // Enter with no focused data row gives a null DataRow and throws here.
+            // Enter with no focused data row gives a null DataRow and is ignored.
+            if (selectedRow == null) return;
             string Id = selectedRow.ItemArray[0].ToString();
             m_MHData = HarnessAppSettings.ManHourManagerDB.Find<ManHourDataPool>(Id);
             DateTime utc = m_MHData.WorkDate;
@@ -972,6 +973,7 @@ namespace WiringSystem.Presentor.Gui
             DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo info = gridViewManHourDataMap.CalcHitInfo(new System.Drawing.Point(e.X, e.Y));
             // Right-clicks outside any column, such as empty grid space, open no delete menu.
             if (info.Column == null) return;
+            if (info.InRow) gridViewManHourDataMap.FocusedRowHandle = info.RowHandle;
 
             InitControls_ManHourDataMap();
             CurrGridControl = sender as DevExpress.XtraGrid.GridControl;
@@ -988,10 +990,11 @@ namespace WiringSystem.Presentor.Gui
 
         private void removeManHourData(Object sender, EventArgs e)
         {
-            // The focused row is taken, not the right-clicked one; the right-click handler only
-            // checks that a column was hit, so the deleted record is whichever row had focus.
+            // The focused row is taken; a right-click on a data row focuses that row first, and
+            // with no focused row nothing is deleted.
             object dgvRow = this.gridViewManHourDataMap.GetFocusedRow();
             System.Data.DataRowView drView = dgvRow as System.Data.DataRowView;
+            if (drView == null) return;
             string Id = drView["Id"].ToString();
 
             string mhManagerAddress = HarnessAppSettings.ManHourManagerAddress;

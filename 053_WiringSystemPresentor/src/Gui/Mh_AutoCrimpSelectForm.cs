@@ -627,7 +627,7 @@ namespace WiringSystem.Presentor.Gui
         /// <summary>
         /// On confirm, the selection is collected for the current step and DialogResult is set to
         /// OK, which closes a modal dialog. If a get*Map method called Close after a missing key,
-        /// OK is still assigned afterwards.
+        /// the dialog ends with Cancel.
         /// </summary>
         private void simpleButton1_Click(object sender, EventArgs e)
         {
@@ -636,6 +636,7 @@ namespace WiringSystem.Presentor.Gui
             if (step == 3) getMstripMap();
             if (step == 4) getCutMap();
             if (step == 999) this.Close();
+            else if (IsDisposed || DialogResult == DialogResult.Cancel) return;
 
             DialogResult = DialogResult.OK;
             
@@ -662,14 +663,14 @@ namespace WiringSystem.Presentor.Gui
                 autoSealMap.tpc = row["tpc"].ToString();
 
                 // This key must match how the caller keyed orgSealMap. When it is missing, a
-                // message is shown and Close is called, but the loop continues and the indexer on
-                // the next line throws KeyNotFoundException.
+                // message is shown, Close is called and collection stops.
                 string key = autoSealMap.w_name + "|" + autoSealMap.fSeal + "|" + autoSealMap.tSeal;
 
                 if (!orgSealMap.ContainsKey(key))
                 {
                     XtraMessageBox.Show("설정한 값을 원본에서 찾을 수 없습니다. \n 계속 진행 할 수 없습니다.");
                     this.Close();
+                    return;
                 }
                 orgSealMap[key].fsel = autoSealMap.fsel;
                 orgSealMap[key].tsel = autoSealMap.tsel;
@@ -712,6 +713,7 @@ namespace WiringSystem.Presentor.Gui
                 {
                     XtraMessageBox.Show("설정한 값을 원본에서 찾을 수 없습니다. \n 계속 진행 할 수 없습니다.");
                     this.Close();
+                    return;
                 }
                 orgDblMap[key].selected = autoDb.selected;
 
@@ -765,6 +767,7 @@ namespace WiringSystem.Presentor.Gui
                 {
                     XtraMessageBox.Show("설정한 값을 원본에서 찾을 수 없습니다. \n 계속 진행 할 수 없습니다.");
                     this.Close();
+                    return;
                 }
                 orgMStripMap[key].selected = autoMstripMap.selected;
 
@@ -953,7 +956,7 @@ namespace WiringSystem.Presentor.Gui
             return retAutoDoubleList;
         }
         /// <summary>
-        /// fjType and tjType are not read here, so they are blank after an export round-trip.
+        /// Snapshot of the current grid, including the join types fjType and tjType.
         /// </summary>
         private List<autoMstrip> getMstripMapXls()
         {
@@ -971,12 +974,14 @@ namespace WiringSystem.Presentor.Gui
                 autoMstripMap.plan_D = Convert.ToInt32(row["plan_D"]);
                 autoMstripMap.ftml = row["ftml"].ToString();
                 autoMstripMap.fpc = row["fpc"].ToString();
+                autoMstripMap.fjType = row["fjType"].ToString();
                 autoMstripMap.M1 = row["M1"].ToString().Equals("M/STRIP") ? 1 : 0;
                 autoMstripMap.M2 = row["M2"].ToString().Equals("M/STRIP") ? 1 : 0;
                 autoMstripMap.M3 = row["M3"].ToString().Equals("M/STRIP") ? 1 : 0;
                 autoMstripMap.M4 = row["M4"].ToString().Equals("M/STRIP") ? 1 : 0;
                 autoMstripMap.ttml = row["ttml"].ToString();
                 autoMstripMap.tpc = row["tpc"].ToString();
+                autoMstripMap.tjType = row["tjType"].ToString();
 
                 retMstripMap.Add(autoMstripMap);
             }

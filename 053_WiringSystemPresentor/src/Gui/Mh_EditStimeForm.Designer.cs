@@ -78,7 +78,8 @@ namespace WiringSystem.Presentor.Gui
             // riTextEdit
             // 
             this.riTextEdit.AutoHeight = false;
-            this.riTextEdit.Mask.EditMask = "D2";
+            this.riTextEdit.Mask.EditMask = "n2";
+            this.riTextEdit.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.Numeric;
             this.riTextEdit.Mask.UseMaskAsDisplayFormat = true;
             this.riTextEdit.Name = "riTextEdit";
             // 

@@ -181,8 +181,8 @@ namespace WiringSystem.Presentor.Gui
                 // outside that range would throw from the DataRow indexer.
                 for (int i = 16; i < 29; i++)
                 {
-                    // Empty cells, which are DBNull and become "", count as zero; any other text
-                    // must parse as a double or Convert throws and the dialog stays open.
+                    // Empty cells, which are DBNull and become "", count as zero; the numeric mask
+                    // of the process columns lets only numbers in.
                     string check = string.IsNullOrEmpty(item[i.ToString()].ToString()) == true ? "0" : item[i.ToString()].ToString();
                     // Keys repeat per row only once, so Add never sees a duplicate for one line.
                     line.MH_Result.Add(i.ToString(), Convert.ToDouble(check));

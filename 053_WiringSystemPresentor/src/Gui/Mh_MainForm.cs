@@ -235,6 +235,8 @@ namespace WiringSystem.Presentor.Gui
             int rowIndex = partView.FocusedRowHandle;
             var partView_data = partView.GetDataRow(rowIndex);
             selBeforePartID = partView_data["Id"].ToString();
+            beforePartNumber = null;
+            bfFileName = null;
             textEditBefore.Text = partView_data["PartNumber"].ToString();
             // Compare is enabled only once both the before and after sides are filled.
             if (!string.IsNullOrEmpty(textEditAfter.Text)) btn_Cpr.Enabled = true;
@@ -248,6 +250,8 @@ namespace WiringSystem.Presentor.Gui
             int rowIndex = partView.FocusedRowHandle;
             var partView_data = partView.GetDataRow(rowIndex);
             selAfterPartID = partView_data["Id"].ToString();
+            afterPartNumber = null;
+            afFileName = null;
             textEditAfter.Text = partView_data["PartNumber"].ToString();
             if (!string.IsNullOrEmpty(textEditBefore.Text)) btn_Cpr.Enabled = true;
         }
@@ -265,13 +269,17 @@ namespace WiringSystem.Presentor.Gui
             if (FocusRow == null) return;
 
             // Right click attaches a delete menu only when the current user wrote the row. For
-            // other users the grid keeps whatever ContextMenu was attached before.
+            // other users the grid's ContextMenu is removed.
             if (e.Button == MouseButtons.Right)
             {
                 int rowIndex = gridView.FocusedRowHandle;
                 var selRow = gridView.GetDataRow(rowIndex);
                 string writer = selRow["UserNm"].ToString();
-                if (m_User.UserNm != writer) return;
+                if (m_User.UserNm != writer)
+                {
+                    CurrGridControl.ContextMenu = null;
+                    return;
+                }
                 var m = new ContextMenu();
                 var item = new MenuItem
                 {
@@ -369,6 +377,9 @@ namespace WiringSystem.Presentor.Gui
             if (FocusRow == null) return;
             int rowIndex = gridView.FocusedRowHandle;
             var selRow = gridView.GetDataRow(rowIndex);
+            // The menu may still be the one attached for an earlier row, so the writer is checked
+            // again here.
+            if (m_User.UserNm != selRow["UserNm"].ToString()) return;
             string selOriginFileName = selRow["Id"].ToString();
             string selDataType = selRow["type"].ToString();
 
@@ -617,11 +628,10 @@ namespace WiringSystem.Presentor.Gui
                 var afterAssy = string.IsNullOrEmpty(afterPartNumber) ? assy_rep.GetById(selAfterPartID) : null;
                 var afterXlsDic = xlsLoad(afFileName);
                 // Only when no file was chosen is the part number taken from the loaded record.
-                // Once set, the field keeps that value for later comparisons until a file pick or
-                // tab change replaces the text.
-                if (string.IsNullOrEmpty(beforePartNumber)) beforePartNumber = beforeAssy.PartNumber;
-                if (string.IsNullOrEmpty(afterPartNumber)) afterPartNumber = afterAssy.PartNumber;
-                var compareForm = new Mh_CompareForm(beforePartNumber, beforeAssy, beforeXlsDic, afterPartNumber,
+                // The fields are not changed, so later selections are still honoured.
+                string beforeNo = string.IsNullOrEmpty(beforePartNumber) ? beforeAssy.PartNumber : beforePartNumber;
+                string afterNo = string.IsNullOrEmpty(afterPartNumber) ? afterAssy.PartNumber : afterPartNumber;
+                var compareForm = new Mh_CompareForm(beforeNo, beforeAssy, beforeXlsDic, afterNo,
                     afterAssy, afterXlsDic);
                 compareForm.Show();
             }

@@ -637,15 +637,15 @@ namespace WiringSystem.Presentor.Gui
             }
 
             // Standard times are rebuilt from the per-part detail tabs only when the first part
-            // still has no sub time. This is taken as a sign that the list has never been filled
+            // still has no standard time at all. This is taken as a sign that the list has never been filled
             // in. A list that was already saved, with non-zero times, is shown as it is.
-            if (mMain.PartList[0].Subtime == 0.0)
+            if (mMain.PartList[0].TotalMH == 0.0)
             {
-                // Only the parts whose sub time is still 0 get summed. A part that already has
+                // Only the parts whose total time is still 0 get summed. A part that already has
                 // times keeps them, so running this again does not add the same detail rows twice.
                 foreach (MH_Result_Part mhPart in mMain.PartList)
                 {
-                    if (mhPart.Subtime == 0.0)
+                    if (mhPart.TotalMH == 0.0)
                     {
                         // The key must match the one subGridViewDataSet used to fill rsDic:
                         // project, item, full part number and daily plan, joined with "|". If no

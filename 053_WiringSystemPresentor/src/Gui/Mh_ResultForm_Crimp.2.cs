@@ -202,8 +202,8 @@ namespace WiringSystem.Presentor.Gui
             baseRow["Check_Gate"] = sUPH.Check_Gate;           
             source.Rows.Add(baseRow);
 
-            // Holds each part's total hours, keyed by the shortened part number Ptn. The key has
-            // to be unique per result; see the Add call further down.
+            // Holds each part's total hours, keyed by the shortened part number Ptn. Results with
+            // the same Ptn share one entry; see the Add call further down.
             Dictionary<string, double> dicSum = new Dictionary<string, double>();
             // There are three column-wise accumulators: sum_sMH for the count rows, sum_cMH for
             // the daily output rows, and sum_eMH for the machine rows. The hours rows feed only
@@ -498,10 +498,10 @@ namespace WiringSystem.Presentor.Gui
                 drow2["Check_Gate"] = nTime(mSum.Check_Gate, sUPH.Check_Gate);
                 source.Rows.Add(drow2);
 
-                // Add throws ArgumentException when two results reduce to the same Ptn, for
-                // example two files whose names end in the same part number. Each result must
-                // therefore give a distinct Ptn.
-                dicSum.Add(Ptn, 0);
+                // Results that reduce to the same Ptn, for example two files whose names end in
+                // the same part number, share one entry and their hours are added together.
+                if (!dicSum.ContainsKey(Ptn))
+                    dicSum.Add(Ptn, 0);
                 //합계
                 dicSum[Ptn] += nTime(mSum.CrimpNormalDuplex, sUPH.CrimpNormalDuplex);
                 dicSum[Ptn] += nTime(mSum.CrimpNormalDuplexMs, sUPH.CrimpNormalDuplexMs);

@@ -274,6 +274,8 @@ namespace WiringSystem.Presentor.Gui
         {
             segProperties = new List<SegmentProperty>();
 
+            gridView.PostEditor();
+            gridView.UpdateCurrentRow();
             DataTable dataTable = gridControl.DataSource as DataTable;
 
             if (dataTable == null) return;

@@ -167,7 +167,7 @@ namespace WiringSystem.Presentor.Gui
 
                         // Only keys that already exist as columns are copied; row[key] throws for
                         // a key with no column.
-                        foreach (var opt in ptn.OptionFair[0].Where(opt => row[opt.Key] != null))
+                        foreach (var opt in ptn.OptionFair[0].Where(opt => dataTable.Columns.Contains(opt.Key)))
                         {
                             row[opt.Key] = exportMode ? (opt.Value ? "○" : "") : opt.Value;
                             if (opt.Value)

@@ -111,6 +111,7 @@ namespace WiringSystem.Presentor.Gui.Print.Tool {
 
         public void OnKeyDown(KeyEventArgs e) {
             if ( e.KeyCode.Equals(Keys.Escape) ) {
+                InitClickCounter();
                 DestroyText();
                 ActiveForm(FormWindowState.Normal, true);
             }

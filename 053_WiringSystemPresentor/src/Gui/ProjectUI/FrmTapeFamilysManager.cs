@@ -200,6 +200,9 @@ namespace WiringSystem.Presentor.Gui.ProjectUI
                 return;
             }
 
+            JointTapeIDString = null;
+            OptionTapeIDString = null;
+            SpotTapeIDString = null;
             // Tapes are matched by internal number. Because of the else-if chain, one tape fills
             // at most one role, checked in the order joint, option, spot.
             foreach (Tape tape in tapeLibrary)

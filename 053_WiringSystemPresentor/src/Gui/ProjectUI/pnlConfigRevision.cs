@@ -82,7 +82,7 @@ namespace WiringSystem.Presentor.Gui.ProjectUI
                 m_vGridControl.SetCellValue(m_rowDefaultTape, 0, "B");
                 m_vGridControl.SetCellValue(m_rowConfig, 0, m_tapeConfigList[0]);
             }
-            else
+            else if (revision != null)
             {
                 var tappingMaterial = revision.DefaultTapeMaterial;
                 // Older records may have no config set name, so those fall back to the first
@@ -241,12 +241,12 @@ namespace WiringSystem.Presentor.Gui.ProjectUI
 
             var peRatio = m_vGridControl.GetCellValue(m_rowPETapeRatio, 0) as string;
             Pair<double, double> PEPair = getTapeRatio(peRatio);
-            dictionary.Add("P", PEPair);
-            dictionary.Add("Q", PEPair);
+            dictionary["P"] = PEPair;
+            dictionary["Q"] = PEPair;
 
             var hRatio = m_vGridControl.GetCellValue(m_rowHTapeRatio, 0) as string;
             Pair<double, double> HPair = getTapeRatio(hRatio);
-            dictionary.Add("H",HPair);
+            dictionary["H"] = HPair;
 
             int msg = -1;
             if (oldRevision == null)
@@ -335,12 +335,12 @@ namespace WiringSystem.Presentor.Gui.ProjectUI
             if (!string.IsNullOrEmpty(defaultTape)) dictionary.Add(defaultTape, VTAPair);
             var peRatio = m_vGridControl.GetCellValue(m_rowPETapeRatio, 0) as string;
             Pair<double, double> PEPair = getTapeRatio(peRatio);
-            dictionary.Add("P", PEPair);
-            dictionary.Add("Q", PEPair);
+            dictionary["P"] = PEPair;
+            dictionary["Q"] = PEPair;
 
             var hRatio = m_vGridControl.GetCellValue(m_rowHTapeRatio, 0) as string;
             Pair<double, double> HPair = getTapeRatio(hRatio);
-            dictionary.Add("H", HPair);
+            dictionary["H"] = HPair;
 
             // CreateDate is local time formatted with the current culture. Category is FBD or MFG
             // according to fbdRev.

@@ -142,6 +142,14 @@ namespace WiringSystem.Presentor.Gui.ProjectUI
 			projectInfo.CreationDate = (DateTime)vGridControl1.GetCellValue(m_rowCreationDate, 0);
 			projectInfo.CompleteDate = (DateTime)vGridControl1.GetCellValue(m_rowCompletionDate, 0);
 
+			if (String.IsNullOrEmpty(projectInfo.Name))
+			{
+				var em = HarnessAppSettings.ErrorMessageLib.MFG.Message(403);
+				XtraMessageBox.Show(em.Content, em.Section, MessageBoxButtons.OK, MessageBoxIcon.Error);
+
+				return null;
+			}
+
 			// The name is trimmed before customCodeCheck, so the stored Model code is compared and
 			// saved in trimmed form.
 			projectInfo.Name = projectInfo.Name.Trim();

@@ -33,9 +33,13 @@ namespace WiringSystem.Presentor.Gui
         private void simpleButton1_Click(object sender, EventArgs e)
         {
             _chk = chkEdit_chk.Checked;
-            // Throws FormatException if the box is empty (the user deleted the "0"), or
-            // OverflowException past int.MaxValue; either way DialogResult stays unset.
-            _stp = Convert.ToInt32(textEdit_stp.Text);
+            // Keeps the dialog open if the box is empty (the user deleted the "0"), or
+            // the value is past int.MaxValue; either way DialogResult stays unset.
+            if (!int.TryParse(textEdit_stp.Text, out _stp))
+            {
+                textEdit_stp.Focus();
+                return;
+            }
             _eco = textEdit_eco.Text;
             _bno = textEdit_bno.Text;
             _bco = textEdit_bco.Text;

@@ -60,7 +60,7 @@ namespace WiringSystem.Presentor.Gui
                     InternalNumber = row["InternalNumber"].ToString(),
                     ManufacturerNumber = row["ManufacturerNumber"].ToString(),
                     Description = row["Description"].ToString(),
-                    cavities = Convert.ToInt32(row["Pin"].ToString()),
+                    cavities = string.IsNullOrEmpty(row["Pin"].ToString()) ? 0 : Convert.ToInt32(row["Pin"].ToString()),
                     unused = row["unused"].ToString(),
                 };
                  
@@ -426,7 +426,14 @@ namespace WiringSystem.Presentor.Gui
                     // raises no duplicate.
                     var arrRng = ptn.Split('-');
                     // A token made only of hyphens, or a range with an empty side such as "3-",
-                    // reaches Convert.ToInt32 with an empty string, which throws FormatException.
+                    // is recorded in errChr and skipped.
+                    if (string.IsNullOrEmpty(arrRng[0]) || string.IsNullOrEmpty(arrRng[1]))
+                    {
+                        if (!string.IsNullOrEmpty(errChr))
+                            errChr += ",";
+                        errChr += ptn;
+                        continue;
+                    }
                     var iStart = Convert.ToInt32(arrRng[0]);
                     var iEnd = Convert.ToInt32(arrRng[1]);
                     for (int i = iStart; i <= iEnd; i++)
@@ -557,8 +564,8 @@ namespace WiringSystem.Presentor.Gui
 
 
         /// <summary>
-        /// A Yes answer saves but the form still closes even if save was refused by the pattern
-        /// check; only Cancel keeps the form open.
+        /// A Yes answer saves, and the form stays open if save was refused by the pattern
+        /// check; Cancel also keeps the form open.
         /// </summary>
         private void ShortbarLibrary_FormClosing(object sender, FormClosingEventArgs e)
         {
@@ -568,6 +575,8 @@ namespace WiringSystem.Presentor.Gui
                 if (dlg == System.Windows.Forms.DialogResult.Yes)
                 {
                     saveLibrary();
+                    if (_isEdit)
+                        e.Cancel = true;
                 }
                 if (dlg == System.Windows.Forms.DialogResult.Cancel)
                 {

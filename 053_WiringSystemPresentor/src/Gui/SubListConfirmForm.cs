@@ -410,10 +410,11 @@ namespace WiringSystem.Presentor.Gui
             {
                 // Scrolls first, then changes focus and selection inside one update block so the
                 // grid repaints once.
-                m_gridView.MakeRowVisible(rowIndex, true);
+                int rowHandle = m_gridView.GetRowHandle(rowIndex);
+                m_gridView.MakeRowVisible(rowHandle, true);
                 m_gridView.BeginUpdate();
-                m_gridView.FocusedRowHandle = rowIndex;
-                m_gridView.SelectRow(rowIndex);
+                m_gridView.FocusedRowHandle = rowHandle;
+                m_gridView.SelectRow(rowHandle);
                 m_gridView.EndUpdate();
 
                 // Records the matched record for the detail error builders in UpdateUi.

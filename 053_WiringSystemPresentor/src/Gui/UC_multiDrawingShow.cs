@@ -879,6 +879,7 @@ namespace WiringSystem.Presentor.Gui
 
                 SplashScreenManager.ShowForm(typeof(LoadingPanelForm), true, true);
                 SplashScreenManager.Default.SetWaitFormDescription("Drawing conversion");
+                this.setCurrDocument();
                 // disCmd is created from the current design before the figures change, and the
                 // layout step below reads its node map. The PDF and DSI export also depends on it,
                 // so the export menu works only after this conversion.
@@ -924,6 +925,11 @@ namespace WiringSystem.Presentor.Gui
         private void pDFDSIExport_Click(object sender, EventArgs e)
         {
             this.setCurrDocument();
+            if (disCmd == null)
+            {
+                DevExpress.XtraEditors.XtraMessageBox.Show("도면 변환을 먼저 진행하세요.");
+                return;
+            }
 
 
             var dialog = new CommonOpenFileDialog { IsFolderPicker = true };

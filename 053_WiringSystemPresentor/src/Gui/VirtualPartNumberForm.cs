@@ -82,6 +82,8 @@ namespace WiringSystem.Presentor.Gui
             cmb2.BeginUpdate();
             try
             {
+                cmb.Clear();
+                cmb2.Clear();
                 cmb.AddRange(EngineName);
                 cmb2.AddRange(AreaName);
             }

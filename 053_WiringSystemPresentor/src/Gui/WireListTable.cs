@@ -722,8 +722,8 @@ namespace WiringSystem.Presentor.Gui
                 // Everything from the first T_ or P_ onward is cut off, and the rest is
                 // upper-cased. Example: "flalry_t_x" becomes "FLALRY", which is then matched
                 // against the aluminium codes and the parts library.
-                if (MAT.ToUpper().Contains("T_")) MAT = MAT.ToUpper().Remove(MAT.IndexOf("T_", StringComparison.Ordinal));
-                if (MAT.ToUpper().Contains("P_")) MAT = MAT.ToUpper().Remove(MAT.IndexOf("P_", StringComparison.Ordinal));
+                if (MAT.ToUpper().Contains("T_")) MAT = MAT.ToUpper().Remove(MAT.ToUpper().IndexOf("T_", StringComparison.Ordinal));
+                if (MAT.ToUpper().Contains("P_")) MAT = MAT.ToUpper().Remove(MAT.ToUpper().IndexOf("P_", StringComparison.Ordinal));
                 var sqval = e.Column.FieldName.Equals("SQUA.") ? e.Value.ToString() : workrow["SQUA."].ToString();
                 double CSA = sqval == "" ? 0.0 : Convert.ToDouble(sqval);
                 var Col = e.Column.FieldName.Equals("COL.") ? e.Value.ToString() : workrow["COL."].ToString();
@@ -875,11 +875,12 @@ namespace WiringSystem.Presentor.Gui
             if (workTable == null) return;
             var workRow = gridView.GetDataRow(focusHandle);
             // If the focused row is itself a sheath, the SldChar2 marker is stripped to find the
-            // base wire. First throws if no wire has that name, for example when the focused row
-            // has an empty WIRE.
+            // base wire. Nothing is added if no wire has that name, for example when the focused
+            // row has an empty WIRE.
             var selWireName = workRow["WIRE"].ToString().Contains(HarnessAppSettings.SldChar2) ? workRow["WIRE"].ToString().Replace(HarnessAppSettings.SldChar2, "") : workRow["WIRE"].ToString();
             var workList = GetGrid(workTable);
-            var selWire = workList.First(w => w.WireName.Equals(selWireName));
+            var selWire = workList.FirstOrDefault(w => w.WireName.Equals(selWireName));
+            if (selWire == null) return;
 
             // Any character other than SthChar, including HvChar, produces a HybridCable row.
             var strWiretype = SthChar == HarnessAppSettings.SthChar ? "WireSheath" : "HybridCable";
@@ -997,7 +998,7 @@ namespace WiringSystem.Presentor.Gui
             // This is checked before the list check because the lookup in
             // gridView_CellValueChanged was skipped for the multicore row, so its derived columns
             // are stale.
-            if (multicoreChanged)
+            if (multicoreChanged && m_design != null)
             {
                 XtraMessageBox.Show(" WireList Check를 실행하세요.   \n 종료(저장) 할 수 없습니다.", "Error");
                 e.Cancel = true;

@@ -215,7 +215,7 @@ namespace WiringSystem.Presentor.Gui
                 item.UniqueName = etcAssignment.Id;
                 item.SetBoundBoxes();
 
-                var vector2D = new Vector2D(PntX - item.FitBox.CenterX, PntY - item.FitBox.CenterY);
+                var vector2D = new Vector2D(PntX, PntY);
                 item.Move(vector2D);
 
                 var compoundFigure = item as CompoundFigure;

@@ -501,6 +501,7 @@ namespace WiringSystem.Presentor.Gui
             if (XtraMessageBox.Show("삭제하시겠습니까?", "", MessageBoxButtons.YesNo).Equals(DialogResult.Yes))
             {
                 var view = SelectControl.MainView as BandedGridView;
+                if (view.GetRowCellValue(view.FocusedRowHandle, "Name") == null) return;
                 // The plant is identified by the "Name" cell of the focused row. Every entry with
                 // that name is removed below, whatever its subsidiary.
                 string plntName = view.GetRowCellValue(view.FocusedRowHandle, "Name").ToString();

@@ -302,7 +302,7 @@ namespace WiringSystem.Presentor.Gui
                 // leave the missing values at zero, for example "1200*800" gives 1200, 800 and 0,
                 // and an empty part also gives zero.
                 var sizeList = GetImageSize.Split('*');
-                int col = sizeList.Length;
+                int col = Math.Min(sizeList.Length, 3);
                 double[] sizeString = new double[3];
                 for (int j = 0; j < col; j++)
                 {
@@ -411,7 +411,7 @@ namespace WiringSystem.Presentor.Gui
                 var GetImageSize = inline[5].Replace("\n", "");
                 // The size is split on '*' into at most three values, and missing parts become 0.
                 var sizeList = GetImageSize.Split('*');
-                int col = sizeList.Length;
+                int col = Math.Min(sizeList.Length, 3);
                 double[] sizeString = new double[3];
                 for (int j = 0; j < col; j++)
                 {

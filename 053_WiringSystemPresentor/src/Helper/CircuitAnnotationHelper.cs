@@ -49,6 +49,7 @@ namespace WiringSystem.Presentor.Helper
             {
                 // 새로운 Text Figure 가 되는 SQ&Color
                 var currFigure = GetSqColorFigure(design, parentFigure.UniqueName);
+                if (currFigure == null) continue;
                 // The new text takes over the old figure's name so relations to it still match
                 // after the geometry change.
                 currFigure.UniqueName = figure.UniqueName;

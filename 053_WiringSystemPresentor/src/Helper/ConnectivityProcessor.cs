@@ -178,7 +178,7 @@ namespace WiringSystem.Presentor.Helper
 							continue;
 
 						Part attachablePart = attachCavityPartIds[attachableCavityPartId];
-						if (!materials.Contains(attachablePart.InternalNumber))
+						if (attachablePart != null && !materials.Contains(attachablePart.InternalNumber))
 							materials.Add(attachablePart.InternalNumber);
 					}
 				}

@@ -312,6 +312,7 @@ namespace WiringSystem.Presentor.Helper
             nRadius = AppHelper.GetNodeRadius(design);
             DwgRead(design, fileName);
             if (dxfModel == null) return null;
+            defaultTape = "B";
             convertTopology();
             return m_Design;
         }

@@ -389,7 +389,7 @@ namespace WiringSystem.Presentor.Helper
                     AssignmentFigure = figureCopy
                 };
                 // The tape is only created when the matched node is a circle figure. The rotation
-                // step still runs otherwise, and it expects the figure to exist on the Others
+                // step runs only then, as it expects the figure to exist on the Others
                 // layer.
                 if (nodeFigure as ICircle != null)
                 {
@@ -397,7 +397,7 @@ namespace WiringSystem.Presentor.Helper
                     tapeCreation.Execute();
                 }
                 //rotate
-                if (orgFigure.RotationAngle !=0)
+                if (nodeFigure as ICircle != null && orgFigure.RotationAngle !=0)
                 {
                     IOneToOneRelation relation = m_Design.RelationContainer.OneToOneRelations[orgFigure.UniqueName];
                     ILayer bayer = AppHelper.GetLayer(m_Design, HarnessLayerType.Others);

@@ -58,6 +58,11 @@ namespace WiringSystem.Presentor.Helper
             // The tube is looked up by alias with FirstOrDefault, so it is null when the tube list
             // has no matching alias.
             Tube selTube = getSelectTube(Alias);
+            if (selTube == null)
+            {
+                XtraMessageBox.Show("튜브정보를 찾을 수 없습니다. \n TBCODE : " + tbName);
+                return;
+            }
             int selTubeLinetype = selTube.LineType;
             HarnessDesignSymbolManager bsymbolmanager = HarnessAppSettings.HarnessSymbolManagerDB.Find<HarnessDesignSymbolManager>(ch => ch.Id.Equals(selTube.SymbolId));
             HarnessSymbol symbol = HarnessAppSettings.SymbolDB.Find<HarnessSymbol>(ch => ch.Id.Equals(bsymbolmanager.SymbolId));

@@ -491,9 +491,9 @@ namespace WiringSystem.Presentor.Helper
             if (layer.Count() == 1)
             {
                 // Only integer texts count as cavity numbers, ordered numerically so 2 sorts
-                // before 10; a non-text figure on that layer throws.
+                // before 10; non-text figures on that layer are ignored.
                 figures = new List<IFigure>(layer.First().Figures.Where(
-                    f => int.TryParse((f as TextFigure).Text, out parsed)).
+                    f => f is TextFigure && int.TryParse((f as TextFigure).Text, out parsed)).
                     OrderBy(f => Convert.ToInt32((f as TextFigure).Text)));
             }
             return figures;

@@ -538,13 +538,13 @@ namespace WiringSystem.Presentor.Helper
             {
                 // A clip is matched only by manufacturer number against the etc library. If
                 // several entries share the number, the first one is used.
-                if (!otherMap.Any(kvp => kvp.Value.ManufacturerNumber.Equals(clip.Value.ManufacturerNumber)))
+                if (!otherMap.Any(kvp => string.Equals(kvp.Value.ManufacturerNumber, clip.Value.ManufacturerNumber)))
                 {
                     _errors.AddError(CheckerType.Library, clip.Value.ManufacturerNumber, "클립 정보를 찾을 수 없습니다.");
                     continue;
                 }
 
-                var mftNum = otherMap.First(kvp => kvp.Value.ManufacturerNumber.Equals(clip.Value.ManufacturerNumber)).Value;
+                var mftNum = otherMap.First(kvp => string.Equals(kvp.Value.ManufacturerNumber, clip.Value.ManufacturerNumber)).Value;
 
                 // The clip symbol is deserialized again for each clip, so each placement owns its
                 // own figure objects.
@@ -593,13 +593,13 @@ namespace WiringSystem.Presentor.Helper
             {
                 var segFig = segLayer.FindFigure(tube.Key);
                 // Tubes are matched by internal number against the whole tube library. A missing
-                // tube shows a message box each time and is skipped.
+                // tube is recorded as a library error and skipped.
                 var tubeInfo = tubeLib.FirstOrDefault(t => t.InternalNumber == tube.Value.InternalNumber);
                 var lineType = 1;
 
                 if (tubeInfo == null)
                 {
-                    XtraMessageBox.Show("Tube Library is not Exist");
+                    _errors.AddError(CheckerType.Library, tube.Value.InternalNumber, "Tube Library is not Exist");
                     continue;
                 }
                 else 

@@ -329,7 +329,7 @@ namespace WiringSystem.Presentor.Helper
                 return 0;
 
             int DoubleToInt = 0;
-            try { DoubleToInt = Convert.ToInt32(ConvertHelper.StrToDouble(strValue).ToString()); }
+            try { DoubleToInt = Convert.ToInt32(ConvertHelper.StrToDouble(strValue)); }
             catch { }
 
             return DoubleToInt;

@@ -233,9 +233,36 @@ namespace WiringSystem.Presentor.Helper
 
         private IHarnessDesign GetDeserializeHarnessDesign(string serializeContent)
         {
-            IHarnessDesign harnessDesign = Newtonsoft.Json.JsonConvert.DeserializeObject<IHarnessDesign>(serializeContent, new Newtonsoft.Json.JsonSerializerSettings() { TypeNameHandling = TypeNameHandling.Objects });
+            IHarnessDesign harnessDesign = Newtonsoft.Json.JsonConvert.DeserializeObject<IHarnessDesign>(serializeContent, new Newtonsoft.Json.JsonSerializerSettings() { TypeNameHandling = TypeNameHandling.Objects, Binder = new DesignTypeBinder() });
             return harnessDesign;
-        } 
+        }
+
+        private sealed class DesignTypeBinder : DefaultSerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = base.BindToType(assemblyName, typeName);
+                if (!IsAllowed(type))
+                    throw new JsonSerializationException("Type not allowed in design content: " + typeName);
+                return type;
+            }
+
+            private static bool IsAllowed(Type t)
+            {
+                if (t == null) return false;
+                if (t.IsArray) return IsAllowed(t.GetElementType());
+                if (t.IsGenericType && !t.IsGenericTypeDefinition)
+                {
+                    foreach (Type arg in t.GetGenericArguments())
+                        if (!IsAllowed(arg)) return false;
+                    t = t.GetGenericTypeDefinition();
+                }
+                if (t.IsValueType || t == typeof(string)) return true;
+                string ns = t.Namespace ?? "";
+                return ns == "System.Collections.Generic" || ns == "System.Collections.ObjectModel"
+                    || ns.StartsWith("WiringSystem") || ns.StartsWith("Lemonade") || ns.StartsWith("ZenbeNex");
+            }
+        }
         
        
 

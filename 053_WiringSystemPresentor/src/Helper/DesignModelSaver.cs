@@ -48,7 +48,7 @@ namespace WiringSystem.Presentor.Helper
             if ( null == swd ) return false;
 
             // Blob으로 저장할 Binary Contents
-            byte[] contents_blob = new byte[1];
+            byte[] contents_blob = null;
             if (_design.ActionManager.CanUndo || _design.ActionManager.CanRedo) 
             {
                 // Images are uploaded before the figures are serialized, so every figure the blob

@@ -43,11 +43,12 @@ namespace WiringSystem.Presentor.Helper
             if (!m_design.ActionManager.CanUndo && !_fSave)
                 return false;
 
-            // The undo history is dropped and a new empty manager is shared by the drawing and its
+            // The undo history is detached and a new empty manager is shared by the drawing and its
             // figure container. This happens before serialization, so the old history is not part
-            // of what gets saved.
+            // of what gets saved. The old history is cleared only once the content serializes.
+            var oldActionManager = m_design.ActionManager;
+            var oldFcActionManager = m_design.Presentor.SelectionService.FigureContainer.ActionManager;
             var actionManager = new ActionManager();
-            m_design.ActionManager.Clear();
             m_design.ActionManager = null;
             m_design.Presentor.SelectionService.FigureContainer.ActionManager = null;
             m_design.ActionManager = actionManager;
@@ -60,8 +61,11 @@ namespace WiringSystem.Presentor.Helper
             if (!string.IsNullOrEmpty(message))
             {
                 XtraMessageBox.Show("MSG : " + message, "ERROR : 도면저장 실패(Serialize Document Content)", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                m_design.ActionManager = oldActionManager;
+                m_design.Presentor.SelectionService.FigureContainer.ActionManager = oldFcActionManager;
                 return false;
             }
+            oldActionManager.Clear();
 
             var zblob = GeomBlobByMsgPack();// Geom Serialize by MsgPack
 

@@ -72,6 +72,11 @@ namespace WiringSystem.Presentor.Helper
                         }
 
                         Segment other = design.Document.Topologies.FindItem<Segment>(node.ConnectedSegments[j].SegmentId);
+                        if (other == null)
+                        {
+                            continue;
+                        }
+
                         IFigure otherNodeStart = nodeLayer.FindFigure(other.StartNodeId);
                         IFigure otherNodeEnd = nodeLayer.FindFigure(other.EndNodeId);
                         // The same orientation as the swap at line 58, so both direction vectors
@@ -187,7 +192,7 @@ namespace WiringSystem.Presentor.Helper
                     CompoundFigure figureJig = design.Presentor.FigureContainer.FindFigure(jigM.Id) as CompoundFigure;
                     if (figureJig != null)
                     {
-                        IOneToOneRelation oneToOne = design.RelationContainer.OneToOneRelations[jigM.Id];
+                        IOneToOneRelation oneToOne = design.RelationContainer.OneToOneRelations.ContainsKey(jigM.Id) ? design.RelationContainer.OneToOneRelations[jigM.Id] : null;
                         if (oneToOne != null)
                         {
                             // The parent of the jig's one-to-one relation is taken as the node the
@@ -276,7 +281,7 @@ namespace WiringSystem.Presentor.Helper
                     CompoundFigure figureJig = design.Presentor.FigureContainer.FindFigure(jigM.Id) as CompoundFigure;
                     if (figureJig != null)
                     {
-                        IOneToOneRelation oneToOne = design.RelationContainer.OneToOneRelations[jigM.Id];
+                        IOneToOneRelation oneToOne = design.RelationContainer.OneToOneRelations.ContainsKey(jigM.Id) ? design.RelationContainer.OneToOneRelations[jigM.Id] : null;
                         if (oneToOne != null)
                         {
                             string nodeId = oneToOne.ParentRelationId;

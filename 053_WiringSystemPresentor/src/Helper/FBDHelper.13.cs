@@ -635,7 +635,7 @@ namespace WiringSystem.Presentor.Helper
             int columnindex = 0;
             foreach (DataColumn col in table.Columns)
             {
-                String resultString = table.Rows[0].ItemArray[columnindex].ToString();
+                String resultString = table.Rows.Count > 0 ? table.Rows[0].ItemArray[columnindex].ToString() : String.Empty;
                 if (String.IsNullOrEmpty(resultString))
                 {
                     resultString = columnindex.ToString();
@@ -648,7 +648,8 @@ namespace WiringSystem.Presentor.Helper
                 columnindex++;
             }
             //first Line Delete
-            table.Rows.Remove(table.Rows[0]);
+            if (table.Rows.Count > 0)
+                table.Rows.Remove(table.Rows[0]);
             adapter.Dispose();
             dataAdapter.Dispose();
             sqlConnection.Close();

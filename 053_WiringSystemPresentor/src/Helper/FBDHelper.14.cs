@@ -87,18 +87,21 @@ namespace WiringSystem.Presentor.Helper
                         continue;
 
                     DataRow dataRow = table.NewRow();
-                    // Every data row is sized to the header's LastCellNum. Cells past it are
-                    // dropped, and missing or blank cells become empty strings, so ItemArray
-                    // always matches the column count.
-                    string[] values = new string[headerRow.LastCellNum];
+                    // Every data row is sized to the column count, and each value is read from
+                    // the column of the matching header cell. Other cells are dropped, and
+                    // missing or blank cells become empty strings, so ItemArray always matches
+                    // the column count.
+                    string[] values = new string[table.Columns.Count];
 
-                    for (int i = 0; i < headerRow.LastCellNum; i++)
+                    int i = 0;
+                    foreach (ICell headerCell in headerRow)
                     {
-                        var cell = row.GetCell(i, MissingCellPolicy.RETURN_NULL_AND_BLANK);
+                        var cell = row.GetCell(headerCell.ColumnIndex, MissingCellPolicy.RETURN_NULL_AND_BLANK);
                         if (cell != null)
                             values[i] = cell.ToString();
                         else
                             values[i] = string.Empty;
+                        i++;
                     }
                     dataRow.ItemArray = values;
 

@@ -315,8 +315,9 @@ namespace WiringSystem.Presentor.Helper
             }
             foreach (IFigure fa in fd_annotations)
             {
-                // Tags are compared without a null check, so every annotation collected above must
-                // carry a tag.
+                // Annotations without a tag are skipped before their tags are compared.
+                if (fa.Tag == null)
+                    continue;
                 if (fa.Tag.Equals(HarnessTags.VirtualLength))      //가상길이이면
                 {
                     //가상길이옵션을 가져온다.
@@ -356,9 +357,9 @@ namespace WiringSystem.Presentor.Helper
                 }
             }
             // The base tape is the material name alone when it equals the method name, otherwise
-            // the two names joined, e.g. "A" and "B" give "AB". PartProperties[0] is read without
-            // a null check on Segment.
-            if (!string.IsNullOrEmpty(layoutinfo.Segment.PartProperties[0].TappingMaterial.Name))
+            // the two names joined, e.g. "A" and "B" give "AB". PartProperties[0] is read only
+            // when a segment was found.
+            if (layoutinfo.Segment != null && !string.IsNullOrEmpty(layoutinfo.Segment.PartProperties[0].TappingMaterial.Name))
             {
                 if (layoutinfo.Segment.PartProperties[0].TappingMaterial.Name == layoutinfo.Segment.PartProperties[0].TappingMethod.Name)
                 {
@@ -493,49 +494,48 @@ namespace WiringSystem.Presentor.Helper
             IList<Jig> _jigList = null;
 
             // Diameters in the upper half of each 5-wide band are raised by 3 before the range
-            // lookup, e.g. 3.0 becomes 6.0 and 8.2 becomes 11.2, while 4.9 becomes 7.9 and so does
-            // not fall into the next band check at 7.5 because 7.9 is tested only after this step;
+            // lookup, e.g. 3.0 becomes 6.0 and 8.2 becomes 11.2, while 4.9 becomes 7.9 and is not
+            // raised again by the next band check at 7.5 because the bands are chained with else;
             // 7.4 stays 7.4. Values at or above 40 and below 2.5 are left unchanged.
             if (2.5 <= bundleSize && bundleSize < 5)
             {
                 bundleSize += 3;
             }
 
-            // This check runs after the previous band, so a value lifted from 4.9 to 7.9 lands
-            // here and is raised again to 10.9. Each band test sees the already-shifted value,
-            // which means one input can be raised more than once; reordering these blocks changes
-            // the result.
-            if (7.5 <= bundleSize && bundleSize < 10)
+            // This check is chained to the previous band, so a value lifted from 4.9 to 7.9 is not
+            // raised again. Only the first matching band applies, so each input is raised at most
+            // once.
+            else if (7.5 <= bundleSize && bundleSize < 10)
             {
                 bundleSize += 3;
             }
 
-            if (12.5 <= bundleSize && bundleSize < 15)
+            else if (12.5 <= bundleSize && bundleSize < 15)
             {
                 bundleSize += 3;
             }
 
-            if (17.5 <= bundleSize && bundleSize < 20)
+            else if (17.5 <= bundleSize && bundleSize < 20)
             {
                 bundleSize += 3;
             }
 
-            if (22.5 <= bundleSize && bundleSize < 25)
+            else if (22.5 <= bundleSize && bundleSize < 25)
             {
                 bundleSize += 3;
             }
 
-            if (27.5 <= bundleSize && bundleSize < 30)
+            else if (27.5 <= bundleSize && bundleSize < 30)
             {
                 bundleSize += 3;
             }
 
-            if (32.5 <= bundleSize && bundleSize < 35)
+            else if (32.5 <= bundleSize && bundleSize < 35)
             {
                 bundleSize += 3;
             }
 
-            if (37.5 <= bundleSize && bundleSize < 40)
+            else if (37.5 <= bundleSize && bundleSize < 40)
             {
                 bundleSize += 3;
             }

@@ -384,7 +384,7 @@ namespace WiringSystem.Presentor.Helper
             foreach (var ainfo in connM.AssociatedPartAssignments)
             {
                 var toolM = ainfo.Value.AssignmentItem as DefaultAssignment;
-                if (toolM == null)
+                if (toolM == null || string.IsNullOrEmpty(toolM.Type))
                     continue;
 
                 else
@@ -430,7 +430,8 @@ namespace WiringSystem.Presentor.Helper
             {
                 if (toollist.ManufacturerNumber == connM.ManufactureNumber && toollist.InternalNumber == connM.InternalNumber && toollist.LocationNmae == connM.Name && toollist.CoverApply == coverapply && toollist.LeverApply == leverapply
                     && toollist.ClipApply == clipapply && toollist.RetainerApply == retainerapply && toollist.CapApply == capapply &&
-                    toollist.EtcApply == etcapply && toollist.Tap025 == tap025 && toollist.ConnectorDirection == moldingdir)
+                    toollist.EtcApply == etcapply && toollist.Tap025 == tap025 && (toollist.ConnectorDirection == moldingdir
+                    || (connM.AssociatedPartAssignments.Count == 0 && toollist.ConnectorDirection == "확인 바람")))
                 {
                     returnTrue.FirstItem = true;
                     returnTrue.SecondItem = toollist;
@@ -470,9 +471,9 @@ namespace WiringSystem.Presentor.Helper
         }
 
         /// <summary>
-        /// The first row with this manufacturer number decides. With no hold direction it matches;
-        /// otherwise it matches only if the directions are equal, and a different direction returns
-        /// no match so the caller adds a new row.
+        /// Finds the first row with this manufacturer number that matches. With no hold direction any
+        /// such row matches; otherwise only a row with an equal direction matches, and if none has it
+        /// no match is returned so the caller adds a new row.
         /// </summary>
         public static Pair<bool, ToolingList> ClipManufacturNumberOverlapChk(List<ToolingList> toolinglist, string manufacturNumber, string clipdir)
         {
@@ -492,16 +493,17 @@ namespace WiringSystem.Presentor.Helper
                         {
                             returnTrue.FirstItem = true;
                             returnTrue.SecondItem = toollist;
+                            break;
                         }
                         else
                         {
-                            if (toollist.HoldDirection.Equals(clipdir))
+                            if (clipdir.Equals(toollist.HoldDirection))
                             {
                                 returnTrue.FirstItem = true;
                                 returnTrue.SecondItem = toollist;
+                                break;
                             }
                         }
-                        break;
                     }
                 }
             }

@@ -683,7 +683,7 @@ namespace WiringSystem.Presentor.Helper
             // callers always get an object.
             ConnectorAssignment connM = new ConnectorAssignment();
 
-            if (data.ContainsKey(childid))
+            if (childid != null && data.ContainsKey(childid))
             {
                 IOneToOneRelation relation = data[childid];
                 ConnectorAssignment result = design.Document.PartAssignments.FindItem<ConnectorAssignment>(childid);

@@ -316,7 +316,7 @@ namespace WiringSystem.Presentor.Helper
             ShowAndHideFiguresByHarnessTags(design, figList, HarnessTags.TerminalColorBlock, GetBooleanByCompareInt(oos[14]));
             ShowAndHideFiguresByHarnessTags(design, figList, HarnessTags.CircuitOptionText, GetBooleanByCompareInt(oos[15]));
             ShowAndHideFiguresByHarnessCategory(design, figList, -9997, GetBooleanByCompareInt(oos[16]));
-            ShowAndHideFiguresByHarnessTags(design, figList, HarnessTags.ClipAnnotation, GetBooleanByCompareInt(oos[7]));
+            ShowAndHideFiguresByHarnessTags(design, figList, HarnessTags.ClipAnnotation, GetBooleanByCompareInt(oos[17]));
             ShowAndHideFiguresByHarnessTags(design, figList, HarnessTags.ClipSectionA, GetBooleanByCompareInt(oos[18]));
             ShowAndHideFiguresByHarnessTags(design, figList, HarnessTags.ClipSectionB, GetBooleanByCompareInt(oos[18]));
             ShowAndHideFiguresByHarnessTags(design, figList, HarnessTags.ClipCode, GetBooleanByCompareInt(oos[19]));

@@ -70,9 +70,11 @@ namespace WiringSystem.Presentor.Helper
             //segment가 같으면 최단거리
             else if (joint1Segment == joint2Segment)
             {
-                // On a shared segment both left lengths are measured from the same end, so their
+                // On a shared segment lengths measured from the same end are compared, so their
                 // difference is the gap: left lengths 200 and 50 give 150.
-                return Math.Abs(joint1.LeftJointInfo.Length.Component - joint2.LeftJointInfo.Length.Component);
+                if (joint1.LeftJointInfo.HeadNodeId == joint2.LeftJointInfo.HeadNodeId)
+                    return Math.Abs(joint1.LeftJointInfo.Length.Component - joint2.LeftJointInfo.Length.Component);
+                return Math.Abs(joint1.LeftJointInfo.Length.Component - joint2.RightJointInfo.Length.Component);
             }
             else
             {
@@ -598,8 +600,9 @@ namespace WiringSystem.Presentor.Helper
                         if (!resultList.Contains(cirFig)) resultList.Add(cirFig);
                     }
 
-                    // This recursion has no self-parent check, so a relation whose parent id is
-                    // its own id would never finish.
+                    // A relation that is its own parent would recurse forever, so it is not
+                    // descended into.
+                    if (parentId == @or.Id) continue;
                     var tempArray = GetConnChildFigureListByParentId(design, @or.Id);
                     foreach (var f in tempArray)
                     {

@@ -178,8 +178,10 @@ namespace WiringSystem.Presentor.Helper
                 if (connectorModel == null)
                     continue;
                 IRelationContainer relatContain = design.RelationContainer;
-                // The indexer throws when the connector has no one-to-one relation, unlike the
-                // ContainsKey guard used in the node-based lookups below.
+                // A connector with no one-to-one relation is skipped, like the ContainsKey guard
+                // used in the node-based lookups below.
+                if (!relatContain.OneToOneRelations.ContainsKey(connectorModel.Id))
+                    continue;
                 IOneToOneRelation relation = relatContain.OneToOneRelations[connectorModel.Id];
                 string nodeId = relation.ParentRelationId;
                 Node node = design.Document.Topologies.FindItem<Node>(nodeId);

@@ -359,8 +359,7 @@ namespace WiringSystem.Presentor.Helper
         public static Node getNearNodeBystartNodeID(IHarnessDesign design, Node stNode, Dictionary<string, Node> edNodeMap)
         {
             double MinLength = double.MaxValue;
-            // If every route fails, this placeholder Node is returned with a length of 0, since an
-            // empty segment map sums to 0.
+            // A node with no route is skipped, so if every route fails, stNode is returned.
             Node edNode = new Node();
             foreach (var tnode in edNodeMap)
             {
@@ -369,6 +368,7 @@ namespace WiringSystem.Presentor.Helper
                 ednodeMap.Add(stNode.Id, stNode);
                 ednodeMap.Add(tnode.Key, tnode.Value);
                 Dictionary<string, Segment> nearSegmentMap = GetNearSegmentModelMapByNodeModelMap(design, ednodeMap);
+                if (nearSegmentMap.Count == 0) continue;
                 double TempLen = 0;
                 foreach (var segment in nearSegmentMap.Values)
                 {
@@ -648,6 +648,7 @@ namespace WiringSystem.Presentor.Helper
                     List<string> tempSegmentIdString = new List<string>();
                     foreach (RoutePath path in findRoute)
                     {
+                        tempSegmentIdString.Clear();
                         foreach (PartList pl in plList)
                         {
                             // Each candidate option case must satisfy both circuit references'
@@ -702,8 +703,8 @@ namespace WiringSystem.Presentor.Helper
                                 continue;
                             }
                             // The key holds only property indexes, not segment ids, and the key
-                            // list is shared by all paths of this circuit pair. Different paths
-                            // that choose the same index sequence are also treated as duplicates.
+                            // list is cleared for each path, so duplicates are detected only
+                            // within one path.
                             if (tempSegmentIdString.Contains(segmentId))
                             {
                                 continue;

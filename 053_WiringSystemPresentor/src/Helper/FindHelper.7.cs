@@ -409,7 +409,7 @@ namespace WiringSystem.Presentor.Helper
 
            foreach (IFigure fig in design.Presentor.View.HilightableFigures)
            {
-               if(fig.Tag.ToString().Contains("[" + circuitName + "]"))
+               if(fig.Tag != null && fig.Tag.ToString().Contains("[" + circuitName + "]"))
                {
                        return true;
                }
@@ -582,7 +582,7 @@ namespace WiringSystem.Presentor.Helper
                List<IFigure> tempfigures = new List<IFigure>();
                foreach (IFigure fig in design.Presentor.View.HilightableFigures)
                {
-                   string circuitInTagstr = fig.Tag.ToString();
+                   string circuitInTagstr = fig.Tag == null ? string.Empty : fig.Tag.ToString();
                    string[] strs = circuitInTagstr.Split(new[] { '[', ']', ' ' });
                    bool isCurSelect = false;
 

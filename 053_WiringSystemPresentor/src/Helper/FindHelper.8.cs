@@ -595,10 +595,11 @@ namespace WiringSystem.Presentor.Helper
             ProjectTreeItem itemResult = null;
             string targetId = id;
             // Climbs ParentID links until a "SectionItem" node is reached, and returns null at a
-            // root. If targetId matches no item in datas, the foreach finds nothing and this loop
-            // never ends.
+            // root. If targetId matches no item in datas, the foreach finds nothing and null is
+            // returned.
             while (itemResult == null)
             {
+                string prevId = targetId;
                 foreach (ProjectTreeItem item in datas)
                 {
                     if (item.ID == targetId)
@@ -622,6 +623,7 @@ namespace WiringSystem.Presentor.Helper
                         }
                     }
                 }
+                if (itemResult == null && targetId == prevId) return null;
             }
             return itemResult;
         }
@@ -631,9 +633,10 @@ namespace WiringSystem.Presentor.Helper
             ProjectTreeItem itemResult = null;
             string targetId = id;
             // Same climb as GetParentItemNodeByNodeId, stopping at a "Revision" node. An ID that
-            // is not present in datas leaves this loop running forever.
+            // is not present in datas gives null.
             while (itemResult == null)
             {
+                string prevId = targetId;
                 foreach (ProjectTreeItem item in datas)
                 {
                     if (item.ID == targetId)
@@ -657,6 +660,7 @@ namespace WiringSystem.Presentor.Helper
                         }
                     }
                 }
+                if (itemResult == null && targetId == prevId) return null;
             }
             return itemResult;
         }
@@ -723,34 +727,34 @@ namespace WiringSystem.Presentor.Helper
                 foreach (string revId in revItemIDs)
                 {
                     SectionItem s = secDB.GetById(revId);
-                    if (s == null) continue;
+                    if (s == null) { sectionItemIDs.Add(null); continue; }
                     sectionItemIDs.Add(s.ParentStepId);
                 }
                 foreach (string secId in sectionItemIDs)
                 {
-                    ProjectStep p = prjStepDB.GetById(secId);
-                    if (p == null) continue;
+                    ProjectStep p = (secId == null) ? null : prjStepDB.GetById(secId);
+                    if (p == null) { projectStepIDs.Add(null); continue; }
                     projectStepIDs.Add(p.ParentModelYearId);
                 }
                 foreach (string stepId in projectStepIDs)
                 {
-                    ProjectModelYear my = modelYearDB.GetById(stepId);
-                    if (my == null) continue;
+                    ProjectModelYear my = (stepId == null) ? null : modelYearDB.GetById(stepId);
+                    if (my == null) { projectModelYearIDs.Add(null); continue; }
                     projectModelYearIDs.Add(my.ParentProjectId);
                 }
 
                 SplashScreenManager.CloseForm();
 
                 List<string> itemArr = new List<string>();
+                List<int> itemRows = new List<int>();
 
                 // Positions in the four ID lists are matched by index, so entry i in each list is
                 // meant to describe the same chain from revision up to project.
                 for (int i = 0; i < revItemIDs.Count(); i++)
                 {
-                    // The ID lists can be shorter than revItemIDs because each lookup stage skips
-                    // missing records, so index i is only guarded against running past the
-                    // model-year list.
-                    if (projectModelYearIDs.Count < i + 1) break;
+                    // Each lookup stage stores null for a missing record, so the ID lists stay
+                    // aligned and rows with a missing record are skipped.
+                    if (projectModelYearIDs[i] == null) continue;
                     Project p = prjDB.GetById(projectModelYearIDs[i]);
                     if (p == null) continue;
                     ProjectModelYear my = modelYearDB.GetById(projectStepIDs[i]);
@@ -761,6 +765,13 @@ namespace WiringSystem.Presentor.Helper
                     if (sec == null) continue;
 
                     itemArr.Add(p.Name + " / " + my.Name + " / " + s.Name + " / " + sec.Name);
+                    itemRows.Add(i);
+                }
+
+                if (itemRows.Count == 0)
+                {
+                    XtraMessageBox.Show(pNoText + " 품번이 등록된 Revision을 찾을 수 없습니다.");
+                    return null;
                 }
 
                 int selIndex = 0;
@@ -773,9 +784,10 @@ namespace WiringSystem.Presentor.Helper
                     if (f.DialogResult != System.Windows.Forms.DialogResult.OK) { return null; }
                     selIndex = f.selIndex;
                 }
+                selIndex = itemRows[selIndex];
 
-                // selIndex indexes the ID lists directly, so it refers to the same position as the
-                // row the user picked in itemArr only when no row was skipped above.
+                // selIndex is mapped through itemRows, so it refers to the same position as the
+                // row the user picked in itemArr.
                 project = prjDB.GetById(projectModelYearIDs[selIndex]).Name;
                 modelYear = modelYearDB.GetById(projectStepIDs[selIndex]).Name;
                 step = prjStepDB.GetById(sectionItemIDs[selIndex]).Name;
@@ -802,8 +814,9 @@ namespace WiringSystem.Presentor.Helper
                     }
                 }
 
-                // tln stays null when no top-level node matched the step ID, and this loop reads
-                // its Nodes.
+                // tln stays null when no top-level node matched the step ID, and then nothing
+                // further is expanded.
+                if (tln == null) return null;
                 foreach (TreeListNode node in tln.Nodes)
                 {
                     string id = (node.GetValue("ID") as string);
@@ -868,6 +881,7 @@ namespace WiringSystem.Presentor.Helper
             string rev = (txtSplit.Count() > 4) ? txtSplit[4] : null;
 
             MainFormTreeInit.InitDataProject(tl_Project_MFG, revCategory, userInfo, prj, _lv);
+            if (SplashScreenManager.Default != null) SplashScreenManager.CloseForm();
             TreeListNode tln = null;
             bool found = false;
 

@@ -128,7 +128,7 @@ namespace WiringSystem.Presentor.Helper
                     return null;
                 selIndex_1 = selForm_1.selIndex;
             }
-            return revId_1[selIndex_1];
+            return revList.First(r => r.ParentSectionItemId == revParentSectionItemId_1[selIndex_1]).Id;
             // ◀ 순차적 DB 엑세스에 의한 Section Item 레벨
         }
 

@@ -173,6 +173,12 @@ namespace WiringSystem.Presentor.Helper
                             break;
                     }
                 }
+                if (headerRow == null)
+                {
+                    if (!DTMAP.ContainsKey(sheetName1))
+                        DTMAP.Add(sheetName1, table);
+                    continue;
+                }
                 foreach (ICell headerCell in headerRow)
                 {
                     DataColumn column = new DataColumn();
@@ -203,17 +209,18 @@ namespace WiringSystem.Presentor.Helper
 
                         // Each data row is cut or padded to the header's cell count; cells beyond
                         // the header width are dropped and missing cells become "".
-                        string[] rowValues = new string[headerRow.LastCellNum];
+                        string[] rowValues = new string[table.Columns.Count];
 
-                        for (int j = 0; j < headerRow.LastCellNum; j++)
+                        int j = 0;
+                        foreach (ICell headerCell in headerRow)
                         {
-                            ICell cell = row.GetCell(j, MissingCellPolicy.RETURN_NULL_AND_BLANK);
+                            ICell cell = row.GetCell(headerCell.ColumnIndex, MissingCellPolicy.RETURN_NULL_AND_BLANK);
 
                             if (cell != null)
                                 rowValues[j] = cell.ToString();
                             else
                                 rowValues[j] = "";
-
+                            j++;
                         }
                         drow.ItemArray = rowValues;
 
@@ -367,6 +374,14 @@ namespace WiringSystem.Presentor.Helper
                 OleDbDataAdapter adapter = new OleDbDataAdapter(command);
 
                 adapter.Fill(result_table);
+
+                if (result_table.Rows.Count == 0)
+                {
+                    adapter.Dispose();
+                    command.Dispose();
+                    result.Add(sheet, result_table);
+                    continue;
+                }
 
                 int i = 0;
                 foreach (DataColumn column in result_table.Columns)

@@ -189,7 +189,7 @@ namespace WiringSystem.Presentor.Gui
                 if (m_User.UserAuth != "BENCHMARKER")
                 {
                     WiringSystem.Presentor.Management.Design designTemp = HarnessProjectHelper.GetFirstDesignByRevisionId(revisionID);
-                    string approval = designTemp.SheetInformation.Approval.IsApprove ? "Y" : "N";
+                    string approval = designTemp != null && designTemp.SheetInformation.Approval.IsApprove ? "Y" : "N";
                     PostgreSQLProcessor.postgreSQL_FMEA(revInfoText, approval, fullBOMList, fullSUBList);
                 }
             }
@@ -291,7 +291,7 @@ namespace WiringSystem.Presentor.Gui
                         string revInfoText =
                             HarnessProjectHelper.GetRevisionInfoByRevID(mRevision.Id, "/");
                         WiringSystem.Presentor.Management.Design designTemp = HarnessProjectHelper.GetFirstDesignByRevisionId(revId);
-                        string approval = designTemp.SheetInformation.Approval.IsApprove ? "Y" : "N";
+                        string approval = designTemp != null && designTemp.SheetInformation.Approval.IsApprove ? "Y" : "N";
                         PostgreSQLProcessor.postgreSQL_FMEA(revInfoText, approval, fullBOMList, fullSUBList);
                     }
                 }

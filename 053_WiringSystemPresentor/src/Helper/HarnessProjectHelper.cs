@@ -114,7 +114,7 @@ namespace WiringSystem.Presentor.Helper
         }
 
         /// <summary>
-        /// First throws when no design references the revision. A stored design whose
+        /// Returns null when no design references the revision. A stored design whose
         /// ParentRevisionId is null also throws on Equals.
         /// </summary>
         public static Design GetFirstDesignByRevisionId(string revisionId)
@@ -125,7 +125,7 @@ namespace WiringSystem.Presentor.Helper
             string connectionString = HarnessAppSettings.ProjectAddress;
             MongoRepository.MongoRepository<Design> mongoRepDsn = new MongoRepository.MongoRepository<Design>(connectionString);
 
-            var f = mongoRepDsn.First(d => d.ParentRevisionId.Equals(revisionId));
+            var f = mongoRepDsn.FirstOrDefault(d => d.ParentRevisionId.Equals(revisionId));
             mongoRepDsn = null;
 
             // Each lookup drops its repository and forces a full collection and finalizer wait

@@ -44,6 +44,7 @@ namespace WiringSystem.Presentor.Helper {
       IEnumerable<IFigure> hilightFigures)
       : base(design) {
       m_hilightFigures = new List<IFigure>(hilightFigures);
+      m_hilightPen = PenSettingHelper.HilightPen_100Red10Round();
     }
 
     /// <summary>

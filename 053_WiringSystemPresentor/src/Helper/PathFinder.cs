@@ -956,12 +956,12 @@ namespace WiringSystem.Presentor.Helper
                     targetNode = m_design.Document.Topologies.FindItem<Node>(tmpSegment.EndNodeId);
                 }
 
-                // Reaching a node already on the route ends this node's loop (break, not
-                // continue), so later sibling segments at this node are not tried.
+                // A segment leading to a node already on the route is skipped, so later sibling
+                // segments at this node are still tried.
                 if (nodeRoute.Contains(targetNode.Id))
                 {
-                    #region 이미 방문한 노드 거치면 길이탐색 종료
-                    break;
+                    #region 이미 방문한 노드는 건너뜀
+                    continue;
                     #endregion
                 }
 
@@ -1011,8 +1011,8 @@ namespace WiringSystem.Presentor.Helper
 
             #region variable
             Node targetNode = null;
-            // Only the segment just used is left out and nothing records the nodes already
-            // visited, so a closed loop in the layout makes this recursion never end.
+            // Only the segment just used is left out here; nodes already on the node stack are
+            // skipped below, so a closed loop in the layout does not repeat forever.
             var recursiveNodeList = currentNode.ConnectedSegments
                 .Where(segment => segment.SegmentId != lastSegment.Id);
             #endregion
@@ -1040,6 +1040,11 @@ namespace WiringSystem.Presentor.Helper
                     targetNode = m_design.Document.Topologies.FindItem<Node>(tmpSegment.EndNodeId);
                 }
 
+                if (nodeRoute.Contains(targetNode.Id))
+                {
+                    continue;
+                }
+
                 // Nothing is popped afterwards, so the stacks gather every segment and node
                 // reached in order of visit, not one single route.
                 segmentRoute.Push(tmpSegment.Id);
@@ -1062,6 +1067,12 @@ namespace WiringSystem.Presentor.Helper
         /// <param name="branchNum">분기 깊이</param>
         public static void NextFlattening(Node startNode, Segment currentSegment, int branchNum)
         {
+            NextFlattening(startNode, currentSegment, branchNum, new HashSet<string>());
+        }
+
+        private static void NextFlattening(Node startNode, Segment currentSegment, int branchNum, HashSet<string> visitedNodes)
+        {
+            visitedNodes.Add(startNode.Id);
             ILayer layer = AppHelper.GetLayer(m_design, HarnessLayerType.Node);
             ILayer slayer = AppHelper.GetLayer(m_design, HarnessLayerType.Segment);
             ILayer alayer = AppHelper.GetLayer(m_design, HarnessLayerType.Annotation);
@@ -1076,6 +1087,11 @@ namespace WiringSystem.Presentor.Helper
             else
             {
                 secondNode = m_design.Document.Topologies.FindItem<Node>(currentSegment.StartNodeId);
+            }
+
+            if (!visitedNodes.Add(secondNode.Id))
+            {
+                return;
             }
 
             var connectedSegments = secondNode.ConnectedSegments.Where(segment => segment.SegmentId != currentSegment.Id);
@@ -1178,8 +1194,8 @@ namespace WiringSystem.Presentor.Helper
                     continue;
                 }
                 // The same branch number is passed down, so every segment further along gets the
-                // same angle rule; a loop in the layout makes this recursion never end.
-                NextFlattening(secondNode, model, branchNum);
+                // same angle rule; nodes already placed are not visited again.
+                NextFlattening(secondNode, model, branchNum, visitedNodes);
             }
         }
 

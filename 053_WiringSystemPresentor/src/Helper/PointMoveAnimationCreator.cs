@@ -11,8 +11,8 @@ namespace WiringSystem.Presentor.Helper
 {
     /// <summary>
     /// Animates a red marker along a polyline on the drawing view, using static state shared by
-    /// every call. Starting a second Run replaces the timer field while the earlier timer keeps
-    /// ticking.
+    /// every call. Starting a second Run stops and disposes the earlier timer before creating a
+    /// new one.
     /// </summary>
     public class PointMoveAnimationCreator
     {
@@ -73,6 +73,11 @@ namespace WiringSystem.Presentor.Helper
                 }
             }
 
+            if (m_timer != null)
+            {
+                m_timer.Stop();
+                m_timer.Dispose();
+            }
             m_timer = new Timer();
             // One resampled point is drawn per 10 ms tick, so animation speed depends on lenPerSec
             // and on the timer resolution.

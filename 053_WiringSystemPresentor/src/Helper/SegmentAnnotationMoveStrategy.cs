@@ -199,9 +199,9 @@ namespace WiringSystem.Presentor.Helper
                         }
                     }
                 }
-                // This runs even when the virtual length figure is not text. In that case
-                // vtxtFigure is null here.
-                txtVirtualLength += vtxtFigure.Height * 0.9;
+                // The offset only grows when the virtual length figure is text.
+                if (vtxtFigure != null)
+                    txtVirtualLength += vtxtFigure.Height * 0.9;
                 textFigureCount += 1;
             }
             // Tube annotations only follow along when both control points move and the annotation

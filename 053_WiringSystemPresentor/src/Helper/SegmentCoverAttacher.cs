@@ -73,10 +73,12 @@ namespace WiringSystem.Presentor.Helper
             int count = 0;
             for (int i = 0; i < nodeUids.Count; i++)
             {
-                // Only adjacent equal ids count. Three segments meeting at one node add two pairs
-                // from that node alone.
+                // Only adjacent equal ids count. A node shared by three or more segments is a
+                // branch, so the selection is refused.
                 if (i < nodeUids.Count - 1)
                 {
+                    if (i < nodeUids.Count - 2 && nodeUids[i] == nodeUids[i + 2])
+                        return false;
                     if (nodeUids[i] == nodeUids[i + 1])
                         count++;
                 }

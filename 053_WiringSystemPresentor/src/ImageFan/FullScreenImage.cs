@@ -231,6 +231,7 @@ namespace ImageFan
             this.Text = "FullScreenImageForm";
             FormClosed += new FormClosedEventHandler(FullScreenImage_FormClosed);
             Click += new EventHandler(FullScreenImage_Click);
+            this.pbFullScreenImage.Click += new EventHandler(FullScreenImage_Click);
             KeyDown += new KeyEventHandler(FullScreenImage_KeyDown);
             MouseWheel += new MouseEventHandler(FullScreenImage_MouseWheel);
 

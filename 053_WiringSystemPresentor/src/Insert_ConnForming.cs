@@ -29,16 +29,20 @@ namespace WiringSystem.Presentor
         }
         /// <summary>
         /// Width and height are required only once a wire exit direction is chosen (isForming);
-        /// depth is always required. Convert.ToInt32 throws on text it cannot parse, before any
-        /// check runs.
+        /// depth is always required. Text that cannot be parsed as a number shows a message
+        /// before any check runs.
         /// </summary>
         private void simpleButton_Click(object sender, EventArgs e)
         {
-            _cWidth = Convert.ToInt32(tx_Width.Text);
-            _cHeight = Convert.ToInt32(tx_Height.Text);
-            _cDepth = Convert.ToInt32(tx_Depth.Text);
-            _cDistnc = Convert.ToInt32(tx_Distance.Text);
-            _cAddLength = Convert.ToInt32(tx_Addlength.Text);
+            if (!int.TryParse(tx_Width.Text, out _cWidth) ||
+                !int.TryParse(tx_Height.Text, out _cHeight) ||
+                !int.TryParse(tx_Depth.Text, out _cDepth) ||
+                !int.TryParse(tx_Distance.Text, out _cDistnc) ||
+                !int.TryParse(tx_Addlength.Text, out _cAddLength))
+            {
+                XtraMessageBox.Show("숫자를 입력하세요.");
+                return;
+            }
 
             if (isForming && _cWidth == 0)
             {
@@ -64,14 +68,13 @@ namespace WiringSystem.Presentor
 
 
         /// <summary>
-        /// Return sets DialogResult directly and skips the zero checks in simpleButton_Click, so
-        /// the public fields keep whatever they held before the key press.
+        /// Return runs the same parsing and zero checks as simpleButton_Click.
         /// </summary>
         private void form_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Return)
             {
-                DialogResult = DialogResult.OK;
+                simpleButton_Click(sender, EventArgs.Empty);
             }
             else if (e.KeyCode == Keys.Escape)
             {

@@ -138,6 +138,7 @@ namespace WiringSystem.Presentor
                 // Enter in the option box confirms the dialog, the same as Enter anywhere else on
                 // the form.
                 this.OKButton.PerformClick();
+                e.SuppressKeyPress = true;
             }
 
             if (e.KeyCode == Keys.Escape)
@@ -147,7 +148,8 @@ namespace WiringSystem.Presentor
             }
 
             // Holding Ctrl lets the key through as normal input, so shortcuts such as copy and
-            // paste still work in the option box. Any other key opens the option editor instead.
+            // paste still work in the option box. Any other key except Enter opens the option
+            // editor instead.
             if (Control.ModifierKeys == Keys.Control)
                 TF_Key = false;
             else

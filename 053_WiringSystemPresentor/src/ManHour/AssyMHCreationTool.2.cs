@@ -1190,7 +1190,7 @@ namespace WiringSystem.Presentor.ManHour
                     SUBASS_RESULT["ASS_MH_145"] +
                     SUBASS_RESULT["ASS_MH_158"] +
                     SUBASS_RESULT["ASS_MH_159"] +
-                    SUBASS_RESULT["ASS_MH_163"] +
+                    SUBASS_RESULT["ASS_MH_166"] +
                     SUBASS_RESULT["ASS_MH_161"] +
                     SUBASS_RESULT["ASS_MH_163"] +
                     SUBASS_RESULT["ASS_MH_169"] +

@@ -37,7 +37,7 @@ namespace WiringSystem.Presentor.ManHour
             IList<ConnectorAssignment> conList = design.Document.PartAssignments.GetItems<ConnectorAssignment>();
             // Stays an empty assignment when no connector is a U/H body. Then only lines whose
             // connector ids equal that empty body's InternalNumber mark a sub-binding, and a null
-            // id would make Equals throw.
+            // id marks none.
             ConnectorAssignment ChkBody = new ConnectorAssignment();
             
             // 회선상 Earth 연결이 1이면 1로 발생, 2이면 2로 발생하기 위하여 작업
@@ -64,7 +64,7 @@ namespace WiringSystem.Presentor.ManHour
                     // A sub-binding counts only if one of its lines ends at the U/H body. Then all
                     // connectors in that sub-binding are gathered, keyed by location, and the
                     // first id seen at a location wins.
-                    if (line.l_c_id.Equals(ChkBody.InternalNumber) || line.r_c_id.Equals(ChkBody.InternalNumber)) chk = true;
+                    if ((line.l_c_id != null && line.l_c_id.Equals(ChkBody.InternalNumber)) || (line.r_c_id != null && line.r_c_id.Equals(ChkBody.InternalNumber))) chk = true;
                     if (!string.IsNullOrEmpty(line.l_c_id))
                         if (!temp.ContainsKey(line.l_c_loc)) temp.Add(line.l_c_loc, line.l_c_id);
                     if (!string.IsNullOrEmpty(line.r_c_id))

@@ -212,10 +212,10 @@ namespace WiringSystem.Presentor.ManHour
             cleanDic.Add("A_UHBOX_VINYL", bomDatas.Sum(us => us.Qty));
 
             string maleConCode = "13579";
-            // The Length > 10 test keeps Substring(9, 1) in range. A number counts as a male
+            // The Length >= 10 test keeps Substring(9, 1) in range. A number counts as a male
             // connector when it starts with "H" and its tenth character is 1, 3, 5, 7 or 9, e.g.
             // "H12345678" followed by "3".
-            List<BOMData> malePartList = ptnUsgData.UsageList.Where(u => u.InternalNumber.Length > 10 &&
+            List<BOMData> malePartList = ptnUsgData.UsageList.Where(u => u.InternalNumber.Length >= 10 &&
                                                              u.InternalNumber.Substring(0, 1).Equals("H") && maleConCode.Contains(u.InternalNumber.Substring(9, 1))).ToList();
 
             // Both male connector keys start at 0, and only the key picked by the clip-check

@@ -223,8 +223,8 @@ namespace WiringSystem.Presentor.ManHour
             // connectorid to node id
             ConnectorAssignment conn = design.Document.PartAssignments.FindItem<ConnectorAssignment>(connId);
             if (conn == null) { return segmentIdList; }
-            // The indexer throws KeyNotFoundException if the connector has no one-to-one relation.
-            // Only a missing connector is checked first.
+            // A connector with no one-to-one relation has no node, so it yields an empty list.
+            if (!design.RelationContainer.OneToOneRelations.ContainsKey(connId)) { return segmentIdList; }
             string nodeId = design.RelationContainer.OneToOneRelations[connId].ParentRelationId;
             Node node = design.Document.Topologies.FindItem<Node>(nodeId);
             if (node == null) return segmentIdList;

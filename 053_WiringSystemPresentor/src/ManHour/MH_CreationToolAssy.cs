@@ -412,9 +412,6 @@ namespace WiringSystem.Presentor.ManHour
 
             IEnumerable<WireSubRecordDX> wireExceptVirtual = ptnSubData.SubList.Where(sub => !sub.cir_no.Contains("#"));
             _KeyDic.Add("회로수", wireExceptVirtual.Count());
-            // The marking tape count is taken before later steps remove the tapes they have
-            // already counted.
-            _KeyDic.Add("마킹테이프수", this._allMTape.Count);
 
             //임시 계산식에 필요한 계산 Map
             GetKeyDic(dwgDicData);
@@ -426,6 +423,9 @@ namespace WiringSystem.Presentor.ManHour
             GetKeyDic(GetEarthMap(ptnSubData));                          //EARTH 임시 계산값 반환
             GetKeyDic(GetTapeTubeMap(ptnDWG));                          //튜브에 체결되는 테이프류 반환
             GetKeyDic(GetProtectorMap(ptnDWG));                         //프로텍터류 계산값 반환
+            // The marking tape count is taken after the earlier steps remove the tapes they have
+            // already counted.
+            _KeyDic.Add("마킹테이프수", this._allMTape.Count);
             GetKeyDic(GetRelayConn(ptnDWG, subBindList));               //릴레이류 임시 계산값 반환
             GetacDic(ptnDWG, ptnSubData);                               //AC 테이블 반환
             this.ptn_MatDic = GetMatDic(ptnUsgData.UsageList);             //제품투입 원부자재 품번 계산값 반환
@@ -959,11 +959,6 @@ namespace WiringSystem.Presentor.ManHour
                     if (parentAC.ParentMattype.Contains("A_PROTECTOR_CENTER_"))
                     {
                         ret["센터프로텍터_밴드스트랩수"]++;
-                        acDic.Remove(band.Id);
-                    }
-                    if (parentAC.ParentMattype.Equals("A_BOX_BODY_MULTI"))
-                    {
-                        ret["멀티박스_밴드스트랩수"]++;
                         acDic.Remove(band.Id);
                     }
                 }
@@ -1845,8 +1840,8 @@ namespace WiringSystem.Presentor.ManHour
                 }
             }
             ret["어스포인트"] = EarthMap.Count();
-            // EarthMap.Values.Count() counts keys, not locations, so it equals 어스포인트.
-            ret["어스단자수"] = EarthMap.Values.Count();
+            // The terminal count is the number of earth locations across all earth points.
+            ret["어스단자수"] = EarthMap.Values.Sum(v => v.Count);
             return ret;
         }
 
@@ -2492,9 +2487,9 @@ namespace WiringSystem.Presentor.ManHour
             int Ush_ParamLen = 0;
             foreach (SubBindingList sub in subbindlist)
             {
-                bool isUshGrp = false;
                 foreach (WireSubRecordDX wire in sub.sublist)
                 {
+                    bool isUshGrp = false;
                     if (Subed(wire.l_c_grp, wire.grpno) && GetMattypeByInternalNumber(wire.l_c_id).Equals(UHBOX_MAT))
                         isUshGrp = true;
                     if (Subed(wire.r_c_grp, wire.grpno) && GetMattypeByInternalNumber(wire.r_c_id).Equals(UHBOX_MAT))

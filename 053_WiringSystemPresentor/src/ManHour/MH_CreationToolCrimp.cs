@@ -1329,9 +1329,11 @@ namespace WiringSystem.Presentor.ManHour
             {
                 if (result.CrimpLeft.wireSeal && result.CrimpRight.wireSeal)
                 {
-                    if (!semiAutoSealMap[sub.cir_no].fsel)
+                    // The group keeps the smaller seal code on its from side, so each flag follows the end that carries that seal.
+                    bool leftIsFrom = new[] { sub.fpc, sub.fpc1, sub.fpc2, sub.fpc3 }.Contains(semiAutoSealMap[sub.cir_no].fSeal);
+                    if (!(leftIsFrom ? semiAutoSealMap[sub.cir_no].fsel : semiAutoSealMap[sub.cir_no].tsel))
                         result.CrimpLeft.isAutoCrimp = false;
-                    if (!semiAutoSealMap[sub.cir_no].tsel)
+                    if (!(leftIsFrom ? semiAutoSealMap[sub.cir_no].tsel : semiAutoSealMap[sub.cir_no].fsel))
                         result.CrimpRight.isAutoCrimp = false;
                 }
                 else if (result.CrimpLeft.wireSeal)
@@ -1764,25 +1766,25 @@ namespace WiringSystem.Presentor.ManHour
         }
 
         /// <summary>
-        /// Once a tube is found it stays true across later wires of the same joint. Part code
-        /// fields must not be null here.
+        /// Once a tube is found it stays true across later wires of the same joint. Null part code
+        /// fields are skipped.
         /// </summary>
         private bool GetJointTube(WireSubRecordDX sub, bool isTube, string arr)
         {
             if (isTube) return true;
             if (arr.Equals("L"))
             {
-                if (sub.fpc.Contains("HSC") || sub.fpc.Contains("HMT")) return true;
-                if (sub.fpc1.Contains("HSC") || sub.fpc1.Contains("HMT")) return true;
-                if (sub.fpc2.Contains("HSC") || sub.fpc2.Contains("HMT")) return true;
-                if (sub.fpc3.Contains("HSC") || sub.fpc3.Contains("HMT")) return true;
+                if (sub.fpc != null && (sub.fpc.Contains("HSC") || sub.fpc.Contains("HMT"))) return true;
+                if (sub.fpc1 != null && (sub.fpc1.Contains("HSC") || sub.fpc1.Contains("HMT"))) return true;
+                if (sub.fpc2 != null && (sub.fpc2.Contains("HSC") || sub.fpc2.Contains("HMT"))) return true;
+                if (sub.fpc3 != null && (sub.fpc3.Contains("HSC") || sub.fpc3.Contains("HMT"))) return true;
             }
             if (arr.Equals("R"))
             {
-                if (sub.tpc.Contains("HSC") || sub.tpc.Contains("HMT")) return true;
-                if (sub.tpc1.Contains("HSC") || sub.tpc1.Contains("HMT")) return true;
-                if (sub.tpc2.Contains("HSC") || sub.tpc2.Contains("HMT")) return true;
-                if (sub.tpc3.Contains("HSC") || sub.tpc3.Contains("HMT")) return true;
+                if (sub.tpc != null && (sub.tpc.Contains("HSC") || sub.tpc.Contains("HMT"))) return true;
+                if (sub.tpc1 != null && (sub.tpc1.Contains("HSC") || sub.tpc1.Contains("HMT"))) return true;
+                if (sub.tpc2 != null && (sub.tpc2.Contains("HSC") || sub.tpc2.Contains("HMT"))) return true;
+                if (sub.tpc3 != null && (sub.tpc3.Contains("HSC") || sub.tpc3.Contains("HMT"))) return true;
             }
 
             return false;
@@ -1830,9 +1832,9 @@ namespace WiringSystem.Presentor.ManHour
                     mattype = GetMattypeByInternalNumber(mat);
                     if (mattype.Equals("C_SEAL_WIRE_FERRITE"))
                     {
-                        // Add throws when one wire has two ferrites on its ends, whether on the
-                        // same side or on both sides.
-                        tmpMap.Add(sub.cir_no, "fpc");
+                        // When one wire has several ferrites, the first side recorded is kept.
+                        if (!tmpMap.ContainsKey(sub.cir_no))
+                            tmpMap.Add(sub.cir_no, "fpc");
                     }
                 }
                 matList = new List<string>();
@@ -1845,7 +1847,8 @@ namespace WiringSystem.Presentor.ManHour
                     mattype = GetMattypeByInternalNumber(mat);
                     if (mattype.Equals("C_SEAL_WIRE_FERRITE"))
                     {
-                        tmpMap.Add(sub.cir_no, "tpc");
+                        if (!tmpMap.ContainsKey(sub.cir_no))
+                            tmpMap.Add(sub.cir_no, "tpc");
                     }
                 }
             }
@@ -1911,7 +1914,7 @@ namespace WiringSystem.Presentor.ManHour
 
         /// <summary>
         /// Collects the tube materials of all wires, dummy included, under the shield id, split
-        /// into left and right sides. Part code fields must not be null.
+        /// into left and right sides. Null part code fields are skipped.
         /// </summary>
         private void GetShieldTubeMap(List<WireSubRecordDX> sublist)
         {
@@ -1936,7 +1939,7 @@ namespace WiringSystem.Presentor.ManHour
                     tubeList.Add(sub.fpc1);
                     tubeList.Add(sub.fpc2);
                     tubeList.Add(sub.fpc3);
-                    foreach (string tube in tubeList.Where(tb => tb.Contains("HSC") || tb.Contains("HMT") || tb.Contains("A0150")))
+                    foreach (string tube in tubeList.Where(tb => tb != null && (tb.Contains("HSC") || tb.Contains("HMT") || tb.Contains("A0150"))))
                         shieldLeftTubeMap[sub.tw].Add(tube);
                 }
 
@@ -1947,7 +1950,7 @@ namespace WiringSystem.Presentor.ManHour
                     tubeList.Add(sub.tpc1);
                     tubeList.Add(sub.tpc2);
                     tubeList.Add(sub.tpc3);
-                    foreach (string tube in tubeList.Where(tb => tb.Contains("HSC") || tb.Contains("HMT") || tb.Contains("A0150")))
+                    foreach (string tube in tubeList.Where(tb => tb != null && (tb.Contains("HSC") || tb.Contains("HMT") || tb.Contains("A0150"))))
                         shieldRightTubeMap[sub.tw].Add(tube);
                 }
 

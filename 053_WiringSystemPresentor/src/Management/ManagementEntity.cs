@@ -675,7 +675,8 @@ namespace WiringSystem.Presentor.Management
             SegmentFigure tem;
             SegmentFigure tem2;
             
-            // First pass: for each column, keep the longest cell text as a sizing sample in ttx3.
+            // First pass: for each column, keep the longest cell text in stringValue; the sizing
+            // samples in ttx3 are built from it below.
             // A column's left edge and width come only from its widest value, not from its
             // caption.
             foreach (DataRow dr in Inputdatas.Rows)
@@ -684,27 +685,23 @@ namespace WiringSystem.Presentor.Management
                 foreach (var drArray in dr.ItemArray)
                 {
                     // The comparison is strictly greater, so on equal lengths the first row's
-                    // value is kept. A column whose cells are all empty never gets a sample, and
-                    // ttx3[m] then stays null for the later passes.
+                    // value is kept. A column whose cells are all empty gets an empty sample.
                     if (drArray.ToString().Length > count[m])
                     {
                         count[m] = drArray.ToString().Length;
                         stringValue[m] = drArray.ToString();
-                        // Each new sample is placed at the running x. That x is the right edge of
-                        // the last sample created in any column, so the columns end up side by
-                        // side only when the samples are built in column order.
-                        ttx3[m] = new TextFigure(drArray.ToString(), new PointD(x, y), 8);
-                        ZenbeNex.Kernel.Rectangle2D bx2 = FigureItemUtil.GetTextBoundBox(ttx3[m], cadCtl.ViewHandler);
-                        ttx3[m].SetBoundBoxes(bx2);
-                        // Advancing x here makes the next column start where this sample ends. For
-                        // example, a sample at x=0 that is 30 wide puts the next column's sample
-                        // at x=30.
-                        x = ttx3[m].FitBox.Right;
-                        
                     }
                     m++;
                 }
                 
+            }
+            // Build the samples in column order so each column starts where the previous one ends.
+            // For example, a sample at x=0 that is 30 wide puts the next column's sample at x=30.
+            for (m = 0; m < ttx3.Length; m++)
+            {
+                ttx3[m] = new TextFigure(stringValue[m] ?? "", new PointD(x, y), 8);
+                ttx3[m].SetBoundBoxes(FigureItemUtil.GetTextBoundBox(ttx3[m], cadCtl.ViewHandler));
+                x = ttx3[m].FitBox.Right;
             }
             // Second pass: reset the cursor and lay out the header captions. Every caption starts
             // on the same baseline y=0.
@@ -728,8 +725,7 @@ namespace WiringSystem.Presentor.Management
             }
 
             // Table width runs from the first column's left edge to the last column's right edge.
-            // The first sample starts at 0 when its column is also the first one widened, so the
-            // width is then just the last right edge.
+            // The first sample starts at 0, so the width is then just the last right edge.
             TextValue_MaxWidth = ttx3[0].FitBox.X + ttx3[ttx3.Count()-1].FitBox.Right ;
             
 

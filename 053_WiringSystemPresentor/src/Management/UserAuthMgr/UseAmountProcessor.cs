@@ -124,7 +124,7 @@ namespace WiringSystem.Presentor.Management.UserAuthMgr
                         DsvUseAmount = UadGroup.Sum( s => s.DsvConnCnt ),
                         FBDUseAmount = UadGroup.Sum( s => s.FbdConnCnt )
                     }
-                ).GroupBy( Data => new { Date = Data.Date } )
+                ).GroupBy( Data => new { Date = Data.Date.Split( '-' )[1].TrimStart( '0' ) + "월" } )
                 .Select( DateGroup => new
                 {
                     Date = DateGroup.Key.Date,
@@ -134,7 +134,7 @@ namespace WiringSystem.Presentor.Management.UserAuthMgr
                     DaySubCnt = DateGroup.Sum( d => d.SubUseAmount ),
                     DayDsvCnt = DateGroup.Sum( d => d.DsvUseAmount ),
                     DayFBDCnt = DateGroup.Sum( d => d.FBDUseAmount ),
-                } ).ToDictionary( UM => UM.Date.Split( '-' )[1].TrimStart( '0' ) + "월", 
+                } ).ToDictionary( UM => UM.Date, 
                     UM => UM.DayDesignCnt + "/" + UM.DayLibraryCnt + "/" + UM.DayCostCnt + "/" + UM.DaySubCnt + "/" + UM.DayDsvCnt + "/" + UM.DayFBDCnt );
 
             DataTable DataTabl = new DataTable( "UseAmount" );

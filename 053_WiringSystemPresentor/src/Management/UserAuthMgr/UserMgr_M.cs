@@ -57,10 +57,8 @@ namespace WiringSystem.Presentor.Management.UserAuthMgr
         [BsonDefaultValue("")]
         public string OrgUserId { get; set; }
         //메뉴 권한 설정 리스트 설정값
-        [BsonDefaultValue("")]
         public List<MENUAthList> MenuAthList { get; set; }
         //메뉴 권한 설정 리스트
-        [BsonDefaultValue("")]
         public List<MENUConnStatus> MenuConnStatus { get; set; }
         //연속된 비밀번호 오류 횟수
         [BsonDefaultValue(0)]
@@ -88,7 +86,6 @@ namespace WiringSystem.Presentor.Management.UserAuthMgr
         public DateTime PassWdDate { get; set; }
 
         //사용자가 Open한 Design ID List
-        [BsonDefaultValue("")]
         public List<string> OpenDesignIdList { get; set; }
     }
 

@@ -1957,10 +1957,13 @@ namespace WiringSystem.Presentor.OptionBom
                         finalOption = "(" + optionResult + ")" + "*" + optStr;
                 }
 
-                // A tube option is always added by AND, even when finalOption is "STD".
+                // A tube option replaces "STD" directly. Otherwise it is added by AND.
                 if (!string.IsNullOrEmpty(tubeModel.OptionExpression.Content))
                 {
-                    finalOption = "(" + finalOption + ")" + "*" + "(" + tubeModel.OptionExpression.Content + ")";
+                    if (finalOption == "STD")
+                        finalOption = tubeModel.OptionExpression.Content;
+                    else
+                        finalOption = "(" + finalOption + ")" + "*" + "(" + tubeModel.OptionExpression.Content + ")";
                 }
 
                 finalOption = Helper.OptHelper.OptReducer_Ics(finalOption);
@@ -2455,9 +2458,11 @@ namespace WiringSystem.Presentor.OptionBom
                 string OptionStrTerm =
                         Helper.OptHelper.ChangeOptionExpressionDigitByTalrimex(circuitModel.OptionExpression.Content);
                 //*ConnetorOption*CircuitOption을 AND연결해 줌
-                OptionStrTerm = "(" + optConnTotal + ")" + "*" + "(" + OptionStrTerm + ")";
-                // The string is never empty after the concatenation above, so this branch never
-                // fires.
+                if (string.IsNullOrEmpty(OptionStrTerm) || OptionStrTerm == "STD")
+                    OptionStrTerm = optConnTotal;
+                else if (optConnTotal != "STD")
+                    OptionStrTerm = "(" + optConnTotal + ")" + "*" + "(" + OptionStrTerm + ")";
+                // Falls back to STD when no option remains.
                 if (string.IsNullOrEmpty(OptionStrTerm))
                     OptionStrTerm = "STD";
                 HsgOptionBomItem newHsgItem = new HsgOptionBomItem(i, OptionStrTerm, "ETC", cavityModel.Category, cavityModel.Id, itrPair);

@@ -18,8 +18,8 @@ namespace WiringSystem.Presentor.OptionBom
             Category = category;
             Id = id;
             TalrimexCode = talrimexCode;
-            // The venderCode argument is not stored; VenderCode always starts empty here.
-            VenderCode = "";
+            // The venderCode argument is stored as the row's vendor code.
+            VenderCode = venderCode;
         }
 
         public HsgItem()

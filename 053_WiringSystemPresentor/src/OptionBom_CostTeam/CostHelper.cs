@@ -943,11 +943,14 @@ namespace WiringSystem.Presentor.OptionBom_CostTeam
                             long iTotalSize = 0;
 
                             byte[] outPut = new byte[20480];
+                            Decoder decoder = Encoding.UTF8.GetDecoder();
+                            char[] chars = new char[Encoding.UTF8.GetMaxCharCount(20480)];
                             do
                             {
                                 inpDataLength = gzipIn.Read(outPut, 0, 20480);
                                 iTotalSize += inpDataLength;
-                                sb.Append(Encoding.UTF8.GetString(outPut, 0, inpDataLength));
+                                int charCount = decoder.GetChars(outPut, 0, inpDataLength, chars, 0);
+                                sb.Append(chars, 0, charCount);
                             }
                             while (iTotalSize < maxDataLength);
                         }

@@ -76,11 +76,14 @@ namespace WiringSystem.Presentor.OptionBom_CostTeam
                             int bytesSize = 0;
                             long sizeSum = 0;
                             byte[] baData = new byte[20 * 1024];
+                            Decoder decoder = System.Text.Encoding.UTF8.GetDecoder();
                             do
                             {
                                 bytesSize = stream.Read(baData, 0, 20 * 1024);
                                 sizeSum += bytesSize;
-                                sb.Append(System.Text.Encoding.UTF8.GetString(baData, 0, bytesSize));
+                                char[] chars = new char[decoder.GetCharCount(baData, 0, bytesSize)];
+                                decoder.GetChars(baData, 0, bytesSize, chars, 0);
+                                sb.Append(chars);
                             } while (sizeSum < uncompressSize);
                         }
                     }
@@ -152,9 +155,9 @@ namespace WiringSystem.Presentor.OptionBom_CostTeam
             keyData.CreationDate = keyData.CreationDate.ToLocalTime();
 
             // 각종 Json 파일 압축 해제
-            List<WireOptionBomItem> wireItemlist = JsonConvert.DeserializeObject<List<WireOptionBomItem>>(UnCompress(valueData.WireItemListDoc), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Objects });
-            List<List<HsgItem>> hsgItemListOfWire = JsonConvert.DeserializeObject<List<List<HsgItem>>>(UnCompress(valueData.HsgItemListOfWireDoc), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Objects });
-            List<WireList> missingWireList = JsonConvert.DeserializeObject<List<WireList>>(UnCompress(valueData.MissingCircuitListDoc), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Objects });
+            List<WireOptionBomItem> wireItemlist = JsonConvert.DeserializeObject<List<WireOptionBomItem>>(UnCompress(valueData.WireItemListDoc), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.None });
+            List<List<HsgItem>> hsgItemListOfWire = JsonConvert.DeserializeObject<List<List<HsgItem>>>(UnCompress(valueData.HsgItemListOfWireDoc), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.None });
+            List<WireList> missingWireList = JsonConvert.DeserializeObject<List<WireList>>(UnCompress(valueData.MissingCircuitListDoc), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.None });
 
             // 와이어 옵션 리포트 패널 생성
             OptionWireListPannel optionWireBomForm = new OptionWireListPannel(m_codeColorMap,
@@ -244,14 +247,14 @@ namespace WiringSystem.Presentor.OptionBom_CostTeam
             keyData.CreationDate = keyData.CreationDate.ToLocalTime();
 
             // 각종 Json 파일 압축 해제
-            List<HsgOptionBomItem> hsgItemlist = JsonConvert.DeserializeObject<List<HsgOptionBomItem>>(UnCompress(valueData.HsgListDoc), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Objects });
+            List<HsgOptionBomItem> hsgItemlist = JsonConvert.DeserializeObject<List<HsgOptionBomItem>>(UnCompress(valueData.HsgListDoc), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.None });
 
-            Dictionary<int, List<WireOptionBomItem>> wireListOnHsg = JsonConvert.DeserializeObject<Dictionary<int, List<WireOptionBomItem>>>(UnCompress(valueData.WireListOnHsgItemDoc), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Objects });
-            Dictionary<int, List<SegmentItem>> segListOnHsg = JsonConvert.DeserializeObject<Dictionary<int, List<SegmentItem>>>(UnCompress(valueData.SegListOnHsgItemDoc), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Objects });
+            Dictionary<int, List<WireOptionBomItem>> wireListOnHsg = JsonConvert.DeserializeObject<Dictionary<int, List<WireOptionBomItem>>>(UnCompress(valueData.WireListOnHsgItemDoc), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.None });
+            Dictionary<int, List<SegmentItem>> segListOnHsg = JsonConvert.DeserializeObject<Dictionary<int, List<SegmentItem>>>(UnCompress(valueData.SegListOnHsgItemDoc), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.None });
 
-            List<WireList> missingWireList = JsonConvert.DeserializeObject<List<WireList>>(UnCompress(valueData.MissingCircuitListDoc), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Objects });
+            List<WireList> missingWireList = JsonConvert.DeserializeObject<List<WireList>>(UnCompress(valueData.MissingCircuitListDoc), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.None });
 
-            Dictionary<string, HsgBomErrorItem> errorMap = JsonConvert.DeserializeObject<Dictionary<string, HsgBomErrorItem>>(UnCompress(valueData.ErrorMapDoc), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Objects });
+            Dictionary<string, HsgBomErrorItem> errorMap = JsonConvert.DeserializeObject<Dictionary<string, HsgBomErrorItem>>(UnCompress(valueData.ErrorMapDoc), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.None });
 
             // 하우징 옵션 리포트 패널 생성
             OptionHsgListPannel optionHsgBomForm = new OptionHsgListPannel(m_codeColorMap,
@@ -350,14 +353,14 @@ namespace WiringSystem.Presentor.OptionBom_CostTeam
             }
 
             // 각종 Json 파일 압축 해제
-            DataTable pnTable = JsonConvert.DeserializeObject<DataTable>(UnCompress(valueData.PnTable), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Objects });
-            List<WireOptionBomItem> wireItemlist = JsonConvert.DeserializeObject<List<WireOptionBomItem>>(UnCompress(valueData.WireBom), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Objects });
-            List<HsgOptionBomItem> hsgItemlist = JsonConvert.DeserializeObject<List<HsgOptionBomItem>>(UnCompress(valueData.HsgBom), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Objects });
-            DataTable coverCostTable = JsonConvert.DeserializeObject<DataTable>(UnCompress(valueData.CoverCost), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Objects });
-            DataTable matCostTable = JsonConvert.DeserializeObject<DataTable>(UnCompress(valueData.MatCost), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Objects });
-            DataTable proTable = JsonConvert.DeserializeObject<DataTable>(UnCompress(valueData.ProCost), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Objects });
-            DataTable pnMatDataTable = JsonConvert.DeserializeObject<DataTable>(UnCompress(valueData.PnCost), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Objects });
-            Dictionary<string, List<string>> proCodeMap = JsonConvert.DeserializeObject<Dictionary<string, List<string>>>(UnCompress(valueData.proCodeMap), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Objects });
+            DataTable pnTable = JsonConvert.DeserializeObject<DataTable>(UnCompress(valueData.PnTable), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.None });
+            List<WireOptionBomItem> wireItemlist = JsonConvert.DeserializeObject<List<WireOptionBomItem>>(UnCompress(valueData.WireBom), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.None });
+            List<HsgOptionBomItem> hsgItemlist = JsonConvert.DeserializeObject<List<HsgOptionBomItem>>(UnCompress(valueData.HsgBom), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.None });
+            DataTable coverCostTable = JsonConvert.DeserializeObject<DataTable>(UnCompress(valueData.CoverCost), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.None });
+            DataTable matCostTable = JsonConvert.DeserializeObject<DataTable>(UnCompress(valueData.MatCost), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.None });
+            DataTable proTable = JsonConvert.DeserializeObject<DataTable>(UnCompress(valueData.ProCost), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.None });
+            DataTable pnMatDataTable = JsonConvert.DeserializeObject<DataTable>(UnCompress(valueData.PnCost), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.None });
+            Dictionary<string, List<string>> proCodeMap = JsonConvert.DeserializeObject<Dictionary<string, List<string>>>(UnCompress(valueData.proCodeMap), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.None });
 
             // 코스트 리포트 패널 생성
             CostReportPanelByDB CostReportForm = new CostReportPanelByDB(m_userName,

@@ -125,8 +125,9 @@ namespace QM
                 for (int j = i + 1; j < etape[crtPoz].Length; j++)
                     while (etape[crtPoz][j] != null && etape[crtPoz][i] != null && etape[crtPoz][j] != "" && etape[crtPoz][j].CompareTo(array[i]) == 0)
                     {
-                        for (int k = i; k < array.Length - 1; k++)
+                        for (int k = j; k < array.Length - 1; k++)
                             array[k] = array[k + 1];
+                        array[array.Length - 1] = null;
 
                     }
             }

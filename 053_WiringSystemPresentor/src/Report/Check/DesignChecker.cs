@@ -110,7 +110,8 @@ namespace WiringSystem.Presentor.Report.Check
                 _ec._Errors[CheckerType.DuplicateBranch].Count +
                 _ec._Errors[CheckerType.WireInfo].Count +
                 _ec._Errors[CheckerType.ERPCode].Count +
-                _ec._Errors[CheckerType.FuseRelay].Count;
+                _ec._Errors[CheckerType.FuseRelay].Count +
+                _ec._Errors[CheckerType.WirePair].Count;
 
             // Only these categories block the next step when _errStop is set. Swap, reverse,
             // branch, shield strip, duplicate-branch, wire-info, retainer and fuse/relay findings
@@ -223,11 +224,8 @@ namespace WiringSystem.Presentor.Report.Check
 
                                 var hw = _wireList.Where(w => w.WireName.Equals(cir.CircuitName));
                                 var wire = hw.First();
-                                if (wire.FromConnectorId + "+" + wire.FromPinId != m.Name + "+" + cavModel.Name)
-                                {
-                                    _ec.AddError(CheckerType.WireInfo, cir.CircuitName, "와이어 연결정보가 도면과 다릅니다. [Conn:" + m.Name + ",Pin:" + cavModel.Name + "]");
-                                }
-                                if (wire.ToConnectorId + "+" + wire.ToPinId != m.Name + "+" + cavModel.Name)
+                                if (wire.FromConnectorId + "+" + wire.FromPinId != m.Name + "+" + cavModel.Name
+                                    && wire.ToConnectorId + "+" + wire.ToPinId != m.Name + "+" + cavModel.Name)
                                 {
                                     _ec.AddError(CheckerType.WireInfo, cir.CircuitName, "와이어 연결정보가 도면과 다릅니다. [Conn:" + m.Name + ",Pin:" + cavModel.Name + "]");
                                 }
@@ -800,7 +798,7 @@ namespace WiringSystem.Presentor.Report.Check
                 if (!_otos.Any(o => o.Value.ParentRelationId == slotToConnItem.Key))
                 {
                     _ec.AddError(CheckerType.FuseRelay, slotToConnItem.Value, "퓨즈/릴레이가 연결되지 않은 슬롯이 존재합니다.[" + cirList.Values.First().CircuitName + "]");
-                    break;
+                    continue;
                 }
 
                 foreach (var fuse in _otos.Where(o => o.Value.ParentRelationId == slotToConnItem.Key))

@@ -86,6 +86,17 @@ namespace WiringSystem.Presentor.Report
 
             _datum = "back";
             _rev = HarnessProjectHelper.GetRevisionByDesignId(orgDsnId);
+            var pl = _rev.PartList.FirstOrDefault(p => p.PartNumber.Equals(selPtn));
+            // Only wires whose option expression passes for the selected part number are exported;
+            // if that part number is absent from the part list, pl is null and this throws. They
+            // are selected before DsiMapSetting, which builds their routed copies from the design
+            // as it is before the drawing conversion.
+            foreach (var item in _rev.WireList)
+            {
+                var isPass = pl.Pass(item.OptionExpression, true);
+
+                if (isPass) m_wireList.Add(item);
+            }
             DsiMapSetting(_rev);
         }
 
@@ -134,15 +145,6 @@ namespace WiringSystem.Presentor.Report
             // The file name is project name + "_" + part number + "-" + manufacturing revision,
             // and the path is joined with a backslash.
             var splitDesgId = selPtn + "-" + _rev.ManufacturingRevision;
-            var pl = _rev.PartList.FirstOrDefault(p => p.PartNumber.Equals(selPtn));
-            // Only wires whose option expression passes for the selected part number are exported;
-            // if that part number is absent from the part list, pl is null and this throws.
-            foreach (var item in _rev.WireList)
-            {
-                var isPass = pl.Pass(item.OptionExpression, true);
-
-                if (isPass) m_wireList.Add(item);
-            }
             
             var mcPartName = sectionItem.Name;
             fileName = prj.Name + "_" + splitDesgId;
@@ -294,7 +296,7 @@ namespace WiringSystem.Presentor.Report
                     multicoreMap.Add(wire.PairId, mc);
                 }
 
-                foreach (var wire in m_wireList)
+                foreach (var wire in dsiWireList)
                 {
                     //주의: %,#은 차후에 처리할 파트엔 생성되지 않도록 한다.
                     if (wire.WireName.Contains("#") || wire.WireName.Contains("%") || wire.WireName.Contains("@"))

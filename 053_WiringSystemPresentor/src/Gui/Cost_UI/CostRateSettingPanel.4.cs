@@ -99,7 +99,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                 }
 
 
-                gridControlEtcCostManagementRate.ContextMenu = menu;
+                menu.Show(gridControlEtcCostManagementRate, e.Location);
             }
         }
         private void EtcCostManagementRateMItem2_Click(object sender, EventArgs e)
@@ -139,7 +139,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                 }
 
 
-                gridControlWireCost.ContextMenu = menu;
+                menu.Show(gridControlWireCost, e.Location);
             }
         }
         private void WireCostMItem2_Click(object sender, EventArgs e)

@@ -881,7 +881,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                     cMenu.MenuItems.Add(deleteRow);
                 }
 
-                gridControlLdcRate.ContextMenu = cMenu;
+                cMenu.Show(gridControlLdcRate, e.Location);
             }
         }
 
@@ -926,7 +926,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                     cMenu.MenuItems.Add(deleteRow);
                 }
 
-                gridControlTariffRate.ContextMenu = cMenu;
+                cMenu.Show(gridControlTariffRate, e.Location);
             }
         }
 
@@ -971,7 +971,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                     cMenu.MenuItems.Add(deleteRow);
                 }
 
-                gridControlLossRate.ContextMenu = cMenu;
+                cMenu.Show(gridControlLossRate, e.Location);
             }
         }
 
@@ -1015,7 +1015,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                     cMenu.MenuItems.Add(deleteRow);
                 }
 
-                gridControlScrapRate.ContextMenu = cMenu;
+                cMenu.Show(gridControlScrapRate, e.Location);
             }
         }
 

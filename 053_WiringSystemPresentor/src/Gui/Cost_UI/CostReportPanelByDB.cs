@@ -577,7 +577,8 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                 return;
             }
             SaveFileDialog sf = new SaveFileDialog();
-            sf.Filter = "Bmp files (*.bmp)|*bmp";
+            sf.Filter = "Bmp files (*.bmp)|*.bmp";
+            sf.DefaultExt = "bmp";
             sf.FileName = "DesignImage_" + DateTime.Now.ToString("yyyyMMdd");
 
             if (sf.ShowDialog() == DialogResult.OK)
@@ -590,7 +591,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                 SplashScreenManager.Default.SetWaitFormDescription("Image 저장중..");
                 
                 // This saves the picture on screen at its current zoom, not OriImage.
-                pictureBox1.Image.Save(sf.FileName + ".bmp");
+                pictureBox1.Image.Save(sf.FileName, System.Drawing.Imaging.ImageFormat.Bmp);
                 SplashScreenManager.CloseForm();
 
                 MessBox mb = new MessBox("Design Image File Save Complete.");

@@ -40,6 +40,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
 
             // All fixed columns share one band with an empty caption.
             var strBand = new GridBand { Caption = "" };
+            bandedGridViewMatCost.Bands.Add(strBand);
             var tagBandName_Material = new[] { "순위1", "순위2", "순위3", "품명1", "품명2", "규격", "MATCHCODE", "단위", "적출국", "FOB단가", "통화", "적용환율", "LDC율", "관세율", "관세", "단가" };
             var tagBand_Material = new BandedGridColumn[tagBandName_Material.Length];
             for (int i = 0; i < tagBandName_Material.Length; i++)
@@ -55,6 +56,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                 // same as the plain "소요량", "금액" and "비고" prefixes.
                 if (string.IsNullOrEmpty(samplePn.PartNumber)) continue;
                 var band = new GridBand { Caption = samplePn.PartNumber };
+                bandedGridViewMatCost.Bands.Add(band);
                 var tagBandName = new[] { "소요량", "금액", "비고" };
                 var tagBand = new BandedGridColumn[tagBandName.Length];
                 for (int i = 0; i < tagBandName.Length; i++)
@@ -72,6 +74,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
             foreach (string option in m_optionList)
             {
                 var band = new GridBand { Caption = option };
+                bandedGridViewMatCost.Bands.Add(band);
                 var tagBandName = new[] { "소요량", "금액", "비고" };
                 var tagBand = new BandedGridColumn[tagBandName.Length];
                 for (int i = 0; i < tagBandName.Length; i++)

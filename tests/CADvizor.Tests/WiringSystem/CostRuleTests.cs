@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using SAP.Middleware.Connector;
 using WiringSystem.Presentor.Gui.Cost_UI;
+using WiringSystem.Presentor.OptionBom;
 using WiringSystem.Presentor.OptionBom_CostTeam;
 using Xunit;
 
@@ -90,6 +91,22 @@ namespace CADvizor.Tests.WiringSystem
 
             Assert.False(CostHelper.isOutMaterialForRealCost("tape(pvc)"));
             Assert.Equal("", CostHelper.GetRealCostOutMaterial("M-100"));
+        }
+
+        [Fact]
+        public void AShieldWireWithOnlyUnsizedWiresBeforeItTakesSizeZero()
+        {
+            // A shield wire (Qty 0) takes the size of the nearest earlier wire with a size; the
+            // second wire of the list has only an unsized one before it.
+            var panel = (CostReportPanel)FormatterServices.GetUninitializedObject(typeof(CostReportPanel));
+            GC.SuppressFinalize(panel);
+            var wires = new List<WireOptionBomItem>
+            {
+                new WireOptionBomItem { Qty = "0", Category = "WIRE" },
+                new WireOptionBomItem { Qty = "0", Category = "WIRE_S" },
+            };
+            var size = typeof(CostReportPanel).GetMethod("GetShieldQty", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, new object[] { wires, 1 });
+            Assert.Equal(0.0, size);
         }
 
         [Fact]

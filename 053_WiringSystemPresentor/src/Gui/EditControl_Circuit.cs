@@ -194,6 +194,7 @@ namespace WiringSystem.Presentor.Gui
         /// </summary>
         private Dictionary<string, object> chkProp(Dictionary<string, object> prop, string key, object value)
         {
+            if (value == null) value = string.Empty;
             if (prop.ContainsKey(key))
             {
                 if (prop[key].ToString() != value.ToString()) prop[key] = variousValue;

@@ -212,6 +212,7 @@ namespace WiringSystem.Presentor.Gui
 
         private Dictionary<string, object> chkProp(Dictionary<string, object> prop, string key, string value)
         {
+            if (value == null) value = string.Empty;
             if (prop.ContainsKey(key))
             {
                 if (prop[key].ToString() != value.ToString())

@@ -115,6 +115,7 @@ namespace WiringSystem.Presentor.Gui
 
         private Dictionary<string, object> chkProp(Dictionary<string, object> prop, string key, object value)
         {
+            if (value == null) value = string.Empty;
             if (prop.ContainsKey(key))
             {
                 // The first item seeds each key and any later item whose value differs turns it

@@ -5,6 +5,7 @@ namespace WiringSystem.Presentor.Gui
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Drawing;
+    using System.Linq;
     using System.Windows.Forms;
     using DevExpress.Utils;
     using DevExpress.XtraEditors;
@@ -38,6 +39,7 @@ namespace WiringSystem.Presentor.Gui
         private Dictionary<string, EtcPart> _etcMap;
 
         private bool TF_Key;
+        private bool qtyModified;
         private DevExpress.XtraEditors.PanelControl panelControl1;
         private DevExpress.XtraEditors.LabelControl labelControl1;
         private DevExpress.XtraEditors.SimpleButton OK_Button;
@@ -59,6 +61,7 @@ namespace WiringSystem.Presentor.Gui
         public EditControl_Etc(IHarnessDesign design, List<string> figList, Dictionary<string, EtcPart> etcMap)
         {
             this.InitializeComponent();
+            this.tx_Qty.Modified += (s, e) => this.qtyModified = true;
             this.m_design = design;
             modelList = this.getModel(figList);
             _etcMap = etcMap;
@@ -222,7 +225,8 @@ namespace WiringSystem.Presentor.Gui
         {
             string txOpt = tx_Option.Text;     //ETC
             string txInt = tx_InternalNumber.Text;     //ETC
-            string txQty = tx_Qty.Text;     //ETC
+            // The numeric mask drops the marker, so differing quantities count as "various" until the user edits the box.
+            string txQty = qtyModified || modelList.Select(m => m.Qty).Distinct().Count() < 2 ? tx_Qty.Text : variousValue;     //ETC
             string txUnt = tx_Unit.Text;     //ETC
             // Converts the combo label back to a code. The placeholder is kept as it is, and any
             // other text than the exact A label becomes "B".

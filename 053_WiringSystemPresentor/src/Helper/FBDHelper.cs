@@ -58,7 +58,9 @@ namespace WiringSystem.Presentor.Helper
                         using (MongoDB.Driver.GridFS.MongoGridFSStream mgfs = blobInfo.OpenRead())
                         {
                             byte[] imgData = new byte[mgfs.Length];
-                            mgfs.Read(imgData, 0, (int)mgfs.Length);
+                            int total = 0, read;
+                            while (total < imgData.Length && (read = mgfs.Read(imgData, total, imgData.Length - total)) > 0)
+                                total += read;
                             img = ImageUtil.ByteArrayToImage(imgData);
                             
                             ImageFigure imgFigure = new ImageFigure(img, "", img.Width, img.Height, fPoint.X, fPoint.Y,12,imageheight);

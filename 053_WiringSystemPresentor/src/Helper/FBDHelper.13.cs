@@ -218,7 +218,9 @@ namespace WiringSystem.Presentor.Helper
                     using (MongoGridFSStream streamInDb = fileinfo.OpenRead())
                     {
                         byte[] image = new byte[streamInDb.Length];
-                        streamInDb.Read(image, 0, (Int32)streamInDb.Length);
+                        Int32 total = 0, read;
+                        while (total < image.Length && (read = streamInDb.Read(image, total, image.Length - total)) > 0)
+                            total += read;
                         imageResult = ImageUtil.ByteArrayToImage(image);
                     }
                 }

@@ -43,7 +43,9 @@ namespace WiringSystem.Presentor.IO
                     {
                         byte[] bytes = new byte[stream.Length];
 
-                        stream.Read(bytes, 0, (int)stream.Length);
+                        int total = 0, read;
+                        while (total < bytes.Length && (read = stream.Read(bytes, total, bytes.Length - total)) > 0)
+                            total += read;
 
                         Image image = Lemonade.ImageUtil.ByteArrayToImage(bytes);
 

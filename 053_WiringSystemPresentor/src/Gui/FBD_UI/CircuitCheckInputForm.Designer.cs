@@ -78,6 +78,10 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
 				_ccl.GenerationType.first = false;
 				_ccl.GenerationType.second = false;
 			}
+			else
+			{
+				_ccl.CreationType.Manual = false;
+			}
 
 			DetailCheckEditByManualCheckbutton(false, null);
 		}

@@ -338,14 +338,9 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
                             FileInfo fi = new FileInfo(path);
                             if (fi.Exists)
                             {
-                                // Cuts off the previous "(n)" suffix before the next number is
-                                // added, so names do not stack up as "(1)(2)". Any "(" in the
-                                // folder path would also be cut.
-                                char[] colon = new char[] { '(' };
-                                string[] removeDoc = mn.Split(colon);
-                                if (removeDoc.Length > 1) mn = removeDoc[0];
-                                mn = mn + "(" + i + ")";
-                                path = mn + ".xlsx";
+                                // Each name is built from the unchanged base, so names do not
+                                // stack up as "(1)(2)" and a "(" in the folder path is kept.
+                                path = mn + "(" + i + ")" + ".xlsx";
                             }
                             else break;
                         }

@@ -105,6 +105,20 @@ namespace CADvizor.Tests.Tray
             });
         }
 
+        // J-116: OK with an internal number typed but no clip tile picked keeps the dialog open.
+        [Fact]
+        public void ClipDialogWantsAClipType()
+        {
+            InScreen<InsertClipForm>(ModuleNames.FBD, "btnInsertclip", form =>
+            {
+                Field<TextEdit>(form, "InternalNumberBox").Text = "CL-7";
+                var refused = WhenNoticed();
+                Field<SimpleButton>(form, "OK_Button").PerformClick();
+                Assert.NotNull(refused());
+                Assert.NotEqual(DialogResult.OK, form.DialogResult);
+            });
+        }
+
         // J-117 Data utilities (MFG data download): a list of manufacturing part numbers read from
         // Excel shows each with whether the harness project store holds its MFG data; a number
         // whose revision is not two characters is noted and left out.

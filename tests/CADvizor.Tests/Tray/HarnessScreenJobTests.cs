@@ -119,6 +119,41 @@ namespace CADvizor.Tests.Tray
             });
         }
 
+        // J-116: a template typed in by its size replaces the design's template; a second one is
+        // not added beside it.
+        [Fact]
+        public void TemplateBySizeReplacesTheTemplate()
+        {
+            Design made = null;
+            HarnessStore.InWindow(ModuleNames.FBD, window => made = HarnessStore.MakeDesign(window, "P-2"));
+            HarnessStore.InWindow(ModuleNames.FBD, window =>
+            {
+                window.Tree.FocusedNode = window.Tree.FindNodeByKeyID(made.Id);
+                DoubleClick(window.Tree);
+                try
+                {
+                    foreach (string size in new[] { "100", "200" })
+                    {
+                        ((SimpleButton)window.Controls.Find("btnInserttemplate", true).Single()).PerformClick();
+                        var form = Application.OpenForms.OfType<InsertTemplateForm>().Single(f => f.Visible);
+                        var list = Field<ListBoxControl>(form, "FBDTemplateListBox");
+                        // The last entry is the one for typing the size in.
+                        list.SelectedIndex = list.Items.Count - 1;
+                        typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+                        Field<TextEdit>(form, "horizontalbox").Text = size;
+                        Field<TextEdit>(form, "verticalbox").Text = size;
+                        Field<SimpleButton>(form, "btn_ok").PerformClick();
+                    }
+                    var others = global::WiringSystem.Presentor.Helper.AppHelper.GetLayer(window.Design, HarnessLayerType.Others);
+                    Assert.Single(others.Figures.Where(f => "FBDtemplate".Equals(f.Tag)));
+                }
+                finally
+                {
+                    foreach (var f in Application.OpenForms.OfType<InsertTemplateForm>().ToList()) f.Dispose();
+                }
+            });
+        }
+
         // J-117 Data utilities (MFG data download): a list of manufacturing part numbers read from
         // Excel shows each with whether the harness project store holds its MFG data; a number
         // whose revision is not two characters is noted and left out.

@@ -119,6 +119,20 @@ namespace CADvizor.Tests.Tray
             });
         }
 
+        // J-116: the connector extraction dialog reports only the box checked last.
+        [Fact]
+        public void ConnectorExtractionReportsTheBoxCheckedLast()
+        {
+            InScreen<ConnectorExtractionFom>(ModuleNames.FBD, "btnConnectorextraction", form =>
+            {
+                Field<SimpleButton>(form, "OnlyLibraryInfoBox").PerformClick();
+                Field<SimpleButton>(form, "ConnectorExtractionBox").PerformClick();
+                Assert.Equal((true, false), (form.m_cebChk.ConnectorExtractionBox, form.m_cebChk.LibraryInfoBox));
+                Field<SimpleButton>(form, "OnlyLibraryInfoBox").PerformClick();
+                Assert.Equal((false, true), (form.m_cebChk.ConnectorExtractionBox, form.m_cebChk.LibraryInfoBox));
+            });
+        }
+
         // J-116: a template typed in by its size replaces the design's template; a second one is
         // not added beside it.
         [Fact]

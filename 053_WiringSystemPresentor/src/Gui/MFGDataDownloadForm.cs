@@ -409,7 +409,7 @@ namespace WiringSystem.Presentor.Gui
                     XtraMessageBox.Show(n[0].ToString().Trim() + "\n Revision을 확인하세요.");
                     continue;
                 }
-                var PTN = n[0].ToString().Trim().Replace("-" + REV, "");
+                var PTN = n[0].ToString().Trim().Substring(0, n[0].ToString().Trim().LastIndexOf('-'));
                 findBomInfo findBomInfo = new findBomInfo()
                 {
                     Result = true,

@@ -525,7 +525,8 @@ namespace WiringSystem.Presentor.Gui
             // that collection stays empty until the next save. The tables are cleared one after
             // another with no transaction across them, so an earlier table can already be replaced
             // when a later one fails.
-            // The assembly standard-time grid is read before any table is cleared.
+            // The standard-time grids are read before any table is cleared.
+            List<STInfo_Sub> stInfoSub = getSTInfoSub();
             List<STInfo_Assy> stInfoAssy = getSTInfoAssy();
             repoUPH.DeleteAll();
             // The member field is refreshed from the grid before it is written, so the in-memory
@@ -554,7 +555,7 @@ namespace WiringSystem.Presentor.Gui
             var repoSTSub = new MongoRepository.MongoRepository<STInfo_Sub>(
                 HarnessAppSettings.ManHourManagerAddress);
             repoSTSub.DeleteAll();
-            m_STinfo_Sub = getSTInfoSub();
+            m_STinfo_Sub = stInfoSub;
             repoSTSub.Update(m_STinfo_Sub);
 
             var repoSTAssy = new MongoRepository.MongoRepository<STInfo_Assy>(

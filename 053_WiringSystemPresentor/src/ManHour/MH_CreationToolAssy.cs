@@ -176,7 +176,7 @@ namespace WiringSystem.Presentor.ManHour
                 
                 IHarnessDesign design = new DesignLoader(dwgControl, currDesign.Id, null).Create();
 
-                string dwgPartNumber = ptn.PartNumber.Replace("-" + rvKey.ManufacturingRevision, "");
+                string dwgPartNumber = ptn.PartNumber.EndsWith("-" + rvKey.ManufacturingRevision) ? ptn.PartNumber.Substring(0, ptn.PartNumber.LastIndexOf('-')) : ptn.PartNumber;
                 IHarnessDesign ReplaceDesign = Bom.PartNumberDrawingBuilder.Build(dwgPartNumber, design, ref _ErrDic);
                 // A part whose drawing cannot be rebuilt is skipped. Library errors go into
                 // _ErrDic and are shown at the end.

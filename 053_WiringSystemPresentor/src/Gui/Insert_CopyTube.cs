@@ -131,21 +131,31 @@ namespace WiringSystem.Presentor.Gui
 
             // A value containing "~" is read as a range "min~max" and fills WidthRange only; Width
             // keeps its default. For "10~15", Minimum is 10 and Maximum is 15. Text after a second
-            // "~" is ignored, and a side that does not parse as a number throws.
-            if (tb_Size.Text.Contains("~"))
+            // "~" is ignored, and a size or length that does not parse as a number is refused with
+            // a message, leaving the dialog open.
+            try
             {
-                Ta.WidthRange.Minimum = Convert.ToDouble(tb_Size.Text.Split('~')[0]);
-                Ta.WidthRange.Maximum = Convert.ToDouble(tb_Size.Text.Split('~')[1]);
+                if (tb_Size.Text.Contains("~"))
+                {
+                    Ta.WidthRange.Minimum = Convert.ToDouble(tb_Size.Text.Split('~')[0]);
+                    Ta.WidthRange.Maximum = Convert.ToDouble(tb_Size.Text.Split('~')[1]);
+                }
+                else
+                {
+                    // An empty size is stored as width 0.
+                    Ta.Width = string.IsNullOrEmpty(tb_Size.Text) ? 0 : Convert.ToDouble(tb_Size.Text);
+                }
+                // An empty length keeps the assignment's default Length instead of throwing.
+                if (!String.IsNullOrEmpty(tb_Length.Text))
+                    Ta.Length = Convert.ToDouble(tb_Length.Text);
             }
-            else
+            catch (FormatException)
             {
-                // An empty size is stored as width 0; any other text must parse as a number or the
-                // conversion throws.
-                Ta.Width = string.IsNullOrEmpty(tb_Size.Text) ? 0 : Convert.ToDouble(tb_Size.Text);
+                XtraMessageBox.Show("Length or Size is not a valid number");
+                Ta = null;
+                DialogResult = DialogResult.None;
+                return;
             }
-            // An empty length keeps the assignment's default Length instead of throwing.
-            if (!String.IsNullOrEmpty(tb_Length.Text))
-                Ta.Length = Convert.ToDouble(tb_Length.Text);
 
             // Label parts shown on the drawing, in this fixed order: size, crimp mark, length,
             // option, taping, non-combine mark. Callers read them by position, so keep the order.

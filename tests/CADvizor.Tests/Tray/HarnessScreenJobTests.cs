@@ -218,6 +218,37 @@ namespace CADvizor.Tests.Tray
             }
         }
 
+        // J-117 Data utilities (MFG data download): a manufacturing part number typed in is found
+        // by its part number without the last segment only, even when an earlier segment reads
+        // like the revision.
+        [Fact]
+        public void MfgDataAddCutsOnlyTheLastRevisionSegment()
+        {
+            InScreen<MFGDataDownloadForm>(ModuleNames.Cost, "btnMFGdatadownload", form =>
+            {
+                var rev = new Revision { ManufacturingRevision = "02" };
+                rev.CreatedBomList.Add("P-02");
+                HarnessAppSettings.ProjectDB.Create(rev);
+
+                var notes = new List<string>();
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                    if (box == null) return;
+                    notes.Add(Field<string>(box, "msgbox_text"));
+                    box.Close();
+                };
+                timer.Start();
+                Field<TextEdit>(form, "tx_partNumber").Text = "P-02-02";
+                Field<SimpleButton>(form, "addBtn").PerformClick();
+                timer.Dispose();
+                Assert.Empty(notes);
+                var rows = ((System.Data.DataTable)Field<DevExpress.XtraGrid.GridControl>(form, "gridControl").DataSource).Rows.Cast<System.Data.DataRow>();
+                Assert.Equal(new[] { "P-02-02 P-02 " + rev.Id }, rows.Select(r => r["PartNumber"] + " " + r["OnlyPartNumber"] + " " + r["RevId"]));
+            });
+        }
+
         // The harness window, after kim's login: the project tree holds the design made through the
         // harness panels under its project, model year, step, section item and revision; a double
         // click on a revision opens nothing, on the design opens it on the canvas. Every screen

@@ -20,6 +20,7 @@ using WiringSystem.Model.Parts;
 using WiringSystem.Presentor;
 using WiringSystem.Presentor.Bom;
 using WiringSystem.Presentor.Gui;
+using WiringSystem.Presentor.Management;
 using WiringSystem.Presentor.Report;
 using Xunit;
 using static CADvizor.Tests.Tray.SettingJobTests;
@@ -89,6 +90,45 @@ namespace CADvizor.Tests.Tray
                         result.Dispose();
                     }
                 });
+            });
+        }
+
+        // J-111: a rate cleared in the man-hour library's UPH grid is saved as 0.
+        [Fact]
+        public void LibrarySavesAClearedUphRateAsZero()
+        {
+            HarnessStore.InWindow(ModuleNames.Cost, window =>
+            {
+                var library = Open<ManHourLibraries>(window, "btnMan-hourlibraries");
+                try
+                {
+                    var places = Field<GridControl>(library, "gridControlWorkTable");
+                    When<WorkTableAddForm>(add =>
+                    {
+                        add.Subsidiary.Text = "KR";
+                        add.Place.Text = "Plant 2";
+                        Field<SimpleButton>(add, "simpleButton1").PerformClick();
+                    });
+                    typeof(ManHourLibraries).GetField("CurrGridControl", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(library, places);
+                    Invoke(library, "InitControls");
+                    Field<ContextMenu>(library, "m_cxtMenu").MenuItems[0].PerformClick();
+                    var uph = (GridView)Field<GridControl>(library, "gridControlUPH").MainView;
+                    uph.SetRowCellValue(uph.RowCount - 1, "2", 50);
+                    uph.SetRowCellValue(uph.RowCount - 1, "3", DBNull.Value);
+                    var saved = Library.LibraryTool.WhenNoticed();
+                    Field<BarButtonItem>(library, "barButtonItem_Save").PerformClick();
+                    Assert.Equal("저장 완료", saved());
+                    var stored = HarnessAppSettings.ManHourManagerDB.Items<ManHourUphDataPool>().Single(p => p.Place.Name == "Plant 2").UPHinfoMap;
+                    Assert.Equal((50d, 0d), (stored.CrimpNormalDuplex, stored.CrimpNormalDuplexMs));
+                }
+                finally
+                {
+                    // The plant is taken out of the shared store again, so J-111's plant stays the
+                    // library's only one.
+                    foreach (var p in HarnessAppSettings.ManHourManagerDB.Items<ManHourUphDataPool>().Where(p => p.Place.Name == "Plant 2"))
+                        HarnessAppSettings.ManHourManagerDB.Delete<ManHourUphDataPool>(p.Id);
+                    library.Close();
+                }
             });
         }
 

@@ -11,6 +11,7 @@ using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraSplashScreen;
 using MongoDB.Bson;
 using MongoDB.Driver;
 using NPOI.HSSF.UserModel;
@@ -127,6 +128,31 @@ namespace CADvizor.Tests.Tray
                     // library's only one.
                     foreach (var p in HarnessAppSettings.ManHourManagerDB.Items<ManHourUphDataPool>().Where(p => p.Place.Name == "Plant 2"))
                         HarnessAppSettings.ManHourManagerDB.Delete<ManHourUphDataPool>(p.Id);
+                    library.Close();
+                }
+            });
+        }
+
+        // J-111: a standard time typed as text stops the library's save before anything stored is
+        // cleared, so the stored standard times stay as they were.
+        [Fact]
+        public void LibrarySaveWithATextStandardTimeKeepsTheStoredOnes()
+        {
+            HarnessStore.InWindow(ModuleNames.Cost, window =>
+            {
+                var st = new STInfo_Assy { IDNO = "A-1", MOD = 2 };
+                HarnessAppSettings.ManHourManagerDB.Create(st);
+                var library = Open<ManHourLibraries>(window, "btnMan-hourlibraries");
+                try
+                {
+                    ((GridView)Field<GridControl>(library, "gridControlST_Assy").MainView).SetRowCellValue(0, "MOD", "two");
+                    Assert.Throws<FormatException>(() => Field<BarButtonItem>(library, "barButtonItem_Save").PerformClick());
+                    Assert.Equal(new[] { "A-1 2" }, HarnessAppSettings.ManHourManagerDB.Items<STInfo_Assy>().Select(s => s.IDNO + " " + s.MOD));
+                }
+                finally
+                {
+                    SplashScreenManager.CloseForm(false);
+                    HarnessAppSettings.ManHourManagerDB.Delete<STInfo_Assy>(st.Id);
                     library.Close();
                 }
             });

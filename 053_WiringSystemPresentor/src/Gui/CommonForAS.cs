@@ -112,7 +112,7 @@ namespace WiringSystem.Presentor.Gui
                 row["Substitute"] = ptn.Substitute;
                 row["Sales"] = ptn.Sales;
                 
-                foreach (var opt in ptn.OptionFair[0].Where(opt => row[opt.Key] != null))
+                foreach (var opt in ptn.OptionFair[0].Where(opt => dt.Columns.Contains(opt.Key)))
                 {
                     row[opt.Key] = exportMode ? (opt.Value ? "○" : "") : (object)(opt.Value);
                 }

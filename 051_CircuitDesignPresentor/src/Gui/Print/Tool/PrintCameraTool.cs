@@ -110,6 +110,7 @@ namespace CircuitDesignPresentor.Gui.Print.Tool
         {
             if (e.KeyCode == Keys.Escape)
             {
+                base.InitClickCounter();
                 _printApp.ShowBackStage();
             }
         }

@@ -1388,9 +1388,9 @@ namespace WiringSystem.Presentor.Tool
                 if (wire.MAT.ToUpper().Contains("T_"))
                 {
                     // This strips the pair suffix back to the base material. For example, MAT
-                    // "AVSST_12" gives Material "AVSS". The test uses the upper-cased MAT, but the
-                    // cut position comes from a case-sensitive search.
-                    wire.Material = wire.MAT.Remove(wire.MAT.IndexOf("T_", StringComparison.Ordinal));
+                    // "AVSST_12" gives Material "AVSS". The test and the cut position both use the
+                    // upper-cased MAT, so a lower-case "t_" is cut as well.
+                    wire.Material = wire.MAT.Remove(wire.MAT.ToUpper().IndexOf("T_", StringComparison.Ordinal));
                 }
                 else if (wire.MAT.ToUpper().Contains("$_"))
                 {
@@ -1398,11 +1398,11 @@ namespace WiringSystem.Presentor.Tool
                 }
                 else if (wire.MAT.ToUpper().Contains("P_"))
                 {
-                    wire.Material = wire.MAT.Remove(wire.MAT.IndexOf("P_", StringComparison.Ordinal));
+                    wire.Material = wire.MAT.Remove(wire.MAT.ToUpper().IndexOf("P_", StringComparison.Ordinal));
                 }
                 else if (wire.MAT.ToUpper().Contains("E_"))
                 {
-                    wire.Material = wire.MAT.Remove(wire.MAT.IndexOf("E_", StringComparison.Ordinal));
+                    wire.Material = wire.MAT.Remove(wire.MAT.ToUpper().IndexOf("E_", StringComparison.Ordinal));
                 }
                 else if (wire.MAT.ToUpper().Contains("_BS") || wire.MAT.ToUpper().Contains("_ALS"))
                 {

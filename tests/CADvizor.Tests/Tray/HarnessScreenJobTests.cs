@@ -7,11 +7,15 @@ using System.Windows.Forms;
 using CADVizorMain;
 using CADvizor.Tests.Network;
 using DevExpress.XtraEditors;
+using DevExpress.XtraVerticalGrid;
+using DevExpress.XtraVerticalGrid.Rows;
+using Lemonade.Core;
 using NPOI.XSSF.UserModel;
 using WiringSystem.Presentor;
 using WiringSystem.Presentor.Gui;
 using WiringSystem.Presentor.Management;
 using WiringSystem.Presentor.Gui.FBD_UI;
+using WiringSystem.Presentor.Gui.ProjectUI;
 using WiringSystem.Presentor.Tool;
 using Xunit;
 using static CADvizor.Tests.Tray.SettingJobTests;
@@ -281,6 +285,28 @@ namespace CADvizor.Tests.Tray
                 Assert.Equal(made.Id, window.Design.Id);
                 Assert.Same(window.Canvas, window.Design.Presentor);
                 Assert.Equal(made.Id, window.Canvas.Name);
+            });
+        }
+
+        // A revision pasted from the revision panel with the PE tape P as its default tape: P and Q
+        // keep the PE tape's ratio, and the revision is made.
+        [Fact]
+        public void RevisionWithThePeTapeAsDefaultIsPasted()
+        {
+            HarnessStore.InWindow(ModuleNames.FBD, window =>
+            {
+                var panel = new pnlConfigRevision();
+                panel.InitCellValues(DbOperationType.Create, "");
+                var grid = Field<VGridControl>(panel, "m_vGridControl");
+                grid.SetCellValue(Field<BaseRow>(panel, "m_rowName"), 0, "02");
+                grid.SetCellValue(Field<BaseRow>(panel, "m_rowDefaultTape"), 0, "P");
+                grid.SetCellValue(Field<BaseRow>(panel, "m_rowPETapeRatio"), 0, "3:7");
+
+                Revision pasted = panel.GetPasteRevision(new Revision { ECONo = "E-1" }, false, "item");
+
+                Assert.Equal(("02", "P", "E-1"), (pasted.ManufacturingRevision, pasted.DefaultTapeMaterial, pasted.ECONo));
+                Assert.Equal(0.7, pasted.TapeRatios["P"].FirstItem, 6);
+                Assert.Equal(0.7, pasted.TapeRatios["Q"].FirstItem, 6);
             });
         }
 

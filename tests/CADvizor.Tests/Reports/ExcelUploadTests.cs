@@ -4,6 +4,7 @@ using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Report.Compare;
 using CircuitDesignPresentor.Helper;
 using NPOI.XSSF.UserModel;
+using WiringSystem.Presentor.Helper;
 using Xunit;
 
 namespace CADvizor.Tests.Reports
@@ -70,6 +71,22 @@ namespace CADvizor.Tests.Reports
             Assert.Equal("8", boms[1].Qty);
             Assert.Equal("Housing 4P", boms[0].Description);
             Assert.Null(new CompareBomProcessor("", null).GetSrcData());
+        }
+
+        [Fact]
+        public void HarnessSheetWithHeadersFromColumnBReadsEachValueUnderItsHeader()
+        {
+            // The harness program's reader (053 FBDHelper), on a sheet whose first column is empty.
+            string path = Sheet(
+                new[] { null, "Jig", "Qty" },
+                new[] { null, "IP-09", "2" });
+
+            DataTable table = FBDHelper.GetDataTableInExcelByFilename(path);
+            File.Delete(path);
+
+            Assert.Equal(1, table.Rows.Count);
+            Assert.Equal("IP-09", table.Rows[0]["Jig"]);
+            Assert.Equal("2", table.Rows[0]["Qty"]);
         }
     }
 }

@@ -26,11 +26,13 @@ namespace WiringSystem.Presentor.Helper
             List<IFigure> figures = new List<IFigure>();
             CompoundFigure clipFigures = new CompoundFigure();
 
-            // The symbol is looked up by the name "FBD_" followed by ClipType. Unlike
-            // GetClipFigure, this method does not check the lookups or the deserialized container
-            // for null.
+            // The symbol is looked up by the name "FBD_" followed by ClipType. As in
+            // GetClipFigure, nothing is created when a lookup or the deserialized container
+            // is null.
             HarnessDesignSymbolManager hdSymoblMgr = HarnessAppSettings.HarnessSymbolManagerDB.Find<HarnessDesignSymbolManager>(ch => ch.Name.Equals("FBD_" + clipInfo.ClipType));
+            if (hdSymoblMgr == null) return;
             HarnessSymbol symbol = HarnessAppSettings.SymbolDB.Find<HarnessSymbol>(ch => ch.Id.Equals(hdSymoblMgr.SymbolId));
+            if (symbol == null) return;
             // TypeNameHandling.Objects is required because the stored content holds concrete
             // figure types behind the IFigureContainer interface. Without it the figures could not
             // be rebuilt.
@@ -38,6 +40,8 @@ namespace WiringSystem.Presentor.Helper
             {
                 TypeNameHandling = TypeNameHandling.Objects
             });
+
+            if (container == null) return;
 
             figures.AddRange(container.AllFigures);
 

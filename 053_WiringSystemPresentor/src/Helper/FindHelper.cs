@@ -271,6 +271,8 @@ namespace WiringSystem.Presentor.Helper
                             break;
                     }
                 }
+                if (headerRow == null)
+                    return table;
                 foreach (ICell headerCell in headerRow)
                 {
                     DataColumn column = new DataColumn();
@@ -297,17 +299,18 @@ namespace WiringSystem.Presentor.Helper
                     {
                         DataRow drow = table.NewRow();
 
-                        string[] rowValues = new string[headerRow.LastCellNum];
+                        string[] rowValues = new string[table.Columns.Count];
 
-                        for (int j = 0; j < headerRow.LastCellNum; j++)
+                        int j = 0;
+                        foreach (ICell headerCell in headerRow)
                         {
-                            ICell cell = row.GetCell(j, MissingCellPolicy.RETURN_NULL_AND_BLANK);
+                            ICell cell = row.GetCell(headerCell.ColumnIndex, MissingCellPolicy.RETURN_NULL_AND_BLANK);
 
                             if (cell != null)
                                 rowValues[j] = cell.ToString();
                             else
                                 rowValues[j] = "";
-
+                            j++;
                         }
                         drow.ItemArray = rowValues;
 
@@ -437,6 +440,15 @@ namespace WiringSystem.Presentor.Helper
 
             DataTable result_table = new DataTable();
             adapter.Fill(result_table);
+
+            if (result_table.Rows.Count == 0)
+            {
+                adapter.Dispose();
+                command.Dispose();
+                conn.Close();
+                conn.Dispose();
+                return result_table;
+            }
 
             int i = 0;
             foreach (DataColumn column in result_table.Columns)

@@ -60,8 +60,8 @@ namespace WiringSystem.Presentor.Helper
             if (connectorModel == null) return null;
 
             IRelationContainer irc = design.RelationContainer;
-            // The indexer is used without a ContainsKey check. A connector that has no one-to-one
-            // relation throws KeyNotFoundException instead of returning null.
+            // A connector that has no one-to-one relation gives null.
+            if (!irc.OneToOneRelations.ContainsKey(connectorModel.Id)) return null;
             IOneToOneRelation relation = irc.OneToOneRelations[connectorModel.Id];
             string relationID = relation.ParentRelationId;
 

@@ -1089,6 +1089,14 @@ namespace CircuitDesignPresentor.Helper.MFG
 
 
             adapter.Fill(data);
+            if (data.Rows.Count == 0)
+            {
+                adapter.Dispose();
+                cmd.Dispose();
+                oledbConn.Close();
+                oledbConn.Dispose();
+                return data;
+            }
             var headerCount = 0;
             foreach (DataColumn dc in data.Columns)
             {

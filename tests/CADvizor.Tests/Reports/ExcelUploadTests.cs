@@ -1,5 +1,6 @@
 using System.Data;
 using System.IO;
+using System.Linq;
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Report.Compare;
 using CircuitDesignPresentor.Helper;
@@ -87,6 +88,23 @@ namespace CADvizor.Tests.Reports
             Assert.Equal(1, table.Rows.Count);
             Assert.Equal("IP-09", table.Rows[0]["Jig"]);
             Assert.Equal("2", table.Rows[0]["Qty"]);
+        }
+
+        // The 053 all-sheets reader: a header with a blank cell between filled ones gives one
+        // column per filled header cell, each filled from its own sheet column.
+        [Fact]
+        public void AllSheetsReaderKeepsTheColumnsBesideABlankHeaderCell()
+        {
+            string path = Sheet(
+                new[] { "Code", null, "Unit" },
+                new[] { "W01", "Signal", "M" });
+
+            var tables = FindHelper.GetDataTableMapInExcelAllSheetsByFilename(path);
+            File.Delete(path);
+
+            DataTable table = tables["Sheet1"];
+            Assert.Equal(new[] { "Code", "Unit" }, table.Columns.Cast<DataColumn>().Select(c => c.Caption));
+            Assert.Equal(new object[] { "W01", "M" }, table.Rows[0].ItemArray);
         }
     }
 }

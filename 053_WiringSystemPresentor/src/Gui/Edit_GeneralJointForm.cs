@@ -246,7 +246,7 @@ namespace WiringSystem.Presentor.Gui
 
         private void text_Option_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Return) OKButton.PerformClick();
+            if (e.KeyCode == Keys.Return) { OKButton.PerformClick(); e.SuppressKeyPress = true; }
             if (e.KeyCode == Keys.Escape) this.Dispose();
 
             // KeyDown runs before KeyPress. With Ctrl held, keys reach the box as normal. Any

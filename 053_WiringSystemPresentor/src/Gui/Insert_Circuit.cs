@@ -411,6 +411,7 @@ namespace WiringSystem.Presentor.Gui
             if (e.KeyCode == Keys.Return && CircuitName.Text != "")
             {
                 simpleButton1.PerformClick();
+                e.SuppressKeyPress = true;
             }
             if (ModifierKeys == Keys.Control)
                 TF_Key = false;

@@ -180,7 +180,10 @@ namespace WiringSystem.Presentor.Gui
         private void text_Option_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Return)
+            {
                 OKButton.PerformClick();
+                e.SuppressKeyPress = true;
+            }
             // Escape disposes the form without setting Ta or TextList.
             if (e.KeyCode == Keys.Escape)
                 Dispose();

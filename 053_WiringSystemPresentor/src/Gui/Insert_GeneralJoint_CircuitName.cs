@@ -270,7 +270,10 @@ namespace WiringSystem.Presentor.Gui
         private void text_Option_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Return)
+            {
                 OKButton.PerformClick();
+                e.SuppressKeyPress = true;
+            }
             if (e.KeyCode == Keys.Escape)
                 Dispose();
 

@@ -207,7 +207,7 @@ namespace WiringSystem.Presentor.Gui
 
         void Option_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Return) simpleButton_OK.PerformClick();
+            if (e.KeyCode == Keys.Return) { simpleButton_OK.PerformClick(); e.SuppressKeyPress = true; }
             if (e.KeyCode == Keys.Escape) Dispose();
 
             // KeyPress follows KeyDown, so this flag decides how the next character is handled.

@@ -317,6 +317,7 @@ namespace WiringSystem.Presentor
             if (e.KeyCode == Keys.Return)
             {
                 OKButton.PerformClick();
+                e.SuppressKeyPress = true;
             }
             if (e.KeyCode == Keys.Escape)
             {

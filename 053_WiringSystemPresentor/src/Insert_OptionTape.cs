@@ -134,14 +134,17 @@ namespace WiringSystem.Presentor
         {
 
             if (e.KeyCode == Keys.Return)
+            {
                 OKButton.PerformClick();
+                e.SuppressKeyPress = true;
+            }
 
             if (e.KeyCode == Keys.Escape)
                 Dispose();
 
             // Read by the KeyPress that follows this KeyDown. With Control held the key reaches
             // the text box normally, so shortcuts like Ctrl+C and Ctrl+V still work. Any other key
-            // opens the option editor.
+            // except Enter opens the option editor.
             TF_Key = ModifierKeys != Keys.Control;
         }
 

@@ -831,7 +831,7 @@ namespace WiringSystem.Presentor.ManHour
                 Dictionary<string, string> connSubDic = new Dictionary<string, string>();
                 foreach (WireSubRecordDX wire in item.sublist)
                 {
-                    if (wire.l_c_id.Equals(uhBoxConn.InternalNumber) || wire.r_c_id.Equals(uhBoxConn.InternalNumber))
+                    if ((wire.l_c_id != null && wire.l_c_id.Equals(uhBoxConn.InternalNumber)) || (wire.r_c_id != null && wire.r_c_id.Equals(uhBoxConn.InternalNumber)))
                         isUHBox = true;
 
                     if (!string.IsNullOrEmpty(wire.l_c_id) && !connSubDic.ContainsKey(wire.l_c_loc))

@@ -2171,7 +2171,7 @@ namespace WiringSystem.Presentor.ManHour
                 MatDic[matType] += Qty;
 
                 // 탭단자 : 품번 10번째 자리에 1,3,5,7,9 포함
-                if (bom.InternalNumber.Substring(0, 1) == "H" && bom.InternalNumber.Length > 10
+                if (bom.InternalNumber.Substring(0, 1) == "H" && bom.InternalNumber.Length >= 10
                     && BuchTap.Contains(bom.InternalNumber.Substring(9, 1)))
                 {
                     _KeyDic["탭단자상태검사"] += bom.Qty;

@@ -3296,6 +3296,7 @@ namespace WiringSystem.Presentor.ManHour
             List<string> ret = new List<string>();
             ConnectorAssignment connAsm = design.Document.PartAssignments.FindItem<ConnectorAssignment>(connId);
             if (connAsm == null) return ret;
+            if (!design.RelationContainer.OneToOneRelations.ContainsKey(connId)) return ret;
             string nodeID = design.RelationContainer.OneToOneRelations[connId].ParentRelationId;
             Node aNode = design.Document.Topologies.FindItem<Node>(nodeID);
             if (aNode == null) return ret;

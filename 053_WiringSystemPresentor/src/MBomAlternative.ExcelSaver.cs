@@ -92,7 +92,13 @@ namespace WiringSystem.Presentor
             int nSheet = 1;
             Excel.Worksheet objSheet = null;
             Excel.Range range = null;
+            // Every Range obtained below is collected here so it can be released at the end.
+            List<object> releaseObj = new List<object>();
+            bool prevVisible = true;
+            bool prevDisplayAlerts = true;
 
+            try
+            {
             try
             {
                 // Uses a running Excel instance first, and starts a new one only if that lookup
@@ -109,8 +115,8 @@ namespace WiringSystem.Presentor
                 objApp = (Excel.Application)(Activator.CreateInstance(objClsType));
                 createdApp = true;
             }
-            bool prevVisible = objApp.Visible;
-            bool prevDisplayAlerts = objApp.DisplayAlerts;
+            prevVisible = objApp.Visible;
+            prevDisplayAlerts = objApp.DisplayAlerts;
 
             // Excel stays hidden while the sheet is filled.
             objApp.Visible = false;
@@ -146,8 +152,6 @@ namespace WiringSystem.Presentor
                 indexx++;
             }
 
-            // Every Range obtained below is collected here so it can be released after Quit.
-            List<object> releaseObj = new List<object>();
             string currentPos = WiringSystem.Presentor.Tool.ExcelWriteUtil.GetCellString(2, 1);
             Excel.Range currRange = objSheet.get_Range(currentPos, Type.Missing);
             releaseObj.Add(currRange);
@@ -229,27 +233,34 @@ namespace WiringSystem.Presentor
             {                
                 XtraMessageBox.Show("Error : " + e.Message);
             }
-            if (createdApp)
-            {
-                objApp.Quit();
             }
-            else
+            finally
             {
-                objApp.DisplayAlerts = prevDisplayAlerts;
-                objApp.Visible = prevVisible;
+                if (objApp != null)
+                {
+                    if (createdApp)
+                    {
+                        objApp.Quit();
+                    }
+                    else
+                    {
+                        objApp.DisplayAlerts = prevDisplayAlerts;
+                        objApp.Visible = prevVisible;
+                    }
+                }
+
+                // Releases the COM references so the Excel process can exit after Quit.
+                foreach (object o in releaseObj)
+                    Marshal.ReleaseComObject(o);
+                if (range != null) Marshal.ReleaseComObject(range);
+                if (objSheet != null) Marshal.ReleaseComObject(objSheet);
+                if (objSheets != null) Marshal.ReleaseComObject(objSheets);
+                if (objBook != null) Marshal.ReleaseComObject(objBook);
+                if (objBooks != null) Marshal.ReleaseComObject(objBooks);
+                if (objApp != null) Marshal.ReleaseComObject(objApp);
+
+                DevExpress.XtraSplashScreen.SplashScreenManager.CloseForm();
             }
-
-            // Releases the COM references so the Excel process can exit after Quit.
-            foreach (object o in releaseObj)
-                Marshal.ReleaseComObject(o);
-            Marshal.ReleaseComObject(range);
-            Marshal.ReleaseComObject(objSheet);
-            Marshal.ReleaseComObject(objSheets);
-            Marshal.ReleaseComObject(objBook);
-            Marshal.ReleaseComObject(objBooks);
-            Marshal.ReleaseComObject(objApp);
-
-            DevExpress.XtraSplashScreen.SplashScreenManager.CloseForm();
         }
     }
 

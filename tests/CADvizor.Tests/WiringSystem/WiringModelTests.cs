@@ -87,6 +87,31 @@ namespace CADvizor.Tests.WiringSystem
             Assert.Equal(0.6, copy.StartLocationRatio);
             Assert.Equal(0.8, copy.EndLocationRatio);
         }
+
+        // A runs to X, two segments join X and Z (a closed loop), and Z runs on to D. At Z the
+        // loop's other segment, leading back to X, comes before the one to D.
+        [Fact]
+        public void PathFinderGoesOnPastASegmentLeadingBackOntoTheRoute()
+        {
+            var design = new global::WiringSystem.Presentor.HarnessDesign(null);
+            Node a = new Node(), x = new Node(), z = new Node(), d = new Node();
+            foreach (var n in new[] { a, x, z, d }) design.Document.Topologies.AddItem(n);
+            Segment Join(Node start, Node end)
+            {
+                var seg = new Segment { StartNodeId = start.Id, EndNodeId = end.Id };
+                seg.Properties.Add(new SegmentProperty());
+                start.ConnectedSegments.Add(new SegmentAttachInfo(seg.Id, Position.Start));
+                end.ConnectedSegments.Add(new SegmentAttachInfo(seg.Id, Position.End));
+                design.Document.Topologies.AddItem(seg);
+                return seg;
+            }
+            Segment ax = Join(a, x), loop1 = Join(x, z), loop2 = Join(x, z), zd = Join(z, d);
+
+            var path = global::WiringSystem.Presentor.Helper.PathFinder.FindPath(a, d, design);
+            Assert.NotNull(path);
+            Assert.Equal(new object[] { zd.Id, loop1.Id, ax.Id }, path[0]);
+            Assert.Equal(new object[] { d.Id, z.Id, x.Id, a.Id }, path[1]);
+        }
     }
 
     // Stored items are read back by their Category number: each category that names a type

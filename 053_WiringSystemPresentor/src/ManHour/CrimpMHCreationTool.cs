@@ -1672,17 +1672,17 @@ namespace WiringSystem.Presentor.ManHour
 
             if (arr.Equals("L"))
             {
-                if (sub.fpc.Contains("HSC") || sub.fpc.Contains("HMT")) return true;
-                if (sub.fpc1.Contains("HSC") || sub.fpc1.Contains("HMT")) return true;
-                if (sub.fpc2.Contains("HSC") || sub.fpc2.Contains("HMT")) return true;
-                if (sub.fpc3.Contains("HSC") || sub.fpc3.Contains("HMT")) return true;
+                if (sub.fpc != null && (sub.fpc.Contains("HSC") || sub.fpc.Contains("HMT"))) return true;
+                if (sub.fpc1 != null && (sub.fpc1.Contains("HSC") || sub.fpc1.Contains("HMT"))) return true;
+                if (sub.fpc2 != null && (sub.fpc2.Contains("HSC") || sub.fpc2.Contains("HMT"))) return true;
+                if (sub.fpc3 != null && (sub.fpc3.Contains("HSC") || sub.fpc3.Contains("HMT"))) return true;
             }
             if (arr.Equals("R"))
             {
-                if (sub.tpc.Contains("HSC") || sub.tpc.Contains("HMT")) return true;
-                if (sub.tpc1.Contains("HSC") || sub.tpc1.Contains("HMT")) return true;
-                if (sub.tpc2.Contains("HSC") || sub.tpc2.Contains("HMT")) return true;
-                if (sub.tpc3.Contains("HSC") || sub.tpc3.Contains("HMT")) return true;
+                if (sub.tpc != null && (sub.tpc.Contains("HSC") || sub.tpc.Contains("HMT"))) return true;
+                if (sub.tpc1 != null && (sub.tpc1.Contains("HSC") || sub.tpc1.Contains("HMT"))) return true;
+                if (sub.tpc2 != null && (sub.tpc2.Contains("HSC") || sub.tpc2.Contains("HMT"))) return true;
+                if (sub.tpc3 != null && (sub.tpc3.Contains("HSC") || sub.tpc3.Contains("HMT"))) return true;
             }
 
             return false;
@@ -1722,8 +1722,9 @@ namespace WiringSystem.Presentor.ManHour
                     mattype = getMattypeByInternalNumber(p);
                     if (mattype.Equals("C_SEAL_WIRE_FERRITE"))
                     {
-                        // Add throws if one wire has two ferrite codes or ferrite on both ends.
-                        ferriteMap1.Add(i.cir_no, "fpc");
+                        // When one wire has several ferrites, the first side recorded is kept.
+                        if (!ferriteMap1.ContainsKey(i.cir_no))
+                            ferriteMap1.Add(i.cir_no, "fpc");
                     }
                 }
 
@@ -1738,7 +1739,8 @@ namespace WiringSystem.Presentor.ManHour
                     mattype = getMattypeByInternalNumber(p);
                     if (mattype.Equals("C_SEAL_WIRE_FERRITE"))
                     {
-                        ferriteMap1.Add(i.cir_no, "tpc");
+                        if (!ferriteMap1.ContainsKey(i.cir_no))
+                            ferriteMap1.Add(i.cir_no, "tpc");
                     }
                 }
             }
@@ -1829,9 +1831,7 @@ namespace WiringSystem.Presentor.ManHour
                     tubeType.Add(sub.fpc1);
                     tubeType.Add(sub.fpc2);
                     tubeType.Add(sub.fpc3);
-                    // Tube codes are tested without a null check, so every processing-code slot of
-                    // a shield wire needs a non-null value.
-                    foreach (string i in tubeType.Where(tb => tb.Contains("HSC") || tb.Contains("HMT") || tb.Contains("A0150")))
+                    foreach (string i in tubeType.Where(tb => tb != null && (tb.Contains("HSC") || tb.Contains("HMT") || tb.Contains("A0150"))))
                         this.shieldLeftTubeMap[sub.tw].Add(i);
                 }
             }
@@ -1846,7 +1846,7 @@ namespace WiringSystem.Presentor.ManHour
                     tubeType.Add(sub.tpc1);
                     tubeType.Add(sub.tpc2);
                     tubeType.Add(sub.tpc3);
-                    foreach (string i in tubeType.Where(tb => tb.Contains("HSC") || tb.Contains("HMT") || tb.Contains("A0150")))
+                    foreach (string i in tubeType.Where(tb => tb != null && (tb.Contains("HSC") || tb.Contains("HMT") || tb.Contains("A0150"))))
                         this.shieldRightTubeMap[sub.tw].Add(i);
                 }
             }

@@ -589,7 +589,7 @@ namespace WiringSystem.Presentor.Management
 
             foreach (var e in element)
             {
-                if (!OptionFair.First().ContainsKey(e)) return e;
+                if (OptionFair.Count == 0 || !OptionFair.First().ContainsKey(e)) return e;
             }
 
             return "";
@@ -1092,7 +1092,7 @@ namespace WiringSystem.Presentor.Management
             {
                 foreach (var iElement in e1)
                 {
-                    if (iElement.GetType().Name.Equals("NumberElement"))
+                    if (iElement.GetType().Name.Equals("NumberElement_BitArray"))
                     {
                         var temp = iElement.ToString();
                         temp= temp.Replace("0", "2");
@@ -1155,7 +1155,11 @@ namespace WiringSystem.Presentor.Management
             }
             foreach (var s in lastElement)
             {
-                if (!expr2Dic.ContainsKey(s))
+                if (!expr2Dic.ContainsKey(s) && expr1Dic.ContainsKey(s))
+                {
+                    expr2Dic.Add(s, expr1Dic[s]);
+                }
+                else if (!expr2Dic.ContainsKey(s))
                 {
                     var temp = new BitArray(100);
                     temp.Set(expr2Dic.Count(), true);

@@ -191,7 +191,7 @@ namespace WiringSystem.Presentor.Management
                 {
                     // Every option name in the row is replaced by 1 or 0 before parsing, so the
                     // expression is evaluated numerically.
-                    string expStr = opt.o.Keys.Aggregate(abbreviation, (current, key) =>
+                    string expStr = opt.o.Keys.OrderByDescending(key => key.Length).Aggregate(abbreviation, (current, key) =>
                                 current.Replace(key.ToString(), (opt.o[key]).Equals(true) ? 1.ToString() : 0.ToString()));
 
                     var evaluationElements = ifp.Parse(expStr);
@@ -284,7 +284,7 @@ namespace WiringSystem.Presentor.Management
                 
                 foreach (var o in optCombinations)
                 {
-                    string expStr = o.o.Keys.Aggregate(abbreviation, (current, key) =>
+                    string expStr = o.o.Keys.OrderByDescending(key => key.Length).Aggregate(abbreviation, (current, key) =>
                                         current.Replace(key.ToString(), (o.o[key]).Equals(true) ? 1.ToString() : 0.ToString()));
 
                     // Set-aside options are forced to 0 here, so the second table covers only what
@@ -670,11 +670,12 @@ namespace WiringSystem.Presentor.Management
         }
 
         /// <summary>
-        /// Holds a numeric operand, and ToString truncates it to an int.
+        /// Holds a numeric operand, and ToString returns the text it was built from.
         /// </summary>
         public class NumberElement : IElement
         {
             private double number;
+            private string text;
 
             public double getNumber()
             {
@@ -684,11 +685,12 @@ namespace WiringSystem.Presentor.Management
             public NumberElement(string number)
             {
                 this.number = double.Parse(number);
+                this.text = number;
             }
 
             public override string ToString()
             {
-                return ((int)number).ToString();
+                return text;
             }
         }
 

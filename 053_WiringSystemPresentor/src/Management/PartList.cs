@@ -680,7 +680,7 @@ namespace WiringSystem.Presentor.Management
             //0000....1111
             foreach (var opt in treamentChecker)
             {
-                var parseExpr = opt.o.Keys.Aggregate(expr, (current, key) => current.Replace(key.ToString(), opt.o[key].Equals(true) ? 1.ToString() : 0.ToString()));
+                var parseExpr = opt.o.Keys.OrderByDescending(key => key.Length).Aggregate(expr, (current, key) => current.Replace(key.ToString(), opt.o[key].Equals(true) ? 1.ToString() : 0.ToString()));
                 var tempiElement = parser.Parse(parseExpr);
                 tempiElement = inifix.ConvertFromInfixToPostFix(tempiElement);
 
@@ -758,7 +758,7 @@ namespace WiringSystem.Presentor.Management
             //0000....1111
             foreach (var opt in treamentChecker)
             {
-                var parseExpr = opt.o.Keys.Aggregate(expr, (current, key) => current.Replace(key.ToString(), opt.o[key].Equals(true) ? 1.ToString() : 0.ToString()));
+                var parseExpr = opt.o.Keys.OrderByDescending(key => key.Length).Aggregate(expr, (current, key) => current.Replace(key.ToString(), opt.o[key].Equals(true) ? 1.ToString() : 0.ToString()));
 
                 foreach (var el in finalResult) parseExpr = parseExpr.Replace(el.ToString(), "0");
                 var tempiElement = parser.Parse(parseExpr);

@@ -73,6 +73,15 @@ namespace CADvizor.Tests.WiringSystem
             Assert.False(pl.Pass2(common + "(K+A)*L", common + "(L+A)*K"));
         }
 
+        [Fact]
+        public void ReducingAnOptionRuleLeavesLongerOptionNamesAlone()
+        {
+            // ATX*AT+ATX*-AT is just ATX: ATX must not be read as AT followed by a stray X.
+            var pl = new PartList();
+
+            Assert.Equal("ATX", pl.OptionReducer(true, "ATX*AT+ATX*-AT", 8));
+        }
+
         private static WireList Wire(double dia, string type = "", string pair = "")
         {
             return new WireList { OutsideDiaMeter = dia, Wiretype = type, PairId = pair };

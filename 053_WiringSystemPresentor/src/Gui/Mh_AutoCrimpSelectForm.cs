@@ -1102,9 +1102,9 @@ namespace WiringSystem.Presentor.Gui
                 }
                 else
                 {
-                    // The very first group found starts from an empty autoDouble that has no
-                    // terminals, so this check keeps it from being added.
-                    if (autoDb.terminals.Count > 0) retDblList.Add(autoDb);
+                    // The very first group found starts from a placeholder autoDouble with fewer
+                    // than two terminals, so this check keeps it from being added.
+                    if (autoDb.terminals.Count > 1) retDblList.Add(autoDb);
 
                     autoDb = new autoDouble();
                     autoDb.selected = data[0].ToString() == "O";
@@ -1117,9 +1117,8 @@ namespace WiringSystem.Presentor.Gui
                     autoDb.terminals.Add(data[7].ToString());
                 }
             }
-            // Always appends the last group. If no records are read at all, this adds a blank
-            // autoDouble with no terminals, and setGridDblList then fails on terminals[0].
-            retDblList.Add(autoDb);
+            // Appends the last group. The placeholder autoDouble is not added.
+            if (autoDb.terminals.Count > 1) retDblList.Add(autoDb);
             return retDblList;
         }
         /// <summary>

@@ -74,7 +74,8 @@ namespace CircuitDesignPresentor.Sub
             {
                 var tp1 = MakeCompundFigure(0, 50);
                 var tp2 = MakeCompundFigure(50, 100);
-                MoveFs(tp2.Item1, new Vector2D(tp1.Item2 - tp2.Item3 - 2, 0));
+                double shift2 = tp1.Item2 - tp2.Item3 - 2;
+                MoveFs(tp2.Item1, new Vector2D(shift2, 0));
                 var alf3 = new List<IFigure>();
                 alf3.AddRange(tp1.Item1);
                 alf3.AddRange(tp2.Item1);
@@ -85,7 +86,7 @@ namespace CircuitDesignPresentor.Sub
                 var tp3 = MakeCompundFigure(100, _datas.Count);
                 // Table 3 is placed two units left of table 2 the same way. Table 2 has already
                 // been moved, so its stored left edge is offset by that same move.
-                MoveFs(tp3.Item1, new Vector2D(tp2.Item2 + (tp1.Item2 - tp2.Item3 - 2) - tp3.Item3 - 2, 0));
+                MoveFs(tp3.Item1, new Vector2D(tp2.Item2 + shift2 - tp3.Item3 - 2, 0));
                 result.Add(new CompoundFigure(tp3.Item1) { Tag = "GSubList" });
             }
             else

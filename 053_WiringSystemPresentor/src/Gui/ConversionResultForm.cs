@@ -393,12 +393,14 @@ namespace WiringSystem.Presentor.Gui {
                     break;
                 }
 
+                //추가된 회로인지 확인하기위해.
+                if (sub.Result == "추가")
+                    this.AddWirelist.Add(sub.cir_no);
+                else
+                    this.DelWirelist.Add(sub.cir_no);
+
                 //Qty1이 없으면 새로만듬.
                 if (isTrue) {
-                    if (sub.Result == "추가")
-                        this.AddWirelist.Add(sub.cir_no);
-                    else
-                        this.DelWirelist.Add(sub.cir_no);
                     continue;
                 }
 
@@ -414,16 +416,6 @@ namespace WiringSystem.Presentor.Gui {
                     Type = "Wire"
                 };
                 this.reportBomLists.Add(newReport);
-
-                if (String.IsNullOrEmpty(sub.Result)) {
-                    continue;
-                }
-
-                //추가된 회로인지 확인하기위해.
-                if (sub.Result == "추가")
-                    this.AddWirelist.Add(sub.cir_no);
-                else
-                    this.DelWirelist.Add(sub.cir_no);
             }
 
             //프로그래밍으로 GridView의 컬럼을 초기화(+OOP)

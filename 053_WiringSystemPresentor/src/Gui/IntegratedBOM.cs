@@ -664,7 +664,10 @@ namespace WiringSystem.Presentor.Gui
                 List<HEATTubeData> heatTubeList = mfTubeDataPool.HeatTubeList;
                 foreach (HEATTubeData heatTubeData in heatTubeList)
                 {
-                    bool find = this.heatTubeList.Any(htb => htb.Type.Equals(heatTubeData.Type.Equals("SHEILD") ? "SHIELD" : heatTubeData.Type) && htb.Terminal.Equals(heatTubeData.Terminal)
+                    // A "SHEILD" Type is stored as "SHIELD". The dedup check applies the same
+                    // mapping, so such an entry is found as a duplicate of an existing one.
+                    string type = heatTubeData.Type.Equals("SHEILD") ? "SHIELD" : heatTubeData.Type;
+                    bool find = this.heatTubeList.Any(htb => htb.Type.Equals(type) && htb.Terminal.Equals(heatTubeData.Terminal)
                                                 && htb.ShirinkTube.Equals(heatTubeData.ShirinkTube) && htb.MainWire.Equals(heatTubeData.MainWire) && htb.Combi.Equals(heatTubeData.Combi));
                     if (!find)
                     {
@@ -674,10 +677,6 @@ namespace WiringSystem.Presentor.Gui
                         heatTubeTXT.Combi = heatTubeData.Combi;
                         heatTubeTXT.ShirinkTube = heatTubeData.ShirinkTube;
                         heatTubeTXT.Terminal = heatTubeData.Terminal;
-                        // A "SHEILD" Type is stored as "SHIELD". The dedup check above applies the
-                        // same mapping, so such an entry is found as a duplicate of an existing
-                        // one.
-                        string type = heatTubeData.Type.Equals("SHEILD") ? "SHIELD" : heatTubeData.Type;
                         heatTubeTXT.Type = type;
                         this.heatTubeList.Add(heatTubeTXT);
                     }

@@ -234,20 +234,10 @@ namespace CADvizor.Tests.Tray
                 rev.CreatedBomList.Add("P-02");
                 HarnessAppSettings.ProjectDB.Create(rev);
 
-                var notes = new List<string>();
-                var timer = new Timer { Interval = 100 };
-                timer.Tick += (s, e) =>
-                {
-                    var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
-                    if (box == null) return;
-                    notes.Add(Field<string>(box, "msgbox_text"));
-                    box.Close();
-                };
-                timer.Start();
+                var notice = Library.LibraryTool.WhenNoticed();
                 Field<TextEdit>(form, "tx_partNumber").Text = "P-02-02";
                 Field<SimpleButton>(form, "addBtn").PerformClick();
-                timer.Dispose();
-                Assert.Empty(notes);
+                Assert.Null(notice());
                 var rows = ((System.Data.DataTable)Field<DevExpress.XtraGrid.GridControl>(form, "gridControl").DataSource).Rows.Cast<System.Data.DataRow>();
                 Assert.Equal(new[] { "P-02-02 P-02 " + rev.Id }, rows.Select(r => r["PartNumber"] + " " + r["OnlyPartNumber"] + " " + r["RevId"]));
             });

@@ -46,52 +46,7 @@ namespace WiringSystem.Presentor.OptionBom_CostTeam
 
         private string UnCompress(byte[] byteData)
         {
-            if (byteData == null) return "";
-
-            StringBuilder sb = new StringBuilder();
-
-            using (MemoryStream ms = new MemoryStream())
-            {
-                ms.Position = 0;
-                ms.Write(byteData, 0, byteData.Length);
-                ms.Flush();
-
-                using (ZipInputStream stream = new ZipInputStream(ms, true))
-                {
-                    stream.Position = 0;
-
-                    ZipEntry entry = stream.GetNextEntry();
-                    if (entry != null)
-                    {
-                        int uncompressSize = (int)entry.UncompressedSize;
-
-                        if (uncompressSize < 20 * 1024)
-                        {
-                            byte[] baData = new byte[uncompressSize];
-                            stream.Read(baData, 0, uncompressSize);
-                            sb.Append(System.Text.Encoding.UTF8.GetString(baData, 0, uncompressSize));
-                        }
-                        else
-                        {
-                            int bytesSize = 0;
-                            long sizeSum = 0;
-                            byte[] baData = new byte[20 * 1024];
-                            Decoder decoder = System.Text.Encoding.UTF8.GetDecoder();
-                            do
-                            {
-                                bytesSize = stream.Read(baData, 0, 20 * 1024);
-                                sizeSum += bytesSize;
-                                char[] chars = new char[decoder.GetCharCount(baData, 0, bytesSize)];
-                                decoder.GetChars(baData, 0, bytesSize, chars, 0);
-                                sb.Append(chars);
-                            } while (sizeSum < uncompressSize);
-                        }
-                    }
-                    stream.Close();
-                }
-            }
-
-            return sb.ToString();
+            return CostHelper.UnCompress(byteData);
         }
 
         #region Wire Option BOM

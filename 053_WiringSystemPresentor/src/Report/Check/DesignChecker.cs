@@ -93,25 +93,8 @@ namespace WiringSystem.Presentor.Report.Check
 
             SplashScreenManager.CloseForm();
 
-            int nTotalErrorCount =
-                _ec._Errors[CheckerType.Connector].Count +
-                _ec._Errors[CheckerType.ConnectorLink].Count +
-                _ec._Errors[CheckerType.NodeLink].Count +
-                _ec._Errors[CheckerType.Option].Count +
-                _ec._Errors[CheckerType.NotFoundWire].Count +
-                _ec._Errors[CheckerType.ConnectorRetainer].Count +
-                _ec._Errors[CheckerType.JointBranch].Count +
-                _ec._Errors[CheckerType.JointConnection].Count +
-                _ec._Errors[CheckerType.JointSubBranch].Count +
-                _ec._Errors[CheckerType.JointLinkSwap].Count +
-                _ec._Errors[CheckerType.JointReverse].Count +
-                _ec._Errors[CheckerType.PartList].Count +
-                _ec._Errors[CheckerType.ShieldStrip].Count +
-                _ec._Errors[CheckerType.DuplicateBranch].Count +
-                _ec._Errors[CheckerType.WireInfo].Count +
-                _ec._Errors[CheckerType.ERPCode].Count +
-                _ec._Errors[CheckerType.FuseRelay].Count +
-                _ec._Errors[CheckerType.WirePair].Count;
+            // Every checker type adds to its own list, so the total is the sum over all of them.
+            int nTotalErrorCount = _ec._Errors.Values.Sum(l => l.Count);
 
             // Only these categories block the next step when _errStop is set. Swap, reverse,
             // branch, shield strip, duplicate-branch, wire-info, retainer and fuse/relay findings

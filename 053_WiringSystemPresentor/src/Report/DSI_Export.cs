@@ -261,41 +261,7 @@ namespace WiringSystem.Presentor.Report
             sw.WriteLine("% Harness wire specification");
             if (m_wireList.Count > 0)
             {
-                foreach (var wire in m_wireList)
-                {
-                    // The multicores are normally already filled by DsiMapSetting, so this pass
-                    // only adds pair ids that were not mapped there, and those get length 0.
-                    if (string.IsNullOrEmpty(wire.PairId)) continue;
-                    if (multicoreMap.ContainsKey(wire.PairId)) continue;
-                    DSI_multicore mc = new DSI_multicore();
-                    string pairId = wire.PairId;
-                    int mccount = 0;
-                    string mcwireinfo = "";
-                    var wireReList = m_wireList.Where(w => w.PairId == pairId);
-                    string mcKey = "T";
-                    foreach (var wi in wireReList)
-                    {
-                        //주의: %,#은 차후에 처리할 파트엔 생성되지 않도록 한다.
-                        if (wi.WireName.Contains("#") || wi.WireName.Contains("%") || wi.WireName.Contains("@"))
-                        {
-                            mcKey = "M";
-                        }
-                        else
-                        {
-                            mccount++;
-                            if (!string.IsNullOrEmpty(mcwireinfo)) mcwireinfo += "+";
-                            mcwireinfo += string.Format("{0:0.00}", wi.CrossSectionAreaVal) + wi.Color;
-                        }
-                    }
-
-                    mc.MulticoreName = mcKey + mccount.ToString() + "-" + wire.MAT;
-                    mc.IncludeBOM = "Yes";
-                    mc.Material = wire.Material;
-                    mc.Sheathed = wire.Wiretype == "Twist" ? "No" : "Yes";
-                    mc.WireInfo = wire.Material + mccount.ToString() + "X" + mcwireinfo;
-                    multicoreMap.Add(wire.PairId, mc);
-                }
-
+                // The multicores of every pair id were filled by DsiMapSetting from the same wires.
                 foreach (var wire in dsiWireList)
                 {
                     //주의: %,#은 차후에 처리할 파트엔 생성되지 않도록 한다.

@@ -251,11 +251,15 @@ namespace WiringSystem.Presentor.Report
 
 					bool saveSubList =
 						PostgreSQLProcessor.postgreSQL_uniqSubList(uniqSublist, "sublistmatrix", _toMIMS);
+					if (!saveSubList)
+						DevExpress.XtraEditors.XtraMessageBox.Show("MIMS 자료등록 실패 - sublistmatrix [" + ptnNo + "]");
 
                     // Circuit material rows are built after the loop above, so they use the
                     // project and group codes set by this part's records.
                     List<uniqCirBom> uniqCirBom = ConvertSubToCirBom(_SubListDataMap[ptnNo], this._Bri, _PrjCode, _GrpCode);
                     bool saveCirBom = PostgreSQLProcessor.postgreSQL_uniqCirBom(uniqCirBom, _toMIMS);
+                    if (!saveCirBom)
+                        DevExpress.XtraEditors.XtraMessageBox.Show("MIMS 자료등록 실패 - cirbom [" + ptnNo + "]");
 				}
 
 				if (_dp != null)
@@ -550,18 +554,18 @@ namespace WiringSystem.Presentor.Report
 
 		/// <summary>
 		/// Two circuits are the same only when every listed field is equal; fields not listed, such
-		/// as ftml2, fpc1 or tpc1, do not affect the ratio. Equals is called on sub1's values, so a
-		/// null field on sub1 throws.
+		/// as ftml2, fpc1 or tpc1, do not affect the ratio. Terminal and part fields are compared
+		/// null-safely; for the other fields Equals is called on sub1's values, so a null there throws.
 		/// </summary>
 		private bool isSame(WireSubRecordDX sub1, WireSubRecordDX sub2)
 		{
 			if( 
 				sub1.cir_no.Equals(sub2.cir_no) && 
 				sub1.w_code.Equals(sub2.w_code) &&
-				sub1.ftml.Equals(sub2.ftml) && 
-				sub1.ttml.Equals(sub2.ttml) &&
-				sub1.fpc.Equals(sub2.fpc) && 
-				sub1.tpc.Equals(sub2.tpc) &&
+				object.Equals(sub1.ftml, sub2.ftml) && 
+				object.Equals(sub1.ttml, sub2.ttml) &&
+				object.Equals(sub1.fpc, sub2.fpc) && 
+				object.Equals(sub1.tpc, sub2.tpc) &&
 				sub1.mdim1.Equals(sub2.mdim1) && 
 				sub1.mdim2.Equals(sub2.mdim2) &&
 				sub1.fjcd.Equals(sub2.fjcd) && 

@@ -341,7 +341,7 @@ namespace WiringSystem.Presentor.Report {
                     // second list is shorter, its columns are left empty on the remaining rows.
                     // Rows stop at the end of the first list, so any extra entries in the second
                     // list are not shown.
-                    if (i < _Cst2Datas.Count) {
+                    if (_Cst2Datas != null && i < _Cst2Datas.Count) {
                         tableRow["part_no_"] = _Cst2Datas[i].part_no;
                         tableRow["desc_"] = _Cst2Datas[i].desc;
                         tableRow["unit_"] = _Cst2Datas[i].unit;
@@ -405,7 +405,7 @@ namespace WiringSystem.Presentor.Report {
                     // fail, the second exception is not caught here.
                     double r=0;
                     try {
-                         r= Convert.ToDouble(d.QTY.Trim());
+                         r= Double.Parse(d.QTY.Trim(), System.Globalization.NumberStyles.Float);
                     }
                     catch(Exception ee) {
                          r = Double.Parse(d.QTY.Trim(), System.Globalization.CultureInfo.InvariantCulture);

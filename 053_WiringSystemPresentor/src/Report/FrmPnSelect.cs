@@ -145,6 +145,8 @@ namespace WiringSystem.Presentor.Report
             string filePath = string.Empty;
             // filePath is always empty here and is passed on unchanged to FrmBomProgress.
             bool bomResult = GenerateBomExtraction(filePath);
+            if (!bomResult)
+                return;
 
             // The design creator gets a separate notice only when that user is not the current
             // user, so nobody receives the same notice twice.
@@ -154,8 +156,8 @@ namespace WiringSystem.Presentor.Report
             string resultMsg = "\n하기 도면의 BOM 생성이 완료되었습니다.";
             string revMsg = "\n\n도면정보 : " + revPath;
             string workerMsg = "\n\n작 업 자 : " + m_User.UserNm;
-            // The current user is notified only when PUSH is checked. Both notices go out whatever
-            // bomResult is.
+            // The current user is notified only when PUSH is checked. Notices go out only when
+            // bomResult is true.
             if (m_isPush)
             {
                 string msg1 = resultMsg + revMsg;
@@ -605,15 +607,14 @@ namespace WiringSystem.Presentor.Report
             Dictionary<string, List<string>> parentHangOnAnnoMap = BOMHelper.ParentHangOnAnnotationsMap(m_currDesign);
             Dictionary<string, List<Pair<string, Type>>> perSlotParts = BOMHelper.GetPerSlotAttachedParts(m_currDesign);
             
+            PartList[] slotParts = new PartList[checkedCount];
             for (int i = 0; i < checkedCount; i++)
             {
-                // Contains is a substring match, so one checked number can add several parts.
-                // pnList may then be longer than checkedCount, and pnList[i] need not line up with
-                // CheckedItems[i] in the loop below.
-                foreach (var item in m_currRevision.PartList.Where(t => t.PartNumber.Contains(this.PN_CheckListBox.CheckedItems[i].ToString())))
-                {
-                    pnList.Add(item);
-                }
+                // Each slot holds the part whose number equals CheckedItems[i], or null when none
+                // matches, so slotParts[i] lines up with CheckedItems[i] in the loop below.
+                slotParts[i] = m_currRevision.PartList.FirstOrDefault(t => t.PartNumber == this.PN_CheckListBox.CheckedItems[i].ToString());
+                if (slotParts[i] != null)
+                    pnList.Add(slotParts[i]);
             }
 
             // Parallelism is limited to the processor count. An AggregateException is only written
@@ -622,16 +623,16 @@ namespace WiringSystem.Presentor.Report
 
             try
             {
-                Parallel.For(0, checkedCount, poption, i => ParallelBody(pnList[i], i, circuitPerCircuitPointsMap, parentHangOnAnnoMap, perSlotParts, containerResult));
+                Parallel.For(0, checkedCount, poption, i => { if (slotParts[i] != null) ParallelBody(slotParts[i], i, circuitPerCircuitPointsMap, parentHangOnAnnoMap, perSlotParts, containerResult); });
             }
             catch (AggregateException e)
             {
                 Debug.WriteLine(e.Message);
             }
 
-            // Only slot 0 is tested for a failed generation. Later null slots are still stored in
-            // the maps below.
-            if (containerResult.Length > 0 && containerResult[0] == null)
+            // Every slot is tested for a failed generation. Any null slot stops before the maps
+            // below are changed.
+            if (containerResult.Any(c => c == null))
             {
                 ErrorMessage.Message msg = HarnessAppSettings.ErrorMessageLib.MFG.Message(301);
                 MessageBox.Show(msg.Content, msg.Section, MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -100,7 +100,8 @@ namespace WiringSystem.Presentor.Report.Processor
 
             // Must run before the sub list is saved, because it writes uniqueId and ecn_no into
             // the same records that go into the document.
-            GetSubListSeqNo(subDatas, rev);
+            ret = GetSubListSeqNo(subDatas, rev);
+            if (!ret) return false;
             MFGSubDataPool _sub = new MFGSubDataPool { PartNumber = partnumber, RevisionId = rev.Id, SubList = subDatas, ManufacturingPartNumber = partnumber + "-" + rev.ManufacturingRevision };
             try
             {

@@ -242,7 +242,7 @@ namespace WiringSystem.Presentor.Report.Processor
             if(seg != null) bi.TubeSegModel = seg;
             // The diameter is left at its default when the segment has no circuit info for this
             // part number.
-            if(!scciMap.ContainsKey(seg.Id)) return;
+            if(seg == null || !scciMap.ContainsKey(seg.Id)) return;
             bi.TubeSegDiameter = scciMap[seg.Id].SegmentDiameter;
         }
         private void SetClip(IFigure fig, BomInfo bi)
@@ -678,18 +678,18 @@ namespace WiringSystem.Presentor.Report.Processor
                             bool allSheildJoint2 = bom.ShieldJointModel.RightJointInfo.CircuitNames.All(cir => cir.Contains("#"));
                             if(allSheildJoint && allSheildJoint2)
                             {
-                                // Add throws on a repeated id. Each joint model appears only once,
-                                // because figures are deduplicated by name and category.
-                                _CstPartMap.Add(bom.ShieldJointModel.Id,CstType.SLD_CUT_OFF + "/What/What");
+                                // An id that already has a CST entry, for example from an earlier
+                                // part number, keeps that entry.
+                                if(!_CstPartMap.ContainsKey(bom.ShieldJointModel.Id)) _CstPartMap.Add(bom.ShieldJointModel.Id,CstType.SLD_CUT_OFF + "/What/What");
                             }
                             else
                             {
-                                _CstPartMap.Add(bom.ShieldJointModel.Id,CstType.SLD_JOINT_TAPE + "/What/What");//SLD Joint Tape,SLD Joint,1.몰드*(몇개)
+                                if(!_CstPartMap.ContainsKey(bom.ShieldJointModel.Id)) _CstPartMap.Add(bom.ShieldJointModel.Id,CstType.SLD_JOINT_TAPE + "/What/What");//SLD Joint Tape,SLD Joint,1.몰드*(몇개)
                             }
                         }
                         else
                         {
-                            _CstPartMap.Add(bom.ShieldJointModel.Id,CstType.JOINT_TAPE + "/What/What");//SLD Joint Tape,SLD Joint,1.몰드*(몇개)
+                            if(!_CstPartMap.ContainsKey(bom.ShieldJointModel.Id)) _CstPartMap.Add(bom.ShieldJointModel.Id,CstType.JOINT_TAPE + "/What/What");//SLD Joint Tape,SLD Joint,1.몰드*(몇개)
                         }
                         othCnt += shieldWireCntForClip * 2;
                     }
@@ -739,7 +739,8 @@ namespace WiringSystem.Presentor.Report.Processor
             {
                 // Each shield wire is taken to use 60 units of tape. For othCnt = 4 the quantity
                 // is 4 * 60 / 2500 = 0.096. The key ends with '/'.
-                _BomMap[ItCode.SortingOthers].Add(minTapeKey + splitCh,othCnt * 60 / unit);//S/SLD INNER B-TAPE,19,2500,EA,2
+                if(_BomMap[ItCode.SortingOthers].ContainsKey(minTapeKey + splitCh)) _BomMap[ItCode.SortingOthers][minTapeKey + splitCh] = Convert.ToDouble(_BomMap[ItCode.SortingOthers][minTapeKey + splitCh]) + othCnt * 60 / unit;
+                else _BomMap[ItCode.SortingOthers].Add(minTapeKey + splitCh,othCnt * 60 / unit);//S/SLD INNER B-TAPE,19,2500,EA,2
             }
             //위의 통계 과정중 마지막 칸(Remark)같은 칼럼에 뿌려지는자재는 다시 계산해야함.(1, 2번 순서 필요)
             //1.각 값을 가진 Tape위치를 찾는다
@@ -1229,7 +1230,7 @@ namespace WiringSystem.Presentor.Report.Processor
             if(_Revision.TapCalcOption != 0) return viewLength;
             if(String.IsNullOrEmpty(tubeMd.TappingTypeCode)) return viewLength;
             if(String.IsNullOrEmpty(tubeMd.TappingMethodCode)) return viewLength;
-            if(!_bri.MinTapeDic.ContainsKey(tubeMd.TappingTypeCode) && !_bri.MaxTapeDic.ContainsKey(tubeMd.TappingTypeCode))
+            if(!_bri.MinTapeDic.ContainsKey(tubeMd.TappingTypeCode))
             {
                 if(!_LibErrMap.ContainsKey(tubeMd.Id))
                 {
@@ -1480,7 +1481,7 @@ namespace WiringSystem.Presentor.Report.Processor
         {
             string id = mkTapeMd.Id;
             string mtMat = mkTapeMd.MktapeMaterialCode;
-            if(!_bri.MinTapeDic.ContainsKey(mtMat) && !_bri.MaxTapeDic.ContainsKey(mtMat))
+            if(!_bri.MinTapeDic.ContainsKey(mtMat))
             {
                 if(!_LibErrMap.ContainsKey(id))
                 {
@@ -1637,8 +1638,8 @@ namespace WiringSystem.Presentor.Report.Processor
                     #region CST Part Allocation
                     if(etc.TypeIdentity.Equals("GROMMET"))
                     {
-                        // Add throws if the id already has a CST entry.
-                        _CstPartMap.Add(etcModel.Id, CstType.GROMMET + "/What/What");
+                        // An id that already has a CST entry keeps it.
+                        if(!_CstPartMap.ContainsKey(etcModel.Id)) _CstPartMap.Add(etcModel.Id, CstType.GROMMET + "/What/What");
                     }
                     #endregion
                 }
@@ -1711,9 +1712,8 @@ namespace WiringSystem.Presentor.Report.Processor
                         LibErrInfo currInfo = new LibErrInfo(LibType.TapeSetManager, prop.TappingMaterial.Name, "Tape set manager에 등록되지 않은 코드입니다.", _partNumber);
                         _LibErrMap.Add(segKey, currInfo);
                     }
-                    // return ends the whole loop at the first unregistered code, so the remaining
-                    // segments get no tape rows.
-                    return;
+                    // An unregistered code skips only this segment, so it gets no tape rows.
+                    continue;
                 }
                 //Tape Set Manager의 Assemble 구성
                 if(_AssembleMap[AssembleType.TAPE].ContainsKey("TAPE(" + prop.TappingMaterial.Name + ")" + splitCh + Math.Round(dimeter, 3) + splitCh + prop.VirtualLength.Value.Component + splitCh + prop.TappingMaterial.Name))
@@ -1730,6 +1730,11 @@ namespace WiringSystem.Presentor.Report.Processor
                             Category = "TAPE(" + prop.TappingMaterial.Name + ")-" + Math.Round(dimeter, 3)
                         });
                 if(calcOpt == 1) continue;
+                if(!_bri.MinTapeDic.ContainsKey(prop.TappingMaterial.Name))
+                {
+                    if(!_LibErrMap.ContainsKey(segKey)) _LibErrMap.Add(segKey, new LibErrInfo(LibType.TapeSetManager, prop.TappingMaterial.Name, "Tape set manager에 등록되지 않은 코드입니다.", _partNumber));
+                    continue;
+                }
                 string smTapePartNumber = string.Empty;
                 string lrTapePartNumber = string.Empty;
                 string tapeInternalNumber = _bri.MinTapeDic[prop.TappingMaterial.Name].Split(splitCh)[0];

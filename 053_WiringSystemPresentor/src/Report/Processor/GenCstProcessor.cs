@@ -173,6 +173,7 @@ namespace WiringSystem.Presentor.Report.Processor
                     foreach (AssignmentInfo as_item in ass)
                     {
                         desc2 = string.Empty;
+                        outTubeSegId = string.Empty;
                         bool onlysumtubeinHeat = false;
                         // True when every tube summed with this id is also in the other map, which
                         // holds whenever both point at the same map.
@@ -239,6 +240,7 @@ namespace WiringSystem.Presentor.Report.Processor
                             }
                             if (partsSumitem.Count != 0)
                             {
+                                CentTubeDiff = 0;
                                 foreach (TubeAssignment ta in partsSumitem)
                                 {
                                     string ParentSegId = oneToOnes[ta.Id].ParentRelationId;

@@ -166,8 +166,9 @@ namespace WiringSystem.Presentor.Report
                 // Runs after the error checks, so the checks see the records as the writer
                 // produced them.
                 BOMHelper.CreateASC_G(ref subRecords);
-                // Dictionary.Add throws if the part number was already stored in _SubListMap,
-                // which is why the same part number cannot come through twice.
+                // The part number is recorded in _SubListMap so that the same part number cannot
+                // come through twice.
+                _SubListMap.Add(pl.PartNumber, subRecords);
                 _dp._SubDataMap.Add(pl.PartNumber, subRecords);
                 _dp.SetDatas(pl.PartNumber,outputPartNumber, bomProcessor._BomMap, bomProcessor._AssembleMap,bomProcessor._ConnGroupMap, cstdatas, cst2datas, subRecords,bomProcessor._TubeDescMap,bomProcessor._WireDescMap, LibErrMap,AssyGroupMap);
             }

@@ -9,6 +9,7 @@ namespace WiringSystem.Presentor.SingleAction
     {
         readonly ContactPoint m_contactPoint;
         readonly string m_circuitRefId;
+        bool m_added;
 
         public AddCircuitIdinContactPointAction(ContactPoint contactpoint, string circuitRefId)
         {
@@ -17,18 +18,22 @@ namespace WiringSystem.Presentor.SingleAction
         }
 
         /// <summary>
-        /// Adds the id only if it is absent. Undo still removes it unconditionally, even when it
-        /// was already there before this action ran.
+        /// Adds the id only if it is absent. Undo removes it only when this action added it.
         /// </summary>
         protected override void ExecuteCore()
         {
+            m_added = false;
             if (!m_contactPoint.CircuitReferencesID.Contains(m_circuitRefId))
+            {
                 m_contactPoint.CircuitReferencesID.Add(m_circuitRefId);
+                m_added = true;
+            }
         }
 
         protected override void UnExecuteCore()
         {
-            m_contactPoint.CircuitReferencesID.Remove(m_circuitRefId);
+            if (m_added)
+                m_contactPoint.CircuitReferencesID.Remove(m_circuitRefId);
         }
 
     }

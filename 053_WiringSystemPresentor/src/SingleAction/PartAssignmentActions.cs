@@ -73,21 +73,21 @@ namespace WiringSystem.Presentor.SingleAction
 
         protected override void UnExecuteCore()
         {
-            // Undo does not reuse the infos from execute; it rebuilds them from the tree as it is
-            // now.
-            m_uptInfos = GetUpdateInfos();
+            // Undo reuses the infos recorded by execute, so it removes the nodes execute added and
+            // restores the records execute deleted.
+            if (m_uptInfos == null) m_uptInfos = GetUpdateInfos();
             foreach (CircuitTreeUpdateInfo uptInfo in m_uptInfos)
             {
                 foreach (DevExpress.XtraTreeList.Nodes.TreeListNode node in uptInfo.CreatedRouteNodes)
                 {
-                    uptInfo.FindNode.Nodes.Add(node);
+                    uptInfo.FindNode.Nodes.Remove(node);
                 }
                 // Clearing drops the snapshot so that only nodes created below are recorded.
                 uptInfo.DeletedRouteNodes.Clear();
 
-                if (uptInfo.routeableCnt > 1)
+                if (uptInfo.DeleteRouteNodeDatum.Count > 0)
                 {
-                    foreach (Management.RouteTreeItem item in uptInfo.AddRouteTreeItems)
+                    foreach (Management.WireTreeItem item in uptInfo.DeleteRouteNodeDatum)
                     {
                         bool bFinded = false;
                         // A route whose WireName already sits under the found node is skipped, so

@@ -338,9 +338,10 @@ namespace WiringSystem.Presentor
 					{
 						// For EARTH locations only the six characters after the first two are
 						// compared. The library entry must contain them and have SubType "Earth".
-						// Example: "AB123456" gives "123456". ManufacturerNumber must be at least
-						// 8 characters long here.
-						string manu6 = cg.ManufacturerNumber.Substring(2, 6);
+						// Example: "AB123456" gives "123456". A ManufacturerNumber shorter than
+						// 8 characters is not compared.
+						string manu6 = (cg.ManufacturerNumber != null && cg.ManufacturerNumber.Length >= 8)
+								? cg.ManufacturerNumber.Substring(2, 6) : null;
 						if (manu6 != null)
 						{
 							foreach (ConnectorHousing library in connLib)
@@ -377,12 +378,13 @@ namespace WiringSystem.Presentor
 							// dash in the middle ("12345678" becomes "1234-5678"). The result must
 							// still equal a library number exactly.
 							string revise = "";
-							if (cg.ManufacturerNumber.Substring(0, 2).Equals("MG") ||
-									cg.ManufacturerNumber.Substring(0, 2).Equals("0-"))
+							if (cg.ManufacturerNumber != null &&
+									(cg.ManufacturerNumber.StartsWith("MG", StringComparison.Ordinal) ||
+									cg.ManufacturerNumber.StartsWith("0-", StringComparison.Ordinal)))
 							{
 								revise = cg.ManufacturerNumber.Substring(2, cg.ManufacturerNumber.Length - 2);
 							}
-							else if (cg.ManufacturerNumber.Length == 8)
+							else if (cg.ManufacturerNumber != null && cg.ManufacturerNumber.Length == 8)
 							{
 								revise = cg.ManufacturerNumber.Substring(0, 4) + "-" + cg.ManufacturerNumber.Substring(4, 4);
 							}
@@ -598,13 +600,14 @@ namespace WiringSystem.Presentor
 
 		private void recordGridView(int handle)
 		{
+			if (handle < 0) return;
 			ConnGrid cgUpdate = new ConnGrid
 			{
-				PartId = mPopUpGridView.GetRowCellValue(handle, "PartId").ToString(),
-				InternalNumber = mPopUpGridView.GetRowCellValue(handle, "InternalNumber").ToString(),
-				ManufacturerNumber = mPopUpGridView.GetRowCellValue(handle, "ManufacturerNumber").ToString(),
-				Description = mPopUpGridView.GetRowCellValue(handle, "Description").ToString(),
-				Series = mPopUpGridView.GetRowCellValue(handle, "Series").ToString()
+				PartId = Convert.ToString(mPopUpGridView.GetRowCellValue(handle, "PartId")),
+				InternalNumber = Convert.ToString(mPopUpGridView.GetRowCellValue(handle, "InternalNumber")),
+				ManufacturerNumber = Convert.ToString(mPopUpGridView.GetRowCellValue(handle, "ManufacturerNumber")),
+				Description = Convert.ToString(mPopUpGridView.GetRowCellValue(handle, "Description")),
+				Series = Convert.ToString(mPopUpGridView.GetRowCellValue(handle, "Series"))
 			};
 
 			// 선택된 Row의 PopupContainerEdit 실제값 내리기

@@ -96,6 +96,7 @@ namespace WiringSystem.Presentor.Symbol
             double originY = m_sci.Origin.Y;
 
             // add 6 rectangles at first
+            m_pivotBoundaries.Clear();
             m_pivotBoundaries.Add(new Rectangle2D(originX - pinGap, originY, pinGap, pinHeight));
             m_pivotBoundaries.Add(new Rectangle2D(originX, originY, pinGap, pinHeight));
             m_pivotBoundaries.Add(new Rectangle2D(originX - pinGap, originY + pinHeight, pinWidthSum, pinWidth));

@@ -199,14 +199,13 @@ namespace WiringSystem.Presentor.Tool
                     if (talrimexCadBomList[index].Type.ToUpper().Equals("TAPE")) {
                         // Tape items whose numbers share everything but the last 6 characters are
                         // treated as the same item with a changed calculation. The prefix length
-                        // comes from the TalrimexCAD number, so a number shorter than 6 characters,
-                        // or a fenviVo number shorter than that prefix, throws from Substring.
-                        if (fenviVoBomList.Exists(fenvivo => fenvivo.InternalNumber.Substring(0, talrimexCadBomList[index].InternalNumber.Length - 6)
-                                                                    .Equals(talrimexCadBomList[index].InternalNumber.Substring(0,talrimexCadBomList[index].InternalNumber.Length -6))
+                        // comes from the TalrimexCAD number, and a number shorter than 6 characters
+                        // is not checked.
+                        if (talrimexCadBomList[index].InternalNumber.Length >= 6 &&
+                            fenviVoBomList.Exists(fenvivo => fenvivo.InternalNumber.StartsWith(talrimexCadBomList[index].InternalNumber.Substring(0,talrimexCadBomList[index].InternalNumber.Length -6), StringComparison.Ordinal)
                                                                     )) {
                             var WhereSearchedyCadBomList = fenviVoBomList.Where(fenvivo => 
-                                                                             fenvivo.InternalNumber.Substring(0, talrimexCadBomList[index].InternalNumber.Length - 6)
-                                                                                       .Equals(talrimexCadBomList[index].InternalNumber.Substring(0, talrimexCadBomList[index].InternalNumber.Length - 6))
+                                                                             fenvivo.InternalNumber.StartsWith(talrimexCadBomList[index].InternalNumber.Substring(0, talrimexCadBomList[index].InternalNumber.Length - 6), StringComparison.Ordinal)
                                                                                        );
 
                             // Among the fenviVo items with the same prefix, only those with the same

@@ -1807,6 +1807,11 @@ namespace WiringSystem.Presentor.Tool
                 var delPtnlist = new List<PartList>();
                 foreach (var partnum in partlisters)
                 {
+                    if (partnum.PartNumber.Length < 8)
+                    {
+                        delPtnlist.Add(partnum);
+                        continue;
+                    }
                     var selPhn = partnum.PartNumber.Substring(0, 3) + "**-" + partnum.PartNumber.Substring(6, 2) + "***";
                     if (harnForm.selectedItem.Contains(selPhn))
                     { }
@@ -1932,7 +1937,7 @@ namespace WiringSystem.Presentor.Tool
                 };
 
                 var optcements = new Dictionary<string, bool>();
-                for (int i = 2; i < 202; i++)
+                for (int i = 2; i < 202 && i < optTable.Columns.Count; i++)
                 {
                     string option = optRow[i].ToString().Trim();
                     if (string.IsNullOrEmpty(option)) { break; }
@@ -2355,25 +2360,25 @@ namespace WiringSystem.Presentor.Tool
 
                 // Trailing columns are read only when the row is long enough, so shorter older
                 // files still load.
-                if (row.ItemArray.Count() > 73)
+                if (row.ItemArray.Count() > 74 - isNewVer)
                     param.cutstl = row[74 - isNewVer].ToString() == "" ? 0 : Convert.ToInt32(row[74 - isNewVer].ToString());
-                if (row.ItemArray.Count() > 74)
+                if (row.ItemArray.Count() > 75 - isNewVer)
                     param.cutstr = row[75 - isNewVer].ToString() == "" ? 0 : Convert.ToInt32(row[75 - isNewVer].ToString());
-                if (row.ItemArray.Count() > 75)
+                if (row.ItemArray.Count() > 76 - isNewVer)
                     param.m_str = row[76 - isNewVer].ToString() == "" ? 0 : Convert.ToInt32(row[76 - isNewVer].ToString());
-                if (row.ItemArray.Count() > 76)
+                if (row.ItemArray.Count() > 77 - isNewVer)
                     param.opt_code = row[77 - isNewVer].ToString().Trim();
-                if (row.ItemArray.Count() > 77)
+                if (row.ItemArray.Count() > 78 - isNewVer)
                     param.grpno = row[78 - isNewVer].ToString().Trim();
-                if (row.ItemArray.Count() > 78)
+                if (row.ItemArray.Count() > 79 - isNewVer)
                     param.l_c_grp = row[79 - isNewVer].ToString().Trim();
-                if (row.ItemArray.Count() > 79)
+                if (row.ItemArray.Count() > 80 - isNewVer)
                     param.r_c_grp = row[80 - isNewVer].ToString().Trim();
-                if (row.ItemArray.Count() > 80)
+                if (row.ItemArray.Count() > 81 - isNewVer)
                     param.tw_wind_d = row[81 - isNewVer].ToString() == "" ? 0d : Convert.ToDouble(row[81 - isNewVer].ToString());
-                if (row.ItemArray.Count() > 81)
+                if (row.ItemArray.Count() > 82 - isNewVer)
                     param.tw_wind_t = row[82 - isNewVer].ToString() == "" ? 0d : Convert.ToDouble(row[82 - isNewVer].ToString());
-                if (row.ItemArray.Count() > 82)
+                if (row.ItemArray.Count() > 83 - isNewVer)
                     param.tw_core = row[83 - isNewVer].ToString() == "" ? 0 : Convert.ToInt32(row[83 - isNewVer].ToString());
 
                 wsList.Add(param);

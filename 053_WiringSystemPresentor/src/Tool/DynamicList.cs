@@ -311,20 +311,14 @@ namespace WiringSystem.Presentor.Tool
             throw new NotSupportedException();
         }
         /// <summary>
-        /// Compares hashtable entries by reference using integer keys, while stored values use
-        /// string keys.
+        /// Row objects are their boxed int indexes, so the index is the value itself when it lies
+        /// within the row count.
         /// </summary>
         public virtual int IndexOf(object val)
         {
             int rIndex = -1;
-            for (int i = 0; i < htValues.Count; i++)
-            {
-                if (htValues[i] == val)
-                {
-                    rIndex = i;
-                    break;
-                }
-            }
+            if (val is int && (int)val >= 0 && (int)val < RecordCount)
+                rIndex = (int)val;
             return rIndex;
         }
         public virtual void Insert(int fIndex, object val)
@@ -336,8 +330,8 @@ namespace WiringSystem.Presentor.Tool
             iRecordCount--;
         }
         /// <summary>
-        /// Removes every cell of row fIndex, then shrinks the count; rows after it keep their old
-        /// keys, so their values do not shift up.
+        /// Removes every cell of row fIndex, shifts the values of the rows after it up by one row,
+        /// then shrinks the count.
         /// </summary>
         public virtual void RemoveAt(int fIndex)
         {
@@ -347,10 +341,13 @@ namespace WiringSystem.Presentor.Tool
             int RowIndex = fIndex;
             for (int i = 0; i < Count; i++)
             {
-                object key = GetRowKey(RowIndex, i);
+                for (int r = RowIndex; r < iRecordCount - 1; r++)
+                    htValues[GetRowKey(r, i)] = htValues[GetRowKey(r + 1, i)];
+                object key = GetRowKey(iRecordCount - 1, i);
                 htValues.Remove(key);
             }
             iRecordCount--;
+            RaiseListChanged(new ListChangedEventArgs(ListChangedType.ItemDeleted, RowIndex));
         }
 
         /// <summary>

@@ -19,12 +19,11 @@ namespace WiringSystem.Presentor.Tool
         {
             Microsoft.Office.Interop.Excel.Application excelApp;
 
-            // Reuses a running Excel instance when one is registered, otherwise starts a new one
-            // from the ProgID.
+            // Starts a new Excel instance of its own from the ProgID, retrying once on failure.
             try
             {
                 excelApp = (Microsoft.Office.Interop.Excel.Application)
-                  Marshal.GetActiveObject("Excel.Application");
+                  Activator.CreateInstance(Type.GetTypeFromProgID("Excel.Application"));
             }
             catch
             {
@@ -73,8 +72,7 @@ namespace WiringSystem.Presentor.Tool
                 XtraMessageBox.Show("Error : " + ex.Message);
             }
 
-            // Quit also closes an instance that was already running before this call, with any
-            // other workbooks it held.
+            // Quit closes the instance started by this call.
             excelApp.Quit();
 
             int allocatedCnt = allocatedObjects.Count;
@@ -199,8 +197,7 @@ namespace WiringSystem.Presentor.Tool
             }
         }
         /// <summary>
-        /// Beyond releasing obj, this forces a garbage collection and kills every process named
-        /// "Excel" on the machine, including ones the user opened.
+        /// Beyond releasing obj, this forces a garbage collection and waits for pending finalizers.
         /// </summary>
         public static void ReleaseExcelObject(object obj)
         {
@@ -221,11 +218,7 @@ namespace WiringSystem.Presentor.Tool
             finally
             {
                 GC.Collect();
-                //Kill all the Excel Process currently running
-                foreach (Process prs in Process.GetProcessesByName("Excel"))
-                {
-                    prs.Kill();
-                }
+                GC.WaitForPendingFinalizers();
             }
         }
     }

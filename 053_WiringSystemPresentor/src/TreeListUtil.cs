@@ -149,6 +149,7 @@ namespace WiringSystem.Presentor
             // The parent is taken before the rebind; a root node has none, so focus is then left
             // as the rebind sets it.
             if (currentNode != null) currentNode = currentNode.ParentNode;
+            ProjectTreeItem currentItem = currentNode != null ? tl.GetDataRecordByNode(currentNode) as ProjectTreeItem : null;
             if (items != null)
             {
                 ProjectTreeLists addItems = new ProjectTreeLists();
@@ -177,9 +178,9 @@ namespace WiringSystem.Presentor
                         node.Expanded = kvp.Value;
                     }
                 }
-                if (currentNode != null)
+                if (currentItem != null)
                 {
-                    TreeListNode found = tl.FindNodeByID(currentNode.Id);
+                    TreeListNode found = tl.FindNodeByKeyID(currentItem.ID);
                     if (found != null)
                     {
                         tl.FocusedNode = found;

@@ -430,9 +430,8 @@ namespace WiringSystem.Presentor.Util
             // Unpaired joints do not affect the result.
             for (int i = 0; i < joint1Cnt; i++)
             {
-                // Both a joint and a candidate become used once matched. The inner loop still
-                // continues after a match, but the pairing check is repeated for later candidates
-                // against the same joint.
+                // Both a joint and a candidate become used once matched. The inner loop stops
+                // after a match, so each joint pairs with at most one candidate.
                 if (aUsed.ContainsKey(i)) continue;
 
                 for (int j = 0; j < joint2Cnt; j++)
@@ -463,6 +462,7 @@ namespace WiringSystem.Presentor.Util
                         aUsed.Add(i, i);
                         bUsed.Add(j, j);
                         matchedJoints.Add(new Pair<JointNumberFollower, JointNumberFollower>(jinfo1, jinfo2));
+                        break;
                     }
                 }
             }
@@ -476,7 +476,7 @@ namespace WiringSystem.Presentor.Util
                 // The result is unequal only when both checks fail. A null TerminalPartNumber or
                 // ShrinkTubePartNumber on the first joint throws here.
                 if (!joint1.TerminalPartNumber.Equals(joint2.TerminalPartNumber) &&
-                    !joint1.ShrinkTubePartNumber.Equals(joint2.TerminalPartNumber))
+                    !joint1.ShrinkTubePartNumber.Equals(joint2.ShrinkTubePartNumber))
                 {
                     return result;
                 }

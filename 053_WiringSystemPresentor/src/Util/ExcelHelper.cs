@@ -61,9 +61,13 @@ namespace WiringSystem.Presentor.Util
             catch (Exception ex)
             {
                 Debug.WriteLine(ex.Message);
+                throw;
             }
-            compositeLink.Dispose();
-            ps.Dispose();
+            finally
+            {
+                compositeLink.Dispose();
+                ps.Dispose();
+            }
         }
 
         /// <summary> XlsxDocumentCreated event handler. </summary>

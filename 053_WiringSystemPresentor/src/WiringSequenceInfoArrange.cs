@@ -143,9 +143,9 @@ namespace WiringSystem.Presentor
                         }
                     }
 
-                    // Contains is a substring test, not a prefix or equality test, so the key
-                    // "EARTH_A" also counts a connector named "EARTH_AB_1" as part of the set.
-                    var conContain = connectorModels.Where(cn => cn.Name.Contains(conSameString)).ToList();
+                    // A connector counts as part of the set only when its own key, the name
+                    // without its last '_' segment, equals this key.
+                    var conContain = connectorModels.Where(cn => SameEarthSet(cn.Name, conSameString)).ToList();
                     if (conContain.Count() != 0)
                     {
                         // Only the first connector seen for a key fixes its group. Later members
@@ -231,7 +231,7 @@ namespace WiringSystem.Presentor
                                         //고유  : Cavity Assignment ID에 따른 Figure ID
                                         SelectCavityFigure = AllCavityAssignment.Where(cavity => cavity.ContactPoint.Equals(contactPoint.Id)).Select(cavity => annoLayer.FindFigure(cavity.Id)),
                                         //고유  : Slot(Contact) Assignment ID 에 따른 Figure ID
-                                        AllCavityFigure = from slot in FindHelper.GetConnectorModelByCircuitModel(m_currDesign, m_currDesign.Document.Connectivities.FindItem<CircuitReference>(cirId)).SlotAssignments
+                                        AllCavityFigure = FindHelper.GetConnectorModelByCircuitModel(m_currDesign, m_currDesign.Document.Connectivities.FindItem<CircuitReference>(cirId)) == null ? null : from slot in FindHelper.GetConnectorModelByCircuitModel(m_currDesign, m_currDesign.Document.Connectivities.FindItem<CircuitReference>(cirId)).SlotAssignments
                                                           from cavity in m_currDesign.Document.Connectivities.FindItem<SlotAssignment>(slot).CavityAssignments
                                                           select annoLayer.FindFigure(cavity),
                                         Wires = from w in m_revision.WireList
@@ -268,7 +268,7 @@ namespace WiringSystem.Presentor
                     // Three cases follow. A connector that belongs to this group gives a full row.
                     // A connector that belongs to another group gives a row without a connector
                     // figure. A circuit whose connector has no number gives a joint row.
-                    if ( fData.ExistConn.Count() != 0 && fData.Connector != null)
+                    if ( fData.ExistConn != null && fData.ExistConn.Count() != 0 && fData.Connector != null)
                     {
                         //일치하는 Connector Figure ID                           
                         var connFigure = others.FindFigure(fData.ExistConn.First().Id);
@@ -326,10 +326,10 @@ namespace WiringSystem.Presentor
                                 // was bound to above.
                                 if (data.GroupNo == mchConn)
                                 {
-                                    var conContain = connectorModels.Where(cn => cn.Name.Contains(conSameString)).ToList();
+                                    var conContain = connectorModels.Where(cn => SameEarthSet(cn.Name, conSameString)).ToList();
                                     // divConn is reset for each group, so within a group only the
                                     // first wire of each earth set gets the "(n EA)" note. The
-                                    // count n is the number of connectors matched by Contains.
+                                    // count n is the number of connectors in the earth set.
                                     if (divConn.Count() != 0)
                                     {
                                         if (!divConn.Contains(conSameString))
@@ -392,7 +392,7 @@ namespace WiringSystem.Presentor
 
                         #region group에 해당하고 커넥터가 없이 Cavity만 연결된 경우
                     }
-                    else if (fData.ExistConn.Count() == 0 && fData.Connector != null)
+                    else if (fData.ExistConn != null && fData.ExistConn.Count() == 0 && fData.Connector != null)
                     {
                         //LowExistConn && HighExistConn 에 만족하는 컨넥터가 있을 경우
                         if (fData.LowGroupExistConn.Count() != 0)
@@ -460,9 +460,8 @@ namespace WiringSystem.Presentor
                             {
                                 wiringData.jointFig = jFigure;
                             }
-                            // This takes the first circuit figure in the whole drawing, not the
-                            // figure of this wire, which is fData.CircuitFigure.
-                            wiringData.circuitFig = circuitFigure.First<IFigure>();
+                            // This takes the figure of this wire, which is fData.CircuitFigure.
+                            wiringData.circuitFig = CircuitFigure;
                             wiringData.joint = j.First();
                             wiringData.allCavityFigure = null;
                             wiringData.EARTHAssembel = "";
@@ -679,7 +678,7 @@ namespace WiringSystem.Presentor
                     List<WireSequenceDATA> wfcList = new List<WireSequenceDATA>();
                     IEnumerable<IFigure> cFigure = fData.SelectCavityFigure;
                     IFigure CircuitFigure = fData.CircuitFigure;
-                    if (fData.ExistConn.Count() != 0 && fData.Connector != null)
+                    if (fData.ExistConn != null && fData.ExistConn.Count() != 0 && fData.Connector != null)
                     {
                         //일치하는 Connector Figure ID                           
                         var connFigure = others.FindFigure(fData.ExistConn.First().Id);
@@ -774,7 +773,7 @@ namespace WiringSystem.Presentor
 
                         #region group에 해당하고 커넥터가 없이 Cavity만 연결된 경우
                     }
-                    else if (fData.ExistConn.Count() == 0 && fData.Connector != null)
+                    else if (fData.ExistConn != null && fData.ExistConn.Count() == 0 && fData.Connector != null)
                     {
                         //LowExistConn && HighExistConn 에 만족하는 컨넥터가 있을 경우
                         if (fData.LowGroupExistConn.Count() != 0)
@@ -913,10 +912,9 @@ namespace WiringSystem.Presentor
                                                            where cirID == cir.Id
                                                            select cp).ToList();
                     IList<CavityAssignment> selectCavity = AllCavityAssignment.Where(cav => cav.ContactPoint == cirContectPoint.First().Id).ToList();
-                    // Connector is dereferenced here before the null check below. A circuit
-                    // without a connector throws at this point, before the joint case can be
-                    // reached.
-                    IList<SlotAssignment> connSlots = (from cSlot in Connector.SlotAssignments
+                    // A circuit without a connector has no slots here, so the joint case below
+                    // can be reached.
+                    IList<SlotAssignment> connSlots = Connector == null ? new List<SlotAssignment>() : (from cSlot in Connector.SlotAssignments
                                                        from slot in Allslot
                                                        where slot.Id == cSlot
                                                        select slot).ToList();
@@ -1005,7 +1003,7 @@ namespace WiringSystem.Presentor
                             // the connFig filter used in the first pass, so rows that showed the
                             // connector figure are included too.
                             beforList = full.Where(groupdata => Convert.ToDouble(groupdata.groupNumber) < Convert.ToDouble(Group))
-                                            .Where(groupdata => groupdata.drawconnector.Id == Connector.Id).ToList();
+                                            .Where(groupdata => groupdata.drawconnector != null && groupdata.drawconnector.Id == Connector.Id).ToList();
                         }
 
                         if (beforList.Count >= 1)
@@ -1246,6 +1244,15 @@ namespace WiringSystem.Presentor
                 return 1;
             else
                 return 0;
+        }
+
+        /// <summary>
+        /// Returns true when the name, without its last '_' segment, equals the earth set key.
+        /// </summary>
+        private static bool SameEarthSet(string name, string key)
+        {
+            int last = name.LastIndexOf('_');
+            return (last < 0 ? "" : name.Substring(0, last)) == key;
         }
 
     }

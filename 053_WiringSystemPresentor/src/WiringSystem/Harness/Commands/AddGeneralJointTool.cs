@@ -851,13 +851,12 @@ namespace WiringSystem.Harness.Commands
             {
                 if (!string.IsNullOrEmpty(circuitName))
                 {
-                    // A branch name missing from the DB wire list throws on
-                    // cirData.OptionExpression.
+                    // A branch name missing from the DB wire list gets an empty option.
                     WireList cirData = dbWireList.FirstOrDefault(c => c.WireName.Equals(circuitName));
-                    string stdLengthOption = cirData.OptionExpression;
+                    string stdLengthOption = cirData != null ? cirData.OptionExpression : string.Empty;
                     // The count of ShieldCore wires with the same pair id decides the bond
                     // material added below, only for names with the shield marker.
-                    int ShieldCoreCount = circuitName.Contains(HarnessAppSettings.SldChar) ? 
+                    int ShieldCoreCount = cirData != null && circuitName.Contains(HarnessAppSettings.SldChar) ? 
                         dbWireList.Where(c => c.PairId.Equals(cirData.PairId) && c.Wiretype.Equals("ShieldCore")).Count() : 0;
 
                     CircuitReference jointCircuit = new CircuitReference(circuitName, new OptionExpression()) { OptionExpression = { Content = stdLengthOption } };
@@ -1014,13 +1013,14 @@ namespace WiringSystem.Harness.Commands
                 var chkList = circList.Any(cir => cir.Contains(HarnessAppSettings.SldChar));
                 if (!chkList)
                 {
-                    // jVal keeps only the last joint's distance, not the smallest one.
-                    jVal = (int)FindHelper.GetLengthJointToJoint(m_design, sja, jItem);
-                    if (jVal < 0)
+                    // jVal keeps the smallest joint distance.
+                    int jDist = (int)FindHelper.GetLengthJointToJoint(m_design, sja, jItem);
+                    if (jDist < 0)
                     {
                         DevExpress.XtraEditors.XtraMessageBox.Show("조인트 링크연결이 잘못되었습니다. \n삭제 후 재입력하세요.(Main wire : " + jItem.MainCircuit + ")");
                         return false;
                     }
+                    if (jDist < jVal) jVal = jDist;
                 }
             }
 

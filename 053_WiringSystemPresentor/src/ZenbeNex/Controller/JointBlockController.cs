@@ -208,12 +208,11 @@ namespace ZenbeNex.Controller
                 }
                 m_design.Presentor.SelectionService.FigureControllerFactory.RemoveControllerInCache(m_jntBlockFigure.UniqueName);
 
-                System.Diagnostics.Debug.Assert(m_figureContainer != null);
-                m_selService.AfterMouseUpActions.Add(moveAction);
-
-                // Unlike SetRelationControllers, this indexer does not check first. The block must
-                // have a one-to-one relation entry by this point.
-                string  parentRelationId = m_design.RelationContainer.OneToOneRelations[m_jntBlockFigure.UniqueName].ParentRelationId;
+                // As in SetRelationControllers, a block with no one-to-one relation entry has no
+                // parent id and moves freely, so its move action is all there is to do.
+                string  parentRelationId = m_design.RelationContainer.OneToOneRelations.ContainsKey(m_jntBlockFigure.UniqueName) ? m_design.RelationContainer.OneToOneRelations[m_jntBlockFigure.UniqueName].ParentRelationId : null;
+                if (String.IsNullOrEmpty(parentRelationId) == true)
+                    return;
                 // When the parent is selected, the block's own move action is taken out of the
                 // list.
                 if (AppHelper.Selected(m_selService, parentRelationId))

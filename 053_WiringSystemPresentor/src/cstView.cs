@@ -15,21 +15,21 @@ namespace WiringSystem.Presentor
     public partial class cstView : DevExpress.XtraEditors.XtraForm
     {
         /// <summary>
-        /// m_partNumber and _wireList are static, so a newer instance overwrites the values seen by
-        /// every open cstView.
+        /// m_partNumber and _wireList belong to each instance, so every open cstView keeps its own
+        /// values.
         /// </summary>
-        private static string m_partNumber;
+        private string m_partNumber;
 
         private MFGBomDataPool ptnBOM;
         private MFGSubDataPool ptnSUB;
         private MFGCstDataPool ptnCST;
         private MFGCst2DataPool ptnCST2;
-        private static IList<WireList> _wireList;
+        private IList<WireList> _wireList;
 
         public cstView(string partNumber, MFGBomDataPool bomDatas, MFGSubDataPool subDatas, MFGCstDataPool cstDatas, MFGCst2DataPool cst2Datas, IList<WireList> wireList)
         {
             InitializeComponent();
-            // These must be set before dataGridSet, because the static converters read them.
+            // These must be set before dataGridSet, because the converters read them.
             m_partNumber = partNumber;
             ptnBOM = bomDatas;
             ptnSUB = subDatas;
@@ -91,10 +91,10 @@ namespace WiringSystem.Presentor
 
         /// <summary>
         /// Returns the sub rows with w_name rewritten for twisted, shielded and PRET groups, and
-        /// leaves out rows whose wire cannot be paired. It reads the static _wireList, so the
+        /// leaves out rows whose wire cannot be paired. It reads _wireList, so the
         /// constructor must run first.
         /// </summary>
-        private static IEnumerable<WireSubRecordDX> conVertSubData(IEnumerable<WireSubRecordDX> subData)
+        private IEnumerable<WireSubRecordDX> conVertSubData(IEnumerable<WireSubRecordDX> subData)
         {
             var tmp_Material = new Dictionary<string, string>();
             var tmp_quantify = new Dictionary<string, int>();
@@ -104,9 +104,8 @@ namespace WiringSystem.Presentor
             // keeps the first non-special material and counts only non-special wires.
             foreach(var wire in _wireList)
             {
-                // Only an exactly empty PairId is skipped here, so a null PairId reaches
-                // ContainsKey and throws.
-                if(wire.PairId == "")
+                // A null or empty PairId is skipped here.
+                if(string.IsNullOrEmpty(wire.PairId))
                     continue;
 
                 if(!tmp_Material.ContainsKey(wire.PairId))
@@ -139,9 +138,14 @@ namespace WiringSystem.Presentor
                         WireNoListFlag = true;
                         continue;
                     }
-                    // Throws KeyNotFoundException when every wire of this pair is a special wire,
-                    // because special wires are skipped in both dictionaries.
-                    var temp_cnt = tmp_quantify[wire.PairId];
+                    // A pair made only of special wires is in neither dictionary, because special
+                    // wires are skipped in both, so the row keeps its name.
+                    int temp_cnt;
+                    if(!tmp_quantify.TryGetValue(wire.PairId, out temp_cnt))
+                    {
+                        filterdSUBData.Add(sub);
+                        continue;
+                    }
                     var matType = tmp_Material[wire.PairId];
                     // The Wiretype checks are not exclusive, so the last one that matches sets
                     // w_name. For example, a pair of 3 non-special wires whose first material is
@@ -331,7 +335,7 @@ namespace WiringSystem.Presentor
                 }
             }
         }
-        private static cstBOMData GetNewBOMList(BOMData oldBOM)
+        private cstBOMData GetNewBOMList(BOMData oldBOM)
         {
             var newBOM = new cstBOMData
             {
@@ -351,7 +355,7 @@ namespace WiringSystem.Presentor
             return newBOM;
         }
 
-        private static cstSUBData GetNewSUBList(WireSubRecordDX oldSUB)
+        private cstSUBData GetNewSUBList(WireSubRecordDX oldSUB)
         {
             var newSub = new cstSUBData
             {

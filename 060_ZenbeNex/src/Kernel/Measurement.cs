@@ -34,10 +34,7 @@ namespace ZenbeNex.Kernel
         {
             if (x.IsTransverse == y.IsTransverse)
             {
-                if (x.Norm < y.Norm)
-                    return -1;
-                else
-                    return 1;
+                return x.Norm.CompareTo(y.Norm);
             }
             else if (x.IsTransverse)
                 return -1;

@@ -209,6 +209,7 @@ namespace ZenbeNex.Kernel
             {
                 m_width = value;
                 m_halfWidth = m_width * 0.5;
+                m_cx = m_x + m_halfWidth;
 
             }
         }
@@ -220,6 +221,7 @@ namespace ZenbeNex.Kernel
             {
                 m_height = value;
                 m_halfHeight = m_height * 0.5;
+                m_cy = m_y + m_halfHeight;
             }
         }
 
@@ -269,7 +271,7 @@ namespace ZenbeNex.Kernel
             this.Y = rect.Bottom;
             this.Width = rect.Width;
             this.Height = rect.Height;
-            // The X, Y, Width and Height setters leave the cached centre as it was, so the centre
+            // The X and Y setters leave the cached centre as it was, so the centre
             // is copied from the source as well.
             this.CenterX = rect.CenterX;
             this.CenterY = rect.CenterY;

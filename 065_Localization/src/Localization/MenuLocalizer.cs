@@ -70,6 +70,8 @@ namespace Localization
         /// </summary>
         public void Load(string locCsvFilePath)
         {
+            CsvLocFileLoader loader = new CsvLocFileLoader();
+            Dictionary<string, LocMenu> loaded = loader.Load(locCsvFilePath);
             if (_menus == null)            
                 _menus = new Dictionary<string, LocMenu>();            
             else
@@ -77,9 +79,8 @@ namespace Localization
                 _menus.Clear();
                 _menus = null;
             }
-            CsvLocFileLoader loader = new CsvLocFileLoader();
             // The loader builds a fresh dictionary, so the prior instance is discarded either way.
-            _menus = loader.Load(locCsvFilePath);            
+            _menus = loaded;
         }
     }
 }

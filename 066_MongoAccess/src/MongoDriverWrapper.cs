@@ -23,7 +23,7 @@ namespace MongoAccess {
 
         /// <summary>
         /// When the URL carries both a user name and a password, the client is built from a rebuilt
-        /// string holding only credentials and server, so other options in the original URL are not
+        /// string holding only credentials and servers, so other options in the original URL are not
         /// passed to that client.
         /// </summary>
         private static MongoDatabase GetDatabaseFromUrl(MongoUrl url) {             
@@ -31,7 +31,7 @@ namespace MongoAccess {
             var password = url.Password;
 
             if (!string.IsNullOrEmpty(userName) && !string.IsNullOrEmpty(password)) {
-                var authConnectionString = "mongodb://" + userName + ":" + password + "@" + url.Server;
+                var authConnectionString = "mongodb://" + Uri.EscapeDataString(userName) + ":" + Uri.EscapeDataString(password) + "@" + string.Join(",", url.Servers.Select(s => s.ToString()));
                 var authClient = new MongoClient(authConnectionString);
                 var authServer = authClient.GetServer();
                 return authServer.GetDatabase(url.DatabaseName);

@@ -124,8 +124,8 @@ namespace MongoAccess {
         }
 
         public bool Exists<T>(Expression<Func<T, bool>> criteria, out QueryResponse qr) where T : IEntity {
-            var item = Find<T>(criteria, out qr);
-            return item != null;
+            var items = Finds<T>(criteria, out qr);
+            return items != null && items.Count > 0;
         }
 
         public bool Create<T>(T item, out QueryResponse qr) where T : class, IEntity{

@@ -149,6 +149,8 @@ namespace NetDataPkg.LibBaseData
             CSA = data.CSA;
             AWG = data.AWG;
 
+            SQ = data.SQ;
+
             JCSA = data.JCSA;
             OutsideDiameter = data.OutsideDiameter;
             SpecificWeight = data.SpecificWeight;

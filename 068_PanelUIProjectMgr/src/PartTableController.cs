@@ -105,6 +105,7 @@ namespace PanelUI.ProjectMgr
 
             // partnumbermanager가 없다면 생성해서 넣어준다.
             var partNumberMgr = this.PartNumberManager(diagram);
+            if (partNumberMgr == null) return;
 
             foreach (var pn in pnMgr)
             {
@@ -143,9 +144,9 @@ namespace PanelUI.ProjectMgr
             var diagram = NetObjGetter.FindOneDocument<DesignDB>(Tables.Diagram, diagramId, AccessConfigService.AccessConfiguration.ActiveModule);
             if (diagram == null) return;
 
-            // Direct string casts throw on DBNull, so both cells must hold text.
-            var pn = (string)dr[PartCol.PartNo];
-            var description = (string)dr[PartCol.Description];
+            // Both cells are read as text; an empty or DBNull cell gives an empty string.
+            var pn = dr[PartCol.PartNo].ToString();
+            var description = dr[PartCol.Description].ToString();
 
             if (string.IsNullOrEmpty(pn))
             {
@@ -154,6 +155,7 @@ namespace PanelUI.ProjectMgr
             }
 
             var partNumberMgr = this.PartNumberManager(diagram);
+            if (partNumberMgr == null) return;
 
             // 추가했던 pn을 저장할 때 options은 null이 안된다.
             var changePn = this.CreatePartNumber(dr, options);
@@ -205,6 +207,7 @@ namespace PanelUI.ProjectMgr
 
             // partnumbermanager가 없다면 생성해서 넣어준다.
             var partNumberMgr = this.PartNumberManager(diagram);
+            if (partNumberMgr == null) return;
 
             // Only the first entry matching each number is removed; numbers that are not found are
             // skipped.
@@ -255,6 +258,7 @@ namespace PanelUI.ProjectMgr
 
             // partnumbermanager가 없다면 생성해서 넣어준다.
             var partNumberMgr = this.PartNumberManager(diagram);
+            if (partNumberMgr == null) return;
 
             for (var row = 0; row < rows; row++)
             {
@@ -336,8 +340,8 @@ namespace PanelUI.ProjectMgr
                     pnMgr = new EntityManager { Id = partManageId };
             }
 
-            // This can still be null when the diagram send fails; callers use the result without
-            // checking it.
+            // This can still be null when the diagram send fails; callers then return without
+            // sending.
             return pnMgr;
         }
 
@@ -348,8 +352,8 @@ namespace PanelUI.ProjectMgr
         /// </summary>
         private PartNumber CreatePartNumber(DataRow dr, List<CircuitDesignPackage.Foundation.Option> options = null)
         {
-            var pn = (string)dr[PartCol.PartNo];
-            var description = (string)dr[PartCol.Description];
+            var pn = dr[PartCol.PartNo].ToString();
+            var description = dr[PartCol.Description].ToString();
 
             var circuitPn = new PartNumber(pn, description);
 

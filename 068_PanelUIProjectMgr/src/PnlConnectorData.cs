@@ -221,7 +221,7 @@ namespace PanelUI.ProjectMgr
         private void ConnGridView_FocusedRowChanged(object sender, FocusedRowChangedEventArgs e)
         {
             ColumnView columnView = (ColumnView)ConnGridControl.FocusedView;
-            ConnectorDataGrid connData = columnView.GetFocusedRow() as ConnectorDataGrid;
+            ConnectorDataGrid connData = columnView.GetFocusedRow() as ConnectorDataGrid ?? GetGroupFirstRowData();
             if (connData == null) return;
             // Both detail tabs are disabled first, and exactly one is re-enabled below depending
             // on the row kind. If the selection is not a single row, both stay disabled.
@@ -355,6 +355,13 @@ namespace PanelUI.ProjectMgr
                 return null;
             }
             return connData;
+        }
+        private ConnectorDataGrid GetGroupFirstRowData()
+        {
+            if (_app == null || _app.ActiveDesign == null) return null;
+            int handle = ConnGridView.FocusedRowHandle;
+            if (!ConnGridView.IsGroupRow(handle)) return null;
+            return ConnGridView.GetRow(ConnGridView.GetDataRowHandleByGroupRowHandle(handle)) as ConnectorDataGrid;
         }
         private ConnectorDetailGrid GetConnDetailRowData()
         {
@@ -561,7 +568,8 @@ namespace PanelUI.ProjectMgr
 
         private void MenuClick_ItemPath(object sender, EventArgs e)
         {
-            ConnectorDataGrid connData = GetConnRowData();
+            ConnectorDataGrid connData = GetConnRowData() ?? GetGroupFirstRowData();
+            if (connData == null) return;
             MFGHelper.ViewItemPath(_app.ActiveDesign, connData.Item);
         }
 

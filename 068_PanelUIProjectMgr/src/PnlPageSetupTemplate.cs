@@ -307,7 +307,7 @@ namespace PanelUI.ProjectMgr {
         }
 
         private void EnableUnitSet(bool enable) {
-            this.ddbUnit.Enabled = false;
+            this.ddbUnit.Enabled = enable;
             this.seGridStep.Enabled = enable;
         }
 
@@ -380,24 +380,24 @@ namespace PanelUI.ProjectMgr {
         }
 
         public Size GetSheetSize() {
-            // Both size fields are parsed as whole numbers, so the text must be an integer string.
-            int width = Convert.ToInt32(this.teLandscape.Text);
-            int height = Convert.ToInt32(this.tePortrait.Text);
+            // Both size fields are parsed as numbers and rounded to whole numbers.
+            int width = Convert.ToInt32(Convert.ToDouble(this.teLandscape.Text));
+            int height = Convert.ToInt32(Convert.ToDouble(this.tePortrait.Text));
             return new Size(width, height);
         }
 
         public double GetSheetWidth() {
-            var size = GetSheetSize();
+            double width = Convert.ToDouble(this.teLandscape.Text);
             string unit = this.ddbUnit.Text;
-            if (unit.Equals("mm")) return size.Width;
-            else return size.Width * 0.0393701;
+            if (unit.Equals("mm")) return width;
+            else return width * 25.4;
         }
 
         public double GetSheetHeight() {
-            var size = GetSheetSize();
+            double height = Convert.ToDouble(this.tePortrait.Text);
             string unit = this.ddbUnit.Text;
-            if (unit.Equals("mm")) return size.Height;
-            else return size.Height * 0.0393701;
+            if (unit.Equals("mm")) return height;
+            else return height * 25.4;
         }
 
         public IEnumerable<IFigure> EnfoceSymbol { get; set; }

@@ -91,6 +91,8 @@ namespace PanelUI.ProjectMgr
 
         private void InitEvent()
         {
+            Gv.MouseDown -= new MouseEventHandler(Gv_MouseDown);
+            this.TabControl.CustomHeaderButtonClick -= new DevExpress.XtraTab.ViewInfo.CustomHeaderButtonEventHandler(TabControl_CustomHeaderButtonClick);
             Gv.MouseDown += new MouseEventHandler(Gv_MouseDown);
             this.TabControl.CustomHeaderButtonClick += new DevExpress.XtraTab.ViewInfo.CustomHeaderButtonEventHandler(TabControl_CustomHeaderButtonClick);
         }
@@ -236,6 +238,9 @@ namespace PanelUI.ProjectMgr
         private void PartDrawing_Click(object sender, EventArgs e)
         {
             PartNumber part = null;
+
+            if (_project == null)
+                return;
 
             EntityManager partnumbers = NetObjGetter.FindOneDocument<EntityManager>(Tables.EntityManager, _project.PartNumberMgrId, AccessConfiguration.ActiveModule);
             if (partnumbers != null)

@@ -131,7 +131,7 @@ namespace PanelUI.ProjectMgr
             if( dt == null ) return;
 
             DesignDB design = NetObjGetter.FindOneDocument<DesignDB>( NetDataPkg.Tables.DesignDB, _diagramId, AccessConfiguration.ActiveModule );
-            if( string.IsNullOrEmpty( design.PartNumberMgrId ) ) return;
+            if( (object)design == null || string.IsNullOrEmpty( design.PartNumberMgrId ) ) return;
 
             EntityManager mgr = NetObjGetter.FindOneDocument<EntityManager>( NetDataPkg.Tables.EntityManager, design.PartNumberMgrId, AccessConfiguration.ActiveModule );
             if( (object)mgr == null ) return;
@@ -285,7 +285,6 @@ namespace PanelUI.ProjectMgr
                         dr["OldPartNo"] = dr[PartCol.PartNo];
                     }
 
-                    dr["OldPartNo"] = dr[PartCol.PartNo];
                     UpdatePartNumberEvent( _diagramId, rowId, dr,_options, IsAdd );
 
                 }
@@ -429,7 +428,6 @@ namespace PanelUI.ProjectMgr
             // appears triggers the confirmation prompt.
             Dictionary<string, int> existPns = new Dictionary<string, int>();
             int rowCount = Gv.RowCount;
-            int lastRow = rowCount - 1;
             string fieldName = PartCol.PartNo;
 
             for( int i = 0; i < rowCount; i++ )
@@ -451,8 +449,7 @@ namespace PanelUI.ProjectMgr
                 // One match is enough to show the prompt once for the whole paste.
                 if( existPns.ContainsKey( pn ) ) duplicate = true;
 
-                pasteTable.Rows.Add( new object[] { copyRow[0], copyRow[1], lastRow, copyRow[3] } );
-                dt.Rows.Add( new object[] { copyRow[0], copyRow[1], lastRow, copyRow[3] } );
+                pasteTable.ImportRow( copyRow );
             }
 
             if( duplicate )
@@ -463,6 +460,7 @@ namespace PanelUI.ProjectMgr
                 if( result == DialogResult.No ) return;
             }
 
+            foreach( DataRow pasteRow in pasteTable.Rows ) dt.ImportRow( pasteRow );
             Gc.DataSource = dt;
 
             if( PastePartNumberEvent != null )

@@ -117,9 +117,13 @@ namespace PanelUI.ProjectMgr
             
             this._design            = icd;
             this._requestMgr        = RequestEntityUpdator.FindRequestManager(this._design);
-            // Without a request manager the grids keep their previous contents, since the
-            // refresher is never reached.
-            if (this._requestMgr == null) return;
+            // Without a request manager the grids are emptied by the refresher and no grouping
+            // is applied.
+            if (this._requestMgr == null)
+            {
+                this.UnitRequestRefresher();
+                return;
+            }
 
             // The binding lists are refilled before grouping is reapplied, so the groups are built
             // from current data.

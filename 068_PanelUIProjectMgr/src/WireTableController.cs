@@ -51,9 +51,13 @@ namespace PanelUI.ProjectMgr
             IList<WireData> wireDatas = GetWireData(dt);
 
             //Diagram의 WireListMgrId로 WireListManager를 만든다.
+            EntityManager existingManager = WireManager(diagram);
+            if (existingManager == null)
+                return;
+
             EntityManager wireManager = new EntityManager()
             {
-                Id = diagram.WireListMgrId,
+                Id = existingManager.Id,
             };
             
             // Each row is copied into a new WireData with a freshly generated Id, so every save
@@ -88,9 +92,9 @@ namespace PanelUI.ProjectMgr
             List<NetUpdateInfo> updates = new List<NetUpdateInfo>();
             updates.Add(new NetUpdateInfo(wireManager, Tables.EntityManager));
             // The manager and all of its wires are sent together as a single update, and the
-            // output window is only written to when a reply message comes back.
+            // output window is only written to when the server accepts the update.
             NetMessage msg = NetObjUtil.Send(true, null, updates, null);
-            if (msg != null)
+            if (NetObjBool.ProperMsg(msg))
                 _app.AppendOutputTxt(MenuStrings.WireListSaved);
         }
 

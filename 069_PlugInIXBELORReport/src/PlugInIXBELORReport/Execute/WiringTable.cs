@@ -149,10 +149,9 @@ namespace PlugInIXBELORReport.Execute
                                         // the routed length plus this end's AdjLen. Example: first
                                         // AdjLen 50, route 1200, this AdjLen 30 gives 1280.
                                         var length = FindQueries.RouteLength(_design, fromTo[enty.Name][0], fromTo[enty.Name][1]);
-                                        // Length is written back as a double string; an earlier
-                                        // value with a decimal point would make Convert.ToInt32
-                                        // throw a FormatException here.
-                                        int originalLength = string.IsNullOrEmpty(rd.Length) ? 0 : System.Convert.ToInt32(rd.Length);
+                                        // Length is written back as a double string, so the
+                                        // earlier value is read back as a double here.
+                                        double originalLength = string.IsNullOrEmpty(rd.Length) ? 0 : System.Convert.ToDouble(rd.Length);
                                         double wireLen = originalLength + length + enty.AdjLen;
 
                                         rd.Length = wireLen.ToString();

@@ -109,14 +109,18 @@ namespace PlugInIXBELORReport
             }
             catch (AggregateException ae)
             {
-                // Failures inside the loop are only written to debug output; slots left unfilled
-                // stay null and are still added below.
+                // Failures inside the loop are written to debug output and to the application
+                // output; slots left unfilled stay null and are skipped below.
                 System.Diagnostics.Debug.Write(ae.Message);
+                foreach (Exception inner in ae.Flatten().InnerExceptions)
+                    _app.AppendOutputTxt(inner.Message);
             }
             for (int idx = 0; idx < pnCount; idx++)
             {
                 // Adding in index order keeps the part-number order; a duplicate PartNo would make
                 // Add throw if OutputDesigns is a dictionary.
+                if (generatedOutputDesigns[idx] == null)
+                    continue;
                 doc.OutputDesigns.Add(doc._ri._pns[idx].PartNo, generatedOutputDesigns[idx]);
             }
         }

@@ -199,7 +199,7 @@ namespace PlugInDRARIRELReport.Execute
                                     else if (peNode.Type == -7999)
                                     {
                                         rd.ToGrp = string.Empty;
-                                        rd.To = "S" + wec.CavityNumber.PadLeft(2, '0');
+                                        if (!string.IsNullOrEmpty(wec.CavityNumber)) rd.To = "S" + wec.CavityNumber.PadLeft(2, '0');
                                     }
                                 }
                                 rd.ToConnector = enty.Name;
@@ -265,7 +265,7 @@ namespace PlugInDRARIRELReport.Execute
                             else if (peNode.Type == -7999)
                             {
                                 rd.FromGrp = string.Empty;
-                                rd.From = "S" + wec.CavityNumber.PadLeft(2, '0');
+                                if (!string.IsNullOrEmpty(wec.CavityNumber)) rd.From = "S" + wec.CavityNumber.PadLeft(2, '0');
                             }
                         }
                         rd.FromConnector = enty.Name;
@@ -786,7 +786,7 @@ namespace PlugInDRARIRELReport.Execute
                         }
                         if (jointEnt.Attributes.ContainsKey("BRIDGE_CIRCUIT"))
                         {
-                            AttributeEntity mainWire = jointEnt.Attributes["MAIN_CIRCUIT"];
+                            AttributeEntity mainWire = jointEnt.Attributes["BRIDGE_CIRCUIT"];
                             if (mainWire != null)
                             {
                                 if (!string.IsNullOrEmpty(mainWire.Value))

@@ -60,10 +60,12 @@ namespace PlugInDRARIRELReport
                 string designID = _app.ProjectTree.SelectedId;
                 if (_app.LiveDesigns.ContainsKey(designID))
                     _design = _app.LiveDesigns[designID];
+                else
+                    _design = null;
 
                 // When the selected id is not a live design, Filter returns null rather than an
-                // empty list. _design is a field, so a design found by an earlier call stays in
-                // use.
+                // empty list. _design is a field, so it is cleared when the selected id is not
+                // live.
                 if (_design == null)
                     return null;
 

@@ -154,12 +154,14 @@ namespace ProjectSettingUI
         }
 
         /// <summary>
-        /// Requires a selected row in lbcWireNameOrder; with no selection, si is -1 and indexing
-        /// fails. "None" is stored as an empty string.
+        /// Does nothing when no row is selected in lbcWireNameOrder, where si is -1.
+        /// "None" is stored as an empty string.
         /// </summary>
         private void SetFrontSpecialChar(string c)
         {
             int si = lbcWireNameOrder.SelectedIndex;
+            if (si < 0)
+                return;
 
             if (c.Equals("None"))
                 _wncis[si].FrontChar = "";
@@ -173,6 +175,8 @@ namespace ProjectSettingUI
         private void SetRearSpecialChar(string c)
         {
             int si = lbcWireNameOrder.SelectedIndex;
+            if (si < 0)
+                return;
 
             if (c.Equals("None"))
                 _wncis[si].RearChar = "";
@@ -272,6 +276,8 @@ namespace ProjectSettingUI
                 wncp = WireNameCompositionCodes.Default();
 
             _wncis = WireNameCompositionCodes.Parse(wncp);
+
+            lbcWireNameOrder.Items.Clear();
 
             foreach (WireNameCompositionItem wnci in _wncis)
             {

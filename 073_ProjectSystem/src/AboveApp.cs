@@ -2944,9 +2944,9 @@ namespace ProjectSystem
                 var messageSender = new MessageSender(msg);
                 var recv = messageSender.Send(true);
 
-                // The return value is true only when the update was sent and the reply is null or
-                // carries a negative handshake. With doUpdateDB false the result is always false.
-                if (recv == null || recv.Handshake < 0)
+                // The return value is true only when the update was sent and the reply is not null
+                // and carries a non-negative handshake. With doUpdateDB false the result is always false.
+                if (recv != null && recv.Handshake >= 0)
                 {
                     return true;
                 }

@@ -45,7 +45,7 @@ namespace ProjectSystem
             if (module.Equals(CommPackage.Apps.Chief.ToString()))
             {
                 // 트리의 요구사항&릴레이션 개체 선택
-                if (design.Project != null && design.Project.ShareTree != null)
+                if (design.Project != null && design.Project.ShareTree != null && design.ObjectTree != null)
                     design.Project.ShareTree.SelectNodesByEntityIds(design.ObjectTree.SelectedNodeIds());
 
                 //작화도면의 커넥터 선택, 작화도면에서 트리로 이벤트를 다시 보내고 있어서 문제 발생

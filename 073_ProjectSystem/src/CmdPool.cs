@@ -221,6 +221,8 @@ namespace ProjectSystem
             // name.
             if ((keyCode == Keys.R) && (functionKeyCombination == CmdPool.OnShiftKey)) name = "Repeat";
             bool success = AddCommand(name, command, keyCode, functionKeyCombination, readOnlyModeSpport);
+            string itemName = CommandName(barButton);
+            if (itemName != name) AddCommand(itemName, command, Keys.None, functionKeyCombination, readOnlyModeSpport);
             // The button is recorded even when registration fails.
             _barButtonItems.Add(barButton);
             return success;

@@ -135,9 +135,9 @@ namespace ProjectSystem.Controller
             
             
             // The project is looked up only to confirm it exists; a missing project aborts the
-            // paste.
+            // paste unless the shared entry is selected.
             ProjectDB project = NetObjGetter.FindOneDocument<ProjectDB>(Tables.ProjectDESC , projectId , AccessConfiguration.ActiveModule);
-            if (project == null) return;
+            if (project == null && !projectId.Equals(_common)) return;
 
             int totalRow = dt.Rows.Count;
             if (totalRow == 0) return;

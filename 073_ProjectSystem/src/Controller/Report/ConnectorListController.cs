@@ -59,9 +59,10 @@ namespace ProjectSystem.Controller.Report
             ProjectDB project = NetObjGetter.FindDocument<ProjectDB>(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule), CollectionNames.Project, projectId);
             if (project == null) return;
             IList<ConnectorData> cds = GetConnectorData(dt);
-            // ConnectorManager can return null when the project resend fails, and then Add would
-            // throw.
+            // ConnectorManager can return null when the project resend fails, and then nothing is
+            // saved.
             EntityManager mgr = ConnectorManager(project);
+            if (mgr == null) return;
             foreach (var item in cds)
             {
                 // Rows are appended to the existing manager, so saving again adds the current grid

@@ -60,9 +60,9 @@ namespace ProjectSystem.Controller.Report
             ProjectDB project = NetObjGetter.FindDocument<ProjectDB>(DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, AccessConfigService.AccessConfiguration.ActiveModule), CollectionNames.Project, projectId);
             if (project == null) return;
             IList<WireData> wds = GetWireData(dt);
-            // A new, unnamed manager is built on each save instead of the project's WireListMgrId
-            // manager, so each save sends a fresh document.
-            EntityManager mgr = new EntityManager();
+            // The project's WireListMgrId manager receives the wires; nothing is saved if it cannot be obtained.
+            EntityManager mgr = WireManager(project);
+            if (mgr == null) return;
             foreach (var item in wds)
             {
                 // Each wire is copied with a newly generated id, so saving the same rows twice

@@ -138,7 +138,7 @@ namespace ProjectSystem
       {
         var nodeId = pair.Key;
         var nodes = pair.Value;
-        if (!usageMgr.Contains(nodeId)) // 트리에 있지만 design에 없는 노드 식별.
+        if (usageMgr == null || !usageMgr.Contains(nodeId)) // 트리에 있지만 design에 없는 노드 식별.
           if (!IsFolderNode(nodeId))
             delNodes.Add(nodeId, 0); // id만 추가하기 때문에 value는 아무 의미가 없음(존재하기 때문에 value를 넣어야 한다)
       }

@@ -213,8 +213,9 @@ namespace ProjectSystem
                 this._treeList.EndCurrentEdit();
                 this._design.Presentor.View.RenderAll(true);
 
-               // Called even when app is null, unlike the guarded call above.
-               app.ActivateProperty(true);
+               // Called only when app is available, like the guarded call above.
+               if (app != null)
+                   app.ActivateProperty(true);
             }
 
         }

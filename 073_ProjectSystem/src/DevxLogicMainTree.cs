@@ -490,7 +490,9 @@ namespace ProjectSystem {
             if (designs.Count == 0) return;
 
             // DB integrity check...
-            if (designs.Count != srcRootNode.Nodes.Count) return;
+            Dictionary<string, TreeListNode> designIdNodeMap = new Dictionary<string, TreeListNode>();
+            CollectDiagramNodes(srcRootNode.Nodes, designIdNodeMap);
+            if (designs.Count != designIdNodeMap.Count) return;
 
             List<DesignDB> orderedDesigns = new List<DesignDB>(designs.Values);
 
@@ -538,34 +540,35 @@ namespace ProjectSystem {
             bool ret = NetObjUtil.SendUpdates<DesignDB>(Tables.Projects, reseqDesigns, module);
             if (!ret) return;
             
-            Dictionary<string, TreeListNode> designIdNodeMap = new Dictionary<string, TreeListNode>();
             Dictionary<string, DesignDB> designIdDbMap = new Dictionary<string, DesignDB>();
-            List<int> nodeDisplayIndices = new List<int>();
-            foreach (object item in srcRootNode.Nodes) {
-                TreeListNode node = item as TreeListNode;
-                if (node == null) continue;
-                string nodeId = GetId(node);
-                designIdNodeMap.Add(nodeId, node);
-                int ndIdx = GetNodeIndex(node);
-                nodeDisplayIndices.Add(ndIdx);
+            Dictionary<TreeListNode, List<int>> nodeDisplayIndices = new Dictionary<TreeListNode, List<int>>();
+            foreach (TreeListNode node in designIdNodeMap.Values) {
+                List<int> indices;
+                if (!nodeDisplayIndices.TryGetValue(node.ParentNode, out indices)) {
+                    indices = new List<int>();
+                    nodeDisplayIndices.Add(node.ParentNode, indices);
+                }
+                indices.Add(GetNodeIndex(node));
             }
-            // Display indices are sorted so they can be handed out in sequence order regardless of
-            // how the nodes currently sit.
-            nodeDisplayIndices.Sort(); // ascending order
+            // Display indices are sorted per parent so they can be handed out in sequence order
+            // regardless of how the nodes currently sit.
+            foreach (List<int> indices in nodeDisplayIndices.Values) indices.Sort(); // ascending order
 
             foreach (DesignDB item in orderedDesigns) {
                 DesignDB dgItem = item;
                 designIdDbMap.Add(dgItem.Id, dgItem);
             }
 
-            // Re-sort after reassignment so position i matches the i-th lowest display index;
-            // nodes are then placed into the same set of display slots they already held, only
-            // permuted.
+            // Re-sort after reassignment so each node takes the lowest display index left under its
+            // parent; nodes are then placed into the same set of display slots they already held,
+            // only permuted.
             orderedDesigns.Sort(Compares.ByDiagramSequece);
             for (int i = 0; i < designCount; i++) {
                 DesignDB design = orderedDesigns[i];
                 TreeListNode node = designIdNodeMap[design.Id];                
-                SetNodeIndex(node, nodeDisplayIndices[i]);
+                List<int> slots = nodeDisplayIndices[node.ParentNode];
+                SetNodeIndex(node, slots[0]);
+                slots.RemoveAt(0);
                 SetSequence(node, design.SequenceNumber);
 
                 // Update the cad diagram.
@@ -581,9 +584,9 @@ namespace ProjectSystem {
 
         /// <summary>
         /// Two cases: if the drop target is a folder known to the folder manager, moved ids are
-        /// added to its children and moved folders are detached from their old parent; otherwise
-        /// the target is treated as the project root and moved items are only taken off their old
-        /// parent folder.
+        /// added to its children and moved items are detached from their old parent folder;
+        /// otherwise the target is treated as the project root, moved items are taken off their
+        /// old parent folder and moved folders are reparented to it.
         /// </summary>
         private bool UpdateFolderNode(List<TreeListNode> moveNodes, TreeListNode targetNode) {
             TreeListNode projNode = GetRootNode(targetNode);
@@ -611,6 +614,9 @@ namespace ProjectSystem {
                             moveParentNode.ChildNodeIds.Remove(moveNodeId);
                         }
                         moveFolder.ParentNodeId = parentNodeId;
+                    } else if (tln.ParentNode != null) {
+                        DesignFolderNode oldFolder = dfMgr.Find<DesignFolderNode>(GetId(tln.ParentNode));
+                        if (oldFolder != null) oldFolder.ChildNodeIds.Remove(moveNodeId);
                     }
                 }
             } else {
@@ -620,6 +626,8 @@ namespace ProjectSystem {
                     string moveNodeId = GetId(tln);
                     DesignFolderNode moveFolder = dfMgr.Find<DesignFolderNode>(moveNodeId);
                     if (moveFolder != null) {
+                        DesignFolderNode oldParentFolder = dfMgr.Find<DesignFolderNode>(moveFolder.ParentNodeId);
+                        if (oldParentFolder != null) oldParentFolder.ChildNodeIds.Remove(moveNodeId);
                         moveFolder.ParentNodeId = parentNodeId;
                     } else {
                         string moveParentId = "";
@@ -676,6 +684,13 @@ namespace ProjectSystem {
 
             SetSequence(srcNode, sourceDesign.SequenceNumber);
             SetSequence(dstNode, destDesign.SequenceNumber);
+        }
+
+        private void CollectDiagramNodes(TreeListNodes nodes, Dictionary<string, TreeListNode> map) {
+            foreach (TreeListNode node in nodes) {
+                if (GetLevel(node) == 2) map[GetId(node)] = node;
+                else CollectDiagramNodes(node.Nodes, map);
+            }
         }
 
         private void SetSequence(TreeListNode n, object sequenceNumber) {

@@ -326,11 +326,13 @@ namespace ProjectSystem
         }
 
         /// <summary>
-        /// A node id that is not found gives a null root, so GetId is then called on null.
+        /// Returns an empty string when the id is not found.
         /// </summary>
         public string RootNodeId(string id)
         {
             TreeListNode node = GetNodeById(id);
+            if (node == null)
+                return "";
             TreeListNode rootTln = GetRootNode(node);
 
             string rootId = GetId(rootTln);

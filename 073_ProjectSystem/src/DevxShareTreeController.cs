@@ -99,7 +99,7 @@ namespace ProjectSystem
             DevExpress.XtraTreeList.TreeListHitInfo hit = _treeList.CalcHitInfo(e.Location);
             // Must run before the right-button branch so that the Before events raised by this
             // same click see the flag.
-            if (hit.HitInfoType == DevExpress.XtraTreeList.HitInfoType.ExpandButton) _canExec = true;
+            if (hit.HitInfoType == DevExpress.XtraTreeList.HitInfoType.Button) _canExec = true;
 
             if (e.Button == MouseButtons.Right)
             {

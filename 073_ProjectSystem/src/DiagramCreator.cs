@@ -98,7 +98,8 @@ public class DiagramCreator
                 // Frame figures are locked against editing; this needs a layer named FrameLayer,
                 // which GetLayerNames gives only for the WornDown module.
                 var cadLayer = _cad.FigureContainer.GetLayer(CircuitLayerCategory.FrameLayer.ToString());
-                cadLayer.CanEditFigure = false;
+                if (cadLayer != null)
+                    cadLayer.CanEditFigure = false;
 
                 AddSheetFrame();
             }
@@ -106,7 +107,10 @@ public class DiagramCreator
             CircuitDesign diagram = new CircuitDesign(_app,_document,_cad);
             diagram.Name = designName;
 
-            // _cad is dereferenced from here on without the null check used above.
+            if (_cad == null)
+                return diagram;
+
+            // _cad is dereferenced from here on.
             _cad.SelectionService.FigureControllerFactory = new CircuitControllerFactory(diagram);
 
             CADUtil.ChangeHitLayerOrders(_cad);

@@ -226,7 +226,9 @@ namespace ProjectSystem
 		{
 			if (!_app.LiveDesigns.ContainsKey(_designId)) return false;
 
-			var layer = cad.FigureContainer.GetLayer(CircuitLayerCategory.SheetFrame.ToString());
+			var layer = cad.FigureContainer.GetLayer(CircuitLayerCategory.FrameLayer.ToString());
+
+			if (layer == null) return false;
 
 			var acts = new List<IAction>();
 

@@ -63,9 +63,9 @@ namespace ProjectSystem
                 return b;
             }
 
-            // Nothing to undo and no forced save means the server copy is current, so no network
-            // call is made.
-            if (!_saveDesign.ActionManager.CanUndo && !_saveDesign.EnableSaveDirty)
+            // Nothing to undo, no dirty flag and no forced save means the server copy is current,
+            // so no network call is made.
+            if (!_saveDesign.ActionManager.CanUndo && !_saveDesign.EnableSaveDirty && !_saveDesign.EnforceSaveDirty)
             {
                 _app.Logger.Trace(_saveDesign.Name + " Diagram not changed...");
                 RepairShareConns();

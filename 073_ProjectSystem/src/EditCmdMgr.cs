@@ -185,6 +185,9 @@ namespace ProjectSystem
 		/// </summary>
 		private void ActionManager_CollectionChanged( object sender, EventArgs e )
 		{
+			// The handler is detached first, even when no MFG change is found, so repeated undo
+			// and redo never stack subscriptions.
+			_app.ActiveDesign.ActionManager.CollectionChanged -= ActionManager_CollectionChanged;
 			GuiLabs.Undo.ActionManager am = sender as GuiLabs.Undo.ActionManager;
 			if( am == null )
 				return;
@@ -269,10 +272,6 @@ namespace ProjectSystem
 					}
 				}
 			}
-
-			// The handler is detached even when no MFG change is found, so repeated undo and redo
-			// never stack subscriptions.
-			_app.ActiveDesign.ActionManager.CollectionChanged -= ActionManager_CollectionChanged;
 		}
 
 		/// <summary>
@@ -1151,6 +1150,8 @@ namespace ProjectSystem
 			IFigure termF = cd.Presentor.SelectionService.GetSingleSelectedFigure();
 			var acts = new List<GuiLabs.Undo.AbstractAction>();
 			SchmConn piwe = FindQueries.Schm( cd, termF );
+			if( piwe == null )
+				return false;
 			Whpa whpaBase = FindQueries.EntityById<Whpa>( cd, piwe.Id );
 			var fmc = new FrmSelTmlSeal( _app.ActiveDesign, piwe, whpaBase );
 

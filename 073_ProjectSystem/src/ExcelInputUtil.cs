@@ -263,22 +263,17 @@ namespace ProjectSystem
 		}
 
 		/// <summary>
-		/// A cell counts as set when, after upper-casing and trimming, its first byte matches the
-		/// ASCII bytes of "0", "O" or "○". ASCII encoding turns "○" into '?', so a cell that starts
-		/// with any non-ASCII character also matches. An empty cell is false.
+		/// A cell counts as set when, after upper-casing and trimming, its first character is
+		/// "0", "O" or "○". An empty cell is false.
 		/// </summary>
 		private static bool PartListOptionCheck(string option)
 		{
-			byte[] iByte = Encoding.ASCII.GetBytes("0");
-			byte[] jByte = Encoding.ASCII.GetBytes("O");
-			byte[] bByte = Encoding.ASCII.GetBytes("○");
 			string value = option.ToUpper().Trim();
-			byte[] valueByte = Encoding.ASCII.GetBytes(value);
 			//BOM 아닌 값들은 false로 입력
 			if (!string.IsNullOrEmpty(value))
-				return (valueByte[0] == iByte[0] ||
-						valueByte[0] == jByte[0] ||
-						valueByte[0] == bByte[0]);
+				return (value[0] == '0' ||
+						value[0] == 'O' ||
+						value[0] == '○');
 			else
 				return false;
 		}

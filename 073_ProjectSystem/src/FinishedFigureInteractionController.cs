@@ -28,7 +28,7 @@ namespace ProjectSystem
        public FinishedFigureInteractionController(AboveApp app):base(app)
         {
             _design = _app.ActiveDesign;
-            _cpm = CacheProjectManager.FromMemory(_design.Project);
+            if (_design != null) _cpm = CacheProjectManager.FromMemory(_design.Project);
         }
 
        public  bool Do()

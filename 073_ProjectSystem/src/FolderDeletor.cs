@@ -64,7 +64,7 @@ namespace ProjectSystem
 
             string cap1 = _app.Localizer.GetCaption(MenuStrings.cap_InformationMessage);
             string cap2 = _app.Localizer.GetCaption(MenuStrings.str_A_ProjectDiagramDeleteQuestion);
-            if (XtraMessageBox.Show(cap1, "'" + name + "'" + cap2, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+            if (XtraMessageBox.Show("'" + name + "'" + cap2, cap1, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
             {
                 return false;
             }

@@ -44,6 +44,8 @@ namespace ProjectSystem.IO
 
         public void Work(object sender, DoWorkEventArgs e)
         {
+          try
+          {
             int p = 0;
             var bw = sender as BackgroundWorker;
             int deltaP = 0;
@@ -113,6 +115,11 @@ namespace ProjectSystem.IO
             
             CheckCancel(bw, e);
             if (bw != null) bw.ReportProgress(100);
+          }
+          catch (OperationCanceledException)
+          {
+              if (!e.Cancel) throw;
+          }
         }
 
         public object RollbackFault { get; private set; }
@@ -162,13 +169,13 @@ namespace ProjectSystem.IO
         }
         void CheckCancel(BackgroundWorker bw, DoWorkEventArgs e)
         {
-            // CheckCancel sets e.Cancel and then aborts the worker thread. No code after a
+            // CheckCancel sets e.Cancel and then throws to end the work. No code after a
             // cancelled check runs, including Save.
             if (bw != null && bw.CancellationPending)
             {
                 System.Threading.Thread.Sleep(100);
                 e.Cancel = true;
-                System.Threading.Thread.CurrentThread.Abort();
+                throw new OperationCanceledException();
             }
         }
     }

@@ -362,7 +362,7 @@ namespace ProjectSystem.IO
             float bottom = (float)(y - minor), top = (float)(y + minor);
             // Near-zero rotation is drawn directly. Otherwise the content is rotated about the
             // centre, drawn, then rotated back so that later figures are not affected.
-            if (ellipse.RotationAngle < 0.001) {
+            if (Math.Abs(ellipse.RotationAngle) < 0.001) {
                 if (fill) {
                     pcb.Ellipse(left, bottom, right, top);
                     pcb.Fill();

@@ -141,7 +141,7 @@ namespace ProjectSystem
 
             Dictionary<MenuStrings, BarItem> bl_pairs = new Dictionary<MenuStrings, BarItem>()
             {
-				{MenuStrings.ProjectOpen, this.bar_btn_prj_unload},
+				{MenuStrings.ProjectOpen, this.bar_btn_project_open},
 				{MenuStrings.ProjectDelete, this.bar_btn_prj_delete},
                 {MenuStrings.ProjectEdit, this.bar_btn_prj_edit},
 				{MenuStrings.ProjectCopy, this.bar_btn_prj_copy},

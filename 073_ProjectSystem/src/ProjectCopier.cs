@@ -163,8 +163,9 @@ namespace ProjectSystem
                     _app.Project = newProj;                    
                     _app.Project.Setting = projSett;
                     projSett.Id = newProjectId;
-                    // uc is null on a plain copy, so this line requires _applyRevision to be set.
-                    uc.Id = newProjectId;
+                    // uc may be null on a plain copy, so it is re-keyed only when present.
+                    if (uc != null)
+                        uc.Id = newProjectId;
                     //같이 업데이트 => 설정도 몇가지는 같이 넘어가야 하므로
                     //NMCProject 에서 설정관련 객체는 아예 갖고 있지 않기때문에 아래와같이 보내준다
                     var nmcSettingCreate = new NMCSettingCreate(projSett, uc);

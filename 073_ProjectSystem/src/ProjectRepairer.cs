@@ -506,6 +506,11 @@ namespace ProjectSystem
                         {
                             continue;
                         }
+                        if (!_documents.ContainsKey(designId))
+                        {
+                            newList.Add(link);
+                            continue;
+                        }
                         EntityManager em = _documents[designId].ThirdItem;
                         if (em.Contains(id)) newList.Add(link);
                         else removalCount++;

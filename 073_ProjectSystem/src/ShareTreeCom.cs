@@ -81,12 +81,11 @@ namespace ProjectSystem
                     case EntityType.PowerSymbol:
                     case EntityType.Terminal:
                         {
-                            // Children are read before the parent node is added. This loop assumes
-                            // every shared entity of these types has a ShareConn. A missing one
-                            // leaves scv null and the next line throws.
+                            // Children are read before the parent node is added. A shared entity
+                            // of these types with no ShareConn is added as having no matches.
                             List<EntityPack> cEntities = ChildEntities(scm, sem, sharedEntity, multicoreMemberWireCacheMap);
-                            ShareConn scv = scm.Entities[sharedEntity.Id] as ShareConn;
-                            if (scv.ExistMatchs)
+                            ShareConn scv = scm.Find<ShareConn>(sharedEntity.Id);
+                            if (scv != null && scv.ExistMatchs)
                                 AddPinContainerNode(sharedEntity, cEntities, true);
                             else
                                 AddPinContainerNode(sharedEntity, cEntities);
@@ -434,13 +433,15 @@ namespace ProjectSystem
                 }
 
                 string schemCvId = uv.EntityConnectivityId;
-                // The looked-up EntityConn and each child EntityConn are used without a null
-                // check, so a missing record throws here.
+                // A missing EntityConn skips the design, and a missing child EntityConn skips
+                // that child.
                 EntityConn scCv = sm.Find<EntityConn>(schemCvId);
+                if (scCv == null) continue;
                 //get childIds from schemConn
                 foreach (string childSchemCvId in scCv.ChildIds.Values)
                 {
                     EntityConn childScCv = sm.Find<EntityConn>(childSchemCvId);
+                    if (childScCv == null) continue;
                     string childSchemId = childScCv.EntityId;
                     // A child shared by several designs is listed once, keyed by its entity id.
                     if (entities.ContainsKey(childSchemId)) continue;

@@ -88,6 +88,7 @@ namespace ProjectSystem {
                     content = localizer.GetCaption(MenuStrings.FindFinished);
                     XtraMessageBox.Show(content, "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 } else {
+                    _currSearchIdx = -1;
                     content = localizer.GetCaption(MenuStrings.FindResultNull);
                     XtraMessageBox.Show(content, "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }

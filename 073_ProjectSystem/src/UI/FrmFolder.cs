@@ -54,6 +54,7 @@ namespace ProjectSystem.UI
                 string nameNullInfo = menuLocalizer.GetCaption(MenuStrings.NameNullInfo);
                 string nullInfo = menuLocalizer.GetCaption(MenuStrings.NullInfo);
                 XtraMessageBox.Show(nameNullInfo, nullInfo, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                this.DialogResult = System.Windows.Forms.DialogResult.None;
                 this.TxtName.Focus();
             }
             else

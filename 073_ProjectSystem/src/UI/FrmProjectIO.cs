@@ -79,6 +79,11 @@ namespace ProjectSystem.UI
             {
                 this._di.AfterCompleteWork();
             }
+            else
+            {
+                MessageBox.Show(this, e.Error.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                this.DialogResult = DialogResult.Abort;
+            }
             this.Close();
         }
 

@@ -152,12 +152,11 @@ namespace ProjectSystem.Util
                     {
                         break;
                     }
-                    // Cells are assumed present and text-typed; an empty or numeric cell throws
-                    // instead of being skipped.
-                    string name = row.GetCell(1).StringCellValue;
-                    part = row.GetCell(2).StringCellValue;
-                    customer = row.GetCell(3).StringCellValue;
-                    vendor = row.GetCell(4).StringCellValue;
+                    // An empty cell is read as empty text, and a numeric cell as its displayed text.
+                    string name = CellText(row.GetCell(1));
+                    part = CellText(row.GetCell(2));
+                    customer = CellText(row.GetCell(3));
+                    vendor = CellText(row.GetCell(4));
                     keyBuilder.Clear();
                     keyBuilder.Append(part);
                     keyBuilder.Append(customer);
@@ -196,6 +195,16 @@ namespace ProjectSystem.Util
             // in place.
             _connectorSpecDB = db;
             return true;
+        }
+
+        private static string CellText(ICell cell)
+        {
+            if (cell == null)
+                return string.Empty;
+            if (cell.CellType == CellType.String
+                || (cell.CellType == CellType.Formula && cell.CachedFormulaResultType == CellType.String))
+                return cell.StringCellValue;
+            return new DataFormatter().FormatCellValue(cell);
         }
 
         private bool UpdateConnectorLinkIDsAllDesign()

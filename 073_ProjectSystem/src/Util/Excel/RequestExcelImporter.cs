@@ -572,12 +572,12 @@ namespace ProjectSystem.Util.Excel
         }
 
         /// <summary>
-        /// Only ".xls" gets the legacy binary reader, and the match is case-sensitive. Everything
-        /// else, including ".XLS", is opened as OOXML.
+        /// Only ".xls", in any letter case, gets the legacy binary reader. Everything
+        /// else is opened as OOXML.
         /// </summary>
         protected IWorkbook Workbook(FileStream fs, string fileExtension)
         {
-            if (fileExtension.Equals(".xls"))
+            if (fileExtension.Equals(".xls", StringComparison.OrdinalIgnoreCase))
                 return new HSSFWorkbook(fs);
             else
                 return new XSSFWorkbook(fs);

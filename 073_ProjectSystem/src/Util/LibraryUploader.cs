@@ -535,6 +535,15 @@ namespace ProjectSystem.Util
                                 if (string.IsNullOrEmpty(partno)) continue;
                                 if (string.IsNullOrEmpty(serialno)) continue;
 
+                                // Values that could not be parsed are stored as 0, like missing columns.
+                                if (currentrating == ERROR_NUMBER_CODE) currentrating = 0;
+                                if (ratedvoltage == ERROR_NUMBER_CODE) ratedvoltage = 0;
+                                if (length == ERROR_NUMBER_CODE) length = 0;
+                                if (width == ERROR_NUMBER_CODE) width = 0;
+                                if (depth == ERROR_NUMBER_CODE) depth = 0;
+                                if (diameter == ERROR_NUMBER_CODE) diameter = 0;
+                                if (hightemperature == ERROR_NUMBER_CODE) hightemperature = 0;
+
                                 SaveLibraryInfos(type, subtype, isObsolete, id, symbolId, etc, partno, serialno, manufacturer, description, color, awg,
                                                     cavityno, cost, length, width, depth, diameter, lowtemperature, hightemperature, currentrating, ratedvoltage);
                             }
@@ -890,7 +899,7 @@ namespace ProjectSystem.Util
 
                     foreach (FileInfo file in files)
                     {
-                        string s = directoryRoot + @"\" + dir.Parent + @"\" + dir + @"\" + file.Name;
+                        string s = directoryRoot + @"\" + dir.Parent.Name + @"\" + dir.Name + @"\" + file.Name;
                         fileMap[directory.Name].Add(s);
                     }
                 }
@@ -1125,10 +1134,10 @@ namespace ProjectSystem.Util
                 foreach (IRow row in sealRows)
                 {
                     string type = row.GetCell(6).ToString();
-                    string subType = row.GetCell(7).ToString();
+                    string subType = row.GetCell(7) != null ? row.GetCell(7).ToString() : string.Empty;
 
                     // Seals without a subtype are skipped here and would be rejected by validation
-                    // anyway. Cell 7 must be non-null, or ToString throws.
+                    // anyway. A missing cell 7 counts as an empty subtype.
                     if (string.IsNullOrEmpty(subType)) continue;
 
                     LibraryInfo li = GetPartLibraryInfo(row, type, liMap, null);

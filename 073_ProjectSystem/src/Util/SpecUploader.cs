@@ -58,9 +58,9 @@ namespace ProjectSystem.Util
 
         protected IWorkbook Workbook(FileStream fs, string fileExtension)
         {
-            // Only an exact ".xls" extension uses the legacy HSSF reader; anything else, including
-            // ".XLS", is opened as XSSF.
-            if (fileExtension.Equals(".xls"))
+            // Only an ".xls" extension, in any letter case, uses the legacy HSSF reader; anything
+            // else is opened as XSSF.
+            if (fileExtension.Equals(".xls", System.StringComparison.OrdinalIgnoreCase))
                 return new HSSFWorkbook(fs);
             else
                 return new XSSFWorkbook(fs);

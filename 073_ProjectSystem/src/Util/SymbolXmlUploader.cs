@@ -201,8 +201,8 @@ namespace ProjectSystem.Util {
             MessageSender msgSender = new MessageSender(msg);
             NetMessage rtnMsg = msgSender.Send(true);
 
-            // Returns the same way on success or failure; the result of the send is not passed on.
-            if (rtnMsg == null || rtnMsg.Handshake < 0) return;
+            // A failed send is raised as an error, which the progress form shows to the user.
+            if (rtnMsg == null || rtnMsg.Handshake < 0) throw new InvalidOperationException("Symbol upload to server failed.");
         }
 
         /// <summary>
@@ -223,7 +223,7 @@ namespace ProjectSystem.Util {
 
             // Only the first CSV file is read.
             string fileName = csvFiles[0];
-            using (FileStream fs = new FileStream(fileName, FileMode.Open)) {
+            using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)) {
                 using (StreamReader sr = new StreamReader(fs, Encoding.UTF8, false)) {   // 若沒有 BOM, 採 UTF8
                 
                     string line = null;

@@ -142,7 +142,7 @@ namespace ProjectSystem
             hascategory = false;
             continue;
           }
-          string  sv    = cell.StringCellValue;
+          string  sv    = cell.CellType == CellType.Numeric ? cell.ToString() : cell.StringCellValue;
 
           // A "WIRE" header row only opens a category, and no spec is taken from the header
           // itself.
@@ -152,7 +152,7 @@ namespace ProjectSystem
             continue;
           }
 
-          string  wirename  = row.GetCell(1).StringCellValue;
+          string  wirename  = sv;
           if (string.IsNullOrEmpty(wirename))
             continue;
           // For duplicate wire names the first row wins.
@@ -162,12 +162,12 @@ namespace ProjectSystem
             continue;
 
           // Columns: 0 harness code, 1 name, 2 cross-section, 3 color, 4 material, 11 application
-          // code. Missing cells in these columns are not checked here.
-          string  hcode  = row.GetCell(0).StringCellValue;
-          string  color  = row.GetCell(3).StringCellValue;
+          // code. Missing text cells in these columns are read as empty.
+          string  hcode  = row.GetCell(0)?.StringCellValue ?? "";
+          string  color  = row.GetCell(3)?.StringCellValue ?? "";
           double  csa    = NumericVal(row.GetCell(2));
-          string  mat    = row.GetCell(4).StringCellValue;
-          string  appcd  = row.GetCell(11).StringCellValue;
+          string  mat    = row.GetCell(4)?.StringCellValue ?? "";
+          string  appcd  = row.GetCell(11)?.StringCellValue ?? "";
           
           // The library match allows a cross-section tolerance of ±0.001, so a sheet value of 0.5
           // matches library CSAs strictly between 0.499 and 0.501.
@@ -556,9 +556,9 @@ namespace ProjectSystem
         tokens.Add(new string(token.ToArray()));
       }
 
-      // A code with two or more characters and no uppercase letter leaves tokens empty, so
-      // indexing tokens[0] throws.
-      string    rslt      = tokens[0];
+      // A code with two or more characters and no uppercase letter leaves tokens empty, and the
+      // code is returned as it is.
+      string    rslt      = tokens.Count > 0 ? tokens[0] : wirecolor;
       int cont            = tokens.Count;
       for (int i = 1; i < cont; i++)
       {

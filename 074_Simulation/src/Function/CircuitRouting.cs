@@ -322,6 +322,7 @@ namespace Simulation.Function
                                         break;
                                     }
                                 }
+                                if (endObjItem != rootObjItem) break;
                             }
 
                         }
@@ -689,9 +690,9 @@ namespace Simulation.Function
                 }
                 else
                 {
-                    // This shortcut indexes the parent directly, so a parent that is not a key
-                    // throws KeyNotFoundException instead of returning an empty result.
-                    if (divergingMap[divergingMap[baseobjectid]] == "")
+                    // This shortcut indexes the parent only when it is a key. Otherwise the loop
+                    // below returns an empty result.
+                    if (divergingMap.ContainsKey(divergingMap[baseobjectid]) && divergingMap[divergingMap[baseobjectid]] == "")
                     {
                         result = divergingMap[baseobjectid];
                     }
@@ -833,7 +834,7 @@ namespace Simulation.Function
                         //有碰上内部连接点则向内部连接点继续       
                         var parentConn = EntityGetFunction.GetSchmConn(schmconn.ParentId, "", _designs[_pinDesignMap[unit.Key]], _ems);
                         if (parentConn == null) continue;
-                        if (parentConn.Type != SchmType.Coupler2001) continue;
+                        if (parentConn.Type != SchmType.Coupler2001) goto sharedConductorEnd;
                         var parentEntityConn = EntityGetFunction.GetEntityConn(parentConn.EntityConnId, "", _designs[_pinDesignMap[unit.Key]], _ems);
                         var deventity = EntityGetFunction.GetEntity("", parentEntityConn.EntityId, _project, _designs[_pinDesignMap[unit.Key]], _ems) as DeviceEntity;
                         var bespokepin = "";
@@ -888,6 +889,7 @@ namespace Simulation.Function
                                 addpath.Add(bespokepin, RTObjectType.pin);
                         }
                     }
+                    sharedConductorEnd:
                     if (otherId == "")
                     {
                         if (_pinDesignMap.ContainsKey(unit.Key))

@@ -303,12 +303,12 @@ namespace Simulation.Function
                     if (current > 50)
                     {
                         //FM20=69570 * io -2.635 8 (R² = 0.9869) 
-                        meltTime = 69570 * Math.Pow(-2.6358, current);
+                        meltTime = 69570 * Math.Pow(current, -2.6358);
                     }
                     else if (current >= 25)
                     {
                         //FM20 = 2×1012 io -10.331 (R² = 0.9752)
-                        meltTime = 2 * Math.Pow(12, 10) * Math.Pow(-10.331, current);
+                        meltTime = 2 * Math.Pow(10, 12) * Math.Pow(current, -10.331);
                     }
                     else
                     {
@@ -321,12 +321,12 @@ namespace Simulation.Function
                     if (current > 65)
                     {
                         //FM30=879258 * io -3.116 6 (R² = 0.9961) 
-                        meltTime = 879258 * Math.Pow(-3.1166, current);
+                        meltTime = 879258 * Math.Pow(current, -3.1166);
                     }
                     else if (current >= 35)
                     {
                         //FM30= 1×10 19 io -10.331 (R² = 0.9752) 
-                        meltTime = 1 * Math.Pow(19, 10) * Math.Pow(-10.331, current);
+                        meltTime = 1 * Math.Pow(10, 19) * Math.Pow(current, -10.331);
                     }
                     else
                     {
@@ -338,12 +338,12 @@ namespace Simulation.Function
                     if (current > 80)
                     {
                         //FM40= 2×10 7 io -3.578 8 (R² = 0.9953) 
-                        meltTime = 2 * Math.Pow(7, 10) * Math.Pow(-3.5788, current);
+                        meltTime = 2 * Math.Pow(10, 7) * Math.Pow(current, -3.5788);
                     }
                     else if (current >= 46)
                     {
                         //FM40 = 2×10 19 io -9.912 (R² = 0.9667)
-                        meltTime = 2 * Math.Pow(19, 10) * Math.Pow(-9.912, current);
+                        meltTime = 2 * Math.Pow(10, 19) * Math.Pow(current, -9.912);
                     }
                     else
                     {
@@ -355,12 +355,12 @@ namespace Simulation.Function
                     if (current > 100)
                     {
                         //FM50= 3×10 6 io -2.935 5 (R² = 0.993) 
-                        meltTime = 3 * Math.Pow(6, 10) * Math.Pow(-2.9355, current);
+                        meltTime = 3 * Math.Pow(10, 6) * Math.Pow(current, -2.9355);
                     }
                     else if (current >= 55)
                     {
                         //FM50 = 5×10 18 io -9.057 (R² = 0.9648)
-                        meltTime = 5 * Math.Pow(18, 10) * Math.Pow(-9.0577, current);
+                        meltTime = 5 * Math.Pow(10, 18) * Math.Pow(current, -9.0577);
                     }
                     else
                     {
@@ -373,12 +373,12 @@ namespace Simulation.Function
                     if (current > 150)
                     {
                         //FM60= 5×10 7 io -3.282 2 (R² = 0.9991) 
-                        meltTime = 5 * Math.Pow(7, 10) * Math.Pow(-3.2822, current);
+                        meltTime = 5 * Math.Pow(10, 7) * Math.Pow(current, -3.2822);
                     }
                     else if (current >= 70)
                     {
                         //FM60 = 2×10 15 io -6.755 1 (R² = 0.8861)
-                        meltTime = 2 * Math.Pow(15, 10) * Math.Pow(-6.7551, current);
+                        meltTime = 2 * Math.Pow(10, 15) * Math.Pow(current, -6.7551);
                     }
                     else
                     {
@@ -390,12 +390,12 @@ namespace Simulation.Function
                     if (current > 150)
                     {
                         //FM70= 6×10 8 io -3.643 8 (R² = 0.9996) 
-                        meltTime = 6 * Math.Pow(8, 10) * Math.Pow(-3.6438, current);
+                        meltTime = 6 * Math.Pow(10, 8) * Math.Pow(current, -3.6438);
                     }
                     else if (current >= 70)
                     {
                         //FM70 = 1×10 16 io -6.984 6 (R² = 0.9647)
-                        meltTime = 1 * Math.Pow(16, 10) * Math.Pow(-6.9846, current);
+                        meltTime = 1 * Math.Pow(10, 16) * Math.Pow(current, -6.9846);
                     }
                     else
                     {

@@ -46,7 +46,8 @@ namespace Simulation.Function
 
         /// <summary>
         /// Reads load names and voltage-drop values from the first sheet. Returns null if the
-        /// header row does not match, and otherwise a dictionary that may be empty.
+        /// file cannot be parsed or the header row does not match, and otherwise a dictionary
+        /// that may be empty.
         /// </summary>
         public static Dictionary<string, double> GetVoltageCriteria(string path)
         {
@@ -63,6 +64,8 @@ namespace Simulation.Function
                 ISheet sheet;       
 
                 workbook = Workbook(fs,fileExtension);
+                if (workbook == null)
+                    return null;
                 sheet = workbook.GetSheetAt(0);       
                 
                 
@@ -123,6 +126,8 @@ namespace Simulation.Function
                 
                 
                 workbook = Workbook(fs, fileExtension);
+                if (workbook == null)
+                    return null;
                 sheet = workbook.GetSheetAt(0);    
                 
                 

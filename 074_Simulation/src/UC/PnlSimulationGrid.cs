@@ -618,7 +618,7 @@ namespace Simulation.UC
                             DeviceEntity devicent = Simulation.Function.EntityGetFunction.GetEntity("", entconn.EntityId, _project, _designs[_pindesignmap[pin.Key]], _ems) as DeviceEntity;
                             // The cast runs on the result of an "as" conversion. If the entity is
                             // not a DeviceEntity, devicent is null here.
-                            if (((PinContainerEntity)devicent).SubType == (int)DeviceCategoryDef.LOAD)
+                            if (devicent != null && ((PinContainerEntity)devicent).SubType == (int)DeviceCategoryDef.LOAD)
                             {
                                 loadpinid = pin.Key;
                                 // The load id is the schematic parent of the load pin, i.e. the
@@ -656,7 +656,7 @@ namespace Simulation.UC
                             {
                                 EntityConn entconn = Simulation.Function.EntityGetFunction.GetEntityConn(windconn.EntityConnId, "", _designs[_pindesignmap[pin.Key]], _ems);
                                 DeviceEntity devicent = Simulation.Function.EntityGetFunction.GetEntity("", entconn.EntityId, _project, _designs[_pindesignmap[pin.Key]], _ems) as DeviceEntity;
-                                if (((PinContainerEntity)devicent).SubType == (int)DeviceCategoryDef.LOAD)
+                                if (devicent != null && ((PinContainerEntity)devicent).SubType == (int)DeviceCategoryDef.LOAD)
                                 {
                                     loadpinid = pin.Key;
                                     loadid = (_ems[_designs[_pindesignmap[pin.Key]].SchematicConnMgrId].Entities[pin.Key] as SchmConn).ParentId;
@@ -857,9 +857,12 @@ namespace Simulation.UC
                 // The stored selection is "powerout@startpin@" plus the first short id if there is
                 // one. For example, a row with power-out P1, start pin R1 and no short id gives
                 // "P1@R1@".
-                if (selpins.Count() == 0)
-                    frm._selectroutingid = routingpowerout + "@" + startpin + "@";
-                else frm._selectroutingid = routingpowerout + "@" + startpin + "@" + selpins.First();
+                if (frm != null)
+                {
+                    if (selpins.Count() == 0)
+                        frm._selectroutingid = routingpowerout + "@" + startpin + "@";
+                    else frm._selectroutingid = routingpowerout + "@" + startpin + "@" + selpins.First();
+                }
 
             }
 

@@ -97,6 +97,7 @@ namespace Simulation.UI
 
                 // The start pin's own design is resolved through _pindesignmap. GetArrnagePin only
                 // returns pins present in that map, except those from its final pass.
+                if (!_pindesignmap.ContainsKey(id)) continue;
                 var dict = Function.CircuitRouting.FIndPinBaseRouting(id, _project, _designs[_pindesignmap[id]], _designs, _ems, _emdesignMap, _pindesignmap);
                 checkids.AddRange(dict.Keys.ToList());
                 // Distinct keeps Contains checks from growing with repeats, since routes often
@@ -465,6 +466,7 @@ namespace Simulation.UI
                         // The device is found through the entity connection's parent, not through
                         // the schematic parent used above.
                         var parentinentityconn = _ems[_designs[_pindesignmap[sch.Id]].EntityConnMgrId].Entities[entityconnpin.ParentId] as EntityConn;
+                        if (!_ems[_designs[_pindesignmap[sch.Id]].EntityMgrId].Entities.ContainsKey(parentinentityconn.EntityId)) continue;
                         var deviceentity = _ems[_designs[_pindesignmap[sch.Id]].EntityMgrId].Entities[parentinentityconn.EntityId] as DeviceEntity;
                         if (deviceentity == null) continue;
                         if (deviceentity.SubType != (int)DeviceEntity.SubTypes.ThrowOutSwitch) continue;

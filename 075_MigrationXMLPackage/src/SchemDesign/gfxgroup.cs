@@ -69,6 +69,7 @@ namespace Migration.XMLPackage.SchemDesign
             circle = new List<xmlcircle>();
             Arc = new List<xmlarc>();
             polygon = new List<xmlpolygon>();
+            polyline = new List<xmlpolyline>();
             rectangle = new List<xmlRectangle>();
         }
     }

@@ -177,9 +177,13 @@ namespace WiringSystem.Presentor
                             command.Parameters.AddWithValue("cir_no", item.cir_no);
                             command.Parameters.AddWithValue("Category", item.Category);
                             command.Parameters.AddWithValue("InternalNumber", item.InternalNumber);
-                            // QTY is converted to double before binding. A value that does not
-                            // convert throws here and the row is skipped like a duplicate.
-                            command.Parameters.AddWithValue("QTY", Convert.ToDouble(item.QTY));
+                            // QTY is converted to double before binding, in the current culture
+                            // and else in the invariant one, so "1.00" stays 1 under a decimal
+                            // comma. A value that does not convert throws here and the row is
+                            // skipped like a duplicate.
+                            double qty;
+                            if (!double.TryParse(item.QTY, System.Globalization.NumberStyles.Float, null, out qty)) qty = Convert.ToDouble(item.QTY, System.Globalization.CultureInfo.InvariantCulture);
+                            command.Parameters.AddWithValue("QTY", qty);
                             command.Parameters.AddWithValue("Unit", item.Unit);
                             command.ExecuteNonQuery();
                         }

@@ -579,7 +579,8 @@ namespace WiringSystem.Presentor.Gui
                     r["Category"] = C.Category;
                     r["InternalNumber"] = C.InternalNumber;
                     double qtyValue;
-                    if (C.QTY != null && double.TryParse(C.QTY.Trim(), out qtyValue)) r["QTY"] = qtyValue;
+                    if (C.QTY != null && (double.TryParse(C.QTY.Trim(), System.Globalization.NumberStyles.Float, null, out qtyValue) ||
+                        double.TryParse(C.QTY.Trim(), System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out qtyValue))) r["QTY"] = qtyValue;
                     r["Unit"] = C.Unit;
                     DataTable.Rows.Add(r);
                 }

@@ -1,10 +1,12 @@
 using System;
 using System.Linq;
+using GuiLabs.Undo;
 using WiringSystem.Model;
 using WiringSystem.Model.Connectivity;
 using WiringSystem.Model.Foundation;
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Model.Topology;
+using WiringSystem.Presentor.SingleAction;
 using Xunit;
 
 namespace CADvizor.Tests.WiringSystem
@@ -248,6 +250,27 @@ namespace CADvizor.Tests.WiringSystem
             Assert.True(cr.Equal(cpi));
             cpi.CavityMaterialParts.Add("X");
             Assert.False(cr.Equal(cpi));
+        }
+
+        [Fact]
+        public void UndoingACircuitIdTheContactPointAlreadyHadKeepsIt()
+        {
+            // Circuit creation records each circuit reference on its contact points; one already
+            // listed stays listed when that step is undone, one the step added goes again.
+            var cp = new ContactPoint();
+            cp.CircuitReferencesID.Add("cr1");
+            var history = new ActionManager();
+
+            history.RecordAction(new AddCircuitIdinContactPointAction(cp, "cr1"));
+            history.RecordAction(new AddCircuitIdinContactPointAction(cp, "cr2"));
+            Assert.Equal(new[] { "cr1", "cr2" }, cp.CircuitReferencesID);
+
+            history.Undo();
+            history.Undo();
+            Assert.Equal(new[] { "cr1" }, cp.CircuitReferencesID);
+            history.Redo();
+            history.Redo();
+            Assert.Equal(new[] { "cr1", "cr2" }, cp.CircuitReferencesID);
         }
     }
 }

@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using WiringSystem.Presentor.Bom;
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Presentor.Management;
+using WiringSystem.Presentor.Report;
 using Xunit;
+using static CADvizor.Tests.Tray.SettingJobTests;
 
 namespace CADvizor.Tests.WiringSystem
 {
@@ -156,6 +159,35 @@ namespace CADvizor.Tests.WiringSystem
             WireSubListHelper.SetEarthAttachedShrinkLib(new Dictionary<string, CircuitUnionNode> { { "A", a }, { "B", b } });
 
             Assert.Equal("", a.L.ShrinkTubePartNumber);
+        }
+
+        [Fact]
+        public void TheBomViewShowsCircuitQuantitiesWrittenWithADotUnderACommaCulture()
+        {
+            // The circuit BOM holds fixed quantities such as "120.00" next to ones the current
+            // culture wrote; on a machine with a decimal comma both keep their size.
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                using (var view = new FrmBomView())
+                {
+                    var cir = new List<CircuitBom>
+                    {
+                        new CircuitBom { PartNumber = "P-100", Circuit = "1#", Category = "ETC", InternalNumber = "A0119-201B0", QTY = "120.00", Unit = "MM" },
+                        new CircuitBom { PartNumber = "P-100", Circuit = "1#", Category = "W_CODE", InternalNumber = "WAV00500B00", QTY = string.Format("{0,10:#.00}", 1000.5), Unit = "MM" }
+                    };
+                    view.Setting("P-100-01", null, null, null, null, null, cir);
+
+                    var table = (DataTable)Field<DevExpress.XtraGrid.GridControl>(view, "m_GcCir").DataSource;
+                    Assert.Equal(120.0, (double)table.Rows[0]["QTY"]);
+                    Assert.Equal(1000.5, (double)table.Rows[1]["QTY"]);
+                }
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
     }
 }

@@ -155,15 +155,17 @@ namespace PlugInDRARIRELReport
             catch (AggregateException ae)
             {
                 Debug.Write(ae.Message);
+                foreach (Exception inner in ae.Flatten().InnerExceptions)
+                    _app.AppendOutputTxt(inner.Message);
             }
 #endregion
 
             for (int ii=0; ii<len; ii++)
             {
-                // Slot ii is still null when ParallelBody returned early or its task threw. The
-                // exception is only logged at line 148, so that null is added as this part
-                // number's output. The outputs are added in _pns order, one per index, after every
-                // task has finished.
+                // Slot ii is still null when ParallelBody returned early or its task threw; that
+                // part number is skipped. The outputs are added in _pns order, one per index, after
+                // every task has finished.
+                if (generatedOutputDesigns[ii] == null) continue;
                 doc.OutputDesigns.Add(doc._ri._pns[ii].PartNo, generatedOutputDesigns[ii]);
             }
         }//end of SetPartNumberDrawing

@@ -120,6 +120,80 @@ namespace CADvizor.Tests.Reports
             Assert.Single(_design.CDocument.EntityMgr.Entities.Values.OfType<WhtBundle>());
         }
 
+        // The DRARIREL wire table on the same design with a joint on the CN1 node that holds W1's
+        // end and names W1 as its bridge wire, with no main wire: the joint is grouped (its digit
+        // gives group 1) and the table is made.
+        [Fact]
+        public void WireTableGroupsAJointThatNamesABridgeWireAndNoMainWire()
+        {
+            _design.Sheet.GridStepX = 2.5;
+            _design.Presentor = new CadControl();
+            var creator = new NodeWithSegmentCreator(_design, new SegmentFigure(new PointD(0, 0), new PointD(100, 0)),
+                new Pair<PointD, IFigure>(new PointD(0, 0), null), new Pair<PointD, IFigure>(new PointD(100, 0), null),
+                false, true, true, 2350);
+            Apply(creator.Operate());
+            var nodes = _design.CDocument.SchematicConnMgr.Entities.Values.Cast<SchmConn>().Where(s => s.Type == (int)EntityType.MfgNode).ToList();
+            Connector(nodes[0], "CN1", "conn-lib");
+            Connector(nodes[1], "CN2", "conn-lib");
+            _design.CDocument.WireListMgr.Add(new MFGWireData
+            {
+                WIRE = "W1", FROM_CONNECTOR = "CN1", PIN_ID1 = "1", TO_CONNECTOR = "CN2", PIN_ID2 = "2",
+                MAT = "AVSS", SQUA = "0.5", COL = "B", F_adj = "100", T_adj = "50",
+            });
+
+            // The joint (named after the wire it joins, as the joint rule names joints), its
+            // terminal and the wire end in that terminal.
+            var joint = new WhpaNodeAttachment { Name = "W1", Type = -7999 };
+            joint.Attributes.Add("BRIDGE_CIRCUIT", new CircuitDesignPackage.Entity.AttributeEntity("W1", CircuitDesignPackage.Entity.AttributeType.String));
+            var end = new WhpaContact { Name = "W1", CavityNumber = "1" };
+            _design.CDocument.EntityMgr.Add(joint);
+            _design.CDocument.EntityMgr.Add(end);
+            var jointSchm = new SchmConn { Id = joint.Id, Type = -7999, ParentId = nodes[0].Id };
+            var terminal = new SchmConn { Id = "t1", ParentId = joint.Id };
+            var endSchm = new SchmConn { Id = end.Id, Type = (int)EntityType.Connector, ParentId = "t1" };
+            jointSchm.AddChildId(terminal.Id);
+            terminal.AddChildId(endSchm.Id);
+            _design.CDocument.SchematicConnMgr.Add(jointSchm);
+            _design.CDocument.SchematicConnMgr.Add(terminal);
+            _design.CDocument.SchematicConnMgr.Add(endSchm);
+            nodes[0].AddChildId(joint.Id);
+
+            var wireLib = new NetDataPkg.NewLibData.Wire { Id = "wire-lib", Material = "AVSS", CrossSectionArea = 0.5, OutsideDiameter = 1.6 };
+            wireLib.Color.Abbreviation = "B";
+            var cachedWires = MFGMemCachedLib.LibWire;
+            MFGMemCachedLib.LibWire = new Dictionary<string, NetDataPkg.NewLibData.Wire> { { wireLib.Id, wireLib } };
+            // The wire table reads the domain's compression table, so kim logs in.
+            string domain = AccessConfigService.AccessConfiguration.Domain;
+            Assert.Equal(NetDataAccess.Handshakes.Success, CircuitDesignPresentor.Network.NetObjUtil.UserLogin("kim", ServerStandIn.KimPassword, false));
+            try
+            {
+                // The wire table reads its captions through the program's application object.
+                var doc = new ReportDocument(new ProjectSystem.AboveApp(new ProjectSystem.AppGuis { OutputTabControl = new DevExpress.XtraTab.XtraTabControl() }), "p1", string.Empty, new List<string> { _design.Id }, new List<ReportType> { ReportType.PartNumberLabel }) { RecentData = true };
+                ReportFindHelper.ArrangeMfgObjects(doc, _design);
+                Assert.Contains(doc.JointSchms, s => s.Id == joint.Id);
+                doc._libMap = new Dictionary<string, LibraryInfo>
+                {
+                    { "conn-lib", Library("conn-lib", "C-100", "Connector") },
+                    { "wire-lib", Library("wire-lib", "AVSS-0.5-B", "Wire") },
+                };
+                var output = new PartNumberDesingOutput(_design.Id, 0);
+                output.SetRemoveIds(new RemovePartIdContainer());
+                doc.OutputDesigns.Add("PN-1", new Pair<RemoveFigureContainer, PartNumberDesingOutput>(new RemoveFigureContainer(), output));
+
+                var asm = Assembly.Load(AssemblyName.GetAssemblyName(Path.Combine(PluginsDir, "PlugInDRARIRELReport.dll")));
+                var wires = (AboveReport)System.Activator.CreateInstance(asm.GetType("PlugInDRARIRELReport.Execute.WiringTable", true), doc, (ICircuitDesign)_design);
+                Assert.Equal(string.Empty, wires.Do(new BackgroundWorker { WorkerReportsProgress = true }, new DoWorkEventArgs(null)));
+
+                var row = Assert.Single(wires.SubListMap["PN-1"]);
+                Assert.Equal(("W1", "CN1", "CN2", "G1"), (row.WireName, row.FromConnector, row.ToConnector, row.SUBGROUP));
+            }
+            finally
+            {
+                MFGMemCachedLib.LibWire = cachedWires;
+                AccessConfigService.AccessConfiguration.Domain = domain;
+            }
+        }
+
         private void Run(WhtBundle bundle)
         {
 

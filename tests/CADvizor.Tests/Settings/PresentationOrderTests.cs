@@ -35,6 +35,22 @@ namespace CADvizor.Tests.Settings
             }
         }
 
+        // A front character picked before any row is chosen changes no row.
+        [Fact]
+        public void AFrontCharacterPickedBeforeARowIsChosenChangesNoRow()
+        {
+            var ps = new ProjectSetting();
+            using (var panel = new PnlPresentationOrder())
+            {
+                panel.LoadData(ps);
+                Assert.Equal(-1, Field<ListBoxControl>(panel, "lbcWireNameOrder").SelectedIndex);
+
+                FrontChar(panel, "{").GenerateClickEvent();
+                panel.SaveData(ps);
+                Assert.Equal("NAME HARCODE SQ COLOR [OPTIONEXP] MAT", ps.WireNameCompositionOrderPattern);
+            }
+        }
+
         private static DXMenuItem FrontChar(PnlPresentationOrder panel, string caption)
         {
             var menu = (DXPopupMenu)Field<DropDownButton>(panel, "ddbFrontChar").DropDownControl;

@@ -171,7 +171,7 @@ namespace PanelUI.ProjectMgr
             }
             // The project already shown is kept if it is still in the map. Otherwise the caller's
             // choice is used.
-            if (string.IsNullOrEmpty(curName))
+            if (string.IsNullOrEmpty(curName) || !_projectNameToIdMap.ContainsKey(curName))
                 curName = currSelProjectName;
 
             // If the chosen name is not in the map, the selected id stays empty, and add, delete
@@ -231,8 +231,8 @@ namespace PanelUI.ProjectMgr
                     GridViewOption.SetRowCellValue(rowHandle, GridViewOption.Columns[1], desc);
                     GridViewOption.SetRowCellValue(rowHandle, GridViewOption.Columns[2], obsolete);
                     GridViewOption.SetRowCellValue(rowHandle, GridViewOption.Columns[3], variant);
-                    // The new row's id is the last visible row index.
-                    GridViewOption.SetRowCellValue(rowHandle, GridViewOption.Columns[4], GridViewOption.RowCount - 1);
+                    // The new row's id follows the highest row id in the grid table.
+                    GridViewOption.SetRowCellValue(rowHandle, GridViewOption.Columns[4], NextRowId(GridCtlOption.DataSource as DataTable));
 
                     GridViewOption.SetRowCellValue(rowHandle, GridViewOption.Columns[5], opt);
 
@@ -698,6 +698,18 @@ namespace PanelUI.ProjectMgr
             else return (int)val;
         }
 
+        /// <summary>
+        /// One more than the highest row id in the table, so a new row never takes the id of a
+        /// row that is still there. Deleted rows and rows without an id are passed over.
+        /// </summary>
+        private int NextRowId(DataTable table)
+        {
+            int next = 0;
+            foreach (DataRow r in table.Rows)
+                if (r.RowState != DataRowState.Deleted && !(r[4] is DBNull)) next = Math.Max(next, (int)r[4] + 1);
+            return next;
+        }
+
         private bool IsBooleanColumn(int colIdx)
         {
             if (colIdx == 2 || colIdx == 3)
@@ -772,14 +784,20 @@ namespace PanelUI.ProjectMgr
             // //Get the names of options in the GridView and make sure the options are
             // pasted into 'this' grid view has unique names.
             Dictionary<string, int> gridPathDic = new Dictionary<string, int>();
-            int iRowCount = GridViewOption.RowCount;
-            // New row ids continue after the last visible row. With 3 rows in the grid the first
-            // pasted option gets id 3 and the next gets 4.
-            int maxRowId = iRowCount - 1;
-            string fieldName = _fieldNames[0];
-            for (int i = 0; i < iRowCount; i++)
+            DataTable table = GridCtlOption.DataSource as DataTable;
+            if (table == null)
             {
-                string opt = GridViewOption.GetRowCellValue(i, fieldName) as string;
+                InitGridColumns();
+                table = GridCtlOption.DataSource as DataTable;
+            }
+            // New row ids continue after the highest row id in the grid table. If the highest id
+            // is 2 the first pasted option gets id 3 and the next gets 4.
+            int maxRowId = NextRowId(table) - 1;
+            // The names are read from the table, so rows the find panel hides are counted too.
+            foreach (DataRow gridRow in table.Rows)
+            {
+                if (gridRow.RowState == DataRowState.Deleted) continue;
+                string opt = gridRow[0] as string;
                 if (!string.IsNullOrEmpty(opt))
                 {
                     if (!gridPathDic.ContainsKey(opt))
@@ -787,13 +805,6 @@ namespace PanelUI.ProjectMgr
                         gridPathDic.Add(opt, 0);
                     }
                 }
-            }
-
-            DataTable table = GridCtlOption.DataSource as DataTable;
-            if (table == null)
-            {
-                InitGridColumns();
-                table = GridCtlOption.DataSource as DataTable;
             }
 
             int rowCount = _copyDataTable.Rows.Count;

@@ -163,7 +163,7 @@ namespace PanelUI.ProjectMgr
             string lCurrProjectName = BarEditProject.EditValue as string;
             //현재 선택되어있는 프로젝트 이름. 이걸 그대로 유지해야 함.
 
-            if (string.IsNullOrEmpty(lCurrProjectName)) lCurrProjectName = currSelProjectName;
+            if (string.IsNullOrEmpty(lCurrProjectName) || !projectNameToIdMap.ContainsKey(lCurrProjectName)) lCurrProjectName = currSelProjectName;
 
             this._projectNameToIdMap = projectNameToIdMap;
             CbxProject.Items.Clear();
@@ -231,8 +231,8 @@ namespace PanelUI.ProjectMgr
                     GridViewOption.SetRowCellValue(newRow, GridViewOption.Columns[1], desc);
                     GridViewOption.SetRowCellValue(newRow, GridViewOption.Columns[2], obsolete);
                     GridViewOption.SetRowCellValue(newRow, GridViewOption.Columns[3], variant);
-                    // The new row's id is the last index after the row has been added.
-                    GridViewOption.SetRowCellValue(newRow, GridViewOption.Columns[4], GridViewOption.RowCount - 1);
+                    // The new row's id follows the highest row id in the grid table.
+                    GridViewOption.SetRowCellValue(newRow, GridViewOption.Columns[4], NextRowId(GridCtlOption.DataSource as DataTable));
                     GridViewOption.SetRowCellValue(newRow, GridViewOption.Columns[5], opt);
                 }
             }
@@ -678,6 +678,18 @@ namespace PanelUI.ProjectMgr
             return (int)val;
         }
 
+        /// <summary>
+        /// One more than the highest row id in the table, so a new row never takes the id of a
+        /// row that is still there. Deleted rows and rows without an id are passed over.
+        /// </summary>
+        private int NextRowId(DataTable table)
+        {
+            int next = 0;
+            foreach (DataRow r in table.Rows)
+                if (r.RowState != DataRowState.Deleted && !(r[4] is DBNull)) next = Math.Max(next, (int)r[4] + 1);
+            return next;
+        }
+
         private bool IsBooleanColumn(int colIdx)
         {
             if (colIdx == 2 || colIdx == 3)
@@ -745,17 +757,23 @@ namespace PanelUI.ProjectMgr
 
                 //복사를 시도할 때 (붙여넣기 직전) 현재 프로젝트에 있는 옵션의 Dictionary
                 Dictionary<string, int> existOpts = new Dictionary<string, int>();
-                int rowCnt = GridViewOption.RowCount;
-                // New row ids continue from the last visible row. For example, with 5 rows in the
-                // grid, maxRow starts at 4, and two pasted rows get ids 5 and 6.
-                int maxRow = rowCnt - 1;
-                string colName = GridViewOption.Columns[0].FieldName;
-
-                // Builds the set of names already in the grid before pasting, so duplicates are
-                // checked against the grid's state before any new row is added.
-                for (int i = 0; i < rowCnt; i++)
+                var dataSource = GridCtlOption.DataSource as DataTable;
+                if (dataSource == null)
                 {
-                    string name = GridViewOption.GetRowCellValue(i, colName) as string;
+                    InitGridColumns();
+                    dataSource = GridCtlOption.DataSource as DataTable;
+                }
+                // New row ids continue after the highest row id in the grid table. For example,
+                // with ids up to 4, maxRow starts at 4, and two pasted rows get ids 5 and 6.
+                int maxRow = NextRowId(dataSource) - 1;
+
+                // Builds the set of names already in the grid table before pasting, so duplicates
+                // are checked against every row, also those the find panel hides, before any new
+                // row is added.
+                foreach (DataRow gridRow in dataSource.Rows)
+                {
+                    if (gridRow.RowState == DataRowState.Deleted) continue;
+                    string name = gridRow[0] as string;
                     if (!string.IsNullOrEmpty(name))
                     {
                         if (!existOpts.ContainsKey(name))
@@ -763,13 +781,6 @@ namespace PanelUI.ProjectMgr
                             existOpts.Add(name, 0);
                         }
                     }
-                }
-
-                var dataSource = GridCtlOption.DataSource as DataTable;
-                if (dataSource == null)
-                {
-                    InitGridColumns();
-                    dataSource = GridCtlOption.DataSource as DataTable;
                 }
                 int count = _copyDataTable.Rows.Count;
 

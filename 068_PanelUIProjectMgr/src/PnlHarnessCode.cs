@@ -137,7 +137,7 @@ namespace PanelUI.ProjectMgr
                 CbxProject.Items.Add(projectName);
             }
 
-            if (string.IsNullOrEmpty(selectedProjectName))
+            if (string.IsNullOrEmpty(selectedProjectName) || !_projectNameToIdMap.ContainsKey(selectedProjectName))
                 selectedProjectName = currSelProjectName;
 
             // Cleared first, so if the chosen name is no longer in the map, no project counts as
@@ -183,9 +183,9 @@ namespace PanelUI.ProjectMgr
         }
 
         /// <summary>
-        /// With IsAdd, appends a new-item row whose ID is RowCount - 1. Otherwise the row whose ID
-        /// is rowId is updated and its ID column is left unchanged. Both paths set the old name to
-        /// the new code.
+        /// With IsAdd, appends a new-item row whose ID follows the highest ID. Otherwise the row
+        /// whose ID is rowId is updated and its ID column is left unchanged. Both paths set the old
+        /// name to the new code.
         /// </summary>
         public void UpdateHncToGrid(string hnc, string desc, int rowId, bool IsAdd)
         {
@@ -196,7 +196,7 @@ namespace PanelUI.ProjectMgr
                 {
                     GridViewHnc.SetRowCellValue(rowHandle, GridViewHnc.Columns[0], hnc);
                     GridViewHnc.SetRowCellValue(rowHandle, GridViewHnc.Columns[1], desc);
-                    GridViewHnc.SetRowCellValue(rowHandle, GridViewHnc.Columns[2], GridViewHnc.RowCount - 1);
+                    GridViewHnc.SetRowCellValue(rowHandle, GridViewHnc.Columns[2], NextRowId(GridCtlHnc.DataSource as DataTable));
                     GridViewHnc.SetRowCellValue(rowHandle, GridViewHnc.Columns[3], hnc);
                 }
             } else {
@@ -594,6 +594,18 @@ namespace PanelUI.ProjectMgr
             else return (int)o;
         }
 
+        /// <summary>
+        /// One more than the highest row ID in the table, so a new row never takes the ID of a
+        /// row that is still there. Deleted rows and rows without an ID are passed over.
+        /// </summary>
+        private int NextRowId(DataTable table)
+        {
+            int next = 0;
+            foreach (DataRow r in table.Rows)
+                if (r.RowState != DataRowState.Deleted && !(r[2] is DBNull)) next = Math.Max(next, (int)r[2] + 1);
+            return next;
+        }
+
         private void CopyHarnessCode()
         {
             int[] selectedRows = GridViewHnc.GetSelectedRows();
@@ -621,9 +633,9 @@ namespace PanelUI.ProjectMgr
 
         /// <summary>
         /// Pasting into the copy's own project is refused with a notice. Otherwise, each copied
-        /// code not already in the grid is appended, with IDs continuing after the last row. For
-        /// example, with 5 rows the pasted rows get IDs 5, 6, and so on. Only the appended rows are
-        /// sent to the handler.
+        /// code not already in the grid is appended, with IDs continuing after the highest ID in the
+        /// grid table. For example, with a highest ID of 4 the pasted rows get IDs 5, 6, and so on.
+        /// Only the appended rows are sent to the handler.
         /// </summary>
         private void PasteHarnessCode()
         {
@@ -648,14 +660,20 @@ namespace PanelUI.ProjectMgr
                 // Only the keys are used, as a set of the codes already in the grid. Empty names
                 // are ignored.
                 Dictionary<string, int> hncNames = new Dictionary<string, int>();
-                int rowCount = GridViewHnc.RowCount;
-                int rowId = rowCount - 1;
-
-                GridColumn hncCol = GridViewHnc.Columns[0];
-
-                for (int i = 0; i < rowCount; i++)
+                DataTable allTable = GridCtlHnc.DataSource as DataTable;
+                if (allTable == null)
                 {
-                    string hncName = GridViewHnc.GetRowCellValue(i, hncCol) as string;
+                    InitGridColumns();
+                    allTable = GridCtlHnc.DataSource as DataTable;
+                }
+                // Pasted rows take the IDs after the highest ID in the grid table, and the codes
+                // are read from the table, so rows the find panel hides count too.
+                int rowId = NextRowId(allTable) - 1;
+
+                foreach (DataRow gridRow in allTable.Rows)
+                {
+                    if (gridRow.RowState == DataRowState.Deleted) continue;
+                    string hncName = gridRow[0] as string;
 
                     if (!string.IsNullOrEmpty(hncName))
                     {
@@ -664,13 +682,6 @@ namespace PanelUI.ProjectMgr
                             hncNames.Add(hncName, 0);
                         }
                     }
-                }
-
-                DataTable allTable = GridCtlHnc.DataSource as DataTable;
-                if (allTable == null)
-                {
-                    InitGridColumns();
-                    allTable = GridCtlHnc.DataSource as DataTable;
                 }
                 int copyRowCount = _copyDataTable.Rows.Count;
                 for (int i = 0; i < copyRowCount; i++)

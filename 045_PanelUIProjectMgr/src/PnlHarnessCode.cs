@@ -138,7 +138,7 @@ namespace PanelUI.ProjectMgr
                 CbxProject.Items.Add(pn);
             }
 
-            if (string.IsNullOrEmpty(s))
+            if (string.IsNullOrEmpty(s) || !_projectNameToIdMap.ContainsKey(s))
                 s = currSelProjectName;
             
             // The id is cleared first, so a name missing from the new map leaves no project
@@ -205,9 +205,9 @@ namespace PanelUI.ProjectMgr
                     // set name, description, row id and old name of the new row
                     GridViewHnc.SetRowCellValue(rowHandle, GridViewHnc.Columns[0], hnc);
                     GridViewHnc.SetRowCellValue(rowHandle, GridViewHnc.Columns[1], desc);
-                    // With the new row counted, RowCount - 1 is the next free row id, for example
-                    // 4 when four rows existed before.
-                    GridViewHnc.SetRowCellValue(rowHandle, GridViewHnc.Columns[2], GridViewHnc.RowCount - 1);
+                    // The new row id follows the highest row id in the grid table, for example 4
+                    // when the highest id is 3.
+                    GridViewHnc.SetRowCellValue(rowHandle, GridViewHnc.Columns[2], NextRowId(GridCtlHnc.DataSource as DataTable));
                     GridViewHnc.SetRowCellValue(rowHandle, GridViewHnc.Columns[3], hnc);
                 }
             }
@@ -692,6 +692,18 @@ namespace PanelUI.ProjectMgr
         }
 
         /// <summary>
+        /// One more than the highest row id in the table, so a new row never takes the id of a
+        /// row that is still there. Deleted rows and rows without an id are passed over.
+        /// </summary>
+        private int NextRowId(DataTable table)
+        {
+            int next = 0;
+            foreach (DataRow r in table.Rows)
+                if (r.RowState != DataRowState.Deleted && !(r[2] is DBNull)) next = Math.Max(next, (int)r[2] + 1);
+            return next;
+        }
+
+        /// <summary>
         /// copy all selected rows, including the data - might need to go down to object
         /// </summary>
         private void CopyHarnessCode()
@@ -751,18 +763,23 @@ namespace PanelUI.ProjectMgr
             // Get all the names and push into 
             // a small table (avoid deal with empty rows)
             Dictionary<string, int> hncAll = new Dictionary<string, int>();
-            // New row ids continue after the existing rows: with five rows the ids 0 to 4 are
-            // taken, so pasted rows get 5, 6 and so on.
-            int lastRowId = GridViewHnc.RowCount;
-            int lastActRowId = lastRowId - 1;
-            // a) for all hncs
-            int cnt = GridViewHnc.RowCount;
-            int i;
-            for (i = 0; i < cnt; i++)
+            DataTable curCat = GridCtlHnc.DataSource as DataTable;
+            if (curCat == null)
             {
+                InitGridColumns();
+                curCat = GridCtlHnc.DataSource as DataTable;
+            }
+            // New row ids continue after the highest row id in the grid table: with ids 0 to 4
+            // taken, pasted rows get 5, 6 and so on.
+            int lastActRowId = NextRowId(curCat) - 1;
+            // a) for all hncs, read from the table so rows the find panel hides count too
+            int i;
+            foreach (DataRow gridRow in curCat.Rows)
+            {
+                if (gridRow.RowState == DataRowState.Deleted) continue;
                 // Existing names are collected once so pasted codes already in the project can be
                 // skipped.
-                string hnc = GridViewHnc.GetRowCellValue(i, GridViewHnc.Columns[0]) as string;
+                string hnc = gridRow[0] as string;
                 if (!string.IsNullOrEmpty(hnc))
                 {
                     // if do not exist, add to the list
@@ -773,12 +790,6 @@ namespace PanelUI.ProjectMgr
                 }
             }
             // b) paste - added, current hncs
-            DataTable curCat = GridCtlHnc.DataSource as DataTable;
-            if (curCat == null)
-            {
-                InitGridColumns();
-                curCat = GridCtlHnc.DataSource as DataTable;
-            }
             int cnt2 = _copyDataTable.Rows.Count;
             for (i = 0; i < cnt2; i++)
             {

@@ -612,6 +612,9 @@ namespace PanelUI.ProjectMgr
         {
             ColumnView curView = (ColumnView)this.ConnGridControl.FocusedView;
             ConnectorDataGrid cdg = curView.GetFocusedRow() as ConnectorDataGrid;
+            // A group row has no data row of its own; its first connector stands for the group.
+            if (cdg == null && ConnGridView.IsGroupRow(ConnGridView.FocusedRowHandle))
+                cdg = ConnGridView.GetRow(ConnGridView.GetDataRowHandleByGroupRowHandle(ConnGridView.FocusedRowHandle)) as ConnectorDataGrid;
             if (cdg == null)
                 return;
 
@@ -1052,6 +1055,9 @@ namespace PanelUI.ProjectMgr
         private void MenuClick_HnsCodePath(object sender, EventArgs e)
         {
             ConnectorDataGrid data = GetConnRowData();
+            if (data == null && ConnGridView.IsGroupRow(ConnGridView.FocusedRowHandle))
+                data = ConnGridView.GetRow(ConnGridView.GetDataRowHandleByGroupRowHandle(ConnGridView.FocusedRowHandle)) as ConnectorDataGrid;
+            if (data == null) return;
             MFGHelper.ViewHnsCodePath(_app.ActiveDesign, data.HnsCode);
 
         }

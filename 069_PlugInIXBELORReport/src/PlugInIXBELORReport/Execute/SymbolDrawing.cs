@@ -537,13 +537,15 @@ namespace PlugInIXBELORReport.Execute
                     if (pf == null)
                         continue;
 
-                    // The overflow table is ordered by cavity. If the first key contains a digit,
-                    // all keys are sorted as integers, so every key must then parse as an int.
+                    // The overflow table is ordered by cavity. If the first key contains a digit
+                    // and every key parses as an int, all keys are sorted as integers.
                     Dictionary<string, List<IFigure>> pinToWireExtended = new Dictionary<string, List<IFigure>>();
                     if (pinToWireExtend.Count > 0)
                     {
                         string firstItem = pinToWireExtend.First().Key;
-                        bool isContainsMatch = Regex.IsMatch(firstItem, @"\d");
+                        int parsedKey;
+                        bool isContainsMatch = Regex.IsMatch(firstItem, @"\d")
+                            && pinToWireExtend.Keys.All(k => int.TryParse(k, out parsedKey));
                         if (isContainsMatch)
                             pinToWireExtended = pinToWireExtend
                                 .OrderBy(ow => Convert.ToInt32(ow.Key))
@@ -869,11 +871,25 @@ namespace PlugInIXBELORReport.Execute
             // is always a multiple of 0.1. It must stay above 0, which needs bh to be at most
             // about ten times the target.
             double ratio = Math.Round(bh / targetPartsSize, 2);  
-            double lastRatio = (double)((int)((1 / ratio) * 10)) / 10;  
+            // A symbol that is only too wide, or barely too tall, gives 1 or more here; the factor
+            // is then held at 0.9 so every pass shrinks it.
+            double lastRatio = Math.Min((double)((int)((1 / ratio) * 10)) / 10, 0.9);  
 
             Debug.Assert(lastRatio > 0);
 
+            double orgHeight = pi.PlugSymbolFigure.FitBox.Height;
+            PointD orgCenter = new PointD(pi.PlugSymbolFigure.FitBox.CenterX, pi.PlugSymbolFigure.FitBox.CenterY);
             RecursiveChangeSize(lastRatio, orgCpf, ref cpf);
+            // Every pass scales about the symbol's centre, so the cavity figures take the whole
+            // factor about the same point and the wire names stay on their cavities.
+            double totalRatio = orgHeight > 0 ? cpf.FitBox.Height / orgHeight : lastRatio;
+            foreach (Pair<IFigure, IFigure> cav in pi.CavInfoMap.Values)
+            {
+                if (cav.FirstItem != null)
+                    cav.FirstItem = cav.FirstItem.ScaleAt(totalRatio, orgCenter);
+                if (cav.SecondItem != null)
+                    cav.SecondItem = cav.SecondItem.ScaleAt(totalRatio, orgCenter);
+            }
             pi.PlugSymbolFigure = cpf as CompoundFigure;
             pi.PlugSymbolFigure.UniqueName = orgId;
             pi.FigureId = orgId;
@@ -902,9 +918,9 @@ namespace PlugInIXBELORReport.Execute
         }
 
         /// <summary>
-        /// Returns (height, width) of the overflow table. One row is added for the header. When the
-        /// rows exceed the plug height they wrap into more columns. Example: 5 wires make 6 rows.
-        /// If 6 rows are 2.5 times bh, cnt is 3 columns and the height is clamped to bh.
+        /// Returns (height, width) of the overflow table. Two rows are added for the header. When the
+        /// rows exceed the plug height they wrap into more columns. Example: 5 wires make 7 rows.
+        /// If 7 rows are 2.5 times bh, cnt is 3 columns and the height is clamped to bh.
         /// </summary>
         private Pair<double, double> GetOverFlowBorderCoord(Dictionary<string, List<IFigure>> overWireMap, double bh)
         {
@@ -917,7 +933,7 @@ namespace PlugInIXBELORReport.Execute
             if (allRowCount == 0)
                 return borderPair;
 
-            allRowCount++;
+            allRowCount += 2;
 
             double height = allRowCount * SymbolDrawingSize.OverCircuitHeight;
             int cnt = (int)(height / bh) + 1;
@@ -966,14 +982,11 @@ namespace PlugInIXBELORReport.Execute
                 foreach (double decimalPointRow in pcs[designId].Keys)
                 {
                     double key = (double)decimalPointRow;
-                    // Decodes the key through its text form. Example: "2.3" is page 2, row 3. A
-                    // key with no decimal part is skipped.
-                    string[] keys = key.ToString().Split(new char[] { '.' });
-                    if (keys.Count() != 2)
-                        continue;
-
-                    int page = Convert.ToInt32(keys[0]);
-                    int row = Convert.ToInt32(keys[1]);
+                    // Decodes the key numerically. Example: 2.3 is page 2, row 3. A tenth row
+                    // reaches the next whole number, so 2.0 is page 1, row 10.
+                    int scaledKey = (int)Math.Round(key * 10);
+                    int page = (scaledKey - 1) / 10;
+                    int row = scaledKey - page * 10;
                     double maxHeightInRow = tmpMaxHeightInRow[key];
 
                     // Column restarts at the left of the page for every row. Row height is reset
@@ -1156,8 +1169,13 @@ namespace PlugInIXBELORReport.Execute
                             if (!ppi.Pi.WireMap.ContainsKey(isText.Text))
                                 continue;
 
-                            cavitybFg.Move(cenAlign);
-                            cavitybFg.SetBoundBoxes();
+                            if (cavitybFg != null)
+                            {
+                                cavitybFg.Move(cenAlign);
+                                cavitybFg.SetBoundBoxes();
+                            }
+                            else
+                                innerFg.Move(cenAlign);
 
                             double cnt = ppi.Pi.WireMap[isText.Text].Count;
                             double margin = SymbolDrawingSize.CirHeight + SymbolDrawingSize.CirInterval;

@@ -488,9 +488,10 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
 						//연선(KEY102)은 1, 2, 3, ... 순으로 출력, 나머지는 모두 문자
 						string str = overFlowWireMap.Keys.First();
 						// The first key decides the ordering of the whole overflow table: if it
-						// contains any digit every key is sorted as an integer, so a mixed key
-						// such as "A1" would make Convert.ToInt32 throw.
-						bool kor = Regex.IsMatch(str, @"\d");
+						// contains any digit and every key parses as an int, every key is sorted
+						// as an integer; otherwise, as with a mixed key such as "A1", as text.
+						int parsedKey;
+						bool kor = Regex.IsMatch(str, @"\d") && overFlowWireMap.Keys.All(k => int.TryParse(k, out parsedKey));
 						if (kor)
                             overFlowWireMap1 = (from ow in overFlowWireMap.OrderBy(ow => Convert.ToInt32(ow.Key)) select ow).ToDictionary(ow => ow.Key, ow => ow.Value);
 						else
@@ -1042,14 +1043,12 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
 
 				foreach (double page in pcs[hc].Keys)
 				{
-					// The page key encodes page and row as "page.row" (1.1, 1.2, 2.1); splitting
-					// the printed double recovers both parts, so a key whose text has no single
-					// '.' (such as an exact integer) is skipped rather than placed.
-					string[] splitted = page.ToString().Split('.');
-					if (splitted.Count() != 2) continue;
-
-					int p = Convert.ToInt32(splitted[0]);
-					int r = Convert.ToInt32(splitted[1]);
+					// The page key encodes page and row as "page.row" (1.1, 1.2, 2.1) and is
+					// decoded numerically; a tenth row reaches the next whole number, so 2.0 is
+					// page 1, row 10.
+					int scaledKey = (int)Math.Round(page * 10);
+					int p = (scaledKey - 1) / 10;
+					int r = scaledKey - p * 10;
 					double maxHeight = maxHeightInRowMap[page];
 
 					InitRowCol(p, r, ref nextCol, ref nextRow);

@@ -184,6 +184,41 @@ namespace CADvizor.Tests.Reports
             Assert.Equal(new[] { "n1", "n2", "n3" }, doc.NetSchmMap.Keys.OrderBy(k => k));
         }
 
+        // The IXBELOR symbol drawing lays its plugs out in rows keyed page.row (1.1, 1.2, ...).
+        // On a computer whose decimal separator is a comma every row is still placed on page 1.
+        [Fact]
+        public void IxbelorSymbolDrawingPlacesEveryRowWithACommaDecimalSeparator()
+        {
+            var asm = Assembly.Load(AssemblyName.GetAssemblyName(Path.Combine(PluginsDir, "PlugInIXBELORReport.dll")));
+            var report = (AboveReport)System.Activator.CreateInstance(asm.GetType("PlugInIXBELORReport.Execute.SymbolDrawing", true),
+                new SmallNetDesign().Document(ReportType.SymbolDrawing), null);
+            report._bw = new BackgroundWorker { WorkerReportsProgress = true };
+
+            // Three rows of one plug each, keyed as the layout counts them: 1.1, then 0.1 more.
+            var rows = new SortedList<double, List<PlugCollection>>();
+            double key = 1.1;
+            for (int i = 0; i < 3; i++, key += 0.1)
+                rows.Add(key, new List<PlugCollection> { new PlugCollection(70, 90, 70, 90,
+                    new SymbolDrawingConnInfo { ConnectorName = "C" + i, OverFlowWireMap = new Dictionary<string, List<global::ZenbeNex.IFigure>>() }) });
+
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var placed = (Dictionary<string, Dictionary<int, List<PlugPlacementInfo>>>)report.GetType()
+                    .GetMethod("SetPlugPlacementInfo", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(report, new object[] { new Dictionary<string, SortedList<double, List<PlugCollection>>> { { "MAIN", rows } } });
+
+                var page = Assert.Single(placed["MAIN"]);
+                Assert.Equal(1, page.Key);
+                Assert.Equal(new[] { "C0", "C1", "C2" }, page.Value.Select(p => p.Pi.ConnectorName));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
         private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
     }
 }

@@ -94,7 +94,11 @@ namespace PlugInIXBELORReport.Execute
                 // KeyNotFoundException.
                 DesignDB design = _doc.DesignMap[connObj.Value.designId];
                 LibraryInfo lib = this.LibraryForRevision(conn, _doc.RecentData);
-                string[] nameList = conn.HarnessCode.Split(delimiters);
+                // Empty entries are dropped, so "A1, B2" yields "A1" and "B2"; a code with no
+                // entries still gives one blank harness name.
+                string[] nameList = conn.HarnessCode.Split(delimiters, StringSplitOptions.RemoveEmptyEntries);
+                if(nameList.Length == 0)
+                    nameList = new[] { string.Empty };
                 string designId = connObj.Value.designId;
                 string connUid = connObj.Value.enty.Id;
                 NetDataPkg.LibBaseData.LibraryBasis libBase = null;

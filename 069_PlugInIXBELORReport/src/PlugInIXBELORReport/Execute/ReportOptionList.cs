@@ -100,9 +100,11 @@ namespace PlugInIXBELORReport.Execute
                 if(string.IsNullOrEmpty(optionExp))
                     continue;
 
-                // A wire can belong to several harness areas, such as "A,B/C". Splitting on a run
-                // of delimiters yields empty names, and those are still used as keys.
-                string[] nameList = wire.HarnessCode.Split(delimiters);
+                // A wire can belong to several harness areas, such as "A,B/C". Empty names from a
+                // run of delimiters are dropped; a code with no names still gives one blank area.
+                string[] nameList = wire.HarnessCode.Split(delimiters, StringSplitOptions.RemoveEmptyEntries);
+                if(nameList.Length == 0)
+                    nameList = new[] { string.Empty };
                 // Splitting on operators and parentheses leaves only the operand codes. For
                 // "(A+B)*C" that gives "", "A", "B", "", "C", and the empties are skipped below.
                 string[] optionList = wire.OptionExpression.Split(expDelimiters);

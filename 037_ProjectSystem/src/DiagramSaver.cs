@@ -68,9 +68,9 @@ namespace ProjectSystem
                 return haveToSync;
             }
 
-            // Nothing to undo and no forced dirty flag means no change; per-design unused counts
-            // are still cleared and the call counts as success.
-            if (!_saveDesign.ActionManager.CanUndo && !_saveDesign.EnableSaveDirty)
+            // Nothing to undo, no dirty flag and no forced save after a failed one means no change;
+            // per-design unused counts are still cleared and the call counts as success.
+            if (!_saveDesign.ActionManager.CanUndo && !_saveDesign.EnableSaveDirty && !_saveDesign.EnforceSaveDirty)
             {
                 _app.Logger.Trace(_saveDesign.Name + " Diagram not changed...");
                 RepairShareConns();

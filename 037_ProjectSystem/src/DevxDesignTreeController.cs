@@ -261,8 +261,9 @@ namespace ProjectSystem
 
             //화면 갱신
             _design.Presentor.View.RenderAll(true);
-            // app is not null-checked here, unlike the line above.
-            app.ActivateProperty(true);
+            // Only when app is available, like the call above.
+            if (app != null)
+                app.ActivateProperty(true);
         }
         private void _treeList_SelectionChanged(object sender, EventArgs e)
         {

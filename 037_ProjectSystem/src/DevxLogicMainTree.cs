@@ -619,9 +619,11 @@ namespace ProjectSystem
             var dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, activeModule);
             var designMap = NetObjGetter.FindDocuments<DesignDB>(dbName, CollectionNames.Project, projectId, "DesignDB");
             if (designMap.Count == 0) return;            
-            // The reorder assumes every design in the project is a direct child of the root node;
-            // if the database count differs from the root's child count, nothing is changed.
-            if (designMap.Count != srcRoot.Nodes.Count) return;
+            // Diagram nodes are gathered from the root and its folders; if the database count
+            // differs from their count, nothing is changed.
+            var nodeDict = new Dictionary<string, TreeListNode>();
+            CollectDiagramNodes(srcRoot.Nodes, nodeDict);
+            if (designMap.Count != nodeDict.Count) return;
 
             var designs = new List<DesignDB>(designMap.Values);
             designs.Sort(Compares.ByDiagramSequece);
@@ -680,42 +682,44 @@ namespace ProjectSystem
             var updated = NetObjUtil.SendUpdateContent(dbName, CollectionNames.Project, updates);
             if (!updated) return;
 
-            var nodeDict = new Dictionary<string, TreeListNode>();
             var designDict = new Dictionary<string, DesignDB>();
-            var indices = new List<int>();
+            var indices = new Dictionary<TreeListNode, List<int>>();
 
-            foreach (var n in srcRoot.Nodes)
+            foreach (var node in nodeDict.Values)
             {
-                var node = n as TreeListNode;
-                if (node != null)
+                List<int> slots;
+                if (!indices.TryGetValue(node.ParentNode, out slots))
                 {
-                    var id = GetId(node);
-                    nodeDict.Add(id, node);
-
-                    var pos = this.GetNodeIndex(node);
-                    indices.Add(pos);
+                    slots = new List<int>();
+                    indices.Add(node.ParentNode, slots);
                 }
+                slots.Add(this.GetNodeIndex(node));
             }
 
-            // The existing row slots of the root's children, sorted, are reused so diagrams only
-            // swap places among themselves and folders keep their slots.
-            indices.Sort();
+            // The existing row slots of the diagrams under each parent, sorted, are reused so
+            // diagrams only swap places among their siblings and folders keep their slots.
+            foreach (var slots in indices.Values)
+            {
+                slots.Sort();
+            }
 
             foreach (var dg in designs)
             {
                 designDict.Add(dg.Id, dg);
             }
 
-            // Re-sorting by the new sequence numbers lines designs[i] up with indices[i], the i-th
-            // slot in the tree.
+            // Re-sorting by the new sequence numbers gives each diagram, in turn, the lowest slot
+            // left under its parent.
             designs.Sort(Compares.ByDiagramSequece);
 
             for (var i = 0; i < len; ++i)
             {
                 var d = designs[i];
-                // Throws if a design in the database has no matching child node under the root.
+                // Throws if a design in the database has no matching diagram node in the tree.
                 var n = nodeDict[d.Id];
-                this.SetNodeIndex(n, indices[i]);
+                var slots = indices[n.ParentNode];
+                this.SetNodeIndex(n, slots[0]);
+                slots.RemoveAt(0);
                 this.SetSequence(n, d.SequenceNumber);
 
                 if (App == null) continue;
@@ -734,8 +738,8 @@ namespace ProjectSystem
         
         /// <summary>
         /// Rewrites folder parent and child links in the project's entity manager and saves it.
-        /// When the target is not a folder (the project itself), moved folders are reparented to it
-        /// and moved diagrams are only taken out of their old folder's child list.
+        /// Moved items are taken out of their old folder's child list; when the target is not a
+        /// folder (the project itself), moved folders are reparented to it.
         /// </summary>
         private bool UpdateFolderNode(List<TreeListNode> moveNodes, TreeListNode targetNode)
         {
@@ -771,6 +775,12 @@ namespace ProjectSystem
                         }
                         node.ParentNodeId = targetId;
                     }
+                    else if (n.ParentNode != null)
+                    {
+                        var pFolder = manager.Find<DesignFolderNode>(GetId(n.ParentNode));
+                        if (pFolder != null)
+                            pFolder.ChildNodeIds.Remove(id);
+                    }
                 }
             }
             else
@@ -782,6 +792,9 @@ namespace ProjectSystem
 
                     if (node != null)
                     {
+                        var pNode = manager.Find<DesignFolderNode>(node.ParentNodeId);
+                        if (pNode != null)
+                            pNode.ChildNodeIds.Remove(id);
                         node.ParentNodeId = targetId;
                     }
                     else
@@ -843,6 +856,15 @@ namespace ProjectSystem
             
             this.SetSequence(srcNode, srcDesign.SequenceNumber);
             this.SetSequence(dstNode, dstDesign.SequenceNumber);
+        }
+
+        private void CollectDiagramNodes(TreeListNodes nodes, Dictionary<string, TreeListNode> map)
+        {
+            foreach (TreeListNode node in nodes)
+            {
+                if (this.GetLevel(node) == 2) map[GetId(node)] = node;
+                else CollectDiagramNodes(node.Nodes, map);
+            }
         }
 
         private void SetSequence(TreeListNode n, object sequenceNumber)

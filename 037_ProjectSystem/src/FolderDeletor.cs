@@ -66,7 +66,7 @@ namespace ProjectSystem
             var query = _app.Localizer.GetCaption(MenuStrings.대화상자_정보_텍스트_라인_삭제);
 
             // Only an explicit No cancels; any other result goes on to delete.
-            if (XtraMessageBox.Show(title, "'" + name + "'" + query, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+            if (XtraMessageBox.Show("'" + name + "'" + query, title, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
             {
                 return false;
             }

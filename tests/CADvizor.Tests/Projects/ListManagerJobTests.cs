@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -62,6 +63,37 @@ namespace CADvizor.Tests.Projects
                     var stored = NetObjGetter.FindDocument<EntityManager>(db, CollectionNames.EntityManager, project.ConnListMgrId);
                     var cd = Assert.Single(stored.Convert<ConnectorData>());
                     Assert.Equal(new[] { "H1", "X1", "S-100", "V-7" }, new[] { cd.Harness, cd.Name, cd.Series, cd.VendorPartNumber });
+                }
+            }
+        }
+
+        // J-93: on the list manager's wire-list tab, its Save header button stores the wire list
+        // its grid holds (the table an upload puts there) in the project's wire-list manager (073
+        // WireListController), where the list is found again.
+        [Fact]
+        public void ListManagerSaveStoresTheWireListUnderTheProject()
+        {
+            using (var window = new MainWindowProject("List J93 wires"))
+            {
+                var app = window.App;
+                var db = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
+                var project = NetObjGetter.FindDocument<ProjectDB>(db, CollectionNames.Project, app.Project.Id);
+                using (var frm = new FrmListMgr(project.Id, null, new PnlWireData { App = app }))
+                {
+                    frm.Show();
+                    Application.DoEvents();
+                    var tabs = Controls(frm).OfType<DevExpress.XtraTab.XtraTabControl>().First();
+                    tabs.SelectedTabPage = tabs.TabPages[1];
+                    var table = new DataTable();
+                    foreach (var c in new[] { "Harn", "Wire", "Squa", "Color", "Mat", "FromConnector", "Pin1", "T1", "ToConnector", "Pin2", "T2", "Option" })
+                        table.Columns.Add(c);
+                    table.Rows.Add("H1", "W1", "0.5", "R", "AVSS", "X1", "1", "T-1", "X2", "2", "T-2", "");
+                    Controls(frm).OfType<PnlWireData>().Single().UpdateWireListToGrid(table, true);
+                    Controls(frm).OfType<Button>().Single(b => b.Text == "Save").PerformClick();
+
+                    var stored = NetObjGetter.FindDocument<EntityManager>(db, CollectionNames.EntityManager, project.WireListMgrId);
+                    var wire = Assert.Single(stored.Convert<WireData>());
+                    Assert.Equal(new[] { "H1", "W1", "X1", "X2" }, new[] { wire.HARN, wire.WIRE, wire.FROM_CONNECTOR, wire.TO_CONNECTOR });
                 }
             }
         }

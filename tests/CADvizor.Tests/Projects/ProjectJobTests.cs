@@ -7,6 +7,7 @@ using AccessConfigService;
 using CADvizor.Tests.Network;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Document;
+using CircuitDesignPackage.Foundation;
 using CircuitDesignPackage.Misc;
 using CircuitDesignPackage.Setting;
 using CircuitDesignPresentor.Network;
@@ -275,6 +276,47 @@ namespace CADvizor.Tests.Projects
                 Assert.Equal(1, stored[three].SequenceNumber);
                 Assert.Equal(2, stored[seven].SequenceNumber);
                 Assert.Equal(2, Convert.ToInt32(tree.GetNodeById(seven).GetValue(tree.Columns[DevxLogicMainTree.IDX_SEQ])));
+            }
+        }
+
+        // J-20: a sheet in one project folder, dragged in the project tree and dropped on another
+        // folder of the project, is kept in the project's stored folders under that folder only.
+        [Fact]
+        public void SheetDroppedOnAnotherFolderLeavesItsOldFolder()
+        {
+            using (var window = new MainWindowProject("Harness J20 move"))
+            {
+                var app = window.App;
+                string id = app.Project.Id;
+                string sheetId = StoreDiagram(app, "Sheet 1", 1);
+                var db = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.Logic.ToString());
+                var pdb = NetObjGetter.FindDocument<ProjectDB>(db, CollectionNames.Project, id);
+                var folders = NetObjGetter.GetProjectMem(pdb, id).FolderMgr;
+                var power = new DesignFolderNode { Id = Generator.NewId(), Name = "Power", ParentNodeId = id };
+                var lamps = new DesignFolderNode { Id = Generator.NewId(), Name = "Lamps", ParentNodeId = id };
+                power.ChildNodeIds.Add(sheetId);
+                folders.Add(power);
+                folders.Add(lamps);
+                Assert.True(NetObjUtil.SendUpdateContent(db, CollectionNames.EntityManager, folders));
+                Assert.True(app.RefreshProject(id));
+
+                var tree = window.Tree;
+                tree.ExpandAll();
+                Application.DoEvents();
+                var sheet = tree.GetNodeById(sheetId);
+                Assert.Equal(power.Id, tree.GetId(sheet.ParentNode));
+                tree.FocusedNode = sheet;
+                tree.Selection.Set(sheet);
+                var target = tree.GetNodeById(lamps.Id);
+                var at = (from y in Enumerable.Range(0, tree.Height) from x in Enumerable.Range(0, tree.Width)
+                          where tree.CalcHitInfo(new System.Drawing.Point(x, y)).Node == target
+                          select tree.PointToScreen(new System.Drawing.Point(x, y))).First();
+                var drop = new DragEventArgs(new DataObject(typeof(DevExpress.XtraTreeList.Nodes.TreeListNode).FullName, sheet), 0, at.X, at.Y, DragDropEffects.Move, DragDropEffects.Move);
+                typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { drop });
+
+                var stored = NetObjGetter.FindDocument<EntityManager>(db, CollectionNames.EntityManager, pdb.FolderMgrId);
+                Assert.Equal(new[] { sheetId }, stored.Find<DesignFolderNode>(lamps.Id).ChildNodeIds);
+                Assert.Empty(stored.Find<DesignFolderNode>(power.Id).ChildNodeIds);
             }
         }
 

@@ -580,7 +580,7 @@ namespace WiringSystem.Presentor
                         }
                     }
 
-                    var conContain = connectorModels.Where(cn => cn.Name.Contains(conSameString)).ToList();
+                    var conContain = connectorModels.Where(cn => SameEarthSet(cn.Name, conSameString)).ToList();
                     if (conContain.Count() != 0)
                     {
                         var CSS = ConSameString.Where(eca => eca.Key.ToString() == conSameString).ToList();
@@ -732,7 +732,7 @@ namespace WiringSystem.Presentor
                             {
                                 if (data.GroupNo == mchConn)
                                 {
-                                    var conContain = connectorModels.Where(cn => cn.Name.Contains(conSameString)).ToList();
+                                    var conContain = connectorModels.Where(cn => SameEarthSet(cn.Name, conSameString)).ToList();
                                     wDC.EARTHAssembel = "멀티 EARTH체결(" + conContain.Count().ToString() + "EA)";
                                 }
                             }
@@ -991,7 +991,7 @@ namespace WiringSystem.Presentor
                             {
                                 if (Group == mchConn)
                                 {
-                                    var conContain = connectorModels.Where(cn => cn.Name.Contains(conSameString)).ToList();
+                                    var conContain = connectorModels.Where(cn => SameEarthSet(cn.Name, conSameString)).ToList();
                                     wDC.EARTHAssembel = "멀티 EARTH체결(" + conContain.Count().ToString() + "EA)";
                                 }
                             }

@@ -624,11 +624,10 @@ namespace WiringSystem.Presentor.Gui
             }
             
             Application xlApp;
-            // Reuses a running Excel instance if there is one; otherwise a new one is created from
-            // its COM class id.
+            // Starts a new Excel instance of its own from its COM class id, retrying once on failure.
             try
             {
-                xlApp = (Application)Marshal.GetActiveObject("Excel.Application");
+                xlApp = (Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
             }
             catch
             {
@@ -755,7 +754,7 @@ namespace WiringSystem.Presentor.Gui
                 XtraMessageBox.Show("Error : " + ex.Message);
             }
 
-            // Quits Excel even if it was an instance that was already running and reused.
+            // Quits the Excel instance started here.
             xlApp.Quit();
             foreach (var objs in objects)
             {

@@ -5,6 +5,7 @@ using WiringSystem.Presentor.Bom;
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Presentor.Management;
 using WiringSystem.Presentor.Report;
+using WiringSystem.Presentor.Tool;
 using Xunit;
 using static CADvizor.Tests.Tray.SettingJobTests;
 
@@ -188,6 +189,24 @@ namespace CADvizor.Tests.WiringSystem
             {
                 System.Threading.Thread.CurrentThread.CurrentCulture = culture;
             }
+        }
+
+        [Fact]
+        public void APartListReadFromOptionAndPartTablesTakesOptionsUpToTheLastColumn()
+        {
+            // The option table's header row names an option in every column after number and
+            // description; the part table marks each for the part number (its "-01" cut off).
+            var opt = new System.Data.DataTable();
+            var ptn = new System.Data.DataTable();
+            for (int c = 0; c < 4; c++) { opt.Columns.Add("C" + c); ptn.Columns.Add("C" + c); }
+            opt.Rows.Add("", "", "LHD", "RHD");
+            ptn.Rows.Add("P-100-01", "Door", "True", "False");
+
+            var parts = DesignDataExcelInput.XlsReadPartNumberList(opt, ptn);
+
+            var part = Assert.Single(parts);
+            Assert.Equal("P-100", part.PartNumber);
+            Assert.Equal(new Dictionary<string, bool> { { "LHD", true }, { "RHD", false } }, Assert.Single(part.OptionFair));
         }
     }
 }

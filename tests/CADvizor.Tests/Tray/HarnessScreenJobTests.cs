@@ -60,6 +60,34 @@ namespace CADvizor.Tests.Tray
             }
         }
 
+        // J-113: a tape only one list holds is listed, also when its number is shorter than the
+        // six characters a changed tape calculation is told by.
+        [Fact]
+        public void BomCompareListsAShortTapeOnlyOneListHolds()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string ours = Bom(dir, "idno", "TAPE", ("T-100", "2"), ("T-1", "3"));
+                string theirs = Bom(dir, "InternalNumber", "TAPE", ("T-100", "2"));
+                InScreen<CompareBom_Form>(ModuleNames.Cost, "btnCompareBOM", form =>
+                {
+                    Field<TextEdit>(form, "TX_YuracadFile").Text = ours;
+                    Field<TextEdit>(form, "TX_fenviVoFile").Text = theirs;
+                    var notice = Library.LibraryTool.WhenNoticed();
+                    Field<SimpleButton>(form, "BTN_Start").PerformClick();
+                    Assert.Null(notice());
+                    var rows = (List<CompareResultBomList>)Field<DevExpress.XtraGrid.GridControl>(form, "grid_CompareResult").DataSource;
+                    Assert.Equal(new[] { "T-100", "T-100", "T-1" }, rows.Select(r => r.InternalNumber));
+                });
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
         // J-113: a list laid out otherwise than a BOM sheet is reported and the wait form closes.
         [Fact]
         public void BomCompareReportsAListItCannotRead()
@@ -304,6 +332,12 @@ namespace CADvizor.Tests.Tray
         /// row per part.</summary>
         private static string Bom(string dir, string header, params (string number, string qty)[] parts)
         {
+            return Bom(dir, header, "PART", parts);
+        }
+
+        /// <summary>A BOM sheet as above whose parts are all of the given type.</summary>
+        private static string Bom(string dir, string header, string type, params (string number, string qty)[] parts)
+        {
             var book = new XSSFWorkbook();
             var sheet = book.CreateSheet("BOM");
             string[] head = { header, "Dim", "Qty", "Unit", "C4", "C5", "C6", "C7", "C8", "Type" };
@@ -311,7 +345,7 @@ namespace CADvizor.Tests.Tray
             for (int c = 0; c < head.Length; c++) row.CreateCell(c).SetCellValue(head[c]);
             for (int r = 0; r < parts.Length; r++)
             {
-                string[] cells = { parts[r].number, "100", parts[r].qty, "EA", "", "", "", "", "", "PART" };
+                string[] cells = { parts[r].number, "100", parts[r].qty, "EA", "", "", "", "", "", type };
                 row = sheet.CreateRow(r + 1);
                 for (int c = 0; c < cells.Length; c++) row.CreateCell(c).SetCellValue(cells[c]);
             }

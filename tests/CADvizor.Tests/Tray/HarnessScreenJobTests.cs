@@ -306,6 +306,22 @@ namespace CADvizor.Tests.Tray
             });
         }
 
+        // The harness window's project tree lists a design stored without a creator beside the
+        // others.
+        [Fact]
+        public void WindowListsADesignStoredWithoutACreator()
+        {
+            Design made = null;
+            HarnessStore.InWindow(ModuleNames.FBD, window =>
+            {
+                made = HarnessStore.MakeDesign(window, "P-5");
+                var stored = HarnessAppSettings.ProjectDB.Find<Design>(made.Id);
+                stored.SheetInformation.Creator = null;
+                HarnessAppSettings.ProjectDB.Update(stored);
+            });
+            HarnessStore.InWindow(ModuleNames.FBD, window => Assert.NotNull(window.Tree.FindNodeByKeyID(made.Id)));
+        }
+
         // A revision pasted from the revision panel with the PE tape P as its default tape: P and Q
         // keep the PE tape's ratio, and the revision is made.
         [Fact]

@@ -32,7 +32,7 @@ namespace ZenbeNex.Kernel
 
         /// <summary>
         /// Each of up to four quartic roots in y can yield up to two x values from the quadratic,
-        /// so up to eight candidate points are stored.
+        /// so the eight slots hold those candidates that lie on both ellipses.
         /// </summary>
         private readonly Vector2D[] m_points = new Vector2D[8];
 
@@ -124,7 +124,8 @@ namespace ZenbeNex.Kernel
                 {
                     v.X = array8[j];
                     // Norm is the Euclidean length of the two Evaluate results at the candidate
-                    // point.
+                    // point. Only a candidate that lies on both ellipses, with a Norm near zero,
+                    // is kept; the other x of ellipse0's quadratic lies on ellipse0 alone.
                     double q0 = m_ellipse0.Evaluate(v);
                     double q1 = m_ellipse1.Evaluate(v);
                     Measurement measurement = new Measurement()
@@ -136,7 +137,8 @@ namespace ZenbeNex.Kernel
                         Angle0 = 0.0,
                         IsTransverse = false
                     };
-                    measureList.Add(measurement);
+                    if (measurement.Norm < 1E-06)
+                        measureList.Add(measurement);
                 }
             }
 
@@ -145,7 +147,7 @@ namespace ZenbeNex.Kernel
                 m_points[i] = measureList[i].Point;
             }
 
-            m_quantity = 8;
+            m_quantity = measureList.Count;
             return true;
         }
 

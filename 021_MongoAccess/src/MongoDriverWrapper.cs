@@ -48,11 +48,11 @@ namespace MongoAccess
             string userName = url.Username;
             string password = url.Password;
             // With both a user name and a password the client is built from a new string holding
-            // only credentials, server and database, so other options in the original URL are
+            // only credentials, servers and database, so other options in the original URL are
             // not passed on; otherwise the parsed URL is used as is.
             if (!string.IsNullOrEmpty(userName) && !string.IsNullOrEmpty(password))
             {
-                var urlStr = "mongodb://" + Uri.EscapeDataString(userName) + ":" + Uri.EscapeDataString(password) + "@" + url.Server + "/" + url.DatabaseName;
+                var urlStr = "mongodb://" + Uri.EscapeDataString(userName) + ":" + Uri.EscapeDataString(password) + "@" + string.Join(",", url.Servers.Select(s => s.ToString())) + "/" + url.DatabaseName;
                 var client = new MongoClient(urlStr);
                 var server = client.GetServer();
                 return server.GetDatabase(url.DatabaseName);

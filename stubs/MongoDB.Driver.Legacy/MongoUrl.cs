@@ -2,6 +2,7 @@
 // MongoServerAddress, the parsed form of a mongodb:// connection string, written from the calls
 // this project makes.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 
 namespace MongoDB.Driver
@@ -51,12 +52,15 @@ namespace MongoDB.Driver
             if (firstHost.Length == 0)
                 throw new ArgumentException("The connection string '" + url + "' names no server.", "url");
             Server = MongoServerAddress.Parse(firstHost);
+            Servers = Array.ConvertAll(hostPart.Split(','), MongoServerAddress.Parse);
 
             if (databasePart.Length > 0)
                 DatabaseName = Uri.UnescapeDataString(databasePart);
         }
 
         public MongoServerAddress Server { get; private set; }
+
+        public IEnumerable<MongoServerAddress> Servers { get; private set; }
 
         public string DatabaseName { get; private set; }
 

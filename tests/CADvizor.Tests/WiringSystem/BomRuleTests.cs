@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
+using WiringSystem.Presentor;
 using WiringSystem.Presentor.Bom;
 using WiringSystem.Model.PartAssignments;
 using WiringSystem.Presentor.Management;
@@ -114,6 +116,32 @@ namespace CADvizor.Tests.WiringSystem
             // Shield cores add nothing themselves: with them left, fewer than three wires remain.
             var shield = new List<WireList> { Wire(0.8, "ShieldCore", "S1"), Wire(2.0), Wire(0.8, "ShieldCore", "S1"), Wire(1.0) };
             Assert.Equal(3.0, BOMHelper.GetSegDiameter(shield, false), 6);
+        }
+
+        [Fact]
+        public void EachUsageViewOpensAndExportsUnderItsOwnPartNumber()
+        {
+            // The usage view (cstView) of a part whose wire list holds a wire with no pair id, then
+            // a second view for another part; the first one exports under its own part number.
+            var dir = Path.Combine(Path.GetTempPath(), "cstView-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            var sub = new MFGSubDataPool();
+            sub.SubList.Add(new WireSubRecordDX { cir_no = "W1", w_name = "AVSS" });
+            var wires = new List<WireList> { new WireList { WireName = "W1", PairId = null } };
+            try
+            {
+                using (var first = new cstView("P-1", new MFGBomDataPool(), sub, null, null, wires))
+                using (var second = new cstView("P-2", new MFGBomDataPool(), new MFGSubDataPool(), null, null, new List<WireList>()))
+                {
+                    first.ExportToExcel(dir + Path.DirectorySeparatorChar);
+                    Assert.True(File.Exists(Path.Combine(dir, "P-1-SUB.xlsx")));
+                    Assert.False(File.Exists(Path.Combine(dir, "P-2-SUB.xlsx")));
+                }
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
         }
 
         [Fact]

@@ -33,6 +33,19 @@ namespace CADvizor.Tests.Shared
         }
 
         [Fact]
+        public void AFileThatFailsToLoadKeepsTheCaptionsLoadedBefore()
+        {
+            var file = Path.Combine(Path.GetDirectoryName(typeof(LocalizationTests).Assembly.Location), "menu_languages", "en.csv");
+            var loc = new MenuLocalizer();
+            loc.Load(file);
+            string ok = loc.GetCaption(MenuStrings.BtnOK);
+            Assert.NotEqual("", ok);
+            // A missing file: the load throws, and the lookups still answer from the earlier file.
+            Assert.ThrowsAny<Exception>(() => loc.Load(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".csv")));
+            Assert.Equal(ok, loc.GetCaption(MenuStrings.BtnOK));
+        }
+
+        [Fact]
         public void ShippedCaptionsCoverKeysTheProgramLooksUp()
         {
             // Keys of the start (Program.cs), the project-opening dialog and the part columns.

@@ -197,8 +197,8 @@ namespace ProjectSystem.Util
 
             var messageSender = new MessageSender(msg);
             var msg_send = messageSender.Send(true);
-            // A failed send is not reported to the caller; the method returns either way.
-            if (msg_send == null || msg_send.Handshake < 0) return;
+            // A failed send is raised as an error, which the progress form shows to the user.
+            if (msg_send == null || msg_send.Handshake < 0) throw new InvalidOperationException("Symbol upload to server failed.");
         }
 
         /// <summary>
@@ -215,7 +215,7 @@ namespace ProjectSystem.Util
             var fieldCount = fields.Count();
             if (csvFiles.Count == 0) return figMap;
             var fileName = csvFiles[0];
-            using (var fs = new FileStream(fileName, FileMode.Open))
+            using (var fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             using (var sr = new StreamReader(fs, Encoding.UTF8, false)) {
                 string line = null;
                 string[] values = null;

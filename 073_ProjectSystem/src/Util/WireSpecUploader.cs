@@ -144,8 +144,8 @@ namespace ProjectSystem.Util
                     if (_wireSpecDB.ContainsKey(name)) continue;
                     if (!inWireSection) continue;
                     string hrns = row1.GetCell(0) != null?row1.GetCell(0).StringCellValue:string.Empty;
-                    // Columns 3 and 4 are read without a null check, so a spec row must have them
-                    // filled in.
+                    // A spec row with no colour, CSA or material cell is skipped.
+                    if (row1.GetCell(2) == null || row1.GetCell(3) == null || row1.GetCell(4) == null) continue;
                     string col = row1.GetCell(3).StringCellValue;
                     double csa = NumericVal(row1.GetCell(2));
                     string mat = GetRealMat(row1.GetCell(4).StringCellValue);

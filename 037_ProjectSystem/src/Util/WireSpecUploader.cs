@@ -166,8 +166,9 @@ namespace ProjectSystem.Util
                     if (!found) continue;
 
                     string harnessCode = rowWS.GetCell(0) != null ? rowWS.GetCell(0).StringCellValue : string.Empty;
-                    // Colour in column D and material in column E must exist on every data row;
-                    // CSA comes from column C and option code from column L.
+                    // Colour in column D, CSA in column C and material in column E; a data row
+                    // without one of these cells is skipped. The option code comes from column L.
+                    if (rowWS.GetCell(2) == null || rowWS.GetCell(3) == null || rowWS.GetCell(4) == null) continue;
                     string color = rowWS.GetCell(3).StringCellValue;
                     double csa = NumericVal(rowWS.GetCell(2));
                     string mat = GetRealMat(rowWS.GetCell(4).StringCellValue);

@@ -32,12 +32,12 @@ namespace CircuitDesignPresentor.Helper
     public class ExcelUploader
     {
         /// <summary>
-        /// Only an exact lowercase ".xls" is read as Excel 97-2003. Every other extension is tried
+        /// Only ".xls", in any letter case, is read as Excel 97-2003. Every other extension is tried
         /// as xlsx. A parse failure returns null.
         /// </summary>
         private static IWorkbook Workbook(FileStream fs, string fileExtension)
         {
-            if (fileExtension.Equals(".xls"))
+            if (fileExtension.Equals(".xls", StringComparison.OrdinalIgnoreCase))
             {
                 try
                 {

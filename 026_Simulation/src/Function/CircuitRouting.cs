@@ -341,9 +341,8 @@ namespace Simulation.Function
                             {
                                 foreach (var ss in s.Glueiers)
                                 {
-                                    // Takes the first glued segment not yet in the path; the break
-                                    // leaves only the inner loop, so later glue points can move
-                                    // nextstep again and add more segments in one step.
+                                    // Takes the first glued segment not yet in the path, over all
+                                    // glue points, so one step adds one segment.
                                     if (!routinglists.First().ContainsKey(ss.SchemSegmentId))
                                     {
                                         nextstep = ss.SchemSegmentId;                       //스템이 짧은 곳으로 자꾸만 이동하여 결품이 생깁니다.
@@ -351,6 +350,7 @@ namespace Simulation.Function
                                         break;
                                     }
                                 }
+                                if (nextstep != origin) break;
                             }
                         }
                         //내부 핀을 가지고 있는 경우(ic 버츄얼 wire)
@@ -381,6 +381,7 @@ namespace Simulation.Function
                                             break;
                                         }
                                     }
+                                    if (nextstep != innerspc.Id) break;
                                 }
                             }
 
@@ -401,6 +402,7 @@ namespace Simulation.Function
                                         break;
                                     }
                                 }
+                                if (branchfind != "") break;
                             }
                             // When no free glued segment exists at a splice, the walk jumps
                             // through the splice device's On group holding the pin, then its Off
@@ -917,7 +919,7 @@ namespace Simulation.Function
                         {
                             SchmConn pspc = EntityGetFunction.GetSchmConn(currents.ParentId, "", _designs[_pinDesignMap[kp.Key]], _ems);
                             if (pspc == null) continue;
-                            if (pspc.Type != RTObjectTypeInner.Splice) continue;
+                            if (pspc.Type != RTObjectTypeInner.Splice) goto sharedConductorEnd;
                             EntityConn pec = EntityGetFunction.GetEntityConn(pspc.EntityConnId, "", _designs[_pinDesignMap[kp.Key]], _ems);
                             DeviceEntity de = EntityGetFunction.GetEntity("", pec.EntityId, _project, _designs[_pinDesignMap[kp.Key]], _ems) as DeviceEntity;
                             string nextpin = "";
@@ -1002,6 +1004,7 @@ namespace Simulation.Function
 
 
                     //다른 경로 찾기 4Step : 현재가 도체이고 wire가 splice에 흡수된 super 타입인경우 splice에 연결된 Pin 경로를 찾아낸다.
+                    sharedConductorEnd:
                     if (otherId == "")
                     {
                         if (_pinDesignMap.ContainsKey(kp.Key))

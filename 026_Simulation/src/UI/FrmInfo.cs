@@ -101,6 +101,7 @@ namespace Simulation.UI
                 if (routings.ContainsKey(pinid)) continue;
 
                 if (dellists.Contains(pinid)) continue;
+                if (!_pindesignmap.ContainsKey(pinid)) continue;
 
                 // Every id in the returned route is marked as visited. Later candidates on the
                 // same wiring then produce no duplicate route.
@@ -545,10 +546,12 @@ namespace Simulation.UI
                         if (!_designs.ContainsKey(_pindesignmap[schpin.Id])) continue;
 
                         // The device is found through the pin's entity connection parent, not the
-                        // schematic parent. Both ids must exist in the design's managers.
+                        // schematic parent. A device entity not in the design's entity manager is
+                        // skipped.
                         EntityConn node = _ems[_designs[_pindesignmap[schpin.Id]].EntityConnMgrId].Entities[schpin.EntityConnId] as EntityConn;
 
                         EntityConn device = _ems[_designs[_pindesignmap[schpin.Id]].EntityConnMgrId].Entities[node.ParentId] as EntityConn;
+                        if (!_ems[_designs[_pindesignmap[schpin.Id]].EntityMgrId].Entities.ContainsKey(device.EntityId)) continue;
                         DeviceEntity devicement = _ems[_designs[_pindesignmap[schpin.Id]].EntityMgrId].Entities[device.EntityId] as DeviceEntity;
                         if (devicement == null) continue;
                         if ((devicement as DeviceEntity).SubType != (int)CircuitDesignPackage.EntityType.PowerUnit) continue;

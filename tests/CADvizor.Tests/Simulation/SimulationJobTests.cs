@@ -184,5 +184,41 @@ namespace CADvizor.Tests.Simulation
             Assert.Equal(12 / 2.012 * 0.85 / 10 * 100, Num(s, ConnectionAnaylsisCol.ShortCurrentTableCol.ShortCurrnetPercent), 5);
             Assert.Equal(2.012, Num(s, ConnectionAnaylsisCol.TotalR), 5);
         }
+
+        [Fact]
+        public void ARouteFromAPinWithTwoGluedWiresFollowsOneWireAtATime()
+        {
+            // The ground pin also holds a second wire (w4/s4) on its second glue point, to the pin
+            // hx of a second lamp.
+            var c = new SmallCircuit();
+            c.Ems["scm"].Add(new SchmConn("h", "ec-h") { Type = RTObjectTypeInner.Device });
+            c.Ems["ecm"].Add(new EntityConn("e-h") { Id = "ec-h" });
+            c.Ems["em"].Add(new DeviceEntity { Id = "e-h", Name = "LAMP2", SubType = (int)EntityType.Bulb });
+            ((SchmConn)c.Ems["scm"].Entities["h"]).AddChildId("hx");
+            c.Ems["scm"].Add(new SchmConn("hx", "ec-hx") { Type = RTObjectTypeInner.Pin, ParentId = "h" });
+            c.Ems["ecm"].Add(new EntityConn("e-hx") { Id = "ec-hx", ParentId = "ec-h" });
+            c.Ems["em"].Add(new PinEntity { Id = "e-hx", Name = "HX", SubType = -1 });
+            var w4 = new SchmConn("w4", "ec-w4") { Type = RTObjectTypeInner.Wire };
+            w4.AddChildId("s4");
+            c.Ems["scm"].Add(w4);
+            var s4 = new SchmConn("s4", "") { Type = RTObjectTypeInner.Wire, ParentId = "w4" };
+            s4.AddMatchId("g");
+            s4.AddMatchId("hx");
+            c.Ems["scm"].Add(s4);
+            c.Ems["ecm"].Add(new EntityConn("e-w4") { Id = "ec-w4" });
+            c.Ems["em"].Add(new WireEntity { Id = "e-w4", Name = "W4", Length = 500 });
+            ((SchmConn)c.Ems["scm"].Entities["g"]).AddGlueElement(new GlueElement("s4", PointType.Start), 1);
+            ((SchmConn)c.Ems["scm"].Entities["hx"]).AddGlueElement(new GlueElement("s4", PointType.End), 0);
+
+            var designs = c.Designs;
+            var pindesign = Arrange.GetPinDesignMap(designs, c.Ems);
+            var conductordesign = Arrange.GetConductorDesignMap(designs, c.Ems);
+
+            // The walk leaves the ground pin by its first wire only and reaches the distributor.
+            var route = CircuitRouting.FindLoadPinBaseRouting("g", c.Project, designs, c.Ems, pindesign, conductordesign);
+            Assert.Equal(new[] { "g@1" }, route.Keys.ToArray());
+            Assert.Equal(new[] { "g", "s3", "lb", "la", "s2", "fb", "fa", "s1", "po" }, route["g@1"].Keys.ToArray());
+            Assert.Equal(RTObjectType.outpin, route["g@1"]["po"]);
+        }
     }
 }

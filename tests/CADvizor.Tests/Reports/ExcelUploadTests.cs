@@ -4,6 +4,7 @@ using System.Linq;
 using CircuitDesignPackage.Data;
 using CircuitDesignPackage.Report.Compare;
 using CircuitDesignPresentor.Helper;
+using NPOI.HSSF.UserModel;
 using NPOI.XSSF.UserModel;
 using WiringSystem.Presentor.Helper;
 using Xunit;
@@ -54,6 +55,26 @@ namespace CADvizor.Tests.Reports
             Assert.Equal("Br,W", first[CommonCol.Color]);
             Assert.Equal("1.4", first[CommonCol.MaxOutSideDiameter]);
             Assert.Equal("B", table.Rows[1][CommonCol.Color]);
+        }
+
+        [Fact]
+        public void WireCodeSheetInTheOldFormatWithAnUpperCaseExtensionIsRead()
+        {
+            var wb = new HSSFWorkbook();
+            var sheet = wb.CreateSheet("Sheet1");
+            sheet.CreateRow(0).CreateCell(0).SetCellValue("Wire codes");
+            sheet.CreateRow(1).CreateCell(0).SetCellValue("Code");
+            var row = sheet.CreateRow(2);
+            row.CreateCell(0).SetCellValue("W01");
+            row.CreateCell(1).SetCellValue("Signal");
+            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".XLS");
+            using (var fs = new FileStream(path, FileMode.Create, FileAccess.Write)) wb.Write(fs);
+
+            DataTable table = ExcelUploader.UploadExcelAboutWireCode(path);
+            File.Delete(path);
+
+            Assert.Equal("W01", Assert.Single(table.Rows.Cast<DataRow>())[CodeCol.WireCode]);
+            Assert.Equal("Signal", table.Rows[0][CommonCol.Description]);
         }
 
         [Fact]

@@ -597,8 +597,13 @@ namespace ProjectSystem
                         if (_designs.ContainsKey(designId) == false) // removed design
                             continue;
 
-                        // The design is expected to be loaded here. A project design with no entry
-                        // in _documents throws KeyNotFoundException.
+                        // A project design with no entry in _documents was not loaded, so its
+                        // link is kept as it is.
+                        if (_documents.ContainsKey(designId) == false)
+                        {
+                            keepElems.Add(elem);
+                            continue;
+                        }
                         var schmMgr = _documents[designId].ThirdItem;
                         if (schmMgr.Contains(entityId)) // exists
                             keepElems.Add(elem);

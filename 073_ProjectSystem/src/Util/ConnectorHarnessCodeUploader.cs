@@ -133,8 +133,8 @@ namespace ProjectSystem.Util
 
         private IWorkbook Workbook(FileStream fs, string fileExtension)
         {
-            // The comparison is case-sensitive, so ".XLS" is opened as xlsx.
-            if (fileExtension.Equals(".xls"))
+            // The comparison ignores case, so ".XLS" is opened as xls.
+            if (fileExtension.Equals(".xls", StringComparison.OrdinalIgnoreCase))
                 return new HSSFWorkbook(fs);
             else
                 return new XSSFWorkbook(fs);

@@ -267,12 +267,12 @@ namespace ProjectSystem.Util.Excel
                     }
 
                     // Spans the rows from the unit row to the last row used, e.g. firstRow 0 with
-                    // connectors using rows 1 to 4 gives rows 1 to 4. A span of a single row is
-                    // not merged.
-                    CellRangeAddress unitRange = new CellRangeAddress(firstRow + 1, cCurrentRow - 1, 0, 0);
-                    CellRangeAddress cRange = new CellRangeAddress(firstRow + 1, cCurrentRow - 1, 1, 1);
+                    // connectors using rows 1 to 4 gives rows 1 to 4. A span of fewer than two
+                    // rows, which may end above its start, is neither built nor merged.
                     if (cCurrentRow - 1 > firstRow + 1)
                     {
+                        CellRangeAddress unitRange = new CellRangeAddress(firstRow + 1, cCurrentRow - 1, 0, 0);
+                        CellRangeAddress cRange = new CellRangeAddress(firstRow + 1, cCurrentRow - 1, 1, 1);
                         sheet.AddMergedRegion(unitRange);
                         sheet.AddMergedRegion(cRange);
                     }

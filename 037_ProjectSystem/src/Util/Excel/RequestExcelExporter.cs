@@ -267,11 +267,12 @@ namespace ProjectSystem.Util.Excel
                     }
                     // The unit name and part number cells are merged down over every row its
                     // connectors and pins used. Example: rows 1 to 3 merge when ConnectorTotalRow
-                    // is 4. A span of a single row is not merged.
-                    var cellRangeAddress = new CellRangeAddress(totalRow + 1, ConnectorTotalRow - 1, 0, 0);
-                    var cellRangeAddress2 = new CellRangeAddress(totalRow + 1, ConnectorTotalRow - 1, 1, 1);
+                    // is 4. A span of fewer than two rows, which may end above its start, is
+                    // neither built nor merged.
                     if (ConnectorTotalRow - 1 > totalRow + 1)
                     {
+                        var cellRangeAddress = new CellRangeAddress(totalRow + 1, ConnectorTotalRow - 1, 0, 0);
+                        var cellRangeAddress2 = new CellRangeAddress(totalRow + 1, ConnectorTotalRow - 1, 1, 1);
                         workSheet.AddMergedRegion(cellRangeAddress);
                         workSheet.AddMergedRegion(cellRangeAddress2);
                     }

@@ -1073,7 +1073,7 @@ namespace ProjectSystem.Util
             {
                 try
                 {
-                    FileStream fs = fi.Open(FileMode.Open, FileAccess.Read, FileShare.Write);
+                    FileStream fs = fi.Open(FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                     fi = null;
 
                     byte[] byDatas = new byte[5];

@@ -1575,9 +1575,9 @@ namespace CircuitDesignCommands.LibraryCommand
             {
                 try
                 {
-                    // FileShare.Write lets the check run while another process has the file open
-                    // for writing.
-                    FileStream MyFileStream = MyFile.Open(FileMode.Open, FileAccess.Read, FileShare.Write);
+                    // FileShare.ReadWrite lets the check run while another process has the file open
+                    // for reading or writing.
+                    FileStream MyFileStream = MyFile.Open(FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                     MyFile = null;
 
                     Byte[] MyByte = new Byte[5];

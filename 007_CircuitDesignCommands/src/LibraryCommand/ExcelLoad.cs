@@ -1373,7 +1373,8 @@ namespace CircuitDesignCommands.LibraryCommand
             try
             {
                 // When Open throws an OleDbException, the error details go to the event log under
-                // source "My Application", and execution continues with the unopened connection.
+                // source "My Application" when permitted, and execution continues with the
+                // unopened connection.
                 conn.Open();
             }
             catch (OleDbException e)
@@ -1388,9 +1389,15 @@ namespace CircuitDesignCommands.LibraryCommand
                         "SQLState: " + e.Errors[i].SQLState + "\n";
                 }
 
-                EventLog eventLog = new EventLog();
-                eventLog.Source = "My Application";
-                eventLog.WriteEntry(errorMessages);
+                try
+                {
+                    EventLog eventLog = new EventLog();
+                    eventLog.Source = "My Application";
+                    eventLog.WriteEntry(errorMessages);
+                }
+                catch (System.Security.SecurityException)
+                {
+                }
 
                 Console.WriteLine("An exception occurred. Please contact your system administrator.");
             }

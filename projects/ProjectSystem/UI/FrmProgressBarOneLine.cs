@@ -1,7 +1,8 @@
 // Written from its caller because no file of the tree held it: the request panel's design rule
 // check (073 RequestPanelController) runs its DrcRequestExecutor here as a modal dialog with one
 // progress bar, the way FrmProjectIO runs an export: the job's Work on a background worker, its
-// AfterCompleteWork when it ended without error, then the dialog closes. Layout in code.
+// AfterCompleteWork when it ended without error, else the error in a message box, then the dialog
+// closes. Layout in code.
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -38,6 +39,7 @@ namespace ProjectSystem
             _bw.RunWorkerCompleted += (s, e) =>
             {
                 if (e.Error == null) _io.AfterCompleteWork();
+                else MessageBox.Show(this, e.Error.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Close();
             };
             Load += (s, e) => _bw.RunWorkerAsync();

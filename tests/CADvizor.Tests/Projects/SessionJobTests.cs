@@ -251,5 +251,19 @@ namespace CADvizor.Tests.Projects
                 Assert.False(w.App.UnloadProject(w.App.ProjectTree.SelectedId));
             }
         }
+
+        // J-09 and J-10: the project panel's open item carries the localizer's open-project
+        // caption, and the unload item beside it does not.
+        [Fact]
+        public void OpenAndUnloadItemsOfTheProjectPanelAreCaptionedApart()
+        {
+            using (var w = new MainWindowProject("Harness J10 captions"))
+            {
+                var panel = (PnlLogicProjectMain)w.App.Guis.ProjectPanel;
+                string open = w.App.Localizer.GetMenu(LocalizationPackage.MenuStrings.ProjectOpen).Caption;
+                Assert.Equal(open, panel.bar_btn_project_open.Caption);
+                Assert.NotEqual(open, Output.PrintJobTests.Item(panel, "bar_btn_prj_unload").Caption);
+            }
+        }
     }
 }

@@ -426,8 +426,8 @@ namespace CircuitDesignPresentor.Sub
             float x2 = (float)(xm + m);
             float y1 = (float)(ym - n);
             float y2 = (float)(ym + n);
-            // Angles below 0.001 count as unrotated and skip the transform.
-            if (fig.RotationAngle < 0.001)
+            // Angles within 0.001 of zero count as unrotated and skip the transform.
+            if (Math.Abs(fig.RotationAngle) < 0.001)
             {
                 if (fillFig)
                 {

@@ -409,9 +409,8 @@ namespace WiringSystem.Presentor {
             float x1 = (float)(cx + maj);
             float y0 = (float)(cy - min);
             float y1 = (float)(cy + min);
-            // Angles below 0.001 are treated as zero, so no transform is applied. Negative angles
-            // also take this path and are drawn unrotated.
-            if (ellFig.RotationAngle < 0.001) {
+            // Angles within 0.001 of zero are treated as zero, so no transform is applied.
+            if (Math.Abs(ellFig.RotationAngle) < 0.001) {
                 if (isFill) {
                     cb.Ellipse(x0, y0, x1, y1);
                     cb.Fill();

@@ -1951,19 +1951,14 @@ namespace WiringSystem.Presentor.Tool
         }
 
         /// <summary>
-        /// Only a single character counts as selected: "0", "O" or "o", or the circle mark. ASCII
-        /// encoding turns the circle into '?', so a "?" cell also counts.
+        /// Only a single character counts as selected: "0", "O" or "o", or the circle mark.
         /// </summary>
         private static bool PartListOptionCheck(string option)
         {
             if (option.Length > 1) return false;
-            byte[] zero = System.Text.Encoding.ASCII.GetBytes("0");
-            byte[] owel = System.Text.Encoding.ASCII.GetBytes("O");
-            byte[] Oblong = System.Text.Encoding.ASCII.GetBytes("○");
             string temp = option.ToUpper().Trim();
-            byte[] valStr = System.Text.Encoding.ASCII.GetBytes(temp);
             if (!string.IsNullOrEmpty(temp))
-                return (valStr[0] == zero[0] || valStr[0] == owel[0] || valStr[0] == Oblong[0]);
+                return (temp[0] == '0' || temp[0] == 'O' || temp[0] == '○');
             return false;
 
         }

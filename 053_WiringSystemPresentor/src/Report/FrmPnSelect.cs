@@ -150,7 +150,7 @@ namespace WiringSystem.Presentor.Report
 
             // The design creator gets a separate notice only when that user is not the current
             // user, so nobody receives the same notice twice.
-            UserMgr_M bomUserInfo = FindHelper.GetUserinfoByUserID(m_currDesign.SheetInformation.Creator.UserId);
+            UserMgr_M bomUserInfo = FindHelper.GetUserinfoByUserID(m_currDesign.SheetInformation?.Creator?.UserId);
             string revPath = HarnessProjectHelper.GetRevisionInfoByRevID(m_currRevision.Id,"/");
             string pnPushMsg = "[fenviVo] BOM 생성 알림";
             string resultMsg = "\n하기 도면의 BOM 생성이 완료되었습니다.";

@@ -242,7 +242,9 @@ namespace PlugInIXBELORReport.Execute
 
                         // A wire belongs to this region only if one of its own split harness codes
                         // equals the region code exactly.
-                        string[] bbCodes = mSchem.WireEnty.HarnessCode.Split(delimiters);
+                        string[] bbCodes = mSchem.WireEnty.HarnessCode.Split(delimiters, StringSplitOptions.RemoveEmptyEntries);
+                        if (bbCodes.Length == 0)
+                            bbCodes = new[] { string.Empty };
                         foreach (string code in bbCodes)
                         {
                             if (code == bbCode)

@@ -611,10 +611,7 @@ namespace PanelUI.ProjectMgr
         public void ItemRefresh()
         {
             ColumnView curView = (ColumnView)this.ConnGridControl.FocusedView;
-            ConnectorDataGrid cdg = curView.GetFocusedRow() as ConnectorDataGrid;
-            // A group row has no data row of its own; its first connector stands for the group.
-            if (cdg == null && ConnGridView.IsGroupRow(ConnGridView.FocusedRowHandle))
-                cdg = ConnGridView.GetRow(ConnGridView.GetDataRowHandleByGroupRowHandle(ConnGridView.FocusedRowHandle)) as ConnectorDataGrid;
+            ConnectorDataGrid cdg = curView.GetFocusedRow() as ConnectorDataGrid ?? GetGroupFirstRowData();
             if (cdg == null)
                 return;
 
@@ -800,6 +797,14 @@ namespace PanelUI.ProjectMgr
                 return null;
 
             return cdg;
+        }
+
+        // A group row has no data row of its own; its first connector stands for the group.
+        ConnectorDataGrid GetGroupFirstRowData()
+        {
+            int handle = ConnGridView.FocusedRowHandle;
+            if (!ConnGridView.IsGroupRow(handle)) return null;
+            return ConnGridView.GetRow(ConnGridView.GetDataRowHandleByGroupRowHandle(handle)) as ConnectorDataGrid;
         }
 
         ConnectorDetailGrid GetConnDetailRowData()
@@ -1054,9 +1059,7 @@ namespace PanelUI.ProjectMgr
 
         private void MenuClick_HnsCodePath(object sender, EventArgs e)
         {
-            ConnectorDataGrid data = GetConnRowData();
-            if (data == null && ConnGridView.IsGroupRow(ConnGridView.FocusedRowHandle))
-                data = ConnGridView.GetRow(ConnGridView.GetDataRowHandleByGroupRowHandle(ConnGridView.FocusedRowHandle)) as ConnectorDataGrid;
+            ConnectorDataGrid data = GetConnRowData() ?? GetGroupFirstRowData();
             if (data == null) return;
             MFGHelper.ViewHnsCodePath(_app.ActiveDesign, data.HnsCode);
 

@@ -539,15 +539,13 @@ namespace PlugInIXBELORReport.Execute
                     if (pf == null)
                         continue;
 
-                    // The overflow table is ordered by cavity. If the first key contains a digit
-                    // and every key parses as an int, all keys are sorted as integers.
+                    // The overflow table is ordered by cavity. If every key parses as an int, all
+                    // keys are sorted as integers.
                     Dictionary<string, List<IFigure>> pinToWireExtended = new Dictionary<string, List<IFigure>>();
                     if (pinToWireExtend.Count > 0)
                     {
-                        string firstItem = pinToWireExtend.First().Key;
                         int parsedKey;
-                        bool isContainsMatch = Regex.IsMatch(firstItem, @"\d")
-                            && pinToWireExtend.Keys.All(k => int.TryParse(k, out parsedKey));
+                        bool isContainsMatch = pinToWireExtend.Keys.All(k => int.TryParse(k, out parsedKey));
                         if (isContainsMatch)
                             pinToWireExtended = pinToWireExtend
                                 .OrderBy(ow => Convert.ToInt32(ow.Key))

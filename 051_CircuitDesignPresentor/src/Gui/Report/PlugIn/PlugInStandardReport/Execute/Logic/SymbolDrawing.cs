@@ -486,12 +486,10 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
 					if (overFlowWireMap.Count > 0)
 					{
 						//연선(KEY102)은 1, 2, 3, ... 순으로 출력, 나머지는 모두 문자
-						string str = overFlowWireMap.Keys.First();
-						// The first key decides the ordering of the whole overflow table: if it
-						// contains any digit and every key parses as an int, every key is sorted
-						// as an integer; otherwise, as with a mixed key such as "A1", as text.
+						// If every key parses as an int, every key is sorted as an integer;
+						// otherwise, as with a mixed key such as "A1", as text.
 						int parsedKey;
-						bool kor = Regex.IsMatch(str, @"\d") && overFlowWireMap.Keys.All(k => int.TryParse(k, out parsedKey));
+						bool kor = overFlowWireMap.Keys.All(k => int.TryParse(k, out parsedKey));
 						if (kor)
                             overFlowWireMap1 = (from ow in overFlowWireMap.OrderBy(ow => Convert.ToInt32(ow.Key)) select ow).ToDictionary(ow => ow.Key, ow => ow.Value);
 						else

@@ -208,15 +208,8 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
             // "STD" goes first in the list when either BOM has it. The final loop
             // below then appends any housing option not yet present, so the list holds every
             // option from both BOMs.
-            foreach (var item in m_hsgBom)
-            {
-                if (item.Option == "STD")
-                {
-                    m_optionList.Add("STD");
-                    break;
-                }
-            }
-            if (!m_optionList.Contains("STD") && m_wireBom.Any(w => w.Option == "STD")) m_optionList.Add("STD");
+            if (m_hsgBom.Any(h => h.Option == "STD") || m_wireBom.Any(w => w.Option == "STD"))
+                m_optionList.Add("STD");
             foreach (var item in pList)
             {
                 if (!m_optionList.Contains(item)) m_optionList.Add(item);

@@ -246,18 +246,8 @@ namespace WiringSystem.Presentor.Gui
                 return;
             }
 
-            // Project and Item are copied here before getGridView replaces selectPartList. These
-            // copies are applied to the results later, matched by part number.
-            List<ManHourPartList> psclist = new List<ManHourPartList>();
-            foreach (ManHourPartList mh in selectPartList)
-            {
-                ManHourPartList ps = new ManHourPartList { PartNumber = mh.PartNumber, Project = mh.Project, Item = mh.Item };
-                ps.Plan_Y = mh.Plan_Y;
-                ps.Plan_M = mh.Plan_M;
-                ps.Plan_D = mh.Plan_D;
-                psclist.Add(ps);
-            }
-
+            // getGridView carries Project and Item over to the rebuilt selectPartList, matched by
+            // part number; they are applied to the results below.
             getGridView();
 
             Dictionary<string, double> hasPieceRatio = new Dictionary<string, double>();
@@ -287,7 +277,7 @@ namespace WiringSystem.Presentor.Gui
             {
                 foreach (ResultMhCrimp rm in crimpTool.ResultMH)
                 {
-                    foreach (ManHourPartList psc in psclist)
+                    foreach (ManHourPartList psc in selectPartList)
                     {
                         if (rm.PartNumber == psc.PartNumber)
                         {

@@ -70,17 +70,8 @@ namespace Localization
         /// </summary>
         public void Load(string locCsvFilePath)
         {
-            CsvLocFileLoader loader = new CsvLocFileLoader();
-            Dictionary<string, LocMenu> loaded = loader.Load(locCsvFilePath);
-            if (_menus == null)            
-                _menus = new Dictionary<string, LocMenu>();            
-            else
-            {
-                _menus.Clear();
-                _menus = null;
-            }
-            // The loader builds a fresh dictionary, so the prior instance is discarded either way.
-            _menus = loaded;
+            // The loader builds a fresh dictionary; the entries loaded before stay when it throws.
+            _menus = new CsvLocFileLoader().Load(locCsvFilePath);
         }
     }
 }

@@ -61,7 +61,6 @@ namespace WiringSystem.Presentor
             List<IFigure> cavFigure = new List<IFigure>();
             List<IFigure> jointFigure = new List<IFigure>();
             List<IFigure> allCavityFigure = new List<IFigure>();
-            List<IFigure> circuitFigure = new List<IFigure>();
 
             #endregion
             #region DB작업
@@ -80,7 +79,6 @@ namespace WiringSystem.Presentor
             connnFigure = getConnnfig(figures);
             cavFigure = getcavityFig(figures);      
             jointFigure = getJointFig(figures);
-            circuitFigure = getCircuitFig(figures);
 
             connectorModels = m_currDesign.Document.PartAssignments.GetItems<ConnectorAssignment>();
             AllCavityAssignment = m_currDesign.Document.Connectivities.GetItems<CavityAssignment>();        //CAVITY ID, 같은 번호 여부, CAVITY BACK/FRONT, CAVITY SIZE, CAVITY COLOR, Sealing Plug 컬러/번호, 와이어 시일 번호, 특이사항

@@ -219,7 +219,7 @@ namespace WiringSystem.Presentor.Tool
                 // With no user, no filtering happens and every design is listed without a team.
                 if (userInfo != null)
                 {
-                    if (design.SheetInformation != null && design.SheetInformation.Creator != null && !string.IsNullOrEmpty(design.SheetInformation.Creator.UserId))
+                    if (!string.IsNullOrEmpty(design.SheetInformation?.Creator?.UserId))
                     {
                         
                         var creator = users.Find(du => du.Id == design.SheetInformation.Creator.UserId);
@@ -389,7 +389,7 @@ namespace WiringSystem.Presentor.Tool
                 bool isVisible = true;
                 if (userInfo != null)
                 {
-                    if (design.SheetInformation != null && design.SheetInformation.Creator != null && !string.IsNullOrEmpty(design.SheetInformation.Creator.UserId))
+                    if (!string.IsNullOrEmpty(design.SheetInformation?.Creator?.UserId))
                     {
                         var creator = HarnessAppSettings.UserAuthManagerDB.Find<UserMgr_M>(
                     design.SheetInformation.Creator.UserId);
@@ -476,7 +476,7 @@ namespace WiringSystem.Presentor.Tool
                 bool isVisible = true;
                 // Team filtering applies only to the BRANCH category. MFG designs are always
                 // listed, with an empty team.
-                if (design.SheetInformation != null && design.SheetInformation.Creator != null && !string.IsNullOrEmpty(design.SheetInformation.Creator.UserId) && tlCategory.Equals(DesignCategory.BRANCH.ToString()))
+                if (!string.IsNullOrEmpty(design.SheetInformation?.Creator?.UserId) && tlCategory.Equals(DesignCategory.BRANCH.ToString()))
                 {
                     var creator = HarnessAppSettings.UserAuthManagerDB.Find<UserMgr_M>(
                     design.SheetInformation.Creator.UserId);

@@ -45,49 +45,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
         }
         string UnCompress(byte[] byteData)
         {
-            if (byteData == null) return "";
-            var csv = new System.Text.StringBuilder();
-
-            using (var compressStream = new System.IO.MemoryStream())
-            {
-                compressStream.Position = 0;
-                compressStream.Write(byteData, 0, byteData.Length);
-                compressStream.Flush();
-                using (var zipStream = new Ionic.Zip.ZipInputStream(compressStream, true))
-                {
-                    zipStream.Position = 0;
-
-                    Ionic.Zip.ZipEntry e = zipStream.GetNextEntry();
-                    if (e != null)
-                    {
-                        var dataLen = (int)e.UncompressedSize;
-                        if (dataLen < 20 * 1024)
-                        {
-                            byte[] data = new byte[dataLen];
-                            zipStream.Read(data, 0, dataLen);
-                            csv.Append(System.Text.Encoding.UTF8.GetString(data, 0, dataLen));
-                        }
-                        else
-                        {
-                            var bufferLen = 0;
-                            var totalLen = 0L;
-                            byte[] data = new byte[20 * 1024];
-                            var decoder = System.Text.Encoding.UTF8.GetDecoder();
-                            char[] chars = new char[System.Text.Encoding.UTF8.GetMaxCharCount(20 * 1024)];
-                            do
-                            {
-                                bufferLen = zipStream.Read(data, 0, 20 * 1024);
-                                totalLen += bufferLen;
-                                var charLen = decoder.GetChars(data, 0, bufferLen, chars, 0);
-                                csv.Append(chars, 0, charLen);
-                            }
-                            while (totalLen < dataLen);
-                        }
-                    }
-                    zipStream.Close();
-                }
-            }
-            return csv.ToString();
+            return global::WiringSystem.Presentor.OptionBom_CostTeam.CostHelper.UnCompress(byteData);
         }
 
         private static List<T> DeserializeBomList<T>(string json)

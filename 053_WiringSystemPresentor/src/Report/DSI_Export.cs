@@ -261,15 +261,10 @@ namespace WiringSystem.Presentor.Report
             sw.WriteLine("% Harness wire specification");
             if (m_wireList.Count > 0)
             {
-                // The multicores of every pair id were filled by DsiMapSetting from the same wires.
+                // The multicores of every pair id were filled by DsiMapSetting from the same wires,
+                // and it left out the wires named with #, % or @.
                 foreach (var wire in dsiWireList)
                 {
-                    //주의: %,#은 차후에 처리할 파트엔 생성되지 않도록 한다.
-                    if (wire.WireName.Contains("#") || wire.WireName.Contains("%") || wire.WireName.Contains("@"))
-                    {
-                        continue;
-                    }
-                    
                     string mcName = "";
                     string wireInfo = "";
                     if (string.IsNullOrEmpty(wire.PairId))

@@ -40,8 +40,6 @@ namespace WiringSystem.Presentor.Helper
             SplashScreenManager.Default.SetWaitFormCaption("Find Project by P/No");
             SplashScreenManager.Default.SetWaitFormDescription("Project DB analisys");
 
-            // Revision ID list
-            List<string> revId_1 = new List<string>();
             // 품번-Revision이 관계되어 있는 section item ID list
             List<string> revParentSectionItemId_1 = new List<string>();
             // These three lists are filled in parallel with revParentSectionItemId_1, so the same
@@ -70,7 +68,6 @@ namespace WiringSystem.Presentor.Helper
             {
                 seq++;
                 SplashScreenManager.Default.SetWaitFormDescription("Looking for revision. " + seq + "/" + revList.Count());
-                revId_1.Add(revIns.Id);
                 // Several revisions can share a section item, so each section item is kept once
                 // and the project path is built once per section item.
                 if (!revParentSectionItemId_1.Contains(revIns.ParentSectionItemId))
@@ -78,7 +75,7 @@ namespace WiringSystem.Presentor.Helper
             }
             // The wait form has to be closed before the message box, or it would stay over the
             // message.
-            if (revId_1.Count == 0)
+            if (revList.Count == 0)
             {
                 SplashScreenManager.CloseForm();
                 XtraMessageBox.Show(PnoText + " 품번이 등록된 Revision을 찾을 수 없습니다.");

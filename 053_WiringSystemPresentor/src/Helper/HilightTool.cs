@@ -23,7 +23,7 @@ namespace WiringSystem.Presentor.Helper {
     // List<Figure[node, segment]>
     private List<IFigure> m_hilightFigures;
 
-    private readonly Pen m_hilightPen;
+    private readonly Pen m_hilightPen = PenSettingHelper.HilightPen_100Red10Round();
 
     /// <summary>
     /// Turns a path of nodes and segments into its figures and draws them with a semi-transparent
@@ -33,7 +33,6 @@ namespace WiringSystem.Presentor.Helper {
       Pair<List<Node>, List<Segment>> path)
       : base(design) {
       m_hilightFigures = GetHilightFigures(design, path);
-      m_hilightPen = PenSettingHelper.HilightPen_100Red10Round();
     }
 
     /// <summary>
@@ -44,7 +43,6 @@ namespace WiringSystem.Presentor.Helper {
       IEnumerable<IFigure> hilightFigures)
       : base(design) {
       m_hilightFigures = new List<IFigure>(hilightFigures);
-      m_hilightPen = PenSettingHelper.HilightPen_100Red10Round();
     }
 
     /// <summary>

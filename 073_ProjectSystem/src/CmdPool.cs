@@ -215,13 +215,12 @@ namespace ProjectSystem
         {
             if (barButton == null) return false;
 
-            string name = barButton.Tag as string;
-            if (string.IsNullOrEmpty(name)) name = barButton.Name;
+            string itemName = CommandName(barButton);
+            string name = itemName;
             // Shift+R is always registered under the name "Repeat", whatever the button's tag or
             // name.
             if ((keyCode == Keys.R) && (functionKeyCombination == CmdPool.OnShiftKey)) name = "Repeat";
             bool success = AddCommand(name, command, keyCode, functionKeyCombination, readOnlyModeSpport);
-            string itemName = CommandName(barButton);
             if (itemName != name) AddCommand(itemName, command, Keys.None, functionKeyCombination, readOnlyModeSpport);
             // The button is recorded even when registration fails.
             _barButtonItems.Add(barButton);

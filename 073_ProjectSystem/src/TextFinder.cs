@@ -80,15 +80,13 @@ namespace ProjectSystem {
             if (_currSearchIdx == _texts.Count) {
                 MenuLocalizer localizer = _design.App.Localizer;
                 string content;
-                // A match earlier in this round reports that the search finished and resets the
-                // index, so the next call wraps to the top; otherwise it reports no result.
+                // The index is reset, so the next call wraps to the top. A match earlier in this
+                // round reports that the search finished; otherwise it reports no result.
+                _currSearchIdx = -1;
                 if (isLastFound) {
-                    _currSearchIdx = -1;
-
                     content = localizer.GetCaption(MenuStrings.FindFinished);
                     XtraMessageBox.Show(content, "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 } else {
-                    _currSearchIdx = -1;
                     content = localizer.GetCaption(MenuStrings.FindResultNull);
                     XtraMessageBox.Show(content, "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }

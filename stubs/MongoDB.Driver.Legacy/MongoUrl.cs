@@ -48,11 +48,12 @@ namespace MongoDB.Driver
                 }
             }
 
-            string firstHost = hostPart.Split(',')[0];
-            if (firstHost.Length == 0)
+            string[] hosts = hostPart.Split(',');
+            if (hosts[0].Length == 0)
                 throw new ArgumentException("The connection string '" + url + "' names no server.", "url");
-            Server = MongoServerAddress.Parse(firstHost);
-            Servers = Array.ConvertAll(hostPart.Split(','), MongoServerAddress.Parse);
+            MongoServerAddress[] servers = Array.ConvertAll(hosts, MongoServerAddress.Parse);
+            Server = servers[0];
+            Servers = servers;
 
             if (databasePart.Length > 0)
                 DatabaseName = Uri.UnescapeDataString(databasePart);

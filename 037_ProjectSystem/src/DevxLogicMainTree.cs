@@ -756,61 +756,26 @@ namespace ProjectSystem
             var targetId = GetId(targetNode);
             var parent = manager.Find<DesignFolderNode>(targetId);
             
-            if (parent != null)
+            foreach (var n in moveNodes)
             {
-                foreach (var n in moveNodes)
-                {
-                    var id = GetId(n);
-                    // Child ids are added without a duplicate check.
+                var id = GetId(n);
+                // Child ids are added without a duplicate check.
+                if (parent != null)
                     parent.ChildNodeIds.Add(id);
 
-                    var node = manager.Find<DesignFolderNode>(id);
-                    if (node != null)
-                    {
-                        var pId= node.ParentNodeId;
-                        var pNode = manager.Find<DesignFolderNode>(pId);
-                        if(pNode != null)
-                        {
-                            pNode.ChildNodeIds.Remove(id);
-                        }
-                        node.ParentNodeId = targetId;
-                    }
-                    else if (n.ParentNode != null)
-                    {
-                        var pFolder = manager.Find<DesignFolderNode>(GetId(n.ParentNode));
-                        if (pFolder != null)
-                            pFolder.ChildNodeIds.Remove(id);
-                    }
+                var node = manager.Find<DesignFolderNode>(id);
+                if (node != null)
+                {
+                    var pNode = manager.Find<DesignFolderNode>(node.ParentNodeId);
+                    if (pNode != null)
+                        pNode.ChildNodeIds.Remove(id);
+                    node.ParentNodeId = targetId;
                 }
-            }
-            else
-            {
-                foreach (var n in moveNodes)
-                {                                        
-                    var id = GetId(n);
-                    var node = manager.Find<DesignFolderNode>(id);
-
-                    if (node != null)
-                    {
-                        var pNode = manager.Find<DesignFolderNode>(node.ParentNodeId);
-                        if (pNode != null)
-                            pNode.ChildNodeIds.Remove(id);
-                        node.ParentNodeId = targetId;
-                    }
-                    else
-                    {
-                        var pId = "";
-                        var pN = n.ParentNode;
-                        if(pN != null)
-                            pId = GetId(pN);
-
-                        if (!string.IsNullOrEmpty(pId))
-                        {
-                            var pFolder = manager.Find<DesignFolderNode>(pId);
-                            if (pFolder != null)
-                                pFolder.ChildNodeIds.Remove(id);
-                        }
-                    }
+                else if (n.ParentNode != null)
+                {
+                    var pFolder = manager.Find<DesignFolderNode>(GetId(n.ParentNode));
+                    if (pFolder != null)
+                        pFolder.ChildNodeIds.Remove(id);
                 }
             }
 

@@ -601,43 +601,17 @@ namespace ProjectSystem {
             // folders.
             string parentNodeId = GetId(targetNode); // folder to be moved into
             DesignFolderNode parentFolder = dfMgr.Find<DesignFolderNode>(parentNodeId);
-            if (parentFolder != null) {
-                foreach (TreeListNode item in moveNodes) {
-                    TreeListNode tln = item;
-                    string moveNodeId = GetId(tln);
-                    parentFolder.ChildNodeIds.Add(moveNodeId);
-                    DesignFolderNode moveFolder = dfMgr.Find<DesignFolderNode>(moveNodeId);
-                    if (moveFolder != null) {
-                        string moveParentId = moveFolder.ParentNodeId;
-                        DesignFolderNode moveParentNode = dfMgr.Find<DesignFolderNode>(moveParentId);
-                        if (moveParentNode != null) {
-                            moveParentNode.ChildNodeIds.Remove(moveNodeId);
-                        }
-                        moveFolder.ParentNodeId = parentNodeId;
-                    } else if (tln.ParentNode != null) {
-                        DesignFolderNode oldFolder = dfMgr.Find<DesignFolderNode>(GetId(tln.ParentNode));
-                        if (oldFolder != null) oldFolder.ChildNodeIds.Remove(moveNodeId);
-                    }
-                }
-            } else {
-                // move node is design...
-                foreach (TreeListNode item in moveNodes) {
-                    TreeListNode tln = item;
-                    string moveNodeId = GetId(tln);
-                    DesignFolderNode moveFolder = dfMgr.Find<DesignFolderNode>(moveNodeId);
-                    if (moveFolder != null) {
-                        DesignFolderNode oldParentFolder = dfMgr.Find<DesignFolderNode>(moveFolder.ParentNodeId);
-                        if (oldParentFolder != null) oldParentFolder.ChildNodeIds.Remove(moveNodeId);
-                        moveFolder.ParentNodeId = parentNodeId;
-                    } else {
-                        string moveParentId = "";
-                        TreeListNode moveParentNode = tln.ParentNode;
-                        if (moveParentNode != null) moveParentId = GetId(moveParentNode);
-                        if (!string.IsNullOrEmpty(moveParentId)) {
-                            DesignFolderNode parentFolder2 = dfMgr.Find<DesignFolderNode>(moveParentId);
-                            if (parentFolder2 != null) parentFolder2.ChildNodeIds.Remove(moveNodeId);
-                        }
-                    }
+            foreach (TreeListNode tln in moveNodes) {
+                string moveNodeId = GetId(tln);
+                if (parentFolder != null) parentFolder.ChildNodeIds.Add(moveNodeId);
+                DesignFolderNode moveFolder = dfMgr.Find<DesignFolderNode>(moveNodeId);
+                if (moveFolder != null) {
+                    DesignFolderNode oldParentFolder = dfMgr.Find<DesignFolderNode>(moveFolder.ParentNodeId);
+                    if (oldParentFolder != null) oldParentFolder.ChildNodeIds.Remove(moveNodeId);
+                    moveFolder.ParentNodeId = parentNodeId;
+                } else if (tln.ParentNode != null) {
+                    DesignFolderNode oldFolder = dfMgr.Find<DesignFolderNode>(GetId(tln.ParentNode));
+                    if (oldFolder != null) oldFolder.ChildNodeIds.Remove(moveNodeId);
                 }
             }
 

@@ -229,17 +229,7 @@ namespace WiringSystem.Presentor.Gui {
                 if(Mgridblob != null) {
                     Image partimage = null;
                     using(MongoGridFSStream blobstream = Mgridblob.OpenRead()) {
-                        Byte[] Data;
-                        Data = new Byte[blobstream.Length];
-                        // Reads until the buffer sized from the stream length is full or the stream ends.
-                        // Lengths above Int32.MaxValue do not fit this cast.
-                        Int32 total = 0;
-                        Int32 length = (Int32)blobstream.Length;
-                        while (total < length) {
-                            Int32 read = blobstream.Read(Data, total, length - total);
-                            if (read <= 0) break;
-                            total += read;
-                        }
+                        Byte[] Data = IO.StreamHelper.ReadToLength(blobstream);
                         partimage = Lemonade.ImageUtil.ByteArrayToImage(Data);
                     }
                     if(partimage != null) {

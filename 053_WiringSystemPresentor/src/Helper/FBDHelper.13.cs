@@ -217,10 +217,7 @@ namespace WiringSystem.Presentor.Helper
                 {
                     using (MongoGridFSStream streamInDb = fileinfo.OpenRead())
                     {
-                        byte[] image = new byte[streamInDb.Length];
-                        Int32 total = 0, read;
-                        while (total < image.Length && (read = streamInDb.Read(image, total, image.Length - total)) > 0)
-                            total += read;
+                        byte[] image = IO.StreamHelper.ReadToLength(streamInDb);
                         imageResult = ImageUtil.ByteArrayToImage(image);
                     }
                 }

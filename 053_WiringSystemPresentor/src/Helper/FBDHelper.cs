@@ -57,10 +57,7 @@ namespace WiringSystem.Presentor.Helper
                         System.Drawing.Image img = null;
                         using (MongoDB.Driver.GridFS.MongoGridFSStream mgfs = blobInfo.OpenRead())
                         {
-                            byte[] imgData = new byte[mgfs.Length];
-                            int total = 0, read;
-                            while (total < imgData.Length && (read = mgfs.Read(imgData, total, imgData.Length - total)) > 0)
-                                total += read;
+                            byte[] imgData = IO.StreamHelper.ReadToLength(mgfs);
                             img = ImageUtil.ByteArrayToImage(imgData);
                             
                             ImageFigure imgFigure = new ImageFigure(img, "", img.Width, img.Height, fPoint.X, fPoint.Y,12,imageheight);

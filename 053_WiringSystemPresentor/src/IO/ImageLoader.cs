@@ -41,11 +41,7 @@ namespace WiringSystem.Presentor.IO
                 if (info != null)
                     using (MongoGridFSStream stream = info.OpenRead())
                     {
-                        byte[] bytes = new byte[stream.Length];
-
-                        int total = 0, read;
-                        while (total < bytes.Length && (read = stream.Read(bytes, total, bytes.Length - total)) > 0)
-                            total += read;
+                        byte[] bytes = StreamHelper.ReadToLength(stream);
 
                         Image image = Lemonade.ImageUtil.ByteArrayToImage(bytes);
 

@@ -27,6 +27,19 @@ namespace WiringSystem.Presentor.IO
 
         #region Public methods
 
+        /// <summary>
+        /// Reads until a buffer sized from the stream length is full or the stream ends; a single
+        /// Read may return fewer bytes than asked for.
+        /// </summary>
+        public static byte[] ReadToLength(Stream stream)
+        {
+            byte[] data = new byte[stream.Length];
+            int total = 0, read;
+            while (total < data.Length && (read = stream.Read(data, total, data.Length - total)) > 0)
+                total += read;
+            return data;
+        }
+
         #region MsgPack
         public static T DszZippedMsgPack<T>(ref byte[] zippedGeomBytes,ref byte[] buff, 
             int buffSize, MessagePackSerializer<T> mpsz, out string errorMsg)

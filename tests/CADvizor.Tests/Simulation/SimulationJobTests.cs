@@ -56,7 +56,7 @@ namespace CADvizor.Tests.Simulation
 
         public Dictionary<string, DesignDB> Designs => new Dictionary<string, DesignDB> { { Design.Id, Design } };
 
-        private void Device(string id, string name, int kind, params (string id, int kind)[] pins)
+        internal void Device(string id, string name, int kind, params (string id, int kind)[] pins)
         {
             var schm = new SchmConn(id, "ec-" + id) { Type = RTObjectTypeInner.Device };
             _schm.Add(schm);
@@ -77,7 +77,7 @@ namespace CADvizor.Tests.Simulation
             ((SchmConn)_schm.Entities[b]).AddInnerMatchId(a);
         }
 
-        private void Wire(string id, string seg, string from, string to)
+        internal void Wire(string id, string seg, string from, string to, int fromPoint = 0)
         {
             var wire = new SchmConn(id, "ec-" + id) { Type = RTObjectTypeInner.Wire };
             wire.AddChildId(seg);
@@ -88,7 +88,7 @@ namespace CADvizor.Tests.Simulation
             _schm.Add(s);
             _conn.Add(new EntityConn("e-" + id) { Id = "ec-" + id });
             _ent.Add(new WireEntity { Id = "e-" + id, Name = id.ToUpperInvariant(), Length = 500 });
-            ((SchmConn)_schm.Entities[from]).AddGlueElement(new GlueElement(seg, PointType.Start), 0);
+            ((SchmConn)_schm.Entities[from]).AddGlueElement(new GlueElement(seg, PointType.Start), fromPoint);
             ((SchmConn)_schm.Entities[to]).AddGlueElement(new GlueElement(seg, PointType.End), 0);
         }
     }
@@ -191,24 +191,8 @@ namespace CADvizor.Tests.Simulation
             // The ground pin also holds a second wire (w4/s4) on its second glue point, to the pin
             // hx of a second lamp.
             var c = new SmallCircuit();
-            c.Ems["scm"].Add(new SchmConn("h", "ec-h") { Type = RTObjectTypeInner.Device });
-            c.Ems["ecm"].Add(new EntityConn("e-h") { Id = "ec-h" });
-            c.Ems["em"].Add(new DeviceEntity { Id = "e-h", Name = "LAMP2", SubType = (int)EntityType.Bulb });
-            ((SchmConn)c.Ems["scm"].Entities["h"]).AddChildId("hx");
-            c.Ems["scm"].Add(new SchmConn("hx", "ec-hx") { Type = RTObjectTypeInner.Pin, ParentId = "h" });
-            c.Ems["ecm"].Add(new EntityConn("e-hx") { Id = "ec-hx", ParentId = "ec-h" });
-            c.Ems["em"].Add(new PinEntity { Id = "e-hx", Name = "HX", SubType = -1 });
-            var w4 = new SchmConn("w4", "ec-w4") { Type = RTObjectTypeInner.Wire };
-            w4.AddChildId("s4");
-            c.Ems["scm"].Add(w4);
-            var s4 = new SchmConn("s4", "") { Type = RTObjectTypeInner.Wire, ParentId = "w4" };
-            s4.AddMatchId("g");
-            s4.AddMatchId("hx");
-            c.Ems["scm"].Add(s4);
-            c.Ems["ecm"].Add(new EntityConn("e-w4") { Id = "ec-w4" });
-            c.Ems["em"].Add(new WireEntity { Id = "e-w4", Name = "W4", Length = 500 });
-            ((SchmConn)c.Ems["scm"].Entities["g"]).AddGlueElement(new GlueElement("s4", PointType.Start), 1);
-            ((SchmConn)c.Ems["scm"].Entities["hx"]).AddGlueElement(new GlueElement("s4", PointType.End), 0);
+            c.Device("h", "LAMP2", (int)EntityType.Bulb, ("hx", -1));
+            c.Wire("w4", "s4", "g", "hx", fromPoint: 1);
 
             var designs = c.Designs;
             var pindesign = Arrange.GetPinDesignMap(designs, c.Ems);

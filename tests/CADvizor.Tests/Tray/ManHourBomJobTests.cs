@@ -50,17 +50,7 @@ namespace CADvizor.Tests.Tray
                 HarnessStore.InWindow(ModuleNames.Cost, window =>
                 {
                     var library = Open<ManHourLibraries>(window, "btnMan-hourlibraries");
-                    var places = Field<GridControl>(library, "gridControlWorkTable");
-                    When<WorkTableAddForm>(add =>
-                    {
-                        add.Subsidiary.Text = "KR";
-                        add.Place.Text = "Plant 1";
-                        Field<SimpleButton>(add, "simpleButton1").PerformClick();
-                    });
-                    // "추가" (add) of the place grid's right-click menu.
-                    typeof(ManHourLibraries).GetField("CurrGridControl", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(library, places);
-                    Invoke(library, "InitControls");
-                    Field<ContextMenu>(library, "m_cxtMenu").MenuItems[0].PerformClick();
+                    var places = AddPlant(library, "Plant 1");
                     ((GridView)places.MainView).SetRowCellValue(0, "OfficeHour", 8);
                     ((GridView)Field<GridControl>(library, "gridControlUPH").MainView).SetRowCellValue(0, "2", 50);
                     var saved = Library.LibraryTool.WhenNoticed();
@@ -103,16 +93,7 @@ namespace CADvizor.Tests.Tray
                 var library = Open<ManHourLibraries>(window, "btnMan-hourlibraries");
                 try
                 {
-                    var places = Field<GridControl>(library, "gridControlWorkTable");
-                    When<WorkTableAddForm>(add =>
-                    {
-                        add.Subsidiary.Text = "KR";
-                        add.Place.Text = "Plant 2";
-                        Field<SimpleButton>(add, "simpleButton1").PerformClick();
-                    });
-                    typeof(ManHourLibraries).GetField("CurrGridControl", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(library, places);
-                    Invoke(library, "InitControls");
-                    Field<ContextMenu>(library, "m_cxtMenu").MenuItems[0].PerformClick();
+                    AddPlant(library, "Plant 2");
                     var uph = (GridView)Field<GridControl>(library, "gridControlUPH").MainView;
                     uph.SetRowCellValue(uph.RowCount - 1, "2", 50);
                     uph.SetRowCellValue(uph.RowCount - 1, "3", DBNull.Value);
@@ -223,6 +204,23 @@ namespace CADvizor.Tests.Tray
         {
             ((SimpleButton)window.Controls.Find(button, true).Single()).PerformClick();
             return Application.OpenForms.OfType<T>().Single(f => f.Visible);
+        }
+
+        /// <summary>Adds a plant of that name (subsidiary KR) to the man-hour library by "추가" (add)
+        /// of the place grid's right-click menu, and gives the place grid.</summary>
+        private static GridControl AddPlant(ManHourLibraries library, string name)
+        {
+            var places = Field<GridControl>(library, "gridControlWorkTable");
+            When<WorkTableAddForm>(add =>
+            {
+                add.Subsidiary.Text = "KR";
+                add.Place.Text = name;
+                Field<SimpleButton>(add, "simpleButton1").PerformClick();
+            });
+            typeof(ManHourLibraries).GetField("CurrGridControl", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(library, places);
+            Invoke(library, "InitControls");
+            Field<ContextMenu>(library, "m_cxtMenu").MenuItems[0].PerformClick();
+            return places;
         }
 
         /// <summary>Does what the user does in the next dialog of that type shown.</summary>

@@ -1,10 +1,10 @@
 using System.Linq;
-using System.Reflection;
 using CircuitDesignPackage.Setting;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors;
 using ProjectSettingUI;
 using Xunit;
+using static CADvizor.Tests.Tray.SettingJobTests;
 
 namespace CADvizor.Tests.Settings
 {
@@ -55,11 +55,6 @@ namespace CADvizor.Tests.Settings
         {
             var menu = (DXPopupMenu)Field<DropDownButton>(panel, "ddbFrontChar").DropDownControl;
             return menu.Items.Cast<DXMenuItem>().Single(i => i.Caption == caption);
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
     }
 }

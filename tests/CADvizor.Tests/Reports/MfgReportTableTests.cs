@@ -71,6 +71,20 @@ namespace CADvizor.Tests.Reports
             return li;
         }
 
+        // The report document's libraries (the connectors' and the wire's) and its one part
+        // number PN-1, whose drawing of the design removes nothing.
+        private static void AddLibrariesAndPartNumber(ReportDocument doc, string designId)
+        {
+            doc._libMap = new Dictionary<string, LibraryInfo>
+            {
+                { "conn-lib", Library("conn-lib", "C-100", "Connector") },
+                { "wire-lib", Library("wire-lib", "AVSS-0.5-B", "Wire") },
+            };
+            var output = new PartNumberDesingOutput(designId, 0);
+            output.SetRemoveIds(new RemovePartIdContainer());
+            doc.OutputDesigns.Add("PN-1", new Pair<RemoveFigureContainer, PartNumberDesingOutput>(new RemoveFigureContainer(), output));
+        }
+
         [Fact]
         public void BomCountsTheConnectorsAndTheWireLengthOfThePartNumber()
         {
@@ -171,14 +185,7 @@ namespace CADvizor.Tests.Reports
                 var doc = new ReportDocument(new ProjectSystem.AboveApp(new ProjectSystem.AppGuis { OutputTabControl = new DevExpress.XtraTab.XtraTabControl() }), "p1", string.Empty, new List<string> { _design.Id }, new List<ReportType> { ReportType.PartNumberLabel }) { RecentData = true };
                 ReportFindHelper.ArrangeMfgObjects(doc, _design);
                 Assert.Contains(doc.JointSchms, s => s.Id == joint.Id);
-                doc._libMap = new Dictionary<string, LibraryInfo>
-                {
-                    { "conn-lib", Library("conn-lib", "C-100", "Connector") },
-                    { "wire-lib", Library("wire-lib", "AVSS-0.5-B", "Wire") },
-                };
-                var output = new PartNumberDesingOutput(_design.Id, 0);
-                output.SetRemoveIds(new RemovePartIdContainer());
-                doc.OutputDesigns.Add("PN-1", new Pair<RemoveFigureContainer, PartNumberDesingOutput>(new RemoveFigureContainer(), output));
+                AddLibrariesAndPartNumber(doc, _design.Id);
 
                 var asm = Assembly.Load(AssemblyName.GetAssemblyName(Path.Combine(PluginsDir, "PlugInDRARIRELReport.dll")));
                 var wires = (AboveReport)System.Activator.CreateInstance(asm.GetType("PlugInDRARIRELReport.Execute.WiringTable", true), doc, (ICircuitDesign)_design);
@@ -199,14 +206,7 @@ namespace CADvizor.Tests.Reports
 
             var doc = new ReportDocument(null, "p1", string.Empty, new List<string> { _design.Id }, new List<ReportType> { ReportType.PartNumberBOM }) { RecentData = true };
             ReportFindHelper.ArrangeMfgObjects(doc, _design);
-            doc._libMap = new Dictionary<string, LibraryInfo>
-            {
-                { "conn-lib", Library("conn-lib", "C-100", "Connector") },
-                { "wire-lib", Library("wire-lib", "AVSS-0.5-B", "Wire") },
-            };
-            var output = new PartNumberDesingOutput(_design.Id, 0);
-            output.SetRemoveIds(new RemovePartIdContainer());
-            doc.OutputDesigns.Add("PN-1", new Pair<RemoveFigureContainer, PartNumberDesingOutput>(new RemoveFigureContainer(), output));
+            AddLibrariesAndPartNumber(doc, _design.Id);
 
             // The wire's two ends go into the connectors, each with its cavity and adjusting length.
             var ends = doc._objCircuitMap.Values.OrderBy(o => o.parentEnties[0].Name).ToList();

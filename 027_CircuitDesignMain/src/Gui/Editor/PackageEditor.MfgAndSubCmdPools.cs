@@ -22,7 +22,7 @@ namespace Gui.Editor
         private CmdPool GetMfgCmdPool()
         {
             // Each call builds a new pool bound to the current application instance.
-            var cmdPool = new CmdPool((IApp)this._app);
+            var cmdPool = new CmdPool(this._app);
 
             // The general commands are registered first and the manufacturing commands are added
             // after them into the same pool.
@@ -131,7 +131,7 @@ namespace Gui.Editor
         {
             // The sub-circuit pool is built on its own, without the general commands the
             // manufacturing pool adds.
-            var cmdPool = new CmdPool((IApp)this._app);
+            var cmdPool = new CmdPool(this._app);
 
             const int c = 1;
             const int s = 4;

@@ -246,8 +246,7 @@ namespace ProjectSystem.IO
 
         private FileProjectMem GetProjectMem(ProjectDB project, String originalProjectId)
         {
-            var projectM = NetObjGetter.GetProjectMem(project, originalProjectId, true, true);
-            return projectM;
+            return NetObjGetter.GetProjectMem(project, originalProjectId, true, true);
         }
 
         /// <summary>
@@ -281,8 +280,7 @@ namespace ProjectSystem.IO
             // A null result is passed on to serialization. The export then stops only if that
             // serialization returns null.
             var diaM = NetObjGetter.GetDiagramMem(dgn, false, true, out p);
-            var blob = IOHelper.SzJsonAndToBytes(_app, diaM, dgn.Name + "디자인 도큐먼트 시리얼라이즈 실패!");
-            return blob;
+            return IOHelper.SzJsonAndToBytes(_app, diaM, dgn.Name + "디자인 도큐먼트 시리얼라이즈 실패!");
         }
 
         private int ZipAll(BackgroundWorker bw, int beforeProgress)

@@ -73,7 +73,7 @@ namespace CircuitDesignMain
         #region [Some other event ]
         private void tab_control_output_CustomHeaderButtonClick(object sender, CustomHeaderButtonEventArgs e)
         {
-            XtraTabPage page = (XtraTabPage)tab_control_output.SelectedTabPage;
+            XtraTabPage page = tab_control_output.SelectedTabPage;
             if (page != null) 
             {
                 string tag = page.Tag as string;

@@ -331,7 +331,7 @@ namespace ProjectSystem
 
             // The guides are rebuilt from scratch for the given view size in "mm" each time.
             // Calling this twice leaves one set, not two.
-            GuideLineCreator glc = new GuideLineCreator(cad, ((double)viewSize.Width), ((double)viewSize.Height), "mm");
+            GuideLineCreator glc = new GuideLineCreator(cad, viewSize.Width, viewSize.Height, "mm");
             CompoundFigure gdlFigs = glc.Create();
             if (gdlFigs == null)
                 return false;
@@ -504,7 +504,7 @@ namespace ProjectSystem
                 // Rows.Find needs a primary key on the cached part table, and it matches on the
                 // part library id.
                 DataRow dr = partDt.Rows.Find(partLibId);
-                var partNum = MemCachedPartLib.CellValue<string>((DataTable)partDt, dr, CircuitDesignPackage.Data.CommonCol.PartNumber);
+                var partNum = MemCachedPartLib.CellValue<string>(partDt, dr, CircuitDesignPackage.Data.CommonCol.PartNumber);
 
                 // The node caption is the part number from the cached part table, not the library
                 // id.

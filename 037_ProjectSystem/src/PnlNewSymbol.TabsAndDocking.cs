@@ -405,7 +405,7 @@ namespace ProjectSystem
                 {
                     ZenbeNex.Kernel.IText text = (ZenbeNex.Kernel.IText)fig;
                     // 글자 py 줄이기 for Lemonade Symbol 
-                    text.FontWidthRatio = (float)0.85;
+                    text.FontWidthRatio = 0.85f;
                 }
 
             }

@@ -8,7 +8,7 @@ using DevExpress.Data;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-// using static NewLibrary.Panel.PanelBase; (no file declares this class; its combo filler is InitComboBox of ConnectorPanel.6.cs)
+// using static NewLibrary.Panel.PanelBase; (no file declares this class; its combo filler is InitComboBox of ConnectorPanel.ComboAndRowTypes.cs)
 using System;
 
 using DevExpress.XtraEditors;

@@ -52,8 +52,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                 {
                     // case 1. JunctionBlock 내부에 있는 WireFigure인 경우
                     //  a. multicore chiled 전선을 출력해야 한다.
-                    DataTable sourceDt = GetMulticoreWireEntity(ret, parentWireSchm.Id);
-                    return sourceDt;
+                    return GetMulticoreWireEntity(ret, parentWireSchm.Id);
                 }
                 else
                 {
@@ -97,8 +96,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                 }
                 if (isHavingMulticore == true)
                 {
-                    var sourceDt = GetMulticoreWireEntity(ret, multiSchmId);
-                    return sourceDt;
+                    return GetMulticoreWireEntity(ret, multiSchmId);
                 }
                 else return ret;
             }
@@ -157,8 +155,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
         System.Collections.Generic.Dictionary<string, Cable> GetCableDBDatas()
         {
             var dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.Electric.ToString());
-            Dictionary<string, Cable> retDocuments = NetObjGetter.FindDocuments<Cable>(dbName, CollectionNames.Cable1, null);
-            return retDocuments;
+            return NetObjGetter.FindDocuments<Cable>(dbName, CollectionNames.Cable1, null);
         }
 
         /// <summary>

@@ -43,8 +43,7 @@ namespace WiringSystem.Presentor.Bom
             {
                 wireRecordMap.Remove(rmvCRef.CircuitName);
             }
-            var ret = new List<WireList>(wireRecordMap.Values);
-            return ret;
+            return new List<WireList>(wireRecordMap.Values);
         }
         public static void ClearCaches()
         {
@@ -125,8 +124,7 @@ namespace WiringSystem.Presentor.Bom
         }
         public static WireReferenceInfo GetWireReferenceInfo(IHarnessDesign orgDesign, IEnumerable<WireList> wireRecords, string revisionId, Dictionary<string, List<string>> wireNameToCircuitRefIdsMap)
         {
-            WireReferenceInfo wri = new WireReferenceInfoBuilder(orgDesign, wireRecords, revisionId, wireNameToCircuitRefIdsMap).Build();
-            return wri;
+            return new WireReferenceInfoBuilder(orgDesign, wireRecords, revisionId, wireNameToCircuitRefIdsMap).Build();
         }
         public static void RemoveSubWires(Dictionary<string, CircuitUnionNode> cunMap, IEnumerable<string> subWireNames, Dictionary<string, List<string>> wireNameToCircuitRefIdsMap)
         {
@@ -628,21 +626,18 @@ namespace WiringSystem.Presentor.Bom
             if (sja == null) return "";
             Lemonade.Core.IRelationContainer rc = orgDesign.RelationContainer;
             IOneToOneRelation o2o = rc.OneToOneRelations[sja.Id];
-            string parentShellId = o2o.ParentRelationId;
-            return parentShellId;
+            return o2o.ParentRelationId;
         }
         public static Segment GetSegmentOnJoint(IHarnessDesign orgDesign, IHarnessDesign outDesign, ConnectorAssignment jointAssg)
         {
             Lemonade.Core.IRelationContainer rc = orgDesign.RelationContainer;
             IOneToOneRelation o2o = rc.OneToOneRelations[jointAssg.Id];
             string segId = o2o.ParentRelationId;
-            Segment seg = outDesign.Document.Topologies.FindItem<Segment>(segId);
-            return seg;
+            return outDesign.Document.Topologies.FindItem<Segment>(segId);
         }
         public static double GetRouteLength(CircuitUnionNode cun)
         {
-            double len = cun.Path.Values.Sum(segment => segment.Properties[0].VirtualLength.Value.Component);
-            return len;
+            return cun.Path.Values.Sum(segment => segment.Properties[0].VirtualLength.Value.Component);
         }
         /// <summary>
         /// Sums the adjustment length of the far contact for each box-joint end. The -9999 sentinel

@@ -199,32 +199,32 @@ namespace CircuitDesignPresentor.Gui.PropertyM
             if (dupType == DupType.ErrorRule)
             {
                 string msgTran = "";
-                // The enum values are compared as ints, so any value ExistSameName writes back is
+                // The enum values are compared by number, so any value ExistSameName writes back is
                 // matched by number alone.
-                if ((int)dupEnType == (int)(EntityType.SPLICE))
+                if (dupEnType == EntityType.SPLICE)
                 {
                     msgTran = "CenterStripSplice";
                 }
-                else if ((int)dupEnType == (int)(EntityType.SPLIT_SPLICE))
+                else if (dupEnType == EntityType.SPLIT_SPLICE)
                 {
                     msgTran = "SplitSplice";
                 }
-                else if ((int)dupEnType == (int)EntityType.CONNECTOR ||( int)dupEnType == (int)EntityType.TERMINAL)
+                else if (dupEnType == EntityType.CONNECTOR || dupEnType == EntityType.TERMINAL)
                 {
                     msgTran = "Connector";
                 }
-                else if ((int)dupEnType == (int)EntityType.WIRE)
+                else if (dupEnType == EntityType.WIRE)
                 {
                     msgTran = "Wire";
                 }
-                else if ((int)dupEnType == (int)EntityType.NET)
+                else if (dupEnType == EntityType.NET)
                 {
                     msgTran = "NET";
                 }
 
                 //전선의 경우 고속통신 경우 가능하다 그때 해당 명칭을 허용할것인가? 사용자가 판단할것.
                 //메세지만 출력해주다.
-                if ((int)enType == (int)EntityType.WIRE && (int)dupEnType==(int)EntityType.WIRE)
+                if (enType == EntityType.WIRE && dupEnType == EntityType.WIRE)
                 {
                     // A wire name that clashes with another wire is only a warning, and the user
                     // may keep it. Every other rule error below rejects the name.

@@ -259,9 +259,9 @@ namespace WiringSystem.Presentor.ManHour
             #endregion
             // The housing totals overwrite their keys only after every wire end has been seen.
             // Until then those keys stay at zero.
-            manHour["ASS_CONN_SUB_CNT"] = (double)housingList1.Count;
-            manHour["SUB_MH_0551"] = (double)LargeHosuing.Count;
-            manHour["SUB_MH_0552"] = (double)UHBoxHousing.Count;
+            manHour["ASS_CONN_SUB_CNT"] = housingList1.Count;
+            manHour["SUB_MH_0551"] = LargeHosuing.Count;
+            manHour["SUB_MH_0552"] = UHBoxHousing.Count;
             return manHour;
         }
 
@@ -636,11 +636,11 @@ namespace WiringSystem.Presentor.ManHour
                     }
                 }
             }
-            packageMan["SUB_MH_093"] = (double)SecondList.Count;
-            packageMan["SUB_MH_094"] = (double)maxLength;
-            packageMan["UHBOX_FST_GP"] = (double)FirstList.Count;
+            packageMan["SUB_MH_093"] = SecondList.Count;
+            packageMan["SUB_MH_094"] = maxLength;
+            packageMan["UHBOX_FST_GP"] = FirstList.Count;
             // The groups beyond the first in each family: 3 - 2 = 1 in the example above.
-            packageMan["UHBOX_OTH_GP"] = (double)SecondList.Count - (double)FirstList.Count;
+            packageMan["UHBOX_OTH_GP"] = SecondList.Count - FirstList.Count;
             string temp = "";
             bool themeChk = false;
             foreach (var gp in _GrpList)

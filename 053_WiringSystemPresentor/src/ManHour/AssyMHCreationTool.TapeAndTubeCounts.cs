@@ -84,7 +84,7 @@ namespace WiringSystem.Presentor.ManHour
                     var nodeModel = FindHelper.GetNodeModelByCircuitModel(design, cir);
                     // Nodes are deduplicated by id within one group, but a segment reached from
                     // two groups is added once for each group.
-                    if (!nodeMap.ContainsKey(nodeModel.Id)) nodeMap.Add(nodeModel.Id, (Node)nodeModel);
+                    if (!nodeMap.ContainsKey(nodeModel.Id)) nodeMap.Add(nodeModel.Id, nodeModel);
                 }
                 var segMap = FindHelper.GetSegmentModelMapByNodeModelMap_TEST(design, nodeMap);
                 foreach(var sgm in segMap)

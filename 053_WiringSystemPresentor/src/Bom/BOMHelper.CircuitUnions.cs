@@ -2495,7 +2495,7 @@ namespace WiringSystem.Presentor.Bom
             foreach (StripSplitJointAssignment sja in ssjas)
             {
 
-                SlotAssignment sAssign = m_design.Document.Connectivities.FindItem<SlotAssignment>(((ConnectorAssignment)sja).SlotAssignments[0]);
+                SlotAssignment sAssign = m_design.Document.Connectivities.FindItem<SlotAssignment>(sja.SlotAssignments[0]);
                 foreach (string cvtID in sAssign.CavityAssignments)
                 {
                     CavityAssignment cvt = m_design.Document.Connectivities.FindItem<CavityAssignment>(cvtID);

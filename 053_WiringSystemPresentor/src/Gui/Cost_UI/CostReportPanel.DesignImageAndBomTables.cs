@@ -162,10 +162,10 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
             // Scaling always starts from OriImage, never from the image on screen, so zoom steps
             // don't compound rounding loss. For example, 1682 px at 70% gives 1177.4, which rounds
             // to 1177.
-            double newWidthDou = (double)newWidth * Convert.ToDouble(tscbText) * 0.01;
+            double newWidthDou = newWidth * Convert.ToDouble(tscbText) * 0.01;
             newWidth = Convert.ToInt32(Math.Round(newWidthDou));
 
-            double newHeightDou = (double)newHeight * Convert.ToDouble(tscbText) * 0.01;
+            double newHeightDou = newHeight * Convert.ToDouble(tscbText) * 0.01;
             newHeight = Convert.ToInt32(Math.Round(newHeightDou));
 
             Size size = new Size(newWidth, newHeight);

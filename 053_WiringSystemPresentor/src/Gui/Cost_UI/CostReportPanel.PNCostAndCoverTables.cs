@@ -440,7 +440,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
             //Dynamic Columns
             GridBand enableBand1 = new GridBand { Caption = WireBomInfo, Fixed = FixedStyle.Left };
             string[] columnNames1 = { "항목" };
-            int length1 = (int)columnNames1.Length;
+            int length1 = columnNames1.Length;
             BandedGridColumn[] cols1 = new BandedGridColumn[length1];
             for (int i = 0; i < length1; i++)
             {
@@ -454,7 +454,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                 if (string.IsNullOrEmpty(partlist.PartNumber)) continue;
                 GridBand enableBand = new GridBand { Caption = partlist.PartNumber };
                 string[] columnNames2 = { "금액", "비고1", "비고2" };
-                int length2 = (int)columnNames2.Length;
+                int length2 = columnNames2.Length;
                 BandedGridColumn[] cols = new BandedGridColumn[length2];
                 for (int i = 0; i < length2; i++)
                 {
@@ -468,7 +468,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
             {
                 GridBand enableBand = new GridBand { Caption = option };
                 string[] columnNames = new string[] { "금액", "비고1", "비고2" };
-                int length = (int)columnNames.Length;
+                int length = columnNames.Length;
                 BandedGridColumn[] cols = new BandedGridColumn[length];
                 for (int i = 0; i < length; i++)
                 {

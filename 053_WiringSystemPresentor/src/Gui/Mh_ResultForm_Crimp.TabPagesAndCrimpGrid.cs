@@ -424,7 +424,7 @@ namespace WiringSystem.Presentor.Gui
         {
             // Band-column placement depends on the view's Name. The per-part views created in
             // SetMHTabPage are never given a Name, so here this is false for them.
-            bool bUsingEqpDetailType = ((BaseView)bGridView).Name.Equals("bandedGridViewEquipDetail");
+            bool bUsingEqpDetailType = bGridView.Name.Equals("bandedGridViewEquipDetail");
 
             // The loop count comes from the caption array only. A shorter field array throws
             // IndexOutOfRangeException, and extra fields are silently skipped.

@@ -707,7 +707,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                 HarnessAppSettings.OptionBomDB.Update<CostRateDbModel>(saveModel);
 
                 SplashScreenManager.CloseForm();
-                DialogResult dr = new MessBox("Update Library Complete.").ShowDialog();
+                new MessBox("Update Library Complete.").ShowDialog();
             }
         }
         #endregion

@@ -390,7 +390,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
             {
                 gridControl.ExportToXlsx(dialog.FileName);
 
-                DialogResult result = new MessBox("Excel File Save Complete.").ShowDialog();
+                new MessBox("Excel File Save Complete.").ShowDialog();
             }
         }
         private Dictionary<string, DataTable> GetProcessingCostDataTableInExcel(string fileName)
@@ -508,7 +508,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                     SplashScreenManager.CloseForm();
                 }
 
-                DialogResult result = new MessBox("Excel File Save Complete.").ShowDialog();
+                new MessBox("Excel File Save Complete.").ShowDialog();
             }
         }
 
@@ -560,7 +560,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
             {
                 if (SplashScreenManager.Default != null)
                     SplashScreenManager.CloseForm();
-                DialogResult result1 = new MessBox("Excel File Error!").ShowDialog();
+                new MessBox("Excel File Error!").ShowDialog();
                 return;
             }
 

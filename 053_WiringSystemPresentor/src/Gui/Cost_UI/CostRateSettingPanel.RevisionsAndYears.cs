@@ -112,7 +112,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
             // With nothing to choose from, only a message is shown and no table changes.
             if (yearList.Count == 0)
             {
-                var mbox = new MessBox("차수정보가 없습니다.").ShowDialog();
+                new MessBox("차수정보가 없습니다.").ShowDialog();
             }
             else
             {
@@ -336,7 +336,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
 
                             // The message appears even when the selected revision existed in none
                             // of the tables.
-                            var mbox = new MessBox("Delete Rev. Complete.").ShowDialog();
+                            new MessBox("Delete Rev. Complete.").ShowDialog();
 
                         }
                     }
@@ -560,7 +560,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
             // With no year columns in any table, only a message is shown.
             if (yearList.Count == 0)
             {
-                var mbox = new MessBox("연도정보가 없습니다.").ShowDialog();
+                new MessBox("연도정보가 없습니다.").ShowDialog();
             }
             else
             {
@@ -747,7 +747,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
 
                             // The completion message is shown even if the selected year was found
                             // in none of the tables.
-                            var mbox = new MessBox("Delete Year Complete.").ShowDialog();
+                            new MessBox("Delete Year Complete.").ShowDialog();
 
 
                             
@@ -774,7 +774,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
             // message instead.
             if (!info.Exists)
             {
-                var mbox = new MessBox("ReferenceExcel 폴더를 찾을 수 없습니다.").ShowDialog();
+                new MessBox("ReferenceExcel 폴더를 찾을 수 없습니다.").ShowDialog();
             }
             else
             {

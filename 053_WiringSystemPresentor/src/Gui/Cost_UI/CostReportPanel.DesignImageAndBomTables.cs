@@ -179,7 +179,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
             }
             catch
             {
-                DialogResult dr = new MessBox("메모리가 부족하여 실행할 수 없습니다.").ShowDialog();
+                new MessBox("메모리가 부족하여 실행할 수 없습니다.").ShowDialog();
                 return;
 
             }
@@ -200,7 +200,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
         {
             if (this.pictureBox1.Image == null)
             {
-                DialogResult dr = new MessBox("이미지가 없습니다.").ShowDialog();
+                new MessBox("이미지가 없습니다.").ShowDialog();
             }
             else
             {
@@ -219,7 +219,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                     this.pictureBox1.Image.Save(sfdImage.FileName, System.Drawing.Imaging.ImageFormat.Bmp);
                     SplashScreenManager.CloseForm();
 
-                    DialogResult dr = new MessBox("Design Image File Save Complete.").ShowDialog();
+                    new MessBox("Design Image File Save Complete.").ShowDialog();
                 }
             }
         }
@@ -240,7 +240,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                 }
                 catch
                 {
-                    DialogResult dr = new MessBox("이미지 파일 로드 에러").ShowDialog();
+                    new MessBox("이미지 파일 로드 에러").ShowDialog();
                     return;
                 }
                 if (newBitmap == null) return;
@@ -256,7 +256,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
         }
         private void printToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            DialogResult dr = new MessBox("준비중입니다.").ShowDialog();
+            new MessBox("준비중입니다.").ShowDialog();
         }
 
 

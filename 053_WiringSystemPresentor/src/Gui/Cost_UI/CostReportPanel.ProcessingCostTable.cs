@@ -763,7 +763,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
             {
                 // Unlike the option search, a step with no mapped figures is reported to the user
                 // instead of returning silently.
-                DialogResult dr = new MessBox("Figure has not found.").ShowDialog();
+                new MessBox("Figure has not found.").ShowDialog();
                 return;
             }
 

@@ -221,7 +221,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
             if (!proCodeFigureIdListMap.ContainsKey(selectedProCode))
             {
                 MessBox msg = new MessBox("Figure has not found.");
-                DialogResult dsltRst = msg.ShowDialog();
+                msg.ShowDialog();
                 return;
             }
             List<string> ConnectedFigureIdList = proCodeFigureIdListMap[selectedProCode];
@@ -407,7 +407,7 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
             if (!proCodeFigureIdListMap.ContainsKey(selectedProCode))
             {
                 MessBox msg = new MessBox("Figure has not found.");
-                DialogResult dsltRst = msg.ShowDialog();
+                msg.ShowDialog();
                 return;
             }
             DevExpress.XtraGrid.Views.Base.ColumnView gridView = (DevExpress.XtraGrid.Views.Base.ColumnView)this.gridControlProCost.FocusedView;

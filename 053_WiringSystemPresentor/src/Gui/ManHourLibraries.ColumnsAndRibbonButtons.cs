@@ -483,8 +483,6 @@ namespace WiringSystem.Presentor.Gui
                     item.Visible = true;
             }
 
-            var dataSource = gridControl.DataSource;
-
             var fileDialog = new SaveFileDialog
             {
                 Filter = "Excel files (*.xlsx)|*.xlsx",

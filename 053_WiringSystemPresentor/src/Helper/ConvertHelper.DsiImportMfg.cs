@@ -257,8 +257,8 @@ namespace WiringSystem.Presentor.Helper
 
                     var bom = HarnessAppSettings.PartDB;
                     {
-                        // The housing's cavities, grouped by housing as the import of ConvertHelper.6
-                        // does; only etc parts among them would be recorded as blanks, and a cavity
+                        // The housing's cavities, grouped by housing as connInsertion of the drawing
+                        // import does; only etc parts among them would be recorded as blanks, and a cavity
                         // is no etc part, so Blanks stays empty there as here.
                         var _cavitys = bom.Parts<Cavity>(p => p.ParentConnectorId.Equals(connLib.Id))
                                 .GroupBy(h => h.ParentConnectorId).Where(h => h.Count() > 1);

@@ -406,7 +406,7 @@ namespace WiringSystem.Presentor.Helper
             
             double interval = 12.0;
             double Index_Num = lineLength / interval;
-            double Index_Sequence = (double)Math.Truncate(Index_Num);
+            double Index_Sequence = Math.Truncate(Index_Num);
      
             var componentFigure = new CompoundFigure(fig_list);
             double deltaX = lineMidpoint.X - componentFigure.FitBox.CenterX;

@@ -187,13 +187,13 @@ namespace WiringSystem.Presentor.Helper
             switch (total)
             {
                 case 1:
-                    cirTopPlus = (double)(cavityFigure.FitBox.Top - minTerm - minTerm);
+                    cirTopPlus = cavityFigure.FitBox.Top - minTerm - minTerm;
                     break;
                 case 2:
-                    cirTopPlus = (double)(cavityFigure.FitBox.Top - minTerm - (minTerm / 2));
+                    cirTopPlus = cavityFigure.FitBox.Top - minTerm - (minTerm / 2);
                     break;
                 default :
-                    cirTopPlus = (double)(cavityFigure.FitBox.Top - minTerm);
+                    cirTopPlus = cavityFigure.FitBox.Top - minTerm;
                     break;
             }
 

@@ -164,7 +164,7 @@ namespace WiringSystem.Presentor.Helper
                         text.FillColor = System.Drawing.Color.Magenta;
                         // The text bounds come from the live view handler, so the box depends on
                         // the current rendering of the text rather than on its stored geometry.
-                        Rectangle2D bBox = (Rectangle2D)FigureItemUtil.GetTextBoundBox(text, m_Design.Presentor.View.ViewHandler);
+                        Rectangle2D bBox = FigureItemUtil.GetTextBoundBox(text, m_Design.Presentor.View.ViewHandler);
                         text.SetBoundBoxes(bBox);
 
                         // Assignment-Cavity 는 이곳에서만 생성된다.
@@ -227,7 +227,7 @@ namespace WiringSystem.Presentor.Helper
                     {
                         text = cavFigures[cIdx] as TextFigure;
                         text.FillColor = System.Drawing.Color.Magenta;
-                        Rectangle2D bBox = (Rectangle2D)FigureItemUtil.
+                        Rectangle2D bBox = FigureItemUtil.
                             GetTextBoundBox(text, m_Design.Presentor.View.ViewHandler);
                         text.SetBoundBoxes(bBox);
 

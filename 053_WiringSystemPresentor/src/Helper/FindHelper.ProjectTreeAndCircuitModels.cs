@@ -653,7 +653,7 @@ namespace WiringSystem.Presentor.Helper
             CadControl cadControl = new CadControl() { Id = oriDesign.Id };
             // The figures are copied onto a new CadControl so the copy does not draw into the
             // original's control.
-            cadControl.FigureContainer = (IFigureContainer)(oriDesign.Presentor.FigureContainer as BasicFigureContainer).Copy(cadControl);
+            cadControl.FigureContainer = (oriDesign.Presentor.FigureContainer as BasicFigureContainer).Copy(cadControl);
 
             HarnessDesign copiedDesign = new HarnessDesign()
             {

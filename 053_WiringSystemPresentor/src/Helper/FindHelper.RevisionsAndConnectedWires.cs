@@ -86,17 +86,17 @@ namespace WiringSystem.Presentor.Helper
             // project. Each step needs the parent ids collected by the step before it.
             foreach (string sectionItemId in revParentSectionItemId_1)
             {
-                SectionItem secIns = (SectionItem)sectionRepos.GetById(sectionItemId);
+                SectionItem secIns = sectionRepos.GetById(sectionItemId);
                 parentStepIds_1.Add(secIns.ParentStepId);
             }
             foreach (string stepId in parentStepIds_1)
             {
-                ProjectStep stepIns = (ProjectStep)stepRepos.GetById(stepId);
+                ProjectStep stepIns = stepRepos.GetById(stepId);
                 parentYearIds_1.Add(stepIns.ParentModelYearId);
             }
             foreach (string yearId in parentYearIds_1)
             {
-                ProjectModelYear yearIns = (ProjectModelYear)yearRepos.GetById(yearId);
+                ProjectModelYear yearIns = yearRepos.GetById(yearId);
                 parentProjectIds_1.Add(yearIns.ParentProjectId);
             }
             // The wait form is closed here because the selection dialog below may be modal.

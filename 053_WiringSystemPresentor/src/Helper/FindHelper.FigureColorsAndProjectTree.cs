@@ -121,7 +121,7 @@ namespace WiringSystem.Presentor.Helper
             {
                 string tagType = figure.Tag.ToString();
                 if (tagType == HarnessTags.TerminalColorBlock) return;
-                else if ((int)figure.Category != (int)ConnectorType.TERMINAL_USER && tagType == HarnessTags.CircuitBlock) return;
+                else if (figure.Category != (int)ConnectorType.TERMINAL_USER && tagType == HarnessTags.CircuitBlock) return;
             }
 
             if (applyWhiteBlack)

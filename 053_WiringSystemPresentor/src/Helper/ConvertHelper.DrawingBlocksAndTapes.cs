@@ -266,8 +266,7 @@ namespace WiringSystem.Presentor.Helper
         private static IFigure GetFigureInDesignByNodeId(IHarnessDesign design, String id)
         {
             ILayer layer = AppHelper.GetLayer(design, HarnessLayerType.Node);
-            IFigure figure = layer.FindFigure(id);
-            return figure;
+            return layer.FindFigure(id);
         }
 
         private static IFigure GetFigureByUniqueName(IList<IFigure> figureList, String id)
@@ -307,8 +306,7 @@ namespace WiringSystem.Presentor.Helper
 
         private static Node GetNodeModelByNodeId(IHarnessDesign design, String id)
         {
-            Node node = design.Document.Topologies.FindItem<Node>(id);
-            return node;
+            return design.Document.Topologies.FindItem<Node>(id);
         }
         #endregion
 

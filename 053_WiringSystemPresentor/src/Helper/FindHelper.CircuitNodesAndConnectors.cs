@@ -638,8 +638,7 @@ namespace WiringSystem.Presentor.Helper
                 }
             }
             // When no cavity matched, the lookup uses the Id of the empty placeholder assignment.
-            IFigure cavityFigure = layerAnnti.FindFigure(cavityModel.Id);
-            return cavityFigure;
+            return layerAnnti.FindFigure(cavityModel.Id);
         }
 
         /// <summary>

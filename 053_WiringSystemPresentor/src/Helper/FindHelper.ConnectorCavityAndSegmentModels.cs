@@ -73,8 +73,7 @@ namespace WiringSystem.Presentor.Helper
             Segment tempSegment = design.Document.Topologies.FindItem<Segment>(relationID);
             if (tempSegment == null) return null;
 
-            Node temp1 = design.Document.Topologies.FindItem<Node>(tempSegment.StartNodeId);
-            return temp1;
+            return design.Document.Topologies.FindItem<Node>(tempSegment.StartNodeId);
         }
         public static Dictionary<string, CircuitReference> GetCircuitModelMapByCavityModel(IHarnessDesign design, CavityAssignment cavityModel)
         {

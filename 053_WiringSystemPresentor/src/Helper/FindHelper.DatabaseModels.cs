@@ -57,8 +57,7 @@ namespace WiringSystem.Presentor.Helper
             string project = HarnessAppSettings.ProjectAddress;
             var repoDes = new MongoRepository.MongoRepository<Design>(project);
 
-            Design designModel = repoDes.GetById(design.Id);
-            return designModel;
+            return repoDes.GetById(design.Id);
         }
 
         /// <summary>
@@ -87,8 +86,7 @@ namespace WiringSystem.Presentor.Helper
             }
 
             var repoSecItem = new MongoRepository.MongoRepository<SectionItem>(project);
-            SectionItem secItemModel = repoSecItem.GetById(revisionModel.ParentSectionItemId);
-            return secItemModel;
+            return repoSecItem.GetById(revisionModel.ParentSectionItemId);
         }
 
         /// <summary>
@@ -123,8 +121,7 @@ namespace WiringSystem.Presentor.Helper
             }
 
             var repoStep = new MongoRepository.MongoRepository<ProjectStep>(project);
-            ProjectStep stepModel = repoStep.GetById(sectionItemModel.ParentStepId);
-            return stepModel;
+            return repoStep.GetById(sectionItemModel.ParentStepId);
         }
 
         /// <summary>
@@ -166,8 +163,7 @@ namespace WiringSystem.Presentor.Helper
             }
 
             var repoModelYear = new MongoRepository.MongoRepository<ProjectModelYear>(project);
-            ProjectModelYear modelYearModel = repoModelYear.GetById(stepModel.ParentModelYearId);
-            return modelYearModel;
+            return repoModelYear.GetById(stepModel.ParentModelYearId);
         }
 
         /// <summary>
@@ -248,8 +244,7 @@ namespace WiringSystem.Presentor.Helper
             }
 
             var repoProject = new MongoRepository.MongoRepository<Project>(project);
-            Project projectModel = repoProject.GetById(modelyearModel.ParentProjectId);
-            return projectModel;
+            return repoProject.GetById(modelyearModel.ParentProjectId);
         }
 
         public static Revision GetDbRevisionModelByIHarnessDesign(IHarnessDesign design, Design designModel = null)

@@ -387,8 +387,7 @@ namespace WiringSystem.Presentor.Helper
             string adress = HarnessAppSettings.UserAuthManagerAddress;
             MongoRepository.MongoRepository<WiringSystem.Presentor.Management.UserAuthMgr.UserMgr_M> usermgrRepos =
                 new MongoRepository.MongoRepository<WiringSystem.Presentor.Management.UserAuthMgr.UserMgr_M>(adress);
-            Management.UserAuthMgr.UserMgr_M ins = usermgrRepos.GetById(userID);
-            return ins;
+            return usermgrRepos.GetById(userID);
         }
 
         /// <summary>

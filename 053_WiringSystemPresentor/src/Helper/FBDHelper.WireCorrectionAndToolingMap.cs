@@ -261,7 +261,7 @@ namespace WiringSystem.Presentor.Helper
             Image image = GetImage(clipinfo.ImageId);
             if (image != null)
             {
-                ImageFigure imgF = new ImageFigure(image, "",(double)image.Width, (double)image.Height,clipF.FitBox.CenterX - 10, clipF.FitBox.Top + 15, 20, 25);
+                ImageFigure imgF = new ImageFigure(image, "",image.Width, image.Height,clipF.FitBox.CenterX - 10, clipF.FitBox.Top + 15, 20, 25);
                 imgF.SetBoundBoxes();
                 // The bracketed internal number lets the image be traced back to its part later.
                 imgF.Tag = HarnessTags.ClipImage + "[" + clipinfo.InternalNumber + "]"; //tag에 지금 이미지 해당 품번 및 정운영표 정보 저장

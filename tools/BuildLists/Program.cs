@@ -91,10 +91,8 @@ static class Program
     {
         foreach (var node in tree.GetRoot().DescendantNodes(n => n is CompilationUnitSyntax || n is BaseNamespaceDeclarationSyntax))
         {
-            if (node is not BaseTypeDeclarationSyntax t && node is not DelegateDeclarationSyntax) continue;
+            if (node is not BaseTypeDeclarationSyntax bt) continue;
             var ns = string.Join(".", node.Ancestors().OfType<BaseNamespaceDeclarationSyntax>().Reverse().Select(n => n.Name.ToString()));
-            if (node is DelegateDeclarationSyntax) continue;
-            var bt = (BaseTypeDeclarationSyntax)node;
             var arity = bt is TypeDeclarationSyntax td && td.TypeParameterList != null ? "`" + td.TypeParameterList.Parameters.Count : "";
             var name = (ns.Length > 0 ? ns + "." : "") + bt.Identifier.Text + arity;
             var members = bt is TypeDeclarationSyntax tds ? tds.Members.Count : ((EnumDeclarationSyntax)bt).Members.Count;

@@ -94,26 +94,26 @@ namespace CircuitDesignPresentor.Helper.MFG
                 if (!CheckEnglishNumber(str))
                     return false;
             }
-            List<int> lefticomputerndex = OptHelper.LeftBraIndex(str);
-            List<int> rightticomputerndex = OptHelper.RightBraIndex(str);
-            List<int> andcomputerndex = OptHelper.AndIndex(str);
-            List<int> orcomputerndex = OptHelper.OrIndex(str);
-            List<int> notcomputerndex = OptHelper.NotIndex(str);
-            if (lefticomputerndex.Count != rightticomputerndex.Count)
+            List<int> leftBraIndex = OptHelper.LeftBraIndex(str);
+            List<int> rightBraIndex = OptHelper.RightBraIndex(str);
+            List<int> andIndex = OptHelper.AndIndex(str);
+            List<int> orIndex = OptHelper.OrIndex(str);
+            List<int> notIndex = OptHelper.NotIndex(str);
+            if (leftBraIndex.Count != rightBraIndex.Count)
                 return false;
 
-            if (lefticomputerndex.Count != 0)
+            if (leftBraIndex.Count != 0)
             {
                 // With equal counts, the first '(' must come before the first ')' and the last '('
                 // before the last ')'. Interior nesting is not otherwise verified.
-                if (lefticomputerndex[lefticomputerndex.Count - 1] > rightticomputerndex[rightticomputerndex.Count - 1])
+                if (leftBraIndex[leftBraIndex.Count - 1] > rightBraIndex[rightBraIndex.Count - 1])
                     return false;
-                if (lefticomputerndex[0] > rightticomputerndex[0])
+                if (leftBraIndex[0] > rightBraIndex[0])
                     return false;
 
             }
 
-            foreach (int a in lefticomputerndex)
+            foreach (int a in leftBraIndex)
             {
                 if (a == 0)//因為是表達式
                     continue;
@@ -124,7 +124,7 @@ namespace CircuitDesignPresentor.Helper.MFG
                 else
                     return false;
             }
-            foreach (int a in rightticomputerndex)
+            foreach (int a in rightBraIndex)
             {
                 if (a == str.Length - 1)
                     continue;
@@ -136,7 +136,7 @@ namespace CircuitDesignPresentor.Helper.MFG
                     return false;
             }
 
-            foreach (int a in andcomputerndex)//前後不能是計算子
+            foreach (int a in andIndex)//前後不能是計算子
             {
                 // A binary operator needs an operand on both sides, so it can be neither first nor
                 // last, nor adjacent to '*' or '+'.
@@ -149,7 +149,7 @@ namespace CircuitDesignPresentor.Helper.MFG
                 if (str[a + 1] == '*' || str[a + 1] == '+')
                     return false;
             }
-            foreach (int a in orcomputerndex)
+            foreach (int a in orIndex)
             {
                 if (a == 0 || a == str.Length - 1)
                 {
@@ -160,7 +160,7 @@ namespace CircuitDesignPresentor.Helper.MFG
                 if (str[a + 1] == '*' || str[a + 1] == '+')
                     return false;
             }
-            foreach (int a in notcomputerndex)
+            foreach (int a in notIndex)
             {
                 // A leading NOT is allowed, but it can never be last and must be followed by an
                 // operand or an opening bracket.

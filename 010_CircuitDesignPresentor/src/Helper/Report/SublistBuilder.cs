@@ -678,9 +678,9 @@ namespace CircuitDesignPresentor.Helper.Report
                     usedSub.Add(lcwire);
                 }
 
-                var jMseub = JointDic.ContainsKey(sub.wireName) ? JointDic[sub.wireName].wireNames : new List<string>();
+                var jointWires = JointDic.ContainsKey(sub.wireName) ? JointDic[sub.wireName].wireNames : new List<string>();
 
-                foreach (var mcwire in jMseub)
+                foreach (var mcwire in jointWires)
                 {
                     if (usedSub.Contains(mcwire))
                         continue;

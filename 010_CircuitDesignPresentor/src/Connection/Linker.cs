@@ -164,8 +164,8 @@ namespace CircuitDesignPresentor.Connection
             foreach (var poli in _polis)
                 ExcutePinOwnerLinker(_lad, poli);
 
-            foreach (var seglko in splis)
-                ExcuteSegmentPointLinker(_lad, seglko);
+            foreach (var spli in splis)
+                ExcuteSegmentPointLinker(_lad, spli);
 
 
             return LinkActions();

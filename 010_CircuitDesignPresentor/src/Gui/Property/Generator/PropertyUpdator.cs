@@ -159,7 +159,7 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                 // Base symbol categories are replaced on the MfgSymbol layer as a whole figure.
                 if (fig.Category == (int)WhpaFigureType.WhpaBase || fig.Category == (int)ModelParameterFigureType.TlpaBase)
                 {
-                    layer = AppHelper.GetLayer(em.Design, ((MfgLayerCategory)MfgLayerCategory.MfgSymbol).ToString());
+                    layer = AppHelper.GetLayer(em.Design, MfgLayerCategory.MfgSymbol.ToString());
                     f = PropertyUpdator.GetChangeFigure(fig, em);
                     if (f != null)
                     {
@@ -187,9 +187,9 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                         if (orgSchm != null)
                         {
                             if (AccessConfiguration.ActiveModule == Apps.Circuit.ToString())
-                                layer = AppHelper.GetLayer(em.Design, ((CircuitLayerCategory)CircuitLayerCategory.CircuitSymbol).ToString());
+                                layer = AppHelper.GetLayer(em.Design, CircuitLayerCategory.CircuitSymbol.ToString());
                             if (AccessConfiguration.ActiveModule == Apps.Manufacturing.ToString())
-                                layer = AppHelper.GetLayer(em.Design, ((MfgLayerCategory)MfgLayerCategory.MfgText).ToString());
+                                layer = AppHelper.GetLayer(em.Design, MfgLayerCategory.MfgText.ToString());
                         }
                         f = PropertyUpdator.GetChangeFigure(fig, em);
                         if (f != null)
@@ -415,20 +415,20 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                 return;
 
             // 檢查是否有該屬性存在data
-            if (!data.ContainsKey(((MenuStrings)MenuStrings.DEForm).ToString()))
+            if (!data.ContainsKey(MenuStrings.DEForm.ToString()))
                 return;
 
             // 修改新Pin ID
-            if (ValidData(data, ((MenuStrings)MenuStrings.DEForm).ToString(), em))
+            if (ValidData(data, MenuStrings.DEForm.ToString(), em))
             {
-                string strPlateCode = data[((MenuStrings)MenuStrings.DEForm).ToString()].ToString();
+                string strPlateCode = data[MenuStrings.DEForm.ToString()].ToString();
                 npe.PlateCode = strPlateCode;
             }
             else
             {
                 // The multi-select caption leaves PlateCode as copied from the old pin. Any other
                 // rejected value, which is the empty string, clears it.
-                if (data[((MenuStrings)MenuStrings.DEForm).ToString()].ToString() != em.Design.App.Localizer.GetCaption(MenuStrings.MultiSelect))
+                if (data[MenuStrings.DEForm.ToString()].ToString() != em.Design.App.Localizer.GetCaption(MenuStrings.MultiSelect))
                 {
                     npe.PlateCode = string.Empty;
                 }
@@ -465,20 +465,20 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
             // happens when the cache has that ID and revision.
             if (string.IsNullOrEmpty(em.LibraryId))
             {
-                data[((MenuStrings)MenuStrings.Material).ToString()] = string.Empty;
-                data[((MenuStrings)MenuStrings.Strand).ToString()] = string.Empty;
-                data[((MenuStrings)MenuStrings.WireColor).ToString()] = string.Empty;
-                data[((MenuStrings)MenuStrings.Finishing).ToString()] = string.Empty;
-                data[((MenuStrings)MenuStrings.DWForm).ToString()] = string.Empty;
+                data[MenuStrings.Material.ToString()] = string.Empty;
+                data[MenuStrings.Strand.ToString()] = string.Empty;
+                data[MenuStrings.WireColor.ToString()] = string.Empty;
+                data[MenuStrings.Finishing.ToString()] = string.Empty;
+                data[MenuStrings.DWForm.ToString()] = string.Empty;
             }
             else
             {
                 var wire = LocalCacheDB.FindEntityOne<SWire>(em.LibraryId, em.RevisionNumber);
                 if (wire != null)
                 {
-                    data[((MenuStrings)MenuStrings.Material).ToString()] = wire.Material;
-                    data[((MenuStrings)MenuStrings.Finishing).ToString()]  = wire.Material;
-                    data[((MenuStrings)MenuStrings.DWForm).ToString()]  = wire.Description;
+                    data[MenuStrings.Material.ToString()] = wire.Material;
+                    data[MenuStrings.Finishing.ToString()]  = wire.Material;
+                    data[MenuStrings.DWForm.ToString()]  = wire.Description;
                 }
 
             }
@@ -495,34 +495,34 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                 // Strand, color and material keep their old field on an empty value.
                 if (em.IdentyIdx != -1)
                 {
-                    if (ValidData(data, ((MenuStrings)MenuStrings.Identification).ToString(), em))
-                        strs[0] = data[((MenuStrings)MenuStrings.Identification).ToString()].ToString();
-                    else if (string.IsNullOrEmpty(data[((MenuStrings)MenuStrings.Identification).ToString()].ToString()))
+                    if (ValidData(data, MenuStrings.Identification.ToString(), em))
+                        strs[0] = data[MenuStrings.Identification.ToString()].ToString();
+                    else if (string.IsNullOrEmpty(data[MenuStrings.Identification.ToString()].ToString()))
                         strs[0] = string.Empty;
-                    if (ValidData(data, ((MenuStrings)MenuStrings.ModelID).ToString(), em))
-                        strs[3] = data[((MenuStrings)MenuStrings.ModelID).ToString()].ToString();
-                    else if (string.IsNullOrEmpty(data[((MenuStrings)MenuStrings.ModelID).ToString()].ToString()))
+                    if (ValidData(data, MenuStrings.ModelID.ToString(), em))
+                        strs[3] = data[MenuStrings.ModelID.ToString()].ToString();
+                    else if (string.IsNullOrEmpty(data[MenuStrings.ModelID.ToString()].ToString()))
                         strs[3] = string.Empty;
-                    if (ValidData(data, ((MenuStrings)MenuStrings.Strand).ToString(), em))
-                        strs[1] = data[((MenuStrings)MenuStrings.Strand).ToString()].ToString();
-                    if (ValidData(data, ((MenuStrings)MenuStrings.WireColor).ToString(), em))
+                    if (ValidData(data, MenuStrings.Strand.ToString(), em))
+                        strs[1] = data[MenuStrings.Strand.ToString()].ToString();
+                    if (ValidData(data, MenuStrings.WireColor.ToString(), em))
                         {
-                        strs[2] = data[((MenuStrings)MenuStrings.WireColor).ToString()].ToString();
-                        nwe.Color = data[((MenuStrings)MenuStrings.WireColor).ToString()].ToString();
+                        strs[2] = data[MenuStrings.WireColor.ToString()].ToString();
+                        nwe.Color = data[MenuStrings.WireColor.ToString()].ToString();
                         }
-                    if (ValidData(data, ((MenuStrings)MenuStrings.Material).ToString(), em))
-                        strs[4] = data[((MenuStrings)MenuStrings.Material).ToString()].ToString();
+                    if (ValidData(data, MenuStrings.Material.ToString(), em))
+                        strs[4] = data[MenuStrings.Material.ToString()].ToString();
                 }
                 else
                 {
                     // In this branch every panel value is written as-is, including empty strings,
                     // so each of the five fields follows the panel exactly.
-                    strs[0] = data[((MenuStrings)MenuStrings.Identification).ToString()].ToString();
-                    strs[1] = data[((MenuStrings)MenuStrings.Strand).ToString()].ToString();
-                    strs[2] = data[((MenuStrings)MenuStrings.WireColor).ToString()].ToString();
-                    strs[3] = data[((MenuStrings)MenuStrings.ModelID).ToString()].ToString();
-                    strs[4] = data[((MenuStrings)MenuStrings.Material).ToString()].ToString();
-                    nwe.Color = data[((MenuStrings)MenuStrings.WireColor).ToString()].ToString();
+                    strs[0] = data[MenuStrings.Identification.ToString()].ToString();
+                    strs[1] = data[MenuStrings.Strand.ToString()].ToString();
+                    strs[2] = data[MenuStrings.WireColor.ToString()].ToString();
+                    strs[3] = data[MenuStrings.ModelID.ToString()].ToString();
+                    strs[4] = data[MenuStrings.Material.ToString()].ToString();
+                    nwe.Color = data[MenuStrings.WireColor.ToString()].ToString();
                 }
                 // The wire text is always rebuilt as five slash-joined fields in this order:
                 // identification, strand, color, model ID, material. For example
@@ -535,27 +535,27 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                 // values become empty fields. For example, only a color "Rd" gives "/ /Rd/ /"
                 // without the spaces, that is "//Rd//".
                 nwe.Dummy = string.Empty;
-                nwe.Dummy += ValidData(data, ((MenuStrings)MenuStrings.Identification).ToString(), em) ? 
-                            data[((MenuStrings)MenuStrings.Identification).ToString()].ToString(): "";
-                if (ValidData(data, ((MenuStrings)MenuStrings.Strand).ToString(), em))
-                    nwe.Dummy += separator + data[((MenuStrings)MenuStrings.Strand).ToString()].ToString();
+                nwe.Dummy += ValidData(data, MenuStrings.Identification.ToString(), em) ? 
+                            data[MenuStrings.Identification.ToString()].ToString(): "";
+                if (ValidData(data, MenuStrings.Strand.ToString(), em))
+                    nwe.Dummy += separator + data[MenuStrings.Strand.ToString()].ToString();
                 else
                     nwe.Dummy += separator + string.Empty;
-                if (ValidData(data, ((MenuStrings)MenuStrings.WireColor).ToString(), em))
-                    nwe.Dummy += separator + data[((MenuStrings)MenuStrings.WireColor).ToString()].ToString();
+                if (ValidData(data, MenuStrings.WireColor.ToString(), em))
+                    nwe.Dummy += separator + data[MenuStrings.WireColor.ToString()].ToString();
                 else
                     nwe.Dummy += separator + string.Empty;
-                if (ValidData(data, ((MenuStrings)MenuStrings.ModelID).ToString(), em))
-                    nwe.Dummy += separator + data[((MenuStrings)MenuStrings.ModelID).ToString()].ToString();
+                if (ValidData(data, MenuStrings.ModelID.ToString(), em))
+                    nwe.Dummy += separator + data[MenuStrings.ModelID.ToString()].ToString();
                 else
                     nwe.Dummy += separator + string.Empty;
-                if (ValidData(data, ((MenuStrings)MenuStrings.Material).ToString(), em))
-                    nwe.Dummy += separator + data[((MenuStrings)MenuStrings.Material).ToString()].ToString();
+                if (ValidData(data, MenuStrings.Material.ToString(), em))
+                    nwe.Dummy += separator + data[MenuStrings.Material.ToString()].ToString();
                 else
                     nwe.Dummy += separator + string.Empty;
-                if (ValidData(data, ((MenuStrings)MenuStrings.WireColor).ToString(), em))
+                if (ValidData(data, MenuStrings.WireColor.ToString(), em))
                 {
-                    nwe.Color = data[((MenuStrings)MenuStrings.WireColor).ToString()].ToString();
+                    nwe.Color = data[MenuStrings.WireColor.ToString()].ToString();
                 }
                 else
                     nwe.Color = string.Empty;
@@ -622,16 +622,16 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
             // reads ModelID, and an unknown key yields an empty string.
             if (key == "Name")
             {
-                if (data.ContainsKey(((MenuStrings)MenuStrings.ID).ToString()))
-                    dat = data[((MenuStrings)MenuStrings.ID).ToString()].ToString();
+                if (data.ContainsKey(MenuStrings.ID.ToString()))
+                    dat = data[MenuStrings.ID.ToString()].ToString();
                 else
-                    dat = data[((MenuStrings)MenuStrings.DeviceName).ToString()].ToString();
+                    dat = data[MenuStrings.DeviceName.ToString()].ToString();
             }
 
             if (key == "Option")
             {
-                if (data.ContainsKey(((MenuStrings)MenuStrings.ModelID).ToString()))
-                    dat = data[((MenuStrings)MenuStrings.ModelID).ToString()].ToString();
+                if (data.ContainsKey(MenuStrings.ModelID.ToString()))
+                    dat = data[MenuStrings.ModelID.ToString()].ToString();
             }
 
             return dat;
@@ -929,16 +929,16 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
             bool nameRestored = false;
             MenuLocalizer localizer = em.Design.App.Localizer;
 
-            if (data.ContainsKey(((MenuStrings)MenuStrings.Material).ToString()))
+            if (data.ContainsKey(MenuStrings.Material.ToString()))
             {
                 if (em.IdentyIdx != -1)
                 {
-                    if (ValidData(data, ((MenuStrings)MenuStrings.Material).ToString(), em))
+                    if (ValidData(data, MenuStrings.Material.ToString(), em))
                         SetRevision(newEnty, em);
                 }
                 else
                 {
-                    if (ValidData(data, ((MenuStrings)MenuStrings.Material).ToString(), em))
+                    if (ValidData(data, MenuStrings.Material.ToString(), em))
                     {
                         // library
                         SetRevision(newEnty, em);
@@ -987,7 +987,7 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                 }
             }
 
-            if (data.ContainsKey(((MenuStrings)MenuStrings.SEGForm).ToString()))
+            if (data.ContainsKey(MenuStrings.SEGForm.ToString()))
             {
                 WhpaNodeAttachment nodeAtt = em.Entities[0] as WhpaNodeAttachment;
                 string ordStr = (enty as WhpaNodeAttachment).Order;
@@ -999,9 +999,9 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                 {
                     // Order is overwritten only when the panel text differs. The order text figure
                     // is regenerated in either case, using the final order string.
-                    if (!ordStr.Equals(data[((MenuStrings)MenuStrings.SEGForm).ToString()].ToString()))
+                    if (!ordStr.Equals(data[MenuStrings.SEGForm.ToString()].ToString()))
                     {
-                        string dat = data[((MenuStrings)MenuStrings.SEGForm).ToString()].ToString();
+                        string dat = data[MenuStrings.SEGForm.ToString()].ToString();
                         (newEnty as WhpaNodeAttachment).Order = dat;
                         ordStr = dat;
                     }
@@ -1010,7 +1010,7 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                 MFGTextCreator tcreator = new MFGTextCreator(em.Design, em.Schms[0], em.Figures[0].FitBox, "Order", 0);
                 actions.AddRange(tcreator.CreateActions(ordStr, null));
             }
-            if (data.ContainsKey(((MenuStrings)MenuStrings.ID).ToString()))
+            if (data.ContainsKey(MenuStrings.ID.ToString()))
             {
                 EntityPack ntity = em.Entities[0];
                 // 單一修改, 無條件存入值
@@ -1021,9 +1021,9 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                     newEnty.Name = enty.Name;
                 else
                 {
-                    if (!enty.Name.Equals(data[((MenuStrings)MenuStrings.ID).ToString()].ToString()))
+                    if (!enty.Name.Equals(data[MenuStrings.ID.ToString()].ToString()))
                     {
-                        string dat = data[((MenuStrings)MenuStrings.ID).ToString()].ToString();
+                        string dat = data[MenuStrings.ID.ToString()].ToString();
                         newEnty.Name = dat;
 
                         #region Compare with mamangers
@@ -1054,77 +1054,77 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                     }
                 }
             }
-            if (data.ContainsKey(((MenuStrings)MenuStrings.ModelID).ToString()))
+            if (data.ContainsKey(MenuStrings.ModelID.ToString()))
             {
                 if (em.IdentyIdx != -1)
                 {
-                    if (ValidData(data, ((MenuStrings)MenuStrings.ModelID).ToString(), em))
+                    if (ValidData(data, MenuStrings.ModelID.ToString(), em))
                     {
-                        newEnty.OptionExpression = data[((MenuStrings)MenuStrings.ModelID).ToString()].ToString();
+                        newEnty.OptionExpression = data[MenuStrings.ModelID.ToString()].ToString();
                     }
                     else
                     {
-                        if(string.IsNullOrEmpty(data[((MenuStrings)MenuStrings.ModelID).ToString()].ToString()))
+                        if(string.IsNullOrEmpty(data[MenuStrings.ModelID.ToString()].ToString()))
                             newEnty.OptionExpression = "";
                     }
                 }
                 else
                 {
-                    if (!enty.OptionExpression.Equals(data[((MenuStrings)MenuStrings.ModelID).ToString()].ToString()))
+                    if (!enty.OptionExpression.Equals(data[MenuStrings.ModelID.ToString()].ToString()))
                     {
-                        newEnty.OptionExpression = data[((MenuStrings)MenuStrings.ModelID).ToString()].ToString();
+                        newEnty.OptionExpression = data[MenuStrings.ModelID.ToString()].ToString();
                         // The option text figure is regenerated only in Manufacturing and only
                         // when the model ID changed.
-                        if (AccessConfiguration.ActiveModule == ((Apps)Apps.Manufacturing).ToString())
+                        if (AccessConfiguration.ActiveModule == Apps.Manufacturing.ToString())
                             ChangeFollowTextFigure(data, actions, em, figure, schm, newSchm, "Option");
                     }
                 }
             }
-            if (data.ContainsKey(((MenuStrings)MenuStrings.Identification).ToString()))
+            if (data.ContainsKey(MenuStrings.Identification.ToString()))
             {
                 if (em.IdentyIdx != -1)
                 {
-                    if (ValidData(data, ((MenuStrings)MenuStrings.Identification).ToString(), em))
+                    if (ValidData(data, MenuStrings.Identification.ToString(), em))
                     {
-                        newEnty.HarnessCode = data[((MenuStrings)MenuStrings.Identification).ToString()].ToString();
+                        newEnty.HarnessCode = data[MenuStrings.Identification.ToString()].ToString();
                     }
                     else
                     {
-                        if (string.IsNullOrEmpty(data[((MenuStrings)MenuStrings.Identification).ToString()].ToString()))
+                        if (string.IsNullOrEmpty(data[MenuStrings.Identification.ToString()].ToString()))
                             newEnty.HarnessCode = "";
                     }
                 }
                 else
                 {
-                    if (!enty.HarnessCode.Equals(data[((MenuStrings)MenuStrings.Identification).ToString()].ToString()))
+                    if (!enty.HarnessCode.Equals(data[MenuStrings.Identification.ToString()].ToString()))
                     {
-                        newEnty.HarnessCode = data[((MenuStrings)MenuStrings.Identification).ToString()].ToString();
+                        newEnty.HarnessCode = data[MenuStrings.Identification.ToString()].ToString();
                     }
                 }
             }
-            if (data.ContainsKey(((MenuStrings)MenuStrings.DWForm).ToString()))
+            if (data.ContainsKey(MenuStrings.DWForm.ToString()))
             {
                 if (em.IdentyIdx != -1)
                 {
-                    if (ValidData(data, ((MenuStrings)MenuStrings.DWForm).ToString(), em))
-                        newEnty.Description = data[((MenuStrings)MenuStrings.DWForm).ToString()].ToString();
+                    if (ValidData(data, MenuStrings.DWForm.ToString(), em))
+                        newEnty.Description = data[MenuStrings.DWForm.ToString()].ToString();
                 }
                 else
                 {
-                    if (!enty.Description.Equals(data[((MenuStrings)MenuStrings.DWForm).ToString()].ToString()))
+                    if (!enty.Description.Equals(data[MenuStrings.DWForm.ToString()].ToString()))
                     {
-                        newEnty.Description = data[((MenuStrings)MenuStrings.DWForm).ToString()].ToString();
+                        newEnty.Description = data[MenuStrings.DWForm.ToString()].ToString();
                     }
                 }
             }
 
             // submaterials 必須最後處理不然與用figure無法排除, figure不知指向哪一個schm(又不是connector所生成)
             // 如wire assem會生multicore和component symbol, 及connector assem會生multicore和pin,
-            if (data.ContainsKey(((MenuStrings)MenuStrings.Substances).ToString()))
+            if (data.ContainsKey(MenuStrings.Substances.ToString()))
                 ChangeSubMaterials(actions, em, schm, newSchm);
 
             // 修改設計圖中的object
-            if (AccessConfiguration.ActiveModule == ((Apps)Apps.Manufacturing).ToString())
+            if (AccessConfiguration.ActiveModule == Apps.Manufacturing.ToString())
                 actions.Add(new UpdateEntityAction(em.Design.CDocument.SchematicConnMgr, schm, newSchm));
 
             // 設定屬性
@@ -1163,10 +1163,10 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
         // The visible-attribute key of a grid row (PropertyProcessor reads the flags under these keys).
         static string GetAttributeKey(string gridKey)
         {
-            if (gridKey == ((MenuStrings)MenuStrings.FrmPropSubC).ToString()) return "CustomerNo";
-            if (gridKey == ((MenuStrings)MenuStrings.ObjectSymbol).ToString()) return "ObjSymbol";
-            if (gridKey == ((MenuStrings)MenuStrings.FrmPropComment).ToString()) return "Description";
-            if (gridKey == ((MenuStrings)MenuStrings.PlateCode).ToString()) return "Plate";
+            if (gridKey == MenuStrings.FrmPropSubC.ToString()) return "CustomerNo";
+            if (gridKey == MenuStrings.ObjectSymbol.ToString()) return "ObjSymbol";
+            if (gridKey == MenuStrings.FrmPropComment.ToString()) return "Description";
+            if (gridKey == MenuStrings.PlateCode.ToString()) return "Plate";
             return gridKey;
         }
 
@@ -1371,7 +1371,7 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
             }
 
             // 依該property共用屬性進行修正
-            if (AccessConfiguration.ActiveModule == ((Apps)Apps.Circuit).ToString())
+            if (AccessConfiguration.ActiveModule == Apps.Circuit.ToString())
             {
                 if (!em.Schms.IsValidIndex(i))
                     return;

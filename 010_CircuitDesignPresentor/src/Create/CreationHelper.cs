@@ -1780,10 +1780,9 @@ namespace CircuitDesignPresentor.Create
                 text.Move(moveVec);
             }
 
-            SchmConn wtSchmConn = new SchmConn(id, "",
-                (EntityType) EntityType.ConnectorCavityWireName);
-            wtSchmConn.ParentId = cvtySchm.Id;
-            SchmConn schm = wtSchmConn;
+            SchmConn schm = new SchmConn(id, "",
+                EntityType.ConnectorCavityWireName);
+            schm.ParentId = cvtySchm.Id;
             // The child link is added to the cavity schematic before the contact check below.
             cvtySchm.AddChildId(schm);
 

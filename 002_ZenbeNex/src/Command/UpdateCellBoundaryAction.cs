@@ -42,8 +42,7 @@ namespace ZenbeNex.Command
       {
         // The action acts on the cell passed to the constructor, not on whichever cell is active
         // when it runs.
-        Controller.Cell cell = _cell;
-        return cell;
+        return _cell;
       }
       return null;
     }

@@ -1149,8 +1149,7 @@ namespace CircuitDesignPackage.Misc
             {
                 return p1.Length.CompareTo(p2.Length);
             });
-            List<string> finalResult = final;
-            return finalResult;
+            return final;
         }
 
         public static List<string> GetReduceOptionList_Or(List<string> orOptList)
@@ -1493,8 +1492,7 @@ namespace CircuitDesignPackage.Misc
             optList.AddRange(singleOpts);
             optList.AddRange(andOpts);
 
-            List<string> optFinal = optList;
-            return optFinal;
+            return optList;
         }
 
         /// <summary>
@@ -1789,8 +1787,7 @@ namespace CircuitDesignPackage.Misc
                 return p1.CompareTo(p2);
             });
 
-            List<string> optFinal = optList;
-            return optFinal;
+            return optList;
         }
 
         /// <summary>

@@ -164,8 +164,7 @@ namespace CircuitDesignPresentor.Create
             c.StrokeColor = strokeColor;
             c.StrokeThickness = strokeThiness;
             c.StrokeDashStyle = strokestyle;
-            IFigure symbol = c;
-            return symbol;
+            return c;
         }
 
         #endregion

@@ -58,8 +58,7 @@ namespace ZenbeNex.Command
             {
                 // The cell passed to the constructor is changed, not whichever cell is active at
                 // undo time.
-                var cell = _cell;
-                return cell;
+                return _cell;
             }
 
             return null;

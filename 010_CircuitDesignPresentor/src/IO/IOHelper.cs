@@ -318,7 +318,7 @@ namespace CircuitDesignPresentor.IO
             if (contents == null)
                 return false;
 
-            string filePath = FaultFileName(fpdf.Id, ".pdff");
+            string filePath = FaultFileName(fpdf.Id, FileExtensions.ProjectDeletionFaultFile);
 
             // Write Some text into file
             using (FileStream fs = new FileStream(filePath, FileMode.Create))
@@ -340,7 +340,7 @@ namespace CircuitDesignPresentor.IO
             if (contents == null)
                 return false;
 
-            string filePath = FaultFileName(fpcf.Id, ".pcff");
+            string filePath = FaultFileName(fpcf.Id, FileExtensions.ProjectCopyFaultFile);
 
             // Write Some text into file
             using (FileStream fs = new FileStream(filePath, FileMode.Create))

@@ -4365,9 +4365,9 @@ namespace CircuitDesignPresentor.Helper.MFG.CatiaRoutingV5
             localPosition[1] = Math.Round(localPosition[1], 3);
             localPosition[2] = Math.Round(localPosition[2], 3);
 
-            double globalX = (double)productPosition[0] * (double)localPosition[0] + (double)productPosition[1] * (double)localPosition[1] + (double)productPosition[2] * (double)localPosition[2] + productPosition[9];
-            double globalY = (double)productPosition[3] * (double)localPosition[0] + (double)productPosition[4] * (double)localPosition[1] + (double)productPosition[5] * (double)localPosition[2] + productPosition[10];
-            double globalZ = (double)productPosition[6] * (double)localPosition[0] + (double)productPosition[7] * (double)localPosition[1] + (double)productPosition[8] * (double)localPosition[2] + productPosition[11];
+            double globalX = productPosition[0] * localPosition[0] + productPosition[1] * localPosition[1] + productPosition[2] * localPosition[2] + productPosition[9];
+            double globalY = productPosition[3] * localPosition[0] + productPosition[4] * localPosition[1] + productPosition[5] * localPosition[2] + productPosition[10];
+            double globalZ = productPosition[6] * localPosition[0] + productPosition[7] * localPosition[1] + productPosition[8] * localPosition[2] + productPosition[11];
             double[] globalPosition = new double[3]
             {
                 globalX,
@@ -4452,9 +4452,9 @@ namespace CircuitDesignPresentor.Helper.MFG.CatiaRoutingV5
             localPosition[1] = Math.Round(localPosition[1], 3);
             localPosition[2] = Math.Round(localPosition[2], 3);
 
-            double temp1 = (double)productPosition[0] * (double)localPosition[0] + (double)productPosition[1] * (double)localPosition[1] + (double)productPosition[2] * (double)localPosition[2] + productPosition[9];
-            double temp2 = (double)productPosition[3] * (double)localPosition[0] + (double)productPosition[4] * (double)localPosition[1] + (double)productPosition[5] * (double)localPosition[2] + productPosition[10];
-            double temp3 = (double)productPosition[6] * (double)localPosition[0] + (double)productPosition[7] * (double)localPosition[1] + (double)productPosition[8] * (double)localPosition[2] + productPosition[11];
+            double temp1 = productPosition[0] * localPosition[0] + productPosition[1] * localPosition[1] + productPosition[2] * localPosition[2] + productPosition[9];
+            double temp2 = productPosition[3] * localPosition[0] + productPosition[4] * localPosition[1] + productPosition[5] * localPosition[2] + productPosition[10];
+            double temp3 = productPosition[6] * localPosition[0] + productPosition[7] * localPosition[1] + productPosition[8] * localPosition[2] + productPosition[11];
             double[] returnarr = new double[3];
             returnarr[0] = temp1;
             returnarr[1] = temp2;

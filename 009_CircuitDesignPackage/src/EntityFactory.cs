@@ -195,7 +195,7 @@ namespace CircuitDesignPackage
                     // checked before choosing the richer copy; otherwise only the base EntityPack
                     // fields are copied.
                     if (ce is Entity.MFG.Whpa) return new Entity.MFG.Whpa(ce as Entity.MFG.Whpa);
-                    else return new EntityPack((EntityPack)ce);
+                    else return new EntityPack(ce);
                 case EntityType.Wire:
                     return new WireEntity(ce as WireEntity);
                 case EntityType.Multicore:
@@ -206,7 +206,7 @@ namespace CircuitDesignPackage
                     return new NetEntity(ce as NetEntity);
                 default:
                     // Unlisted types still get a copy, but only of the base EntityPack fields.
-                    return new EntityPack((EntityPack)ce);
+                    return new EntityPack(ce);
             }
         }
 

@@ -125,21 +125,21 @@ namespace CircuitDesignPresentor.Controller
 			Color selectColor = Color.FromArgb(colorSet.SelectionColor);
 			Color ghostColor = Color.FromArgb(colorSet.GhostColor);
 
-			_selectPen = (Pen)GraphicsConfigHelper.GetPen(ps, "CircuitSelectPenID");
+			_selectPen = GraphicsConfigHelper.GetPen(ps, "CircuitSelectPenID");
 			_selectPen.Color = selectColor;
 			
-			_ghostPen = (Pen)GraphicsConfigHelper.GetPen(ps, "CircuitGhostPenID");
+			_ghostPen = GraphicsConfigHelper.GetPen(ps, "CircuitGhostPenID");
 			_ghostPen.Color = ghostColor;
 			
-			_textSelectPen = (Pen)GraphicsConfigHelper.GetPen(ps, "CircuitTextSelectPenID");
+			_textSelectPen = GraphicsConfigHelper.GetPen(ps, "CircuitTextSelectPenID");
 			_textSelectPen.Color = selectColor;
 			
-			_textGuidePen = (Pen)GraphicsConfigHelper.GetPen(ps, "CircuitTextGuidePenID");
+			_textGuidePen = GraphicsConfigHelper.GetPen(ps, "CircuitTextGuidePenID");
 			_textGuidePen.Color = ghostColor;
 			
-			_errorPen = (Pen)GraphicsConfigHelper.GetPen(ps, "CircuitErrorPenID");
+			_errorPen = GraphicsConfigHelper.GetPen(ps, "CircuitErrorPenID");
 			
-			_collisionPen = (Pen)GraphicsConfigHelper.GetPen(ps, "CircuitCollisionPenID");
+			_collisionPen = GraphicsConfigHelper.GetPen(ps, "CircuitCollisionPenID");
 			
 			_brush = GraphicsFactory.GetSolidBrush("AnnotationTextBrush");
 			

@@ -36,7 +36,7 @@ namespace CircuitDesignPresentor.Edit
             // figure's link data.
             _chf.Tag = _f.Tag;
 
-            ILayer layer = (ILayer)AppHelper.GetLayer(_mds.Diagram, _f.Category);
+            ILayer layer = AppHelper.GetLayer(_mds.Diagram, _f.Category);
             IAction action = GetChangeGeomAction(layer, _f, _chf);
             actions.Add(action);
 

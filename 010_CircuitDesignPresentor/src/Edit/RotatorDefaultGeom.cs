@@ -27,7 +27,7 @@ namespace CircuitDesignPresentor.Edit
             // original pattern.
             BackOrgLinePattern(_f);
 
-            _chf = _f.RotateAt(_rds.RotAngle, (PointD)_rds.RotPoint);
+            _chf = _f.RotateAt(_rds.RotAngle, _rds.RotPoint);
             // A null rotation result adds no action, so this figure is left out of the undo batch
             // instead of failing.
             if (_chf == null) return list;

@@ -38,7 +38,7 @@ namespace CircuitDesignPresentor.Edit
 
             // The rotated copy is kept in _chf because the label helpers below look up their data
             // from the rotated figure, not the original.
-            _chf = _f.RotateAt(_rds.RotAngle, (PointD)_rds.RotPoint);
+            _chf = _f.RotateAt(_rds.RotAngle, _rds.RotPoint);
 
             list.Add(GetChangeGeomAction(
                 groupLayer, _f, _chf));

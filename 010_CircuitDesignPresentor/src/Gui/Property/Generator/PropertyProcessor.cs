@@ -1174,7 +1174,7 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
             string value = string.Empty;
 
             EntityPack tve = Entities[0];
-            EntityPack pack = (EntityPack)tve;
+            EntityPack pack = tve;
 
             bool canView = true;
             bool canViewName = true;

@@ -762,9 +762,8 @@ namespace CircuitDesignPresentor.Create
             if (pt.IsEmpty) return null;
             if (subType == -1) return null;
             IFigure figure = SpliceFigure(pt, subType);
-            SpliceEntity subEnty = new SpliceEntity();
-            subEnty.SubType= subType;
-            SpliceEntity entity = (SpliceEntity)subEnty;
+            SpliceEntity entity = new SpliceEntity();
+            entity.SubType= subType;
             entity.NumOfPinCreated = 1;
             EntityConn cvty = new EntityConn(entity.Id);
             SchmConn schm = new SchmConn(figure.UniqueName, cvty.Id) { Type = subType };

@@ -525,7 +525,7 @@ namespace CADVizorSetting.Module.Sub.User
                 New = false;
                 // The copy is the baseline HasUpdatedValue compares against. _u keeps the caller's
                 // instance, so SetSzUser writes straight into it.
-                _oldU = (SzUser)u.Copy();
+                _oldU = u.Copy();
                 _u = u;
             }
             else

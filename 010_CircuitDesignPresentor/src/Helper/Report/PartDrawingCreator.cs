@@ -180,7 +180,7 @@ namespace CircuitDesignPresentor.Helper.Report
                     if (!MFGPartnumberHelper.Pass(part, info.Opt))
                         continue;
 
-                    ConnectorDetailGrid dt = (ConnectorDetailGrid)info.Copy();
+                    ConnectorDetailGrid dt = info.Copy();
                     if (memlen_dic.ContainsKey(info.Wire))
                     {
                         dt.Len = memlen_dic[info.Wire];

@@ -35,13 +35,13 @@ namespace CircuitDesignCommands
             
             List<AbstractAction> actions = new List<AbstractAction>();
 
-            IText gitf;
+            IText text;
             DashStyle orgdstyle;
             foreach (IFigure f in tmpfs)
             {
                 // Text figures are skipped; only line figures take a dash pattern.
-                gitf = f as IText;
-                if (gitf != null)
+                text = f as IText;
+                if (text != null)
                 {   
                     continue;
                 }

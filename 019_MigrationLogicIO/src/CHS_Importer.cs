@@ -780,8 +780,8 @@ namespace Migration.Logic.IO
 
             // The outer loop stops one short, because the last point has nothing after it to
             // compare with.
-            int ocunt = count - 1;
-            for (int i = 0; i < ocunt; i++)
+            int outerCount = count - 1;
+            for (int i = 0; i < outerCount; i++)
             {
                 // 연결된 라인을 찾는다.
                 if (matchTypeIndex[i]) continue;

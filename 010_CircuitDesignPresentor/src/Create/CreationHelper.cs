@@ -1896,14 +1896,14 @@ namespace CircuitDesignPresentor.Create
         {
             if (string.IsNullOrEmpty(val)) return;
             ILayer layer = AppHelper.GetLayer(design, MfgLayerCategory.Connector);
-            SchmConn smch = new SchmConn {ParentId = contactSchm.Id};
-            smch.Type = (int) EntityType.ConnectorCavityWireOption;
+            SchmConn schm = new SchmConn {ParentId = contactSchm.Id};
+            schm.Type = (int) EntityType.ConnectorCavityWireOption;
             // The tag is the ChildIds value, so each wire holds at most one text per column tag
             // only as long as ids stay unique.
-            contactSchm.ChildIds.Add(smch.Id, tag);
+            contactSchm.ChildIds.Add(schm.Id, tag);
 
             TextFigure tf = new TextFigure(val, new PointD(0, 0), h);
-            tf.UniqueName = smch.Id;
+            tf.UniqueName = schm.Id;
             tf.Category = (int) EntityType.ConnectorCavityWireOption;
             tf.FillColor = txtColor;
             Rectangle2D revTxtBnd = FigureItemUtil.GetTextBoundBox(tf, design.Presentor.View.ViewHandler);
@@ -1936,7 +1936,7 @@ namespace CircuitDesignPresentor.Create
             if (moveVec.X != 0 || moveVec.Y != 0)
                 tf.Move(moveVec);
             ISelectionService ss = design.Presentor.SelectionService;
-            ats.Add(new CreateEntityAction(design.CDocument.SchematicConnMgr, smch));
+            ats.Add(new CreateEntityAction(design.CDocument.SchematicConnMgr, schm));
             ats.Add(new CreateFigureOnLayerAction(tf, layer, ss));
         }
 

@@ -158,15 +158,15 @@ namespace Simulation.Function
                             }
 
                             nextspcIds.AddRange(childspc.ChildIds.Keys.ToList());      // 참조용
-                            foreach (string siexsit in childspc.ChildIds.Keys)
+                            foreach (string segmentId in childspc.ChildIds.Keys)
                             {
                                 // dorigin remembers which design each conductor segment was found
                                 // in, because a segment reached through a shared connection lives
                                 // in another design and must be looked up there. The first design
                                 // seen for a segment wins.
-                                if (!dorigin.ContainsKey(siexsit))
+                                if (!dorigin.ContainsKey(segmentId))
                                 {
-                                    dorigin.Add(siexsit, ndes.Id);
+                                    dorigin.Add(segmentId, ndes.Id);
                                 }
                             }
 
@@ -208,11 +208,11 @@ namespace Simulation.Function
                                         }
 
                                         nextspcIds.AddRange(spc2.ChildIds.Keys.ToList());                                      // 참조용
-                                        foreach (string siexsit in spc2.ChildIds.Keys)
+                                        foreach (string segmentId in spc2.ChildIds.Keys)
                                         {
-                                            if (!dorigin.ContainsKey(siexsit))
+                                            if (!dorigin.ContainsKey(segmentId))
                                             {
-                                                dorigin.Add(siexsit, cc.PinOwnerDesignId);
+                                                dorigin.Add(segmentId, cc.PinOwnerDesignId);
                                             }
                                         }
                                     }

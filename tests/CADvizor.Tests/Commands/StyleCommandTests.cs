@@ -8,7 +8,7 @@ using ZenbeNex.Kernel;
 
 namespace CADvizor.Tests.Commands
 {
-    // J-57 (format line styles): the colour command of the drawing editor works on the selection it
+    // Format line styles: the colour command of the drawing editor works on the selection it
     // finds when created, changes only drawn primitives (not circuit objects such as a wire
     // segment), gives fill colour only to figures that have a fill, and records one undo step.
     public class StyleCommandTests

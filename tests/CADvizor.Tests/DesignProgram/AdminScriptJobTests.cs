@@ -25,7 +25,7 @@ namespace CADvizor.Tests.DesignProgram
 
         private static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 
-        // J-71 Administrative data uploads and fixes: typed in the Script tab's console, which hands
+        // Administrative data uploads and fixes: typed in the Script tab's console, which hands
         // the application core to scripts as _app, the symbol library export writes the stored
         // symbol into the file its save dialog is given; with the dialog cancelled it writes none.
         [Fact]

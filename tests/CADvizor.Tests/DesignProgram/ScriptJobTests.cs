@@ -11,7 +11,7 @@ namespace CADvizor.Tests.DesignProgram
     [Collection(ServerStandIn.Collection)]
     public class ScriptJobTests
     {
-        // J-72: each file of <exe>\PythonScripts becomes an item of the main window's script menu;
+        // Each file of <exe>\PythonScripts becomes an item of the main window's script menu;
         // clicking it runs the file in the script console, where the script reaches the app as _app.
         [Fact]
         public void ScriptMenuItemRunsTheFileAgainstTheApp()

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace CADvizor.Tests.DravoVex
 {
-    // J-118 Update the program
+    // Update the program
     // The updater job: DravoVex reads its settings, fetches the patch list and the patch zip from
     // the configured server (here one on this machine), copies the patch over the install folder
     // and records the new version. The program runs as its own process, as a user starts it.

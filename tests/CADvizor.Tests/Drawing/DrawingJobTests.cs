@@ -22,7 +22,7 @@ namespace CADvizor.Tests.Drawing
             open.Key(Keys.Escape);
         }
 
-        // J-48 Draw graphic primitives: the ribbon's line item sets the segment tool on the
+        // Draw graphic primitives: the ribbon's line item sets the segment tool on the
         // canvas; two left clicks draw one line on the sheet, which is there after a save and a
         // reopen.
         [Fact]
@@ -38,7 +38,7 @@ namespace CADvizor.Tests.Drawing
             }
         }
 
-        // J-48 Draw graphic primitives: after the ribbon's rectangle item (R) and a first click,
+        // Draw graphic primitives: after the ribbon's rectangle item (R) and a first click,
         // the box beside the cursor shows the width and height, and Enter there draws the
         // rectangle of that size, also where the decimal separator is a comma.
         [Fact]
@@ -66,7 +66,7 @@ namespace CADvizor.Tests.Drawing
             }
         }
 
-        // J-52 Undo / redo: the ribbon's undo item takes the drawn line away, redo puts it back;
+        // Undo / redo: the ribbon's undo item takes the drawn line away, redo puts it back;
         // an undo with nothing left to undo changes nothing.
         [Fact]
         public void UndoAndRedoTheDrawnLine()
@@ -86,7 +86,7 @@ namespace CADvizor.Tests.Drawing
             }
         }
 
-        // J-54 Select and delete: Ctrl+A selects the drawn lines and Del removes them, also from
+        // Select and delete: Ctrl+A selects the drawn lines and Del removes them, also from
         // the stored diagram; Del with nothing selected changes nothing.
         [Fact]
         public void SelectAllAndDelete()
@@ -108,7 +108,7 @@ namespace CADvizor.Tests.Drawing
             }
         }
 
-        // J-53 Copy and paste objects: Ctrl+C copies the selected line, the ribbon's paste item
+        // Copy and paste objects: Ctrl+C copies the selected line, the ribbon's paste item
         // attaches the copy to the cursor and a click places it; a paste given up with Esc
         // places nothing.
         [Fact]
@@ -133,7 +133,7 @@ namespace CADvizor.Tests.Drawing
             }
         }
 
-        // J-55 Transform objects: the ribbon's move item (M) takes the selected line from a base
+        // Transform objects: the ribbon's move item (M) takes the selected line from a base
         // point to the clicked point; it stays there after a save and a reopen.
         [Fact]
         public void SelectedLineIsMoved()
@@ -156,7 +156,7 @@ namespace CADvizor.Tests.Drawing
             }
         }
 
-        // J-59 Zoom, pan and other view settings: the ribbon's zoom-in item shows a smaller part
+        // Zoom, pan and other view settings: the ribbon's zoom-in item shows a smaller part
         // of the sheet, zoom-out a larger one.
         [Fact]
         public void ZoomInAndOutFromTheRibbon()
@@ -173,7 +173,7 @@ namespace CADvizor.Tests.Drawing
             }
         }
 
-        // J-56 Arrange and tidy the geometry: the ribbon's group item (Ctrl+G) makes the two
+        // Arrange and tidy the geometry: the ribbon's group item (Ctrl+G) makes the two
         // selected lines one figure, kept after a save and a reopen; grouping the lone group
         // again is refused.
         [Fact]
@@ -196,7 +196,7 @@ namespace CADvizor.Tests.Drawing
             }
         }
 
-        // J-49 Add text: the ribbon's text item (T) asks for the text, which then hangs on the
+        // Add text: the ribbon's text item (T) asks for the text, which then hangs on the
         // cursor until a click places it; the dialog's OK with no text keeps the dialog open.
         [Fact]
         public void TextIsPlacedWithAClick()

@@ -15,7 +15,7 @@ namespace CADvizor.Tests.Drawing
         private static T Field<T>(object o, string name) =>
             (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 
-        // J-50 Insert and edit tables, or import a table from Excel: the ribbon's table item
+        // Insert and edit tables, or import a table from Excel: the ribbon's table item
         // (Ctrl+T) asks for rows and columns, then two clicks on the canvas drag out the table,
         // which is there after a save and a reopen; zero rows keep the dialog open.
         [Fact]
@@ -48,7 +48,7 @@ namespace CADvizor.Tests.Drawing
             }
         }
 
-        // J-50, a table from Excel: a copied row whose empty middle cell the clipboard's XML
+        // A table from Excel: a copied row whose empty middle cell the clipboard's XML
         // Spreadsheet format leaves out (the cell after it names its column, ss:Index) is pasted
         // with the ribbon's paste item and placed with two clicks; each value keeps its column.
         [Fact]
@@ -77,7 +77,7 @@ namespace CADvizor.Tests.Drawing
             }
         }
 
-        // J-51 Import DXF/DWG geometry into the current drawing: the ribbon's DWG/DXF import item
+        // Import DXF/DWG geometry into the current drawing: the ribbon's DWG/DXF import item
         // asks for the file; the line read from the DXF file hangs on the cursor until a click
         // places it, and it is there after a save and a reopen; a DWG file is refused.
         [Fact]

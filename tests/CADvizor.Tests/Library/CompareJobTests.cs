@@ -17,7 +17,7 @@ namespace CADvizor.Tests.Library
     [Collection(ServerStandIn.Collection)]
     public class CompareJobTests
     {
-        // J-105 Compare two Excel lists: the library tool's Compare tile; a Before and an After
+        // Compare two Excel lists: the library tool's Compare tile; a Before and an After
         // wire list imported (a connector list as After is refused: different forms) show the
         // changed wire only in the part comparison, and the result is exported to Excel.
         [Fact]

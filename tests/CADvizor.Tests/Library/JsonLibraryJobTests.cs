@@ -13,7 +13,7 @@ namespace CADvizor.Tests.Library
     [Collection(ServerStandIn.Collection)]
     public class JsonLibraryJobTests
     {
-        // J-103 Import, export or replace library data as JSON, on the library tool's Terminal
+        // Import, export or replace library data as JSON, on the library tool's Terminal
         // tab: an import adds the file's terminals, an export writes the library's, a replace
         // leaves only the file's; an import whose file dialog is cancelled reports it and stores
         // nothing.

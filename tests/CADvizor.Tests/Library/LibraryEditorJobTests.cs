@@ -19,7 +19,7 @@ namespace CADvizor.Tests.Library
     [Collection(ServerStandIn.Collection)]
     public class LibraryEditorJobTests
     {
-        // J-74 Edit parts in the built-in library editor (008 variant): nothing in the tree opens
+        // Edit parts in the built-in library editor (008 variant): nothing in the tree opens
         // LibraryEditor, so the test opens it as code would, with the design program's application.
         // Insert (Ctrl+A) on the Recent tab opens the part form for the chosen type; the part typed
         // there and saved (Ctrl+S) is stored in the library; Update (Ctrl+U) changes it. Insert

@@ -19,7 +19,7 @@ namespace CADvizor.Tests.Library
     [Collection(ServerStandIn.Collection)]
     public class LibrarySettingJobTests
     {
-        // J-106 Set the library's manufacturers, colours and server connection: the library
+        // Set the library's manufacturers, colours and server connection: the library
         // tool's setting label opens the manufacturer list; a manufacturer added there and saved
         // is stored in the domain's library. The login label asks for the password again to
         // reconnect; closing that dialog leaves the session as it was.

@@ -16,7 +16,7 @@ namespace CADvizor.Tests.Library
     [Collection(ServerStandIn.Collection)]
     public class SymbolLibraryJobTests
     {
-        // J-104 Edit the symbol library in the library tool: the Symbol tile shows the symbol
+        // Edit the symbol library in the library tool: the Symbol tile shows the symbol
         // tree; its New Project menu stores a symbol project the dialog names in the symbol tree
         // and shows it (the dialog asks for a name left empty).
         [Fact]

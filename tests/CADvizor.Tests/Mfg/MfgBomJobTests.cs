@@ -16,7 +16,7 @@ namespace CADvizor.Tests.Mfg
 
         static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 
-        // J-88 View the MFG BOM and sub-list: the BOM button opens the material BOM of the drawing
+        // View the MFG BOM and sub-list: the BOM button opens the material BOM of the drawing
         // (a new drawing has no material); each tab builds its list when first shown, the sub list
         // only after its question is answered Yes (No leaves it unbuilt, to be asked again).
         [Fact]

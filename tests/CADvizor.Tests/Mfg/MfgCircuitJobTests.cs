@@ -16,7 +16,7 @@ namespace CADvizor.Tests.Mfg
     {
         public MfgCircuitJobTests(ServerStandIn servers) { }
 
-        // J-81 Add or edit circuits (wires) and cavity rows in an MFG drawing: the MFG command pool
+        // Add or edit circuits (wires) and cavity rows in an MFG drawing: the MFG command pool
         // binds Ctrl+1 (insert a cavity row) and Ctrl+2 (remove one). A connector with cavity rows 1
         // and 2 on a node, made as the object manager's connector add makes it (CreationHelper is
         // the only writer of cavity rows; no built command reaches that manager, and a connector
@@ -59,7 +59,7 @@ namespace CADvizor.Tests.Mfg
             }
         }
 
-        // J-81, the connector table redrawn at a set location, as the connector conversion redraws
+        // The connector table redrawn at a set location, as the connector conversion redraws
         // it: with the location off the outline's centre in X only, the redrawn outline is centred
         // on the location and the header row moves with it, inside the outline. (A redrawn outline
         // starts one 0.45 margin up and left of the old one, so its centre is 0.45 higher.)

@@ -89,7 +89,7 @@ namespace CADvizor.Tests.Mfg
             mfg.Mouse("Down", at.X + 40, at.Y - 60);
         }
 
-        // J-80 Place manufacturing components (connector): a library connector, entered in the
+        // Place manufacturing components (connector): a library connector, entered in the
         // ECD table and linked to the library, is placed on a node from the connector list; the
         // save stores it as a part of the drawing with its name and part number. A connector whose part
         // number is in no library (not linked) is refused with a message.
@@ -154,7 +154,7 @@ namespace CADvizor.Tests.Mfg
             return item;
         }
 
-        // J-82 Change how connectors are represented: a connector placed as text; the ribbon's
+        // Change how connectors are represented: a connector placed as text; the ribbon's
         // connector-type Table button asks first (No leaves the text), Yes redraws the connector
         // as a one-column table in its place; its context menu's Table 2 makes it a two-column
         // one (Table 1 is offered no more), which the save stores.
@@ -190,7 +190,7 @@ namespace CADvizor.Tests.Mfg
 
         static string Parent(MfgDiagram mfg, string name) => FindQueries.Schm(mfg.Design, Connector(mfg, name).UniqueName).ParentId;
 
-        // J-84 Swap connectors: the swap button picks connector C1, a click on C2 swaps their
+        // Swap connectors: the swap button picks connector C1, a click on C2 swaps their
         // nodes and shows the wires before and after; Cancel there undoes the swap, OK keeps it,
         // and the save stores it.
         [Fact]

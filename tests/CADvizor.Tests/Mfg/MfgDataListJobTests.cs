@@ -50,7 +50,7 @@ namespace CADvizor.Tests.Mfg
         }
     }
 
-    // The MFG module's data lists (J-93) in the main window's MFG module, through the MFG project
+    // The MFG module's data lists in the main window's MFG module, through the MFG project
     // tree's own create button and the part-number panel's refresh, against the server stand-in.
     [Collection(ServerStandIn.Collection)]
     public class MfgDataListJobTests : IDisposable
@@ -61,7 +61,7 @@ namespace CADvizor.Tests.Mfg
 
         public void Dispose() => _mfg.Dispose();
 
-        // J-93: an MFG project made with the MFG tree's create button is stored, and the MFG data
+        // An MFG project made with the MFG tree's create button is stored, and the MFG data
         // lists (connector, wire, part-number and group panels) are pointed at it and load it.
         [Fact]
         public void MfgProjectCreatedFromTheTreeIsLoadedByTheDataLists()
@@ -81,7 +81,7 @@ namespace CADvizor.Tests.Mfg
             }
         }
 
-        // J-93, the part-number list: its Refresh finds no list under the id the project stores,
+        // The part-number list: its Refresh finds no list under the id the project stores,
         // so it stores an empty one there, which a second refresh reads; a refresh with no project
         // does nothing. (Its own project name: the tree refuses a second "Harness J93" with a message box.)
         [Fact]

@@ -26,7 +26,7 @@ namespace CADvizor.Tests.Mfg
             DiagramJobTests.DiagramMenu(mfg.App, item).GenerateClickEvent();
         }
 
-        // J-92 Export or import DSI files: a bundle segment drawn with the segment tool is written
+        // Export or import DSI files: a bundle segment drawn with the segment tool is written
         // by the drawing node's Export DSI item into CADvizor.dsi as a branch between two nodes
         // (positions scaled by 3, its length); a cancelled save dialog writes nothing. The file's
         // Import DSI item on another drawing draws the branch there; saved and reopened, it keeps
@@ -88,7 +88,7 @@ namespace CADvizor.Tests.Mfg
             finally { Directory.Delete(Path.GetDirectoryName(dsi), true); }
         }
 
-        // J-79 relation: with a node selected, the relation button lets a click on another node
+        // Edit the layout (relation): with a node selected, the relation button lets a click on another node
         // make that node its parent (EditCmdMgr compared the connector code, so it never started).
         [Fact]
         public void RelationButtonMakesTheClickedNodeTheParentOfTheSelectedOne()
@@ -107,7 +107,7 @@ namespace CADvizor.Tests.Mfg
             }
         }
 
-        // J-80 tube: the tube button opens the tube window beside the drawing (the button passed a
+        // Place manufacturing components (tube): the tube button opens the tube window beside the drawing (the button passed a
         // kind the object command did not compare, so nothing opened); a second press opens no second one.
         [Fact]
         public void TubeButtonOpensTheTubeWindowOnce()

@@ -15,7 +15,7 @@ using Xunit;
 
 namespace CADvizor.Tests.Mfg
 {
-    // The ECD table of an MFG drawing (J-87) and its read-only reference in the Work module (J-97).
+    // The ECD table of an MFG drawing and its read-only reference in the Work module.
     [Collection(ServerStandIn.Collection)]
     public class MfgEcdJobTests
     {
@@ -25,7 +25,7 @@ namespace CADvizor.Tests.Mfg
 
         static FrmECDTable Shown() => Application.OpenForms.OfType<FrmECDTable>().Last();
 
-        // J-87 Show the ECD for the MFG drawing: the ECD button opens the table with the part list
+        // Show the ECD for the MFG drawing: the ECD button opens the table with the part list
         // a new drawing gets (one "FullOption" row); a part number typed into it and saved with the
         // design-update button (answered Yes) is stored in the drawing's part-number list.
         [Fact]
@@ -51,7 +51,7 @@ namespace CADvizor.Tests.Mfg
             }
         }
 
-        // J-87 A part-number row deleted with the part list's context menu (answered Yes) marks the
+        // A part-number row deleted with the part list's context menu (answered Yes) marks the
         // table changed, so the design-update button is on to store the deletion.
         [Fact]
         public void EcdPartNumberRowDeletedFromTheTableCanBeSaved()
@@ -68,7 +68,7 @@ namespace CADvizor.Tests.Mfg
             }
         }
 
-        // J-87 The part list opened in the spreadsheet form before it is saved carries the part
+        // The part list opened in the spreadsheet form before it is saved carries the part
         // number just typed into the table.
         [Fact]
         public void EcdPartListOpenedAsASheetCarriesTheUnsavedEdit()
@@ -89,7 +89,7 @@ namespace CADvizor.Tests.Mfg
             }
         }
 
-        // J-97 Look up the ECD reference for the work drawing: in the Work module the ECD button
+        // Look up the ECD reference for the work drawing: in the Work module the ECD button
         // opens the same table read-only, always on top; an edit closed with the window is
         // neither asked about nor stored.
         [Fact]

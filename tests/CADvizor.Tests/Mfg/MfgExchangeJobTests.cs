@@ -12,14 +12,14 @@ using Xunit;
 
 namespace CADvizor.Tests.Mfg
 {
-    // MFG layouts exchanged with files (J-91).
+    // MFG layouts exchanged with files.
     [Collection(ServerStandIn.Collection)]
     public class MfgExchangeJobTests
     {
         public MfgExchangeJobTests(ServerStandIn servers) { }
 
 
-        // The layout file of J-91/J-92: two bundle segments N1-N2 (120) and N2-N3 (80).
+        // The layout file: two bundle segments N1-N2 (120) and N2-N3 (80).
         static string LayoutFile()
         {
             string json = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".json");
@@ -36,7 +36,7 @@ namespace CADvizor.Tests.Mfg
             mfg.Click("bar_btn_CatiaIntegration");
         }
 
-        // J-91 Import a flattened layout from CATIA (JSON): the CATIA button reads the layout file
+        // Import a flattened layout from CATIA (JSON): the CATIA button reads the layout file
         // picked in the open dialog and draws its nodes and bundle segments (with their lengths)
         // into the active drawing; saved, the bundles are stored. The same file imported again
         // (its nodes already in the drawing) adds nothing.

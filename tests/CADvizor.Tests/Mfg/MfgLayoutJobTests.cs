@@ -15,7 +15,7 @@ namespace CADvizor.Tests.Mfg
     {
         public MfgLayoutJobTests(ServerStandIn servers) { }
 
-        // Draws a bundle segment of the given length from one point towards another with the segment button (J-78).
+        // Draws a bundle segment of the given length from one point towards another with the segment button.
         internal static void Segment(MfgDiagram mfg, int x1, int y1, int x2, int y2, int length)
         {
             mfg.Click("bar_btn_segment");
@@ -56,7 +56,7 @@ namespace CADvizor.Tests.Mfg
 
         internal static ICircle[] Nodes(MfgDiagram mfg) => AppHelper.GetLayer(mfg.Design, MfgLayerCategory.Node).Figures.Cast<ICircle>().OrderBy(c => c.CenterX).ToArray();
 
-        // J-79 Edit the layout (move): the layout-move button sets the move tool; a click on a node
+        // Edit the layout (move): the layout-move button sets the move tool; a click on a node
         // picks it with its branch, a second click drops it where the mouse is; the other node of
         // the segment moves with it, also after a save and a reopen. A click beside every node picks nothing.
         [Fact]
@@ -87,7 +87,7 @@ namespace CADvizor.Tests.Mfg
             }
         }
 
-        // J-79 Edit the layout (split): a node picked with one of its two segments and the
+        // Edit the layout (split): a node picked with one of its two segments and the
         // layout-split button set the split tool; a click drags that branch off, leaving a new node
         // with the other segment where the node was; after a save and a reopen each of the four
         // nodes holds one segment. The node picked with all its segments is no split (no split tool).
@@ -130,7 +130,7 @@ namespace CADvizor.Tests.Mfg
             }
         }
 
-        // J-79 Edit the layout (merge): the layout-merge button sets the merge tool; a click picks a
+        // Edit the layout (merge): the layout-merge button sets the merge tool; a click picks a
         // node with its branch, a click on a node of another segment merges it there: after a save
         // and a reopen three nodes are left, the one merged onto holding both segments. A drop on a
         // node of the picked node's own branch merges nothing.
@@ -164,7 +164,7 @@ namespace CADvizor.Tests.Mfg
             }
         }
 
-        // J-83 Analyse paths (find path): with no node selected the find-path button sets the node
+        // Analyse paths (find path): with no node selected the find-path button sets the node
         // picking tool; two nodes picked and Enter find the path between them, highlight it and
         // show its length in a message box. Enter with no node picked finds nothing.
         [Fact]
@@ -186,7 +186,7 @@ namespace CADvizor.Tests.Mfg
             }
         }
 
-        // J-86 Generate a single-product drawing: the single-harness button asks first (No makes
+        // Generate a single-product drawing: the single-harness button asks first (No makes
         // nothing); Yes opens the single-product window with a copy of the drawing for all
         // harnesses ("All Harness", the drawing's segment in it) with its material and wire BOM
         // tables placed beside the title block; a harness without wires gets no drawing of its own.
@@ -215,7 +215,7 @@ namespace CADvizor.Tests.Mfg
             }
         }
 
-        // J-80 Place manufacturing components (label): the label button asks for the label's
+        // Place manufacturing components (label): the label button asks for the label's
         // name and description, then a click on a segment puts the label there; the save stores it
         // as a label part of the drawing. A click beside every segment places nothing.
         [Fact]
@@ -248,7 +248,7 @@ namespace CADvizor.Tests.Mfg
             }
         }
 
-        // J-85 Analyse items: a wire of item "A1" entered in the ECD table (its wire list's Add
+        // Analyse items: a wire of item "A1" entered in the ECD table (its wire list's Add
         // item, saved with the design-update button); the item-analysis button asks first (No
         // analyses nothing), then fills the item panel with the drawing's items and shows the
         // analysis dialog.

@@ -16,7 +16,7 @@ namespace CADvizor.Tests.Mfg
 
         static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 
-        // A part number typed into the drawing's ECD table and stored with its design update, as in J-87.
+        // A part number typed into the drawing's ECD table and stored with its design update, as the ECD tests do.
         internal static void EcdPartNumber(MfgDiagram mfg, string partNumber)
         {
             mfg.Click("bar_btn_ECD");
@@ -28,7 +28,7 @@ namespace CADvizor.Tests.Mfg
             ecd.Close();
         }
 
-        // J-89 Produce the part-number reports as a batch: the part-number report button asks for
+        // Produce the part-number reports as a batch: the part-number report button asks for
         // the part numbers (one stored through the ECD table) and a folder, then writes for each part
         // its material BOM, wire BOM and sub list there (the drawing outputs unticked; a dash in the
         // part number becomes "_" in the file names). OK with no

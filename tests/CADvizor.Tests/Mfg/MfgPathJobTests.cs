@@ -31,7 +31,7 @@ namespace CADvizor.Tests.Mfg
             mfg.Cad.SelectionService.Selects(new List<IFigure> { MfgConnectorJobTests.Connector(mfg, name) });
         }
 
-        // J-83 Analyse paths and connections (connector path, wire list): wire W1 runs from C1 to
+        // Analyse paths and connections (connector path, wire list): wire W1 runs from C1 to
         // C2; with both placed on the two end nodes of a segment, C1's Connector Path selects and
         // highlights the segment and both connectors and marks the path's two end nodes; its wire
         // list shows W1. While C2 is not placed yet, C1's path is C1 alone.

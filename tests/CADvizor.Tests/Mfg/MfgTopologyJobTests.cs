@@ -29,7 +29,7 @@ namespace CADvizor.Tests.Mfg
             });
         }
 
-        // J-78 Build the harness topology: the segment button (S) sets the node-with-segment tool;
+        // Build the harness topology: the segment button (S) sets the node-with-segment tool;
         // two clicks draw a bundle segment between two new nodes, with the length typed into its
         // dialog, which the save button stores in the drawing's entities. A segment whose length
         // dialog is cancelled is not made.
@@ -58,7 +58,7 @@ namespace CADvizor.Tests.Mfg
             }
         }
 
-        // J-78 Build the harness topology (redraw segment lengths): a segment drawn not to scale
+        // Build the harness topology (redraw segment lengths): a segment drawn not to scale
         // (fake segment) keeps the dragged length on the sheet, its entered length in the model; the
         // lengthen button moves its end node so the segment is drawn at the entered length, kept
         // after a save and a reopen. A second press finds the segment at its length and moves nothing.

@@ -14,8 +14,8 @@ using Xunit;
 
 namespace CADvizor.Tests.Mfg
 {
-    // The Work (sub-assembly) module (J-94..J-96) on an MFG drawing, the part number entered
-    // through the drawing's ECD table (J-87), then opened in the Work module as in J-97.
+    // The Work (sub-assembly) module on an MFG drawing, the part number entered
+    // through the drawing's ECD table, then opened in the Work module as the ECD reference test does.
     [Collection(ServerStandIn.Collection)]
     public class SubJobTests
     {
@@ -44,7 +44,7 @@ namespace CADvizor.Tests.Mfg
             return mfg;
         }
 
-        // J-95 Check the sub-assembly: the check button asks for the part numbers (OK with none
+        // Check the sub-assembly: the check button asks for the part numbers (OK with none
         // ticked only tells so and keeps asking), then shows one summary row per part number.
         [Fact]
         public void SubCheckGivesOneRowPerChosenPartNumber()
@@ -70,7 +70,7 @@ namespace CADvizor.Tests.Mfg
             }
         }
 
-        // J-96 Create, view and save the sub drawings per part number: the view button asks for
+        // Create, view and save the sub drawings per part number: the view button asks for
         // the part number (OK with none chosen only tells so) and shows that part number's work
         // drawing in a window of its own; the DXF button writes the drawing's figures to the file
         // picked in the save dialog.
@@ -112,7 +112,7 @@ namespace CADvizor.Tests.Mfg
             finally { Directory.Delete(dir, true); }
         }
 
-        // J-94 Group a sub-assembly: the save-group button stores the drawing's group records on
+        // Group a sub-assembly: the save-group button stores the drawing's group records on
         // the server with the texts typed in (a group count that is no whole number is only told
         // about); the load-group button lists the drawing's stored records and applies the one
         // picked, after asking.
@@ -171,7 +171,7 @@ namespace CADvizor.Tests.Mfg
             Assert.Equal(id, mfg.Design?.Id);
         }
 
-        // J-94 Group a sub-assembly (G): connectors C1, C2 placed and the drawing saved in the MFG
+        // Group a sub-assembly (G): connectors C1, C2 placed and the drawing saved in the MFG
         // module; in the Work module the insert-group button with only the segment selected asks
         // nothing (no connector or circuit reference to group); the G key with both connectors
         // selected asks for the group and puts them into it; the text and Excel saves write the

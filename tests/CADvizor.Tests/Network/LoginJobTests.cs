@@ -9,12 +9,12 @@ using Xunit;
 
 namespace CADvizor.Tests.Network
 {
-    // J-01, logging in: the client's own NetObjUtil and PersistentNetwork talk to the server
+    // Logging in: the client's own NetObjUtil and PersistentNetwork talk to the server
     // stand-in (stubs/CADvizor.Servers) on this machine, as access.ini points them. A wrong
     // password is refused, the right one logs in and sets the domain from the reply, and the
     // licence seat that the start asks the middleware for next is refused, as the stand-in
     // always does. The login form's OK path runs the same login and creates the user detail.
-    // The login form's other jobs (J-02, J-03) follow; all share one stand-in (ServerStandIn).
+    // The login form's other actions follow; all share one stand-in (ServerStandIn).
     [Collection(ServerStandIn.Collection)]
     public class LoginJobTests
     {
@@ -57,7 +57,7 @@ namespace CADvizor.Tests.Network
             Assert.False(AccessConfiguration.LicenseConnectionApplications.ContainsKey("Circuit"));
         }
 
-        // J-02: the login form's change-password link opens the change dialog with the user and
+        // The login form's change-password link opens the change dialog with the user and
         // password typed on the form; the new password typed twice and OK find the user's record
         // on the server by the old password and save it there with the new one, and the form
         // keeps the new password for the session.
@@ -88,7 +88,7 @@ namespace CADvizor.Tests.Network
             Assert.Equal(NetObjUtil.EncryptPassword(newPassword), stored.Password);
         }
 
-        // J-03: the login form's server-settings button shows the addresses in use; on OK
+        // The login form's server-settings button shows the addresses in use; on OK
         // access.ini gets the data, licence and patch servers and the reconnection timeout (typed
         // in seconds, kept in milliseconds), and, an address having changed, the network
         // reconnects to the servers, which answer again.

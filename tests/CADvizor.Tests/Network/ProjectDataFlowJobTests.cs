@@ -22,7 +22,7 @@ using ZenbeNex.View;
 
 namespace CADvizor.Tests.Network
 {
-    // The project and diagram jobs (J-08 .. J-28) at the network level: the program's own message
+    // The project and diagram jobs at the network level: the program's own message
     // classes (NMC*, NetObjGetter, NetObjUtil) against the server stand-in, in the logic module the
     // open-project action sets. What one step writes, the next step reads back from the same place.
     // Each test logs in as kim and leaves the session as a program start finds it. The records'
@@ -52,7 +52,7 @@ namespace CADvizor.Tests.Network
             AccessConfiguration.Domain = null;
         }
 
-        // J-08, J-09, J-20 .. J-23, J-27, J-12: a project is created, listed as the project dialogs
+        // A project is created, listed as the project dialogs
         // list projects, loaded, given a folder and a diagram in it, a change of the diagram is saved
         // and seen on reload, the diagram is closed and the project deleted with all it holds.
         [Fact]
@@ -119,7 +119,7 @@ namespace CADvizor.Tests.Network
             Assert.Null(NetObjGetter.FindDocument<SzDoc>(_db, CollectionNames.Drawing, ddb.Id));
         }
 
-        // J-08, J-11: the settings and user constraint saved with a new project are the ones the
+        // The settings and user constraint saved with a new project are the ones the
         // project's readers get; an edit is read back, and deleting the project's settings leaves
         // it with the domain's default again.
         [Fact]
@@ -154,7 +154,7 @@ namespace CADvizor.Tests.Network
             Assert.Equal(string.Empty, NetObjGetter.GetUserCanvasColorKey(projectId, "kim"));
         }
 
-        // J-04, J-14, J-27: the project-wide lock finds the project's diagrams where they were
+        // The project-wide lock finds the project's diagrams where they were
         // created, another user's lock keeps the project from being repaired, and releasing the
         // project's locks frees all its diagrams.
         [Fact]
@@ -188,7 +188,7 @@ namespace CADvizor.Tests.Network
             Assert.True(NetObjBool.CanProjectRepair(project.Id, module, out others));
         }
 
-        // J-13, J-15/J-16: a revision copy of a project and a project imported from an exported one
+        // A revision copy of a project and a project imported from an exported one
         // (as the exporter reads it and the importer writes it, under new ids) are listed and
         // load like the original: their diagram holds the original's sheet.
         [Fact]

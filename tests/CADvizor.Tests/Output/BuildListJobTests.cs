@@ -31,7 +31,7 @@ namespace CADvizor.Tests.Output
             NetObjGetter.FindDocuments<BuildListDB>(DatabaseNames.GetName(AccessConfiguration.Domain, Apps.CadIntegrationReport.ToString()),
                 CollectionNames.Designs, projectId, "BuildListDB").Values.ToList();
 
-        // J-63 Manage report build lists: the report window's build-list button stores the checked
+        // Manage report build lists: the report window's build-list button stores the checked
         // diagrams as "BuildList 1" in the project; the same diagrams again are refused (the user
         // is told which list holds them); the list's Delete menu removes it from the store.
         [Fact]

@@ -85,7 +85,7 @@ namespace CADvizor.Tests.Output
 
         private static readonly XNamespace Ixf = "http://www.ixfstd.org/std/ns/core/1.0", Xsi = "http://www.w3.org/2001/XMLSchema-instance";
 
-        // J-65 Export the wire routing to CATIA V5 (XML): the ribbon's XML export item opens the
+        // Export the wire routing to CATIA V5 (XML): the ribbon's XML export item opens the
         // reduced report window; Execute with "BuildList 1" chosen (no rule check) writes the
         // harness exchange file: the connectors under the ids CATIA gives them, their pins, and
         // the wire linked to a pin of each. With no build list chosen it only warns.
@@ -156,7 +156,7 @@ namespace CADvizor.Tests.Output
             return catia;
         }
 
-        // J-66 Export CATIA body-routing data (JSON): the ribbon's CATIA data item opens the
+        // Export CATIA body-routing data (JSON): the ribbon's CATIA data item opens the
         // reduced report window; Execute with "BuildList 1" chosen (no rule check) reads the routed
         // harness from the running CATIA and writes one JSON file per assembly: the route as a
         // segment, the connectors at its ends. With no CATIA running it warns and writes nothing.

@@ -28,7 +28,7 @@ namespace CADvizor.Tests.Output
         /// <summary>The diagrams the panel's print document draws, a page each.</summary>
         private static List<global::ZenbeNex.CadControl> Pages(PnlPrint panel) => Field<PrintApp>(panel, "_printApp").CadControls;
 
-        // J-60 Print diagrams: the ribbon's Print on the open diagram puts the print panel into the
+        // Print diagrams: the ribbon's Print on the open diagram puts the print panel into the
         // backstage's Print tab with the diagram as its one page ("1 / 1"); the project panel's paper
         // print refuses while a diagram of the project is open, and once it is saved and closed loads
         // the project's diagrams into the panel, a page each; the panel's Print button sends the job

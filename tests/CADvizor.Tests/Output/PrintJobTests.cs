@@ -52,7 +52,7 @@ namespace CADvizor.Tests.Output
             timer.Start();
         }
 
-        // J-61 Export a project as PDF: the project panel's PDF item asks for the file in its save
+        // Export a project as PDF: the project panel's PDF item asks for the file in its save
         // dialog and writes one page per diagram; read back with PDFsharp. Cancelling the dialog
         // writes nothing.
         [Fact]

@@ -20,7 +20,7 @@ namespace CADvizor.Tests.Output
     {
         public WireSpecJobTests(ServerStandIn servers) { }
 
-        // J-70 Upload a wire specification: the project panel's upload item refuses while the
+        // Upload a wire specification: the project panel's upload item refuses while the
         // project is in use (its diagram open here); with the diagram closed it asks for the Excel
         // file, locks the project's diagrams and reads the file's WIRE section, matching each spec
         // to the library's wire (made in the library tool) and storing it on the diagram's wire.

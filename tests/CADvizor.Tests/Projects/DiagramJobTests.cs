@@ -32,7 +32,7 @@ namespace CADvizor.Tests.Projects
             return menu.Items.Cast<DXMenuItem>().Single(i => i.Caption == caption);
         }
 
-        // J-22 Open a diagram: a diagram made with the project panel's new-diagram button, a line
+        // Open a diagram: a diagram made with the project panel's new-diagram button, a line
         // drawn on it, saved with the ribbon's save item and its tab closed, opens again with a
         // double-click on its node (OpenDiagram.SaveAndReopen) in a document tab as the app's live,
         // active, editable diagram with the line; once open, its node's Open item is disabled.
@@ -60,7 +60,7 @@ namespace CADvizor.Tests.Projects
             }
         }
 
-        // J-25 Copy a diagram: an MFG drawing, saved and closed, is copied from its node's Copy
+        // Copy a diagram: an MFG drawing, saved and closed, is copied from its node's Copy
         // item; the dialog takes the copy's name and revision (an empty name is refused and the
         // dialog stays open). The copy is stored in the project under a new id, stands in the
         // tree and opens with the source's sheet.

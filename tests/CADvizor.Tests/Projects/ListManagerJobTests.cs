@@ -37,7 +37,7 @@ namespace CADvizor.Tests.Projects
             foreach (var n in _copied) File.Delete(Path.Combine(Application.StartupPath, n));
         }
 
-        // J-93 Browse and edit the data lists, the list manager: its Save header button stores the
+        // Browse and edit the data lists, the list manager: its Save header button stores the
         // connector list its grid holds (the rows an upload puts there) in the project's
         // connector-list manager (073 ConnectorListController); a Save before any list was put
         // in the grid stores nothing.
@@ -67,7 +67,7 @@ namespace CADvizor.Tests.Projects
             }
         }
 
-        // J-93: on the list manager's wire-list tab, its Save header button stores the wire list
+        // On the list manager's wire-list tab, its Save header button stores the wire list
         // its grid holds (the table an upload puts there) in the project's wire-list manager (073
         // WireListController), where the list is found again.
         [Fact]

@@ -50,7 +50,7 @@ namespace CADvizor.Tests.Projects
             foreach (var n in _copied) File.Delete(Path.Combine(Application.StartupPath, n));
         }
 
-        // J-75: the symbol library gets its default categories once. The tree the default-category
+        // The symbol library gets its default categories once. The tree the default-category
         // action stores is the one the symbol project actions read and extend (a project node
         // added through the tree update, as SymbolProjectCreator adds it), and a later run of the
         // action finds that tree and leaves it as it is.
@@ -117,7 +117,7 @@ namespace CADvizor.Tests.Projects
             }
         }
 
-        // J-21/J-24 (new diagram, diagram information): a new diagram's sheet follows the project's
+        // New diagram, diagram information: a new diagram's sheet follows the project's
         // sheet set (unit 1 is millimetres, any other unit inches), and editing hands back a
         // changed copy, so the stored diagram the editor compares it with keeps its old values.
         [Fact]
@@ -155,7 +155,7 @@ namespace CADvizor.Tests.Projects
             }
         }
 
-        // J-08: a logic project created with the project tree's create button (the user has the
+        // A logic project created with the project tree's create button (the user has the
         // "Edit Project" right) is stored on the server, with its setting and user constraint under
         // the project's id, and stands in the tree as a project node that the app makes current.
         [Fact]
@@ -176,7 +176,7 @@ namespace CADvizor.Tests.Projects
             }
         }
 
-        // J-13: a new revision of a project whose revision is "A2", made as the project tree's
+        // A new revision of a project whose revision is "A2", made as the project tree's
         // revision item makes it (its dialog answered with OK), is stored as revision "A3".
         [Fact]
         public void NewRevisionReplacesTheLastDigitOfTheRevision()
@@ -200,7 +200,7 @@ namespace CADvizor.Tests.Projects
             }
         }
 
-        // J-10 and J-26: a diagram another session stored in the project (the program's own create
+        // A diagram another session stored in the project (the program's own create
         // message) shows in the tree once the project is refreshed; deleted from its node's context
         // menu (the user confirms) it is gone from the store and, after another refresh, from the
         // tree.
@@ -230,7 +230,7 @@ namespace CADvizor.Tests.Projects
             }
         }
 
-        // J-10: a project whose folder manager is not stored still shows its diagrams once it is
+        // A project whose folder manager is not stored still shows its diagrams once it is
         // refreshed, at the project node.
         [Fact]
         public void DiagramsOfAProjectWithoutFolderManagerShowAfterRefresh()
@@ -254,7 +254,7 @@ namespace CADvizor.Tests.Projects
             }
         }
 
-        // J-17: two sheets stored with the numbers 7 and 3 are renumbered 1 and 2 in the same order
+        // Two sheets stored with the numbers 7 and 3 are renumbered 1 and 2 in the same order
         // with the project panel's renumber button on the selected project, on the server and in
         // the tree.
         [Fact]
@@ -279,7 +279,7 @@ namespace CADvizor.Tests.Projects
             }
         }
 
-        // J-20: a sheet in one project folder, dragged in the project tree and dropped on another
+        // A sheet in one project folder, dragged in the project tree and dropped on another
         // folder of the project, is kept in the project's stored folders under that folder only.
         [Fact]
         public void SheetDroppedOnAnotherFolderLeavesItsOldFolder()

@@ -33,7 +33,7 @@ namespace CADvizor.Tests.Projects
     {
         public ProjectSyncJobTests(ServerStandIn servers) { }
 
-        // J-18 Find and replace option expressions across a project: the project's options A, B, C
+        // Find and replace option expressions across a project: the project's options A, B, C
         // (stored in its option manager) and a diagram with a connector under "A+B" and two devices,
         // saved with the ribbon's save (which stores its drawing) and closed; the project panel's find-and-replace
         // button opens the dialog, where replacing A by A lists nothing (refused), A by C lists the
@@ -109,7 +109,7 @@ namespace CADvizor.Tests.Projects
         static string[] Codes(string db, string mgrId) =>
             NetObjGetter.FindDocument<EntityManager>(db, CollectionNames.EntityManager, mgrId).Entities.Keys.OrderBy(k => k).ToArray();
 
-        // J-19 Synchronise a Logic project with its MFG project: a Logic project whose diagram has a
+        // Synchronise a Logic project with its MFG project: a Logic project whose diagram has a
         // wire drawn between two devices, and the harness code H1 in its harness-code list. Its
         // panel's sync button is refused while no MFG project belongs to it. The MFG module's create
         // button makes the MFG project with that Logic project chosen as its own, which pulls H1 into

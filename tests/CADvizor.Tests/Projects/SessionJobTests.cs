@@ -104,7 +104,7 @@ namespace CADvizor.Tests.Projects
             PersistentNetwork.Reconnect(network);
         }
 
-        // J-04 Reconnect / log in again after the network is lost: the link to the server drops
+        // Reconnect / log in again after the network is lost: the link to the server drops
         // (the server ends kim's session) and the program marks the network lost, as a request
         // without an answer does. The page header's login button shows the login dialog with kim's
         // name filled in and fixed; with the password typed, OK connects and logs in again.
@@ -145,7 +145,7 @@ namespace CADvizor.Tests.Projects
             }
         }
 
-        // J-06 Exit the program: with a line drawn on an open diagram, the backstage Exit tab's
+        // Exit the program: with a line drawn on an open diagram, the backstage Exit tab's
         // Exit asks whether to close; No keeps the window open. Yes saves the diagram, saves the
         // user's quick-access toolbar and disconnects: the server has ended kim's session.
         [Fact]
@@ -186,7 +186,7 @@ namespace CADvizor.Tests.Projects
             }
         }
 
-        // J-07 View program information / open the user manual: the page header's information item
+        // View program information / open the user manual: the page header's information item
         // shows the about box, titled with the program's version from Version.ini beside the
         // program (none without the file); its manual item shows HelpFile's manual, page by page
         // (an empty viewer without the file).
@@ -228,7 +228,7 @@ namespace CADvizor.Tests.Projects
             }
         }
 
-        // J-10 Unload (close) a project / refresh it from the server: a diagram another session
+        // Unload (close) a project / refresh it from the server: a diagram another session
         // stored shows once the project panel's refresh button reloads the project; the unload
         // button takes the project out of the tree (nothing is deleted on the server). Unloading
         // with nothing selected does nothing.
@@ -252,7 +252,7 @@ namespace CADvizor.Tests.Projects
             }
         }
 
-        // J-09 and J-10: the project panel's open item carries the localizer's open-project
+        // The project panel's open item carries the localizer's open-project
         // caption, and the unload item beside it does not.
         [Fact]
         public void OpenAndUnloadItemsOfTheProjectPanelAreCaptionedApart()

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace CADvizor.Tests.Reports
 {
-    // J-64: the design rule check, run as DrcExecutor runs it (the filter picks the checkers of the
+    // The design rule check, run as DrcExecutor runs it (the filter picks the checkers of the
     // chosen categories, each checks the document's objects into one result).
     public class DesignRuleCheckJobTests
     {

@@ -21,7 +21,7 @@ namespace CADvizor.Tests.Reports
     {
         public LogicReportJobTests(ServerStandIn servers) => EnglishCaptions.Install();
 
-        // J-62 Generate logic reports: the main window's report item opens the report window; with a
+        // Generate logic reports: the main window's report item opens the report window; with a
         // build list of the diagram chosen and only the connector list checked, Report (No to the rule
         // check) docks the result view, whose All grid lists the diagram's placed connectors.
         // Report with no report type checked only warns.
@@ -62,7 +62,7 @@ namespace CADvizor.Tests.Reports
             }
         }
 
-        // J-62: the connector list's per-harness tabs, as the standard report runs it: ReportFilter,
+        // The connector list's per-harness tabs, as the standard report runs it: ReportFilter,
         // Do, and Create gives the result panel with a grid per harness code.
         [Fact]
         public void ConnectorListGroupsConnectorsByTheirHarnessCodes()
@@ -95,7 +95,7 @@ namespace CADvizor.Tests.Reports
             Assert.False(report.ErrResult.ExistError);
         }
 
-        // J-62: exporting the connector list into a folder that does not exist fails visibly
+        // Exporting the connector list into a folder that does not exist fails visibly
         // instead of passing as if the file were written.
         [Fact]
         public void ConnectorListExportIntoAMissingFolderFails()

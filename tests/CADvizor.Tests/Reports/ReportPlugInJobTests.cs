@@ -93,7 +93,7 @@ namespace CADvizor.Tests.Reports
         public static void Install() { }
     }
 
-    // J-90: the design program's report plug-ins, loaded from the Plugins folder beside it, and
+    // The design program's report plug-ins, loaded from the Plugins folder beside it, and
     // the standard plug-in's net list run on a small design.
     public class ReportPlugInJobTests
     {

@@ -19,7 +19,7 @@ namespace CADvizor.Tests.Schematic
 
         public FaultJobTests(ServerStandIn servers) { _servers = servers; }
 
-        // J-09 Open a project: the project panel's open button lists the projects stored where the
+        // Open a project: the project panel's open button lists the projects stored where the
         // project's creation stores them, leaving out those already open; the dialog is closed.
         [Fact]
         public void OpenButtonListsTheStoredProjects()
@@ -40,7 +40,7 @@ namespace CADvizor.Tests.Schematic
             }
         }
 
-        // J-36/J-38: a net of a twisted multicore dragged with the mouse regenerates the
+        // A net of a twisted multicore dragged with the mouse regenerates the
         // multicore's indicators, which lie on the layer the twist put them on.
         [Fact]
         public void DraggedMulticoreNetKeepsItsIndicators()
@@ -83,7 +83,7 @@ namespace CADvizor.Tests.Schematic
             }
         }
 
-        // J-53 Copy and paste objects: the ribbon's paste item with nothing copied and an empty
+        // Copy and paste objects: the ribbon's paste item with nothing copied and an empty
         // clipboard (GetDataObject gives null then, as documented) says it has nothing it can paste.
         [Fact]
         public void PasteWithNothingCopiedSaysSo()

@@ -21,7 +21,7 @@ namespace CADvizor.Tests.Schematic
         private static T Field<T>(object o, string name) =>
             (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
 
-        // J-45 Filter the view by option or harness code: a wire with the project's code H1
+        // Filter the view by option or harness code: a wire with the project's code H1
         // (harness-code panel, Ctrl+H) is dimmed with the ribbon's harness-code filter once H1 is
         // unchecked in its dialog, and the filter's note is drawn. With every code shown nothing
         // is to be dimmed, and the filter does not start.
@@ -81,7 +81,7 @@ namespace CADvizor.Tests.Schematic
             Assert.Equal(new[] { "H1" }, codes);
         }
 
-        // J-58 Find objects and text and navigate the cross-references: a placed device gets a
+        // Find objects and text and navigate the cross-references: a placed device gets a
         // name; Ctrl+F opens the find window, whose find button shows the name found in its title
         // and zooms to the device with its highlight. A name no object has is reported not found.
         [Fact]

@@ -21,7 +21,7 @@ namespace CADvizor.Tests.Schematic
         // The captions first: the grid columns the tests name (CommonCol) are read from them.
         public LibraryPartJobTests(ServerStandIn servers) => CADvizor.Tests.Reports.EnglishCaptions.Install();
 
-        // J-40 Assign a library part to an object (library selector, library hot-key, library copy
+        // Assign a library part to an object (library selector, library hot-key, library copy
         // and paste): a connector made in the library tool (Connector tab, New) is offered in the
         // library window that the hot key (Ctrl+X) opens for the selected plug; a double-click on
         // its row gives the plug the part, stored and shown in its property panel. The hot key
@@ -73,7 +73,7 @@ namespace CADvizor.Tests.Schematic
             }
         }
 
-        // J-41 Edit object properties, additional properties and sub-parts: the property panel
+        // Edit object properties, additional properties and sub-parts: the property panel
         // (Ctrl+Shift+Y) shows the selected device; its name changed there, and its label hidden,
         // is stored with Enter. An empty name is not saved.
         [Fact]

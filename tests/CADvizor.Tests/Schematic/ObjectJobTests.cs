@@ -33,7 +33,7 @@ namespace CADvizor.Tests.Schematic
         private static T Field<T>(object o, string name) =>
             (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
 
-        // J-39 Work with shared objects: the ribbon's convert item (Ctrl+M) makes the selected
+        // Work with shared objects: the ribbon's convert item (Ctrl+M) makes the selected
         // device a shared object of the project; converting it again is refused (it is shared).
         [Fact]
         public void SelectedDeviceBecomesShared()
@@ -54,7 +54,7 @@ namespace CADvizor.Tests.Schematic
             }
         }
 
-        // J-39: a double-click on the empty area of the project's share tree, below its nodes
+        // A double-click on the empty area of the project's share tree, below its nodes
         // and with none of them selected, places nothing.
         [Fact]
         public void DoubleClickOnTheShareTreesEmptyAreaPlacesNothing()
@@ -77,7 +77,7 @@ namespace CADvizor.Tests.Schematic
             }
         }
 
-        // J-43 Assign harness codes: the nav-bar harness-code panel's add button stores a code in
+        // Assign harness codes: the nav-bar harness-code panel's add button stores a code in
         // the project's list (after its refresh button picked the open project); with the wire
         // between two devices among the selection, Ctrl+H asks for the code and gives it to the
         // wire. A code that is not in the project's list is refused and the dialog stays open.
@@ -116,7 +116,7 @@ namespace CADvizor.Tests.Schematic
             }
         }
 
-        // J-42 Edit texts and annotation labels: a text placed with the text tool (T) is opened
+        // Edit texts and annotation labels: a text placed with the text tool (T) is opened
         // in the text dialog with a double-click on it; the text given there is on the sheet after
         // a save and a reopen. OK with no text keeps the dialog open.
         [Fact]

@@ -23,7 +23,7 @@ namespace CADvizor.Tests.Schematic
     [Collection(ServerStandIn.Collection)]
     public class RequestJobTests
     {
-        // The captions first: the library grid columns the J-46 generation test names (CommonCol).
+        // The captions first: the library grid columns the generation test names (CommonCol).
         public RequestJobTests(ServerStandIn servers) => CADvizor.Tests.Reports.EnglishCaptions.Install();
 
         private static void Press(Form f, string button) =>
@@ -32,7 +32,7 @@ namespace CADvizor.Tests.Schematic
         private static T Field<T>(object o, string name) =>
             (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 
-        // J-46 Generate the schematic from unit requests and manage requests: the request item
+        // Generate the schematic from unit requests and manage requests: the request item
         // (bar_btn_UnitRequest, Ctrl+D) opens the request window; the request list's Add item
         // stores a new request group ("NEW") in the module's RequestManagers and opens its tree in
         // the request panel. Its Execute button with fewer than three requests in the tree creates
@@ -61,7 +61,7 @@ namespace CADvizor.Tests.Schematic
             }
         }
 
-        // A symbol with one pin made in the Symbol module, as the J-31 test makes one, in a symbol
+        // A symbol with one pin made in the Symbol module, as the symbol placing test makes one, in a symbol
         // project of the request kind the symbol selector offers under a module (invisible connector).
         private static string RequestSymbol(out bool newTree)
         {
@@ -109,7 +109,7 @@ namespace CADvizor.Tests.Schematic
             timer.Start();
         }
 
-        // J-46 Generate the schematic from unit requests: in the request window (Ctrl+D) a new
+        // Generate the schematic from unit requests: in the request window (Ctrl+D) a new
         // request's module gets a symbol picked in the symbol selector, a connector under it gets
         // a library connector (the tree's Library button), and the symbol's pin is mapped to the
         // connector's pin 1 (pin grid, pin window). Execute draws the module as a device and
@@ -200,7 +200,7 @@ namespace CADvizor.Tests.Schematic
                 }
                 finally
                 {
-                    if (newTree) // the symbol tree the test made is dropped again (as in the J-31 test)
+                    if (newTree) // the symbol tree the test made is dropped again (as in the symbol placing test)
                     {
                         var nm = new NetDataAccess.NetMessage(AccessConfiguration.User);
                         NetObjAdder.AddDeleteDoc(nm, DatabaseNames.GetName(AccessConfiguration.Domain, CommPackage.Apps.SymbolEditor.ToString()), CollectionNames.CVTreeStructure, "SymbolTree");
@@ -233,7 +233,7 @@ namespace CADvizor.Tests.Schematic
             return file;
         }
 
-        // J-47 Auto-arrange a diagram from a wire list: the ribbon item (barBtnAutoArrage) opens
+        // Auto-arrange a diagram from a wire list: the ribbon item (barBtnAutoArrage) opens
         // the wire-list window; its open button reads the Excel list and its check button places
         // the listed connectors (library parts) with their pins and routes the listed wire between
         // them. A file not in the list's format is refused with a message.

@@ -17,7 +17,7 @@ namespace CADvizor.Tests.Schematic
         internal static SchmConn[] Schms(ICircuitDesign d, int type) =>
             d.CDocument.SchematicConnMgr.Entities.Values.OfType<SchmConn>().Where(s => s.Type == type).ToArray();
 
-        // J-29 Place an electrical device: the device command (bar_btn_add_device, D) sets the
+        // Place an electrical device: the device command (bar_btn_add_device, D) sets the
         // device tool; two clicks span the device's box. A box under two grid steps is no device.
         // A device drawn against the back of a connector takes the connector as its child.
         [Fact]
@@ -48,7 +48,7 @@ namespace CADvizor.Tests.Schematic
             }
         }
 
-        // J-30 Place a connector: the connector item (bar_btn_add_plug, C) sets the connector tool
+        // Place a connector: the connector item (bar_btn_add_plug, C) sets the connector tool
         // in the Logic module; two clicks span the connector's box. A box under two grid steps is
         // no connector. A connector over one the device already holds is not linked to it.
         [Fact]
@@ -82,7 +82,7 @@ namespace CADvizor.Tests.Schematic
             }
         }
 
-        // J-32 Add pins: with a device selected, the pin item (bar_btn_add_pin, K) sets the pin
+        // Add pins: with a device selected, the pin item (bar_btn_add_pin, K) sets the pin
         // tool; a click on a spot of the device's side adds a pin to the device. With nothing
         // selected the item says there is no target object.
         [Fact]
@@ -126,7 +126,7 @@ namespace CADvizor.Tests.Schematic
             Assert.Equal(2, Schms(open.Design, MfgConstant.CT_D).Length);
         }
 
-        // J-33 Draw a wire between two pins: the wire item (bar_btn_add_wire, W) sets the wire
+        // Draw a wire between two pins: the wire item (bar_btn_add_wire, W) sets the wire
         // tool; a click on each device's side gives each a pin and joins them with a wire. A wire
         // that comes back to where it started is refused ("wire already exists").
         [Fact]

@@ -32,7 +32,7 @@ namespace CADvizor.Tests.Schematic
             }
         }
 
-        // J-34 Draw a net: the net item (bar_btn_add_net, N) sets the net tool; a click on each
+        // Draw a net: the net item (bar_btn_add_net, N) sets the net tool; a click on each
         // device's side joins them with a net. A net that ends where it started is refused
         // ("same point").
         [Fact]
@@ -55,7 +55,7 @@ namespace CADvizor.Tests.Schematic
             }
         }
 
-        // J-37 Set pin plating: with a pin selected, the gold item (bar_btn_make_gold_plate, G)
+        // Set pin plating: with a pin selected, the gold item (bar_btn_make_gold_plate, G)
         // gives the pin the gold plate code "*" and a plate text beside it. With no pin selected
         // the item asks for a pin.
         [Fact]
@@ -90,7 +90,7 @@ namespace CADvizor.Tests.Schematic
             Clicks(open, 200, y, 400, y);
         }
 
-        // J-35 Add splices: the centre-strip item (bar_btn_add_centerstrip, S) sets the splice
+        // Add splices: the centre-strip item (bar_btn_add_centerstrip, S) sets the splice
         // tool; a click on the middle of a wire puts a centre-strip splice on it. A click off any
         // wire places nothing.
         [Fact]
@@ -123,7 +123,7 @@ namespace CADvizor.Tests.Schematic
             }
         }
 
-        // J-36 Create multicore cables: with the nets selected (Ctrl+A), the twist item
+        // Create multicore cables: with the nets selected (Ctrl+A), the twist item
         // (bar_btn_add_twist) groups them into a twisted multicore with an indicator across them.
         // With no net selected the item says the multicore can't be made.
         [Fact]
@@ -162,7 +162,7 @@ namespace CADvizor.Tests.Schematic
         private static void Choose(OpenDiagram open, DevExpress.Utils.Menu.DXPopupMenu menu, MenuStrings item) =>
             menu.Items.Cast<DevExpress.Utils.Menu.DXMenuItem>().Single(i => i.Caption == Caption(open, item)).GenerateClickEvent();
 
-        // J-38 Add and rearrange wire indicators: on a net of a multicore, the wire menu's Add
+        // Add and rearrange wire indicators: on a net of a multicore, the wire menu's Add
         // Indicator item sets the indicator tool; a click on the nets adds one more indicator of
         // the multicore there. A net of no multicore has no indicator items.
         [Fact]
@@ -190,7 +190,7 @@ namespace CADvizor.Tests.Schematic
             }
         }
 
-        // J-38 (rearrange): on a net of a twisted pair of straight nets, the wire menu's Re Arrange
+        // Rearrange wire indicators: on a net of a twisted pair of straight nets, the wire menu's Re Arrange
         // Indicator item finds no point where the nets overlap across them and leaves the
         // indicators where they are.
         [Fact]
@@ -213,7 +213,7 @@ namespace CADvizor.Tests.Schematic
         private static object Field(object o, string name) =>
             o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
 
-        // A symbol drawing with one pin, made in the Symbol module as J-76/J-77 make it (the
+        // A symbol drawing with one pin, made in the Symbol module as the symbol tests make it (the
         // symbol tree's New Project, the ribbon's New Diagram, the symbol pin button, Save).
         private static string SymbolWithAPin(out bool newTree)
         {
@@ -269,7 +269,7 @@ namespace CADvizor.Tests.Schematic
             foreach (var e in events) OpenDiagram.Mouse(rows, e, at.X, at.Y);
         }
 
-        // J-31 Place a symbol from the symbol library: a double click on a symbol of the
+        // Place a symbol from the symbol library: a double click on a symbol of the
         // nav-bar's Symbol list sets the symbol tool with the symbol's figures; a click on the
         // sheet places them. Without the "Edit Drawing" right the double click places nothing
         // and says the drawing is in view mode.

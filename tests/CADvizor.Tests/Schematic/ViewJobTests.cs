@@ -27,7 +27,7 @@ namespace CADvizor.Tests.Schematic
             panel.BarBtnAddOption.PerformClick();
         }
 
-        // J-44 Maintain project options: the nav-bar options panel's refresh button picks the open
+        // Maintain project options: the nav-bar options panel's refresh button picks the open
         // project, its add button stores an option in the project's option manager (the one the
         // project's creation made) once the project's diagram is closed.
         [Fact]

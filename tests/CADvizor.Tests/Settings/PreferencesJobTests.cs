@@ -9,7 +9,7 @@ using Xunit;
 
 namespace CADvizor.Tests.Settings
 {
-    // J-73, the user's look: the main window's AppSettingsService saves the chosen skin
+    // The user's look: the main window's AppSettingsService saves the chosen skin
     // (AppSettings.ini [Ui] SkinName) and the quick-access toolbar the user arranged
     // (QuickAccessMenus.xml) in the user's CADVizor folder when the window closes, and the next
     // start puts both back.

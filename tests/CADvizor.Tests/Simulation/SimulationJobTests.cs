@@ -93,7 +93,7 @@ namespace CADvizor.Tests.Simulation
         }
     }
 
-    // J-67 and J-68: the connection analysis traces one route through the circuit, and the
+    // The connection analysis traces one route through the circuit, and the
     // voltage-drop and wire-protection grids compute their rows from the route and the library data.
     public class SimulationJobTests
     {

@@ -18,7 +18,7 @@ using Xunit;
 
 namespace CADvizor.Tests.Symbol
 {
-    // The Symbol module of the main window (J-75..J-77): kim logs in with the "Edit Symbol Library"
+    // The Symbol module of the main window: kim logs in with the "Edit Symbol Library"
     // right (DesignSession) and chooses the Symbol module on the backstage's Start tab.
     [Collection(ServerStandIn.Collection)]
     public class SymbolJobTests : IDisposable
@@ -62,7 +62,7 @@ namespace CADvizor.Tests.Symbol
         }
 
         // A symbol tree the test's project made is dropped again, so that the symbol library's
-        // default categories (J-75) start from no tree as in a new domain.
+        // default categories start from no tree as in a new domain.
         private static void DropSymbolTree()
         {
             var nm = new NetDataAccess.NetMessage(AccessConfiguration.User);
@@ -96,7 +96,7 @@ namespace CADvizor.Tests.Symbol
 
         private static void Click(PackageEditor package, string item) => Field<DevExpress.XtraBars.BarButtonItem>(package, item).PerformClick();
 
-        // J-76 Create, open, edit or delete a symbol drawing: the ribbon's New Diagram on the
+        // Create, open, edit or delete a symbol drawing: the ribbon's New Diagram on the
         // selected symbol project asks for the drawing's name (an empty name is refused and the
         // dialog stays open), stores the symbol document and its tree node, and opens the drawing.
         [Fact]
@@ -153,7 +153,7 @@ namespace CADvizor.Tests.Symbol
             }
         }
 
-        // J-77 Draw symbol content: on a new symbol drawing the Symbol page's buttons place a pin
+        // Draw symbol content: on a new symbol drawing the Symbol page's buttons place a pin
         // (a click), hole numbers 1 and 2 (two boxes of two clicks each) and, started again at 1,
         // a second hole 1; the duplicate-number check circles the two holes numbered 1; the
         // boundary button hides the hole boundaries. Saved and opened again, the drawing holds

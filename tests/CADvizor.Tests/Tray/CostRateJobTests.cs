@@ -13,7 +13,7 @@ using static CADvizor.Tests.Tray.SettingJobTests;
 
 namespace CADvizor.Tests.Tray
 {
-    // J-114: the cost team's rate library (CostRateSettingPanel) as the tray's Cost window hosts it
+    // The cost team's rate library (CostRateSettingPanel) as the tray's Cost window hosts it
     // after kim's login.
     [Collection(ServerStandIn.Collection)]
     public class CostRateJobTests

@@ -28,11 +28,11 @@ using static CADvizor.Tests.Tray.SettingJobTests;
 
 namespace CADvizor.Tests.Tray
 {
-    // J-115, J-116: the formboard screens of the tray's FBD window, on a design opened from its tree.
+    // The formboard screens of the tray's FBD window, on a design opened from its tree.
     [Collection(ServerStandIn.Collection)]
     public class FbdJobTests
     {
-        // J-115 Circuit-check data: the generator reads the connector page from the open design,
+        // Circuit-check data: the generator reads the connector page from the open design,
         // one test point per cavity of the connector's library housing, and stores it for the
         // design's revision; the tooling-list step before any connector was read is refused.
         [Fact]
@@ -54,7 +54,7 @@ namespace CADvizor.Tests.Tray
             });
         }
 
-        // J-116 Formboard tooling list: the assembly tooling list of the open design is written
+        // Formboard tooling list: the assembly tooling list of the open design is written
         // into the folder chosen, one row per jig series and name with its number; OK before a
         // type is chosen is refused.
         [Fact]

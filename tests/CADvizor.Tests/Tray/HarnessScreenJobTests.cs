@@ -22,12 +22,12 @@ using static CADvizor.Tests.Tray.SettingJobTests;
 
 namespace CADvizor.Tests.Tray
 {
-    // J-113, J-116, J-117: the harness screens as the tray's FBD and Cost windows open them after kim's
+    // The harness screens as the tray's FBD and Cost windows open them after kim's
     // login, run on small files made here; the windows' project tree and canvas.
     [Collection(ServerStandIn.Collection)]
     public class HarnessScreenJobTests
     {
-        // J-113: two BOM lists, one from each program, compared: the part both hold with the same
+        // Two BOM lists, one from each program, compared: the part both hold with the same
         // quantity gives two plain rows, the one whose quantity differs a noted row.
         [Fact]
         public void BomCompareMarksTheDifferingQuantity()
@@ -60,7 +60,7 @@ namespace CADvizor.Tests.Tray
             }
         }
 
-        // J-113: a tape only one list holds is listed, also when its number is shorter than the
+        // A tape only one list holds is listed, also when its number is shorter than the
         // six characters a changed tape calculation is told by.
         [Fact]
         public void BomCompareListsAShortTapeOnlyOneListHolds()
@@ -88,7 +88,7 @@ namespace CADvizor.Tests.Tray
             }
         }
 
-        // J-113: a list laid out otherwise than a BOM sheet is reported and the wait form closes.
+        // A list laid out otherwise than a BOM sheet is reported and the wait form closes.
         [Fact]
         public void BomCompareReportsAListItCannotRead()
         {
@@ -116,7 +116,7 @@ namespace CADvizor.Tests.Tray
             }
         }
 
-        // J-116: the clip insertion dialog gives back the clip type picked and the numbers typed;
+        // The clip insertion dialog gives back the clip type picked and the numbers typed;
         // OK without an internal number keeps it open.
         [Fact]
         public void ClipDialogGivesBackTheClipTyped()
@@ -137,7 +137,7 @@ namespace CADvizor.Tests.Tray
             });
         }
 
-        // J-116: OK with an internal number typed but no clip tile picked keeps the dialog open.
+        // OK with an internal number typed but no clip tile picked keeps the dialog open.
         [Fact]
         public void ClipDialogWantsAClipType()
         {
@@ -151,7 +151,7 @@ namespace CADvizor.Tests.Tray
             });
         }
 
-        // J-116: the connector extraction dialog reports only the box checked last.
+        // The connector extraction dialog reports only the box checked last.
         [Fact]
         public void ConnectorExtractionReportsTheBoxCheckedLast()
         {
@@ -165,7 +165,7 @@ namespace CADvizor.Tests.Tray
             });
         }
 
-        // J-116: a template typed in by its size replaces the design's template; a second one is
+        // A template typed in by its size replaces the design's template; a second one is
         // not added beside it.
         [Fact]
         public void TemplateBySizeReplacesTheTemplate()
@@ -200,7 +200,7 @@ namespace CADvizor.Tests.Tray
             });
         }
 
-        // J-117 Data utilities (MFG data download): a list of manufacturing part numbers read from
+        // Data utilities (MFG data download): a list of manufacturing part numbers read from
         // Excel shows each with whether the harness project store holds its MFG data; a number
         // whose revision is not two characters is noted and left out.
         [Fact]
@@ -250,7 +250,7 @@ namespace CADvizor.Tests.Tray
             }
         }
 
-        // J-117 Data utilities (MFG data download): a manufacturing part number typed in is found
+        // Data utilities (MFG data download): a manufacturing part number typed in is found
         // by its part number without the last segment only, even when an earlier segment reads
         // like the revision.
         [Fact]

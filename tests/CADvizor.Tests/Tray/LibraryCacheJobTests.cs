@@ -19,8 +19,8 @@ namespace CADvizor.Tests.Tray
     [Collection(ServerStandIn.Collection)]
     public class LibraryCacheJobTests
     {
-        // J-98 (Library half): the tray's Library entry opens the library tool with kim's rights;
-        // closing it updates the local library cache (J-69's command).
+        // The tray's Library entry opens the library tool with kim's rights;
+        // closing it updates the local library cache (the "update library" command).
         [Fact]
         public void TrayLibraryEntryOpensTheLibraryTool()
         {
@@ -32,7 +32,7 @@ namespace CADvizor.Tests.Tray
             Assert.NotNull(LocalCacheDB.GetDatabase());
         }
 
-        // J-69 Update the local library cache: the design program's "update library" command
+        // Update the local library cache: the design program's "update library" command
         // (application menu) rebuilds the local cache's stores (no marker of a finished first
         // build is in them, so the update starts them anew): a record left in them is gone, and
         // the cache answers for a part it does not hold.

@@ -16,14 +16,14 @@ using static CADvizor.Tests.Tray.SettingJobTests;
 
 namespace CADvizor.Tests.Tray
 {
-    // J-99, the older library tool (CADVizorLibraryApp, 003_; nothing in the tree starts it, so the
+    // The older library tool (CADVizorLibraryApp, 003_; nothing in the tree starts it, so the
     // tests open its main window after kim's login): a wire made in the wire tab with the ribbon's
-    // New, typed into and saved is stored in the domain's library; J-101's favourites list takes it
+    // New, typed into and saved is stored in the domain's library; the favourites list takes it
     // when it is marked, and a double-click on the favourite finds it in the wire tab.
     [Collection(ServerStandIn.Collection)]
     public class LibraryToolJobTests
     {
-        // J-101: a library XML file uploaded with the ribbon's XML button (picked in the open
+        // A library XML file uploaded with the ribbon's XML button (picked in the open
         // dialog) puts its wire, with its colour and cross-section, into the domain's library.
         [Fact]
         public void UploadedXmlWireIsStored()
@@ -55,7 +55,7 @@ namespace CADvizor.Tests.Tray
         }
 
 
-        // J-101 on a machine whose culture writes a decimal comma: the file's dot decimals keep
+        // On a machine whose culture writes a decimal comma: the file's dot decimals keep
         // their size.
         [Fact]
         public void UploadedXmlWireKeepsItsDecimalsUnderACommaCulture()
@@ -89,7 +89,7 @@ namespace CADvizor.Tests.Tray
             }
         }
 
-        // J-100: a colour code added in the code manager (ribbon's Codes) and saved is stored
+        // A colour code added in the code manager (ribbon's Codes) and saved is stored
         // where the library's colour list is read.
         [Fact]
         public void NewColourCodeIsStored()
@@ -144,7 +144,7 @@ namespace CADvizor.Tests.Tray
                     wires.SetFocusedRowCellValue("BaseNumber", "W-0.5-RD");
                     wires.SetFocusedRowCellValue("Name", "AVSS 0.5");
                     wires.SetFocusedRowCellValue("Material", "AVSS-05");
-                    // J-101: marked as a favourite it joins the favourites list.
+                    // Marked as a favourite it joins the favourites list.
                     wires.SetFocusedRowCellValue("Favorite", true);
 
                     ServerStandIn.WhenShown<RevisionManagerForm>(f =>

@@ -28,12 +28,12 @@ using static CADvizor.Tests.Tray.SettingJobTests;
 
 namespace CADvizor.Tests.Tray
 {
-    // J-111 (man-hours) and J-112 (BOMs): the screens of the tray's Cost window after kim's login,
+    // Man-hours and BOMs: the screens of the tray's Cost window after kim's login,
     // run on small Excel files made here.
     [Collection(ServerStandIn.Collection)]
     public class ManHourBomJobTests
     {
-        // J-111: a crimping plant kept in the man-hour library (8 working hours, 50 plain duplex
+        // A crimping plant kept in the man-hour library (8 working hours, 50 plain duplex
         // crimps an hour) gives the machines a sublist's part number needs: two duplex circuits,
         // 200 a day, one machine. The calculation asks for the plant first.
         [Fact]
@@ -84,7 +84,7 @@ namespace CADvizor.Tests.Tray
             });
         }
 
-        // J-111: a rate cleared in the man-hour library's UPH grid is saved as 0.
+        // A rate cleared in the man-hour library's UPH grid is saved as 0.
         [Fact]
         public void LibrarySavesAClearedUphRateAsZero()
         {
@@ -105,7 +105,7 @@ namespace CADvizor.Tests.Tray
                 }
                 finally
                 {
-                    // The plant is taken out of the shared store again, so J-111's plant stays the
+                    // The plant is taken out of the shared store again, so the crimping test's plant stays the
                     // library's only one.
                     foreach (var p in HarnessAppSettings.ManHourManagerDB.Items<ManHourUphDataPool>().Where(p => p.Place.Name == "Plant 2"))
                         HarnessAppSettings.ManHourManagerDB.Delete<ManHourUphDataPool>(p.Id);
@@ -114,7 +114,7 @@ namespace CADvizor.Tests.Tray
             });
         }
 
-        // J-111: a standard time typed as text stops the library's save before anything stored is
+        // A standard time typed as text stops the library's save before anything stored is
         // cleared, so the stored standard times stay as they were.
         [Fact]
         public void LibrarySaveWithATextStandardTimeKeepsTheStoredOnes()
@@ -139,7 +139,7 @@ namespace CADvizor.Tests.Tray
             });
         }
 
-        // J-112: the full BOM for material supply from an ECD (wire list and part list): each part
+        // The full BOM for material supply from an ECD (wire list and part list): each part
         // number takes the wires its options pass, once over all part numbers, and a terminal
         // placeholder per cavity of its unregistered connectors. Supplying with unregistered
         // connectors asks first; No keeps the BOM closed.

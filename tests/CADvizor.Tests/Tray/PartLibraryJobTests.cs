@@ -14,7 +14,7 @@ namespace CADvizor.Tests.Tray
     [Collection(ServerStandIn.Collection)]
     public class PartLibraryJobTests
     {
-        // J-102 Edit the part library by category: on the Terminal tab, New asks for the terminal
+        // Edit the part library by category: on the Terminal tab, New asks for the terminal
         // (OK stays off while the part number is empty); the terminal is stored in the domain's
         // library with its first revision.
         [Fact]

@@ -22,7 +22,7 @@ using Timer = System.Windows.Forms.Timer;
 
 namespace CADvizor.Tests.Tray
 {
-    // J-114 (real cost): the estimation panel of the tray's Cost window, on a cost report stored for
+    // Real cost: the estimation panel of the tray's Cost window, on a cost report stored for
     // a design made through the harness panels, with the purchase info records of the SAP stand-in.
     [Collection(ServerStandIn.Collection)]
     public class RealCostJobTests

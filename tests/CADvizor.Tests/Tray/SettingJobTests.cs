@@ -20,14 +20,14 @@ using Xunit;
 
 namespace CADvizor.Tests.Tray
 {
-    // J-107..J-110, the setting program as the tray's Setting entry opens it after kim's login:
+    // The setting program as the tray's Setting entry opens it after kim's login:
     // each test picks its module on the left and works it with the module's own buttons.
     [Collection(ServerStandIn.Collection)]
     public class SettingJobTests
     {
         public SettingJobTests() => EnglishCaptions.Install();
 
-        // J-107: the administrator makes a role, a user group and a user in that group with the
+        // The administrator makes a role, a user group and a user in that group with the
         // role; the new user logs in with the password typed. An id that exists is refused.
         [Fact]
         public void UserMadeWithRoleAndGroupLogsIn()
@@ -90,7 +90,7 @@ namespace CADvizor.Tests.Tray
             }
         }
 
-        // J-107: a role focused before a switch to another tab and back is the one deleted.
+        // A role focused before a switch to another tab and back is the one deleted.
         [Fact]
         public void RoleFocusedBeforeATabSwitchIsTheOneDeleted()
         {
@@ -128,7 +128,7 @@ namespace CADvizor.Tests.Tray
             Assert.Equal((true, false), (left.Contains("Checker"), left.Contains("Drafter")));
         }
 
-        // J-108: three Logic licences for a period are stored for the domain on the licence
+        // Three Logic licences for a period are stored for the domain on the licence
         // database (a period without its dates is refused first); the licence server still
         // refuses a seat.
         [Fact]
@@ -152,7 +152,7 @@ namespace CADvizor.Tests.Tray
             Assert.Equal((3, "2025-12-31"), (logic.Quantity, logic.EndDate));
         }
 
-        // J-109: the domain's report plug-in is changed from Standard to IXBELOR; a second tick
+        // The domain's report plug-in is changed from Standard to IXBELOR; a second tick
         // while one plug-in holds the domain is refused. The design program reads the choice.
         [Fact]
         public void ReportPlugInIsAssignedToTheDomain()
@@ -192,7 +192,7 @@ namespace CADvizor.Tests.Tray
             }
         }
 
-        // J-110: the LOGIC template's sheet gets 12 columns and is saved; a new project takes it.
+        // The LOGIC template's sheet gets 12 columns and is saved; a new project takes it.
         [Fact]
         public void SavedSettingTemplateIsTakenByANewProject()
         {

@@ -14,7 +14,7 @@ using Xunit;
 
 namespace CADvizor.Tests.Tray
 {
-    // J-98, the tray launcher: after the login, CADVizorMain's tray menu opens the setting program
+    // The tray launcher: after the login, CADVizorMain's tray menu opens the setting program
     // (PnlSetting with its four setting modules) in this process.
     [Collection(ServerStandIn.Collection)]
     public class TrayJobTests

@@ -13,7 +13,7 @@ using static CADvizor.Tests.Tray.SettingJobTests;
 
 namespace CADvizor.Tests.WiringSystem
 {
-    // J-112, BOMs: which wires and parts a part number takes is decided by its options
+    // BOMs: which wires and parts a part number takes is decided by its options
     // (PartList.Pass on each item's option expression: + or, * and, - not, STD always), and
     // the bundle diameter written for each segment groups twisted pairs and shield cores
     // (BOMHelper.GetSegDiameter).

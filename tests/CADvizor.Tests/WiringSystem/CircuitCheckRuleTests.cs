@@ -8,7 +8,7 @@ using Xunit;
 
 namespace CADvizor.Tests.WiringSystem
 {
-    // J-115, circuit-check (continuity tester) data: the steps of CircuitCheckDataGenForm that
+    // Circuit-check (continuity tester) data: the steps of CircuitCheckDataGenForm that
     // turn the tooling list into test patterns: pin notations expanded, fool-proof circuits made
     // as pin pairs on the jig, and test points (IO) numbered once per jig pin.
     public class CircuitCheckRuleTests

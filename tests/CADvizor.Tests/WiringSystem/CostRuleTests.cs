@@ -13,7 +13,7 @@ using Xunit;
 
 namespace CADvizor.Tests.WiringSystem
 {
-    // J-114, cost reports: the material list of one part number rolled up from the option columns
+    // Cost reports: the material list of one part number rolled up from the option columns
     // it carries (CostHelper.GetMatListByPartnumber), the fixed prices of the materials not bought
     // through SAP, and the real purchase prices the cost report reads from SAP's info records
     // (ZMMF_SEND_INFORECORD, answered here from the stand-in's data file).

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace CADvizor.Tests.WiringSystem
 {
-    // J-111, assembly man-hours: the result form (Mh_ResultForm_Assy) groups the part numbers into
+    // Assembly man-hours: the result form (Mh_ResultForm_Assy) groups the part numbers into
     // line categories, shares each category's man-hours out, works out the operators per process
     // group and, for a target ratio, adds or takes away operators (MhHelper); the man-hour
     // library's formulas are evaluated by MhHelper.FomulaCalculateStr.

@@ -47,7 +47,7 @@ namespace CADvizor.Tests.Schematic
         {
             using (var open = new OpenDiagram("Fault indicator"))
             {
-                SchematicJobTests2.TwoNets(open);
+                NetAndMulticoreJobTests.TwoNets(open);
                 open.Key(Keys.Control | Keys.A);
                 open.Click("bar_btn_add_twist");
                 open.Key(Keys.Escape);

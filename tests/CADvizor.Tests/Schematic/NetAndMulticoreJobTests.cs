@@ -11,9 +11,9 @@ using static CADvizor.Tests.Schematic.SchematicJobTests;
 namespace CADvizor.Tests.Schematic
 {
     [Collection(ServerStandIn.Collection)]
-    public class SchematicJobTests2
+    public class NetAndMulticoreJobTests
     {
-        public SchematicJobTests2(ServerStandIn servers) { }
+        public NetAndMulticoreJobTests(ServerStandIn servers) { }
 
         private static string Caption(OpenDiagram open, MenuStrings s) => open.App.Localizer.GetCaption(s);
 
@@ -276,7 +276,7 @@ namespace CADvizor.Tests.Schematic
         [Fact]
         public void SymbolIsPlacedFromTheSymbolList()
         {
-            string here = System.IO.Path.GetDirectoryName(typeof(SchematicJobTests2).Assembly.Location);
+            string here = System.IO.Path.GetDirectoryName(typeof(NetAndMulticoreJobTests).Assembly.Location);
             string dll = System.IO.Path.Combine(Application.StartupPath, "CircuitDesignPackage.dll");
             bool copied = !System.IO.File.Exists(dll), newTree;
             if (copied) System.IO.File.Copy(System.IO.Path.Combine(here, "CircuitDesignPackage.dll"), dll);

@@ -38,10 +38,10 @@ namespace CADvizor.Tests.DesignProgram
             try
             {
                 main = DesignSession.LogInAndOpen();
-                PackageEditor package = SymbolJobTests.SymbolModule(main, "Export J71", out newTree);
+                PackageEditor package = SymbolJobTests.SymbolModule(main, "Export admin", out newTree);
                 ServerStandIn.WhenShown<ProjectSystem.UI.FrmSymbolDesign>(f =>
                 {
-                    Field<DevExpress.XtraEditors.TextEdit>(f, "te_name").Text = "J71-Face";
+                    Field<DevExpress.XtraEditors.TextEdit>(f, "te_name").Text = "Admin-Face";
                     Field<DevExpress.XtraEditors.SimpleButton>(f, "btn_ok").PerformClick();
                 });
                 typeof(PackageEditor).GetMethod("barBtn_newDiagram_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(package, new object[] { null, null });
@@ -56,7 +56,7 @@ namespace CADvizor.Tests.DesignProgram
                 ((IConsoleTextBox)console).EnterCommand("print(_app.ExportSymbolLibrary())");
                 Assert.Contains("True", console.Text);
                 var library = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(file));
-                Assert.Equal(new[] { "J71-Face" }, library["Diagrams"].Select(d => (string)d["Document"]["Name"]));
+                Assert.Equal(new[] { "Admin-Face" }, library["Diagrams"].Select(d => (string)d["Document"]["Name"]));
                 Assert.Equal(2, (int)library["Cvt"]["Nodes"][(string)library["Diagrams"][0]["Document"]["Id"]]["Level"]);
             }
             finally

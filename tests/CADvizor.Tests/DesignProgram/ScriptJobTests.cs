@@ -20,7 +20,7 @@ namespace CADvizor.Tests.DesignProgram
             bool made = !Directory.Exists(scripts);
             Directory.CreateDirectory(scripts);
             string file = Path.Combine(scripts, "j72_output.py");
-            File.WriteAllText(file, "_app.AppendOutputTxt('J-72 ran')\n");
+            File.WriteAllText(file, "_app.AppendOutputTxt('script ran')\n");
             string domain = AccessConfigService.AccessConfiguration.Domain;
             Form main = null;
             try
@@ -29,7 +29,7 @@ namespace CADvizor.Tests.DesignProgram
                 var package = main.Controls.OfType<PackageEditor>().Single();
                 var item = package.Controls.OfType<DevExpress.XtraBars.Ribbon.RibbonControl>().Single().Manager.Items.OfType<BarButtonItem>().Single(i => i.Caption == "j72_output.py");
                 item.PerformClick();
-                Assert.Contains("J-72 ran", package.App.Guis.OutputTxtBox.Text);
+                Assert.Contains("script ran", package.App.Guis.OutputTxtBox.Text);
             }
             finally
             {

@@ -28,7 +28,7 @@ namespace CADvizor.Tests.Drawing
         [Fact]
         public void LineIsDrawnWithTwoClicks()
         {
-            using (var open = new OpenDiagram("Drawing J48"))
+            using (var open = new OpenDiagram("Drawing line"))
             {
                 int before = open.Cad.FigureContainer.TotalFigures;
                 DrawLine(open, 100);
@@ -44,7 +44,7 @@ namespace CADvizor.Tests.Drawing
         [Fact]
         public void RectangleIsDrawnFromItsSizeBoxUnderACommaCulture()
         {
-            using (var open = new OpenDiagram("Drawing J48 size"))
+            using (var open = new OpenDiagram("Drawing line size"))
             {
                 var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
                 System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
@@ -71,7 +71,7 @@ namespace CADvizor.Tests.Drawing
         [Fact]
         public void UndoAndRedoTheDrawnLine()
         {
-            using (var open = new OpenDiagram("Drawing J52"))
+            using (var open = new OpenDiagram("Drawing undo"))
             {
                 int before = open.Cad.FigureContainer.TotalFigures;
                 DrawLine(open, 100);
@@ -91,7 +91,7 @@ namespace CADvizor.Tests.Drawing
         [Fact]
         public void SelectAllAndDelete()
         {
-            using (var open = new OpenDiagram("Drawing J54"))
+            using (var open = new OpenDiagram("Drawing delete"))
             {
                 int before = open.Cad.FigureContainer.TotalFigures;
                 DrawLine(open, 100);
@@ -114,7 +114,7 @@ namespace CADvizor.Tests.Drawing
         [Fact]
         public void CopiedLineIsPastedWithAClick()
         {
-            using (var open = new OpenDiagram("Drawing J53"))
+            using (var open = new OpenDiagram("Drawing paste"))
             {
                 DrawLine(open, 100);
                 int drawn = open.Cad.FigureContainer.TotalFigures;
@@ -138,7 +138,7 @@ namespace CADvizor.Tests.Drawing
         [Fact]
         public void SelectedLineIsMoved()
         {
-            using (var open = new OpenDiagram("Drawing J55"))
+            using (var open = new OpenDiagram("Drawing move"))
             {
                 DrawLine(open, 100);
                 open.Key(Keys.Control | Keys.A);
@@ -161,7 +161,7 @@ namespace CADvizor.Tests.Drawing
         [Fact]
         public void ZoomInAndOutFromTheRibbon()
         {
-            using (var open = new OpenDiagram("Drawing J59"))
+            using (var open = new OpenDiagram("Drawing zoom"))
             {
                 var view = open.Cad.View.ViewHandler;
                 double width = view.MaxX - view.MinX;
@@ -179,7 +179,7 @@ namespace CADvizor.Tests.Drawing
         [Fact]
         public void SelectedLinesAreGrouped()
         {
-            using (var open = new OpenDiagram("Drawing J56"))
+            using (var open = new OpenDiagram("Drawing group"))
             {
                 DrawLine(open, 100);
                 DrawLine(open, 200);
@@ -201,7 +201,7 @@ namespace CADvizor.Tests.Drawing
         [Fact]
         public void TextIsPlacedWithAClick()
         {
-            using (var open = new OpenDiagram("Drawing J49"))
+            using (var open = new OpenDiagram("Drawing text"))
             {
                 bool keptOpen = false;
                 ServerStandIn.WhenShown<DialogUI.DlgSinglelineText>(f =>

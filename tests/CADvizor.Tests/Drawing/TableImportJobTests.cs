@@ -21,7 +21,7 @@ namespace CADvizor.Tests.Drawing
         [Fact]
         public void TableIsInsertedWithTwoClicks()
         {
-            using (var open = new OpenDiagram("Drawing J50"))
+            using (var open = new OpenDiagram("Drawing table"))
             {
                 bool keptOpen = false;
                 Output.PrintJobTests.WhenShown("InsertTableDialog", f =>
@@ -58,7 +58,7 @@ namespace CADvizor.Tests.Drawing
                 + " xmlns:ss=\"urn:schemas-microsoft-com:office:spreadsheet\"><Styles><Style ss:ID=\"Default\"/></Styles>"
                 + "<Worksheet ss:Name=\"Sheet1\"><Table><Row><Cell><Data ss:Type=\"String\">A</Data></Cell>"
                 + "<Cell ss:Index=\"3\"><Data ss:Type=\"String\">C</Data></Cell></Row></Table></Worksheet></Workbook>\0";
-            using (var open = new OpenDiagram("Drawing J50 Excel"))
+            using (var open = new OpenDiagram("Drawing table Excel"))
             {
                 var data = new DataObject();
                 data.SetData("XML Spreadsheet", new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes(xml)));
@@ -89,7 +89,7 @@ namespace CADvizor.Tests.Drawing
             System.IO.File.WriteAllText(dxf, string.Join("\n", "0", "SECTION", "2", "ENTITIES", "0", "LINE", "8", "0",
                 "10", "0", "20", "0", "30", "0", "11", "50", "21", "20", "31", "0", "0", "ENDSEC", "0", "EOF") + "\n");
             System.IO.File.WriteAllText(dwg, "AC1018");
-            using (var open = new OpenDiagram("Drawing J51"))
+            using (var open = new OpenDiagram("Drawing DXF"))
             {
                 int before = open.Cad.FigureContainer.TotalFigures;
                 Library.LibraryTool.WhenFileAsked(dwg);

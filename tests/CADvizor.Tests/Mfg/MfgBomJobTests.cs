@@ -22,7 +22,7 @@ namespace CADvizor.Tests.Mfg
         [Fact]
         public void MfgBomTabsBuildTheirListsWhenFirstShown()
         {
-            using (var mfg = new MfgDiagram("Harness J88"))
+            using (var mfg = new MfgDiagram("Harness BOM"))
             {
                 mfg.Click("bar_btn_MFGBom");
                 var bom = Application.OpenForms.OfType<FrmMFGSubList>().Single();

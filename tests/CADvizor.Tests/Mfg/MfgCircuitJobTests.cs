@@ -27,7 +27,7 @@ namespace CADvizor.Tests.Mfg
         [Fact]
         public void CavityRowInsertedWithCtrl1IsRemovedWithCtrl2()
         {
-            using (var mfg = new MfgDiagram("Harness J81"))
+            using (var mfg = new MfgDiagram("Harness cavity"))
             {
                 MfgLayoutJobTests.Segment(mfg, 100, 100, 300, 100, 250);
                 MfgLayoutJobTests.Key(mfg, Keys.Escape);
@@ -66,7 +66,7 @@ namespace CADvizor.Tests.Mfg
         [Fact]
         public void ConnectorTableRedrawnAtLocationKeepsOutlineAndHeaderTogether()
         {
-            using (var mfg = new MfgDiagram("Harness J81 location"))
+            using (var mfg = new MfgDiagram("Harness cavity location"))
             {
                 MfgLayoutJobTests.Segment(mfg, 100, 100, 300, 100, 250);
                 MfgLayoutJobTests.Key(mfg, Keys.Escape);

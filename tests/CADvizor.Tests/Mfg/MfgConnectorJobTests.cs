@@ -97,7 +97,7 @@ namespace CADvizor.Tests.Mfg
         public void ConnectorPlacedFromTheConnectorListIsStored()
         {
             LibraryConnector("CN-82", 2);
-            using (var mfg = new MfgDiagram("Harness J80 connector"))
+            using (var mfg = new MfgDiagram("Harness components connector"))
             {
                 MfgLayoutJobTests.Segment(mfg, 100, 100, 300, 100, 250);
                 var at = MfgLayoutJobTests.Nodes(mfg).Select(n => MfgLayoutJobTests.At(mfg, n)).ToArray();
@@ -161,7 +161,7 @@ namespace CADvizor.Tests.Mfg
         [Fact]
         public void ConnectorShownAsATableIsStoredWithTheDrawing()
         {
-            using (var mfg = WithConnectors("Harness J82", 1))
+            using (var mfg = WithConnectors("Harness connector table", 1))
             {
                 Assert.Equal("Text", Connector(mfg, "C1").Tag);
                 mfg.BoxAnswer = DialogResult.No;
@@ -196,7 +196,7 @@ namespace CADvizor.Tests.Mfg
         [Fact]
         public void SwappedConnectorsKeepEachOthersNodeAfterASave()
         {
-            using (var mfg = WithConnectors("Harness J84", 2))
+            using (var mfg = WithConnectors("Harness swap", 2))
             {
                 string node1 = Parent(mfg, "C1"), node2 = Parent(mfg, "C2");
                 Assert.NotEqual(node1, node2);

@@ -66,35 +66,35 @@ namespace CADvizor.Tests.Mfg
         [Fact]
         public void MfgProjectCreatedFromTheTreeIsLoadedByTheDataLists()
         {
-            using (var window = new Projects.MainWindowProject("Harness J93", "MFG"))
+            using (var window = new Projects.MainWindowProject("Harness data lists", "MFG"))
             {
                 var app = window.App;
                 string id = app.Project.Id;
 
                 var db = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
                 var project = NetObjGetter.FindDocument<ProjectDB>(db, CollectionNames.Project, id);
-                Assert.Equal("Harness J93", project.Name);
+                Assert.Equal("Harness data lists", project.Name);
                 Assert.Null(NetObjGetter.FindDocument<EntityManager>(db, CollectionNames.EntityManager, project.PartNumberMgrId));
                 Assert.Equal(id, app.Guis.PartNumberDataPanel._projectId);
                 Assert.Equal(id, app.Guis.ConnectorDataPanel._projectId);
-                Assert.Equal("Harness J93", ((ProjectDB)typeof(PnlGroupData).GetField("_project", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(app.Guis.GroupDataPanel)).Name);
+                Assert.Equal("Harness data lists", ((ProjectDB)typeof(PnlGroupData).GetField("_project", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(app.Guis.GroupDataPanel)).Name);
             }
         }
 
         // The part-number list: its Refresh finds no list under the id the project stores,
         // so it stores an empty one there, which a second refresh reads; a refresh with no project
-        // does nothing. (Its own project name: the tree refuses a second "Harness J93" with a message box.)
+        // does nothing. (Its own project name: the tree refuses a second "Harness data lists" with a message box.)
         [Fact]
         public void PartNumberListOfANewMfgProjectIsStoredOnItsFirstRefresh()
         {
-            using (var window = new Projects.MainWindowProject("Harness J93 parts", "MFG"))
+            using (var window = new Projects.MainWindowProject("Harness data lists parts", "MFG"))
             {
                 var app = window.App;
                 string id = app.Project.Id;
 
                 var db = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
                 var project = NetObjGetter.FindDocument<ProjectDB>(db, CollectionNames.Project, id);
-                Assert.Equal("Harness J93 parts", project.Name);
+                Assert.Equal("Harness data lists parts", project.Name);
                 Assert.Null(NetObjGetter.FindDocument<EntityManager>(db, CollectionNames.EntityManager, project.PartNumberMgrId));
 
                 var parts = new PnlPartNumber();

@@ -38,7 +38,7 @@ namespace CADvizor.Tests.Mfg
             Directory.CreateDirectory(Path.GetDirectoryName(dsi));
             try
             {
-                using (var mfg = new MfgDiagram("Harness J92"))
+                using (var mfg = new MfgDiagram("Harness DSI"))
                 {
                     MfgLayoutJobTests.Segment(mfg, 100, 100, 300, 100, 250);
                     int boxes = mfg.Answered;
@@ -54,7 +54,7 @@ namespace CADvizor.Tests.Mfg
                     Assert.Equal(MfgLayoutJobTests.Nodes(mfg).Select(c => string.Format("x{0:0.00}y{1:0.00}z0.00", c.CenterX * 3, c.CenterY * 3)).OrderBy(s => s),
                         new[] { branch[2], branch[5] }.OrderBy(s => s));
                 }
-                using (var mfg = new MfgDiagram("Harness J92 import"))
+                using (var mfg = new MfgDiagram("Harness DSI import"))
                 {
                     Menu(mfg, MenuStrings.ImportDSI_MFG, dsi);
                     Assert.Single(AppHelper.GetLayer(mfg.Design, MfgLayerCategory.Segment).Figures);
@@ -73,13 +73,13 @@ namespace CADvizor.Tests.Mfg
             Directory.CreateDirectory(Path.GetDirectoryName(dsi));
             try
             {
-                using (var mfg = new MfgDiagram("Harness J92 blank"))
+                using (var mfg = new MfgDiagram("Harness DSI blank"))
                 {
                     MfgLayoutJobTests.Segment(mfg, 100, 100, 300, 100, 250);
                     Menu(mfg, MenuStrings.ExportDSI_MFG, dsi);
                 }
                 File.WriteAllLines(dsi, File.ReadAllLines(dsi).SelectMany(l => l.StartsWith("%") ? new[] { "", l } : new[] { l }));
-                using (var mfg = new MfgDiagram("Harness J92 blank import"))
+                using (var mfg = new MfgDiagram("Harness DSI blank import"))
                 {
                     Menu(mfg, MenuStrings.ImportDSI_MFG, dsi);
                     Assert.Single(AppHelper.GetLayer(mfg.Design, MfgLayerCategory.Segment).Figures);

@@ -31,7 +31,7 @@ namespace CADvizor.Tests.Mfg
         [Fact]
         public void EcdPartNumberTypedIntoTheTableIsStoredWithTheDrawing()
         {
-            using (var mfg = new MfgDiagram("Harness J87"))
+            using (var mfg = new MfgDiagram("Harness ECD"))
             {
                 mfg.Click("bar_btn_ECD");
                 var ecd = Shown();
@@ -56,7 +56,7 @@ namespace CADvizor.Tests.Mfg
         [Fact]
         public void EcdPartNumberRowDeletedFromTheTableCanBeSaved()
         {
-            using (var mfg = new MfgDiagram("Harness J87 delete"))
+            using (var mfg = new MfgDiagram("Harness ECD delete"))
             {
                 mfg.Click("bar_btn_ECD");
                 var ecd = Shown();
@@ -73,7 +73,7 @@ namespace CADvizor.Tests.Mfg
         [Fact]
         public void EcdPartListOpenedAsASheetCarriesTheUnsavedEdit()
         {
-            using (var mfg = new MfgDiagram("Harness J87 sheet"))
+            using (var mfg = new MfgDiagram("Harness ECD sheet"))
             {
                 mfg.Click("bar_btn_ECD");
                 var ecd = Shown();
@@ -95,7 +95,7 @@ namespace CADvizor.Tests.Mfg
         [Fact]
         public void EcdReferenceInTheWorkModuleIsReadOnly()
         {
-            using (var mfg = new MfgDiagram("Harness J97"))
+            using (var mfg = new MfgDiagram("Harness work ECD"))
             {
                 mfg.OpenInWork();
                 mfg.Click("bar_btn_subECD");

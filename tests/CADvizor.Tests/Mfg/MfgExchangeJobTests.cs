@@ -46,7 +46,7 @@ namespace CADvizor.Tests.Mfg
             string json = LayoutFile();
             try
             {
-                using (var mfg = new MfgDiagram("Harness J91"))
+                using (var mfg = new MfgDiagram("Harness CATIA layout"))
                 {
                     Import(mfg, json);
                     mfg.Click("bar_btn_save");

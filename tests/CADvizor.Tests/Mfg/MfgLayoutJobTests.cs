@@ -62,7 +62,7 @@ namespace CADvizor.Tests.Mfg
         [Fact]
         public void NodeMovedWithTheLayoutMoveToolIsDroppedWhereClicked()
         {
-            using (var mfg = new MfgDiagram("Harness J79"))
+            using (var mfg = new MfgDiagram("Harness layout"))
             {
                 Segment(mfg, 100, 100, 300, 100, 250);
                 var before = Nodes(mfg).Select(c => (c.CenterX, c.CenterY)).ToArray();
@@ -94,7 +94,7 @@ namespace CADvizor.Tests.Mfg
         [Fact]
         public void NodePickedWithOneSegmentIsSplitOff()
         {
-            using (var mfg = new MfgDiagram("Harness J79 split"))
+            using (var mfg = new MfgDiagram("Harness layout split"))
             {
                 Segment(mfg, 100, 100, 300, 100, 250);
                 ServerStandIn.WhenShown<FrmSegment>(f =>
@@ -137,7 +137,7 @@ namespace CADvizor.Tests.Mfg
         [Fact]
         public void NodeMergedOntoAnotherSegmentsNodeJoinsTheSegments()
         {
-            using (var mfg = new MfgDiagram("Harness J79 merge"))
+            using (var mfg = new MfgDiagram("Harness layout merge"))
             {
                 Segment(mfg, 100, 100, 300, 100, 150);
                 var ab = Nodes(mfg);
@@ -170,7 +170,7 @@ namespace CADvizor.Tests.Mfg
         [Fact]
         public void PathBetweenTwoPickedNodesIsMeasured()
         {
-            using (var mfg = new MfgDiagram("Harness J83"))
+            using (var mfg = new MfgDiagram("Harness path"))
             {
                 Segment(mfg, 100, 100, 300, 100, 250);
                 var at = Nodes(mfg).Select(n => At(mfg, n)).ToArray();
@@ -193,7 +193,7 @@ namespace CADvizor.Tests.Mfg
         [Fact]
         public void SingleProductWindowShowsTheWholeHarnessWithItsBomTables()
         {
-            using (var mfg = new MfgDiagram("Harness J86"))
+            using (var mfg = new MfgDiagram("Harness single product"))
             {
                 Segment(mfg, 100, 100, 300, 100, 250);
                 int figures = mfg.Cad.FigureContainer.AllFigures.Count();
@@ -221,7 +221,7 @@ namespace CADvizor.Tests.Mfg
         [Fact]
         public void LabelPutOnASegmentIsStoredWithTheDrawing()
         {
-            using (var mfg = new MfgDiagram("Harness J80"))
+            using (var mfg = new MfgDiagram("Harness components"))
             {
                 Segment(mfg, 100, 100, 300, 100, 250);
                 var at = Nodes(mfg).Select(n => At(mfg, n)).ToArray();
@@ -255,7 +255,7 @@ namespace CADvizor.Tests.Mfg
         [Fact]
         public void ItemAnalysisListsTheItemsOfTheDrawingsWires()
         {
-            using (var mfg = new MfgDiagram("Harness J85"))
+            using (var mfg = new MfgDiagram("Harness item analysis"))
             {
                 Segment(mfg, 100, 100, 300, 100, 250);
                 mfg.Click("bar_btn_ECD");

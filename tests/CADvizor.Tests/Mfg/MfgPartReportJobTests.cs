@@ -40,7 +40,7 @@ namespace CADvizor.Tests.Mfg
             Directory.CreateDirectory(dir);
             try
             {
-                using (var mfg = new MfgDiagram("Harness J89"))
+                using (var mfg = new MfgDiagram("Harness part reports"))
                 {
                     EcdPartNumber(mfg, "PN-100");
 

@@ -36,7 +36,7 @@ namespace CADvizor.Tests.Mfg
         [Fact]
         public void SegmentDrawnWithTwoClicksIsStoredWithItsLength()
         {
-            using (var mfg = new MfgDiagram("Harness J78"))
+            using (var mfg = new MfgDiagram("Harness topology"))
             {
                 mfg.Click("bar_btn_segment");
                 mfg.Mouse("Down", 100, 100);
@@ -65,7 +65,7 @@ namespace CADvizor.Tests.Mfg
         [Fact]
         public void LengthenRedrawsASegmentAtItsEnteredLength()
         {
-            using (var mfg = new MfgDiagram("Harness J78 lengthen"))
+            using (var mfg = new MfgDiagram("Harness topology lengthen"))
             {
                 mfg.Click("bar_btn_fakeSegment");
                 mfg.Mouse("Down", 100, 100);

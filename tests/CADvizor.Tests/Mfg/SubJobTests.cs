@@ -49,7 +49,7 @@ namespace CADvizor.Tests.Mfg
         [Fact]
         public void SubCheckGivesOneRowPerChosenPartNumber()
         {
-            using (var mfg = WorkDrawing("Harness J95", "PN-95"))
+            using (var mfg = WorkDrawing("Harness sub check", "PN-95"))
             {
                 int asked = -1;
                 ServerStandIn.WhenShown<FrmSelectSubPart_Drc>(f =>
@@ -82,7 +82,7 @@ namespace CADvizor.Tests.Mfg
             string file = Path.Combine(dir, "work.dxf");
             try
             {
-                using (var mfg = WorkDrawing("Harness J96", "PN-96", m => MfgLayoutJobTests.Segment(m, 100, 100, 300, 100, 250)))
+                using (var mfg = WorkDrawing("Harness sub view", "PN-96", m => MfgLayoutJobTests.Segment(m, 100, 100, 300, 100, 250)))
                 {
                     int asked = -1;
                     ServerStandIn.WhenShown<FrmSelectSubPart_View>(f =>
@@ -119,7 +119,7 @@ namespace CADvizor.Tests.Mfg
         [Fact]
         public void GroupRecordsAreStoredAndLoadedBack()
         {
-            using (var mfg = WorkDrawing("Harness J94", "PN-94"))
+            using (var mfg = WorkDrawing("Harness sub group", "PN-94"))
             {
                 int asked = -1;
                 ServerStandIn.WhenShown<FrmSaveGroup>(f =>
@@ -182,7 +182,7 @@ namespace CADvizor.Tests.Mfg
         {
             MfgConnectorJobTests.LibraryConnector("CN-82", 2);
             string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".txt");
-            using (var mfg = WorkDrawing("Harness J94 G", "PN-94G", m =>
+            using (var mfg = WorkDrawing("Harness sub group G", "PN-94G", m =>
             {
                 MfgConnectorJobTests.PlaceConnectors(m, 2);
                 m.Click("bar_btn_save");

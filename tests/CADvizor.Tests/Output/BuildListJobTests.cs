@@ -37,7 +37,7 @@ namespace CADvizor.Tests.Output
         [Fact]
         public void BuildListIsStoredRefusedTwiceAndDeleted()
         {
-            using (var open = PrintJobTests.DrawnAndClosed("Report J63"))
+            using (var open = PrintJobTests.DrawnAndClosed("Report build list"))
             {
                 var panel = ReportPanel(open);
                 panel.btn_BuildList.PerformClick();

@@ -94,7 +94,7 @@ namespace CADvizor.Tests.Output
         {
             string xml = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xml");
             string[] connectors;
-            using (var open = new OpenDiagram("Catia J65"))
+            using (var open = new OpenDiagram("Catia XML"))
             {
                 connectors = TwoConnectorsInABuildList(open);
                 var catia = HarnessInCatia(connectors);
@@ -166,7 +166,7 @@ namespace CADvizor.Tests.Output
             string json = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".json");
             string written = Path.Combine(Path.GetDirectoryName(json), Path.GetFileNameWithoutExtension(json) + "_Harness.json");
             string[] connectors;
-            using (var open = new OpenDiagram("Catia J66"))
+            using (var open = new OpenDiagram("Catia JSON"))
             {
                 connectors = TwoConnectorsInABuildList(open);
                 string noRuleCheck = open.App.Localizer.GetCaption(LocalizationPackage.MenuStrings.QRunDesignRuleCheckBeforeCreateReport);

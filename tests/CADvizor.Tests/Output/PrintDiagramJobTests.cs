@@ -36,7 +36,7 @@ namespace CADvizor.Tests.Output
         [Fact]
         public void PrintPanelPrintsAPagePerDiagram()
         {
-            using (var open = new OpenDiagram("Print J60"))
+            using (var open = new OpenDiagram("Print panel"))
             {
                 open.Click("bar_btn_add_line");
                 open.Mouse("Down", 100, 100);

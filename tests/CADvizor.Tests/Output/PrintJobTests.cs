@@ -61,7 +61,7 @@ namespace CADvizor.Tests.Output
             string pdf = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName() + ".pdf");
             // The writer looks up the font files in the fonts folder, which Windows always has (Mono: ~/.fonts).
             System.IO.Directory.CreateDirectory(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Fonts));
-            using (var open = DrawnAndClosed("Pdf J61"))
+            using (var open = DrawnAndClosed("Pdf pages"))
             {
                 var panel = (PnlLogicProjectMain)open.App.Guis.ProjectPanel;
                 WhenShown("HostForm", f => f.CancelButton.PerformClick());

@@ -40,7 +40,7 @@ namespace CADvizor.Tests.Output
                 tool.Command("New");
                 libId = NetObjGetter.FindDocuments<NetDataPkg.NewLibData.Wire>(tool.Db, CollectionNames.Wire, null).Values.First(w => w.Material == "AVSS").Id;
             }
-            using (var open = new OpenDiagram("WireSpec J70"))
+            using (var open = new OpenDiagram("WireSpec upload"))
             {
                 Schematic.SchematicJobTests.TwoDevices(open);
                 open.Click("bar_btn_add_wire");

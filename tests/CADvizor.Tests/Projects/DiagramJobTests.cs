@@ -39,7 +39,7 @@ namespace CADvizor.Tests.Projects
         [Fact]
         public void DiagramOpensFromItsNode()
         {
-            using (var open = new OpenDiagram("Harness J22"))
+            using (var open = new OpenDiagram("Harness reopen"))
             {
                 var app = open.App;
                 string dgn = open.Design.Id;
@@ -67,7 +67,7 @@ namespace CADvizor.Tests.Projects
         [Fact]
         public void MfgDiagramIsCopiedFromItsNodesContextMenu()
         {
-            using (var open = new CADvizor.Tests.Mfg.MfgDiagram("Harness J25"))
+            using (var open = new CADvizor.Tests.Mfg.MfgDiagram("Harness copy"))
             {
                 var app = open.App;
                 string src = open.Design.Id, project = app.Project.Id, size = open.Design.CDocument.Sheet.SizeChar;

@@ -44,7 +44,7 @@ namespace CADvizor.Tests.Projects
         [Fact]
         public void ListManagerSaveStoresTheConnectorListUnderTheProject()
         {
-            using (var window = new MainWindowProject("List J93"))
+            using (var window = new MainWindowProject("List manager"))
             {
                 var app = window.App;
                 var db = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
@@ -73,7 +73,7 @@ namespace CADvizor.Tests.Projects
         [Fact]
         public void ListManagerSaveStoresTheWireListUnderTheProject()
         {
-            using (var window = new MainWindowProject("List J93 wires"))
+            using (var window = new MainWindowProject("List manager wires"))
             {
                 var app = window.App;
                 var db = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);

@@ -161,15 +161,15 @@ namespace CADvizor.Tests.Projects
         [Fact]
         public void LogicProjectCreatedFromTheTreeIsStoredAndShownInTheTree()
         {
-            using (var window = new MainWindowProject("Harness J08"))
+            using (var window = new MainWindowProject("Harness created"))
             {
                 var app = window.App;
                 string id = app.Project.Id;
                 Assert.Same(app.Project, app.ProjectTree.FindProject(id));
-                Assert.Equal("Harness J08", app.ProjectTree.ProjectName(id));
+                Assert.Equal("Harness created", app.ProjectTree.ProjectName(id));
                 var db = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.Logic.ToString());
                 var stored = NetObjGetter.FindDocuments<ProjectDB>(db, CollectionNames.Project, "", "ProjectDB");
-                Assert.Equal("Harness J08", stored[id].Name);
+                Assert.Equal("Harness created", stored[id].Name);
                 bool error;
                 Assert.Equal(id, NetObjGetter.GetUserConstraint(id, out error, true).Id);
                 Assert.Equal(id, NetObjGetter.GetProjectSetting(id, out error, false, Apps.Logic.ToString(), false).Id);
@@ -181,7 +181,7 @@ namespace CADvizor.Tests.Projects
         [Fact]
         public void NewRevisionReplacesTheLastDigitOfTheRevision()
         {
-            using (var window = new MainWindowProject("Harness J13"))
+            using (var window = new MainWindowProject("Harness revision"))
             {
                 var app = window.App;
                 string id = app.Project.Id;
@@ -207,7 +207,7 @@ namespace CADvizor.Tests.Projects
         [Fact]
         public void DiagramShownByRefreshIsDeletedFromItsContextMenu()
         {
-            using (var window = new MainWindowProject("Harness J26"))
+            using (var window = new MainWindowProject("Harness diagram refresh"))
             {
                 var app = window.App;
                 string id = app.Project.Id;
@@ -235,7 +235,7 @@ namespace CADvizor.Tests.Projects
         [Fact]
         public void DiagramsOfAProjectWithoutFolderManagerShowAfterRefresh()
         {
-            using (var window = new MainWindowProject("Harness J10 folders"))
+            using (var window = new MainWindowProject("Harness refresh folders"))
             {
                 var app = window.App;
                 string id = app.Project.Id;
@@ -260,7 +260,7 @@ namespace CADvizor.Tests.Projects
         [Fact]
         public void SheetsAreRenumberedFromTheProjectPanel()
         {
-            using (var window = new MainWindowProject("Harness J17"))
+            using (var window = new MainWindowProject("Harness renumber"))
             {
                 var app = window.App;
                 string id = app.Project.Id;
@@ -284,7 +284,7 @@ namespace CADvizor.Tests.Projects
         [Fact]
         public void SheetDroppedOnAnotherFolderLeavesItsOldFolder()
         {
-            using (var window = new MainWindowProject("Harness J20 move"))
+            using (var window = new MainWindowProject("Harness folder move"))
             {
                 var app = window.App;
                 string id = app.Project.Id;

@@ -42,7 +42,7 @@ namespace CADvizor.Tests.Projects
         [Fact]
         public void OptionIsReplacedInTheDiagramsFromTheProjectPanel()
         {
-            using (var open = new OpenDiagram("Harness J18"))
+            using (var open = new OpenDiagram("Harness options"))
             {
                 var app = open.App;
                 var db = DatabaseNames.GetName(AccessConfiguration.Domain, AccessConfiguration.ActiveModule);
@@ -122,7 +122,7 @@ namespace CADvizor.Tests.Projects
         public void LogicProjectTakesItsMfgProjectsWireDataWithThePanelsSyncButton()
         {
             using (new MfgModule())
-            using (var open = new OpenDiagram("Harness J19"))
+            using (var open = new OpenDiagram("Harness sync"))
             {
                 var app = open.App;
                 var logic = app.Project.PDB;
@@ -159,7 +159,7 @@ namespace CADvizor.Tests.Projects
                 {
                     var combo = (ComboBox)f.Controls.Find("CboLogicProject", true).Single();
                     combo.SelectedItem = combo.Items.Cast<object>().Single(i => i.ToString() == logic.Name + " " + logic.Revision);
-                    Ok(f, "Harness J19 MFG");
+                    Ok(f, "Harness sync MFG");
                 });
                 app.Guis.MfgProjectPanel.bar_btn_project_create.PerformClick();
                 var mfg = app.Project.PDB;

@@ -151,7 +151,7 @@ namespace CADvizor.Tests.Projects
         [Fact]
         public void BackstageExitSavesTheDiagramAndEndsTheSession()
         {
-            using (var open = new CADvizor.Tests.Drawing.OpenDiagram("Harness J06"))
+            using (var open = new CADvizor.Tests.Drawing.OpenDiagram("Harness exit"))
             {
                 var ddb = open.Design.CDocument.FromDB;
                 open.Click("bar_btn_add_line");
@@ -235,7 +235,7 @@ namespace CADvizor.Tests.Projects
         [Fact]
         public void ProjectIsRefreshedAndUnloadedFromThePanel()
         {
-            using (var w = new MainWindowProject("Harness J10"))
+            using (var w = new MainWindowProject("Harness refresh"))
             {
                 string id = w.App.Project.Id;
                 string dgn = ProjectJobTests.StoreDiagram(w.App, "Sheet 1", 1);
@@ -257,7 +257,7 @@ namespace CADvizor.Tests.Projects
         [Fact]
         public void OpenAndUnloadItemsOfTheProjectPanelAreCaptionedApart()
         {
-            using (var w = new MainWindowProject("Harness J10 captions"))
+            using (var w = new MainWindowProject("Harness refresh captions"))
             {
                 var panel = (PnlLogicProjectMain)w.App.Guis.ProjectPanel;
                 string open = w.App.Localizer.GetMenu(LocalizationPackage.MenuStrings.ProjectOpen).Caption;

@@ -28,7 +28,7 @@ namespace CADvizor.Tests.Reports
         [Fact]
         public void ConnectorListOfPlacedConnectorsFromTheRibbon()
         {
-            using (var open = new OpenDiagram("Report J62"))
+            using (var open = new OpenDiagram("Report connectors"))
             {
                 foreach (int x in new[] { 100, 400 })
                 {

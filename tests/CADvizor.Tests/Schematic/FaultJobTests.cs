@@ -24,10 +24,10 @@ namespace CADvizor.Tests.Schematic
         [Fact]
         public void OpenButtonListsTheStoredProjects()
         {
-            using (var window = new MainWindowProject("Fault J09"))
+            using (var window = new MainWindowProject("Fault open"))
             {
                 var app = window.App;
-                var other = new CircuitDesignPackage.Document.ProjectDB { Name = "Fault J09 other" }; // stored by another session
+                var other = new CircuitDesignPackage.Document.ProjectDB { Name = "Fault open other" }; // stored by another session
                 bool ok;
                 CircuitDesignPresentor.Network.NetObjUtil.Send(new CircuitDesignPresentor.Network.NMCProjectCreate(other, null), true, out ok);
                 System.Data.DataTable listed = null;

@@ -28,7 +28,7 @@ namespace CADvizor.Tests.Schematic
         [Fact]
         public void WireOfAnUncheckedHarnessCodeIsDimmed()
         {
-            using (var open = new OpenDiagram("Filter J45"))
+            using (var open = new OpenDiagram("Filter harness code"))
             {
                 var panel = open.App.Guis.HarnessCodePanel;
                 panel.BarBtnRefresh.PerformClick();
@@ -87,7 +87,7 @@ namespace CADvizor.Tests.Schematic
         [Fact]
         public void PlacedDeviceIsFoundByName()
         {
-            using (var open = new OpenDiagram("Find J58"))
+            using (var open = new OpenDiagram("Find device"))
             {
                 TwoDevices(open);
                 var device = Schms(open.Design, MfgConstant.CT_D).Last();

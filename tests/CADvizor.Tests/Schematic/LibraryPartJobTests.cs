@@ -43,7 +43,7 @@ namespace CADvizor.Tests.Schematic
                 tool.Command("New");
                 Assert.Equal("Created.", created());
             }
-            using (var open = new OpenDiagram("Library J40"))
+            using (var open = new OpenDiagram("Library hot key"))
             {
                 open.Click("bar_btn_add_plug");
                 foreach (var (what, x, y) in new[] { ("Down", 100, 100), ("Move", 200, 160), ("Down", 200, 160), ("Move", 100, 130), ("Down", 100, 130), ("Up", 100, 130) })
@@ -79,7 +79,7 @@ namespace CADvizor.Tests.Schematic
         [Fact]
         public void DeviceNameIsEditedInThePropertyPanel()
         {
-            using (var open = new OpenDiagram("Library J41"))
+            using (var open = new OpenDiagram("Library properties"))
             {
                 open.Click("bar_btn_add_device");
                 foreach (var (what, x, y) in new[] { ("Down", 100, 100), ("Move", 200, 160), ("Down", 200, 160), ("Move", 100, 130), ("Down", 100, 130), ("Up", 100, 130) })

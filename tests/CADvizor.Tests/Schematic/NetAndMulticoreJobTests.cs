@@ -38,7 +38,7 @@ namespace CADvizor.Tests.Schematic
         [Fact]
         public void NetJoinsTwoDevices()
         {
-            using (var open = new OpenDiagram("Schematic J34"))
+            using (var open = new OpenDiagram("Schematic net"))
             {
                 TwoDevices(open);
                 open.Click("bar_btn_add_net");
@@ -61,7 +61,7 @@ namespace CADvizor.Tests.Schematic
         [Fact]
         public void SelectedPinIsGoldPlated()
         {
-            using (var open = new OpenDiagram("Schematic J37"))
+            using (var open = new OpenDiagram("Schematic gold plate"))
             {
                 open.Click("bar_btn_add_device");
                 Clicks(open, 100, 100, 200, 160);
@@ -96,7 +96,7 @@ namespace CADvizor.Tests.Schematic
         [Fact]
         public void CenterStripSpliceIsPutOnAWire()
         {
-            using (var open = new OpenDiagram("Schematic J35"))
+            using (var open = new OpenDiagram("Schematic splice"))
             {
                 WiredDevices(open);
                 open.Click("bar_btn_add_centerstrip");
@@ -129,7 +129,7 @@ namespace CADvizor.Tests.Schematic
         [Fact]
         public void SelectedNetsAreTwisted()
         {
-            using (var open = new OpenDiagram("Schematic J36"))
+            using (var open = new OpenDiagram("Schematic twist"))
             {
                 TwoNets(open);
                 open.Key(Keys.Escape);
@@ -168,7 +168,7 @@ namespace CADvizor.Tests.Schematic
         [Fact]
         public void IndicatorIsAddedFromTheWireMenu()
         {
-            using (var open = new OpenDiagram("Schematic J38"))
+            using (var open = new OpenDiagram("Schematic indicator"))
             {
                 TwoNets(open);
                 open.Key(Keys.Escape);
@@ -196,7 +196,7 @@ namespace CADvizor.Tests.Schematic
         [Fact]
         public void RearrangingAStraightPairsIndicatorsLeavesThemInPlace()
         {
-            using (var open = new OpenDiagram("Schematic J38 rearrange"))
+            using (var open = new OpenDiagram("Schematic indicator rearrange"))
             {
                 TwoNets(open);
                 open.Key(Keys.Control | Keys.A);
@@ -222,10 +222,10 @@ namespace CADvizor.Tests.Schematic
             var main = DesignProgram.DesignSession.LogInAndOpen();
             try
             {
-                var package = Symbol.SymbolJobTests.SymbolModule(main, "Symbols J31", out newTree);
+                var package = Symbol.SymbolJobTests.SymbolModule(main, "Symbols lamp", out newTree);
                 ServerStandIn.WhenShown<ProjectSystem.UI.FrmSymbolDesign>(f =>
                 {
-                    ((DevExpress.XtraEditors.TextEdit)Field(f, "te_name")).Text = "J31-Lamp";
+                    ((DevExpress.XtraEditors.TextEdit)Field(f, "te_name")).Text = "Symbol-Lamp";
                     ((DevExpress.XtraEditors.SimpleButton)Field(f, "btn_ok")).PerformClick();
                 });
                 package.GetType().GetMethod("barBtn_newDiagram_ItemClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(package, new object[] { null, null });
@@ -283,7 +283,7 @@ namespace CADvizor.Tests.Schematic
             try
             {
                 string symbol = SymbolWithAPin(out newTree);
-                using (var open = new OpenDiagram("Schematic J31"))
+                using (var open = new OpenDiagram("Schematic symbol"))
                 try
                 {
                     var group = (DevExpress.XtraNavBar.NavBarGroup)Field(open.Package, "nbg_symbollist");

@@ -38,7 +38,7 @@ namespace CADvizor.Tests.Schematic
         [Fact]
         public void SelectedDeviceBecomesShared()
         {
-            using (var open = new OpenDiagram("Object J39"))
+            using (var open = new OpenDiagram("Object shared"))
             {
                 var device = SelectedDevice(open);
                 open.Click("bar_btn_convert_shared");
@@ -59,7 +59,7 @@ namespace CADvizor.Tests.Schematic
         [Fact]
         public void DoubleClickOnTheShareTreesEmptyAreaPlacesNothing()
         {
-            using (var open = new OpenDiagram("Object J39 tree"))
+            using (var open = new OpenDiagram("Object shared tree"))
             {
                 var tree = (DevExpress.XtraTreeList.TreeList)open.App.Project.ShareTree.TreeGui;
                 tree.CollapseAll();
@@ -84,7 +84,7 @@ namespace CADvizor.Tests.Schematic
         [Fact]
         public void WireGetsAHarnessCodeOfTheProjectList()
         {
-            using (var open = new OpenDiagram("Object J43"))
+            using (var open = new OpenDiagram("Object harness code"))
             {
                 var panel = open.App.Guis.HarnessCodePanel;
                 panel.BarBtnRefresh.PerformClick();
@@ -122,7 +122,7 @@ namespace CADvizor.Tests.Schematic
         [Fact]
         public void TextIsEditedWithADoubleClick()
         {
-            using (var open = new OpenDiagram("Object J42"))
+            using (var open = new OpenDiagram("Object text"))
             {
                 ServerStandIn.WhenShown<DialogUI.DlgSinglelineText>(f =>
                 {

@@ -40,7 +40,7 @@ namespace CADvizor.Tests.Schematic
         [Fact]
         public void RequestIsAddedInTheRequestWindow()
         {
-            using (var open = new OpenDiagram("Request J46"))
+            using (var open = new OpenDiagram("Request add"))
             {
                 open.Click("bar_btn_UnitRequest");
                 var list = open.App.Guis.RequestPanelList;
@@ -71,10 +71,10 @@ namespace CADvizor.Tests.Schematic
             {
                 // Registered before SymbolModule's answer, so it runs first: the project's kind.
                 ServerStandIn.WhenShown<FrmSymbolProject>(f => Field<ComboBox>(f, "_cboCategory").SelectedItem = PartType.kRequestInvisibleConn);
-                var package = Symbol.SymbolJobTests.SymbolModule(main, "Requests J46", out newTree);
+                var package = Symbol.SymbolJobTests.SymbolModule(main, "Requests feed", out newTree);
                 ServerStandIn.WhenShown<FrmSymbolDesign>(f =>
                 {
-                    Field<DevExpress.XtraEditors.TextEdit>(f, "te_name").Text = "J46-Feed";
+                    Field<DevExpress.XtraEditors.TextEdit>(f, "te_name").Text = "Request-Feed";
                     Field<DevExpress.XtraEditors.SimpleButton>(f, "btn_ok").PerformClick();
                 });
                 package.GetType().GetMethod("barBtn_newDiagram_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(package, new object[] { null, null });
@@ -138,7 +138,7 @@ namespace CADvizor.Tests.Schematic
             try
             {
                 string symbol = RequestSymbol(out newTree);
-                using (var open = new OpenDiagram("Request J46 Gen"))
+                using (var open = new OpenDiagram("Request add Gen"))
                 try
                 {
                     open.Click("bar_btn_UnitRequest");
@@ -191,7 +191,7 @@ namespace CADvizor.Tests.Schematic
                     Application.OpenForms.OfType<FrmRequestComponent>().Single().Close();
                     open.SaveAndReopen();
                     var entities = open.Design.CDocument.EntityMgr.Entities.Values;
-                    Assert.Equal(new[] { "DEV1", "J46-Feed" }, entities.OfType<DeviceEntity>().Select(d => d.Name).OrderBy(n => n));
+                    Assert.Equal(new[] { "DEV1", "Request-Feed" }, entities.OfType<DeviceEntity>().Select(d => d.Name).OrderBy(n => n));
                     Assert.Equal(part, entities.OfType<ConnectorEntity>().Single(c => c.Name == conn.Name).LibraryId);
                     Assert.Equal(new[] { "1", "PIN1" }, entities.OfType<PinEntity>().Select(p => p.Name).OrderBy(n => n)); // the connector pin the map names, the symbol's pin
                     // The net the generation draws joins the two pins (a segment of it ends on each).
@@ -240,7 +240,7 @@ namespace CADvizor.Tests.Schematic
         [Fact]
         public void DiagramIsArrangedFromAWireList()
         {
-            using (var open = new OpenDiagram("Arrange J47"))
+            using (var open = new OpenDiagram("Arrange wire list"))
             {
                 var nm = new NetDataAccess.NetMessage("kim");
                 NetObjAdder.AddSaveDoc(nm, DatabaseNames.GetName(AccessConfiguration.Domain, CommPackage.Apps.SymbolGraphicEditor.ToString()), CollectionNames.Connector,

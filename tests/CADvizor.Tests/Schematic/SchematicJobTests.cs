@@ -23,7 +23,7 @@ namespace CADvizor.Tests.Schematic
         [Fact]
         public void DeviceIsPlacedWithTwoClicks()
         {
-            using (var open = new OpenDiagram("Schematic J29"))
+            using (var open = new OpenDiagram("Schematic device"))
             {
                 open.Click("bar_btn_add_plug");
                 open.Mouse("Down", 200, 100);
@@ -54,7 +54,7 @@ namespace CADvizor.Tests.Schematic
         [Fact]
         public void ConnectorIsPlacedWithTwoClicks()
         {
-            using (var open = new OpenDiagram("Schematic J30"))
+            using (var open = new OpenDiagram("Schematic connector"))
             {
                 open.Click("bar_btn_add_device");
                 open.Mouse("Down", 0, 100);
@@ -88,7 +88,7 @@ namespace CADvizor.Tests.Schematic
         [Fact]
         public void PinIsAddedToSelectedDevice()
         {
-            using (var open = new OpenDiagram("Schematic J32"))
+            using (var open = new OpenDiagram("Schematic pin"))
             {
                 open.Click("bar_btn_add_pin");
                 Assert.Contains(open.App.Localizer.GetCaption(LocalizationPackage.MenuStrings.None_TargetObj), open.App.Guis.OutputTxtBox.Text);
@@ -132,7 +132,7 @@ namespace CADvizor.Tests.Schematic
         [Fact]
         public void WireJoinsTwoDevices()
         {
-            using (var open = new OpenDiagram("Schematic J33"))
+            using (var open = new OpenDiagram("Schematic wire"))
             {
                 TwoDevices(open);
                 open.Click("bar_btn_add_wire");

@@ -33,7 +33,7 @@ namespace CADvizor.Tests.Schematic
         [Fact]
         public void OptionIsAddedToTheProjectList()
         {
-            using (var open = new OpenDiagram("View J44"))
+            using (var open = new OpenDiagram("View options"))
             {
                 var panel = open.App.Guis.OptionPanel;
                 panel.BarBtnRefresh.PerformClick();

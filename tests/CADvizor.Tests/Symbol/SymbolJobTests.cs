@@ -108,7 +108,7 @@ namespace CADvizor.Tests.Symbol
             try
             {
                 main = DesignSession.LogInAndOpen();
-                var package = SymbolModule(main, "Relays J76", out newTree);
+                var package = SymbolModule(main, "Relays drawing", out newTree);
                 bool refused = false;
                 ServerStandIn.WhenShown<FrmSymbolDesign>(f =>
                 {
@@ -167,9 +167,9 @@ namespace CADvizor.Tests.Symbol
             try
             {
                 main = DesignSession.LogInAndOpen();
-                var package = SymbolModule(main, "Connectors J77", out newTree);
+                var package = SymbolModule(main, "Connectors pins", out newTree);
                 var app = package.App;
-                var design = NewSymbol(package, "J77-Face");
+                var design = NewSymbol(package, "Connector-Face");
                 var cad = (global::ZenbeNex.CadControl)design.Presentor;
                 Click(package, "bar_btn_add_symbol_pin");
                 Mouse(cad, "Move", 60, 60);

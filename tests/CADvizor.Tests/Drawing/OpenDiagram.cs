@@ -42,7 +42,7 @@ namespace CADvizor.Tests.Drawing
             Package = Main.Controls.OfType<PackageEditor>().Single();
             DesignSession.Choose(Package, "Logic");
 
-            var panel = (PnlLogicProjectMain)App.Guis.ProjectPanel;
+            var panel = App.Guis.ProjectPanel;
             ServerStandIn.WhenShown<FrmLogicProject>(f => Ok(f, project));
             panel.bar_btn_project_create.PerformClick();
             Assert.NotNull(App.Project);

@@ -98,7 +98,7 @@ namespace CADvizor.Tests.Mfg
                     mfg.Click("bar_btn_ViewSubDrawing");
                     var shown = Wait(() => Application.OpenForms.OfType<FrmMFGPartDrawing_Single>().FirstOrDefault());
                     Assert.Equal(1, asked);
-                    Assert.EndsWith("_Sheet 1_" + ((CircuitDesignPackage.Document.CircuitDocument)mfg.Design.Project.PDB).Revision + "_PN-96", shown.Text);
+                    Assert.EndsWith("_Sheet 1_" + mfg.Design.Project.PDB.Revision + "_PN-96", shown.Text);
 
                     Library.LibraryTool.WhenFileAsked(file);
                     // The command then opens the folder in the desktop's file browser, which Mono

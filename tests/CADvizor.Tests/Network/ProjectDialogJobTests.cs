@@ -34,7 +34,7 @@ namespace CADvizor.Tests.Network
                 DesignProgram.DesignSession.Choose(main.Controls.OfType<Gui.Editor.PackageEditor>().Single(), "Logic");
 
                 var stored = new ProjectDB();
-                ((CircuitDocument)stored).Name = "Alpha";
+                stored.Name = "Alpha";
                 bool ok;
                 NetObjUtil.Send(new NMCProjectCreate(stored, null), true, out ok);
                 Assert.True(ok);

@@ -48,7 +48,7 @@ namespace CADvizor.Tests.Output
                 Assert.Same(open.Cad, Pages(panel).Single());
                 Assert.Same(Field<PrintApp>(panel, "_printApp").Document, Field<PrintPreviewControl>(panel, "myPrintPreviewControl").Document);
 
-                var projectPanel = (PnlLogicProjectMain)open.App.Guis.ProjectPanel;
+                var projectPanel = open.App.Guis.ProjectPanel;
                 var refused = LibraryTool.WhenNoticed();
                 PrintJobTests.Item(projectPanel, "bar_btn_paper_print").PerformClick();
                 Assert.NotNull(refused());

@@ -63,7 +63,7 @@ namespace CADvizor.Tests.Output
             System.IO.Directory.CreateDirectory(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Fonts));
             using (var open = DrawnAndClosed("Pdf pages"))
             {
-                var panel = (PnlLogicProjectMain)open.App.Guis.ProjectPanel;
+                var panel = open.App.Guis.ProjectPanel;
                 WhenShown("HostForm", f => f.CancelButton.PerformClick());
                 Item(panel, "bar_btn_export_pdf").PerformClick();
                 Assert.False(System.IO.File.Exists(pdf));

@@ -49,7 +49,7 @@ namespace CADvizor.Tests.Output
                 open.Design.CDocument.EntityMgr.Entities.Values.OfType<WireEntity>().Single().Name = "W1";
                 open.Click("bar_btn_save");
                 var mgrId = open.Design.CDocument.FromDB.EntityMgrId;
-                var panel = (PnlLogicProjectMain)open.App.Guis.ProjectPanel;
+                var panel = open.App.Guis.ProjectPanel;
                 var upload = (DevExpress.XtraBars.BarItem)typeof(PnlLogicProjectMain)
                     .GetField("bar_btn_uploadwirespec", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
                 // The window enables the panel's items from the user's rights (OpenDiagram's edit rights).

@@ -52,7 +52,7 @@ namespace CADvizor.Tests.Projects
             else
             {
                 Name<FrmLogicProject>(project);
-                ((PnlLogicProjectMain)App.Guis.ProjectPanel).bar_btn_project_create.PerformClick();
+                App.Guis.ProjectPanel.bar_btn_project_create.PerformClick();
             }
             Assert.NotNull(App.Project);
         }
@@ -259,7 +259,7 @@ namespace CADvizor.Tests.Projects
         {
             using (var w = new MainWindowProject("Harness refresh captions"))
             {
-                var panel = (PnlLogicProjectMain)w.App.Guis.ProjectPanel;
+                var panel = w.App.Guis.ProjectPanel;
                 string open = w.App.Localizer.GetMenu(LocalizationPackage.MenuStrings.ProjectOpen).Caption;
                 Assert.Equal(open, panel.bar_btn_project_open.Caption);
                 Assert.NotEqual(open, Output.PrintJobTests.Item(panel, "bar_btn_prj_unload").Caption);

@@ -188,7 +188,7 @@ namespace CADvizor.Tests.Reports
                 AddLibrariesAndPartNumber(doc, _design.Id);
 
                 var asm = Assembly.Load(AssemblyName.GetAssemblyName(Path.Combine(PluginsDir, "PlugInDRARIRELReport.dll")));
-                var wires = (AboveReport)System.Activator.CreateInstance(asm.GetType("PlugInDRARIRELReport.Execute.WiringTable", true), doc, (ICircuitDesign)_design);
+                var wires = (AboveReport)System.Activator.CreateInstance(asm.GetType("PlugInDRARIRELReport.Execute.WiringTable", true), doc, _design);
                 Assert.Equal(string.Empty, wires.Do(new BackgroundWorker { WorkerReportsProgress = true }, new DoWorkEventArgs(null)));
 
                 var row = Assert.Single(wires.SubListMap["PN-1"]);
@@ -214,7 +214,7 @@ namespace CADvizor.Tests.Reports
             Assert.All(ends, o => Assert.Equal("wire-lib", o.enty.LibraryId));
 
             var asm = Assembly.Load(AssemblyName.GetAssemblyName(Path.Combine(PluginsDir, "PlugInDRARIRELReport.dll")));
-            var bom = (AboveReport)System.Activator.CreateInstance(asm.GetType("PlugInDRARIRELReport.Execute.MFG.BomTable", true), doc, (ICircuitDesign)_design);
+            var bom = (AboveReport)System.Activator.CreateInstance(asm.GetType("PlugInDRARIRELReport.Execute.MFG.BomTable", true), doc, _design);
             Assert.Equal(string.Empty, bom.Do(new BackgroundWorker { WorkerReportsProgress = true }, new DoWorkEventArgs(null)));
 
             // One row per library: the two connectors, and the wire's route plus both adjusting

@@ -15,9 +15,7 @@ namespace CADvizor.Tests.Schematic
     [Collection(ServerStandIn.Collection)]
     public class FaultJobTests
     {
-        private readonly ServerStandIn _servers;
-
-        public FaultJobTests(ServerStandIn servers) { _servers = servers; }
+        public FaultJobTests(ServerStandIn servers) { }
 
         // Open a project: the project panel's open button lists the projects stored where the
         // project's creation stores them, leaving out those already open; the dialog is closed.

@@ -16,7 +16,7 @@ namespace CADvizor.Tests.Commands
         private readonly CadControl _cad = new CadControl();
         private readonly CircuitDesignPackage.Document.CircuitDesign _design;
         private readonly SegmentFigure _line = new SegmentFigure(0, 0, 10, 0) { UniqueName = "line", Category = (int)FigureCategory.LineSegment, StrokeColor = Color.White };
-        private readonly SegmentFigure _wire = new SegmentFigure(0, 5, 10, 5) { UniqueName = "wire", Category = 5003, StrokeColor = Color.White };
+        private readonly SegmentFigure _wire = new SegmentFigure(0, 5, 10, 5) { UniqueName = "wire", Category = (int)CircuitDesignPackage.EntityType.Wire, StrokeColor = Color.White };
         private readonly FillRectFigure _box = new FillRectFigure(0, 10, 10, 20, Color.Gray) { UniqueName = "box", Category = (int)FigureCategory.FillRectangle, StrokeColor = Color.White };
 
         public StyleCommandTests()

@@ -37,7 +37,7 @@ namespace CADvizor.Tests.Mfg
                 Assert.Contains(mfg.App.Localizer.GetCaption(MenuStrings.None_Connector), mfg.App.Guis.OutputTxtBox.Text);
 
                 var node = (IFigure)MfgLayoutJobTests.Nodes(mfg)[0];
-                var conn = new CircuitDesignPackage.Entity.MFG.WhpaNodeAttachment { Name = "C1", Type = -8000 };
+                var conn = new CircuitDesignPackage.Entity.MFG.WhpaNodeAttachment { Name = "C1", Type = (int)EntityType.WireHarnessPartAttachement };
                 var made = CircuitDesignPresentor.Create.CreationHelper.CreateConnector(mfg.Design, new PartAdditionInfo("", conn, node),
                     new List<PartAdditionInfo> { new PartAdditionInfo(), new PartAdditionInfo() }, FindQueries.Schm(mfg.Design, node.UniqueName));
                 new MfgComponentCreation(mfg.Design, made).Execute();
@@ -71,7 +71,7 @@ namespace CADvizor.Tests.Mfg
                 MfgLayoutJobTests.Segment(mfg, 100, 100, 300, 100, 250);
                 MfgLayoutJobTests.Key(mfg, Keys.Escape);
                 var node = (IFigure)MfgLayoutJobTests.Nodes(mfg)[0];
-                var conn = new CircuitDesignPackage.Entity.MFG.WhpaNodeAttachment { Name = "C1", Type = -8000 };
+                var conn = new CircuitDesignPackage.Entity.MFG.WhpaNodeAttachment { Name = "C1", Type = (int)EntityType.WireHarnessPartAttachement };
                 var made = CircuitDesignPresentor.Create.CreationHelper.CreateConnector(mfg.Design, new PartAdditionInfo("", conn, node),
                     new List<PartAdditionInfo> { new PartAdditionInfo(), new PartAdditionInfo() }, FindQueries.Schm(mfg.Design, node.UniqueName));
                 new MfgComponentCreation(mfg.Design, made).Execute();
@@ -81,7 +81,7 @@ namespace CADvizor.Tests.Mfg
                 {
                     ConnectorId = conn.Id,
                     ConnectorFig = outline,
-                    ConnectorM = new CircuitDesignPackage.Entity.MFG.Whpa { Name = "C1", Type = -8000 },
+                    ConnectorM = new CircuitDesignPackage.Entity.MFG.Whpa { Name = "C1", Type = (int)EntityType.WireHarnessPartAttachement },
                     NodeSchm = FindQueries.Schm(mfg.Design, node.UniqueName),
                     Location = new global::Lemonade.Mathmatics.PointD(outline.FitBox.CenterX + 40, outline.FitBox.CenterY + 0.45)
                 };

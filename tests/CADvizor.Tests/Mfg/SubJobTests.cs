@@ -188,7 +188,7 @@ namespace CADvizor.Tests.Mfg
                 m.Click("bar_btn_save");
             }))
             {
-                string Groups() => string.Join(" ", mfg.Design.CDocument.EntityMgr.Convert<CircuitDesignPackage.Entity.MFG.Whpa>().Where(w => w.Type == -8000).OrderBy(w => w.Name).Select(w => w.Name + ":" + w.Group));
+                string Groups() => string.Join(" ", mfg.Design.CDocument.EntityMgr.Convert<CircuitDesignPackage.Entity.MFG.Whpa>().Where(w => w.Type == MFGType.CONNECTORS).OrderBy(w => w.Name).Select(w => w.Name + ":" + w.Group));
                 var sel = mfg.Cad.SelectionService;
                 int asked = 0;
                 ServerStandIn.WhenShown<FrmGrouping>(f => { asked++; f.te_group.Text = "0102"; ((SimpleButton)f.AcceptButton).PerformClick(); });
@@ -201,7 +201,7 @@ namespace CADvizor.Tests.Mfg
                 Assert.Equal(1, asked);
                 Assert.Equal("C1:0102 C2:0102", Groups());
                 // Each connector figure is replaced by its regrouped copy in its place, not doubled.
-                Assert.Equal(2, mfg.Cad.FigureContainer.Layers.Sum(l => l.Figures.Count(f => f.Category == -8000)));
+                Assert.Equal(2, mfg.Cad.FigureContainer.Layers.Sum(l => l.Figures.Count(f => f.Category == MFGType.CONNECTORS)));
 
                 Library.LibraryTool.WhenFileAsked(file);
                 mfg.Click("bar_btn_saveGroupByTxt");

@@ -82,9 +82,9 @@ namespace CADvizor.Tests.Reports
             Design("d1");
             foreach (var id in new[] { "n1", "n2" })
             {
-                _doc.ModelMgr["d1-scm"].Add(new SchmConn(id, "ec-" + id) { Type = 5001 });
+                _doc.ModelMgr["d1-scm"].Add(new SchmConn(id, "ec-" + id) { Type = (int)EntityType.Net });
                 _doc.ModelMgr["d1-ecm"].Add(new EntityConn("e-" + id) { Id = "ec-" + id });
-                _doc.ModelMgr["d1-em"].Add(new EntityPack { Id = "e-" + id, Name = "N1", Type = 5001 });
+                _doc.ModelMgr["d1-em"].Add(new EntityPack { Id = "e-" + id, Name = "N1", Type = (int)EntityType.Net });
                 _doc.ModelMgr["d1-um"].Add(new CircuitDesignPackage.Manager.Usage("e-" + id, "ec-" + id, new CircuitDesignPackage.Manager.SchemUsageItem(id)));
             }
 
@@ -103,7 +103,7 @@ namespace CADvizor.Tests.Reports
             {
                 _doc.ModelMgr["d1-scm"].Add(new SchmConn(id, "ec-" + id) { Type = (int)EntityType.Device });
                 _doc.ModelMgr["d1-ecm"].Add(new EntityConn("e-" + id) { Id = "ec-" + id });
-                _doc.ModelMgr["d1-em"].Add(new DeviceEntity { Id = "e-" + id, Name = id.ToUpperInvariant(), Type = 2001 });
+                _doc.ModelMgr["d1-em"].Add(new DeviceEntity { Id = "e-" + id, Name = id.ToUpperInvariant(), Type = (int)EntityType.ElectricDevice });
             }
             // x is placed once; the usage of y lists no schematic placement.
             _doc.ModelMgr["d1-um"].Add(new CircuitDesignPackage.Manager.Usage("e-x", "ec-x", new CircuitDesignPackage.Manager.SchemUsageItem("x")));

@@ -157,12 +157,12 @@ namespace CADvizor.Tests.Reports
 
             // The joint (named after the wire it joins, as the joint rule names joints), its
             // terminal and the wire end in that terminal.
-            var joint = new WhpaNodeAttachment { Name = "W1", Type = -7999 };
+            var joint = new WhpaNodeAttachment { Name = "W1", Type = (int)EntityType.Joint };
             joint.Attributes.Add("BRIDGE_CIRCUIT", new CircuitDesignPackage.Entity.AttributeEntity("W1", CircuitDesignPackage.Entity.AttributeType.String));
             var end = new WhpaContact { Name = "W1", CavityNumber = "1" };
             _design.CDocument.EntityMgr.Add(joint);
             _design.CDocument.EntityMgr.Add(end);
-            var jointSchm = new SchmConn { Id = joint.Id, Type = -7999, ParentId = nodes[0].Id };
+            var jointSchm = new SchmConn { Id = joint.Id, Type = (int)EntityType.Joint, ParentId = nodes[0].Id };
             var terminal = new SchmConn { Id = "t1", ParentId = joint.Id };
             var endSchm = new SchmConn { Id = end.Id, Type = (int)EntityType.Connector, ParentId = "t1" };
             jointSchm.AddChildId(terminal.Id);

@@ -48,7 +48,7 @@ namespace CADvizor.Tests.Schematic
                 open.Click("bar_btn_add_plug");
                 foreach (var (what, x, y) in new[] { ("Down", 100, 100), ("Move", 200, 160), ("Down", 200, 160), ("Move", 100, 130), ("Down", 100, 130), ("Up", 100, 130) })
                     open.Mouse(what, x, y);
-                var plug = Schms(open.Design, 3002).Single();
+                var plug = Schms(open.Design, (int)EntityType.Plug).Single();
                 Assert.Single(open.Cad.SelectionService.SelectionFigures);
 
                 open.Key(Keys.Control | Keys.X);

@@ -8,7 +8,6 @@ using CADvizor.Tests.Network;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Data;
-using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Entity.MFG;
 using CircuitDesignPackage.Report;
 using CircuitDesignPresentor;

@@ -1,4 +1,4 @@
-// Written for the tray because the tree has no module window for FBD and Cost (issue 23, 39): the
+// Written for the tray because the tree has no module window for FBD and Cost: the
 // harness program's steps, whose start is not in the tree: the stores connected for the logged-in
 // user, the project tree, the design picked in it opened on a canvas; and the module's screens of
 // WiringSystem.Presentor (053_), one button each, which creates and shows the real form.

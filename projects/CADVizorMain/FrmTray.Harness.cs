@@ -35,7 +35,7 @@ namespace CADVizorMain
                 Screen("Circuit check", w => new CircuitCheckInputForm()),
                 Screen("Connector extraction", w => new ConnectorExtractionFom()),
                 Screen("Insert clip", w => new InsertClipForm()),
-                // J-115, J-116: screens of the open design, with the part maps of the library
+                // Screens of the open design, with the part maps of the library
                 // (CacheDB, keyed by part id) and the logged-in user.
                 Screen("Circuit check data", w => new CircuitCheckDataGenForm(w.Tree.DataSource, w.Design, new PartCache())),
                 Screen("Tooling list", w => { var cache = new PartCache(); return new ToolingListForm(w.Design, HarnessProjectHelper.GetDesignByDesignId(w.Design.Id).Name, w.User.UserNm, cache.connMap, cache.etcMap); }),
@@ -68,7 +68,7 @@ namespace CADVizorMain
                 Screen("Supply full BOM", w => new SupplyFullBOM(w.Design?.Id)),
                 Screen("Assembly part report", w => new AssyPartReport(w.Design, new PartCache().etcMap)),
                 Screen("Location BOM", w => new LocBOMResultForm(HarnessProjectHelper.GetSectionItemByDesignId(w.Design.Id).PartNumber, w.Design.ParentRevisionId, w.Design, true, w.User)),
-                // J-113 compare revisions and MFG data, J-114 cost rates and cost data, J-117 data utilities;
+                // Compare revisions and MFG data, cost rates and cost data, data utilities;
                 // those of the open design take its revision's first part number, which the BOM tree focuses (HarnessProjectHelper.InitBomTree).
                 Screen("Compare revisions", w => new SelectRevCompareForm(w.Tree.DataSource, "Rev")),
                 Screen("Compare full BOMs", w => new SelectRevCompareForm(w.Tree.DataSource, "FullBOM")),

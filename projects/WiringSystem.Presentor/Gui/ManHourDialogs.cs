@@ -1,5 +1,5 @@
 // Written from their callers because no file of the tree held them: two dialogs of the man-hour
-// screens (J-111). Layout in code; captions plain English.
+// screens. Layout in code; captions plain English.
 //   ManHourSelectPartNumber  ManHour_MainForm's "edit part numbers": the project tree it is given
 //                            (as ManHourAirBagSelectForm shows it, a project chosen in the combo box
 //                            reloads it); a double click on a revision lists its part numbers with

@@ -1,5 +1,5 @@
 // Written from their callers because no file of the tree held them: the revision pickers of the BOM
-// screens (J-112, J-113). They show the project tree they are given, as SelectRevCompareForm does (a
+// screens. They show the project tree they are given, as SelectRevCompareForm does (a
 // project chosen in the combo box reloads it, a Design node stands for its revision), and return what
 // was picked. Layout in code; captions plain English.
 //   SelectRevFullBOMForm  IntegratedBOM: the revisions whose full BOMs are merged; a double click (or

@@ -1,5 +1,5 @@
 // Written from their callers because no file of the tree held them: the small dialogs of the cost
-// screens (J-114), with the controls their callers set and read, named as the callers name them.
+// screens, with the controls their callers set and read, named as the callers name them.
 // Layout in code; captions plain English (the callers set their own window texts).
 //   SelectYearForm            CostRateSettingPanel: picks one entry (a revision, a wire price) out of
 //                             the list bound to gridControl1; the caller reads gridView1's focused row.

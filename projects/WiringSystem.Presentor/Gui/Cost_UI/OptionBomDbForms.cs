@@ -1,6 +1,6 @@
 // Written from their callers because no file of the tree held them: the windows LoadOptionBom (053
 // OptionBom_CostTeam/LoadOptionBom.cs) opens on the option BOMs and cost reports saved in the
-// option BOM database (J-114). Layout in code; captions plain English.
+// option BOM database. Layout in code; captions plain English.
 //   LoadWireOptionBomForm, LoadHsgOptionBomForm, LoadCostReportForm
 //       list the saved entries of one kind: the "Grid" page (tabPageGrid) binds every entry to
 //       gridView1, the "Folder" page (tabPageFolder) sorts them into a tree by their project path

@@ -1,4 +1,4 @@
-// Written from its callers because no file of the tree holds it (decisions.md §4): CADVizorLibraryApp
+// Written from its callers because no file of the tree holds it: CADVizorLibraryApp
 // creates it with the main window's controls (LibraryGuis) and binds its ribbon and menu buttons to
 // the Execute commands; Wire_detail and CodeManagerForm read Guis and Localizer from it. Nothing in
 // the tree starts CADVizorLibraryApp. The XML uploader reads the elements XmlHelper builds parts from;

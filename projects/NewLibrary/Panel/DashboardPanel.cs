@@ -1,5 +1,5 @@
-// Written from its caller (033 FrmLibrary "Dashboard" tile) because no file of the tree holds it
-// (decisions.md §4): how many parts of each kind the domain's library holds.
+// Written from its caller (033 FrmLibrary "Dashboard" tile) because no file of the tree holds it:
+// how many parts of each kind the domain's library holds.
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,5 +1,5 @@
-// Written from its caller (033 FrmLibrary "DataPortal" tile) because no file of the tree holds it
-// (decisions.md §4): the data-portal parts of the library (the j* collections of the domain's library
+// Written from its caller (033 FrmLibrary "DataPortal" tile) because no file of the tree holds it:
+// the data-portal parts of the library (the j* collections of the domain's library
 // database), read through NewLibraryHelper's data-portal readers, one grid per part kind.
 using System.Collections.Generic;
 using System.Drawing;

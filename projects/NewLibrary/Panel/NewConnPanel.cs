@@ -1,5 +1,5 @@
 // Written from its callers (033 FrmLibrary.Common_btn_new_Click, ConnectorPanel.OnControlAdded)
-// because no file of the tree holds it (decisions.md §4): the "new connector" dialog. The callers
+// because no file of the tree holds it: the "new connector" dialog. The callers
 // show it with NewLibraryHelper.ShowFlyoutDialog (which hosts Controls[0]) and, on OK, read
 // _newConn and _newCavity and save both (ConnectorPanel.CreateConnector). As the sibling dialogs
 // (NewCablePanel, NewTerminalPanel) do, Save stays disabled until the required fields are filled and

@@ -1,5 +1,5 @@
-// Written from its caller (033 FrmLibrary.Common_btn_new_Click) because no file of the tree holds it
-// (decisions.md §4): the "new ETC part" dialog (covers, retainers, blanks and other sub-items), shown
+// Written from its caller (033 FrmLibrary.Common_btn_new_Click) because no file of the tree holds it:
+// the "new ETC part" dialog (covers, retainers, blanks and other sub-items), shown
 // with NewLibraryHelper.ShowFlyoutDialog (which hosts Controls[0]); on OK the caller reads _newETC and
 // saves it (ETCPanel.CreateETC). The type is picked from the types the ETC map already holds; as in
 // the sibling dialogs, Save stays disabled until the part number is filled and not in the map and a

@@ -1,5 +1,5 @@
-// Written from its caller (033 FrmLibrary.Common_btn_new_Click) because no file of the tree holds it
-// (decisions.md §4): the "new seal" dialog, shown with NewLibraryHelper.ShowFlyoutDialog (which hosts
+// Written from its caller (033 FrmLibrary.Common_btn_new_Click) because no file of the tree holds it:
+// the "new seal" dialog, shown with NewLibraryHelper.ShowFlyoutDialog (which hosts
 // Controls[0]); on OK the caller reads _newSeal and saves it (SealPanel.CreateSeal). As in the
 // sibling dialogs, Save stays disabled until the part number is filled and not in the seal map and
 // the outside-diameter range (the seal's own attribute) reads as numbers, minimum not above maximum.

@@ -1,4 +1,4 @@
-// Written from its callers because no file of the tree holds it (decisions.md §4): the library tool's
+// Written from its callers because no file of the tree holds it: the library tool's
 // connector tab. CADVizorLibraryApp's favourites jump to a connector by filtering this panel's
 // ConnectorMainGridView; LibraryApp opens it (ExecuteConnector) and reloads it (ExecuteRefresh). It
 // lists the connectors (DConnector) of the domain's library-tool database in the ConnectorGridControl

@@ -1,5 +1,5 @@
 // Written for the backstage panels that no file of the tree holds (BsNew, BsImport, BsExport,
-// BsExit, BsSetting, BsAccount; decisions.md section 4): the layout they share. BackStageMain docks
+// BsExit, BsSetting, BsAccount): the layout they share. BackStageMain docks
 // each panel in its tab; AboveApp.UpdateUIs colours the first control of every tab through
 // IStageControl (the table of commands and the bottom panel). Layout in code, captions plain English.
 using System;

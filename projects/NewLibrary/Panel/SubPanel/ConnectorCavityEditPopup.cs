@@ -1,4 +1,4 @@
-// Written from its caller (033 ConnectorPanel) because no file of the tree holds it (decisions.md §4):
+// Written from its caller (033 ConnectorPanel) because no file of the tree holds it:
 // the cavity-list popup that edits the selected cavities at once. ConnectorPanel shows it with
 // Show(barManager, gc_cavityList, point) and, on OnModifyCavity, writes the four values to every
 // selected row (ConnectorPanel.ModifyCavity: WP_Type, Direction, Blank, BlankId). The choices are the

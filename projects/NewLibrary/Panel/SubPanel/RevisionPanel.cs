@@ -1,5 +1,5 @@
 // Written from its caller (033 FrmLibrary.Common_btn_revision_Click) because no file of the tree
-// holds it (decisions.md §4): the revision history of the part shown in the active tab, put in the
+// holds it: the revision history of the part shown in the active tab, put in the
 // library window's revision flyout. The part (type and id as the caller names them) is read from the
 // domain's library database, and its revision record (Part.RevisionId, written by
 // RevisionManager.TotalRevisionSave) lists each change: date, author, action and the changed values.

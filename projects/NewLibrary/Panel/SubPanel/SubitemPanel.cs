@@ -1,4 +1,4 @@
-// Written from its caller (033 ConnectorPanel) because no file of the tree holds it (decisions.md §4):
+// Written from its caller (033 ConnectorPanel) because no file of the tree holds it:
 // the connector's sub-items (covers, retainers and other sub-item parts, ETC documents). ConnectorPanel
 // binds it with SetSubItemData("Subitem", connector, subItemMap, app), reads the edited list from
 // gv_subitem.DataSource as BindingList<SubitemGrid> when _saveChk is set, writes the ids back to

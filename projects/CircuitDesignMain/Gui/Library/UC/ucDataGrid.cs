@@ -1,5 +1,5 @@
 // Written from its callers (008 ucDataView, ucPartObj, ucWireObj) because no file of the tree holds
-// it (decisions.md §4): the grid of one part category on a tab of the library data view. ucDataView
+// it: the grid of one part category on a tab of the library data view. ucDataView
 // creates one per category (new ucDataGrid(app, view, category)), fills it with FormSetting(records)
 // and, whenever the input panel is switched, calls SetData(-1). The part and wire forms read the
 // focused record from NewLibrary, the category from _partType and the grid from gv_Data; the view

@@ -1,4 +1,4 @@
-// Written from its caller because no file of the tree holds it (decisions.md §4): the progress
+// Written from its caller because no file of the tree holds it: the progress
 // dialog of the 008 library editor's part delete (MainFormEvent.RowDelete: "delete cavity and pin",
 // new FrmProgressbar(ids).ShowDialog(), then Complete decides whether the list is reloaded). Once
 // shown it deletes the parts one by one with their cavities and pins (DBCommand.DeleteBaseDatas, as

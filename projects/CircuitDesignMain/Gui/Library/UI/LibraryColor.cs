@@ -1,5 +1,5 @@
-// Written from its caller (008 ui_ColorSetting) because no file of the tree holds it (decisions.md
-// §4): one row of the colour list, made from a stored ColorCodeElement (id, name, abbreviation,
+// Written from its caller (008 ui_ColorSetting) because no file of the tree holds it:
+// one row of the colour list, made from a stored ColorCodeElement (id, name, abbreviation,
 // ARGB colour) and written back from it. The grid binds the properties by name (Id hidden, Name,
 // Abbreviation, Color with a colour editor); a new row has an empty id and the default colour.
 using System.Drawing;

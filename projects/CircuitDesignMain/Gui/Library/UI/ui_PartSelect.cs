@@ -1,4 +1,4 @@
-// Written from its caller because no file of the tree holds it (decisions.md §4): the sub-part dialog
+// Written from its caller because no file of the tree holds it: the sub-part dialog
 // of the library property tree's context menu (PropertyTreeEvent: add sub-parts to the part or to its
 // cavities, or delete the sub-parts of cavities). The caller gives the tree, whether the parts are
 // assembled and whether they go into cavities, the cavities (CavityMap: cavity number -> cavity row

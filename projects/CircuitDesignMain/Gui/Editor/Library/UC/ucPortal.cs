@@ -1,4 +1,4 @@
-// Written from its caller because no file of the tree holds it (decisions.md §4): the "Public" tab
+// Written from its caller because no file of the tree holds it: the "Public" tab
 // of the 008 library editor (LibraryEditor.SetCadvizorDataPortalUI: new ucPortal(app), found again
 // by its Tag "Public", caption MenuStrings.FrmLibPortal), added for a Standard licence. It shows the
 // data-portal parts through the part-data host of the tree (CommunalUC.ucPartdata, whose

@@ -1,4 +1,4 @@
-// Written from its callers because no file of the tree holds it (decisions.md §4): the part form the
+// Written from its callers because no file of the tree holds it: the part form the
 // 008 library editor opens to insert or update one part (MainFormEvent.RowUpdate/RowPaste:
 // new FrmPart(app), placed and shown over the editor; ucNew.GetForm finds it by the name "FrmPart").
 // It is the main module MainViewModel names ("...Library.UI.FrmPart": its modules are in the .Mvc

@@ -1,4 +1,4 @@
-// Written from its caller because no file of the tree holds it (decisions.md §4): the dialog of the
+// Written from its caller because no file of the tree holds it: the dialog of the
 // 008 library editor's "replace" command (MainFormEvent.DataReplacement). The caller gives the
 // application, the grid row, the part id and type; SetLibraryData reads the part's stored revisions
 // and answers false when the part can't be replaced (the caller then says "[Linked] unable

@@ -1,4 +1,4 @@
-// Written from its caller because no file of the tree holds it (decisions.md §4): the dialog of the
+// Written from its caller because no file of the tree holds it: the dialog of the
 // data view's wire form (ucWireObj) that picks the single wires a multicore wire is made of, once a
 // multicore sub-type is chosen. On OK, WireIds are the ids of the chosen wires; the caller stores
 // them as the part's child ids and their count as the sub-wire number. The wires listed are the

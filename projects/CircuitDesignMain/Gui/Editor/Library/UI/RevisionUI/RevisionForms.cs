@@ -1,4 +1,4 @@
-// Written from their caller because no file of the tree holds them (decisions.md §4): the small
+// Written from their caller because no file of the tree holds them: the small
 // forms of the library editor's revision tab (008 ucRevision). Only what ucRevision touches; layout
 // in code, captions plain English.
 //  - ui_searchCondition: the strip ucRevision docks into its search-condition panel. The tab reads

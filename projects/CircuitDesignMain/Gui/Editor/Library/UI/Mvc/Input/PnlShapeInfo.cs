@@ -1,4 +1,4 @@
-// Written from its callers because no file of the tree holds it (decisions.md §4): the shape area of
+// Written from its callers because no file of the tree holds it: the shape area of
 // the part input panels (PnlPartStandardInfo, PnlWireStandardInfo). They use it as the library
 // viewer's detail panels use PnlShape (Id, Type, InitSymbol, InitRadioGroup, SymbolIds, ImageIds,
 // ImageMap, SetSymbolTrackBar, SetImageTrackBar), so it is that view, plus what the input panels add:

@@ -1,4 +1,4 @@
-// Written from its callers because no file of the tree holds it (decisions.md §4): the short part
+// Written from its callers because no file of the tree holds it: the short part
 // list of the library editor. The part input panel shows it in its linked-library popup to tick the
 // parts this part is linked to (SetDataTable(list, MatchIds), then LinkIds on close); the wire input
 // panel shows it to pick a part whose data the new wire takes (SelectId on close); the revision tab

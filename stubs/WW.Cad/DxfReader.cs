@@ -546,7 +546,7 @@ namespace WW.Cad.IO
                 }
                 return pl3;
             }
-            DxfPolyline2DBase pl = (flags & 4) != 0 ? (DxfPolyline2DBase)new DxfPolyline2DSpline() : new DxfPolyline2D();
+            DxfPolyline2DBase pl = (flags & 4) != 0 ? new DxfPolyline2DSpline() : new DxfPolyline2D();
             pl.Closed = (flags & 1) != 0;
             pl.Elevation = Dbl(g, 30, 0);
             pl.Thickness = Dbl(g, 39, 0);

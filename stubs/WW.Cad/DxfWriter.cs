@@ -52,7 +52,7 @@ namespace WW.Cad.IO
             if (model == null) throw new ArgumentNullException("model");
             if (binary)
                 throw new NotSupportedException("Binary DXF is not supported by this WW.Cad stand-in; write ASCII DXF instead.");
-            Encoding encoding = model.Version >= DxfVersion.Dxf21 ? (Encoding)new UTF8Encoding(false) : Encoding.ASCII;
+            Encoding encoding = model.Version >= DxfVersion.Dxf21 ? new UTF8Encoding(false) : Encoding.ASCII;
             StreamWriter sw = new StreamWriter(stream, encoding);
             sw.NewLine = "\r\n";
             new DxfWriter(sw, model).WriteModel();
@@ -325,7 +325,7 @@ namespace WW.Cad.IO
                 Pair(70, (l.Frozen ? 1 : 0) | (l.Locked ? 4 : 0));
                 WriteColor(l.Color, l.Enabled ? 1 : -1);
                 Text(6, (l.LineType ?? DxfLineType.Continuous).Name);
-                Pair(370, (int)l.LineWeight);
+                Pair(370, l.LineWeight);
                 Hex(390, HandleOf("PLACEHOLDER:Normal"));
             }
             Pair(0, "ENDTAB");

@@ -63,7 +63,7 @@ namespace netDxf.IO
             Pair(0, "ENDSEC");
             Pair(0, "EOF");
 
-            Encoding encoding = m_version == DxfVersion.AutoCad2007 ? (Encoding)new UTF8Encoding(false) : Encoding.ASCII;
+            Encoding encoding = m_version == DxfVersion.AutoCad2007 ? new UTF8Encoding(false) : Encoding.ASCII;
             using (StreamWriter writer = new StreamWriter(file, false, encoding))
             {
                 writer.NewLine = "\r\n";

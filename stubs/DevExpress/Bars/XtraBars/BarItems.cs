@@ -66,7 +66,7 @@ namespace DevExpress.XtraBars
             PopupControl dropDown = DropDownControl;
             if (this is BarButtonItem button && button.ButtonStyle == BarButtonStyle.DropDown && dropDown is PopupMenu menu)
             {
-                ToolStripDropDownItem view = inMenu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripSplitButton();
+                ToolStripDropDownItem view = inMenu ? new ToolStripMenuItem() : new ToolStripSplitButton();
                 if (ActAsDropDown && view is ToolStripSplitButton)
                     view = new ToolStripDropDownButton();
                 if (large)
@@ -84,7 +84,7 @@ namespace DevExpress.XtraBars
             if (this is BarButtonItem dropButton && dropButton.ButtonStyle == BarButtonStyle.DropDown && dropDown is ContainerPopupControl holder)
             {
                 // The container shows under the button (or at the mouse in a menu) on each click.
-                ToolStripItem view = inMenu ? (ToolStripItem)new ToolStripMenuItem() : new ToolStripButton();
+                ToolStripItem view = inMenu ? new ToolStripMenuItem() : new ToolStripButton();
                 view.Click += (s, e) =>
                 {
                     PerformClick(link);
@@ -221,7 +221,7 @@ namespace DevExpress.XtraBars
 
         protected override ToolStripItem CreateViewCore(BarItemLink link, bool inMenu, bool large)
         {
-            ToolStripDropDownItem view = inMenu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripDropDownButton();
+            ToolStripDropDownItem view = inMenu ? new ToolStripMenuItem() : new ToolStripDropDownButton();
             if (large)
             {
                 view.TextImageRelation = TextImageRelation.ImageAboveText;
@@ -378,7 +378,7 @@ namespace DevExpress.XtraBars
 
         protected override ToolStripItem CreateViewCore(BarItemLink link, bool inMenu, bool large)
         {
-            ToolStripDropDownItem view = inMenu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripDropDownButton();
+            ToolStripDropDownItem view = inMenu ? new ToolStripMenuItem() : new ToolStripDropDownButton();
             view.DropDownOpening += (s, e) => Gallery.Fill(view.DropDownItems);
             Gallery.Fill(view.DropDownItems);
             return view;

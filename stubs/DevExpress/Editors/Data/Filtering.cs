@@ -83,7 +83,7 @@ namespace DevExpress.Data.Filtering.Helpers
             {
                 object value = property.GetValue(theObject);
                 DataColumn column = table.Columns[property.Name];
-                row[column] = value == null ? DBNull.Value : column.DataType == typeof(string) && !(value is string) ? (object)value.ToString() : value;
+                row[column] = value == null ? DBNull.Value : column.DataType == typeof(string) && !(value is string) ? value.ToString() : value;
             }
             table.Rows.Add(row);
             return table.Select(filter).Length > 0;

@@ -604,7 +604,7 @@ namespace DevExpress.XtraEditors
         public override object EditValue
         {
             get { return base.EditValue; }
-            set { base.EditValue = value == null || value is DBNull ? value : (object)Properties.CheckValue(ToDecimal(value)); }
+            set { base.EditValue = value == null || value is DBNull ? value : Properties.CheckValue(ToDecimal(value)); }
         }
 
         internal static decimal ToDecimal(object value)

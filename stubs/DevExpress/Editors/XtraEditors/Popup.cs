@@ -477,7 +477,7 @@ namespace DevExpress.XtraEditors
         public Color Color
         {
             get { return ToColor(EditValue); }
-            set { EditValue = Properties.StoreColorAsInteger ? (object)value.ToArgb() : value; }
+            set { EditValue = Properties.StoreColorAsInteger ? value.ToArgb() : value; }
         }
 
         internal static Color ToColor(object value)
@@ -506,7 +506,7 @@ namespace DevExpress.XtraEditors
                     dialog.CustomColors = custom;
                 }
                 bool ok = dialog.ShowDialog(FindForm()) == DialogResult.OK;
-                object value = Properties.StoreColorAsInteger ? (object)dialog.Color.ToArgb() : dialog.Color;
+                object value = Properties.StoreColorAsInteger ? dialog.Color.ToArgb() : dialog.Color;
                 var args = new CloseUpEventArgs(value, ok, ok ? PopupCloseMode.Normal : PopupCloseMode.Cancel);
                 Properties.RaiseCloseUp(args);
                 if (args.AcceptValue) SetEditValue(args.Value, true);
@@ -517,7 +517,7 @@ namespace DevExpress.XtraEditors
         protected override void ApplyTypedText(string text)
         {
             Color c = ToColor(text);
-            if (!c.IsEmpty) SetEditValue(Properties.StoreColorAsInteger ? (object)c.ToArgb() : c, true);
+            if (!c.IsEmpty) SetEditValue(Properties.StoreColorAsInteger ? c.ToArgb() : c, true);
         }
 
         protected override void OnPaint(PaintEventArgs e)

@@ -336,7 +336,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 switch (word.ToLowerInvariant())
                 {
                     case "isnullorempty": return row => IsNull(args[0](row)) || text(row, 0).Length == 0;
-                    case "isnull": return args.Count == 1 ? (Func<object, object>)(row => IsNull(args[0](row))) : row => IsNull(args[0](row)) ? args[1](row) : args[0](row);
+                    case "isnull": return args.Count == 1 ? (row => IsNull(args[0](row))) : row => IsNull(args[0](row)) ? args[1](row) : args[0](row);
                     case "contains": return row => text(row, 0).IndexOf(text(row, 1), StringComparison.CurrentCultureIgnoreCase) >= 0;
                     case "startswith": return row => text(row, 0).StartsWith(text(row, 1), StringComparison.CurrentCultureIgnoreCase);
                     case "endswith": return row => text(row, 0).EndsWith(text(row, 1), StringComparison.CurrentCultureIgnoreCase);

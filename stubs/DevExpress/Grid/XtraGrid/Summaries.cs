@@ -76,7 +76,7 @@ namespace DevExpress.XtraGrid
                 case DevExpress.Data.SummaryItemType.Count: return view.RowCount;
                 case DevExpress.Data.SummaryItemType.Min: return min;
                 case DevExpress.Data.SummaryItemType.Max: return max;
-                case DevExpress.Data.SummaryItemType.Average: return count == 0 ? (object)null : sum / count;
+                case DevExpress.Data.SummaryItemType.Average: return count == 0 ? null : sum / count;
                 case DevExpress.Data.SummaryItemType.Custom:
                     return view is DevExpress.XtraGrid.Views.Grid.GridView gridView ? gridView.CalculateCustomSummary(this, field) : SummaryValue;
                 default: return SummaryValue;

@@ -139,7 +139,7 @@ namespace DevExpress.XtraCharts
         public Series(string name, ViewType viewType)
         {
             Name = name;
-            View = viewType == ViewType.Line ? (SeriesViewBase)new LineSeriesView() : new SideBySideBarSeriesView();
+            View = viewType == ViewType.Line ? new LineSeriesView() : new SideBySideBarSeriesView();
         }
 
         public string Name { get; set; }

@@ -8,6 +8,7 @@ namespace ZenbeNex.Util
     using System.Drawing;
     using Lemonade;
     using Lemonade.Mathmatics;
+    using ZenbeNex.Controller;
     using ZenbeNex.Kernel;
 
     public static class GeometryUtil
@@ -554,8 +555,8 @@ namespace ZenbeNex.Util
         public static void SetOrthogonalPoint(PointD p1, PointD p2, int sizeCategory, ref PointD point)
         {
             PointD fix;
-            if (sizeCategory == 1) fix = p2;
-            else if (sizeCategory == 2) fix = p1;
+            if (sizeCategory == (int)SegmentControlCategory.StartPoint) fix = p2;
+            else if (sizeCategory == (int)SegmentControlCategory.EndPoint) fix = p1;
             else return;
             if (Math.Abs(point.X - fix.X) >= Math.Abs(point.Y - fix.Y)) point = new PointD(point.X, fix.Y);
             else point = new PointD(fix.X, point.Y);

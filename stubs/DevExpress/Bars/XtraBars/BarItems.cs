@@ -188,8 +188,7 @@ namespace DevExpress.XtraBars
 
         protected override ToolStripItem CreateViewCore(BarItemLink link, bool inMenu, bool large)
         {
-            var label = new ToolStripLabel { Font = new Font(SystemFonts.MenuFont, FontStyle.Bold) };
-            return label;
+            return new ToolStripLabel { Font = new Font(SystemFonts.MenuFont, FontStyle.Bold) };
         }
     }
 

@@ -221,8 +221,7 @@ namespace DevExpress.XtraBars
 
         public Bar Add(string barName)
         {
-            var bar = new Bar(manager, barName);
-            return bar;
+            return new Bar(manager, barName);
         }
 
         public void AddRange(Bar[] bars)

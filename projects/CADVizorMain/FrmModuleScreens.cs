@@ -57,12 +57,11 @@ namespace CADVizorMain
             screensPanel.WrapContents = false;
             foreach (KeyValuePair<string, Func<FrmModuleScreens, Form>> screen in screens)
             {
-                Func<FrmModuleScreens, Form> create = screen.Value;
                 var button = new SimpleButton();
                 button.Name = "btn" + screen.Key.Replace(" ", string.Empty);
                 button.Size = new Size(220, 32);
                 button.Text = screen.Key;
-                button.Click += (s, e) => create(this).Show(this);
+                button.Click += (s, e) => screen.Value(this).Show(this);
                 screensPanel.Controls.Add(button);
             }
             Tree.Dock = DockStyle.Left;

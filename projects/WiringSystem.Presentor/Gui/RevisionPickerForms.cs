@@ -38,7 +38,7 @@ namespace WiringSystem.Presentor.Gui
         {
             btnEditSelProject = new ComboBox { Dock = DockStyle.Top, DropDownStyle = ComboBoxStyle.DropDownList };
             btnEditSelProject.SelectedIndexChanged += (s, e) =>
-                MainFormTreeInit.InitDataProject(tl_Project, Model.DesignCategory.MAIN.ToString(), (UserMgr_M)null, btnEditSelProject.Text, 5);
+                MainFormTreeInit.InitDataProject(tl_Project, Model.DesignCategory.MAIN.ToString(), null, btnEditSelProject.Text, 5);
             tl_Project = new TreeList { Dock = DockStyle.Fill, KeyFieldName = "ID", ParentFieldName = "ParentID" };
             tl_Project.Columns.Add(new TreeListColumn { Caption = "Name", FieldName = "Name", Visible = true, VisibleIndex = 0 });
             tl_Project.OptionsBehavior.Editable = false;

@@ -33,9 +33,9 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
     public class PropertyGuisProcessor : IEditProperty
     {
         private readonly PropertyGuis _guis;
-        private PropertyInfo _pd;
+        private PropertyInfo _propertyInfo;
         private ICircuitDesign _design;
-        private IEditModel _em;
+        private IEditModel _editModel;
         private PnlTextGraphic _textGraphic;
         private bool _loading;
 
@@ -54,7 +54,7 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
         public PropertyGuisProcessor(PropertyGuis guis, PropertyInfo pd)
         {
             _guis = guis;
-            _pd = pd;
+            _propertyInfo = pd;
             ActivateId = string.Empty;
         }
 
@@ -82,7 +82,7 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
         public void InitGuis(ICircuitDesign dgn, PropertyInfo pd)
         {
             _design = dgn;
-            if (pd != null) _pd = pd;
+            if (pd != null) _propertyInfo = pd;
             _fpm = null;
             _guis.GraphicTab.PageVisible = false;
         }
@@ -93,7 +93,7 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
         /// </summary>
         public void SetGuis(IEditModel em, List<IFigure> figures)
         {
-            _em = em;
+            _editModel = em;
             if (em.Design != null) _design = em.Design;
             if (em.Entities != null && em.Entities.Count > 0) ActivateId = em.Entities[0].Id;
             else ActivateId = figures.Count == 1 ? figures[0].UniqueName : string.Empty;
@@ -120,16 +120,16 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
             string mat = MenuKey(LocalizationPackage.MenuStrings.Material), csa = MenuKey(LocalizationPackage.MenuStrings.CSA);
             string col = MenuKey(LocalizationPackage.MenuStrings.Color), partNo = MenuKey(LocalizationPackage.MenuStrings.PartNo);
 
-            if (_pd != null && _pd.WireTbl != null && now.ContainsKey(mat) && now.ContainsKey(csa) && now.ContainsKey(col)
+            if (_propertyInfo != null && _propertyInfo.WireTbl != null && now.ContainsKey(mat) && now.ContainsKey(csa) && now.ContainsKey(col)
                 && (Changed(now, mat) || Changed(now, csa) || Changed(now, col)))
-                em.LibraryId = _pd.GetLibraryIdWhenChanging(now[mat], now[csa], now[col]);
+                em.LibraryId = _propertyInfo.GetLibraryIdWhenChanging(now[mat], now[csa], now[col]);
 
             if (now.ContainsKey(partNo) && Changed(now, partNo))
             {
                 if (string.IsNullOrEmpty(now[partNo])) em.LibraryId = string.Empty;
-                else if (_pd != null && _pd.PlugTbl != null)
+                else if (_propertyInfo != null && _propertyInfo.PlugTbl != null)
                 {
-                    DataRow row = _pd.PlugTbl.AsEnumerable().FirstOrDefault(r => r.Field<string>("PartNo") == now[partNo]);
+                    DataRow row = _propertyInfo.PlugTbl.AsEnumerable().FirstOrDefault(r => r.Field<string>("PartNo") == now[partNo]);
                     if (row != null) em.LibraryId = row.Field<string>("Id");
                 }
             }
@@ -211,7 +211,7 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
 
         public void ChangeLibraryId(string id)
         {
-            if (_em != null) _em.LibraryId = id;
+            if (_editModel != null) _editModel.LibraryId = id;
         }
 
         public void ChangePropertyValue(EntityPack ce)
@@ -224,9 +224,9 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
 
         public void ChangeGraphicProperty(GraphicalInfo p)
         {
-            if (_em == null || p == null) return;
-            _em.OrgGrp = new GraphicalInfo(p);
-            _em.ChgGrp = new GraphicalInfo(p);
+            if (_editModel == null || p == null) return;
+            _editModel.OrgGrp = new GraphicalInfo(p);
+            _editModel.ChgGrp = new GraphicalInfo(p);
             if (_guis.GraphicTab.PageVisible) LoadGraphic(p);
         }
 
@@ -268,13 +268,13 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
 
         void ReadGraphic()
         {
-            if (_loading || _em == null || _em.ChgGrp == null) return;
+            if (_loading || _editModel == null || _editModel.ChgGrp == null) return;
             float h;
-            if (float.TryParse(_textGraphic.HeightEdit.Text, out h)) _em.ChgGrp.Height = h;
-            _em.ChgGrp.Color = _textGraphic.ColorEdit.Color;
-            if (_em.ChgGrp.Font == null) return;
-            if (_textGraphic.FontEdit.EditValue != null) _em.ChgGrp.Font.FontFamily = _textGraphic.FontEdit.EditValue.ToString();
-            _em.ChgGrp.Font.FontStyle = (_textGraphic.BoldEditBtn.Checked ? FontStyle.Bold : 0)
+            if (float.TryParse(_textGraphic.HeightEdit.Text, out h)) _editModel.ChgGrp.Height = h;
+            _editModel.ChgGrp.Color = _textGraphic.ColorEdit.Color;
+            if (_editModel.ChgGrp.Font == null) return;
+            if (_textGraphic.FontEdit.EditValue != null) _editModel.ChgGrp.Font.FontFamily = _textGraphic.FontEdit.EditValue.ToString();
+            _editModel.ChgGrp.Font.FontStyle = (_textGraphic.BoldEditBtn.Checked ? FontStyle.Bold : 0)
                 | (_textGraphic.ItalicEditBtn.Checked ? FontStyle.Italic : 0)
                 | (_textGraphic.UnderlineEditBtn.Checked ? FontStyle.Underline : 0)
                 | (_textGraphic.StrikeEditBtn.Checked ? FontStyle.Strikeout : 0);

@@ -36,7 +36,7 @@ namespace CADVizorSetting.Module.Sub.User
         private SaveEvt _saveEvent;
         private string _appId;
         private SzRole _role;
-        private List<SzRole> _rs;
+        private List<SzRole> _roles;
 
         /// <param name="se">Raised by Enter, as in the other user panels.</param>
         /// <param name="editsRole">true in the role editor (shows the role name), false where only
@@ -64,7 +64,7 @@ namespace CADVizorSetting.Module.Sub.User
         /// <summary>Shows a role for editing, or a new one when r is null.</summary>
         public void Set(List<SzRole> rs, SzRole r)
         {
-            _rs = rs;
+            _roles = rs;
             New = r == null;
             _role = r ?? new SzRole();
             _appId = null;
@@ -77,7 +77,7 @@ namespace CADVizorSetting.Module.Sub.User
         public bool SetObjBeforeSave()
         {
             string name = teRole.Text.Trim();
-            if (name.Length == 0 || (_rs != null && _rs.Any(r => r.Id != _role.Id && r.Value == name)))
+            if (name.Length == 0 || (_roles != null && _roles.Any(r => r.Id != _role.Id && r.Value == name)))
             {
                 XtraMessageBox.Show("The role needs a name that no other role has.", string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;

@@ -20,8 +20,8 @@ namespace CADVizorSetting.Module.Sub.User
 
         private SaveEvt _saveEvent;
         private EscapeEvt _escapeEvent;
-        private SzUserGroup _ug;
-        private List<SzUserGroup> _ugs;
+        private SzUserGroup _userGroup;
+        private List<SzUserGroup> _userGroups;
 
         private PanelControl pnlGroup;
         private LabelControl lblCode;
@@ -42,7 +42,7 @@ namespace CADVizorSetting.Module.Sub.User
 
         public bool New { get; set; }
 
-        public SzUserGroup UserGroup { get { return _ug; } }
+        public SzUserGroup UserGroup { get { return _userGroup; } }
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
@@ -56,12 +56,12 @@ namespace CADVizorSetting.Module.Sub.User
         /// <summary>Shows a group and its users for editing, or a new group when ug is null.</summary>
         public void Set(List<SzUserGroup> ugs, SzUserGroup ug, List<SzUser> us)
         {
-            _ugs = ugs;
+            _userGroups = ugs;
             New = ug == null;
-            _ug = ug ?? new SzUserGroup();
-            teCode.Text = _ug.Code;
-            teValue.Text = _ug.Value;
-            teDescription.Text = _ug.Description;
+            _userGroup = ug ?? new SzUserGroup();
+            teCode.Text = _userGroup.Code;
+            teValue.Text = _userGroup.Value;
+            teDescription.Text = _userGroup.Description;
             // A stored group's code is what its users refer to, so only a new group's code is edited.
             teCode.Enabled = New;
 
@@ -76,14 +76,14 @@ namespace CADVizorSetting.Module.Sub.User
         public bool SetObjBeforeSave()
         {
             string code = teCode.Text.Trim();
-            if (code.Length == 0 || (_ugs != null && _ugs.Any(g => g.Id != _ug.Id && g.Code == code)))
+            if (code.Length == 0 || (_userGroups != null && _userGroups.Any(g => g.Id != _userGroup.Id && g.Code == code)))
             {
                 XtraMessageBox.Show("The user group needs a code that no other group has.", string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
             }
-            _ug.Code = code;
-            _ug.Value = teValue.Text.Trim();
-            _ug.Description = teDescription.Text;
+            _userGroup.Code = code;
+            _userGroup.Value = teValue.Text.Trim();
+            _userGroup.Description = teDescription.Text;
             return true;
         }
 

@@ -11,9 +11,9 @@ namespace CircuitDesignPackage
         /// </summary>
         public static class ObjectType
         {
-            public const EntityType DestructivePlugwire3002 = (EntityType)3002;
-            public const EntityType Plugwire3003 = (EntityType)3003;
-            public const EntityType Connwire5003 = (EntityType)5003;
+            public const EntityType DestructivePlugwire3002 = EntityType.Plug;
+            public const EntityType Plugwire3003 = EntityType.Jack;
+            public const EntityType Connwire5003 = EntityType.Wire;
             public const EntityType Centerstrip = EntityType.Splice;
         }
     }

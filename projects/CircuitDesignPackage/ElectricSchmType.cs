@@ -8,7 +8,7 @@ namespace CircuitDesignPackage
     /// </summary>
     public static class ElectricSchmType
     {
-        public const int JACK = 3003;
+        public const int JACK = Setting.ObjectNames.A_Jack;
         public const int TAPE = 2001;
     }
 }

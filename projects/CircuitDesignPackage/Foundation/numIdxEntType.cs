@@ -12,6 +12,6 @@ namespace CircuitDesignPackage.Foundation
         /// <summary>
         /// A harness bundle segment (WhtBundle).
         /// </summary>
-        public const int TWHT = -6999;
+        public const int TWHT = Setting.ObjectNames.A_Segment;
     }
 }

@@ -8,7 +8,7 @@ namespace CircuitDesignPackage
     /// </summary>
     public static class CircuitClassType
     {
-        public const int Plug = 3002;
-        public const int Jack = 3003;
+        public const int Plug = Setting.ObjectNames.A_Plug;
+        public const int Jack = Setting.ObjectNames.A_Jack;
     }
 }

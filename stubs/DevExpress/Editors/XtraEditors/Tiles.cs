@@ -214,8 +214,7 @@ namespace DevExpress.XtraEditors
         {
             base.OnPaint(e);
             e.Graphics.Clear(BackColor);
-            var tiles = LayoutTiles();
-            foreach (var tile in tiles) PaintTile(e.Graphics, tile.Key, tile.Value);
+            foreach (var tile in LayoutTiles()) PaintTile(e.Graphics, tile.Key, tile.Value);
         }
 
         private void PaintTile(Graphics g, TileItem item, Rectangle bounds)

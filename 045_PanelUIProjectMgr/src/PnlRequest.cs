@@ -1722,7 +1722,7 @@ namespace PanelUI.ProjectMgr
                 symbolItemHeightSum += ChildConnectorHeights(r);
 
                 // 심볼 한개의 크기가 SheetSize보다 클 경우 문제발생 if (maxX)
-                if ((int)symbolItemHeightSum > maxX)
+                if (symbolItemHeightSum > maxX)
                 {
                     // The new group's sum starts from this symbol alone. Connector heights counted
                     // for it before the split are not carried over.

@@ -441,8 +441,8 @@ namespace Lemonade.Mathmatics
                 // c ≥ 0, so rt1 ≤ rt2 and diag holds the smaller eigenvalue first. Example [2 1; 1
                 // 2]: a=4, b=0, c=2, giving eigenvalues 1 and 3.
                 double c = Math.Sqrt(b * b + 4 * m_entry[1] * m_entry[1]);
-                double rt1 = (double)0.5 * (a - c);
-                double rt2 = (double)0.5 * (a + c);
+                double rt1 = 0.5 * (a - c);
+                double rt2 = 0.5 * (a + c);
                 diag.MakeDiagonal(rt1, rt2);
 
                 double cs = 0, sn = 0;

@@ -69,7 +69,7 @@ namespace ProjectSystem.IO
             int currProgressPercent = (0);
 
             _status = IOStatus.IsLoadingProject;
-            if (bw != null) bw.ReportProgress((int)currProgressPercent);
+            if (bw != null) bw.ReportProgress(currProgressPercent);
 
             // Like the PDF exporter, the cache is created before the null check on pj.
             var cpm = new CacheProjectManager(pj);
@@ -94,7 +94,7 @@ namespace ProjectSystem.IO
 
             if (bw != null)
             {
-                bw.ReportProgress((int)currProgressPercent);
+                bw.ReportProgress(currProgressPercent);
                 Thread.Sleep(500);
             }
 
@@ -107,7 +107,7 @@ namespace ProjectSystem.IO
                 _currentWriteDiagramNumber++;
 
                 _status = IOStatus.IsCreatingDiagrams;
-                if (bw != null) bw.ReportProgress((int)currProgressPercent);
+                if (bw != null) bw.ReportProgress(currProgressPercent);
 
                 var cad = new CadControl();
                 // Will be removed by GC
@@ -140,7 +140,7 @@ namespace ProjectSystem.IO
                 if (bw != null)
                 {
                     if (_currentWriteDiagramNumber == _numOfDiagrams) bw.ReportProgress(100);
-                    else bw.ReportProgress((int)currProgressPercent);
+                    else bw.ReportProgress(currProgressPercent);
                 }
 
                 if (Cancel(bw, e))

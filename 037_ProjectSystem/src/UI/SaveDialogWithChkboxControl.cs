@@ -68,8 +68,8 @@ namespace ProjectSystem.UI
 
             // Month and day are zero-padded, so month 3 becomes "03". With a four-digit year the
             // date is always eight digits in yyyyMMdd order. It uses local time from DateTime.Now.
-            string tempMonth = (month < (int)10 ? "0" + month.ToString() : month.ToString());
-            string tempDay = (day < (int)10 ? "0" + day.ToString() : day.ToString());
+            string tempMonth = (month < 10 ? "0" + month.ToString() : month.ToString());
+            string tempDay = (day < 10 ? "0" + day.ToString() : day.ToString());
 
             return year.ToString() + tempMonth + tempDay;
         }

@@ -103,18 +103,18 @@ namespace CircuitDesignPresentor.DesignRuleCheck
             fdo.Dock = System.Windows.Forms.DockStyle.Fill;
             // Anything already in the container is cleared first, so a rerun replaces the old
             // results instead of stacking them.
-            ControlContainer ctrlContainer = ((DockPanel)_drcDockPanel).Controls.OfType<ControlContainer>().FirstOrDefault();
-            ((ControlContainer)ctrlContainer).Controls.Clear();
-            ((ControlContainer)ctrlContainer).Controls.Add(fdo);
+            ControlContainer ctrlContainer = _drcDockPanel.Controls.OfType<ControlContainer>().FirstOrDefault();
+            ctrlContainer.Controls.Clear();
+            ctrlContainer.Controls.Add(fdo);
             fdo.SetGrid(_resultMap, _detailResultMap);
 
             // An auto-hidden panel would stay collapsed, so it is shown explicitly.
-            if (((DockPanel)_drcDockPanel).Visibility == DockVisibility.AutoHide)
+            if (_drcDockPanel.Visibility == DockVisibility.AutoHide)
             {
                 _drcDockPanel.Show();
             }
-            ((DockPanel)_drcDockPanel).Text = _app.Localizer.GetCaption(LocalizationPackage.MenuStrings.WarnMsg) + " [" + _drcDocument.ProjectName + "]";
-            ((DockPanel)_drcDockPanel).Refresh();
+            _drcDockPanel.Text = _app.Localizer.GetCaption(LocalizationPackage.MenuStrings.WarnMsg) + " [" + _drcDocument.ProjectName + "]";
+            _drcDockPanel.Refresh();
 
             // The handlers are attached to this new control only, so clearing the old control also
             // drops its subscriptions.

@@ -439,7 +439,7 @@ namespace CircuitDesignPresentor.Sub
             }
             else
             {
-                PointF pc = new PointF((float)xm, (float)ym);
+                PointF pc = new PointF(xm, ym);
                 System.Drawing.Drawing2D.Matrix matrix = new System.Drawing.Drawing2D.Matrix();
                 // Rotates about the ellipse centre in page coordinates. The opposite rotation
                 // after stroking restores the state for the figures that follow.

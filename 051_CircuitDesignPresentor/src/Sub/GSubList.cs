@@ -33,7 +33,7 @@ namespace CircuitDesignPresentor.Sub
             widthGap *= scale;
             _datas = gSubDatas;
             // The view handler is only used to measure text bound boxes.
-            _vh = new ViewHandler(Math.Max(500, (int)500));
+            _vh = new ViewHandler(Math.Max(500, 500));
 
             // The Note column is shown in every table if any row has a non-empty note. A null Note
             // is not equal to "", so it also counts as present.

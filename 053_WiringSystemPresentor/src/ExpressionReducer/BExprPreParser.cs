@@ -182,17 +182,17 @@ namespace ExpressionReducer
                         nextOpValue = BExprParser.nextOp(i + 1, expression);
                         if ((nextOpValue == 2 && currentOpValue != 2) || nextOpValue == -1)
                         {
-                            grp2 = grp2 + (char)c;
+                            grp2 = grp2 + c;
                             opIsOr = true;
                         }
                         else
                         {
-                            grp1 = grp1 + (char)c;
+                            grp1 = grp1 + c;
                         }
                     }
                     else
                     {
-                        grp3 = grp3 + (char)c;
+                        grp3 = grp3 + c;
                         expr_count++;
                     }
                 }
@@ -224,18 +224,18 @@ namespace ExpressionReducer
                     par = "(" + expression.Substring(i + 1, length) + ")";
                     i = endIndex;
                     if (opIsOr)
-                        grp3 = grp3 + (string)par;
-                    else grp1 = grp1 + (string)par;
+                        grp3 = grp3 + par;
+                    else grp1 = grp1 + par;
                 }
                 else
                 {
                     if (opIsOr)
                     {
-                        grp3 = grp3 + (char)c;
+                        grp3 = grp3 + c;
                     }
                     else
                     {
-                        grp1 = grp1 + (char)c;
+                        grp1 = grp1 + c;
                     }
                 }
             }

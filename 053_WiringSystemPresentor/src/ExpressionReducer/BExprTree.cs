@@ -139,7 +139,7 @@ namespace ExpressionReducer
                 if (!(varFound) & curIsVarChar)
                 {
                     varFound = true;
-                    sVar = sVar + (char)c;
+                    sVar = sVar + c;
                 }
                 else if (varFound)
                 {
@@ -160,7 +160,7 @@ namespace ExpressionReducer
                     }
                     else
                     {
-                        sVar = sVar + (char)c;
+                        sVar = sVar + c;
                     }
                }
            }

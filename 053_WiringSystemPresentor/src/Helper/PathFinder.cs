@@ -597,7 +597,7 @@ namespace WiringSystem.Presentor.Helper
                 {
                     FirstNode_Id = seg.StartNodeId,
                     SecondNode_Id = seg.EndNodeId,
-                    Length = (double)length,
+                    Length = length,
                     Segment_Id = seg.Id,
                     Annotation_Id = seg.Properties[0].VirtualLength.AnnotationId,
                     Angle = 0

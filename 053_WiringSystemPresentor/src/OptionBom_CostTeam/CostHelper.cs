@@ -647,7 +647,7 @@ namespace WiringSystem.Presentor.OptionBom_CostTeam
                 "CostCodeH",
                 "CostNoteH"
                 );
-            List<ConnectorHousing> result = HarnessAppSettings.PartDB.FindQuery<ConnectorHousing>((IMongoQuery)query, field);
+            List<ConnectorHousing> result = HarnessAppSettings.PartDB.FindQuery<ConnectorHousing>(query, field);
             foreach (ConnectorHousing Item in result)
             {
                 // The first document returned for each internal number wins, and duplicates are
@@ -691,7 +691,7 @@ namespace WiringSystem.Presentor.OptionBom_CostTeam
                 "CostCodeH",
                 "CostNoteH"
                 );
-            List<ConnectorHousing> result = HarnessAppSettings.PartDB.FindQuery<ConnectorHousing>((IMongoQuery)query, field);
+            List<ConnectorHousing> result = HarnessAppSettings.PartDB.FindQuery<ConnectorHousing>(query, field);
             foreach (ConnectorHousing Item in result)
             {
                 if (connCodeMap.ContainsKey(Item.InternalNumber))

@@ -449,8 +449,8 @@ namespace CircuitDesignPresentor.Create.MFG
                 double radian = 0;
                 for (int i = 0; i < count; i++)
                 {
-                    double X = (double)Math.Cos(radian);
-                    double Y = (double)Math.Sin(radian);
+                    double X = Math.Cos(radian);
+                    double Y = Math.Sin(radian);
                     Vector2D vector = new Vector2D(X,Y);
                     vector.ToNormalize();
                     list.Add(vector);

@@ -470,39 +470,39 @@ namespace WiringSystem.Presentor.Gui.ProjectUI
                     }
                 case "1:9":
                     {
-                        aValue = (double)0.9; break;
+                        aValue = 0.9; break;
                     }
                 case "2:8":
                     {
-                        aValue = (double)0.8; break;
+                        aValue = 0.8; break;
                     }
                 case "3:7":
                     {
-                        aValue = (double)0.7; break;
+                        aValue = 0.7; break;
                     }
                 case "4:6":
                     {
-                        aValue = (double)0.6; break;
+                        aValue = 0.6; break;
                     }
                 case "5:5":
                     {
-                        aValue = (double)0.5; break;
+                        aValue = 0.5; break;
                     }
                 case "6:4":
                     {
-                        aValue = (double)0.4; break;
+                        aValue = 0.4; break;
                     }
                 case "7:3":
                     {
-                        aValue = (double)0.3; break;
+                        aValue = 0.3; break;
                     }
                 case "8:2":
                     {
-                        aValue = (double)0.2; break;
+                        aValue = 0.2; break;
                     }
                 case "9:1":
                     {
-                        aValue = (double)0.1; break;
+                        aValue = 0.1; break;
                     }
                 case "25mm Only":
                     {

@@ -1032,7 +1032,7 @@ namespace PlugInIXBELORReport.Execute
 
             foreach (double key in pcs.Keys)
             {
-                double dkey = (double)key;
+                double dkey = key;
                 double plugMaxHeight = pcs[dkey].Max(c => c.PlugHeight);
                 double borderMaxHeight = BorderCalc.CSTemplateHeight(border.FitBox.Height, plugMaxHeight);
                 maxHeightInRow.Add(dkey, -borderMaxHeight);

@@ -466,7 +466,7 @@ namespace WiringSystem.Harness.Commands
             // 250 and right = 250.
             double ratio = 10d / d;
             double tmpRatio = (lineSrc.Length + d2) * ratio;
-            double cutLength = (double)m_selSegLength * (tmpRatio * 0.01d);
+            double cutLength = m_selSegLength * (tmpRatio * 0.01d);
 
             m_leftLength = Math.Round(cutLength);
             // Rounding before multiplying by 10 snaps the left length to steps of 10; the right

@@ -171,12 +171,12 @@ namespace CircuitDesignPresentor
             UpdateSharedWireOffpageSymbols(wps);
             if (_pfr.PasteEntys.Count > 0)
             {
-                string gcbnm = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.STD.ToString());
+                string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, Apps.STD.ToString());
                 if (_pfr.ProjectCache != null)
                 {
                     // The project cache is written before names are added; if saving fails nothing
                     // is recorded.
-                    bool ok = CircuitDesignPresentor.Network.NetObjUtil.SendUpdateContent<ProjectDB>(gcbnm, NetDataPkg.CollectionNames.Projects, _pfr.ProjectCache);
+                    bool ok = CircuitDesignPresentor.Network.NetObjUtil.SendUpdateContent<ProjectDB>(dbName, NetDataPkg.CollectionNames.Projects, _pfr.ProjectCache);
                     if (!ok)
                     {
                         _design.App.AppendOutputTxt(MenuStrings.CacheDocError);

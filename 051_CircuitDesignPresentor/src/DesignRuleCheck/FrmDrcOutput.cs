@@ -113,12 +113,12 @@ namespace CircuitDesignPresentor.DesignRuleCheck
                         iconType = iconTypes[0];
 
                     //type
-                    string coiogType = ((EntityType)vv.Enty.Type).ToString();
+                    string typeName = ((EntityType)vv.Enty.Type).ToString();
                     // Type values 3000 and -8000 share one display name. gv_MouseDown later parses
                     // this text back into EntityType with Enum.Parse, so it must stay a valid enum
                     // name.
-                    if (coiogType == ((EntityType)3000).ToString() || coiogType == ((EntityType)(-8000)).ToString())
-                        coiogType = ((EntityType)3000).ToString();
+                    if (typeName == ((EntityType)3000).ToString() || typeName == ((EntityType)(-8000)).ToString())
+                        typeName = ((EntityType)3000).ToString();
 
                     _drcResultRowDatas.Add(new DrcResultRowData
                     {
@@ -129,7 +129,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck
                         DesignId = vv.DgnId,
                         EntityId = vv.Enty.Id,
                         Name = vv.Enty.Name,
-                        Type = coiogType,
+                        Type = typeName,
                         Msg = vv.Msg,
                         RefVal = string.Empty,
                         RowId = ddRowIndex
@@ -282,14 +282,14 @@ namespace CircuitDesignPresentor.DesignRuleCheck
 
             if (!_gltDetails.ContainsKey(key))
             {
-                var rsss = glt.RecordsPerColumn[columnName];
-                rsss.Add(new GridLinkRecord(name, glis));
+                var records = glt.RecordsPerColumn[columnName];
+                records.Add(new GridLinkRecord(name, glis));
                 _gltDetails.Add(key, glt);
             }
             else
             {
-                var rsss = _gltDetails[key].RecordsPerColumn[columnName];
-                rsss.Add(new GridLinkRecord(name, glis));
+                var records = _gltDetails[key].RecordsPerColumn[columnName];
+                records.Add(new GridLinkRecord(name, glis));
             }
         }
 

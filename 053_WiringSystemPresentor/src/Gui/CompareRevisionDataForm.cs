@@ -746,7 +746,7 @@ namespace WiringSystem.Presentor.Gui
             string fieldname = e.Column.FieldName;
             string opt = getOptColrValue(ptnnumber, fieldname);
             Color clr = default(Color);
-            Color bcrl = default(Color);
+            Color backColor = default(Color);
             switch (opt)
             {
                 case "2":
@@ -763,12 +763,12 @@ namespace WiringSystem.Presentor.Gui
             // Whole columns are tinted for options that exist in only one revision: pink for
             // deleted options and green for added options.
             if (delOpts.Contains(fieldname))
-                bcrl = Color.FromArgb(129, 255, 182, 193);
+                backColor = Color.FromArgb(129, 255, 182, 193);
             if (addOpts.Contains(fieldname))
-                bcrl = Color.FromArgb(129, 129, 230, 130);
+                backColor = Color.FromArgb(129, 129, 230, 130);
 
             e.Appearance.ForeColor = clr;
-            e.Appearance.BackColor = bcrl;
+            e.Appearance.BackColor = backColor;
         }
         private string getOptColrValue(string ptnNumber, string fieldName)
         {

@@ -746,8 +746,8 @@ namespace WiringSystem.Presentor.Gui
                 return;
             String path = system.FileName;
 
-            var dallgf = SplashScreenManager.Default;
-            if (dallgf != null)
+            var splash = SplashScreenManager.Default;
+            if (splash != null)
                 SplashScreenManager.CloseForm();
 
             SplashScreenManager.ShowForm(typeof(LoadingPanelForm), true, true);
@@ -873,8 +873,8 @@ namespace WiringSystem.Presentor.Gui
                 // a second run. The flag is per control instance.
                 dcConversion = true;
 
-                var dfff = SplashScreenManager.Default;
-                if (dfff != null)
+                var splash = SplashScreenManager.Default;
+                if (splash != null)
                     SplashScreenManager.CloseForm();
 
                 SplashScreenManager.ShowForm(typeof(LoadingPanelForm), true, true);
@@ -944,8 +944,8 @@ namespace WiringSystem.Presentor.Gui
             // while it runs.
             disCmd.Export(system.FileName);
 
-            var dallgf = SplashScreenManager.Default;
-            if (dallgf != null)
+            var splash = SplashScreenManager.Default;
+            if (splash != null)
                 SplashScreenManager.CloseForm();
 
             SplashScreenManager.ShowForm(typeof(LoadingPanelForm), true, true);

@@ -392,9 +392,9 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
             }
            
             var btns = this.panelControl1.Controls;
-            foreach (var sotr in btns)
+            foreach (var control in btns)
             {
-                var btn = sotr as CheckButton;
+                var btn = control as CheckButton;
                 if (btn == null)
                     continue;
                 if (btn.Checked)

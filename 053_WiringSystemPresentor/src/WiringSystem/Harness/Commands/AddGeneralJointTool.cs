@@ -579,15 +579,15 @@ namespace WiringSystem.Harness.Commands
 
                     var getColorSegs = FindHelper.GetSegmentModelMapByNodeModelMap_TEST(m_design, testNodeArray);
 
-                    Segment tesxd = m_design.Document.Topologies.FindItem<Segment>(m_collCheck.CollisionFigure.UniqueName);
-                    if (!getColorSegs.ContainsKey(tesxd.Id))
-                        getColorSegs.Add(tesxd.Id, tesxd);
+                    Segment hitSegment = m_design.Document.Topologies.FindItem<Segment>(m_collCheck.CollisionFigure.UniqueName);
+                    if (!getColorSegs.ContainsKey(hitSegment.Id))
+                        getColorSegs.Add(hitSegment.Id, hitSegment);
                     List<PointD> anotherTarget = new List<PointD>();
                     foreach (var seg in getColorSegs)
                     {
                         // The colliding segment is left out, so only the other segments of the
                         // path add their end points as targets.
-                        if (seg.Key.Equals(tesxd.Id)) continue;
+                        if (seg.Key.Equals(hitSegment.Id)) continue;
                         IFigure fig1 = m_segLyr.FindFigure(seg.Value.Id);
                         Pair<PointD, PointD> nodePoint1 = AppHelper.GetNodePoints(fig1);
                         anotherTarget.Add(nodePoint1.FirstItem);
@@ -633,7 +633,7 @@ namespace WiringSystem.Harness.Commands
                     }
                     subList.Add(new PointD(newPointD));
                     Dictionary<string, IFigure> getColorSegFigs = CopySegmentFigures(getColorSegs);
-                    getColorSegFigs.Remove(tesxd.Id);
+                    getColorSegFigs.Remove(hitSegment.Id);
                     // The fixed key means that only one partial polyline is kept per redraw; later
                     // branch circuits do not replace the first one.
                     getColorSegFigs.Add("constantKey", new PolylineFigure(subList.ToArray()));

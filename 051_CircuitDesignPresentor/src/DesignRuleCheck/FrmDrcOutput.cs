@@ -117,8 +117,8 @@ namespace CircuitDesignPresentor.DesignRuleCheck
                     // Type values 3000 and -8000 share one display name. gv_MouseDown later parses
                     // this text back into EntityType with Enum.Parse, so it must stay a valid enum
                     // name.
-                    if (typeName == ((EntityType)3000).ToString() || typeName == ((EntityType)(-8000)).ToString())
-                        typeName = ((EntityType)3000).ToString();
+                    if (typeName == EntityType.Connector.ToString() || typeName == EntityType.WireHarnessPartAttachement.ToString())
+                        typeName = EntityType.Connector.ToString();
 
                     _drcResultRowDatas.Add(new DrcResultRowData
                     {

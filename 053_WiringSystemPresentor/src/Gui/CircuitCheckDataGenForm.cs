@@ -106,9 +106,8 @@ namespace WiringSystem.Presentor.Gui
             folderDlg.IsFolderPicker = true;
             folderDlg.Title = "Select Folder";
 
-            CommonOpenFileDialog dlg = folderDlg;
-            if (dlg.ShowDialog() != CommonFileDialogResult.Ok) return;
-            string folder = dlg.FileName;
+            if (folderDlg.ShowDialog() != CommonFileDialogResult.Ok) return;
+            string folder = folderDlg.FileName;
 
             //cell merge
             foreach (var obj in (gridView_Connector.Columns))

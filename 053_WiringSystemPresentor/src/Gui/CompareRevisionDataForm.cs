@@ -863,9 +863,8 @@ namespace WiringSystem.Presentor.Gui
                 Margins = { Bottom = 40, Left = 10, Right = 10, Top = 40 },
                 PageHeaderFooter = headerAndFooter,
             };
-            var link = printableComponentLink;
-            link.CreateDocument();
-            PrintTool tool = new PrintTool(link.PrintingSystemBase);
+            printableComponentLink.CreateDocument();
+            PrintTool tool = new PrintTool(printableComponentLink.PrintingSystemBase);
             tool.ShowPreviewDialog();
         }
 

@@ -475,9 +475,8 @@ namespace WiringSystem.Presentor.Gui
             link1.Margins.Right = 10;
             link1.Margins.Top = 40;
             link1.PageHeaderFooter = pageTitle;
-            PrintableComponentLink link = link1;
-            link.CreateDocument();
-            var printTool = new PrintTool(link.PrintingSystemBase);
+            link1.CreateDocument();
+            var printTool = new PrintTool(link1.PrintingSystemBase);
             printTool.ShowPreviewDialog();
             SetGrid(partnumberdata, false);
         }

@@ -708,12 +708,11 @@ namespace WiringSystem.Presentor.Gui
         {
             var dialog = new CommonOpenFileDialog { IsFolderPicker = true };
             dialog.Title = "Select Folder";
-            CommonOpenFileDialog system = dialog;
             // Display the file dialog.
-            CommonFileDialogResult result = system.ShowDialog();
+            CommonFileDialogResult result = dialog.ShowDialog();
             if (result != CommonFileDialogResult.Ok)
                 return;
-            string path = system.FileName;
+            string path = dialog.FileName;
             
             foreach (var keyname in this.cadControls)
             {
@@ -739,12 +738,11 @@ namespace WiringSystem.Presentor.Gui
         {
             var dialog = new CommonOpenFileDialog { IsFolderPicker = true };
             dialog.Title = "Select Folder";
-            CommonOpenFileDialog system = dialog;
             // Display the file dialog.
-            CommonFileDialogResult result = system.ShowDialog();
+            CommonFileDialogResult result = dialog.ShowDialog();
             if (result != CommonFileDialogResult.Ok)
                 return;
-            String path = system.FileName;
+            String path = dialog.FileName;
 
             var splash = SplashScreenManager.Default;
             if (splash != null)
@@ -934,15 +932,14 @@ namespace WiringSystem.Presentor.Gui
 
             var dialog = new CommonOpenFileDialog { IsFolderPicker = true };
             dialog.Title = "Select Folder";
-            CommonOpenFileDialog system = dialog;
             // Display the file dialog.
-            CommonFileDialogResult result = system.ShowDialog();
+            CommonFileDialogResult result = dialog.ShowDialog();
             if (result != CommonFileDialogResult.Ok)
                 return;
 
             // The DSI export runs before the splash form is shown, so no wait message appears
             // while it runs.
-            disCmd.Export(system.FileName);
+            disCmd.Export(dialog.FileName);
 
             var splash = SplashScreenManager.Default;
             if (splash != null)
@@ -953,7 +950,7 @@ namespace WiringSystem.Presentor.Gui
 
             // The PDF file name comes from the name set by the DSI export, so the two outputs
             // match.
-            ExportToPdfFile pdfToolFile = new ExportToPdfFile(m_design, system.FileName, disCmd.fileName + ".PDF", "");
+            ExportToPdfFile pdfToolFile = new ExportToPdfFile(m_design, dialog.FileName, disCmd.fileName + ".PDF", "");
 
             SplashScreenManager.CloseForm();
             if (!String.IsNullOrEmpty(pdfToolFile.m_path))

@@ -902,9 +902,8 @@ namespace ReportResult.Gui
                 folderDialog.IsFolderPicker = true;
                 folderDialog.Title = "Select Folder";
 
-                CommonOpenFileDialog dlg = folderDialog;
-                if (dlg.ShowDialog() == CommonFileDialogResult.Ok)
-                    exportPath = dlg.FileName;
+                if (folderDialog.ShowDialog() == CommonFileDialogResult.Ok)
+                    exportPath = folderDialog.FileName;
 
                 // A cancelled folder dialog leaves exportPath empty and ends the export without
                 // writing.

@@ -328,8 +328,7 @@ namespace ProjectSystem
         public bool  ActivateTab(ICircuitDesign icd, DiagramActions diagramAction)
         {
             TabViewActivator activator = new TabViewActivator(this, icd, diagramAction);
-            bool done = activator.Do();
-            return done;
+            return activator.Do();
         }
        
         public bool ActivateTab(ZenbeNex.CadControl cadcon)
@@ -454,14 +453,12 @@ namespace ProjectSystem
         public bool CreateFolder(string parentId, int nodeLevel)
         {
             FolderCreator creator = new FolderCreator(this, parentId, nodeLevel);
-            bool yes = creator.Do();
-            return yes;
+            return creator.Do();
         }
         public bool EditFolder(string id)
         {
             FolderEditor editor = new FolderEditor(this, id);
-            bool yes = editor.Do();
-            return yes;
+            return editor.Do();
         }
         public bool DeleteFolder(string id)
         {
@@ -478,20 +475,17 @@ namespace ProjectSystem
         public bool CreateSymbolProject()
         {
             SymbolProjectCreator creator = new SymbolProjectCreator(this);
-            bool yes = creator.Do();
-            return yes;
+            return creator.Do();
         }
         public bool DeleteSymbolProject()
         {
             SymbolProjectDeletor deletor = new SymbolProjectDeletor(this);
-            bool yes = deletor.Do();
-            return yes;
+            return deletor.Do();
         }
         public bool EditSymbolProject()
         {
             SymbolProjectEditor editor = new SymbolProjectEditor(this);
-            bool yes = editor.Do();
-            return yes;
+            return editor.Do();
         }
         /// <summary>
         /// Symbol diagrams cannot be created under a LIBRARY category node. The new diagram is
@@ -581,14 +575,12 @@ namespace ProjectSystem
         public bool EditSymbolDiagram()
         {
             SymbolDiagramEditor editor = new SymbolDiagramEditor(this, null);
-            bool yes = editor.Do();
-            return yes;
+            return editor.Do();
         }
         public bool DeleteSymbolDiagram()
         {
             SymbolDiagramDeletor deletor = new SymbolDiagramDeletor(this);
-            bool yes = deletor.Do();
-            return yes;
+            return deletor.Do();
         }
         public bool CreateProject()
         {
@@ -652,14 +644,12 @@ namespace ProjectSystem
         public bool CopyProject(string projectId)
         {
             ProjectCopier copier = new ProjectCopier(this, projectId, false);
-            bool yes = copier.Do();
-            return yes;
+            return copier.Do();
         }
         public bool EditProject(string projectId)
         {
             ProjectEditor editor = new ProjectEditor(this, projectId, true);
-            bool yes = editor.Do();
-            return yes;
+            return editor.Do();
         }
 
         /// <summary>
@@ -700,8 +690,7 @@ namespace ProjectSystem
         public bool RevisionProject(string projectId)
         {
             ProjectCopier copier = new ProjectCopier(this, projectId, true);
-            bool yes = copier.Do();
-            return yes;
+            return copier.Do();
         }
         /// <summary>
         /// The cached managers are cleared and the project setting is re-read before the tree
@@ -725,8 +714,7 @@ namespace ProjectSystem
             ProjectTree.RefreshProject(projectId);
 
 
-            bool done = RefreshProjectSharedTree(prj, null);
-            return done;
+            return RefreshProjectSharedTree(prj, null);
         }
         /// <summary>
         /// The project is repaired under a modal progress splash. Any splash that is already open
@@ -2091,8 +2079,7 @@ namespace ProjectSystem
             if (icd.CDocument == null)
                 return false;
             ShareTreeActivator activator = new ShareTreeActivator(this, icd, cpm, false);
-            bool done = activator.Do();
-            return done;
+            return activator.Do();
         }
         #endregion
         #region Property

@@ -1127,8 +1127,7 @@ namespace ProjectSystem
             string entityId = FindEntityId(design, schmId, out schm);
             if (string.IsNullOrEmpty(entityId)) return new List<TreeListNode>();
 
-            List<TreeListNode> res = FindNodesFromRoot(entityId);
-            return res;
+            return FindNodesFromRoot(entityId);
         }
 
         /// <summary>

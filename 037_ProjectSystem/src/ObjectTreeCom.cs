@@ -81,8 +81,7 @@ namespace ProjectSystem
         protected bool RemoveNode(EntityPack entity, bool inline = false)
         {
             // The inline flag is ignored here; every removal searches the whole tree.
-            bool result = RemoveNodeFromRoot(entity);
-            return result;
+            return RemoveNodeFromRoot(entity);
         }
 
         protected bool RemoveNodeFromRoot(EntityPack entity)

@@ -390,22 +390,20 @@ namespace ProjectSystem
             if (lPms.Count == 0) return true;
 
             string dbname = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, subApp);
-            bool ret = NetObjUtil.SendUpdateContent<PinManager>(
+            return NetObjUtil.SendUpdateContent<PinManager>(
                 dbname,
                 CollectionNames.PinMgr,
                 lPms);
-            return ret;
         }
         public bool RmvPinManager(string entityId)
         {
             string subApp = AccessConfigService.AccessConfiguration.ActiveModule;
             if (subApp != Apps.CircuitDesign.ToString()) return false;
             string dbname = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, subApp);
-            bool ret = NetObjUtil.SendDelete(
+            return NetObjUtil.SendDelete(
                 dbname,
                 CollectionNames.PinMgr,
                 entityId);
-            return ret;
         }
         public bool ContainsPinManager(string entityId)
         {
@@ -793,21 +791,19 @@ namespace ProjectSystem
         {
             string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, 
                 AccessConfigService.AccessConfiguration.ActiveModule);
-            bool ret = NetObjUtil.SendUpdateContent<ObjectCreationManager>(
+            return NetObjUtil.SendUpdateContent<ObjectCreationManager>(
                 dbName,
                 CollectionNames.EntityManager,
                 ocm);
-            return ret;
         }
         public bool UpdateProjectDB(ProjectDB pdb)
         {
             string dbName = DatabaseNames.GetName(AccessConfigService.AccessConfiguration.Domain, 
                 AccessConfigService.AccessConfiguration.ActiveModule);
-            bool ret = NetObjUtil.SendUpdateContent<ProjectDB>(
+            return NetObjUtil.SendUpdateContent<ProjectDB>(
                 dbName,
                 CollectionNames.DesignDB,
                 pdb);
-            return ret;
         }
         /// <summary>
         /// Replaces the cached metadata only; the Id set at construction stays the same.

@@ -37,8 +37,7 @@ namespace Lemonade
         /// </summary>
         public static Image ByteArrayToImage(byte[] b)
         {
-            Image ret = (Image)m_imageConverter.ConvertFrom(b);
-            return ret;
+            return (Image)m_imageConverter.ConvertFrom(b);
         }
 
         /// <summary>
@@ -46,8 +45,7 @@ namespace Lemonade
         /// </summary>
         public static byte[] ImageToByteArray(Image img)
         {
-            byte[] ret = (byte[])m_imageConverter.ConvertTo(img, typeof(byte[]));
-            return ret;
+            return (byte[])m_imageConverter.ConvertTo(img, typeof(byte[]));
         }
 
         public static Bitmap Transparent(Bitmap bmp, int percent)

@@ -16,8 +16,7 @@ namespace Lemonade
         /// </summary>
         public Image ByteArrayToImage(byte[] b)
         {
-            Image ret = (Image)m_imageConverter.ConvertFrom(b);
-            return ret;
+            return (Image)m_imageConverter.ConvertFrom(b);
         }
 
         /// <summary>
@@ -25,8 +24,7 @@ namespace Lemonade
         /// </summary>
         public byte[] ImageToByteArray(Image img)
         {
-            byte[] ret = (byte[])m_imageConverter.ConvertTo(img, typeof(byte[]));
-            return ret;
+            return (byte[])m_imageConverter.ConvertTo(img, typeof(byte[]));
         }
 
         public Bitmap Transparent(Bitmap bmp, int percent)

@@ -125,8 +125,7 @@ namespace Lemonade
             double num = 0.0;
             // The string is parsed a second time only when TryParse succeeded, so it cannot throw;
             // failure gives 0.0.
-            double res = double.TryParse(s, out num) ? Convert.ToDouble(s) : 0.0;
-            return res;
+            return double.TryParse(s, out num) ? Convert.ToDouble(s) : 0.0;
         }
 
         /// <summary>

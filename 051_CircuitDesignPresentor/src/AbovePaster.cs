@@ -290,8 +290,7 @@ namespace CircuitDesignPresentor
                     wdic.Add(wschm.Id, wp);
             }
 
-            List<WirePaster> result = new List<WirePaster>(wdic.Values);
-            return result;
+            return new List<WirePaster>(wdic.Values);
         }
 
         //更新内联导线的共享导线的Match信息

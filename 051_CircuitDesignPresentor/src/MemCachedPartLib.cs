@@ -599,8 +599,7 @@ namespace CircuitDesignPresentor
             if (columnIdex < 0) return default(T);
             // Field<T> throws when the stored type does not match T; a DBNull cell gives
             // default(T) only when T can hold null.
-            T ret = dr.Field<T>(columnIdex);
-            return ret;
+            return dr.Field<T>(columnIdex);
         }
         /// <summary>
         /// return: number of cavities of the part in dtdr

@@ -3235,8 +3235,7 @@ namespace CircuitDesignPackage
                 }
             }
 
-            List<String> ret = currOptions.Keys.ToList();
-            return ret;
+            return currOptions.Keys.ToList();
         }
 
         /// <summary>

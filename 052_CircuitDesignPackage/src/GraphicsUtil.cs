@@ -315,8 +315,7 @@ namespace CircuitDesignPackage
                 }
             }
 
-            List<IFigure> result = new List<IFigure>(fDic.Values);
-            return result;
+            return new List<IFigure>(fDic.Values);
         }
 
         /// <summary>

@@ -79,8 +79,7 @@ namespace WiringSystem.Presentor
             if (key == null)
                 return false;
             Type type = typeof(T);
-            bool res = RemoveItem(key, type);
-            return res;
+            return RemoveItem(key, type);
 
         }
         /// <summary>

@@ -80,8 +80,7 @@ namespace WiringSystem.Presentor
             var ctner = GetItemContainer(category);
             if (ctner == null) return null;
             if (!ctner.ContainsKey(key)) return null;
-            var value = ctner[key] as T;
-            return value;
+            return ctner[key] as T;
         }
         /// <summary>
         /// Unlike the generic overload, this throws on an unknown category or a missing key.

@@ -297,8 +297,7 @@ namespace ProjectSystem.Controller
                     // history.
                     if (tp.Equals(newTp)) return false;
                     ChangeTextAllCommand cmd = new ChangeTextAllCommand(_activeDesign, text, newTp, null);
-                    bool result = cmd.Run();
-                    return result;
+                    return cmd.Run();
                 }
                 else return false;
             }

@@ -32,8 +32,7 @@ namespace CircuitDesignCommands.RequestCommand
             var command = Command();
             if (command != null)
             {
-                bool result = command.Run();
-                return result;
+                return command.Run();
             }
             else
                 return false;

@@ -58,8 +58,7 @@ namespace CircuitDesignCommands.SharedCommand
             CircuitCommand command = Command();
             if (command != null)
             {
-                bool result = command.Run();
-                return result;
+                return command.Run();
             }
 
             return false;

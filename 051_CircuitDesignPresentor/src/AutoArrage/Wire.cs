@@ -394,8 +394,7 @@ namespace CircuitDesignPresentor.AutoArrage
             {
                 y -= y % design.Sheet.GridStepY;
             }
-            Lemonade.Mathmatics.PointD result = new Lemonade.Mathmatics.PointD(OriginPoint.X, y);
-            return result;
+            return new Lemonade.Mathmatics.PointD(OriginPoint.X, y);
         }
 
         public System.Collections.Generic.List<Lemonade.Mathmatics.PointD> ConvertPointListToPointDList(CircuitDesignPackage.Document.ICircuitDesign design, double ZoomRate)

@@ -307,8 +307,7 @@ namespace CircuitDesignPresentor.Network
             }
             else
             {
-                var obj = DocumentAsWritten<T>(doc);
-                return obj;
+                return DocumentAsWritten<T>(doc);
             }
         }
 

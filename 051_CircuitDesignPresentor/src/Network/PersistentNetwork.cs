@@ -51,14 +51,12 @@ namespace CircuitDesignPresentor.Network
 
 		public static NetMessage SendToMiddleware(NetMessage nm)
 		{
-			NetMessage recv = SendP(nm, ConnMw);
-			return recv;
+			return SendP(nm, ConnMw);
 		}
 
 		public static NetMessage SendToAuth(NetMessage nm)
 		{
-			NetMessage recv = SendP(nm, ConnAuth);
-			return recv;
+			return SendP(nm, ConnAuth);
 		}
 
 		public static NetMessage SendToMiddlewareLicense(NetMessage nm, string application)
@@ -73,8 +71,7 @@ namespace CircuitDesignPresentor.Network
 				_nets.Add(application, psl);
 			}
 
-			NetMessage recv = SendP(nm, application);
-			return recv;
+			return SendP(nm, application);
 		}
 
 		public static NetMessage SendToLicenseServer(NetMessage nm, string application)
@@ -91,8 +88,7 @@ namespace CircuitDesignPresentor.Network
 				_nets.Add(connName, psl);
 			}
 
-			NetMessage recv = SendP(nm, connName);
-			return recv;
+			return SendP(nm, connName);
 		}
 
 		private static NetMessage SendP(NetMessage nm, string connectionName)
@@ -130,8 +126,7 @@ namespace CircuitDesignPresentor.Network
 				nMgr = pair.SecondItem;
 			}
 
-			NetMessage recv = SendInternal(nm, pl, nMgr);
-			return recv;
+			return SendInternal(nm, pl, nMgr);
 		}
 
 		public static void Disconnects()

@@ -743,8 +743,7 @@ namespace WiringSystem.Presentor.Bom
             IMongoQuery query = Query.EQ(CavityFields.ParentConnectorId, connectorPartId);
             MongoCollection<BsonDocument> coll = GetDbTable(WiringSystem.Model.ItemCategory.Cavity.ToString());
             if (coll == null) return new List<BsonDocument>();
-            List<BsonDocument> result = new List<BsonDocument>(coll.Find(query));
-            return result;
+            return new List<BsonDocument>(coll.Find(query));
         }
 
         public static BsonDocument Cavity(ContactInfo ci)

@@ -439,7 +439,7 @@ namespace WiringSystem.Presentor.Bom
             var relates = sub.RelateCircuitNameArray;
             //中間剥き端末加締め点(最大５つ)
             var midJoints = sub.MidStripJointNumberArray;
-            WireSubRecordXLS value = new WireSubRecordXLS
+            return new WireSubRecordXLS
             {
 
                 subno = sub.SubNumber,
@@ -520,7 +520,6 @@ namespace WiringSystem.Presentor.Bom
                 m_str = (int)sub.JointStripLength,
                 opt_code = sub.OptionCode
             };
-            return value;
         }
 
         /// <summary>

@@ -156,8 +156,7 @@ namespace WiringSystem.Presentor.CreationTool
         /// </summary>
         string GetSizeString(double d)
         {
-            string result = string.Format("{0:0.#}", d);
-            return result;
+            return string.Format("{0:0.#}", d);
         }
 
         public void OnMouseDown(MouseEventArgs e)

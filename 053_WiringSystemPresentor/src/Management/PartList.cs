@@ -418,8 +418,7 @@ namespace WiringSystem.Presentor.Management
                     stack.Push(val);
                 }
                 if (stack.Count == 0)  return false;
-                var result = ((NumberElement)stack.Pop()).getNumber() >= 0.9999;
-                return result;
+                return ((NumberElement)stack.Pop()).getNumber() >= 0.9999;
             }
 
             public string EvaluateBitArray(List<IElement> e)
@@ -471,8 +470,7 @@ namespace WiringSystem.Presentor.Management
                     notFlag = false;
                 }
                 if (stack.Count == 0) return "";
-                var result = stack.Pop().ToString();
-                return result;
+                return stack.Pop().ToString();
             }
         }
 

@@ -83,8 +83,7 @@ namespace WiringSystem.Presentor.Management
             var ifpOperator = new InfixToPostfix();
             elements = ifpOperator.ConvertFromInfixToPostFix(elements);
             var evaluator = new PostFixEvaluator();
-            var result = evaluator.Evaluate(elements);
-            return result;
+            return evaluator.Evaluate(elements);
         }
 
 

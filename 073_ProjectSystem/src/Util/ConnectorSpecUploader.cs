@@ -278,8 +278,7 @@ namespace ProjectSystem.Util
                     }
                 }
             }
-            bool result = UpdateDB(diagrams, sharedEntities, false);
-            return result;
+            return UpdateDB(diagrams, sharedEntities, false);
         }
     }
 }

@@ -209,8 +209,7 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
                        select opt;
             // Rebuilt in key order so enumeration gives harness codes sorted, with each option
             // list already sorted in place.
-            Dictionary<string, List<OptionData>> result = sort.ToDictionary(o => o.Key, o => o.Value);
-            return result;
+            return sort.ToDictionary(o => o.Key, o => o.Value);
         }
 
         private int CompareOptions(OptionData od1, OptionData od2)

@@ -59,7 +59,7 @@ namespace NetDataPkg
     /// <summary>
     /// Plain class with no Id, so it is not a repository entity on its own.
     /// </summary>
-#if DUPLICATE_COPY // OpenedDiagramInfo builds from 040_NetDataPkg/src/test_file0.cs
+#if DUPLICATE_COPY // OpenedDiagramInfo builds from 040_NetDataPkg/src/OpenDiagramList.cs
     public class OpenedDiagramInfo
     {
         public OpenedDiagramInfo() { User = ""; Name = ""; }

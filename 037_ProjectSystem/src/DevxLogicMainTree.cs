@@ -69,10 +69,10 @@ namespace ProjectSystem
         public void Localize(IApp app)
         {
             var lclzer = app.Localizer;
-            this.SetColName(Columns[1], lclzer.GetMenu(MenuStrings.menu_system_command_seq_no));   // Seq
-            this.SetColName(Columns[2], lclzer.GetMenu(MenuStrings.menu_system_command_code));     // Code
-            this.SetColName(Columns[3], lclzer.GetMenu(MenuStrings.menu_system_command_name));     // Name => Project Name
-            this.SetColName(Columns[4], lclzer.GetMenu(MenuStrings.menu_file_project_revision));   // Rev => Project Revision                              
+            this.SetColName(Columns[IDX_SEQ], lclzer.GetMenu(MenuStrings.menu_system_command_seq_no));   // Seq
+            this.SetColName(Columns[IDX_CODE], lclzer.GetMenu(MenuStrings.menu_system_command_code));     // Code
+            this.SetColName(Columns[IDX_NAME], lclzer.GetMenu(MenuStrings.menu_system_command_name));     // Name => Project Name
+            this.SetColName(Columns[IDX_REV], lclzer.GetMenu(MenuStrings.menu_file_project_revision));   // Rev => Project Revision                              
         }
        
         public void AppendNode(ProjectDB project)

@@ -443,11 +443,11 @@ namespace CircuitDesignPresentor.Util
                 var dr = row as DataRow;
                 if (dr != null)
                 {
-                    string id = dr[0] as string;
+                    string id = dr[IdxID] as string;
                     if (string.IsNullOrEmpty(id))
                         continue;
 
-                    bool sel = (bool)dr[4];
+                    bool sel = (bool)dr[IdxApply];
                     if (sel)
                         ids.Add(id);
                 }

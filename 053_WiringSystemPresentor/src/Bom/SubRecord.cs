@@ -26,7 +26,7 @@ namespace WiringSystem.Presentor.Bom
             ShortBindSymbol = "";
             OptionCode = "";
             GroupNo = "";
-            LongBindSymbols = new string[7]; // see also TotalSymbolSlots
+            LongBindSymbols = new string[TotalSymbolSlots];
             Square = 0.0;
             OnDrawingLength = 0.0;
             ActualLengthAdjustment = 0.0;

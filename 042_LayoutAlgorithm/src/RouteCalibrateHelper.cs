@@ -27,7 +27,7 @@ namespace LayoutAlgorithm
     }
 #endif
 
-#if DUPLICATE_COPY // RouteCalibrateHelper builds from 042_LayoutAlgorithm/src/RouteCalibrateHelper.2.cs
+#if DUPLICATE_COPY // RouteCalibrateHelper builds from 042_LayoutAlgorithm/src/RouteCalibrateHelper.ByRouteDirection.cs
     internal class RouteCalibrateHelper
     {
         Dictionary<string, RouteInfo> _routes;

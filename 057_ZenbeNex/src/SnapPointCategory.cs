@@ -14,7 +14,7 @@ namespace ZenbeNex
         Parallel,
         Perpendicular,
         // Harness snap kinds turned on and off by the WiringSystem display options
-        // (FBDHelper.8, option slots 30-37); the snap controller keys them in a dictionary, so
+        // (FBDHelper.TapesTubesAndCircuitCounts, option slots 30-37); the snap controller keys them in a dictionary, so
         // nothing gives them a numeric meaning and they only follow on after Perpendicular.
         Tube,
         TubeAnno,

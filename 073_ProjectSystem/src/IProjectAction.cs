@@ -40,6 +40,6 @@ namespace ProjectSystem
         /// </summary>
         /// <param name="ok">수행 성공EO부</param>
         /// <returns></returns>
-        // void PrintMessage(bool ok); (no action of this version has it: the other copies of IProjectAction, 037 IProjectAction.2.cs and 073 Interfaces.cs, declare Do only, and no caller calls it through the interface)
+        // void PrintMessage(bool ok); (no action of this version has it: the other copies of IProjectAction, 037 IProjectAction.Interface.cs and 073 Interfaces.cs, declare Do only, and no caller calls it through the interface)
     }
 }

@@ -372,7 +372,7 @@ namespace CircuitDesignPackage
         DefaultFigures = 332,
         StandardJunction = 333,
         SeledJunction = 334,
-        WireEntity = Wire,   // a wire entity: 069 ReportWireList, 051 PnlGeneralLogic.2 compare SchmConn.Type
+        WireEntity = Wire,   // a wire entity: 069 ReportWireList, 051 PnlGeneralLogic.UpdateData compare SchmConn.Type
         ConnectorEntity = Plug,   // the sub type 051 Create/ConnectorCreator stores where the 010 copy stores Plug
         plug = 337,
         jack = 338,
@@ -536,7 +536,7 @@ namespace CircuitDesignPackage
         SchematicConnector = MfgNode,   // the MFG node figure: 049 FindPathNodeToNode and SplitTopology pick nodes by it (the 007 copies compare -7000)
         McuPin = 497,
         RACK = 498,
-        NET = Net,   // a net: 051 PnlGeneralLogic.3 and 049 CreateWireRequestCommand compare Category/Type
+        NET = Net,   // a net: 051 PnlGeneralLogic.GridData and 049 CreateWireRequestCommand compare Category/Type
         OffpageJumper = 500,
         Diagram = 501,
         PageLink = 502,
@@ -728,7 +728,7 @@ namespace CircuitDesignPackage
         RatLine = 688,
         DeviceEntity = 689,
         SPLIT_SPLICE = 690,
-        CONNECTOR_GROUP = Connector,   // a connector figure: 051 PnlGeneralLogic.3 compares figure categories with it and reads the connector parts (CONNECTOR) for it; 051 GeometryHelper gives the plug figures 3000
+        CONNECTOR_GROUP = Connector,   // a connector figure: 051 PnlGeneralLogic.GridData compares figure categories with it and reads the connector parts (CONNECTOR) for it; 051 GeometryHelper gives the plug figures 3000
         DEVICE_GROUP = 692,
         TEXT = 693,
         CENTER_STRIP = 694,

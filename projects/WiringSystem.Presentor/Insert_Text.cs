@@ -1,4 +1,4 @@
-// Written from its caller because no file of the tree held it: FindHelper (053 Helper/FindHelper.7.cs,
+// Written from its caller because no file of the tree held it: FindHelper (053 Helper/FindHelper.CostPositionAndCircuitHighlight.cs,
 // "FCIR (Find circuit)") asks for a line of text with it. The caller hides the complete-match check box,
 // shows the note label with an example and reads InputString after OK.
 using System;

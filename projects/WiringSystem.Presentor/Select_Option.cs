@@ -1,4 +1,4 @@
-// Written from its caller because no file of the tree held it: FindHelper (053 Helper/FindHelper.7.cs,
+// Written from its caller because no file of the tree held it: FindHelper (053 Helper/FindHelper.CostPositionAndCircuitHighlight.cs,
 // "VCIR (Find option)") lets the user pick options of the design's circuits with it, and reads the
 // picked ones from m_result after OK.
 using System;

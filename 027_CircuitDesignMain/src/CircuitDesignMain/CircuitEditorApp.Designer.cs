@@ -2,7 +2,7 @@ namespace CircuitDesignMain
 {
     partial class CircuitEditorApp
     {
-#if DUPLICATE_COPY // components builds from CircuitEditorApp.cs and Dispose from CircuitEditorApp.4.cs; InitializeComponent builds from here
+#if DUPLICATE_COPY // components builds from CircuitEditorApp.cs and Dispose from CircuitEditorApp.EventHandlers.cs; InitializeComponent builds from here
         /// <summary>
         /// 필수 디자이너 변수입니다.
         /// </summary>

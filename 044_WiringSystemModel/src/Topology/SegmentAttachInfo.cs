@@ -3,7 +3,7 @@ namespace WiringSystem.Model.Topology
     /// <summary>
     /// 배치 위치
     /// </summary>
-#if DUPLICATE_COPY // Position builds from 044_WiringSystemModel/src/Topology/Routing.2.cs: every caller reads Start and End (which end of a segment is attached), none Upper, Middle or Lower
+#if DUPLICATE_COPY // Position builds from 044_WiringSystemModel/src/Topology/Routing.PositionAndTappingDirection.cs: every caller reads Start and End (which end of a segment is attached), none Upper, Middle or Lower
     public enum Position
     {
         None,

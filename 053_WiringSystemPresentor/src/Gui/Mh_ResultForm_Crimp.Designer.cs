@@ -2,7 +2,7 @@ namespace WiringSystem.Presentor.Gui
 {
     partial class Mh_ResultForm_Crimp
     {
-#if DUPLICATE_COPY // second copy: builds from Mh_ResultForm_Crimp.cs (fields) and MH_ResultForm_Crimp.5.cs (Dispose)
+#if DUPLICATE_COPY // second copy: builds from Mh_ResultForm_Crimp.cs (fields) and Mh_ResultForm_Crimp.AllResultsGridAndSettingLists.cs (Dispose)
         /// <summary>
         /// 설계 도구에 필요한 변수입니다.
         /// </summary>
@@ -105,7 +105,7 @@ namespace WiringSystem.Presentor.Gui
         }
 
         #endregion
-#if DUPLICATE_COPY // second copy: builds from Mh_ResultForm_Crimp.cs (fields) and MH_ResultForm_Crimp.5.cs (Dispose)
+#if DUPLICATE_COPY // second copy: builds from Mh_ResultForm_Crimp.cs (fields) and Mh_ResultForm_Crimp.AllResultsGridAndSettingLists.cs (Dispose)
         private DevExpress.XtraGrid.Views.BandedGrid.BandedGridView bandedGridViewEquipDetail;
         private DevExpress.XtraEditors.LabelControl labelControlDetail;
 #endif

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace WiringSystem.Presentor.Helper
 {
-    // One more piece of the partial class ConvertHelper (.2 to .9.cs hold the others): it alone has GetPDFColor, SSI and SSIs.
+    // One more piece of the partial class ConvertHelper (the ConvertHelper.*.cs files beside it hold the others): it alone has GetPDFColor, SSI and SSIs.
     public partial class ConvertHelper
     {
         public static System.Drawing.Color GetSystemColorFromLemonadeColor(Lemonade.Drawing.Color lemonadeColor)

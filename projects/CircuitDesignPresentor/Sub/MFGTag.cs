@@ -1,6 +1,6 @@
 // Written from its caller (051 Sub/GroupConnectorDataForNesting) because no file of the tree held
 // it. The caller reads only the names (nameof), which are the Tag texts the connector figures of a
-// manufacturing drawing carry (MFGHelper.9 and SymbolFigureModifier set "SymbolHoleNum" and
+// manufacturing drawing carry (MFGHelper.CircuitUnionsAndSymbols and SymbolFigureModifier set "SymbolHoleNum" and
 // "SymbolHoleArea", the connector symbol its "ConnLocation" text); the numbers are not used.
 namespace CircuitDesignPresentor.Sub
 {

@@ -1,5 +1,5 @@
 // Written from its caller because no file of the tree held it: ConvertHelper (053
-// Helper/ConvertHelper.3.cs) lists the connectors of an import that the library lacks in this
+// Helper/ConvertHelper.DrawingBlocksAndTapes.cs) lists the connectors of an import that the library lacks in this
 // dialog: it sets the caption, builds the columns of gridView, binds a table to gridControl and
 // carries on with the import only when the dialog closes with OK. Layout in code; captions plain
 // English.

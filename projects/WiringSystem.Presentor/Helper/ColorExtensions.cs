@@ -1,6 +1,6 @@
-// Written from their callers (FBDHelper.3, which picks the outline and the "W" mark of colour squares
+// Written from their callers (FBDHelper.ColorBlocks, which picks the outline and the "W" mark of colour squares
 // by them) because no file of this assembly held them in the extension form those callers use. The
-// rules themselves are FindHelper.isBlackColor/isWhiteColor (053 Helper/FindHelper.8.cs).
+// rules themselves are FindHelper.isBlackColor/isWhiteColor (053 Helper/FindHelper.FigureColorsAndProjectTree.cs).
 using System.Drawing;
 
 namespace WiringSystem.Presentor.Helper

@@ -1,5 +1,5 @@
 // Written from its caller because no file of the tree held it: FBDHelper.GetWireCorrectionValue (053
-// Helper/FBDHelper.5.cs) collects with it the ids of the items tied to a segment by a one-to-one
+// Helper/FBDHelper.WireCorrectionAndToolingMap.cs) collects with it the ids of the items tied to a segment by a one-to-one
 // relation, then looks each up in the Others layer (the tubes on the segment).
 using System.Collections.Generic;
 using Lemonade.Core;

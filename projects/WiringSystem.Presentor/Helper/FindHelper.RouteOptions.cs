@@ -1,5 +1,5 @@
 // Written from its caller because no file of the tree held it: GetRouteCircuitListByCircuitNameforMFG
-// (053 Helper/FindHelper.5.cs) builds a PartListOfCases from getRouteOptList's result and then tests
+// (053 Helper/FindHelper.NearSegmentsAndMfgRoutes.cs) builds a PartListOfCases from getRouteOptList's result and then tests
 // each case against the option expressions of both circuit references, both connectors and every
 // segment property on the found routes, so the list has to hold all of those expressions.
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 // Written from their callers because no file of the tree held them. GetRouteCircuitListByCircuitName
 // is the lookup the design tools (bundle size, segment options, part assignment, man-hour, the wire
-// tree's addRouteRecords) use; its MFG variant (053 Helper/FindHelper.5.cs) builds the routable pairs
+// tree's addRouteRecords) use; its MFG variant (053 Helper/FindHelper.NearSegmentsAndMfgRoutes.cs) builds the routable pairs
 // and already sorts not-routable pairs after them, and the callers of this one skip pairs whose
 // Routable is false, so this lookup keeps the circuit reference pairs no route joins as such pairs.
 // AddJointLossSegmentAndNodeIds is what the MFG variant subtracts from a route's length for each end

@@ -1,7 +1,7 @@
-// Written from its callers because no file of the tree held it: BOMHelper.2.cs, the BOM processors
+// Written from its callers because no file of the tree held it: BOMHelper.CircuitUnions.cs, the BOM processors
 // and the joint-length code call GetCavityModelMapByConnectorModel, GetCircuitModelMapByCavityModel
 // and GetLengthByJointNodeToCircuit on the design (design.GetCavityModelMapByConnectorModel(c)),
-// while FindHelper (053 Helper/FindHelper.4.cs, FindHelper.5.cs) holds them as static methods taking
+// while FindHelper (053 Helper/FindHelper.ConnectorCavityAndSegmentModels.cs, FindHelper.NearSegmentsAndMfgRoutes.cs) holds them as static methods taking
 // the design first; FindHelper is not a static class, so these extension forms pass the call on.
 using System.Collections.Generic;
 using WiringSystem.Model.Connectivity;

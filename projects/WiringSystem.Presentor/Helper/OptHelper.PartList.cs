@@ -1,5 +1,5 @@
 // Written from its callers because no file of the tree held it: BOMHelper.GetCompressDic (053
-// Bom/BOMHelper.2.cs) and LocBOMResultForm (053 Gui/LocBOMResultForm.cs, "the deny list from the
+// Bom/BOMHelper.CircuitUnions.cs) and LocBOMResultForm (053 Gui/LocBOMResultForm.cs, "the deny list from the
 // master BOM's PartList") pass its result to PartListOfCases, which reads each entry as a group of
 // option codes joined by ',' of which exactly one is on in every valid combination (PartListOfCases
 // adds the TA8,TD2,TA9,TD3 group itself the same way). The option rules that 053 names through

@@ -1,8 +1,8 @@
 // Written from its callers because no file of the tree held them: MainFormTreeInit (053
 // Tool/MainFormTreeInit.cs) gives each ProjectTreeItem its Type from TreeNodeNames, and the readers
-// of those items compare the Type with the same words ("SectionItem" and "Revision" in FindHelper.8.cs,
+// of those items compare the Type with the same words ("SectionItem" and "Revision" in FindHelper.FigureColorsAndProjectTree.cs,
 // "ModelYear", "Step", "SectionItem" in Gui/Cost_UI/SelectBomForm.cs). enumTreeLevel is the depth
-// of the project tree that FindHelper.8.cs stops at: MainFormTreeInit.Navigation shows model years
+// of the project tree that FindHelper.FigureColorsAndProjectTree.cs stops at: MainFormTreeInit.Navigation shows model years
 // when the depth is above 0, steps above 1, section items above 2, revisions above 3 and designs
 // above 4 (its default depth is 5). They stand in the namespace that encloses all their callers.
 namespace WiringSystem.Presentor

@@ -1,5 +1,5 @@
 // Written from its callers because no file of the tree held it: ConvertHelper (053
-// Helper/ConvertHelper.2.cs and .7.cs) reads the wire list, option, pattern and housing tables of a
+// Helper/ConvertHelper.DrawingImport.cs and ConvertHelper.CircuitJointAndMaterialInsertion.cs) reads the wire list, option, pattern and housing tables of a
 // legacy harness data folder from dBASE files: new DBFHelper(path), ReadToDataTable(), Dispose(). It
 // reads the dBASE III/IV layout: a 32-byte header (record count, header and record length), 32-byte
 // field descriptors up to the 0x0D terminator, then fixed-width records whose first byte marks a

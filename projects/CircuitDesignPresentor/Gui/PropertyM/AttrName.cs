@@ -1,4 +1,4 @@
-// Written from its caller (051 Gui/PropertyM/PnlGeneralLogic.2.cs) because no file of the tree held
+// Written from its caller (051 Gui/PropertyM/PnlGeneralLogic.UpdateData.cs) because no file of the tree held
 // it. The caller reads each member through ToString() as the key of an attribute in the property
 // grid's visibility map and in the connections' VisibleAttributes and FollowSchms, so the member
 // names are those keys (the 010 copy of the panel writes the same keys as strings: "Name",

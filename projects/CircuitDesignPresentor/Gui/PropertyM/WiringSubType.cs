@@ -1,4 +1,4 @@
-// Written from its caller (051 Gui/PropertyM/PnlGeneralLogic.6.cs) because no file of the tree held
+// Written from its caller (051 Gui/PropertyM/PnlGeneralLogic.GridEvents.cs) because no file of the tree held
 // it. The caller compares the connection type of a wire's parent (and of the cable a tube carries)
 // with these, with no cast. A multicore is 6000, the type MulticoreEntity takes and the other 051
 // files test (UnShareMulticoreConvertor); a connector 3000 (EntityType.Connector); a tube -9000

@@ -1,7 +1,7 @@
 // Written from its callers because no file of the tree held it: the tree keeps only GenerateOption and
 // IMetaCollection of the "Facet.Combinatorics" library (053 Facet/Combinatorics/Collection.cs), while
-// FindHelper.7.cs and OptionBom/CreateHsgBomListByOptions.cs enumerate new Combinations<T>(values, k)
-// as lists: every choice of k of the values, each once, in the order of the values (FindHelper.7.cs
+// FindHelper.CostPositionAndCircuitHighlight.cs and OptionBom/CreateHsgBomListByOptions.cs enumerate new Combinations<T>(values, k)
+// as lists: every choice of k of the values, each once, in the order of the values (FindHelper.CostPositionAndCircuitHighlight.cs
 // counts on size 0 giving the one empty choice).
 using System;
 using System.Collections;

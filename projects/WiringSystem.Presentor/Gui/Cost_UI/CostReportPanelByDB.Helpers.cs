@@ -1,7 +1,7 @@
 // Written for this build because no file of the tree holds it: the helper part of
 // CostReportPanelByDB, the cost report read back from the database (053
 // Gui/Cost_UI/CostReportPanelByDB*.cs). Its other parts call these helpers by the names and in the
-// forms its twin CostReportPanel has them (053 Gui/Cost_UI/CostReportPanel.7.cs and .8.cs) and hold
+// forms its twin CostReportPanel has them (053 Gui/Cost_UI/CostReportPanel.PNCostAndCoverTables.cs and CostReportPanel.CoverRowsAndSave.cs) and hold
 // the same fields, so they do what the twin's do. The one difference is the cover sheet: the twin
 // computes it, this panel shows the cover table that was saved with the report (m_coverCostDt) under
 // the same bands, as it does for its other saved tables.

@@ -1,5 +1,5 @@
 // Written from its caller because no file of the tree held it: the circuit-check sheet of
-// ValidationReportSpreadForm (053 Gui/FBD_UI/ValidationReportSpreadForm.3.cs) makes one row per wire
+// ValidationReportSpreadForm (053 Gui/FBD_UI/ValidationReportSpreadForm.SymbolCircuitAndJigSheets.cs) makes one row per wire
 // end (connector, wire name, pin number, colour), sorts the rows by connector and pin, and writes the
 // four values into the sheet.
 namespace WiringSystem.Presentor.Gui.FBD_UI

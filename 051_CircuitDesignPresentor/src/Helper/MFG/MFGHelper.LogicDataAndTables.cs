@@ -394,7 +394,7 @@ namespace CircuitDesignPresentor.Helper.MFG
         /// </summary>
         public static bool DwgTest(IApp app)
         {
-            ij tableStyle;
+            TableStyle tableStyle;
             tableStyle.fontName = "Arial";
             tableStyle.fontSize = 2.0;
             tableStyle.widthGap = 1.0;
@@ -505,17 +505,17 @@ namespace CircuitDesignPresentor.Helper.MFG
                             headerWireNo = wire.WIRE;
                     }
 
-                    PolylineFigure poly1 = nz(headerPartNo, ref tableStyle);
-                    PolylineFigure poly2 = nz(headerPartName, ref tableStyle);
-                    PolylineFigure poly3 = nz(headerPin, ref tableStyle);
-                    PolylineFigure poly4 = nz(headerWireNo, ref tableStyle);
+                    PolylineFigure poly1 = CreateEmptyCell(headerPartNo, ref tableStyle);
+                    PolylineFigure poly2 = CreateEmptyCell(headerPartName, ref tableStyle);
+                    PolylineFigure poly3 = CreateEmptyCell(headerPin, ref tableStyle);
+                    PolylineFigure poly4 = CreateEmptyCell(headerWireNo, ref tableStyle);
 
                     var y = dcData.TextFg.Y;
                     var tempList = new List<IFigure>();
-                    var compoundPart = oa(poly1, "PART NO", x, y, "", "header", null, ref tableStyle);
-                    var compoundName = oa(poly2, "PART NAME", compoundPart.FitBox.Right, y, "", "header", null, ref tableStyle);
-                    var poly3Data = oa(poly3, "PIN", compoundName.FitBox.Right, y, "", "header", null, ref tableStyle);
-                    var compoundWire = oa(poly4, "WIRE NO", poly3Data.FitBox.Right, y, "", "header", null, ref tableStyle);
+                    var compoundPart = CreateCell(poly1, "PART NO", x, y, "", "header", null, ref tableStyle);
+                    var compoundName = CreateCell(poly2, "PART NAME", compoundPart.FitBox.Right, y, "", "header", null, ref tableStyle);
+                    var poly3Data = CreateCell(poly3, "PIN", compoundName.FitBox.Right, y, "", "header", null, ref tableStyle);
+                    var compoundWire = CreateCell(poly4, "WIRE NO", poly3Data.FitBox.Right, y, "", "header", null, ref tableStyle);
 
                     tempList.Add(compoundPart);
                     tempList.Add(compoundName);
@@ -527,8 +527,8 @@ namespace CircuitDesignPresentor.Helper.MFG
                     int cnt = 0;
                     foreach (var etc in etcList)
                     {
-                        var endColumn = oa(poly1, etc.PartNumber, x, y, "", null, null, ref tableStyle);
-                        var typeName = oa(poly2, etc.Type, endColumn.FitBox.Right, y, "CircuitReference", null, null, ref tableStyle);
+                        var endColumn = CreateCell(poly1, etc.PartNumber, x, y, "", null, null, ref tableStyle);
+                        var typeName = CreateCell(poly2, etc.Type, endColumn.FitBox.Right, y, "CircuitReference", null, null, ref tableStyle);
                         y -= endColumn.FitBox.Height;
 
                         // The wire columns begin at the right edge of the part columns; if there
@@ -548,8 +548,8 @@ namespace CircuitDesignPresentor.Helper.MFG
                             cnt = etcList.Count;
                             for (; cnt < maxCnt; cnt++)
                             {
-                                endColumn = oa(poly1, " ", x, y, "", null, null, ref tableStyle);
-                                typeName = oa(poly2, " ", endColumn.FitBox.Right, y, "CircuitReference", null, null, ref tableStyle);
+                                endColumn = CreateCell(poly1, " ", x, y, "", null, null, ref tableStyle);
+                                typeName = CreateCell(poly2, " ", endColumn.FitBox.Right, y, "CircuitReference", null, null, ref tableStyle);
                                 y -= endColumn.FitBox.Height;
 
                                 tempReverseList = new List<IFigure>();
@@ -568,8 +568,8 @@ namespace CircuitDesignPresentor.Helper.MFG
 
                     foreach (var wire in dcData.wireData)
                     {
-                        var endColumn = oa(poly3, wire.PIN_ID1, x, y, "", null, null, ref tableStyle);
-                        var typeName = oa(poly4, wire.WIRE, endColumn.FitBox.Right, y, "CircuitReference", null, null, ref tableStyle);
+                        var endColumn = CreateCell(poly3, wire.PIN_ID1, x, y, "", null, null, ref tableStyle);
+                        var typeName = CreateCell(poly4, wire.WIRE, endColumn.FitBox.Right, y, "CircuitReference", null, null, ref tableStyle);
                         y -= endColumn.FitBox.Height;
 
                         List<IFigure> tempReverseList = new List<IFigure>();
@@ -605,9 +605,9 @@ namespace CircuitDesignPresentor.Helper.MFG
         }
 
         // The table style DwgTest fills and its two cell builders: DwgTest calls them in the form of
-        // local functions that share the style by reference (nz, oa, on a struct ij); written here
-        // from that use because no file of the tree held them.
-        private struct ij
+        // local functions that share the style by reference; written here from that use because no
+        // file of the tree held them.
+        private struct TableStyle
         {
             public string fontName;
             public double fontSize;
@@ -622,7 +622,7 @@ namespace CircuitDesignPresentor.Helper.MFG
         /// for the given text in the table font plus widthGap on each side, and fontSize plus
         /// heightGap above and below high.
         /// </summary>
-        private static PolylineFigure nz(string text, ref ij style)
+        private static PolylineFigure CreateEmptyCell(string text, ref TableStyle style)
         {
             TextFigure tf = new TextFigure(text ?? string.Empty, style.fontName, new PointD(0, 0), style.fontSize);
             var box = ZenbeNex.Kernel.FigureItemUtil.GetTextBoundBox(tf, style.vh);
@@ -637,7 +637,7 @@ namespace CircuitDesignPresentor.Helper.MFG
         /// cellTag ("header" for the header row). With a colour code the cell shows that
         /// wire colour block instead of the text.
         /// </summary>
-        private static CompoundFigure oa(PolylineFigure cell, string text, double x, double y, string textTag, string cellTag, string colorCode, ref ij style)
+        private static CompoundFigure CreateCell(PolylineFigure cell, string text, double x, double y, string textTag, string cellTag, string colorCode, ref TableStyle style)
         {
             var box = (PolylineFigure)cell.Copy();
             box.Move(new Vector2D(x - box.FitBox.Left, y - box.FitBox.Top));

@@ -19,7 +19,7 @@ namespace CADvizor.Tests.DesignProgram
             string scripts = Path.Combine(Application.StartupPath, "PythonScripts");
             bool made = !Directory.Exists(scripts);
             Directory.CreateDirectory(scripts);
-            string file = Path.Combine(scripts, "j72_output.py");
+            string file = Path.Combine(scripts, "script_output.py");
             File.WriteAllText(file, "_app.AppendOutputTxt('script ran')\n");
             string domain = AccessConfigService.AccessConfiguration.Domain;
             Form main = null;
@@ -27,7 +27,7 @@ namespace CADvizor.Tests.DesignProgram
             {
                 main = DesignSession.LogInAndOpen();
                 var package = main.Controls.OfType<PackageEditor>().Single();
-                var item = package.Controls.OfType<DevExpress.XtraBars.Ribbon.RibbonControl>().Single().Manager.Items.OfType<BarButtonItem>().Single(i => i.Caption == "j72_output.py");
+                var item = package.Controls.OfType<DevExpress.XtraBars.Ribbon.RibbonControl>().Single().Manager.Items.OfType<BarButtonItem>().Single(i => i.Caption == "script_output.py");
                 item.PerformClick();
                 Assert.Contains("script ran", package.App.Guis.OutputTxtBox.Text);
             }

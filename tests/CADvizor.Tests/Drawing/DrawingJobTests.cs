@@ -44,7 +44,7 @@ namespace CADvizor.Tests.Drawing
         [Fact]
         public void RectangleIsDrawnFromItsSizeBoxUnderACommaCulture()
         {
-            using (var open = new OpenDiagram("Drawing line size"))
+            using (var open = new OpenDiagram("Drawing rectangle size"))
             {
                 var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
                 System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");

@@ -39,7 +39,7 @@ namespace CADvizor.Tests.Mfg
         public void ConnectorPathHighlightsTheSegmentToTheOtherConnector()
         {
             MfgConnectorJobTests.LibraryConnector("CN-82", 2);
-            using (var mfg = new MfgDiagram("Harness path connector path"))
+            using (var mfg = new MfgDiagram("Harness connector path"))
             {
                 MfgLayoutJobTests.Segment(mfg, 100, 100, 300, 100, 250);
                 MfgConnectorJobTests.Ecd(mfg, ("C1", "CN-82"), ("C2", "CN-82"));

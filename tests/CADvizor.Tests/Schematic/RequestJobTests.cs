@@ -138,7 +138,7 @@ namespace CADvizor.Tests.Schematic
             try
             {
                 string symbol = RequestSymbol(out newTree);
-                using (var open = new OpenDiagram("Request add Gen"))
+                using (var open = new OpenDiagram("Request generation"))
                 try
                 {
                     open.Click("bar_btn_UnitRequest");

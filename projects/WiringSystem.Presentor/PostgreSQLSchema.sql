@@ -1,4 +1,4 @@
--- The PostgreSQL tables that WiringSystem.Presentor's PostgreSQLProcessor writes (decisions.md §7),
+-- The PostgreSQL tables that WiringSystem.Presentor's PostgreSQLProcessor writes,
 -- for a local server. Written from the statements in 053_.../PostgreSQLProcessor.cs; no file of the
 -- tree holds the original schema. Run it as a superuser with psql (see README):
 --     psql -h 127.0.0.1 -U postgres -f projects/WiringSystem.Presentor/PostgreSQLSchema.sql

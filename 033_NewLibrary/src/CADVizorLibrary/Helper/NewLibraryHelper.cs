@@ -63,7 +63,7 @@ namespace CADVizorLibrary.Helper
 
 		/// <summary>
 		/// The database server of access.ini's [Database] section (host and port), where the
-		/// library's stores are (decisions.md §6).
+		/// library's stores are.
 		/// </summary>
 		private static string DatabaseAddress()
 		{

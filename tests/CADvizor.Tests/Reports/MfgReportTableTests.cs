@@ -87,27 +87,10 @@ namespace CADvizor.Tests.Reports
         [Fact]
         public void BomCountsTheConnectorsAndTheWireLengthOfThePartNumber()
         {
-            _design.Sheet.GridStepX = 2.5;
-            // The drawing canvas the creators draw on.
-            var cad = new CadControl();
-            _design.Presentor = cad;
-            var creator = new NodeWithSegmentCreator(_design, new SegmentFigure(new PointD(0, 0), new PointD(100, 0)),
-                new Pair<PointD, IFigure>(new PointD(0, 0), null), new Pair<PointD, IFigure>(new PointD(100, 0), null),
-                false, true, true, 2350);
-            Apply(creator.Operate());
-            var nodes = _design.CDocument.SchematicConnMgr.Entities.Values.Cast<SchmConn>().Where(s => s.Type == (int)EntityType.MfgNode).ToList();
+            TwoConnectorsAndWireW1();
             var bundle = _design.CDocument.EntityMgr.Entities.Values.OfType<WhtBundle>().Single();
-            Connector(nodes[0], "CN1", "conn-lib");
-            Connector(nodes[1], "CN2", "conn-lib");
-            _design.CDocument.WireListMgr.Add(new MFGWireData
-            {
-                WIRE = "W1", FROM_CONNECTOR = "CN1", PIN_ID1 = "1", TO_CONNECTOR = "CN2", PIN_ID2 = "2",
-                MAT = "AVSS", SQUA = "0.5", COL = "B", F_adj = "100", T_adj = "50",
-            });
-            var wireLib = new NetDataPkg.NewLibData.Wire { Id = "wire-lib", Material = "AVSS", CrossSectionArea = 0.5, OutsideDiameter = 1.6 };
-            wireLib.Color.Abbreviation = "B";
             var cachedWires = MFGMemCachedLib.LibWire;
-            MFGMemCachedLib.LibWire = new Dictionary<string, NetDataPkg.NewLibData.Wire> { { wireLib.Id, wireLib } };
+            MFGMemCachedLib.LibWire = LibraryWire();
             try
             {
                 Run(bundle);
@@ -139,20 +122,7 @@ namespace CADvizor.Tests.Reports
         [Fact]
         public void WireTableGroupsAJointThatNamesABridgeWireAndNoMainWire()
         {
-            _design.Sheet.GridStepX = 2.5;
-            _design.Presentor = new CadControl();
-            var creator = new NodeWithSegmentCreator(_design, new SegmentFigure(new PointD(0, 0), new PointD(100, 0)),
-                new Pair<PointD, IFigure>(new PointD(0, 0), null), new Pair<PointD, IFigure>(new PointD(100, 0), null),
-                false, true, true, 2350);
-            Apply(creator.Operate());
-            var nodes = _design.CDocument.SchematicConnMgr.Entities.Values.Cast<SchmConn>().Where(s => s.Type == (int)EntityType.MfgNode).ToList();
-            Connector(nodes[0], "CN1", "conn-lib");
-            Connector(nodes[1], "CN2", "conn-lib");
-            _design.CDocument.WireListMgr.Add(new MFGWireData
-            {
-                WIRE = "W1", FROM_CONNECTOR = "CN1", PIN_ID1 = "1", TO_CONNECTOR = "CN2", PIN_ID2 = "2",
-                MAT = "AVSS", SQUA = "0.5", COL = "B", F_adj = "100", T_adj = "50",
-            });
+            var nodes = TwoConnectorsAndWireW1();
 
             // The joint (named after the wire it joins, as the joint rule names joints), its
             // terminal and the wire end in that terminal.
@@ -171,10 +141,8 @@ namespace CADvizor.Tests.Reports
             _design.CDocument.SchematicConnMgr.Add(endSchm);
             nodes[0].AddChildId(joint.Id);
 
-            var wireLib = new NetDataPkg.NewLibData.Wire { Id = "wire-lib", Material = "AVSS", CrossSectionArea = 0.5, OutsideDiameter = 1.6 };
-            wireLib.Color.Abbreviation = "B";
             var cachedWires = MFGMemCachedLib.LibWire;
-            MFGMemCachedLib.LibWire = new Dictionary<string, NetDataPkg.NewLibData.Wire> { { wireLib.Id, wireLib } };
+            MFGMemCachedLib.LibWire = LibraryWire();
             // The wire table reads the domain's compression table, so kim logs in.
             string domain = AccessConfigService.AccessConfiguration.Domain;
             Assert.Equal(NetDataAccess.Handshakes.Success, CircuitDesignPresentor.Network.NetObjUtil.UserLogin("kim", ServerStandIn.KimPassword, false));
@@ -198,6 +166,36 @@ namespace CADvizor.Tests.Reports
                 MFGMemCachedLib.LibWire = cachedWires;
                 AccessConfigService.AccessConfiguration.Domain = domain;
             }
+        }
+
+        // A 2350-long bundle between two nodes on the drawing canvas, connectors CN1 and CN2 on the
+        // nodes, and wire W1 from CN1 pin 1 to CN2 pin 2 in the wire list. Returns the two nodes.
+        private List<SchmConn> TwoConnectorsAndWireW1()
+        {
+            _design.Sheet.GridStepX = 2.5;
+            // The drawing canvas the creators draw on.
+            _design.Presentor = new CadControl();
+            var creator = new NodeWithSegmentCreator(_design, new SegmentFigure(new PointD(0, 0), new PointD(100, 0)),
+                new Pair<PointD, IFigure>(new PointD(0, 0), null), new Pair<PointD, IFigure>(new PointD(100, 0), null),
+                false, true, true, 2350);
+            Apply(creator.Operate());
+            var nodes = _design.CDocument.SchematicConnMgr.Entities.Values.Cast<SchmConn>().Where(s => s.Type == (int)EntityType.MfgNode).ToList();
+            Connector(nodes[0], "CN1", "conn-lib");
+            Connector(nodes[1], "CN2", "conn-lib");
+            _design.CDocument.WireListMgr.Add(new MFGWireData
+            {
+                WIRE = "W1", FROM_CONNECTOR = "CN1", PIN_ID1 = "1", TO_CONNECTOR = "CN2", PIN_ID2 = "2",
+                MAT = "AVSS", SQUA = "0.5", COL = "B", F_adj = "100", T_adj = "50",
+            });
+            return nodes;
+        }
+
+        // The library wire W1 names, as the manufacturing library cache holds it.
+        private static Dictionary<string, NetDataPkg.NewLibData.Wire> LibraryWire()
+        {
+            var wireLib = new NetDataPkg.NewLibData.Wire { Id = "wire-lib", Material = "AVSS", CrossSectionArea = 0.5, OutsideDiameter = 1.6 };
+            wireLib.Color.Abbreviation = "B";
+            return new Dictionary<string, NetDataPkg.NewLibData.Wire> { { wireLib.Id, wireLib } };
         }
 
         private void Run(WhtBundle bundle)

@@ -19,9 +19,10 @@ namespace CADvizor.Tests.Reports
         // The wire code table's column names are the program's captions.
         public ExcelUploadTests() => EnglishCaptions.Install();
 
-        private static string Sheet(params string[][] rows)
+        private static string Sheet(params string[][] rows) => Sheet(new XSSFWorkbook(), ".xlsx", rows);
+
+        private static string Sheet(NPOI.SS.UserModel.IWorkbook wb, string extension, params string[][] rows)
         {
-            var wb = new XSSFWorkbook();
             var sheet = wb.CreateSheet("Sheet1");
             for (int r = 0; r < rows.Length; r++)
             {
@@ -29,7 +30,7 @@ namespace CADvizor.Tests.Reports
                 for (int c = 0; c < rows[r].Length; c++)
                     if (rows[r][c] != null) row.CreateCell(c).SetCellValue(rows[r][c]);
             }
-            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xlsx");
+            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + extension);
             using (var fs = new FileStream(path, FileMode.Create, FileAccess.Write)) wb.Write(fs);
             return path;
         }
@@ -60,15 +61,7 @@ namespace CADvizor.Tests.Reports
         [Fact]
         public void WireCodeSheetInTheOldFormatWithAnUpperCaseExtensionIsRead()
         {
-            var wb = new HSSFWorkbook();
-            var sheet = wb.CreateSheet("Sheet1");
-            sheet.CreateRow(0).CreateCell(0).SetCellValue("Wire codes");
-            sheet.CreateRow(1).CreateCell(0).SetCellValue("Code");
-            var row = sheet.CreateRow(2);
-            row.CreateCell(0).SetCellValue("W01");
-            row.CreateCell(1).SetCellValue("Signal");
-            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".XLS");
-            using (var fs = new FileStream(path, FileMode.Create, FileAccess.Write)) wb.Write(fs);
+            string path = Sheet(new HSSFWorkbook(), ".XLS", new[] { "Wire codes" }, new[] { "Code" }, new[] { "W01", "Signal" });
 
             DataTable table = ExcelUploader.UploadExcelAboutWireCode(path);
             File.Delete(path);

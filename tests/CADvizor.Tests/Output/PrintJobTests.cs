@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using CADvizor.Tests.Drawing;
 using CADvizor.Tests.Network;
 using CircuitDesignPresentor.Gui.Print;
-using ProjectSystem;
 using Xunit;
 
 namespace CADvizor.Tests.Output

@@ -224,8 +224,8 @@ namespace CADvizor.Tests.WiringSystem
         {
             // The option table's header row names an option in every column after number and
             // description; the part table marks each for the part number (its "-01" cut off).
-            var opt = new System.Data.DataTable();
-            var ptn = new System.Data.DataTable();
+            var opt = new DataTable();
+            var ptn = new DataTable();
             for (int c = 0; c < 4; c++) { opt.Columns.Add("C" + c); ptn.Columns.Add("C" + c); }
             opt.Rows.Add("", "", "LHD", "RHD");
             ptn.Rows.Add("P-100-01", "Door", "True", "False");

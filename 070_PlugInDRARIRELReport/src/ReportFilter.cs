@@ -58,10 +58,7 @@ namespace PlugInDRARIRELReport
             {
 
                 string designID = _app.ProjectTree.SelectedId;
-                if (_app.LiveDesigns.ContainsKey(designID))
-                    _design = _app.LiveDesigns[designID];
-                else
-                    _design = null;
+                _app.LiveDesigns.TryGetValue(designID, out _design);
 
                 // When the selected id is not a live design, Filter returns null rather than an
                 // empty list. _design is a field, so it is cleared when the selected id is not

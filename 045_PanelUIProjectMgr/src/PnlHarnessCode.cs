@@ -773,7 +773,6 @@ namespace PanelUI.ProjectMgr
             // taken, pasted rows get 5, 6 and so on.
             int lastActRowId = NextRowId(curCat) - 1;
             // a) for all hncs, read from the table so rows the find panel hides count too
-            int i;
             foreach (DataRow gridRow in curCat.Rows)
             {
                 if (gridRow.RowState == DataRowState.Deleted) continue;
@@ -791,7 +790,7 @@ namespace PanelUI.ProjectMgr
             }
             // b) paste - added, current hncs
             int cnt2 = _copyDataTable.Rows.Count;
-            for (i = 0; i < cnt2; i++)
+            for (int i = 0; i < cnt2; i++)
             {
                 DataRow dataRow = _copyDataTable.Rows[i];
                 // The code is cast straight to string; a copied row always holds a code taken from

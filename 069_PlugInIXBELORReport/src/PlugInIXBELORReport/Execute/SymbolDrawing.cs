@@ -26,7 +26,6 @@ using System.Drawing.Drawing2D;
 // using Lemonade.CollectionHelper; (no file declares this namespace)
 using Lemonade;
 using MsgPack.Serialization;
-using System.Text.RegularExpressions;
 using ZenbeNex.Kernel;
 using Report = CircuitDesignPackage.Report;
 
@@ -545,8 +544,8 @@ namespace PlugInIXBELORReport.Execute
                     if (pinToWireExtend.Count > 0)
                     {
                         int parsedKey;
-                        bool isContainsMatch = pinToWireExtend.Keys.All(k => int.TryParse(k, out parsedKey));
-                        if (isContainsMatch)
+                        bool allKeysNumeric = pinToWireExtend.Keys.All(k => int.TryParse(k, out parsedKey));
+                        if (allKeysNumeric)
                             pinToWireExtended = pinToWireExtend
                                 .OrderBy(ow => Convert.ToInt32(ow.Key))
                                 .ToDictionary(ow => ow.Key, ow => ow.Value);

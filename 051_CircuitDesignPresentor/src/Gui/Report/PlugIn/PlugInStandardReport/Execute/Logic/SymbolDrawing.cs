@@ -20,7 +20,6 @@ namespace CircuitDesignPresentor.Gui.Report.PlugIn.PlugInStandardReport.Execute.
 	using System.Collections.Generic;
 	using System.ComponentModel;
 	using System.Linq;
-	using System.Text.RegularExpressions;
 	using Lemonade;
 	using ZenbeNex;
 	using ZenbeNex.Kernel;

@@ -319,7 +319,7 @@ namespace CircuitDesignPresentor.IO
             byte[] bytes = SzJsonAndToBytes(app, fpdf, fpdf.Name + " 프로젝트 삭제 오류 파일 저장 실패!");
             if (bytes == null) return false;
             string path;
-            path = FaultFileName(fpdf.Id, ".pdff");
+            path = FaultFileName(fpdf.Id, FileExtensions.ProjectDeletionFaultFile);
             using (FileStream fs = new FileStream(path, FileMode.Create))
             {
                 fs.Write(bytes, 0, bytes.Length);
@@ -334,7 +334,7 @@ namespace CircuitDesignPresentor.IO
             byte[] bytes = SzJsonAndToBytes(app, fpcf, fpcf.Name + " 프로젝트" + projectAction + " 오류 파일 저장 실패!");
             if (bytes == null) return false;
             string path;
-            path = FaultFileName(fpcf.Id, ".pcff");
+            path = FaultFileName(fpcf.Id, FileExtensions.ProjectCopyFaultFile);
             using (FileStream fs = new FileStream(path, FileMode.Create))
             {
                 fs.Write(bytes, 0, bytes.Length);

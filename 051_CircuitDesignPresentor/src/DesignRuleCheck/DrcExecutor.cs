@@ -97,7 +97,7 @@ namespace CircuitDesignPresentor.DesignRuleCheck
             if (_drcDockPanel == null) return null;
             if (_drcDocument == null) return null;
 
-            ((ControlContainer)_drcDockPanel.ControlContainer).Visible = true;
+            _drcDockPanel.ControlContainer.Visible = true;
             List<string> designIds = new List<string>(_drcDocument.DesignMap.Keys);
             FrmDrcOutput fdo = new FrmDrcOutput(designIds);
             fdo.Dock = System.Windows.Forms.DockStyle.Fill;

@@ -199,8 +199,6 @@ namespace CircuitDesignPresentor.Gui.PropertyM
             if (dupType == DupType.ErrorRule)
             {
                 string msgTran = "";
-                // The enum values are compared by number, so any value ExistSameName writes back is
-                // matched by number alone.
                 if (dupEnType == EntityType.SPLICE)
                 {
                     msgTran = "CenterStripSplice";

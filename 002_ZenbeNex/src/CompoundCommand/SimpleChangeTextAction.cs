@@ -65,12 +65,11 @@ namespace ZenbeNex.CompoundCommand
         {
             var actions = new List<AbstractAction>();
             var txtFigure = (IText) m_textFigure;
-            // The new figure keeps the old position, height, fill colour and font; only the text
-            // differs.
-            var changeTextFigure = new TextFigure(m_changeText, new PointD(txtFigure.X, txtFigure.Y), txtFigure.Height)
-            {
-                FillColor = txtFigure.FillColor
-            };
+            // The new figure is a copy of the old one, so it keeps its type, position, height, fill
+            // colour and font; only the text differs.
+            var changeTextFigure = (T) m_textFigure.Copy();
+            changeTextFigure.Text = m_changeText;
+            changeTextFigure.FillColor = txtFigure.FillColor;
             changeTextFigure.SetFont(txtFigure.FontFamilyName, txtFigure.FontStyle);
             // Reusing the unique name lets other code that refers to the text by name find the
             // replacement.
@@ -84,7 +83,7 @@ namespace ZenbeNex.CompoundCommand
             // in the container.
             actions.Add(deleteAction);
             actions.Add(createAction);
-            m_changeTxtFigure = changeTextFigure as T;
+            m_changeTxtFigure = changeTextFigure;
 
             return actions;
         }

@@ -61,7 +61,8 @@ namespace ZenbeNex.CompoundCommand
 		{
 			var actions = new List<AbstractAction>();
 			var tf = (IText)m_textFigure;
-			var tfnew = new TextFigure(m_changeText, new PointD(tf.X, tf.Y), tf.Height);
+			var tfnew = (T)m_textFigure.Copy();
+			tfnew.Text = m_changeText;
             tfnew.FillColor = tf.FillColor;
 			tfnew.SetFont(tf.FontFamilyName, tf.FontStyle);
             // Reusing the unique name keeps anything keyed by name pointing at the replacement.
@@ -72,8 +73,7 @@ namespace ZenbeNex.CompoundCommand
 			var figureAction = new CreateFigureAction(tfnew, fc, m_selectionService);
 			actions.Add(childFigureAction);
 			actions.Add(figureAction);
-            // This is null when T is not TextFigure or one of its base types.
-            m_changeTxtFigure = tfnew as T;
+            m_changeTxtFigure = tfnew;
 			return actions;
 		}
 

@@ -444,4 +444,21 @@ namespace CADvizor.Tests.ZenbeNex
             Assert.Equal(3, back.FitBox.Top, 9);
         }
     }
+
+    // Edits of placed figures through the drawing editor's actions, on a bare CadControl.
+    [Collection("ZenbeNex kernel")]
+    public class FigureEditTests
+    {
+        [Fact]
+        public void ChangedTextKeepsItsFigureType()
+        {
+            var cad = new CadControl();
+            var text = new BackFillTextFigure("PIN 12", new PointD(3, 4), 2.5, Color.Yellow);
+            cad.FigureContainer.AddFigure(text);
+            Assert.True(new global::ZenbeNex.CompoundCommand.SimpleChangeTextAction<BackFillTextFigure>(cad, cad.SelectionService, text, "PIN 13").Run());
+            var changed = Assert.IsType<BackFillTextFigure>(cad.FigureContainer.AllFigures.Single());
+            Assert.Equal("PIN 13", changed.Text);
+            Assert.Equal(Color.Yellow.ToArgb(), changed.BackgroundColor.ToArgb());
+        }
+    }
 }

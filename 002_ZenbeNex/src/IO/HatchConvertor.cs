@@ -350,13 +350,13 @@ namespace ZenbeNex.IO
                 }
                 catch (Exception)
                 {                 // 面上有洞
-                    // On triangulation failure the outlines are added unscaled and with no colour;
+                    // On triangulation failure the outlines are added scaled and with no colour;
                     // any outlines already added to the list stay in it.
                     foreach (var polyline in polylineList)
                     {
                         var pointList = (
                             from p in polyline
-                            select new PointD(p.X, p.Y));
+                            select new PointD(p.X * sx, p.Y * sy));
                         polyglonList.Add(new PolylineFigure(pointList.ToArray()));
                     }
                 

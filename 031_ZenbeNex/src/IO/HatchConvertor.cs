@@ -381,8 +381,8 @@ namespace ZenbeNex.IO
                 {
                     list.Add(new PolylineFigure((from p in square select new PointD
                                                                             {
-                                                                                X = p.X,
-                                                                                Y = p.Y
+                                                                                X = p.X * sx,
+                                                                                Y = p.Y * sy
                                                                             }).ToArray<PointD>()));
                 }
                 return new CompoundFigure(list);

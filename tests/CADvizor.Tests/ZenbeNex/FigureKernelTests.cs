@@ -461,4 +461,36 @@ namespace CADvizor.Tests.ZenbeNex
             Assert.Equal(Color.Yellow.ToArgb(), changed.BackgroundColor.ToArgb());
         }
     }
+
+    // DXF hatches read into the drawing: every way a hatch is turned into figures scales its
+    // outlines by the insert's scale.
+    [Collection("ZenbeNex kernel")]
+    public class HatchImportTests
+    {
+        private static WW.Cad.Model.Entities.DxfHatch.BoundaryPath Square(double x, double y, double size)
+        {
+            var path = new WW.Cad.Model.Entities.DxfHatch.BoundaryPath();
+            var c = new[] { new WW.Math.Point2D(x, y), new WW.Math.Point2D(x + size, y), new WW.Math.Point2D(x + size, y + size), new WW.Math.Point2D(x, y + size) };
+            for (int i = 0; i < 4; i++) path.Edges.Add(new WW.Cad.Model.Entities.DxfHatch.BoundaryPath.LineEdge(c[i], c[(i + 1) % 4]));
+            return path;
+        }
+
+        [Fact]
+        public void HatchWithTwoSeparateLoopsIsScaledByTheInsert()
+        {
+            // Two loops side by side: the second is no hole of the first, so it cannot be
+            // triangulated and the loops are kept as outlines.
+            var hatch = new WW.Cad.Model.Entities.DxfHatch();
+            hatch.BoundaryPaths.Add(Square(0, 0, 10));
+            hatch.BoundaryPaths.Add(Square(20, 0, 10));
+            var iti = new global::ZenbeNex.IO.InsertTransformInfo(0, 0, 2, 2, 0, true);
+            using (var convertor = new global::ZenbeNex.IO.HatchConvertor(new CadControl()))
+            {
+                var figure = Assert.IsAssignableFrom<CompoundFigure>(convertor.Convert(hatch, iti, new List<IFigure>()));
+                var points = figure.Figures.Cast<PolylineFigure>().SelectMany(f => f.Points).ToList();
+                Assert.Equal(60, points.Max(p => p.X), 6);
+                Assert.Equal(20, points.Max(p => p.Y), 6);
+            }
+        }
+    }
 }

@@ -93,17 +93,14 @@ namespace ZenbeNex.CompoundCommand
         public override List<AbstractAction> Actions()
         {
             var txt = m_textFigure;
-            // The text is replaced by a new figure that keeps the position, height, fill, font and
-            // unique name of the old one.
-            var t = new TextFigure(m_changeText, new PointD(txt.X, txt.Y), txt.Height)
-            {
-                FillColor = txt.FillColor
-            };
+            // The text is replaced by a copy of the old figure, so it keeps its type, position,
+            // height, fill, font and unique name.
+            var t = (T) txt.Copy();
+            t.Text = m_changeText;
+            t.FillColor = txt.FillColor;
             t.SetFont(txt.FontFamilyName, txt.FontStyle);
             t.UniqueName = m_textFigure.UniqueName;
-            // This cast gives null when T is not TextFigure, and then no controller gets the new
-            // figure.
-            m_changeTxtFigure = t as T;
+            m_changeTxtFigure = t;
             var ctner = m_selectionService.FigureContainer;
             var actionManager = m_selectionService.FigureContainer.ActionManager;
 

@@ -460,6 +460,18 @@ namespace CADvizor.Tests.ZenbeNex
             Assert.Equal("PIN 13", changed.Text);
             Assert.Equal(Color.Yellow.ToArgb(), changed.BackgroundColor.ToArgb());
         }
+
+        [Fact]
+        public void TextChangedOnItsLayerKeepsItsFigureType()
+        {
+            var cad = new CadControl();
+            var layer = new DefaultLayer(null, "Text", true);
+            cad.FigureContainer.AddLayer(layer);
+            var text = new BackFillTextFigure("PIN 12", new PointD(3, 4), 2.5, Color.Yellow);
+            layer.AddFigure(text);
+            Assert.True(new global::ZenbeNex.CompoundCommand.ChangeTextOnLayerAction<BackFillTextFigure>(cad, cad.SelectionService, text, "PIN 13", 0).Run());
+            Assert.Equal("PIN 13", Assert.IsType<BackFillTextFigure>(layer.Figures.Single()).Text);
+        }
     }
 
     // DXF hatches read into the drawing: every way a hatch is turned into figures scales its

@@ -173,5 +173,36 @@ namespace CADvizor.Tests.Tray
                 AccessConfiguration.Domain = domain;
             }
         }
+
+        // The attachment form (the wire tab's attachment add): a second file picked with its
+        // file button that cannot be read leaves the path box on the file that OK gives back.
+        [Fact]
+        public void AttachmentFormShowsTheFileItReturnsAfterAFailedRead()
+        {
+            string first = Path.GetTempFileName(), second = Path.GetTempFileName();
+            try
+            {
+                using (var form = new AttachmentManagerForm())
+                {
+                    form.Show();
+                    Library.LibraryTool.WhenFileAsked(first);
+                    Field<SimpleButton>(form, "btn_file").PerformClick();
+                    using (File.Open(second, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                    {
+                        Library.LibraryTool.WhenFileAsked(second);
+                        var told = WhenNoticed();
+                        Field<SimpleButton>(form, "btn_file").PerformClick();
+                        Assert.NotNull(told());
+                    }
+                    Assert.Equal(first, form._attInfo.Path);
+                    Assert.Equal(form._attInfo.Path, Field<TextEdit>(form, "txt_imagePath").Text);
+                }
+            }
+            finally
+            {
+                File.Delete(first);
+                File.Delete(second);
+            }
+        }
     }
 }

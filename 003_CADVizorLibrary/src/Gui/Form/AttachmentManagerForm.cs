@@ -31,13 +31,13 @@ namespace CADVizorLibrary.Gui.Form
             if (f.ShowDialog() == DialogResult.OK)
             {
                 byte[] imgData = LibraryHelper.FileToByteArray(f.FileName, f.SafeFileName);
-                // If the read returns null, any earlier attachment is kept, though the path box
-                // below still shows the newly picked file.
+                // If the read returns null, any earlier attachment is kept, and the path box keeps
+                // showing its file.
                 if (imgData != null)
                 {
                     _attInfo = new SzAttachmentFile {Content = imgData, Path = f.FileName, Tag = f.SafeFileName};
+                    txt_imagePath.Text = f.FileName;
                 }
-                txt_imagePath.Text = f.FileName;
             }
         }
 

@@ -101,6 +101,30 @@ namespace CADvizor.Tests.Mfg
             }
         }
 
+        // The connector conversion (the ribbon's convert button) run on two connector tables of
+        // one library part, selected together, runs to its end.
+        [Fact]
+        public void TwoConnectorTablesOfOnePartAreConvertedTogether()
+        {
+            using (var mfg = new MfgDiagram("Harness conversion"))
+            {
+                MfgLayoutJobTests.Segment(mfg, 100, 100, 300, 100, 250);
+                MfgLayoutJobTests.Key(mfg, Keys.Escape);
+                var outlines = new List<IFigure>();
+                foreach (IFigure node in MfgLayoutJobTests.Nodes(mfg).Cast<IFigure>().Take(2))
+                {
+                    var conn = new CircuitDesignPackage.Entity.MFG.WhpaNodeAttachment { Name = "C" + (outlines.Count + 1), LibraryId = "CN-82", Type = (int)EntityType.WireHarnessPartAttachement };
+                    var made = CircuitDesignPresentor.Create.CreationHelper.CreateConnector(mfg.Design, new PartAdditionInfo("", conn, node),
+                        new List<PartAdditionInfo> { new PartAdditionInfo() }, FindQueries.Schm(mfg.Design, node.UniqueName));
+                    new MfgComponentCreation(mfg.Design, made).Execute();
+                    outlines.Add(AppHelper.GetLayer(mfg.Design, MfgLayerCategory.Connector).FindFigure(conn.Id));
+                }
+                mfg.Cad.SelectionService.ClearAllSelections();
+                mfg.Cad.SelectionService.Selects(outlines);
+                Assert.True(new CircuitDesignCommands.DrawingCommand.MFG.ConvertConnectorCommand(mfg.Design).Run());
+            }
+        }
+
         static void Select(MfgDiagram mfg, IFigure f)
         {
             mfg.Cad.SelectionService.ClearAllSelections();

@@ -14,7 +14,7 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
         public Connector()
         {
             ParentSchm = null;
-            Infos = new Dictionary<string, IFigure>();
+            Infos = new List<KeyValuePair<string, IFigure>>();
             Childs = new Dictionary<string, List<IFigure>>();
             Contacts = new Dictionary<string, List<ContactInfo>>();
             Location = new PointD(0, 0);
@@ -27,9 +27,10 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
         }
 
         /// <summary>
-        /// Keyed by library id, holding the selected figure for that connector.
+        /// The library id of each selected connector with its figure; connectors of one library
+        /// part each have their own entry.
         /// </summary>
-        public Dictionary<string, IFigure> Infos
+        public List<KeyValuePair<string, IFigure>> Infos
         {
             get;
             set;

@@ -94,8 +94,7 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
                 // id is kept in _parentIds.
                 conn.ParentSchm = parentSchm;
                 _parentIds[fig.UniqueName] = parentSchm.Id;
-                // Dictionary.Add throws if two selected figures share a LibraryId.
-                conn.Infos.Add(connEnty.LibraryId, fig);
+                conn.Infos.Add(new KeyValuePair<string, IFigure>(connEnty.LibraryId, fig));
                 conn.Location = new PointD(fig.FitBox.CenterX, fig.FitBox.CenterY);
             }
 
@@ -146,7 +145,7 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
             var selServ = _design.Presentor.SelectionService;
             var spec = new Dictionary<string, List<string>>();
             var schmSymbols =
-                CircuitDesignPresentor.Helper.Library.DBCommand.GetMainSymbolFcMapByLibraryIds(conn.Infos.Keys.ToList(),
+                CircuitDesignPresentor.Helper.Library.DBCommand.GetMainSymbolFcMapByLibraryIds(conn.Infos.Select(i => i.Key).Distinct().ToList(),
                     SymbolViewType.MAIN, spec);
 
             foreach (var info in conn.Infos)
@@ -208,7 +207,9 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
                         var cavityName = cavity.UniqueName;
                         // Cavities are matched to symbol pin texts by text equality; a cavity
                         // whose text has no pin in the symbol is dropped with all its contacts.
-                        var cavitySymbol = symbolTextFigs.Find(t => (t as IText).Text == (cavity as IText).Text);
+                        // The pin text is copied, so connectors of one library part each get
+                        // their own.
+                        var cavitySymbol = symbolTextFigs.Find(t => (t as IText).Text == (cavity as IText).Text)?.Copy();
                         if (cavitySymbol == null) continue;
 
                         var cavitySchm = new SchmConn() { Type = -9999 };

@@ -44,9 +44,9 @@ namespace CircuitDesignCommands.DrawingCommand.Shared
                 EntityPack relayEntity = null;
                 EntityPack cableEntity = null;
                 EntityType etype = EntityPack.GetRealType(_entity);
-                // A CableConn entity takes the relay role and its match the cable role; any other
-                // type gives the reverse.
-                if (etype == EntityType.CableConn)
+                // An entity of any type but CableConn takes the relay role and its match the cable
+                // role; a CableConn entity gives the reverse.
+                if (etype != EntityType.CableConn)
                 {
                     relayEntity = _entity;
                     cableEntity = other;

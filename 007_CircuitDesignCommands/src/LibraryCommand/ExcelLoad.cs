@@ -1183,11 +1183,9 @@ namespace CircuitDesignCommands.LibraryCommand
 
                             item.Rev = "1";
                             itemETC.MaterialCode = data[0];
-                            item.PARTNo = data[1];
-                            // The same column 2 text that chose the Type is also stored as
-                            // SerialNo.
-                            item.SerialNo = data[2];
-                            item.Manufacturer = data[3];
+                            item.PARTNo = data[0];
+                            item.SerialNo = data[1];
+                            if (data[3] != "") itemele.CurrentRating = Convert.ToDouble(data[3]);
                             itemphys.Weight = Convert.ToDouble(data[4]);
                             item.Description = data[5];
                             itemphys.Unit = data[6];

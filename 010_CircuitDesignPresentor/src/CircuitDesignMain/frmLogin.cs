@@ -288,6 +288,12 @@ namespace CircuitDesignMain
 
             if (frm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
+                // A port that is empty or not a number leaves the INI and the addresses as they
+                // were, as Cancel does.
+                int dataPort, licensePort, updatePort;
+                if (!int.TryParse(frm.teDataPort.Text, out dataPort) || !int.TryParse(frm.teLicensePort.Text, out licensePort) || !int.TryParse(frm.teUpdatePort.Text, out updatePort))
+                    return;
+
                 if (ini != null)
                 {
 
@@ -322,18 +328,16 @@ namespace CircuitDesignMain
                 }
 
                 authAccessInfo.IP = frm.teDataIP.Text;
-                // Convert.ToInt32 throws on a non-numeric port. The INI has already been written
-                // by then.
-                authAccessInfo.Port = Convert.ToInt32(frm.teDataPort.Text);
+                authAccessInfo.Port = dataPort;
 
                 designAccessInfo.IP = frm.teDataIP.Text;
-                designAccessInfo.Port = Convert.ToInt32(frm.teDataPort.Text);
+                designAccessInfo.Port = dataPort;
 
                 licenseAccessInfo.IP = frm.teLicenseIP.Text;
-                licenseAccessInfo.Port = Convert.ToInt32(frm.teLicensePort.Text);
+                licenseAccessInfo.Port = licensePort;
 
                 patchAccessInfo.IP = frm.teUpdateIP.Text;
-                patchAccessInfo.Port = Convert.ToInt32(frm.teUpdatePort.Text);
+                patchAccessInfo.Port = updatePort;
 
                 List<string> changedStrings = new List<string>() {  frm.teDataIP.Text,
                                                                     frm.teDataPort.Text,

@@ -350,6 +350,12 @@ namespace CircuitDesignMain
 
             if (frm.ShowDialog() == DialogResult.OK)
             {
+                // A port that is empty or not a number leaves the ini file and the addresses as
+                // they were, as Cancel does.
+                int dataPort, licencePort, updatePort;
+                if (!int.TryParse(frm.teDataPort.Text, out dataPort) || !int.TryParse(frm.teLicensePort.Text, out licencePort) || !int.TryParse(frm.teUpdatePort.Text, out updatePort))
+                    return;
+
                 // ini내용에 표시
                 if (ini != null)
                 {
@@ -394,18 +400,16 @@ namespace CircuitDesignMain
                 }
 
                 authAccess.IP = frm.teDataIP.Text;
-                // Convert.ToInt32 throws FormatException on a non-numeric port, after the ini
-                // values have already been written.
-                authAccess.Port = System.Convert.ToInt32(frm.teDataPort.Text);
+                authAccess.Port = dataPort;
 
                 mwAccess.IP = frm.teDataIP.Text;
-                mwAccess.Port = System.Convert.ToInt32(frm.teDataPort.Text);
+                mwAccess.Port = dataPort;
 
                 licenceAccess.IP = frm.teLicenseIP.Text;
-                licenceAccess.Port = System.Convert.ToInt32(frm.teLicensePort.Text);
+                licenceAccess.Port = licencePort;
 
                 updateAccess.IP = frm.teUpdateIP.Text;
-                updateAccess.Port = System.Convert.ToInt32(frm.teUpdatePort.Text);
+                updateAccess.Port = updatePort;
 
                 List<string> list2 = new List<string>()
                 {

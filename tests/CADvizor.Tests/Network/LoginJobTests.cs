@@ -130,6 +130,28 @@ namespace CADvizor.Tests.Network
             }
         }
 
+        // A patch server port that is not a number, confirmed with OK, leaves access.ini and the
+        // address in use as they were.
+        [Fact]
+        public void ServerSettingsWithANonNumericPortChangeNothing()
+        {
+            var ini = new global::Lemonade.IniUtil(_servers.IniFile);
+            string iniPort = ini.GetIniValue("PatchFile", "Port");
+            int usedPort = AccessConfiguration.GetAccessInfo("PS").Port;
+            using (var login = new CircuitDesignMain.frmLogin())
+            {
+                ServerStandIn.WhenShown<CircuitDesignMain.frmServerSettings>(f =>
+                {
+                    f.teUpdatePort.Text = "abc";
+                    Control(f, "btnOk").PerformClick();
+                });
+                typeof(CircuitDesignMain.frmLogin).GetMethod("btnServerSettings_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(login, new object[] { login, EventArgs.Empty });
+            }
+            Assert.Equal(iniPort, new global::Lemonade.IniUtil(_servers.IniFile).GetIniValue("PatchFile", "Port"));
+            Assert.Equal(usedPort, AccessConfiguration.GetAccessInfo("PS").Port);
+        }
+
         private static IButtonControl Control(Form form, string name)
         {
             return (IButtonControl)form.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);

@@ -80,15 +80,15 @@ namespace CircuitDesignPresentor.Collision
             if (pr == null)
                 return PointD.Empty;
 
-            // On a horizontal edge X is set to the edge's X1 and Y is snapped to grid; vertical
+            // On a vertical edge X is set to the edge's X1 and Y is snapped to grid; horizontal
             // edges swap the roles.
-            if (pr.FirstItem == Direction.Bottom || pr.FirstItem == Direction.Top)
+            if (pr.FirstItem == Direction.Left || pr.FirstItem == Direction.Right)
             {
                 _point.X = pr.SecondItem.X1;
                 _point.Y = GeometryUtil.SnapToGrid(_point.Y, _grid);
             }
 
-            if (pr.FirstItem == Direction.Left || pr.FirstItem == Direction.Right)
+            if (pr.FirstItem == Direction.Bottom || pr.FirstItem == Direction.Top)
             {
                 _point.X = GeometryUtil.SnapToGrid(_point.X, _grid);
                 _point.Y = pr.SecondItem.Y1;
@@ -103,8 +103,8 @@ namespace CircuitDesignPresentor.Collision
         }
 
         /// <summary>
-        /// Tests the fit box edges in the order bottom, top, right, left; the first edge within
-        /// tolerance wins.
+        /// Tests the fit box edges in the order left, right, bottom, top (Get4Points gives top left,
+        /// bottom left, bottom right, top right); the first edge within tolerance wins.
         /// </summary>
         private Pair<Direction,ILineSegment> ContactLineSegmentToDevice(IFigure f, PointD p)
         {
@@ -124,16 +124,16 @@ namespace CircuitDesignPresentor.Collision
             PointD pResult1 = PointD.Empty;
             PointD pResult2 = PointD.Empty;
             if (IntersectionAlgorithm.SegmentCircleIntersection(pts[0],pts[1], p, _tor, ref pResult1, ref pResult2))
-                return new Pair<Direction, ILineSegment>(Direction.Bottom, new LineSegment(pts[0], pts[1]));
+                return new Pair<Direction, ILineSegment>(Direction.Left, new LineSegment(pts[0], pts[1]));
 
             if (IntersectionAlgorithm.SegmentCircleIntersection(pts[3],pts[2], p, _tor, ref pResult1, ref pResult2))
-                return new Pair<Direction, ILineSegment>(Direction.Top, new LineSegment(pts[3], pts[2]));
+                return new Pair<Direction, ILineSegment>(Direction.Right, new LineSegment(pts[3], pts[2]));
 
             if (IntersectionAlgorithm.SegmentCircleIntersection(pts[1],pts[2], p, _tor, ref pResult1, ref pResult2))
-                return new Pair<Direction, ILineSegment>(Direction.Right, new LineSegment(pts[1], pts[2]));
+                return new Pair<Direction, ILineSegment>(Direction.Bottom, new LineSegment(pts[1], pts[2]));
 
             if (IntersectionAlgorithm.SegmentCircleIntersection(pts[0], pts[3], p, _tor, ref pResult1, ref pResult2))
-                return new Pair<Direction, ILineSegment>(Direction.Left, new LineSegment(pts[0], pts[3]));
+                return new Pair<Direction, ILineSegment>(Direction.Top, new LineSegment(pts[0], pts[3]));
 
             return null;
         }

@@ -128,18 +128,18 @@ namespace CircuitDesignPresentor.Collision
             //NOTE:핑 방향에 따라서 찍히는 좌표를 스냅 시켜준다.
             switch (p.FirstItem)
             {
-                // On a top or bottom edge the X comes from the edge's first endpoint and only Y is
+                // On a left or right edge the X comes from the edge's first endpoint and only Y is
                 // snapped to the grid; e.g. with a grid of 5, a Y of 12.4 becomes 10 if SnapToGrid
                 // rounds to the nearest step.
-                case Direction.TOP:
-                case Direction.DOWN:
+                case Direction.RIGHT:
+                case Direction.LEFT:
                     _point.X = p.SecondItem.X1;
                     _point.Y = GeometryUtil.SnapToGrid(_point.Y, _grid);
                     break;
-                // On a left or right edge Y is taken from the segment and only X is grid-snapped,
+                // On a top or bottom edge Y is taken from the segment and only X is grid-snapped,
                 // mirroring the vertical case.
-                case Direction.RIGHT:
-                case Direction.LEFT:
+                case Direction.TOP:
+                case Direction.DOWN:
                     _point.X = GeometryUtil.SnapToGrid(_point.X, _grid);
                     _point.Y = p.SecondItem.Y1; //이 처리 필요함.
                     break;
@@ -178,12 +178,13 @@ namespace CircuitDesignPresentor.Collision
 
             PointD a = PointD.Empty;
             PointD b = PointD.Empty;
-            // Edges are tested in the order top, bottom, right, left; the first edge that meets
-            // the circle of radius _tor around p wins. The a and b results are not used.
-            if (IntersectionAlgorithm.SegmentCircleIntersection(rect[0], rect[1], p, _tor, ref a, ref b)) return new Pair<Direction, ILineSegment>(Direction.TOP, new LineSegment(rect[0], rect[1]));
-            if (IntersectionAlgorithm.SegmentCircleIntersection(rect[3], rect[2], p, _tor, ref a, ref b)) return new Pair<Direction, ILineSegment>(Direction.DOWN, new LineSegment(rect[3], rect[2]));
-            if (IntersectionAlgorithm.SegmentCircleIntersection(rect[1], rect[2], p, _tor, ref a, ref b)) return new Pair<Direction, ILineSegment>(Direction.RIGHT, new LineSegment(rect[1], rect[2]));
-            if (IntersectionAlgorithm.SegmentCircleIntersection(rect[0], rect[3], p, _tor, ref a, ref b)) return new Pair<Direction, ILineSegment>(Direction.LEFT, new LineSegment(rect[0], rect[3]));
+            // Edges are tested in the order left, right, bottom, top (Get4Points gives top left,
+            // bottom left, bottom right, top right); the first edge that meets the circle of
+            // radius _tor around p wins. The a and b results are not used.
+            if (IntersectionAlgorithm.SegmentCircleIntersection(rect[0], rect[1], p, _tor, ref a, ref b)) return new Pair<Direction, ILineSegment>(Direction.LEFT, new LineSegment(rect[0], rect[1]));
+            if (IntersectionAlgorithm.SegmentCircleIntersection(rect[3], rect[2], p, _tor, ref a, ref b)) return new Pair<Direction, ILineSegment>(Direction.RIGHT, new LineSegment(rect[3], rect[2]));
+            if (IntersectionAlgorithm.SegmentCircleIntersection(rect[1], rect[2], p, _tor, ref a, ref b)) return new Pair<Direction, ILineSegment>(Direction.DOWN, new LineSegment(rect[1], rect[2]));
+            if (IntersectionAlgorithm.SegmentCircleIntersection(rect[0], rect[3], p, _tor, ref a, ref b)) return new Pair<Direction, ILineSegment>(Direction.TOP, new LineSegment(rect[0], rect[3]));
 
             return null;
         }

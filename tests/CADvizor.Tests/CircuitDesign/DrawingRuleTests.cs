@@ -76,6 +76,26 @@ namespace CADvizor.Tests.CircuitDesign
             Assert.True(new IntersectPinPointChecker(design, box, new PointD(5, 5)).HitPoint().IsEmpty);
             Assert.True(new IntersectPinPointChecker(design, box, new PointD(5, 10.5)).HitPoint().IsEmpty);
         }
+
+        // A plug's pin edge is the segment between its two arcs; a point near it snaps to the grid
+        // along the edge and stays on it.
+        [Fact]
+        public void APointNearAPlugsPinEdgeSnapsAlongThatEdge()
+        {
+            var design = new SmallProject().AddDesign("d");
+            design.Sheet.GridStepX = 1;
+            design.CDocument.SchematicConnMgr.Add(new SchmConn("plug") { Type = MfgConstant.CT_PLUG });
+            var plug = new CompoundFigure(new IFigure[]
+            {
+                new SegmentFigure(0, 0, 10, 0), new ArcFigure(10, 2, 2, 270, 360), new SegmentFigure(12, 2, 12, 6),
+                new SegmentFigure(12, 6, -2, 6), new SegmentFigure(-2, 6, -2, 2), new ArcFigure(0, 2, 2, 180, 270),
+            }) { UniqueName = "plug" };
+
+            PointD hit = new IntersectPinPointChecker(design, plug, new PointD(3.02, 0.03)).HitPoint();
+
+            Assert.Equal(3, hit.X, 6);
+            Assert.Equal(0, hit.Y, 6);
+        }
     }
 
     // The length rules of the segment drawing tools: a drawn segment is cut to a whole number of

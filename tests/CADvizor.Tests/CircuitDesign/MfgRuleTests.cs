@@ -163,4 +163,21 @@ namespace CADvizor.Tests.CircuitDesign
             Assert.Equal(15.0, FindQueries.RouteLength(_design, "ppRA", "ppRC"));
         }
     }
+
+    // The connection table of a manufacturing drawing: a grid of Rows by Cols cells laid out over
+    // the extent it is given, put on the connect table layer.
+    public class MfgConnectionTableTests
+    {
+        [Fact]
+        public void TheGridSpansTheExtentItIsGiven()
+        {
+            var design = new SmallProject { Setting = new CircuitDesignPackage.Setting.ProjectSetting() }.AddDesign("d");
+            var op = new CircuitDesignPresentor.Create.MFG.ConnectionTableCreator(design, new global::ZenbeNex.Controller.TableCreationInfo(2, 3),
+                new global::ZenbeNex.RectangleFigure(0, 0, 90, 40)).Operate();
+
+            var table = Assert.IsType<global::ZenbeNex.TableFigure>(Assert.Single(op.CreateFigures).FirstItem);
+            Assert.Equal(30, table.TableInfos.First(t => t.TableCatg == global::ZenbeNex.TableCatg.Col && t.Index == 1).Figure.X1, 6);
+            Assert.Equal(20, table.TableInfos.First(t => t.TableCatg == global::ZenbeNex.TableCatg.Row && t.Index == 1).Figure.Y1, 6);
+        }
+    }
 }

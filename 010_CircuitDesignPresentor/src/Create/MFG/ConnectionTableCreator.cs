@@ -36,12 +36,11 @@ namespace CircuitDesignPresentor.Create.MFG
         private RectangleFigure _rectFig;
         private TableCreationInfo _tci;
         private Pen _pen;
-        public ConnectionTableCreator(ICircuitDesign design, TableCreationInfo tci)
+        public ConnectionTableCreator(ICircuitDesign design, TableCreationInfo tci, IRect extent)
         {
             _design = design;
-            // The rectangle starts at zero size, so the grid is built with zero width and height
-            // unless this figure is resized before Operate runs.
-            _rectFig = new RectangleFigure(0, 0, 0, 0);
+            // The grid is laid out over the extent the caller gives.
+            _rectFig = new RectangleFigure(extent);
             _tci = tci;
 
             _pen = GraphicsConfig.GraphicsConfigHelper.GetPen(_design.Project.Setting,

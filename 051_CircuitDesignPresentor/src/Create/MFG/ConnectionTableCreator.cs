@@ -33,11 +33,11 @@ namespace CircuitDesignPresentor.Create.MFG
         /// </summary>
         /// <param name="design">_DocumentManager.Selected.LinkedCircuitDesign</param>        
         /// <param name="tci">테이블생성정보</param>
-        public ConnectionTableCreator(ICircuitDesign design, TableCreationInfo tci)
+        /// <param name="extent">the table's extent</param>
+        public ConnectionTableCreator(ICircuitDesign design, TableCreationInfo tci, IRect extent)
         {
             _design = design;
-            // extent from pivot
-            _rectFig = new RectangleFigure(0f, 0f, 0f, 0f);
+            _rectFig = new RectangleFigure(extent);
             _tci = tci;
             _pen = GraphicsConfigHelper.GetPen(_design.Project.Setting, "CircuitDrawPenID");
         }

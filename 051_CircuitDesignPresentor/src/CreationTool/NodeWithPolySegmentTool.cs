@@ -86,9 +86,8 @@ namespace CircuitDesignPresentor.CreationTool {
             // A right-click that creates the path still falls through to here and returns, so it
             // never adds a point.
             if(e.Button != MouseButtons.Left) return;
-            // The counter is increased before SetNodeFigure runs, so on the first click
-            // CanSetStartPoint is already false and the node is stored as the to node.
-            // CanCreateByMouseClick then sees only a to node.
+            // The counter starts at -1 and is increased before SetNodeFigure runs, so the first
+            // click finds CanSetStartPoint true and a node clicked there is the from node.
             IncreaseClickCounter();
 
             PointD mp = GetSnapPoint(e.Location);

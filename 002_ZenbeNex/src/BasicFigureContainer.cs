@@ -759,13 +759,13 @@ namespace ZenbeNex
         }
 
         /// <summary>
-        /// A figure whose HashId is not yet a key gets a new id from the generator. If the id is
-        /// already a key, that key is pointed at this figure, so the last figure set owns it.
+        /// A figure whose HashId is not yet a key, or is the key of another figure, gets a new id
+        /// from the generator. A figure already mapped under its id keeps it.
         /// </summary>
         private void SetColorHashId(IFigure f)
         {
             int prevHashId = f.HashId;
-            if (!m_colorHashToFigureMap.ContainsKey(prevHashId))
+            if (!m_colorHashToFigureMap.ContainsKey(prevHashId) || m_colorHashToFigureMap[prevHashId] != f)
             {
                 f.HashId = m_view.ColorHashGenerator.Generate();
                 m_colorHashToFigureMap.Add(f.HashId, f);

@@ -415,13 +415,13 @@ namespace ZenbeNex
         }
         
         /// <summary>
-        /// A figure whose HashId is already in the map keeps it, and the entry is repointed at f.
-        /// Otherwise it draws a new hash from the view's generator.
+        /// A figure whose HashId is already in the map for f itself keeps it. Otherwise, including
+        /// when another figure holds that id, it draws a new hash from the view's generator.
         /// </summary>
         private void SetColorHashId(IFigure f)
         {
             int prevHashId = f.HashId;
-            if(m_colorHashToFigureMap.ContainsKey(prevHashId) == false)
+            if(m_colorHashToFigureMap.ContainsKey(prevHashId) == false || m_colorHashToFigureMap[prevHashId] != f)
             {
                 f.HashId = m_view.ColorHashGenerator.Generate();
                 m_colorHashToFigureMap.Add(f.HashId ,f);

@@ -875,9 +875,9 @@ namespace ZenbeNex
         {
             int hashId = f.HashId;
 
-            // A HashId not yet in the map gets a fresh id from the generator. A HashId already
-            // present keeps its value and is re-pointed at this figure.
-            if (!m_colorHashToFigureMap.ContainsKey(hashId))
+            // A HashId not yet in the map, or held by another figure, gets a fresh id from the
+            // generator. A HashId already mapped to this figure keeps its value.
+            if (!m_colorHashToFigureMap.ContainsKey(hashId) || m_colorHashToFigureMap[hashId] != f)
             {
                 f.HashId = m_view.ColorHashGenerator.Generate();
 

@@ -381,11 +381,11 @@ namespace ZenbeNex
         {
             if (f == null) return;
 
-            // If the figure's HashId is already a key, it keeps that id and replaces the mapped
-            // figure. Otherwise it gets a new id from the view's generator, so m_view must not be
-            // null here.
+            // If the figure's HashId is already its own key, it keeps that id. Otherwise, also when
+            // another figure holds the id, it gets a new id from the view's generator, so m_view
+            // must not be null here.
             int prevHash = f.HashId;
-            if (!m_colorHashToFigureMap.ContainsKey(prevHash))
+            if (!m_colorHashToFigureMap.ContainsKey(prevHash) || m_colorHashToFigureMap[prevHash] != f)
             {
                 f.HashId = m_view.ColorHashGenerator.Generate();
                 m_colorHashToFigureMap.Add(f.HashId, f);

@@ -200,6 +200,22 @@ namespace CADvizor.Tests.ZenbeNex
             Assert.False(circle.ClipTest(new Rectangle2D(-2, -2, 4, 4), ref corners));   // window inside the circle
             Assert.False(circle.ClipTest(new Rectangle2D(8, 8, 4, 4), ref corners));     // beside the circle, past its corner
         }
+
+        [Fact]
+        public void RebuiltColourIdsKeepOneFigureEach()
+        {
+            var container = new BasicFigureContainer(new CadControl());
+            var first = new CircleFigure(0, 0, 5);
+            var second = new CircleFigure(20, 0, 5);
+            container.FigureList.Add(first);
+            container.FigureList.Add(second);
+            // The second figure still holds the id a freshly reset generator hands out first.
+            second.HashId = new ColorHashGenerator().Generate();
+            container.RebuildColorHashs();
+            Assert.NotEqual(first.HashId, second.HashId);
+            Assert.Same(first, container.FindFigure(first.HashId));
+            Assert.Same(second, container.FindFigure(second.HashId));
+        }
     }
 
     // Move, rotate, scale and mirror of figures, which the edit commands and symbol placement rest on:

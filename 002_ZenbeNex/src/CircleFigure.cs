@@ -166,10 +166,12 @@ namespace ZenbeNex
             //use method from https://stackoverflow.com/questions/401847/circle-rectangle-collision-detection-intersection
 
             bool p0IsInCircle = GeometryUtil.IsPointInCircle(clipRect.Left, clipRect.Bottom, CenterX, CenterY, Radius);
-            // If the corners (Left, Bottom) and (Right, Top) both lie inside the circle, the box
-            // counts as not touching the outline.
+            // If all four corners lie inside the circle, the box lies inside it and counts as not
+            // touching the outline.
             bool p1IsInCircle = GeometryUtil.IsPointInCircle(clipRect.Right, clipRect.Top, CenterX, CenterY, Radius);
-            if (p0IsInCircle && p1IsInCircle) return false;
+            bool p2IsInCircle = GeometryUtil.IsPointInCircle(clipRect.Left, clipRect.Top, CenterX, CenterY, Radius);
+            bool p3IsInCircle = GeometryUtil.IsPointInCircle(clipRect.Right, clipRect.Bottom, CenterX, CenterY, Radius);
+            if (p0IsInCircle && p1IsInCircle && p2IsInCircle && p3IsInCircle) return false;
 
             double r2 = Radius * Radius;
             double left = clipRect.Left;

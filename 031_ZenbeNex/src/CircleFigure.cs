@@ -120,11 +120,13 @@ namespace ZenbeNex
 
         public override bool ClipTest(IRectangle2D clipRect, ref PointD[] clipRectPoints)
         {
-            // When two opposite corners of the clip rectangle lie inside the circle, the whole
+            // When all four corners of the clip rectangle lie inside the circle, the whole
             // rectangle is inside it and does not reach the outline, so the test fails.
             bool blnLeftBelow = GeometryUtil.IsPointInCircle(clipRect.Left, clipRect.Bottom, CenterX, CenterY, Radius);
             bool blnRightUpper = GeometryUtil.IsPointInCircle(clipRect.Right, clipRect.Top, CenterX, CenterY, Radius);
-            if (blnLeftBelow & blnRightUpper) return false;
+            bool blnLeftUpper = GeometryUtil.IsPointInCircle(clipRect.Left, clipRect.Top, CenterX, CenterY, Radius);
+            bool blnRightBelow = GeometryUtil.IsPointInCircle(clipRect.Right, clipRect.Bottom, CenterX, CenterY, Radius);
+            if (blnLeftBelow & blnRightUpper & blnLeftUpper & blnRightBelow) return false;
             double squaredR = Radius*Radius;
             // 将像素视区的四角平移至圆心
             double left = clipRect.Left;

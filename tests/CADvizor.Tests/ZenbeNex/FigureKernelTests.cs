@@ -202,6 +202,14 @@ namespace CADvizor.Tests.ZenbeNex
         }
 
         [Fact]
+        public void CircleClipTestSeesAWindowWithOneCornerOutside()
+        {
+            // Corners (-4,-1), (1,4) and (1,-1) lie inside the circle, (-4,4) outside it.
+            PointD[] corners = null;
+            Assert.True(new CircleFigure(0, 0, 5).ClipTest(new Rectangle2D(-4, -1, 5, 5), ref corners));
+        }
+
+        [Fact]
         public void RebuiltColourIdsKeepOneFigureEach()
         {
             var container = new BasicFigureContainer(new CadControl());

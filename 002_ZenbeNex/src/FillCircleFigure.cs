@@ -259,7 +259,8 @@ namespace ZenbeNex
         /// Fills in the colour as packed ARGB for serializers that cannot store Color directly,
         /// e.g. opaque red is 0xFFFF0000.
         /// </summary>
-        private int SerializableFillColor
+        [JsonIgnore]
+        public int SerializableFillColor
         {
             get
             {

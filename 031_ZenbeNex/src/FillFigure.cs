@@ -620,7 +620,7 @@ namespace ZenbeNex
         /// This gives an ARGB integer view of FillColor, because FillColor is kept out of XML
         /// serialisation.
         /// </summary>
-        private int SerializableFillColor
+        public int SerializableFillColor
         {
             get { return FillColor.ToArgb(); }
             set { FillColor = Color.FromArgb(value); }

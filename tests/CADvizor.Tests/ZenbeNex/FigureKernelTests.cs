@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Xml.Serialization;
 using Lemonade.Mathmatics;
 using MsgPack.Serialization;
 using Xunit;
@@ -452,6 +453,16 @@ namespace CADvizor.Tests.ZenbeNex
         {
             var back = RoundTrip(new TextFigure("PIN 12", new PointD(3, 4), 2.5) { Tag = "PinLabel" });
             Assert.Equal("PinLabel", back.Copy().Tag);
+        }
+
+        [Fact]
+        public void FilledCircleKeepsItsFillThroughXml()
+        {
+            var szr = new XmlSerializer(typeof(FillCircleFigure));
+            var writer = new StringWriter();
+            szr.Serialize(writer, new FillCircleFigure(1, 2, 3, Color.Red));
+            var back = (FillCircleFigure)szr.Deserialize(new StringReader(writer.ToString()));
+            Assert.Equal(Color.Red.ToArgb(), back.FillColor.ToArgb());
         }
 
         [Fact]

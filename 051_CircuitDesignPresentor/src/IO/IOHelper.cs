@@ -222,6 +222,7 @@ namespace CircuitDesignPresentor.IO
                     new JsonSerializerSettings()
                     {
                         TypeNameHandling = TypeNameHandling.Objects,
+                        SerializationBinder = new ProgramTypeBinder(),
                         ReferenceLoopHandling = ReferenceLoopHandling.Ignore
                     });
             }
@@ -629,6 +630,39 @@ namespace CircuitDesignPresentor.IO
             }
 
             return true;
+        }
+
+        // The JSON names the types it holds; a name is bound only to the program's own types and
+        // the collections and values that hold them, so the data cannot have any other type created.
+        private sealed class ProgramTypeBinder : Newtonsoft.Json.Serialization.DefaultSerializationBinder
+        {
+            private static readonly string[] ProgramNamespaces = { "CircuitDesignPackage", "CircuitDesignPresentor", "ZenbeNex", "Lemonade", "WiringSystem", "NetDataPkg" };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = base.BindToType(assemblyName, typeName);
+                if (!IsAllowed(type))
+                    throw new JsonSerializationException("Type not allowed in JSON content: " + typeName);
+                return type;
+            }
+
+            private static bool IsAllowed(Type t)
+            {
+                if (t == null) return false;
+                if (t.IsArray) return IsAllowed(t.GetElementType());
+                if (t.IsGenericType && !t.IsGenericTypeDefinition)
+                {
+                    foreach (Type arg in t.GetGenericArguments())
+                        if (!IsAllowed(arg)) return false;
+                    t = t.GetGenericTypeDefinition();
+                }
+                if (t.IsValueType || t == typeof(string)) return true;
+                string ns = t.Namespace ?? "";
+                if (ns == "System.Collections.Generic" || ns == "System.Collections.ObjectModel") return true;
+                foreach (string programNs in ProgramNamespaces)
+                    if (ns == programNs || ns.StartsWith(programNs + ".")) return true;
+                return false;
+            }
         }
     }
 }

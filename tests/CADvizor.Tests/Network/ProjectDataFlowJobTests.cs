@@ -216,6 +216,17 @@ namespace CADvizor.Tests.Network
             AssertLoadsWithSheet(exported.MetaData.Id, "A3");
         }
 
+        // A diagram's symbol list is stored as JSON naming its types and read back into them;
+        // a document naming a type that is not the program's own (here a StringBuilder) is not read.
+        [Fact]
+        public void StoredJsonIsReadBackOnlyIntoTheProgramsOwnTypes()
+        {
+            var bytes = CircuitDesignPresentor.IO.IOHelper.SzJsonAndToBytes(null, new CircuitDesignPackage.Report.ReportFigureManager(), string.Empty);
+            Assert.NotNull(CircuitDesignPresentor.IO.IOHelper.DszJsonFromBytes<CircuitDesignPackage.Report.ReportFigureManager>(null, ref bytes, string.Empty));
+            string other = "{\"$type\":\"System.Text.StringBuilder, mscorlib\"}";
+            Assert.Null(CircuitDesignPresentor.IO.IOHelper.DszJson<object>(null, ref other, string.Empty));
+        }
+
         /// <summary>Loads a listed project and its one diagram; answers the diagram.</summary>
         private DesignDB AssertLoadsWithSheet(string projectId, string sheetSize)
         {

@@ -237,7 +237,7 @@ namespace WiringSystem.Presentor.Helper
             return harnessDesign;
         }
 
-        private sealed class DesignTypeBinder : DefaultSerializationBinder
+        internal sealed class DesignTypeBinder : DefaultSerializationBinder
         {
             public override Type BindToType(string assemblyName, string typeName)
             {

@@ -352,7 +352,7 @@ namespace WiringSystem.Presentor.IO
             T retVal = default(T);
             try
             {
-                retVal = Newtonsoft.Json.JsonConvert.DeserializeObject<T>(szData, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Objects, ReferenceLoopHandling = ReferenceLoopHandling.Ignore });                
+                retVal = Newtonsoft.Json.JsonConvert.DeserializeObject<T>(szData, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Objects, SerializationBinder = new Helper.DesignLoader.DesignTypeBinder(), ReferenceLoopHandling = ReferenceLoopHandling.Ignore });                
 
             }
             catch (Exception e)

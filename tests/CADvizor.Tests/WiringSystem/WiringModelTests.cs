@@ -188,6 +188,22 @@ namespace CADvizor.Tests.WiringSystem
         }
     }
 
+    // A harness design's content is stored as JSON naming its types and read back into them;
+    // content naming a type that is not the program's own (here a StringBuilder) is not read.
+    public class DesignContentTests
+    {
+        [Fact]
+        public void StoredContentIsReadBackOnlyIntoTheProgramsOwnTypes()
+        {
+            var helper = typeof(global::WiringSystem.Presentor.HarnessDesign).Assembly.GetType("WiringSystem.Presentor.IO.StreamHelper");
+            var read = helper.GetMethod("DszJson").MakeGenericMethod(typeof(object));
+            var args = new object[] { helper.GetMethod("ToStringSzJson").Invoke(null, new object[] { new Node(), null }), null };
+            Assert.IsType<Node>(read.Invoke(null, args));
+            args = new object[] { "{\"$type\":\"System.Text.StringBuilder, mscorlib\"}", null };
+            Assert.Null(read.Invoke(null, args));
+        }
+    }
+
     // Which circuits a splice joins and where they leave it, used when circuits are routed
     // through strip splice joints; and the match of a circuit end to a cavity's parts.
     public class ConnectivityTests

@@ -226,7 +226,7 @@ namespace CircuitDesignPresentor.IO
             catch (Exception exc)
             {
                 Debug.WriteLine(exc.Message);
-                app.AppendOutputTxt("Error : " + errorMsg);
+                if (app != null) app.AppendOutputTxt("Error : " + errorMsg);
             }
             return obj;
         }

@@ -151,9 +151,10 @@ namespace WiringSystem.Presentor.Helper
         byte[] GeomBlobByJson()
         {
             string message;
-            // A 5 KB working buffer is passed to the zipped JSON serializer.
+            // The zipped JSON serializer encodes 5 K characters at a time; the buffer holds their
+            // UTF-8 bytes even when the text is not ASCII.
             var buffSize = 5 * 1024;
-            byte[] buff = new byte[buffSize];
+            byte[] buff = new byte[System.Text.Encoding.UTF8.GetMaxByteCount(buffSize)];
             var zblob = StreamHelper.SzZippedJson(m_design.Presentor.FigureContainer, ref buff, buffSize, out message);
             buff = null;
             if (!string.IsNullOrEmpty(message))

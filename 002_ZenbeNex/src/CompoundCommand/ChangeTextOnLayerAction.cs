@@ -97,8 +97,6 @@ namespace ZenbeNex.CompoundCommand
             // height, fill, font and unique name.
             var t = (T) txt.Copy();
             t.Text = m_changeText;
-            t.FillColor = txt.FillColor;
-            t.SetFont(txt.FontFamilyName, txt.FontStyle);
             t.UniqueName = m_textFigure.UniqueName;
             m_changeTxtFigure = t;
             var ctner = m_selectionService.FigureContainer;

@@ -64,13 +64,10 @@ namespace ZenbeNex.CompoundCommand
         public override List<AbstractAction> Actions()
         {
             var actions = new List<AbstractAction>();
-            var txtFigure = (IText) m_textFigure;
             // The new figure is a copy of the old one, so it keeps its type, position, height, fill
             // colour and font; only the text differs.
             var changeTextFigure = (T) m_textFigure.Copy();
             changeTextFigure.Text = m_changeText;
-            changeTextFigure.FillColor = txtFigure.FillColor;
-            changeTextFigure.SetFont(txtFigure.FontFamilyName, txtFigure.FontStyle);
             // Reusing the unique name lets other code that refers to the text by name find the
             // replacement.
             changeTextFigure.UniqueName = m_textFigure.UniqueName;

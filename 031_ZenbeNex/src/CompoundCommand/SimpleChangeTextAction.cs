@@ -60,11 +60,8 @@ namespace ZenbeNex.CompoundCommand
 		public override List<AbstractAction> Actions()
 		{
 			var actions = new List<AbstractAction>();
-			var tf = (IText)m_textFigure;
 			var tfnew = (T)m_textFigure.Copy();
 			tfnew.Text = m_changeText;
-            tfnew.FillColor = tf.FillColor;
-			tfnew.SetFont(tf.FontFamilyName, tf.FontStyle);
             // Reusing the unique name keeps anything keyed by name pointing at the replacement.
             tfnew.UniqueName = m_textFigure.UniqueName;
 			var fc = m_selectionService.FigureContainer;

@@ -458,9 +458,9 @@ namespace CircuitDesignPresentor.Delete
                     ((Connectivity)old.SecondItem).RmvInnerMatchId(((Connectivity)_schm).Id);
                     if (pinOrWire)
                     {
-                        // Tested on the original record, so a gluer removed by this same delete
-                        // still keeps the pin hidden.
-                        if (!old.FirstItem.ExistGluier)
+                        // Tested on the working copy, so a gluer removed by this same delete no
+                        // longer keeps the pin hidden.
+                        if (!old.SecondItem.ExistGluier)
                         {
                             var ff = CircuitFindHelper.FindFigure(_design, id, CircuitLayerCategory.FIGURE) as PinFigure;
                             if (ff != null)

@@ -493,8 +493,9 @@ namespace CircuitDesignPresentor.Delete
                     tPairSchm.SecondItem.RmvInnerMatchId(_schm.Id);
                     if (pinOrWire)
                     {
-                        // Reads the original (FirstItem) glue state, not the copy being edited.
-                        if (!tPairSchm.FirstItem.ExistGluier)
+                        // Reads the copy being edited, so a segment deleted in this same pass no
+                        // longer keeps the pin hidden.
+                        if (!tPairSchm.SecondItem.ExistGluier)
                         {
                             var tF = CircuitFindHelper.FindFigure(_design, innerMatchId, CircuitLayerCategory.SchematicsLayer) as PinFigure;
                             if (tF != null)

@@ -4,10 +4,13 @@ using System.Linq;
 using CircuitDesignPackage;
 using CircuitDesignPackage.Connectivity;
 using CircuitDesignPackage.Document;
+using CircuitDesignPackage.Manager;
 using CircuitDesignPackage.Schematic;
 using CircuitDesignPresentor.Action;
 using CircuitDesignPresentor.Delete;
+using CircuitDesignPresentor.ExtendFigure;
 using GuiLabs.Undo;
+using Lemonade;
 using Xunit;
 using ZenbeNex;
 using ZenbeNex.Command;
@@ -132,6 +135,36 @@ namespace CADvizor.Tests.CircuitDesign
             Assert.Equal(new[] { "B", "T" }, DeletedFigures(actions));
             // The deleted body gets no update besides its delete.
             Assert.DoesNotContain(actions.OfType<UpdateEntityAction>(), a => a.OrgEntity.Id == "B");
+        }
+
+        [Fact]
+        public void ADevicePinLeftWithNoGlueAndNoInnerMatchIsShownAgain()
+        {
+            // Device pin B is hidden under segment S and inner-matched with pin A; S and A are
+            // deleted together, the segment's deletor running first as AboveDeletor sorts them.
+            var lyr = new DefaultLayer(null, CircuitLayerCategory.SchematicsLayer.ToString(), true);
+            _container.AddLayer(lyr);
+            var pinB = new PinFigure(0, 0, 4) { UniqueName = "B", CanSee = false };
+            lyr.AddFigure(pinB);
+            var b = new SchmConn("B", null, EntityType.SCHEM_ITEM_PIN) { ParentId = "D" };
+            var a = new SchmConn("A", null, EntityType.SCHEM_ITEM_PIN);
+            var s = new SchmConn("S", null, EntityType.SCHEM_ITEM_WIRING_SEGMENT);
+            a.AddInnerMatchId("B"); b.AddInnerMatchId("A"); s.AddMatchId("B");
+            var gp = new GluePoint();
+            gp.AddGlue(new GlueElement { GluePointType = PointType.Start, SchemSegmentId = "S" });
+            b.GluePoints.Add(gp);
+            foreach (var schm in new[] { new SchmConn("D", null, EntityType.Device), b, a, s })
+                _design.CDocument.SchematicConnMgr.Add(schm);
+
+            var del = new Dictionary<string, SchmConn> { { "S", s }, { "A", a } };
+            var upti = new UpdateInfo(_design, new Dictionary<string, Pair<SchmConn, SchmConn>>(),
+                new Dictionary<string, Pair<EntityConn, EntityConn>>(), new Dictionary<string, Pair<Usage, Usage>>());
+            var actions = new List<AbstractAction>();
+            new NarrowDeletor(_design, s, new SegmentFigure(0, 0, 1, 0) { UniqueName = "S", Category = (int)EntityType.SCHEM_ITEM_WIRING_SEGMENT }, null, del, upti).Delete(actions);
+            new NarrowDeletor(_design, a, new PinFigure(5, 0, 4) { UniqueName = "A", Category = (int)EntityType.SCHEM_ITEM_PIN }, null, del, upti).Delete(actions);
+
+            Assert.Single(actions.OfType<ShowPinFigureAction>()).Execute();
+            Assert.True(pinB.CanSee);
         }
     }
 }

@@ -666,6 +666,7 @@ namespace CircuitDesignPresentor.Gui.Property
                             String holeId = hole.Key;
                             var holeFc = symbolFc.FindFigure(holeId);
                             var txtFc = (holeFc as ZenbeNex.Kernel.IText);
+                            if (txtFc == null) continue;
                             String txtFcTxt = txtFc.Text;
                             if(!libPins.ContainsKey(txtFcTxt)) libPins.Add(txtFcTxt, txtFcTxt);
                         }

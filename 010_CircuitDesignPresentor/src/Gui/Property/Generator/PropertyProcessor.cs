@@ -749,6 +749,10 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
             // SetTotalPinCountTextInPanel.
             if (Type != (int)EntityType.CONNECTOR) lc.Visible = false;
 
+            // The revision check runs before the rows are built, so GetLibStr reads the revision
+            // history of a part whose used revision differs from the library.
+            CheckRevision(ce);
+
             // to enrol models each ebing different according to the model
             switch (type)
             {
@@ -1028,11 +1032,6 @@ namespace CircuitDesignPresentor.Gui.Property.Generator
                 default:
                     break;
             }
-
-            // The revision check runs after the rows are built. In this call, DiffRevision
-            // therefore cannot affect the GetLibStr values just added; it takes effect in later
-            // calls on the same instance, since InitBool resets it on each SetProperty.
-            CheckRevision(ce);
 
             return defv;
         }

@@ -257,12 +257,13 @@ namespace CircuitDesignPresentor.Gui.PropertyM
             string preID = string.Empty;
             if (_design != null) preID = _design.Id;
 
+            // Must be set before the grids are rebound, whose focused-row change previews from
+            // _design, and before SelectGridRow, which reads _design.CDocument.
+            _design = design;
+
             // The grids are rebuilt only when a different design arrives. For the same design, the
             // rows already shown, edits included, stay bound.
             if (preID != design.Id) SetGridControlData(design);
-
-            // Must be set before SelectGridRow, which reads _design.CDocument.
-            _design = design;
 
             //선택된 Figure는 Grid를 선택한다.
             SelectGridRow(figures.Values.ToList());

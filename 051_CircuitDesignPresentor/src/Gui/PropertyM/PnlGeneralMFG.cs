@@ -68,14 +68,14 @@ namespace CircuitDesignPresentor.Gui.PropertyM
 			if (_design != null)
 				oldDesignID = _design.Id;
 
+			// This is set before the reload, because the focused-row change that the rebinding
+			// raises, SelectGridRow and the other handlers read this field.
+			_design = design;
+
 			// Grids reload only when the design id changes. On the first call the old id is empty,
 			// so any design with a non-empty id loads.
 			if (oldDesignID != design.Id)
 				SetGridControlData(design);
-
-			// This is set after the reload because SetGridControlData works from its parameter,
-			// while SelectGridRow and the handlers read this field.
-			_design = design;
 
 			SelectGridRow(figures.Values.ToList());
 

@@ -50,7 +50,7 @@ namespace CircuitDesignPresentor.Gui.PropertyM
                 gv.Columns["LabelName"].AppearanceCell.Options.UseTextOptions = true;
                 gv.Columns["LabelName"].AppearanceCell.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
 
-                gv.Columns["Value"].Caption = menu.GetCaption(MenuStrings.All);
+                gv.Columns["Value"].Caption = menu.GetCaption(MenuStrings.Value);
                 gv.Columns["Value"].AppearanceHeader.Options.UseTextOptions = true;
                 gv.Columns["Value"].AppearanceHeader.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Center;
                 gv.Columns["Value"].Width = 200;

@@ -100,6 +100,20 @@ namespace CADvizor.Tests.Library
             Assert.Equal(new[] { "2" }, back.ConnectionPin);
         }
 
+        // The library's XML import (the editor's convert window) reads a new device part's cavities
+        // as its pins, with their numbers and names, listed in its relation record.
+        [Fact]
+        public void DevicePartImportedFromXmlKeepsItsCavitiesAsPins()
+        {
+            var doc = new System.Xml.XmlDocument();
+            doc.LoadXml("<chssystem><devicepart groupname=\"Device\" partnumber=\"D-31\" cavityqt=\"1\"><librarycavity cavityname=\"A\" sortorder=\"1\"/></devicepart></chssystem>");
+            var parts = global::CircuitDesignPresentor.Helper.Circuit.XmlHelper.GetLibraryInfosFromXML(doc, new System.Collections.Generic.List<CircuitDesignPackage.Data.LibraryInfo>(), out _);
+
+            var pin = Assert.Single(Assert.Single(parts).PinDatas);
+            Assert.Equal((1, "A"), (pin.PinNo, pin.PinName));
+            Assert.Equal(new[] { pin.Id }, parts[0].RelationData.PinIds);
+        }
+
         /// <summary>A shortcut key as the control's window receives it.</summary>
         private static void Key(Control target, Keys keys)
         {

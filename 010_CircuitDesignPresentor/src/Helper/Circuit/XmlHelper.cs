@@ -784,6 +784,8 @@ namespace CircuitDesignPresentor.Helper.Circuit
                             pinData.PinName = value;
                         }
                         pinData.ParentId = li.LibBase.Id;
+                        li.RelationData.PinIds.Add(pinData.Id);
+                        li.PinDatas.Add(pinData);
                     }
 
                     if (li.LibBase.Type == "Plug") //cavitydata

@@ -5,6 +5,8 @@ using System.Windows.Forms;
 using CADvizor.Tests.Network;
 using CircuitDesignPackage;
 using CircuitDesignPresentor.Gui.MFG.Topology;
+using CircuitDesignPresentor.Helper;
+using CircuitDesignPresentor.Helper.MFG;
 using Xunit;
 using ICircle = global::ZenbeNex.Kernel.ICircle;
 
@@ -282,6 +284,31 @@ namespace CADvizor.Tests.Mfg
                 mfg.Click("bar_btn_ItemAnalysis");
                 Assert.NotNull(shown);
                 Assert.Equal(new[] { "A1" }, panel._itemdata.Keys);
+            }
+        }
+
+        // The joint tools' live length preview: a session (Start, Change, Stop) ended without a
+        // commit leaves the wire-cost grid at the drawing's lengths (wire W1 has none yet), so
+        // each session's change of W1 to 400 shows 400 there, not the earlier change added again.
+        [Fact]
+        public void JointPreviewStoppedLeavesTheWireCostGridAtTheDrawingsLengths()
+        {
+            MfgConnectorJobTests.LibraryConnector("CN-82", 2);
+            using (var mfg = new MfgDiagram("Harness joint preview"))
+            {
+                MfgConnectorJobTests.Ecd(mfg, ("C1", "CN-82"), ("C2", "CN-82"));
+                // The helper reads the module's grids once per process; this window's grids are
+                // new, so its fields are read again, as on a first use in this window.
+                typeof(GridUpdateMFG_JointLen).TypeInitializer.Invoke(null, null);
+                var lens = new System.Collections.Generic.Dictionary<string, string> { { "W1", "400" } };
+                for (int i = 0; i < 2; i++)
+                {
+                    GridUpdateMFG_JointLen.Start(mfg.App);
+                    GridUpdateMFG_JointLen.Change(lens);
+                    var costs = (System.Collections.Generic.IList<WireLenDataGrid>)MFGGuiHelper.Tree_GC_WireLen.DataSource;
+                    Assert.Equal(400, MFGHelper.StringToDouble(costs.Single().Len));
+                    GridUpdateMFG_JointLen.Stop();
+                }
             }
         }
     }

@@ -14,7 +14,8 @@ namespace CircuitDesignPresentor.Helper.MFG
     /// <summary>
     /// Static helper that previews how new wire lengths change the wire, wire cost and connector
     /// detail grids. It holds one session at a time: Start saves the scroll position, Change
-    /// applies lengths and colours, and Stop restores the wire grid and clears all highlighting.
+    /// applies lengths and colours, and Stop restores the grids and the total label from the
+    /// design and clears all highlighting.
     /// </summary>
     public static class GridUpdateMFG_JointLen
     {
@@ -113,12 +114,26 @@ namespace CircuitDesignPresentor.Helper.MFG
 
         public static void Stop()
         {
-            // The wire grid is rebuilt from the design because Change may have removed rows or
-            // rewritten Len values in the same list.
+            // The wire and wire-cost grids are rebuilt from the design because Change may have
+            // removed rows or rewritten Len and Cost values in the same lists; the connector rows
+            // and the total label take the design's values back too, so the next session adds its
+            // changes to those.
             if (_app != null && _app.ActiveDesign != null)
             {
                 // reset grid
-                GC_wire.DataSource = MFGHelper.LogicReportToWireGrid(_app.ActiveDesign);
+                IList<WireDataGrid> ds_wire = MFGHelper.LogicReportToWireGrid(_app.ActiveDesign);
+                GC_wire.DataSource = ds_wire;
+                GC_wireCost.DataSource = MFGHelper.LogicReportToWireLenGrid(_app.ActiveDesign);
+                IList<ConnectorDetailGrid> ds_connDetail = GC_connDetail.DataSource as IList<ConnectorDetailGrid>;
+                if (ds_connDetail != null)
+                {
+                    foreach (ConnectorDetailGrid item in ds_connDetail)
+                        foreach (WireDataGrid wire in ds_wire)
+                            if (wire.Name == item.Wire)
+                                item.Len = wire.Len;
+                    GC_connDetail.RefreshDataSource();
+                }
+                MFGHelper.UpdateWireCostLabel();
                 ApplyScrollPosition(GC_wire);
 
                 _app = null;

@@ -125,10 +125,23 @@ namespace CircuitDesignPresentor.Helper.MFG
         {
             if (_app!=null && _app.ActiveDesign != null)
             {
-                // The wire grid is rebuilt from the design's logic report, which discards the
-                // edited lengths, and the scroll position saved in Start is then put back because
-                // a new data source sends the view to the first row.
-                GC_wire.DataSource = MFGHelper.LogicReportToWireGrid(_app.ActiveDesign);
+                // The wire and wire-cost grids are rebuilt from the design's logic report, which
+                // discards the edited lengths and costs, and the connector rows and the total label
+                // take the design's values back, so the next session adds its changes to the stored
+                // values; the scroll position saved in Start is then put back because a new data
+                // source sends the view to the first row.
+                var wireList = MFGHelper.LogicReportToWireGrid(_app.ActiveDesign);
+                GC_wire.DataSource = wireList;
+                GC_wireCost.DataSource = MFGHelper.LogicReportToWireLenGrid(_app.ActiveDesign);
+                var connList = GC_connDetail.DataSource as IList<ConnectorDetailGrid>;
+                if (connList != null)
+                {
+                    foreach (ConnectorDetailGrid item in connList)
+                        foreach (WireDataGrid wire in wireList)
+                            if (wire.Name == item.Wire) item.Len = wire.Len;
+                    GC_connDetail.RefreshDataSource();
+                }
+                MFGHelper.UpdateWireCostLabel();
                 ApplyScrollPosition(GC_wire);
                 _app = null;
             }

@@ -144,11 +144,11 @@ namespace CircuitDesignPresentor.Update.SizeChange
                     if (IntersectionAlgorithm.SegmentCircleIntersection(segs[2], segs[3], cp, _minTor, ref p1, ref p2))
                         dir = Direction.East;
                     if (IntersectionAlgorithm.SegmentCircleIntersection(segs[0], segs[1], cp, _minTor, ref p1, ref p2))
-                        dir = Direction.South;
-                    if (IntersectionAlgorithm.SegmentCircleIntersection(segs[1], segs[2], cp, _minTor, ref p1, ref p2))
                         dir = Direction.West;
-                    if (IntersectionAlgorithm.SegmentCircleIntersection(segs[3], segs[0], cp, _minTor, ref p1, ref p2))
+                    if (IntersectionAlgorithm.SegmentCircleIntersection(segs[1], segs[2], cp, _minTor, ref p1, ref p2))
                         dir = Direction.North;
+                    if (IntersectionAlgorithm.SegmentCircleIntersection(segs[3], segs[0], cp, _minTor, ref p1, ref p2))
+                        dir = Direction.South;
 
                     if (!moveVecs.ContainsKey(dir))
                         continue;

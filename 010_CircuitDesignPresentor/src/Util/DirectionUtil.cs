@@ -126,10 +126,9 @@ namespace CircuitDesignPresentor.Util
             }
             else
             {
-                // Vertical movement is reported as Right for increasing Y and Left for decreasing
-                // Y, not as Up or Down; callers read the result in that sense.
-                if (startPoint.Y < endPoint.Y) return Direction.Right;
-                else if (startPoint.Y > endPoint.Y) return Direction.Left;
+                // Increasing Y is Up and decreasing Y is Down, as in GetOrthogonalDirection.
+                if (startPoint.Y < endPoint.Y) return Direction.Up;
+                else if (startPoint.Y > endPoint.Y) return Direction.Down;
                 else return Direction.NotDefined;
             }
         }

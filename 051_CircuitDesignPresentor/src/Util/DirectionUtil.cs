@@ -171,14 +171,13 @@ namespace CircuitDesignPresentor.Util
         /// <returns></returns>
         public static Direction CheckVerticalDirection(PointD startPoint, PointD endPoint)
         {
-            // This compares Y values but answers with East for a growing Y and West for a
-            // shrinking Y, not South or North. Callers read the result in that sense.
+            // A growing Y is South and a shrinking Y is North, as in GetOrthogonalDirection.
             if (GeometryUtil.AreEqual(startPoint.Y, endPoint.Y))
                 return Direction.None;
             else if (startPoint.Y < endPoint.Y)
-                return Direction.East;
+                return Direction.South;
             else if (startPoint.Y > endPoint.Y)
-                return Direction.West;
+                return Direction.North;
             else
                 return Direction.None;
         }

@@ -135,6 +135,13 @@ namespace CADvizor.Tests.CircuitDesign
             Assert.Equal(5, fromEnd.X, 6);
             Assert.Equal(12, fromEnd.Y, 6);
         }
+
+        [Fact]
+        public void AVerticalMoveIsReportedAsSouthOrNorth()
+        {
+            Assert.Equal(Direction.South, CircuitDesignPresentor.Util.DirectionUtil.CheckVerticalDirection(new PointD(0, 0), new PointD(0, 5)));
+            Assert.Equal(Direction.North, CircuitDesignPresentor.Util.DirectionUtil.CheckVerticalDirection(new PointD(0, 5), new PointD(0, 0)));
+        }
     }
 
     // The link data that a wire or pin-owner link gathers before its actions run: pins are keyed

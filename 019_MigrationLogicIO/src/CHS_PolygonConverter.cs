@@ -24,9 +24,9 @@ namespace Migration.Logic.IO
         /// </summary>
         public IFigure Convert(XmlNode node, Container.L_Diagram d, CHS_Matrix mat)
         {
-            // Unlike the polyline converter, the matrix is never applied here, so the points stay
-            // in the node's own coordinates.
             var pts = CHS_Convertor.GetPolylinePoints(node, d);
+            // With a null matrix the points are left as read from the node.
+            if (mat != null) CHS_Convertor.Transform(ref pts, mat);
             PolylineFigure f = new PolylineFigure(pts) {IsClosed = true};
 
             return f;

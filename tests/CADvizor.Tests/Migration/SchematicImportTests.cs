@@ -124,5 +124,15 @@ namespace CADvizor.Tests.Migration
             Assert.Equal("smc1", share.BaseId);
             Assert.Equal(new[] { "m1" }, share.Occurences.Select(o => o.ConnectivityId).ToArray());
         }
+
+        [Fact]
+        public void APolygonInAGroupIsPlacedByTheGroupTransform()
+        {
+            var doc = new XmlDocument();
+            doc.LoadXml("<polygon><point x='1' y='2'/><point x='3' y='2'/><point x='3' y='4'/></polygon>");
+            var f = (PolylineFigure)new CHS_PolygonConverter().Convert(doc.DocumentElement, new L_Diagram(), new CHS_Matrix(1, 0, 0, 1, 10, 20));
+            Assert.True(f.IsClosed);
+            Assert.Equal(new[] { 11.0, 22.0, 13.0, 24.0 }, new[] { f.GetPointX(0), f.GetPointY(0), f.GetPointX(2), f.GetPointY(2) });
+        }
     }
 }

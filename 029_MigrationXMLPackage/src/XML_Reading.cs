@@ -1969,8 +1969,8 @@ namespace Migration.XMLPackage
         /// <summary>
         /// Walks the first "diagram" → first "diagramcontent" of a logical design and builds
         /// graphic objects for schematic indicators, connectors, wires, devices and property
-        /// graphics. The logical design must contain both levels, because the loops enumerate tmp
-        /// and tmpsub directly.
+        /// graphics into that diagram, keyed by its id in the result. A design without a diagram
+        /// gives no diagram, and a diagram without content an empty one.
         /// </summary>
         public logicaldesign ArrangeLogicalDesign(XmlElement Logicaldesign)
         {
@@ -1997,6 +1997,7 @@ namespace Migration.XMLPackage
             xmlcircle xmlCircleElement = new xmlcircle();
             xmlRectangle xmlRecatangleElement = new xmlRectangle();
             gfxgroup gfxgroupElement = new gfxgroup();
+            xmlDiagram diagramElement = new xmlDiagram();
 
             foreach (XmlElement node in Logicaldesign)
             {
@@ -2007,6 +2008,10 @@ namespace Migration.XMLPackage
                     break;
                 }
             }
+            if (tmp == null) return ChilListElement;
+            diagramElement.id = tmp.GetAttribute("id");
+            diagramElement.name = tmp.GetAttribute("name");
+            ChilListElement.dic_diargram.Add(diagramElement.id, diagramElement);
             foreach (XmlElement node in tmp)
             {
                 if (node.Name == "diagramcontent")
@@ -2016,6 +2021,7 @@ namespace Migration.XMLPackage
                     break;
                 }
             }
+            if (tmpsub == null) return ChilListElement;
             foreach (XmlElement node in tmpsub)
             {
                 if (node.Name == "schemindicator")
@@ -2146,6 +2152,7 @@ namespace Migration.XMLPackage
 
                         }
                     }
+                    diagramElement.list_twistShield.Add(SchemindicatorElement);
                 }
                 else if (node.Name == "schemconnector")
                 {
@@ -2442,6 +2449,7 @@ namespace Migration.XMLPackage
                         }
 
                     }
+                    diagramElement.list_connector.Add(schemConnectorElement);
                 }
                 else if(node.Name=="schemwire")
                 {
@@ -2562,7 +2570,7 @@ namespace Migration.XMLPackage
                            
                         }
                     }
-
+                    diagramElement.list_wire.Add(schemwireElement);
                 }
                 else if(node.Name=="schemdevice")
                 {
@@ -2781,7 +2789,7 @@ namespace Migration.XMLPackage
                             
                         
                     }
-
+                    diagramElement.list_device.Add(SchemDevicetElement);
 
                 }
                 else if(node.Name=="propertiedgraphic")
@@ -3378,6 +3386,7 @@ namespace Migration.XMLPackage
                             PropertyGraphicElement.group = gfxgroupElement;
                         }
                     }
+                    diagramElement.list_orderFigure.Add(PropertyGraphicElement);
                 }
             }
             return ChilListElement;

@@ -149,6 +149,21 @@ namespace CADvizor.Tests.Migration
             Assert.Equal("smc1", twist.sharedsource);
             Assert.Equal(new[] { "w1", "w2" }, twist.memberList.ToArray());
         }
+
+        [Fact]
+        public void ALogicalDesignGivesItsFirstSheetWithWhatIsDrawnOnIt()
+        {
+            var doc = new XmlDocument();
+            doc.Load(Path.Combine(Path.GetDirectoryName(typeof(XmlDesignImportTests).Assembly.Location), "Migration", "SmallSchematic.xml"));
+            var sheet = new XML_Reading().ArrangeLogicalDesign(new XML_Reading().ArrangeDesign(doc.DocumentElement)[0]).dic_diargram["dg1"];
+            Assert.Equal("Sheet 1", sheet.name);
+            Assert.Equal("s-c1", Assert.Single(sheet.list_connector).id);
+            Assert.Equal("s-dv1", Assert.Single(sheet.list_device).id);
+            Assert.Equal("s-w1", Assert.Single(sheet.list_wire).id);
+            Assert.Equal("s-ind1", Assert.Single(sheet.list_twistShield).id);
+            // A design with no sheet gives none.
+            Assert.Empty(new XML_Reading().ArrangeLogicalDesign(new XML_Reading().ArrangeDesign(LoadProject())[1]).dic_diargram);
+        }
     }
 
     // The containers the project importer fills from the XML: designs keyed by their base id, and

@@ -154,8 +154,8 @@ namespace ZenbeNex.IO
 					{
 						vertexlist.Add(new LightWeightPolylineVertex((float)point.X, (float)point.Y));
 					}
-					// An open polyline, unlike the closed one built for rectangles.
-					LightWeightPolyline lwp = new LightWeightPolyline(vertexlist,false);
+					// Closed or open as the figure's own closed flag says.
+					LightWeightPolyline lwp = new LightWeightPolyline(vertexlist,m_poly.IsClosed);
 					lwp.Layer = new Layer("POLYLINE");
 					lwp.Layer.Color.Index = (short)3;
 					lwp.Color = new AciColor(m_poly.StrokeColor);

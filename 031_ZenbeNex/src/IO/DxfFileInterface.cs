@@ -166,8 +166,8 @@ namespace ZenbeNex.IO
                     {
                         vectors.Add(new netDxf.Entities.LightWeightPolylineVertex((float)pointF.X, (float)pointF.Y));
                     }
-                    // Written as an open polyline, whatever the figure's own closed flag is.
-                    var obj = new netDxf.Entities.LightWeightPolyline(vectors, false);
+                    // Written closed or open as the figure's own closed flag says.
+                    var obj = new netDxf.Entities.LightWeightPolyline(vectors, lineF.IsClosed);
                     obj.Layer = new Layer("POLYLINE");
                     obj.Layer.Color.Index = (short)3;
                     obj.Color = new netDxf.AciColor(lineF.StrokeColor);

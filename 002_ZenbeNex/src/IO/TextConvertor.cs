@@ -64,11 +64,11 @@ namespace ZenbeNex.IO
 
 			TextFigure tf = new TextFigure(showText, fontName, new PointD(dbp_x, dbp_y), txtHeight);
 
+			tf.FontWidthRatio = (float)charWidth;
 			// The box is measured before rotation, so the alignment offset is worked out on
 			// unrotated text.
 			Rectangle2D txtBound = FigureItemUtil.GetTextBoundBox(tf, m_cadPresentor.View.ViewHandler);
 
-			tf.FontWidthRatio = (float)charWidth;
 			tf.SetBoundBoxes(txtBound);
 
 			Vector2D v = GetTextMoveVector(txt, txtBound, sx, sy, dbgFigures);

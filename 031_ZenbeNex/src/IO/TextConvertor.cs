@@ -53,8 +53,8 @@ namespace ZenbeNex.IO
 
             double widthRatio = txt.Style.WidthFactor;
             TextFigure textguter = new TextFigure(showText, fontFamilyName, new PointD(x, y), textHeight);
-            Rectangle2D txtRectBound = FigureItemUtil.GetTextBoundBox(textguter, m_cadPresentor.View.ViewHandler);
             textguter.FontWidthRatio = (float)widthRatio;
+            Rectangle2D txtRectBound = FigureItemUtil.GetTextBoundBox(textguter, m_cadPresentor.View.ViewHandler);
             textguter.SetBoundBoxes(txtRectBound);
 
             // Degrees with negatives wrapped, so -30 becomes 330.

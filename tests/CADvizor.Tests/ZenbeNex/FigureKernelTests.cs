@@ -509,8 +509,8 @@ namespace CADvizor.Tests.ZenbeNex
         }
     }
 
-    // DXF hatches read into the drawing: every way a hatch is turned into figures scales its
-    // outlines by the insert's scale.
+    // DXF entities read into the drawing: every way a hatch is turned into figures scales its
+    // outlines by the insert's scale, and text is as wide as its style makes it.
     [Collection("ZenbeNex kernel")]
     public class HatchImportTests
     {
@@ -538,6 +538,19 @@ namespace CADvizor.Tests.ZenbeNex
                 Assert.Equal(60, points.Max(p => p.X), 6);
                 Assert.Equal(20, points.Max(p => p.Y), 6);
             }
+        }
+
+        [Fact]
+        public void TextTakesTheWidthFactorOfItsStyle()
+        {
+            var style = new WW.Cad.Model.Tables.DxfTextStyle("Narrow", "arial.ttf");
+            var text = new WW.Cad.Model.Entities.DxfText("PIN 1", new WW.Math.Point3D(0, 0, 0), 4) { Style = style };
+            var iti = new global::ZenbeNex.IO.InsertTransformInfo(0, 0, 1, 1, 0, true);
+            var convertor = new global::ZenbeNex.IO.TextConvertor(new CadControl());
+            var full = convertor.GetText(text, text.Text, Color.White, iti, new List<IFigure>());
+            style.WidthFactor = 0.5;
+            var narrow = convertor.GetText(text, text.Text, Color.White, iti, new List<IFigure>());
+            Assert.Equal(full.FitBox.Width / 2, narrow.FitBox.Width, 6);
         }
     }
 }

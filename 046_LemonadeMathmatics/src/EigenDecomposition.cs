@@ -42,8 +42,8 @@ namespace Lemonade.Mathmatics
                 throw new System.InvalidOperationException("Invalid size in EigenDecomposition constructor");
             }
 
-            // Starts as a zero matrix, so the diagonal arrays are only filled by Tridiagonal2
-            // before the QL step.
+            // Starts as a zero matrix, so the diagonal arrays are only filled by Tridiagonal2 or
+            // TridiagonalN before the QL step.
             m_matrix = new GMatrix(size, size);
             m_size = size;
             m_diagonal = new double[m_size];
@@ -86,11 +86,14 @@ namespace Lemonade.Mathmatics
         /// </summary>
         public void Solve(bool increasingSort)
         {
-            // Only the 2x2 case is reduced here; for larger sizes the diagonal arrays must already
-            // hold a tridiagonal form, or QL runs on zeros.
+            // The matrix is first brought to tridiagonal form, which QL works on.
             if (m_size == 2)
             {
                 Tridiagonal2();
+            }
+            else
+            {
+                TridiagonalN();
             }
 
             // The bool result is discarded, so a solve that hits the iteration cap still sorts and
@@ -198,6 +201,60 @@ namespace Lemonade.Mathmatics
             m_matrix[0, 0] = 1.0f; m_matrix[0, 1] = 0.0f;
             m_matrix[1, 0] = 0.0f; m_matrix[1, 1] = 1.0f;
             // An identity start has determinant +1, so the basis begins as a proper rotation.
+            m_isRotation = true;
+        }
+
+        /// <summary>
+        /// Givens 회전으로 대칭행렬을 대각/비대각 성분으로 옮기고 행렬을 그 회전들의 곱으로 바꾼다.
+        /// </summary>
+        public void TridiagonalN()
+        {
+            GMatrix a = new GMatrix(m_matrix);
+            for (int r = 0; r < m_size; ++r)
+            {
+                for (int c = 0; c < m_size; ++c)
+                {
+                    m_matrix[r, c] = (r == c) ? 1.0 : 0.0;
+                }
+            }
+
+            // Each rotation in the plane (j+1, i) zeroes a[i, j] and, by symmetry, a[j, i].
+            for (int j = 0; j < m_size - 2; ++j)
+            {
+                for (int i = j + 2; i < m_size; ++i)
+                {
+                    double x = a[j + 1, j], y = a[i, j];
+                    if (y == 0.0)
+                    {
+                        continue;
+                    }
+
+                    double len = System.Math.Sqrt(x * x + y * y), c = x / len, s = y / len;
+                    for (int k = 0; k < m_size; ++k)
+                    {
+                        double p = a[j + 1, k], q = a[i, k];
+                        a[j + 1, k] = c * p + s * q;
+                        a[i, k] = c * q - s * p;
+                    }
+                    for (int k = 0; k < m_size; ++k)
+                    {
+                        double p = a[k, j + 1], q = a[k, i];
+                        a[k, j + 1] = c * p + s * q;
+                        a[k, i] = c * q - s * p;
+                        p = m_matrix[k, j + 1];
+                        q = m_matrix[k, i];
+                        m_matrix[k, j + 1] = c * p + s * q;
+                        m_matrix[k, i] = c * q - s * p;
+                    }
+                }
+            }
+
+            for (int i = 0; i < m_size; ++i)
+            {
+                m_diagonal[i] = a[i, i];
+                m_subDiagonal[i] = (i < m_size - 1) ? a[i, i + 1] : 0.0;
+            }
+            // Plane rotations keep the determinant at +1.
             m_isRotation = true;
         }
 

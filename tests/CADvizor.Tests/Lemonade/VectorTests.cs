@@ -1,3 +1,4 @@
+using System.Linq;
 using Lemonade.Mathmatics;
 using Xunit;
 
@@ -40,6 +41,23 @@ namespace CADvizor.Tests.Lemonade
             // 30000000.129 scaled by 100 no longer fits in an int.
             Assert.Equal(30000000.12, MathUtil.Truncate(30000000.129, 2), 6);
             Assert.Equal(2, MathUtil.GetMinValue(new[] { 5, 2, 9 }));
+        }
+
+        [Fact]
+        public void ThreeByThreeSymmetricMatrixGivesItsEigenvaluesAndVectors()
+        {
+            var m = new GMatrix(3, 3, new double[] { 2, 1, 1, 1, 2, 1, 1, 1, 2 });
+            var eigen = new EigenDecomposition(m);
+            eigen.Solve(true);
+            Assert.Equal(new[] { 1.0, 1, 4 }, eigen.GetEigenvalues().Select(v => System.Math.Round(v, 9)));
+            for (int i = 0; i < 3; i++)
+            {
+                var v = eigen.GetEigenvector(i);
+                var mv = m * v;
+                Assert.Equal(1.0, v.Length(), 9);
+                for (int r = 0; r < 3; r++)
+                    Assert.Equal(eigen.GetEigenvalue(i) * v[r], mv[r], 9);
+            }
         }
     }
 }

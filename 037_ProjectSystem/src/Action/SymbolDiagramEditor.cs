@@ -4,6 +4,7 @@ using CircuitDesignPackage.Misc;
 using ZenbeNex;
 using CircuitDesignPackage.Entity;
 using System.Collections.Generic;
+using System.Linq;
 using CircuitDesignPresentor.Network;
 using NetDataAccess;
 using AccessConfigService;
@@ -171,7 +172,7 @@ namespace ProjectSystem.Action
                 var actions = new List<GuiLabs.Undo.AbstractAction>();
 
                 if (!isChangedName) UpdateDocumentCaption(designDocument.Id, changedSymDoc.Name);
-                if (!isChangedSheet) UpdateTemplateFrame(cad, changedSymDoc.Sheet);
+                if (!isChangedSheet) UpdateTemplateFrame(cad, symDoc.Sheet, changedSymDoc.Sheet);
                 if (!isChangedViewSize) UpdateGuideLine(cad, changedSymDoc.ViewSize);
 
                 // The open drawing is saved at once so the stored diagram matches the new sheet
@@ -271,12 +272,19 @@ namespace ProjectSystem.Action
         }
 
         /// <summary>
-        /// Adds the frame figures for the new sheet to the figure container; the frame figures
-        /// already there are not removed here.
+        /// Replaces the frame figures of the old sheet in the figure container with those of the
+        /// new sheet. The old frame is drawn again from the old sheet, and the figure of the same
+        /// geometry is taken out for each of its figures.
         /// </summary>
-        private bool UpdateTemplateFrame(CadControl cad, CircuitSheet uptSheet)
+        private bool UpdateTemplateFrame(CadControl cad, CircuitSheet oldSheet, CircuitSheet uptSheet)
         {
             if (cad == null) return false;
+
+            foreach (var oldFigure in new SheetFrameCreator(cad, oldSheet).Create())
+            {
+                var figure = cad.FigureContainer.DefaultFigures.FirstOrDefault(f => f.IsSameGeometry(oldFigure));
+                if (figure != null) cad.FigureContainer.DeleteFigure(figure);
+            }
 
             var sheetFrameCreator = new SheetFrameCreator(cad, uptSheet);
             var frameFigures = sheetFrameCreator.Create();

@@ -158,7 +158,7 @@ namespace ProjectSystem.Action
                 CadControl cad = design.Presentor as CadControl;
                 List<AbstractAction> acts = new List<AbstractAction>();
                 if (!isSameName) UpdateDocumentCaption(design.Id, symdoc.Name);
-                if (!isSameSheet) UpdateTemplateFrame(cad, symdoc.Sheet);
+                if (!isSameSheet) UpdateTemplateFrame(cad, origSymdoc.Sheet, symdoc.Sheet);
                 if (!isSameViewSize) UpdateGuideLine(cad, symdoc.ViewSize);
 
                 // The open diagram is saved again after its document is swapped, so the stored
@@ -251,12 +251,19 @@ namespace ProjectSystem.Action
             NetObjAdder.AddUpdate<CVTreeStructure>(cvt, Tables.CVTree, uq);
         }
 
-        private bool UpdateTemplateFrame(CadControl cad, CircuitSheet uptSheet)
+        private bool UpdateTemplateFrame(CadControl cad, CircuitSheet oldSheet, CircuitSheet uptSheet)
         {
             if (cad == null) return false;
+            // The old frame is drawn again from the old sheet, and the figure of the same geometry
+            // is taken out for each of its figures.
+            foreach (IFigure oldFig in new SheetFrameCreator(cad, oldSheet).Create())
+            {
+                IFigure same = cad.FigureContainer.DefaultFigures.FirstOrDefault(f => f.IsSameGeometry(oldFig));
+                if (same != null) cad.FigureContainer.DeleteFigure(same);
+            }
             SheetFrameCreator sfc = new SheetFrameCreator(cad, uptSheet);
             List<IFigure> figs = sfc.Create();
-            // The new frame figures are added next to whatever is already on the drawing.
+            // The new frame figures are added in place of the old ones.
             foreach (IFigure fig in figs)
             {
                 cad.FigureContainer.AddFigure(fig);

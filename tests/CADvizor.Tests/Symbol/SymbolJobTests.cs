@@ -205,5 +205,47 @@ namespace CADvizor.Tests.Symbol
                 DesignSession.End(main, domain);
             }
         }
+
+        // Edit an open page template (a drawing of a project of the template kind, its category
+        // cell set as that kind has it): a new grid step from its node's Edit menu leaves the
+        // drawing with one sheet frame, not the old one and the new one.
+        [Fact]
+        public void OpenPageTemplateKeepsOneFrameWhenItsSheetIsEdited()
+        {
+            string domain = AccessConfiguration.Domain;
+            Form main = null;
+            bool newTree = false;
+            try
+            {
+                main = DesignSession.LogInAndOpen();
+                var package = SymbolModule(main, "Page templates", out newTree);
+                var tree = (DevxSymbolMainTree)package.App.SymbolProjectTree;
+                tree.HitNode.SetValue(tree.Columns[DevxSymbolMainTree.IDX_CATG], (int)SymbolType.SelfTemplate);
+                ServerStandIn.WhenShown<FrmSymbolTemplate>(f =>
+                {
+                    Field<TextBox>(f, "_txtName").Text = "A3 frame";
+                    Call(f, "BtnOk_Click", null, EventArgs.Empty);
+                });
+                Call(package, "barBtn_newDiagram_ItemClick", null, null);
+                var design = package.App.ActiveDesign;
+                int figures = design.Presentor.FigureContainer.DefaultFigures.Count();
+                Assert.True(figures > 0);
+
+                tree.FocusedNode = tree.GetNodeById(design.Id);
+                ServerStandIn.WhenShown<FrmSymbolTemplate>(f =>
+                {
+                    Field<NumericUpDown>(f, "_numGridStep").Value = 5;
+                    Call(f, "BtnOk_Click", null, EventArgs.Empty);
+                });
+                Assert.True(package.App.EditSymbolDiagram());
+                Assert.Equal(5.0, design.SymDocument.Sheet.GridStepX);
+                Assert.Equal(figures, design.Presentor.FigureContainer.DefaultFigures.Count());
+            }
+            finally
+            {
+                if (newTree) DropSymbolTree();
+                DesignSession.End(main, domain);
+            }
+        }
     }
 }

@@ -329,6 +329,19 @@ namespace ProjectSystem.ContextMenuController
                 // lower-left corner as reference.
                 var symbolInfo = GetScaleFigure(ratioX, ratioY, new PointD(_f.FitBox.Left, _f.FitBox.Bottom), dstF.FitBox);
 
+                // The scaled figures take the place of the symbol's own in one geometry change of
+                // the symbol, so the symbol keeps its id and one undo restores it.
+                if (symbolInfo != null)
+                {
+                    var scaledSymbol = (CompoundFigure)_f.Copy();
+                    foreach (var item in symbolInfo)
+                    {
+                        scaledSymbol.Figures[((CompoundFigure)_f).Figures.IndexOf(item.FirstItem)] = item.SecondItem;
+                    }
+                    scaledSymbol.SetBoundBoxes();
+                    actionRecordList.Add(new ChangeGeometryAction(_f, scaledSymbol));
+                }
+
                 var linker = new Linker(_app.ActiveDesign, project, dictForLinking);
                 actionRecordList.AddRange(linker.Do());
 

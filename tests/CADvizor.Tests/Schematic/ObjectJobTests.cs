@@ -54,6 +54,34 @@ namespace CADvizor.Tests.Schematic
             }
         }
 
+        // Fit a symbol to a device: on a selected symbol (a group tagged "Symbol" with its
+        // boundary) the menu's Fit To Device item sets the picking tool; a click on a device's
+        // side scales the symbol onto the device's box.
+        [Fact]
+        public void SymbolIsFittedToThePickedDevice()
+        {
+            using (var open = new OpenDiagram("Object fit symbol"))
+            {
+                var device = open.Cad.FigureContainer.FindFigure(SelectedDevice(open).Id);
+                var symbol = new global::ZenbeNex.CompoundFigure(new global::ZenbeNex.IFigure[]
+                {
+                    new global::ZenbeNex.RectangleFigure(0, 0, 10, 5) { Category = -4000 },
+                    new global::ZenbeNex.SegmentFigure(0, 0, 10, 5) { Category = (int)global::ZenbeNex.FigureCategory.LineSegment },
+                }) { Tag = "Symbol" };
+                open.Cad.FigureContainer.AddFigure(symbol);
+                open.Cad.SelectionService.ClearAllSelections();
+                open.Cad.SelectionService.Selects(new[] { symbol });
+                var menu = System.Activator.CreateInstance(typeof(ProjectSystem.AboveApp).Assembly.GetType("ProjectSystem.ContextMenuController.GeneralCxtMenuController"), open.App, false);
+                ((DevExpress.Utils.Menu.DXPopupMenu)menu.GetType().GetMethod("CreateCxtMenu").Invoke(menu, null)).Items[0].GenerateClickEvent();
+                open.Mouse("Move", 100, 130);
+                open.Mouse("Down", 100, 130);
+                Assert.Equal(device.FitBox.Left, symbol.FitBox.Left, 3);
+                Assert.Equal(device.FitBox.Bottom, symbol.FitBox.Bottom, 3);
+                Assert.Equal(device.FitBox.Width, symbol.FitBox.Width, 3);
+                Assert.Equal(device.FitBox.Height, symbol.FitBox.Height, 3);
+            }
+        }
+
         // A double-click on the empty area of the project's share tree, below its nodes
         // and with none of them selected, places nothing.
         [Fact]

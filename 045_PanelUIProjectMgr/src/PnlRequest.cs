@@ -646,7 +646,9 @@ namespace PanelUI.ProjectMgr
             // edit, add, remove, run, shared, and convert shared.
             unitCtxm.Opening += (sender, e) =>
             {
-                GroupRequest gr = SelectGroupRequest();
+                // With no focused node (an empty tree) the menu is set up as for a request of no
+                // kind, so Add can still make the module.
+                GroupRequest gr = SelectGroupRequest() ?? new GroupRequest();
 
                 if (gr.Type == (int)PartType.kRequestConn || gr.Type == (int)PartType.kRequestDev)
                 {
@@ -861,7 +863,7 @@ namespace PanelUI.ProjectMgr
                 treeList.ShowEditor();
             }));
             GroupRequest gr = SelectGroupRequest();
-            if (gr.Type == (int)PartType.kRequestConn || gr.Type == (int)PartType.kRequestDev)
+            if (gr != null && (gr.Type == (int)PartType.kRequestConn || gr.Type == (int)PartType.kRequestDev))
             {
                 if (treeList.FocusedColumn == null)
                 {
@@ -1224,7 +1226,7 @@ namespace PanelUI.ProjectMgr
             else
             {
                 if (requestManager.treeData != null)
-                    gr = requestManager.treeData.First();
+                    gr = requestManager.treeData.FirstOrDefault();
                 else return;
             }
 

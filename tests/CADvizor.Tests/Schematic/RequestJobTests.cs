@@ -61,6 +61,28 @@ namespace CADvizor.Tests.Schematic
             }
         }
 
+        // Right-click the request tree with no node focused (as on an empty tree): the menu opens
+        // with the Add items, and its Edit item does nothing.
+        [Fact]
+        public void RequestMenuOpensWithNoNodeFocused()
+        {
+            using (var open = new OpenDiagram("Request menu"))
+            {
+                open.Click("bar_btn_UnitRequest");
+                var list = Field<ContextMenuStrip>(open.App.Guis.RequestPanelList, "unitCtxm");
+                typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(list, new object[] { new ToolStripItemClickedEventArgs(list.Items[0]) });
+                var panel = open.App.Guis.RequestPanel;
+                Field<TreeList>(panel, "treeList").FocusedNode = null;
+                var menu = Field<ContextMenuStrip>(panel, "unitCtxm");
+                typeof(ToolStripDropDown).GetMethod("OnOpening", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(menu, new object[] { new System.ComponentModel.CancelEventArgs() });
+                Assert.NotEmpty(((ToolStripMenuItem)menu.Items[1]).DropDownItems);
+                menu.Items[0].PerformClick();
+                Application.OpenForms.OfType<FrmRequestComponent>().Single().Close();
+            }
+        }
+
         // A symbol with one pin made in the Symbol module, as the symbol placing test makes one, in a symbol
         // project of the request kind the symbol selector offers under a module (invisible connector).
         private static string RequestSymbol(out bool newTree)

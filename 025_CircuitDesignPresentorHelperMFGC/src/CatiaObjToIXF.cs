@@ -301,8 +301,8 @@ namespace CircuitDesignPresentor.Helper.MFG.CatiaRoutingV5
                         { //Node가 널이 아닐 경우
                             // The leading "#" of the href fragment is removed so the value matches
                             // the object's id attribute.
-                            object1 = XMLAttr(o1, "href").Replace("#",""); //object1의 내용(href)인 W1C1E1-40, W1C1E1 등의 값 얻기.
-                            object2 = XMLAttr(o2, "href").Replace("#", ""); //object1의 내용인 W1C1E1-40, W1C1E1 등의 값 얻기.
+                            object1 = XMLAttr(o1, "href")?.Replace("#",""); //object1의 내용(href)인 W1C1E1-40, W1C1E1 등의 값 얻기.
+                            object2 = XMLAttr(o2, "href")?.Replace("#", ""); //object1의 내용인 W1C1E1-40, W1C1E1 등의 값 얻기.
                         }
 
                         if (type1.Equals("DeviceLink"))
@@ -1729,11 +1729,11 @@ namespace CircuitDesignPresentor.Helper.MFG.CatiaRoutingV5
 
         /// <summary>
         /// This returns the attribute's value by qualified name, such as "xsi:type", exactly as
-        /// written in the file.
+        /// written in the file, or null when the node has no such attribute.
         /// </summary>
         internal static String XMLAttr(XmlNode serchnode, String attrName)
         {
-            return serchnode.Attributes.GetNamedItem(attrName).Value;
+            return serchnode.Attributes.GetNamedItem(attrName)?.Value;
         }
 
         /// <summary>

@@ -61,5 +61,21 @@ namespace CADvizor.Tests.Mfg
             }
             finally { File.Delete(json); }
         }
+
+        // An IXF file read back from CATIA: an object without an id and a link end without an
+        // href are passed over, and the rest of the file is read.
+        [Fact]
+        public void IxfObjectsWithoutAnIdOrHrefArePassedOver()
+        {
+            string xml = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xml");
+            File.WriteAllText(xml, "<r xmlns:ixf=\"urn:ixf\" xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\">" +
+                "<ixf:object xsi:type=\"tns:Connector\"/><ixf:object xsi:type=\"tns:Connector\" id=\"C1\"/>" +
+                "<ixf:object xsi:type=\"tns:DeviceLink\" id=\"L1\"><link><object1/><object2 href=\"#C1\"/></link></ixf:object></r>");
+            try
+            {
+                Assert.NotNull(new CircuitDesignPresentor.Helper.MFG.CatiaRoutingV5.CatiaObjToIXF(xml).getObjectByID("C1"));
+            }
+            finally { File.Delete(xml); }
+        }
     }
 }

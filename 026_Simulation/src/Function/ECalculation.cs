@@ -470,7 +470,8 @@ namespace Simulation.Function
 		public static string GetWireSpec(double WireCSA)
 		{
 			string wireSpec = "";
-			if (WireCSA <= 1.25)
+			// No cross-section (zero or less) keeps 19/.29; a real one takes the smallest band that holds it.
+			if (WireCSA <= 0)
 			{
 				wireSpec = "19/.29";
 			}

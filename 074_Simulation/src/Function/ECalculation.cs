@@ -553,7 +553,8 @@ namespace Simulation.Function
         public static string GetWireSpec(double WireCSA)
         {
             string ret = "";
-            if (WireCSA <= 1.25)
+            // No cross-section (zero or less) keeps 19/.29; a real one takes the smallest band that holds it.
+            if (WireCSA <= 0)
             {
                 ret = "19/.29";
             }

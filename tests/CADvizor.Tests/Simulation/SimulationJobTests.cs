@@ -204,5 +204,13 @@ namespace CADvizor.Tests.Simulation
             Assert.Equal(new[] { "g", "s3", "lb", "la", "s2", "fb", "fa", "s1", "po" }, route["g@1"].Keys.ToArray());
             Assert.Equal(RTObjectType.outpin, route["g@1"]["po"]);
         }
+
+        [Fact]
+        public void SmallCrossSectionsGetTheSpecOfTheirOwnBand()
+        {
+            Assert.Equal("16/.2", ECalculation.GetWireSpec(0.5));
+            Assert.Equal("32/.2", ECalculation.GetWireSpec(1));
+            Assert.Equal("18/.3", ECalculation.GetWireSpec(1.25));
+        }
     }
 }

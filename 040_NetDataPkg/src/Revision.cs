@@ -123,12 +123,12 @@ namespace NetDataPkg
                 //revison 번호로 리스트에 엑세스 했기 때문에, 바로 리턴한다. (<-속도 향상)
                 if (h.RevisionNumber == revisonNumber)
                     return h;
+            }
 
-                foreach (var history in Histories)
-                {   
-                    if (history.RevisionNumber == revisonNumber)
-                        return history;                
-                }
+            foreach (var history in Histories)
+            {   
+                if (history.RevisionNumber == revisonNumber)
+                    return history;                
             }
             return null;
         }

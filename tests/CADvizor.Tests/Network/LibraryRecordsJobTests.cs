@@ -72,5 +72,14 @@ namespace CADvizor.Tests.Network
             Assert.Equal(new[] { "cav-1" }, found["P-100/7"].CavityDatas.Select(c => c.Id));
             Assert.Null(DBCommand.FindBaseData("part-none"));
         }
+
+        [Fact]
+        public void TheLastRevisionOfAHistoryNotStartingAtOneIsFound()
+        {
+            var rev = new NetDataPkg.Revision();
+            rev.Histories.Add(new NetDataPkg.History(2, "kim", ""));
+            rev.Histories.Add(new NetDataPkg.History(3, "kim", ""));
+            Assert.Equal(3, rev.GetHistory(3).RevisionNumber);
+        }
     }
 }

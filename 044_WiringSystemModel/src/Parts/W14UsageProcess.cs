@@ -42,23 +42,21 @@ namespace WiringSystem.Model.Parts
             // the map through either object shows in both.
             ItemName = usg.ItemName;
             IntegratedMap = usg.IntegratedMap;
-            // The counters are read from the map, not from the source's own _nUsg properties. The
-            // map must contain every key from "1" to "14", or the dictionary indexer throws
-            // KeyNotFoundException.
-            _1Usg = usg.IntegratedMap["1"];
-            _2Usg = usg.IntegratedMap["2"];
-            _3Usg = usg.IntegratedMap["3"];
-            _4Usg = usg.IntegratedMap["4"];
-            _5Usg = usg.IntegratedMap["5"];
-            _6Usg = usg.IntegratedMap["6"];
-            _7Usg = usg.IntegratedMap["7"];
-            _8Usg = usg.IntegratedMap["8"];
-            _9Usg = usg.IntegratedMap["9"];
-            _10Usg = usg.IntegratedMap["10"];
-            _11Usg = usg.IntegratedMap["11"];
-            _12Usg = usg.IntegratedMap["12"];
-            _13Usg = usg.IntegratedMap["13"];
-            _14Usg = usg.IntegratedMap["14"];
+            // The counters are copied from the source's own _nUsg properties.
+            _1Usg = usg._1Usg;
+            _2Usg = usg._2Usg;
+            _3Usg = usg._3Usg;
+            _4Usg = usg._4Usg;
+            _5Usg = usg._5Usg;
+            _6Usg = usg._6Usg;
+            _7Usg = usg._7Usg;
+            _8Usg = usg._8Usg;
+            _9Usg = usg._9Usg;
+            _10Usg = usg._10Usg;
+            _11Usg = usg._11Usg;
+            _12Usg = usg._12Usg;
+            _13Usg = usg._13Usg;
+            _14Usg = usg._14Usg;
         }
         /// <summary>
         /// _1Usg을 구합니다.

@@ -186,6 +186,13 @@ namespace CADvizor.Tests.WiringSystem
             Assert.Equal("Board jig", copy.Description);
             Assert.Equal("JB1", copy.JigName);
         }
+
+        [Fact]
+        public void CopiedUsageKeepsItsCounters()
+        {
+            var usage = new global::WiringSystem.Model.Parts.W14UsageProcess { ItemName = "Tape", _3Usg = 5 };
+            Assert.Equal(5, new global::WiringSystem.Model.Parts.W14UsageProcess(usage)._3Usg);
+        }
     }
 
     // A harness design's content is stored as JSON naming its types and read back into them;

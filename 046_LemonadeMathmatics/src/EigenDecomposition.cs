@@ -205,7 +205,8 @@ namespace Lemonade.Mathmatics
         }
 
         /// <summary>
-        /// Givens 회전으로 대칭행렬을 대각/비대각 성분으로 옮기고 행렬을 그 회전들의 곱으로 바꾼다.
+        /// Brings a symmetric matrix to its diagonal and subdiagonal by plane rotations, and makes
+        /// the matrix the product of those rotations.
         /// </summary>
         public void TridiagonalN()
         {

@@ -215,8 +215,8 @@ namespace CircuitDesignPresentor.Util
         }
 
         /// <summary>
-        /// Detaches the attribute from the schematic at once (not through undo), then queues
-        /// deletion of its text figure and linked schematic entity.
+        /// Detaches the attribute from the caller's working copy of the schematic record, which an
+        /// update action swaps in, then queues deletion of its text figure and linked schematic entity.
         /// </summary>
         private static void DeleteFollowTextActions(List<AbstractAction> actions, ICircuitDesign design, SchmConn uptSchm, string attr)
         {
@@ -229,8 +229,8 @@ namespace CircuitDesignPresentor.Util
                 return;
 
             string unqName = uptSchm.FollowTexts[attr];
-            // These dictionary removals happen when the list is built, not when the actions
-            // execute, so undo does not restore them.
+            // These dictionary removals are made on the working copy when the list is built; undo
+            // swaps the original record, which still holds them, back in.
             uptSchm.FollowTexts.Remove(attr);
             uptSchm.VisibleAttributes.Remove(attr);
             IFigure followTxt = CircuitFindHelper.FindFigure(design, unqName, layer);

@@ -243,8 +243,9 @@ namespace CircuitDesignPresentor.Util
         }
 
         /// <summary>
-        /// The follow text mapping and its visibility flag are removed from the schematic at once,
-        /// not through an action, while only the figure deletion is undoable.
+        /// The follow text mapping and its visibility flag are removed from the caller's working copy
+        /// of the schematic record, which an update action swaps in, so undo restores them with the
+        /// deleted figure.
         /// </summary>
         private static void DeleteFollowTextActions(List<AbstractAction> actions, ICircuitDesign design, SchmConn uptSchm, string attr)
         {

@@ -170,7 +170,7 @@ namespace ProjectSystem
                 if (isSameName == false)
                     UpdateDocumentCaption(design.Id, newDoc.Name);
                 if (isSameSheet == false)
-                    UpdateTemplateFrame(cad, newDoc.Sheet);
+                    UpdateTemplateFrame(cad, prevDoc.Sheet, newDoc.Sheet);
                 if (isSameViewSize == false)
                     UpdateGuideLine(cad, newDoc.ViewSize);
 

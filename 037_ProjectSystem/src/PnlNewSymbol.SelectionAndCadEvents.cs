@@ -345,15 +345,23 @@ namespace ProjectSystem
         /// 시트 프레임 도형 추가
         /// </summary>
         /// <param name="cad"></param>
+        /// <param name="oldSheet"></param>
         /// <param name="uptSheet"></param>
         /// <returns></returns>
-        bool UpdateTemplateFrame(CadControl cad, CircuitSheet uptSheet)
+        bool UpdateTemplateFrame(CadControl cad, CircuitSheet oldSheet, CircuitSheet uptSheet)
         {
             if (cad == null)
                 return false;
 
-            // Frame figures are added to the container without removing the ones added before.
-            // Each call adds another set.
+            // The old frame is drawn again from the old sheet, and the figure of the same geometry
+            // is taken out for each of its figures, so the new frame takes its place.
+            foreach (var oldFig in new SheetFrameCreator(cad, oldSheet).Create())
+            {
+                var same = cad.FigureContainer.DefaultFigures.FirstOrDefault(f => f.IsSameGeometry(oldFig));
+                if (same != null)
+                    cad.FigureContainer.DeleteFigure(same);
+            }
+
             SheetFrameCreator sfc = new SheetFrameCreator(cad, uptSheet);
             List<IFigure> ldSybFigs = sfc.Create();
 

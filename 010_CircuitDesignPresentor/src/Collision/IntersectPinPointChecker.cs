@@ -103,8 +103,8 @@ namespace CircuitDesignPresentor.Collision
         }
 
         /// <summary>
-        /// Tests the fit box edges in the order left, right, bottom, top (Get4Points gives top left,
-        /// bottom left, bottom right, top right); the first edge within tolerance wins.
+        /// Tests the fit box edges in the order left, right, top, bottom (Get4Points gives bottom left,
+        /// top left, top right, bottom right); the first edge within tolerance wins.
         /// </summary>
         private Pair<Direction,ILineSegment> ContactLineSegmentToDevice(IFigure f, PointD p)
         {
@@ -130,10 +130,10 @@ namespace CircuitDesignPresentor.Collision
                 return new Pair<Direction, ILineSegment>(Direction.Right, new LineSegment(pts[3], pts[2]));
 
             if (IntersectionAlgorithm.SegmentCircleIntersection(pts[1],pts[2], p, _tor, ref pResult1, ref pResult2))
-                return new Pair<Direction, ILineSegment>(Direction.Bottom, new LineSegment(pts[1], pts[2]));
+                return new Pair<Direction, ILineSegment>(Direction.Top, new LineSegment(pts[1], pts[2]));
 
             if (IntersectionAlgorithm.SegmentCircleIntersection(pts[0], pts[3], p, _tor, ref pResult1, ref pResult2))
-                return new Pair<Direction, ILineSegment>(Direction.Top, new LineSegment(pts[0], pts[3]));
+                return new Pair<Direction, ILineSegment>(Direction.Bottom, new LineSegment(pts[0], pts[3]));
 
             return null;
         }

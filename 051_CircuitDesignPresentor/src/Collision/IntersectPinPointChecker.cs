@@ -178,13 +178,13 @@ namespace CircuitDesignPresentor.Collision
 
             PointD a = PointD.Empty;
             PointD b = PointD.Empty;
-            // Edges are tested in the order left, right, bottom, top (Get4Points gives top left,
-            // bottom left, bottom right, top right); the first edge that meets the circle of
+            // Edges are tested in the order left, right, top, bottom (Get4Points gives bottom left,
+            // top left, top right, bottom right); the first edge that meets the circle of
             // radius _tor around p wins. The a and b results are not used.
             if (IntersectionAlgorithm.SegmentCircleIntersection(rect[0], rect[1], p, _tor, ref a, ref b)) return new Pair<Direction, ILineSegment>(Direction.LEFT, new LineSegment(rect[0], rect[1]));
             if (IntersectionAlgorithm.SegmentCircleIntersection(rect[3], rect[2], p, _tor, ref a, ref b)) return new Pair<Direction, ILineSegment>(Direction.RIGHT, new LineSegment(rect[3], rect[2]));
-            if (IntersectionAlgorithm.SegmentCircleIntersection(rect[1], rect[2], p, _tor, ref a, ref b)) return new Pair<Direction, ILineSegment>(Direction.DOWN, new LineSegment(rect[1], rect[2]));
-            if (IntersectionAlgorithm.SegmentCircleIntersection(rect[0], rect[3], p, _tor, ref a, ref b)) return new Pair<Direction, ILineSegment>(Direction.TOP, new LineSegment(rect[0], rect[3]));
+            if (IntersectionAlgorithm.SegmentCircleIntersection(rect[1], rect[2], p, _tor, ref a, ref b)) return new Pair<Direction, ILineSegment>(Direction.TOP, new LineSegment(rect[1], rect[2]));
+            if (IntersectionAlgorithm.SegmentCircleIntersection(rect[0], rect[3], p, _tor, ref a, ref b)) return new Pair<Direction, ILineSegment>(Direction.DOWN, new LineSegment(rect[0], rect[3]));
 
             return null;
         }

@@ -944,8 +944,8 @@ namespace ZenbeNex.Util
 
         private static double Cross(PointD o, PointD a, PointD b) { return (a.X - o.X) * (b.Y - o.Y) - (a.Y - o.Y) * (b.X - o.X); }
 
-        /// <summary>The four corners in the order of RectExtension.Get4Points (top left, bottom left, bottom
-        /// right, top right): 051 IntersectPinPointChecker reads the edges 0-1 and 3-2 as the upright sides.</summary>
+        /// <summary>The four corners in the order of RectExtension.Get4Points (bottom left, top left, top
+        /// right, bottom right): 051 IntersectPinPointChecker reads the edges 0-1 and 3-2 as the upright sides.</summary>
         public static PointD[] Get4Points(IRect rect)
         {
             return ZenbeNex.Kernel.RectExtension.Get4Points(rect);

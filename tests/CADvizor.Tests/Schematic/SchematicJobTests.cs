@@ -113,6 +113,34 @@ namespace CADvizor.Tests.Schematic
             }
         }
     
+        // A pin placed with the pin tool on a device's top side gets its name text outside the
+        // device, beyond that side.
+        [Fact]
+        public void PinOnADevicesTopSideHasItsNameOutsideTheDevice()
+        {
+            using (var open = new OpenDiagram("Schematic pin name"))
+            {
+                open.Click("bar_btn_add_device");
+                open.Mouse("Down", 100, 100);
+                open.Mouse("Move", 200, 160);
+                open.Mouse("Down", 200, 160);
+                open.Mouse("Move", 100, 130);
+                open.Mouse("Down", 100, 130);
+                open.Mouse("Up", 100, 130);
+                open.Click("bar_btn_add_pin");
+                open.Mouse("Move", 150, 100);
+                open.Mouse("Down", 150, 100);
+                open.Mouse("Up", 150, 100);
+
+                var box = open.Cad.FigureContainer.FindFigure(Schms(open.Design, MfgConstant.CT_D).Single().Id).FitBox;
+                var pin = Schms(open.Design, MfgConstant.CT_P).Single();
+                var pinBox = open.Cad.FigureContainer.FindFigure(pin.Id).FitBox;
+                var text = open.Cad.FigureContainer.FindFigure(pin.FollowTexts["Name"]).FitBox;
+                Assert.Equal(box.Top, pinBox.CenterY, 3);
+                Assert.True(text.Bottom > box.Top, "the name lies above the device, not inside it");
+            }
+        }
+
         // Two devices placed with the device tool, side by side.
         internal static void TwoDevices(OpenDiagram open)
         {

@@ -35,8 +35,8 @@ namespace CircuitDesignPresentor.Connection
 
             var segSchm = CircuitDesignPackage.FindQueries.Schm(_design, _spli.ExistSegment.UniqueName);
             var wui = LinkDataGen.Wui(_design, _lad, segSchm);
-            wui.SegmentSchmUpdator(segSchm);
             if (wui == null) return;
+            wui.SegmentSchmUpdator(segSchm);
 
             var wireCvty = wui.UptWireCvty;
             var wireSchm = wui.UptWireSchmMap[segSchm.ParentId];

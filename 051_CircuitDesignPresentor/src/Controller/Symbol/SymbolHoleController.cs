@@ -176,7 +176,7 @@ namespace CircuitDesignPresentor.Controller.Symbol
 			PointD EL = new PointD(left, bottom);
 
 			// The grip order is UpperLeft, UpperRight, LowerRight, LowerLeft.
-			// SetStartPivotLocation relies on it, taking the grip under the cursor as the pivot.
+			// SetStartPivotLocation relies on it, taking the grip opposite the cursor as the pivot.
 			_rectGrips[0].SetCenterPoint(ref SL);
 			_rectGrips[1].SetCenterPoint(ref SR);
 			_rectGrips[2].SetCenterPoint(ref ER);
@@ -191,23 +191,23 @@ namespace CircuitDesignPresentor.Controller.Symbol
 				return;
 			if (category == RectControlCategory.LowerRight)
 			{
-				_startPoint.X = _rectGrips[2].CenterPointX;
-				_startPoint.Y = _rectGrips[2].CenterPointY;
-			}
-			else if (category == RectControlCategory.LowerLeft)
-			{
-				_startPoint.X = _rectGrips[3].CenterPointX;
-				_startPoint.Y = _rectGrips[3].CenterPointY;
-			}
-			else if (category == RectControlCategory.UpperLeft)
-			{
 				_startPoint.X = _rectGrips[0].CenterPointX;
 				_startPoint.Y = _rectGrips[0].CenterPointY;
 			}
-			else if (category == RectControlCategory.UpperRight)
+			else if (category == RectControlCategory.LowerLeft)
 			{
 				_startPoint.X = _rectGrips[1].CenterPointX;
 				_startPoint.Y = _rectGrips[1].CenterPointY;
+			}
+			else if (category == RectControlCategory.UpperLeft)
+			{
+				_startPoint.X = _rectGrips[2].CenterPointX;
+				_startPoint.Y = _rectGrips[2].CenterPointY;
+			}
+			else if (category == RectControlCategory.UpperRight)
+			{
+				_startPoint.X = _rectGrips[3].CenterPointX;
+				_startPoint.Y = _rectGrips[3].CenterPointY;
 			}
 		}
 

@@ -21,6 +21,7 @@ namespace CircuitDesignPresentor.Action
         private readonly SchmConn _parentSchm;
         private readonly List<Pair<EntityPack, EntityPack>> _pinEntityPairs;
         private List<AbstractAction> _actions;
+        private PinManager _oldPinManager;
         #endregion
 
         #region constructors
@@ -64,7 +65,8 @@ namespace CircuitDesignPresentor.Action
         }
 
         /// <summary>
-        /// Children are undone in the reverse of the order they were executed.
+        /// Children are undone in the reverse of the order they were executed, and the pin
+        /// manager is saved back as it was before the execute.
         /// </summary>
         protected override void UnExecuteCore()
         {
@@ -72,6 +74,8 @@ namespace CircuitDesignPresentor.Action
             {
                 _actions[i].UnExecute();
             }
+            if (_oldPinManager != null)
+                _diagram.Project.UpdatePinManagers(new List<PinManager>() { _oldPinManager });
         }
 
         /// <summary>
@@ -93,6 +97,7 @@ namespace CircuitDesignPresentor.Action
             // Looked up once before the loop so that every pair changes the same pin manager,
             // which is then saved once.
             var pinManager = _diagram.Project.FindPinManager(entity.Id, true);
+            _oldPinManager = pinManager == null ? null : new PinManager(pinManager);
 
             foreach (var ep in _pinEntityPairs)
             {

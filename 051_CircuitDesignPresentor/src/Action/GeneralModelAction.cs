@@ -341,6 +341,7 @@ namespace CircuitDesignPresentor.Action
         private readonly SchmConn _parentSchm;
         private readonly List<Pair<EntityPack, EntityPack>> _pinEntityPairs;
         private List<AbstractAction> _actions;
+        private PinManager _oldPinManager;
 
         public UpdatePinMappingAction(ICircuitDesign diagram, SchmConn parentSchm, EntityPack oldPinEnt, EntityPack newPinEnt)
             : this(diagram, parentSchm, new List<Pair<EntityPack, EntityPack>>())
@@ -374,6 +375,8 @@ namespace CircuitDesignPresentor.Action
             {
                 action.UnExecute();
             }
+            if (_oldPinManager != null)
+                _diagram.Project.UpdatePinManagers(new List<PinManager> { _oldPinManager });
         }
 
         private List<AbstractAction> UpdatePinModelActions()
@@ -394,6 +397,7 @@ namespace CircuitDesignPresentor.Action
             var rmvSharedUsedPinNumbers = new List<int>();
 
             var pinManager = _diagram.Project.FindPinManager(parentEnt.Id, true);
+            _oldPinManager = pinManager == null ? null : new PinManager(pinManager);
 
             foreach (var entPair in _pinEntityPairs)
             {
@@ -451,7 +455,7 @@ namespace CircuitDesignPresentor.Action
             }
 
             // The pin manager changes here, while the action list is being built, inside Execute.
-            // No returned action reverts them on undo.
+            // UnExecuteCore saves back the copy taken before them.
             if (pinManager != null)
                 _diagram.Project.UpdatePinManagers(new List<PinManager> { pinManager });
 

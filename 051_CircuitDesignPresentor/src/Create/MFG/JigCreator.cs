@@ -53,6 +53,10 @@ namespace CircuitDesignPresentor.Create.MFG {
 			if (jigF == null) return;
 			string layer = MfgLayerCategory.Jig.ToString();
 			foreach (IFigure nodeF in _nodeF) {
+				// Without a LibEtc entry nothing is created for the node.
+				if (!MFGMemCachedLib.LibEtc.ContainsKey(_jigInfo.Id)) {
+					continue;
+				}
 				// The node is updated through a copy so the update pair keeps its old and new
 				// states apart.
 				SchmConn nodeS = FindQueries.Schm(_design, nodeF.UniqueName);
@@ -72,11 +76,6 @@ namespace CircuitDesignPresentor.Create.MFG {
 
 				_eoi.CreateSchemCvties.Add(jigConn);
 
-				// Without a LibEtc entry the jig model and connection are still created, but no
-				// figure is drawn and the node is not updated.
-				if (!MFGMemCachedLib.LibEtc.ContainsKey(_jigInfo.Id)) {
-					continue;
-				}
 				_jigF = new CompoundFigure(jigF.DefaultFigures);
 				// The library figures are copied so that moving the jig does not move the shared
 				// symbol.

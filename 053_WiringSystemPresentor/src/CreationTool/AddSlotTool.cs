@@ -105,11 +105,17 @@ namespace WiringSystem.Presentor.CreationTool
 
         public void Redraw(Graphics graphics)
         {
-            // The highlight is drawn only between the two clicks, and only after a figure has been
-            // built at least once.
-            if (m_clickCounter == 0 && m_cf != null)
+            // Between the two clicks the highlight shows the region from the start corner to the
+            // mouse.
+            if (m_clickCounter == 0)
             {
-                m_cf.HighlightDraw(graphics, this.m_design.Presentor.View.ViewHandler, this.m_highlightPen, Brushes.Yellow);
+                PointD[] previewPoints = new PointD[] {
+                    new PointD(m_startPoint.X, m_startPoint.Y),
+                    new PointD(m_movePoint.X, m_startPoint.Y),
+                    new PointD(m_movePoint.X, m_movePoint.Y),
+                    new PointD(m_startPoint.X, m_movePoint.Y),
+                };
+                new PolylineFigure(previewPoints, true).HighlightDraw(graphics, this.m_design.Presentor.View.ViewHandler, this.m_highlightPen, Brushes.Yellow);
             }
 
             System.Drawing.Font f = GraphicsFactory.GetFont("Arial");

@@ -57,7 +57,7 @@ namespace WiringSystem.Presentor.CompositeAction
                 actions.Add(new CreateOneToOneRelation(relationContainer, oneToOne));
 
                 // Add assignment item on owner element
-                Node node = m_design.Document.Topologies.FindItem<Node>(ownerId);
+                TopologyItem node = (TopologyItem)m_design.Document.Topologies.FindItem<Node>(ownerId) ?? m_design.Document.Topologies.FindItem<Segment>(ownerId);
                 AddFixingOnTopologyAction addFixingAction = new AddFixingOnTopologyAction(node, new AssignmentInfo(assignement.Id, (int)ItemCategory.ConnectorAssignment));
                 actions.Add(addFixingAction);
 

@@ -16,6 +16,7 @@ namespace WiringSystem.Presentor.CompositeAction
             : base(design)
         {
             m_figure = figure;
+            m_assignment = design.Document.Topologies.FindItem(figure.UniqueName, figure.Category);
         }
 
         public DeleteFigure(IHarnessDesign design, BaseItem assignment)
@@ -30,8 +31,8 @@ namespace WiringSystem.Presentor.CompositeAction
             {
                 System.Collections.Generic.List<AbstractAction> actions = new System.Collections.Generic.List<AbstractAction>();
 
-                // Only the assignment is passed on; when built from a figure, m_assignment stays
-                // null and the figure is not used here.
+                // Only the assignment is passed on; when built from a figure, it is the topology
+                // item found by the figure's unique name and category.
                 DeleteFigureActionSample deleteItem = new DeleteFigureActionSample(m_design, m_assignment);
                 actions.Add(deleteItem);
 

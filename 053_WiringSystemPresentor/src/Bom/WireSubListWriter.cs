@@ -420,13 +420,13 @@ namespace WiringSystem.Presentor.Bom
                 {
                     //if twist same conn
                     if (dicTwSameConns["L"] && dicTwSameConns["R"]) objArry[5] = twLn[0];
-                    if (dicTwSameConns["L"] && dicTwSameConns["R"]) objArry[83] = twLn[7];
-                    if (dicTwSameConns["L"]) objArry[87] = twLn[3];
-                    if (dicTwSameConns["R"]) objArry[88] = twLn[4];
-                    objArry[81] = twLn[1];
-                    objArry[80] = twLn[2];
-                    objArry[90] = twLn[5];
-                    objArry[89] = twLn[6];
+                    if (dicTwSameConns["L"] && dicTwSameConns["R"]) objArry[84] = twLn[7];
+                    if (dicTwSameConns["L"]) objArry[88] = twLn[3];
+                    if (dicTwSameConns["R"]) objArry[89] = twLn[4];
+                    objArry[82] = twLn[1];
+                    objArry[81] = twLn[2];
+                    objArry[91] = twLn[5];
+                    objArry[90] = twLn[6];
                 }
 
                 // update shield length

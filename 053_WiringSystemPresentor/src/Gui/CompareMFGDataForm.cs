@@ -495,8 +495,9 @@ namespace WiringSystem.Presentor.Gui
             Dictionary<string, LibErrInfo> errorDic = new Dictionary<string, LibErrInfo>();
 
             // The harness (MFG) design whose parent is the before revision is loaded. If there is
-            // none, Find returns null and reading Id fails.
+            // none, the drawing tab stays empty.
             Design parentDesign = HarnessAppSettings.ProjectDB.Find<Management.Design>(cd => (cd.ParentRevisionId.Equals(beforeRevID)) && (cd.Category == DesignCategory.MFG.ToString()) );
+            if (parentDesign == null) { XtraMessageBox.Show("도면이 생성되지 않은 품번입니다. \n" + beforePartNumber + beforeRevNo); return; }
             IHarnessDesign before = new DesignLoader(cadControl, parentDesign.Id).Create();
             // Both builds add their library errors to the same dictionary, so the dialog below
             // lists the problems from both sides together.
@@ -505,6 +506,7 @@ namespace WiringSystem.Presentor.Gui
             // When both sides share a revision, its design is loaded once and reused; only the
             // part number builds then differ.
             Design parentAfterDesign = beforeRevID.Equals(afterRevID)? parentDesign : HarnessAppSettings.ProjectDB.Find<Management.Design>(cd => (cd.ParentRevisionId.Equals(afterRevID)) && (cd.Category == DesignCategory.MFG.ToString()) );
+            if (parentAfterDesign == null) { XtraMessageBox.Show("도면이 생성되지 않은 품번입니다. \n" + afterPartNumber + afterRevNo); return; }
             IHarnessDesign after = beforeRevID.Equals(afterRevID) ? before : new DesignLoader(cadControl, parentAfterDesign.Id).Create();
             IHarnessDesign BB = PartNumberDrawingBuilder.Build(afterPartNumber, after, ref errorDic);
 

@@ -700,11 +700,12 @@ namespace WiringSystem.Presentor.Gui.Cost_UI
                 saveModel.ProcessingCost = processingCost;
 
 
-                // DeleteAll runs before Update, so the table holds only the new record afterwards.
-                // If serialization or the update throws after this line, the old data is already
-                // gone and the splash form stays open.
-                HarnessAppSettings.OptionBomDB.DeleteAll<CostRateDbModel>();
+                // The new record is written before the old ones are deleted, so the table holds
+                // only the new record afterwards; if the write throws, the old data is kept and
+                // the splash form stays open.
+                IList<CostRateDbModel> oldModels = HarnessAppSettings.OptionBomDB.Items<CostRateDbModel>();
                 HarnessAppSettings.OptionBomDB.Update<CostRateDbModel>(saveModel);
+                foreach (CostRateDbModel oldModel in oldModels) HarnessAppSettings.OptionBomDB.Delete<CostRateDbModel>(oldModel.Id);
 
                 SplashScreenManager.CloseForm();
                 new MessBox("Update Library Complete.").ShowDialog();

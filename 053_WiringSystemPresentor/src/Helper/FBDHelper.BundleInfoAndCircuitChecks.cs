@@ -333,8 +333,8 @@ namespace WiringSystem.Presentor.Helper
                 {
                     // COT uses a lookup table instead of a fixed addition. For example, a bundle
                     // of 9 gives 11, and a bundle of 40 gives 46. Values between the integer
-                    // bands, or from 30 up to and including 31, are not matched by any band and
-                    // reach the return below, which gives the bundle unchanged.
+                    // bands are not matched by any band and reach the return below, which gives
+                    // the bundle unchanged.
                     if (0 <= bundleValue && bundleValue <= 5) return 6d;
                     else if (6 <= bundleValue && bundleValue <= 7) return 9d;
                     else if (8 <= bundleValue && bundleValue <= 10) return 11d;
@@ -346,7 +346,7 @@ namespace WiringSystem.Presentor.Helper
                     else if (23 <= bundleValue && bundleValue <= 25) return 28d;
                     else if (26 <= bundleValue && bundleValue <= 27) return 30d;
                     else if (28 <= bundleValue && bundleValue <= 30) return 32d;
-                    else if (31 < bundleValue) return bundleValue + 6d;
+                    else if (30 < bundleValue) return bundleValue + 6d;
                 }
                 return bundleValue;
             }

@@ -220,6 +220,14 @@ namespace CADvizor.Tests.WiringSystem
         }
 
         [Fact]
+        public void CotTapingAddsToABundleOfThirtyOne()
+        {
+            // The bundle sizes come rounded up; from 31 on, COT adds 6.
+            Assert.Equal(32.0, global::WiringSystem.Presentor.Helper.FBDHelper.GetAdjustmentLengthByMaterialName("COT", 30, true));
+            Assert.Equal(37.0, global::WiringSystem.Presentor.Helper.FBDHelper.GetAdjustmentLengthByMaterialName("COT", 31, true));
+        }
+
+        [Fact]
         public void APartListReadFromOptionAndPartTablesTakesOptionsUpToTheLastColumn()
         {
             // The option table's header row names an option in every column after number and

@@ -18,16 +18,16 @@ namespace WiringSystem.Presentor.SingleAction
         }
 
         /// <summary>
-        /// Execute adds the item and undo removes it, the reverse of what the class name suggests.
+        /// Execute removes the item and undo adds it back.
         /// </summary>
         protected override void ExecuteCore()
         {
-            m_action.Create();
+            m_action.Delete();
         }
 
         protected override void UnExecuteCore()
         {
-            m_action.Delete();
+            m_action.Create();
         }
     }
 }

@@ -114,6 +114,19 @@ namespace CADvizor.Tests.WiringSystem
             Assert.Equal(new object[] { zd.Id, loop1.Id, ax.Id }, path[0]);
             Assert.Equal(new object[] { d.Id, z.Id, x.Id, a.Id }, path[1]);
         }
+
+        [Fact]
+        public void DeletingAFigureRemovesItsItemAndUndoBringsItBack()
+        {
+            var design = new global::WiringSystem.Presentor.HarnessDesign(null);
+            var node = new Node();
+            design.Document.Topologies.AddItem(node);
+
+            new global::WiringSystem.Presentor.CompositeAction.DeleteFigure(design, node).Execute();
+            Assert.Null(design.Document.Topologies.FindItem<Node>(node.Id));
+            design.ActionManager.Undo();
+            Assert.Same(node, design.Document.Topologies.FindItem<Node>(node.Id));
+        }
     }
 
     // Stored items are read back by their Category number: each category that names a type

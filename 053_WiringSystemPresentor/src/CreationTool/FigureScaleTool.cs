@@ -137,9 +137,8 @@ namespace WiringSystem.Presentor.CreationTool
                 m_view.RestoreSelectionMode();
             }
 
-            // Every applied factor scales the copies that were captured at construction, not the
-            // result of the last step. One step therefore replaces the previous geometry instead
-            // of compounding on it.
+            // Every applied factor scales the selected figures as the last step left them, since
+            // each step's geometry change is applied at once, so the steps compound.
             if (isParseAccess)
             {
                 var scaledFigureMap = new Dictionary<string, IFigure>();

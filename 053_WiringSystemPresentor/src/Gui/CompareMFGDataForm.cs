@@ -497,7 +497,7 @@ namespace WiringSystem.Presentor.Gui
             // The harness (MFG) design whose parent is the before revision is loaded. If there is
             // none, the drawing tab stays empty.
             Design parentDesign = HarnessAppSettings.ProjectDB.Find<Management.Design>(cd => (cd.ParentRevisionId.Equals(beforeRevID)) && (cd.Category == DesignCategory.MFG.ToString()) );
-            if (parentDesign == null) { XtraMessageBox.Show("도면이 생성되지 않은 품번입니다. \n" + beforePartNumber + beforeRevNo); return; }
+            if (parentDesign == null) { XtraMessageBox.Show("도면이 생성되지 않은 Revision입니다.", "도면비교 생략"); return; }
             IHarnessDesign before = new DesignLoader(cadControl, parentDesign.Id).Create();
             // Both builds add their library errors to the same dictionary, so the dialog below
             // lists the problems from both sides together.
@@ -506,7 +506,7 @@ namespace WiringSystem.Presentor.Gui
             // When both sides share a revision, its design is loaded once and reused; only the
             // part number builds then differ.
             Design parentAfterDesign = beforeRevID.Equals(afterRevID)? parentDesign : HarnessAppSettings.ProjectDB.Find<Management.Design>(cd => (cd.ParentRevisionId.Equals(afterRevID)) && (cd.Category == DesignCategory.MFG.ToString()) );
-            if (parentAfterDesign == null) { XtraMessageBox.Show("도면이 생성되지 않은 품번입니다. \n" + afterPartNumber + afterRevNo); return; }
+            if (parentAfterDesign == null) { XtraMessageBox.Show("도면이 생성되지 않은 Revision입니다.", "도면비교 생략"); return; }
             IHarnessDesign after = beforeRevID.Equals(afterRevID) ? before : new DesignLoader(cadControl, parentAfterDesign.Id).Create();
             IHarnessDesign BB = PartNumberDrawingBuilder.Build(afterPartNumber, after, ref errorDic);
 

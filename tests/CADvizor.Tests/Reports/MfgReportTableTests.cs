@@ -24,8 +24,8 @@ namespace CADvizor.Tests.Reports
     // (drawn by the MFG node-and-segment creator), connector CN1 on one node and CN2 on the other
     // (as the connector tool hangs them on a node), and wire W1 of the wire list from CN1 cavity 1
     // (adjusting length 100) to CN2 cavity 2 (50). The report document is arranged from the design
-    // as GetReportDocument arranges it; the DRARIREL plug-in's BOM table, taken from its DLL in the
-    // Plugins folder, runs on it for one part number whose drawing removes nothing. The creator and
+    // as GetReportDocument arranges it; the DRARIREL and IXBELOR plug-ins' BOM tables, taken from their
+    // DLLs in the Plugins folder, run on it for part numbers whose drawing removes nothing. The creator and
     // the table read the session's module and domain (access.ini), which the server stand-in's
     // fixture sets up, so the class runs in its collection.
     [Collection(ServerStandIn.Collection)]
@@ -70,22 +70,32 @@ namespace CADvizor.Tests.Reports
             return li;
         }
 
-        // The report document's libraries (the connectors' and the wire's) and its one part
-        // number PN-1, whose drawing of the design removes nothing.
-        private static void AddLibrariesAndPartNumber(ReportDocument doc, string designId)
+        // The report document's libraries (the connectors' and the wire's) and its part number
+        // PN-1 (and any more given), whose drawing of the design removes nothing.
+        private static void AddLibrariesAndPartNumber(ReportDocument doc, string designId, params string[] more)
         {
             doc._libMap = new Dictionary<string, LibraryInfo>
             {
                 { "conn-lib", Library("conn-lib", "C-100", "Connector") },
                 { "wire-lib", Library("wire-lib", "AVSS-0.5-B", "Wire") },
             };
-            var output = new PartNumberDesingOutput(designId, 0);
-            output.SetRemoveIds(new RemovePartIdContainer());
-            doc.OutputDesigns.Add("PN-1", new Pair<RemoveFigureContainer, PartNumberDesingOutput>(new RemoveFigureContainer(), output));
+            foreach (var pn in new[] { "PN-1" }.Concat(more))
+            {
+                var output = new PartNumberDesingOutput(designId, 0);
+                output.SetRemoveIds(new RemovePartIdContainer());
+                doc.OutputDesigns.Add(pn, new Pair<RemoveFigureContainer, PartNumberDesingOutput>(new RemoveFigureContainer(), output));
+            }
         }
 
         [Fact]
-        public void BomCountsTheConnectorsAndTheWireLengthOfThePartNumber()
+        public void BomCountsTheConnectorsAndTheWireLengthOfThePartNumber() => Bom();
+
+        // A second part number drawing the same design lists the same parts and quantities,
+        // under its own number.
+        [Fact]
+        public void BomListsEachPartNumberOnItsOwn() => Bom("PN-2");
+
+        private void Bom(params string[] more)
         {
             TwoConnectorsAndWireW1();
             var bundle = _design.CDocument.EntityMgr.Entities.Values.OfType<WhtBundle>().Single();
@@ -93,7 +103,7 @@ namespace CADvizor.Tests.Reports
             MFGMemCachedLib.LibWire = LibraryWire();
             try
             {
-                Run(bundle);
+                Run(bundle, more);
             }
             finally
             {
@@ -198,12 +208,12 @@ namespace CADvizor.Tests.Reports
             return new Dictionary<string, NetDataPkg.NewLibData.Wire> { { wireLib.Id, wireLib } };
         }
 
-        private void Run(WhtBundle bundle)
+        private void Run(WhtBundle bundle, string[] more)
         {
 
             var doc = new ReportDocument(null, "p1", string.Empty, new List<string> { _design.Id }, new List<ReportType> { ReportType.PartNumberBOM }) { RecentData = true };
             ReportFindHelper.ArrangeMfgObjects(doc, _design);
-            AddLibrariesAndPartNumber(doc, _design.Id);
+            AddLibrariesAndPartNumber(doc, _design.Id, more);
 
             // The wire's two ends go into the connectors, each with its cavity and adjusting length.
             var ends = doc._objCircuitMap.Values.OrderBy(o => o.parentEnties[0].Name).ToList();
@@ -213,12 +223,21 @@ namespace CADvizor.Tests.Reports
             var asm = Assembly.Load(AssemblyName.GetAssemblyName(Path.Combine(PluginsDir, "PlugInDRARIRELReport.dll")));
             var bom = (AboveReport)System.Activator.CreateInstance(asm.GetType("PlugInDRARIRELReport.Execute.MFG.BomTable", true), doc, _design);
             Assert.Equal(string.Empty, bom.Do(new BackgroundWorker { WorkerReportsProgress = true }, new DoWorkEventArgs(null)));
+            // The IXBELOR plug-in's BOM table too, whose result view shows its ReportMap.
+            var ix = (AboveReport)System.Activator.CreateInstance(Assembly.Load(AssemblyName.GetAssemblyName(Path.Combine(PluginsDir, "PlugInIXBELORReport.dll")))
+                .GetType("PlugInIXBELOReport.Execute.MFG.BomTable", true), doc, _design);
+            Assert.Equal(string.Empty, ix.Do(new BackgroundWorker { WorkerReportsProgress = true }, new DoWorkEventArgs(null)));
+            var ixMap = (Dictionary<string, List<ReportData>>)ix.GetType().GetField("ReportMap", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ix);
 
             // One row per library: the two connectors, and the wire's route plus both adjusting
             // lengths in metres ((2350 + 100 + 50) / 1000).
-            var rows = bom.BomListMap["PN-1"].OrderBy(r => r.PartNumber).Select(r => r.PartNumber + " " + r.Qty + " " + r.Unit);
-            Assert.Equal(new[] { "AVSS-0.5-B 2.5 M", "C-100 2 EA" }, rows);
-            Assert.False(bom.ErrResult.ExistError);
+            foreach (var map in new[] { bom.BomListMap, ixMap })
+            foreach (var pn in new[] { "PN-1" }.Concat(more))
+            {
+                var rows = map[pn].OrderBy(r => r.PartNumber).Select(r => r.ItemNo + " " + r.PartNumber + " " + r.Qty + " " + r.Unit);
+                Assert.Equal(new[] { pn + " AVSS-0.5-B 2.5 M", pn + " C-100 2 EA" }, rows);
+            }
+            Assert.False(bom.ErrResult.ExistError || ix.ErrResult.ExistError);
             // The bundle carries the one wire: its diameter is the wire's outside diameter.
             Assert.Equal(1.6, doc.SegmentContainCircuitInfoMap[bundle.Id].SegmentDiameter);
         }

@@ -130,15 +130,13 @@ namespace PlugInDRARIRELReport.Execute.MFG
         /// <returns></returns>
         private Dictionary<string, List<ReportData>> ExecuteReports(BackgroundWorker bw)
         {
-            var chk = new Dictionary<string, string>();
             var report = new Dictionary<string, List<ReportData>>();
-            // partReport and tapeReport are created once, outside the item loop, so rows keep
-            // adding up across items. Each item's report list receives the rows collected so far,
-            // including those from earlier items.
-            var partReport = new Dictionary<string, ReportData>();
-            var tapeReport = new Dictionary<string, ReportData>();
             foreach (var itemNo in _doc.OutputDesigns.Keys)
             {
+                // Each item gathers its own rows, quantities and counted contacts.
+                var chk = new Dictionary<string, string>();
+                var partReport = new Dictionary<string, ReportData>();
+                var tapeReport = new Dictionary<string, ReportData>();
                 // Design diameters are written onto segments before any quantities are read for
                 // this output item.
                 if (!_doc.OutputDesigns.ContainsKey(itemNo)) continue;
@@ -596,8 +594,6 @@ namespace PlugInDRARIRELReport.Execute.MFG
             {
                 /// 같은 이름의 contact는 한번만 계산함
                 var name = om.enty.Name;
-                // The chk map lives for the whole report, not for one output item, so a contact
-                // name counted under one item is skipped under every later item.
                 if (chk.ContainsKey(name)) return;
                 chk.Add(name, name);
                 /// 같은 이름의 contact 두 개를 찾아 그 사이의 경로 길이를 계산

@@ -129,15 +129,16 @@ namespace PlugInIXBELOReport.Execute.MFG
 
 		private Dictionary<string, List<ReportData>> ExecuteReports(BackgroundWorker bw)
 		{
-			Dictionary<string, string> chk = new Dictionary<string, string>();
 			var dicRpt = new Dictionary<string, List<ReportData>>();
-			//VELVILIO 추가용 합계
-			Dictionary<string, ReportData> IxbeLoreport = new Dictionary<string, ReportData>();
-			Dictionary<string, ReportData> TAPEReport = new Dictionary<string, ReportData>();
 
             // ItemNo 별로 From - To 구간의 정보를 설계보고서 객체에 저장
 			foreach (var itemNo in _doc.OutputDesigns.Keys)
 			{
+				// Each item gathers its own rows, quantities and measured wires.
+				Dictionary<string, string> chk = new Dictionary<string, string>();
+				//VELVILIO 추가용 합계
+				Dictionary<string, ReportData> IxbeLoreport = new Dictionary<string, ReportData>();
+				Dictionary<string, ReportData> TAPEReport = new Dictionary<string, ReportData>();
 				if (!_doc.OutputDesigns.ContainsKey(itemNo))
 					continue;
 				var od = _doc.OutputDesigns[itemNo];
@@ -206,9 +207,6 @@ namespace PlugInIXBELOReport.Execute.MFG
                 if (!dicRpt.ContainsKey(itemNo))
 					dicRpt.Add(itemNo, new List<ReportData>());
 
-                // The main and tape dictionaries are declared outside the item loop, so each
-                // item's list also holds the rows and running quantities gathered for earlier
-                // items.
                 if (IxbeLoreport.Count != 0)
                     dicRpt[itemNo].AddRange(IxbeLoreport.Values);
                 if (TAPEReport.Count != 0)

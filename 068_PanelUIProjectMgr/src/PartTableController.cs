@@ -96,7 +96,8 @@ namespace PanelUI.ProjectMgr
 
         private void partPanel_SavePartNumberEvent(string diagramId, DataTable dt)
         {
-            if (string.IsNullOrEmpty(diagramId)) return;
+            // A grid never bound to a table has nothing to save.
+            if (string.IsNullOrEmpty(diagramId) || dt == null) return;
             var diagram = NetObjGetter.FindOneDocument<DesignDB>(Tables.Diagram, diagramId, AccessConfigService.AccessConfiguration.ActiveModule);
             if (diagram == null) return;
 

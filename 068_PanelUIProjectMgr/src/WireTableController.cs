@@ -37,9 +37,9 @@ namespace PanelUI.ProjectMgr
 
         private void wirePanel_SaveWireListEvent(string diagramId, DataTable dt)
         {
-            // A missing diagram id or a diagram not found in the database ends the save silently,
-            // with no message in the output window.
-            if (String.IsNullOrEmpty(diagramId))
+            // A missing diagram id, a grid never bound to a table, or a diagram not found in the
+            // database ends the save silently, with no message in the output window.
+            if (String.IsNullOrEmpty(diagramId) || dt == null)
                 return;
 
             //Diagram을 DB에서 찾는다.

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using AccessConfigService;
+using CADvizor.Tests.Drawing;
 using CADvizor.Tests.Network;
 using CircuitDesignPackage.Document;
 using CircuitDesignPackage.Report;
@@ -95,6 +96,24 @@ namespace CADvizor.Tests.Projects
                     var wire = Assert.Single(stored.Convert<WireData>());
                     Assert.Equal(new[] { "H1", "W1", "X1", "X2" }, new[] { wire.HARN, wire.WIRE, wire.FROM_CONNECTOR, wire.TO_CONNECTOR });
                 }
+            }
+        }
+
+        // The list table's part-number and wire-list panels for the selected diagram, made as
+        // FrmListTable makes them, on a diagram that has neither list yet (068 PartTableController,
+        // WireTableController): their Save, with nothing ever put in the grid, does not fail.
+        [Fact]
+        public void ListTableSaveOfAnEmptyGridDoesNotFail()
+        {
+            using (var open = new OpenDiagram("List table wires"))
+            {
+                var tree = open.App.ProjectTree;
+                open.PressNode(open.Design.Id, DevExpress.XtraTreeList.HitInfoType.Cell, "Down", "Up");
+                Assert.Equal(open.Design.Id, tree.SelectedId);
+                using (var parts = new PnlPartNumberTable(open.App, tree.RootNodeId(tree.SelectedId), tree.SelectedId))
+                    Assert.Null(Record.Exception(() => parts.SavePartNumber()));
+                using (var wires = new PnlWireListTable(open.App, tree.RootNodeId(tree.SelectedId), tree.SelectedId))
+                    Assert.Null(Record.Exception(() => wires.SaveWireList()));
             }
         }
 

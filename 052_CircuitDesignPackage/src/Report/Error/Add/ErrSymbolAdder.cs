@@ -6,8 +6,7 @@ using CircuitDesignPackage.Connectivity;
 namespace CircuitDesignPackage.Report.Error.Add
 {
     /// <summary>
-    /// Only the symbol map is bound. Grouped errors go into a fresh dictionary that is not the
-    /// result's ErrMap.
+    /// Records into the symbol error map and shares the grouped list.
     /// </summary>
     public class ErrSymbolAdder : ErrAdder
     {
@@ -15,6 +14,7 @@ namespace CircuitDesignPackage.Report.Error.Add
         public ErrSymbolAdder(ReportErrResult rer)
         {
             _errorMap = rer.SymbolErrMap;
+            _errors = rer.ErrMap;
         }
         #endregion
     }

@@ -45,6 +45,11 @@ namespace CircuitDesignPackage.Manager.ProjectSetting
         {
             Fi = new FontInfo();
         }
+        public AnnoAttr(AnnoAttr aa)
+        {
+            // Copies the font into a new instance, as ChangeAnnoAttr stores one.
+            Fi = new FontInfo(aa.Fi);
+        }
         public void ChangeAnnoAttr(FontInfo fi)
         {
             // Stores a copy built from the given font rather than the caller's instance.

@@ -35,13 +35,13 @@ namespace CircuitDesignPackage.Manager.ProjectSetting
 
             //  NameAttr 복제
             Dictionary<EntityType, NameAttr> cNameInfos = new Dictionary<EntityType, NameAttr>();
-            // Each copy gets new dictionaries, so adding or removing keys in one never changes the
-            // other. The values are placed into them as they are, not cloned here.
+            // Each copy gets new dictionaries and entries, so a change in one never changes the
+            // other.
             foreach(KeyValuePair<EntityType, NameAttr> values in this.NameInfos ?? cNameInfos)
             {
                 EntityType eType = values.Key;
                 NameAttr attr = values.Value;
-                cNameInfos.Add(eType, attr);
+                cNameInfos.Add(eType, new NameAttr(eType) { PrefixName = attr.PrefixName });
             }
             psa.NameInfos = this.NameInfos == null ? null : cNameInfos;
 
@@ -51,7 +51,7 @@ namespace CircuitDesignPackage.Manager.ProjectSetting
             {
                 EntityType eType = values.Key;
                 GraphicAttr attr = values.Value;
-                cGrpInfos.Add(eType, attr);
+                cGrpInfos.Add(eType, new GraphicAttr(attr));
             }
             psa.GrpInfos = this.GrpInfos == null ? null : cGrpInfos;
 
@@ -61,7 +61,7 @@ namespace CircuitDesignPackage.Manager.ProjectSetting
             {
                 EntityType eType = values.Key;
                 AnnoAttr attr = values.Value;
-                cAnnoInfos.Add(eType, attr);
+                cAnnoInfos.Add(eType, new AnnoAttr(attr));
             }
             psa.AnnoInfos = this.AnnoInfos == null ? null : cAnnoInfos;
             return psa;

@@ -51,6 +51,11 @@ namespace CircuitDesignPackage.Manager.ProjectSetting
             Fi = new FontInfo();
         }
 
+        public AnnoAttr(AnnoAttr aa)
+        {
+            this.Fi = new FontInfo(aa.Fi);
+        }
+
         public void ChangeAnnoAttr(FontInfo fi)
         {
             this.Fi = new FontInfo(fi);

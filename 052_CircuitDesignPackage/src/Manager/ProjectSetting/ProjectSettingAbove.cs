@@ -35,8 +35,8 @@ namespace CircuitDesignPackage.Manager.ProjectSetting
         }
 
         /// <summary>
-        /// Keeps the same Id. Tables that are null come back empty, and entries are shared with the
-        /// original, not cloned.
+        /// Keeps the same Id. Tables that are null come back empty, and each entry is copied, so a
+        /// change to the copy leaves the original as it is.
         /// </summary>
         public ProjectSettingAbove Copy()
         {
@@ -50,7 +50,7 @@ namespace CircuitDesignPackage.Manager.ProjectSetting
                 {
                     EntityType type = kvp.Key;
                     NameAttr na = kvp.Value;
-                    name.Add(type, na);
+                    name.Add(type, new NameAttr(type) { PrefixName = na.PrefixName });
                 }
             }
             ps.NameInfos = name;
@@ -60,7 +60,7 @@ namespace CircuitDesignPackage.Manager.ProjectSetting
                 {
                     EntityType type = kvp.Key;
                     GraphicAttr ga = kvp.Value;
-                    graphic.Add(type, ga);
+                    graphic.Add(type, new GraphicAttr(ga));
                 }
             }
             ps.GrpInfos = graphic;
@@ -70,7 +70,7 @@ namespace CircuitDesignPackage.Manager.ProjectSetting
                 {
                     EntityType type = kvp.Key;
                     AnnoAttr aa = kvp.Value;
-                    anno.Add(type, aa);
+                    anno.Add(type, new AnnoAttr(aa));
                 }
             }
             ps.AnnoInfos = anno;

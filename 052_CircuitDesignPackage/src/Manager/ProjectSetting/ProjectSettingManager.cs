@@ -34,8 +34,8 @@ namespace CircuitDesignPackage.Manager.ProjectSetting
 
         /// <summary>
         /// The copy gets a new Id of its own, and each setting is copied through
-        /// ProjectSettingAbove.Copy. The per-entity table entries are shared with the original, and
-        /// each copy keeps the original subclass.
+        /// ProjectSettingAbove.Copy. The per-entity table entries are copied too, and each copy
+        /// keeps the original subclass.
         /// </summary>
         public ProjectSettingManager Copy()
         {

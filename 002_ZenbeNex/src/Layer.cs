@@ -100,7 +100,7 @@ namespace ZenbeNex
             
             this.CanEditFigure = canEdit;
             this.Name = name;
-            this.CanVisible = true;
+            this.m_isVisible = true;
         }
         
         protected Layer(IView view) : this(view,"",true)

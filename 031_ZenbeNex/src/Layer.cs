@@ -47,7 +47,7 @@ namespace ZenbeNex
 
             CanEditFigure = canEdit;
             Name = name;
-            CanVisible = true;
+            m_isVisible = true;
         }
 
         protected Layer(IView view) : this(view,  "" , true )

@@ -225,6 +225,16 @@ namespace CADvizor.Tests.ZenbeNex
             Assert.Same(first, container.FindFigure(first.HashId));
             Assert.Same(second, container.FindFigure(second.HashId));
         }
+
+        [Fact]
+        public void FiguresOfALayerMadeReadOnlyAreNotPicked()
+        {
+            var container = new BasicFigureContainer(new CadControl());
+            var layer = new DefaultLayer(null, "Guide", false);
+            container.AddLayer(layer);
+            layer.AddFigure(new CircleFigure(0, 0, 5));
+            Assert.Empty(container.HitTestableFigures);
+        }
     }
 
     // Move, rotate, scale and mirror of figures, which the edit commands and symbol placement rest on:

@@ -21,20 +21,22 @@ namespace ZenbeNex.Command
         public ChangeFillColorAction(IFigure figure, Color fillColor)
         {
             m_figure = figure as IFillFigure;
-            // When the figure has no fill, the stroke colour is kept as the old value, but
-            // m_figure is null, so Execute would throw for such a figure.
+            // When the figure has no fill, the stroke colour is kept as the old value, and
+            // execute and undo leave such a figure as it is.
             m_oldFillColor = m_figure != null ? m_figure.FillColor : figure.StrokeColor;
             m_newFillColor = fillColor;
         }
 
         protected override void ExecuteCore()
         {
-            m_figure.FillColor = m_newFillColor;
+            if (m_figure != null)
+                m_figure.FillColor = m_newFillColor;
         }
 
         protected override void UnExecuteCore()
         {
-            m_figure.FillColor = m_oldFillColor;
+            if (m_figure != null)
+                m_figure.FillColor = m_oldFillColor;
         }
     }
 }

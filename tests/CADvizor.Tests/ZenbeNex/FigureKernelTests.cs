@@ -517,6 +517,17 @@ namespace CADvizor.Tests.ZenbeNex
             Assert.True(new global::ZenbeNex.CompoundCommand.ChangeTextOnLayerAction<BackFillTextFigure>(cad, cad.SelectionService, text, "PIN 13", 0).Run());
             Assert.Equal("PIN 13", Assert.IsType<BackFillTextFigure>(layer.Figures.Single()).Text);
         }
+
+        [Fact]
+        public void FillColourChangeOfAFigureWithoutFillIsUndone()
+        {
+            var manager = new GuiLabs.Undo.ActionManager();
+            var segment = new SegmentFigure(0, 0, 4, 2) { StrokeColor = Color.Blue };
+            manager.RecordAction(new global::ZenbeNex.Command.ChangeFillColorAction(segment, Color.Red));
+            manager.Undo();
+            Assert.False(manager.CanUndo);
+            Assert.Equal(Color.Blue.ToArgb(), segment.StrokeColor.ToArgb());
+        }
     }
 
     // DXF entities read into the drawing: every way a hatch is turned into figures scales its

@@ -45,10 +45,10 @@ namespace ZenbeNex.IO
             double sx = iti.SX;
             double sy = iti.SY;
             int leaderCount = mleader.Content.LeaderNodes.Count;
-            // The last polyline in the list is excluded from the per-leader slices; the slice size
-            // is derived from the total. Example: 7 polylines and 2 leaders give slices of 6
-            // starting at 0 and 6.
-            int plCount = polylines.Count - 1;
+            // The last polyline in the list is excluded from the per-leader slices; the rest is
+            // shared out evenly. Example: 7 polylines and 2 leaders give slices of 3 starting at 0
+            // and 3.
+            int plCount = leaderCount > 0 ? (polylines.Count - 1) / leaderCount : 0;
             for (int l = 0; l < leaderCount; l++)
             {
                 int index = l * plCount;

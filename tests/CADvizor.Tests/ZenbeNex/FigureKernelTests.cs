@@ -531,7 +531,8 @@ namespace CADvizor.Tests.ZenbeNex
     }
 
     // DXF entities read into the drawing: every way a hatch is turned into figures scales its
-    // outlines by the insert's scale, and text is as wide as its style makes it.
+    // outlines by the insert's scale, text is as wide as its style makes it, and each leader of a
+    // multileader keeps its filled arrowhead.
     [Collection("ZenbeNex kernel")]
     public class HatchImportTests
     {
@@ -572,6 +573,30 @@ namespace CADvizor.Tests.ZenbeNex
             style.WidthFactor = 0.5;
             var narrow = convertor.GetText(text, text.Text, Color.White, iti, new List<IFigure>());
             Assert.Equal(full.FitBox.Width / 2, narrow.FitBox.Width, 6);
+        }
+
+        [Fact]
+        public void MultiLeaderFillsTheArrowheadOfEachLeader()
+        {
+            // Each leader gives its line, then its arrowhead; the last polyline of all is left out.
+            var line = new List<WW.Math.Point3D> { new WW.Math.Point3D(0, 0, 0), new WW.Math.Point3D(5, 5, 0) };
+            var arrow = new List<WW.Math.Point3D> { new WW.Math.Point3D(0, 0, 0), new WW.Math.Point3D(1, 0, 0), new WW.Math.Point3D(0, 1, 0) };
+            var mleader = new WW.Cad.Model.Entities.DxfMLeader { Color = WW.Cad.Model.EntityColor.CreateFromColorIndex(1) };
+            for (int l = 0; l < 2; l++)
+            {
+                var node = new WW.Cad.Model.Entities.DxfMLeaderAnnotationContext.LeaderNode();
+                node.LeaderLines.Add(line);
+                node.LeaderLines.Add(arrow);
+                mleader.Content.LeaderNodes.Add(node);
+            }
+            mleader.Content.LeaderNodes[1].LeaderLines.Add(line);
+            var iti = new global::ZenbeNex.IO.InsertTransformInfo(0, 0, 1, 1, 0, true);
+            using (var convertor = new global::ZenbeNex.IO.MultiLeaderConvertor(new CadControl()))
+            {
+                var figure = Assert.IsAssignableFrom<CompoundFigure>(convertor.Convert(mleader, iti, new List<IFigure>()));
+                Assert.Equal(4, figure.Figures.Count);
+                Assert.Equal(2, figure.Figures.OfType<FillPolylineFigure>().Count());
+            }
         }
     }
 }

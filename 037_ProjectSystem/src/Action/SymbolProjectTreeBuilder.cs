@@ -117,7 +117,7 @@ namespace ProjectSystem.Action
             // The flag is cleared before saving, so the stored copy is not marked as freshly
             // created.
             _symbolTree.FirstCreate = false;
-            NetObjAdder.AddSaveSzDoc<CVTreeStructure>(msg, dbName, CollectionNames.Manager, _symbolTree, "CVTreeStructure", string.Empty);
+            NetObjAdder.AddSaveSzDoc<CVTreeStructure>(msg, dbName, CollectionNames.CVTreeStructure, _symbolTree, "CVTreeStructure", string.Empty);
 
             MessageSender sender = new MessageSender(msg);
             NetMessage rcvMsg = sender.Send(true);

@@ -117,6 +117,34 @@ namespace CADvizor.Tests.Projects
             }
         }
 
+        // With no stored symbol tree, the tree built from the symbol folders is stored where the
+        // New Project menu reads the tree it extends.
+        [Fact]
+        public void BuiltSymbolTreeIsTheOneANewSymbolProjectExtends()
+        {
+            var db = DatabaseNames.GetName(AccessConfiguration.Domain, Apps.SymbolEditor.ToString());
+            var before = NetObjGetter.FindDocument<CVTreeStructure>(db, CollectionNames.CVTreeStructure, "SymbolTree");
+            var folders = new EntityManager { Id = "SymbolFolderMgrId" };
+            folders.Add(new DesignFolderNode { Name = "Switches" });
+            var nm = new NetMessage(AccessConfiguration.User);
+            NetObjAdder.AddSaveSzDoc(nm, db, CollectionNames.Manager, folders, "EntityManager", string.Empty);
+            Assert.True(new MessageSender(nm).Send(true).Handshake > 0);
+            try
+            {
+                Assert.True(new SymbolProjectTreeBuilder(null, new DevExpress.XtraTreeList.TreeList()).Do());
+                var stored = NetObjGetter.FindDocument<CVTreeStructure>(db, CollectionNames.CVTreeStructure, "SymbolTree");
+                Assert.Contains("Switches", stored.Nodes.Values.Select(n => n.Name));
+            }
+            finally
+            {
+                nm = new NetMessage(AccessConfiguration.User);
+                NetObjAdder.AddDeleteDoc(nm, db, CollectionNames.Manager, folders.Id);
+                NetObjAdder.AddDeleteDoc(nm, db, CollectionNames.CVTreeStructure, "SymbolTree");
+                if (before != null) new CVTreeStructureUpdate(nm, before, new System.Collections.Generic.List<CVTreeNode>(), db).Add();
+                new MessageSender(nm).Send(true);
+            }
+        }
+
         // New diagram, diagram information: a new diagram's sheet follows the project's
         // sheet set (unit 1 is millimetres, any other unit inches), and editing hands back a
         // changed copy, so the stored diagram the editor compares it with keeps its old values.

@@ -14,6 +14,7 @@ namespace CircuitDesignPresentor.Action
         private readonly ICircuitDesign _diagram;
         private readonly string _cavityTextNumberId;
         private readonly SymbolHoleNumber _cs;
+        private bool _added;
 
         public AddHoleNumberAction(ICircuitDesign diagram, string cavityTextNumberId, SymbolHoleNumber cs)
         {
@@ -25,16 +26,16 @@ namespace CircuitDesignPresentor.Action
         protected override void ExecuteCore()
         {
             // An existing hole is left untouched, so running this again never replaces it.
-            if (!_diagram.SymDocument.Holes.ContainsKey(_cavityTextNumberId))
+            _added = !_diagram.SymDocument.Holes.ContainsKey(_cavityTextNumberId);
+            if (_added)
                 _diagram.SymDocument.Holes.Add(_cavityTextNumberId, _cs);            
         }
 
 
         protected override void UnExecuteCore()
         {
-            // Undo removes by id whether or not this action added the hole, so undoing after a
-            // skipped add also removes the earlier hole.
-            if (_diagram.SymDocument.Holes.ContainsKey(_cavityTextNumberId))
+            // Undo removes by id, only a hole this action added.
+            if (_added && _diagram.SymDocument.Holes.ContainsKey(_cavityTextNumberId))
                 _diagram.SymDocument.Holes.Remove(_cavityTextNumberId);
         }
     }

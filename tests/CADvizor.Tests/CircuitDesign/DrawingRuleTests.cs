@@ -441,5 +441,20 @@ namespace CADvizor.Tests.CircuitDesign
 
             Assert.Equal(new[] { "conn", "text" }, ci.Figures.Keys.OrderBy(k => k));
         }
+
+        // A pasted hole whose number text already holds a hole is skipped, and so is its undo.
+        [Fact]
+        public void UndoingASkippedHoleKeepsTheHoleThatWasThere()
+        {
+            _design.SymDocument = new CircuitDesignPackage.Document.SymbolDocument();
+            var held = new CircuitDesignPackage.Foundation.SymbolHoleNumber { Number = "1" };
+            _design.SymDocument.Holes.Add("text", held);
+
+            var add = new CircuitDesignPresentor.Action.AddHoleNumberAction(_design, "text", new CircuitDesignPackage.Foundation.SymbolHoleNumber());
+            add.Execute();
+            add.UnExecute();
+
+            Assert.Same(held, _design.SymDocument.Holes["text"]);
+        }
     }
 }

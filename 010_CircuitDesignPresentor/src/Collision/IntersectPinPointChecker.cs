@@ -162,7 +162,9 @@ namespace CircuitDesignPresentor.Collision
             if (!schm.Inline)
                 return null;
 
-            // Uses the first matched id only; First() throws if MatchIds is empty.
+            // Uses the first matched id only; a jack with no matched plug yet has no pin edge.
+            if (schm.MatchIds.Count == 0)
+                return null;
             SchmConn toSchm = FindQueries.Schm(_design,schm.MatchIds.Keys.First());
             if (toSchm == null)
                 return null;

@@ -232,7 +232,8 @@ namespace CircuitDesignPresentor.Collision
             // with.
             if (!fConn.Inline) return null;
 
-            // Only the first key in MatchIds is used; First() throws if the dictionary is empty.
+            // Only the first key in MatchIds is used; a jack with no matched plug yet has no pin edge.
+            if (fConn.MatchIds.Count == 0) return null;
             SchmConn plugConn = FindQueries.Schm(_design, fConn.MatchIds.Keys.First());
             if (plugConn == null) return null;
 

@@ -96,6 +96,18 @@ namespace CADvizor.Tests.CircuitDesign
             Assert.Equal(3, hit.X, 6);
             Assert.Equal(0, hit.Y, 6);
         }
+
+        // A jack takes its pin edge from its matched plug; before it has one there is no pin place.
+        [Fact]
+        public void AJackWithoutAMatchedPlugGivesNoPinPlace()
+        {
+            var design = new SmallProject().AddDesign("d");
+            design.Sheet.GridStepX = 1;
+            design.CDocument.SchematicConnMgr.Add(new SchmConn("jack") { Type = MfgConstant.CT_JK });
+            var jack = new RectangleFigure(0, 0, 10, 10) { UniqueName = "jack" };
+
+            Assert.True(new IntersectPinPointChecker(design, jack, new PointD(0, 5)).HitPoint().IsEmpty);
+        }
     }
 
     // The length rules of the segment drawing tools: a drawn segment is cut to a whole number of

@@ -376,10 +376,9 @@ namespace CircuitDesignPresentor.Gui.Property
 
                                 String txtFcTxt = txtFc.Text; 
 
-                                // This is overwritten for every text hole, so only the last hole
-                                // read decides it. It only asks whether the text contains a digit
-                                // anywhere.
-                                _isNumber = System.Text.RegularExpressions.Regex.IsMatch(txtFcTxt, @"\d");
+                                // This stays true only while every text hole read is a whole
+                                // number, so one hole such as "A1" or "GND" gives letter order.
+                                _isNumber = (libPinList.Count == 0 || _isNumber) && System.Text.RegularExpressions.Regex.IsMatch(txtFcTxt, @"^[0-9]+$");
                                 if(!libPinList.ContainsKey(txtFcTxt)) libPinList.Add(txtFcTxt, txtFcTxt);
                             }
                         }
@@ -778,8 +777,8 @@ namespace CircuitDesignPresentor.Gui.Property
                         continue;
 
                     // This is decided per row, independent of _isNumber. "12" sets Number to 12,
-                    // and "B" leaves Number as it was; either way Name takes the entered text (a pin keeps a letter only as its Name).
-                    bool isCheckNumber = System.Text.RegularExpressions.Regex.IsMatch(order, @"\d");
+                    // and "B" or "A1" leaves Number as it was; either way Name takes the entered text (a pin keeps a letter only as its Name).
+                    bool isCheckNumber = System.Text.RegularExpressions.Regex.IsMatch(order, @"^[0-9]+$");
                     var newPin = new PinEntity(srcPin) { Name = order };
                     if (isCheckNumber)
                     {

@@ -78,6 +78,9 @@ namespace CircuitDesignPresentor.Update
                 case EntityType.AUTO_COMP: case EntityType.MOS_COMP: case EntityType.BIPOLAR_COMP:
                     connFichedSchm = this.UpdatePinLocationByDevicePinMove(parentFig);
                     break;
+                case EntityType.PLUG:
+                    this.UpdatePinLocationByConnectorPinMove(parentFig);
+                    break;
             }
 
 

@@ -433,15 +433,15 @@ namespace CircuitDesignPresentor.Gui.Property
 
                 
 
-                // An existing assignment wins over any suggestion. It is recorded in _chkPins and
-                // also resets _isNumber for the rows that follow.
+                // An existing assignment wins over any suggestion. It is recorded in _chkPins and,
+                // unless a library hole is not a number, sets _isNumber for the rows that follow.
                 if (designpin.Number != -1)
                 {
                     txtPinOrder = designpin.Number.ToString();
  
                      _dataTable.Rows.Add(i, id, txtPinName, txtPinOrder, true);
                     _chkPins.Add(txtPinOrder, txtPinOrder);
-                    _isNumber = true;
+                    _isNumber = libPinList.Keys.All(k => System.Text.RegularExpressions.Regex.IsMatch(k, @"^[0-9]+$"));
                 }
                 else if (libPinList.ContainsKey(designpin.Name ?? ""))
                 {

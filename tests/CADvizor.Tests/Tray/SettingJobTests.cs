@@ -90,6 +90,29 @@ namespace CADvizor.Tests.Tray
             }
         }
 
+        // kim, a super administrator, opens his own record from the user list, changes his
+        // phone number and saves: he is still a super administrator.
+        [Fact]
+        public void SuperAdminEditedFromTheUserListStaysSuperAdmin()
+        {
+            InSetting(setting =>
+            {
+                var mgr = (PnlUserMgr)Module(setting);
+                var tab = Field<XtraTabControl>(mgr, "Tab");
+                tab.SelectedTabPageIndex = 2;
+                var users = Field<DevExpress.XtraGrid.Views.Grid.GridView>(mgr, "gvUser");
+                int kim = Enumerable.Range(0, users.RowCount).Single(i => "kim".Equals(users.GetRowCellValue(i, "Id")));
+                typeof(PnlUserMgr).GetField("_dblClk", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mgr, true);
+                typeof(PnlUserMgr).GetField("_rowIdx", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mgr, kim);
+                tab.SelectedTabPageIndex = 3;
+                var user = Field<PnlUser>(mgr, "_pu");
+                Field<TextEdit>(user, "teName").Text = "Kim";
+                Field<TextEdit>(user, "tePhone").Text = "010-1234-5678";
+                Save(setting);
+            });
+            Assert.Equal("SuperAdmin", NetObjGetter.FindDocument<SzUser>("auth", CollectionNames.User, "kim").Role);
+        }
+
         // A role focused before a switch to another tab and back is the one deleted.
         [Fact]
         public void RoleFocusedBeforeATabSwitchIsTheOneDeleted()

@@ -650,9 +650,9 @@ namespace CADVizorSetting.Module.Sub.User
                 this.teEmail.Text = _u.Email;
                 this.cbUserGroup.Text = _u.UserGroupCd;
 
-                // The box is checked only when Role equals AuthUserCol.Admin. SetSzUser writes
-                // an empty Role when it is unchecked.
-                if (!string.IsNullOrEmpty(_u.Role) && _u.Role == CircuitDesignPackage.Data.AuthUserCol.Admin)
+                // The box is checked when Role is AuthUserCol.Admin or AuthUserCol.SuperAdmin.
+                // SetSzUser writes an empty Role when it is unchecked.
+                if (!string.IsNullOrEmpty(_u.Role) && (_u.Role == CircuitDesignPackage.Data.AuthUserCol.Admin || _u.Role == CircuitDesignPackage.Data.AuthUserCol.SuperAdmin))
                     this.ceAdmin.Checked = true;
                 else
                     this.ceAdmin.Checked = false;
@@ -666,7 +666,7 @@ namespace CADVizorSetting.Module.Sub.User
         {
             this.teId.Enabled = false;
             // The admin box follows the user's role, and is cleared when there is no user.
-            this.ceAdmin.Checked = _u != null && _u.Role == CircuitDesignPackage.Data.AuthUserCol.Admin;
+            this.ceAdmin.Checked = _u != null && (_u.Role == CircuitDesignPackage.Data.AuthUserCol.Admin || _u.Role == CircuitDesignPackage.Data.AuthUserCol.SuperAdmin);
 
             if (_u == null)
             {
@@ -761,7 +761,7 @@ namespace CADVizorSetting.Module.Sub.User
             _u.Email = this.teEmail.Text;
             _u.Domain = this.teDomain.Text;
             _u.UserGroupCd = this.cbUserGroup.Text;
-            _u.Role = this.ceAdmin.Checked ? CircuitDesignPackage.Data.AuthUserCol.Admin : string.Empty;
+            _u.Role = this.ceAdmin.Checked ? (_u.Role == CircuitDesignPackage.Data.AuthUserCol.SuperAdmin ? _u.Role : CircuitDesignPackage.Data.AuthUserCol.Admin) : string.Empty;
         }
 
         private bool HasUpdatedValue()

@@ -177,8 +177,8 @@ namespace PelmeBex.Module.Sub.User {
                 tePhone.Text = _u.Phone;
                 teEmail.Text = _u.Email;
                 cbUserGroup.Text = _u.UserGroupCd;
-                // Both Admin and SuperAdmin tick the box, but saving writes only "Admin" or empty,
-                // so a SuperAdmin saved through this panel becomes Admin.
+                // Both Admin and SuperAdmin tick the box, and saving with it ticked keeps a
+                // SuperAdmin as it is.
                 if (!string.IsNullOrEmpty(_u.Role) && (_u.Role == "Admin" || _u.Role == "SuperAdmin"))
                     ceAdmin.Checked = true;
                 else
@@ -301,7 +301,7 @@ namespace PelmeBex.Module.Sub.User {
             _u.Domain = teDomain.Text;
             _u.UserGroupCd = cbUserGroup.Text;
             // Any other role is cleared to empty when the box is unticked.
-            _u.Role = ceAdmin.Checked ? "Admin" : string.Empty;
+            _u.Role = ceAdmin.Checked ? (_u.Role == "SuperAdmin" ? _u.Role : "Admin") : string.Empty;
         }
 
         private bool HasUpdatedValue() {

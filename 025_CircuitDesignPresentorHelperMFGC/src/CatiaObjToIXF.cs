@@ -595,12 +595,11 @@ namespace CircuitDesignPresentor.Helper.MFG.CatiaRoutingV5
                 // any other value writes end 2.
                 if (wireReleateSequence == 0)
                 {
+                    bRtn = wire.pin1 == null || wire.pin2 == null;
                     if (wire.pin1 == null)
                         wire.pin1 = connector.pins[ConnectorPinOrder - 1];
                     else if (wire.pin2 == null)
                         wire.pin2 = connector.pins[ConnectorPinOrder - 1];
-                    else
-                        bRtn = true;
                 }
                 else if (wireReleateSequence == 1)
                 {
@@ -665,6 +664,7 @@ namespace CircuitDesignPresentor.Helper.MFG.CatiaRoutingV5
             }
             else
             {
+                bRtn = splice.pin != null;
                 if (wire.pin1 == null)
                     wire.pin1 = splice.pin;
                 else if (wire.pin2 == null)

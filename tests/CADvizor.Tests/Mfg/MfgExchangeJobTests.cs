@@ -77,5 +77,18 @@ namespace CADvizor.Tests.Mfg
             }
             finally { File.Delete(xml); }
         }
+
+        // A wire tied to a connector pin by fill order: each tie to a free end reports success,
+        // and a third tie, with both ends taken, reports failure.
+        [Fact]
+        public void WireTiedInFillOrderReportsEachTie()
+        {
+            var ixf = new CircuitDesignPresentor.Helper.MFG.CatiaRoutingV5.CatiaObjToIXF(new CircuitDesignPresentor.Helper.MFG.CatiaRoutingV5.CatiaObjToIXF.Harness("H1"));
+            ixf.AddConnector("C1", "P1", 2);
+            ixf.AddWire("W1", "", "", "");
+            Assert.True(ixf.RelationWireConnector("W1", "C1", 1));
+            Assert.True(ixf.RelationWireConnector("W1", "C1", 2));
+            Assert.False(ixf.RelationWireConnector("W1", "C1", 1));
+        }
     }
 }

@@ -133,8 +133,8 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
                             Bitmap offBitMap = _cadcontrol.OffScreenBitmap;
                             if (offBitMap != null)
                             {
-                                System.Drawing.Image cloneImage = (System.Drawing.Image)offBitMap.Clone();
-                                g.DrawImage(cloneImage, 530, 130);
+                                using (System.Drawing.Image cloneImage = (System.Drawing.Image)offBitMap.Clone())
+                                    g.DrawImage(cloneImage, 530, 130);
                             }
 
                         }
@@ -160,6 +160,7 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
                         // An existing file with the same name in _savePath is overwritten. Two
                         // connectors that build the same name leave only the later image.
                         cropImage.Save(Path.Combine(_savePath, fileName + ".png"), ImageFormat.Png);
+                        cropImage.Dispose();
                     }
                     frm.Update();
                     progresscounter++;
@@ -233,8 +234,8 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
                                 Bitmap offBitMap = _cadcontrol.OffScreenBitmap;
                                 if (offBitMap != null)
                                 {
-                                    System.Drawing.Image cloneImage = (System.Drawing.Image)offBitMap.Clone();
-                                    g.DrawImage(cloneImage, 530, 130);
+                                    using (System.Drawing.Image cloneImage = (System.Drawing.Image)offBitMap.Clone())
+                                        g.DrawImage(cloneImage, 530, 130);
                                 }
 
                             }
@@ -252,6 +253,7 @@ namespace WiringSystem.Presentor.Gui.FBD_UI
                             // number and suffix are all empty.
                             if (string.IsNullOrEmpty(fileName)) fileName = _currentConnDB.ManufacturerNumber;
                             cropImage.Save(Path.Combine(_savePath, fileName + ".png"), ImageFormat.Png);
+                            cropImage.Dispose();
                         }
                         frm.Update();
                         progresscounter++;

@@ -102,15 +102,6 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
             // unchanged.
             if (conn.Infos.Count == 0) return;
 
-            //刪除現在Table ID
-            var deletor = new CircuitDesignPresentor.Delete.MfgDeletor(_design,
-                _design.Presentor.SelectionService.SelectionFigures, null);
-
-
-            // Deletion actions come first in the list so they are replayed before the new entities
-            // and figures are created.
-            actions.AddRange(deletor.Delete());
-
             //連接器展開變為隔板
             if (tagStr == "TableExpression")
             {
@@ -121,6 +112,17 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
             {
                 CreateConnectorTable(actions, conn);
             }
+
+            //刪除現在Table ID
+            // Only the connectors left in Infos, the ones converted, are deleted; skipped ones
+            // stay in the drawing.
+            var deletor = new CircuitDesignPresentor.Delete.MfgDeletor(_design,
+                conn.Infos.ToDictionary(i => i.Value.UniqueName, i => i.Value), null);
+
+
+            // Deletion actions go to the front of the list so they are replayed before the new
+            // entities and figures are created.
+            actions.InsertRange(0, deletor.Delete());
 
             // All deletions and creations are recorded inside one transaction, so a single undo
             // restores the original form.
@@ -147,14 +149,15 @@ namespace CircuitDesignCommands.DrawingCommand.MFG
             var schmSymbols =
                 CircuitDesignPresentor.Helper.Library.DBCommand.GetMainSymbolFcMapByLibraryIds(conn.Infos.Select(i => i.Key).Distinct().ToList(),
                     SymbolViewType.MAIN, spec);
+            // Connectors with no main symbol in the library are not converted, so they are kept.
+            conn.Infos.RemoveAll(i => !spec.ContainsKey(i.Key) || spec[i.Key].Count == 0 || !schmSymbols.ContainsKey(spec[i.Key].First()));
 
             foreach (var info in conn.Infos)
             {
                 var libId = info.Key;
                 var connId = info.Value.UniqueName;
                 var connFig = info.Value;
-                // Connectors with no main symbol in the library are skipped, but their table
-                // figures were already queued for deletion.
+                // Connectors with no main symbol in the library were removed from Infos above.
                 if (!spec.ContainsKey(libId)) continue;
                 var libMainIds = spec[libId];
                 if (libMainIds.Count == 0) continue;

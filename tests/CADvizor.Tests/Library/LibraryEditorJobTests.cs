@@ -100,6 +100,34 @@ namespace CADvizor.Tests.Library
             Assert.Equal(new[] { "2" }, back.ConnectionPin);
         }
 
+        // The revision form of a part with a child part shows the Type column in its relation grid;
+        // the editor's shared column settings, which hide Type, are left as they were.
+        [Fact]
+        public void RevisionFormLeavesTheSharedTypeColumnHidden()
+        {
+            string user = AccessConfiguration.User, domain = AccessConfiguration.Domain;
+            try
+            {
+                Assert.Equal(NetDataAccess.Handshakes.Success, CircuitDesignPresentor.Network.NetObjUtil.UserLogin("kim", ServerStandIn.KimPassword, false));
+                var child = new CircuitDesignPackage.Data.LibraryInfo();
+                child.SetId("rev-child");
+                child.SetType("Terminal");
+                Assert.True(DBCommand.UpdateDatas(new System.Collections.Generic.List<CircuitDesignPackage.Data.LibraryInfo> { child }));
+                var lm = new CircuitDesignPackage.Data.LibraryManager();
+                lm.Attr.Set();
+                var rev = new CircuitDesignPackage.Data.LibraryInfo();
+                rev.RelationData.ChildId.Add("S/rev-child");
+                using (var form = new CircuitDesignMain.Gui.Editor.Library.UI.RevisionUI.ui_revisionInfo(rev, lm))
+                    form.SetRevisionInfo();
+                Assert.False(lm.Attr.Visible[CircuitDesignPackage.Data.CommonCol.Type]);
+            }
+            finally
+            {
+                AccessConfiguration.User = user;
+                AccessConfiguration.Domain = domain;
+            }
+        }
+
         // The library's XML import (the editor's convert window) reads a new device part's cavities
         // as its pins, with their numbers and names, listed in its relation record.
         [Fact]

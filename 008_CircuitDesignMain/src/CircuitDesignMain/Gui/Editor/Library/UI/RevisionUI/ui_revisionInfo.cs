@@ -31,8 +31,7 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI.RevisionUI
             InitializeComponent();
 
             _revisionLi = revisionLi;
-            // The Attribute comes from the LibraryManager passed in, and this form changes its
-            // Visible map in SetRelationData.
+            // The Attribute comes from the LibraryManager passed in; this form only reads it.
             _attr = lm.Attr;             // Gui에서만 사용하기 위해 굳이 얳기도 않고 CLT와 공유하지도 않기 때문에 LibraryManager 매니저를 이용해 Attribute찾자.
         }
 
@@ -276,13 +275,12 @@ namespace CircuitDesignMain.Gui.Editor.Library.UI.RevisionUI
 
             gcRelation.DataSource = dt;
 
-            // This removes Type from the shared Attribute's Visible map, not a copy. Every grid
-            // styled from lm.Attr afterwards, in this form or elsewhere, hides the Type column
-            // too. The terminal and seal grids are unaffected only because they were styled
-            // earlier in SetRevisionInfo.
-            _attr.Visible.Remove(CommonCol.Type);
+            // Type is removed from a copy of the shared Attribute's Visible map, so only this grid
+            // shows the Type column; grids styled from lm.Attr afterwards keep their setting.
+            Dictionary<string, bool> visible = new Dictionary<string, bool>(_attr.Visible);
+            visible.Remove(CommonCol.Type);
 
-            GridStyleHelper.ColumnAttribute(gcRelation, gvRelation, _attr.Visible, _attr.Alignment, _attr.Caption, null, null);
+            GridStyleHelper.ColumnAttribute(gcRelation, gvRelation, visible, _attr.Alignment, _attr.Caption, null, null);
         }
 
         /// <summary>
